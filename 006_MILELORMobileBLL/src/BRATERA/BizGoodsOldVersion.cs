@@ -1,0 +1,9 @@
+namespace MILELOR.Mobile.BLL.BRATERA
+{
+    /// <summary>
+    /// 产品信息
+    /// </summary>
+    public class BizGoodsOldVersion
+    {
+    }
+}

@@ -1,0 +1,186 @@
+using MILELOR.Mobile.Model;
+using MILELOR.DBUtility;
+using MILELOR.Utility;
+using System.Data.SqlClient;
+
+namespace MILELOR.Mobile.BLL
+{
+    /// <summary>
+    /// 订单处理——接待 V5.0
+    /// </summary>
+    public abstract class IPosOrderInfo
+    {
+        #region 查询客户商品价客户指导价
+
+        /// <summary>
+        /// 查询客户商品价客户指导价
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public abstract Result SelectCustPrice(biCustUpdataParam param);
+
+        #endregion
+
+        #region 查询
+
+        /// <summary>
+        /// 查询
+        /// </summary>
+        /// <param name="models"></param>
+        /// <returns></returns>
+        public abstract Result SelectSale(biUpdata models);
+
+        #endregion
+
+        #region 零售主单
+
+        /// <summary>
+        /// 零售主单
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public abstract Result SelectLsLhMaster(PosOrderParam param);
+
+        #endregion
+
+        #region 零售明细
+
+        /// <summary>
+        /// 零售明细
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public abstract Result SelectLsLhDetail(PosOrderParam param);
+
+        #endregion
+
+        #region 批发主单
+
+        /// <summary>
+        /// 批发主单
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public abstract Result SelectPfLhMaster(PosOrderParam param);
+
+        #endregion
+
+        #region 批发明细
+
+        /// <summary>
+        /// 批发明细
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public abstract Result SelectPfLhDetail(PosOrderParam param);
+
+        #endregion
+
+        #region 订单锁查询
+
+        /// <summary>
+        /// 订单锁查询
+        /// </summary>
+        /// <returns></returns>
+        public abstract Result SelectOrderLock(PosOrderLockParam param);
+
+        #endregion
+
+        #region 订单锁新增
+
+        /// <summary>
+        /// 订单锁新增
+        /// </summary>
+        /// <returns></returns>
+        public abstract Result InsertOrderLock(PosOrderLockParam param);
+
+        #endregion
+
+        #region 订单锁修改标志和时间
+
+        /// <summary>
+        /// 订单锁修改标志和时间
+        /// </summary>
+        /// <returns></returns>
+        public abstract Result UpdateOrderLock(PosOrderLockParam param);
+
+        #endregion
+
+        #region 订单锁删除
+
+        /// <summary>
+        /// 订单锁删除
+        /// </summary>
+        /// <returns></returns>
+        public abstract Result DeleteOrderLock(PosOrderLockParam param);
+
+        #endregion
+
+        #region 批发新增查询
+
+        /// <summary>
+        /// 批发新增查询
+        /// </summary>
+        /// <returns></returns>
+        public abstract Result SelectPfItemDate(PfItemDateParam param);
+
+        #endregion
+                
+        #region 销售单审核
+
+        /// <summary>
+        /// 销售单审核
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public abstract Result ApproveSheet(ApproveParam param);
+
+        #endregion
+     
+
+        #region 前台销售统计表(商品)
+
+        /// <summary>
+        /// 前台销售统计表(商品)
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public abstract Result SelQianTaiSaleSumReport_Item(QianTaiSelParam param);
+
+        #endregion
+
+        #region 销售单审核(批量)
+
+        /// <summary>
+        /// 销售单审核
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public abstract Result ApproveSheetAll(ApproveParam param);
+
+        #endregion
+
+        #region 批审补充
+
+        /// <summary>
+        /// 批审补充
+        /// </summary>
+        /// <param name="param"></param>
+        /// <returns></returns>
+        public abstract Result SelSignature(ApproveParam param);
+
+        #endregion
+
+        /// <summary>
+        /// 提货开始提货
+        /// </summary>
+        public abstract Result PickSheet(PickParam param);
+
+
+        /// <summary>
+        /// 确认提货
+        /// </summary>
+        public abstract Result ExecSheetAll(ApproveParam param);
+
+    }
+}

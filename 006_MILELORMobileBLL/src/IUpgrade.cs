@@ -1,0 +1,9 @@
+namespace MILELOR.Mobile.BLL
+{
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    class IUpgrade
+    {
+    }
+}

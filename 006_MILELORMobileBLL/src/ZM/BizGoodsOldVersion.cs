@@ -1,0 +1,6 @@
+namespace MILELOR.Mobile.BLL.ZM
+{
+	public class BizGoodsOldVersion
+	{
+	}
+}

@@ -1,0 +1,48 @@
+namespace MILELOR.Mobile.BLL.baiduPush
+{
+    using MILELOR.Mobile.BLL.baiduPush;
+
+    /// <summary>
+    /// 查询推送消息结果。
+    /// </summary>
+    public class ReportQueryMsgStatus : BaiduSend
+    {
+        /// <summary>
+        /// 查询推送消息结果。
+        /// </summary>
+        /// <param name="secret_key">应用的Secret Key</param>
+        /// <param name="mod">请求参数</param>
+        public ReportQueryMsgStatus(string secret_key, Model.BaiDuModel.BaiduParam mod)
+        {
+            this.httpMehtod = BaiduHelper.HTTP_POST;
+            this.url = "http://api.tuisong.baidu.com/rest/3.0/" + BaiduHelper.REPORT_QUERY_MSG_STATUS;
+            this.secret_key = secret_key;
+            this.mod = mod;
+        }
+
+        /// <summary>
+        /// 查询推送消息结果。
+        /// </summary>
+        /// <param name="httpMehtod">请求方式</param>
+        /// <param name="secret_key">应用的Secret Key</param>
+        /// <param name="mod">请求参数</param>
+        public ReportQueryMsgStatus(string httpMehtod,string secret_key, Model.BaiDuModel.BaiduParam mod)
+        {
+            this.httpMehtod = httpMehtod;
+            this.url = "http://api.tuisong.baidu.com/rest/3.0/" + BaiduHelper.REPORT_QUERY_MSG_STATUS;
+            this.secret_key = secret_key;
+            this.mod = mod;
+        }
+
+        /// <summary>
+        /// 发送消息
+        /// </summary>
+        /// <returns></returns>
+        public override Model.BaiDuModel.BaiduResult PushMessage()
+        {
+            var result = BaiduHelper.SendBaidu(this.httpMehtod, this.url, this.secret_key, this.mod);
+            return result;
+
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+
+namespace MILELOR.Mobile.Model
+{
+    /// <summary>
+    /// 调出核销
+    /// </summary>
+    public class miHXUpdata : upPosData
+    {
+        /// <summary>
+        /// 调出主单
+        /// </summary>
+        private MILELOR.Mobile.Model.ic_t_dist_inout_master _master;
+        /// <summary>
+        /// 调出主单
+        /// </summary>
+        public MILELOR.Mobile.Model.ic_t_dist_inout_master master
+        {
+            get { return _master; }
+            set { _master = value; }
+        }
+
+        /// <summary>
+        /// 调出子单
+        /// </summary>
+        private List<MILELOR.Mobile.Model.ic_t_dist_inout_detail> _detail;
+        /// <summary>
+        /// 调出子单
+        /// </summary>
+        public List<MILELOR.Mobile.Model.ic_t_dist_inout_detail> detail
+        {
+            get { return _detail; }
+            set { _detail = value; }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using Entity;
+
+namespace MILELOR.Mobile.Model
+{
+    /// <summary>
+    /// No approve flag or signature; only master and detail are carried.
+    /// </summary>
+    public class ydkdPrintUpdata : updata
+    {
+        public ydkd_t_print_master master { get; set; }
+
+        public List<ydkd_t_print_detail> detail { get; set; }
+    }
+}

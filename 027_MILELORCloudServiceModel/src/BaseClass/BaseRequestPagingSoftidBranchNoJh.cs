@@ -1,0 +1,23 @@
+namespace MILELOR.Cloud.ServiceModel.BaseClass
+{
+    /// <summary>
+    /// 请求基类SoftidBranchNoJh<包含分页>
+    /// </summary>
+    public class BaseRequestPagingSoftidBranchNoJh : BaseRequestPaging
+    {
+        /// <summary>
+        /// DB标识
+        /// </summary>
+        public virtual int softid { get; set; }
+
+        /// <summary>
+        /// 门店编号
+        /// </summary>
+        public virtual string branch_no { get; set; }
+
+        /// <summary>
+        /// 机号
+        /// </summary>
+        public virtual string jh_no { get; set; }
+    }
+}

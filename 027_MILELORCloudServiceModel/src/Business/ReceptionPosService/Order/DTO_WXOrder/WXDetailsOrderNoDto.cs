@@ -1,0 +1,14 @@
+namespace MILELOR.Cloud.ServiceModel.Business.ReceptionPosService.Order.DTO_WXOrder
+{
+    /// <summary>
+    /// 通过订单单号查询微信订单接收的商品信息
+    /// </summary>
+    public class WXDetailsOrderNoDto : BaseClass.BaseRequestSoftid
+    {
+        /// <summary>
+        /// 订单编号
+        /// </summary>
+        public string order_no { get; set; }
+    }
+
+}

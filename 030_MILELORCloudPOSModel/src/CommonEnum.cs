@@ -1,0 +1,740 @@
+namespace MILELOR.Cloud.POS.Model
+{
+    using System.ComponentModel;
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// Member order fixes the values: Left is 0, Right 1, Center 2, LeftSpace 3, so new members
+    /// belong at the end.
+    /// </summary>
+    public enum Alignment
+    {
+        Left,
+        Right,
+        Center,
+        LeftSpace
+    }
+    /// <summary>
+    /// Request kinds sent to the server. Values are implicit and follow declaration order from 0,
+    /// so inserting or reordering members renumbers every later one, including any value already
+    /// stored or sent.
+    /// </summary>
+    public enum Condition
+    {
+        Login,
+        VipLogin,
+        NewVipInfo,
+        UpdateVipInfo,
+        SelectVipInfo,
+        DownData,
+        IsDownData,
+        GetFreeNO,
+        GetJh,
+        SelectStock,
+        /// <summary>
+        /// The names differ only by case or a suffix (selectStockNum, SelectStockNumS,
+        /// selectStockNumNew), so each one is a separate request kind and should be matched
+        /// exactly.
+        /// </summary>
+        selectStockNum,
+        SelectStockNumS,
+        GetBigPic,
+        GetOtherBigPic,
+        GetMaxSheetNo,
+        Viprecharge,
+        GetPublicInfo,
+        NewItemInfo,
+        GetGiftLst,
+        SaveScoreExchange,
+        VipSoreExChange,
+        VipExistCardNo,
+        GetVipFullAmt,
+        GetVipFullAmtForDeal,
+        GetSaleMaster,
+        GetSaleMasterList,
+        GetSaleDetailLst,
+        GetSaleDetailNew,
+        GetSalePayLst,
+        GetWshopSaleMasterLst,
+        GetWshopSaleDetailLst,
+        GetWshopSalePayLst,
+        UpdateWshopSalePayList,
+        SetOrderStatus,
+        WshopHandUpRefund,
+        WshopRefundPay,
+        GetJhLst,
+        SetJh,
+        UpdateUserStatus,
+        GetVipRetuAmt,
+        GetVipRetuJF,
+        IntegralChangeCash,
+        GetVipRetuAmtList,
+        CYAlirecharge,
+        CYWeiXinrecharge,
+        GetVipFlow,
+        GetDeal,
+        GetDealFlow,
+        SelectStockNumFZ,
+        SelectStockFZ,
+        selectStockNumNew,
+        SelectStockNew,
+        GetVipFlowNew,
+        SaveScoreExchangeNew,
+        StopVipCardNo,
+        SupplementVipCardNo,
+        WriteVipFlow,
+        GetVipFlowCount,
+        GetVipGiveList,
+        GetItemColorCm,
+        GetVipStorList,
+        VipStoreageOut,
+        VipStoreageOutAddSaleMan,
+        VipStoreageIns,
+        VipStoreageInsAddSaleMan,
+        SelectVipInsNum,
+        GetGiftTokenList,
+        UpdateTokenInfo,
+        SelectVipDebt,
+        DownloadSetup,
+        UploadSetup,
+        SelectPosOrderInfo,
+        UpdatePosOrderInfo,
+        SelectPosOrderAmt,
+        IntegralChangeRetu,
+        UpdatePwd,
+        UploadLogPosver,
+        SupplementMagVipCardNo,
+        StopMagVipCardNo,
+        SelectStockNew2,
+        SelectStockFZNew,
+        GetPmMaster,
+        GetPmDetail,
+        SavePmPriceMaster,
+        DeletePmMaster,
+        ApprovePmMaster,
+        SelectNoTokenList,
+        SelectVipBranchLimit,
+        GetDingHuoOrderNum,
+        DTLogin,
+        DownCheckData,
+        DownCheckDataQty,
+        DTGetJH,
+        DTGetHomeInfo,
+        DTUpBwPay,
+        DTApproveSheet,
+        SelectPiMaster,
+        SelectPiDetail,
+        SelectPdMaster,
+        SelectPdDetail,
+        UpdateItemInfo,
+        UpOperPwd,
+        VipExistMobile,
+        GetVipGiftList,
+        GetVipGiftUseBranchList,
+        DeleteGuaDan,
+        GetGuaDanMasterList,
+        GetGuaDanDetailLst,
+        GetNZSourNo,
+        ExistsItemFromNZNO,
+        AddNZSourNoList,
+        GetItemInfoFromNZ,
+        AddYinYuanJiaoKuanDan,
+        DealPosMasterQuery,
+        GetInvoiceLoginInfo,
+        GetLastSaleMaster,
+        GetExchangeMaster,
+        GetExchangeDetail,
+        CkeckOutExchangeItem,
+        SendMsg,
+        SelectVipInsNums,
+        SelectVpayVip,
+        VpayNewVip,
+        GetUnsettledVipDebt,
+        SelectStockValidDate,
+        WshopScoreExchange,
+        VipRePayment,
+        GetPrSheet,
+        GetPrData,
+        AddPr,
+        GetVpaySheet,
+        DelVpaySheet,
+        GetIsRetSheet,
+        AddVpaySheet,
+        GetExisitDeal,
+        GetVipDebt,
+        vipRePay,
+        GetVipcpTypeItemCls,
+        GetDataClearFlow,
+        IsExistSaleSheetNo,
+        SelectPoMaster,
+        SelectPoDetail,
+        SelectPoDetailmore,
+        SelectRoMaster,
+        SelectRoDetail,
+        SelectRoDetailmore,
+        AddPI,
+        AddRO,
+        GetSupBranch,
+        GetPIPri,
+        SelectPiDetailNew,
+        GetRODetail,
+        GetStockValidDate,
+        GetPosInfo,
+        DownloadShut,
+        GetZKMInfo,
+        GetZKMLst,
+        UpdatePrintNum,
+        IsDataClear,
+        SelectOrderAmt,
+        CheckBigDataDownLoad,
+        BigDataDownLoad,
+        GetDayPay
+    }
+    /// <summary>
+    /// Backed by byte, so values must stay within 0 to 255; members number 0 to 3 in order.
+    /// </summary>
+    public enum DisCmd : byte
+    {
+        Clear,
+        Change,
+        Price,
+        Total
+    }
+    /// <summary>
+    /// Codes are grouped by range: 1000 is Ok, 1001 to 1013 cover login and member errors, 2001 to
+    /// 2005 database errors, and 4004 to 4007 general and network errors. The Description text is
+    /// the message tied to each code.
+    /// </summary>
+    public enum ErrorCode
+    {
+        [Description("正确")]
+        Ok = 0x3e8,
+        [Description("JSON没有获取Json数据")]
+        LoginError1 = 0x3e9,
+        [Description("解密Json错误")]
+        LoginError2 = 0x3ea,
+        [Description("MD5检验码错误")]
+        LoginError3 = 0x3eb,
+        [Description("用户登录其它错误，异常")]
+        LoginError4 = 0x3ec,
+        [Description("用户名密码错误")]
+        LoginError5 = 0x3ed,
+        [Description("用户未登录或登录超时")]
+        LoginError6 = 0x3ee,
+        [Description("用户验证错误")]
+        LoginError7 = 0x3ef,
+        [Description("用户验证未知异常错误")]
+        LoginError8 = 0x3f0,
+        [Description("会员保存错误")]
+        VIPError9 = 0x3f1,
+        [Description("会员添加错误")]
+        VIPError10 = 0x3f2,
+        [Description("会员号已存在")]
+        VIPError11 = 0x3f3,
+        /// <summary>
+        /// 1012 is the same as 0x3f4, which keeps the 1001 to 1013 run unbroken between VIPError11
+        /// (0x3f3) and LoginError13 (0x3f5).
+        /// </summary>
+        [Description("用户验证错误请求数据不完整")]
+        LoginError12 = 1012,
+        [Description("下载数据异常")]
+        LoginError13 = 0x3f5,
+        [Description("数据库操作错误")]
+        DbError1 = 0x7d1,
+        [Description("数据访问层未知异常错误")]
+        DbError2 = 0x7d2,
+        [Description("无数据记录")]
+        DbError3 = 0x7d3,
+        [Description("创建DB XML错误")]
+        DbError4 = 0x7d4,
+        [Description("开业清库")]
+        DbError5 = 0x7d5,
+        [Description("未知的异常错误")]
+        Error404 = 4004,
+        /// <summary>
+        /// 0xfa5 is 4005, placing it between Error404 (4004) and NetErr406 (4006).
+        /// </summary>
+        [Description("数据必要信息没有输入")]
+        Error405 = 0xfa5,
+        /// <summary>
+        /// NetErr406 and NetErr407 share one description, so the code is the only thing that tells
+        /// them apart.
+        /// </summary>
+        [Description("网络无法连接")]
+        NetErr406 = 4006,
+        [Description("网络无法连接")]
+        NetErr407 = 4007
+    }
+    public enum FinishType
+    {
+        CopyToBak,
+        Delete,
+        Increment
+    }
+    public enum FlagType
+    {
+        up_flag,
+        down_flag
+    }
+    /// <summary>
+    /// Every value is explicit, so reordering is harmless but values must stay unique. Hex and
+    /// decimal literals are mixed: for example 0x10 is 16 and follows Cashier = 15.
+    /// </summary>
+    public enum LogType
+    {
+        Lock = 1,
+        DisAll = 2,
+        ChequePay = 3,
+        CreditCard = 4,
+        Customer = 5,
+        Del = 6,
+        InvalidReceipt = 7,
+        QuerySale = 8,
+        FetchSale = 9,
+        Obtain = 10,
+        Give = 11,
+        CouponPay = 12,
+        Reset = 13,
+        InputDes = 14,
+        Cashier = 15,
+        Change = 0x10,
+        EditQty = 0x11,
+        SingleDis = 0x12,
+        OpenCashbox = 0x13,
+        ScanItem = 20,
+        EditPrice = 0x15,
+        Refund = 0x16,
+        payCash = 0x17,
+        giftFinish = 0x18,
+        retGoodsFinish = 0x19,
+        ScanVip = 0x1a,
+        InputSaleMan = 0x1b,
+        SaveError = 0x1c,
+        Login = 0x1d,
+        EditPwd = 30,
+        DealOff = 0x1f,
+        CheckDel = 0x20,
+        AnewPrint = 0x21,
+        changeCurrency = 0x22,
+        frontDeskDuty = 0x23,
+        UpError = 0x24,
+        DoenError = 0x25,
+        VersionSelection = 0x26,
+        SubCash = 0x27,
+        IntegralWriteOff = 40,
+        Subintegral = 0x29,
+        SubintegralOfGiveItem = 0x2a,
+        Addintegral = 0x2b,
+        Exit = 0x2c,
+        VipCash = 0x2d,
+        WinChage = 0x2e,
+        Setup = 0x2f,
+        NetOff = 0x30,
+        NetOnline = 0x31,
+        DelOrderGoods = 50,
+        VipDebt = 0x33,
+        DeliverPrint = 0x34,
+        Order = 0x35,
+        ManualConfirmPayment = 0x36,
+        NetAutomaticOff = 0x37,
+        Pay = 0x38,
+        AddStore = 0x39,
+        SubStore = 0x3a,
+        CYAlirecharge = 0x3b,
+        CYWeiXinrecharge = 60,
+        AliPay = 0x3d,
+        WeiXinPay = 0x3e,
+        VipPay = 0x3f,
+        CaiYangPay = 0x40,
+        DealNow = 0x41,
+        VPay = 0x42,
+        MSPay = 0x43,
+        VipStoIns = 0x44,
+        VipStoOut = 0x45,
+        CloudPay = 70,
+        AddItem = 0x47,
+        UpdateDiscount = 0x48,
+        ShopBabyToken = 0x49,
+        YKTPay = 0x4a,
+        DeleteSaleMan = 0x4b,
+        AdjustPrice = 0x4c,
+        OrderGoods = 0x4d,
+        PickUpGoods = 0x4e,
+        ChangeGoods = 0x4f,
+        VipInfoEdit = 80,
+        SupplementMagVipCardNo = 0x51,
+        StopMagVipCardNo = 0x52,
+        SendIcCardNo = 0x53,
+        ReSendIcCardNo = 0x54,
+        SupplementIcCardNo = 0x55,
+        StopIcCardNo = 0x56,
+        InitIcCardNo = 0x57,
+        VipRetuAmt = 0x58,
+        QianTaiWpayConfig = 0x59,
+        PosSpec = 90,
+        PaymentTimeoutFailure = 0x5b,
+        DelFetchSale = 0x5c,
+        /// <summary>
+        /// Numbering jumps here. 0xc9 is 201, then 400 and 500, and from 0x1f5 (501) it runs to
+        /// 0x217 (535). Any new member should take a value not already used.
+        /// </summary>
+        VipReturnDue = 0xc9,
+        Other = 400,
+        Authorization = 500,
+        FrontDeskSale = 0x1f5,
+        VipCharge = 0x1f6,
+        ReducePoints = 0x1f7,
+        AddVip = 0x1f8,
+        ChangeSale = 0x1f9,
+        ItemQuery = 0x1fa,
+        SaleShift = 0x1fb,
+        ItemSave = 0x1fc,
+        itemSaveTake = 0x1fd,
+        ReduceQty = 510,
+        IncreaseQty = 0x1ff,
+        /// <summary>
+        /// 0x211 is 529, which leaves 512 to 528 unassigned between IncreaseQty (511) and
+        /// PracticeType.
+        /// </summary>
+        PracticeType = 0x211,
+        itemPreferential = 530,
+        itemRegister = 0x213,
+        RetPrintDeal = 0x214,
+        ShopOrder = 0x215,
+        InputMemo = 0x216,
+        EditItemAmt = 0x217
+    }
+    public enum NetState
+    {
+        Connected,
+        Obstructed,
+        NoLogin
+    }
+    /// <summary>
+    /// Holds only an array reference with no marshalling size, so its length is whatever the
+    /// creator allocates.
+    /// </summary>
+    public struct PHotkeyTable
+    {
+        public long[] Hotkey;
+    }
+    /// <summary>
+    /// Pack=1 lays fields out with no padding, so field order and types define the byte layout and
+    /// must match the matching scale record exactly. Reordering fields or changing an int to long
+    /// changes that layout.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack=1)]
+    public struct PLU
+    {
+        public string Name;
+        public int LFCode;
+        public string Code;
+        public int BarCode;
+        public int UnitPrice;
+        public int WeightUnit;
+        public int Deptment;
+        public double Tare;
+        public int ShlefTime;
+        public int PackageType;
+        public double PackageWeight;
+        public int Tolerance;
+        /// <summary>
+        /// Message1 is an int here but a byte in TPlu and TPlu1, so the records are not
+        /// interchangeable field for field.
+        /// </summary>
+        public int Message1;
+        public byte Reserved;
+        public short Reserved1;
+        public byte Message2;
+        public byte Reserved2;
+        public byte MultiLabel;
+        public byte Rebate;
+        public int Account;
+    }
+    /// <summary>
+    /// The field is named PLU but holds TPlu1 records, not the PLU struct above.
+    /// </summary>
+    public struct PPLUCluster
+    {
+        /// <summary>
+        /// The array is marshalled as exactly 4 inline elements. An array of any other length does
+        /// not fit that layout.
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst=4)]
+        public TPlu1[] PLU;
+    }
+    /// <summary>
+    /// Byte-backed and implicit, running 0 to 7 in declaration order.
+    /// </summary>
+    public enum ParamType : byte
+    {
+        FirstQuery,
+        item_barcode,
+        item_subno,
+        big_barcode,
+        help_barcode,
+        item_name,
+        py_code,
+        chkvalue
+    }
+    /// <summary>
+    /// Values are explicit and not contiguous. 0x10 is 16, 0x63 is 99 and BrileNor is 20, so ordering
+    /// by value differs from declaration order.
+    /// </summary>
+    public enum PosTrade : byte
+    {
+        Business = 1,
+        Food = 2,
+        Clothing = 3,
+        SelfService = 4,
+        Weigh = 5,
+        SelfCash = 6,
+        Farm = 11,
+        MotherInfant = 12,
+        JS = 0x10,
+        ZHY = 0x63,
+        DBaby = 100,
+        BrileNor = 20
+    }
+    public struct PresetKey
+    {
+        /// <summary>
+        /// Each field is forced to a 4-byte integer, so the struct marshals as six consecutive
+        /// 32-bit values.
+        /// </summary>
+        [MarshalAs(UnmanagedType.I4)]
+        public int RecordNo;
+        [MarshalAs(UnmanagedType.I4)]
+        public int RecSize;
+        [MarshalAs(UnmanagedType.I4)]
+        public int PageNo;
+        [MarshalAs(UnmanagedType.I4)]
+        public int KeyNo;
+        [MarshalAs(UnmanagedType.I4)]
+        public int KeySwitchNo;
+        [MarshalAs(UnmanagedType.I4)]
+        public int Status;
+    }
+    public enum PrintMode
+    {
+        /// <summary>
+        /// None starts at 1, so SerPost is 2, ParallelPost 3 and DrivePost 4. A default (zero)
+        /// PrintMode matches no member.
+        /// </summary>
+        None = 1,
+        SerPost,
+        ParallelPost,
+        DrivePost
+    }
+    public enum PrintType : byte
+    {
+        SalePrint,
+        RestPrint,
+        OrderPrint,
+        InsPrint,
+        OutPrint,
+        OrderYPrint,
+        PendingOrderPrint
+    }
+    public enum QueryType : byte
+    {
+        Equal,
+        Like
+    }
+    public enum SalePrice
+    {
+        /// <summary>
+        /// Starts at 1, so the zero default is neither price.
+        /// </summary>
+        sellPrice = 1,
+        vipPrice = 2
+    }
+    /// <summary>
+    /// Byte-backed with values spaced 10 apart: 11, 21, 31, 41, 51, 61, 71. DCBUp is the only
+    /// member with no Description, so a description lookup on it has no text to find.
+    /// </summary>
+    public enum SellWay : byte
+    {
+        [Description("销售单")]
+        Sale = 11,
+        [Description("挂单")]
+        HangUp = 0x15,
+        [Description("退货销售单")]
+        ReturnGds = 0x1f,
+        DCBUp = 0x29,
+        [Description("预定销售单")]
+        SaleOrder = 0x33,
+        [Description("提货单")]
+        PickUp = 0x3d,
+        [Description("换购退货")]
+        ChangReturn = 0x47
+    }
+    /// <summary>
+    /// Values are implicit and follow declaration order, so appending at the end keeps existing
+    /// numbers stable.
+    /// </summary>
+    public enum ShowWindow
+    {
+        More,
+        Taste,
+        TasteUserAdd,
+        Main,
+        changeDeal,
+        Detailcs,
+        ChangeFood,
+        Remark,
+        Discount,
+        DisSetup,
+        AllDiscount,
+        FreeOrder,
+        PayWay,
+        Setup,
+        Queryitem,
+        SaleMan,
+        Give,
+        Lockscreen,
+        IntegralexChange,
+        RestSale,
+        OpenMgr,
+        Downdata,
+        Updata,
+        SaleQuery,
+        SaleRet,
+        cashbox,
+        deskNo,
+        ItemSize,
+        MenuCodeSet,
+        OtherPayWay,
+        DealQuery,
+        TempItemName,
+        DealDown
+    }
+    /// <summary>
+    /// Each name encodes its value: E1001 is 0x3e9, which is 1001, up to E1016, which is 0x3f8 or
+    /// 1016.
+    /// </summary>
+    public enum Sys_systemEnum
+    {
+        E1001 = 0x3e9,
+        E1002 = 0x3ea,
+        E1003 = 0x3eb,
+        E1004 = 0x3ec,
+        E1005 = 0x3ed,
+        E1006 = 0x3ee,
+        E1007 = 0x3ef,
+        E1008 = 0x3f0,
+        E1009 = 0x3f1,
+        E1010 = 0x3f2,
+        E1011 = 0x3f3,
+        E1012 = 0x3f4,
+        E1013 = 0x3f5,
+        E1014 = 0x3f6,
+        E1015 = 0x3f7,
+        E1016 = 0x3f8
+    }
+    /// <summary>
+    /// Same shape as PHotkeyTable. It has no marshalling attribute, so the array length is set at
+    /// creation.
+    /// </summary>
+    public struct THotkeyTable
+    {
+        public long[] Hotkey;
+    }
+    public struct TPLUCluster
+    {
+        public TPlu[] PLU;
+    }
+    /// <summary>
+    /// TPlu and TPlu1 share one field layout but differ in the first field's name (PLUName versus
+    /// Name). Converting between them has to map that field explicitly.
+    /// </summary>
+    public struct TPlu
+    {
+        public string PLUName;
+        public long LFCode;
+        public string Code;
+        public long BarCode;
+        public long UnitPrice;
+        public long WeightUnit;
+        public long Deptment;
+        public double Tare;
+        public long ShlefTime;
+        public long PackageType;
+        public double PackageWeight;
+        public long Tolerance;
+        public byte Message1;
+        public byte Reserved;
+        public int Reserved1;
+        public byte Message2;
+        public byte Reserved2;
+        public byte MultiLabel;
+        public byte Rebate;
+        public long Account;
+    }
+    public struct TPlu1
+    {
+        public string Name;
+        public long LFCode;
+        public string Code;
+        public long BarCode;
+        public long UnitPrice;
+        public long WeightUnit;
+        public long Deptment;
+        public double Tare;
+        public long ShlefTime;
+        public long PackageType;
+        public double PackageWeight;
+        public long Tolerance;
+        public byte Message1;
+        public byte Reserved;
+        public int Reserved1;
+        public byte Message2;
+        public byte Reserved2;
+        public byte MultiLabel;
+        public byte Rebate;
+        public long Account;
+    }
+    /// <summary>
+    /// ycSaleData is set to 7 explicitly, which equals its implicit position, so it stays at 7 even
+    /// if a member is inserted before it.
+    /// </summary>
+    public enum UpInfo
+    {
+        Sale,
+        Deal,
+        Log,
+        PosOrder,
+        pd,
+        pi,
+        GuaDan,
+        ycSaleData = 7
+    }
+    public enum UpdateStrategy
+    {
+        Tip,
+        NoTip,
+        Fore
+    }
+    public enum YCType
+    {
+        ChangeGd,
+        DelGd,
+        SaveSheet,
+        RetGd,
+        ML,
+        GiveGd,
+        DelSheet,
+        DelSave,
+        DisSheet
+    }
+    /// <summary>
+    /// GetState is set to 3 explicitly, which is also its implicit position.
+    /// </summary>
+    public enum payType
+    {
+        Pay,
+        Refund,
+        Cancel,
+        GetState = 3
+    }
+}

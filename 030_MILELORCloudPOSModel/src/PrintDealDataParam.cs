@@ -1,0 +1,10 @@
+namespace MILELOR.Cloud.POS.Model
+{
+    /// <summary>
+    /// 班结汇总
+    /// </summary>
+    public class PrintDealDataParam
+    {
+        
+    }
+}

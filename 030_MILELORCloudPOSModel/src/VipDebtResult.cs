@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+
+namespace MILELOR.Cloud.POS.Model
+{
+    public class VipRePayResult
+    {
+        public int softid { get; set; }
+        public string vipNo { get; set; }
+        public string operId { get; set; }
+        public List<VipRePayItem> Item { get; set; }
+        /// <summary>
+        /// A non-nullable decimal, so a total left out of the payload reads as 0.
+        /// </summary>
+        public decimal needpay_amt { get; set; }
+    }
+
+    public class VipRePayItem
+    {
+        public string pvsheetno { get; set; }
+        public string sheetno { get; set; }
+        public decimal repay_amt { get; set; }
+        public decimal needpay_amt { get; set; }
+    }
+
+    public class VipDebtResult
+    {
+        public int softid { get; set; }
+        public string branchNo { get; set; }
+        public string vipNo { get; set; }
+        public decimal needpay_amt { get; set; }
+        public List<rp_vipdebtResult> vipdebt { get; set; }
+    }
+	
+	  public class rp_vipdebtResult
+    {
+        public int softid { get; set; }
+        public string branch_no { get; set; }
+        public string sheet_no { get; set; }
+        /// <summary>
+        /// Not nullable, so a missing date reads as DateTime.MinValue.
+        /// </summary>
+        public DateTime oper_date { get; set; }
+        public decimal total_amt { get; set; }
+        public decimal debt_amt { get; set; }
+        /// <summary>
+        /// Nullable here, unlike the matching amounts in VipRePayItem, so null and 0 must be
+        /// handled separately.
+        /// </summary>
+        public decimal? repay_amt { get; set; }
+        public decimal? needpay_amt { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace MILELOR.Food.POS.BLL
+{
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    public class TransferService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace MILELOR.Cloud.POS.BLL
+{
+    public partial class BizSale
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MILELOR.Food.BLL.Service
+{
+    /// <summary>
+    /// Empty placeholder class with no members.
+    /// </summary>
+    public class GetInfoBLL
+    {
+    }
+}

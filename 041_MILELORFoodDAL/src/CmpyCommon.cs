@@ -1,0 +1,6 @@
+namespace MILELOR.Food.DAL
+{
+    public class CmpyCommon : BaseCommon
+    {
+    }
+}

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using MILELOR.Food.Model.Bookkeeping;
+using MILELOR.Utility;
+using System.Data;
+namespace MILELOR.Food.DAL
+{
+    public class CmpytotMasterCommon : BaseCommon
+    {
+
+        protected virtual List<rp_cmpyacc_tot_master> ToModel(DataTable dt)
+        {
+
+            if (dt?.Rows?.Count > 0)
+            {
+                return JsonHelp.DataTableChangeList<rp_cmpyacc_tot_master>(dt);
+            }
+            return new List<rp_cmpyacc_tot_master>();
+        }
+
+    }
+}

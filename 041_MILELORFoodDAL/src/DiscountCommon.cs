@@ -1,0 +1,6 @@
+namespace MILELOR.Food.DAL
+{
+    public class DiscountCommon : BaseCommon
+    {
+    }
+}

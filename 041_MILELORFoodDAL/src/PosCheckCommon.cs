@@ -1,0 +1,13 @@
+using MILELOR.Food.Model;
+using System.Data.Common;
+using MILELOR.Utility;
+using MILELOR.DBUtility;
+namespace MILELOR.Food.DAL
+{
+    /// <summary>
+    /// Has no members of its own; behaviour comes from BaseCommon.
+    /// </summary>
+    public class PosCheckCommon : BaseCommon
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using MILELOR.DBUtility;
+using MILELOR.Food.Model;
+using MILELOR.Utility;
+
+namespace MILELOR.Food.DAL
+{
+    /// <summary>
+    /// Shares the common base. Its members are defined elsewhere.
+    /// </summary>
+    public class SaleSheetNoCommon : BaseCommon
+    {
+    }
+}

@@ -1,0 +1,102 @@
+namespace MILELOR.Food.Model.PayType
+{
+    /// <summary>
+    /// Payment type row; Show defaults to true, IsPay to "0" and HotKey and IsSystem to empty
+    /// strings, so a new row is visible but not marked as actual payment.
+    /// </summary>
+    public class PayTypeSetUp : IParam
+    {
+
+        /// <summary>
+        /// 卡别名称
+        /// </summary>
+        public string CardName { get; set; }
+
+        /// <summary>
+        /// 卡号
+        /// </summary>
+        public string CardNo { get; set; }
+
+        /// <summary>
+        /// 排序
+        /// </summary>
+        public int Sort { get; set; }
+
+        /// <summary>
+        /// 可用
+        /// </summary>
+        public bool Show
+        {
+            get
+            {
+                return _show;
+            }
+
+            set
+            {
+                _show = value;
+            }
+        }
+
+        /// <summary>
+        /// 是否实付
+        /// </summary>
+        public string IsPay
+        {
+            // A string flag, not a bool; the default is "0".
+            get
+            {
+                return _pay;
+            }
+
+            set
+            {
+                _pay = value;
+            }
+        }
+
+        private bool _show = true;
+        private string _pay = "0";
+        private string _hotKey = "";
+        private string _isSystem = "";
+
+        /// <summary>
+        /// 快捷键
+        /// </summary>
+        public string HotKey
+        {
+            get
+            {
+                return _hotKey;
+            }
+
+            set
+            {
+                _hotKey = value;
+            }
+        }
+
+        /// <summary>
+        /// 系统固有不能删除
+        /// </summary>
+        public string IsSystem
+        {
+            // A flag marking built-in payment types that must not be deleted; empty by default, so
+            // new rows are deletable.
+            get
+            {
+                return _isSystem;
+            }
+
+            set
+            {
+                _isSystem = value;
+            }
+        }
+
+        /// <summary>
+        /// 优先级
+        /// </summary>
+        public int Weight { get; set; }
+    }
+}
