@@ -48,7 +48,7 @@ namespace MILELOR.Cloud.POS.Update
                 bool reStart = false;
                 // All paths are built from the updater's own exe folder, not from the current
                 // directory.
-                string dir = Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
+                string dir = Path.GetDirectoryName(Application.ExecutablePath);
 
                 string updatepath = Path.Combine(dir, updateName);
                 string backpath = Path.Combine(dir, "back");

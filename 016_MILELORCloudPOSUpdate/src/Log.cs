@@ -21,7 +21,7 @@ namespace MILELOR.Cloud.POS.Update
             // running past midnight keeps writing to the earlier day's file.
             if (string.IsNullOrEmpty(LogFile))
             {
-                string baseDir = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+                string baseDir = Path.GetDirectoryName(Application.ExecutablePath);
                 string logpath = Path.Combine(baseDir, "Log");
                 if (!Directory.Exists(logpath))
                 {

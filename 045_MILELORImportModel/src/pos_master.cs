@@ -1,5 +1,6 @@
 using System;
 using MILELOR.Utility;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace MILELOR.Import.Model
 {

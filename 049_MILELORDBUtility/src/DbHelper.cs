@@ -104,6 +104,29 @@ namespace MILELOR.DBUtility
             strCon = PubConstant.GetConStr(softId);
         }
 
+        public DbHelper(int softId, string connStr)
+        {
+            this.softId = softId;
+            _dbFactory = SqlClientFactory.Instance;
+            strCon = connStr;
+        }
+
+        /// <summary>
+        /// 获取连接对象
+        /// </summary>
+        public static DbHelper GetDbHelper(int? softid)
+        {
+            return new DbHelper(softid.Value);
+        }
+
+        /// <summary>
+        /// 获取连接对象
+        /// </summary>
+        public static DbHelper Instance(int? softid)
+        {
+            return GetDbHelper(softid);
+        }
+
 
 
         /// <summary>
@@ -1028,6 +1051,28 @@ namespace MILELOR.DBUtility
                     }
                     throw e;
                 }
+            }
+        }
+
+        /// <summary>
+        /// 执行存储过程，返回存储过程的返回值(RETURN)
+        /// </summary>
+        /// <param name="storedProcName">存储过程名</param>
+        /// <param name="parameters">存储过程参数</param>
+        /// <returns>返回值</returns>
+        public object RunProcedureGetReturn(string storedProcName, DbParameter[] parameters)
+        {
+            using (DbConnection connection = DbFactory.CreateConnection())
+            {
+                connection.ConnectionString = strCon;
+                connection.Open();
+                string monitorMsg;
+                DbCommand cmd = BuildQueryCommand(connection, storedProcName, parameters, out monitorMsg);
+                DbParameter returnValue = DbFactory.CreateParameter();
+                returnValue.Direction = ParameterDirection.ReturnValue;
+                cmd.Parameters.Add(returnValue);
+                cmd.ExecuteNonQuery();
+                return returnValue.Value;
             }
         }
 

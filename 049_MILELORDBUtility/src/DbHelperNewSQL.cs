@@ -77,7 +77,7 @@ namespace MILELOR.DBUtility {
         /// 执行多条SQL语句，实现数据库事务。
         /// </summary>
         ///<param name="sqlLst">多条SQL语句</param>
-        public bool dataExecuteSqlTran(List<CommandInfoNew> sqlLst) {
+        public bool dataExecuteSqlTran(List<CommandInfo> sqlLst) {
             bool bCreated = true;
             using ( SqlConnection conn = new SqlConnection(DbHelperSQL.connectionString) )
             {
@@ -95,7 +95,7 @@ namespace MILELOR.DBUtility {
                         string cmdParam = "";
                         try
                         {
-                            foreach (CommandInfoNew cmdInfo in sqlLst)
+                            foreach (CommandInfo cmdInfo in sqlLst)
                             {
                                 commandText = string.Empty;
                                 cmdParam = string.Empty;
@@ -165,7 +165,7 @@ namespace MILELOR.DBUtility {
         /// 执行多条SQL语句，实现数据库事务。
         /// </summary>
         ///<param name="sqlLst">多条SQL语句</param>
-        public bool dataExecuteSqlTran(List<CommandInfoNew> sqlLst, string connectStr = "") {
+        public bool dataExecuteSqlTran(List<CommandInfo> sqlLst, string connectStr = "") {
             string strConnectionString = string.Empty;
             // An empty or whitespace-only connectStr falls back to the shared default connection
             // string.
@@ -188,7 +188,7 @@ namespace MILELOR.DBUtility {
                         string commandText = string.Empty;
                         string cmdParam = "";
                         try {
-                            foreach ( CommandInfoNew cmdInfo in sqlLst ) {
+                            foreach ( CommandInfo cmdInfo in sqlLst ) {
                                 commandText = string.Empty;
                                 cmdParam = string.Empty;
                                 int val = 0;

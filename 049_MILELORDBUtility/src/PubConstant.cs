@@ -101,6 +101,19 @@ namespace MILELOR.DBUtility
             return ConnectionString;
         }
 
+        /// <summary>
+        /// 清理已缓存的连接串
+        /// </summary>
+        public static string ClearString()
+        {
+            lock (obj)
+            {
+                _connectionString = string.Empty;
+                DicSQLUrl.Clear();
+            }
+            return string.Empty;
+        }
+
         public static int GetCommandTimeout()
         {
             return 172800;

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Data;
 using System.Collections.Generic;
 using System.Reflection;
+using System.IO;
 
 using System.Data.SQLite;
 using System.Data.Common;
@@ -15,7 +16,7 @@ namespace MILELOR.DBUtility
 	/// opens the connection and disposes it again in its finally block, so no connection survives
 	/// between calls unless a transaction is open.
 	/// </summary>
-	public class SQLiteHelper : IDisposable
+	public class DbHelperSQLite : IDisposable
 	{
         #region 定义连接字符串
 
@@ -23,7 +24,12 @@ namespace MILELOR.DBUtility
 		/// 主库连接字符串
 		/// 
 		/// </summary>
-		string downConStr = string.Format("Data Source={0}DB\\foodBase.db", AppDomain.CurrentDomain.BaseDirectory);
+		string downConStr = string.Format("Data Source={0}", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData", "Down.pos"));
+
+		/// <summary>
+		/// 上传库连接字符串
+		/// </summary>
+		string upConStr = string.Format("Data Source={0}", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData", "Up.pos"));
 
 		/// <summary>
 		/// 日志库连接字符串
@@ -34,7 +40,7 @@ namespace MILELOR.DBUtility
         /// <summary>
         /// 连接字符串
         /// </summary>
-		private string ConnectionString { get; set; }
+		internal string ConnectionString { get; private set; }
 
         /// <summary>
         /// 是否已释放
@@ -42,17 +48,72 @@ namespace MILELOR.DBUtility
         private bool _disposed = false;
 
         /// <summary>
+        /// 构造函数(主库)
+        /// </summary>
+		public DbHelperSQLite() : this(DbOperate.Down)
+		{
+		}
+
+        /// <summary>
         /// 构造函数
         /// </summary>
-        /// <param name="dbOperate"></param>
-		public SQLiteHelper(DbOperate dbOperate)
+        /// <param name="type"></param>
+		public DbHelperSQLite(DbOperate type)
 		{
 			// Any other enum value leaves ConnectionString null, and the first OpenConnection then
 			// has no database to open.
-			switch (dbOperate)
+			switch (type)
 			{
 				case DbOperate.Down:
+				case DbOperate.BASE:
+				case DbOperate.Base:
+				case DbOperate.Basic:
+				case DbOperate.Business:
+				case DbOperate.ChangSha:
+				case DbOperate.DB_DOWN:
+				case DbOperate.Dapper:
+				case DbOperate.DefaultConn:
+				case DbOperate.POS_DB:
+				case DbOperate.PosBasicData:
+				case DbOperate.QUERY:
+				case DbOperate.Query:
+				case DbOperate.Read:
+				case DbOperate.ReadConnection:
+				case DbOperate.SA:
+				case DbOperate.SQLITE:
+				case DbOperate.SQLite:
+				case DbOperate.SqLiteDs:
+				case DbOperate.SqlLite:
+				case DbOperate.Sqlite_BackOffice:
+				case DbOperate.Sys:
+				case DbOperate.Update:
+				case DbOperate.Ver:
+				case DbOperate.WriteOne:
+				case DbOperate.download:
+				case DbOperate.read:
+				case DbOperate.up:
 					ConnectionString = downConStr;
+					break;
+
+				case DbOperate.Up:
+				case DbOperate.Bus:
+				case DbOperate.DB_UP:
+				case DbOperate.DM:
+				case DbOperate.Default:
+				case DbOperate.Edit:
+				case DbOperate.EntityFramework:
+				case DbOperate.Insert:
+				case DbOperate.POS:
+				case DbOperate.SQLite_up:
+				case DbOperate.Sale:
+				case DbOperate.Sqlite_POS:
+				case DbOperate.UnityConnection:
+				case DbOperate.Write:
+				case DbOperate.Writer:
+				case DbOperate.down:
+				case DbOperate.upload:
+				case DbOperate.write:
+					ConnectionString = upConStr;
 					break;
 
 				case DbOperate.Log:
@@ -66,7 +127,7 @@ namespace MILELOR.DBUtility
         /// <summary>
         /// 析构函数
         /// </summary>
-        ~SQLiteHelper()
+        ~DbHelperSQLite()
 		{
 			//关闭连接并释放所占用的资源
 			CloseConnection();
@@ -129,6 +190,14 @@ namespace MILELOR.DBUtility
 					Connection = null;
 				}
 			}
+		}
+
+        /// <summary>
+        /// 关闭数据库连接
+        /// </summary>
+		public void Close()
+		{
+			CloseConnection();
 		}
 
         /// <summary>
@@ -204,7 +273,7 @@ namespace MILELOR.DBUtility
 		{
 			if (_disposed)
 			{
-				throw new ObjectDisposedException("MILELOR.DBUtility.SQLiteHelper");
+				throw new ObjectDisposedException("MILELOR.DBUtility.DbHelperSQLite");
 			}
 		}
 
@@ -259,7 +328,7 @@ namespace MILELOR.DBUtility
         /// <param name="commandText">命令文本</param>
         /// <param name="parameters">参数</param>
         /// <returns>DataTable</returns>
-		public DataTable ExecuteDataTable(string commandText, SQLiteParameter[] parameters)
+		public DataTable ExecuteDataTable(string commandText, params SQLiteParameter[] parameters)
 		{
 			// 检测是否已经释放资源
 			CheckDisposed();
@@ -291,6 +360,17 @@ namespace MILELOR.DBUtility
 				// 关闭数据库连接
 				CloseConnection();
 			}
+		}
+
+        /// <summary>
+        /// 执行SQL语句，返回DataTable
+        /// </summary>
+        /// <param name="commandText">命令文本</param>
+        /// <param name="parameters">参数</param>
+        /// <returns>DataTable</returns>
+		public DataTable ExecuteDataTableNew(string commandText, params SQLiteParameter[] parameters)
+		{
+			return ExecuteDataTable(commandText, parameters);
 		}
 
         #endregion 
@@ -1058,20 +1138,65 @@ namespace MILELOR.DBUtility
             //请求垃圾回收器不要调用指定对象的Finalize方法
 			GC.SuppressFinalize(this);
 		}
-
-        /// <summary>
-        /// 数据库操作类型
-        /// </summary>
-        public enum DbOperate
-        {
-            /// <summary>
-            /// 主库操作
-            /// </summary>
-            Down,
-            /// <summary>
-            /// 日志库操作
-            /// </summary>
-            Log
-        };
 	}
+
+    /// <summary>
+    /// 数据库操作类型
+    /// </summary>
+    public enum DbOperate
+    {
+        /// <summary>
+        /// 主库操作
+        /// </summary>
+        Down,
+        /// <summary>
+        /// 日志库操作
+        /// </summary>
+        Log,
+        BASE,
+        Base,
+        Basic,
+        Bus,
+        Business,
+        ChangSha,
+        DB_DOWN,
+        DB_UP,
+        DM,
+        Dapper,
+        Default,
+        DefaultConn,
+        Edit,
+        EntityFramework,
+        Insert,
+        POS,
+        POS_DB,
+        PosBasicData,
+        QUERY,
+        Query,
+        Read,
+        ReadConnection,
+        SA,
+        SQLITE,
+        SQLite,
+        SQLite_up,
+        Sale,
+        SqLiteDs,
+        SqlLite,
+        Sqlite_BackOffice,
+        Sqlite_POS,
+        Sys,
+        UnityConnection,
+        Up,
+        Update,
+        Ver,
+        Write,
+        WriteOne,
+        Writer,
+        down,
+        download,
+        read,
+        up,
+        upload,
+        write
+    };
 }

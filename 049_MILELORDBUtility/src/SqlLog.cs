@@ -395,7 +395,7 @@ namespace MILELOR.DBUtility
                 // re-reading the file until the cache entry is dropped.
                 string cacheKey = GetBWCacheMySqlLogDBName();
 
-                object objModel = MILELOR.Utility.Cache.GetCache(cacheKey);
+                object objModel = Cache.GetCache(cacheKey);
 
                 if (objModel != null)
                 {

@@ -1,4 +1,3 @@
-using MILELOR.Food.Model.Permissions;
 
 namespace MILELOR.Food.Model
 {

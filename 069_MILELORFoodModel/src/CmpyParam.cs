@@ -1,4 +1,3 @@
-using MILELOR.Food.Model.Permissions;
 using System.Collections.Generic;
 
 namespace MILELOR.Food.Model

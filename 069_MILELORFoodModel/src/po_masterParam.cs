@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MILELOR.Food.Model.Permissions;
 
 namespace MILELOR.Food.Model
 {

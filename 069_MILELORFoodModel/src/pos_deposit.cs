@@ -1,5 +1,4 @@
 using System;
-using MILELOR.Food.Model.Permissions;
 
 namespace MILELOR.Food.Model
 {

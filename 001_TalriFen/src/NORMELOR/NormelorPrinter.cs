@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using POS.Devices;
-using POS.Printer;
 
 namespace TalriFen.NORMELOR
 {
-    public class NormelorPrinter: POS.Printer.Printer
+    public class NormelorPrinter: Printer
 	{
         public const int LOAD_LOGOG_FILE_FAILED = 9001;
         
@@ -556,7 +555,7 @@ namespace TalriFen.NORMELOR
         /// Requires SetLabelLayout to have run first, because it fills _elements. Page mode is
         /// entered again here so that every label starts a new page.
         /// </summary>
-        public void PrintLabel(POS.Scale.Product product)
+        public void PrintLabel(Product product)
 		{
             try
             {

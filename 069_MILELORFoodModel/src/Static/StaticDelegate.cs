@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using MILELOR.Food.Model.Center;
 
 using MILELOR.Food.Model.ShopMall;
 using System.Runtime.Serialization.Formatters.Binary;
-using MILELOR.Food.Model.Cook;
 
 namespace MILELOR.Food.Model.Static
 {
