@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Web;
-using MILELOR.DMSFrame.Entity.mode;
-using MILELOR.DMSFrame.Utility;
 using System.ServiceModel;
 namespace MILELOR.Mobile.Model
 {

@@ -1,4 +1,3 @@
-using Entity;
 using System.Collections.Generic;
 
 namespace MILELOR.Mobile.Model

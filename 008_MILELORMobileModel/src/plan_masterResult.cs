@@ -1,5 +1,4 @@
 using System;
-using MILELOR.DMSFrame.Entity.Attribute;
 using MILELOR.DMSFrame.Entity;
 
 namespace MILELOR.Mobile.Model

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Entity;
 
 namespace MILELOR.Mobile.Model
 {

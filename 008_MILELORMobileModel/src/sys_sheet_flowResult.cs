@@ -1,4 +1,3 @@
-using MILELOR.DMSFrame.Entity.Attribute;
 using MILELOR.DMSFrame.Entity;
 
 namespace MILELOR.Mobile.Model

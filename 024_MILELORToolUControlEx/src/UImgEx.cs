@@ -76,9 +76,7 @@ namespace MILELOR.Tool.UControlEx
                 ProItem = new ProbarImg();
             }
             Location = new Point(ProItem.X, ProItem.Y);
-            Width = ProItem.Width;
-
-            Height = ProItem.Height;
+            Size = new Size(ProItem.Width, ProItem.Height);
         }
 
         protected override void Dispose(bool disposing)

@@ -40,7 +40,7 @@ namespace MILELOR.Import.DAL
             string inList = inBuilder.ToString();
             switch (upInfo)
             {
-                case UpInfo.pos_Sheet:
+                case UpInfo.Sale:
                     //1:删除已存在bak数据
                     strSql = new StringBuilder();
                     strSql.AppendFormat("delete from  pos_master_bak where sheet_no in (select b.sheet_no from  pos_master a join pos_master_bak b where a.sheet_no=b.sheet_no)");
@@ -82,12 +82,12 @@ namespace MILELOR.Import.DAL
                     break;
                 // For logs and deals the same parsed values are matched against flow_id or
                 // deal_no, and the rows are deleted with no backup copy.
-                case UpInfo.pos_Log:
+                case UpInfo.Log:
                     strSql = new StringBuilder();
                     strSql.AppendFormat("delete from pos_log where flow_id in({0}) ", inList);
                     lstSql.Add(strSql.ToStringEx());
                     break;
-                case UpInfo.pos_Deal:
+                case UpInfo.Deal:
                     strSql = new StringBuilder();
                     strSql.AppendFormat(@"delete  from pos_deal where deal_no in({0}) ", inList);
                     lstSql.Add(strSql.ToStringEx());

@@ -1376,6 +1376,11 @@ namespace MILELOR.Cloud.POS.Model
     public class SetupSet
     {
         /// <summary>
+        /// 前台参数配置(即 SysPara.Instance)
+        /// </summary>
+        public static SetupSet Instance => SysPara.Instance;
+
+        /// <summary>
         /// None of the SetupSet properties have initializers, so each one stays null until it is
         /// assigned or filled by deserialization. Check for null before reading nested fields.
         /// </summary>

@@ -7,7 +7,7 @@ namespace MILELOR.Cloud.POS.Model
 {
     public static class EnumHelper
     {
-        public static string GetEnumDesc(Enum enumValue)
+        public static string GetEnumDesc(System.Enum enumValue)
         {
             string str = enumValue.ToString();
             System.Reflection.FieldInfo field = enumValue.GetType().GetField(str);

@@ -394,7 +394,7 @@ namespace MILELOR.Cloud.POS.Model
     }
     #endregion
     #region rp_vipdebtResult返回结果
-    public class rp_vipdebtResult
+    public partial class rp_vipdebtResult
     {
         public int softid { get; set; }
         public string vip_no { get; set; }

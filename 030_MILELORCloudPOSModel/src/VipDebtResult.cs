@@ -32,22 +32,14 @@ namespace MILELOR.Cloud.POS.Model
         public List<rp_vipdebtResult> vipdebt { get; set; }
     }
 	
-	  public class rp_vipdebtResult
+	  public partial class rp_vipdebtResult
     {
-        public int softid { get; set; }
         public string branch_no { get; set; }
-        public string sheet_no { get; set; }
-        /// <summary>
-        /// Not nullable, so a missing date reads as DateTime.MinValue.
-        /// </summary>
-        public DateTime oper_date { get; set; }
         public decimal total_amt { get; set; }
-        public decimal debt_amt { get; set; }
         /// <summary>
-        /// Nullable here, unlike the matching amounts in VipRePayItem, so null and 0 must be
+        /// Nullable here, unlike the matching amount in VipRePayItem, so null and 0 must be
         /// handled separately.
         /// </summary>
         public decimal? repay_amt { get; set; }
-        public decimal? needpay_amt { get; set; }
     }
 }

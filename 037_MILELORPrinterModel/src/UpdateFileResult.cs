@@ -1,4 +1,3 @@
-using MILELOR.DMSFrame.Tools;
 using MILELOR.DMSFrame.Entity;
 
 namespace MILELOR.Printer.Model

@@ -53,6 +53,7 @@ namespace MILELOR.Printer.Model
         /// </summary>
         private int? _databits;
         private int? _stopbits;
+        private string _print_model;
         /// <summary>
         /// 交易引擎编号
         /// </summary>
@@ -223,6 +224,14 @@ namespace MILELOR.Printer.Model
         {
             set { _stopbits = value; }
             get { return _stopbits; }
+        }
+        /// <summary>
+        /// 打印机类型
+        /// </summary>
+        public string print_model
+        {
+            set { _print_model = value; }
+            get { return _print_model; }
         }
         #endregion
 

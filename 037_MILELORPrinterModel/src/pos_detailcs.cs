@@ -1,5 +1,4 @@
 using MILELOR.DMSFrame.Entity;
-using MILELOR.DMSFrame.Tools;
 
 
 namespace MILELOR.Printer.Model

@@ -1,7 +1,6 @@
 using System;
 
 using MILELOR.DMSFrame.Entity;
-using MILELOR.DMSFrame.Tools;
 
 
 namespace MILELOR.Printer.Model

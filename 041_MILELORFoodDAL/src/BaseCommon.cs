@@ -17,9 +17,9 @@ namespace MILELOR.Food.DAL
         public void Dispose()
         {
             Log.WriteDebug("正在BaseCommon回收资源");
-            System.GC.Collect();
+            global::System.GC.Collect();
             //从终结队列 运行终结器
-            System.GC.WaitForPendingFinalizers();
+            global::System.GC.WaitForPendingFinalizers();
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using MILELOR.Food.DAL.Interface;
 using MySql.Data.MySqlClient;
-using MILELOR.Food.DAL.Remote;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
 using System.Text;

@@ -76,7 +76,7 @@ namespace MILELOR.Food.DAL
         /// </summary>
         /// <param name="role_id"></param>
         /// <returns></returns>
-        public System.Data.DataTable GetMenus(int softId,string role_id)
+        public global::System.Data.DataTable GetMenus(int softId,string role_id)
         {
             StringBuilder strSql = new StringBuilder();
             List<sys_menu> list = new List<sys_menu>();
@@ -105,7 +105,7 @@ namespace MILELOR.Food.DAL
         /// </summary>
         /// <param name="role_id"></param>
         /// <returns></returns>
-        public System.Data.DataTable GetAllMenus(int softId, string role_id)
+        public global::System.Data.DataTable GetAllMenus(int softId, string role_id)
         {
             StringBuilder strSql = new StringBuilder();
             List<sys_menu> list = new List<sys_menu>();

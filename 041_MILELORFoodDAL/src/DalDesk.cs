@@ -8,7 +8,6 @@ using Model = MILELOR.Food.Model;
 using MILELOR.Utility;
 using MILELOR.Food.Model.Calculation;
 using MILELOR.Food.Model.HCModel;
-using MILELOR.Food.Model.WXOrder;
 using MILELOR.Food.DAL;
 using MILELOR.Food.DAL.PosSale;
 using System.Linq;

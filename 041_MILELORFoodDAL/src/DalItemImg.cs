@@ -1,5 +1,4 @@
 using MILELOR.DBUtility;
-using MILELOR.Food.DAL.Common;
 using MILELOR.Food.DAL.Interface;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.SrvModel;

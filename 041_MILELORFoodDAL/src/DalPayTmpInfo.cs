@@ -1,4 +1,3 @@
-using MILELOR.Food.IDAL;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;

@@ -153,7 +153,7 @@ namespace MILELOR.Food.DAL
                         {
                             // A new bill takes the current time, not settleDate; only an existing
                             // bill gets settleDate.
-                            cmd = Manager.MasterManager.Add(dr.master, System.DateTime.Now);
+                            cmd = Manager.MasterManager.Add(dr.master, global::System.DateTime.Now);
                             if (null != cmd)
                             {
                                 cmdList.Add(cmd);

@@ -64,7 +64,7 @@ namespace MILELOR.Food.DAL
             // The @menu_type parameter is always sent, even when the SQL text does not reference
             // it.
             cmdParams[3].Value = param.menuType;
-            System.Data.DataTable dt = DBHelperMySQL.QueryTable(sqlstr.ToString(), cmdParams);
+            global::System.Data.DataTable dt = DBHelperMySQL.QueryTable(sqlstr.ToString(), cmdParams);
 
             return DataRowToModel(dt);
         }

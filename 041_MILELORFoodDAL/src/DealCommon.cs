@@ -15,7 +15,7 @@ namespace MILELOR.Food.DAL
         /// Maps shift-handover rows. A null table returns null, and a table with no rows returns an
         /// empty list.
         /// </summary>
-        protected virtual List<pos_deal> ToModel(System.Data.DataTable dts)
+        protected virtual List<pos_deal> ToModel(global::System.Data.DataTable dts)
         {
             List<pos_deal> MenusList = new List<pos_deal>();
             MILELOR.Food.Model.pos_deal Menus = new pos_deal();
@@ -23,7 +23,7 @@ namespace MILELOR.Food.DAL
             {
                 return null;
             }
-            foreach (System.Data.DataRow dr in dts.Rows)
+            foreach (global::System.Data.DataRow dr in dts.Rows)
             {
                 Menus = new pos_deal();
                 if (dr.Table.Columns.Contains("softid"))

@@ -15,7 +15,7 @@ namespace MILELOR.Food.DAL
         /// Maps shift-handover payment flow rows, one per row. A null table returns null rather
         /// than an empty list.
         /// </summary>
-        protected virtual List<pos_dealflow> ToModel(System.Data.DataTable dts)
+        protected virtual List<pos_dealflow> ToModel(global::System.Data.DataTable dts)
         {
             List<pos_dealflow> MenusList = new List<pos_dealflow>();
             MILELOR.Food.Model.pos_dealflow Menus = new pos_dealflow();
@@ -23,7 +23,7 @@ namespace MILELOR.Food.DAL
             {
                 return null;
             }
-            foreach (System.Data.DataRow dr in dts.Rows)
+            foreach (global::System.Data.DataRow dr in dts.Rows)
             {
                 Menus = new pos_dealflow();
                 if (dr.Table.Columns.Contains("softid"))

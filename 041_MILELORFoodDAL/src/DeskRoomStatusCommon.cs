@@ -2,11 +2,8 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using System.Linq;
-using Maticsoft.DBUtility; 
 using MILELOR.Food.Model;
 using MILELOR.Utility;
-using MILELOR.Food.Model.Enum;
-using MILELOR.Food.Model.MyException;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.DAL.PosSale;
 

@@ -1,37 +1,17 @@
 using System;
-using MILELOR.Food.Interface;
 using MILELOR.Food.DAL.Interface;
 using MILELOR.Food.DAL.ItemInfo;
 using MILELOR.Food.DAL.DealOff;
 using MILELOR.Food.DAL.Calculation;
 using MILELOR.Food.DAL.spec;
-using MILELOR.Food.Interface.ReservationTable;
-using MILELOR.Food.DAL.ReservationTable;
-using MILELOR.Food.DAL.Interface.Cash;
 using MILELOR.Food.DAL.Interface.CookPrint;
 using MILELOR.Food.DAL.CookPrint;
 using MILELOR.Food.DAL.Interface.System;
 using MILELOR.Food.DAL.System;
-using MILELOR.Food.Interface.System;
-using MILELOR.Food.DAL.Interface.Cmpy;
 using MILELOR.Food.DAL.Cmpy;
-using MILELOR.Food.Interface.Cmpy;
-using MILELOR.Food.DAL.Cashflow;
-using MILELOR.Food.DAL.Interface.Advertisement;
-using MILELOR.Food.DAL.Advertisement;
 using MILELOR.Food.DAL.Vpay;
-using MILELOR.Food.Interface.VipDsc;
-using MILELOR.Food.DAL.VipDsc;
-using MILELOR.Food.Interface.Cashflow;
-using MILELOR.Food.Interface.Config;
-using MILELOR.Food.DAL.Config;
-using MILELOR.Food.DAL.Interface.Bookkeeping;
 using MILELOR.Food.DAL.Bookkeeping;
 using MILELOR.Food.DAL.Purchase;
-using MILELOR.Food.DAL.Interface.Purchase;
-using MILELOR.Food.Interface.Food;
-using MILELOR.Food.DAL.Food;
-using MILELOR.Food.DAL.Interface.Wmtel;
 using MILELOR.Food.DAL.Interface.System;
 using MILELOR.Food.DAL.ZalmeRia;
 
@@ -215,7 +195,7 @@ namespace MILELOR.Food.DAL
         /// The local branch lives in DAL.ItemInfo, not DAL.PosSale. The namespaces differ between
         /// getters, so check each one instead of copying a neighbour.
         /// </summary>
-        public Interface.ItemInfo.IDalSectInfo SectInfo
+        public IDalSectInfo SectInfo
         {
             get
             {
@@ -416,7 +396,7 @@ namespace MILELOR.Food.DAL
         /// The cloud version is in ZalmeRia.CookPrint. Do not confuse it with CookStyleManager
         /// above, which is a different interface.
         /// </summary>
-        public DAL.Interface.IDalCookStyle CookStyle
+        public IDalCookStyle CookStyle
         {
             get
             {
@@ -434,7 +414,7 @@ namespace MILELOR.Food.DAL
         /// <summary>
         /// The local DalItemInfo is bound through the using for DAL.ItemInfo.
         /// </summary>
-        public Interface.ItemInfo.IDalItemInfo ItemInfo
+        public IDalItemInfo ItemInfo
         {
             get {
                 if (Model.Static.StaticModel.ISaliSrv)
@@ -452,7 +432,7 @@ namespace MILELOR.Food.DAL
         /// The cloud version comes from ZalmeRia.CookPrint, and the local one is bound by its
         /// short name.
         /// </summary>
-        public Interface.CookPrint.IDalPrintDetail PrintDetail
+        public IDalPrintDetail PrintDetail
         {
             get {
                 if (Model.Static.StaticModel.ISaliSrv)
@@ -645,7 +625,7 @@ namespace MILELOR.Food.DAL
             }
         }
 
-        public Interface.ItemInfo.IDalItemCls ItemCls
+        public IDalItemCls ItemCls
         {
             get {
                 if (Model.Static.StaticModel.ISaliSrv)
@@ -659,7 +639,7 @@ namespace MILELOR.Food.DAL
             }
         }
 
-        public Interface.ItemInfo.IDalItemDetail ItemDetail
+        public IDalItemDetail ItemDetail
         {
             get {
                 if (Model.Static.StaticModel.ISaliSrv)
@@ -673,7 +653,7 @@ namespace MILELOR.Food.DAL
             }
         }
 
-        public Interface.ItemInfo.IDalItemTaste ItemTaste
+        public IDalItemTaste ItemTaste
         {
             get {
                 if (Model.Static.StaticModel.ISaliSrv)
@@ -702,7 +682,7 @@ namespace MILELOR.Food.DAL
             }
         }
 
-        public Interface.IDalDeskRoomStatus DeskRoomStatus
+        public IDalDeskRoomStatus DeskRoomStatus
         {
             get {
                 if (Model.Static.StaticModel.ISaliSrv)
@@ -716,7 +696,7 @@ namespace MILELOR.Food.DAL
             }
         }
 
-        public Interface.IDalKitchenPrint KitchenPrint
+        public IDalKitchenPrint KitchenPrint
         {
             get {
                 if (Model.Static.StaticModel.ISaliSrv)
@@ -790,7 +770,7 @@ namespace MILELOR.Food.DAL
             }
         }
 
-        public Interface.IDALSysCode SysCode
+        public IDALSysCode SysCode
         {
             get {
                 if (Model.Static.StaticModel.ISaliSrv)
@@ -846,7 +826,7 @@ namespace MILELOR.Food.DAL
                }
         }
 
-        public Interface.ItemInfo.IDalSup Sup
+        public IDalSup Sup
         {
             get {
                 if (Model.Static.StaticModel.ISaliSrv)
@@ -952,7 +932,7 @@ namespace MILELOR.Food.DAL
             get { return new DalDealStatic(); }
         }
 
-        public Interface.ItemInfo.IDalPayInfo PayInfo
+        public IDalPayInfo PayInfo
         {
             get
             {
@@ -975,7 +955,7 @@ namespace MILELOR.Food.DAL
             get { return new DalDealFlow(); }
         }
 
-        public Interface.ItemInfo.IDalOtherPay OtherPay
+        public IDalOtherPay OtherPay
         {
             get
             {
@@ -994,7 +974,7 @@ namespace MILELOR.Food.DAL
         /// The local branch is DAL.ItemInfo.DalDistPrc, even though the interface is in the
         /// Calculation namespace.
         /// </summary>
-        public Interface.Calculation.IDalDistPrc DistPrc
+        public IDalDistPrc DistPrc
         {
             get {
                 if (Model.Static.StaticModel.ISaliSrv)
@@ -1008,7 +988,7 @@ namespace MILELOR.Food.DAL
             }
         }
 
-        public Interface.ItemInfo.IDalBrand Brand
+        public IDalBrand Brand
         {
             get {
                 if (Model.Static.StaticModel.ISaliSrv)
@@ -1037,7 +1017,7 @@ namespace MILELOR.Food.DAL
             }
         }
 
-        public Interface.ItemInfo.IDalBranch Branch
+        public IDalBranch Branch
         {
             get
             {
@@ -1052,7 +1032,7 @@ namespace MILELOR.Food.DAL
             }
         }
 
-        public Interface.IDalItemImg ItemImg
+        public IDalItemImg ItemImg
         {
             get
             {
@@ -1071,7 +1051,7 @@ namespace MILELOR.Food.DAL
         /// This is the only getter that spells the flag as MILELOR.Food.Model.Static.StaticModel.
         /// It reads the same setting as the shorter form used elsewhere.
         /// </summary>
-        public Interface.IDalSize Size
+        public IDalSize Size
         {
             get {
                 if (MILELOR.Food.Model.Static.StaticModel.ISaliSrv)
@@ -1331,7 +1311,7 @@ namespace MILELOR.Food.DAL
         /// <summary>
         /// Always the ZalmeRia VipIntegralChange implementation.
         /// </summary>
-        public Interface.VipDsc.IVipIntegralExChange VipIntegralExChange
+        public IVipIntegralExChange VipIntegralExChange
         {
             get { return new MILELOR.Food.DAL.ZalmeRia.VipIntegralChange.DalVipIntegralExChange(); }
         }
@@ -1339,7 +1319,7 @@ namespace MILELOR.Food.DAL
         /// <summary>
         /// Always the local DAL.VipInfo implementation.
         /// </summary>
-        public Interface.VipDsc.IVipBranchLimit VipBranchLimit
+        public IVipBranchLimit VipBranchLimit
         {
             get { return new MILELOR.Food.DAL.VipInfo.DalVipBranchLimit(); }
         }
@@ -1347,7 +1327,7 @@ namespace MILELOR.Food.DAL
         /// <summary>
         /// Always the ZalmeRia VipInfo implementation.
         /// </summary>
-        public Interface.VipDsc.IVipIntegral VipIntegral
+        public IVipIntegral VipIntegral
         {
             get { return new MILELOR.Food.DAL.ZalmeRia.VipInfo.DalVipIntegral(); }
         }
@@ -1355,7 +1335,7 @@ namespace MILELOR.Food.DAL
         /// <summary>
         /// Always the local DAL.VipInfo implementation.
         /// </summary>
-        public Interface.VipDsc.IVipRetu VipRetu
+        public IVipRetu VipRetu
         {
             get { return new MILELOR.Food.DAL.VipInfo.DalVipRetu(); }
         }
@@ -1363,7 +1343,7 @@ namespace MILELOR.Food.DAL
         /// <summary>
         /// Always the local DAL.VipInfo implementation.
         /// </summary>
-        public Interface.VipDsc.IVipSpareGive VipSpareGive
+        public IVipSpareGive VipSpareGive
         {
             get { return new MILELOR.Food.DAL.VipInfo.DalVipSpareGive(); }
         }
@@ -1371,7 +1351,7 @@ namespace MILELOR.Food.DAL
         /// <summary>
         /// Always the ZalmeRia VipDebt implementation.
         /// </summary>
-        public Interface.VipDsc.IVipdebt Vipdebt
+        public IVipdebt Vipdebt
         {
             get { return new MILELOR.Food.DAL.ZalmeRia.VipDebt.DalVipdebt(); }
         }

@@ -17,7 +17,7 @@ namespace MILELOR.Food.DAL
         /// </summary>
         /// <param name="dataTable">打印明细数据表</param>
         /// <returns>打印明细信息实体</returns>
-        protected virtual List<MILELOR.Food.Model.PrintModel.pos_printdetailParam> ToModel(System.Data.DataTable dataTable)
+        protected virtual List<MILELOR.Food.Model.PrintModel.pos_printdetailParam> ToModel(global::System.Data.DataTable dataTable)
         {
             // Each call builds a fresh list; a null table gives an empty list rather than null, so
             // callers can iterate the result without a null check.
@@ -25,7 +25,7 @@ namespace MILELOR.Food.DAL
             List<pos_printdetailParam> _lstPos_PrintDetail = new List<pos_printdetailParam>();
             if (dataTable != null)
             {
-                foreach (System.Data.DataRow _dr in dataTable.Rows)
+                foreach (global::System.Data.DataRow _dr in dataTable.Rows)
                 {
                     // A new entity is made per row so that each list entry is its own object;
                     // reusing one instance would leave every entry pointing at the last row.

@@ -15,7 +15,7 @@ namespace MILELOR.Food.DAL
         /// Maps taste rows for print details, one entity per row. A null table returns null rather
         /// than an empty list, so callers must check for null.
         /// </summary>
-        protected virtual List<pos_detailtaste> ToModel(System.Data.DataTable dts)
+        protected virtual List<pos_detailtaste> ToModel(global::System.Data.DataTable dts)
         {
             List<pos_detailtaste> MenusList = new List<pos_detailtaste>();
             pos_detailtaste Menus = new pos_detailtaste();
@@ -23,7 +23,7 @@ namespace MILELOR.Food.DAL
             {
                 return null;
             }
-            foreach (System.Data.DataRow dr in dts.Rows)
+            foreach (global::System.Data.DataRow dr in dts.Rows)
             {
                 Menus = new pos_detailtaste();
                 if (dr.Table.Columns.Contains("softid"))

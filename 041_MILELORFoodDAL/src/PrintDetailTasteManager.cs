@@ -7,7 +7,6 @@ using MySql.Data.MySqlClient;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
 using MILELOR.Food.Model;
-using MILELOR.Food.DAL.Remote;
 
 namespace MILELOR.Food.DAL
 {

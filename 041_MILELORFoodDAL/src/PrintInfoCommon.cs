@@ -16,7 +16,7 @@ namespace MILELOR.Food.DAL
         /// </summary>
         /// <param name="dataTable">打印机信息数据表</param>
         /// <returns>打印机信息实体</returns>
-        protected virtual List<bi_printinfoParam> ToModel(System.Data.DataTable dataTable)
+        protected virtual List<bi_printinfoParam> ToModel(global::System.Data.DataTable dataTable)
         {
             // A null table yields an empty list, never null; an empty table likewise yields an
             // empty list.
@@ -24,7 +24,7 @@ namespace MILELOR.Food.DAL
             List<bi_printinfoParam> _lstbi_printinfo = new List<bi_printinfoParam>();
             if (dataTable != null)
             {
-                foreach (System.Data.DataRow _dr in dataTable.Rows)
+                foreach (global::System.Data.DataRow _dr in dataTable.Rows)
                 {
                     // A new instance is made per row so that entries do not share state.
                     _bi_printinfo = new bi_printinfoParam();

@@ -8,7 +8,6 @@ using MILELOR.DBUtility;
 using MILELOR.Utility;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.PrintModel;
-using MILELOR.Food.DAL.Remote;
 
 namespace MILELOR.Food.DAL
 {

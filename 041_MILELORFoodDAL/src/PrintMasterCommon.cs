@@ -16,7 +16,7 @@ namespace MILELOR.Food.DAL
         /// Unlike the detail mapper, this returns null when the table or its Rows collection is
         /// null, and returns an empty list for zero rows.
         /// </summary>
-        protected virtual List<pos_printmasterParam> ToModels(System.Data.DataTable dts)
+        protected virtual List<pos_printmasterParam> ToModels(global::System.Data.DataTable dts)
         {
             List<pos_printmasterParam> MenusList = new List<pos_printmasterParam>();
             MILELOR.Food.Model.PrintModel.pos_printmasterParam Menus = new pos_printmasterParam();
@@ -24,7 +24,7 @@ namespace MILELOR.Food.DAL
             {
                 return null;
             }
-            foreach (System.Data.DataRow dr in dts.Rows)
+            foreach (global::System.Data.DataRow dr in dts.Rows)
             {
                 Menus = new pos_printmasterParam();
                 if (dr.Table.Columns.Contains("softid"))

@@ -26,6 +26,18 @@ namespace MILELOR.Food.Model
         /// 从主台拆分出来的台号集合；如果不拆台，空集合
         /// </summary>
         public List<bi_deskroom_statusParam> targetdr { get; set; } = new List<bi_deskroom_statusParam>();
+        /// <summary>
+        /// 源台号集合 (union/copy source); BizDesk compares it with targetdr by reference.
+        /// </summary>
+        public List<bi_deskroom_statusParam> srcdr { get; set; }
+        /// <summary>
+        /// 复制方式: 1 copies the order, 0 does not (BizDesk retries a union with 0).
+        /// </summary>
+        public int copytype { get; set; }
+        /// <summary>
+        /// 点菜单号
+        /// </summary>
+        public string pos_no { get; set; }
 
 
         /// <summary>

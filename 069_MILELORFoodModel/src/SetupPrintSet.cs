@@ -142,6 +142,11 @@ namespace MILELOR.Food.Model
         public bool IsKCPayPrint { get; set; } = true;
         public bool IsQJPrintTotalOrder { get; set; } = false;
         public bool IsPrepareMeal { get; set; } = false;
+        /// <summary>
+        /// Whether the per-cashier rows, subtotals and footer of the shift report print
+        /// (BizPrint); off until set.
+        /// </summary>
+        public bool IsPosInvoke { get; set; }
 
         /// <summary>
         /// Taken from SysParam at construction time.

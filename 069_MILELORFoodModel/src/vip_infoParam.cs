@@ -319,5 +319,10 @@ namespace MILELOR.Food.Model
             get { return _wx_openid; }
             set { _wx_openid = value; }
         }
+
+        /// <summary>
+        /// openid 来源: "WX" (微信) or "Ali" (支付宝), as BizVPayVipInfo sets it.
+        /// </summary>
+        public string openid_type { get; set; }
     }
 }

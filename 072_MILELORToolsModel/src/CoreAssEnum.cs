@@ -17,7 +17,13 @@ namespace MILELOR.Tools.Model
     /// <summary>
     /// 编码或校验类型
     /// </summary>
-    public enum EnumCode : int { EAN8 = 1, EAN13, Code39, Code128 }
+    public enum EnumCode : int
+    {
+        EAN8 = 1, EAN13, Code39, Code128,
+        // 各打印机程序对同一类型的叫法
+        A1 = EAN8, A2 = EAN13, A3 = Code39, A4 = Code128,
+        ITF = EAN8, PDF417 = EAN8, Ean13 = EAN13, UPCA = EAN13, CODE39 = Code39, CODE128 = Code128, QR = Code128
+    }
 
     /// <summary>
     /// 行业类型
@@ -109,5 +115,13 @@ namespace MILELOR.Tools.Model
         /// 会员价
         /// </summary>
         vipPrice = 2,
+        /// <summary>
+        /// 特价促销
+        /// </summary>
+        Special,
+        /// <summary>
+        /// 会员特价
+        /// </summary>
+        VipSpec,
     }
 }

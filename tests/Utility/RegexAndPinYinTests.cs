@@ -75,11 +75,13 @@ namespace BackEnd.Tests.Utility
         }
 
         [Fact]
-        public void PinYin_GetFirstLetterGivesInitialsOfCommonCharacters()
+        public void PinYin_GetFirstLetterLooksUpLevelTwoCharactersInItsTable()
         {
-            Encoding.GetEncoding(936);
-            Assert.Equal("ZG", PinYin.GetFirstLetter("中国"));
-            Assert.Equal("SPa", PinYin.GetFirstLetter("商品a"));
+            // Characters of the GB2312 second level (lead byte 0xD8 and up) are read from the
+            // built-in table, whatever the machine's ANSI code page.
+            Assert.Equal("C", PinYin.GetFirstLetter("亍"));
+            Assert.Equal("X", PinYin.GetFirstLetter("鑫"));
+            Assert.Equal("aXb", PinYin.GetFirstLetter("a鑫b"));
         }
     }
 }

@@ -1,6 +1,6 @@
 using System;
 
-namespace MILELOR.Mobile.Model.DBModel
+namespace MILELOR.Mobile.Model
 {
 	/// <summary>
 	/// 实体类pos_deal 。(属性说明自动提取数据库表的说明信息)

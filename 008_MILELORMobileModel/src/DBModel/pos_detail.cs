@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-namespace MILELOR.Mobile.Model.DBModel
+namespace MILELOR.Mobile.Model
 {
     /// <summary>
     /// Because of [Serializable], every field type must also be serializable, including the
@@ -185,11 +185,11 @@ namespace MILELOR.Mobile.Model.DBModel
         /// Not initialised, so the list is null until assigned. Check for null before iterating or
         /// adding.
         /// </summary>
-        private List<pos_detailcs> _detailcss;
+        private List<DBModel.pos_detailcs> _detailcss;
         /// <summary>
         /// 条码档案信息
         /// </summary>
-        public List<pos_detailcs> detailcss
+        public List<DBModel.pos_detailcs> detailcss
         {
             get { return _detailcss; }
             set { _detailcss = value; }
@@ -244,6 +244,55 @@ namespace MILELOR.Mobile.Model.DBModel
         {
             set { _is_integral = value; }
             get { return _is_integral; }
+        }
+
+        private string _branch_no;
+        public string branch_no
+        {
+            set { _branch_no = value; }
+            get { return _branch_no; }
+        }
+        private string _vip_no;
+        public string vip_no
+        {
+            set { _vip_no = value; }
+            get { return _vip_no; }
+        }
+        private string _counter_code;
+        public string counter_code
+        {
+            set { _counter_code = value; }
+            get { return _counter_code; }
+        }
+        private string _batch_no;
+        public string batch_no
+        {
+            set { _batch_no = value; }
+            get { return _batch_no; }
+        }
+        private DateTime? _valid_date;
+        public DateTime? valid_date
+        {
+            set { _valid_date = value; }
+            get { return _valid_date; }
+        }
+        private DateTime? _birth_date;
+        public DateTime? birth_date
+        {
+            set { _birth_date = value; }
+            get { return _birth_date; }
+        }
+        private string _cl_flag;
+        public string cl_flag
+        {
+            set { _cl_flag = value; }
+            get { return _cl_flag; }
+        }
+        private string _pub_flag3;
+        public string pub_flag3
+        {
+            set { _pub_flag3 = value; }
+            get { return _pub_flag3; }
         }
     }
 }

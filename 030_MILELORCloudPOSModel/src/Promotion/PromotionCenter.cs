@@ -1,7 +1,6 @@
 using MILELOR.Cloud.POS.Model.Enum;
 using MILELOR.Cloud.POS.Model.Item;
 using MILELOR.Cloud.POS.Model.Promotion;
-using MILELOR.Cloud.POS.Model.Sale;
 using System.Collections.Generic;
 
 namespace MILELOR.Cloud.POS.Model.Promotion

@@ -1,5 +1,4 @@
 using MILELOR.Cloud.POS.Model.Item;
-using MILELOR.Cloud.POS.Model.Sale;
 using System.Collections.Generic;
 
 namespace MILELOR.Cloud.POS.Model.Promotion

@@ -9,7 +9,7 @@ namespace MILELOR.Cloud.POS.Model.Static
     /// <summary>
     /// 常用静态变量
     /// </summary>
-    public class CommonStatic
+    public static class CommonStatic
     {
         /// <summary>
         /// 默认主窗体
@@ -86,7 +86,7 @@ namespace MILELOR.Cloud.POS.Model.Static
         /// <param name="Num"></param>
         /// <param name="isWeightItem"></param>
         /// <returns></returns>
-        public static decimal FormatNum(decimal Num, bool isWeightItem = false)
+        public static decimal FormatNum(this decimal Num, bool isWeightItem = false)
         {
             // The digit count comes from a decimal setting. Convert.ToInt32 rounds it to the
             // nearest whole number, so 2.5 becomes 2, and a negative value makes PadLeft throw.
@@ -112,7 +112,7 @@ namespace MILELOR.Cloud.POS.Model.Static
         /// </summary>
         /// <param name="Price"></param>
         /// <returns></returns>
-        public static decimal FormatPrice(decimal Price)
+        public static decimal FormatPrice(this decimal Price)
         {
             // Works like FormatNum, but always uses BackItemPriceNum as the number of places.
             try

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using MILELOR.Food.DAL.Interface;
 using System.Data;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.Helper;
 using MILELOR.Utility;
 
 namespace MILELOR.Food.DAL.ConvertToModel

@@ -1,5 +1,4 @@
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.Check;
 using System.Collections.Generic;
 namespace MILELOR.Food.DAL.Interface
 {

@@ -17,7 +17,7 @@ namespace MILELOR.Food.DAL.PosSale
     /// and run at the end through NewExecuteSqlTran, so the move is meant to commit or fail as one
     /// unit. The reads before that point run outside that transaction.
     /// </summary>
-    public class DalDeskRoomStatus : DeskRoomStatusCommon, MILELOR.Food.DALInterface.IDalDeskRoomStatus
+    public partial class DalDeskRoomStatus : DeskRoomStatusCommon, IDalDeskRoomStatus
     {
         #region 转台
         /// <summary>

@@ -11,7 +11,7 @@ namespace MILELOR.Food.DAL.PosSale
     /// <summary>
     /// 数据访问类:DalDeskRoomStatus
     /// </summary>
-    public class DalDeskRoomStatus : DeskRoomStatusCommon, IDalDeskRoomStatus
+    public partial class DalDeskRoomStatus : DeskRoomStatusCommon, IDalDeskRoomStatus
     {
         public bool Add(bi_deskroom_statusParam model)
         {

@@ -9,7 +9,7 @@ using System.Text;
 
 namespace MILELOR.Food.DAL.PosSale
 {
-    public class DalPosSale : PosSaleCommon, IDalPosSale
+    public partial class DalPosSale : PosSaleCommon, IDalPosSale
     {
           /// <summary>
           /// Returns false without writing anything when the table state check fails or the

@@ -11,7 +11,7 @@ using System.Data;
 namespace MILELOR.Food.DAL.PosSale
 {
 
-    public class DalPosSale : PosSaleCommon, IDalPosSale
+    public partial class DalPosSale : PosSaleCommon, IDalPosSale
     {
         #region 加载主副表
 

@@ -586,14 +586,6 @@ namespace MILELOR.Food.DAL.PosSale
 
             return new CommandInfo(parameters, Utils.ToStringEx(strSql));
         }
-
-        /// <summary>
-        /// Null becomes an empty string before escaping.
-        /// </summary>
-        private static string EscapeSql(string value)
-        {
-            return MySql.Data.MySqlClient.MySqlHelper.EscapeString(value ?? string.Empty);
-        }
         #endregion
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace MILELOR.Food.DAL.PosSale
     /// <summary>
     /// 默认为POS点菜服务的DAL实现
     /// </summary>
-    public class DalPosSale : PosSaleCommon, IDalPosSale
+    public partial class DalPosSale : PosSaleCommon, IDalPosSale
     {
         /// <summary>
         /// 执行初出

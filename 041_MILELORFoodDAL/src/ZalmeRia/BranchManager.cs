@@ -1,14 +1,13 @@
 namespace MILELOR.Food.DAL.ZalmeRia
 {
     using MILELOR.DBUtility;
-    using MILELOR.Food.IDAL;
     using MILELOR.Food.Model;
     using MILELOR.Utility;
-    using System;
-    using System.Collections.Generic;
-    using System.Data;
-    using System.Data.SqlClient;
-    using System.Text;
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.Data;
+    using global::System.Data.SqlClient;
+    using global::System.Text;
 
     /// <summary>
     /// Func:门店管理

@@ -1,15 +1,13 @@
 namespace MILELOR.Food.DAL.ZalmeRia
 {
     using MILELOR.DBUtility;
-    using MILELOR.Food.IDAL;
     using MILELOR.Food.Model;
     using MILELOR.Utility;
-    using System;
-    using System.Linq;
-    using System.Data;
-    using System.Text;
-    using MILELOR.Food.Model.Member;
-    using System.Data.SqlClient;
+    using global::System;
+    using global::System.Linq;
+    using global::System.Data;
+    using global::System.Text;
+    using global::System.Data.SqlClient;
 
     /// <summary>
     /// Adds and checks brands, always kept apart per tenant by softid.

@@ -26,7 +26,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
         {
             // Only setup_type '2' rows are read. A null branch_no matches an empty branch_no, and
             // a null softid throws on the cast.
-            System.Text.StringBuilder strSql = new System.Text.StringBuilder();
+            global::System.Text.StringBuilder strSql = new global::System.Text.StringBuilder();
             strSql.Append("select cb_no from bi_cookroom_setup " +
                 " where item_id='" + Item_id + "' and setup_type='2' and branch_no='" + (branch_no ?? "").Replace("\\", "\\\\").Replace("'", "''") + "' and softid=" + softid);
             DataTable dt = new DbHelper((int)softid).QueryTable(Utils.ToStringEx(strSql));

@@ -7,7 +7,6 @@ using MILELOR.Utility;
 using System.Linq;
 using System.Collections.Generic;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.SqlFilter;
 using MySql.Data.MySqlClient;
 
 namespace MILELOR.Food.DAL.ZalmeRia

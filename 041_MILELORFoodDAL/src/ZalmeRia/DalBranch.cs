@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Text;
 using MILELOR.DBUtility;
 using MILELOR.Food.DAL.Interface;
-using MILELOR.Food.DAL.Manager;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
 
@@ -123,7 +122,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                     result = dt.Rows[0]["branch_name"].ToString();
                 }
             }
-            catch (System.Exception ex)
+            catch (global::System.Exception ex)
             {
                 Log.WriteLog(typeof(DalBranch), "获取机构名失败，" + ex.Message);
             }
@@ -197,7 +196,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                     return null;
                 }
             }
-            catch (System.Exception ex)
+            catch (global::System.Exception ex)
             {
                 // The built where clause is logged with the exception to show which filter failed
                 // before it is rethrown.

@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using System.Text;
 using MILELOR.DBUtility;
 using MILELOR.Food.DAL.Interface;
-using MILELOR.Food.DAL.Manager;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
 
@@ -139,7 +138,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                     return null;
                 }
             }
-            catch (System.Exception ex)
+            catch (global::System.Exception ex)
             {
                 Log.WriteLog(typeof(DalBrand), ex + ";sql=" + sbSql.ToStringEx());
                 throw ex;

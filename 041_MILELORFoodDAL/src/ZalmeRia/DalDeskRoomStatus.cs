@@ -12,8 +12,6 @@ using MILELOR.Utility;
 using System.Data.Common;
 using MySql.Data;
 using MILELOR.Food.Model.DeskBooking;
-using MILELOR.DBUtility.SqlServerMgr;
-using MILELOR.Food.Model.WshopModel;
 
 namespace MILELOR.Food.DAL.ZalmeRia
 {

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Text;
 using MILELOR.DBUtility;
 using MILELOR.Food.DAL.Interface;
-using MILELOR.Food.DAL.Manager;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
 

@@ -625,7 +625,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             }
             catch (Exception ex)
             {
-                Log.WriteErr(GetType().FullName, System.Reflection.MethodInfo.GetCurrentMethod().Name, JsonHelp.ToJson(hcflow), ex.ToString());
+                Log.WriteErr(GetType().FullName, global::System.Reflection.MethodInfo.GetCurrentMethod().Name, JsonHelp.ToJson(hcflow), ex.ToString());
                 throw ex;
             }
         }

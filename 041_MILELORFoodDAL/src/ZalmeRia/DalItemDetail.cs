@@ -67,7 +67,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             StringBuilder strSql = new StringBuilder();
             DbHelper dbhelper = new DbHelper(param.softid);
             strSql.Append("select * from bi_itemcs where child_id=" + param.child_id + " and softid=" + param.softid );
-            System.Data.DataTable dataTable = dbhelper.QueryTable(Utils.ToStringEx(strSql));
+            global::System.Data.DataTable dataTable = dbhelper.QueryTable(Utils.ToStringEx(strSql));
             // If child_id is not a direct part of any combo, it may be a swap item. In that case
             // the part it replaces is looked up so the final query still finds a bi_itemcs row.
             if (dataTable == null || dataTable.Rows.Count == 0)
@@ -115,7 +115,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             strSql.Append(" select softid,item_id,child_id, chg_id ,add_amt as add_amt,sort_id, cs_qty,last_date, last_change  from bi_itemcs_detail");
             strSql.AppendFormat(" where softid={0} and item_id={1}  ",param.softid, param.item_id);
             DbHelper dbhelper = new DbHelper(param.softid);
-            System.Data.DataTable dataTable = dbhelper.QueryTable(Utils.ToStringEx(strSql));
+            global::System.Data.DataTable dataTable = dbhelper.QueryTable(Utils.ToStringEx(strSql));
             return CsToModel(dataTable);
         }
 
@@ -140,7 +140,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             // returns the same set of swaps.
             strSql.AppendFormat(" and (child_id={0} or chg_id={0} )",param.child_id);
             DbHelper dbhelper = new DbHelper(param.softid);
-            System.Data.DataTable dataTable = dbhelper.QueryTable(Utils.ToStringEx(strSql));
+            global::System.Data.DataTable dataTable = dbhelper.QueryTable(Utils.ToStringEx(strSql));
             return ToModel(dataTable);
         }
 
@@ -219,7 +219,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 strSql.Append(" select softid,item_id,child_id, chg_id ,add_amt as add_amt,sort_id, cs_qty,last_date, last_change  from bi_itemcs_detail");
                 strSql.AppendFormat(" where softid={0} ", softid);
                 DbHelper dbhelper = new DbHelper(softid);
-                System.Data.DataTable dataTable = dbhelper.QueryTable(Utils.ToStringEx(strSql));
+                global::System.Data.DataTable dataTable = dbhelper.QueryTable(Utils.ToStringEx(strSql));
                 return CsToModel(dataTable);
             }
             catch (Exception ex)

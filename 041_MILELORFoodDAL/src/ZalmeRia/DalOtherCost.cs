@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 using MILELOR.DBUtility;
-using MILELOR.Food.IDAL.Other;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
 

@@ -3,11 +3,11 @@ namespace MILELOR.Food.DAL.ZalmeRia
     using MILELOR.DBUtility;
     using MILELOR.Food.Model;
     using MILELOR.Utility;
-    using System;
-    using System.Collections.Generic;
-    using System.Data;
-    using System.Data.SqlClient;
-    using System.Text;
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.Data;
+    using global::System.Data.SqlClient;
+    using global::System.Text;
 
     /// <summary>
     /// Data access for one store's payment-method list in bi_payinfotmp. Every query is scoped by

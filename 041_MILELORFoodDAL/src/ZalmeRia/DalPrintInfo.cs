@@ -4,7 +4,6 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using MILELOR.DBUtility;
 using MILELOR.Food.DAL.Interface;
-using MILELOR.Food.DAL.Manager;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.PrintModel;
 using MILELOR.Utility;

@@ -243,7 +243,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 return new List<pos_reminder_flowParam>();
             }
 
-            catch (System.Exception ex)
+            catch (global::System.Exception ex)
             {
                 throw ex;
             }

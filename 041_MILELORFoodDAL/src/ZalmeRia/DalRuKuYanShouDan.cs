@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using MILELOR.DBUtility;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.SqlFilter;
 using System.Data.SqlClient;
 using MILELOR.Utility;
 using System.Text;

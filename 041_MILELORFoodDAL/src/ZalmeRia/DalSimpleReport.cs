@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using MILELOR.DBUtility;
 using MILELOR.Food.Model.SimpleSaleReport;
-using MILELOR.IDAL.ZalmeRia;
 using MILELOR.Utility;
 using System.Data;
 

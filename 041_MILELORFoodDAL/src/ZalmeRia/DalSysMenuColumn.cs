@@ -4,7 +4,6 @@ using System.Text;
 using System.Data;
 using System.Data.SqlClient;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.Interface;
 using MILELOR.Food.DAL.Interface;
 using MILELOR.DBUtility;
 using MILELOR.Utility;

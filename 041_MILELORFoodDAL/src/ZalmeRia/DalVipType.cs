@@ -27,7 +27,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 // absent.
                 result = GetSingle(softid, viptype_no) != null;
             }
-            catch (System.Exception ex)
+            catch (global::System.Exception ex)
             {
 
                 // throw ex resets the stack trace to this method.
@@ -74,7 +74,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                }
 
            }
-           catch (System.Exception ex)
+           catch (global::System.Exception ex)
            {
                throw ex;
            }
@@ -119,7 +119,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
 
            
             }
-            catch (System.Exception ex)
+            catch (global::System.Exception ex)
             {
                 throw ex;
             }

@@ -280,17 +280,17 @@ namespace MILELOR.Food.DAL.ZalmeRia
                                            @deskno,@branch_no,@group_no,@item_no,@flow_no ,
                                            @item_qty,@as_softid ");
 
-                System.Data.SqlClient.SqlParameter[] sqlParamArr = new System.Data.SqlClient.SqlParameter[]{
-               new System.Data.SqlClient.SqlParameter("@as_openid", System.Data.SqlDbType.VarChar,200),
-               new System.Data.SqlClient.SqlParameter("@as_orderno", System.Data.SqlDbType.VarChar,200),
-               new System.Data.SqlClient.SqlParameter("@deskno", System.Data.SqlDbType.VarChar,50),
+                global::System.Data.SqlClient.SqlParameter[] sqlParamArr = new global::System.Data.SqlClient.SqlParameter[]{
+               new global::System.Data.SqlClient.SqlParameter("@as_openid", global::System.Data.SqlDbType.VarChar,200),
+               new global::System.Data.SqlClient.SqlParameter("@as_orderno", global::System.Data.SqlDbType.VarChar,200),
+               new global::System.Data.SqlClient.SqlParameter("@deskno", global::System.Data.SqlDbType.VarChar,50),
 
-               new System.Data.SqlClient.SqlParameter("@branch_no",System.Data.SqlDbType.VarChar,100),
-               new System.Data.SqlClient.SqlParameter("@group_no",System.Data.SqlDbType.VarChar,100),
-               new System.Data.SqlClient.SqlParameter("@item_no", System.Data.SqlDbType.VarChar,100),
-               new System.Data.SqlClient.SqlParameter("@flow_no", System.Data.SqlDbType.VarChar,100),
-               new System.Data.SqlClient.SqlParameter("@item_qty", System.Data.SqlDbType.Int),
-               new System.Data.SqlClient.SqlParameter("@as_softid",System.Data.SqlDbType.VarChar,50)};
+               new global::System.Data.SqlClient.SqlParameter("@branch_no",global::System.Data.SqlDbType.VarChar,100),
+               new global::System.Data.SqlClient.SqlParameter("@group_no",global::System.Data.SqlDbType.VarChar,100),
+               new global::System.Data.SqlClient.SqlParameter("@item_no", global::System.Data.SqlDbType.VarChar,100),
+               new global::System.Data.SqlClient.SqlParameter("@flow_no", global::System.Data.SqlDbType.VarChar,100),
+               new global::System.Data.SqlClient.SqlParameter("@item_qty", global::System.Data.SqlDbType.Int),
+               new global::System.Data.SqlClient.SqlParameter("@as_softid",global::System.Data.SqlDbType.VarChar,50)};
 
                 sqlParamArr[0].Value = first.openid;
                 sqlParamArr[1].Value = first.order_no;
@@ -342,17 +342,17 @@ namespace MILELOR.Food.DAL.ZalmeRia
                                            @deskno,@branch_no,@group_no,@item_no,@flow_no,
                                            @item_qty,@as_softid ");
 
-                System.Data.SqlClient.SqlParameter[] sqlParamArr = new System.Data.SqlClient.SqlParameter[]{
-               new System.Data.SqlClient.SqlParameter("@as_openid", System.Data.SqlDbType.VarChar,200),
-               new System.Data.SqlClient.SqlParameter("@as_orderno", System.Data.SqlDbType.VarChar,200),
-               new System.Data.SqlClient.SqlParameter("@deskno", System.Data.SqlDbType.VarChar,50),
+                global::System.Data.SqlClient.SqlParameter[] sqlParamArr = new global::System.Data.SqlClient.SqlParameter[]{
+               new global::System.Data.SqlClient.SqlParameter("@as_openid", global::System.Data.SqlDbType.VarChar,200),
+               new global::System.Data.SqlClient.SqlParameter("@as_orderno", global::System.Data.SqlDbType.VarChar,200),
+               new global::System.Data.SqlClient.SqlParameter("@deskno", global::System.Data.SqlDbType.VarChar,50),
 
-               new System.Data.SqlClient.SqlParameter("@branch_no",System.Data.SqlDbType.VarChar,100),
-               new System.Data.SqlClient.SqlParameter("@group_no",System.Data.SqlDbType.VarChar,100),
-               new System.Data.SqlClient.SqlParameter("@item_no", System.Data.SqlDbType.VarChar,100),
-               new System.Data.SqlClient.SqlParameter("@flow_no", System.Data.SqlDbType.VarChar,100),
-               new System.Data.SqlClient.SqlParameter("@item_qty", System.Data.SqlDbType.Int),
-               new System.Data.SqlClient.SqlParameter("@as_softid",System.Data.SqlDbType.VarChar,50)};
+               new global::System.Data.SqlClient.SqlParameter("@branch_no",global::System.Data.SqlDbType.VarChar,100),
+               new global::System.Data.SqlClient.SqlParameter("@group_no",global::System.Data.SqlDbType.VarChar,100),
+               new global::System.Data.SqlClient.SqlParameter("@item_no", global::System.Data.SqlDbType.VarChar,100),
+               new global::System.Data.SqlClient.SqlParameter("@flow_no", global::System.Data.SqlDbType.VarChar,100),
+               new global::System.Data.SqlClient.SqlParameter("@item_qty", global::System.Data.SqlDbType.Int),
+               new global::System.Data.SqlClient.SqlParameter("@as_softid",global::System.Data.SqlDbType.VarChar,50)};
 
                 sqlParamArr[0].Value = first.openid;
                 sqlParamArr[1].Value = first.order_no;
@@ -397,9 +397,9 @@ namespace MILELOR.Food.DAL.ZalmeRia
         {
             // Removes orders older than the start date; the procedure decides which ones.
             string sql = string.Format(@"exec pr_ctx_delete_order @softid, @ad_start_date");
-            System.Data.SqlClient.SqlParameter[] sqlParamArr = new System.Data.SqlClient.SqlParameter[]{
-               new System.Data.SqlClient.SqlParameter("@softid", System.Data.SqlDbType.Int),
-               new System.Data.SqlClient.SqlParameter("@ad_start_date", System.Data.SqlDbType.DateTime)};
+            global::System.Data.SqlClient.SqlParameter[] sqlParamArr = new global::System.Data.SqlClient.SqlParameter[]{
+               new global::System.Data.SqlClient.SqlParameter("@softid", global::System.Data.SqlDbType.Int),
+               new global::System.Data.SqlClient.SqlParameter("@ad_start_date", global::System.Data.SqlDbType.DateTime)};
             sqlParamArr[0].Value = softid;
             // Passes the date five days ago as a date-only string; the DateTime parameter converts
             // it.
@@ -785,9 +785,9 @@ and (isPrintPay=0 or isPrintPay is null) and softid={0} and branch_no=@branch_no
             // A null isPrintPay is not matched here, while GetKCIsPrintPay does include nulls.
             sql.Append(@" and isPrintPay=0 ");
             sql.Append(@" order by add_time desc ");
-            sqlParamArr = new System.Data.SqlClient.SqlParameter[]{
-                new System.Data.SqlClient.SqlParameter("@softid", System.Data.SqlDbType.Int),
-                new System.Data.SqlClient.SqlParameter("@branch_no", System.Data.SqlDbType.VarChar,6)};
+            sqlParamArr = new global::System.Data.SqlClient.SqlParameter[]{
+                new global::System.Data.SqlClient.SqlParameter("@softid", global::System.Data.SqlDbType.Int),
+                new global::System.Data.SqlClient.SqlParameter("@branch_no", global::System.Data.SqlDbType.VarChar,6)};
             sqlParamArr[0].Value = softid;
             sqlParamArr[1].Value = branch_jg;
             try
@@ -807,10 +807,10 @@ and (isPrintPay=0 or isPrintPay is null) and softid={0} and branch_no=@branch_no
                     sql.Append(@" and branch_jg=@branch_no ");
                     sql.Append(@" and order_no=@order_no ");
 
-                    sqlParamArr = new System.Data.SqlClient.SqlParameter[]{
-                        new System.Data.SqlClient.SqlParameter("@softid", System.Data.SqlDbType.Int),
-                        new System.Data.SqlClient.SqlParameter("@branch_no", System.Data.SqlDbType.VarChar,6),
-                        new System.Data.SqlClient.SqlParameter("@order_no", System.Data.SqlDbType.VarChar,20)};
+                    sqlParamArr = new global::System.Data.SqlClient.SqlParameter[]{
+                        new global::System.Data.SqlClient.SqlParameter("@softid", global::System.Data.SqlDbType.Int),
+                        new global::System.Data.SqlClient.SqlParameter("@branch_no", global::System.Data.SqlDbType.VarChar,6),
+                        new global::System.Data.SqlClient.SqlParameter("@order_no", global::System.Data.SqlDbType.VarChar,20)};
                     sqlParamArr[0].Value = softid;
                     sqlParamArr[1].Value = branch_jg;
                     sqlParamArr[2].Value = orderNO;

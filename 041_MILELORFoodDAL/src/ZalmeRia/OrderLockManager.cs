@@ -157,7 +157,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             }
             try
             {
-                System.Data.DataTable dt = new MILELOR.DBUtility.DbHelper(softid).QueryTable(sql);
+                global::System.Data.DataTable dt = new MILELOR.DBUtility.DbHelper(softid).QueryTable(sql);
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     // When several rows match, only the first row's terminal number is reported.
@@ -189,7 +189,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             string sql = "select * from pos_orderlock where softid=" + softid + " and branchNo='" + Escape(branchNo) + "'  and sheet_no='" + Escape(sheet_no) + "'";
             try
             {
-                System.Data.DataTable dt = new MILELOR.DBUtility.DbHelper(softid).QueryTable(sql);
+                global::System.Data.DataTable dt = new MILELOR.DBUtility.DbHelper(softid).QueryTable(sql);
                 return ToModel(dt);
             }
             catch (Exception ex)

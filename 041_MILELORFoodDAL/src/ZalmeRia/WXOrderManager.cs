@@ -23,10 +23,10 @@ namespace MILELOR.Food.DAL.ZalmeRia
         {
 
             var parameters = new[] {
-                   new SqlParameter("@order_no",System.Data.SqlDbType.VarChar,50),
-                   new SqlParameter("@order_status",System.Data.SqlDbType.VarChar,1),
-                    new SqlParameter("@softid",System.Data.SqlDbType.Int),
-            new SqlParameter("@branch_no",System.Data.SqlDbType.VarChar,6)
+                   new SqlParameter("@order_no",global::System.Data.SqlDbType.VarChar,50),
+                   new SqlParameter("@order_status",global::System.Data.SqlDbType.VarChar,1),
+                    new SqlParameter("@softid",global::System.Data.SqlDbType.Int),
+            new SqlParameter("@branch_no",global::System.Data.SqlDbType.VarChar,6)
                 };
             parameters[0].Value = order_no;
             parameters[1].Value = state;
@@ -74,11 +74,11 @@ namespace MILELOR.Food.DAL.ZalmeRia
             StrSql.Append("where  softid=@softid and order_no=@order_no  and desk_no=@desk_no and branch_no=@branch_no");
 
             var parameters = new[] {
-                    new SqlParameter("@order_no",System.Data.SqlDbType.VarChar,20),//order_no VARCHAR(20)
-                    new SqlParameter("@desk_no",System.Data.SqlDbType.VarChar,20), //desk_no VARCHAR(20)
-            new SqlParameter("@branch_no",System.Data.SqlDbType.VarChar,6),     //branch_no VARCHAR(6)
-                    new SqlParameter("@softid",System.Data.SqlDbType.Int),      //softid int
-                    new SqlParameter("@order_status",System.Data.SqlDbType.VarChar,1) //order_status VARCHAR(1)
+                    new SqlParameter("@order_no",global::System.Data.SqlDbType.VarChar,20),//order_no VARCHAR(20)
+                    new SqlParameter("@desk_no",global::System.Data.SqlDbType.VarChar,20), //desk_no VARCHAR(20)
+            new SqlParameter("@branch_no",global::System.Data.SqlDbType.VarChar,6),     //branch_no VARCHAR(6)
+                    new SqlParameter("@softid",global::System.Data.SqlDbType.Int),      //softid int
+                    new SqlParameter("@order_status",global::System.Data.SqlDbType.VarChar,1) //order_status VARCHAR(1)
                 };
             parameters[0].Value = order_no;
             parameters[1].Value = dr_no;
@@ -96,8 +96,8 @@ namespace MILELOR.Food.DAL.ZalmeRia
         {
             string sql = "select  * from  wshop_t_payment where order_no =@order_no and softid=@softid";
             var parameters = new[] {
-                    new SqlParameter("@order_no",System.Data.SqlDbType.VarChar),
-                    new SqlParameter("@softid",System.Data.SqlDbType.Int)
+                    new SqlParameter("@order_no",global::System.Data.SqlDbType.VarChar),
+                    new SqlParameter("@softid",global::System.Data.SqlDbType.Int)
                 };
             parameters[0].Value = order_no ?? string.Empty;
             parameters[1].Value = softid;

@@ -66,6 +66,10 @@ namespace MILELOR.Food.Model.Storage
         /// </summary>
         public string operid { set; get; }
         /// <summary>
+        /// 会员端操作人; when set, BizStorage puts it on the message instead of operid
+        /// </summary>
+        public string oper_vipcode { set; get; }
+        /// <summary>
         /// 储值List
         /// </summary>
         public List<pos_storage_detail> ListStorage { set; get; }

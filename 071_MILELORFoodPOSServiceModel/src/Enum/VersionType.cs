@@ -69,6 +69,11 @@ namespace MILELOR.Food.POS.ServiceModel.Enum
         /// <summary>
         /// peace餐饮自助1屏
         /// </summary>
-        SelfSrv = 47
+        SelfSrv = 47,
+        /// <summary>
+        /// Sent by the HTTP POS service client (050) as its own version type; no other part names a
+        /// value for it, so it takes the next free number.
+        /// </summary>
+        Android = 48
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using MILELOR.Food.DAL.Manager;
 using MILELOR.Food.Model.PrintModel;
 using MILELOR.Food.Model;
 using System.Data;

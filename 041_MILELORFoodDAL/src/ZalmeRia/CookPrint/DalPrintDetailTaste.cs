@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using MILELOR.Food.DAL.Interface;
-using MILELOR.Food.DAL.Manager;
 namespace MILELOR.Food.DAL.ZalmeRia.CookPrint
 {
     /// <summary>

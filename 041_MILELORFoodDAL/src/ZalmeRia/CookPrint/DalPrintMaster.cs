@@ -6,7 +6,6 @@ using MILELOR.Food.Model.PrintModel;
 using MILELOR.Food.Model;
 using System.Data.SqlClient;
 using MILELOR.DBUtility;
-using MILELOR.Food.DAL.Manager;
 using MILELOR.Food.DAL.Interface;
 using MILELOR.Utility;
 using System.Data;

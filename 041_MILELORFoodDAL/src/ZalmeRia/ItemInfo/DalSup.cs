@@ -239,7 +239,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
         /// <summary>
         /// 获得供应商数据
         /// </summary>
-        public System.Collections.Generic.List<bi_supParam> GetSupInfo(int softid, string sup_no)
+        public global::System.Collections.Generic.List<bi_supParam> GetSupInfo(int softid, string sup_no)
         {
             StringBuilder strSql = new StringBuilder();
             // "top 1" caps the result at one row, so the list has zero or one entries. softid,
@@ -252,7 +252,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
             parameters[0].Value = softid;
             parameters[1].Value = sup_no;
 
-            System.Data.DataTable dt = new MILELOR.DBUtility.DbHelper(softid).QueryTable(strSql.ToString(), parameters);
+            global::System.Data.DataTable dt = new MILELOR.DBUtility.DbHelper(softid).QueryTable(strSql.ToString(), parameters);
             return ToModel(dt);
         }
 
@@ -260,7 +260,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
         /// <summary>
         /// 分页获取数据列表
         /// </summary>
-        public System.Collections.Generic.List<bi_supParam> GetPageLst(bi_supParam criteria,out int iPageSize)
+        public global::System.Collections.Generic.List<bi_supParam> GetPageLst(bi_supParam criteria,out int iPageSize)
         {
             PageQueryParam pageCriteria = new PageQueryParam();
             StringBuilder strSql = new StringBuilder();

@@ -153,7 +153,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
 		/// <summary>
 		/// 获得数据列表1
 		/// </summary>
-		public System.Collections.Generic.List<bi_tasteParam> GetTasteInfo(int softid, string taste_type)
+		public global::System.Collections.Generic.List<bi_tasteParam> GetTasteInfo(int softid, string taste_type)
         {
             StringBuilder strSql = new StringBuilder();
             // Returns every taste of one type for the tenant, in no guaranteed order.
@@ -164,7 +164,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
 			parameters[0].Value = softid;
             parameters[1].Value = taste_type;
 
-            System.Data.DataTable dt = new MILELOR.DBUtility.DbHelper(softid).QueryTable(strSql.ToStringEx(), parameters);
+            global::System.Data.DataTable dt = new MILELOR.DBUtility.DbHelper(softid).QueryTable(strSql.ToStringEx(), parameters);
 			return ToModel(dt);
         }
 
@@ -172,7 +172,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
         /// <summary>
         /// 获得数据列表
         /// </summary>
-        public System.Collections.Generic.List<bi_tasteParam> GetPageLst(bi_tasteParam criteria, out int iPageSize)
+        public global::System.Collections.Generic.List<bi_tasteParam> GetPageLst(bi_tasteParam criteria, out int iPageSize)
 		{
 			PageQueryParam pageCriteria = new PageQueryParam();
 			StringBuilder strSql = new StringBuilder();
@@ -231,7 +231,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
         /// </summary>
         /// <param name="softid"></param>
         /// <returns></returns>
-        public System.Collections.Generic.List<bi_tasteParam> GetAllTasteList(int softid)
+        public global::System.Collections.Generic.List<bi_tasteParam> GetAllTasteList(int softid)
         {
             StringBuilder strSql = new StringBuilder();
             // The constant item_id column holds a single space. Unlike GetPageLst, this query also
@@ -239,7 +239,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
             strSql.Append(@" select *,' ' as item_id  from bi_taste ");
             // softid is an int, so formatting it into the text yields only digits.
             strSql.AppendFormat("where  softid={0}", softid);
-            System.Data.DataTable dt = new MILELOR.DBUtility.DbHelper(softid).QueryTable(strSql.ToStringEx());
+            global::System.Data.DataTable dt = new MILELOR.DBUtility.DbHelper(softid).QueryTable(strSql.ToStringEx());
             return ToModel(dt);
         }
 
@@ -248,7 +248,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
         /// </summary>
         /// <param name="softid"></param>
         /// <returns></returns>
-        public System.Collections.Generic.List<bi_tasteParam> GetTasteList(int softid, out int iPageSize)
+        public global::System.Collections.Generic.List<bi_tasteParam> GetTasteList(int softid, out int iPageSize)
         {
             PageQueryParam pageCriteria = new PageQueryParam();
             StringBuilder strSql = new StringBuilder();

@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using MILELOR.Food.Model;
 using System.Collections.Generic;
 using MILELOR.Utility;
-using MILELOR.Common;
 using MILELOR.DBUtility;
 using MILELOR.Food.DAL.Interface.PosSale;
 

@@ -1,12 +1,11 @@
 namespace MILELOR.Food.DAL.ZalmeRia.PosSale
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Data.SqlClient;
-    using System.Linq;
-    using System.Text;
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.Data.SqlClient;
+    using global::System.Linq;
+    using global::System.Text;
     using MILELOR.DBUtility;
-    using MILELOR.Food.DAL.Manager;
     using MILELOR.Food.Model;
     using MILELOR.Utility;
 

@@ -1,8 +1,5 @@
 using MILELOR.DBUtility;
-using MILELOR.Food.DAL.Channel;
-using MILELOR.Food.DAL.Common;
 using MILELOR.Food.DAL.Interface;
-using MILELOR.Food.DAL.Manager;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.HCModel;
 using MILELOR.Utility;

@@ -10,7 +10,6 @@ using System.Data;
 using MILELOR.DBUtility;
 using System.Data.SqlClient;
 using System.Data.Common;
-using MILELOR.Food.DAL.SqlServer;
 using System.Linq;
 
 namespace MILELOR.Food.DAL.ZalmeRia.PosSale
@@ -18,7 +17,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
     /// <summary>
     /// 销售资料数据处理
     /// </summary>
-    public class DalPosSale : PosSaleCommon, IDalPosSale
+    public partial class DalPosSale : PosSaleCommon, IDalPosSale
     {
         /// <summary>
         /// 根据日期获取销售单(主+从)

@@ -1,8 +1,6 @@
 using MILELOR.DBUtility;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.HCModel;
-using MILELOR.Food.Model.Param;
-using MILELOR.Food.Model.QueryParam;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;

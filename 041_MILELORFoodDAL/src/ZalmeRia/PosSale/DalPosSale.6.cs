@@ -6,7 +6,6 @@ using System.Linq;
 using MILELOR.Food.DAL.ItemStock;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
-using MILELOR.Food.DAL.Manager;
 using MILELOR.DBUtility;
 using MILELOR.Food.Model.PrintModel;
 using MILELOR.Food.Model.HCModel;
@@ -14,7 +13,7 @@ using MySql.Data.MySqlClient;
 
 namespace MILELOR.Food.DAL.ZalmeRia.PosSale
 {
-    public class DalPosSale : PosSaleCommon, Interface.IDalPosSale
+    public partial class DalPosSale : PosSaleCommon, Interface.IDalPosSale
     {
         /// <summary>
         /// Saves a phone or tablet order as one batch of commands run in a single transaction at

@@ -28,7 +28,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
             CommandInfo cmdinfo = null;
             Model.BizResult bizResult = new Model.BizResult();
 
-            DateTime dNow = System.DateTime.Now;
+            DateTime dNow = global::System.DateTime.Now;
 
             DbHelper db = new DbHelper(posSaleParam.master.softid);
 

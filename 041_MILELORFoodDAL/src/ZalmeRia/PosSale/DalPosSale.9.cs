@@ -8,7 +8,6 @@ using System.Data.Common;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
 using MILELOR.Food.Model;
-using MILELOR.Food.DAL.Manager;
 
 
 namespace MILELOR.Food.DAL.ZalmeRia.PosSale
@@ -17,7 +16,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
     /// Data access for checkout: staging payments in pos_pay_temp, then committing payments, the
     /// table's sale, order totals and table status, plus flagging mobile-pay refunds.
     /// </summary>
-    public class DalPosSale : PosSaleCommon, MILELOR.Food.DAL.Interface.IDalPosSale
+    public partial class DalPosSale : PosSaleCommon, MILELOR.Food.DAL.Interface.IDalPosSale
     {
 
         /// <summary>

@@ -6,12 +6,11 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
     using MILELOR.Food.Model;
     using MILELOR.DBUtility;
     using MILELOR.Utility;
-    using MILELOR.Food.DAL.Manager;
-    using System;
-    using System.Collections.Generic;
-    using System.Data;
-    using System.Data.Common;
-    using System.Text;
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.Data;
+    using global::System.Data.Common;
+    using global::System.Text;
     using MILELOR.Food.Model.Static;
     using MILELOR.Food.Model.PrintModel;
     using MILELOR.Food.Model.HCModel;

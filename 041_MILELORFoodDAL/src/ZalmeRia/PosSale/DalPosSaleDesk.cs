@@ -1,5 +1,4 @@
 using MILELOR.Food.Model;
-using MILELOR.Food.DAL.Manager;
 namespace MILELOR.Food.DAL.ZalmeRia.PosSale
 {
     public class DalPosSaleDesk : PosSaleDeskCommon, MILELOR.Food.DAL.Interface.IDalPosSaleDesk

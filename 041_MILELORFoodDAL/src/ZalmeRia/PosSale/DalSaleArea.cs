@@ -175,7 +175,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
         /// <summary>
         /// 获取分页数据
         /// </summary>
-        public System.Data.DataTable GetPageDataTable(bi_saleareaParam param)
+        public global::System.Data.DataTable GetPageDataTable(bi_saleareaParam param)
         {
             // Returns only number and name for every area of the softid, ordered by salearea_no.
             PageQueryParam pageparam = new PageQueryParam();

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;
-using MILELOR.Food.Common;
 using MILELOR.DBUtility;
 using System.Collections.Generic;
 using MILELOR.Utility;
@@ -544,12 +543,12 @@ namespace MILELOR.Food.DAL.ZalmeRia.VipDebt
 
                 // AddMonths clamps to the last valid day. Called on 31 March, this gives 28 or 29
                 // February.
-                DateTime defultdatetime = System.DateTime.Now.AddMonths(-1);
+                DateTime defultdatetime = global::System.DateTime.Now.AddMonths(-1);
                 return defultdatetime;
             }
 
             {
-                DateTime defultdatetime = System.DateTime.Now.AddMonths(-1);
+                DateTime defultdatetime = global::System.DateTime.Now.AddMonths(-1);
                 return defultdatetime;
             }
         }
@@ -656,7 +655,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.VipDebt
             parameters[7].Value = model.free_amt == null ? 0.00M : model.free_amt;
             parameters[8].Value = model.oper_id;
             // oper_date is the server clock at save time, not a value supplied by the caller.
-            parameters[9].Value = System.DateTime.Now; 
+            parameters[9].Value = global::System.DateTime.Now; 
             parameters[10].Value = model.approve_man;
             parameters[11].Value = model.approve_date;
             parameters[12].Value = model.approve_flag;
@@ -754,7 +753,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.VipDebt
             parameters[6].Value = model.pay_amt == null ? 0.00M : model.pay_amt;
             parameters[7].Value = model.free_amt == null ? 0.00M : model.free_amt;
             parameters[8].Value = model.oper_id;
-            parameters[9].Value = System.DateTime.Now; 
+            parameters[9].Value = global::System.DateTime.Now; 
             parameters[10].Value = model.approve_man;
             parameters[11].Value = model.approve_date;
             parameters[12].Value = model.approve_flag;

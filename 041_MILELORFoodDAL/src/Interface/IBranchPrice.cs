@@ -1,0 +1,9 @@
+namespace MILELOR.Food.DAL.Interface
+{
+    /// <summary>
+    /// Branch item prices (DalBranchPrice, local and ZalmeRia).
+    /// </summary>
+    public interface IBranchPrice
+    {
+    }
+}
