@@ -177,7 +177,7 @@ namespace MILELOR.Food.DAL
                         var overmoney_org = dr.saleDesk.overmoney_org_amt;
                         // Runs once for each table that has a master, so joined tables sharing one
                         // sheet_no each add their own charges.
-                        cmdList.Add(MILELOR.Food.DAL.Manager.MasterManager.UpdateAmt(dr.master.softid, dr.master.sheet_no, comsume_org + overmoney_org, comsume + overmoney));
+                        cmdList.Add(Manager.MasterManager.UpdateAmt(dr.master.softid, dr.master.sheet_no, comsume_org + overmoney_org, comsume + overmoney));
                     }
                 }
                 #endregion

@@ -68,7 +68,7 @@ namespace MILELOR.DBUtility
         }
 
         public static string connectionString = PubConstant.ConnectionString;
-        public static int TimeOut = -1;
+        public static int TimeOut = MySqlDBConfig.GetCommandTimeout();
 
         /// <summary>
         /// 去掉连接串中的密码，用于日志输出

@@ -6,7 +6,6 @@ using MILELOR.Food.DAL.System;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.Calculation;
 using MILELOR.Food.Model.Static;
-using MILELOR.Food.Model.Manager;
 using MILELOR.Food.Model.ShopMall;
 using MILELOR.Utility;
 using MySql.Data.MySqlClient;

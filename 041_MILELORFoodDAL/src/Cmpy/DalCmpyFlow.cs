@@ -2,7 +2,6 @@ using MILELOR.DBUtility;
 using MILELOR.Food.DAL.Interface;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
-using MILELOR.Utility.Sequence;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using MILELOR.Food.Model.PrintModel;
 using MILELOR.Food.Model;
-using MILELOR.Food.DAL.Interface.Common;
 using MySql.Data.MySqlClient;
 using MILELOR.Utility;
 using MILELOR.DBUtility;

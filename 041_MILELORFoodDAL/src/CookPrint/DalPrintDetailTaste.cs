@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MILELOR.Food.DAL.Interface.Common;
 using MILELOR.Food.Model.PrintModel;
 using MILELOR.Food.Model;
 using MILELOR.Food.DAL.Interface;

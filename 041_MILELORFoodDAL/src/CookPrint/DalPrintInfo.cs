@@ -6,9 +6,7 @@ using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Text;
-using MILELOR.Food.DAL.Interface.Common;
 using MILELOR.DBUtility;
-using MILELOR.Food.DAL.Manager;
 namespace MILELOR.Food.DAL.CookPrint
 {
     /// <summary>

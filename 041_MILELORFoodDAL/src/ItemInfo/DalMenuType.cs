@@ -11,7 +11,7 @@ namespace MILELOR.Food.DAL.ItemInfo
     /// <summary>
     /// 菜单分类
     /// </summary>
-    public class DalMenuType : MILELOR.Food.DAL.ConvertToModel.MenuTypeCommon, IDalMenuType
+    public class DalMenuType : MenuTypeCommon, IDalMenuType
     {
         /// <summary>
         /// 获取所有菜单分类

@@ -12,7 +12,7 @@ namespace MILELOR.Food.DAL.ItemInfo
     /// <summary>
     /// 其他支付
     /// </summary>
-    public class DalOtherPay : MILELOR.Food.DAL.ConvertToModel.OtherPayCommon, IDalOtherPay
+    public class DalOtherPay : OtherPayCommon, IDalOtherPay
     {
         /// <summary>
         /// 获取最大流水

@@ -2,7 +2,6 @@ using System;
 using MySql.Data.MySqlClient;
 using MILELOR.Food.Model;
 using System.Collections.Generic;
-using MILELOR.Food.DAL.Common;
 using System.Data.Common;
 using System.Text;
 using MILELOR.Utility;

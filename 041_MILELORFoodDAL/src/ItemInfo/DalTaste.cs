@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Globalization;
 using System.Text;
-using MILELOR.Food.DAL.Common;
 using MILELOR.Food.DAL.Interface.ItemInfo;
 using MILELOR.Food.Model;
 using MILELOR.Utility;

@@ -9,7 +9,6 @@ using MySql.Data.MySqlClient;
 using MILELOR.Food.DAL.PosSale;
 using MILELOR.Utility;
 using MILELOR.Food.Model;
-using MILELOR.Food.DAL.WeiXinOrder;
 
 namespace MILELOR.Food.DAL.PosSale
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Text;
 using MILELOR.DBUtility;
-using MILELOR.IDataAccess;
-using MILELOR.Model;
-using MILELOR.ModelEx;
 using MILELOR.Food.Model;
 using System.Collections.Generic;
 using MySql.Data.MySqlClient;

@@ -7,7 +7,6 @@ using System.Text;
 using MILELOR.DBUtility;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.HCModel;
-using MILELOR.Food.Model.Table;
 using MySql.Data.MySqlClient;
 
 namespace MILELOR.Food.DAL.PosSale

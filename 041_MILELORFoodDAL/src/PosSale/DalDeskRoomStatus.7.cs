@@ -1,5 +1,4 @@
 using MILELOR.DBUtility;
-using MILELOR.Food.IDAL;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
 using System;

@@ -1,12 +1,9 @@
 using System.Text;
 using System.Collections.Generic;
-using MILELOR.Food.DAL.DALPub;
 using MILELOR.Utility;
 using MILELOR.Food.Model;
-using MILELOR.DAL.Util;
 using MILELOR.DBUtility;
 using MILELOR.Food.DAL.Interface;
-using MILELOR.Food.DAL.DatabaseController;
 using MILELOR.Food.DAL.PosSale;
 namespace MILELOR.Food.DAL.PosSale
 {

@@ -224,7 +224,7 @@ namespace MILELOR.Food.DAL.PosSale
                     return ToModels(table.dts);
                 }
             }
-            catch (System.Exception ex)
+            catch (global::System.Exception ex)
             {
                 result.bResult = false;
                 result.errMsg = ex.Message;

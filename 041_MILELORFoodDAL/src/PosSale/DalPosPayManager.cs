@@ -157,7 +157,7 @@ namespace MILELOR.Food.DAL.PosSale
         /// </summary>
         private DataTable GetSalePaysTable(int softid, string sheetNo)
         {
-            var strSql = new System.Text.StringBuilder();
+            var strSql = new global::System.Text.StringBuilder();
             strSql.Append("select softid,sheet_no,sheet_sort,oper_date,pay_type,pay_way,card_no,pay_amt,pay_memo,trade_no,refund_flag,oper_id from pos_pay");
             // An empty or null sheetNo drops the sheet filter, so the live, archive and temporary
             // queries return every payment for the softid. The scan-to-pay query always filters by
@@ -180,7 +180,7 @@ namespace MILELOR.Food.DAL.PosSale
             parameters[1].Value = sheetNo;
             var dt = DBHelperMySQL.QueryTable(strSql.ToStringEx(), parameters);
 
-            var strSql1 = new System.Text.StringBuilder();
+            var strSql1 = new global::System.Text.StringBuilder();
             strSql1.Append("select softid,sheet_no,sheet_sort,oper_date,pay_type,pay_way,card_no,pay_amt,pay_memo,trade_no,refund_flag,oper_id from pos_pay_bak");
             if (string.IsNullOrEmpty(sheetNo))
             {
@@ -192,7 +192,7 @@ namespace MILELOR.Food.DAL.PosSale
             }
             var dtBak = DBHelperMySQL.QueryTable(strSql1.ToStringEx(), parameters);
 
-            var strSql2 = new System.Text.StringBuilder();
+            var strSql2 = new global::System.Text.StringBuilder();
             strSql2.Append("select softid,sheet_no,sheet_sort,oper_date,pay_type,pay_way,card_no,pay_amt,pay_memo,trade_no,refund_flag,oper_id from pos_pay_temp");
             if (string.IsNullOrEmpty(sheetNo))
             {
@@ -204,7 +204,7 @@ namespace MILELOR.Food.DAL.PosSale
             }
             var dtTemp = DBHelperMySQL.QueryTable(strSql2.ToStringEx(), parameters);
 
-            var strSql3 = new System.Text.StringBuilder();
+            var strSql3 = new global::System.Text.StringBuilder();
             // The scan-to-pay row is synthesized with fixed values, always sheet_sort 1, pay_type
             // '01' and pay_way '104', with its amount, time and trade number taken from the
             // payment record. It requires payment_status '2', payment_way 'D' and a non-empty

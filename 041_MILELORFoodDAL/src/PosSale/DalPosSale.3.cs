@@ -9,7 +9,6 @@ using MILELOR.Food.Model;
 using MILELOR.Food.Model.HCModel;
 using MILELOR.Food.DAL.Interface;
 using MILELOR.Utility;
-using MILELOR.Food.DAL.Manager;
 using System.Data.Common;
 
 

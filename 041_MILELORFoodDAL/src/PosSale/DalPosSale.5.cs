@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using MILELOR.Food.Model;
+using HCModel = MILELOR.Food.Model.HCModel;
 using MySql.Data.MySqlClient;
 using MILELOR.DBUtility;
 using MILELOR.Food.DAL.Interface;

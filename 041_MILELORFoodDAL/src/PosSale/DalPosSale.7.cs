@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using MILELOR.Food.DAL.Interface;
 using MILELOR.Food.Model;
+using HCModel = MILELOR.Food.Model.HCModel;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
 
@@ -20,7 +21,7 @@ namespace MILELOR.Food.DAL.PosSale
             List<CommandInfo> cmdList = new List<CommandInfo>();
             CommandInfo cmdInfo = null;
             BizResult result = new BizResult();
-            DateTime now = System.DateTime.Now;
+            DateTime now = global::System.DateTime.Now;
             DalKitchenPrint dalKitchenPrint = new DalKitchenPrint();
             string deskRoomStatus = string.Empty;
             // 台内可能是多单，查出所有的单号

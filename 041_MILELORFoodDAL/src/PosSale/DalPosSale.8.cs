@@ -10,11 +10,11 @@ namespace MILELOR.Food.DAL.PosSale
     using MILELOR.Food.Model.WeCharOrderModel;
     using MILELOR.Utility;
     using MySql.Data.MySqlClient;
-    using System;
-    using System.Collections.Generic;
-    using System.Data;
-    using System.Linq;
-    using System.Text;
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.Data;
+    using global::System.Linq;
+    using global::System.Text;
 
     public partial class DalPosSale : PosSaleCommon, IDalPosSale
     {

@@ -7,7 +7,6 @@ using MILELOR.DBUtility;
 using MILELOR.Food.Model;
 using MILELOR.Food.DAL.Interface;
 using MILELOR.Utility;
-using Manager;
 
 
 namespace MILELOR.Food.DAL.PosSale
@@ -253,7 +252,7 @@ namespace MILELOR.Food.DAL.PosSale
                 {
                     // The linked online order number is read from pos_master after commit, so a
                     // master added in this call is found too.
-                    System.Data.DataTable saleTable = DBHelperMySQL.QueryTable("select * from pos_master where softid=" + posSaleParam.master.softid.ToString() + 
+                    global::System.Data.DataTable saleTable = DBHelperMySQL.QueryTable("select * from pos_master where softid=" + posSaleParam.master.softid.ToString() + 
                         " and  branch_jg='" + MySqlHelper.EscapeString(posSaleParam.master.branch_jg ?? "") + "' and sheet_no='" + MySqlHelper.EscapeString(posSaleParam.master.sheet_no ?? "") + "'");
 
                     string orderNo = string.Empty;

@@ -6,7 +6,6 @@ using MILELOR.Food.Model;
 using MILELOR.DBUtility;
 using MILELOR.Food.Model.Static;
 using System.Data;
-using MILELOR.Food.DAL.Manager;
 using MILELOR.Utility;
 
 namespace MILELOR.Food.DAL.PosSale

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
-using MILELOR.Food.DAL.Manager;
 using MILELOR.DBUtility;
 using MILELOR.Food.DAL.Interface;
 using MySql.Data.MySqlClient;

@@ -116,7 +116,7 @@ namespace MILELOR.Food.DAL.PosSale
             parameters[4].Value = taste_countMoney;
             // A blank memo is passed through unchanged; a non-blank memo gets the returned
             // quantity attached in parentheses, e.g. "cold(2)".
-            if (System.String.IsNullOrWhiteSpace(detail.ret_memo))
+            if (global::System.String.IsNullOrWhiteSpace(detail.ret_memo))
             {
                 parameters[5].Value = detail.ret_memo;
             }
@@ -247,7 +247,7 @@ namespace MILELOR.Food.DAL.PosSale
                 detail.add_amt = 0;
                 detail.ml_amt = 0;
                 detail.sell_way = "C";
-                detail.spec_type = System.String.Empty;
+                detail.spec_type = global::System.String.Empty;
             }
             else if (detail.give_qty < 0)
             {
@@ -256,11 +256,11 @@ namespace MILELOR.Food.DAL.PosSale
                 detail.real_prc = detail.real_prc;
                 detail.real_amt = detail.real_amt;
                 detail.give_flag = 0;
-                detail.give_memo = System.String.Empty;
+                detail.give_memo = global::System.String.Empty;
                 detail.add_amt = taste_countMoney;
                 detail.ml_amt = detail.ml_amt;
                 detail.sell_way = "A";
-                detail.spec_type = System.String.Empty;
+                detail.spec_type = global::System.String.Empty;
             }
             //取消赠送后的价格修改
             command = Update(detail, true);
@@ -608,7 +608,7 @@ namespace MILELOR.Food.DAL.PosSale
             // With no order time given, the current local time is used.
             if (!model.order_time.HasValue)
             {
-                parameters[51].Value = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                parameters[51].Value = global::System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             }
             else
             {
@@ -628,7 +628,7 @@ namespace MILELOR.Food.DAL.PosSale
         /// </summary>
         /// <param name="model"></param>
         /// <returns></returns>
-        public MILELOR.DBUtility.CommandInfo Add(pos_detail model, string sheetNoNew, int sheetSort, System.DateTime operDate, string deskNoNew)
+        public MILELOR.DBUtility.CommandInfo Add(pos_detail model, string sheetNoNew, int sheetSort, global::System.DateTime operDate, string deskNoNew)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("insert into pos_detail(");
@@ -822,7 +822,7 @@ namespace MILELOR.Food.DAL.PosSale
         /// so adding it to the original line nets out to zero. Example: sub_qty 2, real_amt 40
         /// becomes -2 and -40.
         /// </summary>
-        public CommandInfo Back(pos_detail model, string sheetNoRet, System.DateTime operDate)
+        public CommandInfo Back(pos_detail model, string sheetNoRet, global::System.DateTime operDate)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("insert into pos_detail(");
@@ -967,7 +967,7 @@ namespace MILELOR.Food.DAL.PosSale
         /// Marks the whole original line as returned: orgsale_qty and ret_qty are both set to its
         /// current sub_qty.
         /// </summary>
-        public CommandInfo Back(int softid, string sheet_no, int sheet_sort, System.DateTime operDate, string retMemo)
+        public CommandInfo Back(int softid, string sheet_no, int sheet_sort, global::System.DateTime operDate, string retMemo)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update pos_detail set ");

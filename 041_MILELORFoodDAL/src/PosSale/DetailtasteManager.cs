@@ -60,7 +60,7 @@ namespace MILELOR.Food.DAL.PosSale
                 // Archived rows come first and live rows are merged in; with preserveChanges
                 // false, live values win wherever the tables share a primary key. AddWithKey
                 // carries over the key and columns from the live table.
-                TasteTableAPI.Merge(TasteTableMe, false, System.Data.MissingSchemaAction.AddWithKey);
+                TasteTableAPI.Merge(TasteTableMe, false, global::System.Data.MissingSchemaAction.AddWithKey);
                 return TasteTableAPI;
             }
             else

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
-using MILELOR.Food.Interface;
 using MILELOR.Food.Model;
 using MILELOR.DBUtility;
 using MILELOR.Food.DAL.Interface;
 using MILELOR.Food.DAL.ConvertToModel;
-using MILELOR.Food.DAL.DEF;
 using MySql.Data.MySqlClient;
 using MILELOR.Utility;
 

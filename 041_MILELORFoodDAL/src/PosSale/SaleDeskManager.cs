@@ -8,8 +8,6 @@ using MILELOR.DBUtility;
 using MILELOR.Utility;
 using MySql.Data.MySqlClient;
 using MILELOR.Food.Model;
-using MILELOR.Food.DAL.DEF;
-using MILELOR.Food.Interface;
 using MILELOR.Food.DAL.Interface;
 using MILELOR.Food.DAL.ConvertToModel;
  

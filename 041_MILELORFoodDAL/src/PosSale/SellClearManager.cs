@@ -1,6 +1,5 @@
 using System;
 using MILELOR.Food.DAL.ConvertToModel;
-using MILELOR.Food.DAL.DEF;
 using MILELOR.DBUtility;
 
 using System.Data;

@@ -349,7 +349,7 @@ namespace MILELOR.Food.DAL.Purchase
         /// Builds one model per row, in the order the query returned them. Column names must match
         /// the select in QueryDetail.
         /// </summary>
-        protected List<pi_detailParam> DataToDetailModel(System.Data.DataTable dts)
+        protected List<pi_detailParam> DataToDetailModel(global::System.Data.DataTable dts)
         {
             List<pi_detailParam> lst = new List<pi_detailParam>();
             pi_detailParam model = null;

@@ -4,7 +4,6 @@ using System.Data;
 using MySql.Data.MySqlClient;
 using MILELOR.Food.Model;
 using MILELOR.DBUtility;
-using MILELOR.Food.Model.base_site;
 using MILELOR.Utility;
 using System.Text;
 

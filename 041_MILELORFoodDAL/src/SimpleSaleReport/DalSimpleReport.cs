@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using MySql.Data.MySqlClient;
 using System.Data;
-using MILELOR.Food.Model.LocalModel;
 using MILELOR.Food.Model.SimpleSaleReport;
 
 namespace MILELOR.Food.DAL.SimpleSaleReport

@@ -2,14 +2,11 @@ using System;
 using System.Data;
 using System.Text;
 using System.Data.SqlClient;
-using MILELOR.Food.IDAL.System;
 using MILELOR.DBUtility;
 using MySql.Data.MySqlClient;
 using System.Collections.Generic;
 using MILELOR.Utility;
 using System.Linq;
-using MILELOR.Food.Model.System;
-using MILELOR.Food.Model.Param;
 using MILELOR.Food.Model;
 namespace MILELOR.Food.DAL.System
 {

@@ -1,11 +1,8 @@
 using System;
 using System.Text;
 using MySql.Data.MySqlClient;
-using MILELOR.Food.IDAL.System;
 using MILELOR.DBUtility;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.System;
-using MILELOR.Food.Model.Param;
 using System.Collections.Generic;
 using MILELOR.Utility;
 using System.Linq;

@@ -13,7 +13,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
     /// <summary>
     /// 数据库访问类:多桌号下单相关(多桌合买·结账)
     /// </summary>
-    public class DalPosMoreSale : BaseCommon, ZalmeRia.IDalPosMoreSale
+    public class DalPosMoreSale : BaseCommon, IDalPosMoreSale
     {
         /// <summary>
         /// 结账（关闭联台虚拟桌台的处理）

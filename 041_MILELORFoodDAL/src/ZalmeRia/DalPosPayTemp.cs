@@ -11,7 +11,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
     /// <summary>
     /// 数据库访问类:pos_pay_temp
     /// </summary>
-    public class DalPosPayTemp:ZalmeRia.BaseCommon, IDalPosPayTemp
+    public class DalPosPayTemp:BaseCommon, IDalPosPayTemp
     {
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
     /// <summary>
     /// 数据访问类:DalPosService
     /// </summary>
-    public class DalPosService:MILELOR.Food.DAL.ZalmeRia.PosServiceCommon,IPosService
+    public class DalPosService:MILELOR.Food.DAL.PosServiceCommon,IPosService
     {
         /// <summary>
         /// [呼叫服务]查询

@@ -46,7 +46,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
         /// all starting at 0. The caller must already have resolved sort_date; the row counts as
         /// added only when the affected count is above zero.
         /// </summary>
-        public bool Add(RowNumber.pos_sortdata_local SortInfo, string sort_date)
+        public bool Add(Model.RowNumber.pos_sortdata_local SortInfo, string sort_date)
         {
             Log.WriteDebug(this.GetType(), string.Format("softid:{0};branch_jg:{1}", SortInfo.softid, SortInfo.branch_jg));
 
@@ -88,7 +88,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
         /// type returned for the party size, and the sequence is one more than the highest number
         /// already issued today. For example, prefix "A", today's max 7 and Digit 3 give "A008".
         /// </summary>
-        public bool Add(RowNumber.pos_sortdata_local SortInfo, ref string msg)
+        public bool Add(Model.RowNumber.pos_sortdata_local SortInfo, ref string msg)
         {
             // Returns before any database work, with msg set, when there is nothing to add.
             if (SortInfo == null)
@@ -157,7 +157,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
         /// 获取当日最大行号
         /// </summary>
         /// <param name="sort_date">返回使用营业日期</param>
-        public BizResult GetRownumNo(RowNumber.pos_sortdata_local SortInfo,out string sort_date)
+        public BizResult GetRownumNo(Model.RowNumber.pos_sortdata_local SortInfo,out string sort_date)
         {
             Log.WriteDebug(this.GetType(), string.Format("softid:{0};branch_jg:{1}", SortInfo.softid, SortInfo.branch_jg));
 
@@ -274,7 +274,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
         /// <summary>
         /// 重新叫号(修改状态)
         /// </summary>
-        public bool Update(RowNumber.pos_sortdata_local SortInfo, string sort_date)
+        public bool Update(Model.RowNumber.pos_sortdata_local SortInfo, string sort_date)
         {
             Log.WriteDebug(this.GetType(), string.Format("softid:{0};branch_jg:{1}", SortInfo.softid, SortInfo.branch_jg));
 
@@ -331,7 +331,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
         /// <summary>
         /// 重新叫号(修改状态)
         /// </summary>
-        public bool Update(RowNumber.pos_sortdata_local SortInfo)
+        public bool Update(Model.RowNumber.pos_sortdata_local SortInfo)
         {
             if (SortInfo == null)
             {
@@ -350,7 +350,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
         /// <summary>
         /// 根据门店查询
         /// </summary>
-        public List<RowNumber.pos_sortdata_local> Get(int softid, string branch_jg, string sort_date)
+        public List<Model.RowNumber.pos_sortdata_local> Get(int softid, string branch_jg, string sort_date)
         {
             StringBuilder strSql = new StringBuilder();
 
@@ -377,7 +377,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
         /// 根据门店查询
         /// </summary>
         /// <param name="softid">门店ID</param>
-        public List<RowNumber.pos_sortdata_local> Get(int softid, string branch_jg)
+        public List<Model.RowNumber.pos_sortdata_local> Get(int softid, string branch_jg)
         {
             DateTime dt = DateTime.Now;
             string sort_date = dt.ToString("yyyy-MM-dd");

@@ -1,7 +1,6 @@
 using MILELOR.DBUtility;
 using MILELOR.Food.DAL.Interface;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.ItemInfo;
 using MILELOR.Utility;
 using System.Data.SqlClient;
 

@@ -10,7 +10,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
     /// <summary>
     /// 数据访问类:PosDealFlow
     /// </summary>
-    public class DalPosDealFlow : PosDealFlowCommon, MILELOR.Food.DAL.Interface.IDalPosDealFlow
+    public class DalPosDealFlow : PosDealFlowCommon, MILELOR.Food.DAL.IDalPosDealFlow
     {
         /// <summary>
         /// 获得数据列表
