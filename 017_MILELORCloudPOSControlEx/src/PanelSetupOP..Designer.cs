@@ -2,9 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.Entity;
 using MILELOR.Cloud.POS.Model.Enum;
-using MILELOR.Utility.Common;
 using System.Collections.Generic;
 
 namespace MILELOR.Cloud.POS.ControlEx

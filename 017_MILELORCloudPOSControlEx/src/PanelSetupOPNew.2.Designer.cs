@@ -2,16 +2,6 @@ namespace MILELOR.Cloud.POS.ControlEx
 {
     partial class PanelSetupOPNew : System.Windows.Forms.UserControl
     {    
-        private void InitializeComponent()
-        {
-            this.InitializeComponentPart1();
-            this.InitializeComponentPart2();
-            this.InitializeComponentPart3();
-            this.InitializeComponentPart4();
-            this.InitializeComponentPart5();
-            this.InitializeComponentPart6();
-        }
-
         private void InitializeComponentPart6()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PanelSetupOPNew));

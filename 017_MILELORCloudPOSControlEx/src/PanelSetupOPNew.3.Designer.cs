@@ -1,4 +1,3 @@
-using MILELOR.Cloud.POS.CustomControl;
 using System.Windows.Forms;
 using System.Drawing;
 using System;

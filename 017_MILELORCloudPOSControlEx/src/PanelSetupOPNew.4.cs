@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.JsonBody;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;

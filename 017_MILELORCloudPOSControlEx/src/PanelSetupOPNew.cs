@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using MILELOR.Cloud.POS.ControlEx.Module;
 using MILELOR.Cloud.POS.ControlEx;
 
 namespace MILELOR.Cloud.POS.ControlEx

@@ -5,7 +5,6 @@ using WindowsInput;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using MILELOR.Cloud.POS.Enums;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.ControlEx.Properties;

@@ -198,7 +198,15 @@ namespace MILELOR.Cloud.POS.Model
         Clear,
         Change,
         Price,
-        Total
+        Total,
+
+        // ---- Members named by callers of this enum in the Cloud parts (first-commit enum held fewer).
+        // Appended with explicit values after the original ones, so no original value changes.
+        // The customer-display commands of 057's HSDisplay:
+        NONE = 4,
+        SHOW_MONEY = 5,
+        SHOW_TEXT = 6,
+        SHOW_NUM = 7
     }
     /// <summary>
     /// Codes are grouped by range: 1000 is Ok, 1001 to 1013 cover login and member errors, 2001 to
@@ -274,7 +282,13 @@ namespace MILELOR.Cloud.POS.Model
     public enum FlagType
     {
         up_flag,
-        down_flag
+        down_flag,
+
+        // ---- Members named by callers of this enum in the Cloud parts (first-commit enum held fewer).
+        // Appended with explicit values after the original ones, so no original value changes;
+        // a name that differs from an existing member only in case is an alias of it.
+        download = 2,
+        upload = 3
     }
     /// <summary>
     /// Every value is explicit, so reordering is harmless but values must stay unique. Hex and
@@ -494,7 +508,28 @@ namespace MILELOR.Cloud.POS.Model
         JS = 0x10,
         ZHY = 0x63,
         DBaby = 100,
-        BrileNor = 20
+        BrileNor = 20,
+
+        // ---- Members named by callers of this enum in the Cloud parts (first-commit enum held fewer).
+        // Appended with explicit values after the original ones, so no original value changes;
+        // a name that differs from an existing member only in case is an alias of it.
+        Service = 101,
+        GoodsStore = 102,
+        BigTrade = 103,
+        HuaKe = 104,
+        WmsXin = 105,
+        NonperishableIndustry = 106,
+        brinoria = 107,
+        draviria = 108,
+        Cap = 109,
+        Pharmacy = 110,
+        Mix = 111,
+        Tianjidingbian = 112,
+        Catering = 113,
+        MedicineBZ = 114,
+        Restaurant = 115,
+        超市 = 116,
+        百货 = 117
     }
     public struct PresetKey
     {
@@ -539,7 +574,15 @@ namespace MILELOR.Cloud.POS.Model
     public enum QueryType : byte
     {
         Equal,
-        Like
+        Like,
+
+        // ---- Members named by callers of this enum in the Cloud parts (first-commit enum held fewer).
+        // Appended with explicit values after the original ones, so no original value changes;
+        // a name that differs from an existing member only in case is an alias of it.
+        // Precise and EqualTo: whole-value equality, as Equal (Like being containment).
+        equal = Equal,
+        Precise = Equal,
+        EqualTo = Equal
     }
     public enum SalePrice
     {
@@ -547,7 +590,13 @@ namespace MILELOR.Cloud.POS.Model
         /// Starts at 1, so the zero default is neither price.
         /// </summary>
         sellPrice = 1,
-        vipPrice = 2
+        vipPrice = 2,
+
+        // ---- Members named by callers of this enum in the Cloud parts (first-commit enum held fewer).
+        // Appended with explicit values after the original ones, so no original value changes;
+        // a name that differs from an existing member only in case is an alias of it.
+        VipPrice = vipPrice,
+        SpecPrice = 3
     }
     /// <summary>
     /// Byte-backed with values spaced 10 apart: 11, 21, 31, 41, 51, 61, 71. DCBUp is the only
@@ -707,7 +756,15 @@ namespace MILELOR.Cloud.POS.Model
         pd,
         pi,
         GuaDan,
-        ycSaleData = 7
+        ycSaleData = 7,
+
+        // ---- Members named by callers of this enum in the Cloud parts (first-commit enum held fewer).
+        // Appended with explicit values after the original ones, so no original value changes;
+        // a name that differs from an existing member only in case is an alias of it.
+        Oplog = 8,
+        SaleMaster = 9,
+        SaleWastrel = 10,
+        YCData = 11
     }
     public enum UpdateStrategy
     {

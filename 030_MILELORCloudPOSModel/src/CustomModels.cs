@@ -1950,6 +1950,24 @@ namespace MILELOR.Cloud.POS.Model
         /// 选择的size
         /// </summary>
         public int SelDownScaleIndex { get => _selDownScaleIndex; set => _selDownScaleIndex = value; }
+
+        // ---- Scale settings that the Cloud parts read from SysPara.SelScaleShow (first-commit class held fewer).
+        /// <summary>
+        /// 电子秤名称
+        /// </summary>
+        public string scalgeName { get; set; }
+        /// <summary>
+        /// 串口
+        /// </summary>
+        public string SerialPort { get; set; } = "COM1";
+        /// <summary>
+        /// 速率
+        /// </summary>
+        public string BaudRate { get; set; } = "9600";
+        /// <summary>
+        /// 允许双重计量
+        /// </summary>
+        public bool IsDouWeight { get; set; }
     }
 
 }

@@ -7,7 +7,7 @@ namespace MILELOR.Cloud.POS.Model
     {
         public int softid { get; set; }
         public int item_id { get; set; }
-        public int pic_sort { get; set; }
+        public int? pic_sort { get; set; }
         public string pic_path { get; set; }
         public string vip_no { get; set; }
     }

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
-using MILELOR.Cloud.POS.DAL.DapperSqlite;
+using MILELOR.DBUtility.DapperSqlite;
 
 namespace MILELOR.Cloud.POS.DAL
 {

@@ -26,7 +26,7 @@ namespace MILELOR.Cloud.POS.DAL
             // branch. Branch '0000' never counts, so it sees every category.
             isBranch = this.isBranchData(SysPara.softid, SysPara.BranchNo);
 
-            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.POS))
+            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Down))
             {
                 db.OpenConnection();
                 strSql.Append("select cls_no,cls_name,parent_no,pos_disp,cls_sort ");
@@ -79,7 +79,7 @@ namespace MILELOR.Cloud.POS.DAL
             StringBuilder strSql = new StringBuilder();
             DataTable dt = null;
             SQLiteParameter[] parameters = null;
-            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.POS))
+            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Down))
             {
                 db.OpenConnection();
                 strSql.Append("select cls_no,cls_name,parent_no,pos_disp,cls_sort ");
@@ -106,7 +106,7 @@ namespace MILELOR.Cloud.POS.DAL
             StringBuilder strSql = new StringBuilder();
             bool IsExist = false;
             SQLiteParameter[] parameters = null;
-            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.POS))
+            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Down))
             {
                 db.OpenConnection();
                 strSql.Append("select count(1) from sys_branchdata where softid=@softid and branch_no=@branch_no and branch_no<>'0000'");
@@ -131,7 +131,7 @@ namespace MILELOR.Cloud.POS.DAL
             SQLiteParameter[] parameters = null;
             bool isBranch = false;
             isBranch = this.isBranchData(SysPara.softid, SysPara.BranchNo);
-            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.POS))
+            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Down))
             {
                 db.OpenConnection();
                 strSql.Append("select count(*) clsnum FROM bi_cls");
@@ -182,7 +182,7 @@ namespace MILELOR.Cloud.POS.DAL
             SQLiteParameter[] parameters = null;
             bool isBranch = false;
             isBranch = this.isBranchData(SysPara.softid, SysPara.BranchNo);
-            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.POS))
+            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Down))
             {
                 db.OpenConnection();
                 strSql.Append("select count(*) clsnum FROM bi_item");
@@ -218,7 +218,7 @@ namespace MILELOR.Cloud.POS.DAL
             SQLiteParameter[] parameters = null;
             bool isBranch = false;
             isBranch = this.isBranchData(SysPara.softid, SysPara.BranchNo);
-            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.POS))
+            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Down))
             {
                 db.OpenConnection();
                 strSql.Append("select cls_no,cls_name,parent_no,pos_disp,cls_sort ");
@@ -243,7 +243,7 @@ namespace MILELOR.Cloud.POS.DAL
             string result = string.Empty;
             try
             {
-                using (DbHelperSQLite conn = new DbHelperSQLite(DbOperate.POS))
+                using (DbHelperSQLite conn = new DbHelperSQLite(DbOperate.Down))
                 {
                     conn.OpenConnection();
                     StringBuilder sb = new StringBuilder();
@@ -279,7 +279,7 @@ namespace MILELOR.Cloud.POS.DAL
             SQLiteParameter[] parameters = null;
             bool isBranch = false;
             isBranch = this.isBranchData(SysPara.softid, SysPara.BranchNo);
-            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.POS))
+            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Down))
             {
                 db.OpenConnection();
                 strSql.Append(" select  cls_no,cls_name,parent_no,pos_disp,cls_sort from bi_cls");

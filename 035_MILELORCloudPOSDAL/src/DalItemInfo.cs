@@ -3,10 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using MILELOR.Cloud.POS.Model;
+using Static = MILELOR.Cloud.POS.Model.Static;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
 using System.Data;
-using MILELOR.Cloud.POS.DAL.DapperSqlite;
+using MILELOR.DBUtility.DapperSqlite;
 using System.Data.SQLite;
 
 namespace MILELOR.Cloud.POS.DAL

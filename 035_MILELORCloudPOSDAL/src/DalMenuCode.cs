@@ -7,7 +7,7 @@ using System.Text;
 using System.Data.SQLite;
 using Newtonsoft.Json;
 using MILELOR.DBUtility;
-using MILELOR.Cloud.POS.DAL.DapperSqlite;
+using MILELOR.DBUtility.DapperSqlite;
 
 namespace MILELOR.Cloud.POS.DAL
 {

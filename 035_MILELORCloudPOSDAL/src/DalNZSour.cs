@@ -7,7 +7,7 @@ using System.Text;
 using System.Data.SQLite;
 using System.Globalization;
 
-using MILELOR.Cloud.POS.DAL.DapperSqlite;
+using MILELOR.DBUtility.DapperSqlite;
 using MILELOR.DBUtility;
 
 namespace MILELOR.Cloud.POS.DAL

@@ -10,7 +10,7 @@ using System.Text;
 
 namespace MILELOR.Cloud.POS.DAL
 {
-    public class DalSalePrice : DapperSqlite.BaseRepository
+    public class DalSalePrice : MILELOR.DBUtility.DapperSqlite.BaseRepository
     {
         private static DalItemInfo dalItemInfo = null;
 

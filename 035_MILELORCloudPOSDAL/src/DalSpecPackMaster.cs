@@ -1,4 +1,4 @@
-using MILELOR.Cloud.POS.DAL.DapperSqlite;
+using MILELOR.DBUtility.DapperSqlite;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.DBUtility;
 using MILELOR.Utility;

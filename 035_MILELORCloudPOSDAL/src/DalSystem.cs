@@ -10,7 +10,7 @@ using MILELOR.Cloud.POS.Model;
 
 namespace MILELOR.Cloud.POS.DAL
 {
-    public class DalSystem : MILELOR.Cloud.POS.DAL.DapperSqlite.BaseRepository
+    public class DalSystem : MILELOR.DBUtility.DapperSqlite.BaseRepository
     {
         #region  Method
         /// <summary>

@@ -896,6 +896,30 @@ memo varchar(2000)             --备注
             // stamp is up to the caller.
             return _lst;
           }
+
+      /// <summary>
+      /// 下载表数据库的升级语句
+      /// </summary>
+      private List<bi_upsql> GetDownLst()
+      {
+          List<bi_upsql> _lst = new List<bi_upsql>();
+          string sql = string.Empty;
+
+          ver = "20231127.01";
+          sql = " alter table bi_item add column valid_flag varchar(1) DEFAULT '0'; ";
+          _lst.Add(new bi_upsql(sql, ver));
+          sql = " alter table bi_item add column valid_days int(11) DEFAULT 0; ";
+          _lst.Add(new bi_upsql(sql, ver));
+
+          ver = "20240307.01";
+          sql = " alter table pos_specresult add column month_str varchar(31) DEFAULT null; ";
+          _lst.Add(new bi_upsql(sql, ver));
+
+          ver = "20240511.01";
+          sql = @"ALTER table sys_oper add column notrptsup char(1) DEFAULT '0';";
+          _lst.Add(new bi_upsql(sql, ver));
+          return _lst;
+      }
       
     }
 }

@@ -67,15 +67,13 @@ namespace MILELOR.Food.DAL
                 {
                     model.is_use = Utils.ToStringEx(dr["is_use"]);
                 }
-                // The is_up and is_phone branches write to is_use as well. When several of these
-                // columns are present, the last one read decides the final value.
                 if (dr.Table.Columns.Contains("is_up"))
                 {
-                    model.is_use = Utils.ToStringEx(dr["is_up"]);
+                    model.is_up = Utils.ToStringEx(dr["is_up"]);
                 }
                 if (dr.Table.Columns.Contains("is_phone"))
                 {
-                    model.is_use = Utils.ToStringEx(dr["is_phone"]);
+                    model.is_phone = Utils.ToStringEx(dr["is_phone"]);
                 }
                 // A softid column in the row replaces the value taken from the settings.
                 if (dr.Table.Columns.Contains("softid"))

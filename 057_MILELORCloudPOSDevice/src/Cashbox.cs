@@ -88,10 +88,9 @@ namespace MILELOR.Cloud.POS.Device
                     #endregion
                     else
                     {
-                        // The drawer command string is passed to the constructor as well as to
-                        // Send, and the line is fixed at 9600 baud, 8 data bits, no parity, 1 stop
-                        // bit.
-                        SyncSerialPort syncSerialPort = new SyncSerialPort(SysPara.Instance.setupMoneyBox.MoneyBoxCmd, 9600, Parity.None, 8, StopBits.One);
+                        // The drawer command goes out on the chosen port, fixed at 9600 baud,
+                        // 8 data bits, no parity, 1 stop bit.
+                        SyncSerialPort syncSerialPort = new SyncSerialPort(LptorCom, 9600, Parity.None, 8, StopBits.One);
                         try
                         {
                             syncSerialPort.Open(false);
@@ -163,7 +162,7 @@ namespace MILELOR.Cloud.POS.Device
                         bResult = true;
                     
                 }
-                else if (SysPara.Instance.setupPrintSet.PrintType == PrintMode.ladodBool)
+                else if (SysPara.Instance.setupPrintSet.PrintType == PrintMode.DrivePost)
                 {
                     if (SysPara.Instance.setupMoneyBox.IsConPrinter)
                     {

@@ -1,3 +1,4 @@
+using System;
 using System.Text;
 using System.Runtime.InteropServices;
 using MILELOR.Utility;

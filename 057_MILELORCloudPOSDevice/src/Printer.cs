@@ -38,7 +38,7 @@ namespace MILELOR.Cloud.POS.Device
             {
                 switch (param.printType)
                 {
-                    case PrintMode.NetDrive:
+                    case PrintMode.DrivePost:
                         var currModel = new MILELOR.Cloud.POS.Device.NewDrivePrinter(param);
                         currModel.Print();
                         // errMsg and result come from the printer object after Print() returns, so
@@ -46,12 +46,12 @@ namespace MILELOR.Cloud.POS.Device
                         errMsg = currModel.errMsg;
                         result = currModel.result;
                         break;
-                    case PrintMode.COM:
+                    case PrintMode.SerPost:
                         {
                             result = true;
                         }
                         break;
-                    case PrintMode.LPT:
+                    case PrintMode.ParallelPost:
                         {
                             result = true;
                         }
@@ -103,11 +103,11 @@ namespace MILELOR.Cloud.POS.Device
             if (SysPara.Instance.setupPrintSet._isNormalPrint == false && sTitle.Contains("交班单"))
             {
                 printerName = SysPara.Instance.setupPrintSet.TDPrintName;
-                printMode = PrintMode.NetDrive;
+                printMode = PrintMode.DrivePost;
             }
             switch (printMode)
             {
-                case PrintMode.NetDrive:
+                case PrintMode.DrivePost:
                     {
                         var drivePrint = new DrivePrint(printerName, sTitle, sText, img, cutPaperCmdToIntString, imgTradit, isPrintBarCode, isPrintQrCode);
                         drivePrint.Print();
@@ -115,7 +115,7 @@ namespace MILELOR.Cloud.POS.Device
                         result = true;
                     }
                     break;
-                case PrintMode.COM:
+                case PrintMode.SerPost:
                     {
                         var com = new LptCom();
                         try
@@ -240,7 +240,7 @@ namespace MILELOR.Cloud.POS.Device
                         }
                     }
                     break;
-                case PrintMode.LPT:
+                case PrintMode.ParallelPost:
                     // The title is re-centred once here for every LPT model, using the same
                     // halved-width rule as the COM branch.
                     string[] titles = sTitle.TrimEnd('\n').Split('\n');

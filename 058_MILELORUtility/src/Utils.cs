@@ -1468,6 +1468,55 @@ namespace MILELOR.Utility
             }
         }
 
+        /// <summary>
+        /// The keys that type one character on a US keyboard: one key, or SHIFT and the key when
+        /// shift is needed. A letter needs shift when its case differs from what caps lock gives.
+        /// Empty for a text that is not one character the keyboard has.
+        /// </summary>
+        public static List<WindowsInput.Native.VirtualKeyCode> ToVirtualKeyCode(string text, bool isCapsLock)
+        {
+            var codes = new List<WindowsInput.Native.VirtualKeyCode>();
+            if (string.IsNullOrEmpty(text) || text.Length != 1) return codes;
+            char c = text[0];
+            const string plain = "`-=[]\\;',./";
+            const string shifted = "~_+{}|:\"<>?";
+            WindowsInput.Native.VirtualKeyCode[] oem =
+            {
+                WindowsInput.Native.VirtualKeyCode.OEM_3, WindowsInput.Native.VirtualKeyCode.OEM_MINUS, WindowsInput.Native.VirtualKeyCode.OEM_PLUS,
+                WindowsInput.Native.VirtualKeyCode.OEM_4, WindowsInput.Native.VirtualKeyCode.OEM_6, WindowsInput.Native.VirtualKeyCode.OEM_5,
+                WindowsInput.Native.VirtualKeyCode.OEM_1, WindowsInput.Native.VirtualKeyCode.OEM_7, WindowsInput.Native.VirtualKeyCode.OEM_COMMA,
+                WindowsInput.Native.VirtualKeyCode.OEM_PERIOD, WindowsInput.Native.VirtualKeyCode.OEM_2
+            };
+            if (c >= 'a' && c <= 'z' || c >= 'A' && c <= 'Z')
+            {
+                if (char.IsUpper(c) != isCapsLock) codes.Add(WindowsInput.Native.VirtualKeyCode.SHIFT);
+                codes.Add((WindowsInput.Native.VirtualKeyCode)char.ToUpperInvariant(c));
+            }
+            else if (c >= '0' && c <= '9')
+            {
+                codes.Add((WindowsInput.Native.VirtualKeyCode)c);
+            }
+            else if (")!@#$%^&*(".IndexOf(c) >= 0)
+            {
+                codes.Add(WindowsInput.Native.VirtualKeyCode.SHIFT);
+                codes.Add((WindowsInput.Native.VirtualKeyCode)('0' + ")!@#$%^&*(".IndexOf(c)));
+            }
+            else if (plain.IndexOf(c) >= 0)
+            {
+                codes.Add(oem[plain.IndexOf(c)]);
+            }
+            else if (shifted.IndexOf(c) >= 0)
+            {
+                codes.Add(WindowsInput.Native.VirtualKeyCode.SHIFT);
+                codes.Add(oem[shifted.IndexOf(c)]);
+            }
+            else if (c == ' ')
+            {
+                codes.Add(WindowsInput.Native.VirtualKeyCode.SPACE);
+            }
+            return codes;
+        }
+
         #endregion
     }
 }

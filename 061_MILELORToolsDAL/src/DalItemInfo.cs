@@ -5,7 +5,7 @@ using System.Data.SQLite;
 using System.Linq;
 using System.Text;
 using MILELOR.DBUtility;
-using MILELOR.Tools.DAL.DapperSqlite;
+using MILELOR.DBUtility.DapperSqlite;
 using MILELOR.Tools.Model;
 using MILELOR.Utility;
 

@@ -6,7 +6,7 @@ using System.Text;
 using MILELOR.DBUtility;
 using MILELOR.Tools.Model;
 using MILELOR.Utility;
-using MILELOR.Tools.DAL.DapperSqlite;
+using MILELOR.DBUtility.DapperSqlite;
 using System.Linq;
 
 namespace MILELOR.Tools.DAL

@@ -12,6 +12,14 @@ namespace MILELOR.Cloud.POS.Model.Enum
         ClsType,
         ClsTypeSearchKey,
         SearchKey,
-        ItemSubNo
+        ItemSubNo,
+
+        // ---- Other names callers in the Cloud parts give these query types (by id, by category,
+        // category plus search key, same price, search key): aliases of the members above.
+        ID = ItemID,
+        Class = ClsType,
+        ClassSeach = ClsTypeSearchKey,
+        Others = ChangeSamePrice,
+        Search = SearchKey
     }
 }

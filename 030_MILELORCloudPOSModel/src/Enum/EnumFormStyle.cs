@@ -10,6 +10,12 @@ namespace MILELOR.Cloud.POS.Model.Enum
         OldNormal,
         OldList,
         Normal,
-        List
+        List,
+
+        // ---- Members named by callers of this enum in the Cloud parts (first-commit enum held fewer).
+        // Appended with explicit values after the original ones, so no original value changes;
+        // a name that differs from an existing member only in case is an alias of it.
+        COMMERCIAL = 4,
+        TOUCHSCREEN = 5
     }
 }

@@ -161,7 +161,7 @@ namespace MILELOR.Food.DAL.Calculation
                     }
                 }
                 master.discount = discount;
-                cmd = Manager.MasterManager.Update(master, cok: false, cok2: false);
+                cmd = Manager.MasterManager.Update(master, false, false);
                 if (cmd != null)
                     SQLStringList.Add(cmd);
                 cmd = Manager.DeskRoomStatusManager.Update(saleDesk, false);
@@ -224,7 +224,7 @@ namespace MILELOR.Food.DAL.Calculation
                         }
                     }
                 }
-                cmd = Manager.MasterManager.Update(master, cok: false, cok2: false);
+                cmd = Manager.MasterManager.Update(master, false, false);
                 if (cmd != null)
                     SQLStringList.Add(cmd);
                 cmd = Manager.DeskRoomStatusManager.Update(saleDesk, false);
@@ -721,7 +721,7 @@ namespace MILELOR.Food.DAL.Calculation
                 }
 
                 posSale.master.discount = 0.0M;
-                CO = Manager.MasterManager.Update(posSale.master, cok: false, cok2: false);
+                CO = Manager.MasterManager.Update(posSale.master, false, false);
                 if (CO != null)
                     SQLStringList.Add(CO);
 
@@ -824,7 +824,7 @@ namespace MILELOR.Food.DAL.Calculation
                     }
                 }
 
-                cmd = Manager.MasterManager.Update(posSale.master, cok: false, cok2: false);
+                cmd = Manager.MasterManager.Update(posSale.master, false, false);
                 if (cmd != null)
                     SQLStringList.Add(cmd);
                 cmd = Manager.DeskRoomStatusManager.Update(posSale.saleDesk, false);

@@ -33,9 +33,9 @@ namespace MILELOR.Food.DAL.CookPrint
 
             // The delete goes first so the adds below rebuild the scheme set from scratch; an
             // empty print_style therefore leaves the station with no schemes.
-            Sqllist.Add(MILELOR.Food.DAL.Manager.CookStyleManager.Delete(model.softid, model.cb_no));
+            Sqllist.Add(Manager.CookStyleManager.Delete(model.softid, model.cb_no));
 
-            Sqllist.Add(MILELOR.Food.DAL.Manager.CbInfoManager.Update(model));
+            Sqllist.Add(Manager.CbInfoManager.Update(model));
             if (!string.IsNullOrWhiteSpace(model.print_style))//出品方案不能为空
             {
                 string[] printList = model.print_style.Split(',');
@@ -48,7 +48,7 @@ namespace MILELOR.Food.DAL.CookPrint
                         // the whole update.
                         if (arr.Length == 2)
                         {
-                            Sqllist.Add(MILELOR.Food.DAL.Manager.CookStyleManager.Add(model.softid, model.cb_no, arr[0], arr[1]));
+                            Sqllist.Add(Manager.CookStyleManager.Add(model.softid, model.cb_no, arr[0], arr[1]));
                         }
 
                     }
@@ -156,7 +156,7 @@ namespace MILELOR.Food.DAL.CookPrint
         /// <returns></returns>
         public List<bi_cookroomParam> GetCookroomLst(bi_cookroomParam model)
         {
-            List<bi_cookroomParam> list = MILELOR.Food.DAL.Manager.CbInfoManager.Get(model);
+            List<bi_cookroomParam> list = Manager.CbInfoManager.Get(model);
 
             if (list == null)
             {
@@ -175,7 +175,7 @@ namespace MILELOR.Food.DAL.CookPrint
 
             // Existing schemes are always deleted, even when print_style is empty and nothing is
             // added back.
-            Sqllist.Add(MILELOR.Food.DAL.Manager.CookStyleManager.Delete(model.softid, model.cb_no));
+            Sqllist.Add(Manager.CookStyleManager.Delete(model.softid, model.cb_no));
             if (!string.IsNullOrWhiteSpace(model.print_style))//出品方案不能为空
             {
                 string[] printList = model.print_style.Split('|');
@@ -183,7 +183,7 @@ namespace MILELOR.Food.DAL.CookPrint
                 {
                     foreach (string item in printList)
                     {                     
-                        Sqllist.Add(MILELOR.Food.DAL.Manager.CookStyleManager.Add(model.softid, model.cb_no, item, model.print_no));                 
+                        Sqllist.Add(Manager.CookStyleManager.Add(model.softid, model.cb_no, item, model.print_no));                 
                     }
                 }
             }
@@ -204,7 +204,7 @@ namespace MILELOR.Food.DAL.CookPrint
         /// <returns></returns>
         public bi_cookroomParam GetCookroom(bi_cookroomParam model)
         {
-            List<bi_cookroomParam> list = MILELOR.Food.DAL.Manager.CbInfoManager.Get(model.softid.Value, model.branch_jg, model.cb_no);
+            List<bi_cookroomParam> list = Manager.CbInfoManager.Get(model.softid.Value, model.branch_jg, model.cb_no);
 
             if (list == null)
             {

@@ -16,7 +16,7 @@ namespace MILELOR.Food.DAL.CookPrint
     {
         public bool Update(bi_printinfoParam model)
         {
-            return PrintInfoManager.Update(model);
+            return Manager.PrintInfoManager.Update(model);
         }
 
         /// <summary>
@@ -30,16 +30,16 @@ namespace MILELOR.Food.DAL.CookPrint
             string sql = string.Empty;
             try
             {
-                sql = PrintInfoManager.Delete(model.softid, model.print_no);
+                sql = Manager.PrintInfoManager.Delete(model.softid, model.print_no);
                 Sqllist.Add(sql);
                 // The backup existence check runs before the transaction, outside it.
-                if (!PrintInfoManager.ExistsBak(model.softid, model.print_no))
+                if (!Manager.PrintInfoManager.ExistsBak(model.softid, model.print_no))
                 {
-                    sql = PrintInfoManager.AddBak(model.softid, model.print_no);
+                    sql = Manager.PrintInfoManager.AddBak(model.softid, model.print_no);
                 }
                 else
                 {
-                    sql = PrintInfoManager.UpdateBak(model.softid, model.print_no);
+                    sql = Manager.PrintInfoManager.UpdateBak(model.softid, model.print_no);
                 }
 
                 Sqllist.Add(sql);
@@ -56,12 +56,12 @@ namespace MILELOR.Food.DAL.CookPrint
         public bool Exists(bi_printinfoParam condition)
         {
 
-            return MILELOR.Food.DAL.Manager.PrintInfoManager.Exists(condition.softid, condition.print_no);
+            return Manager.PrintInfoManager.Exists(condition.softid, condition.print_no);
         }
 
         public int GetMaxNo(bi_printinfoParam model)
         {
-           return PrintInfoManager.GetMaxNo(model.softid, model.branch_jg);
+           return Manager.PrintInfoManager.GetMaxNo(model.softid, model.branch_jg);
         }
 
         public List<bi_printinfoParam> GetPageLst(bi_printinfoParam condition, out PageQueryResult queryResult)

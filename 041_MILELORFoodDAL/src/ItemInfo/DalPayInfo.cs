@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Text;
 using MILELOR.Utility;
+using MILELOR.DBUtility;
 
 namespace MILELOR.Food.DAL.ItemInfo
 {

@@ -6,6 +6,7 @@ using System.Text;
 using MILELOR.Food.DAL.Interface.ItemInfo;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
+using MILELOR.DBUtility;
 using MySql.Data.MySqlClient;
 namespace MILELOR.Food.DAL.ItemInfo
 {

@@ -156,7 +156,7 @@ namespace MILELOR.Food.DAL.PosSale
                 bi_deskroom_statusParam curbi_deskroom_model = GetuniondeskDrInfo(softid, sheetno2, flowid);                
                 // The online order is looked up by the first sheet only, which is the sheet that
                 // held the order before the merge.
-                string order_no = base.GetWeCharOrderunionbak(sheet_no1, softid);
+                string order_no = this.GetWeCharOrderunionbak(sheet_no1, softid);
                 if (!string.IsNullOrEmpty(order_no))
                 {
                     //还原微信订单占用的桌台
@@ -304,7 +304,7 @@ namespace MILELOR.Food.DAL.PosSale
                 {
                     // ErrMsg is overwritten on every dish. The loop stops at the first failure and
                     // discards the statements gathered so far, payments included.
-                    List<CommandInfo> l_cmd = base.MoveVegetables(det, flow_id, det.softid, sheet_no, dr_no, det.sheet_no, out ErrMsg);
+                    List<CommandInfo> l_cmd = this.MoveVegetables(det, flow_id, det.softid, sheet_no, dr_no, det.sheet_no, out ErrMsg);
                     if (string.IsNullOrEmpty(ErrMsg))
                     {
                         Sqllist.AddRange(l_cmd);

@@ -484,7 +484,7 @@ namespace MILELOR.Food.DAL.PosSale
                 pgp.sWhere = Utils.ToStringEx(strWherePre);
                 pgp.sUnion = Utils.ToStringEx(strWhere);
                 pgp.softid = condition.softid;
-                PageQueryResult<bi_deskroom_statusParam> pdrs = DalCommand.MySqlGetPageData(pgp, false);
+                PageQueryResult pdrs = DalCommand.MySqlGetPageData(pgp, false);
                 if (pdrs != null)
                 {
                     iPageSize = pdrs.iPageSize;

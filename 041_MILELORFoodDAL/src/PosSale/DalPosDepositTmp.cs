@@ -216,7 +216,7 @@ namespace MILELOR.Food.DAL.PosSale
                     string p_oper_id = string.Empty;
                     // p_oper_date is read but never used; the final row's oper_date is the current
                     // time.
-                    DateTime p_oper_date;
+                    DateTime? p_oper_date;
                     if (tempPosDt.Columns.Contains("softid"))
                     {
                         p_softid = Utils.ToIntEx(tempPosDt.Rows[0]["softid"]);

@@ -36,7 +36,7 @@ namespace MILELOR.Food.DAL.PosSale
                 {
                     // The original bill's sheet type is set to "41" in the same batch, before the
                     // reversed copy is written.
-                    listCommandInfo.Add(MasterManager.Update_sheetType(posSaleParam.master.softid, posSaleParam.master.sheet_no, "41"));
+                    listCommandInfo.Add(Manager.MasterManager.Update_sheetType(posSaleParam.master.softid, posSaleParam.master.sheet_no, "41"));
                 }
                 if (posSaleParam != null && posSaleParam.master != null)
                 {
@@ -44,13 +44,13 @@ namespace MILELOR.Food.DAL.PosSale
                     // with a "T" prefix. The master, desk, lines, tastes and payments written
                     // below all use this number.
                     currentSheetNo = "T" + posSaleParam.master.sheet_no;
-                    listCommandInfo.Add(MasterManager.Back(posSaleParam.master, currentSheetNo, datetimeNow));
+                    listCommandInfo.Add(Manager.MasterManager.Back(posSaleParam.master, currentSheetNo, datetimeNow));
                 }
                 // The desk row is copied only if none exists yet for the "T" number, so running
                 // this again does not add a second desk row.
-                if (posSaleParam != null && posSaleParam.saleDesk != null && (!SaleDeskManager.Exist(posSaleParam.softid, currentSheetNo)))
+                if (posSaleParam != null && posSaleParam.saleDesk != null && (!Manager.SaleDeskManager.Exist(posSaleParam.softid, currentSheetNo)))
                 {
-                    listCommandInfo.Add(SaleDeskManager.Back(posSaleParam.saleDesk, currentSheetNo));
+                    listCommandInfo.Add(Manager.SaleDeskManager.Back(posSaleParam.saleDesk, currentSheetNo));
                 }
 
                 //写入到detail详细
@@ -58,11 +58,11 @@ namespace MILELOR.Food.DAL.PosSale
                 {
                     foreach (pos_detail item in posSaleParam.details)
                     {
-                        listCommandInfo.Add(DetailManager.Back(item, currentSheetNo, datetimeNow));
+                        listCommandInfo.Add(Manager.DetailManager.Back(item, currentSheetNo, datetimeNow));
 
                         foreach (pos_detailcs item2 in item.posDetails)
                         {
-                            listCommandInfo.Add(DetailcsManager.Back(item2, currentSheetNo));
+                            listCommandInfo.Add(Manager.DetailcsManager.Back(item2, currentSheetNo));
                         }
                     }
                 }
@@ -70,7 +70,7 @@ namespace MILELOR.Food.DAL.PosSale
                 //写入明细口味
                 foreach (pos_detailtaste item in posSaleParam.posTastes)
                 {
-                    listCommandInfo.Add(DetailtasteManager.Back(item, posSaleParam.master.softid, currentSheetNo));
+                    listCommandInfo.Add(Manager.DetailtasteManager.Back(item, posSaleParam.master.softid, currentSheetNo));
                 }
 
                 //写入支付方式
@@ -78,7 +78,7 @@ namespace MILELOR.Food.DAL.PosSale
                 {
                     foreach (pos_pay poSPay in posSaleParam.posPays)
                     {
-                        listCommandInfo.Add(PosPayManager.Back(poSPay, posSaleParam.master.softid, currentSheetNo, datetimeNow));
+                        listCommandInfo.Add(Manager.PosPayManager.Back(poSPay, posSaleParam.master.softid, currentSheetNo, datetimeNow));
                     }
                 }
 
@@ -89,7 +89,7 @@ namespace MILELOR.Food.DAL.PosSale
                 {
                     // Reading .Value needs saleDesk and overmoney_amt to be set. If either is
                     // missing, the exception lands in the catch below and nothing is written.
-                    listCommandInfo.Add(OtherCost.Insert(posSaleParam.master.softid, sheetNoTmp, posSaleParam.saleDesk.overmoney_amt.Value, "TI"));
+                    listCommandInfo.Add(Manager.OtherCost.Insert(posSaleParam.master.softid, sheetNoTmp, posSaleParam.saleDesk.overmoney_amt.Value, "TI"));
 
                     string deskNoTmp = posSaleParam.deskNo;
                     List<pos_detailtaste> listdtTaste = new List<pos_detailtaste>();
@@ -98,7 +98,7 @@ namespace MILELOR.Food.DAL.PosSale
                     {
                         // Each line item gets one new sort number. Its child items and their
                         // tastes are numbered from it as well.
-                        int iSheetsortTmp = DetailManager.GetsheetSort(posSaleParam.softid, posSaleParam.BranchNo, DateTime.Now.ToString("yyyyMMdd"));
+                        int iSheetsortTmp = Manager.DetailManager.GetsheetSort(posSaleParam.softid, posSaleParam.BranchNo, DateTime.Now.ToString("yyyyMMdd"));
 
 
                         #region  处理有子项的情况
@@ -120,7 +120,7 @@ namespace MILELOR.Food.DAL.PosSale
                                     hcChlid = hcChlid.Replace("000", "&");
                                     childstr = hcChlid.Split('&');
                                 }
-                                listCommandInfo.Add(DetailcsManager.Add(item, sheetNoTmp, iSheetsortTmp, childstr,hcChlid));
+                                listCommandInfo.Add(Manager.DetailcsManager.Add(item, sheetNoTmp, iSheetsortTmp, childstr,hcChlid));
                                 //口味处理
                                 if (posSaleParam.posTastes != null && posSaleParam.posTastes.Count > 0)
                                 {
@@ -181,10 +181,10 @@ namespace MILELOR.Food.DAL.PosSale
 
 
                         //写入pos_detail表，标记为已结账
-                        listCommandInfo.Add(DetailManager.Add(detailrec, sheetNoTmp, iSheetsortTmp, datetimeNow, deskNoTmp));
+                        listCommandInfo.Add(Manager.DetailManager.Add(detailrec, sheetNoTmp, iSheetsortTmp, datetimeNow, deskNoTmp));
 
                         //如果A品项没有子项时，判断是否有配套商品，如果有配套映射到B品项，返还配套商品
-                        if (detailrec.is_itemcs == "0" && HCManager.ISFindHCInfo(posSaleParam.softid, detailrec.sheet_no, detailrec.sheet_sort))
+                        if (detailrec.is_itemcs == "0" && Manager.HCManager.ISFindHCInfo(posSaleParam.softid, detailrec.sheet_no, detailrec.sheet_sort))
                         {
                             pos_hcflow item2 = new pos_hcflow()
                             {
@@ -195,7 +195,7 @@ namespace MILELOR.Food.DAL.PosSale
                                 dr_no = deskNoTmp
                             };
                             // deskHCUpdate can return null. Only a real command is queued.
-                            CommandInfo itemHC = HCManager.deskHCUpdate(item2);
+                            CommandInfo itemHC = Manager.HCManager.deskHCUpdate(item2);
                             if (itemHC != null)
                             {
                                 listCommandInfo.Add(itemHC);
@@ -205,7 +205,7 @@ namespace MILELOR.Food.DAL.PosSale
                         {
 
                             //重新生成配套映射流水表（pos_Hcflow）
-                            if (HCManager.ISFindHCInfo(detailrec.softid, detailrec.sheet_no, detailrec.sheet_sort))
+                            if (Manager.HCManager.ISFindHCInfo(detailrec.softid, detailrec.sheet_no, detailrec.sheet_sort))
                             {
                                 pos_hcflow item2 = new pos_hcflow()
                                 {
@@ -215,7 +215,7 @@ namespace MILELOR.Food.DAL.PosSale
                                     sheet_sort = detailrec.sheet_sort,
                                     dr_no = deskNoTmp
                                 };
-                                CommandInfo itemHC = HCManager.deskHCUpdate(item2);
+                                CommandInfo itemHC = Manager.HCManager.deskHCUpdate(item2);
                                 if (itemHC != null)
                                 {
                                     listCommandInfo.Add(itemHC);
@@ -238,7 +238,7 @@ namespace MILELOR.Food.DAL.PosSale
                                     }
 
                                     //重新生成配套映射流水表（pos_Hcflow）
-                                    if (HCManager.ISFindHCInfo(detailrec.softid, detailrec.sheet_no, item.child_sort))
+                                    if (Manager.HCManager.ISFindHCInfo(detailrec.softid, detailrec.sheet_no, item.child_sort))
                                     {
                                         int sheet_sort = iSheetsortTmp;
                                         // A child's new sort follows the same rule as its tastes.
@@ -256,7 +256,7 @@ namespace MILELOR.Food.DAL.PosSale
                                             sheet_sort = item.child_sort,
                                             dr_no = deskNoTmp
                                         };
-                                        CommandInfo itemHC = HCManager.deskHCUpdate(itemhc2);
+                                        CommandInfo itemHC = Manager.HCManager.deskHCUpdate(itemhc2);
                                         if (itemHC != null)
                                         {
                                             listCommandInfo.Add(itemHC);
@@ -555,7 +555,7 @@ namespace MILELOR.Food.DAL.PosSale
                             string depositType = string.Empty;
                             decimal depositAmt = 0;
                             string operId = string.Empty;
-                            DateTime operTime;
+                            DateTime? operTime;
                             // Only the first returned row is read. Its deposit_amt, not the summed
                             // total, is what gets carried and reversed.
                             if (dtTmp.Columns.Contains("softid"))
@@ -590,7 +590,7 @@ namespace MILELOR.Food.DAL.PosSale
 
 
                             //先增加临时资料，这里必须以sheetNo为条件，不然如果一个账单结两次账的话，deposit_amt不准
-                            listCommandInfo.Add(PosDepositTmp.InsertCommand
+                            listCommandInfo.Add(Manager.PosDepositTmp.InsertCommand
                             (new pos_deposit()
                             {
                                 softid = posSaleParam.master.softid,
@@ -604,7 +604,7 @@ namespace MILELOR.Food.DAL.PosSale
                             ));
 
                             //新增预结账反向单，2先转入到pos_deposit然后在转到bak表
-                            listCommandInfo.Add(PosDeposit.InsertCommand
+                            listCommandInfo.Add(Manager.PosDeposit.InsertCommand
                             (new pos_deposit()
                             {
                                 softid = posSaleParam.master.softid,

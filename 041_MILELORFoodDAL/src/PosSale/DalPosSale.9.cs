@@ -185,7 +185,7 @@ namespace MILELOR.Food.DAL.PosSale
                 int i = DBHelperMySQL.GetSingle(string.Format("select Count(1) from pos_master where softid={0} and sheet_no='{1}'", posSaleParam.master.softid, MySqlHelper.EscapeString(posSaleParam.master.sheet_no ?? ""))).ToIntEx();
                 if (i <= 0)
                 {
-                    poCommandInfo = MasterManager.Add(posSaleParam.master, DateTime.Now);
+                    poCommandInfo = Manager.MasterManager.Add(posSaleParam.master, DateTime.Now);
                     if (poCommandInfo != null)
                     {
                         commandInfoList.Add(poCommandInfo);
@@ -193,7 +193,7 @@ namespace MILELOR.Food.DAL.PosSale
                 }
                 else
                 {
-                    poCommandInfo = MasterManager.Update(posSaleParam.master, true, false);
+                    poCommandInfo = Manager.MasterManager.Update(posSaleParam.master, true, false);
                     if (poCommandInfo != null)
                     {
                         commandInfoList.Add(poCommandInfo);
@@ -282,7 +282,7 @@ namespace MILELOR.Food.DAL.PosSale
                 string sErrMsg = "";
                 // Locks are released by softid, branch and sheet number. Any error text goes into
                 // sErrMsg and is not inspected, so it does not change the result.
-                OrderLockManager.OrderLock_DelAll(posSaleParam.softid, posSaleParam.BranchNo, posSaleParam.sheetNo, ref sErrMsg);
+                Manager.OrderLockManager.OrderLock_DelAll(posSaleParam.softid, posSaleParam.BranchNo, posSaleParam.sheetNo, ref sErrMsg);
             }
             else
             {

@@ -37,7 +37,7 @@ namespace MILELOR.Food.DAL.PosSale
             string strSql = "";
             // Stops before anything is queued when the desk or room state check fails; the SQL
             // text it produces is not used here.
-            if (!DeskRoomStatusManager.CheckDeskRoomState(posSaleParam.master.softid, posSaleParam.master.sheet_no, posSaleParam.master.dr_no, out strSql))
+            if (!Manager.DeskRoomStatusManager.CheckDeskRoomState(posSaleParam.master.softid, posSaleParam.master.sheet_no, posSaleParam.master.dr_no, out strSql))
             {
                 return false;
             }
@@ -45,13 +45,13 @@ namespace MILELOR.Food.DAL.PosSale
 
             // A bill whose pay status already counts as paid takes no further dishes; the check's
             // SQL is logged so the refusal can be traced.
-            if (MasterManager.IsPayup_paystatus(posSaleParam.master.softid, posSaleParam.master.sheet_no, out strOutSql))
+            if (Manager.MasterManager.IsPayup_paystatus(posSaleParam.master.softid, posSaleParam.master.sheet_no, out strOutSql))
             {
                 Log.WriteLog(typeof(DalPosSale), "SQL:" + strOutSql);
                 return false;
             }
             //获取从台合并的台单
-            List<bi_deskroom_statusParam> fromModel = DeskRoomStatusManager.GetdrnoToModel(posSaleParam.softid,posSaleParam.BranchNo, posSaleParam.master.dr_no);
+            List<bi_deskroom_statusParam> fromModel = Manager.DeskRoomStatusManager.GetdrnoToModel(posSaleParam.softid,posSaleParam.BranchNo, posSaleParam.master.dr_no);
 
             List<pos_detailtaste> tastes = new List<pos_detailtaste>();
             foreach (var pos_del in posSaleParam.details)
@@ -67,7 +67,7 @@ namespace MILELOR.Food.DAL.PosSale
                     string strOperDate = operDate.ToString("yyyyMMdd");
                     // Both dates are passed by ref. strOperDate starts as today in yyyyMMdd form
                     // and is used for the sort lookup below, so it must stay in that form.
-                    MasterManager.GetOperDate(posSaleParam.master.softid, posSaleParam.master.sheet_no, ref strOperDate, ref outOperDate);
+                    Manager.MasterManager.GetOperDate(posSaleParam.master.softid, posSaleParam.master.sheet_no, ref strOperDate, ref outOperDate);
                     // Only the first saved batch takes the bill's stored business date; later
                     // batches keep the dtNow stamp set above.
                     if (posSaleParam.IsFirstSaveDetail && !string.IsNullOrWhiteSpace(outOperDate))
@@ -76,7 +76,7 @@ namespace MILELOR.Food.DAL.PosSale
                     }
                     // Fetched once per new dish. Each sub-dish's child sort is derived from this
                     // value, so it must be known before the sub-dish loop runs.
-                    int sheet_sort = DetailManager.GetsheetSort(posSaleParam.softid, posSaleParam.BranchNo, strOperDate);
+                    int sheet_sort = Manager.DetailManager.GetsheetSort(posSaleParam.softid, posSaleParam.BranchNo, strOperDate);
                     switch (pos_del.sell_way)
                     {
                         case "B":
@@ -129,7 +129,7 @@ namespace MILELOR.Food.DAL.PosSale
                     }
                     // The dish row is queued before its sub-dishes, tastes and kitchen tickets, so
                     // the statements run in parent-first order inside the transaction.
-                    sqlInfo = DetailManager.Add(pos_del, sheet_sort);
+                    sqlInfo = Manager.DetailManager.Add(pos_del, sheet_sort);
                     if (sqlInfo != null)
                     {
                         sqllist.Add(sqlInfo);
@@ -149,7 +149,7 @@ namespace MILELOR.Food.DAL.PosSale
                             // fewer than Sort sub-dishes.
                             child_sort = child_sort * MILELOR.Food.Model.Static.StaticModel.Sort + childSort;
                             childSort += 1;
-                            sqlInfo = DetailcsManager.Add(posDetailC, sheet_sort, child_sort);
+                            sqlInfo = Manager.DetailcsManager.Add(posDetailC, sheet_sort, child_sort);
                             if (sqlInfo != null)
                             {
                                 sqllist.Add(sqlInfo);
@@ -166,7 +166,7 @@ namespace MILELOR.Food.DAL.PosSale
                                 // sub-dish or as a whole.
                                 if ((pos_del.csprn_flag == "0" && pos_del.is_itemcs == "1") || pos_del.is_itemcs == "2")
                                 {
-                                    List<Model.PrintModel.bi_cookroomParam> list = CookroomSetupManager.GetCb_No(posDetailC.softid, posDetailC.child_id, posSaleParam.BranchNo);
+                                    List<Model.PrintModel.bi_cookroomParam> list = Manager.CookroomSetupManager.GetCb_No(posDetailC.softid, posDetailC.child_id, posSaleParam.BranchNo);
                                     //默认的流水
                                     int flow = 1;
                                     // One ticket number and flow are shared by every cookroom this
@@ -252,7 +252,7 @@ namespace MILELOR.Food.DAL.PosSale
                             string strHcNumber = Manager.HCManager.GetHC_Number(posSaleParam.softid, ref flow);
                             // Main-dish tickets take their flow and number once per dish, shared
                             // across all cookrooms it prints to.
-                            List<Model.PrintModel.bi_cookroomParam> list = CookroomSetupManager.GetCb_No(posSaleParam.softid, pos_del.item_id, posSaleParam.BranchNo);
+                            List<Model.PrintModel.bi_cookroomParam> list = Manager.CookroomSetupManager.GetCb_No(posSaleParam.softid, pos_del.item_id, posSaleParam.BranchNo);
                             for (int i = 0; i < list.Count; i++)
                             {
                                 Model.HCModel.pos_hcflow model = new Model.HCModel.pos_hcflow();
@@ -316,7 +316,7 @@ namespace MILELOR.Food.DAL.PosSale
                     {
                         // A return is queued for the dish row first. The kitchen flow rows are
                         // then removed or reduced to match.
-                        sqlInfo = DetailManager.Retire(pos_del);
+                        sqlInfo = Manager.DetailManager.Retire(pos_del);
                         if (sqlInfo != null)
                         {
                             sqllist.Add(sqlInfo);
@@ -396,12 +396,12 @@ namespace MILELOR.Food.DAL.PosSale
                             // A non-zero give_qty queues the gift statements. Only when it is zero
                             // is a price change (spec_type "10") considered, so one save never
                             // carries both.
-                            List<CommandInfo> giveList = DetailManager.GiveList(pos_del);
+                            List<CommandInfo> giveList = Manager.DetailManager.GiveList(pos_del);
                             sqllist.AddRange(giveList);
                         }
                         else if (pos_del.spec_type=="10")//增加价格变更
                         {
-                            CommandInfo sql = DetailManager.EditItemPrice(pos_del);
+                            CommandInfo sql = Manager.DetailManager.EditItemPrice(pos_del);
                             if (sql != null)
                             {
                                 sqllist.Add(sql);
@@ -418,7 +418,7 @@ namespace MILELOR.Food.DAL.PosSale
             {
                 foreach (Model.pos_detailtaste detailTaste in tastes)
                 {
-                    sqlInfo = DetailtasteManager.Add(detailTaste);
+                    sqlInfo = Manager.DetailtasteManager.Add(detailTaste);
                     if (sqlInfo != null)
                     {
                         sqllist.Add(sqlInfo);
@@ -431,9 +431,9 @@ namespace MILELOR.Food.DAL.PosSale
             posSaleParam.master.oper_txt = dtNow.ToString("yyyyMMdd");
             // The bill is inserted on the first save and updated on later saves. The same call
             // serves both opening and adding dishes.
-            if (!MasterManager.Exist(posSaleParam.softid, posSaleParam.sheetNo))
+            if (!Manager.MasterManager.Exist(posSaleParam.softid, posSaleParam.sheetNo))
             {
-                sqlInfo = MasterManager.Add(posSaleParam.master, dtNow);
+                sqlInfo = Manager.MasterManager.Add(posSaleParam.master, dtNow);
                 if (sqlInfo != null)
                 {
                     sqllist.Add(sqlInfo);
@@ -441,7 +441,7 @@ namespace MILELOR.Food.DAL.PosSale
             }
             else
             {
-                sqlInfo = MasterManager.Update(posSaleParam.master, false, false);
+                sqlInfo = Manager.MasterManager.Update(posSaleParam.master, false, false);
                 if (sqlInfo != null)
                 {
                     sqllist.Add(sqlInfo);
@@ -454,7 +454,7 @@ namespace MILELOR.Food.DAL.PosSale
             // Saving always leaves the table, and every table merged into it, in status "FC".
             posSaleParam.saleDesk.desk_status = "FC";
             posSaleParam.saleDesk.softid = posSaleParam.master.softid;
-            sqlInfo = DeskRoomStatusManager.Update(posSaleParam.saleDesk, false);
+            sqlInfo = Manager.DeskRoomStatusManager.Update(posSaleParam.saleDesk, false);
             if (sqlInfo != null)
             {
                 sqllist.Add(sqlInfo);
@@ -474,7 +474,7 @@ namespace MILELOR.Food.DAL.PosSale
                         dr_no = item.dr_no,
                         sign_time = item.sign_time
                     };
-                    sqlInfo = DeskRoomStatusManager.Update(saleDesk, false);
+                    sqlInfo = Manager.DeskRoomStatusManager.Update(saleDesk, false);
                     if (sqlInfo != null)
                     {
                         sqllist.Add(sqlInfo);
@@ -483,7 +483,7 @@ namespace MILELOR.Food.DAL.PosSale
             }
             #endregion
 
-            if (!SaleDeskManager.Exist(posSaleParam.softid, posSaleParam.sheetNo))
+            if (!Manager.SaleDeskManager.Exist(posSaleParam.softid, posSaleParam.sheetNo))
             {
             }
 
@@ -495,7 +495,7 @@ namespace MILELOR.Food.DAL.PosSale
             // and "1" for returns.
             if (bSave && !posSaleParam.IsPrint)
             {
-                sqllist.AddRange(KitchenPrint.GetPrintTotalCook(posSaleParam, PrintType.厨打));
+                sqllist.AddRange(Manager.KitchenPrint.GetPrintTotalCook(posSaleParam, PrintType.厨打));
                 List<PosSaleParam> list = GetCDJQ(posSaleParam);//点菜机器
                 if (list.Count > 0)
                 {
@@ -506,15 +506,15 @@ namespace MILELOR.Food.DAL.PosSale
                             //加菜
                             if (posSaleParam.IsPrepareMeal)//配菜入库
                             {
-                                sqllist.AddRange(KitchenPrint.GetPrintPrepareMeal(list[i], false));
+                                sqllist.AddRange(Manager.KitchenPrint.GetPrintPrepareMeal(list[i], false));
                             }
-                            sqllist.AddRange(KitchenPrint.GetPrintCook(list[i], PrintType.加菜, false));
+                            sqllist.AddRange(Manager.KitchenPrint.GetPrintCook(list[i], PrintType.加菜, false));
                         }
                         else if (list[i].Ttype == "1")
                         {
                             //退菜
-                            sqllist.AddRange(KitchenPrint.GetPrintCook(list[i], (PrintType)printype, false));
-                            sqllist.AddRange(KitchenPrint.GetPrintCook(list[i], PrintType.退菜, false));
+                            sqllist.AddRange(Manager.KitchenPrint.GetPrintCook(list[i], (PrintType)printype, false));
+                            sqllist.AddRange(Manager.KitchenPrint.GetPrintCook(list[i], PrintType.退菜, false));
                         }
                     }
                 }
@@ -522,7 +522,7 @@ namespace MILELOR.Food.DAL.PosSale
             else if (!bSave)
             {
                 PosSaleParam posSale = GetReturnPrint(posSaleParam, false);
-                sqllist.AddRange(KitchenPrint.GetPrintCook(posSale, PrintType.退菜单, false));
+                sqllist.AddRange(Manager.KitchenPrint.GetPrintCook(posSale, PrintType.退菜单, false));
             }
 
             #endregion
@@ -614,19 +614,19 @@ namespace MILELOR.Food.DAL.PosSale
             StringBuilder sb = new StringBuilder();
             List<CommandInfo> sqllist = new List<CommandInfo>();
             //增加/修改资金记录 主台
-            sqllist.Add(MasterManager.UpdateAmt(posSaleParam.master));
+            sqllist.Add(Manager.MasterManager.UpdateAmt(posSaleParam.master));
 
             // A payment from a handset sets the table to "FD" with the bill's real amount. Only
             // pay lines that are new and not already stored are added, so a resent payment is not
             // inserted twice.
-            sqllist.Add(DeskRoomStatusManager.Update(posSaleParam.master.softid, posSaleParam.master.branch_jg, posSaleParam.master.dr_no, posSaleParam.master.real_amt,"FD"));
+            sqllist.Add(Manager.DeskRoomStatusManager.Update(posSaleParam.master.softid, posSaleParam.master.branch_jg, posSaleParam.master.dr_no, posSaleParam.master.real_amt,"FD"));
 
             #region 增加资金明细
             foreach (pos_pay dr in posSaleParam.posPays)
             {
-                if (((IParam)dr).isNew && !PosPayManager.Exists(dr.softid, dr.sheet_no, dr.sheet_sort))
+                if (((IParam)dr).isNew && !Manager.PosPayManager.Exists(dr.softid, dr.sheet_no, dr.sheet_sort))
                 {
-                    sqllist.Add(PosPayManager.Add(dr));
+                    sqllist.Add(Manager.PosPayManager.Add(dr));
                 }
             }
             #endregion
@@ -642,21 +642,21 @@ namespace MILELOR.Food.DAL.PosSale
         {
             StringBuilder sb = new StringBuilder();
             List<CommandInfo> list = new List<CommandInfo>();
-            list.Add(MasterManager.Update_PayState(posSaleParam.master.softid, posSaleParam.master.branch_jg, posSaleParam.master.sheet_no, "01"));
-            list.Add(DeskRoomStatusManager.Update(posSaleParam.master.softid, posSaleParam.master.branch_jg, posSaleParam.master.sheet_no, posSaleParam.master.dr_no, "FD"));
+            list.Add(Manager.MasterManager.Update_PayState(posSaleParam.master.softid, posSaleParam.master.branch_jg, posSaleParam.master.sheet_no, "01"));
+            list.Add(Manager.DeskRoomStatusManager.Update(posSaleParam.master.softid, posSaleParam.master.branch_jg, posSaleParam.master.sheet_no, posSaleParam.master.dr_no, "FD"));
             // Merged tables are closed only when this bill's table is the main desk. Closing a
             // merged table alone leaves the others open.
-            if (DeskRoomStatusManager.IsMainDesk(posSaleParam.master.softid, posSaleParam.master.branch_jg, posSaleParam.master.dr_no, posSaleParam.master.sheet_no))
+            if (Manager.DeskRoomStatusManager.IsMainDesk(posSaleParam.master.softid, posSaleParam.master.branch_jg, posSaleParam.master.dr_no, posSaleParam.master.sheet_no))
             {
-                List<bi_deskroom_statusParam> fromModel = DeskRoomStatusManager.GetdrnoToModel(posSaleParam.softid, posSaleParam.master.branch_jg, posSaleParam.master.dr_no);
+                List<bi_deskroom_statusParam> fromModel = Manager.DeskRoomStatusManager.GetdrnoToModel(posSaleParam.softid, posSaleParam.master.branch_jg, posSaleParam.master.dr_no);
                 if (fromModel != null && fromModel.Count > 0)
                 {
                     foreach (bi_deskroom_statusParam item in fromModel)
                     {
-                        list.Add(MasterManager.Update_PayState(posSaleParam.master.softid, posSaleParam.master.branch_jg, item.sheet_no, "01"));
+                        list.Add(Manager.MasterManager.Update_PayState(posSaleParam.master.softid, posSaleParam.master.branch_jg, item.sheet_no, "01"));
                         // Here the branch number is cut to its first 4 characters, unlike the
                         // other calls, and throws when branch_jg is shorter than 4 characters.
-                        list.Add(DeskRoomStatusManager.Update(posSaleParam.master.softid, posSaleParam.master.branch_jg.Substring(0, 4), item.sheet_no,item.dr_no,"FD"));
+                        list.Add(Manager.DeskRoomStatusManager.Update(posSaleParam.master.softid, posSaleParam.master.branch_jg.Substring(0, 4), item.sheet_no,item.dr_no,"FD"));
                     }
                 }
             }

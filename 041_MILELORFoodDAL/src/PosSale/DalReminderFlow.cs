@@ -78,14 +78,14 @@ namespace MILELOR.Food.DAL.PosSale
             // in one request get consecutive ids, e.g. a maximum of 7 and three dishes gives 8, 9
             // and 10.
             int flow = GetMaxFlow(model.softid, model.branch_no);
-            foreach (ItemInfo item in model.itemIds)
+            foreach (Model.ItemInfo item in model.itemIds)
             {
                 /* 更新催菜次数*/
                 pos_hcflow saleModel = new pos_hcflow();
                 saleModel.sheet_sort = item.sheetSort;
                 saleModel.sheet_no = model.sheet_no;
                 saleModel.hasten_time = DateTime.Now;
-                lstTran.Add(HCManager.Update(saleModel, false));
+                lstTran.Add(Manager.HCManager.Update(saleModel, false));
 
                 // A new builder and parameter array are made for each dish, because every
                 // CommandInfo keeps its own SQL and parameters until the transaction runs.
@@ -147,7 +147,7 @@ namespace MILELOR.Food.DAL.PosSale
             // The notify id links the master to its detail lines. It comes from a hashed GUID, so
             // it is not sequential and two requests can, rarely, produce the same id.
             notifyid = Utils.ToStringEx(Math.Abs(Guid.NewGuid().GetHashCode()));
-            CommandInfo masterInfo = KitchenPrint.GetMaster(model.softid, model.sheet_no, model.dr_no, model.sect_no, model.oper_id, model.branch_no, printType, notifyid);
+            CommandInfo masterInfo = Manager.KitchenPrint.GetMaster(model.softid, model.sheet_no, model.dr_no, model.sect_no, model.oper_id, model.branch_no, printType, notifyid);
             if (masterInfo != null)
             {
                 lstTran.Add(masterInfo);
@@ -183,7 +183,7 @@ namespace MILELOR.Food.DAL.PosSale
                     item_size = item.itemSize
                 });
             }
-            List<CommandInfo> lstNotify = KitchenPrint.GetNotifyPrintLst(notifyid, lstDetail, printType, model.oper_id);
+            List<CommandInfo> lstNotify = Manager.KitchenPrint.GetNotifyPrintLst(notifyid, lstDetail, printType, model.oper_id);
             if (lstNotify != null && lstNotify.Count > 0)
             {
                 lstTran.AddRange(lstNotify);

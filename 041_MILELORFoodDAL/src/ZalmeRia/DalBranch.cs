@@ -14,12 +14,12 @@ namespace MILELOR.Food.DAL.ZalmeRia
     {
         public bool Exists(int softid, string branch_no)
         {
-            return BranchManager.Exists(softid, branch_no);
+            return Manager.BranchManager.Exists(softid, branch_no);
         }
 
         public int GetMaxClsNo(int softId, string parent_no)
         {
-            return BranchManager.GetMaxClsNo(softId, parent_no);
+            return Manager.BranchManager.GetMaxClsNo(softId, parent_no);
         }
         /// <summary>
         /// 插入机构表
@@ -28,7 +28,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
         /// <returns></returns>
         public bool Add(bi_branchParam model)
         {
-            return BranchManager.Add(model);
+            return Manager.BranchManager.Add(model);
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
         /// <returns></returns>
         public bool Update(bi_branchParam model)
         {
-            return BranchManager.Update(model);
+            return Manager.BranchManager.Update(model);
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
         /// </summary>
         public bool Delete(int softId, string branch_no)
         {
-            return BranchManager.Delete(softId, branch_no);
+            return Manager.BranchManager.Delete(softId, branch_no);
         }
 
         /// <summary>
@@ -88,7 +88,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
         /// </summary>
         public List<bi_branchParam> Get(bi_branchParam param)
         {
-            return BranchManager.Get(param);
+            return Manager.BranchManager.Get(param);
         }
 
         /// <summary>

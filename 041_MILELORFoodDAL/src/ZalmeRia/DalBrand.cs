@@ -15,12 +15,12 @@ namespace MILELOR.Food.DAL.ZalmeRia
     {
         public bool Exists(int softid, string brand_no)
         {
-            return BrandManager.Exists(softid, brand_no);
+            return Manager.BrandManager.Exists(softid, brand_no);
         }
 
         public bool Add(bi_brandParam model)
         {
-            return BrandManager.Add(model);
+            return Manager.BrandManager.Add(model);
         }
 
         /// <summary>

@@ -904,7 +904,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 }
                 List<pos_reminder_flowParam> hurryups = new List<pos_reminder_flowParam>();
                 int HurryUpFlowID = 1;//催菜流水号
-                List<HCModel.pos_hcflow> cooks = new List<HCModel.pos_hcflow>();
+                List<Model.HCModel.pos_hcflow> cooks = new List<Model.HCModel.pos_hcflow>();
                 #endregion
 
                 foreach (var desk in condition.targetdr)
@@ -930,7 +930,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                         }
                     }
                     List<pos_reminder_flowParam> tempHurryUp = Manager.ReminderFlow.GetLst(softid, branch_jg, desk.sheet_no);
-                    List<HCModel.pos_hcflow> tempCooks = Manager.HCManager.GetLst(softid, desk.sheet_no);
+                    List<Model.HCModel.pos_hcflow> tempCooks = Manager.HCManager.GetLst(softid, desk.sheet_no);
                     if (posSale?.master != null)
                     {//所有订单汇总
                         org_amt += posSale.master.org_amt ?? 0;
@@ -986,7 +986,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                                 {
                                     // Kitchen-print rows are matched on the source sheet with the
                                     // old sort before being renumbered.
-                                    List<HCModel.pos_hcflow> oldCook = tempCooks.FindAll(p => p.sheet_no == desk.sheet_no && p.item_id == detail.item_id && p.sheet_sort == oldsheet_sort);
+                                    List<Model.HCModel.pos_hcflow> oldCook = tempCooks.FindAll(p => p.sheet_no == desk.sheet_no && p.item_id == detail.item_id && p.sheet_sort == oldsheet_sort);
                                     if (oldCook?.Count > 0)
                                     {
                                         foreach (var cook in oldCook)
@@ -1036,7 +1036,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                                         }
                                         if (tempCooks?.Count > 0)
                                         {
-                                            List<HCModel.pos_hcflow> oldCook = tempCooks.FindAll(p => p.sheet_no == desk.sheet_no && p.item_id == detailcs.child_id && p.sheet_sort == detailcs.child_sort);
+                                            List<Model.HCModel.pos_hcflow> oldCook = tempCooks.FindAll(p => p.sheet_no == desk.sheet_no && p.item_id == detailcs.child_id && p.sheet_sort == detailcs.child_sort);
                                             if (oldCook?.Count > 0)
                                             {
                                                 foreach (var cook in oldCook)

@@ -41,7 +41,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             try
             {
                 int softid = param.softid;
-                decimal? branch_jg = param.branch_jg;
+                string branch_jg = param.branch_jg;
                 List<PosSaleParam> Lst = param.Lst;
                 // Round-trips the current time through a seconds-precision string to drop
                 // milliseconds. The same value stamps every payment row, goes into the order

@@ -23,18 +23,18 @@ namespace MILELOR.Food.DAL.ZalmeRia
 
                 // The delete and the backup write are queued together and run in one transaction
                 // below, so a print job is never removed without its backup row being written.
-                sql = PrintInfoManager.Delete(model.softid, model.print_no);
+                sql = Manager.PrintInfoManager.Delete(model.softid, model.print_no);
                 lstSql.Add(sql);
 
                 // The backup existence check runs outside the transaction, so it picks insert or
                 // update before either statement executes.
-                if (!PrintInfoManager.ExistsBak(model.softid, model.print_no))
+                if (!Manager.PrintInfoManager.ExistsBak(model.softid, model.print_no))
                 {
-                    sql = PrintInfoManager.AddBak(model.softid, model.print_no);
+                    sql = Manager.PrintInfoManager.AddBak(model.softid, model.print_no);
                 }
                 else
                 {
-                    sql = PrintInfoManager.UpdateBak(model.softid, model.print_no);
+                    sql = Manager.PrintInfoManager.UpdateBak(model.softid, model.print_no);
                 }
                 lstSql.Add(sql);
                 #endregion
@@ -54,24 +54,24 @@ namespace MILELOR.Food.DAL.ZalmeRia
         /// </summary>
         public bool Exists(bi_printinfoParam condition)
         {
-            return PrintInfoManager.Exists(condition.softid, condition.print_no);
+            return Manager.PrintInfoManager.Exists(condition.softid, condition.print_no);
         }
 
         public int GetMaxNo(bi_printinfoParam model)
         {
-            return PrintInfoManager.GetMaxNo(model.softid, model.branch_jg);
+            return Manager.PrintInfoManager.GetMaxNo(model.softid, model.branch_jg);
         }
 
         public bool Update(bi_printinfoParam model)
         {
-            return PrintInfoManager.Update(model);
+            return Manager.PrintInfoManager.Update(model);
         }
 
         public List<bi_printinfoParam> GetPageLst(bi_printinfoParam condition, out PageQueryResult queryResult)
         {
             try
             {
-                return PrintInfoManager.GetPageLst(condition, out queryResult);
+                return Manager.PrintInfoManager.GetPageLst(condition, out queryResult);
             }
             catch (Exception e)
             {

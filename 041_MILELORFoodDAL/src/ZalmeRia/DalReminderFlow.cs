@@ -84,7 +84,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             // Flow ids are read once before the loop and then counted up per dish, so one hurry
             // request with three dishes after a stored maximum of 7 writes rows 8, 9 and 10.
             int flow = GetMaxFlow(model.softid, model.branch_no);
-            foreach (ItemInfo info in model.itemIds)
+            foreach (Model.ItemInfo info in model.itemIds)
             {
                 //记录菜品的催菜时间
                 pos_hcflow master = new pos_hcflow();
@@ -129,7 +129,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
 
             // Print commands are added after the reminder rows so the reprint is queued only as
             // part of the same transaction.
-            List<CommandInfo> cmdListPrint = GetPrint(model, Utils.ToStringEx((int)EmPrintType.KitchenPrint));
+            List<CommandInfo> cmdListPrint = GetPrint(model, Utils.ToStringEx((int)PrintType.DetailPrint));
             if (cmdListPrint != null && cmdListPrint.Count > 0)
             {
                 cmdList.AddRange(cmdListPrint);
@@ -167,7 +167,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             }
 
             //写入明细表
-            foreach (ItemInfo info in model.itemIds)
+            foreach (Model.ItemInfo info in model.itemIds)
             {
                 // Each hurried dish is sent as a new line marked for printing, carrying its
                 // quantity, name and size for the kitchen ticket.

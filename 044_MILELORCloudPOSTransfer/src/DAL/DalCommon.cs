@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using MILELOR.DBUtility;
+using MILELOR.DBUtility.DapperSqlite;
 using System.Data.SQLite;
 using MILELOR.Utility;
 using System.Text;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using MILELOR.Cloud.POS.Transfer.Model;
 using MILELOR.DBUtility;
+using MILELOR.DBUtility.DapperSqlite;
 using MILELOR.Utility;
 
 namespace MILELOR.Cloud.POS.Transfer.DAL

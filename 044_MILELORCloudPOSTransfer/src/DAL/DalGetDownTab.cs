@@ -3,6 +3,7 @@ using System.Data;
 using System.Text;
 using System.Data.SQLite;
 using MILELOR.DBUtility;
+using MILELOR.DBUtility.DapperSqlite;
 using MILELOR.Utility;
 
 namespace MILELOR.Cloud.POS.Transfer.DAL

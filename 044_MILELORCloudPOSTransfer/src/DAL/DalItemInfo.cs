@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.Collections.Generic;
 using MILELOR.DBUtility;
+using MILELOR.DBUtility.DapperSqlite;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Transfer.Model;
 

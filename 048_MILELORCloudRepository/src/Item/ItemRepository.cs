@@ -2,6 +2,7 @@ using MILELOR.Cloud.POS.Model.Enum;
 using MILELOR.Cloud.POS.Model.Item;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.DBUtility;
+using MILELOR.DBUtility.DapperSqlite;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,7 @@
 using MILELOR.Cloud.ServiceModel.Business.ReceptionPosService.Order.Entity;
 using MILELOR.Cloud.ServiceModel.Business.TransferPosService.Transfer.Entity;
 using MILELOR.DBUtility;
+using MILELOR.DBUtility.DapperSqlite;
 using MILELOR.Utility;
 using MILELOR.POS.Model.Business.ReceptionPosService.Deal.Entity;
 using System;
@@ -24,7 +25,7 @@ namespace MILELOR.Cloud.Repository.Transfer
         public Dictionary<string, int> TableColumsType(string TableName, ref List<string> ListKey)
         {
             Dictionary<string, int> TableColumType = new Dictionary<string, int>();
-            var dtType = Query($"pragma table_info('{TableName?.Replace("'", "''")}')", TableName, DbOperate.SQLITE);
+            var dtType = QueryToDataTable($"pragma table_info('{TableName?.Replace("'", "''")}')", TableName, DbOperate.SQLITE);
 
             for (int i = 0; i < dtType.Rows.Count; i++)
             {
@@ -64,7 +65,7 @@ namespace MILELOR.Cloud.Repository.Transfer
         public string GetTableColumns(string table_name)
         {
             string result = string.Empty;
-            var dtType = Query($"pragma table_info('{table_name?.Replace("'", "''")}')", table_name, DbOperate.SQLITE);
+            var dtType = QueryToDataTable($"pragma table_info('{table_name?.Replace("'", "''")}')", table_name, DbOperate.SQLITE);
             for (int i = 0; i < dtType.Rows.Count; i++)
             {
                 result = result + $"{dtType.Rows[i]["name"].ToStringEx()},";

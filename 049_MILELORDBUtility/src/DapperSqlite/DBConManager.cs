@@ -89,7 +89,7 @@ namespace MILELOR.DBUtility.DapperSqlite
         }
 
         /// <summary>
-        /// 打开连接，失败时重试reTryNum次
+        /// 试开连接，失败时重试reTryNum次；交出时连接已关闭，由调用方打开
         /// </summary>
         private static IDbConnection OpenConnection(DbOperate dbType, int reTryNum)
         {
@@ -104,6 +104,7 @@ namespace MILELOR.DBUtility.DapperSqlite
                 try
                 {
                     conn.Open();
+                    conn.Close();
                     return conn;
                 }
                 catch (SQLiteException)

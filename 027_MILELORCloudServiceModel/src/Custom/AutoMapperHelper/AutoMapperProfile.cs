@@ -9,7 +9,6 @@ using MILELOR.Cloud.ServiceModel.Business.ReceptionPosService.Order.DTO_Order;
 using MILELOR.Cloud.ServiceModel.Business.ReceptionPosService.Order.DTO_WXOrder;
 using MILELOR.Cloud.ServiceModel.Business.ReceptionPosService.Deal.DTO_Deal;
 using MILELOR.Cloud.ServiceModel.Business.ReceptionPosService.Gift.DTO_Gift;
-using MILELOR.Cloud.ServiceModel.Business.ReceptionPosService.Order.Entity;
 using MILELOR.Cloud.ServiceModel.Business.ReceptionPosService.Clothing.Item.DTO_ClothingStock;
 
 namespace MILELOR.Cloud.ServiceModel.Custom.AutoMapperHelper

@@ -23,7 +23,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.CookPrint
         /// <returns></returns>
         public bool Update(pos_printdetailParam model)
         {
-            return PrintDetailManager.Update(model);
+            return Manager.PrintDetailManager.Update(model);
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.CookPrint
         /// <returns></returns>
         public List<pos_printdetailParam> GetPrintDetailLst(pos_printdetailParam param)
         {
-            return PrintDetailManager.GetPrintDetailLst(param);
+            return Manager.PrintDetailManager.GetPrintDetailLst(param);
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.CookPrint
         /// <returns></returns>
         public List<pos_printdetailParam> GetPrintDetailcsLst(int softid, string sheet_no, string print_id, int sheet_sort)
         {
-            return PrintDetailManager.GetPrintDetailcsLst(softid, sheet_no, print_id, sheet_sort);
+            return Manager.PrintDetailManager.GetPrintDetailcsLst(softid, sheet_no, print_id, sheet_sort);
         }
 
         /// <summary>

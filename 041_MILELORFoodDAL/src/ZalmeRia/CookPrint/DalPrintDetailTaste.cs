@@ -16,7 +16,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.CookPrint
         /// <returns></returns>
         public List<Model.pos_detailtaste> GetPrintDetailTaste(int softid, string sheetno, int sheetsort)
         {
-            return PrintDetailTasteManager.GetPrintDetailTaste(softid, sheetno, sheetsort);
+            return Manager.PrintDetailTasteManager.GetPrintDetailTaste(softid, sheetno, sheetsort);
         }
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.CookPrint
         /// <returns></returns>
         public string GetQtyDou(Model.pos_detailtaste model)
         {
-            return PrintDetailTasteManager.GetQtyDou(model);
+            return Manager.PrintDetailTasteManager.GetQtyDou(model);
         }
     }
 }

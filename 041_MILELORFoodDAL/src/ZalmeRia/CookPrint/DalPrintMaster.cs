@@ -199,7 +199,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.CookPrint
                 {
                     foreach (pos_printmasterParam printModel in listModel)
                     {
-                        printModel.sect_name = SectInfo.GetSectName(printModel.softid, printModel.sect_no);
+                        printModel.sect_name = Manager.SectInfo.GetSectName(printModel.softid, printModel.sect_no);
                     }
                 }
                 return listModel;
@@ -220,7 +220,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.CookPrint
 
             // One update command is run as a transaction, and a result of zero affected rows is
             // reported as false.
-            listCmd.Add(PrintMasterManager.Update(model));
+            listCmd.Add(Manager.PrintMasterManager.Update(model));
             if (new DbHelper(model.softid).ExecuteSqlTran(listCmd) > 0)
             {
                 return true;

@@ -250,7 +250,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                     string deposit_type = string.Empty;
                     decimal deposit_amt = 0;
                     string oper_id = string.Empty;
-                    DateTime oper_date = default(DateTime);
+                    DateTime? oper_date = default(DateTime);
 
                     if (dt.Columns.Contains("softid"))
                     {

@@ -35,7 +35,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
             string errorMessage;
             // The table status is checked before any command is queued. On failure the method
             // returns false with nothing written, and errorMessage is not passed back.
-            if (!DeskRoomStatusManager.CheckDeskRoomState(posSaleParam.master.softid, posSaleParam.master.sheet_no, posSaleParam.master.dr_no, out errorMessage))
+            if (!Manager.DeskRoomStatusManager.CheckDeskRoomState(posSaleParam.master.softid, posSaleParam.master.sheet_no, posSaleParam.master.dr_no, out errorMessage))
             {
                 return false;
             }
@@ -50,7 +50,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
 
             // Delete fills strSql and paras by reference. The command is queued only when paras
             // was set.
-            DeskRoomStatusManager.Delete(bi_deskroom_statusParam, ref strSql, ref paras);
+            Manager.DeskRoomStatusManager.Delete(bi_deskroom_statusParam, ref strSql, ref paras);
             if (paras != null)
             {
                 cmdInfoList.Add(new CommandInfo(strSql.ToStringEx(), paras));
@@ -67,7 +67,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                 if (((IParam)item).isNew)
                 {
                     ////不存在就新增
-                    if (!PosPayManager.Exists(item.softid, item.sheet_no, item.sheet_sort))
+                    if (!Manager.PosPayManager.Exists(item.softid, item.sheet_no, item.sheet_sort))
                     {
                         pos_pay = new pos_pay();
                         pos_pay.softid = item.softid;
@@ -81,7 +81,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                         pos_pay.pay_memo = item.pay_memo;
                         pos_pay.trade_no = item.trade_no;
                         pos_pay.oper_id = item.oper_id;
-                        cmdInfoList.Add(PosPayManager.Add(pos_pay, null));
+                        cmdInfoList.Add(Manager.PosPayManager.Add(pos_pay, null));
                     }
                 }
             }
@@ -92,9 +92,9 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                 sheet_no = posSaleParam.master.sheet_no
             };
 
-            if (PosDeposit.Exists(pos_deposit))
+            if (Manager.PosDeposit.Exists(pos_deposit))
             {
-                CommandInfo cmdInfo = PosDeposit.GetApprovecmd(pos_deposit);
+                CommandInfo cmdInfo = Manager.PosDeposit.GetApprovecmd(pos_deposit);
                 cmdInfoList.Add(cmdInfo);
             }
 
@@ -108,7 +108,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                     pay_way = posSaleParam.posPays.FirstOrDefault()?.pay_way;   //逻辑上除了押金单都不会超过1个付款方式
                 }
 
-                cmdInfoList.AddRange(PosDepositTmp.ToDeposit(new pos_deposit()
+                cmdInfoList.AddRange(Manager.PosDepositTmp.ToDeposit(new pos_deposit()
                 {
                     softid = posSaleParam.softid,
                     sheet_no = posSaleParam.master.sheet_no,
@@ -121,11 +121,11 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
 
             //添加异常数据检查
             if (posSaleParam != null && posSaleParam.saleDesk != null && posSaleParam.master != null
-     && !SaleDeskManager.Exist(posSaleParam.softid, posSaleParam.master.sheet_no))
+     && !Manager.SaleDeskManager.Exist(posSaleParam.softid, posSaleParam.master.sheet_no))
             {
               // The table sale is added only when none exists for this sheet, so repeating the
               // save does not insert it twice.
-              cmdInfoList.Add(SaleDeskManager.Add(posSaleParam.saleDesk, "FC"));
+              cmdInfoList.Add(Manager.SaleDeskManager.Add(posSaleParam.saleDesk, "FC"));
             }
 
             CommandInfo cmdInfoMaster = null;
@@ -133,9 +133,9 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
             {
                 // The master is inserted when missing and updated otherwise, so the method can be
                 // called again for the same sheet.
-                if (!MasterManager.Exist(posSaleParam.master.softid, posSaleParam.master.sheet_no))
+                if (!Manager.MasterManager.Exist(posSaleParam.master.softid, posSaleParam.master.sheet_no))
                 {
-                    cmdInfoMaster = MasterManager.Add(posSaleParam.master, DateTime.Now);
+                    cmdInfoMaster = Manager.MasterManager.Add(posSaleParam.master, DateTime.Now);
                     if (cmdInfoMaster != null)
                     {
                         cmdInfoList.Add(cmdInfoMaster);
@@ -143,7 +143,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                 }
                 else
                 {
-                    cmdInfoMaster = MasterManager.Update(posSaleParam.master, true, false);
+                    cmdInfoMaster = Manager.MasterManager.Update(posSaleParam.master, true, false);
                     if (cmdInfoMaster != null)
                     {
                         cmdInfoList.Add(cmdInfoMaster);
@@ -157,7 +157,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
 
                 // This is queued after the master insert or update, so inside the transaction it
                 // runs against a master row that already exists.
-                cmdInfoList.Add(MasterManager.UpdateAmt(posSaleParam.master.softid, posSaleParam.master.sheet_no, orgChange, realChange));
+                cmdInfoList.Add(Manager.MasterManager.UpdateAmt(posSaleParam.master.softid, posSaleParam.master.sheet_no, orgChange, realChange));
             }
 
             bool isComplete = false;
@@ -171,7 +171,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                 {
                     // The master is read again after the commit to get its order_no. Only when one
                     // is set is the linked online order moved to state "2".
-                    List<pos_master> posMasterList = MasterManager.Get(posSaleParam.master.softid, posSaleParam.master.branch_jg, posSaleParam.master.sheet_no);
+                    List<pos_master> posMasterList = Manager.MasterManager.Get(posSaleParam.master.softid, posSaleParam.master.branch_jg, posSaleParam.master.sheet_no);
 
                     string orderNo = string.Empty;
                     if (posMasterList != null && posMasterList.Count > 0)
@@ -181,7 +181,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
 
                     if (!string.IsNullOrEmpty(orderNo))
                     {
-                        WXOrderManager.UpdateOrderState(posSaleParam.master.softid, posSaleParam.master.branch_jg, orderNo, "2");
+                        Manager.WXOrderManager.UpdateOrderState(posSaleParam.master.softid, posSaleParam.master.branch_jg, orderNo, "2");
                     }
                 }
 
@@ -189,7 +189,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                 string msg = "";
                 // The locks are released by posSaleParam.sheetNo, not by master.sheet_no. Any
                 // message returned in msg is ignored, and the result stays true.
-                OrderLockManager.OrderLock_DelAll(posSaleParam.master.softid, posSaleParam.master.branch_jg, posSaleParam.sheetNo, ref msg);
+                Manager.OrderLockManager.OrderLock_DelAll(posSaleParam.master.softid, posSaleParam.master.branch_jg, posSaleParam.sheetNo, ref msg);
             }
             else
             {

@@ -38,7 +38,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                     // Every statement is only queued in sqllist. Nothing is written until
                     // NewExecuteSqlTran at the end, so the status change and all inserts commit or
                     // fail together.
-                    sqllist.Add(MasterManager.Update_sheetType(posSaleParam.master.softid,posSaleParam.master.sheet_no,"41"));
+                    sqllist.Add(Manager.MasterManager.Update_sheetType(posSaleParam.master.softid,posSaleParam.master.sheet_no,"41"));
                 }
 
 
@@ -48,35 +48,35 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                     // The return bill number is the original number with a "T" prefix, so each
                     // bill can have at most one return bill.
                     sheetno = "T" + posSaleParam.master.sheet_no;
-                    sqllist.Add(MasterManager.Back(posSaleParam.master, sheetno, operTime));
+                    sqllist.Add(Manager.MasterManager.Back(posSaleParam.master, sheetno, operTime));
                 }
                 //插入退单子单
-                if(posSaleParam != null && posSaleParam.saleDesk !=null && !SaleDeskManager.Exist(posSaleParam.softid, sheetno))
+                if(posSaleParam != null && posSaleParam.saleDesk !=null && !Manager.SaleDeskManager.Exist(posSaleParam.softid, sheetno))
                 {
-                    sqllist.Add(SaleDeskManager.Back(posSaleParam.saleDesk, sheetno));
+                    sqllist.Add(Manager.SaleDeskManager.Back(posSaleParam.saleDesk, sheetno));
                 }
                 if (posSaleParam != null && posSaleParam.details != null && posSaleParam.details.Count > 0)
                 {
                     foreach (pos_detail detail in posSaleParam.details)
                     {
-                        sqllist.Add(DetailManager.Back(detail, sheetno, operTime));
+                        sqllist.Add(Manager.DetailManager.Back(detail, sheetno, operTime));
                         foreach (pos_detailcs pcs in detail.posDetails)
                         {
-                            sqllist.Add(DetailcsManager.Back(pcs, sheetno));
+                            sqllist.Add(Manager.DetailcsManager.Back(pcs, sheetno));
                         }
                     }
                 }
                 //插入退菜口味
                 foreach (pos_detailtaste taste in posSaleParam.posTastes)
                 {
-                    sqllist.Add(DetailtasteManager.Back(taste, posSaleParam.master.softid, sheetno));
+                    sqllist.Add(Manager.DetailtasteManager.Back(taste, posSaleParam.master.softid, sheetno));
                 }
                 //插入退菜付款方式
                 if (posSaleParam != null && posSaleParam.posPays != null && posSaleParam.posPays.Count > 0)
                 {
                     foreach (pos_pay pay in posSaleParam.posPays)
                     {
-                        sqllist.Add(PosPayManager.Back(pay, posSaleParam.master.softid, sheetno, operTime));
+                        sqllist.Add(Manager.PosPayManager.Back(pay, posSaleParam.master.softid, sheetno, operTime));
                     }
                 }
 
@@ -99,7 +99,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                         // branch and today's date. The option, flavour and kitchen-flow rows below
                         // all hang off this value, so it must be fetched before any of them are
                         // built.
-                        int sheetSort = DetailManager.GetsheetSort(posSaleParam.softid, posSaleParam.BranchNo, DateTime.Now.ToString("yyyyMMdd"));
+                        int sheetSort = Manager.DetailManager.GetsheetSort(posSaleParam.softid, posSaleParam.BranchNo, DateTime.Now.ToString("yyyyMMdd"));
                         if (detail.posDetails != null && detail.posDetails.Count > 0)
                         {
                             foreach (pos_detailcs pcs in detail.posDetails)
@@ -116,7 +116,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                                     sort = child_sort.Split('&');
                                 }
 
-                                sqllist.Add(DetailcsManager.Add(pcs, sheet_no, sheetSort, sort, child_sort));
+                                sqllist.Add(Manager.DetailcsManager.Add(pcs, sheet_no, sheetSort, sort, child_sort));
 
                                 if (posSaleParam.posTastes != null && posSaleParam.posTastes.Count > 0)
                                 {
@@ -168,11 +168,11 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                                 }
                             }
                         }
-                        sqllist.Add(DetailManager.Add(detail, sheet_no, sheetSort, operTime, drno));
+                        sqllist.Add(Manager.DetailManager.Add(detail, sheet_no, sheetSort, operTime, drno));
                         // Kitchen-flow rows are re-pointed from the old line to the new
                         // sheet_no/sheetSort, and only when such rows exist. deskHCUpdate can
                         // return null, in which case nothing is queued.
-                        if (detail.is_itemcs == "0" && HCManager.ISFindHCInfo(detail.softid, detail.sheet_no, detail.sheet_sort))
+                        if (detail.is_itemcs == "0" && Manager.HCManager.ISFindHCInfo(detail.softid, detail.sheet_no, detail.sheet_sort))
                         {
                             pos_hcflow model = new pos_hcflow()
                             {
@@ -184,7 +184,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                                 softid = detail.softid
                             };
 
-                            CommandInfo cmd = HCManager.deskHCUpdate(model);
+                            CommandInfo cmd = Manager.HCManager.deskHCUpdate(model);
                             if (cmd != null)
                             {
                                 sqllist.Add(cmd);
@@ -193,7 +193,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                         else if (detail.is_itemcs != "0")
                         {
 
-                            if (HCManager.ISFindHCInfo(detail.softid, detail.sheet_no, detail.sheet_sort))
+                            if (Manager.HCManager.ISFindHCInfo(detail.softid, detail.sheet_no, detail.sheet_sort))
                             {
                                 pos_hcflow model = new pos_hcflow()
                                 {
@@ -205,7 +205,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                                     softid = detail.softid
                                 };
 
-                                CommandInfo cmd = HCManager.deskHCUpdate(model);
+                                CommandInfo cmd = Manager.HCManager.deskHCUpdate(model);
                                 if (cmd != null)
                                 {
                                     sqllist.Add(cmd);
@@ -224,7 +224,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                                     }
 
 
-                                    if (HCManager.ISFindHCInfo(detail.softid, detail.sheet_no, pcs.child_sort))
+                                    if (Manager.HCManager.ISFindHCInfo(detail.softid, detail.sheet_no, pcs.child_sort))
                                     {
                                         // Without a suffix, the option flow keeps the parent's new
                                         // sortSort value, sheetSort.
@@ -243,7 +243,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                                             softid = detail.softid
                                         };
 
-                                        CommandInfo cmd = HCManager.deskHCUpdate(model);
+                                        CommandInfo cmd = Manager.HCManager.deskHCUpdate(model);
                                         if (cmd != null)
                                         {
                                             sqllist.Add(cmd);
@@ -476,7 +476,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                                 Utils.ToDateTimeEx(dt.Rows[0]["oper_date"]);
 
                             //标记桌台转换,加回原单订金
-                            sqllist.Add(PosDepositTmp.InsertCommand(new pos_deposit()
+                            sqllist.Add(Manager.PosDepositTmp.InsertCommand(new pos_deposit()
                             {
                                 softid = posSaleParam.master.softid,
                                 dr_no = dr_no,
@@ -487,7 +487,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                                 oper_date = DateTime.Now
                             }));
                             //源单的押金(冲抵)
-                            sqllist.Add(PosDeposit.InsertCommand(new pos_deposit()
+                            sqllist.Add(Manager.PosDeposit.InsertCommand(new pos_deposit()
                             {
                                 softid = posSaleParam.master.softid,
                                 sheet_no = posSaleParam.master.sheet_no,
@@ -527,7 +527,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
         public PosSaleParam GetSale(int softid, string sheetNo)
         {
             PosSaleParam posSaleParam = new PosSaleParam();
-            posSaleParam.master = MasterManager.Get(softid, sheetNo);
+            posSaleParam.master = Manager.MasterManager.Get(softid, sheetNo);
             //获取订金从市场单获取
             if (posSaleParam.master != null)
             {
@@ -535,7 +535,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                 {
                     // A failure when reading deposits is logged and ignored, so the bill still
                     // loads with the deposit left unset.
-                    List<BaseAmt> list = PosDeposit.GetDepositAmt(softid, posSaleParam.master.sheet_no);
+                    List<BaseAmt> list = Manager.PosDeposit.GetDepositAmt(softid, posSaleParam.master.sheet_no);
                     if (list?.Count > 0)
                     {
                         foreach (BaseAmt op in list)
@@ -555,7 +555,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                 #region 取上一张单的订金
                 try
                 {
-                    List<BaseAmt> list2 = PosDeposit.GetOldDepositAmt(softid, posSaleParam.master.sheet_no);
+                    List<BaseAmt> list2 = Manager.PosDeposit.GetOldDepositAmt(softid, posSaleParam.master.sheet_no);
                     if (list2?.Count > 0)
                     {
                         foreach (BaseAmt op in list2)
@@ -570,16 +570,16 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                 }
                 #endregion
             }
-            posSaleParam.details = DetailManager.Get(softid, sheetNo);
-            posSaleParam.posTastes = DetailtasteManager.GetOrderTastes(softid, sheetNo);
-            posSaleParam.posPays = PosPayManager.GetPayInfo(softid, sheetNo);
-            posSaleParam.saleDesk = SaleDeskManager.Get(softid, sheetNo);
-            posSaleParam.deskStatus = DeskRoomStatusManager.GetDeskRoomState(softid, sheetNo);
+            posSaleParam.details = Manager.DetailManager.Get(softid, sheetNo);
+            posSaleParam.posTastes = Manager.DetailtasteManager.GetOrderTastes(softid, sheetNo);
+            posSaleParam.posPays = Manager.PosPayManager.GetPayInfo(softid, sheetNo);
+            posSaleParam.saleDesk = Manager.SaleDeskManager.Get(softid, sheetNo);
+            posSaleParam.deskStatus = Manager.DeskRoomStatusManager.GetDeskRoomState(softid, sheetNo);
             if (posSaleParam.master != null && !string.IsNullOrWhiteSpace(posSaleParam.master.order_no))
             {
                 // The online-order payment is relabelled with the requested bill number so the
                 // caller can match it to this bill.
-                posSaleParam.order_payment = WXOrderManager.Getpayment(softid, posSaleParam.master.order_no);
+                posSaleParam.order_payment = Manager.WXOrderManager.Getpayment(softid, posSaleParam.master.order_no);
                 if (posSaleParam.order_payment != null)
                 {
                     posSaleParam.order_payment.sheet_no = sheetNo;

@@ -34,7 +34,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
 
             // The table lookup happens before any command is built, so a missing table returns
             // error 1002 without writing anything.
-            List<Model.bi_deskroom_statusParam> oldDeskList = Food.Manager.DeskRoomStatusManager.GetDeskRoomState(posSaleParam.master.softid, posSaleParam.master.sheet_no, posSaleParam.master.dr_no);
+            List<Model.bi_deskroom_statusParam> oldDeskList = Manager.DeskRoomStatusManager.GetDeskRoomState(posSaleParam.master.softid, posSaleParam.master.sheet_no, posSaleParam.master.dr_no);
             if (oldDeskList == null || oldDeskList.Count <= 0)
             {
                 bizResult.bResult = false;
@@ -77,9 +77,9 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
 
                             // Delete is queued only when the queue row exists, so lines never sent
                             // to the kitchen add no command.
-                            if (Food.Manager.HCManager.Exist(posSaleParam.master.softid, posHc.sheet_no, posHc.sheet_sort))
+                            if (Manager.HCManager.Exist(posSaleParam.master.softid, posHc.sheet_no, posHc.sheet_sort))
                             {
-                                cmdlist.Add(Food.Manager.HCManager.Delete(posHc));
+                                cmdlist.Add(Manager.HCManager.Delete(posHc));
                             }
                         }
                         else
@@ -94,7 +94,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
 
                             // Child rows keep their cook_status, because only the plain-item
                             // branch below sets it.
-                            cmdlist.Add(Food.Manager.HCManager.Update(posHc, false));
+                            cmdlist.Add(Manager.HCManager.Update(posHc, false));
                         }
                     }
                 }
@@ -107,9 +107,9 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                         posHc.sheet_sort = myModel.sheet_sort;
                         posHc.softid = myModel.softid;
 
-                        if (Food.Manager.HCManager.Exist(posSaleParam.master.softid, posHc.sheet_no, posHc.sheet_sort))
+                        if (Manager.HCManager.Exist(posSaleParam.master.softid, posHc.sheet_no, posHc.sheet_sort))
                         {
-                            cmdlist.Add(Food.Manager.HCManager.Delete(posHc));
+                            cmdlist.Add(Manager.HCManager.Delete(posHc));
                         }
                     }
                     else
@@ -123,7 +123,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                         // "4" along with the reduced quantity.
                         posHc.cook_status = "4";
 
-                        cmdlist.Add(Food.Manager.HCManager.Update(posHc, false));
+                        cmdlist.Add(Manager.HCManager.Update(posHc, false));
                     }
                 }
                 #endregion

@@ -107,7 +107,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                 }
                 // Deposit commands join the same transaction, so they are kept only if the payment
                 // rows are kept too.
-                SqlList.AddRange(PosDepositTmp.ToDeposit(new pos_deposit { softid = posSaleParam.softid, sheet_no = posSaleParam.master.sheet_no, pay_way =dt, print_time = 0, pay_sheet_no = string.Empty, code_value = string.Empty }));
+                SqlList.AddRange(Manager.PosDepositTmp.ToDeposit(new pos_deposit { softid = posSaleParam.softid, sheet_no = posSaleParam.master.sheet_no, pay_way =dt, print_time = 0, pay_sheet_no = string.Empty, code_value = string.Empty }));
 
             }
             if (!dbhelper.NewExecuteSqlTran(SqlList))
@@ -176,7 +176,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                 {
                     // A payment already in pos_pay with the same softid, sheet_no and sheet_sort
                     // is skipped, so a repeated save does not duplicate it.
-                    if (PosPayManager.Exists(payinfo.softid, payinfo.sheet_no, payinfo.sheet_sort))
+                    if (Manager.PosPayManager.Exists(payinfo.softid, payinfo.sheet_no, payinfo.sheet_sort))
                     {
                         continue;
                     }

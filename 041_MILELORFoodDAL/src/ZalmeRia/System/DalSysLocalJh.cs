@@ -296,7 +296,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.System
                  param.sOrderBy = "jh_no";
                  param.softid = condition.softid;
                  param.sWhere = Utils.ToStringEx(querystr);
-                 PageQueryResult result = this.SrvCommand.GetPageData(param);
+                 PageQueryResult result = SrvCommand.GetPageData(param);
 
                  #region  赋值
                  if (result != null)

@@ -10,7 +10,7 @@ using System.Data.Common;
 using System.Data.SQLite;
 using System.Linq;
 
-namespace MILELOR.Cloud.POS.Transfer.DAL
+namespace MILELOR.DBUtility.DapperSqlite
 {
     /// <summary>
     /// Every call first waits until the target database is no longer flagged as being read, then
@@ -416,9 +416,7 @@ namespace MILELOR.Cloud.POS.Transfer.DAL
                                 }
                                 catch (Exception ex)
                                 {
-                                    // Failures are logged under DalDwTabData's type rather than
-                                    // this class.
-                                    Log.WriteLog(typeof(DalDwTabData), "事务批量执行SQL语句出错，出错语句SQL:" + ListSql[i] + ex.Message);
+                                    Log.WriteLog(GetType(), "事务批量执行SQL语句出错，出错语句SQL:" + ListSql[i] + ex.Message);
                                 }
                             }
                             ts.Commit();
@@ -573,6 +571,45 @@ namespace MILELOR.Cloud.POS.Transfer.DAL
         }
 
         /// <summary>
+        /// 事务执行多条带参数的SQL(键为SQL，值为参数)，全部成功提交返回true，出错回滚返回false
+        /// </summary>
+        public bool ExecuteSqlsTran_ExecBool(Dictionary<string, object> sqls, DbOperate dbType = DbOperate.Ver)
+        {
+            string guid = Guid.NewGuid().ToString("N");
+            try
+            {
+                int reTryNum = GetReTryNum();
+                using (IDbConnection conn = DBConManager.GetConnectionByType(guid, dbType, reTryNum))
+                {
+                    Wait(dbType);
+                    conn.Open();
+                    using (var ts = conn.BeginTransaction())
+                    {
+                        try
+                        {
+                            foreach (var item in sqls)
+                            {
+                                conn.Execute(item.Key, item.Value, ts);
+                            }
+                            ts.Commit();
+                            return true;
+                        }
+                        catch (Exception ex)
+                        {
+                            ts.Rollback();
+                            Log.WriteLog(GetType(), ex);
+                            return false;
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                DBConManager.SetDBUnUser(guid, dbType);
+            }
+        }
+
+        /// <summary>
         /// 新增 修改
         /// </summary>
         /// <param name="ListSql"></param>
@@ -637,7 +674,7 @@ namespace MILELOR.Cloud.POS.Transfer.DAL
 
                     // SingleOrDefault gives default(T) for zero rows and throws when more than one
                     // row comes back.
-                    return conn.Query<T>(Sql)?.SingleOrDefault();
+                    return conn.Query<T>(Sql).SingleOrDefault();
                 }
             }
             catch (Exception ex)
@@ -662,7 +699,7 @@ namespace MILELOR.Cloud.POS.Transfer.DAL
                 {
                     IsQuery(dbType, true, true);
 
-                    return conn.Query<T>(Sql, model)?.SingleOrDefault();
+                    return conn.Query<T>(Sql, model).SingleOrDefault();
                 }
             }
             catch (Exception ex)
@@ -686,7 +723,7 @@ namespace MILELOR.Cloud.POS.Transfer.DAL
                 {
                     IsQuery(dbType, true, true);
 
-                    return conn.Query<T>(Sql, obj)?.SingleOrDefault();
+                    return conn.Query<T>(Sql, obj).SingleOrDefault();
                 }
             }
             catch (Exception ex)

@@ -1,6 +1,6 @@
 using System.Data.SQLite;
 
-namespace MILELOR.Cloud.POS.Transfer.DAL
+namespace MILELOR.DBUtility.DapperSqlite
 {
     /// <summary>
     /// dapper 参数类

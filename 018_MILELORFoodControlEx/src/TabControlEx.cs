@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace MILELOR.Food.ControlEx
+{
+    public class TabControlEx : TabControl
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace MILELOR.Cloud.POS.Model
+{
+    /// <summary>
+    /// 日志操作类型
+    /// </summary>
+    public enum IPosLog
+    {
+        specialUse
+    }
+}
