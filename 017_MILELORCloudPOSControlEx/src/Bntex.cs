@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 
 namespace MILELOR.Cloud.POS.ControlEx
@@ -8,6 +9,41 @@ namespace MILELOR.Cloud.POS.ControlEx
     /// </summary>
     public class Bntex : ButtonEx
     {
+        /// <summary>
+        /// The themes the designers name. Button1 to Button8 and Default are ButtonEx's themes;
+        /// any other name draws as Default, with the colours the designer sets.
+        /// </summary>
+        public new enum ButtonStyle
+        {
+            Button1, Button2, Button3, Button4, Button5, Button6,
+            Button7, Button8, Default, AngleB, Blue, BlueBtn,
+            Bn, ButtonText2, Cancel, CancelBtn, CenterImage, CenterText,
+            Close, Common, Confirm, Control_Button_Type2, Custom, Customize1,
+            DefaultButton, ESign5, Enquiry, Finish, Five, GradationButton3,
+            Gray, Green, ImageBlue, ImageOnlyCollapseMouseKeepPress, ImageText, Label,
+            LoseFocus, MyStyle5, NoKbdKeyPressBtn, Normal, Ok, Orange,
+            PictureButton, PureText, Rectangle, Red, RedGradientStyle, Round,
+            RoundCorner, RoundRect, RoundRectangle, Rounded, RoundedRectangle, ScaleBgTextNew,
+            SelectType, Style5, TextButton, Three, TransparentAndImageAlternate, TwoColor_FixMode,
+            Vertical, WinXp, YuanJiao, _Themes3Gray, eStyleCustom2, green,
+            hashBorder, javaStyle, noDockStyle, ondBntStyle2, red, refresh,
+            图片和文本并排放, 按下在凹陷外图片
+        }
+
+        private ButtonStyle btnStyle = ButtonStyle.Default;
+
+        public new ButtonStyle BtnStyle
+        {
+            get { return btnStyle; }
+            set
+            {
+                btnStyle = value;
+                ButtonEx.ButtonStyle style;
+                base.BtnStyle = Enum.TryParse(value.ToString(), out style) && Enum.IsDefined(typeof(ButtonEx.ButtonStyle), style)
+                    ? style : ButtonEx.ButtonStyle.Default;
+            }
+        }
+
         public string CardNo { get; set; }
 
         public string HotKey { get; set; }

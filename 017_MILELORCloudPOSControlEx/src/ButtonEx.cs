@@ -614,7 +614,7 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         public enum ButtonStyle
         {
-            Button1, Button2, Button3, Button4, Button5, Button6, Button7, Button8, Default
+            Button1, Button2, Button3, Button4, Button5, Button6, Button7, Button8, Default, Style9, Blue
         }
         protected override void OnPaint(PaintEventArgs e)
         {

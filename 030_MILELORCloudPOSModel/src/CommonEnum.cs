@@ -287,8 +287,9 @@ namespace MILELOR.Cloud.POS.Model
         // ---- Members named by callers of this enum in the Cloud parts (first-commit enum held fewer).
         // Appended with explicit values after the original ones, so no original value changes;
         // a name that differs from an existing member only in case is an alias of it.
-        download = 2,
-        upload = 3
+        // download/upload pick the cm_trans column down_flag/up_flag (035 DalDwTabData).
+        download = down_flag,
+        upload = up_flag
     }
     /// <summary>
     /// Every value is explicit, so reordering is harmless but values must stay unique. Hex and
@@ -525,9 +526,10 @@ namespace MILELOR.Cloud.POS.Model
         Pharmacy = 110,
         Mix = 111,
         Tianjidingbian = 112,
-        Catering = 113,
+        // Catering (餐饮) and Restaurant: the restaurant trade, whose edition (019) runs as Food.
+        Catering = Food,
         MedicineBZ = 114,
-        Restaurant = 115,
+        Restaurant = Food,
         超市 = 116,
         百货 = 117
     }
@@ -761,10 +763,12 @@ namespace MILELOR.Cloud.POS.Model
         // ---- Members named by callers of this enum in the Cloud parts (first-commit enum held fewer).
         // Appended with explicit values after the original ones, so no original value changes;
         // a name that differs from an existing member only in case is an alias of it.
-        Oplog = 8,
-        SaleMaster = 9,
-        SaleWastrel = 10,
-        YCData = 11
+        // 035 DalUpdata.CopyTobak backs up what 036 BizUpdata uploaded under the same value:
+        // sales, operation log, shifts (pos_deal) and abnormal sales (pos_ycdata).
+        SaleMaster = Sale,
+        Oplog = Log,
+        SaleWastrel = Deal,
+        YCData = ycSaleData
     }
     public enum UpdateStrategy
     {

@@ -496,6 +496,8 @@ namespace MILELOR.Food.DAL
                     break;
 
             }
+            if (string.IsNullOrEmpty(sql))
+                return null;
 
             if (StaticModel.ISaliSrv)
             {

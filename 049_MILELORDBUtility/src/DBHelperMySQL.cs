@@ -396,7 +396,7 @@ namespace MILELOR.DBUtility
         /// </summary>
         /// <param name="SQLString">计算查询结果语句</param>
         /// <returns>查询结果（object）</returns>
-        public static object GetSingle(string sql, MySqlParameter[] param)
+        public static object GetSingle(string sql, params MySqlParameter[] param)
         {
             return ExecuteScalar(connectionString, CommandType.Text, sql, param);
         }

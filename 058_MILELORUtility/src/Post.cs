@@ -51,6 +51,14 @@ namespace MILELOR.Utility
         }
 
         /// <summary>
+        /// 提交JSON格式的POST请求
+        /// </summary>
+        public static string SenderByJson(string url, string json)
+        {
+            return new HttpHelper().PostHelper(url, json);
+        }
+
+        /// <summary>
         /// Streams a GET response into savePath in 1024-byte chunks; an existing file at savePath
         /// is replaced, and FileShare.None locks it until the copy ends.
         /// </summary>

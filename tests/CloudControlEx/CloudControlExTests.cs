@@ -8,13 +8,14 @@ namespace BackEnd.Tests.CloudControlEx
     {
         /// <summary>
         /// A button is filled with its theme's colour; a colour written by the designer counts
-        /// only for the Default theme.
+        /// only for the Default theme and for the designer themes that draw as Default.
         /// </summary>
         [Theory]
-        [InlineData(ButtonEx.ButtonStyle.Button1, 236, 162, 81)]
-        [InlineData(ButtonEx.ButtonStyle.Button3, 60, 125, 214)]
-        [InlineData(ButtonEx.ButtonStyle.Default, 10, 200, 30)]
-        public void Button_IsFilledWithItsThemeColour(ButtonEx.ButtonStyle style, int r, int g, int b)
+        [InlineData(Bntex.ButtonStyle.Button1, 236, 162, 81)]
+        [InlineData(Bntex.ButtonStyle.Button3, 60, 125, 214)]
+        [InlineData(Bntex.ButtonStyle.Default, 10, 200, 30)]
+        [InlineData(Bntex.ButtonStyle.Custom, 10, 200, 30)]
+        public void Button_IsFilledWithItsThemeColour(Bntex.ButtonStyle style, int r, int g, int b)
         {
             using (Bntex btn = new Bntex())
             using (Bitmap bmp = new Bitmap(100, 60))

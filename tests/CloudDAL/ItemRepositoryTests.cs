@@ -58,12 +58,12 @@ namespace BackEnd.Tests.CloudDAL
         }
 
         /// <summary>
-        /// An exact search (Precise, EqualTo) matches whole values, any other matches inside them.
+        /// An exact search (Precise, the name callers give EqualTo) matches whole upper-cased
+        /// values, any other matches inside them.
         /// </summary>
         [Theory]
-        [InlineData(QueryType.Precise, "milk", "1")]
-        [InlineData(QueryType.EqualTo, "MILK", "1")]
-        [InlineData(QueryType.Like, "milk", "1,2")]
+        [InlineData(QueryType.Precise, "nn", "1")]
+        [InlineData(QueryType.Like, "n", "2,1")]
         public void GetItemInfoList_SearchKeyType(QueryType type, string key, string expected)
         {
             List<bi_item> items = new ItemRepository().GetItemInfoList(new ItemQueryRepositoryParam

@@ -489,14 +489,14 @@ namespace MILELOR.Food.DAL.WeCharOrder
                                    ifnull(wshop_t_order_goodscook.flow_no,'') flow_no
 		                           from wshop_t_order_goods 
 		                           left join (select order_no, flow_no, item_no, max(cook_no) as cook_no, max(cook_name) as cook_name,
-					                        max(cook_price) as cook_price, max(cook_qty) as cook_qty, max(fare_num1) as fare_num1,max(fare_num2) as fare_num2,max(fare_num3) as fare_num3, max(openid) as openid, group_no
+					                        max(cook_price) as cook_price, max(cook_qty) as cook_qty, max(fare_num1) as fare_num1,max(fare_num2) as fare_num2,max(fare_num3) as fare_num3, max(openid) as openid, group_no, softid
 					                        from wshop_t_order_goodscook
-					                        group by order_no,flow_no,item_no,group_no) wshop_t_order_goodscook on (wshop_t_order_goods.order_no = wshop_t_order_goodscook.order_no and
+					                        group by order_no,flow_no,item_no,group_no,softid) wshop_t_order_goodscook on (wshop_t_order_goods.order_no = wshop_t_order_goodscook.order_no and
 							                                           wshop_t_order_goods.item_no = wshop_t_order_goodscook.item_no and
 							                                           wshop_t_order_goods.group_no = wshop_t_order_goodscook.group_no and
                                                                        wshop_t_order_goods.softid = wshop_t_order_goodscook.softid 
 							                                           )
-			                        where wshop_t_order_goods.foodprint=@foodprint and wshop_t_order_goods.order_no=@order_no and  softid={0} ) as a left join( select * from bi_item where softid={0} ) as b on a.item_no=b.item_id ", softid);
+			                        where wshop_t_order_goods.foodprint=@foodprint and wshop_t_order_goods.order_no=@order_no and  wshop_t_order_goods.softid={0} ) as a left join( select * from bi_item where softid={0} ) as b on a.item_no=b.item_id ", softid);
 
             dt_posmaster = DBHelperMySQL.QueryTable(sql_posmaster, new MySqlParameter[] { Param("@foodprint", foodprint), Param("@order_no", order_no) });
             if (dt_posmaster != null && dt_posmaster.Rows.Count > 0)

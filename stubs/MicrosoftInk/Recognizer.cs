@@ -1,0 +1,11 @@
+// Stands in for the Tablet PC ink SDK (Microsoft.Ink): a handwriting recognizer.
+namespace Microsoft.Ink
+{
+    public class Recognizer
+    {
+        public RecognizerContext CreateRecognizerContext()
+        {
+            return new RecognizerContext();
+        }
+    }
+}

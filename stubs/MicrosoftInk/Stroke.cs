@@ -1,0 +1,7 @@
+// Stands in for the Tablet PC ink SDK (Microsoft.Ink): one pen stroke.
+namespace Microsoft.Ink
+{
+    public class Stroke
+    {
+    }
+}
