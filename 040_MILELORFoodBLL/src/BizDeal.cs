@@ -1,6 +1,5 @@
 using System;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.ViewModel;
 using MILELOR.Utility;
 using MILELOR.Food.Model.Static;
 using MILELOR.SrvProxy;

@@ -1,35 +1,15 @@
 using MILELOR.DBUtility;
 using MILELOR.Food.DAL;
-using MILELOR.Food.DAL.CommonDAL;
-using MILELOR.Food.DAL.PosPrice;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.Common;
 using MILELOR.Food.Model.Static;
-using MILELOR.Food.Model.SyncTable;
-using MILELOR.Food.MySql;
 using MILELOR.SrvProxy;
-using MILELOR.SrvProxy.SaasCenterSrv;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using MILELOR.Food.Model.DatabaseMapping;
-using MILELOR.Food.DALAccess;
-using MILELOR.Food.Enum;
-using MILELOR.Food.Model.cmdParams;
-using MILELOR.Food.DAL.CommonDALKW;
-using MILELOR.Food.Model.Size;
 using Newtonsoft.Json;
-using MILELOR.MobleSYUtility.Common;
-using MILELOR.DBUtility.MYSQL;
-using Pos.Manager;
-using Pos.Manager.Common;
 using MySql.Data.MySqlClient;
-using MILELOR.Food.DAL.Table;
-using MILELOR.Food.DALAccess.DBAccess;
-using MILELOR.Food.BLL.UserManager;
-using MILELOR.Food.Model.ClientSync;
 
 namespace MILELOR.Food.BLL
 {

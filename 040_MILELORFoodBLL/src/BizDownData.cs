@@ -10,7 +10,6 @@ using MILELOR.DBUtility;
 using System.Data;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
-using MILELOR.Food.ControlEx;
 using System.Windows.Forms;
 using MILELOR.SrvProxy;
 

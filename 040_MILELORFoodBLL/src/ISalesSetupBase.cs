@@ -10,13 +10,14 @@ namespace MILELOR.Food.BLL
     /// </summary>
     public abstract class IBase<M, R> : Srv.BLL.IBizCommand
         where M : IParam
-        where R : IResult
+        where R : IResult, new()
     {
-        public abstract R Insert(M condition);
-        public abstract R Delete(M condition);
-        public abstract R Update(M condition);
-        public abstract R Approve(M condition);
-        public abstract PageQueryResult<M> GetPageLst(M condition);
+        // An operation a subclass does not override answers like Comand's default case.
+        public virtual R Insert(M condition) { return new R { bResult = false, errMsg = "方法未实现！" }; }
+        public virtual R Delete(M condition) { return new R { bResult = false, errMsg = "方法未实现！" }; }
+        public virtual R Update(M condition) { return new R { bResult = false, errMsg = "方法未实现！" }; }
+        public virtual R Approve(M condition) { return new R { bResult = false, errMsg = "方法未实现！" }; }
+        public virtual PageQueryResult<M> GetPageLst(M condition) { return new PageQueryResult<M> { bResult = false, errMsg = "方法未实现！" }; }
 
         #region Run
         /// <summary>
@@ -194,7 +195,7 @@ namespace MILELOR.Food.BLL
         /// With the flag set this overload returns at once; otherwise it only checks for empty
         /// content, and it sends nothing in either case.
         /// </summary>
-        protected virtual void SendSocketMessage(string content, string softid, string branchno, Utility.SocketEx.SourceInfo SourceInfo = Utility.SocketEx.SourceInfo.None)
+        protected virtual void SendSocketMessage(string content, string softid, string branchno, Utility.SocketEx.SourceInfo SourceInfo = Utility.SocketEx.SourceInfo.ALL)
         {
             if (Model.Static.StaticModel.ISaliSrv)
             {

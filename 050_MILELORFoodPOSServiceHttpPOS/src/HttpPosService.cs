@@ -4,7 +4,6 @@ using System.IO;
 using System.Net;
 using System.Text;
 using MILELOR.Food.POS.ServiceModel.BaseClass;
-using MILELOR.Food.POS.ServiceModel.Common.DTO_Common;
 using MILELOR.Food.POS.ServiceModel.Enum;
 using MILELOR.Utility;
 

@@ -1,6 +1,4 @@
-using MILELOR.Food.DAL.Upgrade;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.Local;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.Model.Upgrade;
 using MILELOR.Utility;
@@ -37,8 +35,8 @@ namespace MILELOR.Food.BLL.Android
                 DirectoryInfo Dir = new DirectoryInfo(UrlRoot); 
                 string fileName = string.Empty;
 
-                System.IO.FileInfo[] fileInfos = Dir.GetFiles("*.apk"); 
-                foreach (System.IO.FileInfo file in fileInfos)
+                global::System.IO.FileInfo[] fileInfos = Dir.GetFiles("*.apk"); 
+                foreach (global::System.IO.FileInfo file in fileInfos)
                 {
                     fileName = file.Name;
                     break;

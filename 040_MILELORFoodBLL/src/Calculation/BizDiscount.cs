@@ -1,14 +1,10 @@
-using MILELOR.Common;
 using MILELOR.Food.BLL.ZalmeRia.VipInfo;
 using MILELOR.Food.BLL.PosSale;
 using MILELOR.Food.BLL.QianTai;
 using MILELOR.Food.DAL.Calculation;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.Calculation;
-using MILELOR.Food.Model.Local;
-using MILELOR.Food.Model.Page;
 using MILELOR.Food.Model.Static;
-using MILELOR.Food.SrvProxy.Cmd;
 using MILELOR.Utility;
 namespace MILELOR.Food.BLL.Calculation
 {

@@ -1,6 +1,5 @@
 using System;
 using MILELOR.Food.Model;
-using MILELOR.Food.DAL.IManger;
 using MILELOR.Utility;
 using MILELOR.Food.Model.Static;
 using MILELOR.SrvProxy;

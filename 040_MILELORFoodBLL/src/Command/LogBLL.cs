@@ -1,7 +1,6 @@
 using MILELOR.DBUtility;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.Static;
-using MILELOR.Food.SrvProxy;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;

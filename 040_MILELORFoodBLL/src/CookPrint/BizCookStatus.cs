@@ -2,7 +2,6 @@ using System;
 using MILELOR.Food.DAL;
 using MILELOR.Utility;
 using MILELOR.Food.Model.PrintModel;
-using MILELOR.Food.DAL.Mongo.ReportManage;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.Static;
 

@@ -4,7 +4,6 @@ using MILELOR.Food.Model.PrintModel;
 using MILELOR.Utility;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.Static;
-using MILELOR.Food.DAL.Mongo.UserManage;
 
 namespace MILELOR.Food.BLL.CookPrint
 {

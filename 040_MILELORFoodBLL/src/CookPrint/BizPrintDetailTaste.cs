@@ -1,6 +1,5 @@
 using System;
 using MILELOR.Utility;
-using MILELOR.Food.DAL.Mongo;
 using MILELOR.Food.Model.PrintModel;
 using MILELOR.Food.Model;
 

@@ -41,7 +41,7 @@ namespace MILELOR.Food.BLL.CookPrint
                 PageQueryResult pageResult = null;
                 // The paging info comes back through a ref parameter and may stay null. In that
                 // case the page size is not copied.
-                List<pos_printmasterParam> listResult = Manager.PrintMaster.GetPageLst(condition, ref pageResult);
+                List<pos_printmasterParam> listResult = Manager.PrintMaster.GetPageLst(condition, out pageResult);
                 res.LstResult = listResult;
                 if (pageResult != null)
                 {

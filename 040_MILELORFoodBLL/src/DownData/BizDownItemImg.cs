@@ -63,7 +63,7 @@ namespace MILELOR.Food.BLL.DownData
                 // page is filled by the manager through ref. If it stays null, iPageSize keeps its
                 // default.
                 PageQueryResult page = null;
-                result.LstResult = Manager.ItemImg.GetPageLst(condition, ref page);
+                result.LstResult = Manager.ItemImg.GetPageLst(condition, out page);
                 if (page != null)
                 {
                     result.iPageSize = page.iPageSize;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.GiftVoucher;
-using MILELOR.Food.DAL.Mongo;
 using MILELOR.Utility;
 using MILELOR.Food.DAL;
 using MILELOR.SrvProxy;

@@ -1,6 +1,4 @@
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.BasicInfo;
-using MILELOR.Food.Model.ItemInfo;
 using MILELOR.Utility;
 
 namespace MILELOR.Food.BLL.ItemInfo

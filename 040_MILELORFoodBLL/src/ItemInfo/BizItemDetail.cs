@@ -1,6 +1,5 @@
 using MILELOR.Food.DAL;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.ItemInfo;
 
 namespace MILELOR.Food.BLL.ItemInfo
 {

@@ -20,7 +20,7 @@ namespace MILELOR.Food.BLL.ItemInfo
             try
             {
                 PageQueryResult base_res = null;
-                res.LstResult = Manager.ItemImg.GetPageLst(condition, ref base_res);
+                res.LstResult = Manager.ItemImg.GetPageLst(condition, out base_res);
                 // The manager may leave base_res null, and then iPageSize keeps its default.
                 if (null != base_res)
                 {

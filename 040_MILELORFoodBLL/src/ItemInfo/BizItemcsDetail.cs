@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.ItemInfo;
 using MILELOR.Food.DAL;
 
 namespace MILELOR.Food.BLL.ItemInfo

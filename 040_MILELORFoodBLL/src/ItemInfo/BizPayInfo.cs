@@ -88,7 +88,7 @@ namespace MILELOR.Food.BLL.ItemInfo
             try
             {
                 int totalCount = -1;
-                var data = Manager.PayInfo.GetPageLst(condition, ref totalCount);
+                var data = Manager.PayInfo.GetPageLst(condition, out totalCount);
                 result.LstResult = data;
                 // iPageSize holds the total count from the manager, not the page size.
                 result.iPageSize = totalCount;

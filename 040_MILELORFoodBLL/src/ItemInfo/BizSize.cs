@@ -15,13 +15,13 @@ namespace MILELOR.Food.BLL.ItemInfo
                 // totalCount is filled by the manager call; -1 stays only if the manager never
                 // assigns it.
                 int totalCount = -1;
-                var data = Manager.Size.GetPageLst(condition, ref totalCount);
+                var data = Manager.Size.GetPageLst(condition, out totalCount);
                 // iPageSize is set to the total row count, not the page size.
                 result.iPageSize = totalCount;
                 result.LstResult = data;
                 result.bResult = true;
             }
-            catch (System.Exception ex)
+            catch (global::System.Exception ex)
             {
                 // Unlike the other classes, this failure path is not logged.
                 result.bResult = false;

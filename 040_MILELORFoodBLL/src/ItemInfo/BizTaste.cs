@@ -60,7 +60,7 @@ namespace MILELOR.Food.BLL.ItemInfo
             try
             {
                 int totalCount = -1;
-                var data = Manager.Taste.GetPageLst(criteria, ref totalCount);
+                var data = Manager.Taste.GetPageLst(criteria, out totalCount);
                 // A null list from the manager leaves bResult false with no errMsg, so "no data"
                 // and "failed" look alike.
                 if (data != null)
@@ -125,7 +125,7 @@ namespace MILELOR.Food.BLL.ItemInfo
             {
                 int totalCount = -1;
                 // Same null and count handling as GetPageLst, but failures here are not logged.
-                var data = Manager.Taste.GetTasteList(softid, ref totalCount);
+                var data = Manager.Taste.GetTasteList(softid, out totalCount);
                 if (data != null)
                 {
                     result.iPageSize = totalCount;

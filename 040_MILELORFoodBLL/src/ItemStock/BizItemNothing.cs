@@ -1,6 +1,5 @@
 using System;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.SaleCost;
 using MILELOR.Utility;
 
 namespace MILELOR.Food.BLL.ItemStock

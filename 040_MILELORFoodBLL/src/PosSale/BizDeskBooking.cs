@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.DeskBooking;
-using MILELOR.Food.DAL.DeskBooking;
 using MILELOR.Food.Model.RowNumber;
-using MILELOR.Food.DAL.Local;
-using MILELOR.Food.Model.Local;
 using MILELOR.Food.DAL.PosSale;
 using MILELOR.Utility;
 

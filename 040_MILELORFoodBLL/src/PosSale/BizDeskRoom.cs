@@ -240,7 +240,7 @@ namespace MILELOR.Food.BLL.PosSale
             List<DictionaryEx> lstdicEx = new List<DictionaryEx>();
             try
             {
-                foreach (System.Data.DataRow item in Manager.DeskRoom.GetDeskSum(condition).Rows)
+                foreach (global::System.Data.DataRow item in Manager.DeskRoom.GetDeskSum(condition).Rows)
                 {
                     lstdicEx.Add(new DictionaryEx()
                     {

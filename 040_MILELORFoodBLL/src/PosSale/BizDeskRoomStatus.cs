@@ -1,4 +1,3 @@
-using MILELOR.Food.BLL.Common;
 using MILELOR.Food.BLL.System;
 using MILELOR.Food.Model;
 using MILELOR.Utility;

@@ -80,7 +80,7 @@ namespace MILELOR.Food.BLL.PosSale
             try
             {
                 //查询数据
-                List<bi_deskroom_typeParam> models = Manager.DeskRoomType.GetPageLst(param, ref iPageSize);
+                List<bi_deskroom_typeParam> models = Manager.DeskRoomType.GetPageLst(param, out iPageSize);
                 // When the data layer returns null, bResult keeps its default and LstResult stays
                 // unset, so callers cannot tell "no data" from an empty page.
                 if (models != null)
@@ -140,7 +140,7 @@ namespace MILELOR.Food.BLL.PosSale
         /// </summary>
         /// <param name="bi_deskroom_typeParam"></param>
         /// <returns></returns>
-        public System.Data.DataTable GetPageDataTable(bi_deskroom_typeParam bi_deskroom_typeParam)
+        public global::System.Data.DataTable GetPageDataTable(bi_deskroom_typeParam bi_deskroom_typeParam)
         {
             // softid is formatted into the where clause as a number, so only the numeric value
             // reaches the SQL text.

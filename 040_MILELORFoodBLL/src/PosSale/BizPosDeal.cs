@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using MILELOR.Utility;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.Static;
-using MILELOR.Food.Model.CloudSyn;
 using MILELOR.Food.DAL;
 
 namespace MILELOR.Food.BLL.PosSale
@@ -92,7 +91,7 @@ namespace MILELOR.Food.BLL.PosSale
             try
             {
                 int iPageSize = -1;
-                List<pos_deal> models = Manager.PosDeal.GetPageLst(condition, ref iPageSize);
+                List<pos_deal> models = Manager.PosDeal.GetPageLst(condition, out iPageSize);
                 if (models != null)
                 {
                     result.iPageSize = iPageSize;

@@ -21,7 +21,7 @@ namespace MILELOR.Food.BLL.PosSale
             PageQueryResult<pos_menu_master> result = new PageQueryResult<pos_menu_master>();
             DataTable dts = new DataTable();
 
-            System.Text.StringBuilder strWhere = new System.Text.StringBuilder();
+            global::System.Text.StringBuilder strWhere = new global::System.Text.StringBuilder();
             try
             {
                 pageQueryPage.iPageIndex = condition.iPageIndex;

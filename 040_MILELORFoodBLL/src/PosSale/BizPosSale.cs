@@ -474,7 +474,7 @@ namespace MILELOR.Food.BLL.PosSale
             string dateTime = string.Empty;
             // The table number and sign time are read from the stored table state for this sheet.
             // When a value is found, it overrides the table number in both master and saleDesk.
-            string dr_Num = Manager.DeskRoomStatusManager.Getdr_no(param.master.sheet_no, param.master.softid, param.master.dr_no, out dateTime);
+            string dr_Num = Manager.DeskRoomStatusManager.Getdr_no(param.master.sheet_no, param.master.softid, param.master.dr_no, ref dateTime);
             #endregion
 
             param.saleDesk.dr_no = param.master.dr_no;
@@ -953,7 +953,7 @@ namespace MILELOR.Food.BLL.PosSale
             {
                 // The settle date is set before saving, so the stored time is the server time at
                 // checkout.
-                posSaleParam.master.settle_date = System.DateTime.Now;
+                posSaleParam.master.settle_date = global::System.DateTime.Now;
 
                 // A false result means the table data changed. The caller must refresh and settle
                 // again, and no printer message is sent.
@@ -967,7 +967,7 @@ namespace MILELOR.Food.BLL.PosSale
                 {
                     // On success errMsg carries the settle time instead of an error, formatted as
                     // yyyy-MM-dd HH:mm:ss.
-                    sRes.errMsg = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                    sRes.errMsg = global::System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     // Merged-table cleanup runs after the checkout is saved. Its failures are
                     // swallowed so they never undo or fail the checkout.
                     try
@@ -1677,7 +1677,7 @@ namespace MILELOR.Food.BLL.PosSale
             try
             {
                 string errorMessage = string.Empty;
-                bizRes.bResult = Manager.OrderLockManager.OrderLock(posSaleParam.softid, posSaleParam.BranchNo, posSaleParam.sheetNo, posSaleParam.Jh, posSaleParam.ismanual, out errorMessage);
+                bizRes.bResult = Manager.OrderLockManager.OrderLock(posSaleParam.softid, posSaleParam.BranchNo, posSaleParam.sheetNo, posSaleParam.Jh, posSaleParam.ismanual, ref errorMessage);
                 bizRes.errMsg = errorMessage;
             }
             catch (Exception ex)
@@ -1696,7 +1696,7 @@ namespace MILELOR.Food.BLL.PosSale
             try
             {
                 string errorMessage = string.Empty;
-                bizRes.bResult = Manager.OrderLockManager.OrderLock_Del(posSaleParam.softid, posSaleParam.BranchNo, posSaleParam.sheetNo, out errorMessage, posSaleParam.ismanual);
+                bizRes.bResult = Manager.OrderLockManager.OrderLock_Del(posSaleParam.softid, posSaleParam.BranchNo, posSaleParam.sheetNo, ref errorMessage, posSaleParam.ismanual);
                 bizRes.errMsg = errorMessage;
             }
             catch (Exception ex)
@@ -1715,7 +1715,7 @@ namespace MILELOR.Food.BLL.PosSale
             try
             {
                 string errorMessage = string.Empty;
-                bizRes.bResult = Manager.OrderLockManager.IsOrderLock(posSaleParam.softid, posSaleParam.sheetNo, posSaleParam.BranchNo, posSaleParam.Jh, out errorMessage);
+                bizRes.bResult = Manager.OrderLockManager.IsOrderLock(posSaleParam.softid, posSaleParam.sheetNo, posSaleParam.BranchNo, posSaleParam.Jh, ref errorMessage);
                 // The terminal number is returned only when the lock check gives no message.
                 if (errorMessage == "")
                 {
@@ -1789,7 +1789,7 @@ namespace MILELOR.Food.BLL.PosSale
             {
                 // As in Account, the settle date is server time and a false result means the
                 // caller must refresh, while errMsg carries the time on success.
-                posSaleParam.master.settle_date = System.DateTime.Now;
+                posSaleParam.master.settle_date = global::System.DateTime.Now;
 
                 sRes.bResult = Manager.PosSale.BarSavePay(posSaleParam);
                 if (!sRes.bResult)
@@ -1799,7 +1799,7 @@ namespace MILELOR.Food.BLL.PosSale
                 }
                 else
                 {
-                    sRes.errMsg = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                    sRes.errMsg = global::System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 
                     //将消息发送到MQ
                     SendSocketMessage1("sheet_no:" + posSaleParam.master.sheet_no, Utils.ToStringEx(posSaleParam.master.softid), posSaleParam.master.branch_jg, SocketAppKey.Printer);

@@ -89,7 +89,7 @@ namespace MILELOR.Food.BLL.PosSale
             return Manager.SaleArea.GetMaxNo(softid);
         }
 
-        public System.Data.DataTable GetPageDataTable(bi_saleareaParam param)
+        public global::System.Data.DataTable GetPageDataTable(bi_saleareaParam param)
         {
             return Manager.SaleArea.GetPageDataTable(param);
         }

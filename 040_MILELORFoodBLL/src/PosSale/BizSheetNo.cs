@@ -129,7 +129,7 @@ namespace MILELOR.Food.BLL.PosSale
             catch (Exception ex)
             {
                 sheetNo = string.Empty;
-                Log.WriteLog(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType, ex);
+                Log.WriteLog(global::System.Reflection.MethodBase.GetCurrentMethod().DeclaringType, ex);
                 // The original exception is wrapped and rethrown, so callers get an exception, not
                 // an empty result.
                 throw new Exception("单号生成失败,请重试!", ex);
@@ -172,7 +172,7 @@ namespace MILELOR.Food.BLL.PosSale
                 objResult.oResult = string.Empty;
                 objResult.errMsg = "最大值生成失败,请重试!";
                 objResult.bResult = false;
-                Log.WriteLog(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType, ex);
+                Log.WriteLog(global::System.Reflection.MethodBase.GetCurrentMethod().DeclaringType, ex);
                 throw new Exception("最大值生成失败,请重试!", ex);
             }
             finally

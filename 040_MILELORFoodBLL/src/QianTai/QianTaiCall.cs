@@ -6,10 +6,7 @@ using System.Data;
 using System.Data.SqlClient;
 using MILELOR.Utility;
 using MILELOR.Food.Model.RowNumber;
-using MILELOR.Food.DAL.QianTai;
 using MILELOR.DBUtility;
-using MILELOR.Food.Model.Local;
-using MILELOR.Food.Model.Deposit;
 
 namespace MILELOR.Food.BLL.QianTai
 {

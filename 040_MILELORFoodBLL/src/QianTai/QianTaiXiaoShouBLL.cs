@@ -8,11 +8,9 @@ using System.Data.SqlClient;
 using MILELOR.DBUtility;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
-using MILELOR.Food.DAL.QianTai;
 using MILELOR.Food.BLL.Command;
 using MILELOR.Food.BLL.VipInfo;
 using MILELOR.Food.BLL.ItemInfo;
-using MILELOR.Food.DAL.BaseData;
 
 namespace MILELOR.Food.BLL.QianTai
 {

@@ -19,7 +19,7 @@ namespace MILELOR.Food.BLL.RowNumber
             {
                 string msg = string.Empty;
                 // On failure the data layer reports its reason through msg, which becomes errMsg.
-                bool res = Manager.SortDataManager.Add(condition, out msg);
+                bool res = Manager.SortDataManager.Add(condition, ref msg);
                 result.bResult = res;
                 if (res)
                 {

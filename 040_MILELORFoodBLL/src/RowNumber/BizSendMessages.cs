@@ -24,7 +24,7 @@ namespace MILELOR.Food.BLL.RowNumber
             try
             {
                 string strTip = string.Empty;
-                result.bResult = SmsMsgUtility.Task(condition.appid, condition.appkey, condition.sign, condition.send_tent, out strTip);
+                result.bResult = SmsMsgUtility.Task(condition.appid, condition.appkey, condition.sign, condition.send_tent, ref strTip);
                 // A send that is refused but throws nothing is logged and its tip text becomes
                 // errMsg.
                 if (!result.bResult)

@@ -5,7 +5,6 @@ using MILELOR.Food.Model;
 using MILELOR.Food.DAL;
 using MILELOR.Utility;
 using System.Data;
-using MILELOR.Food.DAL.Security;
 using MILELOR.Food.DAL.ZalmeRia.System;
 using MySql.Data.MySqlClient;
 using MILELOR.Food.Model.Static;

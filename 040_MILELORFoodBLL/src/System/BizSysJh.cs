@@ -10,7 +10,6 @@ using System;
 using System.Net;
 using MILELOR.SrvProxy;
 using MILELOR.Food.DAL;
-using MILELOR.Food.DAL.BasicInfo;
 
 namespace MILELOR.Food.BLL.System
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MILELOR.Food.DAL;
 using System.Data;
-using MILELOR.Food.DAL.Manager;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
 using MILELOR.Food.Model.Static;

@@ -16,14 +16,14 @@ namespace MILELOR.Food.BLL.Token
                 string itemId = string.Empty;
 
                 string sPostData = string.Empty;
-                System.Net.WebClient myWebClient = new System.Net.WebClient();
+                global::System.Net.WebClient myWebClient = new global::System.Net.WebClient();
                 myWebClient.QueryString.Add("softId", softId);
                 myWebClient.QueryString.Add("isfast", isfast);
                 myWebClient.QueryString.Add("action", "server/getToken");
                 myWebClient.QueryString.Add("sKey", "YOUR_SERVICE_KEY");
                 myWebClient.QueryString.Add("itemId", itemId);
                 myWebClient.QueryString.Add("md5", DePwd(softId + "server/getToken" + isfast + "YOUR_SERVICE_KEY"));
-                byte[] PostData = System.Text.Encoding.UTF8.GetBytes(sPostData);
+                byte[] PostData = global::System.Text.Encoding.UTF8.GetBytes(sPostData);
                 byte[] responseData = myWebClient.UploadData(new Uri(Url), "POST", PostData);
                 string result = Encoding.UTF8.GetString(responseData);
 
@@ -46,14 +46,14 @@ namespace MILELOR.Food.BLL.Token
                     itemId = "4";
                 }
                 string sPostData = string.Empty;
-                System.Net.WebClient myWebClient = new System.Net.WebClient();
+                global::System.Net.WebClient myWebClient = new global::System.Net.WebClient();
                 myWebClient.QueryString.Add("softId", softId);
                 myWebClient.QueryString.Add("isfast", isfast);
                 myWebClient.QueryString.Add("action", "server/getlicence");
                 myWebClient.QueryString.Add("sKey", Token);
                 myWebClient.QueryString.Add("itemId", itemId);
                 myWebClient.QueryString.Add("md5", DePwd(softId + "server/getlicence" + isfast + Token + itemId));
-                byte[] PostData = System.Text.Encoding.UTF8.GetBytes(sPostData);
+                byte[] PostData = global::System.Text.Encoding.UTF8.GetBytes(sPostData);
                 byte[] responseData = myWebClient.UploadData(new Uri(Url), "POST", PostData);
                 string result = Encoding.UTF8.GetString(responseData);
                 return JsonHelp.ToObject<SqlServerUrlModel>(result);
@@ -75,14 +75,14 @@ namespace MILELOR.Food.BLL.Token
                 log.item_ver = itemId;
                 string data = JsonHelp.ToString(log);
                 string sPostData = string.Empty;
-                System.Net.WebClient myWebClient = new System.Net.WebClient();
+                global::System.Net.WebClient myWebClient = new global::System.Net.WebClient();
                 myWebClient.QueryString.Add("softId", Utils.ToStringEx(log.softid));
                 myWebClient.QueryString.Add("action", "server/logposver");
                 myWebClient.QueryString.Add("sKey", Token);
                 myWebClient.QueryString.Add("itemId", itemId);
                 myWebClient.QueryString.Add("regInfo", data);
                 myWebClient.QueryString.Add("md5", DePwd(Utils.ToStringEx(log.softid) + "server/logposver"   + data + Token + itemId));
-                byte[] PostData = System.Text.Encoding.UTF8.GetBytes(sPostData);
+                byte[] PostData = global::System.Text.Encoding.UTF8.GetBytes(sPostData);
                 byte[] responseData = myWebClient.UploadData(new Uri(Url), "POST", PostData);
                 string result = Encoding.UTF8.GetString(responseData);
                 var rt = JsonHelp.ToObject<Result>(result);

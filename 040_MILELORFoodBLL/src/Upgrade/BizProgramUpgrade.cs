@@ -1,5 +1,4 @@
 using MILELOR.Food.DAL;
-using MILELOR.Food.DAL.Upgrade;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.Model.Upgrade;

@@ -1,6 +1,4 @@
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.Local;
-using MILELOR.Food.Model.Page;
 using MILELOR.Food.Model.Static;
 using MILELOR.Utility;
 using System;

@@ -602,7 +602,7 @@ namespace MILELOR.Food.BLL.VipInfo
                     parameters[2].Value = vip_no;
                     parameters[3].Value = vipFlow.branch_no.Substring(0, 4);
                     parameters[4].Value = vipFlow.jh_no;
-                    parameters[5].Value = vipFlow.oper_date == null ? System.DateTime.Now : vipFlow.oper_date;
+                    parameters[5].Value = vipFlow.oper_date == null ? global::System.DateTime.Now : vipFlow.oper_date;
                     parameters[6].Value = vipFlow.oper_id;
                     parameters[7].Value = vipFlow.sheet_type == "11" ? "40" : "50";
                     parameters[8].Value = 0;

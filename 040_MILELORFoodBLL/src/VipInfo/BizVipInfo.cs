@@ -11,12 +11,6 @@ using System.Data;
 using MySql.Data.MySqlClient;
 using MILELOR.Food.Model.Static;
 using MILELOR.Utility;
-using MILELOR.Food.DAL.OtherSys;
-using MILELOR.Food.BLL.OtherSys;
-using MILELOR.Interface.PostBack;
-using MILELOR.Food.BLL.Sales;
-using MILELOR.Food.DAL.Sales;
-using MILELOR.Food.DAL.TradingSystem.Sales;
 
 namespace MILELOR.Food.BLL.VipInfo
 {

@@ -2,8 +2,6 @@ using MILELOR.Food.BLL.QianTai;
 using MILELOR.Food.DAL.PosSale;
 using MILELOR.Food.DAL.VipInfo;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.Local;
-using MILELOR.Food.Model.Page;
 using MILELOR.Food.Model.Static;
 using MILELOR.Utility;
 namespace MILELOR.Food.BLL.VipInfo

@@ -1,7 +1,5 @@
 using MILELOR.Food.DAL.VipInfo;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.Local;
-using MILELOR.Food.Model.Page;
 using MILELOR.Food.Model.Static;
 using MILELOR.Utility;
 using System;

@@ -406,7 +406,7 @@ namespace MILELOR.Food.BLL.WeCharOrder
                     this.SetEarnest_amt(condition, strSheetNo);
                 }
                 MILELOR.Utility.Log.WriteDebug("扫码点餐：开始落单");
-                if (!Manager.WeCharOrder.BeAlone(ref errMsg, condition, strSheetNo, isShoppingSheet_no, ref SaleList, kcIsOperate))
+                if (!Manager.WeCharOrder.BeAlone(out errMsg, condition, strSheetNo, isShoppingSheet_no, ref SaleList, kcIsOperate))
                 {
                     MILELOR.Utility.Log.WriteDebug("扫码点餐：落单失败，" + errMsg);
                     result.bResult = false;
@@ -816,7 +816,7 @@ namespace MILELOR.Food.BLL.WeCharOrder
             try
             {
                 //用lock实现线程同步            
-                System.Threading.Monitor.Enter(BizSheetNo.getSheetNo);
+                global::System.Threading.Monitor.Enter(BizSheetNo.getSheetNo);
 
                 if (!Manager.SheetNoManager.Exists(condition))
                 {
@@ -840,7 +840,7 @@ namespace MILELOR.Food.BLL.WeCharOrder
             }
             finally
             {
-                System.Threading.Monitor.Exit(BizSheetNo.getSheetNo);
+                global::System.Threading.Monitor.Exit(BizSheetNo.getSheetNo);
             }
             return rs;
         }
@@ -852,7 +852,7 @@ namespace MILELOR.Food.BLL.WeCharOrder
             try
             {
                 //用lock实现线程同步            
-                System.Threading.Monitor.Enter(BizSheetNo.getSheetNo);
+                global::System.Threading.Monitor.Enter(BizSheetNo.getSheetNo);
 
                 if (!Manager.SheetNoManager.Exists(condition))
                 {
@@ -875,7 +875,7 @@ namespace MILELOR.Food.BLL.WeCharOrder
             }
             finally
             {
-                System.Threading.Monitor.Exit(BizSheetNo.getSheetNo);
+                global::System.Threading.Monitor.Exit(BizSheetNo.getSheetNo);
             }
             return rs;
 

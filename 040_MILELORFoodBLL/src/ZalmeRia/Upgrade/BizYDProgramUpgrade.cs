@@ -1,4 +1,3 @@
-using MILELOR.Food.DAL.ZalmeRia.Upgrade;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.Model.Upgrade;

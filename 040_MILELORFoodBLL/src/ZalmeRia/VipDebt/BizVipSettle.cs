@@ -1,5 +1,4 @@
 using MILELOR.Food.BLL.System;
-using MILELOR.Food.DAL.ZalmeRia.Upgrade;
 using MILELOR.Food.DAL.ZalmeRia.VipDebt;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.Static;

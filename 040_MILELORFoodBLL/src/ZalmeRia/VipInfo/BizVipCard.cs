@@ -1,7 +1,6 @@
 using MILELOR.Food.Model;
 using MILELOR.Food.DAL;
 using MILELOR.Utility;
-using MILELOR.Food.DAL.Factory;
 using MILELOR.SrvProxy;
 
 namespace MILELOR.Food.BLL.ZalmeRia.VipInfo
