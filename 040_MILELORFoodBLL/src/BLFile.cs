@@ -37,8 +37,8 @@ namespace MILELOR.Food.BLL
                 // must not share it.
                 filekey = userInfo.iSoftid.ToString() + userInfo.sUserId + DateTime.Now.ToFileTimeUtc().ToString();
                 Log.WriteDebug(typeof(BLFile), "获取地址 filepath:" + filepath + ";  filekey:" + filekey);
-                filepath = System.IO.Path.Combine(filepath, "Temp", filekey);
-                string fileDataPath = System.IO.Path.Combine(filepath, "data.txt");
+                filepath = global::System.IO.Path.Combine(filepath, "Temp", filekey);
+                string fileDataPath = global::System.IO.Path.Combine(filepath, "data.txt");
                 Log.WriteDebug(typeof(BLFile), "获取地址 filepath:" + filepath + ";  fileDataPath:" + fileDataPath);
                 string sErrorMsg = string.Empty;
                 DanAnBLL danAnBLL = new DanAnBLL();
@@ -95,7 +95,7 @@ namespace MILELOR.Food.BLL
                 {
                     string listdata = JsonHelp.ToString(listTabData);
                     Log.WriteDebug(typeof(BLFile), "存在返回数据集合 listTabData.Count：" + listTabData.Count.ToString() + "； listdata :" + listdata);
-                    string fileDataPass = System.IO.Path.Combine(filepath, "data.txt");
+                    string fileDataPass = global::System.IO.Path.Combine(filepath, "data.txt");
                     Log.WriteDebug(typeof(BLFile), "存在返回数据集合 地址：" + fileDataPass);
 
                     // data.txt is the index the client reads: one entry per page file with table
@@ -265,7 +265,7 @@ namespace MILELOR.Food.BLL
         /// </summary>
         private static string CombineInFolder(string folder, string fileName)
         {
-            string combined = System.IO.Path.Combine(folder, fileName);
+            string combined = global::System.IO.Path.Combine(folder, fileName);
             // A trailing separator is appended so that a folder "Temp\abc" does not also accept
             // paths under "Temp\abcd".
             string baseFull = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
@@ -287,8 +287,8 @@ namespace MILELOR.Food.BLL
             try
             {
                 string path = HostingEnvironment.MapPath("~");
-                string zipFile = System.IO.Path.Combine(path, "Temp", key + ".zip");
-                string zipExeFile = System.IO.Path.Combine(path, "bin");
+                string zipFile = global::System.IO.Path.Combine(path, "Temp", key + ".zip");
+                string zipExeFile = global::System.IO.Path.Combine(path, "bin");
                 Zip.CompressDirectory(filePath, zipFile, zipExeFile, "ZIP_PASSWORD_PLACEHOLDER");
                 if (File.Exists(zipFile))
                 {
@@ -408,8 +408,8 @@ namespace MILELOR.Food.BLL
                 filekey = userInfo.iSoftid.ToString() + userInfo.sUserId + DateTime.Now.ToFileTimeUtc().ToString();
                 Log.WriteDebug(typeof(BLFile), "获取地址 filepath:" + filepath + ";  filekey:" + filekey);
 
-                filepath = System.IO.Path.Combine(filepath, "Temp", filekey);
-                string fileDataPath = System.IO.Path.Combine(filepath, "data.txt");
+                filepath = global::System.IO.Path.Combine(filepath, "Temp", filekey);
+                string fileDataPath = global::System.IO.Path.Combine(filepath, "data.txt");
                 Log.WriteDebug(typeof(BLFile), "获取地址 filepath:" + filepath + ";  fileDataPath:" + fileDataPath);
 
                 string filesPath = string.Empty;
@@ -478,7 +478,7 @@ namespace MILELOR.Food.BLL
                 {
                     string listdata = JsonHelp.ToString(listTabData);
                     Log.WriteDebug(typeof(BLFile), "存在返回数据集合 listTabData.Count：" + listTabData.Count.ToString() + "； listdata :" + listdata);
-                    string fileDataPass = System.IO.Path.Combine(filepath, "data.txt");
+                    string fileDataPass = global::System.IO.Path.Combine(filepath, "data.txt");
                     Log.WriteDebug(typeof(BLFile), "存在返回数据集合 地址：" + fileDataPass);
 
                     File.WriteAllText(fileDataPass, listdata);
@@ -504,8 +504,8 @@ namespace MILELOR.Food.BLL
             try
             {
                 string path = AppDomain.CurrentDomain.BaseDirectory.ToStringEx();
-                string zipFile = System.IO.Path.Combine(path, "Temp", key + ".zip");
-                string zipExeFile = System.IO.Path.Combine(path, "bin");
+                string zipFile = global::System.IO.Path.Combine(path, "Temp", key + ".zip");
+                string zipExeFile = global::System.IO.Path.Combine(path, "bin");
                 Log.WriteDebug(typeof(BLFile), "文件下载 DownloadFile 地址：" + zipFile);
                 Zip.CompressDirectory(filePath, zipFile, zipExeFile, "ZIP_PASSWORD_PLACEHOLDER");
                 if (File.Exists(zipFile))

@@ -160,7 +160,7 @@ namespace MILELOR.Food.BLL
                 int pageSize = -1;
                 // A null list from the DAL is still reported with bResult true, unlike the
                 // category list.
-                var Lst = Manager.Branch.GetPageLst(criteria, ref pageSize);
+                var Lst = Manager.Branch.GetPageLst(criteria, out pageSize);
                 rlt2.LstResult = Lst;
                 rlt2.iPageSize = pageSize;
                 rlt2.bResult = true;

@@ -109,7 +109,7 @@ namespace MILELOR.Food.BLL
             try
             {
                 int pageSize = -1;
-                var Lst= Manager.Brand.GetPageLst(criteria, ref pageSize);
+                var Lst= Manager.Brand.GetPageLst(criteria, out pageSize);
                 rlt.LstResult = Lst;
                 rlt.iPageSize = pageSize;
                 rlt.bResult = true;

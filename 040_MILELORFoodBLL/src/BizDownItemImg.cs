@@ -80,7 +80,7 @@ namespace MILELOR.Food.BLL
                 // The data layer reports the page size through the ref argument. It is copied only
                 // when the data layer sets it, otherwise iPageSize keeps its default.
                 rResult.LstResult
-                         = Manager.ItemImg.GetPageLst(condition, ref pageImg);
+                         = Manager.ItemImg.GetPageLst(condition, out pageImg);
                 if (pageImg != null)
                 {
                     rResult.iPageSize = pageImg.iPageSize;

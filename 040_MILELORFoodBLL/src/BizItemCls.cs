@@ -142,7 +142,7 @@ namespace MILELOR.Food.BLL
             {
                 // Placeholder only; the DAL sets the page count through the ref argument.
                 int pageSize = -1;
-                var Lst=ItemCls.GetPageLst(criteria, ref pageSize);
+                var Lst=ItemCls.GetPageLst(criteria, out pageSize);
                 // A null list leaves bResult false with no errMsg, which the caller cannot tell
                 // apart from a failed query except by the missing message.
                 if (Lst != null)
@@ -168,7 +168,7 @@ namespace MILELOR.Food.BLL
             try
             {
                 int pageSize = -1;               
-                var Lst = ItemCls.GetPosMenuLst(criteria, ref pageSize);
+                var Lst = ItemCls.GetPosMenuLst(criteria, out pageSize);
                 if (Lst != null)
                 {
                     rlt.LstResult = Lst;
@@ -228,7 +228,7 @@ namespace MILELOR.Food.BLL
             try
             {
                 int pageSize = -1;
-                var Lst = ItemCls.GetClsList(softid,ref pageSize);
+                var Lst = ItemCls.GetClsList(softid,out pageSize);
                 if (Lst != null)
                 {
                     rlt.LstResult = Lst;

@@ -6,7 +6,7 @@ namespace MILELOR.Food.BLL
 {
     using MILELOR.Food.DAL.ZalmeRia;
     using MILELOR.Food.DAL.System;
-    using System;
+    using global::System;
 
     /// <summary>
     /// 操作日志

@@ -3,7 +3,7 @@ namespace MILELOR.Food.BLL
     using MILELOR.Food.Model;
     using MILELOR.Food.Model.Static;
     using MILELOR.Utility;
-    using System;
+    using global::System;
 
     /// <summary>
     /// Report wrapper for cashier payment totals.
@@ -17,7 +17,7 @@ namespace MILELOR.Food.BLL
             {
                 // On failure only errMsg is filled in; this class writes no log entry, unlike
                 // BizPayTmpInfo.
-                result.LstResult = base.Manager.RptTotCash.GetPosPay(condition);
+                result.LstResult = Manager.RptTotCash.GetPosPay(condition);
                 result.bResult = true;
                 return result;
             }

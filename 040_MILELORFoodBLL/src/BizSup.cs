@@ -157,7 +157,7 @@ namespace MILELOR.Food.BLL
             PageQueryResult<bi_supParam> pageResult = new PageQueryResult<bi_supParam>();
 
             int iPageSize = -1;
-            List<bi_supParam> list = Manager.Sup.GetPageLst(criteria, ref iPageSize);
+            List<bi_supParam> list = Manager.Sup.GetPageLst(criteria, out iPageSize);
             if (list != null)
             {
                 pageResult.LstResult = list;

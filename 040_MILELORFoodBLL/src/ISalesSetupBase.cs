@@ -36,7 +36,7 @@ namespace MILELOR.Food.BLL
                 // operation or a serialization error all end with result still empty.
                 result = JsonHelp.ToString<object>(Comand(JsonHelp.ToObject<M>(condition)));
             }
-            catch (System.Exception ex)
+            catch (global::System.Exception ex)
             {
 
                 // The exception is only logged, not rethrown, so callers receive an empty string
@@ -143,10 +143,10 @@ namespace MILELOR.Food.BLL
                     string tostr = GetReceiveMan(softid, branchno, operid, source);
                     SocketMessageModel model = new SocketMessageModel() { To = tostr, content = content };
                     string data = JsonHelp.ToString(model);
-                    Log.WriteDebug("Socket:发送内容" + System.Environment.NewLine + data);
+                    Log.WriteDebug("Socket:发送内容" + global::System.Environment.NewLine + data);
                     Utility.SocketEx.WSocketClient.SendMessage(data);
                 }
-                catch (System.Exception ex)
+                catch (global::System.Exception ex)
                 {
                     // Push failures are logged and swallowed so they never fail the business
                     // operation that triggered them.
@@ -248,8 +248,8 @@ namespace MILELOR.Food.BLL
         public void Dispose()
         {
             // Forces a full collection and waits for finalizers, which blocks the calling thread.
-            System.GC.Collect();
-            System.GC.WaitForPendingFinalizers();
+            global::System.GC.Collect();
+            global::System.GC.WaitForPendingFinalizers();
         }
         #endregion
     }

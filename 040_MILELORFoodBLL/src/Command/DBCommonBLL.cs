@@ -775,7 +775,7 @@ namespace MILELOR.Food.BLL.Command
                     if (!(len.HasValue && len > 0)) { throw new Exception("获取最新基本编号 时，基本编号长度 必须大于0"); }
                 }
 
-                if (tableName.ToLower() == "vip_flow") { return GetFreeNO(tableName, len, in_no, softid); }
+                if (tableName.ToLower() == "vip_flow") { return GetFreeNOFromTable(softid, tableName, "flow_id"); }
 
                 string sql = string.Format(" select * from ( select {0},(row_number() over(order by softid)) as row_id from {1} where softid={2}{3} ) a  where row_id between 0 and 1 ", fieldName, tableName, softid, !string.IsNullOrEmpty(where) ? " and " + where : "");
                 str_no3 = Utils.GetEmpty(new DbHelper(softid).GetSingle(sql), "");

@@ -192,7 +192,7 @@ namespace MILELOR.Food.BLL.Command
                 }
 
                 //获取日志配置文件, XML模式
-                string file = string.Format("{0}", System.Web.HttpContext.Current.Request.MapPath("~/file/xml/LogFile/LogFile.xml"));
+                string file = string.Format("{0}", global::System.Web.HttpContext.Current.Request.MapPath("~/file/xml/LogFile/LogFile.xml"));
 
                 // With no file the result is not cached, so the file is checked again on every
                 // call.

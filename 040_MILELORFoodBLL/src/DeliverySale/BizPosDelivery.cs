@@ -109,7 +109,7 @@ namespace MILELOR.Food.BLL.DeliverySale
             try
             {
                 // The order number is taken per softid, so numbers run separately for each softid.
-                result.oResult = this.Manager.WmtelManager.GetMaxFlowId(softid);
+                result.oResult = Manager.WmtelManager.GetMaxFlowId(softid);
                 result.bResult = true;
             }
             catch (Exception ex)
@@ -131,7 +131,7 @@ namespace MILELOR.Food.BLL.DeliverySale
             PageQueryResult<pos_wmtel> result = new PageQueryResult<pos_wmtel>();
             try
             {
-                PageQueryResult list = this.Manager.WmtelManager.Select_Wmtel(condition);
+                PageQueryResult list = Manager.WmtelManager.Select_Wmtel(condition);
                 // The page size is copied from the data layer result, so callers page by what that
                 // layer reports rather than by the requested size.
                 result.LstResult = list.dts.DataTableChangeList<pos_wmtel>();
@@ -161,7 +161,7 @@ namespace MILELOR.Food.BLL.DeliverySale
             {
                 // Quick pay reports success whenever the data layer call returns without an
                 // exception; it has no boolean result to check.
-                this.Manager.PosSale.DeliveryQuickPay(condition);
+                Manager.PosSale.DeliveryQuickPay(condition);
                 result.bResult = true;
                 //发送通知信道
                 this.SendSocketMessage1("BizPosDelivery|DeliveryQuickPay", condition.softid.ToStringEx(), SocketAppKey.POS);
@@ -188,7 +188,7 @@ namespace MILELOR.Food.BLL.DeliverySale
                 // The result object is replaced by the one from the data layer, so its bResult and
                 // errMsg reach the caller unchanged and the notice is sent even when that result
                 // reports failure.
-                result = this.Manager.PosSale.DeliveryRetSale(condition.master);
+                result = Manager.PosSale.DeliveryRetSale(condition.master);
                 //发送通知信道
                 this.SendSocketMessage1("BizPosDelivery|DeliveryRetSale", condition.softid.ToStringEx(), SocketAppKey.POS);
             }
@@ -218,7 +218,7 @@ namespace MILELOR.Food.BLL.DeliverySale
             {
                 // Holding an order is reached only through Comand with the hold BizType, since
                 // this method is private.
-                this.Manager.PosSale.DeliverySavaPay(posSaleParam);
+                Manager.PosSale.DeliverySavaPay(posSaleParam);
                 result.bResult = true;
                 //发送通知信道
                 this.SendSocketMessage1("BizPosDelivery|DeliverySavaPay", posSaleParam.softid.ToStringEx(), SocketAppKey.POS);

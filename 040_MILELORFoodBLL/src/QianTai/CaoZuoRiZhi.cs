@@ -112,7 +112,7 @@ namespace MILELOR.Food.BLL.QianTai
 
         /// <summary>
         /// Same insert as Add, but the softid argument picks the database, and up_id comes from
-        /// GetLstChgMax using the first entry's softid. No flow-id update is queued here. Errors
+        /// GetSysLastchgNextMaxFlow using the first entry's softid. No flow-id update is queued here. Errors
         /// come back in errmessage instead of only a false.
         /// </summary>
         public SaveReturnResult Add1(int softid, List<pos_log> listlog)
@@ -126,7 +126,7 @@ namespace MILELOR.Food.BLL.QianTai
             int log_flow_id = 1;
             try
             {
-                up_id = DBCommonBLL.GetLstChgMax("pos_log", listlog[0].softid);
+                up_id = DBCommonBLL.GetSysLastchgNextMaxFlow(listlog[0].softid.ToIntEx(), "pos_log").ToIntEx();
                 foreach (pos_log entity in listlog)
                 {
                     strSql = new StringBuilder();

@@ -105,5 +105,22 @@ namespace MILELOR.Food.BLL.QianTai
             }
             return flag;
         }
+
+        /// <summary>
+        /// 排队记录是否已存在
+        /// </summary>
+        private bool PosSortExists(int softid, string branch_jg, string rownum_no, DateTime? create_date)
+        {
+            SqlParameter[] parameters = {
+				new SqlParameter("@softid", SqlDbType.Int,4),
+				new SqlParameter("@branch_jg", SqlDbType.VarChar,4),
+				new SqlParameter("@rownum_no", SqlDbType.VarChar,5),
+				new SqlParameter("@create_date", SqlDbType.DateTime)};
+            parameters[0].Value = softid;
+            parameters[1].Value = branch_jg;
+            parameters[2].Value = rownum_no;
+            parameters[3].Value = create_date;
+            return new DbHelper(softid).Exists("select count(1) from pos_sortdata where softid=@softid and branch_jg=@branch_jg and rownum_no=@rownum_no and create_date=@create_date", parameters);
+        }
     }
 }

@@ -143,5 +143,39 @@ namespace MILELOR.Food.BLL.QianTai
             }
             return flag;
         }
+
+        /// <summary>
+        /// 付款流水是否已存在
+        /// </summary>
+        private bool DealFlowExists(int softid, string deal_no, string app_type, string pay_way)
+        {
+            SqlParameter[] parameters = {
+                new SqlParameter("@softid", SqlDbType.Int,4),
+                new SqlParameter("@deal_no", SqlDbType.VarChar,20),
+                new SqlParameter("@app_type", SqlDbType.VarChar,2),
+                new SqlParameter("@pay_way", SqlDbType.VarChar,4)};
+            parameters[0].Value = softid;
+            parameters[1].Value = deal_no;
+            parameters[2].Value = app_type;
+            parameters[3].Value = pay_way;
+            return new DbHelper(softid).Exists("select count(1) from pos_dealflow where softid=@softid and deal_no=@deal_no and app_type=@app_type and pay_way=@pay_way", parameters);
+        }
+
+        /// <summary>
+        /// 结算记录是否已存在
+        /// </summary>
+        private bool DealExists(int softid, string deal_no, string jh_no, string branch_no)
+        {
+            SqlParameter[] parameters = {
+                new SqlParameter("@softid", SqlDbType.Int,4),
+                new SqlParameter("@deal_no", SqlDbType.VarChar,20),
+                new SqlParameter("@jh_no", SqlDbType.VarChar,2),
+                new SqlParameter("@branch_no", SqlDbType.VarChar,20)};
+            parameters[0].Value = softid;
+            parameters[1].Value = deal_no;
+            parameters[2].Value = jh_no;
+            parameters[3].Value = branch_no;
+            return new DbHelper(softid).Exists("select count(1) from pos_deal where softid=@softid and deal_no=@deal_no and jh_no=@jh_no and branch_no=@branch_no", parameters);
+        }
     }
 }

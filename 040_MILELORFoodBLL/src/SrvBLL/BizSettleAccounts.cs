@@ -39,7 +39,7 @@ namespace MILELOR.Food.BLL.SrvBLL
                     result.errMsg = "会员查询成功";
                 }
             }
-            catch (System.Data.SqlClient.SqlException sqlEx)
+            catch (global::System.Data.SqlClient.SqlException sqlEx)
             {
                 result.bResult = false;
                 Log.WriteLog(typeof(BizSettleAccounts), sqlEx);
@@ -68,7 +68,7 @@ namespace MILELOR.Food.BLL.SrvBLL
                 Log.WriteDebug(typeof(BizSettleAccounts), "10. 会员扣款接口");
                 result = AliSrvProxy.WebRequest(pubQueryModel.会员扣款, param);
             }
-            catch (System.Data.SqlClient.SqlException sqlEx)
+            catch (global::System.Data.SqlClient.SqlException sqlEx)
             {
                 Log.WriteLog(typeof(BizSettleAccounts), sqlEx);
                 result.bResult = false;
@@ -109,7 +109,7 @@ namespace MILELOR.Food.BLL.SrvBLL
                     result.errMsg = "获取交班明细成功";
                 }
             }
-            catch (System.Data.SqlClient.SqlException sqlEx)
+            catch (global::System.Data.SqlClient.SqlException sqlEx)
             {
                 result.bResult = false;
                 Log.WriteLog(typeof(BizSettleAccounts), sqlEx);
@@ -149,7 +149,7 @@ namespace MILELOR.Food.BLL.SrvBLL
                     result.errMsg = "获取交班明细成功";
                 }
             }
-            catch (System.Data.SqlClient.SqlException sqlEx)
+            catch (global::System.Data.SqlClient.SqlException sqlEx)
             {
                 Log.WriteLog(typeof(BizSettleAccounts), sqlEx);
                 result.sErrCode = Utils.ToStringEx(ErrorCode.sql执行异常);
@@ -188,7 +188,7 @@ namespace MILELOR.Food.BLL.SrvBLL
                     result.errMsg = "获取交班列表成功";
                 }
             }
-            catch (System.Data.SqlClient.SqlException sqlEx)
+            catch (global::System.Data.SqlClient.SqlException sqlEx)
             {
                 Log.WriteLog(typeof(BizSettleAccounts), sqlEx);
                 result.sErrCode = Utils.ToStringEx(ErrorCode.sql执行异常);
@@ -227,7 +227,7 @@ namespace MILELOR.Food.BLL.SrvBLL
                     result.errMsg = "获取交班列表成功";
                 }
             }
-            catch (System.Data.SqlClient.SqlException sqlEx)
+            catch (global::System.Data.SqlClient.SqlException sqlEx)
             {
                 Log.WriteLog(typeof(BizSettleAccounts), sqlEx);
                 result.sErrCode = Utils.ToStringEx(ErrorCode.sql执行异常);
@@ -287,7 +287,7 @@ namespace MILELOR.Food.BLL.SrvBLL
                     result.oResult = JsonHelp.ToString(membersLst[0]);
                 }
             }
-            catch (System.Data.SqlClient.SqlException sqlEx)
+            catch (global::System.Data.SqlClient.SqlException sqlEx)
             {
                 Log.WriteLog(typeof(BizSettleAccounts), sqlEx);
                 result.bResult = false;
@@ -317,7 +317,7 @@ namespace MILELOR.Food.BLL.SrvBLL
                 result = AliSrvProxy.WebRequestQuery<vip_trading_stampParam>(pubQueryModel.礼券结算, param);
                 return result;
             }
-            catch (System.Data.SqlClient.SqlException sqlEx)
+            catch (global::System.Data.SqlClient.SqlException sqlEx)
             {
                 Log.WriteLog(typeof(BizSettleAccounts), sqlEx);
                 result.bResult = false;
@@ -348,7 +348,7 @@ namespace MILELOR.Food.BLL.SrvBLL
                 Log.WriteDebug(typeof(BizSettleAccounts), "19.礼券结算接口");
                 result = AliSrvProxy.WebRequest(pubQueryModel.礼券结算, param);
             }
-            catch (System.Data.SqlClient.SqlException sqlEx)
+            catch (global::System.Data.SqlClient.SqlException sqlEx)
             {
                 Log.WriteLog(typeof(BizSettleAccounts), sqlEx);
                 result.bResult = false;

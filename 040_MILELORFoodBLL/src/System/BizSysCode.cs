@@ -107,7 +107,7 @@ namespace MILELOR.Food.BLL.System
             {
                 // The DAL fills i through ref; a null list leaves bResult unset and discards i.
                 int i = -1;
-                List<sys_codeParam> lstRet = Manager.SysCode.GetPageLst(condition, ref i);
+                List<sys_codeParam> lstRet = Manager.SysCode.GetPageLst(condition, out i);
                 if (lstRet!=null)
                 {
                     br.iPageSize = i;

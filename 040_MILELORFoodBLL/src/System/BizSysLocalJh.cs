@@ -370,7 +370,7 @@ namespace MILELOR.Food.BLL.System
 
                     //登录机号控制
                     rs = (new BizSysJh()).IsValidJg(condition);
-                    Log.WriteDebug(typeof(BizSysLocalJh), "访问Ali服务机号操作,第1步：绑定机号:" + rs.ToString<BizResult>());
+                    Log.WriteDebug(typeof(BizSysLocalJh), "访问Ali服务机号操作,第1步：绑定机号:" + JsonHelp.ToString<BizResult>(rs));
                     // Binding runs only after a successful check. Its own result is not added to
                     // rs.
                     if (condition.bizType == BizType.bizReg && rs.bResult)
@@ -396,7 +396,7 @@ namespace MILELOR.Food.BLL.System
                     {//外网
                         //登录机号控制
                         rs = AliSrvProxy.WebRequest(pubQueryModel.mJhListDZ, condition);
-                        Log.WriteDebug(typeof(BizSysLocalJh), "访问Ali服务机号操作,第1步：绑定机号:" + rs.ToString<BizResult>());
+                        Log.WriteDebug(typeof(BizSysLocalJh), "访问Ali服务机号操作,第1步：绑定机号:" + JsonHelp.ToString<BizResult>(rs));
 
                         if (condition.bizType == BizType.bizReg && rs.bResult)
                         {

@@ -1,3 +1,4 @@
+using MILELOR.DBUtility;
 using MILELOR.Food.BLL.Command;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
@@ -131,7 +132,7 @@ namespace MILELOR.Food.BLL.VipInfo
                 }
                 StringBuilder sb = new StringBuilder();
                 int? softid = DBCommonBLL.GetSoftID();
-                int last_change = DBCommonBLL.GetSysLastchgNextMaxFlow(softid.ToIntEx(), "vip_typeinfo");
+                int last_change = DBCommonBLL.GetSysLastchgNextMaxFlow(softid.ToIntEx(), "vip_typeinfo").ToIntEx();
 
                 // Empty number or name aborts the whole import before anything is written; a
                 // number that is not three characters only skips that row, and its message is kept

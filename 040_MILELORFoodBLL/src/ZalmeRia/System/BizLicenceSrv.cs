@@ -58,7 +58,7 @@ namespace MILELOR.Food.BLL.ZalmeRia.System
             try
             {
                 string CacheKey = "BWCache_LicenceUrl";
-                LicenceUrl = Utils.ToStringEx(BWSimpleCache.DataCache.GetCache(CacheKey));
+                LicenceUrl = Utils.ToStringEx(MILELOR.Utility.BWSimpleCache.DataCache.GetCache(CacheKey));
                 if (!string.IsNullOrWhiteSpace(LicenceUrl))
                 {
                     return LicenceUrl;
@@ -95,7 +95,7 @@ namespace MILELOR.Food.BLL.ZalmeRia.System
                 if (string.IsNullOrEmpty(LicenceUrl))
                     throw new Exception("DBConfig 配置文件 中节点[licence]尚未配置连接串");
 
-                BWSimpleCache.DataCache.SetCache(CacheKey, LicenceUrl);
+                MILELOR.Utility.BWSimpleCache.DataCache.SetCache(CacheKey, LicenceUrl);
             }
             catch (Exception ex)
             {

@@ -13,7 +13,6 @@ using MILELOR.Food.BLL.Calculation;
 using MILELOR.Food.BLL.Cmpy;
 using MILELOR.Food.BLL.CookPrint;
 using MILELOR.Food.BLL.DeliverySale;
-using MILELOR.Food.BLL.DownData;
 using MILELOR.Food.BLL.GiftVoucher;
 using MILELOR.Food.BLL.HC;
 using MILELOR.Food.BLL.ItemInfo;
