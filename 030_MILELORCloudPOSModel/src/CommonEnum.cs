@@ -531,7 +531,13 @@ namespace MILELOR.Cloud.POS.Model
         MedicineBZ = 114,
         Restaurant = Food,
         超市 = 116,
-        百货 = 117
+        百货 = 117,
+        BEIHAI = 118,
+        PosDigital = 119,
+        PosSA = 120,
+        PosCateringCloud = 121,
+        PosFood = 122,
+        Distribution = 123
     }
     public struct PresetKey
     {

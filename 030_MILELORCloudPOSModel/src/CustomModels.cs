@@ -1968,6 +1968,10 @@ namespace MILELOR.Cloud.POS.Model
         /// 允许双重计量
         /// </summary>
         public bool IsDouWeight { get; set; }
+        /// <summary>
+        /// 称重数量小数位数（0-4）
+        /// </summary>
+        public string WeightNum { get; set; } = "3";
     }
 
 }

@@ -4,6 +4,7 @@ using System.Net;
 using System.Text;
 using System.Threading.Tasks;
 using MILELOR.Food.Model;
+using pubQueryModel = MILELOR.Food.Model.pubQueryModel;
 using MILELOR.Food.POS.Service.ConvertHelper;
 using MILELOR.Food.POS.ServiceHttpPOS;
 using MILELOR.Food.POS.ServiceModel.Business.System.DTO_System;
@@ -65,11 +66,11 @@ namespace BackEnd.Tests.FoodService
         [Theory]
         [InlineData(Method.POST, "{\"a\":\"中文\"}")]
         [InlineData(Method.GET, "")]
-        public void HttpRequest_SendsBearerTokenJsonAndBodyOnlyForPost(Method method, string expectedBody)
+        public async Task HttpRequest_SendsBearerTokenJsonAndBodyOnlyForPost(Method method, string expectedBody)
         {
             var served = ServeOnce(200, "ok-回复");
             string res = HttpPosService.HttpRequest("{\"a\":\"中文\"}", "http://127.0.0.1:8777/X/Y", "tok", 5000, method);
-            Captured c = served.Result;
+            Captured c = await served;
 
             Assert.Equal("ok-回复", res);
             Assert.Equal(method.ToString(), c.Method);
@@ -80,26 +81,26 @@ namespace BackEnd.Tests.FoodService
         }
 
         [Fact]
-        public void HttpRequest_Returns401ForUnauthorized_AndThrowsOtherErrors()
+        public async Task HttpRequest_Returns401ForUnauthorized_AndThrowsOtherErrors()
         {
             var served = ServeOnce(401, "");
             Assert.Equal("401", HttpPosService.HttpRequest("{}", "http://127.0.0.1:8777/A", "tok", 5000, Method.POST));
-            served.Wait();
+            await served;
 
             served = ServeOnce(500, "");
             Assert.Throws<WebException>(() => HttpPosService.HttpRequest("{}", "http://127.0.0.1:8777/A", "tok", 5000, Method.POST));
-            served.Wait();
+            await served;
         }
 
         [Fact]
-        public void SysExec_SysValue_PostsTheMappedDtoAndPassesTheReplyThrough()
+        public async Task SysExec_SysValue_PostsTheMappedDtoAndPassesTheReplyThrough()
         {
             HttpPosService.Token = "tok";
             var served = ServeOnce(200, "{\"bResult\":true,\"sErrMsg\":\"m\",\"sErrCode\":\"c\",\"Data\":{\"sys_id\":\"S1\",\"sys_name\":\"v\"}}");
 
             BizResult res = ConvertHelper.WebRequest(pubQueryModel.SysExec,
                 new sys_systemParam { bizType = BizType.POS_SysValue, sys_id = "S1", softid = 7 });
-            Captured c = served.Result;
+            Captured c = await served;
 
             Assert.Equal("/System/System/GetSysValue", c.Path);
             Assert.Equal("POST", c.Method);
@@ -117,14 +118,14 @@ namespace BackEnd.Tests.FoodService
         }
 
         [Fact]
-        public void SysOper_Login_PostsTheOperatorAndMapsTheGrantsBack()
+        public async Task SysOper_Login_PostsTheOperatorAndMapsTheGrantsBack()
         {
             HttpPosService.Token = "tok";
             var served = ServeOnce(200, "{\"bResult\":true,\"Data\":{\"oper_id\":\"1001\",\"oper_name\":\"n\",\"pos_grant\":\"G\",\"pos_grant_val\":\"GV\"}}");
 
             PageQueryResult<sys_operParam> res = ConvertHelper.WebRequestQuery<sys_operParam>(pubQueryModel.SysOper,
                 new sys_operParam { bizType = BizType.POS_Login, oper_id = "1001", oper_pw = "pw", branch_no = "B1" });
-            Captured c = served.Result;
+            Captured c = await served;
 
             Assert.Equal("/Staff/Staff/Login", c.Path);
             JObject body = JObject.Parse(c.Body);
