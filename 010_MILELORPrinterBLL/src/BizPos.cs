@@ -99,7 +99,7 @@ namespace MILELOR.Printer.BLL
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizPosInfo), ex);
-                eCode = ErrorCode.error_other;
+                eCode = ErrorCode.Error404;
                 entity.errMsg = ((int)eCode).ToString();
             }
             finally

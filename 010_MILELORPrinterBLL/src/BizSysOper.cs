@@ -29,12 +29,12 @@ namespace MILELOR.Printer.BLL
                 resultU = LoginSvr(userInfo);
                 if (resultU.bResult)
                 {
-                    if (resultU.tradeVer != "1" && SysPara.Trade == PosTrade.Rt)
+                    if (resultU.tradeVer != "1" && SysPara.Trade == PosTrade.Business)
                     {
                         resultU.bResult = false;
                         resultU.errMsg = "用户注册不是零售版本账号！";
                     }
-                    if (resultU.tradeVer != "2" && SysPara.Trade == PosTrade.Qk)
+                    if (resultU.tradeVer != "2" && SysPara.Trade == PosTrade.Food)
                     {
                         resultU.bResult = false;
                         resultU.errMsg = "用户注册不是快餐版本账号！";

@@ -75,6 +75,10 @@ namespace MILELOR.Food.ControlEx
             }
         }
         
+        // The designers call these directly; the base class has them only through ISupportInitialize.
+        public void BeginInit() { ((ISupportInitialize)this).BeginInit(); }
+        public void EndInit() { ((ISupportInitialize)this).EndInit(); }
+
         public BtnOnOff()
         {
             //初始化界面

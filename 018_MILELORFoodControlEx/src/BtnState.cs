@@ -22,6 +22,10 @@ namespace MILELOR.Food.ControlEx
         Color _borderColor = Color.FromArgb(78, 78, 78);
         int _gap = 2;
 
+        // The designers call these directly; the base class has them only through ISupportInitialize.
+        public void BeginInit() { ((ISupportInitialize)this).BeginInit(); }
+        public void EndInit() { ((ISupportInitialize)this).EndInit(); }
+
         public BtnState()
         {
             InitializeComponent();

@@ -27,5 +27,7 @@ namespace MILELOR.Food.ControlEx
         public string menuType { get; set; }
 
         public string menuValue { get; set; }
+
+        public string menuGrant { get; set; }
     }
 }

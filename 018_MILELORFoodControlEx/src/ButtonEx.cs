@@ -47,6 +47,10 @@ namespace MILELOR.Food.ControlEx
             this.SetStyle(System.Windows.Forms.ControlStyles.UserPaint, true);
             this.UpdateStyles();
         }
+        // The designers call these directly; the base class has them only through ISupportInitialize.
+        public void BeginInit() { ((ISupportInitialize)this).BeginInit(); }
+        public void EndInit() { ((ISupportInitialize)this).EndInit(); }
+
         public ButtonEx()
         {
             this.SetStyle(System.Windows.Forms.ControlStyles.AllPaintingInWmPaint, true);

@@ -285,6 +285,10 @@ namespace MILELOR.Food.ControlEx
         }
 
         Dictionary<int, SpanInfo> SpanRows = new Dictionary<int, SpanInfo>();
+        // The designers call these directly; the base class has them only through ISupportInitialize.
+        public void BeginInit() { ((ISupportInitialize)this).BeginInit(); }
+        public void EndInit() { ((ISupportInitialize)this).EndInit(); }
+
         /// <summary>
         /// 构造函数
         /// </summary>

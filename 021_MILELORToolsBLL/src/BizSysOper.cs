@@ -15,7 +15,7 @@ namespace MILELOR.Tools.BLL
             var result = new LoginUserResult();
             if (SysPara.Net)
             {
-                userInfo.sUserPwd = userInfo.sUserPwd.DePwd();
+                userInfo.sUserPwd = HashEncode.DePwd(userInfo.sUserPwd);
                 result = LoginSvr(userInfo);
             }
             else
@@ -28,7 +28,7 @@ namespace MILELOR.Tools.BLL
         public LoginUserResult LocalLogin(UserInfo userinfo)
         {
             //无网络登录
-            userinfo.sUserPwd = userinfo.sUserPwd.DePwd();
+            userinfo.sUserPwd = HashEncode.DePwd(userinfo.sUserPwd);
             LoginUserResult result = new LoginUserResult
             {
                 bResult = false,

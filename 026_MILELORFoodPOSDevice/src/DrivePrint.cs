@@ -170,7 +170,7 @@ namespace MILELOR.Food.POS.Device
         /// <param name="img">底部图片</param>
         /// <param name="cmd">底部二维码</param>
         /// <param name="list">打印模板</param>
-        public DrivePrint(string printName, List<NewPrintText> newprintText, Image img, string cmd, List<NewPrintTmplate> list, List<NewPrintText> listtop, PrintModel.PayPrintModel payParam = null, bool isPayPrint = false, int showDetailColNum = 4, bool isNewLineDetailCol = false)
+        public DrivePrint(string printName, List<NewPrintText> newprintText, Image img, string cmd, List<NewPrintTmplate> list, List<NewPrintText> listtop, MILELOR.Food.Model.PrintModel.PayPrintModel payParam = null, bool isPayPrint = false, int showDetailColNum = 4, bool isNewLineDetailCol = false)
         {
             // Only PaySize values 80 and 76 get their own page width in Print(). Any other value,
             // including the 0 used when payParam is null, prints at width 189.

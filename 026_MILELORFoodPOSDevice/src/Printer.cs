@@ -490,7 +490,7 @@ namespace MILELOR.Food.POS.Device
         /// <summary>
         /// 打印
         /// </summary>
-        public static bool Print(List<PrintText> printLst, Image img, ref string errMsg, List<NewPrintText> newprinlist = null, List<NewPrintTmplate> list = null, List<NewPrintText> listTop = null, int PrintWidth = 0, PrintModel.PayPrintModel payParam = null, bool isPayPrint = false, int showDetailColNum = 4, bool isNewLineDetailCol = false)
+        public static bool Print(List<PrintText> printLst, Image img, ref string errMsg, List<NewPrintText> newprinlist = null, List<NewPrintTmplate> list = null, List<NewPrintText> listTop = null, int PrintWidth = 0, MILELOR.Food.Model.PrintModel.PayPrintModel payParam = null, bool isPayPrint = false, int showDetailColNum = 4, bool isNewLineDetailCol = false)
         {
             bool result = false;
             string printerName = PosConfig.PosInstance.PrintSetup.PrinterName;

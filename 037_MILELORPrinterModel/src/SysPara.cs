@@ -85,12 +85,14 @@ namespace MILELOR.Printer.Model
             }
         }
         /// <summary>
-        /// Decrypted again on every access, with nothing cached. If the "Service" key is missing,
+        /// Until set, decrypted from the "Service" setting on every access. If that key is missing,
         /// AppSettings returns null and that null is handed straight to Decrypt.
         /// </summary>
+        private static string _svrAddr;
         public static string svrAddr
         {
-            get { return EncryptUtil.Decrypt(ConfigurationManager.AppSettings["Service"]); }
+            get { return _svrAddr ?? EncryptUtil.Decrypt(ConfigurationManager.AppSettings["Service"]); }
+            set { _svrAddr = value; }
         }
         /// <summary>
         /// 账单附加参数

@@ -1,5 +1,6 @@
 using MILELOR.Cloud.POS.Transfer.posSvr;
 using MILELOR.Cloud.POS.Transfer.Model;
+using MILELOR.Cloud.POS.Model;
 using MILELOR.Utility;
 using System;
 using System.ServiceModel;

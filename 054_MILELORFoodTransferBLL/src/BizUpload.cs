@@ -436,7 +436,7 @@ namespace MILELOR.Food.Transfer.BLL
             //销售单据上传结构体
             List<saleUpdata> lstUpdata = new List<saleUpdata>();
             //队列上传结构体
-            List<RowNumber.pos_sortdata_local> lstSort = new List<RowNumber.pos_sortdata_local>();
+            List<pos_sortdata_local> lstSort = new List<pos_sortdata_local>();
             //Log上传结构体
             List<pos_log> llog = new List<pos_log>();
             //本条销售单结构体

@@ -78,6 +78,7 @@ namespace MILELOR.Tools.Model
         /// 地摊
         /// </summary>
         BrileNor = 20,
+        Evie = 101,
 
     }
 

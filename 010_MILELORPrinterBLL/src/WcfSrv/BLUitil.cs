@@ -36,28 +36,28 @@ namespace MILELOR.Printer.BLL.WcfSrv
                         if (bSessionID)
                         {
                             result.bResult = true;
-                            errCode = ErrorCode.OP_Suc; //成功
+                            errCode = ErrorCode.Ok; //成功
                             result.sErrCode = ((int)errCode).ToStringEx();
                             result.oResult = sJson;
                             result.errMsg = "成功";
                         }
                         else
                         {
-                            errCode = ErrorCode.err_feilogin; //用户未正常登陆
+                            errCode = ErrorCode.LoginError6; //用户未正常登陆
                             result.sErrCode = ((int)errCode).ToStringEx();
                             result.errMsg = "用户未正常登陆";
                         }
                     }
                     else
                     {
-                        errCode = ErrorCode.err_md5; //MD5检验码错误
+                        errCode = ErrorCode.LoginError3; //MD5检验码错误
                         result.sErrCode = ((int)errCode).ToStringEx();
                         result.errMsg = "MD5检验码错误";
                     }
                 }
                 else
                 {
-                    errCode = ErrorCode.err_feidatan; // 用户验证错误请求数据不完整
+                    errCode = ErrorCode.LoginError12; // 用户验证错误请求数据不完整
                     result.sErrCode = ((int)errCode).ToStringEx();
                     result.errMsg = "用户验证错误请求数据不完整";
                 }
@@ -65,7 +65,7 @@ namespace MILELOR.Printer.BLL.WcfSrv
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLUitil), ex);
-                errCode = ErrorCode.err_othererror;
+                errCode = ErrorCode.LoginError8;
                 result.sErrCode = ((int)errCode).ToStringEx();
                 result.errMsg = "未知的错误";
             }

@@ -428,7 +428,7 @@ namespace MILELOR.Printer.BLL.WcfSrv
                 saveResult.boolReturn = false;
                 saveResult.message = ex.Message;
 
-                errorEr = ErrorCode.SQLEXCEPTION;
+                errorEr = ErrorCode.DbError1;
                 // errmessage carries the numeric ErrorCode, while message carries the exception
                 // text.
                 saveResult.errmessage = ((int)errorEr).ToStringEx();
@@ -437,7 +437,7 @@ namespace MILELOR.Printer.BLL.WcfSrv
             {
                 saveResult.boolReturn = false;
                 saveResult.message = e.Message;;
-                errorEr = ErrorCode.Exception;
+                errorEr = ErrorCode.Error404;
                 saveResult.errmessage = ((int)errorEr).ToStringEx();
             }
             return saveResult;
@@ -668,14 +668,14 @@ namespace MILELOR.Printer.BLL.WcfSrv
                 saveResult.boolReturn = false;
                 saveResult.message = ex.Message;
 
-                errorEr = ErrorCode.SQLEXCEPTION;
+                errorEr = ErrorCode.DbError1;
                 saveResult.errmessage = ((int)errorEr).ToStringEx();
             }
             catch (Exception e)
             {
                 saveResult.boolReturn = false;
                 saveResult.message = e.Message;;
-                errorEr = ErrorCode.Exception;
+                errorEr = ErrorCode.Error404;
                 saveResult.errmessage = ((int)errorEr).ToStringEx();
             }
             return saveResult;
@@ -925,14 +925,14 @@ namespace MILELOR.Printer.BLL.WcfSrv
                 saveResult.boolReturn = false;
                 saveResult.message = ex.Message;
 
-                errorEr = ErrorCode.SQLEXCEPTION;
+                errorEr = ErrorCode.DbError1;
                 saveResult.errmessage = ((int)errorEr).ToStringEx();
             }
             catch (Exception e)
             {
                 saveResult.boolReturn = false;
                 saveResult.message = e.Message;;
-                errorEr = ErrorCode.Exception;
+                errorEr = ErrorCode.Error404;
                 saveResult.errmessage = ((int)errorEr).ToStringEx();
             }
             return saveResult;

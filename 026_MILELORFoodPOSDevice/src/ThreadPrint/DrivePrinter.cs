@@ -1496,6 +1496,16 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
             return bResult;
         }
 
+        public override Result DoCloseConn()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override Result DoOpenConn(string sIP)
+        {
+            throw new NotSupportedException();
+        }
+
         /// <summary>
         /// Prints one laid-out ticket as a single tall page. Failures are logged and reported in
         /// the result rather than thrown.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.Entity;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Transfer.DAL;
 using System.IO;

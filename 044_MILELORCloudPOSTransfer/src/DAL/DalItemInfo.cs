@@ -7,6 +7,7 @@ using MILELOR.DBUtility;
 using MILELOR.DBUtility.DapperSqlite;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Transfer.Model;
+using MILELOR.Cloud.POS.Model;
 
 namespace MILELOR.Cloud.POS.Transfer.DAL
 {

@@ -87,12 +87,12 @@ namespace MILELOR.Food.Srv.SrvBLL
                 Log.WriteLog(typeof(BLPosInfo), e);
                 // SQL errors get their own code so clients can tell a database fault from other
                 // errors.
-                optRetInfo.sErrCode = Utils.ToStringEx(ErrCode.ERR_READDATABASE); // 访问数据库错误
+                optRetInfo.sErrCode = Utils.ToStringEx((int)ErrorCode.ERR_READDATABASE); // 访问数据库错误
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLPosInfo), e);
-                optRetInfo.sErrCode = Utils.ToStringEx(ErrCode.ERR_OTHER); // 未知错误
+                optRetInfo.sErrCode = Utils.ToStringEx((int)ErrorCode.ERR_OTHER); // 未知错误
             }
 
             strret = JsonHelp.ToString(optRetInfo);
@@ -129,7 +129,7 @@ namespace MILELOR.Food.Srv.SrvBLL
                 // There is no separate SqlException branch here, so database errors come back as
                 // ERR_OTHER.
                 Log.WriteLog(typeof(BLSysJh), e);
-                optRetInfo.sErrCode = Utils.ToStringEx(ErrCode.ERR_OTHER); // 未知错误
+                optRetInfo.sErrCode = Utils.ToStringEx((int)ErrorCode.ERR_OTHER); // 未知错误
             }
 
             return JsonHelp.ToString(optRetInfo);
@@ -158,8 +158,8 @@ namespace MILELOR.Food.Srv.SrvBLL
             }
             catch (Exception e)
             {
-                Log.WriteLog(typeof(BLUitil), e);
-                optRetInfo.sErrCode = Utils.ToStringEx(ErrCode.ERR_OTHER); // 未知错误
+                Log.WriteLog(typeof(MILELOR.Food.BLL.BLUitil), e);
+                optRetInfo.sErrCode = Utils.ToStringEx((int)ErrorCode.ERR_OTHER); // 未知错误
             }
 
             return JsonHelp.ToString(optRetInfo);
@@ -189,12 +189,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (System.Data.SqlClient.SqlException e)
             {
                 Log.WriteLog(typeof(BLPosInfo), e);
-                optRetInfo.sErrCode = Utils.ToStringEx(ErrCode.ERR_READDATABASE); // 访问数据库错误
+                optRetInfo.sErrCode = Utils.ToStringEx((int)ErrorCode.ERR_READDATABASE); // 访问数据库错误
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLPosInfo), e);
-                optRetInfo.sErrCode = Utils.ToStringEx(ErrCode.ERR_OTHER); // 未知错误
+                optRetInfo.sErrCode = Utils.ToStringEx((int)ErrorCode.ERR_OTHER); // 未知错误
             }
 
             return JsonHelp.ToString(optRetInfo);

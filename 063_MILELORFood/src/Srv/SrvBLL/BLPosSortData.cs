@@ -79,12 +79,12 @@ namespace MILELOR.Food.Srv.SrvBLL
                 Log.WriteLog(typeof(BLPosInfo), e);
                 // Only SqlException maps to ERR_READDATABASE. Every other exception maps to
                 // ERR_OTHER, and bResult stays false.
-                optRetInfo.sErrCode = Utils.ToStringEx(ErrCode.ERR_READDATABASE); // 访问数据库错误
+                optRetInfo.sErrCode = Utils.ToStringEx((int)ErrorCode.ERR_READDATABASE); // 访问数据库错误
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLPosInfo), e);
-                optRetInfo.sErrCode = Utils.ToStringEx(ErrCode.ERR_OTHER); // 未知错误
+                optRetInfo.sErrCode = Utils.ToStringEx((int)ErrorCode.ERR_OTHER); // 未知错误
             }
 
             strret = JsonHelp.ToString(optRetInfo);
@@ -155,12 +155,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (System.Data.SqlClient.SqlException e)
             {
                 Log.WriteLog(typeof(BLPosInfo), e);
-                optRetInfo.sErrCode = Utils.ToStringEx(ErrCode.ERR_READDATABASE); // 访问数据库错误
+                optRetInfo.sErrCode = Utils.ToStringEx((int)ErrorCode.ERR_READDATABASE); // 访问数据库错误
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLPosInfo), e);
-                optRetInfo.sErrCode = Utils.ToStringEx(ErrCode.ERR_OTHER); // 未知错误
+                optRetInfo.sErrCode = Utils.ToStringEx((int)ErrorCode.ERR_OTHER); // 未知错误
             }
             
             strret = JsonHelp.ToString(optRetInfo);
@@ -197,12 +197,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (System.Data.SqlClient.SqlException e)
             {
                 Log.WriteLog(typeof(BLPosInfo), e);
-                optRetInfo.sErrCode = Utils.ToStringEx(ErrCode.ERR_READDATABASE); // 访问数据库错误
+                optRetInfo.sErrCode = Utils.ToStringEx((int)ErrorCode.ERR_READDATABASE); // 访问数据库错误
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLPosInfo), e);
-                optRetInfo.sErrCode = Utils.ToStringEx(ErrCode.ERR_OTHER); // 未知错误
+                optRetInfo.sErrCode = Utils.ToStringEx((int)ErrorCode.ERR_OTHER); // 未知错误
             }
 
             strret = JsonHelp.ToString(optRetInfo);
@@ -238,12 +238,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (System.Data.SqlClient.SqlException e)
             {
                 Log.WriteLog(typeof(BLPosInfo), e);
-                optRetInfo.sErrCode = Utils.ToStringEx(ErrCode.ERR_READDATABASE); // 访问数据库错误
+                optRetInfo.sErrCode = Utils.ToStringEx((int)ErrorCode.ERR_READDATABASE); // 访问数据库错误
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLPosInfo), e);
-                optRetInfo.sErrCode = Utils.ToStringEx(ErrCode.ERR_OTHER); // 未知错误
+                optRetInfo.sErrCode = Utils.ToStringEx((int)ErrorCode.ERR_OTHER); // 未知错误
             }
 
             strret = JsonHelp.ToString(optRetInfo);
@@ -280,12 +280,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             {
                 // A database failure leaves bResult false and adds ERR_READDATABASE to the reply.
                 Log.WriteLog(typeof(BLPosInfo), e);
-                optRetInfo.sErrCode = Utils.ToStringEx(ErrCode.ERR_READDATABASE); // 访问数据库错误
+                optRetInfo.sErrCode = Utils.ToStringEx((int)ErrorCode.ERR_READDATABASE); // 访问数据库错误
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLPosInfo), e);
-                optRetInfo.sErrCode = Utils.ToStringEx(ErrCode.ERR_OTHER); // 未知错误
+                optRetInfo.sErrCode = Utils.ToStringEx((int)ErrorCode.ERR_OTHER); // 未知错误
             }
 
             strret = JsonHelp.ToString(optRetInfo);

@@ -2,17 +2,13 @@ using System;
 using System.Web;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
-using MILELOR.Food.Model.ItemInfo;
 using MILELOR.Food.Model.Calculation;
-using MILELOR.Food.Model.c_bi_payinfo;
 using MILELOR.Food.BLL.ItemInfo;
 using System.Data.SqlClient;
 using MILELOR.Food.BLL.Calculation;
-using MILELOR.Food.Model.system;
 using MILELOR.Food.BLL.System;
 using MILELOR.Food.Model.PromotionModuleModel;
 using MILELOR.Food.BLL.PromotionModule;
-using MILELOR.Food.Model.PosSale;
 using MILELOR.Food.BLL.PosSale;
 using MILELOR.Food.BLL.SrvBLL;
 using MILELOR.Food.Model.GiftVoucher;
@@ -64,12 +60,12 @@ namespace MILELOR.Food.Srv.SrvBLL
                 Log.WriteLog(typeof(BLDesk), se1);
                 // Only sErrCode is set here; bResult stays false and errMsg keeps the preset text
                 // for the client to show.
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -96,12 +92,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -128,12 +124,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -159,12 +155,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -192,12 +188,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -224,12 +220,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -255,12 +251,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -285,12 +281,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -315,12 +311,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -342,17 +338,17 @@ namespace MILELOR.Food.Srv.SrvBLL
                 // Dine-in checkout and fast-food checkout (KuaiCanSettleAccounts) share
                 // BizPosSale.Comand. They differ only in bizType.
                 param.bizType = BizType.PosSale;//结账单 结账
-                bizResult = new BizPosSale().Comand(param);
+                bizResult = (BizResult)new BizPosSale().Comand(param);
             }
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -378,12 +374,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -404,17 +400,17 @@ namespace MILELOR.Food.Srv.SrvBLL
                 // Choosing a member goes through the same Comand dispatcher as checkout, selected
                 // by ChoiceMember.
                 param.bizType = BizType.ChoiceMember;//选择会员
-                bizResult = new BizPosSale().Comand(param);
+                bizResult = (BizResult)new BizPosSale().Comand(param);
             }
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -455,12 +451,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -488,12 +484,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -527,12 +523,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -561,12 +557,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -591,12 +587,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -645,12 +641,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -695,12 +691,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -725,12 +721,12 @@ namespace MILELOR.Food.Srv.SrvBLL
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -751,17 +747,17 @@ namespace MILELOR.Food.Srv.SrvBLL
                 // KuaiCanSettleAccounts selects the fast-food branch of BizPosSale.Comand; the
                 // dine-in branch is BizType.PosSale.
                 param.bizType = BizType.KuaiCanSettleAccounts;//快餐结算账单
-                bizResult = new BizPosSale().Comand(param);
+                bizResult = (BizResult)new BizPosSale().Comand(param);
             }
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -783,7 +779,7 @@ namespace MILELOR.Food.Srv.SrvBLL
                 param.iPageSize = -1;
                 param.bizType = BizType.UpdateBillHead;
                 // Price lookup is dispatched with BizType.UpdateBillHead to BizPosPrice.Comand.
-                bizResult = new BizPosPrice().Comand(param);
+                bizResult = (SalePriceRet)new BizPosPrice().Comand(param);
                 // On success the method returns from inside the try; the return after the catches
                 // only runs after an exception.
                 return JsonHelp.ToString(bizResult);
@@ -793,12 +789,12 @@ namespace MILELOR.Food.Srv.SrvBLL
                 Log.WriteLog(typeof(BLDesk), se1);
                 // SalePriceRet carries the error code in errMsg, so on failure the client gets the
                 // numeric code text instead of the preset message.
-                bizResult.errMsg = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.errMsg = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.errMsg = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.errMsg = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);
@@ -824,17 +820,17 @@ namespace MILELOR.Food.Srv.SrvBLL
                 param.bizType = BizType.PayByVpay;//安卓写入方法
                 // A failure here leaves a payment taken on the phone with no record on the server
                 // side. The client only learns of it through bResult and sErrCode.
-                bizResult = new BizVpay().Comand(param);
+                bizResult = (BizResult)new BizVpay().Comand(param);
             }
             catch (SqlException se1)
             {
                 Log.WriteLog(typeof(BLDesk), se1);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.DbException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.DbException);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLDesk), ex);
-                bizResult.sErrCode = Utils.ToStringEx((int)BizErrCode.BlException);
+                bizResult.sErrCode = Utils.ToStringEx((int)ErrorCode.BlException);
 
             }
             return JsonHelp.ToString(bizResult);

@@ -33,6 +33,8 @@ namespace MILELOR.Food.POS.Pay.CaiYang
                 3、支付失败；
                 4、交易取消。
      */
+    // A second copy of CYQueryOrderResult; the build uses the one in CYCommon.cs, which has orderState (read by CYWXRedTop).
+#if false
     public class CYQueryOrderResult
     {
         public string retMessage { set; get; }
@@ -52,6 +54,7 @@ namespace MILELOR.Food.POS.Pay.CaiYang
         public string Result { set; get; }//0 成功，-1为系统错误
         public string Msg { set; get; }//返回Json格式" \"{\\"OrderState\\":0,\\"OrderNo\\":\\"14773214562821092\\"}\""
     }
+#endif
     /*************************************************************************************/
     /* 撤销订单返回值*/
     //终端扫撤销订单返回值：{"Result":1,"Msg":"null","MsgCode":0,"ActivityName":null}

@@ -4,7 +4,6 @@ using MILELOR.Utility;
 using System;
 using System.Linq;
 using System.Text;
-using ThoughtWorks.QRCode.Codec;
 
 namespace MILELOR.Food.POS.Pay.WPay
 {

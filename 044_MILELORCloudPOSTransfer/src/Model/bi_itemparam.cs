@@ -1,0 +1,15 @@
+namespace MILELOR.Cloud.POS.Transfer.Model
+{
+    /// <summary>
+    /// 商品查询参数 (DalItemInfo)
+    /// </summary>
+    public class bi_itemparam
+    {
+        public int sortid { get; set; }
+        public string itemCls { get; set; }
+        public string Item_Name { get; set; }
+        public string sechkey { get; set; }
+        public int pageIndex { get; set; }
+        public int pageSize { get; set; }
+    }
+}

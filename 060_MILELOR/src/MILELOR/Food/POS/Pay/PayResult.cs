@@ -1,0 +1,27 @@
+using System.Drawing;
+
+namespace MILELOR.Food.POS.Pay
+{
+    /// <summary>
+    /// 支付接口返回结果
+    /// </summary>
+    public class PayResult
+    {
+        /// <summary>
+        /// 成功标志
+        /// </summary>
+        public bool status { get; set; }
+        /// <summary>
+        /// 成功或失败原因
+        /// </summary>
+        public string msg { get; set; }
+        /// <summary>
+        /// 支付平台流水号
+        /// </summary>
+        public string trade_no { get; set; }
+        /// <summary>
+        /// 支付二维码
+        /// </summary>
+        public Image QRCode { get; set; }
+    }
+}

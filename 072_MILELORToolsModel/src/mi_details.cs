@@ -1,0 +1,9 @@
+namespace MILELOR.Tools.Model
+{
+    /// <summary>
+    /// 指定入库单明细 (DInStoreDetailResult.detailLst)
+    /// </summary>
+    public class mi_details
+    {
+    }
+}
