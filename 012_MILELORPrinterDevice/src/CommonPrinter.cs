@@ -257,7 +257,7 @@ namespace MILELOR.Printer.Device
             IpBWPrinter ipBwPrt = new IpBWPrinter();
             IpBYPrinter ipByPrt = new IpBYPrinter();
             IpXyPrinter ipXynPrt = new IpXyPrinter();
-            DrivePrinter drivePrt = new DrivePrinter();
+            WinPrinter drivePrt = new WinPrinter();
 
             bool flg = false;
             // Type "01" goes to the driver printer and "02" to a network model chosen by

@@ -23,7 +23,7 @@ namespace MILELOR.Printer.Device
             {
 
                 case "01"://走纸
-                    white = new Device.DrivePrinter();
+                    white = new Device.WinPrinter();
                     break;
 
                 case "02"://ip

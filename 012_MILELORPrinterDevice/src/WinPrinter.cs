@@ -14,7 +14,7 @@ using System.Net.Sockets;
 
 namespace MILELOR.Printer.Device
 {
-    public class WinPrinter
+    public class WinPrinter : IprintBase
     {
         public WinPrinter()
         {
@@ -95,6 +95,37 @@ namespace MILELOR.Printer.Device
             {
                 return false;
             }
+        }
+
+        /// <summary>
+        /// 打印已排版的小票：各行按其坐标与字号画到默认打印机
+        /// </summary>
+        public override Result DoPrint(PrintObject item)
+        {
+            Result ret = new Result();
+            ret.bResult = false;
+            try
+            {
+                PrintDocument printDoc = new PrintDocument();
+                printDoc.DocumentName = "POS小票";
+                printDoc.DefaultPageSettings.Margins = new Margins(0, 0, 0, 0);
+                printDoc.PrintController = new StandardPrintController();
+                printDoc.PrintPage += (obj, e) =>
+                {
+                    foreach (PRows prow in item.ListPRows)
+                    {
+                        e.Graphics.DrawString(prow.PrintText, GetFont(prow.FontSize), Brushes.Black, prow.nRowx, prow.nRowy);
+                    }
+                };
+                printDoc.Print();
+                ret.bResult = true;
+            }
+            catch (Exception ex)
+            {
+                ret.errMsg = "打印异常";
+                Log.WriteLog(typeof(WinPrinter), ex);
+            }
+            return ret;
         }
 
         #region 定义变量

@@ -1,5 +1,5 @@
 using MILELOR.Food.Model;
-using MILELOR.Food.Tools.DAL;
+using MILELOR.Food.BLL;
 using MILELOR.SrvProxy;
 using MILELOR.Utility;
 using System;
@@ -42,10 +42,10 @@ namespace MILELOR.Food.Tools.BLL
                 {
                     if(!string.IsNullOrEmpty(SysParam.NewPosMenu))
                     {
-                        result = DalItemCls.Instance.GetPosMenuLst(qry);
+                        result = new BizItemCls().GetPosMenuLst(qry);
                     }
                     else
-                    result = DalItemCls.Instance.GetPageLst(qry);
+                    result = new BizItemCls().GetPageLst(qry);
                 }
                 else
                 {
@@ -94,7 +94,7 @@ namespace MILELOR.Food.Tools.BLL
                 PageQueryResult<bi_clsParam> result = null;
                 if (SysParam.IsCloudModel)
                 {
-                    result = DalItemCls.Instance.GetPageLst(qry);
+                    result = new BizItemCls().GetPageLst(qry);
                 }
                 else
                 {

@@ -1,5 +1,5 @@
 using MILELOR.Food.Model;
-using MILELOR.Food.Tools.DAL;
+using MILELOR.Food.DAL;
 using MILELOR.SrvProxy;
 using MILELOR.Utility;
 using System;
@@ -20,7 +20,7 @@ namespace MILELOR.Food.Tools.BLL
             try
             {
                
-                    result.oResult = DalItemInfo.Instance.GetPrintLabelQty(condition);
+                    result.oResult = ManagerBase.Instance.ItemInfo.GetPrintLabelQty(condition);
                     result.bResult = true;
                 
             }
@@ -40,7 +40,7 @@ namespace MILELOR.Food.Tools.BLL
             try
             {
                 int totalquantity = -1;
-                List<bi_itemParam> lstItem = DAL.DalItemInfo.Instance.GetPrintLabelList(condition, out totalquantity);
+                List<bi_itemParam> lstItem = ManagerBase.Instance.ItemInfo.GetPrintLabelList(condition, out totalquantity);
                 if (lstItem != null)
                 {
                     result.LstResult = lstItem;

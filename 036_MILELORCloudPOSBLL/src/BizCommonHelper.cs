@@ -1,16 +1,11 @@
 using System.Data;
 using System.Windows.Forms;
-using MILELOR.Cloud.POS.BLL.vo;
-using MILELOR.Cloud.POS.Event;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Model.Static;
-using MILELOR.Tools;
 using MILELOR.Utility;
-using MILELOR.Cloud.POS.Transfer.Models;
 using MILELOR.Cloud.POS.Transfer;
 using Newtonsoft.Json.Linq;
-using MILELOR.Cloud.POS.Model.Enums;
 
 namespace MILELOR.Cloud.POS.BLL
 {

@@ -6,10 +6,6 @@ using MILELOR.Cloud.POS.Transfer.Model;
 using MILELOR.Pay;
 using MILELOR.Cloud.POS.Pay;
 using System.Drawing;
-using MILELOR.Cloud.POS.Device.PosPrinter;
-using zxing.common;
-using zxing;
-using MILELOR.Cloud.POS.Device.Other;
 
 namespace MILELOR.Cloud.POS.BLL
 {

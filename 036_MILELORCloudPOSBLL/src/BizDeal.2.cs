@@ -6,7 +6,6 @@ using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Utility;
 using System.Drawing;
-using MILELOR.Cloud.Service.HREntity;
 using System.Linq;
 
 

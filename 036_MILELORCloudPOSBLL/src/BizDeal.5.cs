@@ -5,11 +5,9 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Utility;
 using System.Drawing;
-using ZXing.Common;
 using System.Drawing.Printing;
 using System.Collections.Generic;
 using MILELOR.Cloud.POS.DAL;
-using MILELOR.Cloud.Service.Model;
 
 namespace MILELOR.Cloud.POS.BLL
 {

@@ -7,7 +7,6 @@ using MILELOR.Utility;
 
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Tools;
 using System.Drawing;
 
 namespace MILELOR.Cloud.POS.BLL {

@@ -2,16 +2,12 @@ using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.ResourcesEx;
-using MILELOR.Tools;
 using MILELOR.Utility;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Net.NetworkInformation;
 using System.Timers;
 using System.Windows.Forms;
-using ZXing;
-using ZXing.Common;
-using ZXing.QrCode;
 
 namespace MILELOR.Cloud.POS.BLL {
     public partial class BizDeal {

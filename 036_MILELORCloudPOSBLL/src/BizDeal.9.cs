@@ -9,22 +9,10 @@ using Transfer = MILELOR.Cloud.POS.Transfer;
 using MILELOR.Cloud.POS.ResourcesEx;
 using MILELOR.Utility;
 using System.Drawing.Printing;
-using Service;
 using System.Data.SqlClient;
 using Newtonsoft.Json;
-using MILELOR.Cloud.POS.Control;
-using MILELOR.Cloud.POS.ControlEx.Printer;
 using System.Windows.Forms;
 using System.Drawing;
-using MILELOR.Tools;
-using MILELOR.Cloud.POS.ControlEx.Business;
-using zxing.qrcode;
-using zxing.common;
-using zxing;
-using MILELOR.Cloud.POS.Interface;
-using MILELOR.Cloud.POS.BLL.printXml;
-using MILELOR.Cloud.POS.Device.Enums;
-using MILELOR.Cloud.POS.BLL.ExpandAPI;
 using MILELOR.Pay;
 
 namespace MILELOR.Cloud.POS.BLL

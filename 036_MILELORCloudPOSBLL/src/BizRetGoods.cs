@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using MILELOR.Cloud.POS.Pay.CMBC;
 using MILELOR.Cloud.POS.BLL.ShopMall;
 
 

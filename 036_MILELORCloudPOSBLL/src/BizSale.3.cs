@@ -9,7 +9,6 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Utility;
-using MILELOR.Cloud.POS.Model.TJDB;
 using System.Drawing;
 using MILELOR.Cloud.POS.Pay;
 using Newtonsoft.Json;
@@ -19,8 +18,6 @@ using System.Drawing.Imaging;
 using MILELOR.Cloud.POS.ControlEx;
 using static MILELOR.Utility.PrinterHelper;
 using MILELOR.Cloud.POS.ResourcesEx;
-using MILELOR.Cloud.POS.Model.CloudSale;
-using MILELOR.Cloud.POS.ControlEx.Forms;
 
 namespace MILELOR.Cloud.POS.BLL
 {

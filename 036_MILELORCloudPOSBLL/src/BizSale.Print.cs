@@ -12,7 +12,6 @@ using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Tools;
 using System.Net.NetworkInformation;
-using MILELOR.Cloud.POS.BLL.POSCSharpClient;
 
 namespace MILELOR.Cloud.POS.BLL
 {

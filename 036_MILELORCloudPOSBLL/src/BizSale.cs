@@ -1,13 +1,7 @@
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.BasicObjects;
-using MILELOR.Devices.Printer;
-using MILELOR.Devices.Scale;
-using MILELOR.Tools;
 using MILELOR.Utility;
-using MILELOR.Utility.WebServiceInvokeOffLine.Bal;
 using MILELOR.Cloud.POS.Model.Static;
-using MILELOR.Devices.Unity3DShow;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -16,22 +10,9 @@ using System.Drawing.Text;
 using System.Linq;
 using System.Media;
 using System.Windows.Forms;
-using MILELOR.Cloud.POS.BLL.Sale;
-using MILELOR.Common.CommonModel;
-using MILELOR.Utility.WebServiceInvokeOffLine.WebInterface;
-using MILELOR.Cloud.POS.AppDll;
-using MILELOR.Cloud.POS.AppDll.交班.Dtos;
-using MILELOR.Cloud.POS.AppDll.销售.Dtos;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Utility.WebServiceInvokeOffLine;
-using MILELOR.Cloud.POS.AppDll.共通;
 using MILELOR.Cloud.POS.BLL.Promotion;
-using MILELOR.Device.Port;
-using MILELOR.Utility.WebServiceInvokeOffLine.InvokeWebService;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.AppDll.yunmin.Dto;
-using MILELOR.Cloud.POS.Model.CommonQuery;
-using MILELOR.Cloud.POS.AppDll.预约;
 
 namespace MILELOR.Cloud.POS.BLL
 {

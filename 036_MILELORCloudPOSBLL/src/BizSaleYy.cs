@@ -8,8 +8,6 @@ using MILELOR.Cloud.POS.DAL;
 using System.Data;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Static;
-using MILELOR.Cloud.POS.Model.ResultModel;
-using MILELOR.Cloud.POS.Model.BaseModel;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Colund.POS.BLL;

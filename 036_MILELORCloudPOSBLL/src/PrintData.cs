@@ -1,5 +1,4 @@
 using MILELOR.Cloud.POS.BLL;
-using MILELOR.Cloud.POS.Event;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Utility;

@@ -9,6 +9,7 @@ using MILELOR.Food.Model.PrintModel;
 using MILELOR.Food.POS.Device;
 using MILELOR.Food.POS.Device.ThreadPrint;
 using Xunit;
+using EbType = MILELOR.Food.POS.Device.EbType;
 
 namespace BackEnd.Tests.FoodPOSDevice
 {

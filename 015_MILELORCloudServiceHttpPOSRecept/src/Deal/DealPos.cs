@@ -20,7 +20,7 @@ namespace MILELOR.Cloud.ServiceHttpPOS.ReceptionPosService.Deal
 		{
 			// The route is relative and shared with the other deal calls; its first two segments
 			// must match the back end's module and controller.
-			BaseResponse<List<pos_dealRep>> result = HttpPosService.ReceptionHttpWebRequest<List<pos_dealRep>>("Deal/Deal/GetDeals", dealDto, 0, 1, Method.Post);
+			BaseResponse<List<pos_dealRep>> result = HttpPosService.ReceptionHttpWebRequest<List<pos_dealRep>>("Deal/Deal/GetDeals", dealDto, 0, 1, Method.POST);
 			return result;
 		}
 
@@ -31,7 +31,7 @@ namespace MILELOR.Cloud.ServiceHttpPOS.ReceptionPosService.Deal
 		/// <returns></returns>
 		public BaseResponse<List<DealFlowsRep>> GetDealFlows(DealFlowDto flowDto)
 		{
-			BaseResponse<List<DealFlowsRep>> result = HttpPosService.ReceptionHttpWebRequest<List<DealFlowsRep>>("Deal/Deal/GetDealFlows", flowDto, 0, 1, Method.Post);
+			BaseResponse<List<DealFlowsRep>> result = HttpPosService.ReceptionHttpWebRequest<List<DealFlowsRep>>("Deal/Deal/GetDealFlows", flowDto, 0, 1, Method.POST);
 			return result;
 		}
 
@@ -44,7 +44,7 @@ namespace MILELOR.Cloud.ServiceHttpPOS.ReceptionPosService.Deal
 		{
 			// Discount amounts come back per item in a list; the wrapper does no summing or
 			// rounding of them.
-			BaseResponse<List<OrderGoodsAmtInfoRep>> result = HttpPosService.ReceptionHttpWebRequest<List<OrderGoodsAmtInfoRep>>("Deal/Deal/GetOrderGoodsAmtInfos", amtDto, 0, 1, Method.Post);
+			BaseResponse<List<OrderGoodsAmtInfoRep>> result = HttpPosService.ReceptionHttpWebRequest<List<OrderGoodsAmtInfoRep>>("Deal/Deal/GetOrderGoodsAmtInfos", amtDto, 0, 1, Method.POST);
 			return result;
 		}
 	}

@@ -15,7 +15,7 @@ namespace MILELOR.Cloud.ServiceHttpPOS.ReceptionPosService.Gift
 
 		public BaseResponse<List<GiftInfoRep>> GetGiftInfos(GiftDto giftDto)
 		{
-			BaseResponse<List<GiftInfoRep>> result = HttpPosService.ReceptionHttpWebRequest<List<GiftInfoRep>>("Gift/Gift/GetGiftInfos", giftDto, 0, 1, Method.Post);
+			BaseResponse<List<GiftInfoRep>> result = HttpPosService.ReceptionHttpWebRequest<List<GiftInfoRep>>("Gift/Gift/GetGiftInfos", giftDto, 0, 1, Method.POST);
 			return result;
 		}
 
@@ -23,13 +23,13 @@ namespace MILELOR.Cloud.ServiceHttpPOS.ReceptionPosService.Gift
 		{
 			// A true result only reports the back end's answer; this method adds no check of its
 			// own.
-			BaseResponse<bool> result = HttpPosService.ReceptionHttpWebRequest<bool>("Gift/Gift/GiftIssue", issueDto, 0, 1, Method.Post);
+			BaseResponse<bool> result = HttpPosService.ReceptionHttpWebRequest<bool>("Gift/Gift/GiftIssue", issueDto, 0, 1, Method.POST);
 			return result;
 		}
 
 		public BaseResponse<bool> GiftSale(GiftSaleDto saleDto)
 		{
-			BaseResponse<bool> result = HttpPosService.ReceptionHttpWebRequest<bool>("Gift/Gift/GiftSale", saleDto, 0, 1, Method.Post);
+			BaseResponse<bool> result = HttpPosService.ReceptionHttpWebRequest<bool>("Gift/Gift/GiftSale", saleDto, 0, 1, Method.POST);
 			return result;
 		}
 

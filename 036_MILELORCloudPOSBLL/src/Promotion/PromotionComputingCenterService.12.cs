@@ -1,11 +1,6 @@
-using MILELOR.Cloud.POS.BLL.DAL;
-using MILELOR.Cloud.POS.BLL.POS;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Tools.Utility ;
-using MILELOR.Cloud.POS.BLL.Tmis;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Promotion;
-using MILELOR.Cloud.POS.Promotion.AmtChange;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

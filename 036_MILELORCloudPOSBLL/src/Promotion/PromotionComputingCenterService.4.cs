@@ -2,15 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using MILELOR.Cloud.POS.BLL.SmallSheet;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.Group;
 using MILELOR.Cloud.POS.Model.Promotion;
-using MILELOR.Cloud.POS.Model.SmallSheet;
 using MILELOR.Cloud.POS.Model.Static;
-using MILELOR.Cloud.POS.Transfer.SyncGoodsInfo;
 using MILELOR.Utility;
 
 

@@ -2,11 +2,9 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
 {
     using MILELOR.Cloud.POS.ControlEx;
     using MILELOR.Cloud.POS.DAL;
-    using MILELOR.Cloud.POS.DAL.POS;
     using MILELOR.Cloud.POS.Model;
     using MILELOR.Cloud.POS.Model.Promotion;
     using MILELOR.Cloud.POS.Transfer;
-    using MILELOR.Cloud.POS.Transfer.Promotion;
     using MILELOR.Utility;
     using System;
     using System.Collections.Generic;

@@ -1,8 +1,3 @@
-using MILELOR.Cloud.POS.BLL.Extention;
-using MILELOR.Cloud.POS.BLL.Extention.Linq;
-using MILELOR.Cloud.POS.BLL.Price;
-using MILELOR.Cloud.POS.BLL.SpecServices;
-using MILELOR.Cloud.POS.BLL.SpecServices.Model;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Promotion;

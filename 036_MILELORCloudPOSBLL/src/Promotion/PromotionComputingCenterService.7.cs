@@ -1,4 +1,3 @@
-using MILELOR.Cloud.POS.BLL.Rule;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Promotion;
@@ -7,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Pay;
-using static MILELOR.Cloud.POS.Model.pos_porder;
 using MILELOR.Pay;
 using MILELOR.Utility;
 

@@ -3,38 +3,19 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using MILELOR.Cloud.POS.Common;
-using MILELOR.Cloud.POS.Common.Dialog;
-using MILELOR.Cloud.POS.Control.Print;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.App.JsonReturn;
-using MILELOR.Cloud.POS.Model.App.PostModel;
-using MILELOR.Cloud.POS.Model.AppCenterSystem;
-using MILELOR.Cloud.POS.Model.LocalToCenter.JsonReturn;
-using MILELOR.Cloud.POS.Model.LocalToCenter.PostModel;
 using MILELOR.Cloud.POS.Model.Promotion;
-using MILELOR.Cloud.POS.Model.RestfulAPI.JSON.Result;
-using MILELOR.Cloud.POS.Model.RestfulAPI.JSON.Result.CenterLocal;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.ResourcesEx;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Cloud.POS.BLL;
-using MILELOR.Cloud.POS.BLL.AppServer;
 using MILELOR.Cloud.POS.BLL.Promotion;
-using MILELOR.Cloud.POS.BLL.Promotion.UtilityService;
-using MILELOR.Cloud.POS.BLL.TimeLimit;
-using MILELOR.Cloud.POS.BLL.Sales;
-using MILELOR.Cloud.POS.BLL.Sales.Model;
-using MILELOR.Cloud.POS.BLL.Utility;
-using MILELOR.Cloud.POS.BLL.Sales.Utility;
-using MILELOR.Tools;
 using MILELOR.Utility;
 using Newtonsoft.Json;
 
-using ASTransferService = MILELOR.Cloud.POS.BLL.AppServer.ASTransferService;
 
 namespace MILELOR.Cloud.POS.BLL.Promotion
 {

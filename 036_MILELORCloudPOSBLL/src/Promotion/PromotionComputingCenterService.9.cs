@@ -1,36 +1,9 @@
-using MILELOR.Cloud.Domain.CloudAPI;
-using MILELOR.Cloud.POS.Biz;
-using MILELOR.Cloud.POS.BLL.API;
-using MILELOR.Cloud.POS.BLL.DrugSupervisory;
-using MILELOR.Cloud.POS.BLL.DrugSupervisory.API;
-using MILELOR.Cloud.POS.BLL.DrugSupervisory.Sale;
-using MILELOR.Cloud.POS.BLL.Sale;
-using MILELOR.Cloud.POS.BLL.Sale.ControlBLL;
-using MILELOR.Cloud.POS.BLL.Sale.SaleBLL;
-using MILELOR.Cloud.POS.BLL.SuperBLL;
-using MILELOR.Cloud.POS.BLL.SuperBLL.SalePriceMLMerget;
-using MILELOR.Cloud.POS.Common.Config;
 using MILELOR.Cloud.POS.DAL;
-using MILELOR.Cloud.POS.DAL.API;
-using MILELOR.Cloud.POS.DAL.DrugSupervisory;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.API;
-using MILELOR.Cloud.POS.Model.API.Member;
-using MILELOR.Cloud.POS.Model.API.Response;
-using MILELOR.Cloud.POS.Model.Common;
-using MILELOR.Cloud.POS.Model.CostCenter;
-using MILELOR.Cloud.POS.Model.DrugSupervisory;
-using MILELOR.Cloud.POS.Model.Notify;
 using MILELOR.Cloud.POS.Model.Promotion;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.Transfer.WSPUsrConnector;
-using MILELOR.Cloud.POS.BLL.Purchase;
-using MILELOR.Cloud.POS.Model.Purchase;
-using MILELOR.Cloud.POS.Vo.ReturnEntity;
 using MILELOR.Pay;
-using MILELOR.Pay.Alipay;
-using MILELOR.Pay.UnionPayQR;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.ControlEx;
 using System;
@@ -40,14 +13,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 
-using MILELOR.Cloud.POS.BLL.StoreFast;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.Model.VipActive;
-using MILELOR.Cloud.POS.Model.VerifyOrder;
-using MILELOR.Cloud.POS.BLL.Sale.ControlBLL.Activity;
-using MILELOR.Cloud.POS.BLL.StoreFast.API;
-using MILELOR.Cloud.POS.BLL.EmployeeSign;
-using MILELOR.Cloud.POS.BLL.Background;
 
 namespace MILELOR.Cloud.POS.BLL.Promotion
 {

@@ -1,19 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MILELOR.Cloud.POS.Control;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.UI;
 using MILELOR.Utility;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using MILELOR.Cloud.POS.Model.Promotion;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Cloud.POS.Model.BLL;
-using MILELOR.Cloud.POS.Promotion.BLL;
-using MILELOR.Cloud.POS.Promotion.BLL.Model;
 using MILELOR.Cloud.POS.ResourcesEx;
-using MILELOR.Tools.Local;
 namespace MILELOR.Cloud.POS.BLL.Promotion
 {
     /// <summary>

@@ -2,7 +2,6 @@ using MILELOR.Cloud.POS.BLL.Promotion;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.POS.Order;
 using MILELOR.Cloud.POS.Model.Promotion;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Utility;

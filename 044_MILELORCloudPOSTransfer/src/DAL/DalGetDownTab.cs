@@ -49,7 +49,7 @@ namespace MILELOR.Cloud.POS.Transfer.DAL
             sbsql.Append("insert into cm_trans(softid,branch_no,table_id,isbranch,up_flag,down_flag,can_up,can_down)");
             sbsql.Append("select @softid as softid,@branch_no,table_id,isbranch,up_flag,down_flag,can_up,can_down");
             sbsql.Append(" from cm_trans where softid=-1");
-            int upCount = Execute(sbsql.ToString(), new { softid = softid, branch_no = branch_no }, DbOperate.SQLite);
+            int upCount = ExecuteCount(sbsql.ToString(), new { softid = softid, branch_no = branch_no }, DbOperate.SQLite);
             if (upCount > 0)
             {
                 flag = true;

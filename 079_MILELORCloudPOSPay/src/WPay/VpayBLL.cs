@@ -1,12 +1,10 @@
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pay.WPay;
 using MILELOR.Utility;
-using SuperPos.baseinfo;
 using System;
 using System.IO;
 using System.Text;
 using System.Threading;
-using WIIPaySDK_dotNet;
 
 namespace MILELOR.Cloud.POS.Pay.WPay
 {

@@ -19,7 +19,7 @@ namespace MILELOR.Cloud.ServiceHttpPOS.ReceptionPosService.Clothing.Item
 		public BaseResponse<decimal> GetItemStockQty(ClothingItemStockQtyDto stockQtyDto)
 		{
 			// The result is a decimal rather than an integer, so quantities may be fractional.
-			BaseResponse<decimal> result = HttpPosService.ReceptionHttpWebRequest<decimal>("Item/ClothingStock/GetItemStockQty", stockQtyDto, 0, 1, Method.Post);
+			BaseResponse<decimal> result = HttpPosService.ReceptionHttpWebRequest<decimal>("Item/ClothingStock/GetItemStockQty", stockQtyDto, 0, 1, Method.POST);
 			return result;
 		}
 
@@ -30,7 +30,7 @@ namespace MILELOR.Cloud.ServiceHttpPOS.ReceptionPosService.Clothing.Item
 		/// <returns></returns>
 		public BaseResponse<List<ClothingItemStockInfoRep>> GetItemStockInfos(ClothingItemStockInfosDto stockInfosDto)
 		{
-			BaseResponse<List<ClothingItemStockInfoRep>> result = HttpPosService.ReceptionHttpWebRequest<List<ClothingItemStockInfoRep>>("Item/ClothingStock/GetItemStockInfos", stockInfosDto, 0, 1, Method.Post);
+			BaseResponse<List<ClothingItemStockInfoRep>> result = HttpPosService.ReceptionHttpWebRequest<List<ClothingItemStockInfoRep>>("Item/ClothingStock/GetItemStockInfos", stockInfosDto, 0, 1, Method.POST);
 			return result;
 		}
 
@@ -43,7 +43,7 @@ namespace MILELOR.Cloud.ServiceHttpPOS.ReceptionPosService.Clothing.Item
 		{
 			// The doc comment repeats the quantity wording, but this call returns a list of
 			// combined stock records, not a single number.
-			BaseResponse<List<ClothingItemStockComplexRep>> result = HttpPosService.ReceptionHttpWebRequest<List<ClothingItemStockComplexRep>>("Item/ClothingStock/GetItemStockComplexs", complexDto, 0, 1, Method.Post);
+			BaseResponse<List<ClothingItemStockComplexRep>> result = HttpPosService.ReceptionHttpWebRequest<List<ClothingItemStockComplexRep>>("Item/ClothingStock/GetItemStockComplexs", complexDto, 0, 1, Method.POST);
 			return result;
 		}
 	}

@@ -1,0 +1,13 @@
+namespace MILELOR.Cloud.POS.Model
+{
+    /// <summary>
+    /// 商品图片路径
+    /// </summary>
+    public class PicPath
+    {
+        public string itemId { get; set; }
+        public string bigPic { get; set; }
+        public string smallPic { get; set; }
+        public string pic_sort { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+namespace MILELOR.Cloud.POS.Pay
+{
+    /// <summary>
+    /// 支付接口返回结果
+    /// </summary>
+    public class PayResult
+    {
+        /// <summary>
+        /// 成功标志
+        /// </summary>
+        public bool status { get; set; }
+        /// <summary>
+        /// 成功或失败原因
+        /// </summary>
+        public string msg { get; set; }
+    }
+}
