@@ -31,15 +31,4 @@ namespace MILELOR.Food.POS.Device
         Com
     }
 
-    public enum EbType
-    {
-        DingJian,//鼎建
-        DaHua_TMA07,//大华
-        TuoLiDuo,//托利多
-        YouSheng,//有生
-        SiGangTop2000,//诗港Top2000
-        SiGangHappy2000,//诗港Happy2000
-        ShuHeng_BCS100,//舒衡 BCS100
-        XinBaDa_PLS30//信巴达 PLS30
-    }
 }

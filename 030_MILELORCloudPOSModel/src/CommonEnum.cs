@@ -537,7 +537,19 @@ namespace MILELOR.Cloud.POS.Model
         PosSA = 120,
         PosCateringCloud = 121,
         PosFood = 122,
-        Distribution = 123
+        Distribution = 123,
+        Pos_Balance_Soft = 124,
+        ComputerScales = 125,
+        BoardingGate = 126,
+        BoardingGateCalc = 127,
+        CarLargeScreen = 128,
+        Beauty_Computer_Scales = 129,
+        // Trades named by 056's ItemService and PriceCalculationService.
+        retail = 130,
+        webRetailPos = 131,
+        bwapi = 132,
+        wxh5 = 133,
+        湖北珍石印务水 = 134
     }
     public struct PresetKey
     {
@@ -577,7 +589,25 @@ namespace MILELOR.Cloud.POS.Model
         InsPrint,
         OutPrint,
         OrderYPrint,
-        PendingOrderPrint
+        PendingOrderPrint,
+        Normal,
+        None,
+        Reprint,
+        Again,
+        PrintAgain,
+        PosReprint,
+        PostSheet,
+        StartTjdb,
+        PickTjdb,
+        PendingOrder,
+        Shop,
+        PrintShopOrder,
+        PrintShopOrderPack,
+        MallDelivery,
+        MallPickUp,
+        销售,
+        重打,
+        配货
     }
     public enum QueryType : byte
     {
@@ -590,7 +620,9 @@ namespace MILELOR.Cloud.POS.Model
         // Precise and EqualTo: whole-value equality, as Equal (Like being containment).
         equal = Equal,
         Precise = Equal,
-        EqualTo = Equal
+        EqualTo = Equal,
+        // Fuzzy (056's ItemService): containment, as Like.
+        Fuzzy = Like
     }
     public enum SalePrice
     {
@@ -774,7 +806,14 @@ namespace MILELOR.Cloud.POS.Model
         SaleMaster = Sale,
         Oplog = Log,
         SaleWastrel = Deal,
-        YCData = ycSaleData
+        YCData = ycSaleData,
+        // 036 BizUpdata uploads under these names: sales, operation log, abnormal sales, held
+        // (挂单) sales and sale orders.
+        SaleInfo = Sale,
+        OpLog = Log,
+        Abnormity = ycSaleData,
+        GuaSale = GuaDan,
+        SaleOrder = PosOrder
     }
     public enum UpdateStrategy
     {

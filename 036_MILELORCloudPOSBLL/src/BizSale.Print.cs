@@ -10,7 +10,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Tools;
 using System.Net.NetworkInformation;
 
 namespace MILELOR.Cloud.POS.BLL

@@ -4,7 +4,6 @@ using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Utility;
 using System.Collections.Generic;
 using System.Drawing;
-using MILELOR.Cloud.POS.Device.Printer;
 using System.Drawing.Drawing2D;
 
 namespace MILELOR.Cloud.POS.BLL

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.ComponentModel;
 using System.Reflection;
 
@@ -22,7 +23,8 @@ namespace MILELOR.Food.Model
 
             //获取指定名称的命名的成员信息，即MemberInfo
             //获得枚举 指定常量和MemberInfo的自定义属性  
-            MemberInfo[] memInfo = type.GetMember(en.ToString());
+            // 同值的别名成员中取带说明的那个
+            MemberInfo[] memInfo = type.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => Equals(f.GetValue(null), en)).OrderBy(f => f.IsDefined(typeof(DescriptionAttribute), false) ? 0 : 1).ToArray();
 
             //如果取得MermberInfo 不为空，并且有自定义属性的，则继续获得第一个自定义属性的值  
             if (memInfo != null && memInfo.Length > 0)

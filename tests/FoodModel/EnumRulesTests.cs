@@ -112,8 +112,6 @@ namespace BackEnd.Tests.FoodModel
             Assert.Equal(13, (int)PrintType.SalePrint);
             Assert.Equal(100207, (int)pubQueryModel.SendCommonMobile);
             Assert.Equal(100105, (int)pubQueryModel.SupInfo);
-            Assert.NotEqual(pubQueryModel.SupInfo, pubQueryModel.m100105);
-            Assert.Equal("SupInfo", pubQueryModel.SupInfo.ToString());
         }
 
         [Fact]

@@ -9,7 +9,6 @@ using MILELOR.Food.Model.PrintModel;
 using MILELOR.Food.POS.Device;
 using MILELOR.Food.POS.Device.ThreadPrint;
 using Xunit;
-using EbType = MILELOR.Food.POS.Device.EbType;
 
 namespace BackEnd.Tests.FoodPOSDevice
 {
@@ -18,6 +17,7 @@ namespace BackEnd.Tests.FoodPOSDevice
     /// nibbles and style bits before the text; cut, area-width and drawer commands; out-of-range
     /// arguments send nothing. A listener on this machine's port 9100 stands for the printer.
     /// </summary>
+    [Collection("Printer port 9100")]
     public class NetworkPrinterBytesTests : IDisposable
     {
         private static readonly byte[] Marker = { 0x00, 0xEE, 0xEE, 0x00 };

@@ -20,6 +20,9 @@ namespace MILELOR.Cloud.POS.Model.Enum
         Class = ClsType,
         ClassSeach = ClsTypeSearchKey,
         Others = ChangeSamePrice,
-        Search = SearchKey
+        Search = SearchKey,
+        // 056's ItemService: a query by sub-number (ItemSubNo set) and a search by key (SearchKey set).
+        CommonItemInfoByItemNoOrItemSubNo = ItemSubNo,
+        CommonItemInfo = SearchKey
     }
 }

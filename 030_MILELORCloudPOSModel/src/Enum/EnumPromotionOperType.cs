@@ -9,6 +9,11 @@ namespace MILELOR.Cloud.POS.Model.Enum
     {
         SingleItem,
         SettleAccounts,
-        OrderRecalculate
+        OrderRecalculate,
+
+        // ---- Names the Cloud service (056) gives: single-item pricing is SingleItem; multi-item
+        // (combination) pricing is a kind of its own.
+        SingleItemPriceCalculation = SingleItem,
+        ItemsPriceCalculation = 3
     }
 }

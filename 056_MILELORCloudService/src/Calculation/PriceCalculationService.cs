@@ -11,7 +11,6 @@ using MILELOR.Cloud.POS.ControlEx;
 using System.Windows.Forms;
 using MILELOR.Cloud.Service.CacheParam;
 using MILELOR.Model.InitData;
-using MILELOR.Cloud.Model;
 using MILELOR.Utility;
 
 namespace MILELOR.Cloud.Service.Calculation
@@ -113,7 +112,7 @@ namespace MILELOR.Cloud.Service.Calculation
             //无论原来商品是否有促销，都以套装价计算
             if (orderItem.bi_T_Item_Info.itemcs_flag == "1" && SysPara.Trade != PosTrade.湖北珍石印务水)
             {
-                var priceControl = dalprice.GetViptype_Price(SysPara.softid, "", orderItem.bi_T_Item_Info, orderItem.VipType, orderItem.bi_T_Item_Info.unit_type, ref poslog, "1", 0);
+                var priceControl = dalprice.GetViptype_Price(SysPara.softid, "", orderItem.bi_T_Item_Info, orderItem.VipType, orderItem.bi_T_Item_Info.unit_type, out poslog, "1", 0);
                 priceControl.SaleType = "40";
                 PriceCompare(orderItem, priceControl, false);
             }
@@ -157,7 +156,7 @@ namespace MILELOR.Cloud.Service.Calculation
 
                 // The lookup is given the clone when one exists, so the item's own sale_prc and
                 // big_saleprc are never overwritten here.
-                var priManageVip = dalprice.GetViptype_Price(SysPara.softid, "", (CloneCurItem == null) ? orderItem.bi_T_Item_Info : CloneCurItem, orderItem.VipType, orderItem.bi_T_Item_Info.unit_type, ref poslog, "1", 0);
+                var priManageVip = dalprice.GetViptype_Price(SysPara.softid, "", (CloneCurItem == null) ? orderItem.bi_T_Item_Info : CloneCurItem, orderItem.VipType, orderItem.bi_T_Item_Info.unit_type, out poslog, "1", 0);
 
                 //比较会员管理特价是否比当前的低
                 var Value = S_SystemPara.AllowVipTallSale;

@@ -13,5 +13,18 @@ namespace MILELOR.Cloud.POS.Pay.TxPay
         /// 返回提示结果
         /// </summary>
         public string msg { set; get; }
+        /// <summary>
+        /// 支付方式
+        /// </summary>
+        private int _payType = 1;
+        public int payType { get { return _payType; } set { _payType = value; } }
+        /// <summary>
+        /// 交易订单编号
+        /// </summary>
+        public string trandNo { set; get; }
+        /// <summary>
+        /// 交易单据号
+        /// </summary>
+        public int retNum { set; get; }
     }
 }

@@ -17,5 +17,10 @@ namespace MILELOR.Cloud.POS.Pay.WPay
         /// 状态码
         /// </summary>
         public string status { get; set; }
+
+        public string QRCode { get; set; }
+        public string refundNo { get; set; }
+        public string payType { get; set; }
+        public string platOrderNo { get; set; }
     }
 }

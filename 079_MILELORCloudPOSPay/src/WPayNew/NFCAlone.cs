@@ -489,10 +489,10 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
                 };
                 parm.goods = goods;
                 // 将方法参数序列化到方法参数Params字段中去
-                request.@params = parm.ToString<ServiceParams>();
+                request.@params = JsonHelp.ToString<ServiceParams>(parm);
                 request.extInfo = string.Empty;
 
-                string json_param_BPaaSCashier = request.ToString<ServiceRequest>();
+                string json_param_BPaaSCashier = JsonHelp.ToString<ServiceRequest>(request);
 
                 var serviceCode = "BPaaSCashier";
                 // 调用

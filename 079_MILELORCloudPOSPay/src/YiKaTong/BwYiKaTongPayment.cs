@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Net.Cache;
 using System.Runtime.InteropServices;
+using MILELOR.Utility;
 
 namespace MILELOR.Cloud.POS.Pay.YiKaTong
 {

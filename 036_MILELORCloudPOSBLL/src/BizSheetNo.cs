@@ -1,0 +1,47 @@
+using System;
+using System.Threading;
+using MILELOR.Cloud.POS.DAL;
+using MILELOR.Cloud.POS.Model;
+using MILELOR.Utility;
+
+namespace MILELOR.Cloud.POS.BLL
+{
+    /// <summary>
+    /// 小票单号
+    /// </summary>
+    public class BizSheetNo
+    {
+        DalSheetNo sheet = new DalSheetNo();
+
+        /// <summary>
+        /// Next receipt number: branch, till, yyMMdd and today's stored flow id plus one padded to
+        /// five digits (long form with dashes in sLongSheetNo, without them as the return value).
+        /// The new flow id is passed back through flowId.
+        /// </summary>
+        public string GetSaleSheetNo(out string sLongSheetNo, ref int flowId)
+        {
+            string sSheet_no = string.Empty;
+            try
+            {
+                Monitor.Enter(getSheetNo);
+                flowId = Utils.ToIntEx(sheet.GetFlowId(SysPara.softid, SysPara.BranchNo, SysPara.Jh, DateTimeEx.GetNowDate));
+                flowId = flowId + 1;
+                sSheet_no = Utils.ToStringEx(flowId).PadLeft(5, '0');
+                sLongSheetNo = string.Format("{0}{1}-{2}-{3}", SysPara.BranchNo, SysPara.Jh, DateTime.Now.ToString("yyMMdd"), sSheet_no);
+                sSheet_no = sLongSheetNo.Replace("-", string.Empty);
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizSheetNo), ex);
+                throw new Exception("单号生成失败,请重试!", ex);
+            }
+            finally
+            {
+                Monitor.Exit(getSheetNo);
+            }
+            return sSheet_no;
+        }
+
+        static object getSheetNo = new object();
+    }
+}

@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using MILELOR.Cloud.POS.Transfer;
+using MILELOR.Cloud.POS.Transfer.DAL;
+using MILELOR.DBUtility;
+using Xunit;
+
+namespace BackEnd.Tests.CloudTransfer
+{
+    /// <summary>
+    /// Downloaded rows (JSON) become insert statements for the columns the local table has.
+    /// </summary>
+    [Collection("PosData")]
+    public class TransCommonTests : PosDataTest
+    {
+        public TransCommonTests()
+        {
+            Exec(DbOperate.Down, "create table bi_item(softid int, item_id int, item_name varchar(20), sale_prc decimal(10,2))");
+        }
+
+        /// <summary>
+        /// Rows of another softid are skipped, numbers go in bare, text quoted, empty as null and
+        /// columns the table lacks are dropped; bi_item rows are deleted first, and only a real
+        /// table (not down_valid) moves its cm_trans down_flag.
+        /// </summary>
+        [Theory]
+        [InlineData("bi_item", true)]
+        [InlineData("down_valid", false)]
+        public void TOInsertSql_BuildsStatementsForTheLocalColumns(string tabName, bool updatesCmTrans)
+        {
+            string json = "[{\"softid\":\"7\",\"item_id\":\"12\",\"item_name\":\"O'Brien\",\"sale_prc\":\"3.50\",\"extra\":\"x\"},"
+                        + "{\"softid\":\"7\",\"item_id\":\"13\",\"item_name\":\"\",\"sale_prc\":\"1\"},"
+                        + "{\"softid\":\"8\",\"item_id\":\"14\",\"item_name\":\"b\",\"sale_prc\":\"2\"}]";
+
+            List<string> delLst;
+            List<string> sqls = TransCommon.TOInsertSql(7, tabName, json, 5, out delLst);
+
+            Assert.Equal(new[]
+            {
+                "delete from  bi_item where softid=7 and item_id=12",
+                "delete from  bi_item where softid=7 and item_id=13",
+                "delete from  bi_item where softid=7 and item_id=14"
+            }, delLst);
+            List<string> expected = new List<string>
+            {
+                "insert into bi_item (softid,item_id,item_name,sale_prc) values (7,12,'O''Brien',3.50)",
+                "insert into bi_item (softid,item_id,item_name,sale_prc) values (7,13,null,1)"
+            };
+            if (updatesCmTrans) expected.Add("update cm_trans set down_flag=5 where softid=7 and table_id='bi_item'");
+            Assert.Equal(expected, sqls);
+        }
+
+        /// <summary>
+        /// A new branch copies the template rows (softid -1) of cm_trans; it reports success only
+        /// when some row was copied.
+        /// </summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void CreateDefaultDownList_ReportsWhetherTemplateRowsWereCopied(bool hasTemplate)
+        {
+            Exec(DbOperate.Down, "create table cm_trans(softid varchar(10), branch_no varchar(10), table_id varchar(30), isbranch int, up_flag int, down_flag int, can_up int, can_down int)");
+            if (hasTemplate)
+                Exec(DbOperate.Down, "insert into cm_trans values('-1','','bi_item',0,0,0,0,1)", "insert into cm_trans values('-1','','bi_cls',0,0,0,0,1)");
+
+            bool ok = new DalGetDownTab().CreateDefaultDownList("7", "0001");
+
+            Assert.Equal(hasTemplate, ok);
+            Assert.Equal(hasTemplate ? "bi_cls,bi_item" : "", Column(Select(DbOperate.Down, "select table_id from cm_trans where softid='7' and branch_no='0001' order by table_id"), "table_id"));
+        }
+    }
+}
