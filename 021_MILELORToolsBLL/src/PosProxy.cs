@@ -175,6 +175,9 @@ namespace MILELOR.Tools.BLL
                     case Condition.GetSelItemInfoQty:
                         strResult = InstanceSvr.GetSelItemInfoQty(json, md5, key);
                         break;
+                    case Condition.SelectStockNumFZ:
+                        strResult = InstanceSvr.SelectStockNumFZ(json, md5, key);
+                        break;
                     case Condition.SelectStockNowNumFZ:
                         strResult = InstanceSvr.SelectStockNowNumFZ(json, md5, key);
                         break;

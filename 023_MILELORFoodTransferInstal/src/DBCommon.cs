@@ -11,7 +11,6 @@ using System.Threading;
 using System.IO;
 using System.Net.NetworkInformation;
 using System.Diagnostics;
-using Microsoft.Web.Administration;
 using MILELOR.Utility;
 
 

@@ -1,5 +1,5 @@
+using MILELOR.Food.DAL;
 using MILELOR.Food.Model;
-using MILELOR.Food.POS.DAL;
 using MILELOR.SrvProxy;
 using MILELOR.Utility;
 using MILELOR.Utility.BWSimpleCache;
@@ -32,7 +32,7 @@ namespace MILELOR.Food.POS.BLL
                 // A page size of -1 asks for all rows in one result rather than a single page.
                 param.iPageSize = -1;
                 param.branchType = BranchType.门店;
-                return Dalbranch.Instance.Get(param);
+                return new DalBranch().Get(param);
             }
             catch (Exception ex)
             {

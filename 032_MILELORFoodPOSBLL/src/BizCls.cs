@@ -1,6 +1,6 @@
+using MILELOR.Food.DAL;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
-using MILELOR.Food.POS.DAL;
 using MILELOR.SrvProxy;
 using MILELOR.Utility;
 using System;
@@ -52,7 +52,7 @@ namespace MILELOR.Food.POS.BLL
             {
                 // In cloud mode the top level is always read with GetPageLst, even when a menu is
                 // set, while the sub-categories below use GetPosMenuLst.
-                res = DalItemCls.Instance.GetPageLst(param);
+                res = new DalItemCls().GetPageLst(param);
             }
             else
             {
@@ -90,11 +90,11 @@ namespace MILELOR.Food.POS.BLL
                 {
                     if (!string.IsNullOrEmpty(SysParam.NewPosMenu))
                     {
-                        resCh = DalItemCls.Instance.GetPosMenuLst(paramCh);
+                        resCh = new DalItemCls().GetPosMenuLst(paramCh);
                     }
                     else
                     {
-                        resCh = DalItemCls.Instance.GetPageLst(paramCh);
+                        resCh = new DalItemCls().GetPageLst(paramCh);
                     }
                 }
                 else
@@ -127,7 +127,7 @@ namespace MILELOR.Food.POS.BLL
             PageQueryResult<bi_clsJHParam> res;
             if (SysParam.IsCloudModel)
             {
-                res = DalItemJHCls.Instance.GetPageLst(param);
+                res = new DalItemJHCls().GetPageLst(param);
             }
             else
             {
@@ -152,7 +152,7 @@ namespace MILELOR.Food.POS.BLL
             BizResult res;
             if (SysParam.IsCloudModel)
             {
-                res = DalItemJHCls.Instance.Insert(param);
+                res = new DalItemJHCls().Insert(param);
             }
             else
             {
@@ -175,7 +175,7 @@ namespace MILELOR.Food.POS.BLL
             BizResult res;
             if (SysParam.IsCloudModel)
             {
-                res = DalItemJHCls.Instance.Delete(param);
+                res = new DalItemJHCls().Delete(param);
             }
             else
             {
@@ -230,11 +230,11 @@ namespace MILELOR.Food.POS.BLL
                 {
                     if (!string.IsNullOrEmpty(SysParam.NewPosMenu))
                     {
-                        res = DalItemCls.Instance.GetPosMenuLst(param);
+                        res = new DalItemCls().GetPosMenuLst(param);
                     }
                     else
                     {
-                        res = DalItemCls.Instance.GetPageLst(param);
+                        res = new DalItemCls().GetPageLst(param);
                     }
                 }
                 else
@@ -361,11 +361,11 @@ namespace MILELOR.Food.POS.BLL
                 {
                     if (!string.IsNullOrEmpty(SysParam.NewPosMenu))
                     {
-                        res = DalItemCls.Instance.GetPosMenuLst(param);
+                        res = new DalItemCls().GetPosMenuLst(param);
                     }
                     else
                     {
-                        res = DalItemCls.Instance.GetPageLst(param);
+                        res = new DalItemCls().GetPageLst(param);
                     }
                 }
                 else

@@ -5,7 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 using MILELOR.SrvProxy;
 using MILELOR.Food.Model;
-using MILELOR.Food.POS.DAL;
 
 namespace MILELOR.Food.POS.BLL
 {

@@ -13,7 +13,7 @@ namespace MILELOR.Food.POS.BLL
         /// Stamps the caller's config with the software id and branch, then sends it to the cloud
         /// or local server. The param object is changed in place.
         /// </summary>
-        public BizResult Upload(LocalConfig.sys_config param)
+        public BizResult Upload(Model.LocalConfig.sys_config param)
         {
             BizResult result = new BizResult();
             try
@@ -41,9 +41,9 @@ namespace MILELOR.Food.POS.BLL
             return result;
         }
 
-        public PageQueryResult<LocalConfig.sys_config> Download(LocalConfig.sys_config param)
+        public PageQueryResult<Model.LocalConfig.sys_config> Download(Model.LocalConfig.sys_config param)
         {
-            PageQueryResult<LocalConfig.sys_config> Result = null;
+            PageQueryResult<Model.LocalConfig.sys_config> Result = null;
             try
             {
                 param.bizType = BizType.QueryBaseData;
@@ -51,9 +51,9 @@ namespace MILELOR.Food.POS.BLL
                 param.branch_jg = SysParam.BranchNo;
 
                 if( SysParam.IsCloudModel)
-                    Result = AliSrvProxy.WebRequestQuery<LocalConfig.sys_config>(pubQueryModel.Customer_Config_Upload, param);
+                    Result = AliSrvProxy.WebRequestQuery<Model.LocalConfig.sys_config>(pubQueryModel.Customer_Config_Upload, param);
                 else
-                    Result = PosProxy.WebRequestQuery<LocalConfig.sys_config>(pubQueryModel.Customer_Config_Upload, param);
+                    Result = PosProxy.WebRequestQuery<Model.LocalConfig.sys_config>(pubQueryModel.Customer_Config_Upload, param);
 
             }
             catch (Exception err)
@@ -61,7 +61,7 @@ namespace MILELOR.Food.POS.BLL
                 // Result can still be null if the proxy call threw, so a new one is created to
                 // carry the error; callers never receive null.
                 if (Result == null)
-                    Result = new PageQueryResult<LocalConfig.sys_config>();
+                    Result = new PageQueryResult<Model.LocalConfig.sys_config>();
                 Result.bResult = false;
                 Result.errMsg = err.Message;
             }

@@ -9,7 +9,6 @@ using System.Threading;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.DeskBooking;
-using MILELOR.Food.POS.DAL;
 using DictionaryEx = MILELOR.Food.Model.DictionaryEx;
 
 namespace MILELOR.Food.POS.BLL {

@@ -3,7 +3,6 @@ using MILELOR.Food.Model;
 using MILELOR.SrvProxy;
 using MILELOR.Food.Model.DeskBooking;
 using MILELOR.Utility;
-using MILELOR.Food.Model.Set;
 
 namespace MILELOR.Food.POS.BLL
 {

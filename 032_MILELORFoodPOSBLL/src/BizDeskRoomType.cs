@@ -1,3 +1,5 @@
+using MILELOR.Food.DAL;
+using MILELOR.Food.DAL.PosSale;
 using System;
 using System.Data;
 using System.Linq;
@@ -5,8 +7,6 @@ using System.Linq;
 using MILELOR.Utility;
 using MILELOR.SrvProxy;
 using MILELOR.Food.Model;
-using MILELOR.Food.POS.DAL;
-using MILELOR.Utility.Serialization;
 
 namespace MILELOR.Food.POS.BLL
 {
@@ -28,7 +28,7 @@ namespace MILELOR.Food.POS.BLL
             BizResult result = new BizResult();
             try
             {
-                DalDeskRoomType.Instance.Add(criteria);
+                new DalDeskRoomType().Add(criteria);
                 result.bResult = true;
             }
             catch (Exception ex)
@@ -54,7 +54,7 @@ namespace MILELOR.Food.POS.BLL
             {
                 // Deletion is keyed by softid, branch_jg and drtype_no together. No other field of
                 // criteria is read.
-                DalDeskRoomType.Instance.Delete(criteria.softid, criteria.branch_jg,criteria.drtype_no);
+                new DalDeskRoomType().Delete(criteria.softid, criteria.branch_jg,criteria.drtype_no);
                 result.bResult = true;
             }
             catch (Exception ex)
@@ -78,7 +78,7 @@ namespace MILELOR.Food.POS.BLL
             BizResult result = new BizResult();
             try
             {
-                DalDeskRoomType.Instance.Update(criteria);
+                new DalDeskRoomType().Update(criteria);
                 result.bResult = true;
             }
             catch (Exception ex)
@@ -106,7 +106,7 @@ namespace MILELOR.Food.POS.BLL
             int pageSize = -1;
             try
             {
-                var lstResult = DalDeskRoomType.Instance.GetPageLst(param, ref pageSize);
+                var lstResult = new DalDeskRoomType().GetPageLst(param, ref pageSize);
                 // If the data layer returns null without throwing, bResult keeps its default value
                 // and LstResult is not set.
                 if (lstResult != null)
@@ -164,7 +164,7 @@ namespace MILELOR.Food.POS.BLL
         /// <param name="drtype_no">编码</param>
         public bool Exists(int softid, string drtype_no)
         {
-            return DalDeskRoomType.Instance.Exists(softid, drtype_no);
+            return new DalDeskRoomType().Exists(softid, drtype_no);
         }
         #endregion
 
@@ -223,7 +223,7 @@ namespace MILELOR.Food.POS.BLL
             {
                 // The fee lookup is keyed by softid, branch_jg and drtype_no. On failure Result is
                 // left unset and errMsg stays empty.
-                result.Result = DalDeskRoomType.Instance.GetDeskAmt(condition.softid, condition.branch_jg, condition.drtype_no);
+                result.Result = new DalDeskRoomType().GetDeskAmt(condition.softid, condition.branch_jg, condition.drtype_no);
                 result.bResult = true;
 
             }

@@ -5,11 +5,9 @@ using System.Linq;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.Calculation;
-using MILELOR.Food.POS.DAL;
 using MILELOR.Food.POS.Device;
 using MILELOR.SrvProxy;
 using MILELOR.Utility;
-using MILELOR.Utility.Serialization;
 
 namespace MILELOR.Food.POS.BLL
 {

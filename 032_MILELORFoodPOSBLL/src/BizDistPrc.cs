@@ -1,5 +1,5 @@
+using MILELOR.Food.DAL.ItemInfo;
 using System;
-using MILELOR.Food.POS.DAL.PosPrice;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
 
@@ -18,7 +18,7 @@ namespace MILELOR.Food.POS.BLL
         {
             var result = new SalePriceRet();
             // Returns the price rows for the requested branch.
-            var dt = DalDistPrc.Instance.GetbranchPrice(condition);
+            var dt = new DalDistPrc().GetbranchPrice(condition);
           
             Decimal curConsumeType;     
             curConsumeType = 0;

@@ -1,3 +1,6 @@
+using MILELOR.Food.DAL.ItemInfo;
+using DalGetDownTab = MILELOR.Food.Transfer.DAL.DalGetDownTab;
+using DalDwTabData = MILELOR.Food.Transfer.DAL.DalDwTabData;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -8,7 +11,6 @@ using System.Windows.Forms;
 
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.SrvModel;
-using MILELOR.Food.POS.DAL;
 using MILELOR.SrvProxy;
 using MILELOR.Utility;
 
@@ -421,10 +423,10 @@ namespace MILELOR.Food.POS.BLL
                     {
                         //初始化
                         if (prcTabs.Exists(x => x.sTablename.Equals("bi_item")) || prcTabs.Exists(x => x.sTablename.Equals("bi_distprc")))
-                            DalItemInfo.Instance.UpdateBranchPrc(SysParam.softId, SysParam.BranchNo);
+                            new DalItemInfo().UpdateBranchPrc(SysParam.softId, SysParam.BranchNo);
 
                         //初始化服务器价格策略
-                        DalItemInfo.Instance.UpdateBranchPrc(SysParam.softId);
+                        new DalItemInfo().UpdateBranchPrc(SysParam.softId);
                     }
                     bReturn = true;
                 }
@@ -600,7 +602,7 @@ namespace MILELOR.Food.POS.BLL
         {
             try
             {
-                List<bi_picParam> listP = DalItemInfo.Instance.GetItemPic(softid, itemid);
+                List<bi_picParam> listP = new DalItemInfo().GetItemPic(softid, itemid);
                 if (listP == null)
                     return;
 

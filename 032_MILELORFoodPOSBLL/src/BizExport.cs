@@ -6,7 +6,6 @@ using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using MILELOR.Utility;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.query;
 
 namespace MILELOR.Food.POS.BLL
 {
@@ -49,7 +48,7 @@ namespace MILELOR.Food.POS.BLL
                 headfont.FontHeightInPoints = 10;
                 headfont.Boldweight = 32767;
                 TitleStyle.SetFont(headfont);
-                TitleStyle.Alignment = HorizontalAlignment.Center;
+                TitleStyle.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
                 HSSFRow row = (HSSFRow)sheet.CreateRow(0);
                 //填充表头 
                 for (int i = 0; i < DG.Columns.Count; i++)

@@ -4,7 +4,6 @@ using System.Data;
 
 using MILELOR.Utility;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.query;
 
 
 using MILELOR.SrvProxy;

@@ -11,11 +11,9 @@ using System.Drawing.Drawing2D;
 using MILELOR.SrvProxy;
 using MILELOR.Utility;
 using System.IO;
-using MILELOR.Food.Model.Sys;
 using MILELOR.Food.Model.SrvModel;
 using System.Runtime;
 using System.Net;
-using MILELOR.Food.Model.Cache;
 
 namespace MILELOR.Food.POS.BLL
 {
@@ -105,7 +103,7 @@ namespace MILELOR.Food.POS.BLL
         /// </summary>
         /// <param name="panel"></param>
         /// <param name="listWSParams"></param>
-        public void DeliveryBindItemInfo(Panel panel, List<DeliveryModel.pos_wsparam> listWSParams,int ipageSize, int iPageIndex, int Row, int Col)
+        public void DeliveryBindItemInfo(Panel panel, List<Model.DeliveryModel.pos_wsparam> listWSParams,int ipageSize, int iPageIndex, int Row, int Col)
         {
             // Hides the old tiles, fills them on the UI thread, and logs any failure instead of
             // throwing.
@@ -134,7 +132,7 @@ namespace MILELOR.Food.POS.BLL
         /// <param name="iPageIndex"></param>
         /// <param name="Row"></param>
         /// <param name="Col"></param>
-        private void BindItem(Panel panel, List<DeliveryModel.pos_wsparam> listWSParams,  int iPageSize, int iPageIndex, int Row, int Col)
+        private void BindItem(Panel panel, List<Model.DeliveryModel.pos_wsparam> listWSParams,  int iPageSize, int iPageIndex, int Row, int Col)
         {
             // Tiles are filled in Controls order. Once the list runs out, the remaining tiles stay
             // hidden from ClearItem.

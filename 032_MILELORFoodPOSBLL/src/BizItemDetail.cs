@@ -8,7 +8,6 @@ using MILELOR.Food.Model;
 using MILELOR.SrvProxy;
 using MILELOR.Utility;
 using MILELOR.Food.POS.Device;
-using MILELOR.Food.POS.UI;
 
 namespace MILELOR.Food.POS.BLL
 {

@@ -1,11 +1,10 @@
+using MILELOR.Food.DAL.ItemInfo;
 using System;
 using System.Collections.Generic;
 using MILELOR.Food.Model;
-using MILELOR.Food.POS.DAL;
 using MILELOR.SrvProxy;
 using MILELOR.Utility;
 using MILELOR.Food.ControlEx;
-using MILELOR.Food.POS.UI;
 using System.Windows.Forms;
 
 namespace MILELOR.Food.POS.BLL
@@ -22,7 +21,7 @@ namespace MILELOR.Food.POS.BLL
 
                 // totalPageSize is set by the DAL. It is copied into iPageSize only when the list
                 // is not null.
-                List<bi_itemParam> lstResult = DalItemInfo.Instance.GetPageLst(condition, out totalPageSize);
+                List<bi_itemParam> lstResult = new DalItemInfo().GetPageLst(condition, out totalPageSize);
                 // A null list leaves bResult false with no errMsg, and exceptions are logged with
                 // their message returned. Callers must check bResult, not LstResult.
                 if (lstResult != null)

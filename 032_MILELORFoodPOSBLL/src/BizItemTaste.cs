@@ -1,6 +1,5 @@
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
-using MILELOR.Food.POS.DAL;
 using MILELOR.SrvProxy;
 using MILELOR.Utility;
 using System;

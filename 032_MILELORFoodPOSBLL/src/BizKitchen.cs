@@ -1,7 +1,6 @@
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.PrintModel;
-using MILELOR.Food.POS.DAL;
 using MILELOR.SrvProxy;
 using MILELOR.Utility;
 using System;

@@ -1,7 +1,6 @@
 using System;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.Static;
-using MILELOR.Food.POS.DAL;
 using MILELOR.Food.Model.ShopMall;
 using MILELOR.SrvProxy;
 

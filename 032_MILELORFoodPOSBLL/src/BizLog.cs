@@ -1,7 +1,7 @@
+using MILELOR.Food.DAL.System;
 using System;
 using System.Collections.Generic;
 using MILELOR.Food.Model;
-using MILELOR.Food.POS.DAL;
 using System.Threading.Tasks;
 using MILELOR.SrvProxy;
 namespace MILELOR.Food.POS.BLL
@@ -61,7 +61,7 @@ namespace MILELOR.Food.POS.BLL
             BizResult result = new BizResult();
             try
             {
-                DalOperateLog.Instance.Insert(condition);
+                new DalOperateLog().Insert(condition);
                 // The cloud post runs as a background task and is not awaited. Its outcome and
                 // exceptions never reach the returned result, which is true once the local insert
                 // succeeds.
@@ -126,7 +126,7 @@ namespace MILELOR.Food.POS.BLL
         /// <param name="type"></param>
         /// <param name="ex"></param>
         /// <param name="sheetNo"></param>
-        public static BizResult WriteLog(Type type, Exception ex, string sheetNo)
+        public static BizResult WriteLog(Type type, Exception ex, string sheetNo = null)
         {
             BizResult result = new BizResult(); 
             try

@@ -1,6 +1,6 @@
+using MILELOR.Food.DAL.ItemInfo;
 using System;
 using MILELOR.Food.Model;
-using MILELOR.Food.POS.DAL;
 using MILELOR.SrvProxy;
 
 namespace MILELOR.Food.POS.BLL
@@ -16,7 +16,7 @@ namespace MILELOR.Food.POS.BLL
             PageQueryResult<pos_menu_type> result = new PageQueryResult<pos_menu_type>();
             try
             {
-                result.LstResult = DalMenuType.Instance.GetAll(condition.softid, condition.branch_jg);
+                result.LstResult = new DalMenuType().GetAll(condition.softid, condition.branch_jg);
                 result.bResult = true;
             }
             catch (Exception ex)

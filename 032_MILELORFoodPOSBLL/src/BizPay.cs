@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using MILELOR.Food.Model;
-using MILELOR.Food.POS.DAL;
 using System.Data;
 using System;
 using MILELOR.Utility;

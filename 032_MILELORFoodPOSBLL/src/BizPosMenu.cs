@@ -2,7 +2,6 @@ using System;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
 using System.Windows.Forms;
-using MILELOR.Food.POS.DAL;
 using MILELOR.SrvProxy;
 
 namespace MILELOR.Food.POS.BLL

@@ -5,7 +5,6 @@ using MILELOR.Food.Model;
 using MILELOR.Utility;
 using MILELOR.Food.POS.Device.ThreadPrint;
 using MILELOR.Food.POS.Device;
-using MILELOR.Food.POS.BLL.Units;
 
 namespace MILELOR.Food.POS.BLL
 {

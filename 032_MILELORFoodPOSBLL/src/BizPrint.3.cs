@@ -6,28 +6,16 @@ using System.Windows.Forms;
 using System.Linq;
 using System.ServiceModel;
 using System.Collections;
-using MILELOR.Food.Control.EvoXmlKds;
-using MILELOR.Food.Control.EvoPosCommon;
-using MILELOR.Food.Control.YTPrinterLib;
 
 using NPOI.HSSF.UserModel;
 using NPOI.XSSF.UserModel;
 
 using MILELOR.Utility;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.Common;
-using MILELOR.Food.Model.BizParam;
-using MILELOR.Food.Model.SysParam;
-using MILELOR.Food.Model.Card;
 using MILELOR.Food.POS.Device;
-using MILELOR.Food.POS.DAL;
 using MILELOR.SrvProxy;
-using MILELOR.Food.Model.PosConfig;
 using MILELOR.Food.Model.PrintModel;
-using MILELOR.Food.POS.Device.Dev;
 using MILELOR.Food.Model.ShopMall;
-using MILELOR.Food.Model.HighModelData;
-using MILELOR.Food.POS.DAL.Common;
 namespace MILELOR.Food.POS.BLL
 {
     public partial class BizPrint

@@ -9,10 +9,7 @@ using MILELOR.SrvProxy;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.BatchPrint;
 using MILELOR.Food.POS.Device;
-using MILELOR.Food.POS.Device.Interface;
-using MILELOR.Food.POS.BLL.BizOnLine;
 using System.Text;
 using MILELOR.Food.Model.DeskBooking;
 

@@ -11,18 +11,10 @@ using NPOI.SS.UserModel;
 
 using MILELOR.Food.Model;
 
-using MILELOR.Food.POS.DAL;
-using MILELOR.Food.Model.PosRService;
 using MILELOR.SrvProxy;
 using System.ServiceModel;
-using MILELOR.Food.POS.Device.ThreadPrint.LptPrint;
 using MILELOR.Food.Model.PrintModel;
-using MILELOR.Food.POS.BLL.Common;
-using MILELOR.Food.Model.BLL;
-using MILELOR.Food.Model.CommonStartUpLib;
 using MILELOR.Food.ControlEx;
-using MILELOR.Food.Model.DB;
-using MILELOR.SrvProxy.Helper;
 using NPOI.SS.Formula.Functions;
 
 using MILELOR.Utility;

@@ -1,18 +1,14 @@
 using System;
 using System.Collections.Generic;
-using MILELOR.Food.POS.DAL;
 using MILELOR.Food.Model;
 using MILELOR.Food.POS.Device.ThreadPrint;
 using MILELOR.Food.POS.Device;
 using MILELOR.Utility;
 using System.Linq;
-using MILELOR.Food.Model.News;
 using System.Drawing.Printing;
 using System.Security.Cryptography.X509Certificates;
 using MILELOR.Food.Model.PrintModel;
 using System.IO.Ports;
-using MILELOR.Common;
-using MILELOR.Food.Model.DC;
 
 
 namespace MILELOR.Food.POS.BLL

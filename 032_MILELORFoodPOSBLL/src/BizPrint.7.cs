@@ -4,10 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using MILELOR.Utility;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.CommonModel;
-using MILELOR.Food.POS.DAL;
 using MILELOR.Food.Model.PrintModel;
-using MILELOR.Food.Model.EnumModel;
 using MILELOR.Food.POS.Device.ThreadPrint;
 
 namespace MILELOR.Food.POS.BLL

@@ -4,16 +4,10 @@ using System.Linq;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.Service;
 using MILELOR.Utility;
-using MILELOR.Utility.Service;
 using MILELOR.Food.Model.PrintModel;
-using MILELOR.Food.POS.DAL;
 using MILELOR.SrvProxy;
-using Item = MILELOR.SrvProxy.Item;
-using Outsend = MILELOR.SrvProxy.Outsend;
 using pos_master = MILELOR.Food.Model.pos_master;
-using Yjseting = MILELOR.SrvProxy.Yjseting;
 
 namespace MILELOR.Food.POS.BLL
 {

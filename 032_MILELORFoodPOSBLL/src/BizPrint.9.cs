@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Linq;
 using MILELOR.Food.Model;
-using MILELOR.Food.POS.DAL;
 using MILELOR.Food.POS.Device.ThreadPrint;
 using MILELOR.Food.Model.PrintModel;
 using System.Collections.Generic;

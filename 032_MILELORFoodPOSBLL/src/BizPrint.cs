@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MILELOR.Food.Model;
 using MILELOR.Food.POS.Device;
-using MILELOR.Food.POS.DAL;
 using MILELOR.Food.POS.Pay;
 using MILELOR.Utility;
 using System.Drawing;

@@ -2,11 +2,9 @@ using System;
 using MILELOR.Food.Model;
 using System.Collections.Generic;
 using System.Data;
-using MILELOR.Food.POS.DAL;
 using MILELOR.Utility;
 using MILELOR.Food.ControlEx;
 using System.Linq;
-using MILELOR.Food.Model.Cloud;
 using MILELOR.SrvProxy;
 using MILELOR.Food.Model.PrintModel;
 

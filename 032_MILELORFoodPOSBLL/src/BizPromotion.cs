@@ -1,5 +1,4 @@
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.Cloud;
 using MILELOR.Food.Model.PromotionModuleModel;
 using MILELOR.SrvProxy;
 using MILELOR.Utility;

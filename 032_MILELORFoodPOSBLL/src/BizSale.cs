@@ -774,7 +774,7 @@ namespace MILELOR.Food.POS.BLL
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public bool IsHc_Status(HCModel.pos_hcflow param)
+        public bool IsHc_Status(Model.HCModel.pos_hcflow param)
         {
             BizResult result = new BizResult();
             string tmpOrderNo = string.Empty;

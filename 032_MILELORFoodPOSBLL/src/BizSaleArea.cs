@@ -1,10 +1,10 @@
+using MILELOR.Food.DAL.PosSale;
 using System;
 using System.Data;
 using System.Collections.Generic;
 using MILELOR.Utility;
 using MILELOR.Food.Model;
 using MILELOR.SrvProxy;
-using MILELOR.Food.POS.DAL;
 using System.Linq;
 namespace MILELOR.Food.POS.BLL
 {
@@ -61,7 +61,7 @@ namespace MILELOR.Food.POS.BLL
             {
                 // Failures are reported through BizResult and are not rethrown. The DAL exception
                 // message becomes errMsg.
-                DalSaleArea.Instance.Add(criteria);
+                new DalSaleArea().Add(criteria);
                 result.bResult = true;
             }
             catch (Exception ex)
@@ -82,7 +82,7 @@ namespace MILELOR.Food.POS.BLL
             {
                 // The row is identified by softid, branch_jg and salearea_no. Other fields of
                 // criteria are ignored.
-                DalSaleArea.Instance.Delete(criteria.softid, criteria.branch_jg, criteria.salearea_no);
+                new DalSaleArea().Delete(criteria.softid, criteria.branch_jg, criteria.salearea_no);
                 result.bResult = true;
             }
             catch (Exception ex)
@@ -101,7 +101,7 @@ namespace MILELOR.Food.POS.BLL
             BizResult result = new BizResult();
             try
             {
-                DalSaleArea.Instance.Update(criteria);
+                new DalSaleArea().Update(criteria);
                 result.bResult = true;
             }
             catch (Exception ex)
@@ -117,7 +117,7 @@ namespace MILELOR.Food.POS.BLL
         /// </summary>
         public bool Exists(int softid, string salearea_no)
         {
-            return DalSaleArea.Instance.Exists(softid, salearea_no);
+            return new DalSaleArea().Exists(softid, salearea_no);
         }
 
         /// <summary>
@@ -125,7 +125,7 @@ namespace MILELOR.Food.POS.BLL
         /// </summary>
         public string GetMaxNo(int softid)
         {
-            return DalSaleArea.Instance.GetMaxNo(softid);
+            return new DalSaleArea().GetMaxNo(softid);
         }
 
         /// <summary>
@@ -133,7 +133,7 @@ namespace MILELOR.Food.POS.BLL
         /// </summary>
         public DataTable GetPageDataTable(bi_saleareaParam param)
         {
-            return DalSaleArea.Instance.GetPageDataTable(param);
+            return new DalSaleArea().GetPageDataTable(param);
         }
 
         /// <summary>
@@ -147,7 +147,7 @@ namespace MILELOR.Food.POS.BLL
             {
                 // The DAL fills this total through the out parameter.
                 int totalCount = -1;
-                List<bi_saleareaParam> list = DalSaleArea.Instance.GetPageLst(param, out totalCount);
+                List<bi_saleareaParam> list = new DalSaleArea().GetPageLst(param, out totalCount);
                 if (list != null)
                 {
                     result.LstResult = list;

@@ -2,8 +2,6 @@ using System;
 using MILELOR.Food.Model;
 using MILELOR.SrvProxy;
 using MILELOR.Utility;
-using MILELOR.Food.POS.DAL;
-using MILELOR.Food.POS.Device.Common;
 
 namespace MILELOR.Food.POS.BLL
 {

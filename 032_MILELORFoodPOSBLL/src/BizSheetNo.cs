@@ -1,9 +1,7 @@
 using System;
 using MILELOR.Food.Model;
 using MILELOR.SrvProxy;
-using MILELOR.Food.POS.DAL;
 using MILELOR.Utility;
-using MILELOR.Food.POS.Device.Common; 
 
 namespace MILELOR.Food.POS.BLL
 {

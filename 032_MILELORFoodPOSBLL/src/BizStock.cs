@@ -2,7 +2,6 @@ using System;
 using MILELOR.Food.Model;
 using MILELOR.SrvProxy;
 using MILELOR.Utility;
-using MILELOR.Food.POS.DAL;
 
 namespace MILELOR.Food.POS.BLL
 {

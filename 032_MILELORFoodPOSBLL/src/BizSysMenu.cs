@@ -52,7 +52,7 @@ namespace MILELOR.Food.POS.BLL
                 }
                 else
                 {
-                    result = SrvProxy.PosProxy.WebRequestQuery<sys_menuCodeParam>((int)pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
+                    result = SrvProxy.PosProxy.WebRequestQuery<sys_menuCodeParam>(pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
                 }
             }
             catch (Exception ex)
@@ -84,7 +84,7 @@ namespace MILELOR.Food.POS.BLL
                 }
                 else
                 {
-                    result = SrvProxy.PosProxy.WebRequest<BizResult>((int)pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
+                    result = SrvProxy.PosProxy.WebRequest<BizResult>(pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
                 }
             }
             catch (Exception ex)
@@ -110,7 +110,7 @@ namespace MILELOR.Food.POS.BLL
                 }
                 else
                 {
-                    result = SrvProxy.PosProxy.WebRequest<BizResult>((int)pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
+                    result = SrvProxy.PosProxy.WebRequest<BizResult>(pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
                 }
             }
             catch (Exception ex)
@@ -136,7 +136,7 @@ namespace MILELOR.Food.POS.BLL
                 }
                 else
                 {
-                    result = SrvProxy.PosProxy.WebRequest<BizResult>((int)pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
+                    result = SrvProxy.PosProxy.WebRequest<BizResult>(pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
                 }
             }
             catch (Exception ex)
@@ -162,7 +162,7 @@ namespace MILELOR.Food.POS.BLL
                 }
                 else
                 {
-                    result = SrvProxy.PosProxy.WebRequest<BizResult>((int)pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
+                    result = SrvProxy.PosProxy.WebRequest<BizResult>(pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
                 }
             }
             catch (Exception ex)
@@ -188,7 +188,7 @@ namespace MILELOR.Food.POS.BLL
                 }
                 else
                 {
-                    result = SrvProxy.PosProxy.WebRequest<BizResult>((int)pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
+                    result = SrvProxy.PosProxy.WebRequest<BizResult>(pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
                 }
             }
             catch (Exception ex)
@@ -219,7 +219,7 @@ namespace MILELOR.Food.POS.BLL
                 }
                 else
                 {
-                    result = SrvProxy.PosProxy.WebRequest<BizResult>((int)pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
+                    result = SrvProxy.PosProxy.WebRequest<BizResult>(pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
                 }
             }
             catch (Exception ex)
@@ -265,7 +265,7 @@ namespace MILELOR.Food.POS.BLL
                 }
                 else
                 {
-                    result = SrvProxy.PosProxy.WebRequestQuery<sys_menuCodeParam>((int)pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
+                    result = SrvProxy.PosProxy.WebRequestQuery<sys_menuCodeParam>(pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
                 }
                 // When IsZDVisible is off, menus whose name contains "智鼎" are dropped before
                 // anything is bound.
@@ -295,7 +295,7 @@ namespace MILELOR.Food.POS.BLL
                 }
                 else
                 {
-                    result = SrvProxy.PosProxy.WebRequestQuery<sys_menuCodeParam>((int)pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
+                    result = SrvProxy.PosProxy.WebRequestQuery<sys_menuCodeParam>(pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
                 }
                 if (result != null)
                 {
@@ -636,7 +636,7 @@ namespace MILELOR.Food.POS.BLL
                 }
                 else
                 {
-                    result = SrvProxy.PosProxy.WebRequestQuery<sys_menuCodeParam>((int)pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
+                    result = SrvProxy.PosProxy.WebRequestQuery<sys_menuCodeParam>(pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
                 }
                 // An iPageSize of zero skips both the filter and the binding, and ShortcutKeyList
                 // is left unchanged.
@@ -667,7 +667,7 @@ namespace MILELOR.Food.POS.BLL
                 }
                 else
                 {
-                    result = SrvProxy.PosProxy.WebRequestQuery<sys_menuCodeParam>((int)pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
+                    result = SrvProxy.PosProxy.WebRequestQuery<sys_menuCodeParam>(pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
                 }
                 if (result.iPageSize > 0)
                 {
@@ -712,7 +712,7 @@ namespace MILELOR.Food.POS.BLL
                 }
                 else
                 {
-                    result = SrvProxy.PosProxy.WebRequestQuery<sys_menuCodeParam>((int)pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
+                    result = SrvProxy.PosProxy.WebRequestQuery<sys_menuCodeParam>(pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
                 }
                 //添加智鼎的处理
                 if (!StaticModel.IsZDVisible)
@@ -753,7 +753,7 @@ namespace MILELOR.Food.POS.BLL
                 }
                 else
                 {
-                    result = SrvProxy.PosProxy.WebRequestQuery<sys_menuCodeParam>((int)pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
+                    result = SrvProxy.PosProxy.WebRequestQuery<sys_menuCodeParam>(pubQueryModel.pubSyncParamsSrvTempCode_Insert, param);
                 }
                 //添加智鼎的处理
                 if (!StaticModel.IsZDVisible)

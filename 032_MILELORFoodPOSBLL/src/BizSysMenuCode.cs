@@ -1,9 +1,9 @@
+using MILELOR.Food.DAL;
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
-using MILELOR.Food.POS.DAL;
 
 namespace MILELOR.Food.POS.BLL
 {
@@ -14,7 +14,7 @@ namespace MILELOR.Food.POS.BLL
             BizResult result = new BizResult();
             try
             {
-                result.bResult = DALSysMenuCode.Instance.Add(condition.paramLst);
+                result.bResult = new DALSysMenuCode().Add(condition.paramLst);
             }
             catch (Exception ex)
             {
@@ -39,15 +39,15 @@ namespace MILELOR.Food.POS.BLL
             {
                 int iSort = Utils.ToIntEx(condition.code_value);
 
-                bool bDelete = DALSysMenuCode.Instance.Delete(condition.softid, condition.branch_no, condition.jh_no, condition.code_no, condition.code_type, condition.menu_type);
+                bool bDelete = new DALSysMenuCode().Delete(condition.softid, condition.branch_no, condition.jh_no, condition.code_no, condition.code_type, condition.menu_type);
 
                 //删除后更新排序
                 if (bDelete)
                 {
-                    List<sys_menuCodeParam> paramLst = DALSysMenuCode.Instance.SelectMenu(condition.softid, condition.branch_no, condition.jh_no, condition.code_type, condition.menu_type, Utils.ToIntEx(condition.code_value));
+                    List<sys_menuCodeParam> paramLst = new DALSysMenuCode().SelectMenu(condition.softid, condition.branch_no, condition.jh_no, condition.code_type, condition.menu_type, Utils.ToIntEx(condition.code_value));
                     if (paramLst != null && paramLst.Count > 0)
                     {
-                        result.bResult = DALSysMenuCode.Instance.Update(paramLst);
+                        result.bResult = new DALSysMenuCode().Update(paramLst);
                     }
                     else
                     {
@@ -82,7 +82,7 @@ namespace MILELOR.Food.POS.BLL
 
             try
             {
-                result.bResult = DALSysMenuCode.Instance.Update(condition);
+                result.bResult = new DALSysMenuCode().Update(condition);
             }
             catch (Exception ex)
             {
@@ -105,7 +105,7 @@ namespace MILELOR.Food.POS.BLL
             int totalCount = -1;
             try
             {
-                List<sys_menuCodeParam> paramLst = DALSysMenuCode.Instance.GetDefaultPageLst(condition, ref totalCount);
+                List<sys_menuCodeParam> paramLst = new DALSysMenuCode().GetDefaultPageLst(condition, ref totalCount);
                 result.iPageSize = totalCount;
                 result.LstResult = paramLst;
                 result.bResult = true;
@@ -131,7 +131,7 @@ namespace MILELOR.Food.POS.BLL
             int totalCount = -1;
             try
             {
-                List<sys_menuCodeParam> paramLst = DALSysMenuCode.Instance.GetPageLst(condition, ref totalCount);
+                List<sys_menuCodeParam> paramLst = new DALSysMenuCode().GetPageLst(condition, ref totalCount);
                 result.iPageSize = totalCount;
                 result.LstResult = paramLst;
                 result.bResult = true;
@@ -160,7 +160,7 @@ namespace MILELOR.Food.POS.BLL
             BizResult result = new BizResult();
             try
             {
-                result.oResult = DALSysMenuCode.Instance.GetSysMenuSort(softId, branchNo, jhNo, codeType, menuType);
+                result.oResult = new DALSysMenuCode().GetSysMenuSort(softId, branchNo, jhNo, codeType, menuType);
                 result.bResult = true;
             }
             catch (Exception ex)
@@ -186,7 +186,7 @@ namespace MILELOR.Food.POS.BLL
 
                 if (codeValue > 0)
                 {                    
-                    sys_menuCodeParam preParam = DALSysMenuCode.Instance.SelectMenuS(condition.softid, condition.branch_no, condition.jh_no, condition.code_type, condition.menu_type, codeValue);
+                    sys_menuCodeParam preParam = new DALSysMenuCode().SelectMenuS(condition.softid, condition.branch_no, condition.jh_no, condition.code_type, condition.menu_type, codeValue);
                     preParam.code_value = condition.code_value;
 
                     List<sys_menuCodeParam> paramLst = new List<sys_menuCodeParam>();
@@ -194,7 +194,7 @@ namespace MILELOR.Food.POS.BLL
                     condition.code_value = Utils.ToStringEx(codeValue);
                     paramLst.Add(condition);
 
-                    result.bResult = DALSysMenuCode.Instance.Update(paramLst);
+                    result.bResult = new DALSysMenuCode().Update(paramLst);
                 }
                 else
                 {
@@ -222,10 +222,10 @@ namespace MILELOR.Food.POS.BLL
             {
                 int codeValue = Utils.ToIntEx(condition.code_value) + 1;
 
-                int iSor = DALSysMenuCode.Instance.GetSysMenuSort(condition.softid, condition.branch_no, condition.jh_no, condition.code_type, condition.menu_type);
+                int iSor = new DALSysMenuCode().GetSysMenuSort(condition.softid, condition.branch_no, condition.jh_no, condition.code_type, condition.menu_type);
                 if(codeValue <= iSor)
                 {                   
-                    sys_menuCodeParam preParam = DALSysMenuCode.Instance.SelectMenuS(condition.softid, condition.branch_no, condition.jh_no, condition.code_type, condition.menu_type, codeValue);
+                    sys_menuCodeParam preParam = new DALSysMenuCode().SelectMenuS(condition.softid, condition.branch_no, condition.jh_no, condition.code_type, condition.menu_type, codeValue);
                     preParam.code_value = condition.code_value;
 
                     List<sys_menuCodeParam> paramLst = new List<sys_menuCodeParam>();
@@ -233,7 +233,7 @@ namespace MILELOR.Food.POS.BLL
                     condition.code_value = Utils.ToStringEx(codeValue);
                     paramLst.Add(condition);
 
-                    result.bResult = DALSysMenuCode.Instance.Update(paramLst);
+                    result.bResult = new DALSysMenuCode().Update(paramLst);
                 }
                 else
                 {
@@ -260,7 +260,7 @@ namespace MILELOR.Food.POS.BLL
             BizResult result = new BizResult();
             try
             {
-                result.oResult = DALSysMenuCode.Instance.GetSysCodeGrant(softId, codeKey);
+                result.oResult = new DALSysMenuCode().GetSysCodeGrant(softId, codeKey);
                 result.bResult = true;
             }
             catch (Exception ex)

@@ -9,7 +9,6 @@ using MILELOR.Food.POS.Device;
 using System.Net;
 using System.Net.Sockets;
 using MILELOR.Food.POS.Pay;
-using MILELOR.Food.POS.DAL;
 using Microsoft.Win32;
 
 

@@ -1,9 +1,8 @@
+using MILELOR.Food.DAL.System;
+using DalUpdata = MILELOR.Food.Transfer.DAL.DalUpdata;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.Model.TXYPay;
-using MILELOR.Food.POS.DAL;
-using MILELOR.Food.POS.DAL.DataGet;
-using MILELOR.Food.POS.DAL.UpdateDB;
 using MILELOR.SrvProxy;
 using MILELOR.SrvProxy.PosService;
 using MILELOR.Utility;
@@ -78,7 +77,7 @@ namespace MILELOR.Food.POS.BLL
                 param.branch_no = SysParam.BranchNo;
                 param.jh_terminal = jh_terminal;
                 param.bizType = BizType.取得JhNo;
-                jh_no = DalSystem.Instance.GetJhNo(param);
+                jh_no = new Transfer.DAL.DalSystem().GetJhNo(param);
 
 
                 if (string.IsNullOrEmpty(jh_no))
@@ -95,7 +94,7 @@ namespace MILELOR.Food.POS.BLL
                     param.branch_no = SysParam.BranchNo;
                     param.jh_terminal = jh_terminal;
                     param.bizType = BizType.取得JhNo;
-                    jh_no = DalSystem.Instance.GetJhNo(param);
+                    jh_no = new Transfer.DAL.DalSystem().GetJhNo(param);
                 }
             }
             catch (Exception ex)
@@ -115,7 +114,7 @@ namespace MILELOR.Food.POS.BLL
             string operDate = DateTime.Now.ToString("yyyyMMdd");
             string branchNo = SysParam.BranchNo;
             string jhNo = GetJhNo();
-            int posSortMax = DalSystem.Instance.GetPosSortMax(softId, operDate, branchNo, jhNo);
+            int posSortMax = new Transfer.DAL.DalSystem().GetPosSortMax(softId, operDate, branchNo, jhNo);
             if (posSortMax == 0 && posMaxFlow > 0)
             {
                 pos_sheetnoParam condition = new pos_sheetnoParam();
@@ -124,7 +123,7 @@ namespace MILELOR.Food.POS.BLL
                 condition.jh_no = jhNo;
                 condition.max_flow = posMaxFlow;
                 condition.oper_date = operDate;
-                DalSystem.Instance.Add(condition);//欲设置的流水号基数
+                new Transfer.DAL.DalSystem().Add(condition);//欲设置的流水号基数
             }
         }
 
@@ -873,7 +872,7 @@ namespace MILELOR.Food.POS.BLL
             var result = new BizResult();
             try
             {
-                result.oResult = Utils.ToStringEx(DalSystem.Instance.GetModel(softid, branchNo, sysId));
+                result.oResult = Utils.ToStringEx(new DalSystem().GetModel(softid, branchNo, sysId));
                 result.bResult = true;
             }
             catch (Exception ex)
@@ -898,7 +897,7 @@ namespace MILELOR.Food.POS.BLL
                 {
                     softid = condition.softid;
                 }
-                List<sys_systemParam> pageLst = DalSystem.Instance.GetModel(softid, condition.branchNo);
+                List<sys_systemParam> pageLst = new DalSystem().GetModel(softid, condition.branchNo);
                 result.LstResult = pageLst;
                 result.bResult = true;
             }
@@ -916,7 +915,7 @@ namespace MILELOR.Food.POS.BLL
             var result = new BizResult();
             try
             {
-                result.bResult = DalSystem.Instance.Add(condition);
+                result.bResult = new DalSystem().Add(condition);
             }
             catch (Exception ex)
             {
@@ -932,7 +931,7 @@ namespace MILELOR.Food.POS.BLL
         /// </summary>
         public static List<sys_system_branchParam> GetSysInfos()
         {
-            return DalSystem.Instance.GetModels(SysParam.softId, SysParam.BranchNo);
+            return new DalSystem().GetModels(SysParam.softId, SysParam.BranchNo);
         }
         /// <summary>
         /// 批量更新门店系统参数
@@ -944,7 +943,7 @@ namespace MILELOR.Food.POS.BLL
             var result = new BizResult();
             try
             {
-                result.bResult = DalSystem.Instance.Update(param);
+                result.bResult = new DalSystem().Update(param);
             }
             catch (Exception ex)
             {
@@ -963,7 +962,7 @@ namespace MILELOR.Food.POS.BLL
             BizResult result = new BizResult();
             try
             {
-                result.bResult = DalSystem.Instance.UpdateCmtrans(softid);
+                result.bResult = new DalSystem().UpdateCmtrans(softid);
             }
             catch (Exception ex)
             {
@@ -979,7 +978,7 @@ namespace MILELOR.Food.POS.BLL
             var result = new BizResult();
             try
             {
-                result.bResult = DalSystem.Instance.AddJh(condition);
+                result.bResult = new DalSystem().AddJh(condition);
             }
             catch (Exception ex)
             {
@@ -995,7 +994,7 @@ namespace MILELOR.Food.POS.BLL
             var result = new BizResult();
             try
             {
-                result.bResult = DalSystem.Instance.LocalUpdate(condition.ListUpdate);
+                result.bResult = new DalSystem().LocalUpdate(condition.ListUpdate);
             }
             catch (Exception ex)
             {
@@ -1016,7 +1015,7 @@ namespace MILELOR.Food.POS.BLL
             try
             {
                 PageQueryParam param = new PageQueryParam();
-                DataTable dt = DalSystem.Instance.LocalGetModels(condition.softid, condition.branch_no);
+                DataTable dt = new DalSystem().LocalGetModels(condition.softid, condition.branch_no);
                 List<sys_localsystemParam> pageLst = new List<sys_localsystemParam>();
                 if (dt != null)
                 {
@@ -1045,7 +1044,7 @@ namespace MILELOR.Food.POS.BLL
             var result = new BizResult();
             try
             {
-                result.oResult = Utils.ToStringEx(DalSystem.Instance.LocalGetModel(softid, SysParam.BranchNo, sysId));
+                result.oResult = Utils.ToStringEx(new DalSystem().LocalGetModel(softid, SysParam.BranchNo, sysId));
                 result.bResult = true;
             }
             catch (Exception ex)

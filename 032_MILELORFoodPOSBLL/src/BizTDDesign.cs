@@ -1,6 +1,5 @@
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.TDPrintModel;
-using MILELOR.Food.POS.DAL;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;

@@ -10,7 +10,6 @@ using System.Diagnostics;
 using MILELOR.Utility;
 using System.Threading;
 using MILELOR.Food.POS.Device;
-using System.Windows;
 using MILELOR.Food.Model;
 using MILELOR.Food.POS.Device.ThreadPrint;
 using TDStructure = MILELOR.Food.Model.TDPrintModel.TDStructure;
@@ -137,7 +136,7 @@ namespace MILELOR.Food.POS.BLL
                 // setting errMsg.
                 if (!(structures.Count > 0)) return false;
                 //获取打印数据                
-                PrintModel.pos_TDPrintdata printerData = new PrintModel.pos_TDPrintdata();
+                Model.PrintModel.pos_TDPrintdata printerData = new Model.PrintModel.pos_TDPrintdata();
                 // This fills printerData from posSale. The desk fields are filled in from three
                 // sources in turn (desk status, sale desk, then master), and the later source
                 // wins.
@@ -556,7 +555,7 @@ namespace MILELOR.Food.POS.BLL
         /// <summary>
         /// 获取打印数据，以“打印记录对象”返回
         /// </summary>                    
-        private void GetPrinterData(PosSaleParam posSale, PrintType printType, PrintModel.pos_TDPrintdata printerData)
+        private void GetPrinterData(PosSaleParam posSale, PrintType printType, Model.PrintModel.pos_TDPrintdata printerData)
         {
             #region 整合菜单配置（基本）
             // The header and footer texts are filled before the null check below, so they are set
@@ -586,7 +585,7 @@ namespace MILELOR.Food.POS.BLL
             // Without sale data, only the header and footer fields above are filled.
             if (posSale == null) return;
             #region 整合菜单配置（功能）
-            PrintModel.PayPrintModel payParam = null;
+            Model.PrintModel.PayPrintModel payParam = null;
             // The settlement-option object is picked only for pre-settlement and settlement. For
             // any other type payParam stays null, so the real-desk-name lookup below never runs.
             if (PrintType.PrePay == printType)
@@ -786,7 +785,7 @@ namespace MILELOR.Food.POS.BLL
             if (posSale.posPays?.Count > 0)
             {
                 List<pos_pay> posPays = posSale.posPays;
-                PrintModel.TDPrintPay tdpay;
+                Model.PrintModel.TDPrintPay tdpay;
                 for (int j = 0; j < posPays.Count; j++)                
                 {
                     // Pay type "00" is change; every other type only adds a label to payInfo,
@@ -799,7 +798,7 @@ namespace MILELOR.Food.POS.BLL
                             // the text nor in the Pay list. pay_amt must be non-null here, because
                             // .Value is read before the null-guarded formatting.
                             if (posPays[j].pay_amt.Value == 0) continue;
-                            tdpay = new PrintModel.TDPrintPay();
+                            tdpay = new Model.PrintModel.TDPrintPay();
                             Realamt += posPays[j].pay_amt.Value;
 
                             string card_no = ""; //卡号 
@@ -904,7 +903,7 @@ namespace MILELOR.Food.POS.BLL
                 {
                     // Row numbers count only the top-level lines; child lines are not numbered.
                     rowno++;
-                    PrintModel.TDPrintdetail pos_Detail = new PrintModel.TDPrintdetail();
+                    Model.PrintModel.TDPrintdetail pos_Detail = new Model.PrintModel.TDPrintdetail();
                     pos_Detail.item_name = rowno.ToString() + " " + item.item_name;
                     // On the desk bill, the top-level line for is_itemcs "1" is marked with "★",
                     // and its child lines with "☆".
@@ -983,7 +982,7 @@ namespace MILELOR.Food.POS.BLL
                         foreach (pos_detailcs itemsub in item.posDetails)
                         {
                             DishNumSum += itemsub.cs_qty.Value;
-                            pos_Detail = new PrintModel.TDPrintdetail();
+                            pos_Detail = new Model.PrintModel.TDPrintdetail();
                             if (item.is_itemcs == "1" && printType == PrintType.Desk_BBill)
                                 pos_Detail.item_name = "   ☆" + itemsub.child_name;
                             else
@@ -1021,7 +1020,7 @@ namespace MILELOR.Food.POS.BLL
                         foreach (pos_detailcs itemsub1 in item.posDetails)
                         {
                             DishNumSum += itemsub1.cs_qty.Value;
-                            pos_Detail = new PrintModel.TDPrintdetail();
+                            pos_Detail = new Model.PrintModel.TDPrintdetail();
                             if (item.is_itemcs == "2" && printType == PrintType.Desk_BBill)
                                 pos_Detail.item_name = "   ☆" + itemsub1.child_name;
                             else
@@ -1091,7 +1090,7 @@ namespace MILELOR.Food.POS.BLL
         /// Exists is called on it first.
         /// </summary>
         private void GetPrinterData(List<pos_detail> details, pos_saledesk saleDesk, pos_master master, List<pos_pay> posPays,
-            PrintType printType, PrintModel.pos_printdeta printerData, PrintModel.PayPrintModel PayParam = null)
+            PrintType printType, Model.PrintModel.pos_printdeta printerData, Model.PrintModel.PayPrintModel PayParam = null)
         {
             #region 整合菜单配置（功能）
             List<pos_detail> isxlItems = null;

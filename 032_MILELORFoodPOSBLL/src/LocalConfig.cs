@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using MILELOR.Utility;
 
 namespace MILELOR.Food.POS.BLL
 {

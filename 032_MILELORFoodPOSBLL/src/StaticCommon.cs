@@ -1,5 +1,4 @@
 using MILELOR.Food.Model;
-using MILELOR.Food.POS.DAL;
 using MILELOR.Utility;
 using System;
 

@@ -1,5 +1,5 @@
+using MILELOR.Food.Transfer.DAL;
 using MILELOR.Food.Model;
-using MILELOR.Food.POS.DAL;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;

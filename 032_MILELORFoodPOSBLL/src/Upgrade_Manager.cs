@@ -2,7 +2,6 @@ using System;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
 using MILELOR.Food.Model.Upgrade;
-using MILELOR.Food.Model.Set;
 using MILELOR.SrvProxy;
 
 namespace MILELOR.Food.POS.BLL

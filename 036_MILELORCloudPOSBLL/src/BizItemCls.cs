@@ -111,7 +111,7 @@ namespace MILELOR.Cloud.POS.BLL
                 }
 
                 bool isSpecPackClsTop = false;
-                string value = BizSystem.GetValue(Static.SysIds.SpecPackClsTop);
+                string value = BizSystem.GetValue(SysIds.SpecPackClsTop);
 
                 // When the setting is "1" and offers exist, the bundle-offer entry goes first. It
                 // is passed to the query as isSpecPackClsTop, so the data layer can allow for the
@@ -526,7 +526,7 @@ namespace MILELOR.Cloud.POS.BLL
                     items = bizSpecPack.GetSpecPackMasterModel(params1);
                 }
                 bool isSpecPackClsTop = false;
-                string value = BizSystem.GetValue(Static.SysIds.SpecPackClsTop);
+                string value = BizSystem.GetValue(SysIds.SpecPackClsTop);
                 if (value == "1" && items.Count > 0)
                 {
                     isSpecPackClsTop = true;
@@ -740,7 +740,7 @@ namespace MILELOR.Cloud.POS.BLL
                     items = bizSpecPack.GetSpecPackMasterModel(params1);
                 }
                 bool isSpecPackClsTop = false;
-                string value = BizSystem.GetValue(Static.SysIds.SpecPackClsTop);
+                string value = BizSystem.GetValue(SysIds.SpecPackClsTop);
                 if (value == "1" && items.Count > 0)
                 {
                     isSpecPackClsTop = true;

@@ -10,7 +10,6 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Colund.POS.BLL;
 
 namespace MILELOR.Cloud.POS.BLL
 {

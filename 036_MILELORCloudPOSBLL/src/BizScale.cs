@@ -70,7 +70,7 @@ namespace MILELOR.Cloud.POS.BLL
         {
             get
             {
-                return setupSet.SelScaleShow;
+                return SetupSet.Instance.SelScaleShow;
             }
         }
         /// <summary>

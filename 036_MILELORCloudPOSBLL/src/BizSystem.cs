@@ -9,6 +9,7 @@ using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Utility;
 using MILELOR.Utility.BWSimpleCache;
+using BWSimpleCache = MILELOR.Utility.BWSimpleCache;
 
 namespace MILELOR.Cloud.POS.BLL
 {

@@ -14,7 +14,7 @@ namespace BackEnd.Tests.CloudTransfer
     {
         public TransCommonTests()
         {
-            Exec(DbOperate.Down, "create table bi_item(softid int, item_id int, item_name varchar(20), sale_prc decimal(10,2))");
+            Exec(DbOperate.Down, "create table bi_item(softid int(11), item_id int(11), item_name varchar(20), sale_prc decimal(10,2))");
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace BackEnd.Tests.CloudTransfer
                 "insert into bi_item (softid,item_id,item_name,sale_prc) values (7,13,null,1)"
             };
             if (updatesCmTrans) expected.Add("update cm_trans set down_flag=5 where softid=7 and table_id='bi_item'");
-            Assert.Equal(expected, sqls);
+            Assert.Equal(string.Join("\n", expected), string.Join("\n", sqls));
         }
 
         /// <summary>

@@ -162,6 +162,9 @@ namespace MILELOR.Tools.BLL.posSvr {
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService/SelectStock", ReplyAction="http://tempuri.org/IService/SelectStockResponse")]
         string SelectStock(string json, string md5, string key);
         
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService/SelectStockNumFZ", ReplyAction="http://tempuri.org/IService/SelectStockNumFZResponse")]
+        string SelectStockNumFZ(string json, string md5, string key);
+        
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService/SelectStockNowNumFZ", ReplyAction="http://tempuri.org/IService/SelectStockNowNumFZResponse")]
         string SelectStockNowNumFZ(string json, string md5, string key);
         

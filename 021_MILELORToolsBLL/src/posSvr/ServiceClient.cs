@@ -269,6 +269,11 @@ namespace MILELOR.Tools.BLL.posSvr
             return base.Channel.SelectStock(json, md5, key);
         }
 
+        public string SelectStockNumFZ(string json, string md5, string key)
+        {
+            return base.Channel.SelectStockNumFZ(json, md5, key);
+        }
+
         public string SelectStockNowNumFZ(string json, string md5, string key)
         {
             return base.Channel.SelectStockNowNumFZ(json, md5, key);

@@ -5,9 +5,7 @@ using MILELOR.Food.Model;
 using MILELOR.SrvProxy;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Utility;
-using MILELOR.Food.POS.Pay.Unionpay;
 
-using MILELOR.Food.POS.DAL;
 
 using MILELOR.Food.Model.VipDebt;
 using MILELOR.Food.POS.Device;

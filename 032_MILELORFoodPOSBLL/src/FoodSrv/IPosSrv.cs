@@ -5,9 +5,7 @@ using System.ServiceModel;
 
 
 using MILELOR.Food.Model;
-using MILELOR.SrvProxy.Common;
 using MILELOR.Utility;
-using MILELOR.Food.POS.DAL;
 using MILELOR.SrvProxy;
 using MILELOR.Food.POS.Device;
 using MILELOR.Food.POS.Pay;

@@ -1,5 +1,4 @@
 using MILELOR.Food.Model;
-using MILELOR.Food.POS.DevIntegration.CirmIntegration;
 using System.ServiceModel;
 
 

@@ -4,7 +4,6 @@ using System;
 using MILELOR.Food.Model;
 using MILELOR.SrvProxy;
 using MILELOR.Utility;
-using MILELOR.Food.Model.Sale_Data;
 
 #endregion
 

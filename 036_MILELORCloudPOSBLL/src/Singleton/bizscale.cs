@@ -27,7 +27,7 @@ namespace MILELOR.Cloud.POS.BLL.Singleton
         }
         public bool GetCZItemUpdateQty()
         {
-            string value = BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.czItemUpdateQty);
+            string value = BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.czItemUpdateQty);
             // Only the stored value "1" turns the setting on; a missing or other value means off.
             return value == "1";
         }

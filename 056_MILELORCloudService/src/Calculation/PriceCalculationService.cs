@@ -314,8 +314,8 @@ namespace MILELOR.Cloud.Service.Calculation
                         {
                             //提示是否继续
                             var result = MessageBoxExController.ShowQuestion(CommonStatic._MainForm, "促销价低于进价,是否继续?", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
-                            // The dialog offers OK and Cancel, so the result is compared against
-                            // No, which is a button this dialog does not show.
+                            // The question dialog answers Yes or No whatever buttons it is given,
+                            // so No is the refusal.
                             if (result == DialogResult.No)
                                 return false;
                             else

@@ -2,7 +2,7 @@ using System;
 using System.Numerics;
 using System.Text;
 
-namespace MILELOR.Cloud.POS.BLL
+namespace MILELOR.Utility
 {
     /// <summary>
     /// RSA over big integers, the decryption of the feature-licence grant file (BizSystem). Keys and
