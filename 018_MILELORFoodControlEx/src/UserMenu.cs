@@ -77,7 +77,8 @@ namespace MILELOR.Food.ControlEx
         {
             Desk,
             Sale,
-            Pay
+            Pay,
+            SMALL
         }
 
         /// <summary>

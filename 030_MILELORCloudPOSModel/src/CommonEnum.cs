@@ -668,7 +668,13 @@ namespace MILELOR.Cloud.POS.Model
         RetPrintDeal = 0x214,
         ShopOrder = 0x215,
         InputMemo = 0x216,
-        EditItemAmt = 0x217
+        EditItemAmt = 0x217,
+        // Named by 036 CloudPOSBLL (there as OperType, the same pos_log operation type).
+        OpenCashBox = OpenCashbox,
+        Pay_Return = 536,
+        QQPay = 537,
+        VPayReturn = 538,
+        会员卡查询 = 539
     }
     public enum NetState
     {
@@ -957,7 +963,9 @@ namespace MILELOR.Cloud.POS.Model
         [Description("提货单")]
         PickUp = 0x3d,
         [Description("换购退货")]
-        ChangReturn = 0x47
+        ChangReturn = 0x47,
+        // 036 BizRetGoods names the return sale sheet (there as SheetType.ReturnSale).
+        ReturnSale = ReturnGds
     }
     /// <summary>
     /// Values are implicit and follow declaration order, so appending at the end keeps existing

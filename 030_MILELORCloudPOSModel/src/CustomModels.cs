@@ -8,6 +8,8 @@ namespace MILELOR.Cloud.POS.Model
     /// </summary>
     public class SetupPrintPageSet
     {
+        public bool IsPrintValidityDate { get; set; }
+        public bool IsPrintPCNo { get; set; }
         /// <summary>
         /// Defaults to true, so a fresh settings object starts in the 58mm style until a saved
         /// value overrides it.
@@ -1912,12 +1914,22 @@ namespace MILELOR.Cloud.POS.Model
         public string sw_set { get; set; }          //软件参数设置
         public string hard_set { get; set; }        //硬件参数设置
         public string sg { get; set; }      //下一个时间求出的签名
+        public string main_server { get; set; }
+        public string main_ip { get; set; }
+        public string main_port { get; set; }
+        public string log_server { get; set; }
+        public string log_ip { get; set; }
+        public string log_port { get; set; }
     }
     /// <summary>
     /// 纸张选择设置
     /// </summary>
     public class SelScaleSet
     {
+        public string ScanItemSpeak { get; set; }
+        public string AIIdentifySussRealAmtModel { get; set; }
+        public string StateFlag { get; set; }
+        public string AIType { get; set; }
         /// <summary>
         /// 选择的size
         /// </summary>

@@ -11,5 +11,7 @@ namespace MILELOR.Cloud.POS.Model
         public bool Is_integral { get; set; }
         public int Limit_Type { get; set; }
         public decimal Limit_Qty { get; set; }
+        public decimal roundAmt { get; set; }
+        public string SaleMsg { get; set; }
     }
 }

@@ -1,4 +1,5 @@
-using MILELOR.Food.DAL;
+using DalItemCls = MILELOR.Food.BLL.BizItemCls;
+using DalItemJHCls = MILELOR.Food.BLL.BizItemClsJH;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.SrvProxy;

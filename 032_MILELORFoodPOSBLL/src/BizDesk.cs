@@ -422,7 +422,7 @@ namespace MILELOR.Food.POS.BLL {
             // Builds iRow * iCol - 1 tiles. The last grid cell holds the pager, which is why every
             // table query pages by iRow * iCol - 1.
             for (var i = 0; i < p1Lst.Count - 1; i++) {
-                UserItem ibtn = new UserItem(UserItem.Style.Circle);
+                UserItem ibtn = new UserItem(UserItem.Style.Desk);
                 ibtn.FontDeskPrice = fontDeskName;
                 ibtn.isMoreCheck = isMoreCheck;
                 // Tiles start hidden and only become visible when BindDesk gives them a table.

@@ -106,7 +106,7 @@ namespace MILELOR.Food.POS.BLL
             int pageSize = -1;
             try
             {
-                var lstResult = new DalDeskRoomType().GetPageLst(param, ref pageSize);
+                var lstResult = new DalDeskRoomType().GetPageLst(param, out pageSize);
                 // If the data layer returns null without throwing, bResult keeps its default value
                 // and LstResult is not set.
                 if (lstResult != null)

@@ -1,4 +1,4 @@
-using MILELOR.Food.DAL.ItemInfo;
+using DalItemInfo = MILELOR.Food.Transfer.DAL.DalItemInfo;
 using DalGetDownTab = MILELOR.Food.Transfer.DAL.DalGetDownTab;
 using DalDwTabData = MILELOR.Food.Transfer.DAL.DalDwTabData;
 using System;
@@ -272,7 +272,7 @@ namespace MILELOR.Food.POS.BLL
             try
             {
 
-                dalDG.InSerTabCmtrans(softid);
+                dalDG.InSerTabCmtrans(softid.ToString());
                 bReturn = true;
             }
             catch (Exception e) { Log.WriteLog(typeof(BizDownData), e); }
@@ -293,7 +293,7 @@ namespace MILELOR.Food.POS.BLL
 
                 dalDG.AppendDefaultDownList(softId, branch_no);
 
-                DataTable dt = dalDG.GetDownList(softId, true);
+                DataTable dt = dalDG.GetDownList(softId.ToString(), true);
 
                 if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
                 {
@@ -316,7 +316,7 @@ namespace MILELOR.Food.POS.BLL
             {
                 DownTabParam dwPamam;
                 DalGetDownTab dalDwTab = new DalGetDownTab();
-                string menuCode = dalDwTab.GetMenuCode(softid, branch_no);
+                string menuCode = dalDwTab.GetMenuCode(softid.ToString(), branch_no);
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     dwPamam = new DownTabParam();
@@ -426,7 +426,7 @@ namespace MILELOR.Food.POS.BLL
                             new DalItemInfo().UpdateBranchPrc(SysParam.softId, SysParam.BranchNo);
 
                         //初始化服务器价格策略
-                        new DalItemInfo().UpdateBranchPrc(SysParam.softId);
+                        new DalItemInfo().UpdateBranchPrc();
                     }
                     bReturn = true;
                 }

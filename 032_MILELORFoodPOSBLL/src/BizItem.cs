@@ -59,7 +59,7 @@ namespace MILELOR.Food.POS.BLL
             // The last point is kept for the UserPage, so only Count - 1 tiles are created.
             for (int i = 0; i < points.Count - 1; i++)
             {
-                UserItem objUCtrlItemShow = new UserItem(UserItem.Style.Delivery);
+                UserItem objUCtrlItemShow = new UserItem(UserItem.Style.DeliveryInfo);
                 objUCtrlItemShow.Visible = false;
                 objUCtrlItemShow.Width = deskWidth;
                 objUCtrlItemShow.BackImage = null;

@@ -28,7 +28,7 @@ namespace MILELOR.Food.POS.BLL
 
             for (int i = 0; i < lstPoint.Count; i++)
             {
-                UserItem userPrint = new UserItem(UserItem.Style.Print);
+                UserItem userPrint = new UserItem(UserItem.Style.CookPrint);
                 userPrint.isMoreCheck = isMoreCheck;
                 userPrint.Visible = false;
                 userPrint.Width = ctrlWidth;

@@ -500,7 +500,7 @@ namespace MILELOR.Food.POS.BLL
 				// Only the result of the last copy is returned; an earlier failed copy is hidden
 				// if the last one succeeds.
 				for (int i = 0; i < PosConfig.PosInstance.PrintSetup.PrintNum; i++)
-					bResult = Printer.Print(tmplist, img, ref errMsg,isTakeaway: false);
+					bResult = Printer.Print(tmplist, img, ref errMsg);
 			}
 			catch (Exception ex)
 			{

@@ -442,7 +442,7 @@ namespace MILELOR.Food.POS.BLL
                 {
                     if (PosConfig.PosInstance.PrintSetup.PrintType.Equals(PrintMode.build))
                     {
-                        RunLptPrint(lstmaster, ref errinfo);//标签打印机
+                        RunLptPrint(lstmaster, 0, ref errinfo);//标签打印机
                         return;
                     }
                     else

@@ -395,7 +395,7 @@ namespace MILELOR.Food.POS.BLL
             var strtable = string.Empty;
             try
             {
-                WeCharOrderModel.WeCharOrderParam weCharOrderParam = new WeCharOrderModel.WeCharOrderParam();
+                Model.WeCharOrderModel.WeCharOrderParam weCharOrderParam = new Model.WeCharOrderModel.WeCharOrderParam();
                 weCharOrderParam.softid = SysParam.softId;
                 weCharOrderParam.order_no = orderNo;
                 weCharOrderParam.bizType = BizType.扫码点餐业务;
@@ -472,7 +472,7 @@ namespace MILELOR.Food.POS.BLL
                 {
                     // message is passed by ref through every copy, so a failure on an earlier copy
                     // still shows even if a later one succeeds.
-                    this.RunLptPrint(printMasterData, ref message);
+                    this.RunLptPrint(printMasterData, 0, ref message);
                 }
                 else
                 {
@@ -561,7 +561,7 @@ namespace MILELOR.Food.POS.BLL
 
                     if (PosConfig.PosInstance.PrintSetup.PrintType.Equals(PrintMode.本机打印))
                     {
-                        this.RunLptPrint(printMasterData, ref message);
+                        this.RunLptPrint(printMasterData, 0, ref message);
                     }
                     else
                     {

@@ -131,7 +131,7 @@ namespace MILELOR.Food.POS.BLL
             int totalCount = -1;
             try
             {
-                List<sys_menuCodeParam> paramLst = new DALSysMenuCode().GetPageLst(condition, ref totalCount);
+                List<sys_menuCodeParam> paramLst = new DALSysMenuCode().GetPageLst(condition, out totalCount);
                 result.iPageSize = totalCount;
                 result.LstResult = paramLst;
                 result.bResult = true;

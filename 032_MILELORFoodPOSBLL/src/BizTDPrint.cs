@@ -366,7 +366,7 @@ namespace MILELOR.Food.POS.BLL
                             {
                                 // Lines with a returned quantity above zero are left off the slip
                                 // unless the IsRemItem setting is on.
-                                if ((detail.ret_qty ?? 0) > 0 && !MILELOR.Food.Model.PosConfig.PosInstance.SetupTDPrintSet.IsRemItem)
+                                if (detail.ret_qty > 0 && !MILELOR.Food.Model.PosConfig.PosInstance.SetupTDPrintSet.IsRemItem)
                                 {
                                     continue;
                                 }

@@ -168,7 +168,7 @@ namespace MILELOR.Food.POS.BLL
                         // replaced by delete and insert.
                         if (tabName == "bi_cbinfo")
                         {
-                            if (DalCommon.IsExists(tabName, stringBuilderWhere.ToString()) && (!string.IsNullOrWhiteSpace(s_cbtype) || !string.IsNullOrWhiteSpace(s_cbname)))
+                            if (DalCommon.IsExists(string.Format("select count(1) from {0} where {1}", tabName, stringBuilderWhere.ToString())) && (!string.IsNullOrWhiteSpace(s_cbtype) || !string.IsNullOrWhiteSpace(s_cbname)))
                             {
                                 stringBuilderInsert = new StringBuilder();
                                 if (!string.IsNullOrWhiteSpace(s_cbtype) && !string.IsNullOrWhiteSpace(s_cbname))

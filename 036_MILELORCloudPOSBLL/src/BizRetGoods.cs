@@ -1,6 +1,8 @@
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
+using OperType = MILELOR.Cloud.POS.Model.LogType;
+using SheetType = MILELOR.Cloud.POS.Model.SellWay;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pay.TxPay;

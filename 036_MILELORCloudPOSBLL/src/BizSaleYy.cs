@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.DAL;
 using System.Data;
 using MILELOR.Cloud.POS.Model;
+using OperType = MILELOR.Cloud.POS.Model.LogType;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Device;
