@@ -31,7 +31,7 @@ namespace MILELOR.Food.POS.BLL
                 {
                     Param.ISPosTrade = true;
                 }
-                Param.bizType = BizType.SheetBase;
+                Param.bizType = BizType.type7;
                 Param.softid = SysParam.softId;
                 Param.jh_no = SysParam.Jh;
                 Param.branch_no = SysParam.BranchNo;

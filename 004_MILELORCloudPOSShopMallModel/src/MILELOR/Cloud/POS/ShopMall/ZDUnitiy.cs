@@ -4,7 +4,6 @@ using System.Linq;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.ShopMall.Model.ParamModel;
 using MILELOR.Cloud.POS.ShopMall.Model.ResultModel;
-using MILELOR.Tools;
 using MILELOR.Utility;
 namespace MILELOR.Cloud.POS.ShopMall
 {
