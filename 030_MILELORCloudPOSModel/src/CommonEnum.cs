@@ -965,6 +965,7 @@ namespace MILELOR.Cloud.POS.Model
         [Description("换购退货")]
         ChangReturn = 0x47,
         // 036 BizRetGoods names the return sale sheet (there as SheetType.ReturnSale).
+        [Description("退货销售单")]
         ReturnSale = ReturnGds
     }
     /// <summary>

@@ -376,6 +376,14 @@ namespace MILELOR.Utility
             }
         }
         /// <summary>
+        /// Same as the overload above, and also reports whether the text had to be cut.
+        /// </summary>
+        public static string GetPrintText(string text, string alignment, int num, ref bool isNewLine)
+        {
+            isNewLine = GetSubString(text) > num;
+            return GetPrintText(text, alignment, num);
+        }
+        /// <summary>
         /// Pads by char count rather than column width, so Chinese text comes out wider than num.
         /// Centering here puts the odd extra space on the right.
         /// </summary>
