@@ -218,5 +218,21 @@ namespace MILELOR.Food.DAL
                 new MySqlParameter("@rows", MySqlDbType.Int32) { Value = rows } }).ToArray();
             return ToModel(DBHelperMySQL.QueryTable("select" + Fields + "from sys_menu_code" + where + " order by code_type, menu_type, cast(code_value as signed) limit @skip, @rows", parameters));
         }
+
+        /// <summary>
+        /// All of the terminal's entries for code_type and menu_type, and more_flag when given,
+        /// ordered by position. totalCount returns the number of entries.
+        /// </summary>
+        public List<sys_menuCodeParam> GetDefaultPageLst(sys_menuCodeParam condition, ref int totalCount)
+        {
+            MySqlParameter[] parameters = KeyParams(condition.softid, condition.branch_no, condition.jh_no, condition.code_type, condition.menu_type).Concat(new[] {
+                new MySqlParameter("@more_flag", MySqlDbType.VarChar, 10) { Value = condition.more_flag } }).ToArray();
+            string where = " where softid=@softid and branch_no=@branch_no and jh_no=@jh_no and code_type=@code_type and menu_type=@menu_type";
+            if (!string.IsNullOrWhiteSpace(condition.more_flag))
+                where += " and more_flag=@more_flag";
+            List<sys_menuCodeParam> list = ToModel(DBHelperMySQL.QueryTable("select" + Fields + "from sys_menu_code" + where + " order by cast(code_value as signed)", parameters));
+            totalCount = list.Count;
+            return list;
+        }
     }
 }

@@ -70,6 +70,27 @@ namespace MILELOR.Food.Transfer.DAL
         }
 
         /// <summary>
+        /// Copies the template rows (softid -1) whose table_id the company does not list yet to
+        /// the given company and branch, so the first run creates the whole list and later runs
+        /// add only tables later added to the template.
+        /// </summary>
+        public void AppendDefaultDownList(int softId, string branch_no)
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append("insert into cm_trans(softid,branch_no,table_id,isbranch,up_flag,down_flag,can_up,can_down)");
+            sb.Append("select @softid as softid,@branch_no,table_id,isbranch,up_flag,down_flag,can_up,can_down");
+            sb.Append(" from cm_trans where softid=-1");
+            sb.Append(" and table_id not in(select table_id from cm_trans where softid=@softid)");
+            MySqlParameter[] parameters = {
+					     new MySqlParameter("@softid", MySqlDbType.Int32, 4),
+					     new MySqlParameter("@branch_no", MySqlDbType.VarChar)
+				};
+            parameters[0].Value = softId;
+            parameters[1].Value = branch_no;
+            DBHelperMySQL.ExecuteSql(sb.ToString(), parameters);
+        }
+
+        /// <summary>
         /// 下载指定表
         /// </summary>
         /// <param name="softid"></param>

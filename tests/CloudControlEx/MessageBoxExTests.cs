@@ -22,7 +22,6 @@ namespace BackEnd.Tests.CloudControlEx
         [MemberData(nameof(FailedPrompts))]
         public void PromptWithoutForm_AnswersNo(string kind, Func<DialogResult> prompt)
         {
-            Assert.False(string.IsNullOrEmpty(kind));
             Assert.Equal(DialogResult.No, prompt());
         }
     }

@@ -5,7 +5,6 @@ using System.Data;
 using System.Text;
 
 using MILELOR.Mobile.Model;
-using MILELOR.Mobile.Model.SOLNERIA;
 using MILELOR.Utility;
 using MILELOR.DBUtility;
 

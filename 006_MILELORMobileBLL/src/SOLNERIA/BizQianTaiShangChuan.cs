@@ -13,7 +13,7 @@ using MILELOR.Utility;
 
 namespace MILELOR.Mobile.BLL.SOLNERIA
 {
-    public class BizQianTaiShangChuan : MILELOR.Mobile.BLL.FZ.IQianTaiShangChuan
+    public class BizQianTaiShangChuan : IQianTaiShangChuan
     {
         private Model.ErrorCode errorEr;
 

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Text;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
-using MILELOR.Mobile.Interface;
 using MILELOR.Mobile.Model;
 
 namespace MILELOR.Mobile.BLL.SOLNERIA

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using MILELOR.Mobile.Model;
-using MILELOR.Mobile.IDAL;
 using MILELOR.Utility;
 using MILELOR.DBUtility;
 using System.Data.SqlClient;

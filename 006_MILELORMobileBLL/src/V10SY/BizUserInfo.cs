@@ -16,7 +16,7 @@ using System.Text;
     /// <summary>
     /// 组织签名特征数据业务逻辑
     /// </summary>
-    public class BizUserInfo : MILELOR.Mobile.BLL.V10SY.IUserInfo
+    public class BizUserInfo : MILELOR.Mobile.BLL.IUserInfo
     {
         #region 成员变量
         private ErrorCode errorEr;

@@ -4,7 +4,6 @@ using System.Text;
 using System.Data;
 using System.Linq;
 using MILELOR.Utility;
-using MILELOR.Mobile.IBLL;
 using MILELOR.DBUtility;
 using MILELOR.Mobile.Model;
 using System.Data.SqlClient;

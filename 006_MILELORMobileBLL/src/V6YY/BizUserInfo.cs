@@ -14,7 +14,7 @@ namespace MILELOR.Mobile.BLL.V6YY
     /// <summary>
     /// [业务]移动后台用户信息业务类
     /// </summary>
-    public class BizUserInfo : MILELOR.Mobile.BLL.V6YY.IUserInfo
+    public class BizUserInfo : IUserInfo
     {
         private ErrorCode errorEr;//错误码
 

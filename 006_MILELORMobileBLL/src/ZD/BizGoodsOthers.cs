@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Data;
 using MILELOR.Utility;
-using MILELOR.Mobile.IBLL;
 using MILELOR.DBUtility;
 using MILELOR.Mobile.Model;
 

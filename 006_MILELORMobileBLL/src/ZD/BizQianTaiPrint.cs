@@ -2,16 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Text;
-using MILELOR.Common;
 using MILELOR.Mobile.Model;
 using MILELOR.DBUtility;
-using MILELOR.Common.FaXiao;
-using MILELOR.Common.Sys;
 using MILELOR.Utility;
-using MILELOR.Common.BaoBiao;
 using System.Data;
 using System.Globalization;
-using MILELOR.Mobile.Model.ZD;
 using System.Linq;
 
 

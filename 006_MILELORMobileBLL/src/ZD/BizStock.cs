@@ -7,7 +7,6 @@ using System.Data;
 using System.Data.SqlClient;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
-using MILELOR.Mobile.BLL.JG;
 
 namespace MILELOR.Mobile.BLL.ZD
 {

@@ -7,7 +7,6 @@ using MILELOR.Mobile.Model;
 using MILELOR.DBUtility;
 using System.Data.SqlClient;
 using MILELOR.Utility;
-using MILELOR.Module;
 
 
 namespace MILELOR.Mobile.BLL.ZM

@@ -12,7 +12,7 @@ namespace MILELOR.Mobile.BLL.ZM
     /// <summary>
     /// 库存管理类
     /// </summary>
-    public class BizStock : IBLL.IStock
+    public class BizStock : IStock
     {
         /// <summary>
         /// Holds the last error code set by this instance. Each not-found path overwrites it before

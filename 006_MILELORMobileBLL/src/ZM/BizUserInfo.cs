@@ -8,7 +8,6 @@ using MILELOR.Utility;
 using MILELOR.DBUtility;
 
 using MILELOR.Mobile.Model;
-using MILELOR.Mobile.Model.CustomRetMsg;
 using System.Net;
 using System.Web;
 

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Text;
-using MILELOR.Mobile.IBLL;
 using MILELOR.Utility;
 using MILELOR.Mobile.Model;
 using MILELOR.DBUtility;

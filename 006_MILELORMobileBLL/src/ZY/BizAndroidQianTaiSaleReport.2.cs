@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Data;
-using MILELOR.Mobile.IDAL;
 using MILELOR.DBUtility;
 using MILELOR.Mobile.Model;
 using System.Collections.Generic;

@@ -11,16 +11,8 @@ namespace MILELOR.Mobile.BLL.ZY
     /// Builds paged checkout sales summaries by date range, grouped by product or by store. Each
     /// page holds 20 rows, and only page 1 also carries the grand totals.
     /// </summary>
-    public class BizAndroidQianTaiSaleReport : IAndroidQianTaiSaleReport
+    public partial class BizAndroidQianTaiSaleReport : IAndroidQianTaiSaleReport
     {
-        /// <summary>
-        /// SQL文本转义（单引号）
-        /// </summary>
-        private static string SqlSafe(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         /// <summary>
         /// 前台销售汇总报表-按商品汇总
         /// </summary>

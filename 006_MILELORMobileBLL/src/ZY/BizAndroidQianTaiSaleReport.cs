@@ -8,7 +8,7 @@ using System.Text;
 
 namespace MILELOR.Mobile.BLL.ZY
 {
-    public class BizAndroidQianTaiSaleReport : IAndroidQianTaiSaleReport
+    public partial class BizAndroidQianTaiSaleReport : IAndroidQianTaiSaleReport
     {
         /// <summary>
         /// 前台销售查询--品牌分类查询

@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using MILELOR.Mobile.IService;
 using System.Data;
 using System.Data.SqlClient;
 using MILELOR.DBUtility;
 using MILELOR.Mobile.Model;
 using MILELOR.Utility;
-using MILELOR.Mobile.Model.ZY;
 
 namespace MILELOR.Mobile.BLL.ZY
 {

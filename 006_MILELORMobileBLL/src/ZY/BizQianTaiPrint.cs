@@ -1,10 +1,7 @@
-using MILELOR.Mobile.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using MILELOR.Mobile.Interface;
-using MILELOR.DBUtility.PosResult;
 using MILELOR.Mobile.Model;
 using MILELOR.DBUtility;
 using MILELOR.Utility;

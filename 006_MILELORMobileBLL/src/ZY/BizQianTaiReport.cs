@@ -1,4 +1,3 @@
-using MILELOR.Mobile.IBLL;
 using MILELOR.Mobile.Model;
 using System;
 using System.Collections.Generic;
@@ -7,12 +6,9 @@ using MILELOR.DBUtility;
 using System.Data;
 using System.Data.SqlClient;
 
-using MILELOR.Mobile.Model.ZY;
 using MILELOR.Mobile.Model.BaiDuModel;
-using MILELOR.Mobile.Common;
 using MILELOR.Utility;
 using System.Data.Sql;
-using MILELOR.Mobile.IBLL.ZY;
 
 namespace MILELOR.Mobile.BLL.ZY
 {
