@@ -37,10 +37,10 @@ namespace MILELOR.Mobile.BLL
             catch (Exception exception)
             {
                 Log.WriteLog(typeof(BLAuthorityManagement), exception);
-                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCodeEnum.NORMAL_ERROR);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NORMAL_ERROR);
                 // errMsg holds the numeric code as text, not a readable message, so the client
                 // sees the same value in sErrCode and errMsg.
-                result.errMsg = ((int)ErrorCodeEnum.NORMAL_ERROR).ToString();
+                result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
                 result.sErrCodeMsg = exception.ToString();
             }
             finally
@@ -72,8 +72,8 @@ namespace MILELOR.Mobile.BLL
             catch (Exception exception)
             {
                 Log.WriteLog(typeof(BLAuthorityManagement), exception);
-                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCodeEnum.NORMAL_ERROR);
-                result.errMsg = ((int)ErrorCodeEnum.NORMAL_ERROR).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NORMAL_ERROR);
+                result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
                 result.sErrCodeMsg = exception.ToString();
             }
             finally
@@ -104,8 +104,8 @@ namespace MILELOR.Mobile.BLL
             catch (Exception exception)
             {
                 Log.WriteLog(typeof(BLAuthorityManagement), exception);
-                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCodeEnum.NORMAL_ERROR);
-                result.errMsg = ((int)ErrorCodeEnum.NORMAL_ERROR).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NORMAL_ERROR);
+                result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
                 result.sErrCodeMsg = exception.ToString();
             }
             finally
@@ -147,8 +147,8 @@ namespace MILELOR.Mobile.BLL
             catch (Exception exception)
             {
                 Log.WriteLog(typeof(BLAuthorityManagement), exception);
-                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCodeEnum.NORMAL_ERROR);
-                result.errMsg = ((int)ErrorCodeEnum.NORMAL_ERROR).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NORMAL_ERROR);
+                result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
                 result.sErrCodeMsg = exception.ToString();
             }
             finally
@@ -187,8 +187,8 @@ namespace MILELOR.Mobile.BLL
             catch (Exception exception)
             {
                 Log.WriteLog(typeof(BLAuthorityManagement), exception);
-                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCodeEnum.NORMAL_ERROR);
-                result.errMsg = ((int)ErrorCodeEnum.NORMAL_ERROR).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NORMAL_ERROR);
+                result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
                 result.sErrCodeMsg = exception.ToString();
             }
             finally
@@ -227,8 +227,8 @@ namespace MILELOR.Mobile.BLL
             catch (Exception exception)
             {
                 Log.WriteLog(typeof(BLAuthorityManagement), exception);
-                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCodeEnum.NORMAL_ERROR);
-                result.errMsg = ((int)ErrorCodeEnum.NORMAL_ERROR).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NORMAL_ERROR);
+                result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
                 result.sErrCodeMsg = exception.ToString();
             }
             finally
@@ -260,8 +260,8 @@ namespace MILELOR.Mobile.BLL
             catch (Exception exception)
             {
                 Log.WriteLog(typeof(BLAuthorityManagement), exception);
-                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCodeEnum.NORMAL_ERROR);
-                result.errMsg = ((int)ErrorCodeEnum.NORMAL_ERROR).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NORMAL_ERROR);
+                result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
                 result.sErrCodeMsg = exception.ToString();
             }
             finally
@@ -301,8 +301,8 @@ namespace MILELOR.Mobile.BLL
             catch (Exception exception)
             {
                 Log.WriteLog(typeof(BLAuthorityManagement), exception);
-                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCodeEnum.NORMAL_ERROR);
-                result.errMsg = ((int)ErrorCodeEnum.NORMAL_ERROR).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NORMAL_ERROR);
+                result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
                 result.sErrCodeMsg = exception.ToString();
             }
             finally
@@ -342,8 +342,8 @@ namespace MILELOR.Mobile.BLL
             catch (Exception exception)
             {
                 Log.WriteLog(typeof(BLAuthorityManagement), exception);
-                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCodeEnum.NORMAL_ERROR);
-                result.errMsg = ((int)ErrorCodeEnum.NORMAL_ERROR).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NORMAL_ERROR);
+                result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
                 result.sErrCodeMsg = exception.ToString();
             }
             finally
@@ -381,8 +381,8 @@ namespace MILELOR.Mobile.BLL
             catch (Exception exception)
             {
                 Log.WriteLog(typeof(BLAuthorityManagement), exception);
-                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCodeEnum.NORMAL_ERROR);
-                result.errMsg = ((int)ErrorCodeEnum.NORMAL_ERROR).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NORMAL_ERROR);
+                result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
                 result.sErrCodeMsg = exception.ToString();
             }
             finally

@@ -87,28 +87,28 @@ namespace MILELOR.Mobile.BLL
         private static SysVer GetSysVer()
         {
             // Unlike SoftID, the first branch and the fallback give the same edition, so a name
-            // with no known marker resolves to 标准版_10014.
-            SysVer softId = SysVer.标准版_10014;
+            // with no known marker resolves to V10SY (标准版_10014).
+            SysVer softId = SysVer.V10SY;
               if (BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bw9ksyv10_") > -1)
-                softId = SysVer.标准版_10014;
+                softId = SysVer.V10SY;
             #region 商行一二家系列
             else if (BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bwshop_") > -1
                 || BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bwshopsy_") > -1 || BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bwyunsy_") > -1
                 || BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bwshopzy_") > -1
                 || BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bwshopgs_") > -1
                 || BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bwyungs_") > -1)
-                softId = SysVer.连锁版_商行V9;
+                softId = SysVer.ZM;
             #endregion
             #region 新作pos系列
             else if (BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bwposwit_") > -1
                 || BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bwyunposwit_") > -1)
-                softId = SysVer.连锁版_威特;
+                softId = SysVer.ZY;
             #endregion
             #region 马云云轻巧系列
             else if (BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bwshopfz_") > -1
                   || BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bwshopmy_") > -1
            || BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bwyunfz_") > -1 || BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bwyunmy_") > -1)
-                softId = SysVer.服装连锁版_商行V9;
+                softId = SysVer.ELNELIX;
             #endregion
             #region 宠物轻巧版//餐饮轻巧版//电影轻巧版//服装轻巧版//河边菜轻巧版//理发轻巧版
             else if (BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bw9kbzpro_") > -1
@@ -118,28 +118,28 @@ namespace MILELOR.Mobile.BLL
                 || BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bwnzz7_") > -1 || BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bwpetz7_") > -1)
             {
                 // Every product in this group, whatever its marker, maps to the single edition
-                // 零售宠物轻巧版.
-                softId = SysVer.零售宠物轻巧版;
+                // BRATERA (零售宠物轻巧版).
+                softId = SysVer.BRATERA;
             }
             #endregion
             #region 服装云升级版
             else if (BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bw9kfzpro_") > -1)
-                softId = SysVer.服装云升级版;
+                softId = SysVer.SOLNERIA;
             #endregion
             #region 药店云升级版
             else if (BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bw9kyypro_") > -1)
-                softId = SysVer.药店云版;
+                softId = SysVer.V6YY;
             #endregion
             #region 商城云定制版：商品明细定制版，可订货
             else if (BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bwshopmall_") > -1)
-                softId = SysVer.连锁商城定制版_百武;
+                softId = SysVer.ZD;
             #endregion
             #region 进销存
             else if (BLUitils.GetServerCfg().ipAddr.ToLower().IndexOf("bwerp_") > -1)
-                softId = SysVer.进销存版;
+                softId = SysVer.ERP;
             #endregion
             else
-                softId = SysVer.标准版_10014;
+                softId = SysVer.V10SY;
 
             // The enum member name becomes a namespace segment in Create, so renaming a SysVer
             // member moves where its classes are looked up.
@@ -155,7 +155,7 @@ namespace MILELOR.Mobile.BLL
         {
             // The cache key is the full class name, which already includes the edition, so
             // different editions never share an entry.
-            object objType = BWSimpleCache.DataCache.GetCache(ClassNamespace);
+            object objType = DataCache.GetCache(ClassNamespace);
             // A null instance is never cached, so a class that fails to load is retried on every
             // call.
             if (objType == null)
@@ -165,7 +165,7 @@ namespace MILELOR.Mobile.BLL
                     // CreateInstance returns null when the type is not found, and Load throws when
                     // the assembly is missing; either way the caller receives null.
                     objType = Assembly.Load(AssemblyPath).CreateInstance(ClassNamespace);
-                    BWSimpleCache.DataCache.SetCache(ClassNamespace, objType);
+                    DataCache.SetCache(ClassNamespace, objType);
                 }
                 catch
                 { }
@@ -181,8 +181,8 @@ namespace MILELOR.Mobile.BLL
         public static object Create(string strClass)
         {
             string AssemblyPath = "MILELOR.Mobile.BLL";
-            // Example: with edition 连锁版_威特 and strClass "Order", the name becomes
-            // "MILELOR.Mobile.BLL.连锁版_威特.Order".
+            // Example: with edition ZY (连锁版_威特) and strClass "Order", the name becomes
+            // "MILELOR.Mobile.BLL.ZY.Order".
             string ClassNamespace = AssemblyPath + "." + GetSysVer() + "." + strClass;
             // Callers must check for null; a missing class for the current edition is not reported
             // as an error.

@@ -118,6 +118,7 @@ namespace MILELOR.Mobile.Model
         /// This is auto-implemented, unlike the fields around it, and has no private backing field.
         /// </summary>
         public string pay_from { get; set; }
+        public string mode { get; set; }
 
         /// <summary>
         /// This reads and writes the same backing field as pay_type. Setting either one changes

@@ -164,6 +164,7 @@ namespace MILELOR.Mobile.Model
             get { return _unit_factor; }
             set { _unit_factor = value; }
         }
+        public string item_demo1 { get; set; }
         #endregion
     }
 }

@@ -166,6 +166,14 @@ namespace MILELOR.Mobile.Model
             get { return _vip_no; }
         }
 
+        public string trans_flow_no { get; set; }
+        public string visa_no { get; set; }
+        public decimal? coin_money { get; set; }
+        public decimal? pay_remnant { get; set; }
+        public string credit { get; set; }
+        public string coin_no_b { get; set; }
+        public decimal? coin_rate_b { get; set; }
+        public decimal? coin_money_b { get; set; }
         #endregion Model
 
     }

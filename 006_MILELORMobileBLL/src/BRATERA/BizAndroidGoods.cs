@@ -154,7 +154,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             oResult.oResult = item_no;
             oResult.bResult = true;
             oResult.errMsg = "成功！";
-            oResult.sErrCode = UtilityHandler.ToStringEx((int)OperEnmu.成功);
+            oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.成功);
             return oResult;
         }
         /// <summary>
@@ -279,13 +279,13 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 oResult.oResult = item_no;
                 oResult.bResult = true;
                 oResult.errMsg = "成功！";
-                oResult.sErrCode = UtilityHandler.ToStringEx((int)OperEnmu.成功);
+                oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.成功);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizAndroidGoods), ex);
                 oResult.errMsg = "数据访问层未知异常错误";
-                oResult.sErrCode = UtilityHandler.ToStringEx((int)OperEnmu.数据异常);
+                oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.数据异常);
             }
             return oResult;
         }
@@ -616,7 +616,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             List<CommandInfo> cmdList = new List<CommandInfo>();
             oResult.bResult = false;
             oResult.errMsg = "新增档案失败";
-            oResult.sErrCode = UtilityHandler.ToStringEx((int)OperEnmu.商品信息新增失败);
+            oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.商品信息新增失败);
             if (param.softid != -3)
             {
                 oResult.errMsg = "企业ID为空或不合法，请上传企业ID!";

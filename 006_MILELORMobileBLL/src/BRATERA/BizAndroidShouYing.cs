@@ -75,7 +75,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
 
                 decimal sale_money = Math.Abs(qianTaiSaleParam.detail[0].sale_money.ToDecimalEx());
                 decimal sale_qnty = Math.Abs(qianTaiSaleParam.detail[0].sale_qnty.ToDecimalEx());
-                string oper_date = qianTaiSaleParam.detail[0].oper_date;
+                DateTime oper_date = qianTaiSaleParam.detail[0].oper_date;
                 int ischecksheetno = ChkSheetNo(sheetno, sale_money, sale_qnty, Convert.ToDateTime(oper_date).ToString("yyyy-MM-dd HH:mm:ss"));
                 if (ischecksheetno > 0)
                 {
@@ -483,7 +483,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
 
             if (repeatlist != null && repeatlist.Count > 0)
             {
-                result.key = repeatlist.ToString<List<repeatSheetNo>>();
+                result.key = JsonHelp.ToString<List<repeatSheetNo>>(repeatlist);
             }
 
             return result;

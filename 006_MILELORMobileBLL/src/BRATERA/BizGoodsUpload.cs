@@ -2,7 +2,6 @@ namespace MILELOR.Mobile.BLL.BRATERA
 {
     using MILELOR.DBUtility;
     using MILELOR.Mobile.BLL.Command;
-    using MILELOR.Mobile.IBLL;
     using MILELOR.Mobile.Model;
     using MILELOR.Utility;
     using System;

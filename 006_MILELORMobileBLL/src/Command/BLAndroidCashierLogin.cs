@@ -67,7 +67,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // reassigned before a throw.
                 if (string.IsNullOrEmpty(result.sErrCode))
                 {
-                    result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010000).ToString();
+                    result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010000).ToString();
                 }
                 // errMsg carries the error code string, not readable text, so clients of this
                 // method must treat errMsg as a code in this branch.
@@ -110,7 +110,7 @@ namespace MILELOR.Mobile.BLL.Command
             catch (System.Data.SqlClient.SqlException sqldbex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010102);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
                 // sErrCodeMsg receives the full exception text, including the stack trace, and
                 // that text is serialized back to the client.
                 result.sErrCodeMsg = sqldbex.ToString();
@@ -119,10 +119,10 @@ namespace MILELOR.Mobile.BLL.Command
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20000004);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
                 // errMsg is set to the numeric value of Err_20000004 as text, which is the same
                 // pattern as every other general catch in this class.
-                result.errMsg = ((int)ErrCode.Err_20000004).ToString();
+                result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -159,15 +159,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (System.Data.SqlClient.SqlException sqldbex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010102);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
                 result.sErrCodeMsg = sqldbex.ToString();
                 result.errMsg = "检查服务端站点数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20000004);
-                result.errMsg = ((int)ErrCode.Err_20000004).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
+                result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -206,15 +206,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (System.Data.SqlClient.SqlException sqldbex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010102);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
                 result.sErrCodeMsg = sqldbex.ToString();
                 result.errMsg = "检查机号选择数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20000004);
-                result.errMsg = ((int)ErrCode.Err_20000004).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
+                result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -251,15 +251,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (System.Data.SqlClient.SqlException sqldbex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010102);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
                 result.sErrCodeMsg = sqldbex.ToString();
                 result.errMsg = "获取机号数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20000004);
-                result.errMsg = ((int)ErrCode.Err_20000004).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
+                result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -296,15 +296,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (System.Data.SqlClient.SqlException sqldbex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010102);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
                 result.sErrCodeMsg = sqldbex.ToString();
                 result.errMsg = "刷新机号数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20000004);
-                result.errMsg = ((int)ErrCode.Err_20000004).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
+                result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -369,13 +369,13 @@ namespace MILELOR.Mobile.BLL.Command
                 result.errMsg = "请求验证失败，请检查网络连接是否正常";
                 // A WebException is given the same Err_20010102 code as a database failure, so
                 // clients cannot separate the two by code alone.
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010102);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
                 result.sErrCodeMsg = webEx.Message;
             }
             catch (System.Data.SqlClient.SqlException sqldbex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010102);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
                 // Unlike the other methods, login errors report only ex.Message, not
                 // ex.ToString(), so no stack trace is returned.
                 result.sErrCodeMsg = sqldbex.Message;
@@ -387,7 +387,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // falls back to Err_20010000.
                 if (string.IsNullOrEmpty(result.sErrCode))
                 {
-                    result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010000);
+                    result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010000);
                 }
                 result.sErrCodeMsg = ex.Message;
                 result.errMsg = "收银系统登录异常";
@@ -429,15 +429,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (System.Data.SqlClient.SqlException sqldbex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010102);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
                 result.sErrCodeMsg = sqldbex.ToString();
                 result.errMsg = "下载图片数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20000004);
-                result.errMsg = ((int)ErrCode.Err_20000004).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
+                result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -490,15 +490,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (System.Data.SqlClient.SqlException sqldbex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010102);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
                 result.sErrCodeMsg = sqldbex.ToString();
                 result.errMsg = "查询指定图片数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20000004);
-                result.errMsg = ((int)ErrCode.Err_20000004).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
+                result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -548,15 +548,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (System.Data.SqlClient.SqlException sqldbex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010102);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
                 result.sErrCodeMsg = sqldbex.ToString();
                 result.errMsg = "删除指定图片数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20000004);
-                result.errMsg = ((int)ErrCode.Err_20000004).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
+                result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -612,15 +612,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (System.Data.SqlClient.SqlException sqldbex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010102);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
                 result.sErrCodeMsg = sqldbex.ToString();
                 result.errMsg = "广告图片登录数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20000004);
-                result.errMsg = ((int)ErrCode.Err_20000004).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
+                result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -668,15 +668,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (System.Data.SqlClient.SqlException sqldbex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010102);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
                 result.sErrCodeMsg = sqldbex.ToString();
                 result.errMsg = "获取广告设备数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20000004);
-                result.errMsg = ((int)ErrCode.Err_20000004).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
+                result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -731,15 +731,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (System.Data.SqlClient.SqlException sqldbex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010102);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
                 result.sErrCodeMsg = sqldbex.ToString();
                 result.errMsg = "绑定广告设备数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20000004);
-                result.errMsg = ((int)ErrCode.Err_20000004).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
+                result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -793,15 +793,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (System.Data.SqlClient.SqlException sqldbex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010102);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
                 result.sErrCodeMsg = sqldbex.ToString();
                 result.errMsg = "获取广告图片数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20000004);
-                result.errMsg = ((int)ErrCode.Err_20000004).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
+                result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -843,15 +843,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (System.Data.SqlClient.SqlException sqldbex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010102);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
                 result.sErrCodeMsg = sqldbex.ToString();
                 result.errMsg = "下载广告地址信息数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20000004);
-                result.errMsg = ((int)ErrCode.Err_20000004).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
+                result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -906,15 +906,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (System.Data.SqlClient.SqlException sqldbex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010102);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
                 result.sErrCodeMsg = sqldbex.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20000004);
-                result.errMsg = ((int)ErrCode.Err_20000004).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
+                result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -975,15 +975,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (System.Data.SqlClient.SqlException sqldbex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010102);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
                 result.sErrCodeMsg = sqldbex.ToString();
                 result.errMsg = "更新广告播放状态数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20000004);
-                result.errMsg = ((int)ErrCode.Err_20000004).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
+                result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -1030,15 +1030,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (System.Data.SqlClient.SqlException sqldbex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20010102);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
                 result.sErrCodeMsg = sqldbex.ToString();
                 result.errMsg = "广告方案列表数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Err_20000004);
-                result.errMsg = ((int)ErrCode.Err_20000004).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
+                result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally

@@ -57,14 +57,14 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException sqlex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
-                r.sErrCode = UtilityHandler.ToStringEx((int)error.inter_error);
+                r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
                 r.errMsg = "数据库链接操作异常";
                 r.sErrCodeMsg = sqlex.ToString();
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
-                r.sErrCode = UtilityHandler.ToStringEx((int)error.exception);
+                r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.exception);
                 r.errMsg = "未知的异常错误";
                 r.sErrCodeMsg = ex.ToString();
             }
@@ -100,14 +100,14 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException sqlex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
-                r.sErrCode = UtilityHandler.ToStringEx((int)error.inter_error);
+                r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
                 r.errMsg = "数据库链接操作异常";
                 r.sErrCodeMsg = sqlex.ToString();
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
-                r.sErrCode = UtilityHandler.ToStringEx((int)error.exception);
+                r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.exception);
                 r.errMsg = "未知的异常错误";
                 r.sErrCodeMsg = ex.ToString();
             }

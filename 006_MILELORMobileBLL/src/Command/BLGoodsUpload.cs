@@ -1,6 +1,5 @@
 using System;
 using MILELOR.Mobile.Model;
-using MILELOR.Mobile.DAL;
 using MILELOR.Utility;
 namespace MILELOR.Mobile.BLL.Command
 {
@@ -69,14 +68,14 @@ namespace MILELOR.Mobile.BLL.Command
                 // Unlike BLPact, errMsg carries the raw exception message here, so database text
                 // reaches the client.
                 result.errMsg = sex.Message;
-                result.sErrCode = UtilityHandler.ToStringEx((int)DALErrorCode.ERROR_CODE_SQL);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
                 result.sErrCodeMsg = sex.ToString();
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLGoodsUpload), ex);
                 result.errMsg = ex.Message;
-                result.sErrCode = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToStringEx();
+                result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -134,14 +133,14 @@ namespace MILELOR.Mobile.BLL.Command
               Log.WriteLog(typeof(BLVipInfo), sex);	//记录异常信息
 
               result.errMsg = sex.Message;
-              result.sErrCode = UtilityHandler.ToStringEx((int)DALErrorCode.ERROR_CODE_SQL);
+              result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
               result.sErrCodeMsg = sex.ToString();
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
-              result.sErrCode = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToStringEx();
+              result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
               result.sErrCodeMsg = ex.ToString();
           }
           finally
@@ -182,14 +181,14 @@ namespace MILELOR.Mobile.BLL.Command
               Log.WriteLog(typeof(BLVipInfo), sex);	//记录异常信息
 
               result.errMsg = sex.Message;
-              result.sErrCode = UtilityHandler.ToStringEx((int)DALErrorCode.ERROR_CODE_SQL);
+              result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
               result.sErrCodeMsg = sex.ToString();
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
-              result.sErrCode = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToStringEx();
+              result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
               result.sErrCodeMsg = ex.ToString();
           }
           finally
@@ -229,14 +228,14 @@ namespace MILELOR.Mobile.BLL.Command
               Log.WriteLog(typeof(BLVipInfo), sex);	//记录异常信息
 
               result.errMsg = sex.Message;
-              result.sErrCode = UtilityHandler.ToStringEx((int)DALErrorCode.ERROR_CODE_SQL);
+              result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
               result.sErrCodeMsg = sex.ToString();
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
-              result.sErrCode = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToStringEx();
+              result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
               result.sErrCodeMsg = ex.ToString();
           }
           finally
@@ -276,14 +275,14 @@ namespace MILELOR.Mobile.BLL.Command
               Log.WriteLog(typeof(BLVipInfo), sex);	//记录异常信息
 
               result.errMsg = sex.Message;
-              result.sErrCode = UtilityHandler.ToStringEx((int)DALErrorCode.ERROR_CODE_SQL);
+              result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
               result.sErrCodeMsg = sex.ToString();
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
-              result.sErrCode = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToStringEx();
+              result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
               result.sErrCodeMsg = ex.ToString();
           }
           finally
@@ -323,14 +322,14 @@ namespace MILELOR.Mobile.BLL.Command
               Log.WriteLog(typeof(BLVipInfo), sex);	//记录异常信息
 
               result.errMsg = sex.Message;
-              result.sErrCode = UtilityHandler.ToStringEx((int)DALErrorCode.ERROR_CODE_SQL);
+              result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
               result.sErrCodeMsg = sex.ToString();
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
-              result.sErrCode = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToStringEx();
+              result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
               result.sErrCodeMsg = ex.ToString();
           }
           finally
@@ -377,14 +376,14 @@ namespace MILELOR.Mobile.BLL.Command
               Log.WriteLog(typeof(BLVipInfo), sex);	//记录异常信息
 
               result.errMsg = sex.Message;
-              result.sErrCode = UtilityHandler.ToStringEx((int)DALErrorCode.ERROR_CODE_SQL);
+              result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
               result.sErrCodeMsg = sex.ToString();
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
-              result.sErrCode = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToStringEx();
+              result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
               result.sErrCodeMsg = ex.ToString();
           }
           finally
@@ -425,14 +424,14 @@ namespace MILELOR.Mobile.BLL.Command
               Log.WriteLog(typeof(BLVipInfo), sex);	//记录异常信息
 
               result.errMsg = sex.Message;
-              result.sErrCode = UtilityHandler.ToStringEx((int)DALErrorCode.ERROR_CODE_SQL);
+              result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
               result.sErrCodeMsg = sex.ToString();
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
-              result.sErrCode = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToStringEx();
+              result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
               result.sErrCodeMsg = ex.ToString();
           }
           finally
@@ -474,14 +473,14 @@ namespace MILELOR.Mobile.BLL.Command
               Log.WriteLog(typeof(BLVipInfo), sex);	//记录异常信息
 
               result.errMsg = sex.Message;
-              result.sErrCode = UtilityHandler.ToStringEx((int)DALErrorCode.ERROR_CODE_SQL);
+              result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
               result.sErrCodeMsg = sex.ToString();
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
-              result.sErrCode = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToStringEx();
+              result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
               result.sErrCodeMsg = ex.ToString();
           }
           finally
@@ -518,7 +517,7 @@ namespace MILELOR.Mobile.BLL.Command
                   // The empty-upload rejection is tagged with ERROR_CODE_SQL even though no
                   // database call was made. Clients keying on this code will see it for missing
                   // input.
-                  result.sErrCode = ((int)DALErrorCode.ERROR_CODE_SQL).ToStringEx();
+                  result.sErrCode = ((int)ErrorCode.ERROR_CODE_SQL).ToStringEx();
               }
           }
           catch (System.Data.SqlClient.SqlException sex)
@@ -526,14 +525,14 @@ namespace MILELOR.Mobile.BLL.Command
               Log.WriteLog(typeof(BLVipInfo), sex);	//记录异常信息
 
               result.errMsg = sex.Message;
-              result.sErrCode = UtilityHandler.ToStringEx((int)DALErrorCode.ERROR_CODE_SQL);
+              result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
               result.sErrCodeMsg = sex.ToString();
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
-              result.sErrCode = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToStringEx();
+              result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
               result.sErrCodeMsg = ex.ToString();
           }
           finally
@@ -566,7 +565,7 @@ namespace MILELOR.Mobile.BLL.Command
               else
               {
                   result.errMsg = "未上传图片数据";
-                  result.sErrCode = ((int)DALErrorCode.ERROR_CODE_SQL).ToStringEx();
+                  result.sErrCode = ((int)ErrorCode.ERROR_CODE_SQL).ToStringEx();
               }
           }
           catch (System.Data.SqlClient.SqlException sex)
@@ -574,14 +573,14 @@ namespace MILELOR.Mobile.BLL.Command
               Log.WriteLog(typeof(BLVipInfo), sex);	//记录异常信息
 
               result.errMsg = sex.Message;
-              result.sErrCode = UtilityHandler.ToStringEx((int)DALErrorCode.ERROR_CODE_SQL);
+              result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
               result.sErrCodeMsg = sex.ToString();
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
-              result.sErrCode = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToStringEx();
+              result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
               result.sErrCodeMsg = ex.ToString();
           }
           finally
@@ -614,7 +613,7 @@ namespace MILELOR.Mobile.BLL.Command
               else
               {
                   result.errMsg = "未上传图片数据";
-                  result.sErrCode = ((int)DALErrorCode.ERROR_CODE_SQL).ToStringEx();
+                  result.sErrCode = ((int)ErrorCode.ERROR_CODE_SQL).ToStringEx();
               }
           }
           catch (System.Data.SqlClient.SqlException sex)
@@ -622,14 +621,14 @@ namespace MILELOR.Mobile.BLL.Command
               Log.WriteLog(typeof(BLVipInfo), sex);	//记录异常信息
 
               result.errMsg = sex.Message;
-              result.sErrCode = UtilityHandler.ToStringEx((int)DALErrorCode.ERROR_CODE_SQL);
+              result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
               result.sErrCodeMsg = sex.ToString();
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
-              result.sErrCode = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToStringEx();
+              result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
               result.sErrCodeMsg = ex.ToString();
           }
           finally
@@ -671,14 +670,14 @@ namespace MILELOR.Mobile.BLL.Command
               Log.WriteLog(typeof(BLVipInfo), sex);	//记录异常信息
 
               result.errMsg = sex.Message;
-              result.sErrCode = UtilityHandler.ToStringEx((int)DALErrorCode.ERROR_CODE_SQL);
+              result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
               result.sErrCodeMsg = sex.ToString();
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
-              result.sErrCode = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToStringEx();
+              result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
               result.sErrCodeMsg = ex.ToString();
           }
           finally
@@ -710,14 +709,14 @@ namespace MILELOR.Mobile.BLL.Command
               Log.WriteLog(typeof(BLVipInfo), sex);	//记录异常信息
 
               result.errMsg = sex.Message;
-              result.sErrCode = UtilityHandler.ToStringEx((int)DALErrorCode.ERROR_CODE_SQL);
+              result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
               result.sErrCodeMsg = sex.ToString();
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
-              result.sErrCode = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToStringEx();
+              result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
               result.sErrCodeMsg = ex.ToString();
           }
           finally

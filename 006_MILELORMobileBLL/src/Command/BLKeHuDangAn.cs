@@ -79,7 +79,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // NORMAL_ERROR below.
                 Log.WriteLog(typeof(BLKeHuDangAn), err);
                 result.errMsg = err.Message;
-                result.sErrCode = Convert.ToInt32(ErrorCodeEnum.Db_Exception).ToString();
+                result.sErrCode = Convert.ToInt32(ErrorCode.Db_Exception).ToString();
                 // The full exception text, stack included, goes back in sErrCodeMsg as well as
                 // into the log.
                 result.sErrCodeMsg = err.ToString();
@@ -88,7 +88,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLKeHuDangAn), ex);
                 result.errMsg = ex.Message;
-                result.sErrCode = Convert.ToInt32(ErrorCodeEnum.NORMAL_ERROR).ToString();
+                result.sErrCode = Convert.ToInt32(ErrorCode.NORMAL_ERROR).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -137,14 +137,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLKeHuDangAn), err);
                 result.errMsg = err.Message;
-                result.sErrCode = Convert.ToInt32(ErrorCodeEnum.Db_Exception).ToString();
+                result.sErrCode = Convert.ToInt32(ErrorCode.Db_Exception).ToString();
                 result.sErrCodeMsg = err.ToString();
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLKeHuDangAn), ex);
                 result.errMsg = ex.Message;
-                result.sErrCode = Convert.ToInt32(ErrorCodeEnum.NORMAL_ERROR).ToString();
+                result.sErrCode = Convert.ToInt32(ErrorCode.NORMAL_ERROR).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -191,14 +191,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLKeHuDangAn), err);
                 result.errMsg = err.Message;
-                result.sErrCode = Convert.ToInt32(ErrorCodeEnum.Db_Exception).ToString();
+                result.sErrCode = Convert.ToInt32(ErrorCode.Db_Exception).ToString();
                 result.sErrCodeMsg = err.ToString();
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLKeHuDangAn), ex);
                 result.errMsg = ex.Message;
-                result.sErrCode = Convert.ToInt32(ErrorCodeEnum.NORMAL_ERROR).ToString();
+                result.sErrCode = Convert.ToInt32(ErrorCode.NORMAL_ERROR).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -245,14 +245,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLKeHuDangAn), err);
                 result.errMsg = err.Message;
-                result.sErrCode = Convert.ToInt32(ErrorCodeEnum.Db_Exception).ToString();
+                result.sErrCode = Convert.ToInt32(ErrorCode.Db_Exception).ToString();
                 result.sErrCodeMsg = err.ToString();
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLKeHuDangAn), ex);
                 result.errMsg = ex.Message;
-                result.sErrCode = Convert.ToInt32(ErrorCodeEnum.NORMAL_ERROR).ToString();
+                result.sErrCode = Convert.ToInt32(ErrorCode.NORMAL_ERROR).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -314,14 +314,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLKeHuDangAn), err);
                 result.errMsg = err.Message;
-                result.sErrCode = Convert.ToInt32(ErrorCodeEnum.Db_Exception).ToString();
+                result.sErrCode = Convert.ToInt32(ErrorCode.Db_Exception).ToString();
                 result.sErrCodeMsg = err.ToString();
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLKeHuDangAn), ex);
                 result.errMsg = ex.Message;
-                result.sErrCode = Convert.ToInt32(ErrorCodeEnum.NORMAL_ERROR).ToString();
+                result.sErrCode = Convert.ToInt32(ErrorCode.NORMAL_ERROR).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -367,14 +367,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLKeHuDangAn), err);
                 result.errMsg = err.Message;
-                result.sErrCode = Convert.ToInt32(ErrorCodeEnum.Db_Exception).ToString();
+                result.sErrCode = Convert.ToInt32(ErrorCode.Db_Exception).ToString();
                 result.sErrCodeMsg = err.ToString();
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLKeHuDangAn), ex);
                 result.errMsg = ex.Message;
-                result.sErrCode = Convert.ToInt32(ErrorCodeEnum.NORMAL_ERROR).ToString();
+                result.sErrCode = Convert.ToInt32(ErrorCode.NORMAL_ERROR).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally

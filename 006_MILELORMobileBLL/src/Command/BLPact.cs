@@ -1,6 +1,5 @@
 using System;
 using MILELOR.Mobile.Model;
-using MILELOR.Mobile.DAL;
 using MILELOR.Utility;
 
 namespace MILELOR.Mobile.BLL.Command
@@ -60,7 +59,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // in the log.
                 Log.WriteLog(typeof(BLStock), sex);//记录异常信息
 
-                result.sErrCode = ((int)DALErrorCode.ERROR_CODE_SQL).ToString();
+                result.sErrCode = ((int)ErrorCode.ERROR_CODE_SQL).ToString();
                 result.errMsg = "数据库异常";
                 // The full exception text, including the stack trace, goes back to the caller in
                 // sErrCodeMsg.
@@ -71,8 +70,8 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), ex);//记录异常信息
                 // errMsg here carries the numeric general error code as text, not a readable
                 // message, unlike the SQL branch above.
-                result.sErrCode = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToStringEx();
-                result.errMsg = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToString();
+                result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
+                result.errMsg = ((int)ErrorCode.ERROR_CODE_GENERAL).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -116,15 +115,15 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLStock), sex);//记录异常信息
 
-                result.sErrCode = ((int)DALErrorCode.ERROR_CODE_SQL).ToString();
+                result.sErrCode = ((int)ErrorCode.ERROR_CODE_SQL).ToString();
                 result.errMsg = "数据库异常";
                 result.sErrCodeMsg = sex.ToString();
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLStock), ex);//记录异常信息
-                result.sErrCode = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToStringEx();
-                result.errMsg = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToString();
+                result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
+                result.errMsg = ((int)ErrorCode.ERROR_CODE_GENERAL).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -178,15 +177,15 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLStock), sex);//记录异常信息
 
-                result.sErrCode = ((int)DALErrorCode.ERROR_CODE_SQL).ToString();
+                result.sErrCode = ((int)ErrorCode.ERROR_CODE_SQL).ToString();
                 result.errMsg = "数据库异常";
                 result.sErrCodeMsg = sex.ToString();
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLStock), ex);//记录异常信息
-                result.sErrCode = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToStringEx();
-                result.errMsg = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToString();
+                result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
+                result.errMsg = ((int)ErrorCode.ERROR_CODE_GENERAL).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -237,15 +236,15 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLStock), sex);//记录异常信息
 
-                result.sErrCode = ((int)DALErrorCode.ERROR_CODE_SQL).ToString();
+                result.sErrCode = ((int)ErrorCode.ERROR_CODE_SQL).ToString();
                 result.errMsg = "数据库异常";
                 result.sErrCodeMsg = sex.ToString();
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLStock), ex);//记录异常信息
-                result.sErrCode = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToStringEx();
-                result.errMsg = ((int)DALErrorCode.ERROR_CODE_GENERAL).ToString();
+                result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
+                result.errMsg = ((int)ErrorCode.ERROR_CODE_GENERAL).ToString();
                 result.sErrCodeMsg = ex.ToString();
             }
             finally

@@ -69,7 +69,7 @@ namespace MILELOR.Mobile.BLL.Command
                         if (cache == "1")
                         {
                             rmodel = new repeatSheetNo();
-                            rmodel.err_code = UtilityHandler.ToStringEx((int)ErrorCodeSale.DuplicateDataSubmission);
+                            rmodel.err_code = UtilityHandler.ToStringEx((int)ErrorCode.DuplicateDataSubmission);
                             rmodel.sheet_no = sheet;
                             lr.Add(rmodel);
                         }
@@ -82,7 +82,7 @@ namespace MILELOR.Mobile.BLL.Command
                     r.bResult = false;
                     r.errMsg = "单据重复，请勿重复上传";
                     r.key = MILELOR.Utility.JsonHelp.ToString(lr);
-                    r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCodeSale.DuplicateDataSubmission);
+                    r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.DuplicateDataSubmission);
                     vstring = MILELOR.Utility.JsonHelp.ToString(r);
                     return vstring;
                 }

@@ -60,7 +60,7 @@ namespace MILELOR.Mobile.BLL.Command
                 {
                     r.bResult = true;
                     r.errMsg = reR.errmessage;
-                    r.sErrCode = UtilityHandler.ToStringEx((int)error.success);
+                    r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.success);
                 }
                 else
                 {
@@ -72,15 +72,15 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLQianTaiDingHuo), sqlex);
 
-                r.sErrCode = UtilityHandler.ToStringEx((int)error.inter_error);
+                r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
                 r.sErrCodeMsg = sqlex.ToString();
                 r.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLQianTaiDingHuo), ex);
-                r.sErrCode = UtilityHandler.ToStringEx((int)error.exception);
-                r.errMsg = ((int)error.exception).ToString();
+                r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.exception);
+                r.errMsg = ((int)ErrorCode.exception).ToString();
                 r.sErrCodeMsg = ex.ToString();
             }
                 finally
@@ -108,7 +108,7 @@ namespace MILELOR.Mobile.BLL.Command
                      if (!string.IsNullOrEmpty(posParam.endDate))
                      {
                          // Convert.ToDateTime throws FormatException on an unparseable date. The
-                         // general catch then reports it as error.exception.
+                         // general catch then reports it as ErrorCode.exception.
                          if (Convert.ToDateTime(posParam.beginDate.Trim()) > Convert.ToDateTime(posParam.endDate.Trim()))
                          {
                              r.errMsg = "查询时间不合法，开始时间大于结束时间!";
@@ -127,22 +127,22 @@ namespace MILELOR.Mobile.BLL.Command
                 if (r.oResult == null)
                 {
                     r.bResult = true;
-                    r.errMsg = UtilityHandler.ToStringEx((int)error.zero);
-                    r.sErrCode = UtilityHandler.ToStringEx((int)error.zero);
+                    r.errMsg = UtilityHandler.ToStringEx((int)ErrorCode.zero);
+                    r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.zero);
                 }
             }
             catch (SqlException sqlex)
             {
                 Log.WriteLog(typeof(BLQianTaiDingHuo), sqlex);
-                r.sErrCode = UtilityHandler.ToStringEx((int)error.inter_error);
-                r.errMsg = UtilityHandler.ToStringEx((int)error.inter_error);
+                r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
+                r.errMsg = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
                 r.sErrCodeMsg = sqlex.ToString();
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLQianTaiDingHuo), ex);
-                r.sErrCode = UtilityHandler.ToStringEx((int)error.exception);
-                r.errMsg =((int)error.exception).ToString();
+                r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.exception);
+                r.errMsg =((int)ErrorCode.exception).ToString();
                 r.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -172,22 +172,22 @@ namespace MILELOR.Mobile.BLL.Command
                 if (r.oResult == null)
                 {
                     r.bResult = true;
-                    r.errMsg = UtilityHandler.ToStringEx((int)error.zero);
-                    r.sErrCode = UtilityHandler.ToStringEx((int)error.zero);
+                    r.errMsg = UtilityHandler.ToStringEx((int)ErrorCode.zero);
+                    r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.zero);
                 }
             }
             catch (SqlException sqlex)
             {
                 Log.WriteLog(typeof(BLQianTaiDingHuo), sqlex);
-                r.sErrCode = UtilityHandler.ToStringEx((int)error.inter_error);
-                r.errMsg = UtilityHandler.ToStringEx((int)error.inter_error);
+                r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
+                r.errMsg = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
                 r.sErrCodeMsg = sqlex.ToString();
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLQianTaiDingHuo), ex);
-                r.sErrCode = UtilityHandler.ToStringEx((int)error.exception);
-                r.errMsg = ((int)error.exception).ToString();
+                r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.exception);
+                r.errMsg = ((int)ErrorCode.exception).ToString();
                 r.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -223,15 +223,15 @@ namespace MILELOR.Mobile.BLL.Command
                 r = GetInstance().UpPosMaster(posParam);
                 if (r.bResult)
                 {
-                    r.errMsg = UtilityHandler.ToStringEx((int)error.success);
-                    r.sErrCode = UtilityHandler.ToStringEx((int)(error.success));
+                    r.errMsg = UtilityHandler.ToStringEx((int)ErrorCode.success);
+                    r.sErrCode = UtilityHandler.ToStringEx((int)(ErrorCode.success));
                 }
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLQianTaiDingHuo), ex);
-                r.sErrCode = UtilityHandler.ToStringEx((int)error.exception);
-                r.errMsg = ((int)error.exception).ToString();
+                r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.exception);
+                r.errMsg = ((int)ErrorCode.exception).ToString();
                 r.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -274,15 +274,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException sqlex)
             {
                 Log.WriteLog(typeof(BLQianTaiDingHuo), sqlex);
-                r.sErrCode = UtilityHandler.ToStringEx((int)error.inter_error);
+                r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
                 r.sErrCodeMsg = sqlex.ToString();
                 r.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLQianTaiDingHuo), ex);               
-                r.sErrCode = UtilityHandler.ToStringEx((int)error.exception);
-                r.errMsg =((int)error.exception).ToString();
+                r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.exception);
+                r.errMsg =((int)ErrorCode.exception).ToString();
                 r.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -316,15 +316,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException sqlex)
             {
                 Log.WriteLog(typeof(BLQianTaiDingHuo), sqlex);
-                r.sErrCode = UtilityHandler.ToStringEx((int)error.inter_error);
+                r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
                 r.sErrCodeMsg = sqlex.ToString();
                 r.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLQianTaiDingHuo), ex);
-                r.sErrCode = UtilityHandler.ToStringEx((int)error.exception);
-                r.errMsg = ((int)error.exception).ToString();
+                r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.exception);
+                r.errMsg = ((int)ErrorCode.exception).ToString();
                 r.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -359,15 +359,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException sqlex)
             {
                 Log.WriteLog(typeof(BLQianTaiDingHuo), sqlex);
-                r.sErrCode = UtilityHandler.ToStringEx((int)error.inter_error);
+                r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
                 r.sErrCodeMsg = sqlex.ToString();
                 r.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLQianTaiDingHuo), ex);
-                r.sErrCode = UtilityHandler.ToStringEx((int)error.exception);
-                r.errMsg = ((int)error.exception).ToString();
+                r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.exception);
+                r.errMsg = ((int)ErrorCode.exception).ToString();
                 r.sErrCodeMsg = ex.ToString();
             }
             finally

@@ -44,17 +44,17 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), SQLException);
                 // sErrCodeMsg carries the full exception text, stack trace included, back to the
                 // client.
-                result.sErrCode = ((int)Error.ErrorCode.SERVERERROR).ToString();
+                result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 // In the general catch, errMsg holds the numeric error code as text, not a
                 // readable message. Clients that show errMsg will display that number.
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -88,15 +88,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
-                result.sErrCode = ((int)Error.ErrorCode.SERVERERROR).ToString();
+                result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -128,15 +128,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
-                result.sErrCode = ((int)Error.ErrorCode.SERVERERROR).ToString();
+                result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.errMsg = "数据库异常";
                 result.sErrCodeMsg = SQLException.ToString();
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -165,15 +165,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
-                result.sErrCode = ((int)Error.ErrorCode.SERVERERROR).ToString();
+                result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.errMsg = "数据库异常";
                 result.sErrCodeMsg = SQLException.ToString();
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -200,15 +200,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
-                result.sErrCode = ((int)Error.ErrorCode.SERVERERROR).ToString();
+                result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.errMsg = "数据库异常";
                 result.sErrCodeMsg = SQLException.ToString();
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -251,15 +251,15 @@ namespace MILELOR.Mobile.BLL.Command
                 // The log entry is tagged with BLPosInfo rather than this class, which matters
                 // when filtering logs by type.
                 Log.WriteLog(typeof(BLPosInfo), SQLException);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.SERVERERROR);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SERVERERROR);
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -316,15 +316,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLPosInfo), SQLException);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.SERVERERROR);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SERVERERROR);
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -364,15 +364,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLPosInfo), SQLException);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.SERVERERROR);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SERVERERROR);
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -421,15 +421,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLPosInfo), SQLException);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.SERVERERROR);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SERVERERROR);
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -458,15 +458,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLPosInfo), SQLException);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.SERVERERROR);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SERVERERROR);
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -507,13 +507,13 @@ namespace MILELOR.Mobile.BLL.Command
                     if (selResult.tResult == null || selResult.tResult.Count == 0)
                     {
                         result.bResult = true;
-                        result.errMsg = UtilityHandler.ToStringEx((int)Error.ErrorCode.SelEmpty);
-                        result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.SelEmpty);
+                        result.errMsg = UtilityHandler.ToStringEx((int)ErrorCode.SelEmpty);
+                        result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SelEmpty);
                     }
                     else
                     {
-                        result.errMsg = UtilityHandler.ToStringEx((int)Error.ErrorCode.SelOk);
-                        result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.SelOk);
+                        result.errMsg = UtilityHandler.ToStringEx((int)ErrorCode.SelOk);
+                        result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SelOk);
                         // The list is serialized into a string here, and the whole Result is
                         // serialized again in finally. The rows therefore reach the client as a
                         // JSON string nested inside the outer JSON, not as an array.
@@ -532,15 +532,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLPosInfo), SQLException);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.SERVERERROR);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SERVERERROR);
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -588,15 +588,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLPosInfo), SQLException);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.SERVERERROR);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SERVERERROR);
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -634,15 +634,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
-                result.sErrCode = ((int)Error.ErrorCode.SERVERERROR).ToString();
+                result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -690,15 +690,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
-                result.sErrCode = ((int)Error.ErrorCode.SERVERERROR).ToString();
+                result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -768,15 +768,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLPosInfo), SQLException);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.SERVERERROR);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SERVERERROR);
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -809,15 +809,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
-                result.sErrCode = ((int)Error.ErrorCode.SERVERERROR).ToString();
+                result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -848,15 +848,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
-                result.sErrCode = ((int)Error.ErrorCode.SERVERERROR).ToString();
+                result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -888,15 +888,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
-                result.sErrCode = ((int)Error.ErrorCode.SERVERERROR).ToString();
+                result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -926,15 +926,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
-                result.sErrCode = ((int)Error.ErrorCode.SERVERERROR).ToString();
+                result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -966,15 +966,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
-                result.sErrCode = ((int)Error.ErrorCode.SERVERERROR).ToString();
+                result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -1012,15 +1012,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
-                result.sErrCode = ((int)Error.ErrorCode.SERVERERROR).ToString();
+                result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -1068,15 +1068,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
-                result.sErrCode = ((int)Error.ErrorCode.SERVERERROR).ToString();
+                result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -1109,15 +1109,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
-                result.sErrCode = ((int)Error.ErrorCode.SERVERERROR).ToString();
+                result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -1170,15 +1170,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
-                result.sErrCode = ((int)Error.ErrorCode.SERVERERROR).ToString();
+                result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally
@@ -1211,15 +1211,15 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
-                result.sErrCode = ((int)Error.ErrorCode.SERVERERROR).ToString();
+                result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.sErrCodeMsg = SQLException.ToString();
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
             {
                 Log.WriteLog(typeof(BLStock), e);
-                result.sErrCode = UtilityHandler.ToStringEx((int)Error.ErrorCode.OtherErrorCode);
-                result.errMsg = ((int)Error.ErrorCode.OtherErrorCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
+                result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
                 result.sErrCodeMsg = e.ToString();
             }
             finally

@@ -192,23 +192,23 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     repeat = new repeatSheetNo();
                     if (chk == 1)
                     {
-                        repeat.err_code = UtilityHandler.ToStringEx(ErrorCodes.odd_number_repeat);
+                        repeat.err_code = UtilityHandler.ToStringEx(ErrorCode.odd_number_repeat);
                         repeat.sheet_no = sheetNo;
                         repeats.Add(repeat);
                         res.bResult = false;
                         res.errMsg = "单据重复,需要修改单号";
-                        res.sErrCode = UtilityHandler.ToStringEx(ErrorCodes.odd_number_repeat);
+                        res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.odd_number_repeat);
                         Log.WriteDebug(typeof(BizAndroidShouYing), "单据重复,需要修改单号：" + sheetNo);
                     }
                     else
                     {
-                        repeat.err_code = UtilityHandler.ToStringEx(ErrorCodes.odd_number_up_repeat);
+                        repeat.err_code = UtilityHandler.ToStringEx(ErrorCode.odd_number_up_repeat);
                         repeat.sheet_no = sheetNo;
                         repeats.Add(repeat);
                         res.bResult = false;
                         res.errMsg = "单据重复，请勿重复上传";
 
-                        res.sErrCode = UtilityHandler.ToStringEx(ErrorCodes.odd_number_up_repeat);
+                        res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.odd_number_up_repeat);
                         Log.WriteDebug(typeof(BizAndroidShouYing), "单据重复，请勿重复上传：" + sheetNo);
                     }
 
@@ -608,23 +608,23 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     repeat = new repeatSheetNo();
                     if (chk == 1)
                     {
-                        repeat.err_code = UtilityHandler.ToStringEx(ErrorCodes.odd_number_repeat);
+                        repeat.err_code = UtilityHandler.ToStringEx(ErrorCode.odd_number_repeat);
                         repeat.sheet_no = sheetNo;
                         repeats.Add(repeat);
                         res.bResult = false;
                         res.errMsg = "单据重复,需要修改单号";
-                        res.sErrCode = UtilityHandler.ToStringEx(ErrorCodes.odd_number_repeat);
+                        res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.odd_number_repeat);
                         Log.WriteDebug(typeof(BizAndroidShouYing), "单据重复,需要修改单号：" + sheetNo);
                     }
                     else
                     {
-                        repeat.err_code = UtilityHandler.ToStringEx(ErrorCodes.odd_number_up_repeat);
+                        repeat.err_code = UtilityHandler.ToStringEx(ErrorCode.odd_number_up_repeat);
                         repeat.sheet_no = sheetNo;
                         repeats.Add(repeat);
                         res.bResult = false;
                         res.errMsg = "单据重复，请勿重复上传";
 
-                        res.sErrCode = UtilityHandler.ToStringEx(ErrorCodes.odd_number_up_repeat);
+                        res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.odd_number_up_repeat);
                         Log.WriteDebug(typeof(BizAndroidShouYing), "单据重复，请勿重复上传：" + sheetNo);
                     }
 
@@ -869,10 +869,10 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 string addr = string.Empty;
                 if (Utils.isHT() == "1")
                 {
-                    addr = new BizHuiYuan().GetVipService(salevopno);
+                    addr = new ZY.BizHuiYuan().GetVipService(salevopno);
                 }
                 else
-                    addr = new BizHuiYuan().GetVipService("vip_srv3_addr");
+                    addr = new ZY.BizHuiYuan().GetVipService("vip_srv3_addr");
                 if (!string.IsNullOrWhiteSpace(addr))
                 {
                     if (listt1.Count > 0)
@@ -1058,14 +1058,14 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     {
                         res.bResult = false;
                         res.errMsg = "当班号重复,需要修改当班号";
-                        res.sErrCode = UtilityHandler.ToStringEx(ErrorCodes.odd_number_repeat);
+                        res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.odd_number_repeat);
                         Log.WriteDebug(typeof(BizAndroidShouYing), "当班号重复,需要修改当班号：" + paramModel.deal_no);
                     }
                     else
                     {
                         res.bResult = false;
                         res.errMsg = "当班号重复，请勿重复上传";
-                        res.sErrCode = UtilityHandler.ToStringEx(ErrorCodes.odd_number_up_repeat);
+                        res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.odd_number_up_repeat);
                         Log.WriteDebug(typeof(BizAndroidShouYing), "当班号重复，请勿重复当班号：" + paramModel.deal_no);
                     }
 
@@ -1110,7 +1110,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             if (!(sqlist.Count > 0))
             {
                 res.errMsg = "当班信息未上传，请上传当班信息";
-                res.sErrCode = UtilityHandler.ToStringEx(ErrorCodes.PosFirmHandTurnOverT);
+                res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.PosFirmHandTurnOverT);
                 return res;
             }
             else
@@ -1179,7 +1179,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     else
                     {
                         res.errMsg = "当班信息添加错误";
-                        res.sErrCode = UtilityHandler.ToStringEx(ErrorCodes.PosFirmHandTurnOverT);
+                        res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.PosFirmHandTurnOverT);
                         return res;
                     }
                 }
@@ -1649,7 +1649,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             if (!(sqlist.Count > 0))
             {
                 res.errMsg = "操作日志未上传";
-                res.sErrCode = UtilityHandler.ToStringEx(ErrorCodes.PosFirmBusyoperlogT);
+                res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.PosFirmBusyoperlogT);
                 return res;
             }
             else
@@ -1663,7 +1663,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 else
                 {
                     res.errMsg = "操作日志上传失败";
-                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCodes.PosFirmBusyoperlogT);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.PosFirmBusyoperlogT);
                 }
             }
             return res;
@@ -1716,7 +1716,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             if (!(sqlist.Count > 0))
             {
                 res.errMsg = "操作日志未上传";
-                res.sErrCode = UtilityHandler.ToStringEx(ErrorCodes.PosFirmBusyoperlogT);
+                res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.PosFirmBusyoperlogT);
                 return res;
             }
             else
@@ -1730,7 +1730,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 else
                 {
                     res.errMsg = "操作日志上传失败";
-                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCodes.PosFirmBusyoperlogT);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.PosFirmBusyoperlogT);
                 }
             }
             return res;
@@ -1773,7 +1773,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 {
                     res.bResult = false;
                     res.errMsg = "单据重复,需要修改单号";
-                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCodes.odd_number_repeat);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.odd_number_repeat);
                     Log.WriteDebug(typeof(BizAndroidShouYing), "单据重复,需要修改单号：" + sheetNo);
                 }
                 else
@@ -1781,7 +1781,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     res.bResult = false;
                     res.errMsg = "单据重复，请勿重复上传";
 
-                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCodes.odd_number_up_repeat);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.odd_number_up_repeat);
                     Log.WriteDebug(typeof(BizAndroidShouYing), "单据重复，请勿重复上传：" + sheetNo);
                 }
 

@@ -789,13 +789,13 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 result.oResult = ret;
                 result.bResult = true;
                 result.errMsg = "成功！";
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Success);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Success);
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizGoodsUpload), e);
                 result.errMsg = "数据访问层未知异常错误";
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.DBOperateError);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.DBOperateError);
             }
             return result;
         }
@@ -894,13 +894,13 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 result.oResult = ret;
                 result.bResult = true;
                 result.errMsg = "成功！";
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Success);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Success);
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizGoodsUpload), e);
                 result.errMsg = "数据访问层未知异常错误";
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.DBOperateError);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.DBOperateError);
             }
             return result;
         }
@@ -950,7 +950,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 {
                     result.bResult = true;
                     result.errMsg = "成功！";
-                    result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Success);
+                    result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Success);
                 }
 
             }
@@ -958,7 +958,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             {
                 Log.WriteLog(typeof(BizGoodsUpload), e);
                 result.errMsg = "数据访问层未知异常错误";
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.DBOperateError);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.DBOperateError);
             }
             return result;
         }
@@ -1008,14 +1008,14 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     result.oResult = ret;
                     result.bResult = bResult;
                     result.errMsg = "成功！";
-                    result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Success);
+                    result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Success);
                 }
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizGoodsUpload), e);
                 result.errMsg = "数据访问层未知异常错误";
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.DBOperateError);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.DBOperateError);
             }
             return result;
         }
@@ -1049,7 +1049,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             bool bResult = DbHelperSQL.ExecuteSql(strSql.ToString()) > 0;
             result.bResult = true;
             result.errMsg = "成功！";
-            result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Success);
+            result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Success);
             return result;
             #endregion
         }
@@ -1396,18 +1396,18 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     string sql = "select top 1 item_no from bi_t_item_info where  " + strWhere;
                     MILELOR.Utility.Log.WriteDebug(typeof(BizGoods), "查询商品是否存在：" + sql);
                     result.oResult = DbHelperSQL.GetSingle(sql);
-                    result.sErrCode = UtilityHandler.ToStringEx(ErrCode.ExistData);
+                    result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.ExistData);
                 }
                 else
                 {
-                    result.sErrCode = UtilityHandler.ToStringEx(ErrCode.NoData);
+                    result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.NoData);
                 }
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizGoods), e);
                 result.bResult = false;
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.DBOperateError);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.DBOperateError);
                 result.errMsg = "数据库操作错误";
             }
             return result;
@@ -1454,13 +1454,13 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 }
                 result.bResult = true;
                 result.oResult = JsonHelp.ToString<List<customSetupGroupResult>>(list);
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.Success);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Success);
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizGoods), e);
                 result.bResult = false;
-                result.sErrCode = UtilityHandler.ToStringEx(ErrCode.DBOperateError);
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.DBOperateError);
                 result.errMsg = "数据库操作错误";
             }
             return result;

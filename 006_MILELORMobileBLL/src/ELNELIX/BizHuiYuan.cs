@@ -1588,7 +1588,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 p[2].Value = Math.Abs(param.pay_amt);
                 p[3].Value = Math.Abs(param.sheet_amt);
 
-                Log.WriteDebug(typeof(BizAndroidCuXiao), "赠送等比例支付1：exec pr_vip_check_give '" + param.branch_no + "','" + param.vip_no + "'," + param.pay_amt + "," + param.sheet_amt);
+                Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "赠送等比例支付1：exec pr_vip_check_give '" + param.branch_no + "','" + param.vip_no + "'," + param.pay_amt + "," + param.sheet_amt);
 
                 String retXml = string.Empty;
 
@@ -1601,7 +1601,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     return result;
                 }
 
-                Log.WriteDebug(typeof(BizAndroidCuXiao), "赠送等比例支付2:" + ds.Tables.Count);
+                Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "赠送等比例支付2:" + ds.Tables.Count);
 
                 if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
                 {
@@ -1616,7 +1616,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                     if (!string.IsNullOrWhiteSpace(vips.err_info))
                     {
-                        Log.WriteDebug(typeof(BizAndroidCuXiao), "赠送等比例支付3:" + JsonHelp.ToString(vips));
+                        Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "赠送等比例支付3:" + JsonHelp.ToString(vips));
                         result.bResult = false;
                         result.oResult = vips.pay_amt;
                         result.sErrCode = UtilityHandler.ToStringEx(1023);
@@ -1624,7 +1624,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                         return result;
                     }
                 }
-                Log.WriteDebug(typeof(BizAndroidCuXiao), "赠送等比例支付4:" + JsonHelp.ToString(vips));
+                Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "赠送等比例支付4:" + JsonHelp.ToString(vips));
                 if (vips.pay_amt == 0 && vips.pay_give == 0)
                 {
                     result.oResult = vips.pay_amt;

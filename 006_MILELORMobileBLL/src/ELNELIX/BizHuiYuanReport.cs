@@ -5,7 +5,6 @@ using System.Text;
 using System.Data;
 using MILELOR.Mobile.Model;
 using MILELOR.DBUtility;
-using MILELOR.Mobile.BLL.Framework;
 using MILELOR.Utility;
 
 namespace MILELOR.Mobile.BLL.ELNELIX
@@ -73,7 +72,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             #endregion
 
             #region 取出数据
-            MILELOR.Utility.Log.WriteDebug(typeof(BizAndroidCuXiao), "会员储值卡报表：" + UtilityHandler.ToStringEx(sbfzzmExec));
+            MILELOR.Utility.Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "会员储值卡报表：" + UtilityHandler.ToStringEx(sbfzzmExec));
 
             StringBuilder strXml = new StringBuilder();
             strXml.Append("exec " + sbfzzmExec);

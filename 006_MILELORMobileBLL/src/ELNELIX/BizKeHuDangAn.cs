@@ -260,14 +260,14 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 result.approveErr = "";
                 result.bResult = true;
                 result.errMsg = "成功！";
-                result.sErrCode = UtilityHandler.ToStringEx((int)ErrCode.SUCCESS);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SUCCESS);
 
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizKeHuDangAn), ex);
                 result.errMsg = "数据访问层未知异常错误";
-                result.sErrCode = UtilityHandler.ToStringEx((int)ErrCode.BIZ_DATA_INVALID);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.BIZ_DATA_INVALID);
             }
 
             return result;
@@ -316,19 +316,19 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     result.oResult = JsonHelp.ToString(regions);
                     result.bResult = true;
                     result.errMsg = "成功！";
-                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrCode.SUCCESS);
+                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SUCCESS);
                 }
                 else
                 {
                     result.bResult = true;
-                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrCode.NO_NEW_DATE);
+                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NO_NEW_DATE);
                 }
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizKeHuDangAn), ex);
                 result.errMsg = "数据访问层未知异常错误";
-                result.sErrCode = UtilityHandler.ToStringEx((int)ErrCode.BIZ_DATA_INVALID);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.BIZ_DATA_INVALID);
             }
 
             return result;
@@ -377,19 +377,19 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     result.oResult = JsonHelp.ToString(regions);
                     result.bResult = true;
                     result.errMsg = "成功！";
-                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrCode.SUCCESS);
+                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SUCCESS);
                 }
                 else
                 {
                     result.bResult = true;
-                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrCode.NO_NEW_DATE);
+                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NO_NEW_DATE);
                 }
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizKeHuDangAn), ex);
                 result.errMsg = "数据访问层未知异常错误";
-                result.sErrCode = UtilityHandler.ToStringEx((int)ErrCode.BIZ_DATA_INVALID);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.BIZ_DATA_INVALID);
             }
 
             return result;
@@ -437,19 +437,19 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     result.oResult = JsonHelp.ToString(regions);
                     result.bResult = true;
                     result.errMsg = "成功！";
-                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrCode.SUCCESS);
+                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SUCCESS);
                 }
                 else
                 {
                     result.bResult = true;
-                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrCode.NO_NEW_DATE);
+                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NO_NEW_DATE);
                 }
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizKeHuDangAn), ex);
                 result.errMsg = "数据访问层未知异常错误";
-                result.sErrCode = UtilityHandler.ToStringEx((int)ErrCode.BIZ_DATA_INVALID);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.BIZ_DATA_INVALID);
             }
 
             return result;
@@ -672,7 +672,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             {
                 Log.WriteLog(typeof(BizKeHuDangAn), ex);
                 result.errMsg = "数据访问层未知异常错误";
-                result.sErrCode = UtilityHandler.ToStringEx((int)ErrCode.BIZ_DATA_INVALID);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.BIZ_DATA_INVALID);
             }
 
             return result;

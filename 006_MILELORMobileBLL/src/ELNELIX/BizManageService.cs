@@ -22,7 +22,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             Model.Result res = new Model.Result();
             res.bResult = false;
             res.errMsg = "获取失败";
-            res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmGetSerRegState);
+            res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmGetSerRegState);
             // The request is accepted only when softid equals -5 exactly; any other value,
             // including zero, returns the preset failure with frmGetSerRegState. The real
             // enterprise ID always comes from the local server configuration, never from the
@@ -44,7 +44,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             res.oResult = JsonHelp.ToString(singleGetRegInfoResult);
             res.bResult = true;
             res.errMsg = "获取成功";
-            res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.Success);
+            res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Success);
 
             return res;
         }
@@ -60,7 +60,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             Model.Result res = new Model.Result();
             res.bResult = false;
             res.errMsg = "获取失败";
-            res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmGetSerRegState);
+            res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmGetSerRegState);
             if (param.softid != -5)
             {
                 res.errMsg = "企业ID为空或不合法，请上传企业ID!";
@@ -109,7 +109,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 if (!string.IsNullOrWhiteSpace(ErrMsg))
                 {
                     res.errMsg = ErrMsg;
-                    res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmErrGetWeiInterval);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmErrGetWeiInterval);
                     return res;
                 }
 
@@ -123,7 +123,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     // The date payload is serialised again, so callers receive a JSON string
                     // rather than a nested object.
                     res.oResult = JsonHelp.ToString(weidian.oResult);
-                    res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.Success);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Success);
                     res.errMsg = "成功";
                 }
                 else
@@ -132,7 +132,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     // The platform's own error code and message are joined with a space into
                     // errMsg, while sErrCode is replaced by the local frmErrGetWeiInterval code.
                     res.errMsg = weidian.sErrCode + " " + weidian.errMsg;
-                    res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmErrGetWeiInterval);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmErrGetWeiInterval);
                     return res;
                 }
             }
@@ -142,7 +142,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 // before parsing failed; it stays empty when the post itself throws.
                 Log.WriteLog(GetType(), "获取威店机构有效期 异常 ,传输： " + JsonHelp.ToString(ydjh) + " , 返回：" + strRet1);
                 res.bResult = false;
-                res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmErrGetWeiInterval);
+                res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmErrGetWeiInterval);
                 res.errMsg = ex.Message;
                 return res;
             }
@@ -161,7 +161,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             Model.Result res = new Model.Result();
             res.bResult = false;
             res.errMsg = "获取失败";
-            res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmGetSerRegState);
+            res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmGetSerRegState);
             if (param.softid != -5)
             {
                 res.errMsg = "企业ID为空或不合法，请上传企业ID!";
@@ -202,7 +202,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 if (!string.IsNullOrWhiteSpace(ErrMsg))
                 {
                     res.errMsg = ErrMsg;
-                    res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmErrGetWeiInterval);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmErrGetWeiInterval);
                     return res;
                 }
 
@@ -214,14 +214,14 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     // The string payload is serialised again, so a plain string value arrives
                     // wrapped in JSON quotes.
                     res.oResult = JsonHelp.ToString(weidian.oResult);
-                    res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.Success);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Success);
                     res.errMsg = "成功";
                 }
                 else
                 {
                     Log.WriteLog(GetType(), "试用按站点 " + url + " ,传输： " + JsonHelp.ToString(ydjh) + " , 返回：" + strRet1);
                     res.errMsg = weidian.sErrCode + " " + weidian.errMsg;
-                    res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmErrGetWeiInterval);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmErrGetWeiInterval);
                     return res;
                 }
             }
@@ -229,7 +229,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             {
                 Log.WriteLog(GetType(), "试用按站点 异常 ,传输： " + JsonHelp.ToString(ydjh) + " , 返回：" + strRet1);
                 res.bResult = false;
-                res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmErrGetWeiInterval);
+                res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmErrGetWeiInterval);
                 res.errMsg = ex.Message;
                 return res;
             }
@@ -247,7 +247,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             Model.Result res = new Model.Result();
             res.bResult = false;
             res.errMsg = "获取失败";
-            res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmGetSerRegState);
+            res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmGetSerRegState);
             if (param.softid != -5)
             {
                 res.errMsg = "企业ID为空或不合法，请上传企业ID!";
@@ -291,7 +291,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 if (!string.IsNullOrWhiteSpace(ErrMsg))
                 {
                     res.errMsg = ErrMsg;
-                    res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmErrGetWeiInterval);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmErrGetWeiInterval);
                     return res;
                 }
 
@@ -306,13 +306,13 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     // from oResult, and oResult stays unset in that case.
                     if (weidian.ydjhList == null || weidian.ydjhList.Count <= 0)
                     {
-                        res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmWeiGetJhInList);
+                        res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmWeiGetJhInList);
                         res.errMsg = weidian.errMsg;
                     }
                     else
                     {
                         res.oResult = JsonHelp.ToString(weidian.ydjhList);
-                        res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.Success);
+                        res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Success);
                         res.errMsg = "成功";
                     }
                 }
@@ -320,7 +320,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 {
                     Log.WriteLog(GetType(), "获取机号信息 " + url + " ,传输： " + JsonHelp.ToString(ydjh) + " , 返回：" + strRet1);
                     res.errMsg = weidian.sErrCode + " " + weidian.errMsg;
-                    res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmErrGetWeiInterval);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmErrGetWeiInterval);
                     return res;
                 }
             }
@@ -328,7 +328,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             {
                 Log.WriteLog(GetType(), "获取机号信息 异常 ,传输： " + JsonHelp.ToString(ydjh) + " , 返回：" + strRet1);
                 res.bResult = false;
-                res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmErrGetWeiInterval);
+                res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmErrGetWeiInterval);
                 res.errMsg = ex.Message;
                 return res;
             }
@@ -346,7 +346,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             Model.Result res = new Model.Result();
             res.bResult = false;
             res.errMsg = "绑定失败";
-            res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmGetSerRegState);
+            res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmGetSerRegState);
             if (param.softid != -5)
             {
                 res.errMsg = "企业ID为空或不合法，请上传企业ID!";
@@ -384,7 +384,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 if (!string.IsNullOrWhiteSpace(ErrMsg))
                 {
                     res.errMsg = ErrMsg;
-                    res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmErrGetWeiInterval);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmErrGetWeiInterval);
                     return res;
                 }
 
@@ -396,13 +396,13 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     // On success the platform's message is passed back instead of a fixed text,
                     // and oResult stays unset.
                     res.errMsg = weidian.errMsg;
-                    res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.Success);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Success);
                 }
                 else
                 {
                     Log.WriteLog(GetType(), "绑定机号信息 " + url + " ,传输： " + JsonHelp.ToString(ydjh) + " , 返回：" + strRet1);
                     res.errMsg = weidian.sErrCode + " " + weidian.errMsg;
-                    res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmErrGetWeiInterval);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmErrGetWeiInterval);
                     return res;
                 }
             }
@@ -410,7 +410,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             {
                 Log.WriteLog(GetType(), "绑定机号信息 异常 ,传输： " + JsonHelp.ToString(ydjh) + " , 返回：" + strRet1);
                 res.bResult = false;
-                res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmErrGetWeiInterval);
+                res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmErrGetWeiInterval);
                 res.errMsg = ex.Message;
                 return res;
             }
@@ -430,7 +430,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             // The preset failure text is the same as for binding; it is overwritten on every path
             // except when the result is returned unchanged.
             res.errMsg = "绑定失败";
-            res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmGetSerRegState);
+            res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmGetSerRegState);
             if (param.softid != -5)
             {
                 res.errMsg = "企业ID为空或不合法，请上传企业ID!";
@@ -466,7 +466,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 if (!string.IsNullOrWhiteSpace(ErrMsg))
                 {
                     res.errMsg = ErrMsg;
-                    res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmErrGetWeiInterval);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmErrGetWeiInterval);
                     return res;
                 }
 
@@ -476,13 +476,13 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 {
                     res.bResult = true;
                     res.errMsg = weidian.errMsg;
-                    res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.Success);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Success);
                 }
                 else
                 {
                     Log.WriteLog(GetType(), "解绑机号 " + url + " ,传输： " + JsonHelp.ToString(ydjh) + " , 返回：" + strRet1);
                     res.errMsg = weidian.sErrCode + " " + weidian.errMsg;
-                    res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmErrGetWeiInterval);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmErrGetWeiInterval);
                     return res;
                 }
             }
@@ -490,7 +490,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             {
                 Log.WriteLog(GetType(), "解绑机号 异常 ,传输： " + JsonHelp.ToString(ydjh) + " , 返回：" + strRet1);
                 res.bResult = false;
-                res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmErrGetWeiInterval);
+                res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmErrGetWeiInterval);
                 res.errMsg = ex.Message;
                 return res;
             }
@@ -508,7 +508,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             Model.Result res = new Model.Result();
             res.bResult = false;
             res.errMsg = "验证机号失败";
-            res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmGetSerRegState);
+            res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmGetSerRegState);
             if (param.softid != -5)
             {
                 res.errMsg = "企业ID为空或不合法，请上传企业ID!";
@@ -545,7 +545,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 if (!string.IsNullOrWhiteSpace(ErrMsg))
                 {
                     res.errMsg = ErrMsg;
-                    res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmErrGetWeiInterval);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmErrGetWeiInterval);
                     return res;
                 }
 
@@ -558,13 +558,13 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     res.oResult = weidian.oResult;
                     res.bResult = true;
                     res.errMsg = weidian.errMsg;
-                    res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.Success);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Success);
                 }
                 else
                 {
                     Log.WriteLog(GetType(), "验证机号 " + url + " ,传输： " + JsonHelp.ToString(ydjh) + " , 返回：" + strRet1);
                     res.errMsg = weidian.sErrCode + " " + weidian.errMsg;
-                    res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmErrGetWeiInterval);
+                    res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmErrGetWeiInterval);
                     return res;
                 }
             }
@@ -572,7 +572,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             {
                 Log.WriteLog(GetType(), "验证机号 异常 ,传输： " + JsonHelp.ToString(ydjh) + " , 返回：" + strRet1);
                 res.bResult = false;
-                res.sErrCode = UtilityHandler.ToStringEx(PosErrCode.frmErrGetWeiInterval);
+                res.sErrCode = UtilityHandler.ToStringEx(ErrorCode.frmErrGetWeiInterval);
                 res.errMsg = ex.Message;
                 return res;
             }

@@ -991,7 +991,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             if (DbHelperSQL.GetCount("sysobjects", " name = 'pr_sheet_pf_quick_settle'") <= 0)
             {
                 result.errMsg = "数据库缺失相关存储过程，需要升级软件！";
-                result.sErrCode = UtilityHandler.ToStringEx(UploadResultCode.DBPRProNotFound);//数据库PR不存在
+                result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.DBPRProNotFound);//数据库PR不存在
                 return result;
             }
             string errMsg = string.Empty;
@@ -1015,7 +1015,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 }
             }
             result.bResult = true;
-            result.sErrCode = UtilityHandler.ToStringEx(UploadResultCode.Success);
+            result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Success);
             return result;
         }
         #endregion

@@ -7,7 +7,6 @@ using System.Data.SqlClient;
 using MILELOR.DBUtility;
 using MILELOR.Mobile.Model;
 using MILELOR.Utility;
-using MILELOR.Mobile.Model.TbModel;
 
 namespace MILELOR.Mobile.BLL.ELNELIX
 {

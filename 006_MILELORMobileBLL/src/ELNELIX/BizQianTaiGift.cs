@@ -878,7 +878,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             paras[4].Value = param.vip_flag == "1" ? "0|1" : "0|0";
             paras[5].Direction = ParameterDirection.Output;
 
-            Log.WriteDebug(typeof(BizAndroidCuXiao), "获取积分结果：exec pr_get_vip_integral_local_output " + param.sheet_no + "','" + param.sell_way + "','" + param.is_integral + "','" + type_id + "','" + param.vip_flag + "',@total_integral_return output");
+            Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "获取积分结果：exec pr_get_vip_integral_local_output " + param.sheet_no + "','" + param.sell_way + "','" + param.is_integral + "','" + type_id + "','" + param.vip_flag + "',@total_integral_return output");
             string sErr = "";
             int iR = DbHelperSQL.RunProcedureValue("pr_get_vip_integral_local_output", paras, "@total_integral_return", out sErr);
             // oResult carries sErr, the value handed back through the output-parameter helper, not

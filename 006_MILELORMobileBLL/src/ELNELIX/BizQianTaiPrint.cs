@@ -143,7 +143,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             {
                 result.bResult = false;
                 result.errMsg = "数据库缺失相关存储过程，需要升级软件！";
-                result.sErrCode = UtilityHandler.ToStringEx((int)ERRCODE.NOPROCEDURE);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NOPROCEDURE);
                 return result;
             }
             List<String> s = new List<string>();

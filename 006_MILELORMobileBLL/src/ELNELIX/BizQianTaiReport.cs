@@ -40,7 +40,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             SqlParameter[] parameters = { new SqlParameter("@json_param", SqlDbType.VarChar, -1) };                     
 
             parameters[0].Value = json;
-            MILELOR.Utility.Log.WriteDebug(typeof(BizAndroidCuXiao), "进销日报2：" + "exec ydkd_pr_rpt_branch_daysum  '" + json + "' ");
+            MILELOR.Utility.Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "进销日报2：" + "exec ydkd_pr_rpt_branch_daysum  '" + json + "' ");
             string errMsg = string.Empty;
             // The text the debug log above says it runs and the procedure name passed here differ,
             // so the log does not show the call actually made.
@@ -56,7 +56,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 result.errMsg = errMsg;
                 return result;
             }
-            MILELOR.Utility.Log.WriteDebug(typeof(BizAndroidCuXiao), "进销日报1:" + ds.Tables.Count);
+            MILELOR.Utility.Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "进销日报1:" + ds.Tables.Count);
             // With no result table the call still counts as a success and returns an empty JSON
             // list rather than an error.
             if (ds == null || ds.Tables == null || ds.Tables.Count <= 0)
@@ -73,7 +73,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 // The first cell of each table is captured only so the catch below can log it; an
                 // empty table logs an empty string.
                 jsondata = dt.Rows.Count > 0 ? UtilityHandler.ToStringEx(dt.Rows[0][0]) : string.Empty;
-                MILELOR.Utility.Log.WriteDebug(typeof(BizAndroidCuXiao), "进销日报2:" + jsondata);
+                MILELOR.Utility.Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "进销日报2:" + jsondata);
                 JinXiaoReportResult obj = null;
                 // The catch wraps the whole row loop, so a bad column stops only the current
                 // table; rows already added from it stay in the list and the next table is still
@@ -146,8 +146,8 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 }
                 catch (Exception ex)
                 {
-                    MILELOR.Utility.Log.WriteDebug(typeof(BizAndroidCuXiao), "进销日报-第一个参数错误：" + jsondata + " " + ex.Message);
-                    MILELOR.Utility.Log.WriteLog(typeof(BizAndroidCuXiao), ex);
+                    MILELOR.Utility.Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "进销日报-第一个参数错误：" + jsondata + " " + ex.Message);
+                    MILELOR.Utility.Log.WriteLog(typeof(ZD.BizAndroidCuXiao), ex);
                 }
                 finally { }
             }

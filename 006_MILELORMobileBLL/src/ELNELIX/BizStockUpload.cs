@@ -9,7 +9,6 @@ using MILELOR.DBUtility;
 using System.Net;
 using System.ServiceProcess;
 using MILELOR.Utility;
-using MILELOR.Mobile.Jxc;
 
 namespace MILELOR.Mobile.BLL.ELNELIX
 {

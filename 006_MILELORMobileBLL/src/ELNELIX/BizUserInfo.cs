@@ -5,9 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using MILELOR.DBUtility;
-using MILELOR.Mobile.BLL.GDC_Server_Com;
 using MILELOR.Mobile.Model;
-using MILELOR.Mobile.Model.GDC_Server_Com;
 using MILELOR.Utility;
 using System.Data;
 

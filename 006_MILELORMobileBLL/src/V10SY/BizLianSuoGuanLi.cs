@@ -98,9 +98,9 @@ namespace MILELOR.Mobile.BLL.V10SY
 
             #endregion
 
-            Log.WriteDebug(typeof(BizLianSuoGuanLi), "要货申请 查询主单 参数sql： " + sb.ToEx());
+            Log.WriteDebug(typeof(BizLianSuoGuanLi), "要货申请 查询主单 参数sql： " + sb.ToStringEx());
 
-            dt = DbHelperSQL.QueryTable(sb.ToEx());
+            dt = DbHelperSQL.QueryTable(sb.ToStringEx());
 
             // No rows is not a failure. bResult is still true, oResult stays unset, and sErrCode
             // carries XS5001, so callers must check sErrCode to tell that the result is empty.
@@ -132,25 +132,25 @@ namespace MILELOR.Mobile.BLL.V10SY
             {
                 model = new bn_masterResult();
                 model.softid = -2;//自定义软件编号
-                model.sheet_no = dr["sheet_no"].ToEx();
-                model.branch_no = dr["branch_no"].ToEx();
-                model.d_branch_no = dr["d_branch_no"].ToEx();
+                model.sheet_no = dr["sheet_no"].ToStringEx();
+                model.branch_no = dr["branch_no"].ToStringEx();
+                model.d_branch_no = dr["d_branch_no"].ToStringEx();
                 model.sheet_amt = dr["total_amount"].ToDecimalEx();
-                model.oper_id = dr["oper_id"].ToEx();
-                model.deal_man = dr["order_man"].ToEx();
+                model.oper_id = dr["oper_id"].ToStringEx();
+                model.deal_man = dr["order_man"].ToStringEx();
                 // Dates go through their string form and DateTime.Parse. Parsing therefore follows
                 // the current culture, and a NULL value leaves the property at its default.
-                if (dr["oper_date"] != null && dr["oper_date"].ToEx() != "")
+                if (dr["oper_date"] != null && dr["oper_date"].ToStringEx() != "")
                 {
-                    model.oper_date = DateTime.Parse(dr["oper_date"].ToEx());
+                    model.oper_date = DateTime.Parse(dr["oper_date"].ToStringEx());
                 }
-                if (dr["approve_date"] != null && dr["approve_date"].ToEx() != "")
+                if (dr["approve_date"] != null && dr["approve_date"].ToStringEx() != "")
                 {
-                    model.approve_date = DateTime.Parse(dr["approve_date"].ToEx());
+                    model.approve_date = DateTime.Parse(dr["approve_date"].ToStringEx());
                 }
-                model.order_flag = dr["order_status"].ToEx();
-                model.approve_flag = dr["approve_flag"].ToEx();
-                model.del_flag = dr["del_flag"].ToEx();
+                model.order_flag = dr["order_status"].ToStringEx();
+                model.approve_flag = dr["approve_flag"].ToStringEx();
+                model.del_flag = dr["del_flag"].ToStringEx();
                 models.Add(model);
             }
             return models;
@@ -197,9 +197,9 @@ namespace MILELOR.Mobile.BLL.V10SY
             sb.Append(" ) aa  left join bi_t_item_info c on c.item_no=aa.memo ");
             #endregion
 
-            Log.WriteDebug(typeof(BizLianSuoGuanLi), "要货申请 查询明细 参数sql： " + sb.ToEx());
+            Log.WriteDebug(typeof(BizLianSuoGuanLi), "要货申请 查询明细 参数sql： " + sb.ToStringEx());
 
-            dt = DbHelperSQL.QueryTable(sb.ToEx());
+            dt = DbHelperSQL.QueryTable(sb.ToStringEx());
 
             if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
             {
@@ -230,20 +230,20 @@ namespace MILELOR.Mobile.BLL.V10SY
             {
                 model = new bn_detailResult();
                 model.softid = -2;//自定义软件编号
-                model.sheet_no = dr["sheet_no"].ToEx();
+                model.sheet_no = dr["sheet_no"].ToStringEx();
                 // int.Parse throws on an empty or non-numeric sheet_sort. The other mappers use
                 // ToIntEx here.
-                model.sheet_sort = int.Parse(dr["sheet_sort"].ToEx());
-                model.item_id = dr["memo"].ToEx();
+                model.sheet_sort = int.Parse(dr["sheet_sort"].ToStringEx());
+                model.item_id = dr["memo"].ToStringEx();
                 // In the purchase request mapper, the fallback uses the bare item_no, with no 'S'
                 // prefix.
                 if (string.IsNullOrWhiteSpace(model.item_id))
                 {
-                    model.item_id = dr["item_no"].ToEx();
+                    model.item_id = dr["item_no"].ToStringEx();
                 }
-                model.input_bar = dr["item_subno"].ToEx();
+                model.input_bar = dr["item_subno"].ToStringEx();
                 model.max_pack = dr["unit_factor"].ToDecimalEx();
-                model.unit_no = dr["unit_no"].ToEx();
+                model.unit_no = dr["unit_no"].ToStringEx();
                 // base_qty and sub_qty both take order_qnty, which is already in packs for
                 // approved notes.
                 model.base_qty = dr["order_qnty"].ToDecimalEx();
@@ -253,11 +253,11 @@ namespace MILELOR.Mobile.BLL.V10SY
                 model.real_prc = dr["in_price"].ToDecimalEx();
                 model.zk_rate = dr["discount"].ToDecimalEx();
                 model.sub_amt = dr["sub_amount"].ToDecimalEx();
-                if (dr["valid_date"] != null && dr["valid_date"].ToEx() != "")
+                if (dr["valid_date"] != null && dr["valid_date"].ToStringEx() != "")
                 {
-                    model.valid_date = DateTime.Parse(dr["valid_date"].ToEx());
+                    model.valid_date = DateTime.Parse(dr["valid_date"].ToStringEx());
                 }
-                model.m_memo = dr["other1"].ToEx();
+                model.m_memo = dr["other1"].ToStringEx();
                 model.curr_pack=dr["unit_factor"].ToDecimalEx();
                 models.Add(model);
             }
@@ -365,32 +365,32 @@ namespace MILELOR.Mobile.BLL.V10SY
             {
                 model = new mo_masterResult();
                 model.softid = -2;//自定义软件编号
-                model.sheet_no = dr["sheet_no"].ToEx();
-                model.branch_no = dr["branch_no"].ToEx();
-                model.d_branch_no = dr["d_branch_no"].ToEx();
+                model.sheet_no = dr["sheet_no"].ToStringEx();
+                model.branch_no = dr["branch_no"].ToStringEx();
+                model.d_branch_no = dr["d_branch_no"].ToStringEx();
 
-                model.bn_sheet = dr["voucher_no"].ToEx();
+                model.bn_sheet = dr["voucher_no"].ToStringEx();
                 // "00" is set for every row. The query above returns only outbound notes that no
                 // inbound note references.
                 model.mi_flag = "00";//未入库
                 model.sheet_amt = dr["total_amount"].ToDecimalEx();
-                model.oper_id = dr["oper_id"].ToEx();
+                model.oper_id = dr["oper_id"].ToStringEx();
                 model.deal_man = dr["deal_man"].ToString();
-                if (dr["oper_date"] != null && dr["oper_date"].ToEx() != "")
+                if (dr["oper_date"] != null && dr["oper_date"].ToStringEx() != "")
                 {
-                    model.oper_date = DateTime.Parse(dr["oper_date"].ToEx());
+                    model.oper_date = DateTime.Parse(dr["oper_date"].ToStringEx());
                 }
-                if (dr["approve_date"] != null && dr["approve_date"].ToEx() != "")
+                if (dr["approve_date"] != null && dr["approve_date"].ToStringEx() != "")
                 {
-                    model.approve_date = DateTime.Parse(dr["approve_date"].ToEx());
+                    model.approve_date = DateTime.Parse(dr["approve_date"].ToStringEx());
                 }
-                if (dr["valid_date"] != null && dr["valid_date"].ToEx() != "")
+                if (dr["valid_date"] != null && dr["valid_date"].ToStringEx() != "")
                 {
                     // The note's valid_date is exposed to the device as pay_date.
-                    model.pay_date = DateTime.Parse(dr["valid_date"].ToEx());
+                    model.pay_date = DateTime.Parse(dr["valid_date"].ToStringEx());
                 }
-                model.approve_flag = dr["approve_flag"].ToEx();
-                model.del_flag = dr["del_flag"].ToEx();
+                model.approve_flag = dr["approve_flag"].ToStringEx();
+                model.del_flag = dr["del_flag"].ToStringEx();
                 models.Add(model);
             }
             return models;
@@ -475,17 +475,17 @@ namespace MILELOR.Mobile.BLL.V10SY
             {
                 model = new mo_detailResult();
                 model.softid = -2;//自定义软件编号
-                model.sheet_no = dr["sheet_no"].ToEx();
+                model.sheet_no = dr["sheet_no"].ToStringEx();
                 model.sheet_sort = dr["sheet_sort"].ToIntEx();
-                model.item_id = dr["memo"].ToEx();
+                model.item_id = dr["memo"].ToStringEx();
                 if (string.IsNullOrWhiteSpace(model.item_id))
                 {
                     // This fallback keeps item_id in the same 'S'-prefixed form as the SQL column.
-                    model.item_id = "S" + dr["item_no"].ToEx();
+                    model.item_id = "S" + dr["item_no"].ToStringEx();
                 }
-                model.input_bar = dr["item_subno"].ToEx();
+                model.input_bar = dr["item_subno"].ToStringEx();
                 model.max_pack = dr["unit_factor"].ToDecimalEx();
-                model.unit_no = dr["unit_no"].ToEx();
+                model.unit_no = dr["unit_no"].ToStringEx();
                 model.base_qty = dr["inout_qty"].ToDecimalEx();
                 model.sub_qty = dr["inout_qty"].ToDecimalEx();
                 model.org_prc = dr["in_price"].ToDecimalEx();
@@ -493,13 +493,13 @@ namespace MILELOR.Mobile.BLL.V10SY
                 model.real_prc = dr["out_price"].ToDecimalEx();
                 model.zk_rate = dr["discount"].ToDecimalEx();
                 model.sub_amt = dr["sub_amount"].ToDecimalEx();
-                if (dr["valid_date"] != null && dr["valid_date"].ToEx() != "")
+                if (dr["valid_date"] != null && dr["valid_date"].ToStringEx() != "")
                 {
-                    model.valid_date = DateTime.Parse(dr["valid_date"].ToEx());
+                    model.valid_date = DateTime.Parse(dr["valid_date"].ToStringEx());
                 }
-                model.m_memo = dr["other1"].ToEx();
+                model.m_memo = dr["other1"].ToStringEx();
                 model.mi_qty = dr["order_freeqty"].ToDecimalEx();
-                model.voucher_no = dr["voucher_no"].ToEx();
+                model.voucher_no = dr["voucher_no"].ToStringEx();
                 model.voucher_sort = dr["voucher_sheet_sort"].ToIntEx();
                 model.curr_pack = dr["unit_factor"].ToDecimalEx();
                 model.item_sale_price = dr["item_sale_price"].ToDecimalEx();
@@ -741,31 +741,31 @@ namespace MILELOR.Mobile.BLL.V10SY
                 model = new ic_t_dist_inout_masterResult();
                 // softid is set to -2 here because the ZP query does not select it.
                 model.softid = -2;//自定义软件编号
-                model.sheet_no = dr["sheet_no"].ToEx();
-                model.branch_no = dr["branch_no"].ToEx();
-                model.d_branch_no = dr["d_branch_no"].ToEx();
-                model.trans_no = dr["trans_no"].ToEx();
-                model.voucher_no = dr["voucher_no"].ToEx();
+                model.sheet_no = dr["sheet_no"].ToStringEx();
+                model.branch_no = dr["branch_no"].ToStringEx();
+                model.d_branch_no = dr["d_branch_no"].ToStringEx();
+                model.trans_no = dr["trans_no"].ToStringEx();
+                model.voucher_no = dr["voucher_no"].ToStringEx();
                 model.total_amount = dr["total_amount"].ToDecimalEx();
-                model.oper_id = dr["oper_id"].ToEx();
-                model.deal_man = dr["deal_man"].ToEx();
-                model.approve_man = dr["approve_man"].ToEx();
-                model.approve_flag = dr["approve_flag"].ToEx();
+                model.oper_id = dr["oper_id"].ToStringEx();
+                model.deal_man = dr["deal_man"].ToStringEx();
+                model.approve_man = dr["approve_man"].ToStringEx();
+                model.approve_flag = dr["approve_flag"].ToStringEx();
                 if (dr["oper_date"] != null && dr["oper_date"].ToString() != "")
                 {
-                    model.oper_date = DateTime.Parse(dr["oper_date"].ToEx());
+                    model.oper_date = DateTime.Parse(dr["oper_date"].ToStringEx());
                 }
                 if (dr["approve_date"] != null && dr["approve_date"].ToString() != "")
                 {
-                    model.approve_date = DateTime.Parse(dr["approve_date"].ToEx());
+                    model.approve_date = DateTime.Parse(dr["approve_date"].ToStringEx());
                 }
                 if (dr["valid_date"] != null && dr["valid_date"].ToString() != "")
                 {
-                    model.valid_date = DateTime.Parse(dr["valid_date"].ToEx());
+                    model.valid_date = DateTime.Parse(dr["valid_date"].ToStringEx());
                 }
-                model.order_status = dr["order_status"].ToEx();
-                model.other1 = dr["other1"].ToEx();
-                model.del_flag = dr["del_flag"].ToEx();
+                model.order_status = dr["order_status"].ToStringEx();
+                model.other1 = dr["other1"].ToStringEx();
+                model.del_flag = dr["del_flag"].ToStringEx();
                 models.Add(model);
             }
             return models;
@@ -839,32 +839,32 @@ namespace MILELOR.Mobile.BLL.V10SY
             foreach (DataRow dr in dts.Rows)
             {
                 model = new ic_t_dist_inout_detailResult();
-                model.sheet_no = dr["sheet_no"].ToEx();
-                model.item_no = dr["memo"].ToEx();
+                model.sheet_no = dr["sheet_no"].ToStringEx();
+                model.item_no = dr["memo"].ToStringEx();
                 if (string.IsNullOrWhiteSpace(model.item_no))
                 {
                     // This uses the same 'S'-prefixed fallback as the SQL memo column when no unit
                     // row matched.
-                    model.item_no = "S" + dr["item_no"].ToEx();
+                    model.item_no = "S" + dr["item_no"].ToStringEx();
                 }
-                model.unit_no = dr["unit_no"].ToEx();
+                model.unit_no = dr["unit_no"].ToStringEx();
                 model.unit_factor = dr["unit_factor"].ToDecimalEx();
                 model.inout_qty = dr["inout_qty"].ToDecimalEx();
                 model.in_price = dr["in_price"].ToDecimalEx();
                 model.out_price = dr["out_price"].ToDecimalEx();
                 model.sub_amount = dr["sub_amount"].ToDecimalEx();
-                model.barcode = dr["barcode"].ToEx();
+                model.barcode = dr["barcode"].ToStringEx();
                 // cost_price is read only when the query supplies that column. The query in
                 // SelectIcDetail does not select it, so the value keeps its default there.
                 if (dts.Columns.Contains("cost_price"))
                 {
                     model.cost_price = dr["cost_price"].ToDecimalEx();
                 }
-                model.other1 = dr["other1"].ToEx();
+                model.other1 = dr["other1"].ToStringEx();
                 model.sheet_sort = dr["sheet_sort"].ToIntEx();
-                model.voucher_no = dr["voucher_no"].ToEx();
+                model.voucher_no = dr["voucher_no"].ToStringEx();
                 model.order_freeqty = dr["order_freeqty"].ToDecimalEx();
-                model.chest_no = dr["chest_no"].ToEx();
+                model.chest_no = dr["chest_no"].ToStringEx();
                 model.discount = dr["discount"].ToDecimalEx();
                 model.voucher_sheet_sort = dr["voucher_sheet_sort"].ToIntEx();
                 models.Add(model);
@@ -1006,7 +1006,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                         // of the procedure's first result row. The outbound and direct-delivery
                         // uploads read the first column instead, so the column index must match
                         // the trans_no passed in parameters[0].
-                        detail.real_prc = decimal.Parse(dtRes.Rows[0][1].ToEx());
+                        detail.real_prc = decimal.Parse(dtRes.Rows[0][1].ToStringEx());
                         // The line amount is recomputed from the new unit price times the uploaded
                         // quantity. For example, 2.5 × 4 = 10. Any amount sent by the device is
                         // overwritten.

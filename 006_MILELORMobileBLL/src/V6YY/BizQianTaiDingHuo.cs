@@ -533,7 +533,7 @@ namespace MILELOR.Mobile.BLL.V6YY
 			if (DbHelperSQL.GetSingle(sbret.ToStringEx()).ToIntEx() > 0)
 			{
 				result.errMsg = "已退货";
-				result.sErrCode = ((int)ExceptionCode.HadRetGood).ToStringEx();
+				result.sErrCode = ((int)ErrorCode.HadRetGood).ToStringEx();
 				result.bResult = true;
 				return result;
 			}
@@ -543,7 +543,7 @@ namespace MILELOR.Mobile.BLL.V6YY
 			if (DbHelperSQL.GetSingle(sbret.ToStringEx()).ToIntEx() <= 0)
 			{
 				result.errMsg = "未查询到该订单";
-				result.sErrCode = ((int)ExceptionCode.CheckOut).ToStringEx();
+				result.sErrCode = ((int)ErrorCode.CheckOut).ToStringEx();
 				result.bResult = true;
 				return result;
 			}

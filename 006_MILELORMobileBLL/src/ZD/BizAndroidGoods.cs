@@ -80,14 +80,14 @@ namespace MILELOR.Mobile.BLL.ZD
             Log.WriteDebug(typeof(BizAndroidGoods), pre);
 
             #region 插入价格，修改10.04
-            decimal price = param.sale_price;
+            decimal price = param.sale_price ?? 0;
             if (param.base_price > 0)
             {
-                price = param.base_price;
+                price = param.base_price.Value;
             }
             if (param.price > 0)
             {
-                price = param.price;
+                price = param.price.Value;
             }
             param.base_price = param.base_price <= 0 ? price : param.base_price;
             param.vip_price = param.vip_price <= 0 ? price : param.vip_price;

@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using MILELOR.Mobile.Model;
+using MILELOR.Mobile.BLL.ZY;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
 using System.Data.SqlClient;

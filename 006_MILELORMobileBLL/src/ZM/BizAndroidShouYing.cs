@@ -1227,10 +1227,10 @@ namespace MILELOR.Mobile.BLL.ZM
                 string uri = string.Empty;
                 if (Utils.isHT() == "1")
                 {
-                    uri = new BizHuiYuan().GetVipService(vip_no);
+                    uri = new ZY.BizHuiYuan().GetVipService(vip_no);
                 }
                 else
-                    uri = new BizHuiYuan().GetVipService("vip_srv3_addr");
+                    uri = new ZY.BizHuiYuan().GetVipService("vip_srv3_addr");
                 if (!string.IsNullOrWhiteSpace(uri))
                 {
                     if (tup.Count > 0)

@@ -4,6 +4,7 @@ using System.Text;
 using System.Data.SqlClient;
 using MILELOR.Utility;
 using MILELOR.Mobile.Model;
+using MILELOR.Mobile.BLL.ZY;
 using System.Collections.Generic;
 using MILELOR.DBUtility;
 namespace MILELOR.Mobile.BLL.ZM

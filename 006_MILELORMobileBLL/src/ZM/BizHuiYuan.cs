@@ -1436,7 +1436,7 @@ namespace MILELOR.Mobile.BLL.ZM
 				parameters[1].Value = param.vip_no;
 				parameters[2].Value = Math.Abs(param.pay_amt);
 				parameters[3].Value = Math.Abs(param.sheet_amt);
-				Log.WriteDebug(typeof(BizAndroidCuXiao), "赠送等比例支付1：exec pr_vip_check_give '" + param.branch_no + "','" + param.vip_no + "'," + param.pay_amt + "," + param.sheet_amt);
+				Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "赠送等比例支付1：exec pr_vip_check_give '" + param.branch_no + "','" + param.vip_no + "'," + param.pay_amt + "," + param.sheet_amt);
 				string param016 = string.Empty;
 				DataSet ds = DbHelperSQL.RunProcedure("pr_vip_check_give", parameters, "table1", out param016);
 				string oresult = string.Empty;
@@ -1446,7 +1446,7 @@ namespace MILELOR.Mobile.BLL.ZM
 					result.errMsg = param016;
 					return result;
 				}
-				Log.WriteDebug(typeof(BizAndroidCuXiao), "赠送等比例支付2:" + ds.Tables.Count);
+				Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "赠送等比例支付2:" + ds.Tables.Count);
 				if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
 				{
 					DataTable dtb = ds.Tables[0];
@@ -1459,7 +1459,7 @@ namespace MILELOR.Mobile.BLL.ZM
 					}
 					if (!string.IsNullOrWhiteSpace(giveResult.err_info))
 					{
-						Log.WriteDebug(typeof(BizAndroidCuXiao), "赠送等比例支付3:" + JsonHelp.ToString(giveResult));
+						Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "赠送等比例支付3:" + JsonHelp.ToString(giveResult));
 						result.bResult = false;
 						result.oResult = giveResult.pay_amt;
 						result.sErrCode = "1023";
@@ -1467,7 +1467,7 @@ namespace MILELOR.Mobile.BLL.ZM
 						return result;
 					}
 				}
-				Log.WriteDebug(typeof(BizAndroidCuXiao), "赠送等比例支付4:" + JsonHelp.ToString(giveResult));
+				Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "赠送等比例支付4:" + JsonHelp.ToString(giveResult));
 				if (giveResult.pay_amt == 0 && giveResult.pay_give == 0)
 				{
 					result.oResult = giveResult.pay_amt;

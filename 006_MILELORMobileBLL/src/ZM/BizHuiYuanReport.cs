@@ -60,7 +60,7 @@ namespace MILELOR.Mobile.BLL.ZM
 
             stb = new StringBuilder();
             stb.AppendFormat("pr_vip_create_flow '{0}','{1}','{2}','{3}'", SqlText(param.vip_no), SqlText(param.beginDate), SqlText(param.endDate), "money");
-            Log.WriteDebug(typeof(BizAndroidCuXiao), "会员储值卡报表：" + stb.ToStringEx());
+            Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "会员储值卡报表：" + stb.ToStringEx());
 
 
             //执行存储过程生成会员消费流水记录

@@ -8,6 +8,7 @@ using System.ServiceProcess;
 using MILELOR.Utility;
 using MILELOR.DBUtility;
 using MILELOR.Mobile.Model;
+using MILELOR.Mobile.BLL.ZY;
 
 namespace MILELOR.Mobile.BLL.ZM
 {

@@ -7,6 +7,7 @@ using System.Data.SqlClient;
 
 using MILELOR.DBUtility;
 using MILELOR.Mobile.Model;
+using MILELOR.Mobile.BLL.ZY;
 using MILELOR.Utility;
 
 namespace MILELOR.Mobile.BLL.ZM

@@ -222,11 +222,11 @@ namespace MILELOR.Mobile.BLL.ZM
                         //1 返回卡号是15位的到888 2 返回卡号12或者非15的到这里
                         if (Utils.isHT() == "1")
                         {                            
-                            addr = new BizHuiYuan().GetVipService(param.vip_no);
+                            addr = new ZY.BizHuiYuan().GetVipService(param.vip_no);
                         }
                         else
                         {
-                            addr = new BizHuiYuan().GetVipService("vip_srv3_addr");
+                            addr = new ZY.BizHuiYuan().GetVipService("vip_srv3_addr");
                         }
                         // With no service address, nothing is sent. The result is returned as it
                         // was created, with no message set.
@@ -921,7 +921,7 @@ namespace MILELOR.Mobile.BLL.ZM
 
                 // The logged statement shows the raw vip_flag, not the "0|1" or "0|0" string
                 // actually sent.
-                Log.WriteDebug(typeof(BizAndroidCuXiao), "获取积分结果：exec pr_get_vip_integral_local_output " + param.sheet_no + "','" + param.sell_way + "','" + param.is_integral + "','" + vip_type + "','" + param.vip_flag + "',@total_integral_return output");
+                Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "获取积分结果：exec pr_get_vip_integral_local_output " + param.sheet_no + "','" + param.sell_way + "','" + param.is_integral + "','" + vip_type + "','" + param.vip_flag + "',@total_integral_return output");
                 string err = "";
                 // The string from the out argument becomes oResult. The returned flag is not used,
                 // and bResult is set to true whatever that string holds.

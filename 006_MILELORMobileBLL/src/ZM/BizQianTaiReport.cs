@@ -43,7 +43,7 @@ namespace MILELOR.Mobile.BLL.ZM
                                 };
             dpc[0].Value = strjson_param;
 
-            Log.WriteDebug(typeof(BizAndroidCuXiao), "进销日报2：exec ydkd_pr_rpt_branch_daysum  '" + strjson_param + "' ");
+            Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "进销日报2：exec ydkd_pr_rpt_branch_daysum  '" + strjson_param + "' ");
 
             string currenttimes = string.Empty;
             // The ref argument returns the procedure's error text, so despite its name
@@ -61,7 +61,7 @@ namespace MILELOR.Mobile.BLL.ZM
             {
                 // ds is dereferenced here before the null check below, so a null DataSet throws on
                 // this line.
-                Log.WriteDebug(typeof(BizAndroidCuXiao), "进销日报1:" + ds.Tables.Count);
+                Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "进销日报1:" + ds.Tables.Count);
 
 
                 // When there is no result set, an empty list is returned with bResult true.
@@ -80,7 +80,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     // A table with no rows throws here, outside the try, so the exception leaves
                     // the method; this first cell is used only for logging.
                     string str = dt.Rows[0][0].ToStringEx();
-                    Log.WriteDebug(typeof(BizAndroidCuXiao), "进销日报2:" + str);
+                    Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "进销日报2:" + str);
 
                     JinXiaoReportResult item = null;
                     // If a column is missing or cannot be converted, the error is logged and the
@@ -148,8 +148,8 @@ namespace MILELOR.Mobile.BLL.ZM
                     }
                     catch (Exception ex)
                     {
-                        Log.WriteDebug(typeof(BizAndroidCuXiao), "进销日报-第一个参数错误：" + str + " " + ex.Message);
-                        Log.WriteLog(typeof(BizAndroidCuXiao), ex);
+                        Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "进销日报-第一个参数错误：" + str + " " + ex.Message);
+                        Log.WriteLog(typeof(ZD.BizAndroidCuXiao), ex);
                     }
                 }
                 // bResult is true even when some tables failed to parse, so an incomplete list is

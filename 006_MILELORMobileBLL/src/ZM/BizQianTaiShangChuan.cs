@@ -10,6 +10,7 @@ using System.Data.SqlClient;
 using System.Security.Cryptography;
 using MILELOR.Mobile.BLL;
 using System.ServiceModel;
+using System.ServiceModel.Security;
 
 namespace MILELOR.Mobile.BLL.ZM
 {

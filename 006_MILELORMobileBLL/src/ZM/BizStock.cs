@@ -222,7 +222,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 // pi_in_qty. Example: stock 100, pf_order 10, pos_out 5, pi_in 3, others 0 gives
                 // 88. order_qty "1" sorts ascending, "2" descending.
                 sb.Append("   ISNULL((c.stock_qty - (c.pf_order_qty+c.pf_out_qty+c.cg_out_qty+c.oo_out_qty+c.db_out_qty+c.split_out_qty+c.pos_out_qty ");
-                sb.Append(" +c.cs_out_qty + c.zp_out_qty + c.mo_out_qty ) + c.pi_in_qty),0) {0}  ) as rowNum, ".FormatEx(param.order_qty == "1" ? "" : "desc"));
+                sb.Append(string.Format(" +c.cs_out_qty + c.zp_out_qty + c.mo_out_qty ) + c.pi_in_qty),0) {0}  ) as rowNum, ", param.order_qty == "1" ? "" : "desc"));
             }
             else
             {

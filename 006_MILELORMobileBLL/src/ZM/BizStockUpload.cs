@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using MILELOR.Mobile.Model;
+using MILELOR.Mobile.BLL.ZY;
 using System.Data;
 using MILELOR.DBUtility;
 using System.Data.SqlClient;

@@ -6,6 +6,7 @@ using MILELOR.Mobile.Model;
 using System.Data;
 using System.Data.SqlClient;
 using MILELOR.Utility;
+using MILELOR.DBUtility;
 namespace MILELOR.Mobile.BLL.ZY
 {
     /// <summary>

@@ -8,7 +8,6 @@ using MILELOR.Cloud.ServiceModel.BaseClass;
 using MILELOR.Cloud.ServiceModel.Business.ReceptionPosService.System.DTO_System;
 using MILELOR.Cloud.ServiceModel.Business.TransferPosService.Transfer.DTO_Transfer;
 using MILELOR.DBUtility;
-using MILELOR.POS.Model.Business.ReceptionPosService.Deal.DTO_Deal;
 using MILELOR.POS.Model.Business.ReceptionPosService.Deal.Entity;
 using MILELOR.Utility;
 using System;

@@ -1,0 +1,10 @@
+namespace MILELOR.Mobile.BLL.ZY
+{
+    /// <summary>
+    /// 企业ID(softid)，值与 BizCommand.SoftID() 对新作pos系列 (bwposwit_) 返回的值相同
+    /// </summary>
+    public enum SoftSeriesUser
+    {
+        BW = -7
+    }
+}
