@@ -1,12 +1,10 @@
+using System;
 using System.Collections.Generic;
 
 using System.Data.SqlClient;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
-using MILELOR.WebService;
 
-using MILELOR.Mobile.Model.Cm;
-using MILELOR.Mobile.Interface;
 using MILELOR.Mobile.Model;
 
 namespace MILELOR.Mobile.BLL
@@ -18,7 +16,7 @@ namespace MILELOR.Mobile.BLL
         /// </summary>
         /// <param name="models"></param>
         /// <returns></returns>
-        public abstract Result JhAdd(List<jhHXUpdata> models);
+        public virtual Result JhAdd(List<jhHXUpdata> models) { throw new NotImplementedException("不存在此接口"); }
         /// <summary>
         /// 采购入库
         /// </summary>

@@ -1,3 +1,4 @@
+using System;
 using MILELOR.Mobile.Model;
 
 namespace MILELOR.Mobile.BLL
@@ -15,7 +16,7 @@ namespace MILELOR.Mobile.BLL
 		/// Declared outside any region and without a summary. Like the other members, every
 		/// concrete subclass must override it.
 		/// </summary>
-		public abstract MILELOR.Mobile.Model.Result GetTestChange(MILELOR.Mobile.Model.GetTestChangeParam param);
+		public virtual MILELOR.Mobile.Model.Result GetTestChange(MILELOR.Mobile.Model.GetTestChangeParam param) { throw new NotImplementedException("不存在此接口"); }
 
 		#region 获取分店列表
 		/// <summary>
@@ -23,7 +24,7 @@ namespace MILELOR.Mobile.BLL
 		/// </summary>
 		/// <param name="param"></param>
 		/// <returns></returns>
-		public abstract MILELOR.Mobile.Model.Result SelectBranchList(MILELOR.Mobile.Model.RParam param);
+		public virtual MILELOR.Mobile.Model.Result SelectBranchList(MILELOR.Mobile.Model.RParam param) { throw new NotImplementedException("不存在此接口"); }
 		#endregion
 
 		#region 验证服务点信息
@@ -32,7 +33,7 @@ namespace MILELOR.Mobile.BLL
 		/// </summary>
 		/// <param name="param"></param>
 		/// <returns></returns>
-		public abstract MILELOR.Mobile.Model.Result CheckServiceSite(MILELOR.Mobile.Model.AuthorizationCheckParam param);
+		public virtual MILELOR.Mobile.Model.Result CheckServiceSite(MILELOR.Mobile.Model.AuthorizationCheckParam param) { throw new NotImplementedException("不存在此接口"); }
 		#endregion
 
 		#region 检查交易号
@@ -41,7 +42,7 @@ namespace MILELOR.Mobile.BLL
 		/// </summary>
 		/// <param name="param"></param>
 		/// <returns></returns>
-		public abstract MILELOR.Mobile.Model.Result CheckJH(MILELOR.Mobile.Model.jhParam param);
+		public virtual MILELOR.Mobile.Model.Result CheckJH(MILELOR.Mobile.Model.jhParam param) { throw new NotImplementedException("不存在此接口"); }
 		#endregion
 
 		#region 取交易号
@@ -50,7 +51,7 @@ namespace MILELOR.Mobile.BLL
 		/// </summary>
 		/// <param name="param"></param>
 		/// <returns></returns>
-		public abstract MILELOR.Mobile.Model.Result SelectJH(MILELOR.Mobile.Model.jhParam param);
+		public virtual MILELOR.Mobile.Model.Result SelectJH(MILELOR.Mobile.Model.jhParam param) { throw new NotImplementedException("不存在此接口"); }
 		#endregion
 
 		#region 更新交易号
@@ -59,7 +60,7 @@ namespace MILELOR.Mobile.BLL
 		/// </summary>
 		/// <param name="param"></param>
 		/// <returns></returns>
-		public abstract MILELOR.Mobile.Model.Result UpdateJH(MILELOR.Mobile.Model.jhParam param);
+		public virtual MILELOR.Mobile.Model.Result UpdateJH(MILELOR.Mobile.Model.jhParam param) { throw new NotImplementedException("不存在此接口"); }
 		#endregion
 
 		#region 前台登录验证
@@ -68,7 +69,7 @@ namespace MILELOR.Mobile.BLL
 		/// </summary>
 		/// <param name="param"></param>
 		/// <returns></returns>
-		public abstract LoginUserResult QianTaiLogin(MILELOR.Mobile.Model.QianTaiLoginParam param);
+		public virtual LoginUserResult QianTaiLogin(MILELOR.Mobile.Model.QianTaiLoginParam param) { throw new NotImplementedException("不存在此接口"); }
 		#endregion
 
 		#region 广告登录
@@ -77,7 +78,7 @@ namespace MILELOR.Mobile.BLL
 		/// </summary>
 		/// <param name="param"></param>
 		/// <returns></returns>
-		public abstract MILELOR.Mobile.Model.Result GGLogin(MILELOR.Mobile.Model.GGParam param);
+		public virtual MILELOR.Mobile.Model.Result GGLogin(MILELOR.Mobile.Model.GGParam param) { throw new NotImplementedException("不存在此接口"); }
 		#endregion
 
 		#region 获取收银机框切换的广告位信息
@@ -86,7 +87,7 @@ namespace MILELOR.Mobile.BLL
 		/// </summary>
 		/// <param name="param"></param>
 		/// <returns></returns>
-		public abstract MILELOR.Mobile.Model.Result GetScreenList(MILELOR.Mobile.Model.GGParam param);
+		public virtual MILELOR.Mobile.Model.Result GetScreenList(MILELOR.Mobile.Model.GGParam param) { throw new NotImplementedException("不存在此接口"); }
 		#endregion
 
 		#region 绑定广告位
@@ -95,7 +96,7 @@ namespace MILELOR.Mobile.BLL
 		/// </summary>
 		/// <param name="param"></param>
 		/// <returns></returns>
-		public abstract MILELOR.Mobile.Model.Result BindScreen(MILELOR.Mobile.Model.GGParam param);
+		public virtual MILELOR.Mobile.Model.Result BindScreen(MILELOR.Mobile.Model.GGParam param) { throw new NotImplementedException("不存在此接口"); }
 		#endregion
 
 		#region 获取广告业务日期
@@ -104,7 +105,7 @@ namespace MILELOR.Mobile.BLL
 		/// </summary>
 		/// <param name="param"></param>
 		/// <returns></returns>
-		public abstract MILELOR.Mobile.Model.Result SelectGG(MILELOR.Mobile.Model.GGParam param);
+		public virtual MILELOR.Mobile.Model.Result SelectGG(MILELOR.Mobile.Model.GGParam param) { throw new NotImplementedException("不存在此接口"); }
 		#endregion
 
 		#region 广告状态
@@ -113,7 +114,7 @@ namespace MILELOR.Mobile.BLL
 		/// </summary>
 		/// <param name="param"></param>
 		/// <returns></returns>
-		public abstract MILELOR.Mobile.Model.Result UpdateStatus(MILELOR.Mobile.Model.GGParam param);
+		public virtual MILELOR.Mobile.Model.Result UpdateStatus(MILELOR.Mobile.Model.GGParam param) { throw new NotImplementedException("不存在此接口"); }
 		#endregion
 
 		#region 广告图片路径
@@ -149,7 +150,7 @@ namespace MILELOR.Mobile.BLL
 		/// </summary>
 		/// <param name="param"></param>
 		/// <returns></returns>
-		public abstract MILELOR.Mobile.Model.Result DownAdMeta(MILELOR.Mobile.Model.GGParam param);
+		public virtual MILELOR.Mobile.Model.Result DownAdMeta(MILELOR.Mobile.Model.GGParam param) { throw new NotImplementedException("不存在此接口"); }
 		#endregion
 
 		#region 获取此服务端ip信息
@@ -158,7 +159,7 @@ namespace MILELOR.Mobile.BLL
 		/// </summary>
 		/// <param name="param"></param>
 		/// <returns></returns>
-		public abstract MILELOR.Mobile.Model.Result GetGGAddr(MILELOR.Mobile.Model.GGParam param);
+		public virtual MILELOR.Mobile.Model.Result GetGGAddr(MILELOR.Mobile.Model.GGParam param) { throw new NotImplementedException("不存在此接口"); }
 		#endregion
 
 		#region 获取当前最新包的版本信息
@@ -166,7 +167,7 @@ namespace MILELOR.Mobile.BLL
         /// 获取当前最新包的版本信息
         /// </summary>
         /// <returns></returns>
-        public abstract string ExistVer();
+        public virtual string ExistVer() { throw new NotImplementedException("不存在此接口"); }
 		#endregion
 
 		#region 记录操作日志
@@ -175,7 +176,7 @@ namespace MILELOR.Mobile.BLL
 		/// </summary>
 		/// <param name="param"></param>
 		/// <returns></returns>
-        public abstract Result ExecOperatorLog(QianTaiLoginParam param);
+        public virtual Result ExecOperatorLog(QianTaiLoginParam param) { throw new NotImplementedException("不存在此接口"); }
 		#endregion
     }
 }

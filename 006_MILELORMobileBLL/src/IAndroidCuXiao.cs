@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using MILELOR.Mobile.Model;
 using System.Data.SqlClient;
@@ -79,21 +80,21 @@ namespace MILELOR.Mobile.BLL
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SelectSuiJiCuXiao(SelectCuXiaoSuiJiParam param);
+        public virtual Result SelectSuiJiCuXiao(SelectCuXiaoSuiJiParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 随机促销确认
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SaleSuiJiCuXiao(SuiJiCuXiaoParam param);
+        public virtual Result SaleSuiJiCuXiao(SuiJiCuXiaoParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 随机促销取消
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result CancelSuiJiCuXiao(SuiJiCuXiaoParam param);
+        public virtual Result CancelSuiJiCuXiao(SuiJiCuXiaoParam param) { throw new NotImplementedException("不存在此接口"); }
 
         #endregion
 
@@ -104,42 +105,42 @@ namespace MILELOR.Mobile.BLL
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SelItemZKPrintList(ItemDiscountParam param);
+        public virtual Result SelItemZKPrintList(ItemDiscountParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 特价价格促销
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result UpItemZKPrintList(UpItemDiscountParam param);
+        public virtual Result UpItemZKPrintList(UpItemDiscountParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 折扣上传
         /// </summary>
         /// <param name="models"></param>
         /// <returns></returns>
-        public abstract Result ZkAdd(List<zkUpdata> models);
+        public virtual Result ZkAdd(List<zkUpdata> models) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 查询出折扣的类型单子
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SelZKMasterList(ItemDiscountParam param);
+        public virtual Result SelZKMasterList(ItemDiscountParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 查询出折扣的类型单子商品明细
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SelZKDetailList(ItemDiscountParam param);
+        public virtual Result SelZKDetailList(ItemDiscountParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 查询出折扣商品的条形信息
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SelZKDetailBarcodeList(ItemDiscountBarcodeParam param);
+        public virtual Result SelZKDetailBarcodeList(ItemDiscountBarcodeParam param) { throw new NotImplementedException("不存在此接口"); }
 
         #endregion
     }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using MILELOR.Mobile.Model;
 using System.Data.SqlClient;
@@ -29,7 +30,7 @@ namespace MILELOR.Mobile.BLL
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result UpdateBigItem(bi_t_item_infoParam param);
+        public virtual Result UpdateBigItem(bi_t_item_infoParam param) { throw new NotImplementedException("不存在此接口"); }
         /// <summary>
         /// 生成子商品编码
         /// </summary>
@@ -44,12 +45,12 @@ namespace MILELOR.Mobile.BLL
         /// 删除商品颜色资料
         /// </summary>
         /// <returns></returns>
-        public abstract Result DeleteItemColor(int softid, string itemNo, string colorNo);
+        public virtual Result DeleteItemColor(int softid, string itemNo, string colorNo) { throw new NotImplementedException("不存在此接口"); }
         /// <summary>
         /// 删除商品尺码资料和组别资料
         /// </summary>
         /// <returns></returns>
-        public abstract Result DeleteItemCm(int softid, string itemNo, string cmNo, string grp_no_old, string grp_no_new);
+        public virtual Result DeleteItemCm(int softid, string itemNo, string cmNo, string grp_no_old, string grp_no_new) { throw new NotImplementedException("不存在此接口"); }
         /// <summary>
         /// 查询商品价格图片
         /// </summary>
@@ -62,6 +63,6 @@ namespace MILELOR.Mobile.BLL
         /// <returns></returns>
         public abstract Result UploadPic(upImageParam param);
 
-        public abstract Result InsColorGrp(int softid, List<string> bi_item_colorList);
+        public virtual Result InsColorGrp(int softid, List<string> bi_item_colorList) { throw new NotImplementedException("不存在此接口"); }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using MILELOR.Mobile.Model;
 
 namespace MILELOR.Mobile.BLL
@@ -12,112 +13,112 @@ namespace MILELOR.Mobile.BLL
         /// </summary>
         /// <param name="param">参数Model</param>
         /// <returns></returns>
-        public abstract Result SelQianTaiSale(QianTaiSelParam param);
+        public virtual Result SelQianTaiSale(QianTaiSelParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// Android端查询签台销售汇总
         /// </summary>
         /// <param name="param">参数Model</param>
         /// <returns></returns>
-        public abstract Result SelQianTaiSaleSum(QianTaiSelParam param);
+        public virtual Result SelQianTaiSaleSum(QianTaiSelParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// Android端查询签台支付
         /// </summary>
         /// <param name="param">参数Model</param>
         /// <returns></returns>
-        public abstract Result SelQianTaiPay(QianTaiSelParam param);
+        public virtual Result SelQianTaiPay(QianTaiSelParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// Android端签台收银汇总报表
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result QianTaiPayDailyReport(QianTaiSelParam param);
+        public virtual Result QianTaiPayDailyReport(QianTaiSelParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// Android端签台收银汇总报表
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result QianTaiPayDailyReport_Item(QianTaiSelParam param);
+        public virtual Result QianTaiPayDailyReport_Item(QianTaiSelParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// Android端签台收银汇总报表
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result QianTaiShouYinReport_Item(QianTaiShouYingParam param);
+        public virtual Result QianTaiShouYinReport_Item(QianTaiShouYingParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// Android端签台收银汇总报表
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result QianTaiShouYinReport_SYY(QianTaiShouYingParam param);
+        public virtual Result QianTaiShouYinReport_SYY(QianTaiShouYingParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// Android端签台收银汇总报表
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result QianTaiShouYinReport_JH(QianTaiShouYingParam param);
+        public virtual Result QianTaiShouYinReport_JH(QianTaiShouYingParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// Android端签台收银汇总报表
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result QianTaiShouYinReport_ZG(QianTaiShouYingParam param);
+        public virtual Result QianTaiShouYinReport_ZG(QianTaiShouYingParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// Android端签台交班汇总报表
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result QianTaiShouYinJiaoBanReport1(QianTaiSelParam param);
+        public virtual Result QianTaiShouYinJiaoBanReport1(QianTaiSelParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// Android端签台收银汇总报表
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result QianTaiShouYinJiaoBanReport2(QianTaiSelParam param);
+        public virtual Result QianTaiShouYinJiaoBanReport2(QianTaiSelParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// Android端签台收银统计表
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result QianTaiShouYinSumReport_SYY(QianTaiShouYingParam param);
+        public virtual Result QianTaiShouYinSumReport_SYY(QianTaiShouYingParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// Android端签台收银统计表
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result QianTaiShouYinSumReport_Item(QianTaiShouYingParam param);
+        public virtual Result QianTaiShouYinSumReport_Item(QianTaiShouYingParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// Android端签台收银统计表
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result QianTaiShouYinSumReport_JH(QianTaiShouYingParam param);
+        public virtual Result QianTaiShouYinSumReport_JH(QianTaiShouYingParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// Android端签台收银统计表
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result QianTaiShouYinSumReport_ZG(QianTaiShouYingParam param);
+        public virtual Result QianTaiShouYinSumReport_ZG(QianTaiShouYingParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 签台销售统计表
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SelQianTaiSaleSumReport(QianTaiSelReportParam param);
+        public virtual Result SelQianTaiSaleSumReport(QianTaiSelReportParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// Android端查询签台销售汇总（stran）

@@ -1,3 +1,4 @@
+using System;
 using System.Web;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -35,7 +36,7 @@ namespace MILELOR.Mobile.BLL
         /// </summary>
         /// <param name="models">验证数据模型</param>
         /// <returns></returns>
-        public abstract Result QianTaiSaleAddByTY(List<QianTaiSaleParam> models, string key);
+        public virtual Result QianTaiSaleAddByTY(List<QianTaiSaleParam> models, string key) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 会员销售--返利

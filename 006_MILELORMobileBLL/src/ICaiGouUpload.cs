@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using MILELOR.Mobile.Model;
 
@@ -18,12 +19,12 @@ namespace MILELOR.Mobile.BLL
         /// <summary>
         /// 新增随货通知单数据
         /// </summary>
-        public abstract Result TzAdd(List<piUpdata> models);
+        public virtual Result TzAdd(List<piUpdata> models) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 新增gsp数据
         /// </summary>
-        public abstract Result GspAdd(List<piUpdata> models);
+        public virtual Result GspAdd(List<piUpdata> models) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 新增批录入
@@ -43,7 +44,7 @@ namespace MILELOR.Mobile.BLL
         /// <summary>
         /// 新增待验区数据
         /// </summary>
-        public abstract Result DMQZZAdd(List<DMQZZUpdata> models);
+        public virtual Result DMQZZAdd(List<DMQZZUpdata> models) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 新增温度异常数据

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace MILELOR.Mobile.BLL
@@ -35,17 +36,17 @@ namespace MILELOR.Mobile.BLL
         /// <summary>
         /// 删除款颜色
         /// </summary>
-        public abstract MILELOR.Mobile.Model.Result DeleteItemColor(int softid, string itemNo, string colorNo);
+        public virtual MILELOR.Mobile.Model.Result DeleteItemColor(int softid, string itemNo, string colorNo) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 款指定颜色，删除款颜色尺码信息
         /// </summary>
-        public abstract MILELOR.Mobile.Model.Result DeleteItemCm(int softid, string itemNo, string cmNo, string grp_no_old, string grp_no_new);
+        public virtual MILELOR.Mobile.Model.Result DeleteItemCm(int softid, string itemNo, string cmNo, string grp_no_old, string grp_no_new) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 删除款颜色尺码条码
         /// </summary>
-        public abstract MILELOR.Mobile.Model.Result DelBiItemBarcode(MILELOR.Mobile.Model.DelItemBarParam param);
+        public virtual MILELOR.Mobile.Model.Result DelBiItemBarcode(MILELOR.Mobile.Model.DelItemBarParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 获取款指定颜色尺码信息
@@ -64,7 +65,7 @@ namespace MILELOR.Mobile.BLL
         /// <summary>
         /// 插入款颜色组
         /// </summary>
-        public abstract MILELOR.Mobile.Model.Result InsColorGrp(int softid, List<string> bi_item_colorList);
+        public virtual MILELOR.Mobile.Model.Result InsColorGrp(int softid, List<string> bi_item_colorList) { throw new NotImplementedException("不存在此接口"); }
 
 
         #endregion
@@ -86,6 +87,6 @@ namespace MILELOR.Mobile.BLL
         /// Reads custom setup values; it takes the same UploadParam type as UploadFile, so callers
         /// build one parameter object for both calls.
         /// </summary>
-        public abstract MILELOR.Mobile.Model.Result GetCustomSetup(MILELOR.Mobile.Model.UploadParam param);
+        public virtual MILELOR.Mobile.Model.Result GetCustomSetup(MILELOR.Mobile.Model.UploadParam param) { throw new NotImplementedException("不存在此接口"); }
     }
 }

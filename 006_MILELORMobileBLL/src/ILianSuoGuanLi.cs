@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using MILELOR.Mobile.Model;
 
@@ -42,10 +43,10 @@ namespace MILELOR.Mobile.BLL
         public abstract MILELOR.Mobile.Model.Result SelectMiDetail(PosOrderParam param);
         public abstract MILELOR.Mobile.Model.Result SelectIcMaster(PosOrderParam param);
         public abstract MILELOR.Mobile.Model.Result SelectIcDetail(PosOrderParam param);
-        public abstract MILELOR.Mobile.Model.Result SelectBTMaster(PosOrderParam param);
-        public abstract MILELOR.Mobile.Model.Result SelectBTDetail(PosOrderParam param);
-        public abstract MILELOR.Mobile.Model.Result SelectTQMaster(PosOrderParam param);
-        public abstract MILELOR.Mobile.Model.Result SelectTQDetail(PosOrderParam param);
+        public virtual MILELOR.Mobile.Model.Result SelectBTMaster(PosOrderParam param) { throw new NotImplementedException("不存在此接口"); }
+        public virtual MILELOR.Mobile.Model.Result SelectBTDetail(PosOrderParam param) { throw new NotImplementedException("不存在此接口"); }
+        public virtual MILELOR.Mobile.Model.Result SelectTQMaster(PosOrderParam param) { throw new NotImplementedException("不存在此接口"); }
+        public virtual MILELOR.Mobile.Model.Result SelectTQDetail(PosOrderParam param) { throw new NotImplementedException("不存在此接口"); }
         /// <summary>
         /// 保存验货单
         /// </summary>

@@ -1,3 +1,4 @@
+using System;
 using MILELOR.Mobile.Model;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
@@ -39,7 +40,7 @@ namespace MILELOR.Mobile.BLL
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SelectLsLhMaster(PosOrderParam param);
+        public virtual Result SelectLsLhMaster(PosOrderParam param) { throw new NotImplementedException("不存在此接口"); }
 
         #endregion
 
@@ -50,7 +51,7 @@ namespace MILELOR.Mobile.BLL
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SelectLsLhDetail(PosOrderParam param);
+        public virtual Result SelectLsLhDetail(PosOrderParam param) { throw new NotImplementedException("不存在此接口"); }
 
         #endregion
 
@@ -61,7 +62,7 @@ namespace MILELOR.Mobile.BLL
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SelectPfLhMaster(PosOrderParam param);
+        public virtual Result SelectPfLhMaster(PosOrderParam param) { throw new NotImplementedException("不存在此接口"); }
 
         #endregion
 
@@ -72,7 +73,7 @@ namespace MILELOR.Mobile.BLL
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SelectPfLhDetail(PosOrderParam param);
+        public virtual Result SelectPfLhDetail(PosOrderParam param) { throw new NotImplementedException("不存在此接口"); }
 
         #endregion
 
@@ -82,7 +83,7 @@ namespace MILELOR.Mobile.BLL
         /// 订单锁查询
         /// </summary>
         /// <returns></returns>
-        public abstract Result SelectOrderLock(PosOrderLockParam param);
+        public virtual Result SelectOrderLock(PosOrderLockParam param) { throw new NotImplementedException("不存在此接口"); }
 
         #endregion
 
@@ -92,7 +93,7 @@ namespace MILELOR.Mobile.BLL
         /// 订单锁新增
         /// </summary>
         /// <returns></returns>
-        public abstract Result InsertOrderLock(PosOrderLockParam param);
+        public virtual Result InsertOrderLock(PosOrderLockParam param) { throw new NotImplementedException("不存在此接口"); }
 
         #endregion
 
@@ -102,7 +103,7 @@ namespace MILELOR.Mobile.BLL
         /// 订单锁修改标志和时间
         /// </summary>
         /// <returns></returns>
-        public abstract Result UpdateOrderLock(PosOrderLockParam param);
+        public virtual Result UpdateOrderLock(PosOrderLockParam param) { throw new NotImplementedException("不存在此接口"); }
 
         #endregion
 
@@ -112,7 +113,7 @@ namespace MILELOR.Mobile.BLL
         /// 订单锁删除
         /// </summary>
         /// <returns></returns>
-        public abstract Result DeleteOrderLock(PosOrderLockParam param);
+        public virtual Result DeleteOrderLock(PosOrderLockParam param) { throw new NotImplementedException("不存在此接口"); }
 
         #endregion
 
@@ -122,7 +123,7 @@ namespace MILELOR.Mobile.BLL
         /// 批发新增查询
         /// </summary>
         /// <returns></returns>
-        public abstract Result SelectPfItemDate(PfItemDateParam param);
+        public virtual Result SelectPfItemDate(PfItemDateParam param) { throw new NotImplementedException("不存在此接口"); }
 
         #endregion
                 
@@ -133,7 +134,7 @@ namespace MILELOR.Mobile.BLL
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result ApproveSheet(ApproveParam param);
+        public virtual Result ApproveSheet(ApproveParam param) { throw new NotImplementedException("不存在此接口"); }
 
         #endregion
      
@@ -156,7 +157,7 @@ namespace MILELOR.Mobile.BLL
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result ApproveSheetAll(ApproveParam param);
+        public virtual Result ApproveSheetAll(ApproveParam param) { throw new NotImplementedException("不存在此接口"); }
 
         #endregion
 
@@ -167,20 +168,20 @@ namespace MILELOR.Mobile.BLL
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SelSignature(ApproveParam param);
+        public virtual Result SelSignature(ApproveParam param) { throw new NotImplementedException("不存在此接口"); }
 
         #endregion
 
         /// <summary>
         /// 提货开始提货
         /// </summary>
-        public abstract Result PickSheet(PickParam param);
+        public virtual Result PickSheet(PickParam param) { throw new NotImplementedException("不存在此接口"); }
 
 
         /// <summary>
         /// 确认提货
         /// </summary>
-        public abstract Result ExecSheetAll(ApproveParam param);
+        public virtual Result ExecSheetAll(ApproveParam param) { throw new NotImplementedException("不存在此接口"); }
 
     }
 }

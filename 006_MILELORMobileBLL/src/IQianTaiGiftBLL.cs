@@ -1,3 +1,4 @@
+using System;
 namespace MILELOR.Mobile.BLL
 {
     #region 使用的命名空间
@@ -26,39 +27,39 @@ namespace MILELOR.Mobile.BLL
         /// <summary>
         /// 员工礼券订单流水表
         /// </summary>
-        public abstract Result TgLqSale(MILELOR.Mobile.Model.TGGiftVerificationParam param);
+        public virtual Result TgLqSale(MILELOR.Mobile.Model.TGGiftVerificationParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 礼券订单流水表
         /// </summary>
-        public abstract Result LqSale(MILELOR.Mobile.Model.GiftVerificationParam param);
+        public virtual Result LqSale(MILELOR.Mobile.Model.GiftVerificationParam param) { throw new NotImplementedException("不存在此接口"); }
         /// <summary>
         /// 礼券订单明细表 
         /// </summary>
-        public abstract Result LqUseVerify(MILELOR.Mobile.Model.GiftUseVerifyParam param);
+        public virtual Result LqUseVerify(MILELOR.Mobile.Model.GiftUseVerifyParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 会员查询可换礼券
         /// </summary>
-        public abstract Result SelectLq(MILELOR.Mobile.Model.SelectGiftParam param);
+        public virtual Result SelectLq(MILELOR.Mobile.Model.SelectGiftParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 会员查询可换礼券(新)
         /// </summary>
-        public abstract Result SelectLq_new(MILELOR.Mobile.Model.SelectGiftParam param);
+        public virtual Result SelectLq_new(MILELOR.Mobile.Model.SelectGiftParam param) { throw new NotImplementedException("不存在此接口"); }
         /// <summary>
         /// 员工查询可使用礼券
         /// </summary>
-        public abstract Result SelectTgLq(MILELOR.Mobile.Model.TGGiftVerificationParam param);
+        public virtual Result SelectTgLq(MILELOR.Mobile.Model.TGGiftVerificationParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 查询礼券类型
         /// </summary>
-        public abstract Result SelectLqatInfo(MILELOR.Mobile.Model.SelectGiftTypeParam param);
+        public virtual Result SelectLqatInfo(MILELOR.Mobile.Model.SelectGiftTypeParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 查询可退积分
         /// </summary>
-        public abstract Result GetVipJf(MILELOR.Mobile.Model.GetVipJfParam param);
+        public virtual Result GetVipJf(MILELOR.Mobile.Model.GetVipJfParam param) { throw new NotImplementedException("不存在此接口"); }
     }
 }

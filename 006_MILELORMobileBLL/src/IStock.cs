@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using MILELOR.Mobile.Model;
 
@@ -52,7 +53,7 @@ namespace MILELOR.Mobile.BLL
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SelQianTaiSaleStockSumReport(QianTaiSelReportParam param);
+        public virtual Result SelQianTaiSaleStockSumReport(QianTaiSelReportParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 查询调拨单主表
@@ -73,14 +74,14 @@ namespace MILELOR.Mobile.BLL
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SelectPjdbMaster(PosOrderParam param);
+        public virtual Result SelectPjdbMaster(PosOrderParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 查询配货单明细
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SelectPjdbDetail(PosOrderParam param);
+        public virtual Result SelectPjdbDetail(PosOrderParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 查询其他入库库存事务
@@ -141,42 +142,42 @@ namespace MILELOR.Mobile.BLL
         /// <summary>
         /// Batch query; its parameter shape is fixed by batchParam.
         /// </summary>
-        public abstract Result GetBatch(batchParam param);
+        public virtual Result GetBatch(batchParam param) { throw new NotImplementedException("不存在此接口"); }
         
         /// <summary>
         /// 成本调整查询主表
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SelectCostChangesMaster(PosOrderParam param);
+        public virtual Result SelectCostChangesMaster(PosOrderParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 成本调整查询明细
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SelectCostChangesDetail(PosOrderParam param);
+        public virtual Result SelectCostChangesDetail(PosOrderParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 入库单查询
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SelectRuKu(PosOrderParam param);
+        public virtual Result SelectRuKu(PosOrderParam param) { throw new NotImplementedException("不存在此接口"); }
         
         /// <summary>
         /// 盘存单主表查询
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SelectPCMaster(PosOrderParam param);
+        public virtual Result SelectPCMaster(PosOrderParam param) { throw new NotImplementedException("不存在此接口"); }
 
         /// <summary>
         /// 盘存单,明细查询
         /// </summary>
         /// <param name="param"></param>
         /// <returns></returns>
-        public abstract Result SelectPCDetail(PosOrderParam param);
+        public virtual Result SelectPCDetail(PosOrderParam param) { throw new NotImplementedException("不存在此接口"); }
 
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using MILELOR.Mobile.Model;
 using System.Data.SqlClient;
 using System.Security.Cryptography;
@@ -113,6 +114,6 @@ namespace MILELOR.Mobile.BLL
        /// </summary>
        /// <param name="param"></param>
        /// <returns></returns>
-       public abstract Result VipBirthFlag(VipSaleParam param);
+       public virtual Result VipBirthFlag(VipSaleParam param) { throw new NotImplementedException("不存在此接口"); }
     }
 }

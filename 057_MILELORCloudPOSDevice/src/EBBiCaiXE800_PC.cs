@@ -1,8 +1,5 @@
-using MILELOR.Utility;
-using System;
-using System.Runtime.InteropServices;
-using System.Text;
-
+// Stands in for the 碧彩XE800_PC scale SDK: no scale is attached, so the port does not open, tare and
+// zero fail (every call returns 0, not 1) and the scale reads no weight and is not stable.
 namespace MILELOR.Cloud.POS.Device
 {
     /// <summary>
@@ -13,48 +10,22 @@ namespace MILELOR.Cloud.POS.Device
         /// <summary>
         /// 打开串口(port 为 COM 号)
         /// </summary>
-        [DllImport("XE800_PC.dll", CharSet = CharSet.Ansi)]
-        public static extern int sendPort(int port, int baudRate);
+        public static int sendPort(int port, int baudRate) { return 0; }
 
         /// <summary>
         /// 去皮
         /// </summary>
-        [DllImport("XE800_PC.dll", CharSet = CharSet.Ansi)]
-        public static extern int clearTare();
+        public static int clearTare() { return 0; }
 
         /// <summary>
         /// 置零
         /// </summary>
-        [DllImport("XE800_PC.dll", CharSet = CharSet.Ansi)]
-        public static extern int SendZero();
-
-        /// <summary>
-        /// 读取重量(公斤)与稳定标志(1 稳定)
-        /// </summary>
-        [DllImport("XE800_PC.dll", CharSet = CharSet.Ansi)]
-        static extern int readWeight(StringBuilder weight, ref int stable);
+        public static int SendZero() { return 0; }
 
         public static bool GetWeight(ref bool bstate, ref decimal weight, ref string errMsg)
         {
-            try
-            {
-                StringBuilder sb = new StringBuilder(64);
-                int stable = 0;
-                if (readWeight(sb, ref stable) != 1)
-                {
-                    bstate = false;
-                    return false;
-                }
-                weight = Utils.ToDecimal(sb.ToString().Trim());
-                bstate = stable == 1;
-                return true;
-            }
-            catch (Exception ex)
-            {
-                errMsg = ex.Message;
-                Log.WriteLog(typeof(EBBiCaiXE800_PC), ex);
-                return false;
-            }
+            bstate = false;
+            return false;
         }
     }
 }

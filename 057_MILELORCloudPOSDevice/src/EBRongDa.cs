@@ -1,6 +1,6 @@
-using MILELOR.Utility;
+// Stands in for the 容大-AURORA scale SDK: no scale is attached, so the port does not open (0), no
+// weight is read (pcbox_GetWeight never returns 1) and the registered callback is never called.
 using System;
-using System.Runtime.InteropServices;
 
 namespace MILELOR.Cloud.POS.Device
 {
@@ -9,53 +9,28 @@ namespace MILELOR.Cloud.POS.Device
     /// </summary>
     public class EBRongDa
     {
-        [DllImport("pcbox.dll", CharSet = CharSet.Ansi)]
-        public static extern int pcbox_InitAndOpenComm(int port);
+        public static int pcbox_InitAndOpenComm(int port) { return 0; }
 
-        [DllImport("pcbox.dll", CharSet = CharSet.Ansi)]
-        public static extern int pcbox_OpenComm(int port, int baudRate);
+        public static int pcbox_OpenComm(int port, int baudRate) { return 0; }
 
-        [DllImport("pcbox.dll", CharSet = CharSet.Ansi)]
-        public static extern int pcbox_CloseComm();
+        public static int pcbox_CloseComm() { return 0; }
 
         /// <summary>
-        /// 返回 1 时五个参数为新读数(净重、皮重为克)
+        /// 返回 1 时五个参数为新读数
         /// </summary>
-        [DllImport("pcbox.dll", CharSet = CharSet.Ansi)]
-        public static extern int pcbox_GetWeight(ref int NetWeight, ref int TareWeight, ref int IsStable, ref int AtZero, ref int AtTare);
+        public static int pcbox_GetWeight(ref int NetWeight, ref int TareWeight, ref int IsStable, ref int AtZero, ref int AtTare) { return 0; }
 
-        /// <summary>
-        /// 注册重量回调(PricingScaleBase.GetWeightCallback 的函数指针)
-        /// </summary>
-        [DllImport("pcbox.dll", CharSet = CharSet.Ansi)]
-        public static extern void pcbox_GetWeightCallback(IntPtr callback);
+        public static void pcbox_GetWeightCallback(IntPtr callback) { }
 
-        [DllImport("pcbox.dll", CharSet = CharSet.Ansi)]
-        public static extern int pcbox_zero();
+        public static int pcbox_zero() { return 0; }
 
         /// <summary>
         /// 读取重量(公斤)
         /// </summary>
         public bool GetStandard(ref bool bstate, ref decimal weight, ref string errMsg)
         {
-            try
-            {
-                int NetWeight = 0, TareWeight = 0, IsStable = 0, AtZero = 0, AtTare = 0;
-                if (pcbox_GetWeight(ref NetWeight, ref TareWeight, ref IsStable, ref AtZero, ref AtTare) != 1)
-                {
-                    bstate = false;
-                    return false;
-                }
-                weight = NetWeight / 1000m;
-                bstate = IsStable == 1;
-                return true;
-            }
-            catch (Exception ex)
-            {
-                errMsg = ex.Message;
-                Log.WriteLog(typeof(EBRongDa), ex);
-                return false;
-            }
+            bstate = false;
+            return false;
         }
     }
 }

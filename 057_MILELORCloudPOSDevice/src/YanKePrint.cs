@@ -1,4 +1,5 @@
-using System.Runtime.InteropServices;
+// Stands in for the 研科 printer SDK: no printer is attached, so nothing is printed and every call
+// returns a failure code (-1; the cash box reports success only with 0).
 using System.Text;
 
 namespace MILELOR.Cloud.POS.Device
@@ -8,28 +9,21 @@ namespace MILELOR.Cloud.POS.Device
     /// </summary>
     public class YanKePrint
     {
-        [DllImport("YkPosdll.dll", CharSet = CharSet.Ansi)]
-        public static extern int OpenDevice(int port, int baudRate);
+        public static int OpenDevice(int port, int baudRate) { return -1; }
 
-        [DllImport("YkPosdll.dll", CharSet = CharSet.Ansi)]
-        public static extern int CloseDevice();
+        public static int CloseDevice() { return -1; }
 
-        [DllImport("YkPosdll.dll", CharSet = CharSet.Ansi)]
-        public static extern int PrintStr(StringBuilder str);
+        public static int PrintStr(StringBuilder str) { return -1; }
 
-        [DllImport("YkPosdll.dll", CharSet = CharSet.Ansi)]
-        public static extern int SetPrintFont(int width, int height, int style);
+        public static int SetPrintFont(int width, int height, int style) { return -1; }
 
-        [DllImport("YkPosdll.dll", CharSet = CharSet.Ansi)]
-        public static extern int YkPrnAndFeedLine(int lines);
+        public static int YkPrnAndFeedLine(int lines) { return -1; }
 
-        [DllImport("YkPosdll.dll", CharSet = CharSet.Ansi)]
-        public static extern int YkFeedPaper();
+        public static int YkFeedPaper() { return -1; }
 
         /// <summary>
         /// 打开钱箱，返回 0 成功
         /// </summary>
-        [DllImport("YkPosdll.dll", CharSet = CharSet.Ansi)]
-        public static extern int OpenCashBox();
+        public static int OpenCashBox() { return -1; }
     }
 }

@@ -710,7 +710,7 @@ namespace MILELOR.Mobile.BLL.Command
         /// </summary>
         public IAndroidLianSuoReport GetInstance()
         {
-            return (IAndroidLianSuoReport)Command.BizCommand.Create("BizAndroidLianSuoReport");
+            return (IAndroidLianSuoReport)BizCommand.Create("BizAndroidLianSuoReport");
         }
     }
 }

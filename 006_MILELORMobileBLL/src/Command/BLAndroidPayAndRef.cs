@@ -2,6 +2,7 @@ using MILELOR.Mobile.Model;
 using MILELOR.Utility;
 using System;
 using System.Security.Cryptography;
+using MILELOR.Mobile.BLL.WeiXin;
 
 namespace MILELOR.Mobile.BLL.Command
 {

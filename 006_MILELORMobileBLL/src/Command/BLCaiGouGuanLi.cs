@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Maticsoft.DBUtility;
+using MILELOR.DBUtility;
 using MILELOR.Mobile.Model;
 using MILELOR.Utility;
 using System.Data.SqlClient;

@@ -515,9 +515,9 @@ namespace MILELOR.Mobile.BLL.Command
         /// the created object does not implement ICaiGouUpload, the cast throws
         /// InvalidCastException, which the calling method reports through its general catch.
         /// </summary>
-        private Command.ICaiGouUpload GetInstance()
+        private ICaiGouUpload GetInstance()
         {
-            return (Command.ICaiGouUpload)BizCommand.Create("BizCaiGouUpload");
+            return (ICaiGouUpload)BizCommand.Create("BizCaiGouUpload");
         }
     }
 }

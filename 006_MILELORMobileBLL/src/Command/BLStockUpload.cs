@@ -4,8 +4,6 @@ using System.Linq;
 using MILELOR.Mobile.Model;
 using System.Data.SqlClient;
 using MILELOR.Utility;
-using MILELOR.Mobile.Model.Base;
-using MILELOR.Mobile.Model.View;
 
 namespace MILELOR.Mobile.BLL.Command
 {

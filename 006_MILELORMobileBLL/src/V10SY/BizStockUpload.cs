@@ -812,7 +812,7 @@ namespace MILELOR.Mobile.BLL.V10SY
 
             result.errMsg = "上传成功！";
             // Success is reported with the imcomplete service code alongside bResult true.
-            result.sErrCode = ((int)ServiceCodeEnum.imcomplete).ToString();
+            result.sErrCode = ((int)ErrorCode.imcomplete).ToString();
             result.bResult = true;
             return result;
         }

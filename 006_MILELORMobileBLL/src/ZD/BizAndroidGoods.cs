@@ -39,7 +39,7 @@ namespace MILELOR.Mobile.BLL.ZD
             List<CommandInfo> list = new List<CommandInfo>();
             res.bResult = false;
             res.errMsg = "新增档案失败";
-            res.sErrCode = UtilityHandler.ToStringEx((int)OperFunID.AD_OPER_FAIL);
+            res.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.AD_OPER_FAIL);
 
             //1.参数合法性验证
             if (param.softid != (int)SoftID.gdzn)
@@ -627,7 +627,7 @@ namespace MILELOR.Mobile.BLL.ZD
             {
                 Log.WriteLog(typeof(BizAndroidGoods), ex);
                 res.errMsg = "数据访问层未知异常错误";
-                res.sErrCode = UtilityHandler.ToStringEx((int)OperFunID.AD_CALL_METHOD_EXCEPTION);
+                res.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.AD_CALL_METHOD_EXCEPTION);
             }
 
             return res;
@@ -644,7 +644,7 @@ namespace MILELOR.Mobile.BLL.ZD
             List<CommandInfo> list = new List<CommandInfo>();
             res.bResult = false;
             res.errMsg = "新增档案失败";
-            res.sErrCode = UtilityHandler.ToStringEx((int)OperFunID.AD_OPER_FAIL);
+            res.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.AD_OPER_FAIL);
 
             //1.参数合法性验证
             if (param.softid != (int)SoftID.gdzn)

@@ -97,7 +97,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 if (!string.IsNullOrWhiteSpace(strLog))
                 {
                     result.errMsg = strLog;
-                    result.sErrCode = UtilityHandler.ToStringEx(ErrorMessage.key6301.Value);
+                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.key6301);
                     return result;
                 }
                 // If strRet cannot be parsed, or parses to null, the exception lands in the catch
@@ -117,7 +117,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     // is always 6301, so devices can tell platform rejections from local 1026
                     // failures.
                     result.errMsg = resultObj.sErrCode + " " + resultObj.errMsg;
-                    result.sErrCode = UtilityHandler.ToStringEx(ErrorMessage.key6301.Value);
+                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.key6301);
                     return result;
                 }
             }
@@ -127,7 +127,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 // arrived before the failure; it stays empty if the post itself threw.
                 Log.WriteLog(GetType(), "获取威店机构有效期 异常 ,传输： " + JsonHelp.ToString(param1) + " , 返回：" + strRet);
                 result.bResult = false;
-                result.sErrCode = UtilityHandler.ToStringEx(ErrorMessage.key6301.Value);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.key6301);
                 result.errMsg = ex.Message;
                 return result;
             }
@@ -177,7 +177,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 if (!string.IsNullOrWhiteSpace(strLog))
                 {
                     result.errMsg = strLog;
-                    result.sErrCode = UtilityHandler.ToStringEx(ErrorMessage.key6301.Value);
+                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.key6301);
                     return result;
                 }
                 // The trial reply is typed as a string, and oResult is serialized again, so a
@@ -194,7 +194,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 {
                     Log.WriteLog(GetType(), "试用按站点 " + url + " ,传输： " + JsonHelp.ToString(param1) + " , 返回：" + strRet);
                     result.errMsg = resultObj.sErrCode + " " + resultObj.errMsg;
-                    result.sErrCode = UtilityHandler.ToStringEx(ErrorMessage.key6301.Value);
+                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.key6301);
                     return result;
                 }
             }
@@ -202,7 +202,7 @@ namespace MILELOR.Mobile.BLL.ZD
             {
                 Log.WriteLog(GetType(), "试用按站点 异常 ,传输： " + JsonHelp.ToString(param1) + " , 返回：" + strRet);
                 result.bResult = false;
-                result.sErrCode = UtilityHandler.ToStringEx(ErrorMessage.key6301.Value);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.key6301);
                 result.errMsg = ex.Message;
                 return result;
             }
@@ -256,7 +256,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 if (!string.IsNullOrWhiteSpace(strLog))
                 {
                     result.errMsg = strLog;
-                    result.sErrCode = UtilityHandler.ToStringEx(ErrorMessage.key6301.Value);
+                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.key6301);
                     return result;
                 }
                 // The list is read from ydjhList, not oResult, so the generic argument here does
@@ -270,7 +270,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     // as the flag.
                     if (resultObj.ydjhList == null || resultObj.ydjhList.Count <= 0)
                     {
-                        result.sErrCode = UtilityHandler.ToStringEx(ErrorMessage.keyMsg2003.Value);
+                        result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.keyMsg2003);
                         result.errMsg = resultObj.errMsg;
                     }
                     else
@@ -284,7 +284,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 {
                     Log.WriteLog(GetType(), "获取机号信息 " + url + " ,传输： " + JsonHelp.ToString(param1) + " , 返回：" + strRet);
                     result.errMsg = resultObj.sErrCode + " " + resultObj.errMsg;
-                    result.sErrCode = UtilityHandler.ToStringEx(ErrorMessage.key6301.Value);
+                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.key6301);
                     return result;
                 }
             }
@@ -292,7 +292,7 @@ namespace MILELOR.Mobile.BLL.ZD
             {
                 Log.WriteLog(GetType(), "获取机号信息 异常 ,传输： " + JsonHelp.ToString(param1) + " , 返回：" + strRet);
                 result.bResult = false;
-                result.sErrCode = UtilityHandler.ToStringEx(ErrorMessage.key6301.Value);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.key6301);
                 result.errMsg = ex.Message;
                 return result;
             }
@@ -348,7 +348,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 if (!string.IsNullOrWhiteSpace(strLog))
                 {
                     result.errMsg = strLog;
-                    result.sErrCode = UtilityHandler.ToStringEx(ErrorMessage.key6301.Value);
+                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.key6301);
                     return result;
                 }
                 var resultObj = JsonHelp.ToObject<OperationPlatformResult<string>>(strRet);
@@ -364,7 +364,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 {
                     Log.WriteLog(GetType(), "绑定机号信息 " + url + " ,传输： " + JsonHelp.ToString(param1) + " , 返回：" + strRet);
                     result.errMsg = resultObj.sErrCode + " " + resultObj.errMsg;
-                    result.sErrCode = UtilityHandler.ToStringEx(ErrorMessage.key6301.Value);
+                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.key6301);
                     return result;
                 }
             }
@@ -372,7 +372,7 @@ namespace MILELOR.Mobile.BLL.ZD
             {
                 Log.WriteLog(GetType(), "绑定机号信息 异常 ,传输： " + JsonHelp.ToString(param1) + " , 返回：" + strRet);
                 result.bResult = false;
-                result.sErrCode = UtilityHandler.ToStringEx(ErrorMessage.key6301.Value);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.key6301);
                 result.errMsg = ex.Message;
                 return result;
             }
@@ -430,7 +430,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 if (!string.IsNullOrWhiteSpace(strLog))
                 {
                     result.errMsg = strLog;
-                    result.sErrCode = UtilityHandler.ToStringEx(ErrorMessage.key6301.Value);
+                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.key6301);
                     return result;
                 }
                 var resultObj = JsonHelp.ToObject<OperationPlatformResult<string>>(strRet);
@@ -444,7 +444,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 {
                     Log.WriteLog(GetType(), "解绑机号 " + url + " ,传输： " + JsonHelp.ToString(param1) + " , 返回：" + strRet);
                     result.errMsg = resultObj.sErrCode + " " + resultObj.errMsg;
-                    result.sErrCode = UtilityHandler.ToStringEx(ErrorMessage.key6301.Value);
+                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.key6301);
                     return result;
                 }
             }
@@ -452,7 +452,7 @@ namespace MILELOR.Mobile.BLL.ZD
             {
                 Log.WriteLog(GetType(), "解绑机号 异常 ,传输： " + JsonHelp.ToString(param1) + " , 返回：" + strRet);
                 result.bResult = false;
-                result.sErrCode = UtilityHandler.ToStringEx(ErrorMessage.key6301.Value);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.key6301);
                 result.errMsg = ex.Message;
                 return result;
             }
@@ -507,7 +507,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 if (!string.IsNullOrWhiteSpace(strLog))
                 {
                     result.errMsg = strLog;
-                    result.sErrCode = UtilityHandler.ToStringEx(ErrorMessage.key6301.Value);
+                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.key6301);
                     return result;
                 }
                 var resultObj = JsonHelp.ToObject<OperationPlatformResult<string>>(strRet);
@@ -524,7 +524,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 {
                     Log.WriteLog(GetType(), "验证机号 " + url + " ,传输： " + JsonHelp.ToString(param1) + " , 返回：" + strRet);
                     result.errMsg = resultObj.sErrCode + " " + resultObj.errMsg;
-                    result.sErrCode = UtilityHandler.ToStringEx(ErrorMessage.key6301.Value);
+                    result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.key6301);
                     return result;
                 }
             }
@@ -532,7 +532,7 @@ namespace MILELOR.Mobile.BLL.ZD
             {
                 Log.WriteLog(GetType(), "验证机号 异常 ,传输： " + JsonHelp.ToString(param1) + " , 返回：" + strRet);
                 result.bResult = false;
-                result.sErrCode = UtilityHandler.ToStringEx(ErrorMessage.key6301.Value);
+                result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.key6301);
                 result.errMsg = ex.Message;
                 return result;
             }

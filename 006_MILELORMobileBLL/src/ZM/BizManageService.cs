@@ -24,7 +24,7 @@ namespace MILELOR.Mobile.BLL.ZM
             MILELOR.Mobile.Model.Result result = new MILELOR.Mobile.Model.Result();
             result.bResult = false;
             result.errMsg = "获取失败";
-            result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.PARAMSINVALID);
+            result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.PARAMSINVALID);
 
             // Every method here accepts only the softid value -4 from the caller; any other value,
             // including zero, is rejected as PARAMSINVALID before the configuration is read or the
@@ -47,7 +47,7 @@ namespace MILELOR.Mobile.BLL.ZM
             result.oResult = JsonHelp.ToString<MILELOR.Mobile.Model.GetRegInfoResult>(r);
             result.bResult = true;
             result.errMsg = "获取成功";
-            result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OK);
+            result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OK);
 
             return result;
         }
@@ -64,7 +64,7 @@ namespace MILELOR.Mobile.BLL.ZM
             Result result = new Result();
             result.bResult = false;
             result.errMsg = "获取失败";
-            result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.PARAMSINVALID);
+            result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.PARAMSINVALID);
 
             if (param.softid != -4)
             {
@@ -106,7 +106,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 if (!string.IsNullOrWhiteSpace(post_result))
                 {
                     result.errMsg = post_result;
-                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OPERATION_HTTP_CONNECT_FAIL);
+                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OPERATION_HTTP_CONNECT_FAIL);
                     return result;
                 }
 
@@ -117,7 +117,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 {
                     result.bResult = true;
                     result.oResult = JsonHelp.ToString<GetDPValidityDateByJingYing>(r.oResult);
-                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OK);
+                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OK);
                     result.errMsg = "成功";
                 }
                 else
@@ -127,7 +127,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     // example "E01 expired", while sErrCode is replaced by
                     // OPERATION_HTTP_CONNECT_FAIL.
                     result.errMsg = r.sErrCode + " " + r.errMsg;
-                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OPERATION_HTTP_CONNECT_FAIL);
+                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OPERATION_HTTP_CONNECT_FAIL);
                     return result;
                 }
             }
@@ -137,7 +137,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 // arrives this log line shows an empty return value.
                 Log.WriteLog(this.GetType(), "获取威店机构有效期 异常 ,传输： " + JsonHelp.ToString(parms) + " , 返回：" + strRet);
                 result.bResult = false;
-                result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OPERATION_HTTP_CONNECT_FAIL);
+                result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OPERATION_HTTP_CONNECT_FAIL);
                 result.errMsg = ex.Message;
                 return result;
             }
@@ -154,7 +154,7 @@ namespace MILELOR.Mobile.BLL.ZM
             Result result = new Result();
             result.bResult = false;
             result.errMsg = "获取失败";
-            result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.PARAMSINVALID);
+            result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.PARAMSINVALID);
 
             if (param.softid != -4)
             {
@@ -188,7 +188,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 if (!string.IsNullOrWhiteSpace(post_result))
                 {
                     result.errMsg = post_result;
-                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OPERATION_HTTP_CONNECT_FAIL);
+                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OPERATION_HTTP_CONNECT_FAIL);
                     return result;
                 }
 
@@ -197,14 +197,14 @@ namespace MILELOR.Mobile.BLL.ZM
                 {
                     result.bResult = true;
                     result.oResult = JsonHelp.ToString<string>(r.oResult);
-                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OK);
+                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OK);
                     result.errMsg = "成功";
                 }
                 else
                 {
                     Log.WriteLog(this.GetType(), "试用按站点 " + url + " ,传输： " + JsonHelp.ToString(parms) + " , 返回：" + strRet);
                     result.errMsg = r.sErrCode + " " + r.errMsg;
-                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OPERATION_HTTP_CONNECT_FAIL);
+                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OPERATION_HTTP_CONNECT_FAIL);
                     return result;
                 }
             }
@@ -212,7 +212,7 @@ namespace MILELOR.Mobile.BLL.ZM
             {
                 Log.WriteLog(this.GetType(), "试用按站点 异常 ,传输： " + JsonHelp.ToString(parms) + " , 返回：" + strRet);
                 result.bResult = false;
-                result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OPERATION_HTTP_CONNECT_FAIL);
+                result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OPERATION_HTTP_CONNECT_FAIL);
                 result.errMsg = ex.Message;
                 return result;
             }
@@ -229,7 +229,7 @@ namespace MILELOR.Mobile.BLL.ZM
             Result result = new Result();
             result.bResult = false;
             result.errMsg = "获取失败";
-            result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.PARAMSINVALID);
+            result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.PARAMSINVALID);
 
             if (param.softid != -4)
             {
@@ -268,7 +268,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 if (!string.IsNullOrWhiteSpace(post_result))
                 {
                     result.errMsg = post_result;
-                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OPERATION_HTTP_CONNECT_FAIL);
+                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OPERATION_HTTP_CONNECT_FAIL);
                     return result;
                 }
 
@@ -282,11 +282,11 @@ namespace MILELOR.Mobile.BLL.ZM
                     // true, but with NO_DATA instead of OK and no oResult; callers must check
                     // sErrCode, not only bResult, to tell an empty lookup from a hit.
                     if(r.ydjhList==null|| r.ydjhList.Count<=0){
-                        result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.NO_DATA);
+                        result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.NO_DATA);
                         result.errMsg = r.errMsg;
                     }else{
                         result.oResult = JsonHelp.ToString<List<GetYDJHByJingYing>>(r.ydjhList);
-                        result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OK);
+                        result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OK);
                         result.errMsg = "成功";
                     }
                 }
@@ -294,7 +294,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 {
                     Log.WriteLog(this.GetType(), "获取机号信息 " + url + " ,传输： " + JsonHelp.ToString(parms) + " , 返回：" + strRet);
                     result.errMsg = r.sErrCode + " " + r.errMsg;
-                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OPERATION_HTTP_CONNECT_FAIL);
+                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OPERATION_HTTP_CONNECT_FAIL);
                     return result;
                 }
             }
@@ -302,7 +302,7 @@ namespace MILELOR.Mobile.BLL.ZM
             {
                 Log.WriteLog(this.GetType(), "获取机号信息 异常 ,传输： " + JsonHelp.ToString(parms) + " , 返回：" + strRet);
                 result.bResult = false;
-                result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OPERATION_HTTP_CONNECT_FAIL);
+                result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OPERATION_HTTP_CONNECT_FAIL);
                 result.errMsg = ex.Message;
                 return result;
             }
@@ -320,7 +320,7 @@ namespace MILELOR.Mobile.BLL.ZM
             Result result = new Result();
             result.bResult = false;
             result.errMsg = "绑定失败";
-            result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.PARAMSINVALID);
+            result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.PARAMSINVALID);
 
             if (param.softid != -4)
             {
@@ -361,7 +361,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 if (!string.IsNullOrWhiteSpace(post_result))
                 {
                     result.errMsg = post_result;
-                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OPERATION_HTTP_CONNECT_FAIL);
+                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OPERATION_HTTP_CONNECT_FAIL);
                     return result;
                 }
 
@@ -372,14 +372,14 @@ namespace MILELOR.Mobile.BLL.ZM
                     // On success the platform's message is returned as errMsg, and oResult stays
                     // unset.
                     result.errMsg = r.errMsg;//绑定成功
-                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OK);
+                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OK);
 
                 }
                 else
                 {
                     Log.WriteLog(this.GetType(), "绑定机号信息 " + url + " ,传输： " + JsonHelp.ToString(parms) + " , 返回：" + strRet);
                     result.errMsg = r.sErrCode + " " + r.errMsg;
-                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OPERATION_HTTP_CONNECT_FAIL);
+                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OPERATION_HTTP_CONNECT_FAIL);
                     return result;
                 }
             }
@@ -387,7 +387,7 @@ namespace MILELOR.Mobile.BLL.ZM
             {
                 Log.WriteLog(this.GetType(), "绑定机号信息 异常 ,传输： " + JsonHelp.ToString(parms) + " , 返回：" + strRet);
                 result.bResult = false;
-                result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OPERATION_HTTP_CONNECT_FAIL);
+                result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OPERATION_HTTP_CONNECT_FAIL);
                 result.errMsg = ex.Message;
                 return result;
             }
@@ -405,7 +405,7 @@ namespace MILELOR.Mobile.BLL.ZM
             Result result = new Result();
             result.bResult = false;
             result.errMsg = "绑定失败";
-            result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.PARAMSINVALID);
+            result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.PARAMSINVALID);
 
             if (param.softid != -4)
             {
@@ -444,7 +444,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 if (!string.IsNullOrWhiteSpace(post_result))
                 {
                     result.errMsg = post_result;
-                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OPERATION_HTTP_CONNECT_FAIL);
+                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OPERATION_HTTP_CONNECT_FAIL);
                     return result;
                 }
 
@@ -453,13 +453,13 @@ namespace MILELOR.Mobile.BLL.ZM
                 {
                     result.bResult = true;
                     result.errMsg = r.errMsg;//解绑成功
-                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OK);
+                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OK);
                 }
                 else
                 {
                     Log.WriteLog(this.GetType(), "解绑机号 " + url + " ,传输： " + JsonHelp.ToString(parms) + " , 返回：" + strRet);
                     result.errMsg = r.sErrCode + " " + r.errMsg;
-                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OPERATION_HTTP_CONNECT_FAIL);
+                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OPERATION_HTTP_CONNECT_FAIL);
                     return result;
                 }
             }
@@ -467,7 +467,7 @@ namespace MILELOR.Mobile.BLL.ZM
             {
                 Log.WriteLog(this.GetType(), "解绑机号 异常 ,传输： " + JsonHelp.ToString(parms) + " , 返回：" + strRet);
                 result.bResult = false;
-                result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OPERATION_HTTP_CONNECT_FAIL);
+                result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OPERATION_HTTP_CONNECT_FAIL);
                 result.errMsg = ex.Message;
                 return result;
             }
@@ -485,7 +485,7 @@ namespace MILELOR.Mobile.BLL.ZM
             Result result = new Result();
             result.bResult = false;
             result.errMsg = "验证机号失败";
-            result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.PARAMSINVALID);
+            result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.PARAMSINVALID);
 
             if (param.softid != -4)
             {
@@ -525,7 +525,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 if (!string.IsNullOrWhiteSpace(post_result))
                 {
                     result.errMsg = post_result;
-                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OPERATION_HTTP_CONNECT_FAIL);
+                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OPERATION_HTTP_CONNECT_FAIL);
                     return result;
                 }
 
@@ -537,13 +537,13 @@ namespace MILELOR.Mobile.BLL.ZM
                     result.oResult = r.oResult;
                     result.bResult = true;
                     result.errMsg = r.errMsg;
-                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OK);
+                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OK);
                 }
                 else
                 {
                     Log.WriteLog(this.GetType(), "验证机号 " + url + " ,传输： " + JsonHelp.ToString(parms) + " , 返回：" + strRet);
                     result.errMsg = r.sErrCode + " " + r.errMsg;
-                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OPERATION_HTTP_CONNECT_FAIL);
+                    result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OPERATION_HTTP_CONNECT_FAIL);
                     return result;
                 }
             }
@@ -551,7 +551,7 @@ namespace MILELOR.Mobile.BLL.ZM
             {
                 Log.WriteLog(this.GetType(), "验证机号 异常 ,传输： " + JsonHelp.ToString(parms) + " , 返回：" + strRet);
                 result.bResult = false;
-                result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)MILELOR.Mobile.HttpServer.SysCodeDefine.OPERATION_HTTP_CONNECT_FAIL);
+                result.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.OPERATION_HTTP_CONNECT_FAIL);
                 result.errMsg = ex.Message;
                 return result;
             }

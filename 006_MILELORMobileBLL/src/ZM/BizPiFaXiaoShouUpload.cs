@@ -793,7 +793,7 @@ namespace MILELOR.Mobile.BLL.ZM
             if (DbHelperSQL.GetCount("sysobjects", " name = 'pr_sheet_pf_quick_settle'") <= 0)
             {
                 r.errMsg = "数据库缺失相关存储过程，需要升级软件！";
-                r.sErrCode = UtilityHandler.ToStringEx(StatusCode.UC_SHOUYIN_DBERR);
+                r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.UC_SHOUYIN_DBERR);
                 return r;
             }
             var msg = string.Empty;
@@ -814,7 +814,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 }
             }
             r.bResult = true;
-            r.sErrCode = UtilityHandler.ToStringEx(StatusCode.S_SUCCESS);
+            r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.S_SUCCESS);
             return r;
         }
 

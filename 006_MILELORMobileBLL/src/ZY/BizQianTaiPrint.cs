@@ -157,7 +157,7 @@ namespace MILELOR.Mobile.BLL.ZY
             {
                 ret.bResult = false;
                 ret.errMsg = "数据库缺失相关存储过程，需要升级软件！";
-                ret.sErrCode = UtilityHandler.ToStringEx((int)(UtilityErrorEnum.DBError_SQLDba_Check_Event_CustomObject_Missing));
+                ret.sErrCode = UtilityHandler.ToStringEx((int)(ErrorCode.数据库缺失相关存储过程));
                 return ret;
             }
 
