@@ -852,7 +852,9 @@ namespace MILELOR.Cloud.POS.Model
         轻零售电商 = 175,
         连锁超市 = 176,
         零售 = 177,
-        餐饮联锁 = 178
+        餐饮联锁 = 178,
+        // Shoe and clothing shops (036 promotions): the Clothing trade.
+        ShoeClothing = Clothing
     }
     public struct PresetKey
     {

@@ -5,7 +5,7 @@ namespace MILELOR.Cloud.POS.Model
     /// </summary>
     public class SpecLevel
     {
-        public decimal sale_qty { get; set; }
+        public decimal? sale_qty { get; set; }
         public string zkprc_type { get; set; }
         public decimal zk_prc { get; set; }
     }

@@ -5,7 +5,7 @@ namespace MILELOR.Cloud.POS.Model
     /// </summary>
     public class pos_payparam
     {
-        public int softid { get; set; }
+        public string softid { get; set; }
         public string sheet_no { get; set; }
     }
 }

@@ -765,7 +765,7 @@ namespace MILELOR.Cloud.POS.BLL
                         model.deal_no = row["deal_no"].TryStr();
                         model.jh_no = row["jh_no"].TryStr();
                         model.oper_id = row["oper_id"].TryStr();
-                        model.start_date = row["start_date"].ToDateTimeEx();
+                        model.start_date = row["start_date"].ToDateTimeEx()?.ToString("yyyy-MM-dd HH:mm:ss");
                         model.work_amt = row["work_amt"].TryDecimal();
                         list.Add(model);
                     }
@@ -797,7 +797,7 @@ namespace MILELOR.Cloud.POS.BLL
                     model.deal_no = row["deal_no"].TryStr();
                     model.jh_no = row["jh_no"].TryStr();
                     model.oper_id = row["oper_id"].TryStr();
-                    model.start_date = row["start_date"].ToDateTimeEx();
+                    model.start_date = row["start_date"].ToDateTimeEx()?.ToString("yyyy-MM-dd HH:mm:ss");
                     model.work_amt = row["work_amt"].TryDecimal();
                     break;
                 }
@@ -825,7 +825,7 @@ namespace MILELOR.Cloud.POS.BLL
                     // text form, so still-open shifts appear to end now.
                     if (row["end_date"] != null && row["end_date"].ToStringEx(false) != "")
                     {
-                        model.end_date = row["end_date"].ToDateTimeEx();
+                        model.end_date = row["end_date"].ToDateTimeEx()?.ToString("yyyy-MM-dd HH:mm:ss");
                     }
                     else
                     {
@@ -836,7 +836,7 @@ namespace MILELOR.Cloud.POS.BLL
                     // A missing start date falls back to the current time in the same way.
                     if (row["start_date"] != null && row["start_date"].ToStringEx(false) != "")
                     {
-                        model.start_date = row["start_date"].ToDateTimeEx();
+                        model.start_date = row["start_date"].ToDateTimeEx()?.ToString("yyyy-MM-dd HH:mm:ss");
                     }
                     else
                     {

@@ -895,7 +895,7 @@ namespace MILELOR.Cloud.POS.BLL
 				if (blnOpenCash)
 				{
 					// A drawer failure is logged but does not fail the return.
-					if (!Cashbox.Open(out systemError))
+					if (!Cashbox.Open(ref systemError))
 					{
 						BizLog.AddLog(new pos_log() { oper_type = ((int)OperType.OpenCashBox).ToStringEx(), oper_txt = ("无法打开钱箱，错误信息:" + systemError) });
 					}
@@ -918,13 +918,13 @@ namespace MILELOR.Cloud.POS.BLL
 					{
 						if (SysPara.Trade == PosTrade.Yizhang && SysPara.Instance.setupPrintPageSet.IsPrintNameOnlyRow)
 						{
-							blnPrint = bizSale.PrintData(objmaster, listdetail, listpospay, vip_info, null, taste_Lst, out systemError, PrintType.Normal, null, null, 0, false, invoinceBarText, retDiscountAmt);
+							blnPrint = bizSale.PrintData(objmaster, listdetail, listpospay, vip_info, null, taste_Lst, ref systemError, PrintType.Normal, null, null, 0, false, invoinceBarText, retDiscountAmt);
 						}
 						else
 						{
 							// Package returns pass the expanded print rows. Otherwise the list is
 							// empty and the receipt uses listdetail.
-							blnPrint = bizSale.PrintDataBak(objmaster, listdetail, listpospay, vip_info, null, taste_Lst, out systemError, PrintType.Normal, pos_detail_Lst, null, null, 0, false, invoinceBarText, retDiscountAmt);
+							blnPrint = bizSale.PrintDataBak(objmaster, listdetail, listpospay, vip_info, null, taste_Lst, ref systemError, PrintType.Normal, pos_detail_Lst, null, null, 0, false, invoinceBarText, retDiscountAmt);
 						}
 					}
 					bool blnTDPrint = false;
@@ -941,7 +941,7 @@ namespace MILELOR.Cloud.POS.BLL
 						if (!(SysPara.Instance.setupPrintSet.TDPrintNum > 0)) SysPara.Instance.setupPrintSet.TDPrintNum = 1;//设置TD打印次数默认值
 						for (int i = 0; i < SysPara.Instance.setupPrintSet.TDPrintNum; i++)
 						{
-							blnPrint = tdBiz.TDPrintData(objmaster, listdetail, listpospay, vip_info, out systemError);
+							blnPrint = tdBiz.TDPrintData(objmaster, listdetail, listpospay, vip_info, ref systemError);
 						}
 					}
 				}
@@ -1567,7 +1567,7 @@ namespace MILELOR.Cloud.POS.BLL
 				}
 				if (blnOpenCash)
 				{
-					if (!Cashbox.Open(out systemError))
+					if (!Cashbox.Open(ref systemError))
 					{
 						BizLog.AddLog(new pos_log() { oper_type = ((int)OperType.OpenCashBox).ToStringEx(), oper_txt = ("无法打开钱箱，错误信息:" + systemError) });
 					}
@@ -1589,11 +1589,11 @@ namespace MILELOR.Cloud.POS.BLL
 					{
 						if (SysPara.Trade == PosTrade.Yizhang && SysPara.Instance.setupPrintPageSet.IsPrintNameOnlyRow)
 						{
-							blnPrint = bizSale.PrintData(objmaster, listdetail, listpospay, vip_info, null, new List<pos_detailtaste>(), out systemError, PrintType.Normal, null, null, 0, false, invoinceBarText, retDiscountAmt);
+							blnPrint = bizSale.PrintData(objmaster, listdetail, listpospay, vip_info, null, new List<pos_detailtaste>(), ref systemError, PrintType.Normal, null, null, 0, false, invoinceBarText, retDiscountAmt);
 						}
 						else
 						{
-							blnPrint = bizSale.PrintDataBak(objmaster, listdetail, listpospay, vip_info, null, new List<pos_detailtaste>(), out systemError, PrintType.Normal, tjDetailLst, null, null, 0, false, invoinceBarText, retDiscountAmt);
+							blnPrint = bizSale.PrintDataBak(objmaster, listdetail, listpospay, vip_info, null, new List<pos_detailtaste>(), ref systemError, PrintType.Normal, tjDetailLst, null, null, 0, false, invoinceBarText, retDiscountAmt);
 						}
 					}
 					bool blnTDPrint = false;
@@ -1608,7 +1608,7 @@ namespace MILELOR.Cloud.POS.BLL
 						if (!(SysPara.Instance.setupPrintSet.TDPrintNum > 0)) SysPara.Instance.setupPrintSet.TDPrintNum = 1;//设置TD打印次数默认值
 						for (int i = 0; i < SysPara.Instance.setupPrintSet.TDPrintNum; i++)
 						{
-							blnPrint = tdBiz.TDPrintData(objmaster, listdetail, listpospay, vip_info, out systemError);
+							blnPrint = tdBiz.TDPrintData(objmaster, listdetail, listpospay, vip_info, ref systemError);
 						}
 					}
 				}
@@ -2511,7 +2511,7 @@ namespace MILELOR.Cloud.POS.BLL
 				}
 				if (isOpenCash)
 				{
-					if (!Cashbox.Open(out systemError))
+					if (!Cashbox.Open(ref systemError))
 					{
 						BizLog.AddLog(new pos_log() { oper_type = ((int)OperType.OpenCashBox).ToStringEx(), oper_txt = ("无法打开钱箱，错误信息:" + systemError) });
 					}
@@ -2534,18 +2534,18 @@ namespace MILELOR.Cloud.POS.BLL
 						//替换的打印
 						if (SysPara.Trade == PosTrade.Yizhang && SysPara.Instance.setupPrintPageSet.IsPrintNameOnlyRow)
 						{
-							blnPrint = bizSale.PrintData(objmaster, listdetail, listpospay, vip_info, null, taste_Lst, out systemError, PrintType.Normal, null, null, 0, false, invoinceBarText, retDiscountAmt);
+							blnPrint = bizSale.PrintData(objmaster, listdetail, listpospay, vip_info, null, taste_Lst, ref systemError, PrintType.Normal, null, null, 0, false, invoinceBarText, retDiscountAmt);
 						}
 						else
 						{
 							if (SysPara.Trade == PosTrade.TuanGou_TaoCan)
 							{
 								// 团购单与退货单创建明细不一样，此处需要注意
-								blnPrint = bizSale.PrintDataBak(objmaster, listdetail, listpospay, vip_info, null, taste_Lst, out systemError, PrintType.Normal, pos_detail_Lst, null, null, 0, false, invoinceBarText, retDiscountAmt);
+								blnPrint = bizSale.PrintDataBak(objmaster, listdetail, listpospay, vip_info, null, taste_Lst, ref systemError, PrintType.Normal, pos_detail_Lst, null, null, 0, false, invoinceBarText, retDiscountAmt);
 							}
 							else
 							{
-								blnPrint = bizSale.PrintDataBak(objmaster, listdetail, listpospay, vip_info, null, taste_Lst, out systemError, PrintType.Normal, listdetail, null, null, 0, false, invoinceBarText, retDiscountAmt);
+								blnPrint = bizSale.PrintDataBak(objmaster, listdetail, listpospay, vip_info, null, taste_Lst, ref systemError, PrintType.Normal, listdetail, null, null, 0, false, invoinceBarText, retDiscountAmt);
 							}
 						}
 					}
@@ -2561,7 +2561,7 @@ namespace MILELOR.Cloud.POS.BLL
 						if (!(SysPara.Instance.setupPrintSet.TDPrintNum > 0)) SysPara.Instance.setupPrintSet.TDPrintNum = 1;//设置TD打印次数默认值
 						for (int j = 0; j < SysPara.Instance.setupPrintSet.TDPrintNum; j++)
 						{
-							blnPrint = tdBiz.TDPrintData(objmaster, listdetail, listpospay, vip_info, out systemError);
+							blnPrint = tdBiz.TDPrintData(objmaster, listdetail, listpospay, vip_info, ref systemError);
 						}
 					}
 				}
@@ -3114,7 +3114,7 @@ namespace MILELOR.Cloud.POS.BLL
 				}
 				if (isOpenCash)
 				{
-					if (!Cashbox.Open(out systemError))
+					if (!Cashbox.Open(ref systemError))
 					{
 						BizLog.AddLog(new pos_log() { oper_type = ((int)OperType.OpenCashBox).ToStringEx(), oper_txt = ("无法打开钱箱，错误信息:" + systemError) });
 					}
@@ -3136,12 +3136,12 @@ namespace MILELOR.Cloud.POS.BLL
 					{
 						if (SysPara.Trade == PosTrade.Yizhang && SysPara.Instance.setupPrintPageSet.IsPrintNameOnlyRow)
 						{
-							blnPrint = bizSale.PrintData(objmaster, listdetail, listpospay, vip_info, null, taste_Lst, out systemError, PrintType.Normal, null, null, 0, false, invoinceQrCode, retDiscountAmt);
+							blnPrint = bizSale.PrintData(objmaster, listdetail, listpospay, vip_info, null, taste_Lst, ref systemError, PrintType.Normal, null, null, 0, false, invoinceQrCode, retDiscountAmt);
 						}
 						else
 						{
 							// An empty print-row list is passed, so the receipt uses listdetail.
-							blnPrint = bizSale.PrintDataBak(objmaster, listdetail, listpospay, vip_info, null, taste_Lst, out systemError, PrintType.Normal, null, null, null, 0, false, invoinceQrCode, retDiscountAmt);
+							blnPrint = bizSale.PrintDataBak(objmaster, listdetail, listpospay, vip_info, null, taste_Lst, ref systemError, PrintType.Normal, null, null, null, 0, false, invoinceQrCode, retDiscountAmt);
 						}
 					}
 					bool blnTDPrint = false;
@@ -3156,7 +3156,7 @@ namespace MILELOR.Cloud.POS.BLL
 						if (!(SysPara.Instance.setupPrintSet.TDPrintNum > 0)) SysPara.Instance.setupPrintSet.TDPrintNum = 1;//设置TD打印次数默认值
 						for (int j = 0; j < SysPara.Instance.setupPrintSet.TDPrintNum; j++)
 						{
-							blnPrint = tdBiz.TDPrintData(objmaster, listdetail, listpospay, vip_info, out systemError);
+							blnPrint = tdBiz.TDPrintData(objmaster, listdetail, listpospay, vip_info, ref systemError);
 						}
 					}
 				}

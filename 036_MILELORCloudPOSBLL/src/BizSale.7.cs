@@ -1,6 +1,156 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Text;
+using MILELOR.Cloud.POS.Model;
+using MILELOR.Utility;
+
 namespace MILELOR.Cloud.POS.BLL
 {
     public partial class BizSale
     {
+        /// <summary>
+        /// Measuring surface for the print layout, as in BizDeal.
+        /// </summary>
+        private Bitmap bmp = new Bitmap(500, 10000);
+
+        /// <summary>
+        /// Returns the trade number of the first payment with pay_way "300". Values over 6
+        /// characters print as the first 2, eight '*', and the last 4.
+        /// </summary>
+        private string GetBankCard(List<pos_pay> pays)
+        {
+            string payinfo = string.Empty;
+            foreach (pos_pay item in pays)
+            {
+                if (item.pay_way != "300")
+                {
+                    continue;
+                }
+                payinfo = item.trade_no;
+                break;
+            }
+            if (!string.IsNullOrWhiteSpace(payinfo) && payinfo.Length > 6)
+            {
+                payinfo = payinfo.Substring(0, 2) + "********" + payinfo.Substring(payinfo.Length - 4, 4);
+            }
+            return payinfo;
+        }
+
+        /// <summary>
+        /// Returns the memo of the first payment with pay_way "502", or an empty string.
+        /// </summary>
+        private string GetVPayOrderNo(List<pos_pay> pays)
+        {
+            string payinfo = string.Empty;
+            foreach (pos_pay item in pays)
+            {
+                if (item.pay_way != "502")
+                {
+                    continue;
+                }
+                payinfo = item.pay_memo;
+                break;
+            }
+            return payinfo;
+        }
+
+        /// <summary>
+        /// Taste text of one sale line (item id and sheet_sort), split to the page width, one
+        /// line per row.
+        /// </summary>
+        private string GetTastePrintText(List<pos_detailtaste> detailTastes, int item_id, int sheetSort)
+        {
+            var printTexts = new StringBuilder();
+            decimal addRance = 0;
+            try
+            {
+                if (detailTastes != null)
+                {
+                    var currentTastes = detailTastes.Where(p => p.item_id == item_id && p.sheet_sort == sheetSort);
+                    if (currentTastes != null && currentTastes.Count() > 0)
+                    {
+                        printTexts.Append("口味做法:");
+                        foreach (var taste in currentTastes)
+                        {
+                            printTexts.AppendFormat(" {0},", taste.taste_name);
+                            addRance += taste.add_range.Value;
+                        }
+
+                        printTexts.AppendFormat("加价:{0}", addRance.ToString("0.00"));
+                    }
+
+                    //调用均分处理
+                    var textArray = GetStrLine(Utils.ToStringEx(printTexts));
+                    printTexts = new StringBuilder();
+                    foreach (var str in textArray)
+                    {
+                        printTexts.Append(str + "\n");
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizSale), ex);
+            }
+            var result = Utils.ToStringEx(printTexts);
+            return result;
+        }
+
+        /// <summary>
+        /// One footer text split to the page width, a line per row; blank text prints nothing.
+        /// </summary>
+        private string GetFootStr(string footStr)
+        {
+            StringBuilder result = new StringBuilder();
+            if (!string.IsNullOrWhiteSpace(footStr))
+            {
+                foreach (var str in GetStrLine(footStr))
+                {
+                    result.AppendFormat("{0}\n", str);
+                }
+            }
+            return result.ToString();
+        }
+
+        private string[] GetStrLine(string sPrintText)
+        {
+            List<string> lstPrintText = new List<string>();
+            sPrintText = sPrintText + "      ";
+            int indexLine = 1;
+            int subStringDetail = SysPara.Instance.setupPrintPageSet.PageWidth;
+
+            if (Print.GetSubString(sPrintText) > SysPara.Instance.setupPrintPageSet.PageWidth)
+            {
+                if (Print.GetSubString(sPrintText) % SysPara.Instance.setupPrintPageSet.PageWidth == 0)
+                {
+                    indexLine = Print.GetSubString(sPrintText) / SysPara.Instance.setupPrintPageSet.PageWidth;
+                }
+                else
+                {
+                    indexLine = (Print.GetSubString(sPrintText) / SysPara.Instance.setupPrintPageSet.PageWidth) + 1;
+                }
+                for (int i = 0; i < indexLine; i++)
+                {
+                    if (subStringDetail * (1 + i) > Print.GetSubString(sPrintText))
+                    {
+                        subStringDetail = Print.GetSubString(sPrintText) - (subStringDetail * i);
+                    }
+                    else
+                    {
+                        subStringDetail = SysPara.Instance.setupPrintPageSet.PageWidth;
+                    }
+                    lstPrintText.Add(string.Format("{0}", Print.GetSubString(sPrintText, i * SysPara.Instance.setupPrintPageSet.PageWidth, subStringDetail)));
+                }
+
+            }
+            else
+            {
+                lstPrintText.Add(string.Format("{0}", sPrintText));
+            }
+
+            return lstPrintText.ToArray();
+        }
     }
 }

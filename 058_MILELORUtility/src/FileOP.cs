@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Security.AccessControl;
+using System.Security.Principal;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -76,6 +78,19 @@ namespace MILELOR.Utility
                     list.Add(new BakDataFileInfo { fileName = file, date = date });
             }
             return list;
+        }
+
+        /// <summary>
+        /// 给目录加上Everyone完全控制权限(含子目录与文件);无权限或不支持时抛出异常
+        /// </summary>
+        public void SetFileRole(string path)
+        {
+            DirectoryInfo dir = new DirectoryInfo(path);
+            DirectorySecurity security = dir.GetAccessControl();
+            SecurityIdentifier everyone = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+            security.AddAccessRule(new FileSystemAccessRule(everyone, FileSystemRights.FullControl,
+                InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.None, AccessControlType.Allow));
+            dir.SetAccessControl(security);
         }
     }
 }

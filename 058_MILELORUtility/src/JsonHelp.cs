@@ -43,7 +43,7 @@ namespace MILELOR.Utility
         }
 
         /// <summary>对象转JSON字符串 (Json.NET defaults; null gives "null").</summary>
-        public static string ToString<T>(T obj)
+        public static string ToString<T>(this T obj)
         {
             return JsonConvert.SerializeObject(obj);
         }

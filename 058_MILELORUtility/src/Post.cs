@@ -59,6 +59,46 @@ namespace MILELOR.Utility
         }
 
         /// <summary>
+        /// 提交广告接口请求: posts action, the Base64 payload (encode) and its MD5 sign (md) as
+        /// form fields and returns the reply as UTF-8 text; failures propagate to the caller.
+        /// </summary>
+        public static string UpData(string url, string encode, string md, string action)
+        {
+            string param = "action=" + Uri.EscapeDataString(action ?? string.Empty)
+                + "&encode=" + Uri.EscapeDataString(encode ?? string.Empty)
+                + "&md=" + Uri.EscapeDataString(md ?? string.Empty);
+            return Sender(url, param);
+        }
+
+        /// <summary>
+        /// 云端商品字典查询: posts {"securityCode","barcode","cityNo"} as JSON and returns the
+        /// reply as UTF-8 text; failures propagate to the caller.
+        /// </summary>
+        public static string UpDataGoods(string url, string itemBarcode, string secKey, string cityNo)
+        {
+            string json = JsonHelp.ToString(new { securityCode = secKey, barcode = itemBarcode, cityNo = cityNo });
+            return SenderByJson(url, json);
+        }
+
+        /// <summary>
+        /// Posts json (UTF-8) to url and returns the reply as UTF-8 text. A failed request gives ""
+        /// and its message in err.
+        /// </summary>
+        public string Http(string json, string url, ref string err)
+        {
+            try
+            {
+                return SenderByJson(url, json);
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(Post), ex);
+                err = ex.Message;
+                return string.Empty;
+            }
+        }
+
+        /// <summary>
         /// Streams a GET response into savePath in 1024-byte chunks; an existing file at savePath
         /// is replaced, and FileShare.None locks it until the copy ends.
         /// </summary>

@@ -1,0 +1,10 @@
+namespace MILELOR.Cloud.POS.BLL
+{
+    /// <summary>
+    /// 错误代码
+    /// </summary>
+    public enum ErrCodeEnum
+    {
+        UserError
+    }
+}
