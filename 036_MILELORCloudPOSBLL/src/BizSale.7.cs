@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Text;
+using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Utility;
 
@@ -96,6 +98,102 @@ namespace MILELOR.Cloud.POS.BLL
             }
             var result = Utils.ToStringEx(printTexts);
             return result;
+        }
+
+        /// <summary>
+        /// 获取商品称重信息
+        /// </summary>
+        public List<pos_spec_detail> GetSpecPagDetail(string sheetNo, int sheet_sort, int packNo)
+        {
+            return new DalSale().GetSpecPagDetail(SysPara.softid, sheetNo, sheet_sort, packNo);
+        }
+
+        /// <summary>
+        /// 获取单据类型
+        /// </summary>
+        public DataTable GetSheetType(string sheet_no)
+        {
+            return new DalSale().GetSheetType(SysPara.softid, sheet_no);
+        }
+
+        /// <summary>
+        /// 保存随机立减金额支付信息
+        /// </summary>
+        public Result AddVPayInfo(pos_t_vpay_sheet vpay)
+        {
+            Result ret = new Result();
+            try
+            {
+                new DalSale().AddVPayInfo(vpay);
+                ret.bResult = true;
+            }
+            catch (Exception ext)
+            {
+                ret.bResult = false;
+                ret.errMsg = ext.Message;
+                Log.WriteLog(typeof(BizSale), ext);
+            }
+            return ret;
+        }
+
+        /// <summary>
+        /// 查询威支付付款信息
+        /// </summary>
+        public List<pos_t_vpay_sheet> GetVPayInfo(int softid, string sheetNo, string status_flag)
+        {
+            List<pos_t_vpay_sheet> lst = new List<pos_t_vpay_sheet>();
+            try
+            {
+                DataTable dt = new DalSale().GetVPayInfo(softid, sheetNo, status_flag);
+                foreach (DataRow row in dt.Rows)
+                {
+                    pos_t_vpay_sheet vpay = new pos_t_vpay_sheet();
+                    vpay.softid = Utils.ToIntEx(row["softid"]);
+                    vpay.flow_no = Utils.ToStringEx(row["flow_no"], false);
+                    vpay.order_no = Utils.ToStringEx(row["order_no"], false);
+                    vpay.platorderno = Utils.ToStringEx(row["platorderno"], false);
+                    vpay.other1 = Utils.ToStringEx(row["other1"], false);
+                    vpay.status_flag = Utils.ToStringEx(row["status_flag"], false);
+                    vpay.pay_amt = Utils.ToDecimal(row["pay_amt"]);
+                    vpay.oper_date = Utils.ToStringEx(row["oper_date"], false);
+                    vpay.pay_way = Utils.ToStringEx(row["pay_way"], false);
+                    vpay.tpc_no = Utils.ToStringEx(row["pay_type"], false);
+                    vpay.transaction_id = Utils.ToStringEx(row["transaction_id"], false);
+                    lst.Add(vpay);
+                }
+            }
+            catch (Exception ext)
+            {
+                Log.WriteLog(typeof(BizSale), ext);
+            }
+            return lst;
+        }
+
+        /// <summary>
+        /// 查询折扣码
+        /// </summary>
+        public List<pos_zkbarcode> GetZkbarcodes(int softid, string sheet_no)
+        {
+            List<pos_zkbarcode> lst = new List<pos_zkbarcode>();
+            try
+            {
+                DataTable dt = new DalSale().GetZkbarcodes(softid, sheet_no);
+                foreach (DataRow row in dt.Rows)
+                {
+                    lst.Add(new pos_zkbarcode
+                    {
+                        softid = Utils.ToIntEx(row["softid"]),
+                        sheet_no = Utils.ToStringEx(row["sheet_no"], false),
+                        sheet_sort = Utils.ToIntEx(row["sheet_sort"]),
+                        zk_barcode = Utils.ToStringEx(row["zk_barcode"], false)
+                    });
+                }
+            }
+            catch (Exception ext)
+            {
+                Log.WriteLog(typeof(BizSale), ext);
+            }
+            return lst;
         }
 
         /// <summary>

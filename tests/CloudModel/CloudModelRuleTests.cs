@@ -12,7 +12,7 @@ namespace BackEnd.Tests.CloudModel
         [Theory]
         [InlineData(ErrorCode.Ok, "正确")]
         [InlineData(AuthType.PosSale, "前台收银")]
-        [InlineData(PosTrade.Clothing, "Clothing")]
+        [InlineData(PosTrade.Farm, "Farm")]
         public void GetEnumDesc_IsTheDescriptionOrElseTheName(System.Enum value, string expected)
         {
             Assert.Equal(expected, EnumHelper.GetEnumDesc(value));

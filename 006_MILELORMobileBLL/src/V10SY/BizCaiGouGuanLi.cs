@@ -797,7 +797,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                     // The uploaded item_id is resolved to the internal item_no passed to the
                     // procedure. An item that is missing, or whose item_subno is null, aborts the
                     // batch.
-                    bi_t_item_infoResult item = new MILELOR.Mobile.BLL.V10SY.BizGoods().GetInfo(detail.item_id);
+                    bi_t_item_infoResult item = new MILELOR.Mobile.BLL.BizGoods().GetInfo(detail.item_id);
                     if (item == null || item.item_subno == null)
                     {
                         result.errMsg = "采购订货单 与其关联的商品ID:" + detail.item_id + " 不存在!";
@@ -893,7 +893,7 @@ namespace MILELOR.Mobile.BLL.V10SY
 
                     // A receipt line whose item cannot be resolved aborts every remaining sheet in
                     // the batch.
-                    bi_t_item_infoResult item = new MILELOR.Mobile.BLL.V10SY.BizGoods().GetInfo(detail.item_id);
+                    bi_t_item_infoResult item = new MILELOR.Mobile.BLL.BizGoods().GetInfo(detail.item_id);
                     if (item == null || item.item_subno == null)
                     {
                         result.errMsg = "采购入库验收单 与其关联的商品ID:" + detail.item_id + " 不存在!";
@@ -978,7 +978,7 @@ namespace MILELOR.Mobile.BLL.V10SY
 
                     // Returns require every item to resolve, otherwise the batch stops with this
                     // item_id in the message.
-                    bi_t_item_infoResult item = new MILELOR.Mobile.BLL.V10SY.BizGoods().GetInfo(detail.item_id);
+                    bi_t_item_infoResult item = new MILELOR.Mobile.BLL.BizGoods().GetInfo(detail.item_id);
                     if (item == null || item.item_subno == null)
                     {
                         result.errMsg = "采购退货单 与其关联的商品ID:" + detail.item_id + " 不存在!";

@@ -59,7 +59,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                 {
                     // 解 联系单位 ， 商品
 
-                    bi_t_item_infoResult itemInfo = new MILELOR.Mobile.BLL.V10SY.BizGoods().GetInfo(detailModel.item_id);
+                    bi_t_item_infoResult itemInfo = new MILELOR.Mobile.BLL.BizGoods().GetInfo(detailModel.item_id);
 
                     // 判断要写入的记录是否存在
                     if (itemInfo == null || itemInfo.item_subno == null)
@@ -164,7 +164,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                 {
                     // 解 联系单位 ， 商品
 
-                    bi_t_item_infoResult itemInfo = new MILELOR.Mobile.BLL.V10SY.BizGoods().GetInfo(detailModel.item_id);
+                    bi_t_item_infoResult itemInfo = new MILELOR.Mobile.BLL.BizGoods().GetInfo(detailModel.item_id);
 
                     // 判断要写入的记录是否存在
                     if (itemInfo == null || itemInfo.item_subno == null)
@@ -256,7 +256,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                 {
                     // 解 联系单位 ， 商品
 
-                    bi_t_item_infoResult itemInfo = new MILELOR.Mobile.BLL.V10SY.BizGoods().GetInfo(detailModel.item_id);
+                    bi_t_item_infoResult itemInfo = new MILELOR.Mobile.BLL.BizGoods().GetInfo(detailModel.item_id);
 
                     // 判断要写入的记录是否存在
                     if (itemInfo == null || itemInfo.item_subno == null)
