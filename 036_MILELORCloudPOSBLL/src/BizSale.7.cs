@@ -7,6 +7,7 @@ using System.Text;
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Utility;
+using QRCoder;
 
 namespace MILELOR.Cloud.POS.BLL
 {
@@ -194,6 +195,23 @@ namespace MILELOR.Cloud.POS.BLL
                 Log.WriteLog(typeof(BizSale), ext);
             }
             return lst;
+        }
+
+        /// <summary>
+        /// 电子发票二维码图片; no QR text gives no image.
+        /// </summary>
+        private Image GetInvoiceQrCodeImage(string invoinceQrCode)
+        {
+            if (string.IsNullOrWhiteSpace(invoinceQrCode))
+            {
+                return null;
+            }
+            using (QRCodeGenerator generator = new QRCodeGenerator())
+            using (QRCodeData data = generator.CreateQrCode(invoinceQrCode, QRCodeGenerator.ECCLevel.M))
+            using (QRCode code = new QRCode(data))
+            {
+                return code.GetGraphic(6);
+            }
         }
 
         /// <summary>
