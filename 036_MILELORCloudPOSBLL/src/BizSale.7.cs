@@ -102,6 +102,37 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 是否存在该单号
+        /// </summary>
+        public bool Exists(string sheetNo)
+        {
+            return new DalSale().Exists(SysPara.softid, sheetNo);
+        }
+
+        /// <summary>
+        /// 口味做法: the tastes of one line (sheet_no, sheet_sort, item_id) of this terminal.
+        /// </summary>
+        public List<pos_detailtaste> DetailTasteQuery(pos_detailtasteParam param)
+        {
+            List<pos_detailtaste> lst = new List<pos_detailtaste>();
+            param.softid = SysPara.softid;
+            DataTable dt = new DalSale().Select(param);
+            foreach (DataRow row in dt.Rows)
+            {
+                pos_detailtaste taste = new pos_detailtaste();
+                taste.softid = Utils.ToIntEx(row["softid"]);
+                taste.item_id = Utils.ToIntEx(row["item_id"]);
+                taste.taste_no = Utils.ToStringEx(row["taste_no"], false);
+                taste.taste_name = Utils.ToStringEx(row["taste_name"], false);
+                taste.taste_type = Utils.ToStringEx(row["taste_type"], false);
+                taste.add_range = Utils.ToDecimal(row["add_range"]);
+                taste.sheet_sort = Utils.ToIntEx(row["sheet_sort"]);
+                lst.Add(taste);
+            }
+            return lst;
+        }
+
+        /// <summary>
         /// 获取商品称重信息
         /// </summary>
         public List<pos_spec_detail> GetSpecPagDetail(string sheetNo, int sheet_sort, int packNo)
