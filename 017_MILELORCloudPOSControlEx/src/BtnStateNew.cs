@@ -275,7 +275,7 @@ namespace MILELOR.Cloud.POS.ControlEx
         /// Splits ContentAlignment into a vertical part (LineAlignment) and a horizontal part
         /// (Alignment). A value outside the nine cases leaves both at Near.
         /// </summary>
-        private StringFormat StringFormatAlignment(ContentAlignment textalign)
+        protected StringFormat StringFormatAlignment(ContentAlignment textalign)
         {
             StringFormat sf = new StringFormat();
 

@@ -23,7 +23,12 @@ namespace MILELOR.Cloud.POS.ControlEx
             Taste,
             Itemcs,
             Remark,
-            ItemSize
+            ItemSize,
+            直线,
+            标签,
+            普通菜品,
+            // Flavour tiles built from bi_taste: only Taste draws and adds the delete icon for them.
+            normal = Taste
         }
 
         /// <summary>
