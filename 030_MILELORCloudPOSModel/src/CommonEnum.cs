@@ -854,7 +854,20 @@ namespace MILELOR.Cloud.POS.Model
         零售 = 177,
         餐饮联锁 = 178,
         // Shoe and clothing shops (036 promotions): the Clothing trade.
-        ShoeClothing = Clothing
+        ShoeClothing = Clothing,
+        // Trades named by 036's mall client (ShopMall/ZDUnitiy).
+        Cashier_Agr = 179,
+        Cashier_Center = 180,
+        Cashier_CityMarket = 181,
+        Cashier_Cloth = 182,
+        Cashier_Dirt = 183,
+        Cashier_Food = 184,
+        Cashier_Mop = 185,
+        Cashier_Sale = 186,
+        Self_Cashier = 187,
+        SelfStore = 188,
+        云POS = 189,
+        店宝贝 = 190
     }
     public struct PresetKey
     {
