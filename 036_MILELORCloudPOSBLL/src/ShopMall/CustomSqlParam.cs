@@ -13,9 +13,5 @@ namespace MILELOR.Cloud.POS.BLL.ShopMall
         /// true  有查询结果，返回Datatable集合，false  无查询结果，返回影响条数
         /// </summary>
         public bool ReturnResults { get; set; }
-        /// <summary>
-        /// 加密
-        /// </summary>
-        public bool IsBase64 { get; set; }
     }
 }

@@ -6,21 +6,12 @@ namespace MILELOR.Cloud.POS.BLL.ShopMall
     /// </summary>
     public class ZDVipTypeInfo
     {
-        public string type_id { get; set; }
         public string type_name { get; set; }
         public string sale_way { get; set; }
         public string discount { get; set; }
         public string memo { get; set; }
         public string oper_id { get; set; }
         public string oper_date { get; set; }
-        public string other1 { get; set; }
-        public string other2 { get; set; }
-        public string other3 { get; set; }
-        public string update_time { get; set; }
-        public string max_change { get; set; }
-        public string can_mobile { get; set; }
-        public string pay_rate { get; set; }
         public string wmb_type { get; set; }
-        public string must_sfz { get; set; }
     }
 }
