@@ -211,45 +211,121 @@ namespace MILELOR.Cloud.POS.BLL
         /// <summary>
         /// 改价
         /// </summary>
+        /// <param name="dataGridView"></param>
+        /// <param name="dataRow"></param>
+        /// <param name="salePrice"></param>
+        /// <param name="ret"></param>
+        public static void ChangePrice(System.Windows.Forms.DataGridView dataGridView, int dataRow, decimal salePrice, SalePriceRet ret = null)
+        {
+            decimal itemAmt;
+            string specType = string.Empty;
+            string IsMoneyRudPriceAmt = BizSystem.GetValue("IsMoneyRudPriceAmt", false);
+            string moneyround = BizSystem.GetValue("moneyround", false);
+
+            if (IsMoneyRudPriceAmt == "0")//从小数位数
+            {
+                int price_length = Utils.ToIntEx(BizSystem.GetValue("price_length", false));
+                salePrice = Utils.ToDecimal(salePrice.ToString("F" + price_length));
+            }
+            if (IsMoneyRudPriceAmt == "1")//从分钱
+            {
+                decimal money_val = BizPrice.GetPosdecimal(salePrice);
+                if (salePrice != money_val)
+                {
+                    if (string.IsNullOrEmpty(specType) && moneyround != "0")
+                    {
+                        salePrice = money_val;
+                    }
+                }
+            }
+            dataGridView.Rows[dataRow].Cells["sale_price"].Value = BizCommon.FormatPrice(salePrice);
+            itemAmt = Utils.ToDecimal(dataGridView.Rows[dataRow].Cells["sale_price"].Value)
+                * Utils.ToDecimal(dataGridView.Rows[dataRow].Cells["item_qty"].Value);
+
+            if (IsMoneyRudPriceAmt == "2")
+            {
+                decimal money_val = BizPrice.GetPosdecimal(itemAmt);
+                if (itemAmt != money_val)
+                {
+                    if (string.IsNullOrEmpty(specType) && moneyround != "0")
+                    {
+                        itemAmt = money_val;
+                    }
+                }
+            }
+            if (moneyround != "0" && string.IsNullOrEmpty(Utils.ToStringEx(dataGridView.Rows[dataRow].Cells["SpecType"].Value)))
+            {
+                dataGridView.Rows[dataRow].Cells["SpecType"].Value = specType;
+            }
+            dataGridView.Rows[dataRow].Cells["sale_amt"].Value = BizCommon.FormatPrice(itemAmt);
+        }
+
+        /// <summary>
+        /// 改价
+        /// </summary>
         /// <param name="uItem"></param>
         /// <param name="salePrice"></param>
         /// <param name="Find"></param>
         /// <param name="ret"></param>
         public static void ChangePrice(UserItem uItem, decimal salePrice, bool Find = true, SalePriceRet ret = null)
         {
-            decimal itemAmt, round_amt = 0;
-            string IsMoneyRudPriceAmt = BizSystem.GetValue("IsMoneyRudPriceAmt", false);
-            itemAmt = salePrice * uItem.item_qty;
-            if (IsMoneyRudPriceAmt == "0")//从小数位数
-            {
-                int price_length = Utils.ToIntEx(BizSystem.GetValue("price_length", false));
-                salePrice = Utils.ToDecimal(salePrice.ToString("F" + price_length));
-                itemAmt = salePrice * uItem.item_qty;
-            }
-            else if (IsMoneyRudPriceAmt == "1" && Find)//从分钱
-            {
-                decimal money_val = BizPrice.GetPosdecimal(salePrice);
-                round_amt = (salePrice - money_val) * uItem.item_qty;
-                itemAmt = money_val * uItem.item_qty;
-            }
-            else if (IsMoneyRudPriceAmt == "2" && Find)
-            {
-                decimal money_val = BizPrice.GetPosdecimal(salePrice * uItem.item_qty);
-                round_amt = salePrice * uItem.item_qty - money_val;
-                itemAmt = money_val;
-            }
-
+            decimal round_amt;
+            decimal itemAmt = GetChangeAmt(ref salePrice, uItem.item_qty, Find, out round_amt);
             if (uItem.org_prc == 0)
             {
                 uItem.org_prc = salePrice;
             }
             uItem.sale_prc = salePrice;
             uItem.sale_amt = itemAmt;
-            if (ret != null)
-            {
-                round_amt += ret.roundAmt;
-            }
             uItem.round_amt = round_amt;
+        }
+
+        /// <summary>
+        /// 改价
+        /// </summary>
+        /// <param name="uItem"></param>
+        /// <param name="salePrice"></param>
+        /// <param name="Find"></param>
+        public static void ChangePrice(UserItemFood uItem, decimal salePrice, bool Find = true)
+        {
+            decimal round_amt;
+            decimal itemAmt = GetChangeAmt(ref salePrice, uItem.item_qty, Find, out round_amt);
+            if (uItem.org_prc == 0)
+            {
+                uItem.org_prc = salePrice;
+            }
+            uItem.sale_prc = salePrice;
+            uItem.sale_amt = itemAmt;
+            uItem.round_amt = round_amt;
+        }
+
+        /// <summary>
+        /// 按抹零方式取改价后的金额
+        /// </summary>
+        private static decimal GetChangeAmt(ref decimal salePrice, decimal item_qty, bool Find, out decimal round_amt)
+        {
+            decimal itemAmt;
+            round_amt = 0;
+            string IsMoneyRudPriceAmt = BizSystem.GetValue("IsMoneyRudPriceAmt", false);
+            itemAmt = salePrice * item_qty;
+            if (IsMoneyRudPriceAmt == "0")//从小数位数
+            {
+                int price_length = Utils.ToIntEx(BizSystem.GetValue("price_length", false));
+                salePrice = Utils.ToDecimal(salePrice.ToString("F" + price_length));
+            }
+            else if (IsMoneyRudPriceAmt == "1" && Find)//从分钱
+            {
+                decimal money_val = BizPrice.GetPosdecimal(salePrice);
+                round_amt = (salePrice - money_val) * item_qty;
+                itemAmt = money_val * item_qty;
+            }
+            else if (IsMoneyRudPriceAmt == "2" && Find)
+            {
+                decimal money_val = BizPrice.GetPosdecimal(salePrice * item_qty);
+                round_amt = salePrice * item_qty - money_val;
+                itemAmt = money_val;
+            }
+            return itemAmt;
         }
     }
 }

@@ -5,5 +5,9 @@ namespace MILELOR.Cloud.POS.BLL.ShopMall
     /// </summary>
     public class BaseSheetNO
     {
+        /// <summary>
+        /// 单据号
+        /// </summary>
+        public string new_sheetno { get; set; }
     }
 }

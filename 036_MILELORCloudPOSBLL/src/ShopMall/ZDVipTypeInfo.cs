@@ -1,7 +1,7 @@
 namespace MILELOR.Cloud.POS.BLL.ShopMall
 {
     /// <summary>
-    /// Member type record; discount, pay_rate and every other field arrive as strings and must be
+    /// Member type record; discount and every other field arrive as strings and must be
     /// parsed before use.
     /// </summary>
     public class ZDVipTypeInfo

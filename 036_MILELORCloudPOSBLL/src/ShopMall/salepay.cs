@@ -14,6 +14,14 @@ namespace MILELOR.Cloud.POS.BLL.ShopMall
         /// </summary>
         public string pay_way { get; set; }
         /// <summary>
+        /// 原付款方式
+        /// </summary>
+        public string old_pay_way_s { get; set; }
+        /// <summary>
+        /// 原付款名称
+        /// </summary>
+        public string old_pay_name { get; set; }
+        /// <summary>
         /// 支付金额
         /// </summary>
         public decimal pay_amount { get; set; }
