@@ -23,7 +23,9 @@ namespace MILELOR.Cloud.POS.ControlEx
         {
             None = 0,
             Left = 1,
-            Right = 2
+            Right = 2,
+            ALL = 3,
+            Bottom = 4
         }
         public enum UserBorderType
         {

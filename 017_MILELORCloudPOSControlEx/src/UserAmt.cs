@@ -61,7 +61,11 @@ namespace MILELOR.Cloud.POS.ControlEx
             /// <summary>
             /// 左上到右下斜线
             /// </summary>
-            RLine = 3
+            RLine = 3,
+            NotShout = 4,
+            Bottom = 5,
+            Rectangle = 6,
+            Solid = 7
         }
         LineStyles mLineStyle = LineStyles.HLine;
         Color _lineColor = Color.FromArgb(204, 196, 194);

@@ -21,7 +21,9 @@ namespace MILELOR.Cloud.POS.ControlEx {
             /// <summary> '\线</summary>
             LLine,
             /// <summary> /线</summary>
-            RLine
+            RLine,
+            Bottom,
+            Line3
         }
         #endregion 线条风格
 

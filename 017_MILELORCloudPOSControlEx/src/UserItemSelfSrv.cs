@@ -23,7 +23,10 @@ namespace MILELOR.Cloud.POS.ControlEx
 
             Sale,
 
-            Taste
+            Taste,
+
+            // 036 BizItemSelfSrv lists the dishes to pick from with Normal: drawn as a menu dish.
+            Normal = Item
         }
 
 

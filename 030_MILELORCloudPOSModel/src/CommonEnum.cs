@@ -867,7 +867,9 @@ namespace MILELOR.Cloud.POS.Model
         Self_Cashier = 187,
         SelfStore = 188,
         云POS = 189,
-        店宝贝 = 190
+        店宝贝 = 190,
+        // The electronic-scale trade that 036 BizTaste names: the weighing edition (055).
+        电子称 = Weigh
     }
     public struct PresetKey
     {
@@ -1138,7 +1140,11 @@ namespace MILELOR.Cloud.POS.Model
         OpLog = Log,
         Abnormity = ycSaleData,
         GuaSale = GuaDan,
-        SaleOrder = PosOrder
+        SaleOrder = PosOrder,
+        // 036 BizUpdata uploads member package-card (套卡) and count-card (次卡) sales under these;
+        // they have no local tables, so nothing is backed up for them.
+        VipTKSale = 8,
+        VipCKSale = 9
     }
     public enum UpdateStrategy
     {

@@ -416,6 +416,14 @@ namespace MILELOR.Cloud.POS.Model
         /// </summary>
         public bool IsPrintDPRemark { get; set; } = false;
 
+        /// <summary>
+        /// 是否打印小票备注 (单注): the receipt's remark setting, IsPrintRemark.
+        /// </summary>
+        public bool IsRemarkOrDefault()
+        {
+            return IsPrintRemark;
+        }
+
         private int _printBarcodeLen = 18;
         /// <summary>
         /// 打印条码长度

@@ -3483,6 +3483,38 @@ namespace MILELOR.Cloud.POS.DAL
             }
             return dt;
         }
+
+        /// <summary>
+        /// 查询银联支付流水明细 (pos_payment) of one sheet and sheet type
+        /// </summary>
+        public DataTable GetPayMent(int softid, string sheetNo, string sheetType)
+        {
+            DataTable dt = new DataTable();
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                using (DbHelperSQLite dbconn = new DbHelperSQLite(DbOperate.Bus))
+                {
+                    dbconn.OpenConnection();
+                    strSql.Append("select * from pos_payment");
+                    strSql.Append(" where softid=@softid and sheet_no=@sheet_no and sheet_type=@sheet_type");
+                    SQLiteParameter[] parameters = {
+					    new SQLiteParameter("@softid", DbType.Int32,4),
+					    new SQLiteParameter("@sheet_no", DbType.String,30),
+					    new SQLiteParameter("@sheet_type", DbType.String,2)
+                    };
+                    parameters[0].Value = softid;
+                    parameters[1].Value = sheetNo;
+                    parameters[2].Value = sheetType;
+                    dt = dbconn.ExecuteDataTable(strSql.ToString(), parameters);
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteDebug(typeof(DalSale), ex);
+            }
+            return dt;
+        }
         #endregion
         #endregion
     }

@@ -129,6 +129,14 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 根据门店编号获得门店名称（GetBranch_name 的另一调用名）
+        /// </summary>
+        public static string GetBranchName(string branch_no)
+        {
+            return GetBranch_name(branch_no);
+        }
+
+        /// <summary>
         /// 根据门店编号获得门店信息
         /// </summary>
         /// <param name="branch_no"></param>

@@ -1,7 +1,9 @@
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Model.Const;
 using MILELOR.Utility;
 using System;
+using System.Collections.Generic;
 using System.Data;
 
 namespace MILELOR.Cloud.POS.BLL
@@ -11,6 +13,271 @@ namespace MILELOR.Cloud.POS.BLL
     /// </summary>
     public class BizPrice
     {
+        /// <summary>
+        /// 获取商品售价（不指定流水号）
+        /// </summary>
+        public static SalePriceRet GetSalePrice(bi_item item, string unitType, string vipType = "", bool isIntegral = false, decimal qtyValue = 0, vip_infoResult vipInfo = null, decimal? EditPrice = 0, bool isEighteen = false)
+        {
+            return GetSalePrice(item, string.Empty, unitType, vipType, isIntegral, qtyValue, vipInfo, EditPrice, isEighteen);
+        }
+
+        /// <summary>
+        /// 获取商品售价（按当前会员）
+        /// </summary>
+        public static SalePriceRet GetSalePrice(bi_item item, string unitType, VipData vipData, decimal qtyValue = 0, decimal? EditPrice = 0)
+        {
+            return GetSalePrice(item, string.Empty, unitType, vipData?.viptype_no, vipData != null && vipData.isIntegral, qtyValue, vipData?.VipInfo, EditPrice);
+        }
+
+        /// <summary>
+        /// 获取商品售价
+        /// </summary>
+        public static SalePriceRet GetSalePrice(bi_item item, string sheetNo, string unitType, string vipType, bool isIntegral, decimal qtyValue, vip_infoResult vipInfo, decimal? EditPrice = 0, bool isEighteen = false)
+        {
+            CalcuParam calcuParam = new CalcuParam();
+            calcuParam.sheetNo = sheetNo;
+            calcuParam.item = item;
+            calcuParam.unitType = unitType;
+            calcuParam.viptype_no = vipType;
+            calcuParam.isIntegral = isIntegral;
+            calcuParam.qtyValue = qtyValue;
+            calcuParam.vipInfo = vipInfo;
+            calcuParam.EditPrice = EditPrice;
+            calcuParam.isEighteen = isEighteen;
+            return GetSalePrice(calcuParam);
+        }
+
+        /// <summary>
+        /// 获取商品售价。优先级：标准价（分店价），特殊套装价，会员特价与会员价，POS特价，分类/品牌特价，时间特价，全场折扣，
+        /// 多件多折；取最低者。会员豆限额的会员以特价取得的价格按标准价计算。
+        /// </summary>
+        public static SalePriceRet GetSalePrice(CalcuParam calcuParam)
+        {
+            SalePriceRet ret = new SalePriceRet();
+            ret.bResult = false;
+            try
+            {
+                FillCalcuParam(calcuParam);
+                bi_item item = calcuParam.item;
+                string unitType = calcuParam.unitType;
+                string vipType = calcuParam.viptype_no ?? string.Empty;
+                DAL.DalSalePrice dal = new DAL.DalSalePrice();
+                List<pos_log> logs = null;
+
+                //标准价
+                BasePrice(ret, item, unitType, dal, calcuParam.softid);
+                SalePriceRet tempPrice;
+
+                //特殊套装，无论原来商品是否有促销，都以套装价计算
+                if (item.itemcs_flag == "1" && SysPara.Trade != PosTrade.湖北珍石印务水)
+                {
+                    tempPrice = dal.GetViptype_Price(calcuParam.softid, string.Empty, item, vipType, unitType, out logs, "1", 0);
+                    tempPrice.SaleType = ConstSpecialType.TJDBCX;
+                    PriceCompare(ret, tempPrice, item, false);
+                }
+
+                //会员促销
+                if (!string.IsNullOrEmpty(vipType))
+                {
+                    tempPrice = dal.GetPosSalePrice(calcuParam.softid, SysPara.BranchNo, item, unitType, vipType);
+                    PriceCompare(ret, tempPrice, item, false);
+
+                    //会员管理特价
+                    SalePriceRet vipPrice = dal.GetViptype_Price(calcuParam.softid, calcuParam.sheetNo, item, vipType, unitType, out logs, calcuParam.isMoreDis, calcuParam.EditPrice);
+                    //允许会员价高于基础价时，会员管理特价直接作为售价
+                    if (BizSystem.GetValue("allowVipTallSale", false) == "1" && vipPrice.bResult && vipPrice.Price > 0 && !ConstSpecialType.GetBoolSpecialType(ret.SaleType))
+                    {
+                        SetPrice(ret, vipPrice);
+                    }
+                    else
+                    {
+                        PriceCompare(ret, vipPrice, item, false);
+                        tempPrice = dal.GetPosSalePrice(calcuParam.softid, SysPara.BranchNo, item, unitType, "");
+                        PriceCompare(ret, tempPrice, item, true);
+                    }
+                }
+                else
+                {
+                    tempPrice = dal.GetPosSalePrice(calcuParam.softid, SysPara.BranchNo, item, unitType, "");
+                    PriceCompare(ret, tempPrice, item, true);
+                }
+
+                //商品分类、品牌特价
+                tempPrice = dal.GetClssPecPosSalePrice(calcuParam.softid, SysPara.BranchNo, item, unitType, "1", vipType);
+                PriceCompare(ret, tempPrice, item, true);
+                tempPrice = dal.GetClssPecPosSalePrice(calcuParam.softid, SysPara.BranchNo, item, unitType, "2", vipType);
+                PriceCompare(ret, tempPrice, item, true);
+
+                //时间特价
+                tempPrice = dal.GetTimePecPosSalePrice(calcuParam.softid, SysPara.BranchNo, item, unitType, vipType);
+                PriceCompare(ret, tempPrice, item, true);
+
+                //全场折扣，非特价表中的指定商品不参与
+                List<pos_nospec> noSpecs = dal.GetNoSpecs(calcuParam.softid, SysPara.BranchNo, "UQ", "UQ" + SysPara.BranchNo);
+                if (noSpecs == null || noSpecs.FindAll(p => p.item_id == item.item_id).Count == 0)
+                {
+                    tempPrice = dal.GetAllZKPrice(calcuParam.softid, SysPara.BranchNo, unitType, item);
+                    tempPrice.SaleType = ConstSpecialType.QQCX;
+                    PriceCompare(ret, tempPrice, item, true);
+                }
+
+                //多件多折
+                if (calcuParam.qtyValue > 0)
+                {
+                    tempPrice = dal.GetMoreNumSalePrice(calcuParam.softid, SysPara.BranchNo, item, unitType, calcuParam.qtyValue);
+                    PriceCompare(ret, tempPrice, item, true);
+                }
+
+                //会员豆折扣限制：限额会员的特价商品按标准价计算
+                if (ConstSpecialType.GetBoolSpecialType(ret.SaleType) && calcuParam.vipInfo != null
+                    && !string.IsNullOrWhiteSpace(calcuParam.vipInfo.vip_no) && calcuParam.vipInfo.IsLmtSpareVipPrc)
+                {
+                    BasePrice(ret, item, unitType, dal, calcuParam.softid);
+                }
+
+                ret.Is_integral = calcuParam.isIntegral && ret.Is_integral;
+            }
+            catch (Exception ex)
+            {
+                MILELOR.Utility.Log.WriteLog(typeof(BizPrice), ex);
+            }
+            return ret;
+        }
+
+        /// <summary>
+        /// 修改价格后重新取价：以修改后的价格为基础价，再与会员价比较
+        /// </summary>
+        public static SalePriceRet GetSalePriceNew(CalcuParam calcuParam)
+        {
+            if (calcuParam.EditPrice == null || calcuParam.EditPrice <= 0)
+                return GetSalePrice(calcuParam);
+            SalePriceRet ret = new SalePriceRet();
+            ret.bResult = false;
+            try
+            {
+                FillCalcuParam(calcuParam);
+                bi_item item = calcuParam.item;
+                ret.Price = calcuParam.EditPrice;
+                ret.Is_integral = item.is_integral == "1";
+                ret.bResult = true;
+                if (!string.IsNullOrEmpty(calcuParam.viptype_no))
+                {
+                    List<pos_log> logs = null;
+                    DAL.DalSalePrice dal = new DAL.DalSalePrice();
+                    SalePriceRet vipPrice = dal.GetViptype_Price(calcuParam.softid, calcuParam.sheetNo, item, calcuParam.viptype_no, calcuParam.unitType, out logs, calcuParam.isMoreDis, calcuParam.EditPrice);
+                    PriceCompare(ret, vipPrice, item, false);
+                }
+                ret.Is_integral = calcuParam.isIntegral && ret.Is_integral;
+            }
+            catch (Exception ex)
+            {
+                MILELOR.Utility.Log.WriteLog(typeof(BizPrice), ex);
+            }
+            return ret;
+        }
+
+        /// <summary>
+        /// 折扣码价格：商品按规则取得的售价低于折扣码价格时用售价，否则用折扣码价格（类型31）
+        /// </summary>
+        public static SalePriceRet GetZKPrice(int softid, string sheetNo, bi_item item, string vipTypeNo, string unitType, bool isIntegral, decimal salePrc)
+        {
+            CalcuParam calcuParam = new CalcuParam();
+            calcuParam.softid = softid;
+            calcuParam.sheetNo = sheetNo;
+            calcuParam.item = item;
+            calcuParam.unitType = unitType;
+            calcuParam.viptype_no = vipTypeNo;
+            calcuParam.isIntegral = isIntegral;
+            SalePriceRet ret = GetSalePrice(calcuParam);
+            if (ret.bResult && ret.Price > 0 && ret.Price < salePrc)
+                return ret;
+            ret = new SalePriceRet();
+            ret.bResult = true;
+            ret.Price = salePrc;
+            ret.SaleType = ConstSpecialType.SDZK;
+            ret.Is_integral = isIntegral;
+            return ret;
+        }
+
+        /// <summary>
+        /// 取分店最低售价，没有分店价时返回null
+        /// </summary>
+        public static bi_distprc SetMinBranchPrice(bi_item item, string prc_type)
+        {
+            SalePriceRet ret = GetbranchPrice(item, prc_type);
+            if (!ret.bResult)
+                return null;
+            bi_distprc distprc = new bi_distprc();
+            distprc.Item_id = Utils.ToStringEx(item.item_id);
+            distprc.item_prc = Utils.ToDecimal(ret.Price);
+            distprc.prc_type = prc_type;
+            return distprc;
+        }
+
+        /// <summary>
+        /// 取价参数中由系统设置决定的部分
+        /// </summary>
+        private static void FillCalcuParam(CalcuParam calcuParam)
+        {
+            if (calcuParam.softid <= 0)
+                calcuParam.softid = SysPara.softid;
+            if (string.IsNullOrEmpty(calcuParam.isMoreDis))
+            {
+                //是否允许俩个活动相互叠加："0" 叠加
+                string isMoreDis = BizSystem.GetValue(SysIds.IsMoreDiscount, false);
+                calcuParam.isMoreDis = string.IsNullOrEmpty(isMoreDis) ? "1" : isMoreDis;
+            }
+        }
+
+        /// <summary>
+        /// 标准价：有分店价（AS/BS）取分店价；否则大单位取大包装售价，没有则按小单位售价乘以换算系数
+        /// </summary>
+        private static void BasePrice(SalePriceRet ret, bi_item item, string unitType, DAL.DalSalePrice dal, int softid)
+        {
+            if (unitType == "B")
+            {
+                ret.Price = item.big_saleprc > 0 ? item.big_saleprc : item.sale_prc * item.unit_factor;
+            }
+            else
+            {
+                ret.Price = item.sale_prc;
+            }
+            ret.SaleType = string.Empty;
+            ret.SaleSheet_no = string.Empty;
+            ret.Is_integral = item.is_integral == "1";
+            ret.bResult = true;
+            SalePriceRet branchPrice = dal.GetbranchPrice(softid, SysPara.BranchNo, item, unitType + "S");
+            if (branchPrice.bResult && branchPrice.Price > 0)
+            {
+                ret.Price = branchPrice.Price;
+                ret.SaleType = branchPrice.SaleType;
+            }
+        }
+
+        /// <summary>
+        /// 比较商品价格，更低时更新最终的销售价格
+        /// </summary>
+        /// <param name="Iszk_flag">对价格要求有折扣标记，不然不参加价格比较</param>
+        private static void PriceCompare(SalePriceRet ret, SalePriceRet salePrice, bi_item item, bool Iszk_flag)
+        {
+            if (salePrice != null && salePrice.bResult && salePrice.Price > 0 && salePrice.Price < ret.Price)
+            {
+                if (Iszk_flag && item.zk_flag != "1")
+                    return;
+                SetPrice(ret, salePrice);
+            }
+        }
+
+        private static void SetPrice(SalePriceRet ret, SalePriceRet salePrice)
+        {
+            ret.Price = salePrice.Price;
+            ret.SaleType = salePrice.SaleType;
+            ret.SaleSheet_no = salePrice.SaleSheet_no;
+            ret.Is_integral = salePrice.Is_integral;
+            ret.Limit_Type = salePrice.Limit_Type;
+            ret.Limit_Qty = salePrice.Limit_Qty;
+        }
+
         /// <summary>
         /// 获取分公司价格
         /// </summary>

@@ -6,6 +6,7 @@ using SheetType = MILELOR.Cloud.POS.Model.SellWay;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pay.TxPay;
+using MILELOR.Cloud.POS.Pay.CMBC;
 using MILELOR.Cloud.POS.Pay.WPay;
 using MILELOR.Cloud.POS.Pay.WPayNew;
 using MILELOR.Pay.Model;

@@ -261,6 +261,23 @@ namespace MILELOR.Cloud.POS.BLL
             return result.ToString();
         }
 
+        /// <summary>
+        /// One footer text split by its measured width in the given font (189, the width the
+        /// receipt uses for payment numbers), a line per row; blank text prints nothing.
+        /// </summary>
+        private string GetDefFootStr(Graphics g, string footStr, Font font)
+        {
+            StringBuilder result = new StringBuilder();
+            if (!string.IsNullOrWhiteSpace(footStr))
+            {
+                foreach (var str in PrinterHelper.SplitRow(g, font, footStr, 189f, 189f))
+                {
+                    result.AppendFormat("{0}\n", str);
+                }
+            }
+            return result.ToString();
+        }
+
         private string[] GetStrLine(string sPrintText)
         {
             List<string> lstPrintText = new List<string>();

@@ -26,7 +26,7 @@ namespace MILELOR.Cloud.POS.BLL
         /// <param name="details"></param>
         /// <param name="pays"></param>
         /// <returns></returns>
-        public bool PrintData_bak20250213(pos_master master, List<pos_detail> details,
+        public bool PrintData(pos_master master, List<pos_detail> details,
           List<pos_pay> pays, vip_infoResult vipInfo, Image img,
           List<pos_detailtaste> detailTastes, ref string errMsg,
           PrintType printType = PrintType.销售, app_vipaddr vipAddr = null,

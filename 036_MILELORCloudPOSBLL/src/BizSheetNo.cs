@@ -42,6 +42,40 @@ namespace MILELOR.Cloud.POS.BLL
             return sSheet_no;
         }
 
+        /// <summary>
+        /// Next held-order (挂单) number: yyyyMMdd, till, then branch and a five-digit flow, e.g.
+        /// 20180315-75-002200023 (returned with dashes; filler_in has them removed). The flow
+        /// follows today's last held-order number that the server holds for this branch; without
+        /// one it starts at 1. The new flow id is passed back through flowId.
+        /// </summary>
+        public string GetSaleSheetNoGD(out string filler_in, ref int flowId)
+        {
+            string sSheet_no = string.Empty;
+            try
+            {
+                Monitor.Enter(getSheetNo);
+                string lastSheet = BizCommon.GetRemoteMaxGDOrg_sheet();
+                flowId = 0;
+                if (lastSheet.Length >= 5)
+                {
+                    flowId = Utils.ToIntEx(lastSheet.Substring(lastSheet.Length - 5));
+                }
+                flowId = flowId + 1;
+                sSheet_no = string.Format("{0}-{1}-{2}{3}", DateTime.Now.ToString("yyyyMMdd"), SysPara.Jh, SysPara.BranchNo, Utils.ToStringEx(flowId).PadLeft(5, '0'));
+                filler_in = sSheet_no.Replace("-", string.Empty);
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizSheetNo), ex);
+                throw new Exception("单号生成失败,请重试!", ex);
+            }
+            finally
+            {
+                Monitor.Exit(getSheetNo);
+            }
+            return sSheet_no;
+        }
+
         static object getSheetNo = new object();
     }
 }

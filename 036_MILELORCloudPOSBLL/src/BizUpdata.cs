@@ -151,6 +151,7 @@ namespace MILELOR.Cloud.POS.BLL
             List<saleUpdata> sale2List = new List<saleUpdata>();
             List<pos_log> logList = new List<pos_log>();
             BizSale bll = new BizSale();
+            BizSaleProduce produce = new BizSaleProduce();
             saleUpdata vsale = new saleUpdata();
 
             List<dealUpdata> deallis = new List<dealUpdata>();
@@ -167,8 +168,8 @@ namespace MILELOR.Cloud.POS.BLL
                         Log.WriteDebug("正在获取销售数据");
                         // Takes the first master row. If there is none, indexing [0] throws and
                         // the whole batch is abandoned by the catch in Updata.
-                        vsale.master = bll.MasterDtToList(dalUp.GetUpData(updataParam[0], SysPara.softid, sheetno))[0];
-                        vsale.detail = bll.DetailToList(dalUp.GetUpData(updataParam[1], SysPara.softid, sheetno));
+                        vsale.master = produce.MasterDtToList(dalUp.GetUpData(updataParam[0], SysPara.softid, sheetno))[0];
+                        vsale.detail = produce.DetailToList(dalUp.GetUpData(updataParam[1], SysPara.softid, sheetno));
 
                         if (SysPara.Trade == PosTrade.Medic)
                         {
@@ -257,12 +258,12 @@ namespace MILELOR.Cloud.POS.BLL
                             vsale.detail.AddRange(details);
                         }
                         vsale.zksales = GetZkSales(vsale.detail);
-                        vsale.pay = bll.PayToList(dalUp.GetUpData(updataParam[2], SysPara.softid, sheetno));
+                        vsale.pay = produce.PayToList(dalUp.GetUpData(updataParam[2], SysPara.softid, sheetno));
                         if (SysPara.Trade == PosTrade.Catering)
                         {
                             // Taste rows are read only for catering, so the descriptor at index 3
                             // is unused for other trades.
-                            vsale.tastes = bll.DetailTasteDtToLst(dalUp.GetUpData(updataParam[3], SysPara.softid, sheetno));
+                            vsale.tastes = produce.DetailTasteDtToLst(dalUp.GetUpData(updataParam[3], SysPara.softid, sheetno));
                         }
 
                         vsale.payment = bll.PayMentToList(dalUp.GetUpData(updataParam[4], SysPara.softid, sheetno));
@@ -1179,6 +1180,53 @@ namespace MILELOR.Cloud.POS.BLL
 
 
          
+        }
+
+        /// <summary>
+        /// 会员套卡销售上传: the sale, its count cards and payments go to the member server in one
+        /// payload, as member sales do in UpdataSale.
+        /// </summary>
+        public Result UpdataTKSale(vip_tksale tksale, List<vip_tksale_ck> details, List<vip_tkpay> pays)
+        {
+            Result rt = new Result();
+            try
+            {
+                string updata = JsonHelp.ToString(new { master = tksale, detail = details, pay = pays, DataClearVerion = SysPara.DataClearVerion });
+                if (SysPara.VipNet)
+                    rt = UpdataVipSvr(UpInfo.VipTKSale, "'" + tksale.sheet_no + "'", updata, false);
+                else
+                    rt.errMsg = "会员网络未连接，请勿使用会员相关操作！";
+            }
+            catch (Exception ex)
+            {
+                rt.bResult = false;
+                rt.errMsg = ex.Message;
+                Log.WriteLog(typeof(BizUpdata), ex);
+            }
+            return rt;
+        }
+
+        /// <summary>
+        /// 会员次卡销售上传: the sale and its payments go to the member server in one payload.
+        /// </summary>
+        public Result UpdataCKSale(vip_ck_sale cksale, List<vip_ck_pay> pays)
+        {
+            Result rt = new Result();
+            try
+            {
+                string updata = JsonHelp.ToString(new { master = cksale, pay = pays, DataClearVerion = SysPara.DataClearVerion });
+                if (SysPara.VipNet)
+                    rt = UpdataVipSvr(UpInfo.VipCKSale, "'" + cksale.sheet_no + "'", updata, false);
+                else
+                    rt.errMsg = "会员网络未连接，请勿使用会员相关操作！";
+            }
+            catch (Exception ex)
+            {
+                rt.bResult = false;
+                rt.errMsg = ex.Message;
+                Log.WriteLog(typeof(BizUpdata), ex);
+            }
+            return rt;
         }
     }
 }

@@ -569,6 +569,12 @@ namespace MILELOR.Cloud.POS.BLL
                         case Condition.线下获取缴款单数据:
                             rs = InstanceSvr.GetDayPay(json, md5, key);
                             break;
+                        case Condition.GetVpaySheet:
+                            rs = InstanceSvr.GetVpaySheet(json, md5, key);
+                            break;
+                        case Condition.AddVpaySheet:
+                            rs = InstanceSvr.AddVpaySheet(json, md5, key);
+                            break;
                     }
                     r.oResult = rs;
                     // A reply of any content, including an empty string, counts as proof of

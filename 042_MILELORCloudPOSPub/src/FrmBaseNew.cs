@@ -21,6 +21,7 @@ namespace MILELOR.Cloud.POS.Pub
         private PanelLine pnlClose;
         private PanelLine panelLine7;
         public LabelEx lblTitle;
+        protected Label jg = new Label();
 
         public FrmBaseNew()
         {
@@ -189,6 +190,16 @@ namespace MILELOR.Cloud.POS.Pub
 
         protected virtual void KeyEnter()
         {
+        }
+
+        protected virtual void Combo_SelectionChangeCommitted(object sender, EventArgs e)
+        {
+        }
+
+        public string Title
+        {
+            get { return this.Text; }
+            set { this.Text = this.lblTitle.Text = value; }
         }
 
         protected SetupSet setupSet

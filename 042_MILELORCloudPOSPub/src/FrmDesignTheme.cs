@@ -1,6 +1,6 @@
 namespace MILELOR.Cloud.POS.Pub
 {
-    public partial class FrmDesignTheme : MILELOR.Cloud.POS.Pub.Common.FrmBaseNew
+    public partial class FrmDesignTheme : FrmBaseNew
     {
         public FrmDesignTheme()
         {

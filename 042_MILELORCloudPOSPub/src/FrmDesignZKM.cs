@@ -10,7 +10,6 @@ using System.Threading;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Utility;
 using MILELOR.Tools;
-using MILELOR.Tools.Model;
 using System.Drawing.Printing;
 using System.Resources;
 

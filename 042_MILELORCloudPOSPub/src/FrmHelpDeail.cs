@@ -1,11 +1,8 @@
 using System;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using MILELOR.Cloud.Model.Request.Pos;
-using MILELOR.Cloud.Model.Response.Pos;
 using MILELOR.Cloud.POS.Pub.Common;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Cloud.POS.Pub.PrintStrDev;
 
 namespace MILELOR.Cloud.POS.Pub
 {

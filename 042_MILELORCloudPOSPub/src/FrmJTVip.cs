@@ -4,15 +4,13 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Tools.BLL;
-using MILELOR.Tools.Model;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model.JTVip;
 
 namespace MILELOR.Cloud.POS.Pub
 {
-    public partial class FrmJTVip : MILELOR.Cloud.POS.Pub.Common.FrmBaseNew
+    public partial class FrmJTVip : FrmBaseNew
     {
         BizSale bizSale = new BizSale();//销售BLL
 

@@ -10,7 +10,7 @@ using MILELOR.Utility;
 
 namespace MILELOR.Cloud.POS.Pub
 {
-    public partial class FrmMorePay : MILELOR.Cloud.POS.Pub.Common.FrmBaseNew
+    public partial class FrmMorePay : FrmBaseNew
     {
         /// <summary>
         /// "100" means nothing is chosen. Keyboard and button paths close with OK only once this

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 namespace MILELOR.Cloud.POS.Pub
 {
-    public partial class FrmPayXzb : Common.FrmBaseNew
+    public partial class FrmPayXzb : FrmBaseNew
     {
         public FrmPayXzb(decimal aPayAmt)
         {

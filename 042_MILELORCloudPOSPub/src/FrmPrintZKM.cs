@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pub.Common;
-using MILELOR.Tools.Model;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.ControlEx;
 

@@ -13,7 +13,7 @@ namespace MILELOR.Cloud.POS.Pub
     /// Dialog for picking a member who has stored value; the caller reads GiveVipinfo after it
     /// closes.
     /// </summary>
-    public class FrmQueryGiveVip : Common.FrmBaseNew
+    public class FrmQueryGiveVip : FrmBaseNew
     {
         ControlEx.PanelLineEx panelLineEx1;
         ControlEx.PanelLineEx panelLineEx3;

@@ -8,7 +8,6 @@ using MILELOR.Cloud.POS.Pub.Common;
 using MILELOR.Utility;
 using System.Threading;
 using System.Threading.Tasks;
-using MILELOR.Cloud.POS.Pub.Vip;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.BLL;

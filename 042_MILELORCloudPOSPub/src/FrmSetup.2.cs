@@ -1,21 +1,11 @@
-using MILELOR.Cloud.Perfac;
 using MILELOR.Cloud.POS.BLL;
-using MILELOR.Cloud.POS.BLL.Cloud;
-using MILELOR.Cloud.POS.Common;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Cloud.POS.ControlEx.PrintList;
-using MILELOR.Cloud.POS.ControlEx.PrintModel;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.CustomModel;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pub;
-using MILELOR.Cloud.POS.Pub.BwForm.BwCtl;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Tools.BLL;
-using MILELOR.Tools.Model;
 using MILELOR.Utility;
-using MILELOR.Utility.PostyHelper.Model;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -28,7 +18,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using System.Xml;
-using MILELOR.Cloud.POS.BLL.Interface;
 
 namespace MILELOR.Cloud.POS.Pub
 {

@@ -9,12 +9,9 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using AxWMPLib;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Tools.BLL;
-using MILELOR.Tools.Model;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.ControlEx;
 

@@ -4,15 +4,10 @@ using MILELOR.Utility;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.BLL;
 using System.Windows.Forms;
-using MILELOR.Tools.Model;
-using MILELOR.Tools.BLL;
 using System.Drawing.Printing;
-using MILELOR.Cloud.POS.ResourcesEx.VoiceBroadcast;
 using MILELOR.Cloud.POS.ResourcesEx;
 using System.Data;
 using MILELOR.Pay;
-using MILELOR.Cloud.POS.ResourcesEx.UserControlSK;
-using MILELOR.Cloud.POS.Mobile.Common;
 using MILELOR.Cloud.POS.ControlEx;
 
 namespace MILELOR.Cloud.POS.Pub

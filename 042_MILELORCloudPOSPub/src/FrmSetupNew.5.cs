@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using MILELOR.Utility;
-using MILELOR.Tools.Model;
-using MILELOR.Tools.BLL;
 using MILELOR.Cloud.POS.ResourcesEx.Properties;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model;

@@ -9,8 +9,6 @@ using System.Threading;
 using System.IO;
 using MILELOR.Utility;
 using System.Diagnostics;
-using MILELOR.Tools.Model;
-using MILELOR.Tools.BLL;
 using MILELOR.Tools;
 using System.Linq;
 

@@ -1,7 +1,5 @@
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Cloud.POS.ControlEx.Model;
-using MILELOR.Cloud.POS.ControlEx.Setup;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Tools;

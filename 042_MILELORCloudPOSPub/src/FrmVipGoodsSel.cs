@@ -17,7 +17,7 @@ namespace MILELOR.Cloud.POS.Pub {
   /// Dialog that lists candidate goods and hands the picked one back through Selected_Item, with
   /// DialogResult OK only when a row was confirmed.
   /// </summary>
-  public class FrmVipGoodsSel : MILELOR.Cloud.POS.ControlEx.FrmBaseNew {
+  public class FrmVipGoodsSel : FrmBaseNew {
     private System.Threading.Thread thdPrint;
     private List<MILELOR.Cloud.POS.Model.bi_item> listAllItems;
     private IContainer components =(IContainer) null;

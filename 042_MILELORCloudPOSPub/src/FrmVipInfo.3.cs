@@ -2,18 +2,9 @@ using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Pub.Hardware.VIP;
-using MILELOR.Cloud.POS.Model.Cache;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.PayA;
-using MILELOR.Cloud.POS.PayEx;
-using MILELOR.Cloud.POS.PayEx.KjFace;
-using MILELOR.Cloud.POS.PayEx.PayA;
-using MILELOR.Cloud.POS.PayEx.PayDx;
-using MILELOR.Cloud.POS.Res.Localization;
 using MILELOR.Pay;
 using MILELOR.Utility;
-using MILELOR.Cloud.Service.UserService;
 using MILELOR.Cloud.POS.ControlEx;
 using System;
 using System.Data;
@@ -21,10 +12,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Text.RegularExpressions;
 using System.Text;
-using MILELOR.Cloud.POS.PayEx.KjFaceQW;
-using MILELOR.Cloud.POS.Res.Other;
-using MILELOR.Cloud.Service.VipService;
-using MILELOR.Cloud.POS.ControlEx.ControlHandler.SearchBox;
 
 namespace MILELOR.Cloud.POS.Pub
 {

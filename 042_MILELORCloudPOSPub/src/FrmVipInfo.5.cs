@@ -1,7 +1,4 @@
-using MILELOR.Cloud.POS.Common;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Cloud.POS.Device.Common;
-using MILELOR.Cloud.POS.EventHandle;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pay.WPay;

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.DAL;
-using MILELOR.Tools.MessageHelper;
 
 
 namespace MILELOR.Cloud.POS.Pub

@@ -9,18 +9,8 @@ using MILELOR.Cloud.POS.ControlEx;
 using System.Drawing.Printing;
 using MILELOR.Cloud.Repository;
 using MILELOR.Cloud.Service;
-using MILELOR.Cloud.POS.BLL.Service.Net.Client;
-using MILELOR.Cloud.POS.Model.AccountBooks;
-using MILELOR.Cloud.POS.BLL.Service.Entity.Params;
 using System.Text.RegularExpressions;
-using MILELOR.Cloud.POS.BLL.Service.Client;
 using System.Collections.Concurrent;
-using MILELOR.Cloud.POS.BLL.Service.Entity;
-using MILELOR.Cloud.POS.BLL.Service.Entity.Response;
-using MILELOR.Cloud.POS.CommonEvent;
-using MILELOR.Cloud.POS.CommonEvent.Model.VIPCard;
-using MILELOR.Cloud.POS.Extend;
-using MILELOR.Cloud.POS.Resources;
 using MILELOR.Utility;
 
 namespace MILELOR.Cloud.POS.Pub

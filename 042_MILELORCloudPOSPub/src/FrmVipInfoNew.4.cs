@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
-using MILELOR.Tools.Model;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Model;
@@ -13,7 +12,6 @@ using MILELOR.Cloud.POS.ResourcesEx.Properties;
 using System.Text;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.BLL;
-using MILELOR.Tools.BLL;
 using MILELOR.Cloud.POS.Model.Static;
 
 namespace MILELOR.Cloud.POS.Pub

@@ -1,6 +1,6 @@
 namespace MILELOR.Cloud.POS.Pub
 {
-    public partial class FrmVipInfoNew : MILELOR.Cloud.POS.ControlEx.FrmBase
+    public partial class FrmVipInfoNew : FrmBase
     {
         /// <summary>
         /// Builds the layout; every event handler is wired here.

@@ -10,7 +10,6 @@ using MILELOR.Cloud.POS.Model;
 using System.Threading;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Utility;
-using MILELOR.Tools.Model.Keys;
 using MILELOR.Cloud.POS.Pay.WPayNew;
 using MILELOR.Cloud.POS.ControlEx.TEXT;
 

@@ -8,7 +8,7 @@ using MILELOR.Cloud.POS.Model.Static;
 
 namespace MILELOR.Cloud.POS.Pub
 {
-    public partial class FrmVIpIntegralAmtBL : MILELOR.Cloud.POS.Pub.Common.FrmBaseNew
+    public partial class FrmVIpIntegralAmtBL : FrmBaseNew
     {
         public resultVipIntegralAmt Result { get; set; }
         private vip_integralamt Rule;

@@ -11,7 +11,6 @@ using System.Threading;
 using MILELOR.Cloud.POS.Pay.WPay;
 using MILELOR.Pay.Model;
 using MILELOR.Cloud.POS.Pay.WPayNew;
-using MILELOR.Tools.PosBW;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.Service;
 namespace MILELOR.Cloud.POS.Pub

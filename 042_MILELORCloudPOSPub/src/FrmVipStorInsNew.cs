@@ -15,7 +15,7 @@ using MILELOR.Cloud.POS.Pub.Common;
 
 namespace MILELOR.Cloud.POS.Pub
 {
-    public partial class FrmVipStorInsNew : Pub.Common.FrmBaseNew
+    public partial class FrmVipStorInsNew : FrmBaseNew
     {
         private vip_infoResult objVipInfo;
         int vipInsPrintNum = 1;

@@ -7,7 +7,6 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Utility;
-using MILELOR.Tools.Model;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pay.YiKaTong;
 

@@ -6,22 +6,16 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.Pay.Models;
 using MILELOR.Cloud.POS.Pub.Common;
-using MILELOR.Tools.Model;
 using MILELOR.Utility;
 using System.Threading;
-using MILELOR.Cloud.Request;
 using MILELOR.Cloud.Repository;
-using MILELOR.Cloud.POS.ResourcesEx.Message;
 using MILELOR.Cloud.POS.DAL;
 
 using System.Collections.Generic;
 using System.Linq;
 using MILELOR.Cloud.Service;
 using MILELOR.Cloud.POS.BLL.ShopMall;
-using MILELOR.Cloud.POS.ResourcesEx.Resource;
-using MILELOR.Cloud.Model;
 
 namespace MILELOR.Cloud.POS.Pub
 {

@@ -1,8 +1,5 @@
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Model.Pub;
-using MILELOR.Tools.Model;
-using MILELOR.Tools.Net;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;

@@ -16,7 +16,7 @@ namespace MILELOR.Cloud.POS.Pub
     /// <summary>
     /// 会员礼券查询
     /// </summary>
-    public partial class FrmVipGift : Common.FrmBaseNew
+    public partial class FrmVipGift : FrmBaseNew
     {
         #region 变量
         private string m_vipNo = string.Empty; //会员卡号

@@ -1,7 +1,6 @@
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.ControlEx.TEXT;
-using MILELOR.Cloud.POS.Device.DA;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pay;
@@ -9,7 +8,6 @@ using MILELOR.Cloud.POS.Pay.WPay;
 using MILELOR.Cloud.Service;
 using MILELOR.Pay;
 using MILELOR.Tools;
-using MILELOR.Tools.Model;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;

@@ -506,7 +506,7 @@ namespace MILELOR.Food.Printer.Device
                                     {
                                         printText += strTitle;
                                     }
-                                    int len = printText.GetSubString();
+                                    int len = Print.GetSubString(printText);
                                     // Centres the title on the dot width. For example, (384 − 10 ×
                                     // 12) / 2 = 132 dots for a title 10 characters wide in 12-dot
                                     // characters.
@@ -755,7 +755,7 @@ namespace MILELOR.Food.Printer.Device
                                     {
                                         printText += strTitle;
                                     }
-                                    int len = printText.GetSubString();
+                                    int len = Print.GetSubString(printText);
                                     nOrgx = (AreaWidth - len * printStrWidth) / 2;
                                     pRow = GetPRow(printText, nOrgx, lineFeed, nWidthTimes, nHeightTimes);
                                     pRows.Add(pRow);
@@ -925,12 +925,12 @@ namespace MILELOR.Food.Printer.Device
             {
                 printText += strParam;
             }
-            int strLen = printText.GetSubString();
+            int strLen = Print.GetSubString(printText);
             // Lengths come from GetSubString, so whether a character counts as one or two columns
             // depends on that helper.
             if (strLen > printStrLen)
             {
-                string printText1 = printText.GetSubString(printStrLen);
+                string printText1 = Print.GetSubString(printText, printStrLen);
                 nOrgx = 0;
                 pRow = GetPRow(printText1, nOrgx, lineFeed, nWidthTimes, nHeightTimes);
                 pRows.Add(pRow);
@@ -1053,8 +1053,8 @@ namespace MILELOR.Food.Printer.Device
                     totalNum = 0;
                     totalPri = 0;
                 }
-                int nosrtLen = itemsortNo.GetSubString();
-                int nameLen = itemName.GetSubString();
+                int nosrtLen = Print.GetSubString(itemsortNo);
+                int nameLen = Print.GetSubString(itemName);
                 totalNum += param.sub_qty.ToDecimal();
                 totalPri += param.real_amt;
                 // Non-primary lines in a set are indented with a hollow star. The primary line of
@@ -1062,12 +1062,12 @@ namespace MILELOR.Food.Printer.Device
                 if (param.isprimary.ToStringEx() == "0")
                 {
                     itemName = "  ☆" + itemName;
-                    nameLen = itemName.GetSubString();
+                    nameLen = Print.GetSubString(itemName);
                 }
                 if (param.is_itemcs.ToStringEx() == "1" && param.isprimary.ToStringEx() == "1")
                 {
                     itemName = "★" + itemName;
-                    nameLen = itemName.GetSubString();
+                    nameLen = Print.GetSubString(itemName);
                     itemName = itemsortNo + itemName;
                 }
                 else
@@ -1137,7 +1137,7 @@ namespace MILELOR.Food.Printer.Device
                 }
                 #endregion
 
-                int unitNoLen = unitNo.GetSubString();
+                int unitNoLen = Print.GetSubString(unitNo);
                 // The "num" field's font and rounding apply to every part of the dish row,
                 // including the tastes printed after it.
                 printDetail = printCom.GetPostPrintDetail(listPrintDetail, "num");
@@ -1155,13 +1155,13 @@ namespace MILELOR.Food.Printer.Device
                 string scbNum = printCom.CutQty(subQty, round);
                 nOrgx = 0;
                 string subNum = printCom.CutQty(subQty, round);
-                int subNumLen = subNum.GetSubString();
+                int subNumLen = Print.GetSubString(subNum);
                 printDetail = printCom.GetPostPrintDetail(listPrintDetail, "unit");
                 if (printDetail != null && printDetail.isPrint)
                 {
                     scbNum += unitNo;
                 }
-                int ucbNumLen = scbNum.GetSubString();
+                int ucbNumLen = Print.GetSubString(scbNum);
                 printDetail = printCom.GetPostPrintDetail(listPrintDetail, "pri");
                 // Price defaults to 2 decimals when the "pri" field is not configured. The
                 // visibility of that same field below decides whether the price columns exist.
@@ -1171,23 +1171,23 @@ namespace MILELOR.Food.Printer.Device
                     priRound = printDetail.round;
                 }
                 string semPrice = printCom.CutQty(subPrice, priRound);
-                int semPriceLen = semPrice.GetSubString();
+                int semPriceLen = Print.GetSubString(semPrice);
                 string subPricetext = printCom.CutQty(subPrice, 2);
-                int subPriceLen = subPricetext.GetSubString();
+                int subPriceLen = Print.GetSubString(subPricetext);
 
                 if (printDetail != null && printDetail.isPrint)//打印价格时
                 {
                     string colText1 = "  菜品";
-                    int colText1Width = colText1.GetSubString();
+                    int colText1Width = Print.GetSubString(colText1);
                     string colText2 = "数量";
                     printDetail = printCom.GetPostPrintDetail(listPrintDetail, "unit");
                     if (printDetail != null && printDetail.isPrint)
                     {
                         colText2 = "数量/单位";
                     }
-                    unitLen = colText2.GetSubString();
+                    unitLen = Print.GetSubString(colText2);
                     string colText3 = "价格";
-                    int colText3Width = colText3.GetSubString();
+                    int colText3Width = Print.GetSubString(colText3);
                     if (flag2)
                     {
                         //表头
@@ -1226,7 +1226,7 @@ namespace MILELOR.Food.Printer.Device
                         clsName = param.cls_name;
 
                         printText = "(" + clsName + ")";
-                        int len = printText.GetSubString();
+                        int len = Print.GetSubString(printText);
                         nOrgx = (AreaWidth - len * printStrWidth) / 2;
                         pRow = GetPRow(printText, nOrgx, true);
                         pRows.Add(pRow);
@@ -1275,10 +1275,10 @@ namespace MILELOR.Food.Printer.Device
                         if (!string.IsNullOrWhiteSpace(orderMark))
                         {
                             printText = salepre + orderMark;
-                            int printtextLen = printText.GetSubString();
+                            int printtextLen = Print.GetSubString(printText);
                             if (printtextLen > printStrLen)
                             {
-                                string printText1 = printText.GetSubString(printStrLen);
+                                string printText1 = Print.GetSubString(printText, printStrLen);
                                 pRow = GetPRow(printText1, 0, true, nWidthTimes, nHeightTimes);
                                 pRows.Add(pRow);
                                 // The second part is what is left after removing the first part.
@@ -1301,14 +1301,14 @@ namespace MILELOR.Food.Printer.Device
                 else  //不打印价格时
                 {
                     string colText1 = "  菜品";
-                    int  colText1Width = colText1.GetSubString();
+                    int  colText1Width = Print.GetSubString(colText1);
                     string colText2 = "数量";
                     printDetail = printCom.GetPostPrintDetail(listPrintDetail, "unit");
                     if (printDetail != null && printDetail.isPrint)
                     {
                         colText2 = "数量/单位";
                     }
-                    unitLen = colText2.GetSubString();
+                    unitLen = Print.GetSubString(colText2);
                     if (flag2)
                     {
                         //表头
@@ -1335,7 +1335,7 @@ namespace MILELOR.Food.Printer.Device
                         }
                         clsName = param.cls_name;
                         printText = "(" + clsName + ")";
-                        int len = printText.GetSubString();
+                        int len = Print.GetSubString(printText);
                         nOrgx = (AreaWidth - len * printStrWidth) / 2;
                         pRow = GetPRow(printText, nOrgx, true);
                         pRows.Add(pRow);
@@ -1374,10 +1374,10 @@ namespace MILELOR.Food.Printer.Device
                         if (!string.IsNullOrWhiteSpace(orderMark))
                         {
                             printText = salepre + orderMark;
-                            int printtextLen = printText.GetSubString();
+                            int printtextLen = Print.GetSubString(printText);
                             if (printtextLen > printStrLen)
                             {
-                                string printText1 = printText.GetSubString(printStrLen);
+                                string printText1 = Print.GetSubString(printText, printStrLen);
                                 pRow = GetPRow(printText1, 0, true, nWidthTimes, nHeightTimes);
                                 pRows.Add(pRow);
                                 string printText2 = printText.Replace(printText1, "");
@@ -1444,7 +1444,7 @@ namespace MILELOR.Food.Printer.Device
                         {
                             tastetitle = "  口味:";
                         }
-                        int tasteLen = tastetitle.GetSubString();
+                        int tasteLen = Print.GetSubString(tastetitle);
                         nOrgx = 0;
                         pRow = GetPRow(tastetitle, nOrgx, false);
                         pRows.Add(pRow);
@@ -1470,7 +1470,7 @@ namespace MILELOR.Food.Printer.Device
                             }
 
                             tasteRages = taste.teste_txt.ToStringEx();
-                            int tasteRagesLen = tasteRages.GetSubString();
+                            int tasteRagesLen = Print.GetSubString(tasteRages);
                             int priround = 2;
                             if (priPrintDetail != null)
                             {
@@ -1479,7 +1479,7 @@ namespace MILELOR.Food.Printer.Device
                             // The surcharge is printed as its absolute value, so a discount shows
                             // without its minus sign even though totalPri adds the signed amount.
                             string stasteRage = printCom.CutQty(Math.Abs(tasteRageNum), priround, 8);
-                            int stasteRageLen = stasteRage.GetSubString();
+                            int stasteRageLen = Print.GetSubString(stasteRage);
 
 
                             if (priPrintDetail != null && priPrintDetail.isPrint)
@@ -1488,7 +1488,7 @@ namespace MILELOR.Food.Printer.Device
                                 {
                                     if ((tasteLen + tasteRagesLen) > printStrLen)//做法太长单独打印一行
                                     {
-                                        string printText1 = tasteRages.GetSubString(printStrLen);
+                                        string printText1 = Print.GetSubString(tasteRages, printStrLen);
                                         string printText2 = tasteRages.Replace(printText1, "");
                                         //第一行
                                         pRow = GetPRow(printText1, nOrgx, true, nWidthTimes, nHeightTimes);
@@ -1522,7 +1522,7 @@ namespace MILELOR.Food.Printer.Device
                                 {
                                     if ((tasteLen + tasteRagesLen) > printStrLen)//做法太长单独打印一行
                                     {
-                                        string printText1 = tasteRages.GetSubString(printStrLen);
+                                        string printText1 = Print.GetSubString(tasteRages, printStrLen);
                                         string printText2 = tasteRages.Replace(printText1, "");
                                         pRow = GetPRow(printText1, nOrgx, true, nWidthTimes, nHeightTimes);
                                         pRows.Add(pRow);
@@ -1563,7 +1563,7 @@ namespace MILELOR.Food.Printer.Device
                             tastetitle = "  口味:";
                         }
                         nOrgx = 0;
-                        int tasteLen = tastetitle.GetSubString();
+                        int tasteLen = Print.GetSubString(tastetitle);
                         pRow = GetPRow(tastetitle, nOrgx, true);
                         pRows.Add(pRow);
                         nOrgx = tasteLen * chaWidth;
@@ -2022,7 +2022,7 @@ namespace MILELOR.Food.Printer.Device
                                 int hx = 365;
                                 // The barcode is drawn into temp at fixed pixel sizes. Only the
                                 // image is sent; the returned bytes are not used.
-                                byte[] codeByte = BizPrintContent.GetBarcode(wx, hx, 27, pRow.BarCodeNum, ref temp, fonto);
+                                byte[] codeByte = BizPrintContent.GetBarcode(wx, hx, 27, pRow.BarCodeNum, out temp, fonto);
 
                                 if (temp != null)
                                 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using MILELOR.Utility;
 
 namespace MILELOR.Food.Printer.Device
 {
@@ -1742,7 +1743,7 @@ namespace MILELOR.Food.Printer.Device
 
                             System.Drawing.Font f = new System.Drawing.Font("verdana", 10);
 
-                            byte[] pTemp = MILELOR.Food.Printer.BLL.BizPrintContent.GetBarcode(60, 170, 27, row.BarCodeNum, ref im, f);
+                            byte[] pTemp = MILELOR.Food.Printer.BLL.BizPrintContent.GetBarcode(60, 170, 27, row.BarCodeNum, out im, f);
                         }
                     }
 

@@ -696,7 +696,7 @@ namespace MILELOR.Food.Printer.Device
             }
             catch (Exception ex)
             {
-                MILELOR.Utility.Log.WriteLog(typeof(DrivePrinter), ex.Message);
+                MILELOR.Utility.Log.WriteLog(typeof(NewDrivePrinter), ex.Message);
             }
 
         }
@@ -1878,7 +1878,7 @@ namespace MILELOR.Food.Printer.Device
             }
             catch (Exception ex)
             {
-                MILELOR.Utility.Log.WriteLog(typeof(DrivePrinter), ex.Message);
+                MILELOR.Utility.Log.WriteLog(typeof(NewDrivePrinter), ex.Message);
             }
         }
         /// <summary>
@@ -2034,7 +2034,7 @@ namespace MILELOR.Food.Printer.Device
             {
                 result.bResult = false;
                 result.errMsg = "打印异常";
-                Log.WriteLog(typeof(DrivePrinter), ex);
+                Log.WriteLog(typeof(NewDrivePrinter), ex);
             }
             return result;
         }
@@ -2074,7 +2074,7 @@ namespace MILELOR.Food.Printer.Device
                                 #region 写入一行条形码
                                 Font barFont = new Font("微软雅黑", 10);
                                 Image barCodeImage = null;
-                                byte[] cbyte = BizPrintContent.GetBarcode(60, 170, 27, pRow.BarCodeNum, ref barCodeImage, barFont);
+                                byte[] cbyte = BizPrintContent.GetBarcode(60, 170, 27, pRow.BarCodeNum, out barCodeImage, barFont);
                                 if (barCodeImage != null)
                                 {
                                     g.DrawImage(barCodeImage, new Point((int)pRow.nRowx + 10, (int)pRow.nRowy + 20));
@@ -2096,7 +2096,7 @@ namespace MILELOR.Food.Printer.Device
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(DrivePrinter), ex.Message);
+                Log.WriteLog(typeof(NewDrivePrinter), ex.Message);
             }
         }
         #region 公共方法

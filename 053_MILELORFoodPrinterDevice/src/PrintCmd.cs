@@ -33,7 +33,7 @@ namespace MILELOR.Food.Printer.Device
             switch (printType)
             {
                 case "01":
-                    iprinter = new DrivePrinter();
+                    iprinter = new NewDrivePrinter();
                     break;
                 case "02":
                     switch (printModel)

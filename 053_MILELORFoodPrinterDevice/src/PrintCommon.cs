@@ -16,7 +16,7 @@ namespace MILELOR.Food.Printer.Device
 
         /// <summary>
         /// Returns false without printing for type "03", unknown types and unlisted models. Type
-        /// "01" goes to NewDrivePrinter here, whereas PrintCmd uses DrivePrinter. All three printer
+        /// "01" goes to NewDrivePrinter, as in PrintCmd. All three printer
         /// objects are created on every call.
         /// </summary>
         public bool PrintOut(List<pos_printdetailParam> lstPrint, PosPrinter posPrinter, string PrintType, string PrintModel)

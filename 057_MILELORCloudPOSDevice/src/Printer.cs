@@ -67,6 +67,14 @@ namespace MILELOR.Cloud.POS.Device
             return result;
         }
 
+        /// <summary>
+        /// 小票打印: the title, body and image of param, printed as Print(title, text, image) does.
+        /// </summary>
+        public static bool Print(PrintParam param, ref string errMsg)
+        {
+            return Print(param.title, param.text, param.image, ref errMsg);
+        }
+
         #region 小票调用设备打印(旧的方式)
 
         /// <summary>

@@ -99,6 +99,38 @@ namespace MILELOR.Utility
         }
 
         /// <summary>
+        /// 带请求头的请求 of the cloud backup service: sends data (JSON, UTF-8) with the given method, the
+        /// value heardData under the header named heardName (none when heardName is empty), and returns
+        /// the reply as UTF-8 text. A failed request gives "" (callers read that as "not reached").
+        /// </summary>
+        public static string PostSendByHeard(string url, string data, string heardData, string method, string heardName)
+        {
+            try
+            {
+                HttpWebRequest webReq = (HttpWebRequest)WebRequest.Create(url);
+                webReq.Method = method;
+                webReq.ContentType = "application/json";
+                if (!string.IsNullOrEmpty(heardName))
+                    webReq.Headers.Add(heardName, heardData ?? string.Empty);
+                if (!string.Equals(method, "GET", StringComparison.OrdinalIgnoreCase))
+                {
+                    byte[] dataBytes = Encoding.UTF8.GetBytes(data ?? string.Empty);
+                    webReq.ContentLength = dataBytes.Length;
+                    using (Stream reqStream = webReq.GetRequestStream())
+                        reqStream.Write(dataBytes, 0, dataBytes.Length);
+                }
+                using (HttpWebResponse response = (HttpWebResponse)webReq.GetResponse())
+                using (StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                    return sr.ReadToEnd();
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(Post), ex);
+                return string.Empty;
+            }
+        }
+
+        /// <summary>
         /// Streams a GET response into savePath in 1024-byte chunks; an existing file at savePath
         /// is replaced, and FileShare.None locks it until the copy ends.
         /// </summary>

@@ -4,11 +4,8 @@ using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pay.WPay;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Utility;
-using MILELOR.Tools.BLL;
 using MILELOR.Pay.Model;
 using MILELOR.Cloud.POS.Pay.WPayNew;
-using MILELOR.Cloud.POS.Pub.UCPayment;
-using MILELOR.Cloud.POS.Pub.Sale;
 
 namespace MILELOR.Cloud.POS.Pub.Common
 {

@@ -1,18 +1,14 @@
-using MILELOR.Cloud.POS.BLL.ContainerCenter;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.Cloud;
 using MILELOR.Cloud.POS.Model.Control;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pub.Controller;
-using MILELOR.Cloud.POS.Pub.PayContral;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using MILELOR.Cloud.POS.Model.Control.LiteMenu;
 
 namespace MILELOR.Cloud.POS.Pub.DrawControl
 {

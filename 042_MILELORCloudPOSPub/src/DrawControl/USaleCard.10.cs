@@ -11,16 +11,9 @@ using MILELOR.Cloud.POS.Pub.DrawControl;
 using System.Drawing;
 using MILELOR.Cloud.Service;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.BLL.ServiceClient;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Tools.BLL;
-using MILELOR.Cloud.POS.BLL.ServiceProxy.internetborder_New;
 using MILELOR.Cloud.POS.DAL;
 using static MILELOR.Cloud.POS.BLL.BizReceiveMoney;
-using MILELOR.Cloud.POS.BLL.ServiceProxy;
-using MILELOR.Cloud.POS.BLL.ServiceProxy.SaleMan;
-using MILELOR.Pay.ServiceProxy;
-using MILELOR.Cloud.POS.BLL.ServiceProxy.GetUpLoadPluOrVipFile;
 
 namespace MILELOR.Cloud.POS.Pub.DrawControl
 {

@@ -9,8 +9,6 @@ using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.BLL;
 using System.Drawing;
 using MILELOR.Utility;
-using MILELOR.Cloud.POS.PubPanel;
-using MILELOR.Cloud.POS.AlloUnit.QB;
 using MILELOR.Cloud.POS.Device;
 using System.Threading.Tasks;
 

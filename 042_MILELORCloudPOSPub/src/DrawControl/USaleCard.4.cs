@@ -3,51 +3,12 @@ using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Device; //加入设备
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.Device.PayMent;
-using MILELOR.Cloud.POS.Model.Other; //POS交易类型枚举
-using MILELOR.Cloud.POS.Model.Other.AccessRight;
-using MILELOR.Cloud.POS.Model.Runtime;
 using MILELOR.Cloud.POS.Model.Static; //存贮过程
 using MILELOR.Cloud.POS.Pay; //支付
 using MILELOR.Cloud.POS.Pub.Common;
-using MILELOR.Cloud.POS.Pub.Extend;
-using MILELOR.Cloud.POS.Pub.Frm;
-using MILELOR.Cloud.POS.Pub.FrmBatch;
-using MILELOR.Cloud.POS.Pub.FrmCashier;
-using MILELOR.Cloud.POS.Pub.FrmCashPanel;
-using MILELOR.Cloud.POS.Pub.FrmChange;
-using MILELOR.Cloud.POS.Pub.FrmData;
-using MILELOR.Cloud.POS.Pub.FrmDebit;
-using MILELOR.Cloud.POS.Pub.FrmInvoice;
-using MILELOR.Cloud.POS.Pub.FrmMagager;
-using MILELOR.Cloud.POS.Pub.FrmMember;
-using MILELOR.Cloud.POS.Pub.FrmMixCashier;
-using MILELOR.Cloud.POS.Pub.FrmMixPay;
-using MILELOR.Cloud.POS.Pub.FrmMoreItem;
-using MILELOR.Cloud.POS.Pub.FrmMsg;
-using MILELOR.Cloud.POS.Pub.FrmNotice;
-using MILELOR.Cloud.POS.Pub.FrmOrder;
-using MILELOR.Cloud.POS.Pub.FrmParking;
-using MILELOR.Cloud.POS.Pub.FrmPassword;
-using MILELOR.Cloud.POS.Pub.FrmPechkin;
-using MILELOR.Cloud.POS.Pub.FrmPreInvoice;
-using MILELOR.Cloud.POS.Pub.FrmPresent;
-using MILELOR.Cloud.POS.Pub.FrmPrice;
-using MILELOR.Cloud.POS.Pub.FrmReceip;
-using MILELOR.Cloud.POS.Pub.FrmRReceive;
-using MILELOR.Cloud.POS.Pub.FrmTool;
-using MILELOR.Cloud.POS.Pub.FrmVip;
-using MILELOR.Cloud.POS.Pub.Msg;
-using MILELOR.Cloud.POS.Pub.PayMent;
-using MILELOR.Cloud.POS.Resources; //多语言类
-using MILELOR.Cloud.POS.Resources.Language;
-using MILELOR.Cloud.POSPub;
 using MILELOR.Cloud.Repository;
 using MILELOR.Cloud.Service; //Web服务
 using MILELOR.Pay; //支付
-using MILELOR.Tools.BLL;
-using MILELOR.Tools.Helpers;
-using MILELOR.Tools.Model;
 using MILELOR.Utility; //公共类,DESEnCode,IniReadOrWriter,WordEx,ComPortHelper
 using System;
 using System.Collections.Generic;

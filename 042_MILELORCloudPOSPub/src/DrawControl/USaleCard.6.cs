@@ -3,7 +3,6 @@ using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Static;
-using MILELOR.Cloud.POS.Pub.Drawing;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
-using MILELOR.Cloud.POS.Library;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Utility;
+using MILELOR.Cloud.POS.ControlEx;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

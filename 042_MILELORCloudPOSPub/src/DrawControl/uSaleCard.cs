@@ -11,14 +11,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using MILELOR.Cloud.POS.BLL.Payment;
-using MILELOR.Cloud.POS.BLL.PlusDll;
-using MILELOR.Cloud.POS.BLL.Procedures;
-using MILELOR.Cloud.POS.BLL.Setting;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.Model.Entity;
-using MILELOR.Tools.Model;
-using MILELOR.Cloud.POS.BLL.Synchronize;
 #pragma warning disable CS8618
 
 namespace MILELOR.Cloud.POS.Pub.DrawControl

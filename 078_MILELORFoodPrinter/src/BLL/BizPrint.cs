@@ -66,7 +66,7 @@ namespace MILELOR.Food.Printer.BLL
             List<PointEx> list = CtrlEx.GetCtrlPoint(panel.Width, panel.Height, rowCount, row);
             for (int i = 0; i < list.Count; i++)
             {
-                UserItem ctl = new UserItem(UserItem.Style.three);
+                UserItem ctl = new UserItem(UserItem.Style.CookPrint);
                 ctl.isMoreCheck = isMoreCheck;
                 ctl.Visible = false;
                 ctl.Width = width;

@@ -1,6 +1,5 @@
 using System;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.Msg;
 using MILELOR.SrvProxy;
 using MILELOR.Utility;
 using MILELOR.Utility.BWSimpleCache;

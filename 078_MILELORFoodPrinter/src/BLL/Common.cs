@@ -1,5 +1,4 @@
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.Msg;
 using MILELOR.SrvProxy;
 using MILELOR.Utility;
 using MILELOR.Utility.BWSimpleCache;

@@ -136,7 +136,7 @@ namespace MILELOR.Cloud.Services
                             Result rtm = new Result();
                             rtm.bResult = false;
                             rtm.errMsg = "下载接口，请传入正确接口字段";
-                            rtm.sErrCode = BLUitils.ToStringEx((int)ErrorCode.InvalidCommand2);
+                            rtm.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.InvalidCommand2);
                             rs = JsonHelp.ToString(rtm);
                             break;
                     }
@@ -152,7 +152,7 @@ namespace MILELOR.Cloud.Services
             {
                 Log.WriteLog(typeof(MILELOR.Mobile.BLL.Command.BLVipInfo), ex);
                 rt.errMsg = ex.Message;
-                rt.sErrCode = BLUitils.ToStringEx((int)ErrorCode.SendToServerFaild);
+                rt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SendToServerFaild);
                 rt.sErrCodeMsg = ex.ToString();
                 rs = JsonHelp.ToString(rt);
             }
@@ -160,7 +160,7 @@ namespace MILELOR.Cloud.Services
             {
                 Log.WriteLog(typeof(BLGoodsUpload), ex);
                 rt.errMsg = ex.Message;
-                rt.sErrCode = BLUitils.ToStringEx((int)ErrorCode.UnExpected);
+                rt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.UnExpected);
                 rt.sErrCodeMsg = ex.ToString();
                 rs = JsonHelp.ToString(rt);
             }

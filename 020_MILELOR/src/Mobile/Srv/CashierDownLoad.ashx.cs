@@ -53,12 +53,12 @@ namespace MILELOR.Mobile.Srv
                         case ""://null
                             d = ErrorCode.InvalidCommand2;
                             //返回
-                            rt.sErrCode = BLUitils.ToStringEx((int)d);
+                            rt.sErrCode = UtilityHandler.ToStringEx((int)d);
                             break;
                         default:
                             d = ErrorCode.InvalidCommand2;
                             //返回
-                            rt.sErrCode = BLUitils.ToStringEx((int)d);
+                            rt.sErrCode = UtilityHandler.ToStringEx((int)d);
                             rt.errMsg = "安卓前台统一收银提醒接口命令错误";
                             break;
                     }

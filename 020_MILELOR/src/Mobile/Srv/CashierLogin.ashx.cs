@@ -97,7 +97,7 @@ namespace MILELOR.Mobile.Srv
                             default:
                                 d = ErrorCode.InvalidCommand2;
                                 //返回
-                                rt.sErrCode = BLUitils.ToStringEx((int)d);
+                                rt.sErrCode = UtilityHandler.ToStringEx((int)d);
                                 rt.errMsg = "统一收银-单据接口提醒接口命令错误1";
                                 break;
                         }
@@ -106,7 +106,7 @@ namespace MILELOR.Mobile.Srv
                     {
                         d = ErrorCode.Json_EDString;
                         //返回
-                        rt.sErrCode = BLUitils.ToStringEx((int)d);
+                        rt.sErrCode = UtilityHandler.ToStringEx((int)d);
                         rt.errMsg = "解密Json错误";
                     }
 
@@ -115,7 +115,7 @@ namespace MILELOR.Mobile.Srv
                 {
                     d = ErrorCode.Md5InValid;
                     //返回
-                    rt.sErrCode = BLUitils.ToStringEx((int)d);
+                    rt.sErrCode = UtilityHandler.ToStringEx((int)d);
                     rt.errMsg = "MD5验证错误";
                 }
 

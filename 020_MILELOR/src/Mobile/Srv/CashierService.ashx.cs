@@ -229,7 +229,7 @@ namespace MILELOR.Mobile.Srv
                         default:
                             d = ErrorCode.InvalidCommand2;
                             //返回
-                            rt.sErrCode = BLUitils.ToStringEx((int)d);
+                            rt.sErrCode = UtilityHandler.ToStringEx((int)d);
                             rt.errMsg = "统一收银-单据接口提醒接口命令错误2";
                             break;
                     }

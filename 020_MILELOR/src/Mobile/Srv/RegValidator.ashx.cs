@@ -3,6 +3,7 @@ using MILELOR.Mobile.Model;
 using System;
 using System.Web;
 using System.Web.Services;
+using MILELOR.Utility;
 
 namespace MILELOR.Mobile.Srv
 {

@@ -29,7 +29,7 @@ namespace MILELOR.Mobile.Srv
                 {
                     case "uploadzip":
                         BLUploadFile _blUpFile = new MILELOR.Mobile.BLL.Command.BLUploadFile();
-                        resultstr = _blUpFile.UploadFile(context,_parm);
+                        _blUpFile.UploadFile(context,_parm);
                         break; 
                     default:
                         Result myResult = new Result();

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Pub.Common;
 using MILELOR.Utility;
 using System.Threading.Tasks;

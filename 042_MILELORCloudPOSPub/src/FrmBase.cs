@@ -1,0 +1,119 @@
+using System;
+using System.Windows.Forms;
+using MILELOR.Cloud.POS.Model;
+
+namespace MILELOR.Cloud.POS.Pub
+{
+    /// <summary>
+    /// Base of the older Cloud POS dialogs (settings, member info, ...), written from its callers:
+    /// KeyPreview is set so Escape and F1 to F12 reach the overridable hooks below from any child.
+    /// </summary>
+    public class FrmBase : Form
+    {
+        public FrmBase()
+        {
+            this.KeyPreview = true;
+            CheckForIllegalCrossThreadCalls = false;
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            switch (e.KeyCode)
+            {
+                case Keys.Escape:
+                    this.KeyEsc();
+                    break;
+                case Keys.F1:
+                    this.KeyF1();
+                    break;
+                case Keys.F2:
+                    this.KeyF2();
+                    break;
+                case Keys.F3:
+                    this.KeyF3();
+                    break;
+                case Keys.F4:
+                    this.KeyF4();
+                    break;
+                case Keys.F5:
+                    this.KeyF5();
+                    break;
+                case Keys.F6:
+                    this.KeyF6();
+                    break;
+                case Keys.F7:
+                    this.KeyF7();
+                    break;
+                case Keys.F8:
+                    this.KeyF8();
+                    break;
+                case Keys.F9:
+                    this.KeyF9();
+                    break;
+                case Keys.F10:
+                    this.KeyF10();
+                    break;
+                case Keys.F11:
+                    this.KeyF11();
+                    break;
+                case Keys.F12:
+                    this.KeyF12();
+                    break;
+            }
+
+            base.OnKeyDown(e);
+        }
+
+        protected virtual void KeyEsc()
+        {
+        }
+
+        protected virtual void KeyF1()
+        {
+        }
+
+        protected virtual void KeyF2()
+        {
+        }
+
+        protected virtual void KeyF3()
+        {
+        }
+
+        protected virtual void KeyF4()
+        {
+        }
+
+        protected virtual void KeyF5()
+        {
+        }
+
+        protected virtual void KeyF6()
+        {
+        }
+
+        protected virtual void KeyF7()
+        {
+        }
+
+        protected virtual void KeyF8()
+        {
+        }
+
+        protected virtual void KeyF9()
+        {
+        }
+
+        protected virtual void KeyF10()
+        {
+        }
+
+        protected virtual void KeyF11()
+        {
+        }
+
+        protected virtual void KeyF12()
+        {
+        }
+    }
+}

@@ -1,0 +1,84 @@
+using System.Drawing;
+using System.Windows.Forms;
+using MILELOR.Cloud.POS.Pub;
+using MILELOR.Cloud.POS.Pub.DrawControl;
+using Xunit;
+
+namespace BackEnd.Tests.CloudPOSPub
+{
+    public class CloudPOSPubTests
+    {
+        /// <summary>
+        /// The shopping-cart head shows the member's points and balance with two decimals (no
+        /// points read as 0.00), and draws the invoice-QR note in its frame when that is asked for.
+        /// </summary>
+        [Fact]
+        public void SaleCardHead_ShowsTheMemberAndDrawsTheInvoiceNote()
+        {
+            using (USaleCardHead head = new USaleCardHead())
+            {
+                head.Size = new Size(460, 150);
+                head.vipIntegral = null;
+                head.vipMoeny = 12.5m;
+                head.OperId = "1001";
+
+                Assert.Equal("0.00", head.Controls.Find("lblvipIntegral", true)[0].Text);
+                Assert.Equal("12.50", head.Controls.Find("lblvipMoeny", true)[0].Text);
+                Assert.Equal("1001", head.OperId);
+
+                int without = CountNoteInk(head);
+                head.isPrintInvoinceQrCode = true;
+                int with = CountNoteInk(head);
+                Assert.True(with > without, "no invoice note drawn: " + without + " / " + with);
+            }
+        }
+
+        private static int CountNoteInk(Control c)
+        {
+            using (Bitmap bmp = new Bitmap(c.Width, c.Height))
+            {
+                c.DrawToBitmap(bmp, new Rectangle(0, 0, c.Width, c.Height));
+                int n = 0;
+                int ink = Color.FromArgb(50, 50, 50).ToArgb();
+                for (int x = 0; x < bmp.Width; x++)
+                    for (int y = 0; y < bmp.Height; y++)
+                        if (bmp.GetPixel(x, y).ToArgb() == ink) n++;
+                return n;
+            }
+        }
+
+        private class Dialog : FrmBaseNew
+        {
+            public int F2Count;
+
+            public void Press(Keys key)
+            {
+                OnKeyDown(new KeyEventArgs(key));
+            }
+
+            protected override void KeyF2()
+            {
+                F2Count++;
+            }
+        }
+
+        /// <summary>
+        /// Every dialog built on FrmBaseNew closes on Escape, and hands a function key to its own
+        /// handler while it stays open.
+        /// </summary>
+        [Fact]
+        public void Dialog_EscapeClosesAndFunctionKeysReachTheForm()
+        {
+            using (Dialog dlg = new Dialog())
+            {
+                dlg.Show();
+                dlg.Press(Keys.F2);
+                Assert.Equal(1, dlg.F2Count);
+                Assert.True(dlg.Visible);
+
+                dlg.Press(Keys.Escape);
+                Assert.False(dlg.Visible);
+            }
+        }
+    }
+}
