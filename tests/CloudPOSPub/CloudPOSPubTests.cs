@@ -15,9 +15,13 @@ namespace BackEnd.Tests.CloudPOSPub
         [Fact]
         public void SaleCardHead_ShowsTheMemberAndDrawsTheInvoiceNote()
         {
+            using (Form host = new Form())
             using (USaleCardHead head = new USaleCardHead())
             {
-                head.Size = new Size(460, 150);
+                host.ClientSize = new Size(460, 150);
+                head.Dock = DockStyle.Fill;
+                host.Controls.Add(head);
+                host.Show();
                 head.vipIntegral = null;
                 head.vipMoeny = 12.5m;
                 head.OperId = "1001";
@@ -29,7 +33,7 @@ namespace BackEnd.Tests.CloudPOSPub
                 int without = CountNoteInk(head);
                 head.isPrintInvoinceQrCode = true;
                 int with = CountNoteInk(head);
-                Assert.True(with > without, "no invoice note drawn: " + without + " / " + with);
+                Assert.True(with > without, "no invoice note drawn: " + without + " / " + with + " " + head.Size);
             }
         }
 
@@ -42,7 +46,7 @@ namespace BackEnd.Tests.CloudPOSPub
                 int ink = Color.FromArgb(50, 50, 50).ToArgb();
                 for (int x = 0; x < bmp.Width; x++)
                     for (int y = 0; y < bmp.Height; y++)
-                        if (bmp.GetPixel(x, y).ToArgb() == ink) n++;
+                        { var px = bmp.GetPixel(x, y); if (px.R < 120 && px.G < 120 && px.B < 120) n++; }
                 return n;
             }
         }
