@@ -128,7 +128,7 @@ namespace MILELOR.Mobile.Frm
                     // ress is not used. On return, error holds the customer name, and that name is
                     // sent later as cust_name. An empty value becomes "无" so the field is never
                     // blank.
-                    Result ress = new DBCommonBLL().GetCustomer(dBAdrr, ref error);
+                    Result ress = new DBCommonBLL().GetCustomer(dBAdrr, out error);
                     if (string.IsNullOrWhiteSpace(error))
                     {
                         error = "无";
@@ -1220,7 +1220,7 @@ namespace MILELOR.Mobile.Frm
                 uploadParam.DB = msg.BdName;
                 string val = string.Empty;
                 //获取参数
-                var eih = new HashEncode().UpCheckParam(JsonHelp.ToString(uploadParam), ref val);
+                var eih = new HashEncode().UpCheckParam(JsonHelp.ToString(uploadParam), out val);
                 Log.WriteDebug(typeof(FrmMain), "上传文件json：" + JsonHelp.ToString(uploadParam));
 
                 string resultJson = string.Empty;
@@ -1737,7 +1737,7 @@ namespace MILELOR.Mobile.Frm
                     string dBAdrr = string.Format("server={0};database={1};uid={2};pwd={3};Connect Timeout=180", serIP, sQLBHData, serUser, serPwd);
 
                     string error = string.Empty;
-                    Result ress = new DBCommonBLL().GetCustomer(dBAdrr, ref error);
+                    Result ress = new DBCommonBLL().GetCustomer(dBAdrr, out error);
                     if (string.IsNullOrWhiteSpace(error))
                     {
                         error = "无";

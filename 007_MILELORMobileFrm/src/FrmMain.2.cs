@@ -507,7 +507,7 @@ namespace MILELOR.Mobile.Frm
                                 UtilityMessage_doMsg(true, "获取数据库链接地址.");
                                 url = string.Format("server={0};database={1};uid={2};pwd={3};Connect Timeout=15", server, db, dbName, dbPWD);
 
-                                DataTable dt = DBCommonBLL.LocalTable(url);
+                                dt = DBCommonBLL.LocalTable(url);
                                 if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
                                 {
                                     for (int i = 0; i < dt.Rows.Count; i++)
@@ -598,7 +598,7 @@ namespace MILELOR.Mobile.Frm
                             UtilityMessage_doMsg(true, "获取数据库链接地址");
                             url = string.Format("server={0};database={1};uid={2};pwd={3};Connect Timeout=15", server, db, dbName, dbPWD);
 
-                            DataTable dt = DBCommonBLL.LocalTable(url);
+                            dt = DBCommonBLL.LocalTable(url);
                             if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
                             {
                                 for (int i = 0; i < dt.Rows.Count; i++)

@@ -275,7 +275,7 @@ namespace MILELOR.Mobile.Frm
             try
             {
                 List<TableInfo> list = new List<TableInfo>();
-                Result r = new DataOperationBL().GetDBList(this.txtSvrIp.Text, this.cmbSerTable.Text, this.txtSvrUser.Text, this.txtSvrPwd.Text, ref list);
+                Result r = new DataOperationBL().GetDBList(this.txtSvrIp.Text, this.cmbSerTable.Text, this.txtSvrUser.Text, this.txtSvrPwd.Text, out list);
                 if (!r.bResult)
                 {
                     UtilityMessage.SendMsg(false, "数据库配置错误：" + r.errMsg);
@@ -301,7 +301,7 @@ namespace MILELOR.Mobile.Frm
                 //显示上传下载界面
                 Cursor = Cursors.Default;
 
-                FrmDLLog frm = new FrmDLLog(this.txtSvrUser.Text, this.txtSvrPwd.Text, this.txtSvrIp.Text, cmbSerTable.Text, list);
+                FrmBakUp frm = new FrmBakUp(this.txtSvrUser.Text, this.txtSvrPwd.Text, this.txtSvrIp.Text, cmbSerTable.Text, list);
                 DialogResult dr = frm.ShowDialog();
             }
             catch (Exception ex)

@@ -466,7 +466,7 @@ namespace MILELOR.Mobile.Frm
             string soulPwd = txtSvrPwd.Text;
 
             //连接数据库
-            var conn = new DataOperationBL().ShuJuKuLJ(ser, siteName, userName, soulPwd, ref conTableList);
+            var conn = new DataOperationBL().ShuJuKuLJ(ser, siteName, userName, soulPwd, out conTableList);
             if (!conn.bResult)
             {
                 UtilityMessage.SendMsg(false, "数据库配置错误：" + conn.errMsg);

@@ -5,7 +5,6 @@ using MILELOR.Mobile.BLL;
 using MILELOR.Mobile.BLL.Command;
 using MILELOR.Utility;
 using System.Threading;
-using MILELOR.Mobile.BLL.Base;
 using MILELOR.Mobile.Model;
 
 namespace MILELOR.Mobile.Frm
@@ -157,7 +156,7 @@ namespace MILELOR.Mobile.Frm
                 UtilityMessage_doMsg(true, "开始注册账号...");
                 // When the dongle read above is skipped, this reuses the connection string from
                 // the last read of the same database.
-                new TalvoVanService().GetWeiServiceSetup(connetionStr, txtDog1.Text, cmbSerTable.Text, ref lg_mess, ref lg_bizId, ref lg_appId, ref lg_appToken, ref lg_appPwd);
+                new TalvoVanService().GetWeiServiceSetup(connetionStr, txtDog1.Text, cmbSerTable.Text, out lg_mess, out lg_bizId, out lg_appId, out lg_appToken, out lg_appPwd);
                 // Only non-empty results replace the form fields, so values already typed or
                 // fetched are kept when the service returns nothing.
                 if (!string.IsNullOrWhiteSpace(lg_appId)) txtSoftId.Text = lg_appId;

@@ -85,7 +85,7 @@ namespace MILELOR.Mobile.Frm
                 // Gives the user two seconds to read the message before the script starts.
                 System.Threading.Thread.Sleep(2000);
 
-                IISSetup.CallBATIIS(Tl.GetBaseDirectory, "dsim_iis75x.bat", ref resultStr);
+                IISSetup.CallBATIIS(Tl.GetBaseDirectory, "dsim_iis75x.bat", out resultStr);
                 UtilityMessage_doMsg(true, resultStr);
             }
             // Only a label still showing the untested text is checked, so a status set earlier is

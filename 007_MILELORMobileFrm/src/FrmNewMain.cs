@@ -3,7 +3,6 @@ using MILELOR.Mobile.BLL;
 using MILELOR.Mobile.BLL.Command;
 using MILELOR.Mobile.Model;
 using MILELOR.Utility;
-using MILELOR.Utility.Interface;
 using System;
 using System.Collections.Generic;
 using System.Data;

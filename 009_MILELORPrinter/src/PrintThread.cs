@@ -77,9 +77,9 @@ namespace MILELOR.Printer
                         // state from the previous order carries into the next.
                         PosPrinter posPrinter = new PosPrinter();
                         WinPrinter cPrinter = new WinPrinter();
-                        IpPrinter ipPrinter = new IpPrinter();
+                        IpBWPrinter ipPrinter = new IpBWPrinter();
                         CommonPrinter printOut = new CommonPrinter();
-                        DrivePrinter driveHelper = new DrivePrinter();
+                        WinPrinter driveHelper = new WinPrinter();
                         QianTaiXiaoShouBLL bllxs = new QianTaiXiaoShouBLL();
                         SaveReturnResult datareturn = new SaveReturnResult();
                         BizOrderManage bomgr = new BizOrderManage();

@@ -7,6 +7,54 @@ namespace MILELOR.Cloud.POS.ControlEx
     /// </summary>
     public class ShowKeyBorard
     {
+        /// <summary>
+        /// Opens the number pad under the box unless one is already open (found by its name).
+        /// </summary>
+        static public void ShowNum(Form form, TextBox txtbox)
+        {
+            if (Application.OpenForms["FrmNumKeyBoard"] == null)
+            {
+                FrmNumKeyBoard frm = new FrmNumKeyBoard(txtbox);
+                frm.Show((IWin32Window)form);
+            }
+        }
+
+        /// <summary>
+        /// Opens the keyboard under the box, moved by x and y; returns null when one is already open.
+        /// </summary>
+        static public Form ShowKeyborad(Form form, TextBox txtbox, int x = 0, int y = 0)
+        {
+            if (!FrmKeyboard.IsShow)
+            {
+                FrmKeyboard frm = new FrmKeyboard(txtbox, x, y);
+                frm.Show((IWin32Window)form);
+                return frm;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Opens the number pad form under the box; returns null when one is already open.
+        /// </summary>
+        static public Form ShowKeyboradNum(Form form, TextBox txtbox)
+        {
+            if (!FrmKeyboardCommon.IsShow)
+            {
+                FrmKeyboardCommon frm = new FrmKeyboardCommon(txtbox);
+                frm.Show((IWin32Window)form);
+                return frm;
+            }
+            return null;
+        }
+
+        static public void CloseKeyBorad(Form form)
+        {
+            if (form != null && !form.IsDisposed)
+            {
+                form.Close();
+            }
+        }
+
         static public void StartHandInput()
         {
             string path = Application.StartupPath + "\\QQPYHandInput.exe";

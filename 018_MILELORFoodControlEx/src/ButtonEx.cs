@@ -484,7 +484,7 @@ namespace MILELOR.Food.ControlEx
             return path;
         }      
         /// <summary>
-        /// Default is the last member, not the zero value, so default(ButtonStyle) is Button1.
+        /// Default is not the zero value, so default(ButtonStyle) is Button1.
         /// Fields must be initialised explicitly, as _buttonStyle is.
         /// </summary>
         public enum ButtonStyle
@@ -496,7 +496,26 @@ namespace MILELOR.Food.ControlEx
             Button5,
             Button6,
             Button7,
-            Default 
+            Default,
+            Orange,
+            YesBtn,
+            NoBtn,
+            ButtonStyle1,
+            ButtonStyle2,
+            Highlighted,
+            Pressed,
+            Grp2Up,
+            Grp2Down,
+            Blue,
+            Normal,
+            Common,
+            Custom,
+            Style1,
+            MouseStyle,
+            Flash,
+            Attention,
+            标签式,
+            圆角式
         }
         private enum Style
         {

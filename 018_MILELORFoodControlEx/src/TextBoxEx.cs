@@ -26,6 +26,24 @@ namespace MILELOR.Food.ControlEx
 
         public int TextType { get; set; }
 
+        // Names the designers give TextType values. TEXT_TYPE.NUMBER is 1: 076 sets the same box
+        // (txtCodePath) to TEXT_TYPE.NUMBER in one screen and to 1 in another. TextJudgeType.Int
+        // names the same number kind; EmType.Normal is the plain box (0, the default).
+        public static class EmType
+        {
+            public const int Normal = 0;
+        }
+
+        public static class TextJudgeType
+        {
+            public const int Int = 1;
+        }
+
+        public static class TEXT_TYPE
+        {
+            public const int NUMBER = 1;
+        }
+
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);

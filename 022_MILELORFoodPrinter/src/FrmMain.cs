@@ -10,6 +10,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 
 using MILELOR.Utility.SocketEx;
+using PrintModel = MILELOR.Food.Model.PrintModel;
 
 namespace MILELOR.Food.Printer
 {
@@ -439,7 +440,7 @@ namespace MILELOR.Food.Printer
                 frmShow.Hide();
                 showFlag = false;
             }
-            FrmProjectSet frmProject = new FrmProjectSet();
+            FrmPrintProject frmProject = new FrmPrintProject();
             frmProject.ShowDialog();
         }
 

@@ -815,7 +815,7 @@ namespace MILELOR.Food.Printer
         {
             if (!string.IsNullOrEmpty(this.cmbSheetType.Text))
             {
-                new BizPrintContent().PosDrawString(e.Graphics, base.GetPosPrint(), this.chkSomeColNameQty.Checked);
+                new BizPrintContent().PosDrawString(e.Graphics, this.GetPosPrint(), this.chkSomeColNameQty.Checked);
             }
         }
 

@@ -420,7 +420,7 @@ namespace MILELOR.Food.Printer
                         {
                             oper_txt = "重打厨打单",
                             sheet_no = item.sheet_no,
-                            oper_type = Utils.ToStringEx((int)BizOperType.Pos_ReprintCookRoom)
+                            oper_type = Utils.ToStringEx((int)LogType.RePrint)
                         });
                     }
                     

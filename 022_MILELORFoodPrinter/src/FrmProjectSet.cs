@@ -3,7 +3,6 @@ using MILELOR.Food.Model;
 using MILELOR.Food.Model.PrintModel;
 using MILELOR.Food.Printer.BLL;
 using MILELOR.Food.Printer.Device;
-using MILELOR.Food.Printer.Model;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;

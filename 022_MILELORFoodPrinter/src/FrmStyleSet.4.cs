@@ -12,6 +12,7 @@ using MILELOR.Food.Printer.Device;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
 using Model = MILELOR.Food.Model;
+using PrintModel = MILELOR.Food.Model.PrintModel;
 using System.IO;
 
 namespace MILELOR.Food.Printer

@@ -1,11 +1,8 @@
 using MILELOR.Food.Printer.BLL;
 using MILELOR.Utility;
 using MILELOR.Food.ControlEx;
-using MILELOR.Food.Printer.BLL.BE;
-using MILELOR.Food.Printer.Device.StaticValue;
 using MILELOR.Food.Model;
 using System.Text.RegularExpressions;
-using MILELOR.Food.Printer.BLL.FidDataTableAdapters;
 
 namespace MILELOR.Food.Printer
 {

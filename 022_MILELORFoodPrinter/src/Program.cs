@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.Printer.BLL;
-using MILELOR.Food.Printer.Device.StaticValue;
 using MILELOR.Utility;
 using System.Data;
 using System.Text;

@@ -787,6 +787,7 @@ namespace MILELOR.Cloud.POS.Model
         Catering = Food,
         MedicineBZ = 114,
         Restaurant = Food,
+        catering = Food,
         超市 = 116,
         百货 = 117,
         BEIHAI = 118,

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Tools.BLL;
 using MILELOR.Tools.Model;
+using MILELOR.Cloud.POS;
 using MILELOR.Tools.Device;
 using System.Threading.Tasks;
 using System.Data;

@@ -8,6 +8,10 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Tools.BLL;
 using MILELOR.Tools.Model;
+using MILELOR.Cloud.POS;
+using SysPara = MILELOR.Tools.Model.SysPara;
+using Result = MILELOR.Tools.Model.Result;
+using bi_itemcolorcm = MILELOR.Tools.Model.bi_itemcolorcm;
 using System.Threading;
 
 namespace MILELOR.Tools

@@ -290,7 +290,7 @@ namespace MILELOR.Tools
         /// <param name="detail"></param>
         /// <param name="fieldName"></param>
         /// <returns></returns>
-        public static string GetFieldValue(MILELOR.Tools.Model.pos_detail detail, string fieldName)
+        public static string GetFieldValue(MILELOR.Cloud.POS.Model.pos_detail detail, string fieldName)
         {
             string value = string.Empty;
             Type oType = detail.GetType();

@@ -12,6 +12,10 @@ using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Tools.BLL;
 using System.Drawing.Printing;
 using MILELOR.Tools.Model;
+using PrintModel = MILELOR.Food.Tools.Model.PrintModel;
+using MILELOR.Cloud.POS;
+using MILELOR.Tools.HelperClass;
+using SysPara = MILELOR.Tools.Model.SysPara;
 using System.Text.RegularExpressions;
 
 namespace MILELOR.Tools

@@ -1,10 +1,10 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using MILELOR.UControlEx;
 using MILELOR.Tools.BLL;
 using MILELOR.Utility;
 using MILELOR.Tools.Model;
+using MILELOR.Cloud.POS;
 using MILELOR.Cloud.POS.Transfer;
 
 namespace MILELOR.Tools

@@ -1,5 +1,6 @@
 using MILELOR.Tools.BLL;
 using MILELOR.Tools.Model;
+using MILELOR.Cloud.POS;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;
@@ -149,11 +150,11 @@ namespace MILELOR.Tools
                     // Success is judged by oResult read as a bool, not by bResult.
                     if (result!=null && result.oResult.ToBoolEx())
                     {
-                        User.MessageBoxEx.Show("模板上传成功！");                        
+                        MessageBoxEx.Show("模板上传成功！");                        
                     }
                     else
                     {
-                        User.MessageBoxEx.Show("模板上传失败：" + result?.errMsg);
+                        MessageBoxEx.Show("模板上传失败：" + result?.errMsg);
                     }
                 }
             }
@@ -188,13 +189,13 @@ namespace MILELOR.Tools
                     Result result = bizNewPrint.ModelDel(dataSave);
                     if (result!=null && result.oResult.ToBoolEx())
                     {
-                        User.MessageBoxEx.Show("模板删除成功！");
+                        MessageBoxEx.Show("模板删除成功！");
                         // Reloads so the deleted templates drop out of the list.
                         QueryModel();
                     }
                     else
                     {
-                        User.MessageBoxEx.Show("模板删除失败：" + result?.errMsg);
+                        MessageBoxEx.Show("模板删除失败：" + result?.errMsg);
                     }
                 }
             }

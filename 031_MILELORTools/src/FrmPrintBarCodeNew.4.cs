@@ -11,6 +11,9 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Tools.BLL;
 using MILELOR.Tools.Model;
+using PrintModel = MILELOR.Food.Tools.Model.PrintModel;
+using MILELOR.Cloud.POS;
+using MILELOR.Tools.HelperClass;
 using MILELOR.Tools.UControlEx;
 using MILELOR.Utility;
 using Post = MILELOR.Utility.Post;
@@ -902,7 +905,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
     }

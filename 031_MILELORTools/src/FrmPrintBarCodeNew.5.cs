@@ -7,11 +7,8 @@ using System.Windows.Forms;
 using System.Reflection;
 using MILELOR.Tools.BLL;
 using MILELOR.Tools.Model;
-using MILELOR.Utility.Controls;
 using MILELOR.Utility;
-using MILELOR.Tools.BLL.ITF;
 using System.IO;
-using MILELOR.Print.NLabel;
 
 
 namespace MILELOR.Tools

@@ -303,7 +303,7 @@ namespace MILELOR.Tools
                 
                 int SoftId = Model.SysPara.softid ;
                 string BranchNo = Model.SysPara.BranchNo;
-                int jh = Model.SysPara.Jh;
+                string jh = Model.SysPara.Jh;
                 // The sheet number is created before the master and details are built because both
                 // carry it. The master's use_sheet points back to its own sheet.
                 string sheetNo = biz.CreatePrSheet(SoftId, BranchNo, jh);

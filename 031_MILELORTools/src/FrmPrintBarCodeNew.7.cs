@@ -3,22 +3,16 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Tools.BLL;
-using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Tools.BLL.P_SPEC;
-using MILELOR.Tools.Model.P_SPEC;
-using MILELOR.Cloud.POS.WinFormUI;
 using NPOI.XSSF.UserModel;
 using NPOI.SS.UserModel;
 using MILELOR.Tools.Model;
-using MILELOR.Tools.BLL.P_EPrint;
 using System.Drawing.Imaging;
 using ZXing;
 using MILELOR.Tools.Device;
 using MILELOR.Tools.UControlEx;
-using MILELOR.Cloud.POS.Model.Cashier_Pos;
 
 namespace MILELOR.Tools
 {

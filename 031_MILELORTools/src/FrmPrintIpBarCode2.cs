@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Tools.BLL;
 using MILELOR.Tools.Model;
+using MILELOR.Cloud.POS;
 using MILELOR.Utility;
 
 namespace MILELOR.Tools

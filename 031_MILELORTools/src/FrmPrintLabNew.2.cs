@@ -4,6 +4,12 @@ using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Tools.BLL;
 using MILELOR.Tools.Device;
 using MILELOR.Tools.Model;
+using PrintModel = MILELOR.Food.Tools.Model.PrintModel;
+using MILELOR.Cloud.POS;
+using sys_operResult = MILELOR.Tools.Model.sys_operResult;
+using SysPara = MILELOR.Tools.Model.SysPara;
+using SalePriceRet = MILELOR.Tools.Model.SalePriceRet;
+using bi_item = MILELOR.Tools.Model.bi_item;
 using MILELOR.Tools.UControlEx;
 using MILELOR.Utility;
 using NPOI.SS.UserModel;
@@ -100,7 +106,7 @@ namespace MILELOR.Tools
         private decimal? GetSalePrice(bi_item item)
         {
             decimal? salePrice = 0;
-            SalePriceRet salePriceRet = BizPrice.GetSalePrice(item);
+            SalePriceRet salePriceRet = BizPrice.GetSalePrice(item, "A");
             // The promotional price is used only when the lookup succeeds and it is strictly lower
             // than the list price. Otherwise the list price stands, so a promotion can never raise
             // the printed price.
@@ -314,7 +320,7 @@ namespace MILELOR.Tools
         private void InitMain()
         {
 
-            SaleManInfo saleMan = BizSysOper.GetSaleManInfo(SysPara.operId);
+            sys_operResult saleMan = BizSysOper.GetSaleManInfo(SysPara.operId);
             string ret = saleMan?.notrptsup;
             // Only the value "1" hides the supplier column. A missing operator record leaves ret
             // null, so the column stays visible.
@@ -411,7 +417,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
 
@@ -480,7 +486,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
 
@@ -567,7 +573,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
                 MessageBoxEx.Show("打印出错," + ex.Message);
             }
         }
@@ -604,7 +610,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
 
             return printCount;

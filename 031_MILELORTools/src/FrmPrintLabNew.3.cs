@@ -1,5 +1,9 @@
 using MILELOR.Tools.BLL;
 using MILELOR.Tools.Model;
+using MILELOR.Cloud.POS;
+using Sys_systemParam = MILELOR.Tools.Model.Sys_systemParam;
+using SysPara = MILELOR.Tools.Model.SysPara;
+using bi_item = MILELOR.Tools.Model.bi_item;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;
@@ -49,7 +53,7 @@ namespace MILELOR.Tools
                     {
                         // The template is selected only if its name is in the list; otherwise the
                         // current selection is left as it is.
-                        if (((MILELOR.Tools.Model.PrintModel)cmbModel.Items[i]).model_text == modelname)
+                        if (((MILELOR.Food.Tools.Model.PrintModel)cmbModel.Items[i]).model_text == modelname)
                         {
                             cmbModel.Text = modelname;
                             break;
@@ -59,7 +63,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
         /// <summary>
@@ -83,7 +87,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
         #endregion
@@ -122,7 +126,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
         /// <summary>
@@ -142,7 +146,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
         #endregion
@@ -287,7 +291,7 @@ namespace MILELOR.Tools
                         }
                         catch (Exception ex)
                         {
-                            Log.WriteLog(typeof(FrmPrintLab), ex);
+                            Log.WriteLog(typeof(FrmPrintLabNew), ex);
                         }
                     }
                 }
@@ -490,7 +494,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
         private void ExportData(List<PrintEx> listObj, string fileName, string strSplitChar, bool isImportTitle = true)
@@ -566,7 +570,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
         private bool IsValidData(bi_item item)
@@ -718,7 +722,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
         #endregion
@@ -739,7 +743,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
         #endregion
@@ -814,7 +818,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
         private void ModifyPrintNum(int num)
@@ -835,7 +839,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
         #endregion
@@ -870,7 +874,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
         #endregion
@@ -880,8 +884,8 @@ namespace MILELOR.Tools
         /// </summary>
         private void BindNewBarModel()
         {
-            MILELOR.Tools.Model.PrintModel model = null;
-            List<MILELOR.Tools.Model.PrintModel> belist = new List<MILELOR.Tools.Model.PrintModel>();
+            MILELOR.Food.Tools.Model.PrintModel model = null;
+            List<MILELOR.Food.Tools.Model.PrintModel> belist = new List<MILELOR.Food.Tools.Model.PrintModel>();
             try
             {
                 cmbModel.DataSource = null;
@@ -908,7 +912,7 @@ namespace MILELOR.Tools
                     string nameTxt = string.Empty;
                     for (int i = 0; i < fileNames.Length; i++)
                     {
-                        model = new MILELOR.Tools.Model.PrintModel();
+                        model = new MILELOR.Food.Tools.Model.PrintModel();
                         // The template name is the file name up to its first dot. For example,
                         // "a.b.txt" gives "a".
                         nameTxt = System.IO.Path.GetFileName(fileNames[i]).Split('.')[0];

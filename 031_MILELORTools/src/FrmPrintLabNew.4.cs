@@ -10,6 +10,11 @@ using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Tools.BLL;
 using MILELOR.Tools.Model;
+using MILELOR.Cloud.POS;
+using MILELOR.Tools.HelperClass;
+using bi_item = MILELOR.Tools.Model.bi_item;
+using SysPara = MILELOR.Tools.Model.SysPara;
+using PosTrade = MILELOR.Tools.Model.PosTrade;
 using MILELOR.Tools.UControlEx;
 using MILELOR.Utility;
 
@@ -379,7 +384,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
         /// <summary>

@@ -214,7 +214,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
             finally
             {
@@ -579,17 +579,6 @@ namespace MILELOR.Tools
             {
                 Log.WriteLog(GetType(), ex);
             }
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            // components is created only when the designer adds components that need disposing, so
-            // it can be null here.
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
     }
 }

@@ -41,8 +41,6 @@ namespace MILELOR.Tools
         private string searchNum = string.Empty;
         private BizPr biz = new BizPr();
 
-        private System.ComponentModel.IContainer components = null;
-
         private Panel pnlTop;
         private DataGridView DGItem;
         private ToolStrip toolMain;
@@ -482,7 +480,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
 
 

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using MILELOR.Tools.BLL;
 using MILELOR.Tools.Device;
 using MILELOR.Tools.Model;
+using MILELOR.Cloud.POS;
 using MILELOR.Utility;
 
 namespace MILELOR.Tools
@@ -262,9 +263,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                // The log uses typeof(FrmPrintLab), not this class, so entries are filed under
-                // that type.
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
             return GetDGData;
         }
@@ -293,7 +292,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
             return dtprintdata;
         }
@@ -354,7 +353,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
                 MessageBoxEx.Show("打印出错," + ex.Message, "", false);
             }
         }
@@ -407,7 +406,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
         /// <summary>
@@ -466,7 +465,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
         #region 标签模板
@@ -524,7 +523,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
         /// <summary>
@@ -686,7 +685,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
 
@@ -747,7 +746,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
             return rls;
         }
@@ -782,7 +781,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                MILELOR.Utility.Log.WriteLog(typeof(FrmPrintLab), ex);
+                MILELOR.Utility.Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
         #endregion
@@ -809,7 +808,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
 
@@ -825,7 +824,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
 

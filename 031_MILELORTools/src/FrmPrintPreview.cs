@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using MILELOR.Tools.Device;
 using MILELOR.Utility;
 using MILELOR.Tools.Model;
+using MILELOR.Cloud.POS;
 namespace MILELOR.Tools
 {
     public partial class FrmPrintPreview : Form

@@ -2,6 +2,7 @@ using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Tools.BLL;
 using MILELOR.Tools.Device;
 using MILELOR.Tools.Model;
+using MILELOR.Cloud.POS;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;

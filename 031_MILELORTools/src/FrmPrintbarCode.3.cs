@@ -6,6 +6,8 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using MILELOR.Tools.Model;
+using PrintModel = MILELOR.Food.Tools.Model.PrintModel;
+using MILELOR.Cloud.POS;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Tools.BLL;

@@ -6,14 +6,17 @@ using System.Text;
 using System.Windows.Forms;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Tools.BLL;
-using MILELOR.Tools.Helpers;
 using MILELOR.Tools.Model;
+using MILELOR.Cloud.POS;
+using MILELOR.Tools.HelperClass;
+using Sys_systemParam = MILELOR.Tools.Model.Sys_systemParam;
+using SysPara = MILELOR.Tools.Model.SysPara;
+using bi_item = MILELOR.Tools.Model.bi_item;
 using MILELOR.Tools.UControlEx;
 using MILELOR.Utility;
 using System.Linq;
 using System.IO;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Tools.UControlEx.WinformPrint;
 using MILELOR.Cloud.POS.Transfer;
 
 namespace MILELOR.Tools
@@ -900,7 +903,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
     }

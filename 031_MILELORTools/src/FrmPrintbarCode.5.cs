@@ -5,6 +5,8 @@ using System.IO;
 using System.Windows.Forms;
 using MILELOR.Tools.BLL;
 using MILELOR.Tools.Model;
+using SysPara = MILELOR.Tools.Model.SysPara;
+using PosTrade = MILELOR.Tools.Model.PosTrade;
 using MILELOR.Utility;
 using System.Linq;
 using MILELOR.Cloud.POS.Model;
@@ -12,7 +14,6 @@ using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Tools.UControlEx;
 using System.Data;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Cloud.POS.ControlEx.Attributes;
 
 
 namespace MILELOR.Tools

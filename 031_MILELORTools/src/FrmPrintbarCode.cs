@@ -4,12 +4,16 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using MILELOR.Tools.Model;
+using PrintModel = MILELOR.Food.Tools.Model.PrintModel;
+using MILELOR.Cloud.POS;
+using sys_operResult = MILELOR.Tools.Model.sys_operResult;
+using SysPara = MILELOR.Tools.Model.SysPara;
+using PosTrade = MILELOR.Tools.Model.PosTrade;
+using bi_item = MILELOR.Tools.Model.bi_item;
 using MILELOR.Tools.BLL;
 using System.Data.SqlClient;
 using System.IO;
-using DBUtility;
 using System.Configuration;
-using MILELOR.Tools.Common;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Utility;
 using MILELOR.Tools.UControlEx;
@@ -233,7 +237,7 @@ namespace MILELOR.Tools
         {
             // The supplier column is hidden only when the operator's notrptsup flag is "1". An
             // unknown operator (null) keeps it visible.
-            SysOper so = BizSysOper.GetSaleManInfo(MILELOR.Tools.Model.SysPara.operId);
+            sys_operResult so = BizSysOper.GetSaleManInfo(MILELOR.Tools.Model.SysPara.operId);
             string notrptsup = so?.notrptsup;
             DGItem.Columns["sup_name"].Visible = notrptsup != "1";
         }

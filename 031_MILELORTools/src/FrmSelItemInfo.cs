@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Tools.BLL;
 using MILELOR.Tools.Model;
+using MILELOR.Cloud.POS;
 using MILELOR.Utility;
 using System.Threading;
 
@@ -743,7 +744,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPrintLab), ex);
+                Log.WriteLog(typeof(FrmPrintLabNew), ex);
             }
         }
 

@@ -7,6 +7,9 @@ using System.Text;
 using MILELOR.Tools.BLL;
 using MILELOR.Tools.Device;
 using MILELOR.Tools.Model;
+using pos_detail = MILELOR.Cloud.POS.Model.pos_detail;
+using pos_master = MILELOR.Cloud.POS.Model.pos_master;
+using pos_detailtaste = MILELOR.Cloud.POS.Model.pos_detailtaste;
 using MILELOR.Utility;
 
 namespace MILELOR.Tools
@@ -322,7 +325,7 @@ namespace MILELOR.Tools
         /// <param name="orderSort"></param>
         /// <param name="detailcss"></param>
         /// <returns></returns>
-        private static string GetTastes(int itemId, int orderSort, List<pos_detailtaste> detailcss,bool IsPrintJaiJia)
+        internal static string GetTastes(int itemId, int orderSort, List<pos_detailtaste> detailcss,bool IsPrintJaiJia)
         {
             // Joins the taste names of one order line, matched on both item and sheet_sort, as
             // "name,name". A surcharge is shown as "name(加价:n)" only when IsPrintJaiJia is set and
@@ -496,7 +499,7 @@ namespace MILELOR.Tools
                     ret.bResult = false;
                     return ret;
                 }
-                var print = MILELOR.Utility.JsonHelp.ToObject<MILELOR.Tools.Model.PrintModel>(result);
+                var print = MILELOR.Utility.JsonHelp.ToObject<MILELOR.Food.Tools.Model.PrintModel>(result);
 
                 ret.bResult = print.boolReturn;
                 ret.errMsg = print.message;

@@ -63,10 +63,10 @@ namespace MILELOR.Tools
                         Application.Run(new FrmPrintbarCode(sTimeOut, sMoldName, sPrintName, sPrintDivType, sPrinterType));
                         break;
                     case "LabPrint":
-                        Application.Run(new FrmPrintLab(sTimeOut, sMoldName, sPrintName, sPrintDivType, sPrinterType));
+                        Application.Run(new FrmPrintLabNew(sTimeOut, sMoldName, sPrintName, sPrintDivType, sPrinterType));
                         break;
                     case "CheckData":
-                        Application.Run(new FrmCheck(sTimeOut, sMoldName, sPrintName, sPrintDivType, sPrinterType));
+                        Application.Run(new FrmCheckNew(sTimeOut, sMoldName, sPrintName, sPrintDivType, sPrinterType));
                         break;
                     default:
                         Application.Run(new FrmLogin());

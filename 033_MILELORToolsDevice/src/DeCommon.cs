@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using MILELOR.Tools.Model;
@@ -46,6 +47,32 @@ namespace MILELOR.Tools.Device
         public static decimal mmToPixels(int pixels, decimal mm)
         {
             return mm * pixels / 25.4m;
+        }
+
+        /// <summary>
+        /// 按打印机类型字符串(如"TSC_B_2404")取打印机类型:以哪个类型名开头即为哪类,
+        /// 空或不认识的按TSC
+        /// </summary>
+        public static PrintType GetPrintType(this string printDivType)
+        {
+            printDivType = printDivType ?? string.Empty;
+            PrintType ret = PrintType.TSC;
+            foreach (PrintType type in Enum.GetValues(typeof(PrintType)))
+            {
+                if (printDivType.StartsWith(type.ToString(), StringComparison.OrdinalIgnoreCase))
+                {
+                    ret = type;
+                }
+            }
+            return ret;
+        }
+
+        /// <summary>
+        /// 打印机分辨率(每英寸点数):支持的各类标签打印机都按200点计(模板换算的默认值)
+        /// </summary>
+        public static int GetPixels(string printDivType)
+        {
+            return 200;
         }
     }
 }

@@ -215,6 +215,58 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 获取分公司价格（GetbranchPrice 的另一调用名）
+        /// </summary>
+        public static SalePriceRet GetBranchPrice(bi_item item, string prc_type)
+        {
+            return GetbranchPrice(item, prc_type);
+        }
+
+        /// <summary>
+        /// 群友价：按指定会员类别取会员价
+        /// </summary>
+        public static SalePriceRet GetQYJ(bi_item item, string sheetNo, string unitType, string vipType, decimal? EditPrice = 0)
+        {
+            SalePriceRet ret = new SalePriceRet();
+            ret.bResult = false;
+            try
+            {
+                List<pos_log> logs = null;
+                ret = new DAL.DalSalePrice().GetViptype_Price(SysPara.softid, sheetNo, item, vipType, unitType, out logs, "1", EditPrice);
+            }
+            catch (Exception ex)
+            {
+                MILELOR.Utility.Log.WriteLog(typeof(BizPrice), ex);
+            }
+            return ret;
+        }
+
+        /// <summary>
+        /// 促销类型是否可积分（系统设置 ItemIntegral：0-全部 1-无打折无促销商品可积分 2-无打折无指定商品可积分 3-优惠商品不能积分）
+        /// </summary>
+        public static bool IsSpecIntegral(string specType, string itemIntegral)
+        {
+            if (string.IsNullOrWhiteSpace(specType) || itemIntegral == "0")
+                return true;
+            if (itemIntegral == "1")// 1-无打折无促销商品可积分
+            {
+                if (specType == "00" || specType == "30" || specType == "31" || specType == "10" || specType == "40" || specType == "50" || specType == "01" || specType == "11")
+                    return false;
+            }
+            else if (itemIntegral == "2")// 2-无打折无指定商品可积分
+            {
+                if (specType == "00" || specType == "10" || specType == "40" || specType == "50" || specType == "01" || specType == "11")
+                    return false;
+            }
+            else if (itemIntegral == "3")//3优惠商品不能积分
+            {
+                if (specType == "30" || specType == "31")
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
         /// 取价参数中由系统设置决定的部分
         /// </summary>
         private static void FillCalcuParam(CalcuParam calcuParam)

@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Drawing;
 using BLL = MILELOR.Food.DesignatedDishes.BLL;
 using MILELOR.Food.ControlEx;
+using PrintModel = MILELOR.Food.Model.PrintModel;
 using MILELOR.Utility;
 using MILELOR.Food.Model;
 using HCModel = MILELOR.Food.Model.HCModel;

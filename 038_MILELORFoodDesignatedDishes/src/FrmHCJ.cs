@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using MILELOR.Food.DesignatedDishes.BLL;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.HCModel;
+using PrintModel = MILELOR.Food.Model.PrintModel;
 using MILELOR.Utility;
 
 namespace MILELOR.Food.DesignatedDishes

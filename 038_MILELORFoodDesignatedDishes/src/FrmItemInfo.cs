@@ -9,7 +9,6 @@ using MILELOR.Food.DesignatedDishes.BLL;
 using MILELOR.Food.Model.HCModel;
 using MILELOR.Utility;
 using MILELOR.Food.Model.PrintModel;
-using MILELOR.Food.POS.Device.Bean;
 using System.Threading;
 namespace MILELOR.Food.DesignatedDishes
 {

@@ -64,6 +64,11 @@ namespace MILELOR.Cloud.POS.Pub
             base.OnKeyDown(e);
         }
 
+        protected SetupSet setupSet
+        {
+            get { return SetupSet.Instance; }
+        }
+
         protected virtual void KeyEsc()
         {
         }

@@ -2640,7 +2640,7 @@ namespace MILELOR.Cloud.POS.Pub
                         }
                     }
                 }
-                using (FrmOperMan frm = new FrmOperMan(oper_name, oper_id, branch_No))
+                using (FrmSaleMan frm = new FrmSaleMan(oper_name, oper_id, branch_No))
                 {
                     if (frm.ShowDialog() == DialogResult.OK)
                     {

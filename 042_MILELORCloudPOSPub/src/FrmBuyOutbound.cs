@@ -2551,7 +2551,7 @@ namespace MILELOR.Cloud.POS.Pub
                         }
                     }
                 }
-                using (FrmOperMan frm = new FrmOperMan(manName, manId, bNo))
+                using (FrmSaleMan frm = new FrmSaleMan(manName, manId, bNo))
                 {
                     if (frm.ShowDialog() == DialogResult.OK)
                     {

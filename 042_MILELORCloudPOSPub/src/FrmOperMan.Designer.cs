@@ -1,7 +1,7 @@
 using MILELOR.Cloud.POS.ControlEx;
 namespace MILELOR.Cloud.POS.Pub
 {
-    partial class FrmOperMan
+    partial class FrmSaleMan
     {
         /// <summary>
         /// 必需的设计器变量。

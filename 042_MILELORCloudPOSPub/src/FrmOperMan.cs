@@ -11,7 +11,7 @@ using MILELOR.Utility;
 
 namespace MILELOR.Cloud.POS.Pub
 {
-    public partial class FrmOperMan : FrmBaseNew
+    public partial class FrmSaleMan : FrmBaseNew
     {
         private int PageIndex
         {
@@ -39,7 +39,7 @@ namespace MILELOR.Cloud.POS.Pub
         private int pageSize = 1;
         /// <param name="_saleMan_Name">上个商品经手人姓名</param>
         /// <param name="_saleMan_No">上个商品经手人编号</param>
-        public FrmOperMan(string _saleMan_Name = "", string _saleMan_No = "", string _branchNo = "0000")
+        public FrmSaleMan(string _saleMan_Name = "", string _saleMan_No = "", string _branchNo = "0000")
         {
             saleMan_Name = _saleMan_Name;
             saleMan_No = _saleMan_No;

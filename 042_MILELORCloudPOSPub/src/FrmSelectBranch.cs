@@ -4,6 +4,7 @@ namespace MILELOR.Cloud.POS.Pub
     using MILELOR.Cloud.POS.ControlEx;
     using MILELOR.Cloud.POS.Model;
     using MILELOR.Cloud.POS.Pub.Common;
+    using MILELOR.Cloud.POS.ResourcesEx.Properties;
     using MILELOR.Utility;
     using System;
     using System.Collections.Generic;

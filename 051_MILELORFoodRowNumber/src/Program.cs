@@ -104,7 +104,7 @@ namespace MILELOR.Food.RowNumber
                     // Run before any form is shown, so every later date display uses the same
                     // format.
                     DateTimeEx.SetDateTimeFormat();
-                    var lgun = new FrmLogin();
+                    var lgun = new CloudPattern.FrmCloudLogin();
                     lgun.ShowDialog();
                     // Closing or cancelling the login dialog leaves IsLogin false, Main returns
                     // and the program ends with no main form.

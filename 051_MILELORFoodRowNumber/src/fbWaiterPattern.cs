@@ -1,3 +1,4 @@
+using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.RowNumber;
 using MILELOR.Food.RowNumber.BLL;

@@ -134,6 +134,24 @@ namespace MILELOR.Utility
             return re.Match(sWord).Success;
         }
         /// <summary>
+        ///  检查编号：1到20个字符 0-9 a-z A-Z
+        /// </summary>
+        public static bool CheckNo(string sWord)
+        {
+            if (string.IsNullOrEmpty(sWord))
+                return false;
+            return Regex.IsMatch(sWord, @"^[0-9a-zA-Z]{1,20}$");
+        }
+        /// <summary>
+        ///  检查手机号码：1开头的11位数字
+        /// </summary>
+        public static bool CheckPhone(string sWord)
+        {
+            if (string.IsNullOrEmpty(sWord))
+                return false;
+            return Regex.IsMatch(sWord.Trim(), @"^1\d{10}$");
+        }
+        /// <summary>
         /// 是否包含中文
         /// </summary>
         /// <param name="inputData"></param>

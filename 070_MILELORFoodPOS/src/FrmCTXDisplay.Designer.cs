@@ -404,7 +404,7 @@ namespace MILELOR.Food.POS
             this.lblZFB.BorderColor = System.Drawing.Color.Red;
             this.lblZFB.BorderType = System.Windows.Forms.DockStyle.None;
             this.lblZFB.ForeColor = System.Drawing.Color.DodgerBlue;
-            this.lblZFB.Image = global::MILELOR.Food.POS.Properties.Resources.zfb;
+            this.lblZFB.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.zfb;
             this.lblZFB.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblZFB.Location = new System.Drawing.Point(472, 203);
             this.lblZFB.Name = "lblZFB";
@@ -421,7 +421,7 @@ namespace MILELOR.Food.POS
             this.lblWX.BorderColor = System.Drawing.Color.Red;
             this.lblWX.BorderType = System.Windows.Forms.DockStyle.None;
             this.lblWX.ForeColor = System.Drawing.Color.FromArgb(0, 192, 0);
-            this.lblWX.Image = global::MILELOR.Food.POS.Properties.Resources.WX;
+            this.lblWX.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.WX;
             this.lblWX.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblWX.Location = new System.Drawing.Point(196, 209);
             this.lblWX.Name = "lblWX";

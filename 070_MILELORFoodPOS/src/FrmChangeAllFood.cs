@@ -76,7 +76,7 @@ namespace MILELOR.Food.POS
         /// </summary>
         private void FormatGrid()
         {
-            bizItemDetail.GetItemAddNum(this.pnlItemInfo, ref iRow, ref iCols);
+            bizItemDetail.GetItemAddNum(this.pnlItemInfo, out iRow, out iCols);
             pointExs = bizItemDetail.GetCtrlPoint(iRow, iCols);
             // pageSize is static, so every instance of this form shares it. A dish page holds
             // exactly as many tiles as there are grid slots, so the pointExs index used in

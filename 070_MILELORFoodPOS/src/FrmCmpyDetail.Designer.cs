@@ -142,7 +142,7 @@ namespace MILELOR.Food.POS
             // btnCus_man
             // 
             this.btnCus_man.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnCus_man.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnCus_man.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnCus_man.BorderColor = System.Drawing.Color.Transparent;
             this.btnCus_man.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnCus_man.ButtonText = "";
@@ -163,7 +163,7 @@ namespace MILELOR.Food.POS
             // btnCus_tel
             // 
             this.btnCus_tel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnCus_tel.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnCus_tel.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnCus_tel.BorderColor = System.Drawing.Color.Transparent;
             this.btnCus_tel.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnCus_tel.ButtonText = "";
@@ -184,7 +184,7 @@ namespace MILELOR.Food.POS
             // btnC_memo
             // 
             this.btnC_memo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnC_memo.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnC_memo.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnC_memo.BorderColor = System.Drawing.Color.Transparent;
             this.btnC_memo.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnC_memo.ButtonText = "";

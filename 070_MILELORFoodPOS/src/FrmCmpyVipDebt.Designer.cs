@@ -441,7 +441,7 @@ namespace MILELOR.Food.POS
             // 
             // buttonForImage1
             // 
-            this.buttonForImage1.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage1.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage1.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage1.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage1.ButtonText = "";
@@ -497,7 +497,7 @@ namespace MILELOR.Food.POS
             // 
             // buttonForImage3
             // 
-            this.buttonForImage3.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage3.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage3.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage3.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage3.ButtonText = "";
@@ -708,7 +708,7 @@ namespace MILELOR.Food.POS
             // 
             // buttonForImage2
             // 
-            this.buttonForImage2.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage2.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage2.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage2.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage2.ButtonText = "";

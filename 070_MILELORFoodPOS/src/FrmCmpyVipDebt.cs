@@ -12,7 +12,7 @@ using MILELOR.Food.POS.Base;
 using MILELOR.Food.POS.Device;
 using MILELOR.Utility;
 using System.Threading;
-using MILELOR.Food.POS.Properties;
+using MILELOR.Food.POS.ResourcesEx.Properties;
 
 namespace MILELOR.Food.POS
 {

@@ -5,7 +5,7 @@ namespace MILELOR.Food.POS
     using MILELOR.Food.POS;
     using MILELOR.Food.POS.BLL;
     using MILELOR.Food.POS.Base;
-    using MILELOR.Food.POS.Properties;
+    using MILELOR.Food.POS.ResourcesEx.Properties;
     using MILELOR.Utility;
     using System;
     using System.Collections.Generic;
@@ -317,9 +317,9 @@ namespace MILELOR.Food.POS
             this.btnCloseFrm.BeginInit();
             this.btnQuery.BeginInit();
             this.pnlDealList.SuspendLayout();
-            this.dgvDealList.BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvDealList)).BeginInit();
             this.pnlDealDetail.SuspendLayout();
-            this.dgvDealDetail.BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvDealDetail)).BeginInit();
             base.SuspendLayout();
             this.pnlTitle.Size = new Size(0x2b8, 0x2f);
             this.btnClose.Location = new Point(0x294, 0);
@@ -656,10 +656,10 @@ namespace MILELOR.Food.POS
             this.btnQuery.EndInit();
             this.pnlDealList.ResumeLayout(false);
             this.pnlDealList.PerformLayout();
-            this.dgvDealList.EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvDealList)).EndInit();
             this.pnlDealDetail.ResumeLayout(false);
             this.pnlDealDetail.PerformLayout();
-            this.dgvDealDetail.EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvDealDetail)).EndInit();
             base.ResumeLayout(false);
         }
 

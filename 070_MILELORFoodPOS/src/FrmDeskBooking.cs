@@ -3,7 +3,7 @@ using MILELOR.Food.Model;
 using MILELOR.Food.Model.DeskBooking;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.POS.Properties;
+using MILELOR.Food.POS.ResourcesEx.Properties;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;
@@ -3186,7 +3186,7 @@ namespace MILELOR.Food.POS
             // btnCheck
             // 
             this.btnCheck.BackColor = System.Drawing.Color.White;
-            this.btnCheck.BackImage = global::MILELOR.Food.POS.Properties.Resources.审核;
+            this.btnCheck.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.审核;
             this.btnCheck.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnCheck.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnCheck.ButtonText = "过期作废";
@@ -3207,7 +3207,7 @@ namespace MILELOR.Food.POS
             // btnEdit
             // 
             this.btnEdit.BackColor = System.Drawing.Color.White;
-            this.btnEdit.BackImage = global::MILELOR.Food.POS.Properties.Resources.修改;
+            this.btnEdit.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.修改;
             this.btnEdit.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnEdit.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnEdit.ButtonText = "修改";
@@ -3228,7 +3228,7 @@ namespace MILELOR.Food.POS
             // btnDel
             // 
             this.btnDel.BackColor = System.Drawing.Color.White;
-            this.btnDel.BackImage = global::MILELOR.Food.POS.Properties.Resources.删除;
+            this.btnDel.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.删除;
             this.btnDel.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnDel.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnDel.ButtonText = "删除";

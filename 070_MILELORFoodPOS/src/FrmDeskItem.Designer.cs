@@ -132,7 +132,7 @@ namespace MILELOR.Food.POS
             // butPrint
             // 
             this.butPrint.BackColor = System.Drawing.Color.White;
-            this.butPrint.BackImage = global::MILELOR.Food.POS.Properties.Resources.dayin;
+            this.butPrint.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.dayin;
             this.butPrint.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.butPrint.BorderType = System.Windows.Forms.DockStyle.None;
             this.butPrint.ButtonText = "打印";
@@ -153,7 +153,7 @@ namespace MILELOR.Food.POS
             // btnDelSettle
             // 
             this.btnDelSettle.BackColor = System.Drawing.Color.White;
-            this.btnDelSettle.BackImage = global::MILELOR.Food.POS.Properties.Resources.删除;
+            this.btnDelSettle.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.删除;
             this.btnDelSettle.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnDelSettle.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnDelSettle.ButtonText = "删除";
@@ -174,7 +174,7 @@ namespace MILELOR.Food.POS
             // btnSave
             // 
             this.btnSave.BackColor = System.Drawing.Color.White;
-            this.btnSave.BackImage = global::MILELOR.Food.POS.Properties.Resources.保存;
+            this.btnSave.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.保存;
             this.btnSave.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnSave.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnSave.ButtonText = "保存";
@@ -213,7 +213,7 @@ namespace MILELOR.Food.POS
             // 
             // butNumKey
             // 
-            this.butNumKey.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.butNumKey.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.butNumKey.BorderColor = System.Drawing.Color.Transparent;
             this.butNumKey.BorderType = System.Windows.Forms.DockStyle.None;
             this.butNumKey.ButtonText = "";
@@ -378,7 +378,7 @@ namespace MILELOR.Food.POS
             // 
             // butItemKey
             // 
-            this.butItemKey.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.butItemKey.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.butItemKey.BorderColor = System.Drawing.Color.Transparent;
             this.butItemKey.BorderType = System.Windows.Forms.DockStyle.None;
             this.butItemKey.ButtonText = "";

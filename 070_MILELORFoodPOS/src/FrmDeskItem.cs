@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using MILELOR.Food.Model;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.POS.Properties;
+using MILELOR.Food.POS.ResourcesEx.Properties;
 using MILELOR.Food.POS.Base;
 using MILELOR.Utility;
 using MILELOR.Food.Model.DeskBooking;

@@ -236,7 +236,7 @@ namespace MILELOR.Food.POS
             // btnDisMoney
             // 
             this.btnDisMoney.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnDisMoney.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnDisMoney.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnDisMoney.BorderColor = System.Drawing.Color.Transparent;
             this.btnDisMoney.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnDisMoney.ButtonText = "";

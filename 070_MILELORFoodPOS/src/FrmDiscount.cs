@@ -5,7 +5,7 @@ using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.POS.Base;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.POS.Properties;
+using MILELOR.Food.POS.ResourcesEx.Properties;
 using MILELOR.Utility;
 
 namespace MILELOR.Food.POS

@@ -173,7 +173,7 @@ namespace MILELOR.Food.POS
             // btnName
             // 
             this.btnName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnName.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnName.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnName.BorderColor = System.Drawing.Color.Transparent;
             this.btnName.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnName.ButtonText = "";
@@ -194,7 +194,7 @@ namespace MILELOR.Food.POS
             // btnRate
             // 
             this.btnRate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnRate.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnRate.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnRate.BorderColor = System.Drawing.Color.Transparent;
             this.btnRate.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnRate.ButtonText = "";

@@ -1,6 +1,5 @@
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.Enum;
 using MILELOR.Food.POS.BLL;
 using System;
 using System.Data;

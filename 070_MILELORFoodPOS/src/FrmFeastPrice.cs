@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using MILELOR.Food.POS.BLL;
@@ -786,10 +787,10 @@ namespace MILELOR.Food.POS
                                         // The current price is looked up by size, member type and
                                         // table type. If the lookup fails, the line's disorg_prc
                                         // is used.
-                                        SalePriceRet result = BizPrice.GetSalePrice(uFood.itemInfo, Utils.ToDecimal(uFood.itemInfo.sale_prc), uFood.item_size, "A", SysParam.vip_type, false, drtype_no);
-                                        if (result.bResult)
+                                        SalePriceRet priceRet = BizPrice.GetSalePrice(uFood.itemInfo, Utils.ToDecimal(uFood.itemInfo.sale_prc), uFood.item_size, "A", SysParam.vip_type, false, drtype_no);
+                                        if (priceRet.bResult)
                                         {
-                                            realPrc = result.Price.Value;
+                                            realPrc = priceRet.Price.Value;
                                         }
                                         else
                                             realPrc = uFood.disorg_prc;
@@ -808,10 +809,10 @@ namespace MILELOR.Food.POS
                             {
                                 if (rBtnCPrice.Checked)
                                 {
-                                    SalePriceRet result = BizPrice.GetSalePrice(uFood.itemInfo, Utils.ToDecimal(uFood.itemInfo.sale_prc), uFood.item_size, "B", SysParam.vip_type, false, drtype_no);
-                                    if (result.bResult)
+                                    SalePriceRet priceRet = BizPrice.GetSalePrice(uFood.itemInfo, Utils.ToDecimal(uFood.itemInfo.sale_prc), uFood.item_size, "B", SysParam.vip_type, false, drtype_no);
+                                    if (priceRet.bResult)
                                     {
-                                        realPrc = result.Price.Value;
+                                        realPrc = priceRet.Price.Value;
                                     }
                                     else
                                     {

@@ -534,7 +534,7 @@ namespace MILELOR.Food.POS
             // btnChangeNoNum
             // 
             this.btnChangeNoNum.BackColor = System.Drawing.Color.White;
-            this.btnChangeNoNum.BackImage = global::MILELOR.Food.POS.Properties.Resources.页面切换;
+            this.btnChangeNoNum.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.页面切换;
             this.btnChangeNoNum.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnChangeNoNum.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnChangeNoNum.ButtonText = "无券号结算";
@@ -933,7 +933,7 @@ namespace MILELOR.Food.POS
             // btnChange
             // 
             this.btnChange.BackColor = System.Drawing.Color.White;
-            this.btnChange.BackImage = global::MILELOR.Food.POS.Properties.Resources.页面切换;
+            this.btnChange.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.页面切换;
             this.btnChange.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnChange.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnChange.ButtonText = "有券号结算";

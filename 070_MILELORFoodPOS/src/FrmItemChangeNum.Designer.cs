@@ -76,7 +76,7 @@ namespace MILELOR.Food.POS
             this.labelEx4.BackColor = System.Drawing.Color.Transparent;
             this.labelEx4.BorderColor = System.Drawing.Color.FromArgb(165, 172, 181);
             this.labelEx4.BorderType = System.Windows.Forms.DockStyle.None;
-            this.labelEx4.Image = global::MILELOR.Food.POS.Properties.Resources.加数量;
+            this.labelEx4.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.加数量;
             this.labelEx4.Location = new System.Drawing.Point(95, 74);
             this.labelEx4.Name = "labelEx4";
             this.labelEx4.Size = new System.Drawing.Size(48, 45);
@@ -88,7 +88,7 @@ namespace MILELOR.Food.POS
             this.labelEx5.BackColor = System.Drawing.Color.Transparent;
             this.labelEx5.BorderColor = System.Drawing.Color.FromArgb(165, 172, 181);
             this.labelEx5.BorderType = System.Windows.Forms.DockStyle.None;
-            this.labelEx5.Image = global::MILELOR.Food.POS.Properties.Resources.减数量;
+            this.labelEx5.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.减数量;
             this.labelEx5.Location = new System.Drawing.Point(220, 74);
             this.labelEx5.Name = "labelEx5";
             this.labelEx5.Size = new System.Drawing.Size(48, 45);

@@ -7,7 +7,6 @@ using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using System.Threading;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.Tools;
 
 namespace MILELOR.Food.POS
 {

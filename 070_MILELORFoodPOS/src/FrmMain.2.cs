@@ -1,18 +1,13 @@
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.Static;
-using MILELOR.Food.POS.AttachForms;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.POS.Forms;
-using MILELOR.Food.POS.Pay.Forms;
-using MILELOR.Food.POS.Pay.UCtrs;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using MILELOR.Food.ControlEx.ControlEx;
 using MILELOR.Food.Model.ShopMall;
 
 namespace MILELOR.Food.POS

@@ -11,25 +11,13 @@ using MILELOR.Utility;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.POS.SalesBusiness;
-using MILELOR.Food.ControlEx.ControlEx.UserControls;
-using MILELOR.Food.ControlEx.uCtrlMenu;
 using MILELOR.Pay;
 using MILELOR.Food.POS.Pay;
 using System.Diagnostics;
-using MILELOR.Food.POS.DAL;
-using MILELOR.Food.POS.Property;
-using ThoughtWorks.QRCode.Codec;
-using MILELOR.Food.ControlEx.Printer;
-using MILELOR.Food.POS.Report;
-using ThoughtWorks.QRCode.Codec.Data;
 using System.Diagnostics.CodeAnalysis;
-using MILELOR.Food.POS.Remote;
 using MILELOR.Food.POS.Service.WMVIP;
-using MILELOR.Food.POS.Utility;
-using MILELOR.Food.POS.CustomForm;
 using MILELOR.SrvProxy;
 using MILELOR.Food.POS.Service;
-using MILELOR.Food.Tools.Helper;
 
 
 namespace MILELOR.Food.POS
@@ -582,7 +570,7 @@ namespace MILELOR.Food.POS
             string msg = string.Empty;
             // Permission is checked against the button's Tag. When it is refused, the method
             // returns quietly, without a message here.
-            bool bResultEmpl = AuthOper.Authorized(Utils.ToStringEx(this.btnQueryOrder.Tag), out msg);
+            bool bResultEmpl = AuthOper.Authorized(Utils.ToStringEx(this.btnQueryOrder.Tag), ref msg);
             if (!bResultEmpl)
             {
                 return;

@@ -9,8 +9,7 @@ using MILELOR.Food.POS.Base;
 using MILELOR.Food.Model;
 using MILELOR.Food.ControlEx;
 using System.Drawing;
-using MILELOR.Food.POS.Base.Report;
-using MILELOR.Food.POS.Base.FrmCommon;
+using static MILELOR.Food.POS.Base.FrmCommon;
 using MILELOR.Food.POS.ServiceModel;
 using MILELOR.Food.POS.Pay;
 using MILELOR.Food.POS.Device;
@@ -65,7 +64,7 @@ namespace MILELOR.Food.POS
                 SetMainButton();
                 btnService.Visible = btnWinLock.Visible = btnScanCodeOrder.Visible = btnQueryOrder.Visible = btnManager.Visible = true;
                 WindowState = FormWindowState.Maximized;
-                btnChangeWin.BackImage = MILELOR.Food.POS.Properties.Resources.最大化;
+                btnChangeWin.BackImage = MILELOR.Food.POS.ResourcesEx.Properties.Resources.最大化;
                 btnChangeWin.Update();
             }
             else
@@ -73,7 +72,7 @@ namespace MILELOR.Food.POS
                 btnSale.Visible = btnDesk.Visible = btnWinLock.Visible = btnPay.Visible = false;
                 btnService.Visible = btnScanCodeOrder.Visible = btnQueryOrder.Visible = btnManager.Visible = false;
                 WindowState = FormWindowState.Normal;
-                btnChangeWin.BackImage = MILELOR.Food.POS.Properties.Resources.还原;
+                btnChangeWin.BackImage = MILELOR.Food.POS.ResourcesEx.Properties.Resources.还原;
                 btnChangeWin.Update();
                 // On restore, the form shrinks to a strip as wide as the current screen and as
                 // tall as the title panel, so only the title bar stays visible.

@@ -8,6 +8,7 @@ using MILELOR.Food.POS.BLL;
 using MILELOR.Food.Model.DeskBooking;
 using MILELOR.Utility;
 using System.Drawing;
+using Calculation = MILELOR.Food.Model.Calculation;
 
 namespace MILELOR.Food.POS
 {

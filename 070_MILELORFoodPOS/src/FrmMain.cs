@@ -7,12 +7,8 @@ using System.Drawing;
 using MILELOR.Food.ControlEx;
 using System.Collections.Generic;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.Model.ServiceResult;
 using MILELOR.Food.Model.ShopMall;
 using MILELOR.Food.Model.Static;
-using MILELOR.Food.ControlEx.LowerTrayMsg;
-using MILELOR.Food.POS.Device.ServiceDevice;
-using MILELOR.Food.Tools;
 
 namespace MILELOR.Food.POS
 {

@@ -14,6 +14,8 @@ using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.Base;
 using MILELOR.Utility;
 using MILELOR.Food.POS.Pay;
+using ShopMall = MILELOR.Food.Model.ShopMall;
+using Calculation = MILELOR.Food.Model.Calculation;
 
 namespace MILELOR.Food.POS
 {
@@ -208,7 +210,7 @@ namespace MILELOR.Food.POS
             try
             {
                 string authUserId = string.Empty;
-                bool isAuth = AuthOper.Authorized(roleTag, out authUserId);
+                bool isAuth = AuthOper.Authorized(roleTag, ref authUserId);
                 if (!isAuth)
                 {
                     return;
@@ -236,7 +238,7 @@ namespace MILELOR.Food.POS
             try
             {
                 string authUserId = string.Empty;
-                bool isAuth = AuthOper.Authorized(roleTag, out authUserId);
+                bool isAuth = AuthOper.Authorized(roleTag, ref authUserId);
                 if (!isAuth)
                 {
                     return false;
@@ -335,7 +337,7 @@ namespace MILELOR.Food.POS
         {
             string authUserId = string.Empty;
             string errMsg = string.Empty;
-            bool isAuth = AuthOper.Authorized(roleTag, out errMsg);
+            bool isAuth = AuthOper.Authorized(roleTag, ref errMsg);
             if (!isAuth)
             {
                 return;
@@ -359,7 +361,7 @@ namespace MILELOR.Food.POS
         {
             string authUserId = string.Empty;
             string errMsg = string.Empty;
-            bool isAuth = AuthOper.Authorized(roleTag, out errMsg);
+            bool isAuth = AuthOper.Authorized(roleTag, ref errMsg);
             if (!isAuth)
             {
                 return;
@@ -384,7 +386,7 @@ namespace MILELOR.Food.POS
             try
             {
                 string authUserId = string.Empty;
-                bool isAuth = AuthOper.Authorized(roleTag, out authUserId);
+                bool isAuth = AuthOper.Authorized(roleTag, ref authUserId);
                 if (!isAuth)
                 {
                     return;
@@ -778,7 +780,7 @@ namespace MILELOR.Food.POS
                 using (FrmNumKeys frmNumkeys = new FrmNumKeys(OperType.Price))
                 {
                     string authUserId = string.Empty;
-                    bool isAuth = AuthOper.Authorized(roleTag, out authUserId);
+                    bool isAuth = AuthOper.Authorized(roleTag, ref authUserId);
                     if (!isAuth)
                     {
                         return false;
@@ -875,7 +877,7 @@ namespace MILELOR.Food.POS
             {
                 //鉴权
                 string authUserId = string.Empty;
-                bool isAuth = AuthOper.Authorized(roleTag, out authUserId);
+                bool isAuth = AuthOper.Authorized(roleTag, ref authUserId);
                 if (!isAuth)
                 {
                     return;
@@ -979,7 +981,7 @@ namespace MILELOR.Food.POS
             {
                 //鉴权
                 string authUserId = string.Empty;
-                bool isAuth = AuthOper.Authorized(roleTag, out authUserId);
+                bool isAuth = AuthOper.Authorized(roleTag, ref authUserId);
                 if (!isAuth)
                 {
                     return null;
@@ -1091,7 +1093,7 @@ namespace MILELOR.Food.POS
             {
                 //鉴权
                 string authUserId = string.Empty;
-                bool isAuth = AuthOper.Authorized(roleTag, out authUserId);
+                bool isAuth = AuthOper.Authorized(roleTag, ref authUserId);
                 if (!isAuth)
                 {
                     return;
@@ -1195,7 +1197,7 @@ namespace MILELOR.Food.POS
             {
                 //鉴权
                 string authUserId = string.Empty;
-                bool isAuth = AuthOper.Authorized(roleTag, out authUserId);
+                bool isAuth = AuthOper.Authorized(roleTag, ref authUserId);
                 if (!isAuth)
                 {
                     return null;
@@ -1387,7 +1389,7 @@ namespace MILELOR.Food.POS
                     }
 
                     string authUserId = string.Empty;
-                    bool isAuth = AuthOper.Authorized(roleTag, out authUserId);
+                    bool isAuth = AuthOper.Authorized(roleTag, ref authUserId);
                     if (!isAuth)
                     {
                         return;
@@ -1443,7 +1445,7 @@ namespace MILELOR.Food.POS
             try
             {
                 string authUserId = string.Empty;
-                bool isAuth = AuthOper.Authorized(roleTag, out authUserId);
+                bool isAuth = AuthOper.Authorized(roleTag, ref authUserId);
                 if (!isAuth)
                 {
                     return;
@@ -1694,7 +1696,7 @@ namespace MILELOR.Food.POS
             try
             {
                 string authUserId = string.Empty;
-                bool isAuth = AuthOper.Authorized(roleTag, out authUserId);
+                bool isAuth = AuthOper.Authorized(roleTag, ref authUserId);
                 if (!isAuth)
                 {
                     // Find stays false until a return event has run, and it is not reset between
@@ -1848,7 +1850,7 @@ namespace MILELOR.Food.POS
         {
             string authUserId = string.Empty;
             IsRetDesk = false;
-            bool isAuth = AuthOper.Authorized(roleTag, out authUserId);
+            bool isAuth = AuthOper.Authorized(roleTag, ref authUserId);
             if (!isAuth)
             {
                 return authUserId;
@@ -1923,7 +1925,7 @@ namespace MILELOR.Food.POS
             {
 
                 string authUserId = string.Empty;
-                bool isAuth = AuthOper.Authorized(roleTag, out authUserId);
+                bool isAuth = AuthOper.Authorized(roleTag, ref authUserId);
                 if (!isAuth)
                 {
                     return;

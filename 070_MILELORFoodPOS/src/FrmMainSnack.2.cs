@@ -11,15 +11,12 @@ using MILELOR.Utility;
 using System.Reflection;
 using MILELOR.Food.POS.Device;
 using MILELOR.Food.POS.Pay;
-using MILELOR.Food.Tools.Pay;
-using MILELOR.Food.POS.Device.Printer;
-using MILELOR.Food.POS.Device.Slip;
-using MILELOR.Food.Tools;
+using static MILELOR.Food.POS.Device.Printer;
 using MILELOR.Pay;
 using System.Windows.Forms.DataVisualization.Charting;
-using ThoughtWorks.QRCode.Codec;
 using System.Diagnostics;
 using MILELOR.SrvProxy;
+using PromotionModuleModel = MILELOR.Food.Model.PromotionModuleModel;
 
 namespace MILELOR.Food.POS
 {
@@ -232,7 +229,7 @@ namespace MILELOR.Food.POS
                 //获取单号
                 pos_sheetnoResult sheetResult = BizCommon.GetSheetNo();
                 sheetNo = sheetResult.sheetNo;
-                lblSheetNo.SetText(sheetNo);
+                Utils.SetText(lblSheetNo, sheetNo);
 
                 //成功获取台号则清零
                 sheetNoNum = 0;

@@ -6,24 +6,17 @@ using System.Windows.Forms;
 
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.Enums;
-using MILELOR.Food.Model.Property;
+using static MILELOR.Food.Model.Enums;
 using MILELOR.Food.Model.ShopMall;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.Device;
 using MILELOR.Food.POS.FrmDelivery;
-using MILELOR.Food.Tools;
 using MILELOR.Utility;
 using MILELOR.SrvProxy;
-using MILELOR.Food.POS.DAL;
 using MILELOR.Food.POS.Pay;
-using MILELOR.Food.POS.Model;
 using MILELOR.Food.POS.Base;
-using MILELOR.Food.ControlEx.EnumControl;
-using MILELOR.Food.Model.Codes;
 using MILELOR.Utility.Extensions;
-using MILELOR.Food.POS.Base.Extensions;
 namespace MILELOR.Food.POS
 {
     public partial class FrmMainSnack : Form

@@ -4,7 +4,7 @@ using MILELOR.Food.Model.ShopMall;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.Device;
 using MILELOR.Food.POS.Payment;
-using MILELOR.Food.POS.Properties;
+using MILELOR.Food.POS.ResourcesEx.Properties;
 using MILELOR.Food.POS.SalesBusiness;
 using MILELOR.Food.POS.Service.WMVIP;
 using MILELOR.Utility;

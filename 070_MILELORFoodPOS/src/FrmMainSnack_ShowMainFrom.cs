@@ -7,23 +7,10 @@ using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.POS.Pay;
-using MILELOR.Food.POS.Pay.Ali;
-using MILELOR.Food.POS.Pay.AlibabaYunSky;
-using MILELOR.Food.POS.Pay.TongFu;
-using MILELOR.Food.POS.Pay.TianXiaHuiTong;
-using MILELOR.Food.POS.Pay.HongTao;
-using MILELOR.Food.POS.Pay.ChangShaJieWen;
-using MILELOR.Food.POS.Pay.ChangShaJieWen.Modle;
 using MILELOR.Food.POS.Device;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.Tools;
 using MILELOR.Utility;
 using System.Threading;
-using MILELOR.Food.POS.Pay.Da;
-using MILELOR.Food.POS.Pay.MeiTuanClient;
-using MILELOR.Food.POS.Pay.LKLYacloud;
-using MILELOR.Food.POS.Pay.WanSong;
-using MILELOR.Food.POS.Pay.Common;
 
 namespace MILELOR.Food.POS
 {

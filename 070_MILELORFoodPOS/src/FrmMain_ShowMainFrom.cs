@@ -4,16 +4,8 @@ using MILELOR.Food.Model.ShopMall;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.POS.Base;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.POS.BLL.AreaSetup;
-using MILELOR.Food.POS.BLL.DeskSetup;
-using MILELOR.Food.POS.BLL.Interface;
-using MILELOR.Food.POS.BLL.ItemUnit;
-using MILELOR.Food.POS.BLL.itemseting;
 using MILELOR.Food.POS.Device;
-using MILELOR.Food.POS.Device.CashBox;
-using MILELOR.Food.POS.DownItemSaleLst;
 using MILELOR.Food.POS.Pay;
-using MILELOR.Food.POS.VIP;
 using MILELOR.Food.POS.WMVIP;
 using MILELOR.SrvProxy;
 using MILELOR.Utility;
@@ -23,9 +15,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using MILELOR.Pay;
-using MILELOR.Food.POS.Pay.M1Pay;
-using ThoughtWorks.QRCode.Codec;
-using MILELOR.Food.POS.BLL.PosSetting;
 namespace MILELOR.Food.POS
 {
     public partial class FrmMain : Form
@@ -1778,7 +1767,7 @@ namespace MILELOR.Food.POS
                     if (CheckIsPay()) return;
 
 
-                    string safecode = frmItemOpt.MakeSheetCheckCode(deskInfo, deskInfo.sheet_no);
+                    frmItemOpt.MakeSheetCheckCode(deskInfo, deskInfo.sheet_no);
                     break;
                 #endregion
                 #region 押金

@@ -11,7 +11,6 @@ using MILELOR.Food.POS.Device;
 using MILELOR.Utility;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.ShopMall;
-using MILELOR.Food.Tools;
 
 namespace MILELOR.Food.POS
 {
@@ -54,7 +53,7 @@ namespace MILELOR.Food.POS
         {
             //权限验证
             string TipInfo = string.Empty;
-            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnCmpy.Tag), out TipInfo))
+            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnCmpy.Tag), ref TipInfo))
             {
                 return;
             }
@@ -72,7 +71,7 @@ namespace MILELOR.Food.POS
         {
             //权限验证
             string TipInfo = string.Empty;
-            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnSelVip.Tag), out TipInfo))
+            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnSelVip.Tag), ref TipInfo))
             {
                 return;
             }
@@ -94,7 +93,7 @@ namespace MILELOR.Food.POS
             {
                 //权限验证
                 string TipInfo = string.Empty;
-                if (!AuthOper.Authorized(Utils.ToStringEx(this.btnDealOn.Tag), out TipInfo))
+                if (!AuthOper.Authorized(Utils.ToStringEx(this.btnDealOn.Tag), ref TipInfo))
                 {
                     return;
                 }
@@ -151,7 +150,7 @@ namespace MILELOR.Food.POS
                 }
                 //权限验证
                 string TipInfo = string.Empty;
-                if (!AuthOper.Authorized(Utils.ToStringEx(this.btnDealOff.Tag), out TipInfo))
+                if (!AuthOper.Authorized(Utils.ToStringEx(this.btnDealOff.Tag), ref TipInfo))
                 {
                     return;
                 }
@@ -170,7 +169,7 @@ namespace MILELOR.Food.POS
         {
             //权限验证
             string TipInfo = string.Empty;
-            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnSetUp.Tag), out TipInfo))
+            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnSetUp.Tag), ref TipInfo))
             {
                 return;
             }
@@ -197,7 +196,7 @@ namespace MILELOR.Food.POS
 
             //权限验证
             string TipInfo = string.Empty;
-            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnOpenMoneyBox.Tag), out TipInfo))
+            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnOpenMoneyBox.Tag), ref TipInfo))
             {
                 return;
             }
@@ -249,7 +248,7 @@ namespace MILELOR.Food.POS
         {
             //权限验证
             string TipInfo = string.Empty;
-            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnStockQuery.Tag), out TipInfo))
+            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnStockQuery.Tag), ref TipInfo))
             {
                 return;
             }
@@ -268,7 +267,7 @@ namespace MILELOR.Food.POS
         {
             //权限验证
             string TipInfo = string.Empty;
-            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnSelItem.Tag), out TipInfo))
+            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnSelItem.Tag), ref TipInfo))
             {
                 return;
             }
@@ -305,7 +304,7 @@ namespace MILELOR.Food.POS
         {
             //权限验证
             string TipInfo = string.Empty;
-            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnUnBusiness.Tag), out TipInfo))
+            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnUnBusiness.Tag), ref TipInfo))
             {
                 return;
             }
@@ -322,7 +321,7 @@ namespace MILELOR.Food.POS
         {
             //权限验证
             string TipInfo = string.Empty;
-            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnSelOutOfStock.Tag), out TipInfo))
+            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnSelOutOfStock.Tag), ref TipInfo))
             {
                 return;
             }
@@ -380,7 +379,7 @@ namespace MILELOR.Food.POS
         {
             //权限验证
             string TipInfo = string.Empty;
-            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnVip.Tag), out TipInfo))
+            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnVip.Tag), ref TipInfo))
             {
                 return;
             }
@@ -404,7 +403,7 @@ namespace MILELOR.Food.POS
             //权限验证
             string TipInfo = string.Empty;
             // The hourly member button uses btnVip's permission tag.
-            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnVip.Tag), out TipInfo))
+            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnVip.Tag), ref TipInfo))
             {
                 return;
             }
@@ -424,7 +423,7 @@ namespace MILELOR.Food.POS
         {
             //权限验证
             string TipInfo = string.Empty;
-            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnDealQuery.Tag), out TipInfo))
+            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnDealQuery.Tag), ref TipInfo))
             {
                 return;
             }
@@ -447,7 +446,7 @@ namespace MILELOR.Food.POS
         {
             //权限验证
             string TipInfo = string.Empty;
-            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnFeastDesk.Tag), out TipInfo))
+            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnFeastDesk.Tag), ref TipInfo))
             {
                 return;
             }
@@ -594,7 +593,7 @@ namespace MILELOR.Food.POS
         {
             //权限验证
             string TipInfo = string.Empty;
-            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnFeastItemDesk.Tag), out TipInfo))
+            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnFeastItemDesk.Tag), ref TipInfo))
             {
                 return;
             }
@@ -753,7 +752,7 @@ namespace MILELOR.Food.POS
         {
             //权限验证
             string TipInfo = string.Empty;
-            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnFeastPrice.Tag), out TipInfo))
+            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnFeastPrice.Tag), ref TipInfo))
             {
                 return;
             }
@@ -793,7 +792,7 @@ namespace MILELOR.Food.POS
             }
             //权限验证
             string TipInfo = string.Empty;
-            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnToken.Tag), out TipInfo))
+            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnToken.Tag), ref TipInfo))
             {
                 return;
             }
@@ -809,7 +808,7 @@ namespace MILELOR.Food.POS
             string TipInfo = string.Empty;
             // The points exchange, debt settlement and card reader buttons use btnToken's
             // permission tag.
-            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnToken.Tag), out TipInfo))
+            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnToken.Tag), ref TipInfo))
             {
                 return;
             }
@@ -827,7 +826,7 @@ namespace MILELOR.Food.POS
             }
             //权限验证
             string TipInfo = string.Empty;
-            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnToken.Tag), out TipInfo))
+            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnToken.Tag), ref TipInfo))
             {
                 return;
             }
@@ -840,7 +839,7 @@ namespace MILELOR.Food.POS
         {
             //权限验证
             string TipInfo = string.Empty;
-            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnToken.Tag), out TipInfo))
+            if (!AuthOper.Authorized(Utils.ToStringEx(this.btnToken.Tag), ref TipInfo))
             {
                 return;
             }

@@ -14,8 +14,7 @@ using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.BLL.Vpay;
 using MILELOR.Food.POS.Device;
 using MILELOR.Food.POS.Payment;
-using MILELOR.Food.POS.Properties;
-using MILELOR.Food.Tools;
+using MILELOR.Food.POS.ResourcesEx.Properties;
 using MILELOR.Pay.Model;
 using MILELOR.Utility;
 using System.Threading;
@@ -2392,7 +2391,7 @@ namespace MILELOR.Food.POS
             // 
             // btnNextPage
             // 
-            this.btnNextPage.BackgroundImage = MILELOR.Food.POS.Properties.Resources.nextpage;
+            this.btnNextPage.BackgroundImage = MILELOR.Food.POS.ResourcesEx.Properties.Resources.nextpage;
             this.btnNextPage.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
             this.btnNextPage.BorderColor = System.Drawing.Color.FromArgb(254, 178, 69);
             this.btnNextPage.BorderType = System.Windows.Forms.DockStyle.None;
@@ -2985,7 +2984,7 @@ namespace MILELOR.Food.POS
             // 
             // butSFZFPay
             // 
-            this.butSFZFPay.BackImage = MILELOR.Food.POS.Properties.Resources.RMB;
+            this.butSFZFPay.BackImage = MILELOR.Food.POS.ResourcesEx.Properties.Resources.RMB;
             this.butSFZFPay.BorderColor = System.Drawing.Color.FromArgb(204, 196, 194);
             this.butSFZFPay.BorderType = System.Windows.Forms.DockStyle.None;
             this.butSFZFPay.ButtonText = "三方支付(F11)";
@@ -3006,7 +3005,7 @@ namespace MILELOR.Food.POS
             // 
             // btnVPay
             // 
-            this.btnVPay.BackImage = MILELOR.Food.POS.Properties.Resources.RMB;
+            this.btnVPay.BackImage = MILELOR.Food.POS.ResourcesEx.Properties.Resources.RMB;
             this.btnVPay.BorderColor = System.Drawing.Color.FromArgb(204, 196, 194);
             this.btnVPay.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnVPay.ButtonText = "威支付(F5)";
@@ -3027,7 +3026,7 @@ namespace MILELOR.Food.POS
             // 
             // btnCmpyPay
             // 
-            this.btnCmpyPay.BackImage = MILELOR.Food.POS.Properties.Resources.RMB;
+            this.btnCmpyPay.BackImage = MILELOR.Food.POS.ResourcesEx.Properties.Resources.RMB;
             this.btnCmpyPay.BorderColor = System.Drawing.Color.FromArgb(204, 196, 194);
             this.btnCmpyPay.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnCmpyPay.ButtonText = "挂账(F9)";
@@ -3048,7 +3047,7 @@ namespace MILELOR.Food.POS
             // 
             // btnBankPay
             // 
-            this.btnBankPay.BackImage = MILELOR.Food.POS.Properties.Resources.bank;
+            this.btnBankPay.BackImage = MILELOR.Food.POS.ResourcesEx.Properties.Resources.bank;
             this.btnBankPay.BorderColor = System.Drawing.Color.FromArgb(204, 196, 194);
             this.btnBankPay.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnBankPay.ButtonText = "银行卡(F10)";
@@ -3069,7 +3068,7 @@ namespace MILELOR.Food.POS
             // 
             // btnVipPay
             // 
-            this.btnVipPay.BackImage = MILELOR.Food.POS.Properties.Resources.vip;
+            this.btnVipPay.BackImage = MILELOR.Food.POS.ResourcesEx.Properties.Resources.vip;
             this.btnVipPay.BorderColor = System.Drawing.Color.FromArgb(204, 196, 194);
             this.btnVipPay.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnVipPay.ButtonText = "储值卡(F8)";
@@ -3090,7 +3089,7 @@ namespace MILELOR.Food.POS
             // 
             // btnWxPay
             // 
-            this.btnWxPay.BackImage = MILELOR.Food.POS.Properties.Resources.WX;
+            this.btnWxPay.BackImage = MILELOR.Food.POS.ResourcesEx.Properties.Resources.WX;
             this.btnWxPay.BorderColor = System.Drawing.Color.FromArgb(204, 196, 194);
             this.btnWxPay.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnWxPay.ButtonText = "微信(F7)";
@@ -3111,7 +3110,7 @@ namespace MILELOR.Food.POS
             // 
             // btnZfbPay
             // 
-            this.btnZfbPay.BackImage = MILELOR.Food.POS.Properties.Resources.zfb;
+            this.btnZfbPay.BackImage = MILELOR.Food.POS.ResourcesEx.Properties.Resources.zfb;
             this.btnZfbPay.BorderColor = System.Drawing.Color.FromArgb(204, 196, 194);
             this.btnZfbPay.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnZfbPay.ButtonText = "支付宝(F6)";

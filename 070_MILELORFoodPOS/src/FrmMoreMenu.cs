@@ -8,7 +8,6 @@ using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.Service;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
-using MILELOR.Food.Tools;
 using MILELOR.Utility;
 
 namespace MILELOR.Food.POS

@@ -107,7 +107,7 @@ namespace MILELOR.Food.POS
             this.lblVPay.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
             this.lblVPay.BorderType = System.Windows.Forms.DockStyle.None;
             this.lblVPay.Font = new System.Drawing.Font("微软雅黑", 15F);
-            this.lblVPay.Image = global::MILELOR.Food.POS.Properties.Resources.支付按钮;
+            this.lblVPay.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.支付按钮;
             this.lblVPay.Location = new System.Drawing.Point(702, 58);
             this.lblVPay.Name = "lblVPay";
             this.lblVPay.Size = new System.Drawing.Size(122, 74);
@@ -124,7 +124,7 @@ namespace MILELOR.Food.POS
             this.lblWxPay.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
             this.lblWxPay.BorderType = System.Windows.Forms.DockStyle.None;
             this.lblWxPay.Font = new System.Drawing.Font("微软雅黑", 15F);
-            this.lblWxPay.Image = global::MILELOR.Food.POS.Properties.Resources.支付按钮;
+            this.lblWxPay.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.支付按钮;
             this.lblWxPay.Location = new System.Drawing.Point(551, 58);
             this.lblWxPay.Name = "lblWxPay";
             this.lblWxPay.Size = new System.Drawing.Size(122, 74);
@@ -141,7 +141,7 @@ namespace MILELOR.Food.POS
             this.lblVipPay.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
             this.lblVipPay.BorderType = System.Windows.Forms.DockStyle.None;
             this.lblVipPay.Font = new System.Drawing.Font("微软雅黑", 15F);
-            this.lblVipPay.Image = global::MILELOR.Food.POS.Properties.Resources.支付按钮;
+            this.lblVipPay.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.支付按钮;
             this.lblVipPay.Location = new System.Drawing.Point(852, 58);
             this.lblVipPay.Name = "lblVipPay";
             this.lblVipPay.Size = new System.Drawing.Size(122, 74);

@@ -1355,7 +1355,7 @@ namespace MILELOR.Food.POS
             // 
             // btnBankPay
             // 
-            this.btnBankPay.BackImage = global::MILELOR.Food.POS.Properties.Resources.bank;
+            this.btnBankPay.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.bank;
             this.btnBankPay.BorderColor = System.Drawing.Color.FromArgb(204, 196, 194);
             this.btnBankPay.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnBankPay.ButtonText = "银行卡(F6)";
@@ -1374,7 +1374,7 @@ namespace MILELOR.Food.POS
             // 
             // btnVipPay
             // 
-            this.btnVipPay.BackImage = global::MILELOR.Food.POS.Properties.Resources.vip;
+            this.btnVipPay.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.vip;
             this.btnVipPay.BorderColor = System.Drawing.Color.FromArgb(204, 196, 194);
             this.btnVipPay.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnVipPay.ButtonText = "会员(F5)";
@@ -1394,7 +1394,7 @@ namespace MILELOR.Food.POS
             // 
             // btnWxPay
             // 
-            this.btnWxPay.BackImage = global::MILELOR.Food.POS.Properties.Resources.WX;
+            this.btnWxPay.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.WX;
             this.btnWxPay.BorderColor = System.Drawing.Color.FromArgb(204, 196, 194);
             this.btnWxPay.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnWxPay.ButtonText = "微信(F4)";
@@ -1414,7 +1414,7 @@ namespace MILELOR.Food.POS
             // 
             // btnZfbPay
             // 
-            this.btnZfbPay.BackImage = global::MILELOR.Food.POS.Properties.Resources.zfb;
+            this.btnZfbPay.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.zfb;
             this.btnZfbPay.BorderColor = System.Drawing.Color.FromArgb(204, 196, 194);
             this.btnZfbPay.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnZfbPay.ButtonText = "支付宝(F3)";
@@ -1931,7 +1931,7 @@ namespace MILELOR.Food.POS
             // 
             // btnFrmClose
             // 
-            this.btnFrmClose.BackImage = global::MILELOR.Food.POS.Properties.Resources.Close;
+            this.btnFrmClose.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.Close;
             this.btnFrmClose.BorderColor = System.Drawing.Color.FromArgb(204, 196, 194);
             this.btnFrmClose.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnFrmClose.ButtonText = "";

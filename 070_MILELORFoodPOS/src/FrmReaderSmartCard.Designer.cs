@@ -837,7 +837,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKey
             // 
-            this.btnKey.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKey.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKey.BorderColor = System.Drawing.Color.Transparent;
             this.btnKey.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKey.ButtonText = "";

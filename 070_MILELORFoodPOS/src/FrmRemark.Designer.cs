@@ -1,5 +1,5 @@
 using MILELOR.Food.ControlEx;
-using MILELOR.Food.POS.Properties;
+using MILELOR.Food.POS.ResourcesEx.Properties;
 namespace MILELOR.Food.POS
 {
     partial class FrmRemark

@@ -10,7 +10,6 @@ using MILELOR.Food.POS.BLL;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
 using System.Threading;
-using MILELOR.Food.POS.DAL;
 
 namespace MILELOR.Food.POS
 {

@@ -123,7 +123,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyUserName
             // 
-            this.btnKeyUserName.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyUserName.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyUserName.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyUserName.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyUserName.ButtonText = "";
@@ -144,7 +144,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyUserMobile
             // 
-            this.btnKeyUserMobile.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyUserMobile.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyUserMobile.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyUserMobile.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyUserMobile.ButtonText = "";
@@ -222,7 +222,7 @@ namespace MILELOR.Food.POS
             // 
             // buttonForImage1
             // 
-            this.buttonForImage1.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage1.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage1.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage1.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage1.ButtonText = "";
@@ -242,7 +242,7 @@ namespace MILELOR.Food.POS
             // 
             // buttonForImage3
             // 
-            this.buttonForImage3.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage3.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage3.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage3.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage3.ButtonText = "";
@@ -319,7 +319,7 @@ namespace MILELOR.Food.POS
             // 
             // buttonForImage2
             // 
-            this.buttonForImage2.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage2.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage2.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage2.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage2.ButtonText = "";
@@ -433,7 +433,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyVipMemo
             // 
-            this.btnKeyVipMemo.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyVipMemo.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyVipMemo.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyVipMemo.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyVipMemo.ButtonText = "";

@@ -31,7 +31,7 @@ namespace MILELOR.Food.POS
             qty = _qty;
             codeType = _code_type;
             InitializeComponent();
-            this.txtNum.TextType = TextEditType.TotalMoney;
+            this.txtNum.TextType = 9;
         }
 
         /// <summary>
@@ -44,7 +44,7 @@ namespace MILELOR.Food.POS
             giveQty = _giveQty;
             codeType = _code_type;
             InitializeComponent();
-            this.txtNum.TextType = TextEditType.TotalMoney;
+            this.txtNum.TextType = 9;
         }
 
         private void btnexOk_Click(object sender, EventArgs e)

@@ -452,7 +452,7 @@ namespace MILELOR.Food.POS
                     this.pnlSaleDetail.Invoke(new ThreadStart(() => { this.pnlSaleDetail.Controls.Add(userItem); }));
                 else
                     this.pnlSaleDetail.Controls.Add(userItem);
-                BizLog.AddOperLog(new pos_log() { item_id = item.item_id, sheet_no = this.sheetNo, oper_txt = "扫描商品" + item.item_barcode, oper_type = Utils.ToStringEx((int)OperEnum.OrderAddOper) });
+                BizLog.AddOperLog(new pos_log() { item_id = item.item_id, sheet_no = this.sheetNo, oper_txt = "扫描商品" + item.item_barcode, oper_type = Utils.ToStringEx((int)LogType.ScanItem) });
             }
             catch (Exception ex)
             {
@@ -1006,7 +1006,7 @@ namespace MILELOR.Food.POS
                                     // because of the break right after, which ends the loop.
                                     this.pnlSaleDetail.Controls.Remove(uc);
                                     listUserItemFood.Remove((UserItemFood)uc);
-                                    BizLog.AddOperLog(new pos_log() { oper_type = Utils.ToStringEx((int)OperEnum.OrderDelOper), item_id = ((UserItemFood)uc).itemInfo.item_id });
+                                    BizLog.AddOperLog(new pos_log() { oper_type = Utils.ToStringEx((int)LogType.Del), item_id = ((UserItemFood)uc).itemInfo.item_id });
                                 }
                                 break;
                             }
@@ -1220,7 +1220,7 @@ namespace MILELOR.Food.POS
                             }
                         }
                         FrmCommon.ChangQty((UserItemFood)uc, qnty, sellWay);
-                        BizLog.AddOperLog(new pos_log() { oper_type = Utils.ToStringEx((int)OperEnum.OrderNumOper), item_id = ((UserItemFood)uc).itemInfo.item_id });
+                        BizLog.AddOperLog(new pos_log() { oper_type = Utils.ToStringEx((int)LogType.EditQty), item_id = ((UserItemFood)uc).itemInfo.item_id });
                         if (((UserItemFood)uc).itemInfo.isPrimary)
                         {
                             foreach (Control ctr in pnlSaleDetail.Controls)
@@ -1232,7 +1232,7 @@ namespace MILELOR.Food.POS
                                         // A component's quantity follows its per-set quantity
                                         // times the new set count, e.g. 2 per set x 3 sets = 6.
                                         FrmCommon.ChangQty((UserItemFood)ctr, ((UserItemFood)ctr).itemInfo.item_qty * ((UserItemFood)uc).item_qty, sellWay);
-                                        BizLog.AddOperLog(new pos_log() { oper_type = Utils.ToStringEx((int)OperEnum.OrderNumOper), item_id = ((UserItemFood)ctr).itemInfo.item_id });
+                                        BizLog.AddOperLog(new pos_log() { oper_type = Utils.ToStringEx((int)LogType.EditQty), item_id = ((UserItemFood)ctr).itemInfo.item_id });
                                     }
                                 }
                             }
@@ -1421,7 +1421,7 @@ namespace MILELOR.Food.POS
                                 
                                 ((UserItemFood)uc).SpecType = "30";
 
-                                BizLog.AddOperLog(new pos_log() { oper_type = Utils.ToStringEx((int)OperEnum.OrderPriceOper), item_id = ((UserItemFood)uc).itemInfo.item_id, sheet_no = this.sheetNo, oper_txt = "改价为：" + ((UserItemFood)uc).sale_prc.ToString() + " ，原价：" + ((UserItemFood)uc).itemInfo.sale_prc });
+                                BizLog.AddOperLog(new pos_log() { oper_type = Utils.ToStringEx((int)LogType.EditPrice), item_id = ((UserItemFood)uc).itemInfo.item_id, sheet_no = this.sheetNo, oper_txt = "改价为：" + ((UserItemFood)uc).sale_prc.ToString() + " ，原价：" + ((UserItemFood)uc).itemInfo.sale_prc });
                                 // Only the first checked line is repriced.
                                 break;
                             }
@@ -1475,7 +1475,7 @@ namespace MILELOR.Food.POS
                                     ((UserItemFood)uc).isEdit = true;
                                 }
                                 pays = new List<pos_pay>();
-                                BizLog.AddOperLog(new pos_log() { oper_type = Utils.ToStringEx((int)OperEnum.OrderGiveOper), sheet_no = this.sheetNo, item_id = ((UserItemFood)uc).itemInfo.item_id, oper_txt = "赠送商品，条码为：" + ((UserItemFood)uc).itemInfo.item_barcode });
+                                BizLog.AddOperLog(new pos_log() { oper_type = Utils.ToStringEx((int)LogType.Give), sheet_no = this.sheetNo, item_id = ((UserItemFood)uc).itemInfo.item_id, oper_txt = "赠送商品，条码为：" + ((UserItemFood)uc).itemInfo.item_barcode });
                             }
                             else if (((UserItemFood)uc).sell_way == "C")
                             {
@@ -1529,7 +1529,7 @@ namespace MILELOR.Food.POS
                                         ((UserItemFood)uc).sale_prc = Utils.ToDecimal(item.sale_prc);
                                         ((UserItemFood)uc).sale_amt = item.item_qty * Utils.ToDecimal(item.sale_prc);
                                     }
-                                    BizLog.AddOperLog(new pos_log() { oper_type = Utils.ToStringEx((int)OperEnum.OrderGiveOper), sheet_no = this.sheetNo, item_id = item.item_id, oper_txt = "取消赠送，条码为：" + item.item_barcode });
+                                    BizLog.AddOperLog(new pos_log() { oper_type = Utils.ToStringEx((int)LogType.Give), sheet_no = this.sheetNo, item_id = item.item_id, oper_txt = "取消赠送，条码为：" + item.item_barcode });
                                 }
                             }
                         }
@@ -3044,7 +3044,7 @@ namespace MILELOR.Food.POS
             // 
             // btnFrmClose
             // 
-            this.btnFrmClose.BackImage = global::MILELOR.Food.POS.Properties.Resources.Close;
+            this.btnFrmClose.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.Close;
             this.btnFrmClose.BorderColor = System.Drawing.Color.FromArgb(204, 196, 194);
             this.btnFrmClose.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnFrmClose.ButtonText = "";

@@ -324,7 +324,7 @@ namespace MILELOR.Food.POS
             // btnSaleMan
             // 
             this.btnSaleMan.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            this.btnSaleMan.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnSaleMan.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnSaleMan.BorderColor = System.Drawing.Color.Transparent;
             this.btnSaleMan.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnSaleMan.ButtonText = "";

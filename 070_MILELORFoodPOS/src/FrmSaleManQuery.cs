@@ -379,7 +379,7 @@ namespace MILELOR.Food.POS
             // 
             // btnSaleMan
             // 
-            this.btnSaleMan.BackImage = Properties.Resources.keyword;
+            this.btnSaleMan.BackImage = ResourcesEx.Properties.Resources.keyword;
             this.btnSaleMan.BorderColor = System.Drawing.Color.Transparent;
             this.btnSaleMan.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnSaleMan.ButtonText = "";
@@ -404,7 +404,7 @@ namespace MILELOR.Food.POS
             this.lblRefresh.BackColor = System.Drawing.Color.Transparent;
             this.lblRefresh.BorderColor = System.Drawing.Color.FromArgb(165, 172, 181);
             this.lblRefresh.BorderType = System.Windows.Forms.DockStyle.None;
-            this.lblRefresh.Image = Properties.Resources.刷新;
+            this.lblRefresh.Image = ResourcesEx.Properties.Resources.刷新;
             this.lblRefresh.Location = new System.Drawing.Point(614, 55);
             this.lblRefresh.Name = "lblRefresh";
             this.lblRefresh.Size = new System.Drawing.Size(85, 43);

@@ -521,8 +521,8 @@ namespace MILELOR.Food.POS
 
             try
             {
-                string oper;
-                bool authorized = AuthOper.Authorized(Utils.ToStringEx(btnReverPay.Tag), out oper);
+                string oper = string.Empty;
+                bool authorized = AuthOper.Authorized(Utils.ToStringEx(btnReverPay.Tag), ref oper);
                 if (!authorized)
                 {
                     return;
@@ -583,7 +583,7 @@ namespace MILELOR.Food.POS
                     bi_deskroom_statusParam param = new bi_deskroom_statusParam();
                     // The bill is reversed first. Balances are refunded only when that succeeds,
                     // so a failed reversal never returns money.
-                    BizResult rt = this.bizSale.BackAccount(posSaleInfo.Result, out param);
+                    BizResult rt = this.bizSale.BackAccount(posSaleInfo.Result, ref param);
 
                     if (rt.bResult)
                     {
@@ -673,7 +673,7 @@ namespace MILELOR.Food.POS
                         threadPayPrint.Start(posSaleInfo.Result);
                         return;
                     }
-                    operResult = bizPrint.PrintData(this.posSaleInfo.Result, null, null, out msg, PrintType.SettlePos);
+                    operResult = bizPrint.PrintData(this.posSaleInfo.Result, null, null, ref msg, PrintType.SettlePos);
                 }
                 if (!operResult)
                 {

@@ -257,7 +257,7 @@ namespace MILELOR.Food.POS
             this.lblRefreshW.BackColor = System.Drawing.Color.Transparent;
             this.lblRefreshW.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
             this.lblRefreshW.BorderType = System.Windows.Forms.DockStyle.None;
-            this.lblRefreshW.Image = global::MILELOR.Food.POS.Properties.Resources.刷新;
+            this.lblRefreshW.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.刷新;
             this.lblRefreshW.Location = new System.Drawing.Point(697, 23);
             this.lblRefreshW.Name = "lblRefreshW";
             this.lblRefreshW.Size = new System.Drawing.Size(85, 43);
@@ -268,7 +268,7 @@ namespace MILELOR.Food.POS
             // 
             // picIs_handle
             // 
-            this.picIs_handle.Image = global::MILELOR.Food.POS.Properties.Resources.未处理;
+            this.picIs_handle.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.未处理;
             this.picIs_handle.Location = new System.Drawing.Point(46, 10);
             this.picIs_handle.Name = "picIs_handle";
             this.picIs_handle.Size = new System.Drawing.Size(143, 69);

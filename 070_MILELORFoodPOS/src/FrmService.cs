@@ -1,8 +1,8 @@
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.POS.Device.NewStaPrint;
-using MILELOR.Food.POS.Properties;
+using static MILELOR.Food.POS.Device.NewStaPrint;
+using MILELOR.Food.POS.ResourcesEx.Properties;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;

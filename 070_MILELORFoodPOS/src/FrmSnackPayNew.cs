@@ -8,8 +8,7 @@ using System.Windows.Forms;
 using MILELOR.Food.Model;
 using MILELOR.Food.POS.Base;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.POS.Properties;
-using MILELOR.Food.Tools;
+using MILELOR.Food.POS.ResourcesEx.Properties;
 using MILELOR.Food.ControlEx;
 using MILELOR.Utility;
 
@@ -843,7 +842,7 @@ namespace MILELOR.Food.POS
             // 
             // butSFZFPay
             // 
-            this.butSFZFPay.BackImage = global::MILELOR.Food.POS.Properties.Resources.RMB;
+            this.butSFZFPay.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.RMB;
             this.butSFZFPay.BorderColor = System.Drawing.Color.FromArgb(204, 196, 194);
             this.butSFZFPay.BorderType = System.Windows.Forms.DockStyle.None;
             this.butSFZFPay.ButtonText = "三方支付(F11)";
@@ -1009,7 +1008,7 @@ namespace MILELOR.Food.POS
             // 
             // btnNextPage
             // 
-            this.btnNextPage.BackgroundImage = global::MILELOR.Food.POS.Properties.Resources.nextpage;
+            this.btnNextPage.BackgroundImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.nextpage;
             this.btnNextPage.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
             this.btnNextPage.BorderColor = System.Drawing.Color.FromArgb(254, 178, 69);
             this.btnNextPage.BorderType = System.Windows.Forms.DockStyle.None;

@@ -294,7 +294,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyBarcode
             // 
-            this.btnKeyBarcode.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyBarcode.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyBarcode.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyBarcode.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyBarcode.ButtonText = "";

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.POS.DAL;
 using System.Threading;
 using MILELOR.Food.POS.Base;
 using ThoughtWorks.QRCode.Codec;

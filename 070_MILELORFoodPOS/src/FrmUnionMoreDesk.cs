@@ -7,7 +7,6 @@ using MILELOR.Pay;
 using MILELOR.Food.POS.Base;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.Pay;
-using MILELOR.Food.Tools;
 using System.Drawing.Imaging;
 using System.Drawing;
 using MILELOR.Utility;

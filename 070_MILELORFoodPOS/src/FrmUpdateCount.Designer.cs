@@ -76,7 +76,7 @@ namespace MILELOR.Food.POS
             // 
             // btnAdd
             // 
-            this.btnAdd.BackImage = global::MILELOR.Food.POS.Properties.Resources.加;
+            this.btnAdd.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.加;
             this.btnAdd.BorderColor = System.Drawing.Color.FromArgb(204, 196, 194);
             this.btnAdd.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnAdd.ButtonText = "";
@@ -96,7 +96,7 @@ namespace MILELOR.Food.POS
             // 
             // btnMinus
             // 
-            this.btnMinus.BackImage = global::MILELOR.Food.POS.Properties.Resources.减;
+            this.btnMinus.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.减;
             this.btnMinus.BorderColor = System.Drawing.Color.FromArgb(204, 196, 194);
             this.btnMinus.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnMinus.ButtonText = "";

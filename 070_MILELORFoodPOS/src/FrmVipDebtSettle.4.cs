@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using MILELOR.Food.Model;
 using MILELOR.Food.POS.Base;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.Tools;
 using MILELOR.Food.ControlEx;
 
 namespace MILELOR.Food.POS

@@ -466,7 +466,7 @@ namespace MILELOR.Food.POS
             // 
             // buttonForImage3
             // 
-            this.buttonForImage3.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage3.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage3.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage3.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage3.ButtonText = "";
@@ -486,7 +486,7 @@ namespace MILELOR.Food.POS
             // 
             // buttonForImage2
             // 
-            this.buttonForImage2.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage2.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage2.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage2.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage2.ButtonText = "";
@@ -506,7 +506,7 @@ namespace MILELOR.Food.POS
             // 
             // buttonForImage1
             // 
-            this.buttonForImage1.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage1.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage1.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage1.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage1.ButtonText = "";
@@ -731,7 +731,7 @@ namespace MILELOR.Food.POS
             // btnExChange
             // 
             this.btnExChange.BackColor = System.Drawing.Color.White;
-            this.btnExChange.BackImage = global::MILELOR.Food.POS.Properties.Resources.兑换;
+            this.btnExChange.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.兑换;
             this.btnExChange.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnExChange.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnExChange.ButtonText = "兑换";
@@ -752,7 +752,7 @@ namespace MILELOR.Food.POS
             // btnCloseFrm
             // 
             this.btnCloseFrm.BackColor = System.Drawing.Color.White;
-            this.btnCloseFrm.BackImage = global::MILELOR.Food.POS.Properties.Resources.关闭;
+            this.btnCloseFrm.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.关闭;
             this.btnCloseFrm.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnCloseFrm.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnCloseFrm.ButtonText = "关闭";

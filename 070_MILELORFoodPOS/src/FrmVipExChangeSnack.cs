@@ -12,7 +12,7 @@ using MILELOR.Food.Model.VipIntegralExChange;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.BLL.BizVipIntegral;
 using MILELOR.Food.POS.Base;
-using MILELOR.Food.POS.Properties;
+using MILELOR.Food.POS.ResourcesEx.Properties;
 using MILELOR.Food.Model.Static;
 using MILELOR.Utility;
 

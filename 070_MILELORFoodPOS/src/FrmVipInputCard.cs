@@ -45,11 +45,11 @@ namespace MILELOR.Food.POS
 
         private void FrmVipInputCard_Load(object sender, EventArgs e)
         {
-            if (cardop.CardFlag == MILELOR.Food.POS.Device.CardFlags.contact)
+            if (cardop.CardFlag == MILELOR.Food.POS.Device.CardFlags.RD)
             {
                 tipWz = "插入";
             }
-            else if (cardop.CardFlag == MILELOR.Food.POS.Device.CardFlags.radio)
+            else if (cardop.CardFlag == MILELOR.Food.POS.Device.CardFlags.RF)
             {
                 tipWz = "放置";
             }
@@ -277,7 +277,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyboard
             // 
-            this.btnKeyboard.BackImage = MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyboard.BackImage = MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyboard.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyboard.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyboard.ButtonText = "";

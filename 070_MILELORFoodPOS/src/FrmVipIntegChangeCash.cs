@@ -671,7 +671,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyboard
             // 
-            this.btnKeyboard.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyboard.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyboard.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyboard.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyboard.ButtonText = "";
@@ -691,7 +691,7 @@ namespace MILELOR.Food.POS
             // 
             // buttonForImage1
             // 
-            this.buttonForImage1.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage1.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage1.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage1.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage1.ButtonText = "";

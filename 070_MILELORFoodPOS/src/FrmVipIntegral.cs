@@ -90,7 +90,7 @@ namespace MILELOR.Food.POS
                     task.Start();
                     // The log entry is written as soon as the task starts, before the save result
                     // is known, so it is written even if the save later fails.
-                    var logBill = new pos_log { oper_type = Utils.ToStringEx(EnumLog.积分加), 
+                    var logBill = new pos_log { oper_type = Utils.ToStringEx(LogType.Addintegral), 
                         oper_txt = string.Format("会员编号：{0}，积分加：+{1}", vipno, vip_integral) };
                     BizLog.AddOperLog(logBill);
                 }
@@ -138,7 +138,7 @@ namespace MILELOR.Food.POS
                         this.OpIntegral(vipno, -vip_integral, oper_type, strRemark);
                     });
                     task.Start();
-                    var logBill = new pos_log { oper_type = Utils.ToStringEx(EnumLog.积分减), oper_txt = string.Format("会员编号：{0}，积分减：-{1}", vipno, vip_integral) };
+                    var logBill = new pos_log { oper_type = Utils.ToStringEx(LogType.Subintegral), oper_txt = string.Format("会员编号：{0}，积分减：-{1}", vipno, vip_integral) };
                     BizLog.AddOperLog(logBill);
                 }
             }
@@ -510,7 +510,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyboard
             // 
-            this.btnKeyboard.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyboard.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyboard.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyboard.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyboard.ButtonText = "";
@@ -530,7 +530,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyboard1
             // 
-            this.btnKeyboard1.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyboard1.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyboard1.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyboard1.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyboard1.ButtonText = "";

@@ -461,7 +461,7 @@ namespace MILELOR.Food.POS
             // 
             // buttonForImage3
             // 
-            this.buttonForImage3.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage3.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage3.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage3.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage3.ButtonText = "";
@@ -544,7 +544,7 @@ namespace MILELOR.Food.POS
             // 
             // buttonForImage2
             // 
-            this.buttonForImage2.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage2.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage2.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage2.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage2.ButtonText = "";
@@ -676,7 +676,7 @@ namespace MILELOR.Food.POS
             // 
             // buttonForImage1
             // 
-            this.buttonForImage1.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage1.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage1.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage1.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage1.ButtonText = "";
@@ -807,7 +807,7 @@ namespace MILELOR.Food.POS
             // btnAdd
             // 
             this.btnAdd.BackColor = System.Drawing.Color.White;
-            this.btnAdd.BackImage = global::MILELOR.Food.POS.Properties.Resources.增加;
+            this.btnAdd.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.增加;
             this.btnAdd.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnAdd.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnAdd.ButtonText = "重置";
@@ -829,7 +829,7 @@ namespace MILELOR.Food.POS
             // btnCloseFrm
             // 
             this.btnCloseFrm.BackColor = System.Drawing.Color.White;
-            this.btnCloseFrm.BackImage = global::MILELOR.Food.POS.Properties.Resources.关闭;
+            this.btnCloseFrm.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.关闭;
             this.btnCloseFrm.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnCloseFrm.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnCloseFrm.ButtonText = "关闭";
@@ -850,7 +850,7 @@ namespace MILELOR.Food.POS
             // btnExChange
             // 
             this.btnExChange.BackColor = System.Drawing.Color.White;
-            this.btnExChange.BackImage = global::MILELOR.Food.POS.Properties.Resources.兑换;
+            this.btnExChange.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.兑换;
             this.btnExChange.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnExChange.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnExChange.ButtonText = "兑换";

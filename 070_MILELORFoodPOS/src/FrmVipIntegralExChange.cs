@@ -3,14 +3,12 @@ using MILELOR.Food.Model;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.Model.VipDebt;
 using MILELOR.Food.Model.VipIntegralExChange;
-using MILELOR.Food.POS.AdvanceSaleItem;
 using MILELOR.Food.POS.Base;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.BLL.BizVipIntegral;
-using MILELOR.Food.POS.Properties;
+using MILELOR.Food.POS.ResourcesEx.Properties;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
-using Cmui;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -20,7 +18,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization;
 using System.Windows.Forms.DataVisualization.Charting;
-using TWSDK;
 using MILELOR.Food.POS.BLL.BizVipIntegral;
 
 namespace MILELOR.Food.POS

@@ -608,7 +608,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyVipName
             // 
-            this.btnKeyVipName.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyVipName.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyVipName.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyVipName.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyVipName.ButtonText = "";
@@ -628,7 +628,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyVipNo
             // 
-            this.btnKeyVipNo.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyVipNo.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyVipNo.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyVipNo.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyVipNo.ButtonText = "";

@@ -608,7 +608,7 @@ namespace MILELOR.Food.POS
             try
             {
                 PosConfig posCfg = MILELOR.Utility.Xml.LoadCoinfig<PosConfig>("Config.xml");
-                if (posCfg != null && posCfg.setupOpSet != null && posCfg.setupOpSet.CardMold != CardMolds.无)
+                if (posCfg != null && posCfg.setupOpSet != null && posCfg.setupOpSet.CardMold != 0)
                 {
                     string pwd = BizSystem.GetValue("CardCheckPwd", false);
 

@@ -383,7 +383,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyboard
             // 
-            this.btnKeyboard.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyboard.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyboard.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyboard.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyboard.ButtonText = "";
@@ -403,7 +403,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKey
             // 
-            this.btnKey.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKey.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKey.BorderColor = System.Drawing.Color.Transparent;
             this.btnKey.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKey.ButtonText = "";
@@ -423,7 +423,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyboard2
             // 
-            this.btnKeyboard2.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyboard2.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyboard2.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyboard2.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyboard2.ButtonText = "";
@@ -478,7 +478,7 @@ namespace MILELOR.Food.POS
             // 
             // butSFZFPay
             // 
-            this.butSFZFPay.BackImage = global::MILELOR.Food.POS.Properties.Resources.RMB;
+            this.butSFZFPay.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.RMB;
             this.butSFZFPay.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.butSFZFPay.BorderType = System.Windows.Forms.DockStyle.None;
             this.butSFZFPay.ButtonText = "三方支付";

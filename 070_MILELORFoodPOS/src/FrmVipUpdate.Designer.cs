@@ -649,7 +649,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyVipNo
             // 
-            this.btnKeyVipNo.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyVipNo.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyVipNo.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyVipNo.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyVipNo.ButtonText = "";
@@ -669,7 +669,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyVipName
             // 
-            this.btnKeyVipName.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyVipName.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyVipName.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyVipName.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyVipName.ButtonText = "";
@@ -705,7 +705,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyVipMobile
             // 
-            this.btnKeyVipMobile.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyVipMobile.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyVipMobile.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyVipMobile.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyVipMobile.ButtonText = "";
@@ -740,7 +740,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyVipTel
             // 
-            this.btnKeyVipTel.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyVipTel.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyVipTel.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyVipTel.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyVipTel.ButtonText = "";
@@ -791,7 +791,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyVip_QQ
             // 
-            this.btnKeyVip_QQ.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyVip_QQ.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyVip_QQ.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyVip_QQ.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyVip_QQ.ButtonText = "";
@@ -811,7 +811,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyVipWx
             // 
-            this.btnKeyVipWx.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyVipWx.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyVipWx.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyVipWx.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyVipWx.ButtonText = "";
@@ -860,7 +860,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyVipMemo
             // 
-            this.btnKeyVipMemo.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyVipMemo.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyVipMemo.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyVipMemo.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyVipMemo.ButtonText = "";
@@ -893,7 +893,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyVipAddr
             // 
-            this.btnKeyVipAddr.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyVipAddr.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyVipAddr.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyVipAddr.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyVipAddr.ButtonText = "";
@@ -929,7 +929,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyConfirmPwd
             // 
-            this.btnKeyConfirmPwd.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyConfirmPwd.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyConfirmPwd.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyConfirmPwd.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyConfirmPwd.ButtonText = "";
@@ -949,7 +949,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyPwd
             // 
-            this.btnKeyPwd.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyPwd.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyPwd.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyPwd.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyPwd.ButtonText = "";
@@ -985,7 +985,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyVipFax
             // 
-            this.btnKeyVipFax.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyVipFax.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyVipFax.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyVipFax.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyVipFax.ButtonText = "";
@@ -1005,7 +1005,7 @@ namespace MILELOR.Food.POS
             // 
             // btnKeyVipMail
             // 
-            this.btnKeyVipMail.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyVipMail.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyVipMail.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyVipMail.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyVipMail.ButtonText = "";

@@ -500,7 +500,7 @@ namespace MILELOR.Food.POS
             string number = string.Empty;
             // This prompts for "DZ" authorization and enables or disables the type list according
             // to the outcome.
-            bool isT5 = AuthOper.Authorized("DZ", out number);
+            bool isT5 = AuthOper.Authorized("DZ", ref number);
 
             cmbVipType.Enabled = isT5;
         }

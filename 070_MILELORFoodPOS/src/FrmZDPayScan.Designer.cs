@@ -135,7 +135,7 @@ namespace MILELOR.Food.POS
             // 
             // buttonForImage2
             // 
-            this.buttonForImage2.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage2.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage2.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage2.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage2.ButtonText = "";

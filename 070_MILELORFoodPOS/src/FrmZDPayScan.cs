@@ -1,8 +1,6 @@
-using MILELOR.Food.Model.INPUT;
 using MILELOR.Food.Model.ShopMall;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.Model.BWCloud;
-using MILELOR.Pay.Wm;
 using System;
 using System.Linq;
 using System.Collections.Generic;
@@ -10,11 +8,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
 using MILELOR.Food.POS.Base;
-using MILELOR.Food.POS.BLL.UI;
 using MILELOR.Food.ControlEx;
 using MILELOR.Utility;
 using MILELOR.Food.Model;
-using MILELOR.Food.POS.BLL.Config;
 using MILELOR.Food.POS.Helper;
 /// <summary>
 /// 智鼎支付扫码界面

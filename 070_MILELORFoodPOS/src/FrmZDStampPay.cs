@@ -10,7 +10,6 @@ using MILELOR.Food.POS.BLL;
 using MILELOR.Food.ControlEx;
 using MILELOR.Utility;
 using System.Threading;
-using MILELOR.Food.Tools;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.Model.ShopMall;
 using MILELOR.Food.POS.Service;

@@ -11,7 +11,6 @@ using MILELOR.Food.POS.Helper;
 using MILELOR.Utility;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.ShopMall;
-using MILELOR.Food.Model.ProductModel;
 
 namespace MILELOR.Food.POS
 {

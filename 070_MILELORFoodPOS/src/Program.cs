@@ -101,7 +101,7 @@ namespace MILELOR.Food.POS
             {
                 Log.WriteDebug("Windows服务通畅");
                 int softid = -1;
-                if (!StaticCommon.GetMysqlSoftid(ref softid))
+                if (!StaticCommon.GetMysqlSoftid(out softid))
                 {
                     MessageBoxEx.Show("数据库企业ID被篡改，软件无法正常使用");
                     Log.WriteDebug(typeof(Program), "数据库企业ID被篡改，软件无法正常使用");
@@ -118,7 +118,7 @@ namespace MILELOR.Food.POS
 
 
                 string branchNo = string.Empty;
-                if (!StaticCommon.GetMysqlBranchNo(ref branchNo))
+                if (!StaticCommon.GetMysqlBranchNo(out branchNo))
                 {
                     MessageBoxEx.Show("数据库机构编号被篡改，软件无法正常使用");
                     Log.WriteDebug(typeof(Program), "数据库机构编号被篡改，软件无法正常使用");
@@ -137,7 +137,7 @@ namespace MILELOR.Food.POS
                 Log.WriteDebug("Windows服务不通，正在临时切换为云端模式");
                 string branchNo = string.Empty;
                 int softid = -1;
-                if (!StaticCommon.GetAliSoftid(ref softid))
+                if (!StaticCommon.GetAliSoftid(out softid))
                 {
                     MessageBoxEx.Show("数据库企业ID被篡改，软件无法正常使用");
                     Log.WriteDebug(typeof(Program), "数据库企业ID被篡改，软件无法正常使用");
@@ -152,7 +152,7 @@ namespace MILELOR.Food.POS
 
 
                 branchNo = string.Empty;
-                if (!StaticCommon.GetAliBranchNo(ref branchNo))
+                if (!StaticCommon.GetAliBranchNo(out branchNo))
                 {
                     MessageBoxEx.Show("数据库机构编号被篡改，软件无法正常使用");
                     Log.WriteDebug(typeof(Program), "数据库机构编号被篡改，软件无法正常使用");

@@ -177,7 +177,7 @@ namespace MILELOR.Food.POS
         {
             switch (dictionaryEx.key)
             {
-                case PosDeskEx.Empty:
+                case "":
                     Utils.SetText(lblNone, dictionaryEx.value); break;
                 case "BC":
                     Utils.SetText(lblOpen, dictionaryEx.value); break;

@@ -372,7 +372,7 @@ namespace MILELOR.Food.POS
                         string curInfo = string.Empty;
                         pos_log pLog = new pos_log
                         {
-                            oper_type = Utils.ToStringEx((int)PosLogModel.Pay),
+                            oper_type = Utils.ToStringEx((int)LogType.Pay),
                             sheet_no = sheetNo,
                             oper_txt = string.Format("结算完成，应收：{0}，实收：{1}，找零：{2}{3}", 
                                                         lblAccountAmt.Text,//应收

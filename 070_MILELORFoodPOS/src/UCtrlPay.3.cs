@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MILELOR.Food.Model;
-using MILELOR.Food.POS.DAL;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.ServiceModel;
 using MILELOR.Food.Model.ShopMall;
@@ -712,9 +711,9 @@ namespace MILELOR.Food.POS
                         bool ps = false;
                         // For local printing, PrintData reports its failure reason through
                         // printType. That is why the variable is shown in the message below.
-                        if (IsMergeDetail) ps = new BLL.BizPrint().PrintData(newPosSaleParam, null, null, out printType, PrintType.EBillOfAccountsA);
+                        if (IsMergeDetail) ps = new BLL.BizPrint().PrintData(newPosSaleParam, null, null, ref printType, PrintType.EBillOfAccountsA);
                         else
-                            ps = new BLL.BizPrint().PrintData(saleParam, null, null, out printType, PrintType.EBillOfAccountsA);
+                            ps = new BLL.BizPrint().PrintData(saleParam, null, null, ref printType, PrintType.EBillOfAccountsA);
 
                         if (!ps)
                         {
@@ -765,7 +764,7 @@ namespace MILELOR.Food.POS
                         thread1.Start(content);
                     }
                 }
-                else if (!Food.POS.Device.Cashbox.Open(out info))
+                else if (!Food.POS.Device.Cashbox.Open(ref info))
                 {
                     // A failure is shown and logged only when the device reports a reason. A
                     // failure with an empty reason does nothing.

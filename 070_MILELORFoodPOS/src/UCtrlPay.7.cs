@@ -5,7 +5,6 @@ using MILELOR.Food.POS.BLL;
 using MILELOR.Food.ControlEx;
 using MILELOR.Utility;
 using MILELOR.Food.POS.Device;
-using MILELOR.Food.Tools;
 using MILELOR.Food.POS.ServiceModel;
 using ThoughtWorks.QRCode.Codec;
 
@@ -91,14 +90,5 @@ namespace MILELOR.Food.POS
         #endregion
 
         #endregion
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
     }
 }

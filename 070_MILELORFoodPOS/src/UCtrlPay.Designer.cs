@@ -1720,7 +1720,7 @@ namespace MILELOR.Food.POS
             // 
             // btnNextPage
             // 
-            this.btnNextPage.BackgroundImage = global::MILELOR.Food.POS.Properties.Resources.nextpage;
+            this.btnNextPage.BackgroundImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.nextpage;
             this.btnNextPage.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
             this.btnNextPage.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(254)))), ((int)(((byte)(178)))), ((int)(((byte)(69)))));
             this.btnNextPage.BorderType = System.Windows.Forms.DockStyle.None;
@@ -1763,7 +1763,7 @@ namespace MILELOR.Food.POS
             // 
             // butSFZFPay
             // 
-            this.butSFZFPay.BackImage = global::MILELOR.Food.POS.Properties.Resources.RMB;
+            this.butSFZFPay.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.RMB;
             this.butSFZFPay.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.butSFZFPay.BorderType = System.Windows.Forms.DockStyle.None;
             this.butSFZFPay.ButtonText = "三方支付(F11)";

@@ -1,15 +1,6 @@
-using MILELOR.Food.Model.Bar;
-using MILELOR.Food.Model.Options;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.POS.BLL.BarPro;
-using MILELOR.Food.POS.BLL.Exceptions;
-using MILELOR.Food.POS.BLL.Print;
-using MILELOR.Food.POS.BLL.ShopMall;
 using MILELOR.Food.POS.Device;
-using MILELOR.Food.POS.Device.Print;
-using MILELOR.Food.POS.Pay.PAY;
 using MILELOR.Food.POS.Payment;
-using MILELOR.Food.POSBll.BarPro;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -18,11 +9,6 @@ using System.Drawing.Imaging;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using MILELOR.CashierProduceModule;
-using MILELOR.Food.POS.BLL.CouponsManagementModule;
-using MILELOR.Food.POS.BLL.CustomerManagementModule;
-using MILELOR.Food.POS.BLL.ProductPackageModule;
-using MILELOR.Food.POSBll.CustomerManagementModule;
 namespace MILELOR.Food.POS
 {
     /// <summary>
@@ -251,7 +237,6 @@ namespace MILELOR.Food.POS
 
         #region 控件
 
-        private System.ComponentModel.IContainer components = null;
         private MILELOR.Food.ControlEx.PanelEx pnlOtherPay;
         private MILELOR.Food.ControlEx.ButtonForImage btnBankPay;
         private MILELOR.Food.ControlEx.ButtonForImage btnVipPay;

@@ -183,7 +183,7 @@ namespace MILELOR.Food.POS
                             MessageBoxEx.Show("无法打开钱箱，错误信息:" + errorinfo);
                             BizLog.AddOperLog(new pos_log()
                             {
-                                oper_type = Utils.ToStringEx((int)OperLogs.OpenCash),
+                                oper_type = Utils.ToStringEx((int)LogType.OpenCashbox),
                                 oper_txt = "无法打开钱箱，错误信息:" + errorinfo,
                             });
                             return;
@@ -193,7 +193,7 @@ namespace MILELOR.Food.POS
                     {
                         BizLog.AddOperLog(new pos_log()
                         {
-                            oper_type = Utils.ToStringEx((int)OperLogs.OpenCash),
+                            oper_type = Utils.ToStringEx((int)LogType.OpenCashbox),
                             oper_txt = "打开钱箱成功",
                         });
                     }

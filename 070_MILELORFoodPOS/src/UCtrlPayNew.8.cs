@@ -247,7 +247,7 @@ namespace MILELOR.Food.POS
             // stop the payment.
             if (IsOrderLock()) { return; }
             string errMsg = string.Empty;
-            if (!AuthOper.Authorized(Function.Account, out errMsg))
+            if (!AuthOper.Authorized("Account", ref errMsg))
             {
                 MessageBoxEx.Show("当前操作员没有设置结账权限！");
                 return;

@@ -13,7 +13,6 @@ namespace MILELOR.Food.POS
 {
     public partial class UCtrlPayNew : UserControl
     {
-        public delegate void RefreshPay(string dr_no, EventArgs e);
 
         /// <summary>
         /// Refunds up to amt across the given member-account payments in list order, one cloud

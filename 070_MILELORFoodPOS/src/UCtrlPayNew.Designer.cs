@@ -238,7 +238,7 @@ namespace MILELOR.Food.POS
             // 
             // butSFZFPay
             // 
-            this.butSFZFPay.BackImage = global::MILELOR.Food.POS.Properties.Resources.RMB;
+            this.butSFZFPay.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.RMB;
             this.butSFZFPay.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.butSFZFPay.BorderType = System.Windows.Forms.DockStyle.None;
             this.butSFZFPay.ButtonText = "三方支付(F11)";
@@ -521,7 +521,7 @@ namespace MILELOR.Food.POS
             this.txtPay.Size = new System.Drawing.Size(165, 22);
             this.txtPay.TabIndex = 3;
             this.txtPay.TextAlign = HorizontalAlignment.Right;
-            this.txtPay.TextType = MILELOR.Food.ControlEx.DataType.Number;
+            this.txtPay.TextType = 9;
             this.txtPay.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtPay_KeyDown);
             this.txtPay.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtPay_KeyPress);
             // 
@@ -1558,7 +1558,7 @@ namespace MILELOR.Food.POS
             // 
             // btnNextPage
             // 
-            this.btnNextPage.BackgroundImage = global::MILELOR.Food.POS.Properties.Resources.nextpage;
+            this.btnNextPage.BackgroundImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.nextpage;
             this.btnNextPage.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
             this.btnNextPage.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(254)))), ((int)(((byte)(178)))), ((int)(((byte)(69)))));
             this.btnNextPage.BorderType = System.Windows.Forms.DockStyle.None;

@@ -13,7 +13,7 @@ using System.Drawing;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.POS.Payment;
 using System.Windows.Forms.DataVisualization.Charting;
-using MILELOR.Food.POS.Properties;
+using MILELOR.Food.POS.ResourcesEx.Properties;
 
 namespace MILELOR.Food.POS
 {
@@ -168,7 +168,6 @@ namespace MILELOR.Food.POS
         private string DZservice_amt = null;
         private bool DZmlAmt = false;
 
-        private System.ComponentModel.IContainer components = null;
         #endregion
 
         #region 控件

@@ -83,7 +83,7 @@ namespace MILELOR.Food.POS
       this.btnBuffetAmt.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
       this.btnBuffetAmt.BorderType = System.Windows.Forms.DockStyle.None;
       this.btnBuffetAmt.Font = new System.Drawing.Font("微软雅黑", 15F);
-      this.btnBuffetAmt.Image = global::MILELOR.Food.POS.Properties.Resources.支付按钮;
+      this.btnBuffetAmt.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.支付按钮;
       this.btnBuffetAmt.Location = new System.Drawing.Point(4, 5);
       this.btnBuffetAmt.Name = "btnBuffetAmt";
       this.btnBuffetAmt.Size = new System.Drawing.Size(122, 74);
@@ -109,7 +109,7 @@ namespace MILELOR.Food.POS
       this.butSFZFPay.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
       this.butSFZFPay.BorderType = System.Windows.Forms.DockStyle.None;
       this.butSFZFPay.Font = new System.Drawing.Font("微软雅黑", 15F);
-      this.butSFZFPay.Image = global::MILELOR.Food.POS.Properties.Resources.支付按钮;
+      this.butSFZFPay.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.支付按钮;
       this.butSFZFPay.Location = new System.Drawing.Point(4, 5);
       this.butSFZFPay.Name = "butSFZFPay";
       this.butSFZFPay.Size = new System.Drawing.Size(122, 74);
@@ -135,7 +135,7 @@ namespace MILELOR.Food.POS
       this.lblWxPay.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
       this.lblWxPay.BorderType = System.Windows.Forms.DockStyle.None;
       this.lblWxPay.Font = new System.Drawing.Font("微软雅黑", 15F);
-      this.lblWxPay.Image = global::MILELOR.Food.POS.Properties.Resources.支付按钮;
+      this.lblWxPay.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.支付按钮;
       this.lblWxPay.Location = new System.Drawing.Point(4, 5);
       this.lblWxPay.Name = "lblWxPay";
       this.lblWxPay.Size = new System.Drawing.Size(122, 74);
@@ -161,7 +161,7 @@ namespace MILELOR.Food.POS
       this.lblVPay.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
       this.lblVPay.BorderType = System.Windows.Forms.DockStyle.None;
       this.lblVPay.Font = new System.Drawing.Font("微软雅黑", 15F);
-      this.lblVPay.Image = global::MILELOR.Food.POS.Properties.Resources.支付按钮;
+      this.lblVPay.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.支付按钮;
       this.lblVPay.Location = new System.Drawing.Point(4, 5);
       this.lblVPay.Name = "lblVPay";
       this.lblVPay.Size = new System.Drawing.Size(122, 74);
@@ -187,7 +187,7 @@ namespace MILELOR.Food.POS
       this.lblVipPay.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
       this.lblVipPay.BorderType = System.Windows.Forms.DockStyle.None;
       this.lblVipPay.Font = new System.Drawing.Font("微软雅黑", 15F);
-      this.lblVipPay.Image = global::MILELOR.Food.POS.Properties.Resources.支付按钮;
+      this.lblVipPay.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.支付按钮;
       this.lblVipPay.Location = new System.Drawing.Point(4, 5);
       this.lblVipPay.Name = "lblVipPay";
       this.lblVipPay.Size = new System.Drawing.Size(122, 74);
@@ -212,7 +212,7 @@ namespace MILELOR.Food.POS
       this.lblAccount.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
       this.lblAccount.BorderType = System.Windows.Forms.DockStyle.None;
       this.lblAccount.Font = new System.Drawing.Font("微软雅黑", 15F);
-      this.lblAccount.Image = global::MILELOR.Food.POS.Properties.Resources.支付按钮;
+      this.lblAccount.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.支付按钮;
       this.lblAccount.Location = new System.Drawing.Point(4, 5);
       this.lblAccount.Name = "lblAccount";
       this.lblAccount.Size = new System.Drawing.Size(122, 74);
@@ -237,7 +237,7 @@ namespace MILELOR.Food.POS
       this.lblQuickPay.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
       this.lblQuickPay.BorderType = System.Windows.Forms.DockStyle.None;
       this.lblQuickPay.Font = new System.Drawing.Font("微软雅黑", 15F);
-      this.lblQuickPay.Image = global::MILELOR.Food.POS.Properties.Resources.支付按钮;
+      this.lblQuickPay.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.支付按钮;
       this.lblQuickPay.Location = new System.Drawing.Point(4, 5);
       this.lblQuickPay.Name = "lblQuickPay";
       this.lblQuickPay.Size = new System.Drawing.Size(122, 74);

@@ -1,7 +1,7 @@
 using MILELOR.Food.Model;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.Model.Static;
-using MILELOR.Food.POS.Properties;
+using MILELOR.Food.POS.ResourcesEx.Properties;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;
@@ -1490,7 +1490,7 @@ namespace MILELOR.Food.POS
     private void btnBuffetAmt_Click(object sender, EventArgs e)
     {
       // Starts from the current deposit. Only DialogResult.Yes applies the new value.
-      FrmNum frmNum = new FrmNum(OperType.Buffet, null, string.Empty, depositAmt);
+      FrmNumKeys frmNum = new FrmNumKeys(OperType.Buffet, null, string.Empty, depositAmt);
       frmNum.TopMost = true;
       if (frmNum.ShowDialog() == DialogResult.Yes)
       {

@@ -13,7 +13,7 @@ using MILELOR.Utility;
 using MILELOR.Food.POS.Base;
 using MILELOR.Food.POS.Service;
 using System.IO;
-using MILELOR.Food.POS.Properties;
+using MILELOR.Food.POS.ResourcesEx.Properties;
 using MILELOR.Food.Model.GiftVoucher;
 
 namespace MILELOR.Food.POS
@@ -149,8 +149,8 @@ namespace MILELOR.Food.POS
                 }
                 // These static handlers are added on every Load and never removed, so the static
                 // delegates keep this control reachable for as long as they live.
-                Static.StaticDelegate._Discount += SetDiscount;
-                Static.StaticDelegate._RefreshSetup += RefreshImage;
+                MILELOR.Food.Model.Static.StaticDelegate._Discount += SetDiscount;
+                MILELOR.Food.Model.Static.StaticDelegate._RefreshSetup += RefreshImage;
             }
             catch (Exception ex)
             {
@@ -631,9 +631,9 @@ namespace MILELOR.Food.POS
                     if (valiResult.bResult)
                     {
                         //储值金额支付清零
-                        if (Static.StaticDelegate._DepditAmtAction != null)
+                        if (MILELOR.Food.Model.Static.StaticDelegate._DepditAmtAction != null)
                         {
-                            Static.StaticDelegate._DepditAmtAction(0M);
+                            MILELOR.Food.Model.Static.StaticDelegate._DepditAmtAction(0M);
                         }
 
                         //实收金额
@@ -691,9 +691,9 @@ namespace MILELOR.Food.POS
                         frmDisplay.ShowDialog();
 
                         //储值金额支付清零
-                        if (Static.StaticDelegate._DepditAmtAction != null)
+                        if (MILELOR.Food.Model.Static.StaticDelegate._DepditAmtAction != null)
                         {
-                            Static.StaticDelegate._DepditAmtAction(0M);
+                            MILELOR.Food.Model.Static.StaticDelegate._DepditAmtAction(0M);
                         }
 
                         #region 客显
@@ -990,7 +990,7 @@ namespace MILELOR.Food.POS
                     saleParam.master.cust_name = Cust_Name;
                     if (!string.IsNullOrEmpty((saleParam.master.cust_addr)))
                     {
-                        saleParam.master.sheet_type = ((int)AcctType.Delivery).ToStringEx();
+                        saleParam.master.sheet_type = ((int)SellWay.Delivery).ToStringEx();
                     }
                     saleParam.master.org_amt = dPayAmt;
                     saleParam.master.pay_amt = dPayAmt;

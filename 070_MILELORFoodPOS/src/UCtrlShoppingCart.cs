@@ -13,10 +13,7 @@ using System.Linq;
 using System.Windows.Forms;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.POS.Base;
-using MILELOR.Food.POS.BLL.Internal;
-using MILELOR.Food.Model.Pay;
 using MILELOR.Food.Model.HCModel;
-using MILELOR.Food.Model.pos;
 using MILELOR.Food.Model.ShopMall;
 using System.Drawing.Drawing2D;
 
@@ -2807,7 +2804,7 @@ namespace MILELOR.Food.POS
         /// <summary>
         ///动态廣告
         /// </summary>
-        FrmDisplay frmdisplay = null;
+        FrmCTXDisplay frmdisplay = null;
 
         /// <summary>
         /// 菜品图片是否在前台客户展示界面上显示
@@ -2818,7 +2815,7 @@ namespace MILELOR.Food.POS
             //加载廣告信息
             if (PosConfig.PosInstance.adSetup.isShowAD)
             {
-                frmdisplay = new FrmDisplay();
+                frmdisplay = new FrmCTXDisplay(PosConfig.PosInstance.adSetup.ImgDate, PosConfig.PosInstance.adSetup.isShowImg, PosConfig.PosInstance.adSetup.isImgUrl);
                 frmdisplay.Show();
             }
             //加载菜品图片

@@ -80,7 +80,7 @@ namespace MILELOR.Food.POS
                     // one builds them plainly.
                     if (PosConfig.PosInstance.itemSetup.NewUI)
                     {
-                        bizSize.SnackInitItemSize(pnlSize, MILELOR.Food.POS.Properties.Resources.商品按钮);
+                        bizSize.SnackInitItemSize(pnlSize, MILELOR.Food.POS.ResourcesEx.Properties.Resources.商品按钮);
                     }
                     else
                     {

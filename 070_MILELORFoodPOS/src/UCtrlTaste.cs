@@ -86,7 +86,7 @@ namespace MILELOR.Food.POS
                 bizItemTaste.TasteDelClick += new Action<object, EventArgs>(bizTaste_TasteDelClick);
                 if (PosConfig.PosInstance.itemSetup.NewUI)
                 {
-                    bizItemTaste.SnackInitItem(pnlTaste, MILELOR.Food.POS.Properties.Resources.商品按钮);
+                    bizItemTaste.SnackInitItem(pnlTaste, MILELOR.Food.POS.ResourcesEx.Properties.Resources.商品按钮);
                 }
                 else
                 {

@@ -7,7 +7,6 @@ using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.Pay;
 using MILELOR.Food.POS.Base;
 using MILELOR.Food.ControlEx;
-using MILELOR.Food.Tools;
 using MILELOR.Pay;
 using MILELOR.Food.POS.Device;
 using MILELOR.Food.POS.ServiceModel;

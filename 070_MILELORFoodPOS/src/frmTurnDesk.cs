@@ -517,7 +517,7 @@ namespace MILELOR.Food.POS
                         // Source order log. The list above is followed by the target order number.
                         BizLog.AddOperLog(new pos_log()
                             {
-                                oper_type = Utils.ToStringEx((int)OperationType.菜品转台),
+                                oper_type = Utils.ToStringEx((int)LogType.TurnItem),
                                 sheet_no = sheet_no,
                                 power_id = AuthUserId,
                                 oper_txt = oper_txt + "转菜到：" + deskInfo.sheet_no
@@ -528,7 +528,7 @@ namespace MILELOR.Food.POS
                         // list.
                         BizLog.AddOperLog(new pos_log()
                         {
-                            oper_type = Utils.ToStringEx((int)OperationType.菜品转台),
+                            oper_type = Utils.ToStringEx((int)LogType.TurnItem),
                             sheet_no = deskInfo.sheet_no,
                             power_id = AuthUserId,
                             oper_txt = "由" + sheet_no + "转来菜" + oper_txt

@@ -989,7 +989,7 @@ namespace MILELOR.Food.POS
                     cardPwd = IOEDString.Out(cardPwd, "CARD_PWD_KEY_PLACEHOLDER");
                     CardMolds cardMold = default(CardMolds);
                     CardPortType portType = default(CardPortType);
-                    CardOpt.GetMoldAndPortType(cgConfigM, ref cardMold, ref portType);
+                    CardOpt.GetMoldAndPortType(cgConfigM, out cardMold, out portType);
                     // Arguments 9600 and 1 are passed to Connect as given.
                     BizResult retMsg = cardop.Connect(cardMold, portType, cardPwd, 9600, 1);
                     if (retMsg.bResult)

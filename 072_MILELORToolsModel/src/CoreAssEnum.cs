@@ -12,7 +12,15 @@ namespace MILELOR.Tools.Model
             /// <summary>
             /// 常规
             /// </summary>
-        Lable =1}
+        Lable =1,
+        // 设计与打印窗体按用途传入的类型
+        normal = 2,
+        printBarCode = 3,
+        NewDesign = 4,
+        PrintNewLabel = 5,
+        LBarCode = 6,
+        BOX = 7,
+        价格签 = 8}
 
     /// <summary>
     /// 编码或校验类型
@@ -79,6 +87,14 @@ namespace MILELOR.Tools.Model
         /// </summary>
         BrileNor = 20,
         Evie = 101,
+        // 服装(版)、鞋服即服饰行业
+        服装 = Clothing,
+        服装版 = Clothing,
+        鞋服 = Clothing,
+        /// <summary>
+        /// 鞋业
+        /// </summary>
+        Shoes = 102,
 
     }
 

@@ -104,6 +104,23 @@ namespace BackEnd.Tests.CloudPOS
         }
 
         /// <summary>
+        /// Which promotion types still earn points under the ItemIntegral setting: 0 all; 1 none
+        /// discounted or promoted; 2 none promoted but hand discounts; 3 none hand-discounted.
+        /// </summary>
+        [Theory]
+        [InlineData("", "1", true)]
+        [InlineData("00", "0", true)]
+        [InlineData("30", "1", false)]
+        [InlineData("30", "2", true)]
+        [InlineData("00", "2", false)]
+        [InlineData("31", "3", false)]
+        [InlineData("00", "3", true)]
+        public void IsSpecIntegral_FollowsTheItemIntegralSetting(string specType, string itemIntegral, bool expected)
+        {
+            Assert.Equal(expected, BizPrice.IsSpecIntegral(specType, itemIntegral));
+        }
+
+        /// <summary>
         /// The shop's whole-sale points rule comes from Down.pos, and its rate type rounds the
         /// points: 00 to two places, 01 to whole points, 02 down to whole points.
         /// </summary>

@@ -30,10 +30,11 @@ namespace BackEnd.Tests.CloudPOSPub
                 Assert.Equal("12.50", head.Controls.Find("lblvipMoeny", true)[0].Text);
                 Assert.Equal("1001", head.OperId);
 
-                int without = CountNoteInk(head);
+                Control panel = head.Controls.Find("panelLineEx1", true)[0];
+                int without = CountNoteInk(panel);
                 head.isPrintInvoinceQrCode = true;
-                int with = CountNoteInk(head);
-                Assert.True(with > without, "no invoice note drawn: " + without + " / " + with + " " + head.Size);
+                int with = CountNoteInk(panel);
+                Assert.True(with > without, "no invoice note drawn: " + without + " / " + with);
             }
         }
 
@@ -46,7 +47,7 @@ namespace BackEnd.Tests.CloudPOSPub
                 int ink = Color.FromArgb(50, 50, 50).ToArgb();
                 for (int x = 0; x < bmp.Width; x++)
                     for (int y = 0; y < bmp.Height; y++)
-                        { var px = bmp.GetPixel(x, y); if (px.R < 120 && px.G < 120 && px.B < 120) n++; }
+                        if (bmp.GetPixel(x, y).ToArgb() == ink) n++;
                 return n;
             }
         }

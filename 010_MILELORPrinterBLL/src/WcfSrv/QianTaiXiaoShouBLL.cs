@@ -405,7 +405,7 @@ namespace MILELOR.Printer.BLL.WcfSrv
                 // opened. The result is then either the duplicate success or the initial failure.
                 if (lstSQl.Count > 0)
                 {
-                      using (DbHelperSQLite db = new DbHelperSQLite())
+                      using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Writer))
                       {
                           // All inserts, across all orders in the batch, share this one
                           // transaction.
@@ -457,7 +457,7 @@ namespace MILELOR.Printer.BLL.WcfSrv
 						                        };
             P2[0].Value = softid;
             P2[1].Value = sheetno;
-            using (DbHelperSQLite db = new DbHelperSQLite())
+            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Writer))
             {
 
                 // Both lookups run on one connection inside one transaction, so they see the same
@@ -648,7 +648,7 @@ namespace MILELOR.Printer.BLL.WcfSrv
                 // still succeed, which means an unknown order also returns success.
                 if (lstSQl.Count > 0)
                 {
-                    using (DbHelperSQLite db = new DbHelperSQLite())
+                    using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Writer))
                     {
                         db.BeginTransaction();
                         foreach (SQLiteCommandInfo SQL in lstSQl)
@@ -906,7 +906,7 @@ namespace MILELOR.Printer.BLL.WcfSrv
                 // still commits and still reports success.
                 if (lstSQl.Count > 0)
                 {
-                    using (DbHelperSQLite db = new DbHelperSQLite())
+                    using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Writer))
                     {
                         db.BeginTransaction();
                         foreach (SQLiteCommandInfo SQL in lstSQl)

@@ -227,7 +227,7 @@ namespace MILELOR.Tools.HelperClass
                 }
 
             }
-            barCode.SaveConfig<CtrlBarCodeDetion>("", "BarCodeDetion_xyz.xml");
+            Xml.SaveConfig<CtrlBarCodeDetion>(barCode, "", "BarCodeDetion_xyz.xml");
         }
         /// <summary>
         /// Returns null and leaves isOpenLeft unchanged when BarCodeDetion.xml is absent. It sets

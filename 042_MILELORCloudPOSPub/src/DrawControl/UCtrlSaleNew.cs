@@ -3,6 +3,7 @@ using MILELOR.Cloud.POS.Model.Control;
 using MILELOR.Cloud.POS.Model.Enum;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pub.Controller;
+using MILELOR.Cloud.POS.ResourcesEx.Properties;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Utility;
 using System;

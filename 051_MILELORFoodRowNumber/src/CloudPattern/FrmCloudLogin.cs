@@ -332,7 +332,7 @@ namespace MILELOR.Food.RowNumber.CloudPattern
             }
             catch(Exception err)
             {
-                Log.WriteLog(typeof(FrmLogin), err);
+                Log.WriteLog(typeof(FrmCloudLogin), err);
             }
         }
         #endregion

@@ -5,7 +5,7 @@ namespace MILELOR.Food.POS.Bookkeeping
     using MILELOR.Food.POS.BLL;
     using MILELOR.Food.POS.BLL.Bookkeeping;
     using MILELOR.Food.POS.Base;
-    using MILELOR.Food.POS.Properties;
+    using MILELOR.Food.POS.ResourcesEx.Properties;
     using MILELOR.Food.POS.SalesBusiness;
     using MILELOR.Food.ControlEx;
     using MILELOR.Utility;
@@ -808,7 +808,7 @@ namespace MILELOR.Food.POS.Bookkeeping
             // butPrint
             // 
             this.butPrint.BackColor = System.Drawing.Color.White;
-            this.butPrint.BackImage = global::MILELOR.Food.POS.Properties.Resources.dayin;
+            this.butPrint.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.dayin;
             this.butPrint.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.butPrint.BorderType = System.Windows.Forms.DockStyle.None;
             this.butPrint.ButtonText = "打印";
@@ -829,7 +829,7 @@ namespace MILELOR.Food.POS.Bookkeeping
             // btnDelSettle
             // 
             this.btnDelSettle.BackColor = System.Drawing.Color.White;
-            this.btnDelSettle.BackImage = global::MILELOR.Food.POS.Properties.Resources.删除;
+            this.btnDelSettle.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.删除;
             this.btnDelSettle.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnDelSettle.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnDelSettle.ButtonText = "删除";
@@ -850,7 +850,7 @@ namespace MILELOR.Food.POS.Bookkeeping
             // btnAddSettle
             // 
             this.btnAddSettle.BackColor = System.Drawing.Color.White;
-            this.btnAddSettle.BackImage = global::MILELOR.Food.POS.Properties.Resources.上一页;
+            this.btnAddSettle.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.上一页;
             this.btnAddSettle.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnAddSettle.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnAddSettle.ButtonText = "返回";
@@ -871,7 +871,7 @@ namespace MILELOR.Food.POS.Bookkeeping
             // btnCheck
             // 
             this.btnCheck.BackColor = System.Drawing.Color.White;
-            this.btnCheck.BackImage = global::MILELOR.Food.POS.Properties.Resources.审核;
+            this.btnCheck.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.审核;
             this.btnCheck.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnCheck.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnCheck.ButtonText = "审核";
@@ -892,7 +892,7 @@ namespace MILELOR.Food.POS.Bookkeeping
             // btnEdit
             // 
             this.btnEdit.BackColor = System.Drawing.Color.White;
-            this.btnEdit.BackImage = global::MILELOR.Food.POS.Properties.Resources.修改;
+            this.btnEdit.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.修改;
             this.btnEdit.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnEdit.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnEdit.ButtonText = "修改";
@@ -927,7 +927,7 @@ namespace MILELOR.Food.POS.Bookkeeping
             // butApprove
             // 
             this.butApprove.BackColor = System.Drawing.Color.White;
-            this.butApprove.BackImage = global::MILELOR.Food.POS.Properties.Resources.审核;
+            this.butApprove.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.审核;
             this.butApprove.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.butApprove.BorderType = System.Windows.Forms.DockStyle.None;
             this.butApprove.ButtonText = "审核";
@@ -948,7 +948,7 @@ namespace MILELOR.Food.POS.Bookkeeping
             // btnAdd
             // 
             this.btnAdd.BackColor = System.Drawing.Color.White;
-            this.btnAdd.BackImage = global::MILELOR.Food.POS.Properties.Resources.增加;
+            this.btnAdd.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.增加;
             this.btnAdd.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnAdd.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnAdd.ButtonText = "新增";
@@ -969,7 +969,7 @@ namespace MILELOR.Food.POS.Bookkeeping
             // btnSave
             // 
             this.btnSave.BackColor = System.Drawing.Color.White;
-            this.btnSave.BackImage = global::MILELOR.Food.POS.Properties.Resources.保存;
+            this.btnSave.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.保存;
             this.btnSave.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnSave.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnSave.ButtonText = "保存";
@@ -990,7 +990,7 @@ namespace MILELOR.Food.POS.Bookkeeping
             // btnView
             // 
             this.btnView.BackColor = System.Drawing.Color.White;
-            this.btnView.BackImage = global::MILELOR.Food.POS.Properties.Resources.浏览;
+            this.btnView.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.浏览;
             this.btnView.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnView.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnView.ButtonText = "浏览";
@@ -1214,7 +1214,7 @@ namespace MILELOR.Food.POS.Bookkeeping
             // 
             // buttonForImage2
             // 
-            this.buttonForImage2.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage2.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage2.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage2.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage2.ButtonText = "";

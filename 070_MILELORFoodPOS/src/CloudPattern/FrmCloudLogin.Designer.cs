@@ -84,7 +84,7 @@ namespace MILELOR.Food.POS.CloudPattern
             // 
             this.panelEx5.AutoSize = true;
             this.panelEx5.BackColor = System.Drawing.Color.Transparent;
-            this.panelEx5.BackgroundImage = global::MILELOR.Food.POS.Properties.Resources.bg;
+            this.panelEx5.BackgroundImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.bg;
             this.panelEx5.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.panelEx5.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
             this.panelEx5.BorderType = System.Windows.Forms.DockStyle.None;
@@ -112,7 +112,7 @@ namespace MILELOR.Food.POS.CloudPattern
             // 
             this.btnClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnClose.BackColor = System.Drawing.Color.Transparent;
-            this.btnClose.BackgroundImage = global::MILELOR.Food.POS.Properties.Resources.Close;
+            this.btnClose.BackgroundImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.Close;
             this.btnClose.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.btnClose.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnClose.BorderType = System.Windows.Forms.DockStyle.None;
@@ -134,7 +134,7 @@ namespace MILELOR.Food.POS.CloudPattern
             // 
             this.pnlLogin.Anchor = System.Windows.Forms.AnchorStyles.None;
             this.pnlLogin.BackColor = System.Drawing.Color.Transparent;
-            this.pnlLogin.BackgroundImage = global::MILELOR.Food.POS.Properties.Resources.login;
+            this.pnlLogin.BackgroundImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.login;
             this.pnlLogin.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.pnlLogin.BorderColor = System.Drawing.Color.Transparent;
             this.pnlLogin.BorderColorAss = System.Drawing.Color.White;

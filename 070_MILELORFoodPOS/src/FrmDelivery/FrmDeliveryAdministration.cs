@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using MILELOR.Food.POS.Base;
-using MILELOR.Food.POS.UserInterface.FrmSale;
 using MILELOR.Food.Model;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.POS.BLL;
 using System.Threading;
-using MILELOR.Food.POS.UserInterface.FrmXdyShop;
 
 namespace MILELOR.Food.POS.FrmDelivery
 {
@@ -40,7 +38,7 @@ namespace MILELOR.Food.POS.FrmDelivery
                 saleParam.BranchNo = SysParam.BranchNo;
                 saleParam.Jh = SysParam.Jh;
                 // 执行条件查询
-                result = MILELOR.SrvProxy.PosProxy.WebRequestQuery<pos_master>(SQLID.Pos_Delive_Query, saleParam);
+                result = MILELOR.SrvProxy.PosProxy.WebRequestQuery<pos_master>(pubQueryModel.Delivery, saleParam);
                 if (result.bResult)
                 {
                     // 跨线程操作控件

@@ -164,7 +164,7 @@ namespace MILELOR.Food.POS.FrmDelivery
             // 
             // btnKeyDeskNo
             // 
-            this.btnKeyDeskNo.BackImage = MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeyDeskNo.BackImage = MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeyDeskNo.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeyDeskNo.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeyDeskNo.ButtonText = "";
@@ -204,7 +204,7 @@ namespace MILELOR.Food.POS.FrmDelivery
             // 
             // btnKeySheetNo
             // 
-            this.btnKeySheetNo.BackImage = MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKeySheetNo.BackImage = MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKeySheetNo.BorderColor = System.Drawing.Color.Transparent;
             this.btnKeySheetNo.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKeySheetNo.ButtonText = "";

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using MILELOR.Food.Model;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.Tools;
 using MILELOR.Utility;
 namespace MILELOR.Food.POS.SalesBusiness
 {

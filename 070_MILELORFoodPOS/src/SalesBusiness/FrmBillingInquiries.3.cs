@@ -1,10 +1,6 @@
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.POS.DAL;
-using MILELOR.Food.Tools;
-using MILELOR.Food.Tools.Controls.QueryList;
-using MILELOR.SrvProxy.DAL;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;
@@ -44,7 +40,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             LabelEx lbx = (LabelEx)sender;
             if(lbx!=null)
             {
-                lbx.Image = MILELOR.Food.POS.Properties.Resources.刷新;
+                lbx.Image = MILELOR.Food.POS.ResourcesEx.Properties.Resources.刷新;
             }
         }
         /// <summary>
@@ -57,7 +53,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             LabelEx lbx = (LabelEx)sender;
             if (lbx != null)
             {
-                lbx.Image = MILELOR.Food.POS.Properties.Resources.刷新选中;
+                lbx.Image = MILELOR.Food.POS.ResourcesEx.Properties.Resources.刷新选中;
             }
         }
        /// <summary>

@@ -7,30 +7,19 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.Enum;
-using MILELOR.Food.Model.Sys.Rights;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.Model.VipDebt;
 using MILELOR.Food.Model.Vpay;
 using MILELOR.Food.Model.GiftVoucher;
 using MILELOR.Food.Model.PrintModel;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.POS.BLL.Authority;
 using MILELOR.Food.POS.BLL.Vpay;
-using MILELOR.Food.POS.BLL.Vip;
-using MILELOR.Food.POS.BLL.VipDebt;
-using MILELOR.Food.POS.BLL.Waiter;
 using MILELOR.Food.POS.Payment;
-using MILELOR.Food.POS.PosTools.Print;
-using MILELOR.Food.POS.SalesBusiness.Pay;
-using MILELOR.Food.POS.SalesBusiness.Payment;
 using MILELOR.Pay;
 using MILELOR.Pay.Model;
 using MILELOR.Utility;
 using MILELOR.Food.Model.ShopMall;
 using MILELOR.Food.Model.BWCloud;
-using MILELOR.Food.Model.Print;
-using MILELOR.Food.POS.BLL.StorageRead;
 
 namespace MILELOR.Food.POS.SalesBusiness {
     /// <summary>
@@ -140,10 +129,10 @@ namespace MILELOR.Food.POS.SalesBusiness {
                     // service.
                     if (possale.master.vip_no.IndexOf(":")== -1) {
                         BizVipInfo bizvip = new BizVipInfo();
-                        vip_infoParam param = new vip_infoParam();
+                        MILELOR.Food.Model.vip_infoParam param = new MILELOR.Food.Model.vip_infoParam();
                         param.querType = "vip_no";
                         param.querValue = possale.master.vip_no;
-                        List<vip_infoParam> resultVips = bizvip.Select(param).LstResult;
+                        List<MILELOR.Food.Model.vip_infoParam> resultVips = bizvip.Select(param).LstResult;
                         if (resultVips != null && resultVips.Count > 0) {
                             decimal vipintergal = Utils.ToDecimal(resultVips[0].vip_integral);
                             // The member must still hold at least the points this bill earned,
@@ -170,7 +159,7 @@ namespace MILELOR.Food.POS.SalesBusiness {
                 }
                 //挂账额度判断：有结算记录不允许反结账
                 if (!string.IsNullOrWhiteSpace(possale.master.sheet_no)) {
-                    BizVip_Dept.BizVipDebt bizVipDebt = new BizVip_Dept.BizVipDebt();
+                    BLL.BizVip_Dept.BizVipDebt bizVipDebt = new BLL.BizVip_Dept.BizVipDebt();
                     rp_vipdebtParam vipDebt = new rp_vipdebtParam();
                     vipDebt.sheet_no = possale.master.sheet_no;
                     vipDebt.softid = SysParam.softId;
@@ -186,7 +175,7 @@ namespace MILELOR.Food.POS.SalesBusiness {
                         else {//V3.5.3.28增加逻辑，防止未审核账单支付欠款导致结账失败
                             // Even an unsettled credit bill is refused while a settlement record
                             // for it is waiting for approval.
-                            BizVip_Dept.BizVipSettle bizVipSettle = new BizVip_Dept.BizVipSettle();
+                            BLL.BizVip_Dept.BizVipSettle bizVipSettle = new BLL.BizVip_Dept.BizVipSettle();
                             rp_vip_settle_masterParam rvsmp = new rp_vip_settle_masterParam();
                             rvsmp.voucher_no = info.sheet_no;
                             PageQueryResult<rp_vip_settle_detailParam> detailResult = bizVipSettle.GetListvip_settle_Detail(rvsmp);
@@ -331,7 +320,7 @@ namespace MILELOR.Food.POS.SalesBusiness {
                                     param.vip_no = pay.card_no;
                                     param.softid = SysParam.softId;
                                     param.debt_amt = amt;
-                                    BizVip_Dept.BizVipDebt bizVipDebt = new BizVip_Dept.BizVipDebt();
+                                    BLL.BizVip_Dept.BizVipDebt bizVipDebt = new BLL.BizVip_Dept.BizVipDebt();
                                     // Deleting the credit record for this bill and card gives the
                                     // member's credit limit back.
                                     BizResult deleteResult = bizVipDebt.Delete(param);
@@ -592,7 +581,7 @@ namespace MILELOR.Food.POS.SalesBusiness {
                     MessageBoxEx.Show("补打厨打单失败，原因：" + result2.errMsg);
                     return;
                 }
-                BizLog.AddOperLog(new pos_log() { oper_txt = "重打厨打单", sheet_no = masterParam.sheet_no, oper_id = SysParam.operId, power_id = SysParam.operId, oper_type = Utils.ToStringEx((int)LodType.厨打重打) });
+                BizLog.AddOperLog(new pos_log() { oper_txt = "重打厨打单", sheet_no = masterParam.sheet_no, oper_id = SysParam.operId, power_id = SysParam.operId, oper_type = Utils.ToStringEx((int)LogType.RePrint) });
                 MessageBoxEx.Show("补打厨打单成功");
                 //Delegate厨打重打
                 if (StaticDelegate._ReCookPrint != null) {

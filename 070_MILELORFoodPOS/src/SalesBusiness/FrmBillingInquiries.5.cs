@@ -2,8 +2,6 @@ using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.Device;
-using MILELOR.Food.POS.Pay.MoneyPackage;
-using MILELOR.Food.POS.Pay.Vip;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;

@@ -9,11 +9,8 @@ using MILELOR.Food.ControlEx;
 using MILELOR.Food.POS.Pay;
 using MILELOR.Food.POS.BLL.Vpay;
 using MILELOR.Food.POS.Pay.WPay;
-using MILELOR.Food.POS.BLL.Vpay.WPayService;
-using MILELOR.Food.POS.Pay.WXPay;
 using MILELOR.Food.Model.Vpay;
 using MILELOR.Food.POS.Payment;
-using MILELOR.Food.POS.Control;
 using MILELOR.Food.Model.BWCloud;
 using MILELOR.Utility;
 namespace MILELOR.Food.POS.SalesBusiness
@@ -62,7 +59,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                             // Changes the shared pos_pay object, so the caller's LstPay shows the
                             // reduced amounts afterwards.
                             posPay.pay_amt -= refamount;
-                            this.BackDeposit("", deposits_sort, "112", refamount);
+                            this.BackDeposit("", deposits_sort, "112", refamount, "");
                             // Each deposit line takes the next sort number; deposits_sort is
                             // passed by ref so numbering carries on across the payment methods.
                             deposits_sort++;
@@ -129,7 +126,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                         oldamt -= refamount;
                         posPay.pay_amt -= refamount;
 
-                        this.BackDeposit("", deposits_sort, "100", refamount);
+                        this.BackDeposit("", deposits_sort, "100", refamount, "");
                         deposits_sort++;
                     }
                     else

@@ -5,7 +5,6 @@ namespace MILELOR.Food.POS.SalesBusiness
     /// </summary>
     public partial class FrmBillingInquiries : System.Windows.Forms.Form
     {
-        private MILELOR.Food.Model.PosSaleParam possale;
         /// <summary>
         /// Counts as member card payment only when card_no equals possale.master.vip_no and pay_way
         /// is "103"; possale must be set first.

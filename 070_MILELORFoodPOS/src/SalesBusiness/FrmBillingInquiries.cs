@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using MILELOR.Food.Model;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.SalesBusiness;
-using MILELOR.Food.Tools;
 using System.Threading;
 using MILELOR.Food.POS.Base;
 using MILELOR.Food.ControlEx;

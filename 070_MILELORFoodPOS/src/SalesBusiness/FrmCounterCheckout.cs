@@ -1,9 +1,8 @@
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.Net;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.POS.Properties;
+using MILELOR.Food.POS.ResourcesEx.Properties;
 using MILELOR.Food.POS.SalesBusiness;
 using MILELOR.Food.POS.ServiceModel;
 using MILELOR.Utility;

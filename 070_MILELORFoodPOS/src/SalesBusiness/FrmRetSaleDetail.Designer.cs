@@ -61,7 +61,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             // 
             // panelEx4
             // 
-            this.panelEx4.BackgroundImage = global::MILELOR.Food.POS.Properties.Resources.搜索框;
+            this.panelEx4.BackgroundImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.搜索框;
             this.panelEx4.BorderColor = System.Drawing.Color.Transparent;
             this.panelEx4.BorderType = System.Windows.Forms.DockStyle.None;
             this.panelEx4.Controls.Add(this.txtSheet_no);
@@ -93,7 +93,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             this.labelEx1.BorderColor = System.Drawing.Color.Transparent;
             this.labelEx1.BorderType = System.Windows.Forms.DockStyle.None;
             this.labelEx1.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(249)))), ((int)(((byte)(181)))), ((int)(((byte)(74)))));
-            this.labelEx1.Image = global::MILELOR.Food.POS.Properties.Resources.搜索;
+            this.labelEx1.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.搜索;
             this.labelEx1.Location = new System.Drawing.Point(218, 4);
             this.labelEx1.Name = "labelEx1";
             this.labelEx1.Size = new System.Drawing.Size(42, 35);
@@ -175,7 +175,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             // 
             // buttonForImage2
             // 
-            this.buttonForImage2.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage2.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage2.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage2.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage2.ButtonText = "";
@@ -216,7 +216,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             this.lblRefresh.BackColor = System.Drawing.Color.Transparent;
             this.lblRefresh.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(165)))), ((int)(((byte)(172)))), ((int)(((byte)(181)))));
             this.lblRefresh.BorderType = System.Windows.Forms.DockStyle.None;
-            this.lblRefresh.Image = global::MILELOR.Food.POS.Properties.Resources.刷新;
+            this.lblRefresh.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.刷新;
             this.lblRefresh.Location = new System.Drawing.Point(672, 15);
             this.lblRefresh.Name = "lblRefresh";
             this.lblRefresh.Size = new System.Drawing.Size(85, 43);

@@ -9,9 +9,8 @@ using MILELOR.Food.ControlEx;
 using MILELOR.Food.POS.BLL.SimpleSaleReport;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.SimpleSaleReport;
-using MILELOR.Food.POS.Properties;
+using MILELOR.Food.POS.ResourcesEx.Properties;
 using MILELOR.Utility;
-using MILELOR.Food.Tools;
 
 namespace MILELOR.Food.POS.SalesBusiness
 {

@@ -3,8 +3,7 @@ using MILELOR.Food.Model;
 using MILELOR.Food.Model.SimpleSaleReport;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.BLL.SimpleSaleReport;
-using MILELOR.Food.POS.Properties;
-using MILELOR.Food.Tools;
+using MILELOR.Food.POS.ResourcesEx.Properties;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;
@@ -70,7 +69,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             LabelEx lbl = sender as LabelEx;
             if (lbl != null)
             {
-                lbl.Image = MILELOR.Food.POS.Properties.Resources.刷新;
+                lbl.Image = MILELOR.Food.POS.ResourcesEx.Properties.Resources.刷新;
             }
         }
 
@@ -79,7 +78,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             LabelEx lbl = sender as LabelEx;
             if (lbl != null)
             {
-                lbl.Image = MILELOR.Food.POS.Properties.Resources.刷新选中;
+                lbl.Image = MILELOR.Food.POS.ResourcesEx.Properties.Resources.刷新选中;
             }
         }
         private void buttonForImage2_Click(object sender, EventArgs e)

@@ -92,7 +92,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             this.lblBillDetail.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblBillDetail.Font = new System.Drawing.Font("微软雅黑", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.lblBillDetail.ForeColor = System.Drawing.Color.Black;
-            this.lblBillDetail.Image = global::MILELOR.Food.POS.Properties.Resources.底图;
+            this.lblBillDetail.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.底图;
             this.lblBillDetail.Location = new System.Drawing.Point(0, 336);
             this.lblBillDetail.Name = "lblBillDetail";
             this.lblBillDetail.Size = new System.Drawing.Size(131, 56);
@@ -110,7 +110,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             this.lblReturnItem.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblReturnItem.Font = new System.Drawing.Font("微软雅黑", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.lblReturnItem.ForeColor = System.Drawing.Color.Black;
-            this.lblReturnItem.Image = global::MILELOR.Food.POS.Properties.Resources.底图;
+            this.lblReturnItem.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.底图;
             this.lblReturnItem.Location = new System.Drawing.Point(0, 280);
             this.lblReturnItem.Name = "lblReturnItem";
             this.lblReturnItem.Size = new System.Drawing.Size(131, 56);
@@ -128,7 +128,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             this.lblReturnSheet.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblReturnSheet.Font = new System.Drawing.Font("微软雅黑", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.lblReturnSheet.ForeColor = System.Drawing.Color.Black;
-            this.lblReturnSheet.Image = global::MILELOR.Food.POS.Properties.Resources.底图;
+            this.lblReturnSheet.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.底图;
             this.lblReturnSheet.Location = new System.Drawing.Point(0, 224);
             this.lblReturnSheet.Name = "lblReturnSheet";
             this.lblReturnSheet.Size = new System.Drawing.Size(131, 56);
@@ -146,7 +146,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             this.lblSensitive.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblSensitive.Font = new System.Drawing.Font("微软雅黑", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.lblSensitive.ForeColor = System.Drawing.Color.Black;
-            this.lblSensitive.Image = global::MILELOR.Food.POS.Properties.Resources.底图;
+            this.lblSensitive.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.底图;
             this.lblSensitive.Location = new System.Drawing.Point(0, 168);
             this.lblSensitive.Name = "lblSensitive";
             this.lblSensitive.Size = new System.Drawing.Size(131, 56);
@@ -164,7 +164,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             this.lblCounter.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblCounter.Font = new System.Drawing.Font("微软雅黑", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.lblCounter.ForeColor = System.Drawing.Color.Black;
-            this.lblCounter.Image = global::MILELOR.Food.POS.Properties.Resources.底图;
+            this.lblCounter.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.底图;
             this.lblCounter.Location = new System.Drawing.Point(0, 112);
             this.lblCounter.Name = "lblCounter";
             this.lblCounter.Size = new System.Drawing.Size(131, 56);
@@ -182,7 +182,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             this.lblBillOfAccount.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblBillOfAccount.Font = new System.Drawing.Font("微软雅黑", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.lblBillOfAccount.ForeColor = System.Drawing.Color.Black;
-            this.lblBillOfAccount.Image = global::MILELOR.Food.POS.Properties.Resources.底图;
+            this.lblBillOfAccount.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.底图;
             this.lblBillOfAccount.Location = new System.Drawing.Point(0, 56);
             this.lblBillOfAccount.Name = "lblBillOfAccount";
             this.lblBillOfAccount.Size = new System.Drawing.Size(131, 56);

@@ -164,17 +164,17 @@ namespace MILELOR.Food.POS.SalesBusiness
                     // shown at load.
                     lblBilling.Image = null;
                     lblBilling.ForeColor = Color.White;
-                    lblBillOfAccount.Image = Properties.Resources.底图;
+                    lblBillOfAccount.Image = ResourcesEx.Properties.Resources.底图;
                     lblBillOfAccount.ForeColor = Color.Black;
-                    lblCounter.Image = Properties.Resources.底图;
+                    lblCounter.Image = ResourcesEx.Properties.Resources.底图;
                     lblCounter.ForeColor = Color.Black;
-                    lblSensitive.Image = Properties.Resources.底图;
+                    lblSensitive.Image = ResourcesEx.Properties.Resources.底图;
                     lblSensitive.ForeColor = Color.Black;
-                    lblReturnSheet.Image = Properties.Resources.底图;
+                    lblReturnSheet.Image = ResourcesEx.Properties.Resources.底图;
                     lblReturnSheet.ForeColor = Color.Black;
-                    lblReturnItem.Image = Properties.Resources.底图;
+                    lblReturnItem.Image = ResourcesEx.Properties.Resources.底图;
                     lblReturnItem.ForeColor = Color.Black;
-                    lblBillDetail.Image = Properties.Resources.底图;
+                    lblBillDetail.Image = ResourcesEx.Properties.Resources.底图;
                     lblBillDetail.ForeColor = Color.Black;
 
                     FrmInquiries.Visible = true;
@@ -187,19 +187,19 @@ namespace MILELOR.Food.POS.SalesBusiness
                     
                     break;
                 case 2:
-                    lblBilling.Image = Properties.Resources.底图;
+                    lblBilling.Image = ResourcesEx.Properties.Resources.底图;
                     lblBilling.ForeColor = Color.Black;
                     lblBillOfAccount.Image = null;
                     lblBillOfAccount.ForeColor = Color.White;
-                    lblCounter.Image = Properties.Resources.底图;
+                    lblCounter.Image = ResourcesEx.Properties.Resources.底图;
                     lblCounter.ForeColor = Color.Black;
-                    lblSensitive.Image = Properties.Resources.底图;
+                    lblSensitive.Image = ResourcesEx.Properties.Resources.底图;
                     lblSensitive.ForeColor = Color.Black;
-                    lblReturnSheet.Image = Properties.Resources.底图;
+                    lblReturnSheet.Image = ResourcesEx.Properties.Resources.底图;
                     lblReturnSheet.ForeColor = Color.Black;
-                    lblReturnItem.Image = Properties.Resources.底图;
+                    lblReturnItem.Image = ResourcesEx.Properties.Resources.底图;
                     lblReturnItem.ForeColor = Color.Black;
-                    lblBillDetail.Image = Properties.Resources.底图;
+                    lblBillDetail.Image = ResourcesEx.Properties.Resources.底图;
                     lblBillDetail.ForeColor = Color.Black;
 
                     FrmInquiries.Visible = false;
@@ -211,19 +211,19 @@ namespace MILELOR.Food.POS.SalesBusiness
                     
                     break;
                 case 3:
-                    lblBilling.Image = Properties.Resources.底图;
+                    lblBilling.Image = ResourcesEx.Properties.Resources.底图;
                     lblBilling.ForeColor = Color.Black;
-                    lblBillOfAccount.Image = Properties.Resources.底图;
+                    lblBillOfAccount.Image = ResourcesEx.Properties.Resources.底图;
                     lblBillOfAccount.ForeColor = Color.Black;
                     lblCounter.Image = null;
                     lblCounter.ForeColor = Color.White;
-                    lblSensitive.Image = Properties.Resources.底图;
+                    lblSensitive.Image = ResourcesEx.Properties.Resources.底图;
                     lblSensitive.ForeColor = Color.Black;
-                    lblReturnSheet.Image = Properties.Resources.底图;
+                    lblReturnSheet.Image = ResourcesEx.Properties.Resources.底图;
                     lblReturnSheet.ForeColor = Color.Black;
-                    lblReturnItem.Image = Properties.Resources.底图;
+                    lblReturnItem.Image = ResourcesEx.Properties.Resources.底图;
                     lblReturnItem.ForeColor = Color.Black;
-                    lblBillDetail.Image = Properties.Resources.底图;
+                    lblBillDetail.Image = ResourcesEx.Properties.Resources.底图;
                     lblBillDetail.ForeColor = Color.Black;
 
                     FrmInquiries.Visible = false;
@@ -235,19 +235,19 @@ namespace MILELOR.Food.POS.SalesBusiness
                     
                     break;
                 case 4:
-                    lblBilling.Image = Properties.Resources.底图;
+                    lblBilling.Image = ResourcesEx.Properties.Resources.底图;
                     lblBilling.ForeColor = Color.Black;
-                    lblBillOfAccount.Image = Properties.Resources.底图;
+                    lblBillOfAccount.Image = ResourcesEx.Properties.Resources.底图;
                     lblBillOfAccount.ForeColor = Color.Black;
-                    lblCounter.Image = Properties.Resources.底图;
+                    lblCounter.Image = ResourcesEx.Properties.Resources.底图;
                     lblCounter.ForeColor = Color.Black;
-                    lblSensitive.Image = Properties.Resources.底图;
+                    lblSensitive.Image = ResourcesEx.Properties.Resources.底图;
                     lblSensitive.ForeColor = Color.Black;
                     lblReturnSheet.Image = null;
                     lblReturnSheet.ForeColor = Color.White;
-                    lblReturnItem.Image = Properties.Resources.底图;
+                    lblReturnItem.Image = ResourcesEx.Properties.Resources.底图;
                     lblReturnItem.ForeColor = Color.Black;
-                    lblBillDetail.Image = Properties.Resources.底图;
+                    lblBillDetail.Image = ResourcesEx.Properties.Resources.底图;
                     lblBillDetail.ForeColor = Color.Black;
 
                     FrmInquiries.Visible = false;
@@ -260,17 +260,17 @@ namespace MILELOR.Food.POS.SalesBusiness
                     
                     break;
                 case 5:
-                    lblBilling.Image = Properties.Resources.底图;
+                    lblBilling.Image = ResourcesEx.Properties.Resources.底图;
                     lblBilling.ForeColor = Color.Black;
-                    lblBillOfAccount.Image = Properties.Resources.底图;
+                    lblBillOfAccount.Image = ResourcesEx.Properties.Resources.底图;
                     lblBillOfAccount.ForeColor = Color.Black;
-                    lblCounter.Image = Properties.Resources.底图;
+                    lblCounter.Image = ResourcesEx.Properties.Resources.底图;
                     lblCounter.ForeColor = Color.Black;
-                    lblSensitive.Image = Properties.Resources.底图;
+                    lblSensitive.Image = ResourcesEx.Properties.Resources.底图;
                     lblSensitive.ForeColor = Color.Black;
-                    lblBillDetail.Image = Properties.Resources.底图;
+                    lblBillDetail.Image = ResourcesEx.Properties.Resources.底图;
                     lblBillDetail.ForeColor = Color.Black;
-                    lblReturnSheet.Image = Properties.Resources.底图;
+                    lblReturnSheet.Image = ResourcesEx.Properties.Resources.底图;
                     lblReturnSheet.ForeColor = Color.Black;
                     lblReturnItem.Image = null;
                     lblReturnItem.ForeColor = Color.White;
@@ -284,19 +284,19 @@ namespace MILELOR.Food.POS.SalesBusiness
                     
                     break;
                 case 6:
-                    lblBilling.Image = Properties.Resources.底图;
+                    lblBilling.Image = ResourcesEx.Properties.Resources.底图;
                     lblBilling.ForeColor = Color.Black;
-                    lblBillOfAccount.Image = Properties.Resources.底图;
+                    lblBillOfAccount.Image = ResourcesEx.Properties.Resources.底图;
                     lblBillOfAccount.ForeColor = Color.Black; 
-                    lblCounter.Image = Properties.Resources.底图;
+                    lblCounter.Image = ResourcesEx.Properties.Resources.底图;
                     lblCounter.ForeColor = Color.Black;
                     lblSensitive.Image = null;
                     lblSensitive.ForeColor = Color.White;
-                    lblReturnSheet.Image = Properties.Resources.底图;
+                    lblReturnSheet.Image = ResourcesEx.Properties.Resources.底图;
                     lblReturnSheet.ForeColor = Color.Black;
-                    lblReturnItem.Image = Properties.Resources.底图;
+                    lblReturnItem.Image = ResourcesEx.Properties.Resources.底图;
                     lblReturnItem.ForeColor = Color.Black;
-                    lblBillDetail.Image = Properties.Resources.底图;
+                    lblBillDetail.Image = ResourcesEx.Properties.Resources.底图;
                     lblBillDetail.ForeColor = Color.Black;
 
                     FrmInquiries.Visible = false;
@@ -308,17 +308,17 @@ namespace MILELOR.Food.POS.SalesBusiness
                     
                     break;
                 case 7:
-                    lblBilling.Image = Properties.Resources.底图;
+                    lblBilling.Image = ResourcesEx.Properties.Resources.底图;
                     lblBilling.ForeColor = Color.Black;
-                    lblBillOfAccount.Image = Properties.Resources.底图;
+                    lblBillOfAccount.Image = ResourcesEx.Properties.Resources.底图;
                     lblBillOfAccount.ForeColor = Color.Black;
-                    lblCounter.Image = Properties.Resources.底图;
+                    lblCounter.Image = ResourcesEx.Properties.Resources.底图;
                     lblCounter.ForeColor = Color.Black;
-                    lblSensitive.Image = Properties.Resources.底图;
+                    lblSensitive.Image = ResourcesEx.Properties.Resources.底图;
                     lblSensitive.ForeColor = Color.Black;
-                    lblReturnSheet.Image = Properties.Resources.底图;
+                    lblReturnSheet.Image = ResourcesEx.Properties.Resources.底图;
                     lblReturnSheet.ForeColor = Color.Black;
-                    lblReturnItem.Image = Properties.Resources.底图;
+                    lblReturnItem.Image = ResourcesEx.Properties.Resources.底图;
                     lblReturnItem.ForeColor = Color.Black;
                     lblBillDetail.Image = null;
                     lblBillDetail.ForeColor = Color.White;

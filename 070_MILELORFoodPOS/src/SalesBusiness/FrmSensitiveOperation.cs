@@ -51,7 +51,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             LabelEx label = (LabelEx)sender;
             if (label != null)
             {
-                label.Image = Properties.Resources.刷新; ;
+                label.Image = ResourcesEx.Properties.Resources.刷新; ;
             }
         }
 
@@ -60,7 +60,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             LabelEx label = (LabelEx)sender;
             if (label != null)
             {
-                label.Image = Properties.Resources.刷新选中; ;
+                label.Image = ResourcesEx.Properties.Resources.刷新选中; ;
             }
         }
         #endregion
@@ -200,7 +200,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                 List<pos_log> bizLogs = new List<pos_log>();
                 // A non-empty msg means the query failed; in that case listLog keeps its previous
                 // contents.
-                bizLogs = bizLog.GetAllLog(ref msg);
+                bizLogs = bizLog.GetAllLog(out msg);
            
                 if (string.IsNullOrEmpty(msg))
                 {

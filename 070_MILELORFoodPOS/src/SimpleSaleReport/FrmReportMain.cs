@@ -4,10 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.POS.Base;
-using MILELOR.Food.POS.Properties;
+using MILELOR.Food.POS.ResourcesEx.Properties;
 using MILELOR.Food.POS.SimpleSaleReport;
 using MILELOR.Utility;
-using MILELOR.Food.POS.SimpleMessage;
 
 namespace MILELOR.Food.POS.SimpleSaleReport
 {
@@ -358,7 +357,7 @@ namespace MILELOR.Food.POS.SimpleSaleReport
             this.lbxSaleTimeSummary.BorderType = System.Windows.Forms.DockStyle.None;
             this.lbxSaleTimeSummary.Font = new System.Drawing.Font("微软雅黑", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.lbxSaleTimeSummary.ForeColor = System.Drawing.Color.Black;
-            this.lbxSaleTimeSummary.Image = global::MILELOR.Food.POS.Properties.Resources.底图;
+            this.lbxSaleTimeSummary.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.底图;
             this.lbxSaleTimeSummary.Location = new System.Drawing.Point(-3, 283);
             this.lbxSaleTimeSummary.Name = "lbxSaleTimeSummary";
             this.lbxSaleTimeSummary.Size = new System.Drawing.Size(130, 56);
@@ -375,7 +374,7 @@ namespace MILELOR.Food.POS.SimpleSaleReport
             this.lbxSaleSUmmary.BorderType = System.Windows.Forms.DockStyle.None;
             this.lbxSaleSUmmary.Font = new System.Drawing.Font("微软雅黑", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.lbxSaleSUmmary.ForeColor = System.Drawing.Color.Black;
-            this.lbxSaleSUmmary.Image = global::MILELOR.Food.POS.Properties.Resources.底图;
+            this.lbxSaleSUmmary.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.底图;
             this.lbxSaleSUmmary.Location = new System.Drawing.Point(-3, 227);
             this.lbxSaleSUmmary.Name = "lbxSaleSUmmary";
             this.lbxSaleSUmmary.Size = new System.Drawing.Size(130, 56);
@@ -392,7 +391,7 @@ namespace MILELOR.Food.POS.SimpleSaleReport
             this.lblCountSaleDetail.BorderType = System.Windows.Forms.DockStyle.None;
             this.lblCountSaleDetail.Font = new System.Drawing.Font("微软雅黑", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.lblCountSaleDetail.ForeColor = System.Drawing.Color.Black;
-            this.lblCountSaleDetail.Image = global::MILELOR.Food.POS.Properties.Resources.底图;
+            this.lblCountSaleDetail.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.底图;
             this.lblCountSaleDetail.Location = new System.Drawing.Point(-3, 171);
             this.lblCountSaleDetail.Name = "lblCountSaleDetail";
             this.lblCountSaleDetail.Size = new System.Drawing.Size(130, 56);
@@ -409,7 +408,7 @@ namespace MILELOR.Food.POS.SimpleSaleReport
             this.lblSmallClass.BorderType = System.Windows.Forms.DockStyle.None;
             this.lblSmallClass.Font = new System.Drawing.Font("微软雅黑", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.lblSmallClass.ForeColor = System.Drawing.Color.Black;
-            this.lblSmallClass.Image = global::MILELOR.Food.POS.Properties.Resources.底图;
+            this.lblSmallClass.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.底图;
             this.lblSmallClass.Location = new System.Drawing.Point(-3, 115);
             this.lblSmallClass.Name = "lblSmallClass";
             this.lblSmallClass.Size = new System.Drawing.Size(130, 56);
@@ -426,7 +425,7 @@ namespace MILELOR.Food.POS.SimpleSaleReport
             this.lblMainClass.BorderType = System.Windows.Forms.DockStyle.None;
             this.lblMainClass.Font = new System.Drawing.Font("微软雅黑", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.lblMainClass.ForeColor = System.Drawing.Color.Black;
-            this.lblMainClass.Image = global::MILELOR.Food.POS.Properties.Resources.底图;
+            this.lblMainClass.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.底图;
             this.lblMainClass.Location = new System.Drawing.Point(-3, 59);
             this.lblMainClass.Name = "lblMainClass";
             this.lblMainClass.Size = new System.Drawing.Size(130, 56);

@@ -264,7 +264,7 @@ namespace MILELOR.Food.POS.StockManager
             // btnCheck
             // 
             this.btnCheck.BackColor = System.Drawing.Color.White;
-            this.btnCheck.BackImage = global::MILELOR.Food.POS.Properties.Resources.审核;
+            this.btnCheck.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.审核;
             this.btnCheck.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnCheck.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnCheck.ButtonText = "审核";
@@ -298,7 +298,7 @@ namespace MILELOR.Food.POS.StockManager
             // btnAddSettle
             // 
             this.btnAddSettle.BackColor = System.Drawing.Color.White;
-            this.btnAddSettle.BackImage = global::MILELOR.Food.POS.Properties.Resources.上一页;
+            this.btnAddSettle.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.上一页;
             this.btnAddSettle.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnAddSettle.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnAddSettle.ButtonText = "返回";
@@ -330,7 +330,7 @@ namespace MILELOR.Food.POS.StockManager
             // btnEdit
             // 
             this.btnEdit.BackColor = System.Drawing.Color.White;
-            this.btnEdit.BackImage = global::MILELOR.Food.POS.Properties.Resources.修改;
+            this.btnEdit.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.修改;
             this.btnEdit.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnEdit.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnEdit.ButtonText = "修改";
@@ -363,7 +363,7 @@ namespace MILELOR.Food.POS.StockManager
             // btnAdd
             // 
             this.btnAdd.BackColor = System.Drawing.Color.White;
-            this.btnAdd.BackImage = global::MILELOR.Food.POS.Properties.Resources.增加;
+            this.btnAdd.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.增加;
             this.btnAdd.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnAdd.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnAdd.ButtonText = "新增";
@@ -384,7 +384,7 @@ namespace MILELOR.Food.POS.StockManager
             // btnSave
             // 
             this.btnSave.BackColor = System.Drawing.Color.White;
-            this.btnSave.BackImage = global::MILELOR.Food.POS.Properties.Resources.保存;
+            this.btnSave.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.保存;
             this.btnSave.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnSave.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnSave.ButtonText = "保存";
@@ -405,7 +405,7 @@ namespace MILELOR.Food.POS.StockManager
             // btnView
             // 
             this.btnView.BackColor = System.Drawing.Color.White;
-            this.btnView.BackImage = global::MILELOR.Food.POS.Properties.Resources.浏览;
+            this.btnView.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.浏览;
             this.btnView.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(204)))), ((int)(((byte)(196)))), ((int)(((byte)(194)))));
             this.btnView.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnView.ButtonText = "浏览";
@@ -472,7 +472,7 @@ namespace MILELOR.Food.POS.StockManager
             // 
             // buttonForImage1
             // 
-            this.buttonForImage1.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage1.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage1.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage1.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage1.ButtonText = "";
@@ -1326,7 +1326,7 @@ namespace MILELOR.Food.POS.StockManager
             // 
             // buttonForImage2
             // 
-            this.buttonForImage2.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage2.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage2.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage2.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage2.ButtonText = "";

@@ -1,7 +1,7 @@
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.POS.Properties;
+using MILELOR.Food.POS.ResourcesEx.Properties;
 using MILELOR.Utility;
 using MILELOR.Utility.Tools;
 using System;
@@ -905,7 +905,7 @@ namespace MILELOR.Food.POS.StockManager
             // 
             // btnKey
             // 
-            this.btnKey.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnKey.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnKey.BorderColor = System.Drawing.Color.Transparent;
             this.btnKey.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnKey.ButtonText = "";

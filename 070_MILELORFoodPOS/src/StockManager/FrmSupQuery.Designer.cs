@@ -408,7 +408,7 @@ namespace MILELOR.Food.POS.StockManager
             // btnSaleMan
             // 
             this.btnSaleMan.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnSaleMan.BackImage = MILELOR.Food.POS.Properties.Resources.keyword;
+            this.btnSaleMan.BackImage = MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.btnSaleMan.BorderColor = System.Drawing.Color.Transparent;
             this.btnSaleMan.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnSaleMan.ButtonText = "";

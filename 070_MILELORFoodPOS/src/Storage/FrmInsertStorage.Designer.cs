@@ -118,7 +118,7 @@ namespace MILELOR.Food.POS.Storage
             // 
             // buttonForImage4
             // 
-            this.buttonForImage4.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage4.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage4.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage4.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage4.ButtonText = "";
@@ -139,7 +139,7 @@ namespace MILELOR.Food.POS.Storage
             // 
             // buttonForImage3
             // 
-            this.buttonForImage3.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage3.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage3.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage3.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage3.ButtonText = "";
@@ -172,7 +172,7 @@ namespace MILELOR.Food.POS.Storage
             // 
             // buttonForImage1
             // 
-            this.buttonForImage1.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage1.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage1.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage1.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage1.ButtonText = "";
@@ -215,7 +215,7 @@ namespace MILELOR.Food.POS.Storage
             // 
             // buttonForImage2
             // 
-            this.buttonForImage2.BackImage = global::MILELOR.Food.POS.Properties.Resources.keyword;
+            this.buttonForImage2.BackImage = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.keyword;
             this.buttonForImage2.BorderColor = System.Drawing.Color.Transparent;
             this.buttonForImage2.BorderType = System.Windows.Forms.DockStyle.None;
             this.buttonForImage2.ButtonText = "";

@@ -298,7 +298,7 @@ namespace MILELOR.Food.POS.Storage
                             // the end of this branch clears and rebinds the grid. The printout is
                             // built from this snapshot, not from the new data.
                             List<StorageModel> LstStorageModel = GetStorageModel();
-                            BizLog.AddOperLog(new pos_log() { jh_no = SysParam.Jh, oper_type = ((int)PosProccType.取货).ToStringEx(), oper_txt = "取货成功！商品：" + item.item_name + "，数量:" + _num.Result });
+                            BizLog.AddOperLog(new pos_log() { jh_no = SysParam.Jh, oper_type = ((int)LogType.PickUpGoods).ToStringEx(), oper_txt = "取货成功！商品：" + item.item_name + "，数量:" + _num.Result });
                             // Looks up the member and prints on a background thread so the success
                             // message and the refresh are not held up by the printer.
                             Thread thread = new Thread(new ThreadStart(() =>
@@ -337,7 +337,7 @@ namespace MILELOR.Food.POS.Storage
                         else
                         {
 
-                            BizLog.AddOperLog(new pos_log() { jh_no = SysParam.Jh, oper_type = ((int)PosProccType.取货).ToStringEx(), oper_txt = "取货失败！商品：" + item.item_name + "，数量:" + _num.Result + " 失败原因："+_re.errMsg });
+                            BizLog.AddOperLog(new pos_log() { jh_no = SysParam.Jh, oper_type = ((int)LogType.PickUpGoods).ToStringEx(), oper_txt = "取货失败！商品：" + item.item_name + "，数量:" + _num.Result + " 失败原因："+_re.errMsg });
                             MessageBoxEx.Show("取货失败，失败原因："+_re.errMsg);
 
                         }
@@ -345,7 +345,7 @@ namespace MILELOR.Food.POS.Storage
                     }
                     else
                     {
-                        BizLog.AddOperLog(new pos_log() { jh_no = SysParam.Jh, oper_type = ((int)PosProccType.取货).ToStringEx(), oper_txt = "取货失败！商品：" + item.item_name + "，数量:" + _num.Result });
+                        BizLog.AddOperLog(new pos_log() { jh_no = SysParam.Jh, oper_type = ((int)LogType.PickUpGoods).ToStringEx(), oper_txt = "取货失败！商品：" + item.item_name + "，数量:" + _num.Result });
                         MessageBoxEx.Show("取货失败！");
                     }
                 }

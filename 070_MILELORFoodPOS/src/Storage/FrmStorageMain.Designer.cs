@@ -77,7 +77,7 @@ namespace MILELOR.Food.POS.Storage
             this.lblBillOfAccount.BorderType = System.Windows.Forms.DockStyle.None;
             this.lblBillOfAccount.Font = new System.Drawing.Font("微软雅黑", 16F);
             this.lblBillOfAccount.ForeColor = System.Drawing.Color.Black;
-            this.lblBillOfAccount.Image = global::MILELOR.Food.POS.Properties.Resources.底图;
+            this.lblBillOfAccount.Image = global::MILELOR.Food.POS.ResourcesEx.Properties.Resources.底图;
             this.lblBillOfAccount.Location = new System.Drawing.Point(0, 64);
             this.lblBillOfAccount.Name = "lblBillOfAccount";
             this.lblBillOfAccount.Size = new System.Drawing.Size(158, 56);

@@ -105,7 +105,7 @@ namespace MILELOR.Food.POS.Storage
                     // base image and black text.
                     this.lblBilling.Image = null;
                     this.lblBilling.ForeColor = Color.White;
-                    this.lblBillOfAccount.Image = Properties.Resources.底图;
+                    this.lblBillOfAccount.Image = ResourcesEx.Properties.Resources.底图;
                     this.lblBillOfAccount.ForeColor = Color.Black;
 
 
@@ -117,7 +117,7 @@ namespace MILELOR.Food.POS.Storage
                 //暂存
                 case 2:
 
-                    this.lblBilling.Image = Properties.Resources.底图;
+                    this.lblBilling.Image = ResourcesEx.Properties.Resources.底图;
                     this.lblBilling.ForeColor = Color.Black;
                     this.lblBillOfAccount.Image = null;
                     this.lblBillOfAccount.ForeColor = Color.White;

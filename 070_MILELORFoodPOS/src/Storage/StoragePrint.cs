@@ -138,7 +138,7 @@ namespace MILELOR.Food.POS.Storage
                         printLst[i].text += "\n";
                     }
 
-                    Printer.Print(printLst, null, ref remsg, null,null, null,StoragePrint.temp_len);
+                    Device.Printer.Print(printLst, null, ref remsg, null,null, null,StoragePrint.temp_len);
 
                     return;
                 }
@@ -150,7 +150,7 @@ namespace MILELOR.Food.POS.Storage
                     return;
                 }
 
-                Printer.Print(printLst, null, ref remsg);
+                Device.Printer.Print(printLst, null, ref remsg);
 
             }
             catch (Exception ex)
@@ -258,7 +258,7 @@ namespace MILELOR.Food.POS.Storage
                         printLst[i].text += "\n";
                     }
 
-                    Printer.Print(printLst, null, ref remsg, null, null, null, StoragePrint.temp_len);
+                    Device.Printer.Print(printLst, null, ref remsg, null, null, null, StoragePrint.temp_len);
                     return;
                 }
 
@@ -269,7 +269,7 @@ namespace MILELOR.Food.POS.Storage
                     return;
                 }
 
-                Printer.Print(printLst, null, ref remsg);
+                Device.Printer.Print(printLst, null, ref remsg);
             }
             catch (Exception ex)
             {

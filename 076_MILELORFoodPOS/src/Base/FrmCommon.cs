@@ -5,11 +5,9 @@ using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.Base.Properties;
 using System.IO.Ports;
 using MILELOR.Food.ControlEx;
-using MILELOR.Food.Tools.Message;
 using MILELOR.Food.POS.Pay;
 using System.IO;
 using MILELOR.Utility;
-using MILELOR.Food.POS.Device.Facade;
 
 
 namespace MILELOR.Food.POS.Base

@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.Drawing.Printing;
 using MILELOR.Utility;
 using MILELOR.Food.ControlEx;
-using MILELOR.Food.Tools;
 using System.Drawing;
 using MILELOR.Food.POS.Pay;
 using System.IO;

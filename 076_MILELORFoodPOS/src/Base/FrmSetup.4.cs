@@ -2,7 +2,6 @@ using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.Pay;
-using MILELOR.Food.Tools;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;

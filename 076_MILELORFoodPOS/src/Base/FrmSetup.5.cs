@@ -4,23 +4,17 @@ using System.Windows.Forms;
 using MILELOR.Food.Model;
 using MILELOR.Utility;
 using MILELOR.Food.POS.Device;
-using MILELOR.Food.POS.Device.LabelPrint;
-using MILELOR.Food.POS.Device.Scale;
 using MILELOR.Food.ControlEx;
 using System.Drawing;
 using System.Threading;
 using MILELOR.Food.POS.Pay;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.Tools;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Drawing.Printing;
 using System.Management;
 using System.Net.Sockets;
 using System.Media;
 using System.IO;
-using MILELOR.Food.POS.Device.NoteChanger;
-using MILELOR.Food.POS.Device.LEDControler;
-using MILELOR.Food.POS.Device.Customer;
 
 namespace MILELOR.Food.POS.Base
 {

@@ -3,7 +3,6 @@ using MILELOR.Food.Model;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.Device;
 using MILELOR.Food.POS.Pay;
-using MILELOR.Food.Tools;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -605,7 +604,7 @@ namespace MILELOR.Food.POS.Base
 			groupBoxEx27.SuspendLayout();
 			btnLabelDesign.BeginInit();
 			panel1.SuspendLayout();
-			LabelpictureBox.BeginInit();
+			((System.ComponentModel.ISupportInitialize)(LabelpictureBox)).BeginInit();
 			btnLabelPreView.BeginInit();
 			groupBoxEx26.SuspendLayout();
 			groupBoxEx25.SuspendLayout();
@@ -690,7 +689,7 @@ namespace MILELOR.Food.POS.Base
 			panelEx17.SuspendLayout();
 			panelEx5.SuspendLayout();
 			panelEx4.SuspendLayout();
-			picPrint.BeginInit();
+			((System.ComponentModel.ISupportInitialize)(picPrint)).BeginInit();
 			pnlMenu.SuspendLayout();
 			btnPayTypeSet.BeginInit();
 			btnSetItemCls.BeginInit();

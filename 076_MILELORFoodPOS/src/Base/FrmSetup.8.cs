@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.Pay;
-using MILELOR.Food.Tools;
 using MILELOR.Food.Model;
 using System.Drawing;
 using System.Drawing.Imaging;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
-using MILELOR.Food.ControlEx.ButtonEx;
-using MILELOR.Food.Tools;
+using static MILELOR.Food.ControlEx.ButtonEx;
 using MILELOR.Food.Model;
 using System.Collections.Generic;
 using MILELOR.Food.POS.Device;

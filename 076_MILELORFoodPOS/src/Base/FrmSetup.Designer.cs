@@ -5,11 +5,6 @@ using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.Pay;
-using MILELOR.Common;
-using MILELOR.Food.Model.Show;
-using MILELOR.Food.Tools;
-using Kingstar;
-using MILELOR.Food.ControlEx.Main;
 
 
 namespace MILELOR.Food.POS.Base

@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using MILELOR.Food.POS.Base.Prn;
 using MILELOR.Food.POS.Base.Setup;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Utility;
 using MILELOR.Food.ControlEx;
 using Label = MILELOR.Utility.Label;
 using MILELOR.Food.Model;
-using MILELOR.Food.Tools;
 using System.Diagnostics;
 
 namespace MILELOR.Food.POS.Base {

@@ -10,7 +10,6 @@ using MILELOR.Food.Model.PrintModel;
 
 using MILELOR.Food.POS.Base.Setup;
 using MILELOR.Food.POS.Device;
-using MILELOR.Food.Tools;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.Pay;
 

@@ -10,7 +10,6 @@ using MILELOR.Food.Model.Static;
 using MILELOR.Utility;
 using MILELOR.Food.POS.Base.Setup;
 using MILELOR.Food.POS.Device;
-using MILELOR.Food.Tools;
 
 namespace MILELOR.Food.POS.Base
 {

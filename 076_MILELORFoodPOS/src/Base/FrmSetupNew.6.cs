@@ -7,7 +7,6 @@ using MILELOR.Food.Model;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.Model.LocalConfig;
 using MILELOR.Food.ControlEx;
-using MILELOR.Food.Tools;
 using System.Linq;
 using System.Threading;
 using System.Xml;

@@ -4,7 +4,6 @@ using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.POS.Device;
 using MILELOR.Food.POS.Pay;
-using MILELOR.Food.Tools;
 using MILELOR.Utility;
 using MILELOR.Food.POS.BLL;
 

@@ -9,7 +9,6 @@ using MILELOR.Food.Model;
 using MILELOR.Food.POS.Pay;
 using MILELOR.Food.Model.PrintModel;
 using MILELOR.Utility;
-using MILELOR.Food.Tools;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.POS.Base.Setup;
 

@@ -10,17 +10,11 @@ using Microsoft.Win32;
 using MILELOR.Food.BLL;
 using MILELOR.Food.Model;
 
-using MILELOR.Food.BLL.Report;
 using MILELOR.Food.ControlEx;
 using MILELOR.Utility;
-using MILELOR.Food.Tools;
-using MILELOR.Food.ETL;
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.POS.BLL.PrintTicket;
-using MILELOR.Food.POS.BLL.Manager;
 using MILELOR.Food.POS.Pay;
 using MILELOR.Food.POS.Device;
-using MILELOR.Utility.Model;
 using Microsoft.VisualBasic;
 
 namespace MILELOR.Food.POS.Base

@@ -1,5 +1,4 @@
 using MILELOR.Food.POS.BLL;
-using MILELOR.Food.Tools;
 using System.IO.Ports;
 using System.Windows.Forms;
 

@@ -1,0 +1,15 @@
+namespace MILELOR.Mobile.Frm.Properties {
+
+    /// <summary>
+    /// The forms' images. No .resx came with the code: every image is a blank placeholder made here.
+    /// </summary>
+    internal class Resources {
+
+        private static System.Drawing.Bitmap Blank() {
+            return new System.Drawing.Bitmap(1, 1);
+        }
+
+        internal static System.Drawing.Bitmap jiantou1 { get { return Blank(); } }
+        internal static System.Drawing.Bitmap dt { get { return Blank(); } }
+    }
+}

@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using MILELOR.DBUtility;
+using MILELOR.Printer.BLL;
+using MILELOR.Printer.Model;
+using MILELOR.Printer.Proxy;
+using MILELOR.Printer.WcfSrv;
+using MILELOR.Printer;
+using MILELOR.Utility;
+using Xunit;
+
+namespace BackEnd.Tests.Printer
+{
+    /// <summary>
+    /// The kitchen-print service (009 host, 013 SrvProxy, 077 PrintSrv): a sale that a till posts to
+    /// PrintSrv.Printer lands in the order database as a pending order that the print loop picks up
+    /// (BizOrderManage.SelectMaster), on the base schema that 009 ships, upgraded by the program's
+    /// own BizUpgrade as at start.
+    /// </summary>
+    [Collection("PosData")]
+    public class PrintServiceTests : PosDataTest
+    {
+        private static readonly string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", ".."));
+
+        public PrintServiceTests()
+        {
+            foreach (var db in new[] { new { op = DbOperate.Down, file = "Down.sql" }, new { op = DbOperate.Up, file = "Up.sql" } })
+            {
+                Exec(db.op, File.ReadAllText(Path.Combine(root, "009_MILELORPrinter", "PosData", db.file)));
+            }
+            new BizUpgrade().Updata();
+        }
+
+        private static string Sale(string sheetNo)
+        {
+            var sale = new saleUpdata
+            {
+                master = new pos_master { softid = 7, sheet_no = sheetNo, branch_no = "000", oper_date = new DateTime(2026, 12, 14, 12, 0, 0), real_amt = 18, order_state = "0" },
+                detail = new List<pos_detail> { new pos_detail { softid = "7", sheet_no = sheetNo, sheet_sort = 1, item_id = 11, item_name = "noodles", sub_qty = 2, real_prc = 9, oper_date = "2026-12-14 12:00:00" } },
+                pay = new List<pos_pay> { new pos_pay { softid = "7", sheet_no = sheetNo, sheet_sort = 1, pay_way = "RMB", pay_amt = 18, oper_date = "2026-12-14 12:00:00" } },
+            };
+            var up = new PosUpDataParam { softId = "7", upInfo = "Sale", updata = JsonHelp.ToString(new List<saleUpdata> { sale }) };
+            return IOEDString.Request(JsonHelp.ToString(up), "SVRKEY01");
+        }
+
+        private static string Post(string body, string length = null, string md5 = null)
+        {
+            byte[] bytes = Encoding.UTF8.GetBytes(body);
+            return new PrintSrv().Printer(length ?? bytes.Length.ToString(), md5 ?? HashEncode.GetMD5(body), "key", new MemoryStream(bytes));
+        }
+
+        [Fact]
+        public void Printer_StoresThePostedSaleAsAPendingOrder()
+        {
+            string sale = Sale("00700126121400001");
+            string reply = Post("json=" + sale, md5: HashEncode.GetMD5(sale));
+
+            Result result = JsonHelp.ToObject<Result>(reply);
+            Assert.True(result.bResult, reply);
+            DataTable pending = BizOrderManage.SelectMaster(7);
+            Assert.Equal("00700126121400001", Assert.Single(pending.Rows.Cast<DataRow>())["sheet_no"]);
+            DataTable items = new BizOrderManage().SelectPosDetailNew("7", "00700126121400001");
+            Assert.Equal("noodles", Assert.Single(items.Rows.Cast<DataRow>())["item_name"]);
+        }
+
+        /// <summary>
+        /// A request the service can't read stores nothing: a wrong checksum comes back as the
+        /// check's error code, a bad length as the error's text, and a body cut short of its
+        /// declared length fails the checksum.
+        /// </summary>
+        [Theory]
+        [InlineData("md5", ErrorCode.LoginError3)]
+        [InlineData("length", null)]
+        [InlineData("short", ErrorCode.LoginError3)]
+        public void Printer_RefusesABadRequest(string fault, ErrorCode? code)
+        {
+            string body = Sale("00700126121400002");
+            string reply;
+            if (fault == "md5") reply = Post(body, md5: HashEncode.GetMD5(body + "x"));
+            else if (fault == "length") reply = Post(body, length: "-1");
+            else reply = Post(body.Substring(0, body.Length - 4), length: body.Length.ToString(), md5: HashEncode.GetMD5(body));
+
+            if (code == null)
+            {
+                Assert.Contains("strLength", reply);
+            }
+            else
+            {
+                Result result = JsonHelp.ToObject<Result>(reply);
+                Assert.False(result.bResult);
+                Assert.Equal(((int)code).ToString(), result.errMsg);
+            }
+            Assert.Empty(BizOrderManage.SelectMaster(7).Rows);
+        }
+
+        /// <summary>
+        /// The print loop's batch (009 PrintThread): a dish no kitchen takes is marked "不厨打" and
+        /// the order is archived as printed; a dish whose kitchen's network printer doesn't answer
+        /// is marked unprinted with the reason, and the order stays pending for the next round.
+        /// </summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void RunInThread_ArchivesOnlyAFullyHandledOrder(bool kitchen)
+        {
+            const string sheet = "00700126121400003";
+            string sale = Sale(sheet);
+            Assert.True(JsonHelp.ToObject<Result>(Post(sale)).bResult);
+            SysPara.BranchNo = "000101";
+            if (kitchen)
+            {
+                Exec(DbOperate.Down,
+                    "insert into bi_item(softid,item_id,item_name,cls_no,unit_no) values(7,11,'noodles','01','bowl')",
+                    "insert into bi_cookroom_setup(softid,sect_no,cls_no,cookroom_no) values(7,'01','01','001')",
+                    "insert into bi_cookroom(softid,cookroom_no,cookroom_name,branch_no,print_no,cookroom_rule,print_num,print_type,print_id) values(7,'001','hot','0001','1','1',1,'02','127.0.0.2')");
+            }
+            var finished = new List<string>();
+            Action<string, string> onFinish = (softid, sheetno) => finished.Add(sheetno);
+            PrintThread.AddGridViewFinish += onFinish;
+            try
+            {
+                new PrintThread().RunInThread(BizOrderManage.SelectMaster(7));
+            }
+            finally
+            {
+                PrintThread.AddGridViewFinish -= onFinish;
+            }
+
+            DataRow item = Assert.Single(BizOrderManage.SelectPosItems("7", sheet).Rows.Cast<DataRow>().Concat(BizOrderManage.SelectPosItemsbak("7", sheet).Rows.Cast<DataRow>()));
+            if (kitchen)
+            {
+                Assert.Equal("0|打印机连接失败", item["order_state"] + "|" + item["order_msg"]);
+                Assert.Equal(sheet, Assert.Single(BizOrderManage.SelectMaster(7).Rows.Cast<DataRow>())["sheet_no"]);
+                Assert.Empty(finished);
+            }
+            else
+            {
+                Assert.Equal("1|不厨打", item["order_state"] + "|" + item["order_msg"]);
+                Assert.Empty(BizOrderManage.SelectMaster(7).Rows);
+                Assert.Equal("1", Assert.Single(BizOrderManage.SelectMasterbak(7).Rows.Cast<DataRow>())["order_state"]);
+                Assert.Equal(new[] { sheet }, finished);
+            }
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void Telnet_TellsWhetherAPortAnswers(bool listening)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            if (!listening) listener.Stop();
+            try
+            {
+                Assert.Equal(listening, SrvProxy.Telnet("127.0.0.1", port));
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+    }
+}
