@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -515,7 +515,14 @@ namespace MILELOR.Food.ControlEx
             Flash,
             Attention,
             标签式,
-            圆角式
+            圆角式,
+            // Named by the designers of 007 (Rounded, Style2), 051 (Style5), 047 (RoundedRect) and 005 (Red);
+            // appended after the original members, drawn like the styles the painter does not name.
+            Rounded,
+            Style2,
+            Style5,
+            RoundedRect,
+            Red
         }
         private enum Style
         {

@@ -437,7 +437,15 @@ namespace MILELOR.Cloud.POS.Model
         销售单明细新,
         销售单查询,
         验证会员手机,
-        验证并注册会员
+        验证并注册会员,
+
+        // ---- Named by 042's FrmVipCardSet and FrmVipInputCard; aliases of the members their
+        // methods send: StopCard (会员挂失) -> 停用会员卡, WriteVipFlow -> 写入会员流水,
+        // SupplementVipCardNo -> 补卡, VipExistCardNo -> 会员卡可用校验 (sends VipExistCardNo).
+        Get_VipCardFlow = 停用会员卡,
+        Post_VipCardFlow = 写入会员流水,
+        Supplement_VipCardNo = 补卡,
+        SelectVipByCardNo = 会员卡可用校验
     }
     /// <summary>
     /// Backed by byte, so values must stay within 0 to 255; members number 0 to 3 in order.
@@ -984,7 +992,10 @@ namespace MILELOR.Cloud.POS.Model
         ChangReturn = 0x47,
         // 036 BizRetGoods names the return sale sheet (there as SheetType.ReturnSale).
         [Description("退货销售单")]
-        ReturnSale = ReturnGds
+        ReturnSale = ReturnGds,
+        // 042 FrmVipDebt: the sale mode it is opened in (Sell by default; SaleBackM lets the debt go below zero).
+        Sell = 0x51,
+        SaleBackM = 0x5b
     }
     /// <summary>
     /// Values are implicit and follow declaration order, so appending at the end keeps existing

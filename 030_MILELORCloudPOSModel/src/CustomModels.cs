@@ -1391,6 +1391,14 @@ namespace MILELOR.Cloud.POS.Model
         public static SetupSet Instance => SysPara.Instance;
 
         /// <summary>
+        /// 保存前台参数配置 (Config.xml, the file Instance loads)
+        /// </summary>
+        public bool Save()
+        {
+            return MILELOR.Utility.Xml.SaveConfig<SetupSet>(this, "", "Config.xml");
+        }
+
+        /// <summary>
         /// None of the SetupSet properties have initializers, so each one stays null until it is
         /// assigned or filled by deserialization. Check for null before reading nested fields.
         /// </summary>

@@ -11,6 +11,11 @@ namespace MILELOR.Cloud.POS.Model
 
         public virtual int total { get; set; }
 
+        // Template name and shown text, as 046's PrintModel holds them (042 FrmPrintZKM lists its templates with them).
+        public string model_name { get; set; }
+
+        public string model_text { get; set; }
+
         public PrintModel()
         {
         }

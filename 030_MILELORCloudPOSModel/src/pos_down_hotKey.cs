@@ -11,7 +11,7 @@ namespace MILELOR.Cloud.POS.Model
         public int item_id { get; set; }
         public string hot_key { get; set; }
         public string date_type { get; set; }
-        public DateTime? val_date { get; set; }
+        public DateTime val_date { get; set; }
         public int down_id { get; set; }
     }
 }

@@ -119,6 +119,10 @@ namespace MILELOR.Cloud.POS.Model
             get => _leave_total;
             set => _leave_total = value;
         }
+        /// <summary>
+        /// 次卡类型名称 (042 FrmCKChange sets it from the card type)
+        /// </summary>
+        public string ck_name { get; set; }
 		   
     }  //end Class
 }//end namespace

@@ -69,5 +69,13 @@ namespace MILELOR.Cloud.POS.Model
             set { _hist_gives = value; }
             get { return _hist_gives; }
         }
+        /// <summary>
+        /// 次卡类型名称 (042 FrmSelVipCKType, FrmCKChange show it)
+        /// </summary>
+        public string ck_name { get; set; }
+        /// <summary>
+        /// 次卡类型状态; "00" is a disabled type (042 FrmSelVipCKType leaves it out)
+        /// </summary>
+        public string ck_status { get; set; }
     } //end Class
 } //end namespace

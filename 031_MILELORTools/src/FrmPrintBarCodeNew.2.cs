@@ -10,6 +10,7 @@ using MILELOR.Cloud.POS;
 using SysPara = MILELOR.Tools.Model.SysPara;
 using Result = MILELOR.Tools.Model.Result;
 using bi_item = MILELOR.Tools.Model.bi_item;
+using PrintType = MILELOR.Tools.Device.PrintType;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;

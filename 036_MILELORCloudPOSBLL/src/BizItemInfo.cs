@@ -50,6 +50,24 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 按条码（主条码、大包装条码、附加条码）取商品
+        /// </summary>
+        public bi_item QueryItemInfo(string item_barcode)
+        {
+            List<bi_item> list = dalItemInfo.QueryItemInfo(SysPara.softid, item_barcode).DataTableChangeList<bi_item>();
+            return list.Count > 0 ? list[0] : null;
+        }
+
+        /// <summary>
+        /// 按条码、货号、名称或拼音码取商品
+        /// </summary>
+        public bi_item QueryItemInfoNew(string item_barcode)
+        {
+            List<bi_item> list = dalItemInfo.QueryItemInfoNew(SysPara.softid, item_barcode).DataTableChangeList<bi_item>();
+            return list.Count > 0 ? list[0] : null;
+        }
+
+        /// <summary>
         /// 导出称重商品列表到当前目录的weighItemList.txt（每行：四位商品ID,商品名称），供AI导入
         /// </summary>
         public bool GetWeighItemList()

@@ -271,6 +271,40 @@ namespace MILELOR.Cloud.POS.BLL
         /// One sheet's rows of the given request from the server; the reply is a Result whose
         /// oResult holds the rows as JSON.
         /// </summary>
+        /// <summary>
+        /// 线下获取缴款单数据 (the server's day payment report of the chosen branches and dates)
+        /// </summary>
+        public BizResultPlus<rpt_dayPayResult> GetDayPay(rpt_dayPayParam param)
+        {
+            BizResultPlus<rpt_dayPayResult> ret = new BizResultPlus<rpt_dayPayResult>();
+            try
+            {
+                string json = IOEDString.Request(JsonHelp.ToString(param), SysPara.Key.Substring(0, 8));
+                Result rs = PosProxy.NetRequest(Condition.线下获取缴款单数据, json, HashEncode.GetMD5(json), SysPara.Key);
+                if (rs.bResult)
+                {
+                    rs = JsonHelp.ToObject<Result>(rs.oResult.ToStringEx()) ?? new Result();
+                    ret.bResult = rs.bResult;
+                    ret.errMsg = rs.errMsg;
+                    if (rs.bResult)
+                    {
+                        ret.Lst = JsonHelp.ToObject<List<rpt_dayPayResult>>(rs.oResult.ToStringEx()) ?? new List<rpt_dayPayResult>();
+                    }
+                }
+                else
+                {
+                    ret.errMsg = "网络连接失败！";
+                }
+            }
+            catch (Exception ext)
+            {
+                ret.bResult = false;
+                ret.errMsg = ext.Message;
+                Log.WriteLog(typeof(BizSale), ext);
+            }
+            return ret;
+        }
+
         private BizResultPlus<T> OnLineQuery<T>(Condition action, string sheetNo) where T : class, new()
         {
             BizResultPlus<T> ret = new BizResultPlus<T>();

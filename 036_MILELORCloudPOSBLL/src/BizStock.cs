@@ -349,7 +349,7 @@ namespace MILELOR.Cloud.POS.BLL
         /// <summary>
         /// 获取服务器端分柜库存
         /// </summary>
-        public List<jxc_stockmoreResult> GetSerStockFZ(string stockNo, int item_id, int color_id, int cm_id)
+        public List<jxc_stockmoreResult> GetSerStockFZ(string stockNo, int item_id, int? color_id = null, int? cm_id = null)
         {
             List<jxc_stockmoreResult> jxcLst = new List<jxc_stockmoreResult>();
             Result req = new Result();

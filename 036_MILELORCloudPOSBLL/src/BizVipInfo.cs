@@ -104,6 +104,100 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 查询享受礼品的会员 (by the payer's WeChat open id)
+        /// </summary>
+        public Result SelectVpayVip(string buyer_id)
+        {
+            Result result = new Result();
+            result.bResult = false;
+            result.errMsg = "查询会员失败";
+            try
+            {
+                vip_infoResult vip = new vip_infoResult();
+                vip.softid = SysPara.softid;
+                vip.wx_openid = buyer_id;
+                string json = JsonHelp.ToString<vip_infoResult>(vip);
+                string sjson = IOEDString.Request(json, SysPara.Key.Substring(0, 8));
+                string md5 = HashEncode.GetMD5(sjson);
+                result = PosProxy.NetRequest(Condition.查询享受礼品的会员, sjson, md5, SysPara.Key);
+                if (result.bResult)
+                {
+                    result = JsonHelp.ToObject<Result>(result.oResult.ToStringEx());
+                }
+                else
+                {
+                    result.errMsg = "网络连接失败！";
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizVipInfo), ex);
+                result.bResult = false;
+                result.errMsg = ex.Message;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// 获取会员赊账: the service's reply is handed back as it came (oResult holds the JSON of the service's Result)
+        /// </summary>
+        public Result GetVipDebt(string vip_no)
+        {
+            Result result = new Result();
+            result.bResult = false;
+            result.errMsg = "获取会员赊账失败";
+            try
+            {
+                rp_vipdebtParam param = new rp_vipdebtParam();
+                param.softid = SysPara.softid;
+                param.vip_no = vip_no;
+                string json = JsonHelp.ToString<rp_vipdebtParam>(param);
+                string sjson = IOEDString.Request(json, SysPara.Key.Substring(0, 8));
+                string md5 = HashEncode.GetMD5(sjson);
+                result = PosProxy.NetRequest(Condition.获取会员赊账, sjson, md5, SysPara.Key);
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizVipInfo), ex);
+                result.bResult = false;
+                result.errMsg = ex.Message;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// 验证会员手机 (sends the check code to the member's phone; oResult holds the code)
+        /// </summary>
+        public Result SendMsg(vip_infoResult vip)
+        {
+            Result result = new Result();
+            result.bResult = false;
+            result.errMsg = "发送验证码失败";
+            try
+            {
+                string json = JsonHelp.ToString<vip_infoResult>(vip);
+                string sjson = IOEDString.Request(json, SysPara.Key.Substring(0, 8));
+                string md5 = HashEncode.GetMD5(sjson);
+                result = PosProxy.NetRequest(Condition.验证会员手机, sjson, md5, SysPara.Key);
+                if (result.bResult)
+                {
+                    result = JsonHelp.ToObject<Result>(result.oResult.ToStringEx());
+                }
+                else
+                {
+                    result.errMsg = "网络连接失败！";
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizVipInfo), ex);
+                result.bResult = false;
+                result.errMsg = ex.Message;
+            }
+            return result;
+        }
+
+        /// <summary>
         /// 取会员类型信息
         /// </summary>
         public vip_typeinfoResult SelectVipTypeInfo(int softid, string viptype_no)

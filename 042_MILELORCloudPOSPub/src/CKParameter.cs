@@ -39,6 +39,9 @@ namespace MILELOR.Cloud.POS.Pub
         Add = 3,//增加次数
         [Description("减少")]
         Sub = 4,//减少次数
+        // FrmCKChange names adding and taking away count-card visits so.
+        ADD_CK = Add,
+        SUB_CK = Sub,
     }
 
     #endregion

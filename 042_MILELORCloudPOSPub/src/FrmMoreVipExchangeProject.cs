@@ -246,7 +246,7 @@ namespace MILELOR.Cloud.POS.Pub {
                 PointEx point;
                 for (int i = 1; i <= iRow; i++) {
                     for (int j = 1; j <= iCol; j++) {
-                        point = new PointEx(itemGap + x, itemGap + y);
+                        point = new PointEx(itemGap + x, itemGap + y, false);
                         // x is advanced before the test, so a tile is kept only if its right edge
                         // plus one gap fits. With 153 + 5 the fifth tile ends at 790, which is
                         // within 796.

@@ -123,7 +123,7 @@ namespace MILELOR.Cloud.POS.Pub
             catch (Exception ex)
             {
                 CloseWaitForm();
-                Log.WriteLog(typeof(FrmSelJH), ex);
+                Log.WriteLog(typeof(FrmSelShutJH), ex);
             }
         }
         /// <summary>
@@ -140,7 +140,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (System.Exception ex)
             {
-                Log.WriteLog(typeof(FrmSelJH), ex);
+                Log.WriteLog(typeof(FrmSelShutJH), ex);
             }
         }
 
@@ -178,7 +178,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmSelJH), ex);
+                Log.WriteLog(typeof(FrmSelShutJH), ex);
                 MessageBoxEx.Show(this, @"查询快捷键出错，出错原因：" + ex.Message, "", false);
             }
         }

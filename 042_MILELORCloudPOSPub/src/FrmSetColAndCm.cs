@@ -135,7 +135,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmSelItemInfo), ex);
+                Log.WriteLog(typeof(FrmSetColAndCm), ex);
             }
         }
         private void btnClose_Click(object sender, EventArgs e)

@@ -51,7 +51,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPayScan), ex);
+                Log.WriteLog(typeof(FrmYiKaTongPay), ex);
             }
         }
 
@@ -138,7 +138,7 @@ namespace MILELOR.Cloud.POS.Pub
                                 }
                                 catch (Exception e)
                                 {
-                                    Log.WriteLog(typeof(FrmPayScan), e);
+                                    Log.WriteLog(typeof(FrmYiKaTongPay), e);
                                 }
                                 finally
                                 {
@@ -237,7 +237,7 @@ namespace MILELOR.Cloud.POS.Pub
             catch (Exception ex)
             {
                 lblMsg.Text = ex.Message;
-                Log.WriteLog(typeof(FrmPayScan), ex);
+                Log.WriteLog(typeof(FrmYiKaTongPay), ex);
             }
             finally
             {
@@ -263,7 +263,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPayScan), ex);
+                Log.WriteLog(typeof(FrmYiKaTongPay), ex);
             }
 
             return string.Empty;
@@ -418,7 +418,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPayScan), ex);
+                Log.WriteLog(typeof(FrmYiKaTongPay), ex);
             }
 
         }
@@ -495,7 +495,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmVipInfo), ex);
+                Log.WriteLog(typeof(FrmYiKaTongPay), ex);
             }
         }
         private bool isNoRead = true;

@@ -12,6 +12,11 @@ namespace MILELOR.Cloud.POS.Device
         /// <summary>
         /// MODE=N接触式IC卡
         /// </summary>
-        RD
+        RD,
+
+        // 042 FrmVipInputCard asks the user to insert (插入) a rear card and place (放置) an up card:
+        // the contact and contactless readers above.
+        rear = RD,
+        up = RF
     }
 }

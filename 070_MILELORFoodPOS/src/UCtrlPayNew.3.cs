@@ -7,20 +7,14 @@ using System.Windows.Forms;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.Calculation;
 using MILELOR.Food.Model.DeskBooking;
-using MILELOR.Food.Model.Enum;
 using MILELOR.Food.Model.PromotionModuleModel;
 using MILELOR.Food.ControlEx;
-using MILELOR.Food.ILibrary;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.Device;
 using MILELOR.Food.POS.Pay;
-using MILELOR.Food.Tools;
 
 using MILELOR.Utility;
-using MILELOR.Utility.Sys;
 using MILELOR.Pay;
-using MILELOR.Pay.Alipay.Service;
-using MILELOR.Pay.Alipay.Config;
 
 namespace MILELOR.Food.POS
 {

@@ -4,7 +4,6 @@ using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.Device;
 using MILELOR.Food.ControlEx;
 using MILELOR.Utility;
-using Pay;
 using System;
 using System.Collections.Generic;
 using System.Data;

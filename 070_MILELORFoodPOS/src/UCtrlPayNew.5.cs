@@ -7,12 +7,7 @@ using MILELOR.Food.Model;
 using MILELOR.Utility;
 using MILELOR.Food.DAL;
 using MILELOR.Food.ControlEx;
-using MILELOR.Food.POS.BLL.POS;
-using MILELOR.Food.POS.BLL.Base;
-using MILELOR.Food.Tools;
-using MILELOR.Food.BLL.Base;
 using System.Threading;
-using MILELOR.Food.POS.BLL.Facade;
 using MILELOR.Food.Model.ShopMall;
 using MILELOR.Food.Model.Static;
 

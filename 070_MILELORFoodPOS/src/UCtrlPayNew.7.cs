@@ -8,23 +8,14 @@ using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.Model.Static;
-using MILELOR.Food.Tools;
-using MILELOR.Food.Tools.Consts;
-using MILELOR.Food.Tools.Http.Response;
 using MILELOR.Pay;
 using MILELOR.Pay.Model;
-using MILELOR.Food.POS.ServiceModel.ViewModels.ShopMall;
 using MILELOR.Food.Model.ShopMall;
-using MILELOR.Food.POS.BLL.ApiBLL;
-using MILELOR.Food.POS.ServiceModel.ViewModels.ShopMall.Response;
-using MILELOR.Food.POS.ServiceModel.ViewModels.ShopMall.Request;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Xml;
 using ThoughtWorks.QRCode.Codec;
 using MILELOR.SrvProxy;
 using MILELOR.Food.POS.Pay;
-using MILELOR.Food.POS.Pay.Model;
-using MILELOR.Food.POS.Pay.PayCoreEnums;
 using MILELOR.Utility;
 
 #endregion

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.Enum;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.POS.Base;
 using MILELOR.Food.POS.BLL;
@@ -12,11 +11,7 @@ using ThoughtWorks.QRCode.Codec;
 using System.Drawing.Printing;
 
 
-using MILELOR.Food.POS.ServiceModel.Requests.Menus;
-using MILELOR.Food.POS.ServiceModel.Requests;
 using MILELOR.Food.POS.ServiceModel;
-using MILELOR.Food.POS.ServiceModel.Response;
-using MILELOR.Food.POS.ServiceModel.Requests.PosLog;
 using MILELOR.Food.POS.Device;
 using MILELOR.SrvProxy;
 

@@ -494,7 +494,7 @@ namespace MILELOR.Food.POS
                 }
 
                 var pay_Deposits = new BizPosDepositTmp();
-                var frmnum = new FrmNum(OperType.Buffet, null, "", 0);
+                var frmnum = new FrmNumKeys(OperType.Buffet, null, "", 0);
                 frmnum.TopMost = true;
                 if (frmnum.ShowDialog() == System.Windows.Forms.DialogResult.Yes)
                 {

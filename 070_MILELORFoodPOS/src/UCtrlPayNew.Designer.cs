@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using MILELOR.Food.ControlEx;
-using MILELOR.Food.Tools;
 namespace MILELOR.Food.POS
 {
     public partial class UCtrlPayNew

@@ -18,7 +18,16 @@ namespace BackEnd.Tests.FoodDishServing
     /// The dish-serving station (038 with its 066 BLL) against the local Food POS server: an
     /// operator logs in for the station's branch, and a dish of a table is marked served (划菜).
     /// </summary>
-    [Collection("Printer port 9100")]
+    /// <summary>
+    /// The station's forms run modal message boxes on the test thread; this collection runs alone,
+    /// after the others, so no other test's forms or server share the moment.
+    /// </summary>
+    [CollectionDefinition("Dish serving station", DisableParallelization = true)]
+    public class DishServingStation
+    {
+    }
+
+    [Collection("Dish serving station")]
     public class DishServingTests : IDisposable
     {
         private readonly LocalPosSrv server = new LocalPosSrv();
@@ -112,7 +121,7 @@ namespace BackEnd.Tests.FoodDishServing
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (MessageBoxEx box in Application.OpenForms.OfType<MessageBoxEx>().ToList())
+                foreach (MessageBoxEx box in Application.OpenForms.OfType<MessageBoxEx>().Where(b => !b.InvokeRequired).ToList())
                 {
                     messages.Add(Texts(box).First(t => t.Length > 0));
                     box.Close();

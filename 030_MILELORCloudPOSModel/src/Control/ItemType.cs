@@ -12,6 +12,17 @@ namespace MILELOR.Cloud.POS.Model.Control
         Specs,
         BarCode,
         ItemNumber,
-        Page
+        Page,
+
+        // ---- Members named by 042's DrawControl (UserPage, ItemControl); appended after the
+        // originals with new numbers.
+        Pager = 8,
+        IMG = 9,
+        item_name = 10,
+        RMB = 11,
+        item_barcode = 12,
+        item_subno = 13,
+        item_size = 14,
+        unit = 15
     }
 }
