@@ -516,13 +516,24 @@ namespace MILELOR.Food.ControlEx
             Attention,
             标签式,
             圆角式,
-            // Named by the designers of 007 (Rounded, Style2), 051 (Style5), 047 (RoundedRect) and 005 (Red);
+            // Named by the designers of 007 (Rounded, Style2), 051 (Style5), 047 (RoundedRect), 005 (Red)
+            // and 070/076 (from Any on);
             // appended after the original members, drawn like the styles the painter does not name.
             Rounded,
             Style2,
             Style5,
             RoundedRect,
-            Red
+            Red,
+            Any, Attention1, BTN_N3, BackStyle, BlueButton, BlueStyle, BtnStyle1, BtnStyle2, ButtonFixed, ButtonMid,
+            Cancel, ChangeColor, Confirm, Cubic, Dark, DarkOrange, DeepOrange, DefaultCancel, DefaultFrist,
+            FilletBlue, FilletOrange, FilletYellow, General, Glass, GotOK, Gray, Green, GreenStyle, Hot, Key,
+            LabelButton, LightOrange, Manage, MenuStyle, Minus, Modify, Normal1, Normal2, NumKey, Number, Ok,
+            OnlyText, OrangeButton, OrangeLight, Other, Page, PictureButton, PngButton, Primary, Quick, RectButton,
+            RedStyle, Rightleft, Round, RoundButton, RoundCorner, RoundRect, RuleButton1, RuleButton4, SearchBtn,
+            SearchBtn2, SearchBtn4, SearchBtn7, SerachStyle, Single, Skin, Skin_CommonSub, Skin_Default, Skin_History,
+            Square, Style3, Style7, Tab, Transparent, Union, WashButton, WithImage, WithoutImage, Yellow,
+            YellowButton, Yellow_Left, Yellow_Right, blue, extOpacity, orange, png_png, styleRight, userDefined,
+            white, withText
         }
         private enum Style
         {

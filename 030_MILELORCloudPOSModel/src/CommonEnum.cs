@@ -445,7 +445,30 @@ namespace MILELOR.Cloud.POS.Model
         Get_VipCardFlow = 停用会员卡,
         Post_VipCardFlow = 写入会员流水,
         Supplement_VipCardNo = 补卡,
-        SelectVipByCardNo = 会员卡可用校验
+        SelectVipByCardNo = 会员卡可用校验,
+
+        // ---- Named by 042's FrmDealOff (the shift's member top-ups); aliases of the members whose
+        // service methods take the same request: GetViprecharge (GetViprechargeParam),
+        // GetVipFlowCount and GetVipFlow (vip_flowParam).
+        YIegetViprecharge = 会员储值充值查询,
+        YIegetVipFlowCount = 储值余额变动流水汇总数据,
+        YIegetVipPayFlow = 储值余额变动流水,
+
+        // ---- Named by 042's FrmVipStoreNewNew: the member top-up (a vip_infoResult with add_cash,
+        // give_amt and pay_way) and the bonus looked up for a top-up amount (VipStoreGiveParam).
+        insert_upd_vip_info_pay = 储值会员充值,
+        GetVipStoreGiveRule = 获取会员赠送模式,
+
+        // ---- Named by 042's member storage and repayment screens. detail_request (FrmVipRePay) and
+        // GetSaleDetailItems (FrmVipStorInsNew) send a SaleMasterParam and read the sheet's
+        // pos_detail list: the request of 销售单明细. QuerySaleOrderNotExist sends the same
+        // parameter and reads the sheet's pos_master: 获取某个流水号的SaleMaster表信息.
+        detail_request = 销售单明细,
+        GetSaleDetailItems = 销售单明细,
+        QuerySaleOrderNotExist = 获取某个流水号的SaleMaster表信息,
+        // 042 FrmVipChargeHis and FrmVipGoodsHis: a member's storage history (vip_his_param); no
+        // service method of the first commit takes it.
+        VipStoreHis
     }
     /// <summary>
     /// Backed by byte, so values must stay within 0 to 255; members number 0 to 3 in order.
@@ -463,7 +486,9 @@ namespace MILELOR.Cloud.POS.Model
         NONE = 4,
         SHOW_MONEY = 5,
         SHOW_TEXT = 6,
-        SHOW_NUM = 7
+        SHOW_NUM = 7,
+        // 042 USaleCard sends the sale total with Last.
+        Last = Total
     }
     /// <summary>
     /// Codes are grouped by range: 1000 is Ok, 1001 to 1013 cover login and member errors, 2001 to
@@ -682,7 +707,9 @@ namespace MILELOR.Cloud.POS.Model
         Pay_Return = 536,
         QQPay = 537,
         VPayReturn = 538,
-        会员卡查询 = 539
+        会员卡查询 = 539,
+        // 042 FrmNewDealOff logs the handover ("交班单号为:...") under this name.
+        Deal = DealOff
     }
     public enum NetState
     {
@@ -878,7 +905,52 @@ namespace MILELOR.Cloud.POS.Model
         云POS = 189,
         店宝贝 = 190,
         // The electronic-scale trade that 036 BizTaste names: the weighing edition (055).
-        电子称 = Weigh
+        电子称 = Weigh,
+        // 042 FrmTKAdd: the non-staple food shop trade.
+        副食品店 = 191,
+        // Named by 042's handover forms (FrmDealOffNew, FrmNewDealOff) and 064's login.
+        Single = 192,
+        // 押金机 (deposit machine): handover leaves out pre-paid orders (042 FrmNewDealOff).
+        Pledge = 193,
+        // Trades named by 042's USaleCard. Where it keeps colour and size on the line (Shoe, 鞋零,
+        // ColorCode, HT, FFMODE) the trade is Clothing; where it counts poison_flag items (药品零售,
+        // Medicince, Poison) it is Pharmacy.
+        Shoe = Clothing,
+        鞋零 = Clothing,
+        ColorCode = Clothing,
+        HT = Clothing,
+        FFMODE = Clothing,
+        药品零售 = Pharmacy,
+        Medicince = Pharmacy,
+        Poison = Pharmacy,
+        TobaccoAndAlcohol = 194,
+        便利 = 195,
+        V3 = 196,
+        SmallShop = 197,
+        RetrailChain = 198,
+        // Named by 042's FrmSetupNew (receipt preview, template fields, print panel):
+        // 服装 is the clothing trade (its templates add the color and size fields, as for Clothing).
+        FASHOIN = 199,
+        GroceryStore = 200,
+        ResCafe = 201,
+        服装 = Clothing,
+        // Named by 042's member screens, which fill the query box with the member handed in for
+        // these trades: 餐饮 is the catering trade (Catering above); 健美, Dept and Super are new.
+        餐饮 = Catering,
+        健美 = 202,
+        Dept = 203,
+        Super = 204,
+        // 042 FrmReturnGoodsSelf shows the colour and size columns for it: the Clothing trade.
+        Clothes = Clothing,
+        // 042 FrmStockQuery: the trade whose stock search resolves "http" source codes to items.
+        PosBWBarbers = 205,
+        // Named by 042's member storage screens: WD and PtSingleEx show the storage warning;
+        // StoreColorSize keeps colour and size on the line (the Clothing trade).
+        WD = 206,
+        PtSingleEx = 207,
+        StoreColorSize = Clothing,
+        // 042 UCtrlSale lays the sub categories down the left side for the fashion (clothing) trade.
+        POST_PUB_Fashion = Clothing
     }
     public struct PresetKey
     {
@@ -908,7 +980,16 @@ namespace MILELOR.Cloud.POS.Model
         None = 1,
         SerPost,
         ParallelPost,
-        DrivePost
+        DrivePost,
+        // Named by 042's FrmDealOffNew: the printer type whose handover slips go through
+        // PrintDealOff/PrintDealOffNew.
+        PrintPage16 = 5,
+        // Named by 042's FrmSetupNew print panel: its serial-port row (COM list) and
+        // parallel-port row (LPT list), and its driver-printer row (installed printers list).
+        SerialPortPrint = SerPost,
+        ParallelPort = ParallelPost,
+        TSCPrint = DrivePost,
+        DefaultPrint = 6
     }
     public enum PrintType : byte
     {
@@ -938,7 +1019,9 @@ namespace MILELOR.Cloud.POS.Model
         重打,
         配货,
         发货单,
-        拣货单
+        拣货单,
+        // 042 FrmVipStorInsNew: the member storage voucher.
+        VipTakeGoods
     }
     public enum QueryType : byte
     {
@@ -955,7 +1038,11 @@ namespace MILELOR.Cloud.POS.Model
         // Fuzzy (056's ItemService): containment, as Like.
         Fuzzy = Like,
         SaleCode,
-        SaleTypeCode
+        SaleTypeCode,
+        // 042 FrmVipStorOutChangeGoods: the item search of an exchange.
+        Detail,
+        // 042 UserItemCls lists the products of a category.
+        ItemCls
     }
     public enum SalePrice
     {
@@ -995,7 +1082,47 @@ namespace MILELOR.Cloud.POS.Model
         ReturnSale = ReturnGds,
         // 042 FrmVipDebt: the sale mode it is opened in (Sell by default; SaleBackM lets the debt go below zero).
         Sell = 0x51,
-        SaleBackM = 0x5b
+        SaleBackM = 0x5b,
+        // 042 FrmZDPayScan: the refund of a member-card payment.
+        支付退款 = 0x65,
+        // Sale modes named by 042's USaleCard (the sale card control); no part shows their numbers.
+        SaleSeach = 102,
+        PlanIn = 103,
+        发货 = 104,
+        SaleDel = 105,
+        ReceiveAccount = 106,
+        SaleBackByOriSheetNo = 107,
+        退货 = 108,
+        现金销售 = 109,
+        换出 = 110,
+        StockOut = 111,
+        StockChange = 112,
+        SellCard = 113,
+        PlanOrder = 114,
+        NoSaleRet = 115,
+        NoPaySale = 116,
+        LackPayment = 117,
+        Exc = 118,
+        BackBarCode = 119,
+        // The cart's order kinds, as the Cloud order panels caption them (042 UCtrlOrderNew,
+        // UCtrlOrderTmp; 064 NewFrmMainOrderList): 销售单, 退货单, 订货单, 提货单 are the sheets above;
+        // 换购单 (an exchange sale) is new.
+        [Description("换购单")]
+        Exchange = 120,
+        XSD = Sale,
+        Out = Sale,
+        THD = ReturnGds,
+        Return = ReturnGds,
+        ReturnGoods = ReturnGds,
+        DHD = SaleOrder,
+        CustomerOrder = SaleOrder,
+        Order = SaleOrder,
+        THZKAYJF = PickUp,
+        Take = PickUp,
+        TakeGoods = PickUp,
+        HGD = Exchange,
+        // 042 FrmVipStorOutChangeGoods: the colour/size pick of an exchanged stored item.
+        ClothGift = 121
     }
     /// <summary>
     /// Values are implicit and follow declaration order, so appending at the end keeps existing
@@ -1156,7 +1283,9 @@ namespace MILELOR.Cloud.POS.Model
         // 036 BizUpdata uploads member package-card (套卡) and count-card (次卡) sales under these;
         // they have no local tables, so nothing is backed up for them.
         VipTKSale = 8,
-        VipCKSale = 9
+        VipCKSale = 9,
+        // 042 FrmUpdata: the sales sheets (销售单), checked with BizSale.GetNotUpload after upload.
+        销售单 = Sale
     }
     public enum UpdateStrategy
     {
@@ -1177,7 +1306,9 @@ namespace MILELOR.Cloud.POS.Model
         GiveGd,
         DelSheet,
         DelSave,
-        DisSheet
+        DisSheet,
+        // 042 FrmReturnGoodsSelf: the rows of a finished return.
+        Refound = RetGd
     }
     /// <summary>
     /// GetState is set to 3 explicitly, which is also its implicit position.

@@ -2000,6 +2000,40 @@ namespace MILELOR.Cloud.POS.Model
         /// 称重数量小数位数（0-4）
         /// </summary>
         public string WeightNum { get; set; } = "3";
+        /// <summary>
+        /// 主界面显示电子秤
+        /// </summary>
+        public bool IsShowMain { get; set; }
+        /// <summary>
+        /// 称重误差（如 "5g"）
+        /// </summary>
+        public string ScaleWC { get; set; }
+        /// <summary>
+        /// 连续称重最小变化量（如 "4g"）
+        /// </summary>
+        public string MinAIWeight { get; set; }
+        /// <summary>
+        /// 连接电子秤称重（042 USaleCard）
+        /// </summary>
+        public bool IsConWeight { get; set; }
+        /// <summary>
+        /// 重量与上次相同时提示（042 USaleCard）
+        /// </summary>
+        public bool IsSomeWeightTip { get; set; }
+        // Scale options of 042's settings screen (FrmSetupNew, pnlElebalance) that no original
+        // member holds; each is named after its control.
+        /// <summary>打开新AI接口</summary>
+        public bool IsOpenNewAI { get; set; }
+        /// <summary>AI秤</summary>
+        public string AIEncrypt { get; set; }
+        /// <summary>AI识别成功语音播报模板</summary>
+        public string AIIdentifySussModel { get; set; }
+        /// <summary>AI识别后自动加入销售</summary>
+        public bool IsAIAddSale { get; set; }
+        /// <summary>天平AI模式切换</summary>
+        public bool IsVoiceAIItem { get; set; }
+        /// <summary>只读取重量不识别商品</summary>
+        public bool IsOnlyWeight { get; set; }
     }
 
 }

@@ -9,5 +9,8 @@ namespace MILELOR.Cloud.POS.Model
         public string bigPic { get; set; }
         public string smallPic { get; set; }
         public string pic_sort { get; set; }
+        // Member pictures (042 FrmVipInfo/FrmVipInfoNew): the member whose picture is fetched, and which size ("small" or big).
+        public string vip_no { get; set; }
+        public string imageType { get; set; }
     }
 }

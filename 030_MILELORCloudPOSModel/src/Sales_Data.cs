@@ -813,6 +813,10 @@ namespace MILELOR.Cloud.POS.Model
         /// 零售单一价去角用小数宰数
         /// </summary>
         public int DealZKRange { get; set; }
+        /// <summary>
+        /// 商品列表模式(餐饮; 042 FrmSetupNew pnlFoodSetup.cboItemModeFood)
+        /// </summary>
+        public int ItemModeFood { get; set; }
     }
     #region 电子秤设置(一期功能)
     /// <summary>

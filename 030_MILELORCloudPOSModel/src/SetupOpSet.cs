@@ -146,5 +146,42 @@ namespace MILELOR.Cloud.POS.Model
         public string XzbPortName { get; set; }
         public string XzbRate { get; set; }
         public string queryType { get; set; }
+
+        // Options of 042's settings screen (FrmSetupNew, panelSetupOPNew) that no original
+        // member holds; each is named after its checkbox or list.
+        /// <summary>显示折扣金额计算规则</summary>
+        public bool IsShowOrgAmt { get; set; }
+        /// <summary>会员储值时重算</summary>
+        public bool IsVipPayReCalc { get; set; }
+        /// <summary>拼音码启用热度排序(参考天数 PYMHotCKDay)</summary>
+        public bool IsPYMHot { get; set; }
+        /// <summary>实名认证方式(0 身份证认证,1 电话认证)</summary>
+        public int Identification { get; set; }
+        /// <summary>模糊检索优先特价打包商品</summary>
+        public bool IsLikeSeachPack { get; set; }
+        /// <summary>可发行还未到开始有效期的礼券</summary>
+        public bool IsSendLQAdvance { get; set; }
+        /// <summary>支付时自动充值后支付</summary>
+        public bool IsVipCZAutoRePay { get; set; }
+        /// <summary>启用储值欠款</summary>
+        public bool IsVipDebt { get; set; }
+        /// <summary>新支付左侧显示</summary>
+        public bool IsCusPayShowLeft { get; set; }
+        /// <summary>显示秤重商品小票标记</summary>
+        public bool IsShowItemWeightFlag { get; set; }
+        /// <summary>播放本地视频</summary>
+        public bool IsMedia { get; set; }
+        /// <summary>本地视频路径</summary>
+        public string MediaUrl { get; set; }
+        /// <summary>显示商品全名(否则显示商品简称)</summary>
+        public bool IsFullName { get; set; }
+        /// <summary>商品列表模式(0 一行六列 ... 3 一行三列)</summary>
+        public int ItemMode { get; set; }
+        /// <summary>快餐版结算界面收款排版(0 版式一,1 版式二)</summary>
+        public int PayTheme { get; set; }
+        /// <summary>商品名称字体</summary>
+        public string ItemNameFont { get; set; }
+        /// <summary>积分为0时弹出确认框</summary>
+        public bool IsZoreJF { get; set; }
     }
 }

@@ -394,5 +394,9 @@ namespace MILELOR.Cloud.POS.Model
         /// 赠品加POS折扣
         /// </summary>
         public static readonly string IsPOSZKM = "IsPOSZKM";
+        /// <summary>
+        /// 次卡充值退款必须选择营业员 (042 FrmCKRefund: "1" makes it mandatory)
+        /// </summary>
+        public static readonly string SubCardMustSaler = "SubCardMustSaler";
     }
 }

@@ -6,5 +6,8 @@ namespace MILELOR.Cloud.POS.Model
     public class bi_supParam
     {
         public int softid { get; set; }
+        // Paging asked for by 042's purchase screens (FrmBuyInbound, FrmBuyOutbound, FrmSelPI, FrmSelPO).
+        public int pageIndex { get; set; }
+        public int pageSize { get; set; }
     }
 }

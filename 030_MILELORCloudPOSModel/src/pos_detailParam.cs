@@ -22,5 +22,10 @@ namespace MILELOR.Cloud.POS.Model
             get { return _item_subno; }
             set { _item_subno = value; }
         }
+
+        /// <summary>
+        /// 会员卡号 (042 FrmVipGoodsIn)
+        /// </summary>
+        public string vip_no { get; set; }
     }
 }

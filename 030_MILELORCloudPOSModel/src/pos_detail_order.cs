@@ -41,5 +41,9 @@ namespace MILELOR.Cloud.POS.Model
         public int cm_id { get; set; }
         public string color_name { get; set; }
         public string cm_name { get; set; }
+        // Copied from the bundle component rows by 042 FrmOrderGoods (as on pos_spec_detail).
+        public string cls_no { get; set; }
+        public string item_flag { get; set; }
+        public string brand_no { get; set; }
     }
 }

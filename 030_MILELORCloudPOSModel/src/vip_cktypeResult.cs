@@ -84,5 +84,9 @@ namespace MILELOR.Cloud.POS.Model
             set { _valid_flag = value; }
             get { return _valid_flag; }
         }
+        /// <summary>
+        /// 次卡类型状态; "00" is a disabled type (042 FrmCKRefund leaves it out)
+        /// </summary>
+        public string ck_status { get; set; }
     } //end Class
 } //end namespace

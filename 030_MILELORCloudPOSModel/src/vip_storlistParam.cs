@@ -26,5 +26,10 @@ namespace MILELOR.Cloud.POS.Model
         public String operid { get; set; }
 
         public String sale_man { get; set; }
+
+        /// <summary>
+        /// 批次号 (042 FrmVipGoodsIn sends it empty)
+        /// </summary>
+        public string pc_no { get; set; }
     }
 }

@@ -62,5 +62,9 @@ namespace MILELOR.Cloud.POS.Model
             set { _viptype_flag = value; }
             get { return _viptype_flag; }
         }
+        /// <summary>
+        /// 套卡状态（"00"停用，042 FrmTKAdd只列其余状态）
+        /// </summary>
+        public string tk_status { get; set; }
     } //end Class
 } //end namespace

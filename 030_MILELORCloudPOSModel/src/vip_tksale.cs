@@ -89,6 +89,10 @@ namespace MILELOR.Cloud.POS.Model
             set{ _sale_memo = value;}
             get{return _sale_memo;}
         }
+		// 042 FrmTKAdd: the card's name, the till and the service staff of the sale.
+		public string tk_name { get; set; }
+		public string jh_no { get; set; }
+		public string server_id { get; set; }
 		   
     }  //end Class
 }//end namespace

@@ -619,6 +619,22 @@ namespace MILELOR.Cloud.POS.DAL
                 return db.ExecuteDataTable(strSql.ToStringEx(), parameters);
             }
         }
+        /// <summary>
+        /// 已关闭的班次 of this terminal, latest first (042 FrmDealOffList)
+        /// </summary>
+        public DataTable GetDealOffList(int softid)
+        {
+            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Write))
+            {
+                string strSql = "select * from pos_deal where softid=@softid and (end_date<>'') order by end_date desc";
+                SQLiteParameter[] parameters = {
+					    new SQLiteParameter("@softid", DbType.String,30)
+                    };
+                parameters[0].Value = softid;
+                return db.ExecuteDataTable(strSql, parameters);
+            }
+        }
+
         //获取关闭的班次
         public DataTable GetDealOff(int softid, string dealNo)
         {

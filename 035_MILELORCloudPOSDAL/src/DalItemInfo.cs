@@ -2656,6 +2656,23 @@ namespace MILELOR.Cloud.POS.DAL
             return dt;
         }
 
+        /// <summary>
+        /// 全部商品 of an account (042's member storage history fills item names and codes from it)
+        /// </summary>
+        public List<bi_item> GetAllItems(int softid)
+        {
+            List<bi_item> result = new List<bi_item>();
+            try
+            {
+                result = QueryList<bi_item>("select * from bi_item where softid=@softid and item_id<>0", new { softid = softid }) ?? new List<bi_item>();
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(DalItemInfo), ex);
+            }
+            return result;
+        }
+
         public List<bi_item> GetAllItem(List<int> ids)
         {
             List<bi_item> result = new List<bi_item>();

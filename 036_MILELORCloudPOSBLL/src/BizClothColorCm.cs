@@ -44,6 +44,14 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 商品的颜色尺码 (the shown ones; a searchkey that is an attached bar code of the item narrows them to its colour and size)
+        /// </summary>
+        public DataTable SelectColorCm(int softid, int itemId, string searchkey = "")
+        {
+            return new DalColorCm().SelectColorCm(softid, itemId, searchkey);
+        }
+
+        /// <summary>
         /// 获得尺码列表：modetype 1 不含 ids 中的尺码，2 只含 ids 中的尺码
         /// </summary>
         public List<bi_cm> GetCmList(string ids, int modetype)

@@ -806,6 +806,14 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 已交班的班次 of this terminal, latest first
+        /// </summary>
+        public List<pos_deal> GetDealOffList()
+        {
+            return GetDealModel(dal.GetDealOffList(SysPara.softid));
+        }
+
+        /// <summary>
         /// 获得交班的Model集合
         /// </summary>
         /// <param name="dts"></param>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Text;
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Model;
@@ -12,7 +13,7 @@ namespace MILELOR.Cloud.POS.BLL
     /// <summary>
     /// 商品信息
     /// </summary>
-    public class BizItemInfo
+    public partial class BizItemInfo
     {
         private DalItemInfo dalItemInfo = new DalItemInfo();
 
@@ -34,11 +35,43 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 按商品ID列表取商品信息 (042 FrmSoreExchange: the items behind the listed gifts)
+        /// </summary>
+        public List<bi_item> GetAllItem(List<int> ids)
+        {
+            return dalItemInfo.GetAllItem(ids);
+        }
+
+        /// <summary>
         /// 按商品ID取商品信息
         /// </summary>
         public bi_item GetItemInfo(string item_id)
         {
             return dalItemInfo.GetItemInfo(SysPara.softid, item_id);
+        }
+
+        /// <summary>
+        /// 全部商品 of the account (042's member storage screens look items up by item_id in it)
+        /// </summary>
+        public List<bi_item> GetAllItems(int softid)
+        {
+            return dalItemInfo.GetAllItems(softid);
+        }
+
+        /// <summary>
+        /// 按商品ID取商品名称、货号、条码 (any status)
+        /// </summary>
+        public bi_item GetItemInfo2(string item_id)
+        {
+            return dalItemInfo.GetItemInfo2(SysPara.softid, item_id);
+        }
+
+        /// <summary>
+        /// 按商品ID取商品信息, stopped and unsaleable items included
+        /// </summary>
+        public bi_item GetItemInfoNoLimit(string item_id)
+        {
+            return dalItemInfo.GetItemInfoNew(SysPara.softid, item_id);
         }
 
         /// <summary>
@@ -68,6 +101,58 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 按源码（二维码）取商品 (042 FrmStockQuery): the source codes come from the local nz_sour_bar
+        /// table, else from the cloud service, else from the source-code server (each found set is
+        /// kept locally); their items are read by item id, else by nz_no and size, else by nz_no.
+        /// Null when no source resolves the key.
+        /// </summary>
+        public List<bi_item> GetBi_ItemFromNZNO(string sechkey)
+        {
+            List<bi_item> items = null;
+            try
+            {
+                DalNZSour dalNZ = new DalNZSour();
+                List<Nz_Sour_NO> nz = dalNZ.Selectnz_sour(SysPara.softid, sechkey);//1.取本地 货源表
+                if (nz == null || nz.Count <= 0)//2.取 云服务
+                {
+                    nz = BizSour.GetSourNo(sechkey, false, "");
+                    if (nz?.Count > 0) dalNZ.Insert(nz);
+                }
+                if (nz == null || nz.Count <= 0)//3.取源码服务
+                {
+                    SourItem siItem;
+                    nz = PosProxy.GetNZNO(sechkey, out siItem);
+                    if (nz?.Count > 0) dalNZ.Insert(nz);
+                }
+                if (nz == null || nz.Count <= 0)
+                {
+                    Log.WriteLog(typeof(BizItemInfo), "该物品非法");
+                    return null;
+                }
+                items = new List<bi_item>();
+                foreach (var n in nz)
+                {
+                    List<bi_item> lst = !string.IsNullOrEmpty(n.Item_Id)
+                        ? dalNZ.SelectBiItem(n.SoftId, n.Item_Id)
+                        : dalNZ.SelectBiItem(n.SoftId, n.Nz_no, true, n.Item_Size);
+                    if (lst?.Count > 0) items.AddRange(lst);
+                }
+                //容错
+                if (items.Count <= 0)
+                {
+                    items = dalNZ.SelectBiItem(nz[0].SoftId, nz[0].Nz_no, false, "") ?? new List<bi_item>();
+                }
+                //去重
+                items = items.Distinct().ToList();
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizItemInfo), ex);
+            }
+            return items;
+        }
+
+        /// <summary>
         /// 导出称重商品列表到当前目录的weighItemList.txt（每行：四位商品ID,商品名称），供AI导入
         /// </summary>
         public bool GetWeighItemList()
@@ -90,6 +175,167 @@ namespace MILELOR.Cloud.POS.BLL
                 Log.WriteLog(typeof(BizItemInfo), ex);
             }
             return false;
+        }
+
+        /// <summary>
+        /// 按商品ID取商品信息（042 USaleCard按单据明细的item_id取）
+        /// </summary>
+        public bi_item GetItemInfo(int softid, int item_id)
+        {
+            return dalItemInfo.GetItemInfo(softid, item_id.ToString());
+        }
+
+        /// <summary>
+        /// 明细列表向上翻一行：显示第一个隐藏的行
+        /// </summary>
+        public void ShowUpPageLine(System.Windows.Forms.Control ctrMain, int type)
+        {
+            try
+            {
+                int nCount = ctrMain.Controls.Count;
+                for (int i = 0; i < nCount; i++)
+                {
+                    if (ctrMain.Controls[i].Visible == false)
+                    {
+                        ctrMain.Controls[i].Visible = true;
+                        break;
+                    }
+                }
+                ctrMain.Refresh();
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizItemInfo), ex);
+            }
+        }
+
+        /// <summary>
+        /// 明细列表向下翻一行：可见行超出容器时隐藏最后一个可见行（type 0按高度，1按宽度）
+        /// </summary>
+        public void ShowNextPageLine(System.Windows.Forms.Control ctrMain, int type)
+        {
+            try
+            {
+                int nCount = ctrMain.Controls.Count;
+                for (int i = 0; i < nCount; i++)
+                {
+                    if (ctrMain.Controls[nCount - i - 1].Visible == true)
+                    {
+                        int size = type == 0 ? ctrMain.Controls[i].Height : ctrMain.Controls[i].Width;
+                        int room = type == 0 ? ctrMain.Height : ctrMain.Width;
+                        if ((type == 0 || type == 1) && (nCount - i) * size > room)
+                        {
+                            ctrMain.Controls[nCount - i - 1].Visible = false;
+                        }
+                        break;
+                    }
+                }
+                ctrMain.Refresh();
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizItemInfo), ex);
+            }
+        }
+
+        /// <summary>
+        /// 选中的明细行移到上一行（控件集合的下一个）
+        /// </summary>
+        public void SelectItemUpNew(System.Windows.Forms.Control ctrMain)
+        {
+            try
+            {
+                int nCount = ctrMain.Controls.Count;
+                for (int i = 0; i < nCount; i++)
+                {
+                    if ((ctrMain.Controls[i] as MILELOR.Cloud.POS.ControlEx.UserItem).Checked)
+                    {
+                        if (i + 1 < nCount)
+                        {
+                            (ctrMain.Controls[i] as MILELOR.Cloud.POS.ControlEx.UserItem).Checked = false;
+                            (ctrMain.Controls[i + 1] as MILELOR.Cloud.POS.ControlEx.UserItem).Checked = true;
+                            if (ctrMain.Controls[i + 1].Visible == false)
+                            {
+                                ctrMain.Controls[i + 1].Visible = true;
+                            }
+                        }
+                        break;
+                    }
+                }
+                ctrMain.Refresh();
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizItemInfo), ex);
+            }
+        }
+
+        /// <summary>
+        /// 选中的明细行移到下一行（控件集合的上一个）；剩余行放不下时隐藏末尾一行
+        /// </summary>
+        public void SelectItemNextNew(System.Windows.Forms.Control ctrMain)
+        {
+            try
+            {
+                int nCount = ctrMain.Controls.Count;
+                for (int i = 0; i < nCount; i++)
+                {
+                    if ((ctrMain.Controls[i] as MILELOR.Cloud.POS.ControlEx.UserItem).Checked)
+                    {
+                        if (i > 0)
+                        {
+                            (ctrMain.Controls[i] as MILELOR.Cloud.POS.ControlEx.UserItem).Checked = false;
+                            (ctrMain.Controls[i - 1] as MILELOR.Cloud.POS.ControlEx.UserItem).Checked = true;
+                            if ((nCount - i + 1) * ctrMain.Controls[i].Height > ctrMain.Height)
+                            {
+                                ctrMain.Controls[nCount - i].Visible = false;
+                            }
+                        }
+                        break;
+                    }
+                }
+                ctrMain.Refresh();
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizItemInfo), ex);
+            }
+        }
+
+        /// <summary>
+        /// 从服务器取其他图片 (a member's picture: objpic.vip_no) and write it to the small or big
+        /// path that imageType names. Returns true only after the file is written.
+        /// </summary>
+        public bool GetSerPic(PicPath objpic)
+        {
+            bool boolret = false;
+            try
+            {
+                string jsonstr = JsonHelp.ToString(objpic);
+                string strrequest = IOEDString.Request(jsonstr, SysPara.Key.Substring(0, 8));
+                string key = HashEncode.GetMD5(strrequest);
+                Result RestServrResult = PosProxy.NetRequest(Condition.获取其他商品大图, strrequest, key, SysPara.Key);
+                if (RestServrResult.bResult)
+                {
+                    DownDataReult downret = JsonHelp.ToObject<DownDataReult>(Utils.ToStringEx(RestServrResult.oResult));
+                    if (downret != null && downret.boolReturn && downret.sMd5 == HashEncode.GetMD5(downret.bData))
+                    {
+                        string filename = objpic.imageType == "small" ? objpic.smallPic : objpic.bigPic;
+                        string dirstr = Path.GetDirectoryName(filename);
+                        if (!Directory.Exists(dirstr))
+                        {
+                            Directory.CreateDirectory(dirstr);
+                        }
+                        File.WriteAllBytes(filename, downret.bData);
+                        boolret = true;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizItemInfo), ex);
+            }
+            return boolret;
         }
     }
 }

@@ -33,6 +33,38 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 未上传销售单 (pos_master, the sales not yet moved to the backup tables) of the query
+        /// </summary>
+        public List<pos_master> Pos_MasterQuery(pos_masterParam param, string otherWhere = "")
+        {
+            return new BizSaleProduce().MasterDtToList(new DalSale().Select(param, "pos_master", otherWhere));
+        }
+
+        /// <summary>
+        /// 口味做法 of a whole sheet, mapped as the sale upload maps them
+        /// </summary>
+        public List<pos_detailtaste> TastesQuery(pos_detailtasteParam param)
+        {
+            return new BizSaleProduce().DetailTasteDtToLst(new DalSale().GetSaleDetailTaste(param.softid, param.sheet_no));
+        }
+
+        /// <summary>
+        /// 未上传销售单数 (sales and returns) of this terminal
+        /// </summary>
+        public int GetNotUpload()
+        {
+            return new DalSale().GetNotUpload(SysPara.softid);
+        }
+
+        /// <summary>
+        /// 挂单数 of the logged-in cashier; -1 when the count fails
+        /// </summary>
+        public int GetFetchCount()
+        {
+            return new DalSale().GetFetChCount(SysPara.softid, SysPara.operId);
+        }
+
+        /// <summary>
         /// 银联支付流水明细 of one sheet and sell way (sheet_type)
         /// </summary>
         public List<pos_payment> GetPayMentListInfo(int softid, string sheetNo, string sellWay)

@@ -16,32 +16,8 @@ namespace MILELOR.Cloud.POS.BLL
         /// </summary>
         public Result Select(SechParam sechparam)
         {
-            Result result = new Result();
-            result.bResult = false;
-            result.errMsg = "查询会员失败";
-            try
-            {
-                sechparam.softid = SysPara.softid;
-                string json = JsonHelp.ToString<SechParam>(sechparam);
-                string sjson = IOEDString.Request(json, SysPara.Key.Substring(0, 8));
-                string md5 = HashEncode.GetMD5(sjson);
-                result = PosProxy.NetRequest(Condition.查询会员信息, sjson, md5, SysPara.Key);
-                if (result.bResult)
-                {
-                    result = JsonHelp.ToObject<Result>(result.oResult.ToStringEx());
-                }
-                else
-                {
-                    result.errMsg = "网络连接失败！";
-                }
-            }
-            catch (Exception ex)
-            {
-                Log.WriteLog(typeof(BizVipInfo), ex);
-                result.bResult = false;
-                result.errMsg = ex.Message;
-            }
-            return result;
+            sechparam.softid = SysPara.softid;
+            return VipRequest(Condition.查询会员信息, sechparam, "查询会员失败");
         }
 
         /// <summary>
@@ -75,32 +51,98 @@ namespace MILELOR.Cloud.POS.BLL
         /// </summary>
         public Result SelectVipDebt(rp_vipdebtParam param)
         {
-            Result result = new Result();
-            result.bResult = false;
-            result.errMsg = "查询会员赊账失败";
+            param.softid = SysPara.softid;
+            return VipRequest(Condition.查询是否存在赊账, param, "查询会员赊账失败");
+        }
+
+        /// <summary>
+        /// 会员还款 (042 FrmVipStoreNewNew: a top-up first settles the member's debt). PosProxy
+        /// sends the service's VipRePayment under Condition.会员空卡异动.
+        /// </summary>
+        public Result VipRePayment(rp_vipdebtParam param)
+        {
+            param.softid = SysPara.softid;
+            return VipRequest(Condition.会员空卡异动, param, "会员还款失败");
+        }
+
+        /// <summary>
+        /// 获取所有充值套餐 (042 FrmVipStoreNewNew): the branch's top-up plans (full_amt, give_amt)
+        /// from the member service's give list; an empty list when none come back.
+        /// </summary>
+        public List<vip_fullgiveResult> GetExChangePro()
+        {
+            List<vip_fullgiveResult> lst = new List<vip_fullgiveResult>();
             try
             {
-                param.softid = SysPara.softid;
-                string json = JsonHelp.ToString<rp_vipdebtParam>(param);
+                string json = JsonHelp.ToString(new { softid = SysPara.softid, branch_no = SysPara.BranchNo });
                 string sjson = IOEDString.Request(json, SysPara.Key.Substring(0, 8));
                 string md5 = HashEncode.GetMD5(sjson);
-                result = PosProxy.NetRequest(Condition.查询是否存在赊账, sjson, md5, SysPara.Key);
+                Result result = PosProxy.NetRequest(Condition.会员赠送礼品选择, sjson, md5, SysPara.Key);
                 if (result.bResult)
                 {
                     result = JsonHelp.ToObject<Result>(result.oResult.ToStringEx());
-                }
-                else
-                {
-                    result.errMsg = "网络连接失败！";
+                    if (result != null && result.bResult && result.oResult != null)
+                        lst = JsonHelp.ToObject<List<vip_fullgiveResult>>(result.oResult.ToStringEx()) ?? lst;
                 }
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizVipInfo), ex);
-                result.bResult = false;
-                result.errMsg = ex.Message;
             }
-            return result;
+            return lst;
+        }
+
+        /// <summary>
+        /// 会员储值付款 (042 FrmSoreExchange): finds the member, checks the password when isPass,
+        /// that the card holds stored value and that the balance covers payAmt; on success oResult
+        /// holds the member (vip_infoResult).
+        /// </summary>
+        public Result Pay(string vipNo, string vipPwd, decimal payAmt, bool isPass = true)
+        {
+            Result rtn = new Result();
+            rtn.bResult = false;
+            rtn.errMsg = "会员支付失败";
+            try
+            {
+                SechParam sechparam = new SechParam();
+                sechparam.querType = "vip_no";
+                sechparam.querValue = vipNo;
+                Result r = Select(sechparam);
+                List<vip_infoResult> lst = null;
+                if (r.bResult && r.oResult != null)
+                    lst = JsonHelp.ToObject<List<vip_infoResult>>(r.oResult.ToStringEx());
+                if (lst == null || lst.Count <= 0)
+                {
+                    rtn.errMsg = "没有查找到此会员";
+                    return rtn;
+                }
+                vip_infoResult vip = lst[0];
+                if (isPass && HashEncode.DePwd(vipPwd) != vip.vip_pass)
+                {
+                    rtn.errMsg = "会员密码不正确";
+                    return rtn;
+                }
+                if (vip.is_spare != "1")
+                {
+                    rtn.errMsg = "非储值卡，不允许使用付款！";
+                    return rtn;
+                }
+                if (vip.spare_amt.ToDecimal() < payAmt)
+                {
+                    rtn.errMsg = "会员余额不足";
+                    return rtn;
+                }
+                rtn.bResult = true;
+                rtn.oResult = vip;
+                rtn.errMsg = "支付成功";
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizVipInfo), ex);
+                rtn.bResult = false;
+                rtn.errMsg = ex.Message;
+            }
+            return rtn;
         }
 
         /// <summary>
@@ -108,34 +150,10 @@ namespace MILELOR.Cloud.POS.BLL
         /// </summary>
         public Result SelectVpayVip(string buyer_id)
         {
-            Result result = new Result();
-            result.bResult = false;
-            result.errMsg = "查询会员失败";
-            try
-            {
-                vip_infoResult vip = new vip_infoResult();
-                vip.softid = SysPara.softid;
-                vip.wx_openid = buyer_id;
-                string json = JsonHelp.ToString<vip_infoResult>(vip);
-                string sjson = IOEDString.Request(json, SysPara.Key.Substring(0, 8));
-                string md5 = HashEncode.GetMD5(sjson);
-                result = PosProxy.NetRequest(Condition.查询享受礼品的会员, sjson, md5, SysPara.Key);
-                if (result.bResult)
-                {
-                    result = JsonHelp.ToObject<Result>(result.oResult.ToStringEx());
-                }
-                else
-                {
-                    result.errMsg = "网络连接失败！";
-                }
-            }
-            catch (Exception ex)
-            {
-                Log.WriteLog(typeof(BizVipInfo), ex);
-                result.bResult = false;
-                result.errMsg = ex.Message;
-            }
-            return result;
+            vip_infoResult vip = new vip_infoResult();
+            vip.softid = SysPara.softid;
+            vip.wx_openid = buyer_id;
+            return VipRequest(Condition.查询享受礼品的会员, vip, "查询会员失败");
         }
 
         /// <summary>
@@ -170,23 +188,24 @@ namespace MILELOR.Cloud.POS.BLL
         /// </summary>
         public Result SendMsg(vip_infoResult vip)
         {
+            return VipRequest(Condition.验证会员手机, vip, "发送验证码失败");
+        }
+
+        /// <summary>
+        /// 会员还款 (FrmVipRePay): the service's reply is handed back as it came (oResult holds the
+        /// JSON of the service's Result, whose oResult holds the repayment's Result)
+        /// </summary>
+        public Result vipRePay(VipDebtParam param)
+        {
             Result result = new Result();
             result.bResult = false;
-            result.errMsg = "发送验证码失败";
+            result.errMsg = "会员还款失败";
             try
             {
-                string json = JsonHelp.ToString<vip_infoResult>(vip);
+                string json = JsonHelp.ToString<VipDebtParam>(param);
                 string sjson = IOEDString.Request(json, SysPara.Key.Substring(0, 8));
                 string md5 = HashEncode.GetMD5(sjson);
-                result = PosProxy.NetRequest(Condition.验证会员手机, sjson, md5, SysPara.Key);
-                if (result.bResult)
-                {
-                    result = JsonHelp.ToObject<Result>(result.oResult.ToStringEx());
-                }
-                else
-                {
-                    result.errMsg = "网络连接失败！";
-                }
+                result = PosProxy.NetRequest(Condition.会员还款, sjson, md5, SysPara.Key);
             }
             catch (Exception ex)
             {
@@ -195,6 +214,44 @@ namespace MILELOR.Cloud.POS.BLL
                 result.errMsg = ex.Message;
             }
             return result;
+        }
+
+        /// <summary>
+        /// 会员寄存记录 (FrmVipChargeHis, FrmVipGoodsHis): oResult holds the vip_store_his list
+        /// </summary>
+        public Result VipStoreHis(vip_his_param param)
+        {
+            return VipRequest(Condition.VipStoreHis, param, "查询会员寄存记录失败");
+        }
+
+        /// <summary>
+        /// 会员寄存查看: the member's stored goods (itemId 0 gives every item)
+        /// </summary>
+        public List<vip_storlistResult> GetVipStorList(vip_storlistParam param)
+        {
+            List<vip_storlistResult> list = new List<vip_storlistResult>();
+            Result result = VipRequest(Condition.会员寄存查看, param, "查询会员寄存失败");
+            if (result != null && result.bResult && result.oResult != null)
+            {
+                list = JsonHelp.ToObject<List<vip_storlistResult>>(result.oResult.ToStringEx()) ?? list;
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// 会员寄存 with the handling salesman (添加经手导购): stores one item line
+        /// </summary>
+        public Result VipStoreageInsAddSaleMan(vip_storlistParam param)
+        {
+            return VipRequest(Condition.添加经手导购, param, "会员暂存失败");
+        }
+
+        /// <summary>
+        /// 查询寄存库存 of a sale sheet: oResult holds what is already stored from it (vip_storlistResult list)
+        /// </summary>
+        public Result SelectVipInsNums(vip_storlistParam param)
+        {
+            return VipRequest(Condition.查询寄存库存7非百威, param, "查询寄存库存失败");
         }
 
         /// <summary>
@@ -258,6 +315,237 @@ namespace MILELOR.Cloud.POS.BLL
                 Log.WriteLog(typeof(BizVipInfo), ex);
             }
             return vipIntegral;
+        }
+
+        /// <summary>
+        /// 获取新会员号 (the service's free number for vip_info; oResult holds the number)
+        /// </summary>
+        public static Result GetSheetNo()
+        {
+            Result result = new Result();
+            result.bResult = false;
+            result.errMsg = "获取编号错误";
+            try
+            {
+                string sjson = IOEDString.Request("vip_info", SysPara.Key.Substring(0, 8));
+                string md5 = HashEncode.GetMD5(sjson);
+                Result pResult = PosProxy.NetRequest(Condition.获取免单号, sjson, md5, SysPara.Key);
+                if (pResult.bResult && !string.IsNullOrEmpty(pResult.oResult.ToStringEx()))
+                {
+                    result = JsonHelp.ToObject<Result>(pResult.oResult.ToStringEx());
+                }
+                else
+                {
+                    result.errMsg = pResult.errMsg;
+                    result.sErrCode = pResult.sErrCode;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizVipInfo), ex);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// 新增会员
+        /// </summary>
+        public Result New(vip_infoparam vipinfo)
+        {
+            return SendVipInfo(Condition.新增会员信息, vipinfo, "新增会员失败");
+        }
+
+        /// <summary>
+        /// 修改会员
+        /// </summary>
+        public Result Update(vip_infoparam vipinfo)
+        {
+            return SendVipInfo(Condition.修改会员信息, vipinfo, "修改会员失败");
+        }
+
+        private Result SendVipInfo(Condition condition, vip_infoparam vipinfo, string errMsg)
+        {
+            Result result = new Result();
+            result.bResult = false;
+            result.errMsg = errMsg;
+            try
+            {
+                string json = JsonHelp.ToString<vip_infoparam>(vipinfo);
+                string sjson = IOEDString.Request(json, SysPara.Key.Substring(0, 8));
+                string md5 = HashEncode.GetMD5(sjson);
+                Result pResult = PosProxy.NetRequest(condition, sjson, md5, SysPara.Key);
+                if (pResult.bResult && !string.IsNullOrEmpty(pResult.oResult.ToStringEx()))
+                {
+                    result = JsonHelp.ToObject<Result>(pResult.oResult.ToStringEx());
+                }
+                else
+                {
+                    result.errMsg = pResult.errMsg;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizVipInfo), ex);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// 会员手机号是否存在 (on a member other than vip_no)
+        /// </summary>
+        public bool VipExistMobile(string vip_mobile, string vip_no)
+        {
+            try
+            {
+                vip_infoResult vip = new vip_infoResult();
+                vip.softid = SysPara.softid;
+                vip.vip_mobile = vip_mobile;
+                vip.vip_no = vip_no;
+                string json = JsonHelp.ToString<vip_infoResult>(vip);
+                string sjson = IOEDString.Request(json, SysPara.Key.Substring(0, 8));
+                string md5 = HashEncode.GetMD5(sjson);
+                Result result = PosProxy.NetRequest(Condition.会员手机号是否存在, sjson, md5, SysPara.Key);
+                if (result.bResult)
+                {
+                    result = JsonHelp.ToObject<Result>(result.oResult.ToStringEx());
+                    return result != null && result.bResult;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizVipInfo), ex);
+            }
+            return false;
+        }
+
+        private const string CacheVipTypeNo = "BizVipInfo_VipTypeNo";
+        private const string CacheVipBranchNo = "BizVipInfo_VipBranchNo";
+
+        /// <summary>
+        /// 记录最后一次选中的会员类型 (SelectVipType selects it next time)
+        /// </summary>
+        public void SetCacheVipTypeNo(string viptype_no)
+        {
+            MILELOR.Utility.BWSimpleCache.DataCache.SetCache(CacheVipTypeNo, viptype_no);
+        }
+
+        /// <summary>
+        /// 记录最后一次选中的使用机构 (SelectVipBranchLimit selects it next time)
+        /// </summary>
+        public void SetCacheVipBranchNo(string viparea_no)
+        {
+            MILELOR.Utility.BWSimpleCache.DataCache.SetCache(CacheVipBranchNo, viparea_no);
+        }
+
+        /// <summary>
+        /// 加载会员类型 (local vip_typeinfo) into the combo
+        /// </summary>
+        public void SelectVipType(int softid, System.Windows.Forms.ComboBox cmb)
+        {
+            System.Data.DataTable dt = new DalVipType().GetVipType(softid);
+            cmb.ValueMember = "viptype_no";
+            cmb.DisplayMember = "viptype_name";
+            cmb.DataSource = dt;
+            string viptype_no = MILELOR.Utility.BWSimpleCache.DataCache.GetCache(CacheVipTypeNo).ToStringEx();
+            if (!string.IsNullOrEmpty(viptype_no)) cmb.SelectedValue = viptype_no;
+        }
+
+        /// <summary>
+        /// 加载会员使用机构 (local vip_branchlimit_master, with 全部 first) into the combo
+        /// </summary>
+        public void SelectVipBranchLimit(System.Windows.Forms.ComboBox cmb)
+        {
+            System.Data.DataTable dt = new DalVipType().GetVipInfoBranchLimit(SysPara.softid);
+            cmb.ValueMember = "viparea_no";
+            cmb.DisplayMember = "viparea_name";
+            cmb.DataSource = dt;
+            string viparea_no = MILELOR.Utility.BWSimpleCache.DataCache.GetCache(CacheVipBranchNo).ToStringEx();
+            if (!string.IsNullOrEmpty(viparea_no)) cmb.SelectedValue = viparea_no;
+        }
+
+        /// <summary>
+        /// Sends one member request and hands back the service's own Result (as Select does).
+        /// </summary>
+        private Result VipRequest<T>(Condition condition, T param, string errMsg)
+        {
+            Result result = new Result();
+            result.bResult = false;
+            result.errMsg = errMsg;
+            try
+            {
+                string json = JsonHelp.ToString<T>(param);
+                string sjson = IOEDString.Request(json, SysPara.Key.Substring(0, 8));
+                string md5 = HashEncode.GetMD5(sjson);
+                result = PosProxy.NetRequest(condition, sjson, md5, SysPara.Key);
+                if (result.bResult)
+                {
+                    result = JsonHelp.ToObject<Result>(result.oResult.ToStringEx());
+                }
+                else
+                {
+                    result.errMsg = "网络连接失败！";
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizVipInfo), ex);
+                result.bResult = false;
+                result.errMsg = ex.Message;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// 会员修改密码 (FrmModifyVipPwd)
+        /// </summary>
+        public Result UpdateVipPwd(string vip_no, string vip_pass)
+        {
+            vip_infoResult vip = new vip_infoResult();
+            vip.softid = SysPara.softid;
+            vip.vip_no = vip_no;
+            vip.vip_pass = vip_pass;
+            return VipRequest(Condition.会员修改明文密码, vip, "修改会员密码失败");
+        }
+
+        /// <summary>
+        /// 写入会员流水 (FrmVipIntegral: 积分加减)
+        /// </summary>
+        public Result WriteVipFlow(vip_flowParam flow)
+        {
+            return VipRequest(Condition.写入会员流水, flow, "写入会员流水失败");
+        }
+
+        /// <summary>
+        /// 积分返现查询: the rebate rule of a member type (FrmVipIntegChangeCash); null when none
+        /// </summary>
+        public vip_retuResult GetVipRetu(string viptype_no)
+        {
+            vip_retuResult param = new vip_retuResult();
+            param.softid = SysPara.softid;
+            param.viptype_no = viptype_no;
+            Result result = VipRequest(Condition.积分返现查询, param, "查询积分返现失败");
+            if (result != null && result.bResult && result.oResult != null)
+            {
+                List<vip_retuResult> list = JsonHelp.ToObject<List<vip_retuResult>>(result.oResult.ToStringEx());
+                if (list != null && list.Count > 0) return list[0];
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// 积分转现金 (FrmVipIntegChangeCash)
+        /// </summary>
+        public Result IntegralChangeCash(vip_flowParam flow)
+        {
+            return VipRequest(Condition.积分转现金, flow, "积分转储值失败");
+        }
+
+        /// <summary>
+        /// 改磁条补卡 (FrmVipMagCardSet)
+        /// </summary>
+        public Result SupplementMagVipCardNo(vip_cardParam param)
+        {
+            return VipRequest(Condition.改磁条补卡, param, "磁条卡设置失败");
         }
     }
 }

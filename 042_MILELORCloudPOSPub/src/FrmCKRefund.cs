@@ -366,7 +366,7 @@ namespace MILELOR.Cloud.POS.Pub
                 }
 
                 //验证营业员账号密码
-                MILELOR.Colund.POS.BLL.BizSysOper _SysOper = new Colund.POS.BLL.BizSysOper();
+                BizSysOper _SysOper = new BizSysOper();
                 UserInfo user = new UserInfo
                 {
                     iSoftid = SysPara.softid,

@@ -151,7 +151,7 @@ namespace MILELOR.Cloud.POS.Pub
                     yjAmt += vipCashFullAtmt;
                     // isNotPrintAmt is never reset to false, so once the system flag masks
                     // amounts, they stay masked for the life of the form.
-                    if (BizSystem.GetValue(Model.Static.SysIds.IsNotPrintDealAmt, false) == "1") isNotPrintAmt = true;
+                    if (BizSystem.GetValue(Model.SysIds.IsNotPrintDealAmt, false) == "1") isNotPrintAmt = true;
 
                     // IsHideXJ masks only this total line. The per-payment and later amounts
                     // follow isNotPrintAmt alone.
@@ -289,7 +289,7 @@ namespace MILELOR.Cloud.POS.Pub
             {
                 try
                 {
-                    var item = new GetViprechargeParam();
+                    var item = new MILELOR.Mobile.Model.GetViprechargeParam();
                     item.softId = SysPara.softid;
                     item.dealNo = SysPara.DealNo;
                     item.OperId = SysPara.operId;
@@ -418,8 +418,7 @@ namespace MILELOR.Cloud.POS.Pub
                             // totalPrint carries the item, category or salesperson lines last
                             // loaded, so the slip matches what the screen showed.
                             if (!bizDeal.PrintDeal(dealpaysums, lblStartDate.Text, dt, paysum, yjAmt, yhAmt, mlAmt, returnAmt
-                                , vipFullAmt, giveAmt, orderSum, vipSum, isNotPrintAmt, flowlist, totalPrint, null, false, null, 0, null, 0, 0, ref errString
-                                ,isPrintReportTt: isprintReportTt ))
+                                , vipFullAmt, giveAmt, orderSum, vipSum, isNotPrintAmt, flowlist, totalPrint, null, false, null, 0, null, 0, 0, ref errString))
                             {
                                 if (string.IsNullOrWhiteSpace(errString))
                                     MessageBoxEx.Show(this, "交班打印失败", "", false);
@@ -722,7 +721,7 @@ namespace MILELOR.Cloud.POS.Pub
                         mlAmt -= item.paysum;
                     }
                     yjAmt += vipCashFullAtmt;
-                    if (BizSystem.GetValue(Model.Static.SysIds.IsNotPrintDealAmt, false) == "1") isNotPrintAmt = true;
+                    if (BizSystem.GetValue(Model.SysIds.IsNotPrintDealAmt, false) == "1") isNotPrintAmt = true;
                     if (isNotPrintAmt || setupSet.setupPrintPageSet.IsHideXJ)
                         printStr = "******";
                     else
@@ -767,7 +766,7 @@ namespace MILELOR.Cloud.POS.Pub
                     if (returnAmt < 0)
                     {
                         sTotal.Append("\n".PadLeft(setupSet.setupPrintPageSet.PageWidth - 10, '='));
-                        if (BizSystem.GetValue(Model.Static.SysIds.IsNotPrintDealAmt, false) == "1")
+                        if (BizSystem.GetValue(Model.SysIds.IsNotPrintDealAmt, false) == "1")
                             sTotal.AppendFormat("退货金额:{0}\n", "******");
                         else
                             sTotal.AppendFormat("退货金额:{0}\n", BizCommon.FormatPrice(returnAmt));

@@ -56,6 +56,7 @@ namespace MILELOR.Cloud.POS.Pub
         {
             // Handlers are attached before the first bind, so tiles created by LoadLevelItemLst
             // already report clicks and paging to this form.
+            itemInfo.ItemInfoChange += new Action<object, EventArgs>(ItemInfo_ClickItemChange);
             itemInfo.EnterChange += new Action<object, EventArgs>(itemInfo_EnterChange);
             itemInfo.NextPage += new Action<object, EventArgs>(itemInfo_NextPage);
             itemInfo.PrePage += new Action<object, EventArgs>(itemInfo_PrePage);

@@ -1,4 +1,5 @@
 using MILELOR.Cloud.POS.BLL;
+using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Static;
@@ -187,7 +188,7 @@ namespace MILELOR.Cloud.POS.Pub
                 // screen.
                 MessageBoxEx.Show("获取交班数据异常，请重试", "", false);
                 this.btnDealOff.Enabled = false;
-                Log.WriteLog(typeof(FrmDealOff1), ex);
+                Log.WriteLog(typeof(FrmNewDealOff), ex);
             }
         }
 
@@ -262,7 +263,7 @@ namespace MILELOR.Cloud.POS.Pub
                     // due leaves out member top-ups and add-on payments.
                     if (chkPrintVip.Checked)
                     {
-                        vipFullAmt = bizDeal.GetVipFullAmt(out giveAmt, "", "01");//会员卡充值统计
+                        vipFullAmt = bizDeal.GetVipFullAmt(ref giveAmt, "", "01");//会员卡充值统计
                         vipAddAmt = bizDeal.GetVipFullAmt("", "03");//另计金额统计
                         addAmtSum = bizDeal.GetVipFlowCount("", "03");//另计金额笔数
                         if (flowlist != null && flowlist.Count > 0)//计算会员卡充值的现金金额之和
@@ -291,12 +292,12 @@ namespace MILELOR.Cloud.POS.Pub
                     }
 
                     // Prepaid-order totals are fetched only when TestNet succeeds. Each row's
-                    // pay_amt then goes into paysum, and yfSum and yfOrderAmt come back as out
-                    // values.
+                    // pay_amt then goes into paysum, and yfSum and yfOrderAmt are filled through
+                    // ref.
                     bool bl = MILELOR.Cloud.POS.BLL.PosProxy.TestNet();
                     if (bl)
                     {
-                        tList = bizDeal.GetDealOffOrderPaySum(out yfSum, out yfOrderAmt, SysPara.DealNo);
+                        tList = bizDeal.GetDealOffOrderPaySum(ref yfSum, ref yfOrderAmt, SysPara.DealNo);
                         if (tList != null && tList.Count > 0)
                         {
                             foreach (pos_payorderResult i in tList)
@@ -559,7 +560,7 @@ namespace MILELOR.Cloud.POS.Pub
                     }));
                 else
                     lblMsg.Visible = true;
-                Log.WriteLog(typeof(FrmDealOff1), ex);
+                Log.WriteLog(typeof(FrmNewDealOff), ex);
             }
 
             // This persists IsPrintVipDealOff once the dialog has closed.
@@ -1129,7 +1130,7 @@ namespace MILELOR.Cloud.POS.Pub
                     if (!bizDeal.PrintDeal(dealpaysums, startDealDate, endDealDate, paysum, yjAmt,
                         yhAmt, mlAmt, returnAmt, vipFullAmt, giveAmt, orderSum, vipSum, isNotPrintAmt, flowlist,
                         totalPrint, totalSalePrint, isShowOrderGoods, tList, yfSum, addlist, vipAddAmt,
-                        addAmtSum, out strError, "", 1, dealInfo?.work_amt.ToDecimal() ?? 0, Fact_amt))
+                        addAmtSum, ref strError, "", 1, dealInfo?.work_amt.ToDecimal() ?? 0, Fact_amt))
                     {
                         if (string.IsNullOrWhiteSpace(strError))
                             MessageBoxEx.Show(this, "预打印失败", "", false);
@@ -1141,7 +1142,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                Log.WriteDebug(typeof(FrmDealOff1), ex);
+                Log.WriteDebug(typeof(FrmNewDealOff), ex);
             }
         }
 
@@ -1197,7 +1198,7 @@ namespace MILELOR.Cloud.POS.Pub
                             if (!bizDeal.PrintDeal(dealpaysums, startDealDate, end_date, paysum, yjAmt,
                             yhAmt, mlAmt, returnAmt, vipFullAmt, giveAmt, orderSum, vipSum, isNotPrintAmt, flowlist,
                             totalPrint, totalSalePrint, isShowOrderGoods, tList, yfSum, addlist, vipAddAmt,
-                            addAmtSum, out strError, "", 0, dealInfo?.work_amt.ToDecimal() ?? 0, Fact_amt))
+                            addAmtSum, ref strError, "", 0, dealInfo?.work_amt.ToDecimal() ?? 0, Fact_amt))
                             {
                                 if (string.IsNullOrWhiteSpace(strError))
                                     MessageBoxEx.Show(this, "交班打印失败", "", false);
@@ -1206,7 +1207,7 @@ namespace MILELOR.Cloud.POS.Pub
                             }
                         }
                         // The form returns OK whatever Cashbox.Open reports.
-                        Cashbox.Open(out strError);
+                        Cashbox.Open(ref strError);
                         DialogResult = DialogResult.OK;
                         this.Close();
                     }
@@ -1236,7 +1237,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmDealOff1), ex);
+                Log.WriteLog(typeof(FrmNewDealOff), ex);
             }
         }
         #endregion

@@ -5,6 +5,7 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.BrileNor;
 using MILELOR.Cloud.POS.Pub.Common;
 using MILELOR.Utility;
+using Static = MILELOR.Cloud.POS.Model.Static;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -92,7 +93,7 @@ namespace MILELOR.Cloud.POS.Pub
                 this.dgvGoodsList.Columns["cm_name"].Visible = true;
             }
             // Read once at load; only the value "1" turns on same-day control.
-            retToday = BizSystem.GetValue(Static.SysIds.pos_retamt_today);
+            retToday = BizSystem.GetValue(SysIds.pos_retamt_today);
             ShowDgvData(pageIndex);
             // Counted once at load; it is the upper bound for paging.
             totalCount = GetSaleCount();
@@ -201,7 +202,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                Log.WriteDebug(typeof(FrmReturnGoods), ex);
+                Log.WriteDebug(typeof(FrmReturnGoodsSelf), ex);
             }
         }
 
@@ -244,7 +245,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                Log.WriteDebug(typeof(FrmReturnGoods), ex);
+                Log.WriteDebug(typeof(FrmReturnGoodsSelf), ex);
             }
             return master;
         }
@@ -281,7 +282,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                Log.WriteDebug(typeof(FrmReturnGoods), ex);
+                Log.WriteDebug(typeof(FrmReturnGoodsSelf), ex);
             }
             return isRet;
         }
@@ -307,7 +308,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                Log.WriteDebug(typeof(FrmReturnGoods), ex);
+                Log.WriteDebug(typeof(FrmReturnGoodsSelf), ex);
             }
             return saleCount;
         }
@@ -331,7 +332,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                Log.WriteDebug(typeof(FrmReturnGoods), ex);
+                Log.WriteDebug(typeof(FrmReturnGoodsSelf), ex);
             }
             return posDetails;
         }
@@ -452,7 +453,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                Log.WriteDebug(typeof(FrmReturnGoods), ex);
+                Log.WriteDebug(typeof(FrmReturnGoodsSelf), ex);
             }
         }
 
@@ -479,7 +480,7 @@ namespace MILELOR.Cloud.POS.Pub
                 {
                     // Refunds go back through the original payment methods, so staff must confirm
                     // first.
-                    DialogResult result = MessageBoxEx.Show(this, "此退货方式已包含原付款方式，确定后付款金额会原路返回！\r\n\n您确认退货吗？", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1, userembedded: false);
+                    DialogResult result = MessageBoxEx.Show(this, "此退货方式已包含原付款方式，确定后付款金额会原路返回！\r\n\n您确认退货吗？", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
                     if (DialogResult.Yes == result)
                     {
                         FrmWait wait = new FrmWait("正在处理退货中，请稍后！");
@@ -682,7 +683,7 @@ namespace MILELOR.Cloud.POS.Pub
                         }
                         else
                         {
-                            MessageBoxEx.Show(this, "退货失败，原因：" + ret.errMsg, MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1, userembedded: false);
+                            MessageBoxEx.Show(this, "退货失败，原因：" + ret.errMsg, MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
                             ShowDgvData(0);
                         }
                     }
@@ -694,7 +695,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                Log.WriteDebug(typeof(FrmReturnGoods), ex);
+                Log.WriteDebug(typeof(FrmReturnGoodsSelf), ex);
             }
         }
 
@@ -788,7 +789,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmReturnGoods), ex);
+                Log.WriteLog(typeof(FrmReturnGoodsSelf), ex);
             }
         }
 
@@ -832,7 +833,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmReturnGoods), ex);
+                Log.WriteLog(typeof(FrmReturnGoodsSelf), ex);
             }
         }
 
@@ -864,7 +865,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmReturnGoods), ex);
+                Log.WriteLog(typeof(FrmReturnGoodsSelf), ex);
             }
         }
 
@@ -928,7 +929,7 @@ namespace MILELOR.Cloud.POS.Pub
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmReturnGoods));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmReturnGoodsSelf));
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();

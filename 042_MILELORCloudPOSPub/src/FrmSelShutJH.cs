@@ -62,7 +62,7 @@ namespace MILELOR.Cloud.POS.Pub
         /// 从服务器获取所下载的机号
         /// </summary>
         /// <returns></returns>
-        private List<pos_setupbakResult> GetSrvJh()
+        protected virtual List<pos_setupbakResult> GetSrvJh()
         {
             pos_setupbakParam srvPar = new pos_setupbakParam();
             // The server keys these records by branch number with an "sh" prefix, so branch "001"

@@ -121,8 +121,8 @@ namespace MILELOR.Cloud.POS.Pub
                 panelSetupOPNew.chbIsHandWrite.Click += chbIsHandWrite_Click;
                 panelSetupOPNew.btnRest.Click += btnRest_Click;
                 panelSetupOPNew.chkIsShowItem_size.Click += chkIsShowItemSize;  //显示商品规格
-                panelSetupOPNew.chkMIRATIAOnlyShowMain.Click += chkMIRATIAOnlyShowMain_Click;  //交班只打印主号
-                panelSetupOPNew.chkMIRATIAPrintDetail.Click += chkMIRATIAPrintDetail_Click;  //交班数据明细
+                panelSetupOPNew.chkTJDBOnlyShowMain.Click += chkTJDBOnlyShowMain_Click;  //交班只打印主号
+                panelSetupOPNew.chkTJDBPrintDetail.Click += chkTJDBPrintDetail_Click;  //交班数据明细
                 panelSetupOPNew.chkIsRealTimeQuery.Click += chkIsRealTimeQuery;  //实时
                 panelSetupOPNew.chkIsAutoSetLocalTime.Click += chkIsAutoSetLocalTime;  //时间
                 panelSetupOPNew.chkIsShowKB_always.Click += chkIsShowKBAlways;  //新开出单自动弹出键盘

@@ -390,7 +390,7 @@ namespace MILELOR.Cloud.POS.Pub
             // be at least 8 long or Substring throws. The MD5 is taken over the encrypted text.
             string net_req_dec = IOEDString.Request(req, MILELOR.Cloud.POS.Model.SysPara.Key.Substring(0, 8));
             string md5 = Utility.HashEncode.GetMD5(net_req_dec);
-            Result netret = PosProxy.NetRequest(USING_CONDITON.GET_EXCHANGE, net_req_dec, md5, SysPara.Key);
+            Result netret = PosProxy.NetRequest(Condition.可兑换礼品列表, net_req_dec, md5, SysPara.Key);
             
             if (netret.bResult)
             {
@@ -847,7 +847,7 @@ namespace MILELOR.Cloud.POS.Pub
                     string req = JsonHelp.ToString(param);
                     string net_req_dec = IOEDString.Request(req, MILELOR.Cloud.POS.Model.SysPara.Key.Substring(0, 8));
                     string md5 = Utility.HashEncode.GetMD5(net_req_dec);
-                    Result netret = PosProxy.NetRequest(USING_CONDITON.GET_EXCHANGE_OF, net_req_dec, md5, SysPara.Key);                    
+                    Result netret = PosProxy.NetRequest(Condition.积分兑换礼品, net_req_dec, md5, SysPara.Key);                    
                     if (netret.bResult)
                     {
                         Result ret = JsonHelp.ToObject<Result>(netret.oResult.ToStringEx());

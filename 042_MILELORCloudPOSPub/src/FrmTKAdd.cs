@@ -205,11 +205,20 @@ namespace MILELOR.Cloud.POS.Pub
             }));
         }
 
+        /// <summary>
+        /// 下拉框列表按项数展开（最多10项），短列表不出滚动条
+        /// </summary>
+        private void SetupComboBox(ComboBox cmb)
+        {
+            cmb.IntegralHeight = false;
+            cmb.MaxDropDownItems = Math.Max(1, Math.Min(cmb.Items.Count, 10));
+        }
+
         //加载支付方式
         private void LoadPayWayList()
         {
             BizSysCode bll = new BizSysCode();
-            List<sys_code> list = bll.GetSysCodeLst(SysPara.softid, "2", true, false);
+            List<sys_code> list = bll.GetSysCodeLst(SysPara.softid, "2", true);
             cmbPayType.DisplayMember = "code_value";
             cmbPayType.ValueMember = "code_no";
             cmbPayType.DataSource = list;
@@ -334,7 +343,7 @@ namespace MILELOR.Cloud.POS.Pub
         {
             try
             {
-                payInfo = BizPay.GetPayInfo(false);
+                payInfo = BizPay.GetPayInfo();
                 //初始化配置
                 payconfig = new PayConfig();
                 switch (payWay)
@@ -433,7 +442,7 @@ namespace MILELOR.Cloud.POS.Pub
             res.bResult = true;
             try
             {
-                string refundConfReq = BizSystem.GetValue(Model.Static.SysIds.refundMoeny);
+                string refundConfReq = BizSystem.GetValue(SysIds.refundMoeny);
                 if (tmpPayable == 0 && payable != 0)
                 {
                     res.oResult = "请输入支付金额!";
@@ -1222,7 +1231,7 @@ namespace MILELOR.Cloud.POS.Pub
         private void btnPayTypeMore_Click(object sender, EventArgs e)
         {
             var obiz = new BizSysCode();
-            var objs = obiz.GetSysCodeLst(SysPara.softid, "2", true, false);
+            var objs = obiz.GetSysCodeLst(SysPara.softid, "2", true);
             if (objs == null || objs.Count <= 0)
             {
                 return;

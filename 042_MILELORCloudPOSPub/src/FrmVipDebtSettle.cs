@@ -404,9 +404,9 @@ namespace MILELOR.Cloud.POS.Pub
                     }
                 }
                 //腾讯支付
-                else if (BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.tx_pay, false).ToStringEx() == "1" && payType == "500")
+                else if (BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.tx_pay, false).ToStringEx() == "1" && payType == "500")
                 {
-                    string shopId = BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.tx_out_shopid, false).ToStringEx();
+                    string shopId = BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.tx_out_shopid, false).ToStringEx();
 
                     // The authorization prompt applies only when a shop id is configured and
                     // differs from that fixed value.
@@ -436,7 +436,7 @@ namespace MILELOR.Cloud.POS.Pub
                     pos_Detail.Add(pos_Detail_beifen);
 
                     cloudPayParam = FrmCommon.GetCloudPayParam(saleNo, payCode, amount, pos_Detail);
-                    Log.WriteLog(typeof(FrmPayScan), "开始腾讯云支付:" + BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.tx_pay, false).ToStringEx() + "payWay:" + payType);
+                    Log.WriteLog(typeof(FrmPayScan), "开始腾讯云支付:" + BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.tx_pay, false).ToStringEx() + "payWay:" + payType);
                     MILELOR.Cloud.POS.Pay.TxPay.CloudPayResult payResult = new MILELOR.Cloud.POS.Pay.TxPay.CloudPayResult();
                     payResult = MILELOR.Cloud.POS.Pay.TxPay.CloudPayBLL.SaleCloudPay(cloudPayParam);
                     Log.WriteLog(typeof(FrmPayScan), "腾讯云支付结束:" + payResult.msg + payResult.bResult.ToString());

@@ -38,7 +38,7 @@ namespace MILELOR.Cloud.POS.Pub
                     cardop.Exit();
                     // The stored card password is kept encoded. It is decoded with the same key
                     // before it is handed to Connect.
-                    string card = MILELOR.Cloud.POS.BLL.BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.CardCheckPwd);
+                    string card = MILELOR.Cloud.POS.BLL.BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.CardCheckPwd);
                     card = MILELOR.Utility.IOEDString.Out(card, "<card-pwd-key>");
                     CardMolds cardMold;
                     CardPortType port;
@@ -172,7 +172,7 @@ namespace MILELOR.Cloud.POS.Pub
                     // With removeSpec on, track separators in both ASCII and full-width forms are
                     // stripped. A bare number is prefixed here, so the check below then finds a
                     // comma and the query type stays vipin_id.
-                    string removeSpec = BizSystem.GetValue(Model.Static.SysIds.removeSpec);
+                    string removeSpec = BizSystem.GetValue(Model.SysIds.removeSpec);
                     if (removeSpec == "1")
                     {
                         cardInfo = cardInfo.Replace(";", "");

@@ -669,8 +669,8 @@ namespace MILELOR.Cloud.POS.Pub
                         this.Hide();
                         objVipInfo.vip_integral = Utils.ToDecimal(lblintegral.Text);
 
-                        // The "1" setting selects the full-give plan dialog; any other value uses
-                        // the standard stored-value dialog. Both refresh the member on OK.
+                        // The "1" setting selects the full-give plan branch; both open the stored-value
+                        // dialog FrmVipStoreNewNew (no part holds a separate FrmVipStoreNew) and refresh the member on OK.
                         string sysValue = BizSystem.GetValue(SysIds.IsVipFullGivePlan, false);
                         if (sysValue == "1")
                         {
@@ -683,7 +683,7 @@ namespace MILELOR.Cloud.POS.Pub
                         }
                         else
                         {
-                            FrmVipStoreNew frmadd = new FrmVipStoreNew(objVipInfo);
+                            FrmVipStoreNewNew frmadd = new FrmVipStoreNewNew(objVipInfo);
                             if (frmadd.ShowDialog() == DialogResult.OK)
                             {
                                 txtQuery.Text = string.IsNullOrEmpty(objVipInfo.vipin_id) ? objVipInfo.vip_no : objVipInfo.vipin_id;

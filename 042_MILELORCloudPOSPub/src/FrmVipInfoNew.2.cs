@@ -14,7 +14,7 @@ using MILELOR.Pay.Model;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Pay;
 using MILELOR.Cloud.POS.Model.Enum;
-using static MILELOR.Cloud.POS.Model.vip_infoImport;
+using System.Windows.Forms;
 using System.Collections.Concurrent;
 
 namespace MILELOR.Cloud.POS.Pub

@@ -660,7 +660,7 @@ namespace MILELOR.Cloud.POS.Pub
                     param.isAllowLastSearch = true;//允许上次缓存查询
 
                     //前台查询条件类型
-                    string PosVipPrecise = BizSystem.GetValue(Model.Static.SysIds.PosVipPrecise, false);//会员查询是否支持模糊查询 
+                    string PosVipPrecise = BizSystem.GetValue(Model.SysIds.PosVipPrecise, false);//会员查询是否支持模糊查询 
 
                     // When the PosVipPrecise system value is "1", the query type switches to that
                     // mode instead of "vip_no".

@@ -89,7 +89,7 @@ namespace MILELOR.Cloud.POS.Pub
                 // form stays open.
                 if (isMakeCard)
                 {
-                    DialogResult dr = MessageBoxEx.Show(this, "您已制作了会员卡，如果不保存退出会员卡将无效！您是否关闭？", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                    DialogResult dr = MessageBoxEx.Show(this, "您已制作了会员卡，如果不保存退出会员卡将无效！您是否关闭？", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
                     if (dr == DialogResult.No)
                     {
                         e.Cancel = true;
@@ -342,8 +342,8 @@ namespace MILELOR.Cloud.POS.Pub
                         this.Hide();
 
                         objVipInfo.vip_integral = Utils.ToDecimal(lblintegral.Text);
-                        // The system setting IsVipFullGivePlan picks the dialog. Only the value
-                        // "1" opens FrmVipStoreNewNew.
+                        // The system setting IsVipFullGivePlan picks the branch; the stored-value
+                        // dialog is FrmVipStoreNewNew on both (no part holds a separate FrmVipStoreNew).
                         var isGive = BizSystem.GetValue(SysIds.IsVipFullGivePlan);
                         if (isGive == "1")
                         {
@@ -357,7 +357,7 @@ namespace MILELOR.Cloud.POS.Pub
                         }
                         else
                         {
-                            FrmVipStoreNew frm = new FrmVipStoreNew(objVipInfo);
+                            FrmVipStoreNewNew frm = new FrmVipStoreNewNew(objVipInfo);
                             if (frm.ShowDialog() == DialogResult.OK)
                             {
 

@@ -210,7 +210,7 @@ namespace MILELOR.Cloud.POS.Pub
                 // form, so the background card thread can touch controls without an exception.
                 Control.CheckForIllegalCrossThreadCalls = false;
                 InitializeComponent();
-                btnDelFace.Visible = bntFace.Visible = (BizSystem.GetValue(Static.SysIds.IsFaceVip, false) == "1");
+                btnDelFace.Visible = bntFace.Visible = (BizSystem.GetValue(SysIds.IsFaceVip, false) == "1");
                 if ( vipInfo != null && !string.IsNullOrEmpty(vipInfo.vip_no) && (SysPara.Trade == PosTrade.Dept || SysPara.Trade == PosTrade.Super))
                 {
                     this.txtQuery.Text = vipInfo.vip_no;
@@ -493,7 +493,7 @@ namespace MILELOR.Cloud.POS.Pub
             // With scan-only member entry turned on, the query box is made read-only and the input
             // hint is shown. Invoke is used when SetCtrl runs off the UI thread, and any failure
             // here is ignored so the rest of the layout still applies.
-            string IsScanVipNo = BizSystem.GetValue(Static.SysIds.IsScanVipNo, false);
+            string IsScanVipNo = BizSystem.GetValue(SysIds.IsScanVipNo, false);
 
             if (IsScanVipNo == "1")
             {
@@ -563,7 +563,7 @@ namespace MILELOR.Cloud.POS.Pub
                 this.txtVipMobile.Focus();
                 return "手机号不正确！";
             }
-            else if (BizSystem.GetValue(Static.SysIds.VipMobileInput, false) == "1" && string.IsNullOrWhiteSpace(this.txtVipMobile.Text.Trim()) && state == VipState.Insert)
+            else if (BizSystem.GetValue(SysIds.VipMobileInput, false) == "1" && string.IsNullOrWhiteSpace(this.txtVipMobile.Text.Trim()) && state == VipState.Insert)
             {
                 this.txtVipMobile.Focus();
                 return "手机号不能为空！";
@@ -614,7 +614,7 @@ namespace MILELOR.Cloud.POS.Pub
             bool isValidat = false;
             try
             {
-                string para = BizSystem.GetValue(Static.SysIds.VipMobileRep, false);
+                string para = BizSystem.GetValue(SysIds.VipMobileRep, false);
                 if ((para == "0" || para == "2") && SysPara.VipNet)
                 {
                     // In edit mode an unchanged mobile is accepted without a lookup, so a member
@@ -669,7 +669,7 @@ namespace MILELOR.Cloud.POS.Pub
                 SetupSet setupSet = Xml.LoadCoinfig<SetupSet>("Config.xml");
                 if (setupSet != null && setupSet.setupOpSet != null && setupSet.setupOpSet.CardMold != 0)
                 {
-                    string key = BizSystem.GetValue(Static.SysIds.CardCheckPwd, false);
+                    string key = BizSystem.GetValue(SysIds.CardCheckPwd, false);
                     // The stored reader password is decoded with IOEDString.Out before it is
                     // passed to Connect.
                     key = IOEDString.Out(key, "<CARD_PWD_KEY>");

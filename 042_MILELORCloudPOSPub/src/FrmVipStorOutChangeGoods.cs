@@ -158,7 +158,7 @@ namespace MILELOR.Cloud.POS.Pub
                 }
                 itemInfo.item_qty = 1;
                 itemInfo.unit_type = unitType;
-                itemInfo.is_integral = salePrice.Is_integral;
+                itemInfo.is_integral = salePrice.Is_integral ? "1" : "0";
                 // Outside the colour-size trade, the item goes straight into the grid. Reloaded
                 // lines also skip the picker and take colour and size from the saved detail.
                 if ((SysPara.Trade != PosTrade.StoreColorSize) || isLoadData)

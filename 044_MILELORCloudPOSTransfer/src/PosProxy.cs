@@ -1,6 +1,7 @@
 using MILELOR.Cloud.POS.Transfer.posSvr;
 using MILELOR.Cloud.POS.Transfer.Model;
 using MILELOR.Cloud.POS.Model;
+using Result = MILELOR.Cloud.POS.Transfer.Model.Result;
 using MILELOR.Utility;
 using System;
 using System.ServiceModel;

@@ -20,6 +20,16 @@ namespace MILELOR.Cloud.POS.Device
         /// </summary>
         public static int pcbox_GetWeight(ref int NetWeight, ref int TareWeight, ref int IsStable, ref int AtZero, ref int AtTare) { return 0; }
 
+        /// <summary>
+        /// The reading with the overload flag (IsOver), as DLLFactory hands it out: the five-value
+        /// reading, never over.
+        /// </summary>
+        public int pcbox_GetWeight(ref int NetWeight, ref int TareWeight, ref int IsStable, ref int AtZero, ref int AtTare, ref int IsOver)
+        {
+            IsOver = 0;
+            return pcbox_GetWeight(ref NetWeight, ref TareWeight, ref IsStable, ref AtZero, ref AtTare);
+        }
+
         public static void pcbox_GetWeightCallback(IntPtr callback) { }
 
         public static int pcbox_zero() { return 0; }

@@ -44,5 +44,10 @@ namespace MILELOR.Cloud.POS.Device
         /// 未知状态
         /// </summary>
         Unknown = 7,
+
+        /// <summary>
+        /// 支付成功 (042 FrmPayXzb's name for PaySucc)
+        /// </summary>
+        ZfSuccess = PaySucc,
     }
 }

@@ -229,6 +229,14 @@ namespace MILELOR.Utility
         #region 字符串
 
         /// <summary>
+        /// 格式化字符串: string.Format with the text as the format (042 FrmVipGoodsIn: "{0} 会员暂存成功！".With(vip_no)).
+        /// </summary>
+        public static string With(this string format, params object[] args)
+        {
+            return string.Format(format, args);
+        }
+
+        /// <summary>
         /// 转换为字符串. null and DBNull give ""; anything else its Convert.ToString text.
         /// </summary>
         /// <param name="obj">any value</param>

@@ -203,11 +203,11 @@ namespace MILELOR.Food.POS
                 {
                     if (!string.IsNullOrEmpty(SysParam.NewPosMenu))
                     {
-                        result = DAL.DalItemCls.Instance.GetPosMenuLst(condition);
+                        result = new MILELOR.Food.BLL.BizItemCls().GetPosMenuLst(condition);
                     }
                     else
                     {
-                        result = DAL.DalItemCls.Instance.GetPageLst(condition);
+                        result = new MILELOR.Food.BLL.BizItemCls().GetPageLst(condition);
                     }
                 }
                 else
@@ -348,11 +348,11 @@ namespace MILELOR.Food.POS
                 {
                     if (!string.IsNullOrEmpty(SysParam.NewPosMenu))
                     {
-                        result = DAL.DalItemCls.Instance.GetPosMenuLst(condition);
+                        result = new MILELOR.Food.BLL.BizItemCls().GetPosMenuLst(condition);
                     }
                     else
                     {
-                        result = DAL.DalItemCls.Instance.GetPageLst(condition);
+                        result = new MILELOR.Food.BLL.BizItemCls().GetPageLst(condition);
                     }
                 }
                 else

@@ -683,7 +683,7 @@ namespace MILELOR.Food.POS
                             }
 
                             //根据方法中的条件判断，仅加载正餐
-                            uCtrlShoppingCart.BarLoadingSaleDetail(poslist, IsLoadingBarRepast: true);
+                            uCtrlShoppingCart.BarLoadingSaleDetail(poslist, true);
                         }
                     }
 

@@ -69,10 +69,12 @@ namespace MILELOR.Food.POS
 
         private UCtrlShoppingCart uCtrlShoppingCart = new UCtrlShoppingCart(false);
         private UCtrlItemSearch uCtrlItemSearch = new UCtrlItemSearch();
+        private UCtrlDeskSearch uCtrlDeskSearch = new UCtrlDeskSearch();
+        private FrmScanCodeOrder frm = new FrmScanCodeOrder();
         private UCtrlSale uCtrlSale = new UCtrlSale();
         private UCtrlMenu uCtrlMenu = null;
         private UCtrlDesk uCtrlDesk = null;
-        private UCtrlPay uCtrlPay = null;
+        private UCtrlPayNew uCtrlPay = null;
         private VPayController vPayController = new VPayController();
         private FrmMainOpt frmItemOpt = new FrmMainOpt();
         private FrmMainDesk frmItemDesk = null;
@@ -125,6 +127,7 @@ namespace MILELOR.Food.POS
         public FrmMain()
         {
             InitializeComponent();
+            uCtrlDeskSearch.EventResultDeskInfo += new System.Action<bi_deskroom_statusParam>(desk => uCtrlDesk_EventResultDeskInfo(desk, null, false));
         }
 
         private void InitializeComponent()

@@ -192,7 +192,7 @@ namespace MILELOR.Food.POS
                     deskInfo.softid = SysParam.softId;
                     // Clearing sends the open business type to the desk service.
                     deskInfo.bizType = BizType.open;
-                    result = PosProxy.WebRequest(QueryModel.posDr, deskInfo);
+                    result = PosProxy.WebRequest(pubQueryModel.DeskStatus, deskInfo);
                     if (result.bResult)
                     { }
                     else

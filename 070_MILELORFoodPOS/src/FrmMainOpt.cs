@@ -485,7 +485,7 @@ namespace MILELOR.Food.POS
                         {
                             if (cc.PrimaryId == primaryId)
                             {
-                                if (!FrmCommon.CheckQty(cc, qnty))
+                                if (!FrmCommon.CheckQty(cc, qnty, SellWay.OpDesk))
                                     return;
                             }
                         }
@@ -546,14 +546,14 @@ namespace MILELOR.Food.POS
                             {
                                 if (((UserItemFood)c).itemInfo.isPrimary)
                                 {
-                                    FrmCommon.ChangQty((UserItemFood)c, qnty);
+                                    FrmCommon.ChangQty((UserItemFood)c, qnty, SellWay.OpDesk);
                                 }
                                 else
                                 {
                                     // A detail's quantity is the parent quantity times its per-set
                                     // quantity. For example, 3 sets with 2 of a detail per set
                                     // gives 6.
-                                    FrmCommon.ChangQty((UserItemFood)c, qnty * ((UserItemFood)c).itemInfo.item_qty);
+                                    FrmCommon.ChangQty((UserItemFood)c, qnty * ((UserItemFood)c).itemInfo.item_qty, SellWay.OpDesk);
                                 }
                             }
                         }
@@ -564,7 +564,7 @@ namespace MILELOR.Food.POS
                 }
                 else
                 {
-                    FrmCommon.ChangQty(item, qnty);
+                    FrmCommon.ChangQty(item, qnty, SellWay.OpDesk);
                 }
             }
         }
@@ -626,7 +626,7 @@ namespace MILELOR.Food.POS
                     {
                         if (cc.PrimaryId == primaryId)
                         {
-                            if (!FrmCommon.CheckQty(cc, qnty))
+                            if (!FrmCommon.CheckQty(cc, qnty, SellWay.OpDesk))
                                 return;
                         }
                     }

@@ -879,7 +879,7 @@ namespace MILELOR.Food.POS
 
         private void btnDesignBarcodePrint_Click(object sender, EventArgs e)
         {
-            FrmPrintbarCode frm = new FrmPrintbarCode();
+            MILELOR.Food.Tools.FrmPrintbarCode frm = new MILELOR.Food.Tools.FrmPrintbarCode();
             frm.ShowDialog();
         }
 

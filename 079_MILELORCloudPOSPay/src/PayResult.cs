@@ -13,5 +13,17 @@ namespace MILELOR.Cloud.POS.Pay
         /// 成功或失败原因
         /// </summary>
         public string msg { get; set; }
+        /// <summary>
+        /// 支付平台流水号
+        /// </summary>
+        public string trade_no { get; set; }
+        /// <summary>
+        /// 退款单号
+        /// </summary>
+        public string refund_id { get; set; }
+        /// <summary>
+        /// 退款渠道
+        /// </summary>
+        public string refund_channel { get; set; }
     }
 }

@@ -118,6 +118,8 @@ namespace MILELOR.Cloud.POS.ResourcesEx.Properties {
         public static System.Drawing.Bitmap 精 { get { return Blank(); } }
         public static System.Drawing.Bitmap 翻页上New { get { return Blank(); } }
         public static System.Drawing.Bitmap 翻页下New { get { return Blank(); } }
+        public static System.Drawing.Bitmap 上 { get { return Blank(); } }
+        public static System.Drawing.Bitmap 下 { get { return Blank(); } }
         public static System.Drawing.Bitmap 联网模式 { get { return Blank(); } }
         public static System.Drawing.Bitmap 赠送 { get { return Blank(); } }
         public static System.Drawing.Bitmap 还原 { get { return Blank(); } }

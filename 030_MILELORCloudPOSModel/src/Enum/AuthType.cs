@@ -92,6 +92,11 @@ namespace MILELOR.Cloud.POS.Model.Enum
         [Description("客户换购")]
         CustomerChange,
         [Description("修改金额")]
-        IsAlterAmt
+        IsAlterAmt,
+
+        // ---- Names the Cloud order panels (042 UCtrlOrderNew, UCtrlOrderTmp) check before opening a
+        // new order: the same permission as NewSheet (重新开单).
+        xsd_new = NewSheet,
+        NewOrder = NewSheet
     }
 }

@@ -47,6 +47,8 @@ namespace MILELOR.Cloud.POS.Model.Enum
         FrmRemark,
         FrmDiscount,
         FrmItemDetail,
-        More
+        More,
+        // 042 UCtrlSaleNew's 更多 button opens the More screen under this name.
+        FrmMore = More
     }
 }

@@ -16,6 +16,13 @@ namespace MILELOR.Cloud.POS.Model.Enum
         // Appended with explicit values after the original ones, so no original value changes;
         // a name that differs from an existing member only in case is an alias of it.
         COMMERCIAL = 4,
-        TOUCHSCREEN = 5
+        TOUCHSCREEN = 5,
+        // Main-window styles whose order and sale panels 042 builds (UCtrlOrderNew: Main,
+        // UCtrlOrderTmp: Vertical2, UCtrlSale: 全部显示, UCtrlSaleNew: Four) and 064's order list.
+        Main = 6,
+        Vertical2 = 7,
+        全部显示 = 8,
+        Four = 9,
+        FormOrderList = 10
     }
 }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Utility;
 
 namespace MILELOR.Cloud.POS.Pub.Common

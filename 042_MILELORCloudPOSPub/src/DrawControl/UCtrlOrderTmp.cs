@@ -5,6 +5,7 @@ using MILELOR.Cloud.POS.Model.Item;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Model.Vip;
 using MILELOR.Cloud.POS.Pub.Controller;
+using MILELOR.Cloud.POS.Pub.GrantAuth;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;

@@ -144,8 +144,8 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                     this.lblClsPre.Dock = DockStyle.Top;
                     this.btnClsNext.Dock = DockStyle.Bottom;
 
-                    this.lblClsPre.Image = Properties.Resources.上;
-                    this.btnClsNext.Image = Properties.Resources.下;
+                    this.lblClsPre.Image = ResourcesEx.Properties.Resources.上;
+                    this.btnClsNext.Image = ResourcesEx.Properties.Resources.下;
                 }
                 drawUCControl.DrawCateforyControl(this.panlCls, false, isLine);
 

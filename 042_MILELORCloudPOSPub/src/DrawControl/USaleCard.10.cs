@@ -116,9 +116,9 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                         itemInfo.haveSpec = false;
                         decimal imp = 0M;
                         // imp stays 0 when the line has no edited price.
-                        if (itemSelected.EditPrice != null && itemSelected.EditPrice.HasValue)
+                        if (itemSelected.EditPrice != 0)
                         {
-                            imp = itemSelected.EditPrice.Value;
+                            imp = itemSelected.EditPrice;
                         }
                         // The demo text and salesman are read before the line is removed so the
                         // re-added line can keep them.
@@ -156,7 +156,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                     }
 
                     // Both branches log the requested quantity.
-                    BizLog.AddLog(new pos_log() { oper_type = ((int)LogOper.update).ToStringEx(), sheet_no = sheetNo, item_id = itemSelected.itemInfo.item_id, oper_txt = "修改数量为：" + itemQty.ToString() });
+                    BizLog.AddLog(new pos_log() { oper_type = ((int)Model.Static.LogOperType.update).ToStringEx(), sheet_no = sheetNo, item_id = itemSelected.itemInfo.item_id, oper_txt = "修改数量为：" + itemQty.ToString() });
                     //更新会屏显示
                     if (SysPara.Instance.setupVideoSet.IsVideo)
                     {
@@ -165,7 +165,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                         content = dJVideo.PaddingCenter(content, 40);
                         List<string> contentList = new List<string>();
                         contentList.Add(content);
-                        dJVideo.SendVideoMsg(operType: ((int)LogOper.update).ToStringEx(), content: contentList);
+                        dJVideo.SendVideoMsg(((int)Model.Static.LogOperType.update).ToStringEx(), contentList);
                     }
                     // Totals are recalculated after either branch has finished.
                     StatisTotal(true);

@@ -528,7 +528,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                     }
                     else//修改
                     {
-                        FrmItemEdit tem_FrmMessage = new FrmItemEdit(RightData.OperType.EditPrice, item, unitType);
+                        FrmItemEdit tem_FrmMessage = new FrmItemEdit(OperType.Price, item, unitType);
                         // Places the edit dialog beside this control, centred in the free space to
                         // its right.
                         int _LocationX = Location.X + Width + 6;

@@ -292,7 +292,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             ChangeQty(item, true); //数量总金额的相关处理
             BizLog.AddLog(new pos_log()
             {
-                oper_type = Utils.ToStringEx(Oper.DeleteItem),
+                oper_type = Utils.ToStringEx(LogOperType.DeleteItem),
                 sheet_no = sheetNo,
                 item_id = item.itemInfo.item_id,
                 oper_txt = "删除商品，条码为：" + item.itemInfo.item_barcode
@@ -304,7 +304,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 msgstr = djv.PaddingCenter(msgstr, 40);
                 List<string> listMsg = new List<string>();
                 listMsg.Add(msgstr);
-                djv.SendVideoMsg(Utils.ToStringEx(Oper.DeleteItem), listMsg);
+                djv.SendVideoMsg(Utils.ToStringEx(LogOperType.DeleteItem), listMsg);
             }
             // With an empty sale, the status text and salesman shown are reset. Otherwise the row
             // that SetOrderby selected is re-selected, so the item details are refreshed.
@@ -387,9 +387,9 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 itemInfo.haveSpec = false;
                 decimal decQty = item.item_qty;
                 decimal editPrice = 0;
-                if (item.EditPrice.HasValue)
+                if (item.EditPrice != 0)
                 {
-                    editPrice = item.EditPrice.Value;
+                    editPrice = item.EditPrice;
                 }
                 string remark = item.item_demo;
                 string saleMan = item.SaleMan;
@@ -430,7 +430,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             }
             BizLog.AddLog(new pos_log()
             {
-                oper_type = Utils.ToStringEx(Oper.ModifyQty),
+                oper_type = Utils.ToStringEx(LogOperType.ModifyQty),
                 item_id = item.itemInfo.item_id,
                 sheet_no = sheetNo,
                 oper_txt = "数量增加为：" + item.item_qty.ToString()
@@ -443,7 +443,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
 
                 List<string> listMsg = new List<string>();
                 listMsg.Add(msgstr);
-                djv.SendVideoMsg(Utils.ToStringEx(Oper.ModifyQty), listMsg);
+                djv.SendVideoMsg(Utils.ToStringEx(LogOperType.ModifyQty), listMsg);
             }
 
             StatisTotal(); //统计数量金额
@@ -550,7 +550,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 }
                 BizLog.AddLog(new pos_log()
                 {
-                    oper_type = Utils.ToStringEx(Oper.ModifyQty),
+                    oper_type = Utils.ToStringEx(LogOperType.ModifyQty),
                     item_id = item.itemInfo.item_id,
                     sheet_no = sheetNo,
                     oper_txt = "数量减少为：" + item.item_qty.ToString(),
@@ -563,7 +563,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
 
                     List<string> listMsg = new List<string>();
                     listMsg.Add(msgstr);
-                    djv.SendVideoMsg(Utils.ToStringEx(Oper.ModifyQty), listMsg);
+                    djv.SendVideoMsg(Utils.ToStringEx(LogOperType.ModifyQty), listMsg);
                 }
             }
             StatisTotal();

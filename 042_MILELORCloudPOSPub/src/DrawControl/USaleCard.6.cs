@@ -59,9 +59,9 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 decimal qty = uItem.item_qty;
 
                 decimal? editPrc = default(decimal);
-                if (uItem.EditPrice.HasValue)
+                if (uItem.EditPrice != 0)
                 {
-                    editPrc = uItem.EditPrice.Value;
+                    editPrc = uItem.EditPrice;
                 }
 
                 string _ItemDemo = uItem.item_demo;//备注

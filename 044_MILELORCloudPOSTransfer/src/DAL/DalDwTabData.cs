@@ -14,7 +14,7 @@ namespace MILELOR.Cloud.POS.Transfer.DAL
         /// 批量添加SQL insert,update数据
         /// </summary>
         /// <param name="listsql">SQL语句集合</param>
-        public void AddData(System.Collections.Generic.List<string> listsql, bool IsThrow = false)
+        public void AddData(List<string> listsql, bool IsThrow = false)
         {
             string strSql = string.Empty;
             try
@@ -28,6 +28,34 @@ namespace MILELOR.Cloud.POS.Transfer.DAL
                     throw new Exception("批量执行SQL语句出错:" + err.Message);
             }
          }
+
+        /// <summary>
+        /// 删除服务端已删除的数据: each row (its columns that bakTab holds; last_date and
+        /// last_change are not matched on) is deleted from the table and from bakTab, then kept in
+        /// bakTab.
+        /// </summary>
+        public void DelBakRows(string bakTab, List<Dictionary<string, string>> rows, ICollection<string> columns)
+        {
+            string tabName = bakTab.Replace("_bak", "");
+            foreach (var row in rows)
+            {
+                var param = new Dapper.DynamicParameters();
+                var where = new List<string>();
+                var fields = new List<string>();
+                foreach (var kv in row)
+                {
+                    if (!columns.Contains(kv.Key)) continue;
+                    param.Add("@" + kv.Key, kv.Value);
+                    fields.Add(kv.Key);
+                    if (kv.Key != "last_date" && kv.Key != "last_change") where.Add(kv.Key + "=@" + kv.Key);
+                }
+                if (where.Count == 0) continue;
+                string whereStr = string.Join(" and ", where);
+                Execute(string.Format("delete from {0} where {1}", tabName, whereStr), param, DbOperate.SQLite);
+                Execute(string.Format("delete from {0} where {1}", bakTab, whereStr), param, DbOperate.SQLite);
+                Execute(string.Format("insert into {0} ({1}) values (@{2})", bakTab, string.Join(",", fields), string.Join(",@", fields)), param, DbOperate.SQLite);
+            }
+        }
 
         /// <summary>
         /// 依据表名更新最后下载下载标识

@@ -357,7 +357,7 @@ namespace MILELOR.Food.POS.Base
             this.ndSumMoneyWd.Name = "ndSumMoneyWd";
             this.ndSumMoneyWd.Size = new System.Drawing.Size(132, 31);
             this.ndSumMoneyWd.TabIndex = 3;
-            this.ndSumMoneyWd.Value = 1D;
+            this.ndSumMoneyWd.Value = 1;
             // 
             // ChkSumMoney
             // 
@@ -405,7 +405,7 @@ namespace MILELOR.Food.POS.Base
             this.ndPrcWd.Name = "ndPrcWd";
             this.ndPrcWd.Size = new System.Drawing.Size(132, 31);
             this.ndPrcWd.TabIndex = 3;
-            this.ndPrcWd.Value = 1D;
+            this.ndPrcWd.Value = 1;
             // 
             // ChkPrc
             // 
@@ -453,7 +453,7 @@ namespace MILELOR.Food.POS.Base
             this.ndUnitWd.Name = "ndUnitWd";
             this.ndUnitWd.Size = new System.Drawing.Size(132, 31);
             this.ndUnitWd.TabIndex = 3;
-            this.ndUnitWd.Value = 1D;
+            this.ndUnitWd.Value = 1;
             // 
             // ChkUnit
             // 
@@ -501,7 +501,7 @@ namespace MILELOR.Food.POS.Base
             this.ndOrgPrceWd.Name = "ndOrgPrceWd";
             this.ndOrgPrceWd.Size = new System.Drawing.Size(132, 31);
             this.ndOrgPrceWd.TabIndex = 3;
-            this.ndOrgPrceWd.Value = 1D;
+            this.ndOrgPrceWd.Value = 1;
             // 
             // ChkOrgPrc
             // 
@@ -549,7 +549,7 @@ namespace MILELOR.Food.POS.Base
             this.ndQtyWd.Name = "ndQtyWd";
             this.ndQtyWd.Size = new System.Drawing.Size(132, 31);
             this.ndQtyWd.TabIndex = 3;
-            this.ndQtyWd.Value = 1D;
+            this.ndQtyWd.Value = 1;
             // 
             // ChkQty
             // 
@@ -598,7 +598,7 @@ namespace MILELOR.Food.POS.Base
             this.ndBarcodewd.Name = "ndBarcodewd";
             this.ndBarcodewd.Size = new System.Drawing.Size(132, 31);
             this.ndBarcodewd.TabIndex = 3;
-            this.ndBarcodewd.Value = 1D;
+            this.ndBarcodewd.Value = 1;
             // 
             // txtValue
             // 
@@ -661,7 +661,7 @@ namespace MILELOR.Food.POS.Base
             this.ndSubnowd.Name = "ndSubnowd";
             this.ndSubnowd.Size = new System.Drawing.Size(132, 31);
             this.ndSubnowd.TabIndex = 3;
-            this.ndSubnowd.Value = 1D;
+            this.ndSubnowd.Value = 1;
             // 
             // ChkSubno
             // 
@@ -710,7 +710,7 @@ namespace MILELOR.Food.POS.Base
             this.ndNameWd.Name = "ndNameWd";
             this.ndNameWd.Size = new System.Drawing.Size(132, 31);
             this.ndNameWd.TabIndex = 3;
-            this.ndNameWd.Value = 1D;
+            this.ndNameWd.Value = 1;
             // 
             // textBoxEx1
             // 
@@ -772,7 +772,7 @@ namespace MILELOR.Food.POS.Base
             this.ndPageWd.Name = "ndPageWd";
             this.ndPageWd.Size = new System.Drawing.Size(132, 31);
             this.ndPageWd.TabIndex = 3;
-            this.ndPageWd.Value = 1D;
+            this.ndPageWd.Value = 1;
             // 
             // label11
             // 

@@ -58,7 +58,7 @@ namespace MILELOR.Cloud.POS
         }
 
         public static DialogResult Show(Form frm, string sMsg, MessageBoxButtons buttons,
-            MessageBoxIcon icon, MessageBoxDefaultButton defaultButton, bool isNewItem = false)
+            MessageBoxIcon icon, MessageBoxDefaultButton defaultButton = MessageBoxDefaultButton.Button1, bool isNewItem = false)
         {
             try
             {

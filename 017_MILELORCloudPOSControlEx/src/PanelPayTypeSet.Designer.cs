@@ -1,0 +1,124 @@
+namespace MILELOR.Cloud.POS.ControlEx
+{
+    partial class PanelPayTypeSet
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// Plain layout: every control the settings screen drives, stacked from the top.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.LstAll = new System.Windows.Forms.ListView();
+            this.LstView = new System.Windows.Forms.ListView();
+            this.btnAddAllLstView = new System.Windows.Forms.Button();
+            this.btnAddLstView = new System.Windows.Forms.Button();
+            this.btnChangeOld = new System.Windows.Forms.Button();
+            this.btnDelAllLstView = new System.Windows.Forms.Button();
+            this.btnDelLstView = new System.Windows.Forms.Button();
+            this.btnDown = new System.Windows.Forms.Button();
+            this.btnSetHotKey = new System.Windows.Forms.Button();
+            this.btnUp = new System.Windows.Forms.Button();
+            // 
+            // LstAll
+            // 
+            this.LstAll.Name = "LstAll";
+            this.LstAll.View = System.Windows.Forms.View.List;
+            this.LstAll.Size = new System.Drawing.Size(300, 200);
+            this.LstAll.Dock = System.Windows.Forms.DockStyle.Top;
+            this.LstAll.TabIndex = 0;
+            // 
+            // LstView
+            // 
+            this.LstView.Name = "LstView";
+            this.LstView.View = System.Windows.Forms.View.List;
+            this.LstView.Size = new System.Drawing.Size(300, 200);
+            this.LstView.Dock = System.Windows.Forms.DockStyle.Top;
+            this.LstView.TabIndex = 1;
+            // 
+            // btnAddAllLstView
+            // 
+            this.btnAddAllLstView.Name = "btnAddAllLstView";
+            this.btnAddAllLstView.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnAddAllLstView.TabIndex = 2;
+            // 
+            // btnAddLstView
+            // 
+            this.btnAddLstView.Name = "btnAddLstView";
+            this.btnAddLstView.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnAddLstView.TabIndex = 3;
+            // 
+            // btnChangeOld
+            // 
+            this.btnChangeOld.Name = "btnChangeOld";
+            this.btnChangeOld.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnChangeOld.TabIndex = 4;
+            // 
+            // btnDelAllLstView
+            // 
+            this.btnDelAllLstView.Name = "btnDelAllLstView";
+            this.btnDelAllLstView.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnDelAllLstView.TabIndex = 5;
+            // 
+            // btnDelLstView
+            // 
+            this.btnDelLstView.Name = "btnDelLstView";
+            this.btnDelLstView.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnDelLstView.TabIndex = 6;
+            // 
+            // btnDown
+            // 
+            this.btnDown.Name = "btnDown";
+            this.btnDown.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnDown.TabIndex = 7;
+            // 
+            // btnSetHotKey
+            // 
+            this.btnSetHotKey.Name = "btnSetHotKey";
+            this.btnSetHotKey.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnSetHotKey.TabIndex = 8;
+            // 
+            // btnUp
+            // 
+            this.btnUp.Name = "btnUp";
+            this.btnUp.Dock = System.Windows.Forms.DockStyle.Top;
+            this.btnUp.TabIndex = 9;
+            // 
+            // PanelPayTypeSet
+            // 
+            this.AutoScroll = true;
+            this.Controls.Add(this.btnUp);
+            this.Controls.Add(this.btnSetHotKey);
+            this.Controls.Add(this.btnDown);
+            this.Controls.Add(this.btnDelLstView);
+            this.Controls.Add(this.btnDelAllLstView);
+            this.Controls.Add(this.btnChangeOld);
+            this.Controls.Add(this.btnAddLstView);
+            this.Controls.Add(this.btnAddAllLstView);
+            this.Controls.Add(this.LstView);
+            this.Controls.Add(this.LstAll);
+            this.Name = "PanelPayTypeSet";
+            this.Size = new System.Drawing.Size(640, 600);
+        }
+
+        public System.Windows.Forms.ListView LstAll;
+        public System.Windows.Forms.ListView LstView;
+        public System.Windows.Forms.Button btnAddAllLstView;
+        public System.Windows.Forms.Button btnAddLstView;
+        public System.Windows.Forms.Button btnChangeOld;
+        public System.Windows.Forms.Button btnDelAllLstView;
+        public System.Windows.Forms.Button btnDelLstView;
+        public System.Windows.Forms.Button btnDown;
+        public System.Windows.Forms.Button btnSetHotKey;
+        public System.Windows.Forms.Button btnUp;
+    }
+}

@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using MILELOR.Cloud.POS.ControlEx;
+using MILELOR.Cloud.POS.Model;
+using MILELOR.Utility;
+
+namespace MILELOR.Cloud.POS.BLL
+{
+    /// <summary>
+    /// 商品信息：把一页商品画成 UserItem 方块（最后一格为翻页），点击、回车、翻页经下面的事件交给界面
+    /// （042 UItemList、FrmDetailItemInfo）。
+    /// </summary>
+    public partial class BizItemInfo
+    {
+        /// <summary>
+        /// 点击商品
+        /// </summary>
+        public event Action<object, EventArgs> ItemInfoChange;
+        /// <summary>
+        /// 在商品上回车
+        /// </summary>
+        public event Action<object, EventArgs> EnterChange;
+        /// <summary>
+        /// 下一页
+        /// </summary>
+        public event Action<object, EventArgs> NextPage;
+        /// <summary>
+        /// 上一页
+        /// </summary>
+        public event Action<object, EventArgs> PrePage;
+
+        /// <summary>
+        /// 商品方块的宽、高与间隔
+        /// </summary>
+        private const int itemWidth = 120;
+        private const int itemHeight = 80;
+        private const int itemGap = 4;
+
+        /// <summary>
+        /// 按条件分页显示商品
+        /// </summary>
+        /// <param name="ctrl">容器</param>
+        /// <param name="param">查询条件，pageIndex 为页码</param>
+        /// <param name="SW">屏幕宽度（容器未布局时按它排列）</param>
+        /// <param name="price">只查到一个商品时的售价（大于0时）</param>
+        /// <param name="saleAmtQty">只查到一个商品时的数量（大于0时）</param>
+        /// <returns>本页商品</returns>
+        public List<bi_item> BindItemDataNew(Control ctrl, bi_itemparam param, int SW, decimal price = 0, decimal? saleAmtQty = 0, string codeType = "", bool isSale = false, bool isMainSearch = false, bool isPYMSearch = false, bool isPYMAllNum = false, bool isAllowEightteen = false, decimal? qty_eighteen = 0, bool isZoreCode = false)
+        {
+            List<bi_item> items = new List<bi_item>();
+            try
+            {
+                int width = ctrl.Width > 0 ? ctrl.Width : SW;
+                int pageSize = GetPageSize(width, ctrl.Height);
+                param.pageSize = pageSize;
+                param.pageSize_old = pageSize;
+                if (param.softid == 0) param.softid = SysPara.softid;
+                items = GetItemInfoList(param, isMainSearch, isPYMSearch, isPYMAllNum);
+                int total = dalItemInfo.GetItemTotal(param, isMainSearch, isPYMSearch, isPYMAllNum);
+                if (items.Count == 1)
+                {
+                    if (price > 0) items[0].EditPrice = price;
+                    if (saleAmtQty.GetValueOrDefault() > 0) items[0].item_qty = saleAmtQty.GetValueOrDefault();
+                }
+                BindItems(ctrl, items, width, param.pageIndex, pageSize, total);
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizItemInfo), ex);
+            }
+            return items;
+        }
+
+        /// <summary>
+        /// 分页显示商品（条件的 itemId、salePrice 取同价位的其他商品）
+        /// </summary>
+        public void BindLevelItemData(Panel pnl, bi_itemparam param)
+        {
+            try
+            {
+                int pageSize = GetPageSize(pnl.Width, pnl.Height);
+                param.pageSize = pageSize;
+                if (param.softid == 0) param.softid = SysPara.softid;
+                List<bi_item> items = GetItemInfoList(param);
+                int total = dalItemInfo.GetItemTotal(param);
+                BindItems(pnl, items, pnl.Width, param.pageIndex, pageSize, total);
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizItemInfo), ex);
+            }
+        }
+
+        /// <summary>
+        /// 每页商品数：能放下的方块数减去翻页的一格
+        /// </summary>
+        private int GetPageSize(int width, int height)
+        {
+            int cols = Math.Max(1, (width - itemGap) / (itemWidth + itemGap));
+            int rows = Math.Max(1, (height - itemGap) / (itemHeight + itemGap));
+            return Math.Max(1, cols * rows - 1);
+        }
+
+        private void BindItems(Control ctrl, List<bi_item> items, int width, int pageIndex, int pageSize, int total)
+        {
+            int cols = Math.Max(1, (width - itemGap) / (itemWidth + itemGap));
+            ctrl.Controls.Clear();
+            int i = 0;
+            foreach (bi_item item in items)
+            {
+                UserItem userItem = new UserItem(UserItem.Style.Normal, item);
+                userItem.Size = new Size(itemWidth, itemHeight);
+                userItem.Location = new Point(itemGap + i % cols * (itemWidth + itemGap), itemGap + i / cols * (itemHeight + itemGap));
+                userItem.Click += new EventHandler(DoItemClick);
+                userItem.KeyDown += new KeyEventHandler(DoItemKeyDown);
+                ctrl.Controls.Add(userItem);
+                i++;
+            }
+            if (total > pageSize)
+            {
+                UserPage userPage = new UserPage();
+                userPage.Size = new Size(itemWidth, itemHeight);
+                userPage.Location = new Point(itemGap + i % cols * (itemWidth + itemGap), itemGap + i / cols * (itemHeight + itemGap));
+                userPage.sizePage = total % pageSize == 0 ? total / pageSize : total / pageSize + 1;
+                userPage.curPage = pageIndex;
+                userPage.NextPage += DoNextPage;
+                userPage.PrePage += DoPrePage;
+                ctrl.Controls.Add(userPage);
+            }
+        }
+
+        private void DoItemClick(object sender, EventArgs e)
+        {
+            ItemInfoChange?.Invoke(sender, e);
+        }
+
+        private void DoItemKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter) EnterChange?.Invoke(sender, e);
+        }
+
+        private void DoNextPage(object sender, EventArgs e)
+        {
+            NextPage?.Invoke(sender, e);
+        }
+
+        private void DoPrePage(object sender, EventArgs e)
+        {
+            PrePage?.Invoke(sender, e);
+        }
+    }
+}

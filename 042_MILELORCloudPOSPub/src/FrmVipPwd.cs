@@ -1,0 +1,48 @@
+using System;
+using System.Windows.Forms;
+
+namespace MILELOR.Cloud.POS.Pub
+{
+    /// <summary>
+    /// 会员密码验证: the cashier types the member's password; OK only when it matches the one
+    /// handed in (the member screens ask it before using a member). Written from its callers
+    /// (FrmVipInfo, FrmVipInfoNew); no part held it.
+    /// </summary>
+    public partial class FrmVipPwd : FrmBase
+    {
+        private string vipPwd;
+
+        public FrmVipPwd(string _vipPwd)
+        {
+            vipPwd = _vipPwd ?? string.Empty;
+            InitializeComponent();
+        }
+
+        private void btnOk_Click(object sender, EventArgs e)
+        {
+            if (txtPwd.Text != vipPwd)
+            {
+                MessageBoxEx.Show(this, "会员密码错误！", "", false);
+                txtPwd.SelectAll();
+                txtPwd.Focus();
+                return;
+            }
+            this.DialogResult = DialogResult.OK;
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.Cancel;
+        }
+
+        private void txtPwd_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter) btnOk_Click(sender, e);
+        }
+
+        protected override void KeyEsc()
+        {
+            btnCancel_Click(null, null);
+        }
+    }
+}
