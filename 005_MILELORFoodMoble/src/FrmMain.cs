@@ -1,6 +1,6 @@
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
-using MILELOR.Food.Moble.BLL;
+using MILELOR.Food.POS.BLL;
 using MILELOR.Utility;
 using System;
 using System.ComponentModel;
@@ -902,7 +902,7 @@ namespace MILELOR.Food.Moble
                 this.txtBranchNo.Text = SysParam.BranchNo = branchno;
                 SysParam.softId = Utils.ToIntEx(softid);
                 this.txtSoftId.Text = softid;
-                SysParam.PosMenu = new BizItemCls().GetISMenu();
+                SysParam.PosMenu = new BizCls().GetISMenu();
             }
             catch (Exception ex)
             {

@@ -6,11 +6,12 @@ using System.Text;
 using System.Windows.Forms;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
-using MILELOR.Food.Moble.BLL;
+using MILELOR.Food.POS.BLL;
 using MILELOR.Utility;
 using System.Collections.Generic;
 using System.Configuration;
 using Microsoft.Win32;
+using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 
 namespace MILELOR.Food.Moble
 {
@@ -213,7 +214,7 @@ namespace MILELOR.Food.Moble
                 // when that value is empty.
                 SysParam.BranchNo = branchNo;
                 SysParam.softId = Utils.ToIntEx(softId);
-                SysParam.PosMenu = new BizItemCls().GetISMenu();
+                SysParam.PosMenu = new BizCls().GetISMenu();
             }
             catch (Exception ex)
             {
@@ -341,7 +342,7 @@ namespace MILELOR.Food.Moble
             try
             {
                 List<string> clsNameList = null;
-                List<string> itemClsList = new BizItemCls().GetBiClsList(SysParam.softId, ref clsNameList);
+                List<string> itemClsList = new BizCls().GetBiClsList(SysParam.softId, ref clsNameList);
                 using (StreamWriter sw = new StreamWriter(Application.StartupPath + "/txt/菜品类别表.TXT", false, Encoding.Default))
                 {
                     rtbExport.Text += "开始导出----菜品类别表\n";

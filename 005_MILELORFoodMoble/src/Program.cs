@@ -6,7 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.IO;
 using MILELOR.Food.Model.Static;
-using MILELOR.Food.Moble.BLL;
+using MILELOR.Food.POS.BLL;
 using System.Diagnostics;
 using MILELOR.Utility;
 using MILELOR.Food.ControlEx;

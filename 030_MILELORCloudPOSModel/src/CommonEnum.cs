@@ -468,7 +468,12 @@ namespace MILELOR.Cloud.POS.Model
         QuerySaleOrderNotExist = 获取某个流水号的SaleMaster表信息,
         // 042 FrmVipChargeHis and FrmVipGoodsHis: a member's storage history (vip_his_param); no
         // service method of the first commit takes it.
-        VipStoreHis
+        VipStoreHis,
+        // 075's more-functions screen (self-checkout) checks the last order, its lines and its
+        // payments on the server.
+        NetCheckLastOrder,
+        NetCheckLastOrderDetails,
+        NetCheckLastOrderPay
     }
     /// <summary>
     /// Backed by byte, so values must stay within 0 to 255; members number 0 to 3 in order.
@@ -488,7 +493,11 @@ namespace MILELOR.Cloud.POS.Model
         SHOW_TEXT = 6,
         SHOW_NUM = 7,
         // 042 USaleCard sends the sale total with Last.
-        Last = Total
+        Last = Total,
+        // 075 (self-checkout): ClearDis clears the display; SENDMONEY and Money send an amount.
+        ClearDis = Clear,
+        SENDMONEY = SHOW_MONEY,
+        Money = SHOW_MONEY
     }
     /// <summary>
     /// Codes are grouped by range: 1000 is Ok, 1001 to 1013 cover login and member errors, 2001 to
@@ -709,13 +718,46 @@ namespace MILELOR.Cloud.POS.Model
         VPayReturn = 538,
         会员卡查询 = 539,
         // 042 FrmNewDealOff logs the handover ("交班单号为:...") under this name.
-        Deal = DealOff
+        Deal = DealOff,
+        // Named by 075 (self-checkout). Aliases where its log text shows the operation:
+        // LogManLoginCrm logs "用户登录" (Login); 退出软件 and LoginInOrOut log "退出软件" (Exit);
+        // YongHuXiuGaiJiaGe logs the new price (EditPrice); EditCount the new quantity (EditQty).
+        LogManLoginCrm = Login,
+        退出软件 = Exit,
+        LoginInOrOut = Exit,
+        YongHuXiuGaiJiaGe = EditPrice,
+        EditCount = EditQty,
+        // The member login ("会员编号：..., 姓名：...") under three names.
+        会员登录 = 540,
+        MemberLogin = 会员登录,
+        vipinfo = 会员登录,
+        CancelChangeOther = 541,
+        HuiYuanJiFen = 542,
+        Sale = 543,
+        流水n = 544,
+        销售a = 545,
+        // 075's scan-pay screen logs its payments under these names (there as Model.OperType):
+        // Tencent cloud pay (CloudPay), Alipay, WeChat, member card and V-pay scans.
+        FrmPayScan_腾讯云扫码支付 = CloudPay,
+        FrmPayScan_支付宝扫码支付 = AliPay,
+        FrmPayScan_微信扫码支付 = WeiXinPay,
+        FrmPayScan_储值卡支付 = VipPay,
+        FrmPayScan_威支付 = VPay,
+        FrmPayScan_取消威支付显示 = 546,
+        // 075's more-functions screen logs the cash-box opening under this name (there as POS_Log).
+        订单管理 = 547
     }
     public enum NetState
     {
         Connected,
         Obstructed,
-        NoLogin
+        NoLogin,
+        // Named by 075's network check (self-checkout): the state before the first check, a
+        // failed check, a good one, and a good one after a failure.
+        Offline = 3,
+        Fail = 4,
+        Success = 5,
+        ChangeSuccess = 6
     }
     /// <summary>
     /// Holds only an array reference with no marshalling size, so its length is whatever the
@@ -950,7 +992,42 @@ namespace MILELOR.Cloud.POS.Model
         PtSingleEx = 207,
         StoreColorSize = Clothing,
         // 042 UCtrlSale lays the sub categories down the left side for the fashion (clothing) trade.
-        POST_PUB_Fashion = Clothing
+        POST_PUB_Fashion = Clothing,
+        // Named by 075 (self-checkout). clothing and CLOTHING differ from Clothing only in case;
+        // fashion keeps colour and size on the sale line (the Clothing trade); Drug is the
+        // pharmacy trade; 零售版 (retail edition) is 零售.
+        clothing = Clothing,
+        CLOTHING = Clothing,
+        fashion = Clothing,
+        Drug = Pharmacy,
+        零售版 = 零售,
+        FBMachine = 208,
+        RetailBak = 209,
+        SelfCashTD = 210,
+        IsSelf = 211,
+        Bjwt = 212,
+        IsJLHW = 213,
+        SelfServeEdition = 214,
+        MiniOrderEdition = 215,
+        WaimaiEdition = 216,
+        CatEdition = 217,
+        WINERY = 218,
+        TradeSS = 219,
+        Trade = 220,
+        TradeIntelligence = 221,
+        TradeCF = 222,
+        TradeYY = 223,
+        TradeBX = 224,
+        Retailers = 225,
+        DumOut = 226,
+        SuperMarket_Wuhu = 227,
+        生鲜版 = 228,
+        Standard = 229,
+        Lc = 230,
+        Chain = 231,
+        烟雪茄 = 232,
+        RYM = 233,
+        SJD = 234
     }
     public struct PresetKey
     {
@@ -1021,7 +1098,11 @@ namespace MILELOR.Cloud.POS.Model
         发货单,
         拣货单,
         // 042 FrmVipStorInsNew: the member storage voucher.
-        VipTakeGoods
+        VipTakeGoods,
+        // 075 (self-checkout): its pay screen prints the sale receipt with Sale; its more-functions
+        // screen reprints with NormalPrint.
+        Sale = SalePrint,
+        NormalPrint = Normal
     }
     public enum QueryType : byte
     {
@@ -1042,7 +1123,10 @@ namespace MILELOR.Cloud.POS.Model
         // 042 FrmVipStorOutChangeGoods: the item search of an exchange.
         Detail,
         // 042 UserItemCls lists the products of a category.
-        ItemCls
+        ItemCls,
+        // 075 (self-checkout): the scan box looks up by barcode; an 18-digit scale label by item.
+        BarCode = 6,
+        ItemInfo = 7
     }
     public enum SalePrice
     {
@@ -1122,7 +1206,22 @@ namespace MILELOR.Cloud.POS.Model
         TakeGoods = PickUp,
         HGD = Exchange,
         // 042 FrmVipStorOutChangeGoods: the colour/size pick of an exchanged stored item.
-        ClothGift = 121
+        ClothGift = 121,
+        // Named by 075 (self-checkout): SaleNormal is the screen's normal sale (its pay screen
+        // checks Sale); Refund makes quantities negative (the return sheet); Subscription and
+        // MakeOut use the order sheet number and open the order-goods screen (SaleOrder);
+        // taking is the pick-up sheet.
+        SaleNormal = Sale,
+        Refund = ReturnGds,
+        Subscription = SaleOrder,
+        MakeOut = SaleOrder,
+        taking = PickUp,
+        Gift = 122,
+        self_wxsale = 123,
+        self_alipay = 124,
+        CreditItemPay = 125,
+        CreditCardPay = 126,
+        开盒 = 127
     }
     /// <summary>
     /// Values are implicit and follow declaration order, so appending at the end keeps existing

@@ -2034,6 +2034,16 @@ namespace MILELOR.Cloud.POS.Model
         public bool IsVoiceAIItem { get; set; }
         /// <summary>只读取重量不识别商品</summary>
         public bool IsOnlyWeight { get; set; }
+        // Serial settings of the 托利多Ariva-S scale that 055's ucWeight hands to EbMtArivaCom.MtArivaOpen;
+        // the defaults are that method's own (protocol MT Contrans = 23).
+        /// <summary>协议</summary>
+        public int ProtocolType { get; set; } = 23;
+        /// <summary>数据位</summary>
+        public int DataBits { get; set; } = 7;
+        /// <summary>停止位</summary>
+        public int StopBits { get; set; } = 1;
+        /// <summary>校验位</summary>
+        public int ParityType { get; set; } = 2;
     }
 
 }

@@ -449,5 +449,36 @@ namespace MILELOR.Food.POS.BLL
             }
             return res.LstResult;
         }
+
+        /// <summary>
+        /// The fixed POS menu this station is set to in Config.xml (ItemSetup): its menu number when
+        /// IsPosMenu is on, else empty. Written from its callers (005 FrmMoble and FrmMain load it into
+        /// SysParam.PosMenu, as 070's login does from the same settings).
+        /// </summary>
+        public string GetISMenu()
+        {
+            var itemSetup = PosConfig.PosInstance.itemSetup;
+            return itemSetup.IsPosMenu ? itemSetup.menu_no : string.Empty;
+        }
+
+        /// <summary>
+        /// 菜品类别表 of the handheld: handheld class code dcb_no (6), name (20).
+        /// Written from its caller (005 FrmMoble, the handheld ordering bridge, which writes the lines to a
+        /// .TXT file for the handheld and lists the names). No file layout came with the code: each line is
+        /// fixed-width fields padded by Print.GetOrderDishesText (a Chinese character counts two).
+        /// </summary>
+        public List<string> GetBiClsList(int softid, ref List<string> clsNameList)
+        {
+            List<string> lines = new List<string>();
+            clsNameList = new List<string>();
+            List<bi_clsParam> clsList = GetBiClsList(new bi_clsParam() { softid = softid });
+            if (clsList == null) return lines;
+            foreach (bi_clsParam cls in clsList)
+            {
+                lines.Add(Print.GetOrderDishesText(Utils.ToStringEx(cls.dcb_no), 6) + Print.GetOrderDishesText(Utils.ToStringEx(cls.cls_name), 20));
+                clsNameList.Add(cls.cls_name);
+            }
+            return lines;
+        }
     }
 }

@@ -1881,6 +1881,26 @@ namespace MILELOR.Food.POS.BLL {
             }
             return result;
         }
+
+        /// <summary>
+        /// 包房名称表 of the handheld: every table/room of the branch, code (6), name (20).
+        /// Written from its caller (005 FrmMoble, the handheld ordering bridge, which writes the lines to a
+        /// .TXT file for the handheld and lists the names). No file layout came with the code: each line is
+        /// fixed-width fields padded by Print.GetOrderDishesText (a Chinese character counts two).
+        /// </summary>
+        public List<string> GetDeskLst(ref List<string> deskNameLst)
+        {
+            List<string> lines = new List<string>();
+            deskNameLst = new List<string>();
+            List<bi_deskroom_statusParam> desks = GetDeskLst("");
+            if (desks == null) return lines;
+            foreach (bi_deskroom_statusParam desk in desks)
+            {
+                lines.Add(Print.GetOrderDishesText(Utils.ToStringEx(desk.dr_no), 6) + Print.GetOrderDishesText(Utils.ToStringEx(desk.dr_name), 20));
+                deskNameLst.Add(desk.dr_name);
+            }
+            return lines;
+        }
     }
 
 }

@@ -508,5 +508,53 @@ namespace MILELOR.Food.POS.BLL
                 lstResult = PosProxy.WebRequestQuery<bi_itemcs_detailParam>(pubQueryModel.POSGetItemcsDetailLst, param).LstResult;
             return lstResult;
         }
+
+        /// <summary>
+        /// 菜品套餐表 of the handheld: the set dishes (itemcs_flag "1"): handheld code dcb_no (10), name (20), price (10).
+        /// Written from its caller (005 FrmMoble, the handheld ordering bridge, which writes the lines to a
+        /// .TXT file for the handheld and lists the names). No file layout came with the code: each line is
+        /// fixed-width fields padded by Print.GetOrderDishesText (a Chinese character counts two).
+        /// </summary>
+        public List<string> GetEntreeModels(int softid, ref List<string> entreeNameList)
+        {
+            List<string> lines = new List<string>();
+            entreeNameList = new List<string>();
+            List<bi_itemParam> items = new BizItem().GetItemInfoList(new bi_itemParam() { softid = softid });
+            if (items == null) return lines;
+            foreach (bi_itemParam item in items.Where(x => x.itemcs_flag == "1"))
+            {
+                lines.Add(Print.GetOrderDishesText(Utils.ToStringEx(item.dcb_no), 10) + Print.GetOrderDishesText(Utils.ToStringEx(item.item_name), 20)
+                    + Print.GetOrderDishesText(string.Format("{0:0.00}", item.sale_prc), 10));
+                entreeNameList.Add(item.item_name);
+            }
+            return lines;
+        }
+
+        /// <summary>
+        /// 菜品套餐内容表 of the handheld: one line per dish of each set: set code (10), dish code (10) (handheld codes, dcb_no),
+        /// dish name (20), quantity (6).
+        /// Written from its caller (005 FrmMoble, the handheld ordering bridge, which writes the lines to a
+        /// .TXT file for the handheld and lists the names). No file layout came with the code: each line is
+        /// fixed-width fields padded by Print.GetOrderDishesText (a Chinese character counts two).
+        /// </summary>
+        public List<string> GetcsModels(int softid, ref List<string> csNameList)
+        {
+            List<string> lines = new List<string>();
+            csNameList = new List<string>();
+            List<bi_itemParam> items = new BizItem().GetItemInfoList(new bi_itemParam() { softid = softid });
+            if (items == null) return lines;
+            foreach (bi_itemParam item in items.Where(x => x.itemcs_flag == "1"))
+            {
+                List<bi_itemParam> details = GetcsModels(new bi_itemcsParam() { item_id = item.item_id });
+                if (details == null) continue;
+                foreach (bi_itemParam detail in details)
+                {
+                    lines.Add(Print.GetOrderDishesText(Utils.ToStringEx(item.dcb_no), 10) + Print.GetOrderDishesText(Utils.ToStringEx(detail.dcb_no), 10)
+                        + Print.GetOrderDishesText(Utils.ToStringEx(detail.item_name), 20) + Print.GetOrderDishesText(string.Format("{0:0.##}", detail.item_qty), 6));
+                    csNameList.Add(item.item_name + "-" + detail.item_name);
+                }
+            }
+            return lines;
+        }
     }
 }

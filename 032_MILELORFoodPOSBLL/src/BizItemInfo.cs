@@ -39,5 +39,26 @@ namespace MILELOR.Food.POS.BLL
             }
             return dtResult;
         }
+
+        /// <summary>
+        /// 菜品表 of the handheld: handheld dish code dcb_no (10), name (20), price (10), class (6).
+        /// Written from its caller (005 FrmMoble, the handheld ordering bridge, which writes the lines to a
+        /// .TXT file for the handheld and lists the names). No file layout came with the code: each line is
+        /// fixed-width fields padded by Print.GetOrderDishesText (a Chinese character counts two).
+        /// </summary>
+        public List<string> GetItemInfoList(int softid, ref List<string> itemNameList)
+        {
+            List<string> lines = new List<string>();
+            itemNameList = new List<string>();
+            List<bi_itemParam> items = new BizItem().GetItemInfoList(new bi_itemParam() { softid = softid });
+            if (items == null) return lines;
+            foreach (bi_itemParam item in items)
+            {
+                lines.Add(Print.GetOrderDishesText(Utils.ToStringEx(item.dcb_no), 10) + Print.GetOrderDishesText(Utils.ToStringEx(item.item_name), 20)
+                    + Print.GetOrderDishesText(string.Format("{0:0.00}", item.sale_prc), 10) + Print.GetOrderDishesText(Utils.ToStringEx(item.cls_no), 6));
+                itemNameList.Add(item.item_name);
+            }
+            return lines;
+        }
     }
 }

@@ -308,5 +308,25 @@ namespace MILELOR.Food.POS.BLL
                 }
             }
         }
+
+        /// <summary>
+        /// 客户要求表 of the handheld: every taste/request, code (6), name (20).
+        /// Written from its caller (005 FrmMoble, the handheld ordering bridge, which writes the lines to a
+        /// .TXT file for the handheld and lists the names). No file layout came with the code: each line is
+        /// fixed-width fields padded by Print.GetOrderDishesText (a Chinese character counts two).
+        /// </summary>
+        public List<string> GetTasteModels(int softid, ref List<string> tasteNameList)
+        {
+            List<string> lines = new List<string>();
+            tasteNameList = new List<string>();
+            List<bi_tasteParam> tastes = QueryListTaste(softid, null, -1);
+            if (tastes == null) return lines;
+            foreach (bi_tasteParam taste in tastes)
+            {
+                lines.Add(MILELOR.Utility.Print.GetOrderDishesText(MILELOR.Utility.Utils.ToStringEx(taste.taste_no), 6) + MILELOR.Utility.Print.GetOrderDishesText(MILELOR.Utility.Utils.ToStringEx(taste.taste_name), 20));
+                tasteNameList.Add(taste.taste_name);
+            }
+            return lines;
+        }
     }
 }

@@ -120,5 +120,13 @@ namespace MILELOR.Cloud.POS.Pub
         protected virtual void KeyF12()
         {
         }
+
+        /// <summary>
+        /// MouseDown handler the borderless dialogs hang on their title: drags the window.
+        /// </summary>
+        protected void MoveForm(object sender, MouseEventArgs e)
+        {
+            MILELOR.Utility.WindowsAPI.MoveForm(this, e);
+        }
     }
 }

@@ -29,6 +29,17 @@ namespace MILELOR.Cloud.POS.Pub
         // Log type named by FrmSetupNew.btnDownload_Click.
         前台参数设置下载,
         // Input mode named by FrmBuyOutbound.btnSellRowChgNum_Click (a quantity for the selected rows).
-        Modify
+        Modify,
+        // Input modes named by 075 (self-checkout): Qty and ChgQty change a quantity (Qnty), ChgPrc
+        // a price (Price); the others are new.
+        Qty = Qnty,
+        ChgQty = Qnty,
+        ChgPrc = Price,
+        NoWeightPrice = 80,
+        Item = 81,
+        qtybg = 82,
+        ticketnm = 83,
+        礼券 = 84,
+        密码 = 85
     }
 }

@@ -4,7 +4,7 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pay.WPayNew;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.ShopMall;
-using MILELOR.Colund.POS.BLL;
+
 using MILELOR.Utility;
 using System;
 using System.Data;
@@ -95,7 +95,7 @@ namespace MILELOR.Cloud.POS.JS
         }
 
         #region 属性
-        private MILELOR.Colund.POS.BLL.BizSysOper bizUserInfo = null;
+        private MILELOR.Cloud.POS.BLL.BizSysOper bizUserInfo = null;
         private MILELOR.Cloud.POS.BLL.BizSysJh sysJh = null;
         private MILELOR.Cloud.POS.BLL.BizDeal bizDeal = null;
         /// <summary>
@@ -127,7 +127,7 @@ namespace MILELOR.Cloud.POS.JS
                 this.txtstoreId.Focus();
                 labmsg.Text = "";
 
-                bizUserInfo = new MILELOR.Colund.POS.BLL.BizSysOper();
+                bizUserInfo = new MILELOR.Cloud.POS.BLL.BizSysOper();
                 this.txtstoreId.Focus();
                 sysJh = new MILELOR.Cloud.POS.BLL.BizSysJh();
 

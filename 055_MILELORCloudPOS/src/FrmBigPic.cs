@@ -1,6 +1,5 @@
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.Export.Sys;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

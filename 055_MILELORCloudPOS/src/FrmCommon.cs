@@ -1,7 +1,6 @@
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.Export.Sys;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Utility;

@@ -10,7 +10,6 @@ namespace MILELOR.Cloud.POS
     using System.Drawing;
     using System.Linq;
     using System.Windows.Forms;
-    using MILELOR.Tools;
     public class FrmDiscount : FrmBase
     {
         public bool isdisCancel;

@@ -11,7 +11,6 @@ using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Cloud.POS.Model.ForOss;
 using System.Runtime.InteropServices;
 using System.IO;
 using System.Collections.Specialized;

@@ -11,16 +11,11 @@ using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.Response;
 using MILELOR.Cloud.POS.Model.Static;
-using MILELOR.Cloud.POS.Pay.Manage;
-using MILELOR.Cloud.POS.Pay.WzhfPay;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Colund.POS.BLL;
 using MILELOR.Pay;
 using MILELOR.Model;
-using MILELOR.Tools;
 using MILELOR.Utility;
 
 namespace MILELOR.Cloud.POS

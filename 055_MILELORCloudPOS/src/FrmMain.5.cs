@@ -13,7 +13,6 @@ using MILELOR.Cloud.POS.BLL;
 using System.Diagnostics;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Utility;
-using MILELOR.Tools;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Utility.BWSimpleCache;
 using MILELOR.Cloud.POS.ResourcesEx.Properties;

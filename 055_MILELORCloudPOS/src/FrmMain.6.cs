@@ -4,7 +4,6 @@ using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pub;
-using MILELOR.Colund.POS.BLL;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;

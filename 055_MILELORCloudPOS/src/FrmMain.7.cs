@@ -1,14 +1,10 @@
 using MILELOR.Cloud.POS.BLL;
-using MILELOR.Cloud.POS.BLL.Other;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.Device.WeighCard;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Static;
-using MILELOR.Cloud.POS.Model.Print;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pub;
-using MILELOR.Cloud.POS.Resources;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Utility;
 using System;
@@ -16,7 +12,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
-using MILELOR.Cloud.POS.Model.Other;
 using System.Drawing;
 
 namespace MILELOR.Cloud.POS

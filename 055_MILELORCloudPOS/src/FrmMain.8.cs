@@ -11,7 +11,6 @@ using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Colund.POS.BLL;
 using System.Configuration;
 using MILELOR.Utility;
 using System.Diagnostics;

@@ -4,7 +4,6 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.ResourcesEx;
 using MILELOR.Pay;
-using MILELOR.Tools;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;

@@ -12,19 +12,14 @@ using MILELOR.Cloud.POS.Pub;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.BLL;
-using MILELOR.Cloud.POS.Pub.QueryEntity;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Model.Static;
 using System.Diagnostics;
 using MILELOR.Cloud.POS.Pub.Common;
 using MILELOR.Cloud.POS.BLL.Promotion;
-using MILELOR.Cloud.POS.Model.VipShared;
-using Net.Ipc.Json;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.Pay.WpShopNew;
 using MILELOR.Cloud.POS.Pay.WPayNew;
-using MILELOR.Components;
 
 namespace MILELOR.Cloud.POS
 { 

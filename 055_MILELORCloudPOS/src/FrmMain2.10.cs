@@ -6,7 +6,6 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Utility;
-using MILELOR.Tools;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Transfer;

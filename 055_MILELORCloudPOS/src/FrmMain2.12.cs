@@ -15,7 +15,6 @@ using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Tools;
 using MILELOR.Utility;
 using MILELOR.Utility.Extensions;
 namespace MILELOR.Cloud.POS

@@ -8,7 +8,6 @@ using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pub;
-using MILELOR.Colund.POS.BLL;
 using MILELOR.Utility;
 
 namespace MILELOR.Cloud.POS

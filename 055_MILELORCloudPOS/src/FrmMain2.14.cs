@@ -7,14 +7,9 @@ using MILELOR.Utility;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pub;
-using MILELOR.Cloud.POS.Pub.Resources;
 using MILELOR.Cloud.POS.Device;
 
-using MILELOR.Cloud.POS.ControlEx.base1;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Cloud.POS.Pub.Base;
-using MILELOR.Cloud.POS.Pub.Models;
-using zxing;
 
 namespace MILELOR.Cloud.POS
 {

@@ -10,7 +10,6 @@ using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Colund.POS.BLL;
 
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Model.Promotion;

@@ -8,7 +8,6 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Model.Enum;
-using MILELOR.Tools;
 using MILELOR.Cloud.POS.Device;
 using System.Drawing;
 using System.Threading;
@@ -19,7 +18,6 @@ using System.Collections.Concurrent;
 using System.IO;
 using System.Runtime.Serialization.Formatters;
 using System.Runtime.Serialization.Formatters.Binary;
-using MILELOR.Cloud.POS.Model.Cache;
 
 namespace MILELOR.Cloud.POS
 {

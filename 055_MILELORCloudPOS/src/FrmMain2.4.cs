@@ -10,7 +10,6 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Pub.Common;
-using MILELOR.Colund.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Utility;
 

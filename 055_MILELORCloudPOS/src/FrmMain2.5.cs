@@ -12,24 +12,13 @@ using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.ControlEx;
 using POSControlEx = MILELOR.Cloud.POS.ControlEx;
 using pc = MILELOR.Cloud.POS.Pub.Controls;
-using MILELOR.Cloud.POS.ControlEx.ControlExs;
 using MILELOR.Cloud.POS.Model.Static;
-using MILELOR.Cloud.POS.Pay.W4;
-using MILELOR.Cloud.POS.Print;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.DAL;
-using MILELOR.Cloud.POS.Pay.C2;
-using MILELOR.Cloud.POS.Printc;
-using MILELOR.Cloud.POS.Access;
 using System.Threading;
 using System.Threading.Tasks;
 using MILELOR.Cloud.POS.Pay.WPayNew;
-using MILELOR.Cloud.POS.Model.API;
-using MILELOR.Cloud.POS.Model.Method;
-using MILELOR.Cloud.POS.Pay.T3;
-using MILELOR.Cloud.POS.Pay.WQR;
-using MILELOR.Cloud.POS.Pub.MessageBox;
 
 namespace MILELOR.Cloud.POS
 {

@@ -1,9 +1,7 @@
 using MILELOR.Cloud.POS.BLL;
-using MILELOR.Cloud.POS.BLL.Business;
 using System.Windows.Forms;
 using MILELOR.Cloud.POS.BLL.Singleton;
 using MILELOR.Utility;
-using MILELOR.Cloud.POS.Interface;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -17,9 +15,6 @@ using MILELOR.Cloud.POS.Model.Static;
 using System.Threading;
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.BLL.Printer;
-using MILELOR.Cloud.POS.BLL.Model;
-using MILELOR.Zxing;
 using MILELOR.Cloud.POS.Device;
 namespace MILELOR.Cloud.POS
 {

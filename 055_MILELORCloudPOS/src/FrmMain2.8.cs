@@ -2,20 +2,14 @@ namespace MILELOR.Cloud.POS
 {
     using MILELOR.Cloud.POS;
     using MILELOR.Cloud.POS.BLL;
-    using MILELOR.Cloud.POS.Dal;
     using MILELOR.Cloud.POS.Device;
     using MILELOR.Cloud.POS.Model;
     using MILELOR.Cloud.POS.Model.Static;
     using MILELOR.Cloud.POS.Pay;
     using MILELOR.Cloud.POS.Pub;
-    using MILELOR.Cloud.POS.PubEx;
     using MILELOR.Cloud.POS.Transfer;
-    using MILELOR.Colund.POS.BLL;
-    using MILELOR.Data;
     using MILELOR.Pay;
-    using MILELOR.Properties;
     using MILELOR.Tool;
-    using MILELOR.Tools;
     using MILELOR.Utility;
     using System;
     using System.Collections.Generic;

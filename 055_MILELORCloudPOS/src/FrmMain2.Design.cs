@@ -8,7 +8,6 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.ResourcesEx;
-using MILELOR.Tools;
 
 namespace MILELOR.Cloud.POS
 {

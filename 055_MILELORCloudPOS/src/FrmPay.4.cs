@@ -12,8 +12,6 @@ using ZXing;
 using System.Net.Security;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.Pay.Weixin;
-using MILELOR.Cloud.POS.Pay.FSFPay;
 using MILELOR.Cloud.POS.Model.Static;
 
 namespace MILELOR.Cloud.POS

@@ -11,7 +11,6 @@ using MILELOR.Cloud.POS.ControlEx;
 using System.Drawing.Imaging;
 using MILELOR.Cloud.POS.ResourcesEx;
 using System.Drawing.Printing;
-using MILELOR.Cloud.POS.Device.Scales;
 
 namespace MILELOR.Cloud.POS
 {

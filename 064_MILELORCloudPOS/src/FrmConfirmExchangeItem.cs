@@ -3,8 +3,6 @@ using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Pay.Model;
-using MILELOR.Pay.RemotingClass;
-using MILELOR.Pay.RemotingClass.PayKind.WeChatPayClass;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;
@@ -17,7 +15,7 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.Pub;
 namespace MILELOR.Cloud.POS
 {
-    public partial class FrmConfirmExchangeItem : MILELOR.Cloud.POS.Pub.Common.FrmBaseNew
+    public partial class FrmConfirmExchangeItem : MILELOR.Cloud.POS.Pub.FrmBaseNew
     {
         MILELOR.Cloud.POS.Model.vip_infoResult objVipInfo;
         Thread thread = null;

@@ -11,22 +11,15 @@ using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Model;
 using TH = MILELOR.Cloud.POS.Pub.Common;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Cloud.POS.Model.Response;
-using MILELOR.Cloud.POS.BLL.Util;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Pay;
 using WindowsInput;
 using WindowsInput.Native;
-using MILELOR.Cloud.POS.Classes;
 
 using System.Net.NetworkInformation;
 
 using MILELOR.Cloud.Service;
-using MILELOR.Cloud.POS.BLL.Entity;
 using MILELOR.Tools;
-using MILELOR.Cloud.POS.Pay.Pays;
-using MILELOR.Cloud.POS.Pub.FullScreen;
-using MILELOR.Cloud.POS.Pub.ShopAdmin;
 
 namespace MILELOR.Cloud.POS
 {

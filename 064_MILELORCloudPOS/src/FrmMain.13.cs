@@ -16,8 +16,6 @@ using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using System.Linq;
-using MILELOR.Cloud.Service.Api.Response;
-using MILELOR.Tools.Data;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
 using MILELOR.Cloud.POS.Model.BrileNor;
 using WindowsInput;

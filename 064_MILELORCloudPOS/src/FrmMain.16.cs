@@ -7,24 +7,14 @@ namespace MILELOR.Cloud.POS
     using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
     using MILELOR.Cloud.POS.Model.Item;
     using MILELOR.Cloud.POS.Model.Static;
-    using MILELOR.Cloud.POS.Model.TranserModel;
     using MILELOR.Cloud.POS.Pay;
     using MILELOR.Cloud.POS.Pay.WPay;
     using MILELOR.Cloud.POS.Pay.WPayNew;
-    using MILELOR.Cloud.POS.Printer;
-    using MILELOR.Cloud.POS.Printer.ZbBase;
-    using MILELOR.Cloud.POS.ProductBasket;
-    using MILELOR.Cloud.POS.Properties;
     using MILELOR.Cloud.POS.Pub;
-    using MILELOR.Cloud.POS.Reprint;
     using MILELOR.Cloud.POS.Transfer;
-    using MILELOR.Cloud.Service.Service;
     using MILELOR.Pay.Model;
     using MILELOR.Tools;
     using MILELOR.Utility;
-    using Com.Aote.Controller;
-    using Com.Aote.IdentityReader;
-    using pub;
     using System;
     using System.Collections.Generic;
     using System.Data;
@@ -36,8 +26,6 @@ namespace MILELOR.Cloud.POS
     using System.Windows.Forms;
     using WindowsInput;
     using WindowsInput.Native;
-    using zxing;
-    using zxing.QrCode;
 
     public partial class FrmMain : FrmBase
     {

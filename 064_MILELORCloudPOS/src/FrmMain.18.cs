@@ -1,4 +1,3 @@
-using CashCount;
 using System;
 using System.Linq;
 using System.Data;
@@ -21,8 +20,6 @@ using WindowsInput.Native;
 
 using MILELOR.Utility;
 using MILELOR.Utility.BWSimpleCache;
-using MILELOR.Utility.CraneofficeWinLock;
-using MILELOR.Cloud.POS.Api;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Device;
@@ -39,11 +36,7 @@ using MILELOR.Cloud.POS.ResourcesEx;
 using MILELOR.Cloud.POS.Pay.WPay;
 
 using MILELOR.Cloud.Service;
-using MILELOR.Cloud.Service.Controller;
 
-using MILELOR.Cloud.Service.Model;
-using WindowsInput.Events;
-using MILELOR.Cloud.POS.Pay.DalneNia;
 using MILELOR.Tools;
 using MILELOR.Cloud.POS.Transfer;
 

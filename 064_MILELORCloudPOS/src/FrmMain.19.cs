@@ -12,17 +12,13 @@ using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.Service.Model;
 using MILELOR.Utility;
 using BM = MILELOR.Cloud.Service.Model;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
 using MILELOR.Cloud.POS.ResourcesEx;
 using TaskEx = System.Threading.Tasks.Task;
 using System.Threading;
-using MILELOR.Cloud.POS.Model.Static.Ext;
-using MILELOR.Cloud.POS.Device.Common;
 using MILELOR.Tools;
-using MILELOR.Cloud.POS.Model.YS;
 using MILELOR.DBUtility;
 
 namespace MILELOR.Cloud.POS

@@ -1,26 +1,17 @@
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Cloud.POS.DA;
-using MILELOR.Cloud.POS.EIBC;
-using MILELOR.Cloud.POS.MC;
-using MILELOR.Cloud.POS.Mode;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pay.WPay;
-using MILELOR.Cloud.POS.Pay.WPay.VPay;
 using MILELOR.Cloud.POS.Pay.WPayNew;
 using MILELOR.Cloud.POS.Pub;
-using MILELOR.Cloud.POS.Pub.File;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.DBUtility;
 using MILELOR.Pay;
 using MILELOR.Tools;
 using MILELOR.Utility;
-using MILELOR.Cloud.POS.Model.SearchItemInfo;
-using MILELOR.Cloud.POS.Pub.Helper;
 using MILELOR.Model;
-using MILELOR.Cloud.POS.BLL.Print;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -34,9 +25,6 @@ using System.Windows.Forms;
 
 using WindowsInput;
 using WindowsInput.Native;
-using MILELOR.Cloud.POS.Model.VPayOrder;
-using MILELOR.Cloud.POS.Pub.VPayOrder;
-using MILELOR.Common;
 
 namespace MILELOR.Cloud.POS
 {

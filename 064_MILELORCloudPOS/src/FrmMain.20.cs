@@ -7,19 +7,12 @@ using System.Threading;
 using System.Windows.Forms;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Cloud.POS.Device.Yiguoyun.Object;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
-using MILELOR.Cloud.POS.Model.GiftCard;
 using MILELOR.Cloud.POS.Model.Static;
-using MILELOR.Cloud.POS.Pay.model;
 using MILELOR.Cloud.POS.Pub;
-using MILELOR.Cloud.POS.Transfer.Service.JingCaiService;
-using MILELOR.Cloud.POS.Transfer.Service.KuaiBianService.model;
 using MILELOR.Cloud.Service;
-using MILELOR.Tools.MainLoadRule;
 using MILELOR.Utility;
-using MILELOR.Utility.IO;
 
 namespace MILELOR.Cloud.POS
 {

@@ -16,9 +16,7 @@ using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.ResourcesEx.Properties;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.Pay.SandYl;
 using MILELOR.Utility;
-using MILELOR.Cloud.POS.Device.Scanner;
 using MILELOR.Cloud.POS.Device;
 
 

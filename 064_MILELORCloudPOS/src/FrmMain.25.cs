@@ -1,5 +1,4 @@
 using MILELOR.Cloud.POS.BLL;
-using MILELOR.Cloud.POS.BLL.Print;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Static;
@@ -13,7 +12,6 @@ using System.Linq;
 using System.Windows.Forms;
 using WindowsInput;
 using MILELOR.Utility;
-using MILELOR.Utility.Core;
 
 namespace MILELOR.Cloud.POS
 {

@@ -1,10 +1,7 @@
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Cloud.POS.Handler;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Utility;
 using MILELOR.Utility.BWSimpleCache;
-using MILELOR.Utility.Sharper;
-using MILELOR.Tools.ErrLog;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Pub;
 using System;
@@ -14,11 +11,6 @@ using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using MILELOR.Pay.Tools;
-using zxing;
-using zxing.datamatrix;
-using zxing.common;
-using zxing.datamatrix.encoder;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.DAL;
 

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using System.IO.Ports;
 using System.Windows.Forms;
 
-using MILELOR.Common;
 using MILELOR.Cloud.Service;
-using MILELOR.Tools.Chart;
 using MILELOR.Utility;
 using MILELOR.Pay;
 using MILELOR.Cloud.POS.Pub;
@@ -15,16 +13,12 @@ using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.Device.Scale;
-using MILELOR.Cloud.POS.Device.Zigbee;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Pay;
 using ZXing;
 using ZXing.QrCode;
 using ZXing.Common;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.Model.BILL;
-using MILELOR.Cloud.POS.BLL.BILL;
 
 #endregion
 

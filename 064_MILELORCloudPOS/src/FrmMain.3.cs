@@ -16,14 +16,11 @@ using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
-using MILELOR.Cloud.POS.Model.ApiModel.Request;
-using MILELOR.Cloud.POS.Model.BwBiz;
 using MILELOR.Cloud.POS.Model.Enum;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Tools.Service;
 using MILELOR.Utility;
 using System.Collections.Concurrent;
 

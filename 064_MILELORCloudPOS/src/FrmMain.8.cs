@@ -1,17 +1,10 @@
 using MILELOR.Cloud.POS.BLL;
-using MILELOR.Cloud.POS.BLL.BarCodeCenter;
-using MILELOR.Cloud.POS.BLL.Common;
-using MILELOR.Cloud.POS.BLL.SplitCalcuCenter;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.APIResult.PadSale;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pub;
-using MILELOR.Cloud.Service.Response.Pay;
-using MILELOR.Cloud.Service.ServiceFactory;
-using MILELOR.Cloud.Service.ServiceFactory.Form;
 using MILELOR.Tools;
 using MILELOR.Utility;
 using System;

@@ -10,9 +10,6 @@ using MILELOR.Cloud.POS.Pub;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.Device.Head;
-using MILELOR.Cloud.POS.Pub.Cruise;
-using MILELOR.Cloud.POS.Pub.FastCode;
 
 namespace MILELOR.Cloud.POS
 {

@@ -11,19 +11,13 @@ using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Pay.WPay;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Pay.Model;
-using MILELOR.Cloud.POS.Printer;
 using MILELOR.Cloud.POS.Device;
 using ZXing;
 using MILELOR.Cloud.POS.Pay.WPayNew;
-using MILELOR.Cloud.POS.Model.W3Api;
-using MILELOR.Cloud.POS.Model.Child;
-using MILELOR.Cloud.WIIHPOS;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
 using WindowsInput.Native;
 using WindowsInput;
 
-using MILELOR.Cloud.POS.BLL.Houtaii;
-using MILELOR.Cloud.POS.Model.HoutaiModel;
 
 
 namespace MILELOR.Cloud.POS

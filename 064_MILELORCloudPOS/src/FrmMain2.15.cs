@@ -1,14 +1,10 @@
 using MILELOR.Cloud.POS.BLL;
-using MILELOR.Cloud.POS.BLL.NetUpDown;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.Device.VoiceHelper;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pub;
-using MILELOR.Cloud.POS.ResourcesEx.Ex;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.Windows.Win.FrmMain;
 using MILELOR.Tools;
 using MILELOR.Utility;
 using System;
@@ -18,8 +14,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using System.Threading.Tasks;
-using MILELOR.Cloud.POS.Model.Event;
-using MILELOR.Cloud.POS.Windows.Win.Component;
 
 namespace MILELOR.Cloud.POS
 {

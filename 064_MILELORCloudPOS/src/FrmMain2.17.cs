@@ -7,13 +7,9 @@ using MILELOR.Cloud.POS.BLL;
 using MILELOR.Tools;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Utility;
-using MILELOR.Cloud.POS.Model.ResultApi;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.Model.LabelCode;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
-using MILELOR.Cloud.POS.Model.ApiResult;
-using MILELOR.Cloud.POS.Model.Weight;
 
 namespace MILELOR.Cloud.POS
 {

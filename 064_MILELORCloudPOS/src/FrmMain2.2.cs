@@ -5,19 +5,12 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Utility;
 using System.Drawing;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.DbGlobal;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Cloud.POS.AboutEx;
-using MILELOR.Cloud.POS.Service;
 using MILELOR.Cloud.POS.ResourcesEx;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.POSSecondaryScreen;
 using MILELOR.Tools;
-using MILELOR.Cloud.POS.POSExcep;
 using MILELOR.POS.Model;
-using zxing;
-using zxing.qrcode;
 
 namespace MILELOR.Cloud.POS
 {

@@ -12,15 +12,12 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pay;
 using WindowsInput.Native;
 using WindowsInput;
-using Bw;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Tools;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.Pay.Entity;
-using MILELOR.Cloud.POS.Pay.Static;
 using System.Threading;
 using System.Threading.Tasks;
 

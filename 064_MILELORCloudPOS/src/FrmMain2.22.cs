@@ -9,14 +9,11 @@ using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model;
 using System.Collections.Generic;
-using MILELOR.Tools.QRCode;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.ResourcesEx.Properties;
-using MILELOR.Cloud.Service.Module.Message;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Tools.CreateInterface;
 
 
 namespace MILELOR.Cloud.POS

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
-using MILELOR.Tools.BwData.Printer;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Control;
@@ -15,8 +14,6 @@ using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.BLL.Promotion;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Pub;
-using MILELOR.Cloud.Service.Model.Req;
-using MILELOR.Cloud.Service.Model.Rsp;
 using MILELOR.Utility.BWSimpleCache;
 
 namespace MILELOR.Cloud.POS

@@ -1,7 +1,5 @@
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.Ex;
-using MILELOR.Cloud.POS.Model.Param;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -10,14 +8,10 @@ using System.Windows.Forms;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.Print;
 using WindowsInput;
 using WindowsInput.Native;
-using MILELOR.Cloud.POS.Model.Content;
-using MILELOR.Cloud.POS.BLL.Wxapi.Model;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pub;
-using MILELOR.Cloud.POS.Print.Model;
 
 namespace MILELOR.Cloud.POS
 {

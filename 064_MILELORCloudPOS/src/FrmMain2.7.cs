@@ -6,15 +6,12 @@ using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.LocalModel;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.Pay.WeiXin;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Cloud.POS.ResourcesEx;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.Service;
-using MILELOR.Cloud.POS.BLL.PosHttpClient;
 namespace MILELOR.Cloud.POS
 {
     public partial class FrmMain2 : FrmBase

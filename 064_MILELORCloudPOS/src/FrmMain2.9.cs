@@ -8,10 +8,6 @@ using WindowsInput.Native;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.ESCModel;
-using MILELOR.Cloud.POS.Model.KjapiModel;
-using MILELOR.Cloud.POS.Model.Pay;
-using MILELOR.Cloud.POS.DAL.Pay;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.ResourcesEx;
@@ -20,27 +16,13 @@ using MILELOR.Utility;
 using MILELOR.Cloud.POS.Transfer.Model;
 using MILELOR.Pay;
 using MILELOR.Cloud.POS.Pub;
-using MILELOR.Cloud.POS.Model.KD;
-using MILELOR.Cloud.POS.BLL.Work;
-using MILELOR.Cloud.POS.Model.DzModel;
-using MILELOR.Cloud.POS.DAL.Base;
-using MILELOR.Cloud.POS.Model.IdCard;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
-using MILELOR.Cloud.POS.BLL.Wechat;
 using System.Diagnostics;
-using MILELOR.Cloud.POS.Model.fenxiao;
 using System.Text.RegularExpressions;
 using System.IO.Ports;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.DAL.CpsApi;
-using MILELOR.Cloud.POS.Model.YunCpsApp;
-using MILELOR.Cloud.POS.DAL.YunCpsApp;
-using MILELOR.Cloud.POS.Model.fenxiaoyuan;
 using System.Diagnostics.Eventing.Reader;
-using MILELOR.Cloud.POS.BLL.WxQue;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.Service.WebServices;
-using MILELOR.Cloud.POS.PaymentFunc;
 
 
 namespace MILELOR.Cloud.POS

@@ -13,11 +13,8 @@ using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.ResourcesEx.Properties;
 using System.Runtime.InteropServices;
 using System.Data;
-using MILELOR.Cloud.POS.BLL.Util;
 using MILELOR.Cloud.POS.Pay.WPayNew;
 using MILELOR.Cloud.POS.BLL.Promotion;
-using MILELOR.Cloud.POS.BLL.Promotion.Computing;
-using MILELOR.CloudSV.Service.POS.Model.HttpPara.CommonPara;
 
 namespace MILELOR.Cloud.POS
 {

@@ -9,26 +9,17 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Cloud.POS.ControlEx.FlowLayout;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.Pay.Dao;
-using MILELOR.Cloud.POS.Pay.Dao.WxApi;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.Transfer.Download;
-using MILELOR.Cloud.POS.Transfer.Upload;
 using Color = System.Drawing.Color;
 using WindowsInput;
-using MILELOR.Cloud.Service.Service;
 using WindowsInput.Native;
 using MILELOR.Cloud.Service;
-using MILELOR.Cloud.POS.DAL.Data;
 using ZXing;
 using ZXing.Common;
 using ZXing.PDF417.Internal;
-using WinCE.VirtualKeyboard;
-using MILELOR.Cloud.Service.ViewModel;
 
 
 namespace MILELOR.Cloud.POS

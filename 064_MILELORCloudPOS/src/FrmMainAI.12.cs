@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.BLL;
-using MILELOR.Cloud.POS.Assistant;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.ControlEx;
 using System.IO;
@@ -14,7 +13,6 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Tools;
 using MILELOR.Cloud.Service;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.Service.Model;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
 namespace MILELOR.Cloud.POS
 {

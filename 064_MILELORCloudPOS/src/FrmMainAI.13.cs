@@ -9,11 +9,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MILELOR.Cloud.Service;
-using MILELOR.Cloud.POS.ResourcesEx.Item;
 using System.Windows.Forms;
 using MILELOR.DBUtility;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.ResourcesEx.Dialog;
 
 namespace MILELOR.Cloud.POS
 {

@@ -10,22 +10,17 @@ using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.BrileNor;
-using MILELOR.Cloud.POS.Model.PosService;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Cloud.POS.Transfer.Model;
-using MILELOR.Cloud.POS.Transfer.Model.UI;
 using MILELOR.Pay.Model;
 using MILELOR.Tools;
 using MILELOR.Utility;
-using zxing;
 using WindowsInput;
 using System.Diagnostics;
-using MILELOR.Utility.PrintDocumentTool;
 using MILELOR.Pay;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
-using MILELOR.Cloud.POS.BLL.Dalnenia;
 using MILELOR.Cloud.POS.Model.Static;
 namespace MILELOR.Cloud.POS
 {

@@ -6,26 +6,18 @@ using System.Data;
 using System.Windows.Forms;
 
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Cloud.POS.Pub.FrmSale;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.Print;
-using MILELOR.Cloud.POS.BLL.Print;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model.Static;
 using System.Windows.Input;
 using System.Threading;
 using System.Threading.Tasks;
-using MILELOR.Cloud.POS.Pub.Args;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
-using MILELOR.Cloud.POS.Device.CashBox;
-using MILELOR.Cloud.POS.BLL.Pay;
 using MILELOR.Cloud.POS.Pay;
 using System.Drawing.Drawing2D;
-using MILELOR.Cloud.POS.Device.MSPos;
-using MILELOR.Cloud.POS.BLL.Weight;
 
 
 namespace MILELOR.Cloud.POS

@@ -9,13 +9,9 @@ using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.Interface;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Pay;
-using MILELOR.Cloud.POS.ControlEx.EnumEx;
-using MILELOR.Cloud.POS.ControlEx.CommonEx;
-using MILELOR.Cloud.POS.Model.PaymentEx;
 using MILELOR.Cloud.POS.Model.Static;
 
 namespace MILELOR.Cloud.POS

@@ -3,7 +3,6 @@ using MILELOR.Cloud.POS.BLL.Promotion;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.AI;
 using MILELOR.Cloud.POS.Model.Control;
 using MILELOR.Cloud.POS.Model.Promotion;
 using MILELOR.Cloud.POS.Model.Static;

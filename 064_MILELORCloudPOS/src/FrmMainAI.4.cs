@@ -4,13 +4,8 @@ using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.Pay.Pay;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.Service.BLL.Wap;
-using MILELOR.Cloud.Service.Model;
-using MILELOR.Cloud.Service.Model.OfflinePrint;
-using MILELOR.Cloud.Service.Model.PrintRoute;
 using MILELOR.Utility;
 using System;
 using System.Data;
@@ -18,7 +13,6 @@ using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using MILELOR.Cloud.POS.Model.Pay;
 
 namespace MILELOR.Cloud.POS
 {

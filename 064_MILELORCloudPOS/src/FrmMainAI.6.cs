@@ -7,7 +7,6 @@ using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.Pay.Pay;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.ResourcesEx;
 using MILELOR.Utility;

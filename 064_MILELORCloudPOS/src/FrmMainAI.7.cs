@@ -11,13 +11,10 @@ using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.Model.business;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.DBUtility;
 using System.Data;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.Model.Device;
-using MILELOR.Tools.BarCode;
 using System.Security.Cryptography;
 
 namespace MILELOR.Cloud.POS

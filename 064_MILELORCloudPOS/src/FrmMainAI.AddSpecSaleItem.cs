@@ -15,16 +15,9 @@ using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.DBUtility;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.Device.Scale;
 using DevPrint = MILELOR.Cloud.POS.Device.Printer;
-using MILELOR.Cloud.POS.FormExport;
 using System.Xml.Linq;
 using MILELOR.Cloud.POS.DAL;
-using MILELOR.Cloud.POS.Devices.ZheCai;
-using MILELOR.Cloud.POS.Devices.SlimLogitech;
-using MILELOR.Cloud.POS.Devices.GreenPet;
-using MILELOR.Cloud.POS.Model.Third;
-using MILELOR.Cloud.POS.Pay.Email;
 
 namespace MILELOR.Cloud.POS
 {

@@ -15,20 +15,11 @@ using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pay.WPay;
 using MILELOR.Cloud.POS.Pay.WPayNew;
 using MILELOR.Pay.Model;
-using MILELOR.Cloud.POS.Model.Util;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model.Static;
-using MILELOR.Cloud.POS.Model.Emun;
-using MILELOR.Cloud.POS.Device.ViceScreen;
 using MILELOR.Cloud.Service;
-using MILELOR.BillModel.pay;
-using MILELOR.Cloud.Service.BillServices.Convertor;
-using MILELOR.Cloud.Service.BillServices.Model;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Cloud.POS.Transfer.Model;
-using MILELOR.BillModel.sales;
-using MILELOR.BillModel.sales.dat;
-using MILELOR.BillModel.pay.dat;
 using MILELOR.Cloud.POS.DAL;
 
 namespace MILELOR.Cloud.POS

@@ -5,19 +5,11 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-using MILELOR.Device.IF;
 using MILELOR.Utility;
-using MILELOR.Utility.Events;
-using MILELOR.Utility.Response;
-using MILELOR.Utility.CraneofficeWinLock;
-using MILELOR.Utility.NativeMethod;
-using MILELOR.Utility.UserAction;
 
 using MILELOR.Utility.BWSimpleCache;
 using MILELOR.Utility.Encrypt;
 using MILELOR.Pay.Model;
-using MILELOR.Pay.Helpers;
-using MILELOR.Pay.Model.XsqPay;
 using ZXing.Common;
 
 using MILELOR.Cloud.POS.Model;
@@ -27,32 +19,12 @@ using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Pay.WPay;
-using MILELOR.Cloud.POS.Model.QM;
-using MILELOR.Cloud.Service.Client.Thrift;
 
-using MILELOR.Model.ShoppingGuides;
-using MILELOR.Cloud.POS.BLL.WebServices;
 
-using MILELOR.Cloud.OrderPush.Server.Thrift;
-using MILELOR.Cloud.OrderPush.Server.Thrift.Service;
-using MILELOR.Cloud.OrderPush.Server.Thrift.Server;
-using MILELOR.Cloud.POS.Model.Translation;
-using MILELOR.Cloud.POS.BLL.Translation;
 
-using MILELOR.Cloud.POS.Model.Cong.DalneNiaBackDCConfigure;
-using MILELOR.Cloud.POS.Model.Hupun;
-using MILELOR.Cloud.POS.BLL.Hupun;
 
-using MILELOR.Cloud.POS.Model.JiuQian;
-using MILELOR.Cloud.POS.BLL.JiuQian;
 
-using MILELOR.Cloud.Base.MultiThreadManager;
-using MILELOR.Cloud.POS.Model.WaiLian;
 
-using MILELOR.Utility.Service;
-using MILELOR.Cloud.POS.Model.QiJian;
-using MILELOR.Cloud.POS.Device.Arcsoft;
-using WKT;
 using MILELOR.Cloud.POS.ResourcesEx.Properties;
 
 

@@ -1,15 +1,12 @@
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.DrawControl;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Pay.Model;
 using MILELOR.Utility;
-using MILELOR.Utility.Model;
-using MILELOR.Utility.PayModel.Mst;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -12,16 +12,12 @@ using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.Model.Request;
 
 using MILELOR.Utility;
 using MILELOR.Pay.Model;
 using MILELOR.Pay;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Pay.WPayNew;
-using MILELOR.Cloud.ModeThree.Model.Vcoupon.Result;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.Device.Printer;
 using MILELOR.Cloud.POS.Pay.WPayNew;
 
 

@@ -1,6 +1,5 @@
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Cloud.POS.ControlEx.Keyboard;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
@@ -11,7 +10,6 @@ using MILELOR.Cloud.POS.Pub.DrawControl;
 using MILELOR.Cloud.POS.ResourcesEx;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Cloud.Service;
-using MILELOR.Cloud.Service.Lito;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;

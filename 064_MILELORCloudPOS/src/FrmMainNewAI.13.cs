@@ -2,14 +2,11 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using MILELOR.Cloud.POS.BLL;
-using MILELOR.Cloud.POS.BLL.Transfer;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Enum;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Pub.DrawControl;
-using MILELOR.Cloud.POS.Pub.DrawControl.Interface;
-using MILELOR.Tools.Helper;
 using MILELOR.Utility;
 using WindowsInput;
 

@@ -1,11 +1,9 @@
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.New;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Pub.DrawControl;
-using MILELOR.Cloud.POS.Pub.POSPrint;
 using MILELOR.Utility;
 using MILELOR.Utility.BWSimpleCache;
 using System;

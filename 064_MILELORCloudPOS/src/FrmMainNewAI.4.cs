@@ -3,10 +3,8 @@ using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
 using MILELOR.Pay;
-using MILELOR.Pay.Pub;
 using MILELOR.Tools;
 using MILELOR.Utility;
-using com.google.zxing;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -17,10 +15,8 @@ using System.Threading;
 using System.Windows.Forms;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.Transfer.Pub;
 using MILELOR.Cloud.POS.Pub.DrawControl;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.Device.ChongZi.Transfer;
 
 namespace MILELOR.Cloud.POS
 {

@@ -15,7 +15,6 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.ControlEx;
 
 using MILELOR.Utility;
-using MILELOR.Utility.CraneofficeWinLock;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Pay.WPay;
 using MILELOR.Cloud.POS.Pub;

@@ -10,7 +10,6 @@ using ZXing;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.Device.Icoll;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
 using MILELOR.Cloud.POS.Model.Item;
@@ -20,20 +19,14 @@ using MILELOR.Cloud.POS.Pay.WPay;
 using MILELOR.Cloud.POS.Pay.WPayNew;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Pub.DrawControl;
-using MILELOR.Cloud.POS.Resources;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.Transfer.Helper;
 using MILELOR.Cloud.Service;
 using MILELOR.Pay;
-using MILELOR.Pay.Common;
 using MILELOR.Pay.Model;
 using MILELOR.Tools;
 using MILELOR.Utility;
 using WindowsInput;
-using MILELOR.Cloud.POS.FrmQyj;
-using MILELOR.Cloud.POS.Pub.CustomPop;
 using MILELOR.DBUtility;
-using MILELOR.Cloud.POS.BLL.Invers;
 namespace MILELOR.Cloud.POS
 {
     public partial class FrmMainNewAI : FrmBase

@@ -16,7 +16,7 @@ using MILELOR.Cloud.POS.ResourcesEx;
 using MILELOR.Cloud.POS.Model.BrileNor;
 namespace MILELOR.Cloud.POS
 {
-    public partial class FrmNewSaleQuery : MILELOR.Cloud.POS.Pub.Common.FrmBaseNew
+    public partial class FrmNewSaleQuery : MILELOR.Cloud.POS.Pub.FrmBaseNew
     {
         /// <summary>
         /// 退单标志位(是否有退单，退单返回用)

@@ -9,6 +9,7 @@ using MILELOR.Cloud.POS.BLL.WShop;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pub.Common;
+using MILELOR.Cloud.POS.Pub;
 using MILELOR.Utility;
 
 namespace MILELOR.Cloud.POS

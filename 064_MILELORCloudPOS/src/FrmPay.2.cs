@@ -8,8 +8,6 @@ using MILELOR.Tools;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.BLL;
-using MILELOR.Cloud.Service.MCenter.DataContract;
-using MILELOR.Cloud.POS.ControlEx.Alert;
 using MILELOR.Cloud.POS.Model.Static;
 using WindowsInput;
 using MILELOR.Cloud.POS.Pub;

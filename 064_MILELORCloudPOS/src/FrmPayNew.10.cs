@@ -10,7 +10,7 @@ using System.Threading;
 
 namespace MILELOR.Cloud.POS
 {
-    public partial class FrmPayNew : MILELOR.Cloud.POS.Pub.Common.FrmBaseNew
+    public partial class FrmPayNew : MILELOR.Cloud.POS.Pub.FrmBaseNew
     {
         private void QWJSetVipType()
         {

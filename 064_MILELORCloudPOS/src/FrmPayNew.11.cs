@@ -15,16 +15,14 @@ using MILELOR.Cloud.POS.Model.JTVip;
 using System.Threading;
 using ZXing;
 using ZXing.Common;
-using MILELOR.Utility.Controler;
 using System.Drawing.Drawing2D;
 using MILELOR.Cloud;
-using MILELOR.Cloud.POS.Model.QR;
 namespace MILELOR.Cloud.POS
 {
     /// <summary>
     /// 支付窗体
     /// </summary>
-    public partial class FrmPayNew : MILELOR.Cloud.POS.Pub.Common.FrmBaseNew
+    public partial class FrmPayNew : MILELOR.Cloud.POS.Pub.FrmBaseNew
     {
 
         #region  抖音券初始化核销

@@ -12,28 +12,18 @@ using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Pub.Common;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Utility;
-using MILELOR.Cloud.POS.Pub.Image;
 using System.Linq;
-using MILELOR.Cloud.POS.Pub.ThirdPay.BWPay;
-using MILELOR.Cloud.POS.Pay.SinoPay;
 using MILELOR.Pay.Model;
 using MILELOR.Pay;
-using MILELOR.Cloud.POS.ResourcesEx.Buttons;
-using MILELOR.Cloud.POS.Pub.PosUI;
 using System.Threading.Tasks;
-using MILELOR.Trans;
 using System.IO;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.Pay.EsignWechat;
 using MILELOR.Cloud.POS.BLL.ShopMall;
-using MILELOR.Cloud.POS.Model.HMF;
-using MILELOR.Cloud.POS.Model.PayInfoModel;
-using MILELOR.Cloud.POS.Pub.Common.RetailPackage;
 using MILELOR.Utility.Extensions;
 
 namespace MILELOR.Cloud.POS
 {
-    public partial class FrmPayNew : MILELOR.Cloud.POS.Pub.Common.FrmBaseNew
+    public partial class FrmPayNew : MILELOR.Cloud.POS.Pub.FrmBaseNew
     {
         /// <summary>
         /// 取消支付

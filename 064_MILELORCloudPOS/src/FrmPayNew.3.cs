@@ -9,7 +9,6 @@ using System.Data;
 using System.Diagnostics;
 using System.Drawing;
 using System.Xml.Linq;
-using MILELOR.Cloud.POS.Model.Common;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.BLL.ShopMall;

@@ -15,10 +15,8 @@ using MILELOR.Cloud.POS.Pay.WPay;
 using MILELOR.Utility;
 using MILELOR.Pay;
 using System.Threading;
-using MILELOR.Cloud.POS.Base;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.Licence;
 using MILELOR.Cloud.POS.Pay.WPayNew;
 namespace MILELOR.Cloud.POS
 {

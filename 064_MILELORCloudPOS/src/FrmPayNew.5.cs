@@ -4,7 +4,6 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Pub.Common;
-using MILELOR.MIS.UserClient;
 using MILELOR.Pay;
 using MILELOR.Utility;
 using System;

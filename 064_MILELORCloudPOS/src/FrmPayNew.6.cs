@@ -10,7 +10,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using MILELOR.Cloud.POS.Pub.Api;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.ResourcesEx;
 using System.Linq.Expressions;

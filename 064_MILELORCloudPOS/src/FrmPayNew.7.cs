@@ -4,20 +4,13 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.BLL.Invoice;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Pub.Common;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.Pay.Common;
-using MILELOR.Cloud.POS.BLL.Entry;
-using MILELOR.Cloud.POS.BLL.Entry.SaleEntry;
 using MILELOR.Cloud.POS.BLL.ShopMall;
 using MILELOR.Cloud.POS.ResourcesEx;
-using MILELOR.Cloud.POS.BLL.Entry.MedicineEntry;
 using MILELOR.Cloud.POS.ControlEx;
 
-using MILELOR.Cloud.Service.WebServices;
-using MILELOR.Cloud.POS.ControlEx.PayControls;
 
 namespace MILELOR.Cloud.POS
 {

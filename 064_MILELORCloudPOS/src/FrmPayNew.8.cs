@@ -6,14 +6,11 @@ using System.Windows.Forms;
 using System.Threading;
 using WindowsInput;
 using WindowsInput.Native;
-using MILELOR.Cloud.POS.Control;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Pay;
-using MILELOR.Cloud.POS.Pub.Peripheral;
-using MILELOR.Cloud.POS.Model.Result;
 using MILELOR.Cloud.POS.Model.Static;
 using System.Linq;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
@@ -21,12 +18,10 @@ using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.BLL.ShopMall;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Pub;
-using MILELOR.Cloud.POS.Pay.ShopBaby;
-using MILELOR.Cloud.POS.POSSaleBLL;
 
 namespace MILELOR.Cloud.POS
 {
-    public partial class FrmPayNew : MILELOR.Cloud.POS.Pub.Common.FrmBaseNew
+    public partial class FrmPayNew : MILELOR.Cloud.POS.Pub.FrmBaseNew
     {
         /// <summary>
         /// 保存销售 订单打印

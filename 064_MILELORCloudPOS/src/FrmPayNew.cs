@@ -11,21 +11,13 @@ using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Item;
-using MILELOR.Cloud.POS.Model.Params;
-using MILELOR.Cloud.POS.Pay.WX;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Pub.Common;
 using MILELOR.Utility;
-using MILELOR.Cloud.POS.Pay.ShopBaby;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
 using MILELOR.Cloud.POS.DAL;
-using MILELOR.Cloud.POS.Pay.FuSaPay;
-using MILELOR.Cloud.POS.Service;
-using MILELOR.Pay.Strategy;
 using MILELOR.Pay.Model;
-using MILELOR.Pay.Util;
 using MILELOR.Cloud.POS.ResourcesEx;
-using MILELOR.Pay.Alipay;
 using MILELOR.Cloud.POS.Model.Control;
 
 namespace MILELOR.Cloud.POS

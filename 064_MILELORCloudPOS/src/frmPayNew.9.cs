@@ -11,8 +11,6 @@ using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pub.Common;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.Transfer.Pos2CPOS.Model;
-using MILELOR.Common;
 using MILELOR.Utility;
 using ZXing.QrCode.Internal;
 

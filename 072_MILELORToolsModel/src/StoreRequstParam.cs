@@ -1,3 +1,4 @@
+using System;
 namespace MILELOR.Tools.Model
 {
     /// <summary>
@@ -5,5 +6,12 @@ namespace MILELOR.Tools.Model
     /// </summary>
     public class StoreRequstParam
     {
+        public string sheetNo { get; set; }
+        public string branchNo { get; set; }
+        public DateTime? begin { get; set; }
+        public DateTime? end { get; set; }
+        public int indexPage { get; set; }
+        public int pageSize { get; set; }
+        public bool IsStock { get; set; } = false;
     }
 }

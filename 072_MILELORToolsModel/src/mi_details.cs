@@ -5,5 +5,7 @@ namespace MILELOR.Tools.Model
     /// </summary>
     public class mi_details
     {
+        public int item_id { get; set; }
+        public decimal sub_qty { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 namespace MILELOR.Tools.Model
 {
     /// <summary>
@@ -5,5 +6,10 @@ namespace MILELOR.Tools.Model
     /// </summary>
     public class pi_masterResult
     {
+        public string sheet_no { get; set; }
+        public string branch_no { get; set; }
+        public Nullable<decimal> sheet_amt { get; set; }
+        public Nullable<System.DateTime> oper_date { get; set; }
+        public string approve_flag { get; set; }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Utility.Socket;
 using MILELOR.Cloud.POS.BLL;
 
 namespace MILELOR.Cloud.POS.SelfCash

@@ -8,10 +8,6 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.Pub.WebApi.Req;
-using MILELOR.Cloud.POS.Pub.WebApi;
-using MILELOR.Cloud.POS.Pub.WebApi.RespModel;
-using MILELOR.Cloud.POS.Pub.WebApi.Req.Model;
 using MILELOR.Utility;
 using System.Runtime.InteropServices;
 namespace MILELOR.Cloud.POS.SelfCash

@@ -8,7 +8,6 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Utility;
-using MILELOR.Cloud.POS.DAL.Pos;
 
 namespace MILELOR.Cloud.POS.SelfCash
 {

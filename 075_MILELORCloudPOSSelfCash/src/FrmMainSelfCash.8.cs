@@ -1,10 +1,7 @@
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.Tschoolbag;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.Pay.Model;
-using MILELOR.Cloud.POS.Pay.ViewModel;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Utility;
 using System;

@@ -10,14 +10,9 @@ using MILELOR.Cloud.POS.DAL;
 using System.Linq;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Cloud.POS.Transfer.DataTransferClient;
 using System.IO.Ports;
-using MILELOR.Cloud.POS.Model.TransforData;
-using MILELOR.Cloud.POS.Device.UsbFinger;
 using System.Collections.Concurrent;
-using MILELOR.Cloud.POS.Device.Cardreader;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.Device.SecondScreen;
 #endregion
 namespace MILELOR.Cloud.POS.SelfCash
 {

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.Device.Bank;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Cloud.POS.Model;

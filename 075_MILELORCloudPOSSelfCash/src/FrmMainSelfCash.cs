@@ -16,8 +16,6 @@ using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Pub.Common;
-using MILELOR.Common;
-using MILELOR.Pay.Pub;
 using MILELOR.Utility;
 using System.Linq.Expressions;
 using MILELOR.Cloud.POS.Device;

@@ -479,12 +479,12 @@ namespace MILELOR.Cloud.POS.SelfCash
                     if (!string.IsNullOrWhiteSpace(errMsg))
                     {
                         MessageBoxEx.Show(this, "无法打开钱箱，错误信息:" + errMsg, "", false);
-                        BizLog.AddLog(new pos_log() { oper_type = ((int)POS_Log.订单管理).ToStringEx(), oper_txt = "无法打开钱箱，错误信息:" + errMsg });
+                        BizLog.AddLog(new pos_log() { oper_type = ((int)LogType.订单管理).ToStringEx(), oper_txt = "无法打开钱箱，错误信息:" + errMsg });
                         return;
                     }
 
                 }
-                else BizLog.AddLog(new pos_log() { oper_type = ((int)POS_Log.订单管理).ToStringEx(), oper_txt = "打开钱箱成功" });
+                else BizLog.AddLog(new pos_log() { oper_type = ((int)LogType.订单管理).ToStringEx(), oper_txt = "打开钱箱成功" });
             }
             catch (Exception ex)
             {

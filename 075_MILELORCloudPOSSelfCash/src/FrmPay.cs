@@ -16,9 +16,7 @@ using MILELOR.Cloud.POS.Model.Control;
 using MILELOR.Cloud.POS.Pay.WPayNew;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
-using MILELOR.Cloud.POS.Pay.ShopBaby;
 using System.Windows.Forms;
-using MILELOR.Cloud.POS.SelfCash.Properties;
 using MILELOR.Cloud.POS.Model.Item;
 
 namespace MILELOR.Cloud.POS.SelfCash

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.Pay.CaiYang;
 using MILELOR.Cloud.POS.Pay.WPay;
 using MILELOR.Cloud.POS.Pub;
 
@@ -607,7 +606,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                                     {
                                         logs.Add(new pos_log()
                                         {
-                                            oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.OperType.FrmPayScan_腾讯云扫码支付),
+                                            oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.LogType.FrmPayScan_腾讯云扫码支付),
                                             sheet_no = sheetNo,
                                             jh_no = SysPara.Jh,
                                             oper_id = SysPara.operId,
@@ -641,7 +640,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                             {
                                 logs.Add(new pos_log()
                                 {
-                                    oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.OperType.FrmPayScan_腾讯云扫码支付),
+                                    oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.LogType.FrmPayScan_腾讯云扫码支付),
                                     sheet_no = sheetNo,
                                     jh_no = SysPara.Jh,
                                     oper_id = SysPara.operId,
@@ -675,7 +674,7 @@ namespace MILELOR.Cloud.POS.SelfCash
 
                             logs.Add(new pos_log()
                             {
-                                oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.OperType.FrmPayScan_支付宝扫码支付),
+                                oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.LogType.FrmPayScan_支付宝扫码支付),
                                 sheet_no = sheetNo,
                                 jh_no = SysPara.Jh,
                                 oper_id = SysPara.operId,
@@ -688,7 +687,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                             param = FrmCommon.GetWxPayParam(txtbarcode.Text, txtbarcode.Text, payAmt);
                             logs.Add(new pos_log()
                             {
-                                oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.OperType.FrmPayScan_微信扫码支付),
+                                oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.LogType.FrmPayScan_微信扫码支付),
                                 sheet_no = sheetNo,
                                 jh_no = SysPara.Jh,
                                 oper_id = SysPara.operId,
@@ -931,7 +930,7 @@ namespace MILELOR.Cloud.POS.SelfCash
 
                                             logs.Add(new pos_log()
                                             {
-                                                oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.OperType.FrmPayScan_储值卡支付),
+                                                oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.LogType.FrmPayScan_储值卡支付),
                                                 jh_no = SysPara.Jh,
                                                 sheet_no = this.sheetNo,
                                                 oper_id = SysPara.operId,
@@ -971,7 +970,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                                         this.payId = string.IsNullOrEmpty(vipinfo.vipin_id) ? vip_no : vipinfo.vipin_id;
                                         logs.Add(new pos_log()
                                         {
-                                            oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.OperType.FrmPayScan_储值卡支付),
+                                            oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.LogType.FrmPayScan_储值卡支付),
                                             jh_no = SysPara.Jh,
                                             sheet_no = this.sheetNo,
                                             oper_id = SysPara.operId,
@@ -1136,7 +1135,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                                 sa.AddVPayInfo(pos_t_vpay_flow_sheet);
                                 logs.Add(new pos_log()
                                 {
-                                    oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.OperType.FrmPayScan_威支付),
+                                    oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.LogType.FrmPayScan_威支付),
                                     sheet_no = sheetNo,
                                     jh_no = SysPara.Jh,
                                     oper_id = SysPara.operId,
@@ -1569,7 +1568,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                 WPayResult vret = bll.VpayCancel(vpay);
                 logs.Add(new pos_log()
                 {
-                    oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.OperType.FrmPayScan_取消威支付显示),
+                    oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.LogType.FrmPayScan_取消威支付显示),
                     jh_no = SysPara.Jh,
                     oper_id = SysPara.operId,
                     oper_date = DateTime.Now,

@@ -1,7 +1,6 @@
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pub.Controller;
 using MILELOR.Cloud.POS.Pub.DrawControl;
-using MILELOR.Cloud.POS.Pub.Static;
 using System;
 using System.Windows.Forms;
 

@@ -11,8 +11,6 @@ using MILELOR.Utility;
 using System.Threading.Tasks;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Pub;
-using MILELOR.Cloud.POS.Pub.FilterForm;
-using MILELOR.Cloud.POS.Pub.UserCtrl;
 using MILELOR.Tools;
 using MILELOR.Cloud.POS.Pub.Common;
 using MILELOR.Cloud.POS.Model.Control;

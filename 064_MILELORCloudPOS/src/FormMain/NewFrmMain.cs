@@ -1,20 +1,14 @@
 namespace MILELOR.Cloud.POS.FormMain
 {
-    using MILELOR.Cloud.POS.BLL.Static;
     using MILELOR.Cloud.POS.ControlEx;
     using MILELOR.Cloud.POS.FormMain;
     using MILELOR.Cloud.POS.Model;
     using MILELOR.Cloud.POS.Model.Enum;
-    using MILELOR.Cloud.POS.Model.Export;
-    using MILELOR.Cloud.POS.Model.SoftAuthorizeModel;
     using MILELOR.Cloud.POS.Model.Static;
     using MILELOR.Cloud.POS.Pub.Controller;
     using MILELOR.Cloud.POS.Pub.DrawControl;
-    using MILELOR.Cloud.POS.Pub.Service;
-    using MILELOR.Cloud.POS.Pub.UserControl;
     using MILELOR.Cloud.POS.ResourcesEx;
     using MILELOR.Cloud.Service;
-    using MILELOR.Common;
     using MILELOR.Utility;
     using System;
     using System.Collections.Generic;

@@ -17,7 +17,6 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.Model.Vip;
 using System.IO;
 using MILELOR.Cloud.Service;
-using MILELOR.Cloud.POS.Model.Enum.Vip;
 
 namespace MILELOR.Cloud.POS.FormMain
 {

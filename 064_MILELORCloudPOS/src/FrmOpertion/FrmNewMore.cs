@@ -1,29 +1,18 @@
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Enum;
-using MILELOR.Cloud.POS.Pay.Pub;
-using MILELOR.Cloud.POS.Pay.PubClass;
-using MILELOR.Cloud.POS.Pay.Yl;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Pub.Controller;
-using MILELOR.Cloud.POS.QBPrint;
 using MILELOR.Cloud.Service;
-using MILELOR.Cloud.Service.PubClass;
-using MILELOR.Cloud.Service.ServiceClass;
 using System;
 using System.Windows.Forms;
 
-using MILELOR.Cloud.POS.FrmComm;
-using MILELOR.Cloud.POS.FrmComm.FrmCai;
-using MILELOR.Cloud.POS.FrmOpertion.FrmWHO;
 using MILELOR.Utility;
 using MILELOR.DBUtility;
 using System.Net.Sockets;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.QTPL;
 using MILELOR.Cloud.POS.Pay;
 using WindowsInput;
-using MILELOR.Cloud.POS.DAL.Impl.NetClassAP;
 using MILELOR.Cloud.POS.ResourcesEx;
 
 namespace MILELOR.Cloud.POS.FrmOpertion

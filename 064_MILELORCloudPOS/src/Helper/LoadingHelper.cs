@@ -9,7 +9,6 @@ using System.Xml;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
-using MILELOR.Pay.Native;
 using MILELOR.Cloud.Service;
 
 namespace MILELOR.Cloud.POS.Helper

@@ -52,7 +52,7 @@ namespace MILELOR.Cloud.POS
         }
 
         public static DialogResult Show(string sMsg, MessageBoxButtons buttons,
-            MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
+            MessageBoxIcon icon, MessageBoxDefaultButton defaultButton = MessageBoxDefaultButton.Button1)
         {
             return MessageBox.Show(sMsg, SysPara.Company.ProName, buttons, icon, defaultButton);
         }

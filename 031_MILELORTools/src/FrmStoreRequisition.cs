@@ -1,0 +1,39 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using MILELOR.Tools.BLL;
+using MILELOR.Tools.Model;
+
+namespace MILELOR.Tools
+{
+    /// <summary>
+    /// 要货单 (sheet picker of the print screens)
+    /// </summary>
+    public class FrmStoreRequisition : FrmSheetSel
+    {
+        private BizStoreRequst bizStoreRequst = new BizStoreRequst();
+
+        public FrmStoreRequisition(bool isStock) : base(isStock)
+        {
+            Text = "要货单";
+        }
+
+        protected override IList QueryMasters(DateTime begin, DateTime end, string sheetNo)
+        {
+            return bizStoreRequst.GetStoreRequstMaster(new StoreRequstParam { sheetNo = sheetNo, branchNo = SysPara.BranchNo, begin = begin, end = end, indexPage = 1, pageSize = 1000, IsStock = isStock }) ?? new List<io_masterResult>();
+        }
+
+        protected override List<bi_item> QueryItems(object master)
+        {
+            var details = bizStoreRequst.GetStoreRequstDetail(new StoreRequstParam { sheetNo = SheetNoOf(master), branchNo = SysPara.BranchNo, IsStock = isStock });
+            if (details == null) return new List<bi_item>();
+            return ToItems(details.Select(d => Tuple.Create(d.item_id, d.sub_qty)));
+        }
+
+        protected override string SheetNoOf(object master)
+        {
+            return (((io_masterResult)master).sheet_no);
+        }
+    }
+}
