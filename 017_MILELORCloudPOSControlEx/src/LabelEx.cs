@@ -25,7 +25,9 @@ namespace MILELOR.Cloud.POS.ControlEx
             Left = 1,
             Right = 2,
             ALL = 3,
-            Bottom = 4
+            Bottom = 4,
+            // 075's scan-pay screen (designer) names None in lower case.
+            none = None
         }
         public enum UserBorderType
         {

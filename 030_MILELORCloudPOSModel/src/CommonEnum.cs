@@ -473,7 +473,13 @@ namespace MILELOR.Cloud.POS.Model
         // payments on the server.
         NetCheckLastOrder,
         NetCheckLastOrderDetails,
-        NetCheckLastOrderPay
+        NetCheckLastOrderPay,
+        // ---- Named by 055's FrmSaleQuery: each sends a SaleMasterParam with the sheet number and
+        // reads the sheet's pos_master, pos_detail list or pos_pay list: the requests of
+        // 036 BizSale's GetOnLineposMaster, GetOnLineposDetail and GetOnLinepospay.
+        relateSaleMaster = 销售单查询,
+        relateSaleDelta = 销售单明细,
+        relatePayInfo = 销售付款明细
     }
     /// <summary>
     /// Backed by byte, so values must stay within 0 to 255; members number 0 to 3 in order.
@@ -1027,7 +1033,12 @@ namespace MILELOR.Cloud.POS.Model
         Chain = 231,
         烟雪茄 = 232,
         RYM = 233,
-        SJD = 234
+        SJD = 234,
+        // 019's login sets FoodStore (美食) and its main screens test for Food: the Food trade.
+        FoodStore = Food,
+        // 043's login (the fast-food edition) sets 快餐; its Main sets js, the JS trade.
+        快餐 = 235,
+        js = JS
     }
     public struct PresetKey
     {
@@ -1099,6 +1110,8 @@ namespace MILELOR.Cloud.POS.Model
         拣货单,
         // 042 FrmVipStorInsNew: the member storage voucher.
         VipTakeGoods,
+        // 055 FrmSaleQuery: the print of a sheet looked up in the sale query.
+        Update,
         // 075 (self-checkout): its pay screen prints the sale receipt with Sale; its more-functions
         // screen reprints with NormalPrint.
         Sale = SalePrint,
@@ -1261,7 +1274,58 @@ namespace MILELOR.Cloud.POS.Model
         OtherPayWay,
         DealQuery,
         TempItemName,
-        DealDown
+        DealDown,
+        // ---- Named by 019's more-functions panel FrmMoreFood (its buttons raise them).
+        // A name that differs from an existing member only in case is an alias of it.
+        FREEORDER = FreeOrder,
+        SETUP = Setup,
+        QUERYITEM = Queryitem,
+        GIVE = Give,
+        LOCKSCREEN = Lockscreen,
+        INTEGRALEXCHANGE = IntegralexChange,
+        CHANGEDEAL = changeDeal,
+        DOWNDATA = Downdata,
+        UPDATA = Updata,
+        SALEQUERY = SaleQuery,
+        SALERET = SaleRet,
+        SALEMAN = SaleMan,
+        CASHBOX = cashbox,
+        MENU = 33,
+        ITEMMEMO = 34,
+        DISCOUNTOR = 35,
+        ORDERPREFORM = 36,
+        ALLDELETEORDER = 37,
+        OPENDEALMGR = 38,
+        QUERYDEAL = 39,
+        PreStoreOrder = 40,
+        SUMDOWN = 41,
+        SETLIST = 42,
+        // ---- Named by 043's more-functions panel FrmMoreFood; case-only aliases as above.
+        discount = Discount,
+        give = Give,
+        menu = MENU,
+        allDel = 43,
+        discountorder = 44,
+        down = 45,
+        ichangeitemno = 46,
+        iswapdealno = 47,
+        kitchen = 48,
+        newgoods = 49,
+        openclose = 50,
+        returnGoods = 51,
+        slaeman = 52,
+        tempName = 53,
+        up = 54,
+        wndCashBox = 55,
+        wndDealQuery = 56,
+        wndFree = 57,
+        wndLockScreen = 58,
+        wndMemo = 59,
+        wndQueryItem = 60,
+        wndSaleBack = 61,
+        wndSaleQuery = 62,
+        wndSearchStock = 63,
+        wndSetup = 64
     }
     /// <summary>
     /// Each name encodes its value: E1001 is 0x3e9, which is 1001, up to E1016, which is 0x3f8 or
@@ -1393,7 +1457,10 @@ namespace MILELOR.Cloud.POS.Model
         Fore,
         正常升级,
         禁止升级,
-        强制升级
+        强制升级,
+        // 055 FrmLoading: None skips the update (log "不提醒不控制"), Force runs it (log "强制升级").
+        None = 禁止升级,
+        Force = 强制升级
     }
     public enum YCType
     {

@@ -18,6 +18,8 @@ namespace MILELOR.Tools
     public class FrmSheetSel : Form
     {
         public event Action<List<bi_item>, string, bool> SelItem;
+        /// <summary>The print screens re-read their stock option on it; these pickers take that option
+        /// from the caller (isStock) and offer no switch of their own, so nothing raises it.</summary>
         public event Action GetParam;
 
         protected bool isStock;
@@ -54,7 +56,7 @@ namespace MILELOR.Tools
             btnOk.Click += (s, e) => Confirm();
             btnCancel.Click += (s, e) => Close();
             dgvMaster.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) Confirm(); };
-            Load += (s, e) => { GetParam?.Invoke(); Query(); };
+            Load += (s, e) => Query();
         }
 
         /// <summary>Sheets of the picker's kind between the two dates (and of the number, if given).</summary>

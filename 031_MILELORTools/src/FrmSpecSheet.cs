@@ -27,7 +27,7 @@ namespace MILELOR.Tools
         protected override List<bi_item> QueryItems(object master)
         {
             var sheet = (SpecSheetRet)master;
-            var rows = BizPrice.GetSpecSheet(dtpBegin.Value.ToString("yyyy-MM-dd"), dtpEnd.Value.ToString("yyyy-MM-dd"), SysPara.BranchNo, sheet.saleSheet_no, "");
+            var rows = BizPrice.GetSpecSheet(Convert.ToDateTime(sheet.start_date).ToString("yyyy-MM-dd"), Convert.ToDateTime(sheet.end_date).ToString("yyyy-MM-dd"), SysPara.BranchNo, sheet.saleSheet_no, "");
             return ToItems(rows.Select(r => r.itemId.ToIntEx()).Distinct().Select(id => Tuple.Create(id, decimal.One)));
         }
 

@@ -110,6 +110,14 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 删除销售备份数据
+        /// </summary>
+        public void DelSaleBak()
+        {
+            new DalSale().DelSaleBak(SysPara.softid);
+        }
+
+        /// <summary>
         /// 口味做法: the tastes of one line (sheet_no, sheet_sort, item_id) of this terminal.
         /// </summary>
         public List<pos_detailtaste> DetailTasteQuery(pos_detailtasteParam param)

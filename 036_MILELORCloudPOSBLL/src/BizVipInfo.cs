@@ -271,6 +271,25 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 取会员类型名称 (the local vip_typeinfo row of this softid; empty when there is none)
+        /// </summary>
+        public static string GetVipTypeName(string viptype_no)
+        {
+            vip_typeinfoResult vipType = new BizVipInfo().SelectVipTypeInfo(SysPara.softid, viptype_no);
+            return vipType == null ? string.Empty : vipType.viptype_name;
+        }
+
+        /// <summary>
+        /// 取会员类型的付款比例 (pay_rate of the local vip_typeinfo row of this softid; 0 when there
+        /// is none). 075's scan-pay screen lets a member card pay only that share of the total.
+        /// </summary>
+        public static decimal GetVipTypeRate(string viptype_no)
+        {
+            vip_typeinfoResult vipType = new BizVipInfo().SelectVipTypeInfo(SysPara.softid, viptype_no);
+            return vipType == null ? 0 : vipType.pay_rate;
+        }
+
+        /// <summary>
         /// 获取整单积分规则（小数处理方式）
         /// </summary>
         public Vip_IntegralRule GetRateType(int softid)

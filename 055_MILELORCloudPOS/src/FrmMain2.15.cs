@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 
 using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Model.Control;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.DAL;

@@ -11,7 +11,6 @@ using MILELOR.Utility;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.ControlEx;
 using POSControlEx = MILELOR.Cloud.POS.ControlEx;
-using pc = MILELOR.Cloud.POS.Pub.Controls;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Device;

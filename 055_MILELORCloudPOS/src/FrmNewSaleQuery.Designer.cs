@@ -80,7 +80,7 @@ namespace MILELOR.Cloud.POS
             this.OrderNo = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colVipNo = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.saleTime = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.btnPageQuery = new MILELOR.Cloud.POS.ControlEx.BtnPageNew();
+            this.btnPageQuery = new MILELOR.Cloud.POS.ControlEx.BtnPage1New();
             this.panelLine6 = new MILELOR.Cloud.POS.ControlEx.PanelLine(this.components);
             this.btnfanSale = new MILELOR.Cloud.POS.ControlEx.Bntex();
             this.txtQuery = new MILELOR.Cloud.POS.ControlEx.TextBoxEx();
@@ -820,7 +820,7 @@ namespace MILELOR.Cloud.POS
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Label label1;
-        private ControlEx.BtnPageNew btnPageQuery;
+        private ControlEx.BtnPage1New btnPageQuery;
         private System.Windows.Forms.DataGridViewTextBoxColumn rwno;
         private System.Windows.Forms.DataGridViewTextBoxColumn pay_way;
         private System.Windows.Forms.DataGridViewTextBoxColumn pay_type;

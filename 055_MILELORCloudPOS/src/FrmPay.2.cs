@@ -13,6 +13,7 @@ using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pub;
 using ZXing.QrCode;
 using ZXing;
+using Result = MILELOR.Cloud.POS.Model.Result;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
 namespace MILELOR.Cloud.POS

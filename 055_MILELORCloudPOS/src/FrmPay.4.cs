@@ -18,10 +18,6 @@ namespace MILELOR.Cloud.POS
 {
     public partial class FrmPay : FrmBase
     {
-        private decimal payableOld;
-        private decimal tmpPayable;
-        private bool isListen;
-
         private void btnDiscount_Click(object sender, EventArgs e)
         {
             try

@@ -9,6 +9,7 @@ using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Model.Control;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Pay;
 using MILELOR.Utility;
@@ -205,7 +206,7 @@ namespace MILELOR.Cloud.POS
 
         #region ItemDiscount 事件委托
 
-        public delegate void ItemDiscounteEventHandle(object sender, ItemDiscountEventArgs e);
+        public delegate DiscountItemInfo ItemDiscounteEventHandle(DisType disType, decimal disrebate);
         /// <summary>
         /// 会员使用
         /// </summary>

@@ -363,6 +363,41 @@ namespace MILELOR.Cloud.POS.Device
             }
         }
 
+        /// <summary>
+        /// One line on the recorder's overlay under a log type (075's screens: login, member,
+        /// item and settle lines); queued like the instance send.
+        /// </summary>
+        public static void SendVideoMsg(LogType type, string msg)
+        {
+            new DJVideo().SendVideoMsg(((int)type).ToString(), new List<string> { msg });
+        }
+
+        /// <summary>
+        /// On leaving the program (075 FrmMain, FrmMain2): clears the overlay and closes the SDK
+        /// of the configured model.
+        /// </summary>
+        public static void ClearAndExitVideo()
+        {
+            DJVideo video = new DJVideo();
+            video.ClearVideo();
+            try
+            {
+                switch (video.model)
+                {
+                    case "迪杰":
+                        exitWfSDK();
+                        break;
+                    case "迪杰2020":
+                        DJVideoNew.exitWfSDK();
+                        break;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(DJVideo), ex);
+            }
+        }
+
         public void ClearVideo()
         {
             try

@@ -1,7 +1,7 @@
 // FrmMain's designer half and its fields are in no part of the first commit: this file declares the
 // controls and state its other files use (types as its sibling FrmMainSnack declares the same names),
 // creates the controls and wires the handlers its files hold (control name_event). Laying out and binding
-// the user controls (desk, menu, cart, pay panels) is its missing start-up logic, not written here.
+// the user controls (desk, menu, cart, pay panels) is its start-up, FrmMain_Load in FrmMain.Load.cs.
 using System.Collections.Generic;
 using System.Threading;
 using MILELOR.Food.ControlEx;
@@ -235,6 +235,7 @@ namespace MILELOR.Food.POS
             this.tmrFocus.Tick += new System.EventHandler(this.tmrFocus_Tick);
             this.tmrState.Tick += new System.EventHandler(this.tmrState_Tick);
             this.tmrWXOrder.Tick += new System.EventHandler(this.tmrWXOrder_Tick);
+            this.tmrChkLock.Interval = 60000;
             this.tmrChkLock.Tick += new System.EventHandler(this.tmrChkLock_Tick);
             this.btnDesk.Click += new System.EventHandler(this.btnDesk_Click);
             this.btnSale.Click += new System.EventHandler(this.btnSale_Click_1);
@@ -318,6 +319,7 @@ namespace MILELOR.Food.POS
             this.Name = "FrmMain";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
+            this.Load += new System.EventHandler(this.FrmMain_Load);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FrmSale_KeyDown);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmMain_FormClosing);
             this.ResumeLayout(false);

@@ -455,9 +455,9 @@ namespace MILELOR.Cloud.POS.SelfCash
                 {
                     VBankResults vbank = VBankResults.Instance;
                     string tmpBrachStr = string.Empty;
-                    if (vbank.switchStateResult.IsOk)
+                    if (vbank.IsSwitchStateOk)
                     {
-                        tmpBrachStr = vbank.switchStateResult.Msg;
+                        tmpBrachStr = vbank.SwitchStateMsg;
                         SetVBankMsg(tmpBrachStr);
                         // A switch status of 1 means unattended mode is active, so the help panel
                         // is shown.
@@ -548,7 +548,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                 //练习付款
                 if (SysPara.IsExercisePay && BizSystem.GetExePOSValue("ExePOSOneSheetItem") == "1")
                 {
-                    FrmSelectItemPrice frm = new FrmSelectItemPrice(barcode);
+                    FrmSelectItemPrice frm = new FrmSelectItemPrice(sheetNo, barcode);
                     frm.ShowDialog();
                     txtBarcode.Text = string.Empty;
                     return;

@@ -625,7 +625,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                                     null,
                                     ref msg,
                                     PrintType.NormalPrint,
-                                    null,
+                                    null, null,
                                     ChangeDetail, totalAmt, false, invoinceQrCode);
                 }
                 else
@@ -651,7 +651,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                           null,
                           ref msg,
                           PrintType.NormalPrint,
-                          null,
+                          null, null,
                           ChangeDetail, totalAmt, false, invoinceQrCode);
 
                 }

@@ -17,6 +17,7 @@ using MILELOR.Cloud.POS.Pay.WPayNew;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using System.Windows.Forms;
+using MILELOR.Cloud.POS.SelfCash.Properties;
 using MILELOR.Cloud.POS.Model.Item;
 
 namespace MILELOR.Cloud.POS.SelfCash
@@ -1847,7 +1848,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                             jg = bizSale.PrintData(master, SaleDetail, pays, vipInfo, img, null, ref error, PrintType.Sale, null, this.ChangeDetail,
                         totalAmt, false, invoinceQrCode, 0, null);
                         else
-                            jg = bizSale.PrintDataBak(master, SaleDetail, pays, vipInfo, img, null, ref error, PrintType.Sale, null, this.ChangeDetail,
+                            jg = bizSale.PrintDataBak(master, SaleDetail, pays, vipInfo, img, null, ref error, PrintType.Sale, null, null, this.ChangeDetail,
                         totalAmt, false, invoinceQrCode, 0, null);
                     }
                     else
@@ -1857,7 +1858,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                             jg = bizSale.PrintData(master, SaleDetail, pays, vipInfo, null, null, ref error, PrintType.Sale, null, this.ChangeDetail,
                         totalAmt, false, invoinceQrCode, 0, null);
                         else
-                            jg = bizSale.PrintDataBak(master, SaleDetail, pays, vipInfo, null, null, ref error, PrintType.Sale, null, this.ChangeDetail,
+                            jg = bizSale.PrintDataBak(master, SaleDetail, pays, vipInfo, null, null, ref error, PrintType.Sale, null, null, this.ChangeDetail,
                         totalAmt, false, invoinceQrCode, 0, null);
                     }
                     if (!jg)

@@ -222,7 +222,7 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
         /// <param name="MainintPtr">主程序句柄</param>
         /// <param name="softid">企业ID</param>
         /// <param name="item_id">项目ID</param>
-        public void ShieldInitialize(IntPtr MainintPtr,  string softid,string item_id,string vpayVer)
+        public void ShieldInitialize(IntPtr MainintPtr,  string softid,string item_id,string vpayVer = "")
         {
             StringBuilder log = new StringBuilder();
             try

@@ -1,0 +1,20 @@
+namespace MILELOR.Cloud.POS.JS.Properties {
+
+    /// <summary>
+    /// The forms' images. No .resx came with the code: every image is a blank placeholder made here.
+    /// </summary>
+    internal class Resources {
+
+        private static System.Drawing.Bitmap Blank() {
+            return new System.Drawing.Bitmap(1, 1);
+        }
+
+        internal static System.Drawing.Bitmap bakfull { get { return Blank(); } }
+        internal static System.Drawing.Bitmap loginbgNew { get { return Blank(); } }
+        internal static System.Drawing.Bitmap logincenterbak { get { return Blank(); } }
+        internal static System.Drawing.Bitmap 关闭 { get { return Blank(); } }
+        internal static System.Drawing.Bitmap 威云logoNew { get { return Blank(); } }
+        internal static System.Drawing.Bitmap 最大化 { get { return Blank(); } }
+        internal static System.Drawing.Bitmap 最小化 { get { return Blank(); } }
+    }
+}
