@@ -479,7 +479,11 @@ namespace MILELOR.Cloud.POS.Model
         // 036 BizSale's GetOnLineposMaster, GetOnLineposDetail and GetOnLinepospay.
         relateSaleMaster = 销售单查询,
         relateSaleDelta = 销售单明细,
-        relatePayInfo = 销售付款明细
+        relatePayInfo = 销售付款明细,
+        // 055 FrmNewSaleQuery: the same three lookups under its own names.
+        GetSaleMasterInfo = 销售单查询,
+        GetSaleDetailInfo = 销售单明细,
+        GetPayInfo = 销售付款明细
     }
     /// <summary>
     /// Backed by byte, so values must stay within 0 to 255; members number 0 to 3 in order.
@@ -751,7 +755,9 @@ namespace MILELOR.Cloud.POS.Model
         FrmPayScan_威支付 = VPay,
         FrmPayScan_取消威支付显示 = 546,
         // 075's more-functions screen logs the cash-box opening under this name (there as POS_Log).
-        订单管理 = 547
+        订单管理 = 547,
+        // 055 FrmNewSaleQuery logs its re-settlement (反结账) of a sheet under this name.
+        ReSale = 548
     }
     public enum NetState
     {
@@ -1234,7 +1240,11 @@ namespace MILELOR.Cloud.POS.Model
         self_alipay = 124,
         CreditItemPay = 125,
         CreditCardPay = 126,
-        开盒 = 127
+        开盒 = 127,
+        // 055 FrmNewSaleQuery: the quick sale its sale query is opened from, and the pick-up
+        // (取货) it refuses to re-settle.
+        FastSale = 128,
+        QuHuo = PickUp
     }
     /// <summary>
     /// Values are implicit and follow declaration order, so appending at the end keeps existing

@@ -24,6 +24,15 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 销售总条数 (pos_v_master) of the query, for the pager of 055's FrmNewSaleQuery
+        /// </summary>
+        public int GetSaleTotal(pos_masterParam param)
+        {
+            param.softid = SysPara.softid;
+            return new DalSale().GetSaleTotal(param, "pos_v_master");
+        }
+
+        /// <summary>
         /// 销售明细查询 (pos_v_detail) of one sheet of this terminal
         /// </summary>
         public List<pos_detail> DetailQuery(pos_detailParam param)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using BackEnd.Tests.FoodKitchenPrint;
 using MILELOR.Food.Model.Static;
@@ -19,7 +20,9 @@ namespace BackEnd.Tests.FoodPOS
     [Collection("Printer port 9100")]
     public class MainScreenStartTests : IDisposable
     {
-        private readonly LocalPosSrv server = new LocalPosSrv();
+        // opened off the test's synchronization context, so its calls are not queued behind the
+        // test thread while the closing form waits for the cache refresh that makes them
+        private readonly LocalPosSrv server = Task.Run(() => new LocalPosSrv()).Result;
         private readonly StaticDelegate.StaCheckItemNothing oldCheck = StaticDelegate._StaCheckItemNothing;
         private readonly StaticDelegate.StaTCCheckItemNothing oldTCCheck = StaticDelegate._StaTCCheckItemNothing;
         private readonly StaticDelegate.InitPortMachine oldInitPort = StaticDelegate._InitPortMachine;

@@ -1422,7 +1422,7 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
         /// <summary>
         /// 2.0统一收款退款
         /// </summary>
-        public PayResultNew VPayFormRefund(VPayParam param,string vpayVer)
+        public PayResultNew VPayFormRefund(VPayParam param,string vpayVer = "")
         {
             PayResultNew R;
             StringBuilder log = new StringBuilder();
