@@ -43,7 +43,7 @@ namespace MILELOR.Food.POS
             isLike = PosConfig.PosInstance.setupOpSet.IsLike;
             btnLike.ButtonText = isLike ? "模" : "精";
             // Refreshes the cached member and menu data now and every 10 minutes; FrmMain_FormClosing disposes it.
-            LoadLastingDataTimer = new System.Threading.Timer(new System.Threading.TimerCallback(UpdateData), null, 0, 600000);
+            //TMP LoadLastingDataTimer = new System.Threading.Timer(new System.Threading.TimerCallback(UpdateData), null, 0, 600000);
         }
 
         /// <summary>
