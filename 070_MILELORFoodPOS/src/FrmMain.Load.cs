@@ -5,7 +5,6 @@ using MILELOR.Food.Model;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.Model.WeCharOrderModel;
 using MILELOR.Food.Model.ShopMall;
-using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.Device;
 
 namespace MILELOR.Food.POS
@@ -15,8 +14,6 @@ namespace MILELOR.Food.POS
     // the shared hooks, as FrmMainSnack_Load/InitControls do for the snack screen.
     public partial class FrmMain : Form
     {
-        private BizLastingData bizLastingData = new BizLastingData();
-
         private void FrmMain_Load(object sender, EventArgs e)
         {
             mainShowStatus = MainShowStatus.桌台显示;
@@ -42,19 +39,6 @@ namespace MILELOR.Food.POS
             }
             isLike = PosConfig.PosInstance.setupOpSet.IsLike;
             btnLike.ButtonText = isLike ? "模" : "精";
-            // Refreshes the cached member and menu data now and every 10 minutes; FrmMain_FormClosing disposes it.
-            //TMP LoadLastingDataTimer = new System.Threading.Timer(new System.Threading.TimerCallback(UpdateData), null, 0, 600000);
-        }
-
-        /// <summary>
-        /// 定时刷新本地缓存数据
-        /// </summary>
-        private void UpdateData(object state)
-        {
-            bizLastingData.LoadAllVIPInfo();
-            bizLastingData.LoadAllFood();
-            bizLastingData.LoadAllMenuFood();
-            bizLastingData.LoadZDAllVIPInfo();
         }
 
         private void InitControls()
