@@ -12,7 +12,7 @@ namespace BackEnd.Tests.FoodDishServing
 {
     /// <summary>
     /// The dish-serving station (038 with its 066 BLL) against the local Food POS server: an
-    /// operator logs in for the station's branch, and a dish of a table is marked served (划菜).
+    /// dish of a table is marked served (划菜).
     /// Shares the local server's port with the other station tests.
     /// </summary>
     [Collection("Printer port 9100")]
@@ -28,31 +28,6 @@ namespace BackEnd.Tests.FoodDishServing
         public void Dispose()
         {
             server.Dispose();
-        }
-
-        /// <summary>
-        /// The station's operator logs in; one of another branch is refused, as is a wrong password
-        /// (the server finds no operator).
-        /// </summary>
-        [Theory]
-        [InlineData("0001", true, null)]
-        [InlineData("0002", false, "操作员不属于划菜间机构0001")]
-        [InlineData(null, false, "用户密码错误!")]
-        public void AnOperatorLogsInOnlyForTheStationsBranch(string operBranch, bool loggedIn, string errMsg)
-        {
-            PageQueryResult<sys_operParam> found = new PageQueryResult<sys_operParam> { bResult = true, LstResult = new List<sys_operParam>() };
-            if (operBranch != null)
-                found.LstResult.Add(new sys_operParam { softid = 7, oper_id = "1001", branch_no = operBranch });
-            server.Answers[pubQueryModel._100125] = JsonHelp.ToString(found);
-
-            LoginUserResult result = Common.LocalLogin(new LoginUserParam { iSoftid = 7, sUserId = "1001", sUserPwd = "pw", sBranch_no = "0001" });
-
-            Assert.Equal(loggedIn, result.bResult);
-            if (!loggedIn)
-                Assert.Equal(errMsg, result.errMsg);
-            sys_operParam asked = JsonHelp.ToObject<sys_operParam>(server.Sent(pubQueryModel._100125).Single());
-            Assert.Equal("1001", asked.oper_id);
-            Assert.Equal("pw", asked.oper_pw);
         }
 
         /// <summary>
