@@ -11,7 +11,7 @@ using Xunit;
 namespace BackEnd.Tests.FoodDishServing
 {
     /// <summary>
-    /// The dish-serving station (038 with its 066 BLL) against the local Food POS server: an
+    /// The dish-serving station (038 with its 066 BLL) against the local Food POS server: a
     /// dish of a table is marked served (划菜).
     /// Shares the local server's port with the other station tests.
     /// </summary>
