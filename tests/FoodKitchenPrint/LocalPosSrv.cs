@@ -4,6 +4,7 @@ using System.Collections.Specialized;
 using System.Configuration;
 using System.Reflection;
 using System.ServiceModel;
+using System.ServiceModel.Description;
 using MILELOR.Food.Model;
 using MILELOR.SrvProxy.PosService;
 
@@ -29,6 +30,8 @@ namespace BackEnd.Tests.FoodKitchenPrint
             SetAppSetting("posSrv", Url);
             host = new ServiceHost(this, new Uri(Url));
             host.AddServiceEndpoint(typeof(IPosSrv), new BasicHttpBinding(), "");
+            // Mono serves the help page over a binding that leaves a completed TransactionScope on the opening thread.
+            host.Description.Behaviors.Find<ServiceDebugBehavior>().HttpHelpPageEnabled = false;
             host.Open();
         }
 
