@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using BackEnd.Tests.FoodKitchenPrint;
+using MILELOR.Food.ControlEx;
+using MILELOR.Food.Model;
+using MILELOR.Food.Model.Static;
+using MILELOR.Food.POS;
+using Xunit;
+
+namespace BackEnd.Tests.FoodPOS
+{
+    /// <summary>
+    /// The "+" key of the Food POS desk order (FrmMainOpt.btnAdd_Click): a dish not yet sent to the
+    /// kitchen goes up by one and its amount is repriced at its sale price. The settings it reads come
+    /// from the local PosSrv, so the test hosts it (port 8077) in the collection of the other tests that do.
+    /// </summary>
+    [Collection("Printer port 9100")]
+    public class DeskOrderQuantityTests : IDisposable
+    {
+        private readonly LocalPosSrv server = new LocalPosSrv();
+        private readonly string oldOper = SysParam.operId;
+        private readonly StaticDelegate.StaCheckItemNothing oldCheck = StaticDelegate._StaCheckItemNothing;
+
+        public void Dispose()
+        {
+            SysParam.operId = oldOper;
+            StaticDelegate._StaCheckItemNothing = oldCheck;
+            server.Dispose();
+        }
+
+        [Fact]
+        public void Plus_adds_one_to_a_new_dish_and_reprices_it()
+        {
+            SysParam.operId = "1001"; // the supervisor needs no grant
+            // the sold-out check the main screen registers at start-up: this dish has no limit
+            StaticDelegate._StaCheckItemNothing = (item, num) => true;
+            UserItemFood dish = new UserItemFood(UserItemFood.Style.POS, new bi_itemParam { item_id = 7, item_name = "鱼香肉丝" });
+            dish.isNew = true;
+            dish.item_qty = 2;
+            dish.sale_prc = 10;
+            dish.sale_amt = 20;
+
+            new FrmMainOpt().btnAdd_Click(new List<UserItemFood> { dish }, "");
+
+            Assert.Equal(3m, dish.item_qty);
+            Assert.Equal(30m, dish.sale_amt);
+        }
+    }
+}
