@@ -842,7 +842,7 @@ namespace MILELOR.Cloud.POS.Model
     /// Values are explicit and not contiguous. 0x10 is 16, 0x63 is 99 and BrileNor is 20, so ordering
     /// by value differs from declaration order.
     /// </summary>
-    public enum PosTrade : byte
+    public enum PosTrade : int
     {
         Business = 1,
         Food = 2,
