@@ -81,7 +81,7 @@ namespace MILELOR.Food.Transfer
                     string error = string.Empty;
                     // A non-empty error from the batch call means the update failed; the database
                     // upgrade and restart only happen when error stays empty.
-                    TransCommon.CallBAT(ref error);
+                    TransCommon.CallBAT(out error);
                     if (!string.IsNullOrEmpty(error))
                     {
                         MessageBoxEx.Show(error);
@@ -213,7 +213,7 @@ namespace MILELOR.Food.Transfer
             {
                 string webSiteName = cmbServer.Text.Trim();
                 bool flag;
-                flag = IISAdminLib.IISwebSite(webSiteName, true, ref msg);
+                flag = IISAdminLib.IISwebSite(webSiteName, true, out msg);
                 
                 // When called with a null sender, the result message box is suppressed.
                 if (sender != null)
@@ -245,7 +245,7 @@ namespace MILELOR.Food.Transfer
                 try
                 {
                     string webSiteName = cmbServer.Text.Trim();
-                    bool flag = IISAdminLib.IISwebSite(webSiteName, false, ref msg);
+                    bool flag = IISAdminLib.IISwebSite(webSiteName, false, out msg);
                     MessageBoxEx.Show(msg);
                     if (flag)
                     {

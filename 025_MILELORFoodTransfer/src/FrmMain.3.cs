@@ -38,7 +38,7 @@ namespace MILELOR.Food.Transfer
                 {
                     AppUtils.Append(true, "正在安装门店餐饮服务,请稍等...", rtxShowMsg, Tl.GetLongNowDate);
                     //如果不存在,创建服务
-                    TransCommon.CallBATPOS(ref strlog);
+                    TransCommon.CallBATPOS(out strlog);
 
                     // CallBATPOS reports failure only by filling strlog, so a non-empty strlog is
                     // taken as a failed install. Returning here also skips the status refresh and
@@ -104,7 +104,7 @@ namespace MILELOR.Food.Transfer
                 {
                     AppUtils.Append(true, "正在安装门店餐饮升级服务,请稍等...", rtxShowMsg, Tl.GetLongNowDate);
                     //如果不存在,创建服务
-                    TransCommon.CallBATJalveRel(ref strlog);
+                    TransCommon.CallBATYunFoods(out strlog);
 
                     // A failed upgrade install returns at once. The catering service state shown
                     // above is left as it is.
