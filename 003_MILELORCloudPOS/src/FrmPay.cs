@@ -1,16 +1,11 @@
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.IBll;
 using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Model.Control;
 using MILELOR.Cloud.POS.Model.Static;
-using MILELOR.Cloud.POS.Pay.Pay.Models;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.Transfer.Pay;
-using MILELOR.Cloud.POS.Transfer.Pay.Models;
-using MILELOR.Cloud.POS.Tools;
-using MILELOR.Pay.Bwpay.Base;
 
 using MILELOR.Utility;
 using System;
@@ -21,9 +16,6 @@ using System.Drawing;
 using System.Linq;
 using System.Timers;
 using System.Windows.Forms;
-using zxing;
-using zxing.common;
-using MILELOR.Cloud.POS.DAL.Model;
 using MILELOR.Cloud.POS.DAL;
 
 namespace MILELOR.Cloud.POS
@@ -200,7 +192,6 @@ namespace MILELOR.Cloud.POS
         /// </summary>
         public string ScanBarcode { get; set; }
 
-        public delegate void ItemDiscounteEventHandle(string code, string disrebate);
         public event ItemDiscounteEventHandle ItemDiscount;
         /// <summary>
         /// OrgSheetNo

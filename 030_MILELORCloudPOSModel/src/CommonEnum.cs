@@ -1044,7 +1044,11 @@ namespace MILELOR.Cloud.POS.Model
         FoodStore = Food,
         // 043's login (the fast-food edition) sets 快餐; its Main sets js, the JS trade.
         快餐 = 235,
-        js = JS
+        js = JS,
+        // 019's pay screen FrmPay (GetVer) names HaoKu.
+        HaoKu = 236,
+        // 043's pay panel FrmPay (GetVer) names FOODANDBEVERAGE.
+        FOODANDBEVERAGE = 237
     }
     public struct PresetKey
     {
@@ -1121,7 +1125,10 @@ namespace MILELOR.Cloud.POS.Model
         // 075 (self-checkout): its pay screen prints the sale receipt with Sale; its more-functions
         // screen reprints with NormalPrint.
         Sale = SalePrint,
-        NormalPrint = Normal
+        NormalPrint = Normal,
+        // 055 FrmSenderOrder: the delivery slip of an online order, printed with the receiver's
+        // address, which BizSale.PrintData prints on the 发货单 only.
+        配送打印 = 发货单
     }
     public enum QueryType : byte
     {
@@ -1244,7 +1251,9 @@ namespace MILELOR.Cloud.POS.Model
         // 055 FrmNewSaleQuery: the quick sale its sale query is opened from, and the pick-up
         // (取货) it refuses to re-settle.
         FastSale = 128,
-        QuHuo = PickUp
+        QuHuo = PickUp,
+        // 019's pay screen FrmPay: the Lakala scan pay (its VPay request type 1).
+        Lakala = 129
     }
     /// <summary>
     /// Values are implicit and follow declaration order, so appending at the end keeps existing
@@ -1335,7 +1344,15 @@ namespace MILELOR.Cloud.POS.Model
         wndSaleBack = 61,
         wndSaleQuery = 62,
         wndSearchStock = 63,
-        wndSetup = 64
+        wndSetup = 64,
+        // 019's pay panel FrmPay tells its sale screen to close it (FrmPayClose) or its pay-type
+        // list (FrmPayTypeClose).
+        FrmPayClose = 65,
+        FrmPayTypeClose = 66,
+        // 043's pay panel FrmPay raises Hide and OtherPay where 019's raises FrmPayClose and
+        // FrmPayTypeClose (the same places of the forked panel).
+        Hide = FrmPayClose,
+        OtherPay = FrmPayTypeClose
     }
     /// <summary>
     /// Each name encodes its value: E1001 is 0x3e9, which is 1001, up to E1016, which is 0x3f8 or

@@ -398,5 +398,10 @@ namespace MILELOR.Cloud.POS.Model
         /// 次卡充值退款必须选择营业员 (042 FrmCKRefund: "1" makes it mandatory)
         /// </summary>
         public static readonly string SubCardMustSaler = "SubCardMustSaler";
+        /// <summary>
+        /// 上次登录的软件ID (055 FrmLoading reads it at start; its FrmLoginSQB saves SysPara.softid
+        /// under it, where 064's copy of that login saves the same value under the key "1006")
+        /// </summary>
+        public static readonly string pre_softid = "1006";
     }
 }

@@ -699,5 +699,9 @@ namespace MILELOR.Cloud.POS.Model
         /// payment; set at login (003 FrmMain.7), read by the pay screens.
         /// </summary>
         public static string retsys_val { get; set; }
+        /// <summary>
+        /// 本地程序版本: set by the loading screen (055 FrmLoading), shown by the sale screens.
+        /// </summary>
+        public static string LocalVer { get; set; }
     }
 }

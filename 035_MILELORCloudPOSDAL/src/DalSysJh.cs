@@ -42,6 +42,18 @@ namespace MILELOR.Cloud.POS.DAL
             return obj;
         }
 
+        /// <summary>
+        /// 获取机号列表 (the branch's tills from the downloaded sys_jh table)
+        /// </summary>
+        public DataTable GetJhDt(string softid, string branchNo)
+        {
+            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Down))
+            {
+                string strSql = "select softid,branch_no,jh_no,jh_name from sys_jh where softid=@softid and branch_no=@branch_no order by jh_no";
+                return db.ExecuteDataTable(strSql, new SQLiteParameter("@softid", (object)softid), new SQLiteParameter("@branch_no", (object)branchNo));
+            }
+        }
+
         public void ClearJh(int softid, string branchNo)
         { 
           

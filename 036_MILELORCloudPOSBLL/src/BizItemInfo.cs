@@ -51,6 +51,14 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 按商品自编码取商品信息（条码秤标签里的商品编号）
+        /// </summary>
+        public bi_item GetItemInfoSubno(string item_subno)
+        {
+            return dalItemInfo.GetItemInfoSubno(SysPara.softid, item_subno);
+        }
+
+        /// <summary>
         /// 全部商品 of the account (042's member storage screens look items up by item_id in it)
         /// </summary>
         public List<bi_item> GetAllItems(int softid)

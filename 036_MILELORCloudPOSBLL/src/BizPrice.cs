@@ -145,6 +145,15 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 修改价格后重新取价 with the values passed one by one (075 FrmMainSelfCash, 043 FrmMainFood):
+        /// they fill a CalcuParam for GetSalePriceNew(CalcuParam).
+        /// </summary>
+        public static SalePriceRet GetSalePriceNew(bi_item item, string unitType, string viptype_no, bool isIntegral, decimal qtyValue, vip_infoResult vipInfo, decimal? editPrice, bool isEighteen = false)
+        {
+            return GetSalePriceNew(new CalcuParam { item = item, unitType = unitType, viptype_no = viptype_no, isIntegral = isIntegral, qtyValue = qtyValue, vipInfo = vipInfo, EditPrice = editPrice, isEighteen = isEighteen });
+        }
+
+        /// <summary>
         /// 修改价格后重新取价：以修改后的价格为基础价，再与会员价比较
         /// </summary>
         public static SalePriceRet GetSalePriceNew(CalcuParam calcuParam)
@@ -480,10 +489,10 @@ namespace MILELOR.Cloud.POS.BLL
         /// 读取是否存在限量价格
         /// </summary>
         /// <returns></returns>
-        public static int GetIsExistLimitPrc()
+        public static bool GetIsExistLimitPrc()
         {
             DAL.DalSalePrice dal = new DAL.DalSalePrice();
-            return dal.GetIsExistLimitPrc();
+            return dal.GetIsExistLimitPrc() > 0;
         }
 
         /// <summary>

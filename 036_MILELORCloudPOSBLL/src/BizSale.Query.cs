@@ -247,6 +247,22 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 威支付付款信息 of a sheet from the server
+        /// </summary>
+        public BizResultPlus<pos_t_vpay_sheet> GetOnLineVpaySheet(string sheetNo)
+        {
+            return OnLineQuery<pos_t_vpay_sheet>(Condition.GetVpaySheet, sheetNo);
+        }
+
+        /// <summary>
+        /// 威支付付款信息 of a sheet from the local table (the first record; an empty one when there is none)
+        /// </summary>
+        public pos_t_vpay_sheet GetVPayInfo(int softid, string sheetNo)
+        {
+            return new BizSaleOrder().GetVPayInfo(softid, sheetNo);
+        }
+
+        /// <summary>
         /// 上传威支付付款信息 to the server (the local copy is saved by AddVPayInfo)
         /// </summary>
         public Result AddOnLineVpaySheet(pos_t_vpay_sheet vpay)

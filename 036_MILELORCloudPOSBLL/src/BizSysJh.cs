@@ -54,6 +54,7 @@ namespace MILELOR.Cloud.POS.BLL
             DataTable dt = null;
             try
             {
+                dt = sysJh.GetJhDt(softId, branchNo);
             }
             catch (Exception ex)
             {

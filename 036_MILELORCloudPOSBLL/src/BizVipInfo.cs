@@ -157,6 +157,28 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 威支付付款即注册会员：按付款人(buyer_id)、支付方式(pay_way)和手机号注册或绑定会员
+        /// </summary>
+        public Result VpayNewVip(string buyer_id, string pay_type, string tel)
+        {
+            vip_infoResult vip = new vip_infoResult();
+            vip.softid = SysPara.softid;
+            vip.wx_openid = buyer_id;
+            vip.pay_way = pay_type;
+            vip.vip_tel = tel;
+            vip.vip_mobile = tel;
+            return VipRequest(Condition.验证并注册会员, vip, "注册会员失败");
+        }
+
+        /// <summary>
+        /// 群友价会员类型（按群编号取本地会员类型）
+        /// </summary>
+        public vip_typeinfoResult GetQwVipTypeInfo(int softid, string qwid)
+        {
+            return new DalVipType().GetQwVipTypeInfo(softid, qwid);
+        }
+
+        /// <summary>
         /// 获取会员赊账: the service's reply is handed back as it came (oResult holds the JSON of the service's Result)
         /// </summary>
         public Result GetVipDebt(string vip_no)
@@ -328,6 +350,160 @@ namespace MILELOR.Cloud.POS.BLL
                         vipIntegral = Utils.ToDecimalCut(vipIntegral, 0).Value;
                         break;
                 }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizVipInfo), ex);
+            }
+            return vipIntegral;
+        }
+
+        /// <summary>
+        /// 获取会员积分 (for an item whose integral_rate is -1): the points of one line of realAmt by the
+        /// local integral rule of the member type, category and brand (vip_integralrule: the smallest
+        /// rate wins; "00" is the store-wide rule), rounded by rate_type, then multiplied by the first
+        /// doubling rule (vip_integraldou: "00" dates and weekdays, "01" birthday, "02" birthday week,
+        /// "03" birthday month). -1 when no rule is found; 0 when the rule gives no points. The Food
+        /// line's VipManager.GetVipIntegral applies the same rules through its service.
+        /// </summary>
+        public static decimal GetVipIntegral(bi_item item, vip_infoResult vip, decimal realAmt)
+        {
+            decimal actIntegral = 0;
+            try
+            {
+                string rate_type = "00";
+                decimal more_amt = 0;
+                // "000" is the member type used when no member is given.
+                string viptype_no = vip != null ? vip.viptype_no : "000";
+                DalVipIntegral dal = new DalVipIntegral();
+                System.Data.DataTable dtRule = dal.GetIntegralRule(new Vip_RuleParam()
+                {
+                    softid = SysPara.softid,
+                    branch_no = SysPara.BranchNo,
+                    viptype_no = viptype_no,
+                    cls_no = item.cls_no,
+                    brand_no = item.brand_no
+                });
+                if (dtRule == null || dtRule.Rows.Count == 0) return -1;
+
+                System.Data.DataRow rule = dtRule.Rows[0];
+                decimal integral_rate = Utils.ToDecimal(rule["integral_rate"]);
+                if (Utils.ToStringEx(rule["rule_type"]) == "00")
+                {
+                    rate_type = Utils.ToStringEx(rule["rate_type"]);
+                    more_amt = Utils.ToDecimal(rule["more_amt"]);
+                }
+                else
+                {
+                    if (Utils.ToStringEx(rule["is_integral"]) == "0") return 0;
+                    // Category and brand rules take the rounding and the minimum amount of the
+                    // store-wide rule.
+                    Vip_IntegralRule rateRule = dal.GetModel(SysPara.softid);
+                    if (rateRule != null)
+                    {
+                        rate_type = rateRule.rate_type;
+                        more_amt = rateRule.more_amt;
+                    }
+                }
+                // integral_rate is the amount per point: 57.5 at 10 gives 5.75, "01" makes it 6.
+                if (realAmt >= more_amt)
+                    actIntegral = GetVipIntegral(rate_type, realAmt / integral_rate);
+
+                if (actIntegral > 0)
+                {
+                    System.Data.DataTable dtDou = dal.GetIntegralDou(new Vip_DouParam()
+                    {
+                        softid = SysPara.softid,
+                        branch_no = SysPara.BranchNo,
+                        viptype_no = viptype_no
+                    });
+                    if (dtDou != null && dtDou.Rows.Count > 0)
+                        actIntegral = GetDouIntegral(dtDou.Rows[0], vip, actIntegral, rate_type);
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizVipInfo), ex);
+            }
+            return actIntegral;
+        }
+
+        /// <summary>
+        /// 积分加倍: multiplies the points by dou_nums when the rule holds now, and rounds again.
+        /// </summary>
+        private static decimal GetDouIntegral(System.Data.DataRow dou, vip_infoResult vip, decimal integral, string rate_type)
+        {
+            DateTime ntime = DateTime.Now;
+            string dou_type = Utils.ToStringEx(dou["dou_type"]);
+            decimal dou_num = Utils.ToDecimal(dou["dou_nums"]);
+            if (dou_type == "00")
+            {
+                //根据日期: a blank bound leaves that side open; the weekday mask then applies.
+                string start_date = Utils.ToStringEx(dou["start_date"]);
+                string end_date = Utils.ToStringEx(dou["end_date"]);
+                if ((string.IsNullOrWhiteSpace(start_date) || ntime >= Utils.ToDateTime(start_date, DateTime.Now).Value)
+                    && (string.IsNullOrWhiteSpace(end_date) || ntime <= Utils.ToDateTime(end_date, DateTime.Now).Value))
+                {
+                    integral = GetWeekIntegral(Utils.ToStringEx(dou["week_str"]), integral, ntime, dou_num);
+                    integral = GetVipIntegral(rate_type, integral);
+                }
+                return integral;
+            }
+
+            // The birthday rules try the first birthday, then the second; points double at most once.
+            string[] birthdays = vip != null ? new[] { vip.birth_date, vip.birth_date2 } : new string[0];
+            try
+            {
+                foreach (string birthday in birthdays)
+                {
+                    if (string.IsNullOrWhiteSpace(birthday)) continue;
+                    DateTime birthTime = Utils.ToDateTime(birthday, DateTime.Now).Value;
+                    bool match = false;
+                    switch (dou_type)
+                    {
+                        case "01":
+                            //生日翻倍
+                            match = ntime.Month == birthTime.Month && ntime.Day == birthTime.Day;
+                            break;
+                        case "02":
+                            //会员周生日: Monday to Sunday around the birth date, moved into this year.
+                            int i = (int)birthTime.DayOfWeek;
+                            if (i == 0) i = 7;
+                            DateTime weekstart = birthTime.AddDays(1 - i);
+                            DateTime weekEnd = birthTime.AddDays(7 - i);
+                            match = ntime.Date >= weekstart.AddYears(ntime.Year - weekstart.Year).Date
+                                && ntime.Date <= weekEnd.AddYears(ntime.Year - weekEnd.Year).Date;
+                            break;
+                        case "03":
+                            //会员月生日
+                            match = ntime.Month == birthTime.Month;
+                            break;
+                    }
+                    if (match)
+                    {
+                        integral = integral * dou_num;
+                        integral = GetVipIntegral(rate_type, integral);
+                        break;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizVipInfo), ex);
+            }
+            return integral;
+        }
+
+        /// <summary>
+        /// week_str holds one flag a day from Monday: "1" multiplies the points on that day.
+        /// </summary>
+        private static decimal GetWeekIntegral(string week_str, decimal vipIntegral, DateTime ntime, decimal dou_num)
+        {
+            try
+            {
+                int day = ntime.DayOfWeek == DayOfWeek.Sunday ? 6 : (int)ntime.DayOfWeek - 1;
+                if (week_str.Substring(day, 1) == "1")
+                    vipIntegral = vipIntegral * dou_num;
             }
             catch (Exception ex)
             {

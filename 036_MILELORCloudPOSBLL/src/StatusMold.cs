@@ -21,6 +21,11 @@ namespace MILELOR.Cloud.POS.BLL
         /// 配送
         /// </summary>
         [Description("发货状态")]
-        SendStatus = 3
+        SendStatus = 3,
+        // 055 FrmSenderOrder sets the order, delivery and pay states under these names (its
+        // FrmOrderDetail passes OrderStatus in the same calls).
+        状态 = OrderStatus,
+        配送状态 = SendStatus,
+        支付状态 = PayStatus
     }
 }

@@ -64,9 +64,10 @@ namespace MILELOR.Cloud.POS.Pub
             switch (e.KeyCode)
             {
                 case Keys.Escape:
-                    // Escape goes through the overridable CloseFrm. The close icon calls Close
-                    // directly and skips closing the children.
-                    CloseFrm();
+                    // Escape goes through the overridable KeyEsc (CloseFrm unless overridden). The
+                    // close icon goes through BaseClose (Close unless overridden) and skips closing
+                    // the children.
+                    this.KeyEsc();
                     break;
                 case Keys.F1:
                     this.KeyF1();
@@ -121,7 +122,7 @@ namespace MILELOR.Cloud.POS.Pub
 
         private void btnClose_Click(object sender, EventArgs e)
         {
-            this.Close();
+            this.BaseClose();
         }
 
         private void pnlTitle_MouseDown(object sender, MouseEventArgs e)
@@ -190,6 +191,16 @@ namespace MILELOR.Cloud.POS.Pub
 
         protected virtual void KeyEnter()
         {
+        }
+
+        protected virtual void KeyEsc()
+        {
+            CloseFrm();
+        }
+
+        public virtual void BaseClose()
+        {
+            this.Close();
         }
 
         protected virtual void Combo_SelectionChangeCommitted(object sender, EventArgs e)

@@ -60,6 +60,45 @@ namespace MILELOR.Cloud.POS.Pub
         }
 
         /// <summary>
+        /// 检查库存（按颜色尺码）：同CheckItemQty，库存取商品颜色尺码的服务器库存(BizStock.GetSerStockNumFZ)。
+        /// </summary>
+        /// <returns>true可以销售</returns>
+        public static bool CheckItemQtyFZ(Form frm, bi_item item, decimal qty, SellWay sellWay)
+        {
+            try
+            {
+                string IsCheckStock = BizSystem.GetValue(SysIds.IsCheckStock);
+                if (!SysPara.Net || (IsCheckStock != "1" && IsCheckStock != "2") || item.cs_flag == "05")
+                    return true;
+                if (item.stock_flag != "1" || (sellWay != SellWay.Sale && sellWay != SellWay.SaleOrder))
+                    return true;
+
+                Result rs = new BizStock().GetSerStockNumFZ(item.item_id, item.color_id, item.cm_id);
+                if (!rs.bResult)
+                {
+                    MessageBoxEx.Show(frm, rs.errMsg, "", false);
+                    return false;
+                }
+                decimal stockQty = Utils.ToDecimal(rs.oResult);
+                if (stockQty < qty)
+                {
+                    if (IsCheckStock == "1")
+                    {
+                        MessageBoxEx.Show(frm, item.item_name + "商品库存不足", "", false);
+                        return false;
+                    }
+                    return MessageBoxEx.Show(frm, item.item_name + "商品库存不足，是否继续?", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2, false) == DialogResult.Yes;
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(FrmCommon), ex);
+                return false;
+            }
+        }
+
+        /// <summary>
         /// 商品库存减去购物车中已有数量后的剩余库存（取不到库存时为0）
         /// </summary>
         public static decimal GetStockQty(bi_item item, decimal existQty)

@@ -40,6 +40,8 @@ namespace MILELOR.Cloud.POS.Pub
         qtybg = 82,
         ticketnm = 83,
         礼券 = 84,
-        密码 = 85
+        密码 = 85,
+        // Log type of 019's pay screen FrmPay (a scan pay through VPay).
+        oper_vpay = 86
     }
 }

@@ -156,8 +156,8 @@ namespace MILELOR.Cloud.POS.JS
         /// </summary>
         private void InitializeData()
         {
-            this.txtstoreId.Text = MILELOR.Cloud.POS.BLL.BizSysParam.GetValue(Utils.ToStringEx((int)EN_PARAM_ITEM.登录记忆企业ID));
-            this.txtUser.Text = MILELOR.Cloud.POS.BLL.BizSysParam.GetValue(Utils.ToStringEx((int)EN_PARAM_ITEM.登录记忆操作员));
+            this.txtstoreId.Text = MILELOR.Cloud.POS.BLL.BizSysParam.GetValue(Utils.ToStringEx((int)Sys_systemEnum.E1006));
+            this.txtUser.Text = MILELOR.Cloud.POS.BLL.BizSysParam.GetValue(Utils.ToStringEx((int)Sys_systemEnum.E1007));
 
             this.txtstoreId.Focus();
             this.txtstoreId.SelectAll();
@@ -295,7 +295,7 @@ namespace MILELOR.Cloud.POS.JS
 
                     // 限制收银员登录门店
                     string localDate = BizSysParam.GetValue("1014");
-                    string limitBranString = BizSysParam.GetValue(Utils.ToStringEx((int)EN_PARAM_ITEM.登录记忆机构));
+                    string limitBranString = BizSysParam.GetValue(Utils.ToStringEx((int)Sys_systemEnum.E1015));
                     //// 只允许特定门店的操作员登录
                     if (!string.IsNullOrWhiteSpace(limitBranString))
                     {
@@ -377,7 +377,7 @@ namespace MILELOR.Cloud.POS.JS
                             // The local database and the terminal registration are cleared only
                             // when the server answers 开业清库 and the "1005" parameter is non-empty.
                             // After clearing, Jh becomes "-1".
-                            if (Utils.ToStringEx(downResult.oResult) == Utils.ToStringEx((int)BIZ_SERVER_MESSAGE.开业清库))
+                            if (Utils.ToStringEx(downResult.oResult) == Utils.ToStringEx((int)ErrorCode.DbError5))
                             {
                                 string vDbDate = BizSysParam.GetValue("1005");
                                 if (!string.IsNullOrEmpty(vDbDate))
@@ -399,7 +399,7 @@ namespace MILELOR.Cloud.POS.JS
                                 return;
                             }
                         }
-                        else if (downResult.sErrCode == Utils.ToStringEx((int)BIZ_SERVER_MESSAGE.服务器操作失败) || downResult.sErrCode == Utils.ToStringEx((int)BIZ_SERVER_MESSAGE.未能连接到服务器))
+                        else if (downResult.sErrCode == Utils.ToStringEx((int)ErrorCode.NetErr406) || downResult.sErrCode == Utils.ToStringEx((int)ErrorCode.NetErr407))
                         {
                             MessageBoxEx.Show(this, "您网络无法连接，正使用离线操作", "");
                         }
@@ -408,7 +408,7 @@ namespace MILELOR.Cloud.POS.JS
                     // This runs before the stock, till-number and shift checks, so the values are
                     // saved even if one of those checks stops the login.
                     AddSoftInfo();
-                    MILELOR.Cloud.POS.BLL.BizLog.AddLog(new pos_log() { oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.LOG_TYPE.用户登录), oper_txt = "用户登录" + this.txtUser.Text });
+                    MILELOR.Cloud.POS.BLL.BizLog.AddLog(new pos_log() { oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.LogType.Login), oper_txt = "用户登录" + this.txtUser.Text });
                     MILELOR.Cloud.POS.BLL.BizCommon.GetStockNo();
                     // GetStockNo is expected to fill SysPara.StockNo. If it is still empty, the
                     // login stops.
@@ -535,7 +535,7 @@ namespace MILELOR.Cloud.POS.JS
             {
                 // The parameter key is the 本机机号 item number followed by the branch number. If the
                 // item were 12 and the branch "001", the key would be "12001".
-                SysPara.Jh = Utils.ToStringEx(BizSysParam.GetValue(((int)EN_PARAM_ITEM.本机机号).ToString() + SysPara.BranchNo));
+                SysPara.Jh = Utils.ToStringEx(BizSysParam.GetValue(((int)Sys_systemEnum.E1004).ToString() + SysPara.BranchNo));
                 if (string.IsNullOrWhiteSpace(SysPara.Jh))
                 {
                     MessageBoxEx.Show(this, $"本地机号为空，请给前台分配机号！", "");
@@ -601,14 +601,14 @@ namespace MILELOR.Cloud.POS.JS
         {
             if (!isFast)
             {
-                MILELOR.Cloud.POS.BLL.BizSysParam.SaveValue(new Sys_systemParam() { is_disp = "1", sys_value = this.txtstoreId.Text, sys_id = Utils.ToStringEx((int)EN_PARAM_ITEM.登录记忆企业ID) });
-                MILELOR.Cloud.POS.BLL.BizSysParam.SaveValue(new Sys_systemParam() { is_disp = "1", sys_value = this.txtUser.Text, sys_id = Utils.ToStringEx((int)EN_PARAM_ITEM.登录记忆操作员) });
+                MILELOR.Cloud.POS.BLL.BizSysParam.SaveValue(new Sys_systemParam() { is_disp = "1", sys_value = this.txtstoreId.Text, sys_id = Utils.ToStringEx((int)Sys_systemEnum.E1006) });
+                MILELOR.Cloud.POS.BLL.BizSysParam.SaveValue(new Sys_systemParam() { is_disp = "1", sys_value = this.txtUser.Text, sys_id = Utils.ToStringEx((int)Sys_systemEnum.E1007) });
             }
             else
             {
-                MILELOR.Cloud.POS.BLL.BizSysParam.SaveValue(new Sys_systemParam() { is_disp = "1", sys_value = this.txtstoreId.Text, sys_id = Utils.ToStringEx((int)EN_PARAM_ITEM.登录记忆手机号邮箱) });
+                MILELOR.Cloud.POS.BLL.BizSysParam.SaveValue(new Sys_systemParam() { is_disp = "1", sys_value = this.txtstoreId.Text, sys_id = Utils.ToStringEx((int)Sys_systemEnum.E1008) });
             }
-            MILELOR.Cloud.POS.BLL.BizSysParam.SaveValue(new Sys_systemParam() { is_disp = "1", softid = SysPara.softid, sys_value = SysPara.BranchNo, sys_id = Utils.ToStringEx((int)EN_PARAM_ITEM.登录记忆机构) });
+            MILELOR.Cloud.POS.BLL.BizSysParam.SaveValue(new Sys_systemParam() { is_disp = "1", softid = SysPara.softid, sys_value = SysPara.BranchNo, sys_id = Utils.ToStringEx((int)Sys_systemEnum.E1015) });
         }
 
         private void GetMaxSheetNo()
@@ -689,7 +689,7 @@ namespace MILELOR.Cloud.POS.JS
             this.txtstoreId.MaxLength = 60;
 
             txtpwd.HintText = "请输入操作员密码";
-            this.txtstoreId.Text = MILELOR.Cloud.POS.BLL.BizSysParam.GetValue(Utils.ToStringEx((int)EN_PARAM_ITEM.登录记忆手机号邮箱));
+            this.txtstoreId.Text = MILELOR.Cloud.POS.BLL.BizSysParam.GetValue(Utils.ToStringEx((int)Sys_systemEnum.E1008));
             this.txtstoreId.Focus();
             this.txtstoreId.SelectAll();
             if (!string.IsNullOrWhiteSpace(txtstoreId.Text))
@@ -722,8 +722,8 @@ namespace MILELOR.Cloud.POS.JS
 
             // Normal mode restores the 6-character limit on the company ID.
             this.txtstoreId.MaxLength = 6;
-            this.txtstoreId.Text = MILELOR.Cloud.POS.BLL.BizSysParam.GetValue(Utils.ToStringEx((int)EN_PARAM_ITEM.登录记忆企业ID));
-            this.txtUser.Text = MILELOR.Cloud.POS.BLL.BizSysParam.GetValue(Utils.ToStringEx((int)EN_PARAM_ITEM.登录记忆操作员));
+            this.txtstoreId.Text = MILELOR.Cloud.POS.BLL.BizSysParam.GetValue(Utils.ToStringEx((int)Sys_systemEnum.E1006));
+            this.txtUser.Text = MILELOR.Cloud.POS.BLL.BizSysParam.GetValue(Utils.ToStringEx((int)Sys_systemEnum.E1007));
             this.txtstoreId.Focus();
             this.txtstoreId.SelectAll();
             if (!string.IsNullOrWhiteSpace(txtstoreId.Text))

@@ -2,7 +2,6 @@ using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pub;
-using MILELOR.Colund.POS.BLL;
 using MILELOR.Utility;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,6 @@ using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.DAL;
-using MILELOR.Colund.POS.BLL;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.ControlEx;
 

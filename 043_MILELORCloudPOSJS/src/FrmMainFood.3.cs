@@ -11,22 +11,12 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.Device.Device;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.Device.Peripheral.Enum;
-using MILELOR.Cloud.POS.Device.Peripheral.Interface;
-using MILELOR.Cloud.POS.Device.Template;
-using MILELOR.Cloud.POS.Device.Peripheral.Struct;
-using MILELOR.Cloud.POS.Device.Struct;
 using System.Drawing.Printing;
-using MILELOR.Cloud.POS.Device.Device.BillTemplate;
 using MILELOR.Tools;
 using MILELOR.Pay;
-using MILELOR.Cloud.POS.Device.Peripheral.SPI.Pay;
-using MILELOR.Cloud.POS.Device.Peripheral.SPI.HandOver;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.ShopMall;
-using MILELOR.Cloud.POS.Device.Installer;
 namespace MILELOR.Cloud.POS.JS
 {
     public partial class FrmMainFood : Form

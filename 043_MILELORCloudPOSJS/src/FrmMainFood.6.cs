@@ -4,12 +4,9 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.BLL;
-using MILELOR.Data.Access;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.Resources;
-using MILELOR.Common;
 using System.Data.OleDb;
 using MILELOR.Cloud.POS.ResourcesEx;
 

@@ -11,16 +11,12 @@ using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.ShopMall;
-using MILELOR.Tools.Helper;
 using MILELOR.Cloud.POS.Transfer;
 using System.Data.SqlClient;
 using MILELOR.Cloud.POS.Model.Control;
 using MILELOR.Pay;
 using MILELOR.Cloud.POS.ResourcesEx;
 using MILELOR.Tools;
-using MILELOR.Tools.ModelEx;
-using MILELOR.Cloud.POS.ShopMallEx;
-using MILELOR.Tools.Control;
 
 namespace MILELOR.Cloud.POS.JS
 {

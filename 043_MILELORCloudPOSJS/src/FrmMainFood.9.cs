@@ -1,15 +1,11 @@
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.Lang;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Control;
-using MILELOR.Cloud.POS.Model.Logic;
 using MILELOR.Cloud.POS.Pay.WPayNew;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.UserControls;
-using MILELOR.Cloud.POS.UserControlsNew;
 using MILELOR.Pay.Model;
 using MILELOR.Utility;
 using System;
@@ -17,12 +13,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Linq;
 using System.Windows.Forms;
-using WVPMServ.BLL;
-using MILELOR.PrintClass;
 using MILELOR.Pay;
-using MILELOR.Cloud.POS.Model.CommonReq;
-using static MILELOR.Cloud.POS.JS.DlgChangePriceJS;
-using MILELOR.Cloud.POS.BLL.Common;
 
 namespace MILELOR.Cloud.POS.JS
 {

@@ -16,7 +16,6 @@ using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Cloud.POS.ResourcesEx;
 using MILELOR.Cloud.POS.ShopMall;
-using MILELOR.Tools.Commond;
 using MILELOR.Tools;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Pay;

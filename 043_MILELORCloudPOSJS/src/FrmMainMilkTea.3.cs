@@ -4,13 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
 
-using MILELOR.Pay.file;
 using MILELOR.Pay;
 using MILELOR.Utility;
-using MILELOR.Utility.DB;
 
-using DBUtility;
-using Suggests;
 
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.DAL;

@@ -9,20 +9,12 @@ using MILELOR.Cloud.POS.Pay.CMBC;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.Device.Printer;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Utility;
 using MILELOR.Utility.BWSimpleCache;
-using MILELOR.Pay.YT;
 using MILELOR.Cloud.POS.ResourcesEx.Properties;
-using MILELOR.Cloud.POS.Transfer.Unified;
-using MILELOR.Cloud.POS.Pay.Alipay;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.Pay.Wechatpay;
 using MILELOR.Cloud.POS.DAL;
-using MILELOR.Cloud.POS.Pay.VxPay;
-using MILELOR.Cloud.POS.BLL.Pay.MT;
-using MILELOR.Cloud.POS.BLL.Pay.Union;
 
 namespace MILELOR.Cloud.POS.JS
 {

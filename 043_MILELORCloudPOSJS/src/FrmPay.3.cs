@@ -9,7 +9,6 @@ using MILELOR.Utility;
 using MILELOR.Cloud.POS.ControlEx;
 using System.Data;
 using MILELOR.Cloud.POS.ShopMall;
-using MILELOR.Cloud.POS.ShopMall.BLL;
 using System.Collections.Concurrent;
 using MILELOR.Cloud.POS.ShopMall.Model.ResultModel;
 using MILELOR.Cloud.POS.Pub;
@@ -283,7 +282,7 @@ namespace MILELOR.Cloud.POS.JS
             if (BizSystem.GetValue("vpaynotyfamt", false) == "0")//威支付输入金额
             {
                 isCheckPosReceiptTimes = false;
-                using (Pub.Common.FrmVPayPrice frm = new Pub.Common.FrmVPayPrice())
+                using (Pub.FrmVPayPrice frm = new Pub.FrmVPayPrice())
                 {
                     frm.Price = payAmt;
                     frm.TopMost = true;
@@ -419,7 +418,7 @@ namespace MILELOR.Cloud.POS.JS
                     }
                 }
                 payWay = "101";
-                FrmShoppingToken f = new FrmShoppingToken(vipinfo, retlist, tokenList);
+                FrmShoppingToken f = new FrmShoppingToken(vipinfo, retlist, tokenList, null);
                 f.orderAmt = payAmt;
                 if (f.ShowDialog() == DialogResult.OK)
                 {

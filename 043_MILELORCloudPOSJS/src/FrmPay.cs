@@ -6,7 +6,6 @@ using MILELOR.Cloud.POS.BLL;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.ShopMall;
-using MILELOR.Cloud.POS.ShopMall.BLL;
 using System.Collections.Concurrent;
 using MILELOR.Cloud.POS.ShopMall.Model.ResultModel;
 using MILELOR.Cloud.POS.Pub;

@@ -13,10 +13,8 @@ using MILELOR.Utility;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.IPayment;
 using MILELOR.Cloud.POS.JS.Properties;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Tools.Helper;
 using MILELOR.Cloud.POS.ResourcesEx;
 
 namespace MILELOR.Cloud.POS.JS

@@ -92,7 +92,7 @@ namespace MILELOR.Cloud.POS
             {
                 string strValue = appSettings[strKey].ToStringEx();
                 if (!bDecrypt) return strValue;
-                string strValueNew = strValue.Decrypt();
+                string strValueNew = EncryptUtil.Decrypt(strValue);
                 return strValueNew;
             }
             catch (Exception ex)
@@ -370,7 +370,7 @@ namespace MILELOR.Cloud.POS
                 var softid = BizSysParam.GetValue(SysIds.pre_softid);
                 preSysPara.softid = softid;
                 SysPara.softid = softid.ToIntEx();
-                BizSysParam.LoadSysParam(false);
+                BizLocalSystem.Refresh();
                 if (!result1)
                 {
                     if (btnIsLostNet.InvokeRequired)

@@ -927,7 +927,7 @@ namespace MILELOR.Cloud.POS
 
             PayConfig config = new PayConfig();
             config.PayType = 0;
-            SetupPayInfo setupPayInfo = BizPay.GetPayInfo(false);
+            SetupPayInfo setupPayInfo = BizPay.GetPayInfo();
             // Only the version 2 payment setup is accepted.
             if (setupPayInfo.wxVer == 2)
             {

@@ -4,7 +4,6 @@ using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.Device.Printer.Bixolon;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pub;

@@ -14,6 +14,7 @@ namespace MILELOR.Cloud.POS
     using MILELOR.Cloud.POS.Transfer;
     using MILELOR.Pay.Model;
     using MILELOR.Tools;
+    using FrmBase = MILELOR.Cloud.POS.Pub.FrmBase;
     using MILELOR.Utility;
     using System;
     using System.Collections.Generic;

@@ -13,7 +13,6 @@ using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Utility;
-using BM = MILELOR.Cloud.Service.Model;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
 using MILELOR.Cloud.POS.ResourcesEx;
 using TaskEx = System.Threading.Tasks.Task;

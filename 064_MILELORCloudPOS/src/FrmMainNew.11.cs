@@ -19,8 +19,6 @@ using System.Collections.Generic;
 using System.Linq;
 using WindowsInput;
 using WindowsInput.Native;
-using Wechat = MILELOR.Cloud.POS.Pay.Weixin.WeixinMicroPay;
-using Wechat1 = MILELOR.Cloud.POS.Pay.WechatNew;
 //云POS机前台收银主界面所在类
 namespace MILELOR.Cloud.POS
 {

@@ -537,6 +537,8 @@ namespace MILELOR.Cloud.POS
             }
         }
 
+        // A second copy of LASTINPUTINFO; the build uses the one in FrmMainNew.13.cs (same fields, with their marshalling).
+#if false
         /// <summary>
         /// The field order and types must match the native LASTINPUTINFO layout: a 4-byte size
         /// followed by a 4-byte tick count.
@@ -546,6 +548,7 @@ namespace MILELOR.Cloud.POS
             public int cbSize;
             public uint dwTime;
         }
+#endif
 
         private void SetActivate()
         {

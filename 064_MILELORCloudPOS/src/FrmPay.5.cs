@@ -16,56 +16,19 @@ namespace MILELOR.Cloud.POS
 {
     public partial class FrmPay
     {
-        public List<pos_detail> SaleDetail { get; set; }
-        /// <summary>
-        /// 应收金额
-        /// </summary>
-        public decimal payable { get; set; }
-        private decimal paid { get; set; }
-        private decimal tmpPayable;
-        private string tokenNo;
-        private List<vip_tokenResult> checkTokenList = new List<vip_tokenResult>();//会员礼券列表
-        private List<String> tokenList = new List<String>();//已选择的礼券列表
-        private bool isSync;
-        public string payId;
-        private string cardNo;
-        private string operDate;    //订单日期
-        private decimal payedAmt;   //实付金额
-        private SellWay sellWay;      //销售方式
-        public string SheetNo { get; set; }
-        /// <summary>
-        /// 扫描支付二维条码
-        /// </summary>
-        public string ScanBarcode { get; set; }
 
         #region 支付键
-        private bool zhifubKey;
-        private bool weiXinKey;
-        private bool bwPayKwy;
-        private bool vipPayKey;
-        private bool vipQianKey;
-        private bool giftTokeKey;
-        private bool couponVerify;
         private bool chaodouPay;
-        private bool bankPayKey;
-        private bool sfPayKey;
         private bool isVPayUseElectronTickt = false;
         private String vpayType = "0";
         #endregion
 
-        public string payWay;               //支付类型
-        private string vip_no;              //会员卡号
-        private string payName;             //支付类型名称
-        private vip_infoResult vipInfo = null;      //当前会员信息
-        private BizVipInfo bizVip = new BizVipInfo();
         public MILELOR.Pay.Model.PayResultNew payResult { get; set; } //威支付结果
 
-        private bool isListen = false;
 
         #region  界面根据支付类型生成
 
         private bool ishasVipPay = false;
-        private int allWidth = 0;
 
         /// <summary>
         /// 显示支付方式
@@ -325,7 +288,6 @@ namespace MILELOR.Cloud.POS
 
         #region 礼券
 
-        private List<vip_tokenResult> retlist;
         private bool GetVipTokenList(ref List<vip_tokenResult> tList)
         {
             bool b = false;

@@ -13,6 +13,7 @@ using System.Threading;
 using System.Windows.Forms;
 using WindowsInput;
 using ZXing;
+using Result = MILELOR.Cloud.POS.Model.Result;
 
 namespace MILELOR.Cloud.POS
 {

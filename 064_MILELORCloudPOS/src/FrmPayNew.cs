@@ -322,7 +322,7 @@ namespace MILELOR.Cloud.POS
                             // cash is chosen again.
                             if (onlyCashRound == "1" && payWay == "100" && roundAmt == 0)
                             {
-                                string ret = BizSystem.GetValue(Model.Static.SysIds.IsMoneyRudPriceAmt, false);
+                                string ret = BizSystem.GetValue(SysIds.IsMoneyRudPriceAmt, false);
 
                                 if (ret == "3" || ret == "13")   //进货单(渠道应付)也参与抹零
                                 {
@@ -376,7 +376,7 @@ namespace MILELOR.Cloud.POS
                     {
                         if (onlyCashRound == "1" && payWay == "100" && roundAmt == 0)
                         {
-                            string ret = BizSystem.GetValue(Model.Static.SysIds.IsMoneyRudPriceAmt, false);
+                            string ret = BizSystem.GetValue(SysIds.IsMoneyRudPriceAmt, false);
 
                             if (ret == "3" || ret == "13")   //进货单(渠道应付)也参与抹零
                             {
@@ -422,7 +422,7 @@ namespace MILELOR.Cloud.POS
                 {
                     if (!IsExitsPay("100"))
                     {
-                        string ret = BizSystem.GetValue(Model.Static.SysIds.IsMoneyRudPriceAmt, false);
+                        string ret = BizSystem.GetValue(SysIds.IsMoneyRudPriceAmt, false);
 
                         if (ret == "3" || ret == "13")   //进货单(渠道应付)也参与抹零
                         {
@@ -515,9 +515,9 @@ namespace MILELOR.Cloud.POS
                 orgSheetAmt = payable;
                 mainPayable = payable;
                 decimal tmpROundedPayable = 0;
-                string erase = BizSystem.GetValue(Model.Static.SysIds.IsMoneyRudPriceAmt, false);
-                string notDec = BizSystem.GetValue(Model.Static.SysIds.vpaynotamtml, false);
-                onlyCashRound = BizSystem.GetValue(Model.Static.SysIds.onlyCashRound, false);
+                string erase = BizSystem.GetValue(SysIds.IsMoneyRudPriceAmt, false);
+                string notDec = BizSystem.GetValue(SysIds.vpaynotamtml, false);
+                onlyCashRound = BizSystem.GetValue(SysIds.onlyCashRound, false);
 
                 // PosPay sums amounts already paid on this sheet. In payset mode with no payments
                 // given, the totalAmt passed in is used.
@@ -706,7 +706,7 @@ namespace MILELOR.Cloud.POS
                     uTotalAmt.AmtFont = new System.Drawing.Font("微软雅黑", 21.50f, System.Drawing.FontStyle.Bold);
                 }
 
-                string recieveMoeny = BizSystem.GetValue(Model.Static.SysIds.receiptMoenySet, false);
+                string recieveMoeny = BizSystem.GetValue(SysIds.receiptMoenySet, false);
                 // Both branches clear the input box. Only the non-"0" setting fills the pay amount
                 // with the full total.
                 if (recieveMoeny == "0")

@@ -11,6 +11,7 @@ using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pub.Common;
 using MILELOR.Cloud.POS.Transfer;
+using MILELOR.Cloud.POS.Pub;
 using MILELOR.Utility;
 using ZXing.QrCode.Internal;
 

@@ -134,7 +134,7 @@ namespace MILELOR.Cloud.POS.SelfCash {
                 if (ScaleShowModel == "PS1XD" || ScaleShowModel == "PS1X6" || ScaleShowModel == "PS1X-New") {
                     // CreateComm is always called before destoryComm for these light models.
                     EBDingJianNew.CreateComm();
-                    var hr = EBDingJianNew.destoryComm();//灯柱
+                    EBDingJianNew.destoryComm();//灯柱
                 }
                 #endregion
 

@@ -584,8 +584,8 @@ namespace MILELOR.Cloud.POS.SelfCash
                     }
 
                     // The chosen child form is opened only when the menu returns OK.
-                    Pub.FrmMore.ChildrenFrm childfrm = Pub.FrmMore.ChildrenFrm.None;
-                    using (Pub.FrmMore moreFrm = new Pub.FrmMore())
+                    FrmMore.ChildrenFrm childfrm = FrmMore.ChildrenFrm.None;
+                    using (FrmMore moreFrm = new FrmMore())
                     {
                         isListen = false;
                         moreFrm.TopMost = true;

@@ -162,7 +162,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                     scalgeName = "无电子秤_none";
 
                 itemInfo.unit_type = unitType;//数据库中商品是按A存储
-                itemInfo.is_integral = saleRet.Is_integral;//是否积分商品
+                itemInfo.is_integral = saleRet.Is_integral ? "1" : "0";//是否积分商品
 
                 string eledPrice = BizSystem.GetValue("eleIsDouPrice");//电子秤价格是否双倍
                 string barCode = BizSystem.GetValue("elebarCodeType");
@@ -460,7 +460,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                     scalgeName = "无电子秤_none";
 
                 itemInfo.unit_type = unitType;//数据库中商品是按A存储
-                itemInfo.is_integral = saleRet.Is_integral;//是否积分商品
+                itemInfo.is_integral = saleRet.Is_integral ? "1" : "0";//是否积分商品
 
                 string eledPrice = BizSystem.GetValue("eleIsDouPrice");//电子秤价格是否双倍
                 string barCode = BizSystem.GetValue("elebarCodeType");

@@ -653,7 +653,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                         dr.Cells["discount_info"].Value = BizCommon.GetSpectype(salePriceRet.SaleType);
                         dr.Cells["SpecType"].Value = salePriceRet.SaleType;
 
-                        ((bi_item)dr.Cells["bi_item"].Value).is_integral = salePriceRet.Is_integral;
+                        ((bi_item)dr.Cells["bi_item"].Value).is_integral = salePriceRet.Is_integral ? "1" : "0";
                         qty += Utils.ToIntEx(rowQty);
                     }
                 }
@@ -790,7 +790,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                                     }
                                 }
                             }
-                            item.is_integral = salePriceRet.Is_integral;
+                            item.is_integral = salePriceRet.Is_integral ? "1" : "0";
                             dr.Cells["discount_info"].Value = string.IsNullOrWhiteSpace(salePriceRet.SaleType) ? "" : BizCommon.GetSpectype(salePriceRet.SaleType);
                             dr.Cells["SpecType"].Value = string.IsNullOrWhiteSpace(salePriceRet.SaleType) ? "" : salePriceRet.SaleType;
                             dr.Cells["SpecSheet"].Value = string.IsNullOrWhiteSpace(salePriceRet.SaleSheet_no) ? "" : salePriceRet.SaleSheet_no;
@@ -816,11 +816,11 @@ namespace MILELOR.Cloud.POS.SelfCash
                                 dr.Cells["discount_info"].Value = BizCommon.GetSpectype(salePriceRet.SaleType);
                                 dr.Cells["SpecType"].Value = salePriceRet.SaleMsg;
                                 dr.Cells["SpecSheet"].Value = salePriceRet.SaleSheet_no;
-                                item.is_integral = salePriceRet.Is_integral;
+                                item.is_integral = salePriceRet.Is_integral ? "1" : "0";
                             }
                         }
                        
-                        ((bi_item)dr.Cells["bi_item"].Value).is_integral = salePriceRet.Is_integral;
+                        ((bi_item)dr.Cells["bi_item"].Value).is_integral = salePriceRet.Is_integral ? "1" : "0";
                         //!!!这段逻辑必须由类似条码秤改价的方式才能生成小票行对应的单价
                         var price = Utils.ToDecimal(dr.Cells["sale_price"].Value);
                         // ChangePrice must run after the cells are set, because it reads the final

@@ -171,7 +171,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                     if (vipInfo != null && vipInfo.is_integral == "1")
                     {
                         decimal integralRule = item.integral_rate;
-                        bool isItemIntegral1 = item.is_integral;
+                        bool isItemIntegral1 = item.is_integral == "1";
                         // The item must allow points and its spec type must not be excluded above;
                         // both are required.
                         if (isItemIntegral1)

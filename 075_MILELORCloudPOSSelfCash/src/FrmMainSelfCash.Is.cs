@@ -527,7 +527,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                     {
                         continue;
                     }
-                    cur_item.is_integral = cur_item.integral_rate != 0 ? true : false; // 商品参与积分
+                    cur_item.is_integral = cur_item.integral_rate != 0 ? "1" : "0"; // 商品参与积分
 
                     //收银商品原价
                     decimal item_oldprice = cur_item.sale_prc;
@@ -652,7 +652,7 @@ namespace MILELOR.Cloud.POS.SelfCash
 
                     // Restores the price the row started with, including any org_price swap made
                     // above.
-                    cur_item.is_integral = ret.Is_integral;
+                    cur_item.is_integral = ret.Is_integral ? "1" : "0";
                     cur_item.sale_prc = item_oldprice;
                     // A row that now has an amount is no longer a gift, so the gift tag is taken
                     // off its memo and name.

@@ -95,6 +95,14 @@ namespace MILELOR.Cloud.POS
         }
 
         /// <summary>
+        /// The same prompt without an icon (055 FrmSenderOrder's refund messages).
+        /// </summary>
+        public static DialogResult Show(Form frm, string sMsg, MessageBoxButtons buttons)
+        {
+            return Show(frm, sMsg, buttons, MessageBoxIcon.None);
+        }
+
+        /// <summary>
         /// Defaults to OK/Cancel with the second button focused, so pressing Enter cancels rather
         /// than confirms.
         /// </summary>

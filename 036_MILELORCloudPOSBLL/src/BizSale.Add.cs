@@ -1,0 +1,102 @@
+using MILELOR.Cloud.POS.DAL;
+using MILELOR.Cloud.POS.Model;
+using MILELOR.Utility;
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace MILELOR.Cloud.POS.BLL
+{
+    /// <summary>
+    /// 销售单保存：小票存到本地数据库（DalSale）并交 BizUpdata 上传到云端服务
+    /// </summary>
+    public partial class BizSale
+    {
+        /// <summary>
+        /// 保存销售单。isSync 为 false 时先上传，服务端接受后才存本地；为 true 时先存本地，再在后台上传。
+        /// </summary>
+        public Result Add(pos_master master, List<pos_detail> details, List<pos_pay> pays, List<pos_detailtaste> tastes, bool isSync = true,
+            List<pos_payment> payments = null, List<pos_zksale> zksales = null, List<pos_zkbarcode> zkCodes = null)
+        {
+            Result result = new Result();
+            try
+            {
+                DalSale sale = new DalSale();
+                //同步时直接调用webservice处理后台上传数据
+                if (!isSync)
+                {
+                    result = BizUpdata.Instance.UpdataSale(master, details, pays, tastes, isSync, payments, zksales, zkCodes);
+                    if (result.bResult)
+                    {
+                        //小票存到本地数据库
+                        result.bResult = sale.Add(master, details, pays, tastes, payments, zksales, zkCodes);
+                        if (result.bResult)
+                            new DalUpdata().CopyTobak(UpInfo.SaleInfo, master.softid.ToIntEx(), string.Format("'{0}'", master.sheet_no));
+                        else
+                            result.errMsg = "小票保存失败！";
+                    }
+                }
+                else
+                {
+                    //小票存到本地数据库
+                    result.bResult = sale.Add(master, details, pays, tastes, payments, zksales, zkCodes);
+                    if (result.bResult)
+                    {
+                        Task.Factory.StartNew(() =>
+                        {
+                            BizUpdata.Instance.UpdataSale(master, details, pays, tastes, isSync, payments, zksales, zkCodes);
+                        });
+                    }
+                    else
+                        result.errMsg = "小票保存失败！";
+                }
+            }
+            catch (Exception ex)
+            {
+                result.bResult = false;
+                result.errMsg = ex.Message;
+                Log.WriteLog(typeof(BizSale), ex);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// 保存销售单（农贸/餐饮：套餐展开后的明细 detailsDest 存本地并上传，specDetail 为套餐展示明细）。
+        /// isSync 为 false 时先上传，服务端接受后才存本地；为 true 时先存本地，再在后台上传。
+        /// </summary>
+        public Result AddFarm(pos_master master, List<pos_detail> details, List<pos_detail> detailsDest, List<pos_spec_detail> specDetail, List<pos_pay> pays,
+            pos_poison poison, bool isSync = true, List<pos_payment> payments = null, List<pos_zkbarcode> zkCodes = null)
+        {
+            Result result = new Result();
+            try
+            {
+                DalSale sale = new DalSale();
+                if (!isSync)
+                {
+                    result = BizUpdata.Instance.UpdataSaleFarm(master, detailsDest, pays, poison, isSync, payments, zkCodes);
+                    if (result.bResult)
+                    {
+                        sale.AddFarm(master, detailsDest, specDetail, pays, poison, payments, zkCodes);
+                        new DalUpdata().CopyTobak(UpInfo.SaleInfo, master.softid.ToIntEx(), string.Format("'{0}'", master.sheet_no));
+                    }
+                }
+                else
+                {
+                    sale.AddFarm(master, detailsDest, specDetail, pays, poison, payments, zkCodes);
+                    Task.Factory.StartNew(() =>
+                    {
+                        BizUpdata.Instance.UpdataSaleFarm(master, detailsDest, pays, poison, isSync, payments, zkCodes);
+                    });
+                    result.bResult = true;
+                }
+            }
+            catch (Exception ex)
+            {
+                result.bResult = false;
+                result.errMsg = ex.Message;
+                Log.WriteLog(typeof(BizSale), ex);
+            }
+            return result;
+        }
+    }
+}
