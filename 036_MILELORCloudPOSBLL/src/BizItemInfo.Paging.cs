@@ -74,6 +74,34 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 按条件取商品, without drawing them (075 FrmMainSelfCash: its bag buttons and its scan
+        /// lookup). As BindItemDataNew: when one item is found, a price above 0 becomes its EditPrice
+        /// and a quantity above 0 its item_qty; a scale label's own price (scalePrice, above 0) is
+        /// the price it sells at, and isEighteen marks an 18-digit scale label.
+        /// </summary>
+        public List<bi_item> BindItemData(bi_itemparam param, decimal price, decimal? saleAmtQty = 0, string codeType = "", bool isSale = false, bool isEighteen = false, decimal? scalePrice = 0)
+        {
+            List<bi_item> items = new List<bi_item>();
+            try
+            {
+                if (param.softid == 0) param.softid = SysPara.softid;
+                items = GetItemInfoList(param);
+                if (items.Count == 1)
+                {
+                    if (price > 0) items[0].EditPrice = price;
+                    if (scalePrice.GetValueOrDefault() > 0) items[0].EditPrice = scalePrice;
+                    if (saleAmtQty.GetValueOrDefault() > 0) items[0].item_qty = saleAmtQty.GetValueOrDefault();
+                    items[0].isEighteen = isEighteen;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizItemInfo), ex);
+            }
+            return items;
+        }
+
+        /// <summary>
         /// 分页显示商品（条件的 itemId、salePrice 取同价位的其他商品）
         /// </summary>
         public void BindLevelItemData(Panel pnl, bi_itemparam param)

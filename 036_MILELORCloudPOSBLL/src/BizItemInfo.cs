@@ -51,6 +51,46 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 新增商品 (042 FrmNewItemInfo, for a barcode the sale screens don't find): the item goes to
+        /// the central service, and once it is accepted it is saved in the local item table (as the
+        /// service returns it, with its item_id, when it does), so the scan that follows finds it.
+        /// </summary>
+        public Result NewItemInfo(bi_item item)
+        {
+            Result result = new Result();
+            result.bResult = false;
+            result.errMsg = "新增商品失败";
+            try
+            {
+                item.softid = SysPara.softid;
+                string json = JsonHelp.ToString<bi_item>(item);
+                string sjson = IOEDString.Request(json, SysPara.Key.Substring(0, 8));
+                string md5 = HashEncode.GetMD5(sjson);
+                Result netResult = PosProxy.NetRequest(Condition.新增商品, sjson, md5, SysPara.Key);
+                if (!netResult.bResult)
+                {
+                    result.errMsg = netResult.errMsg;
+                    return result;
+                }
+                result = JsonHelp.ToObject<Result>(netResult.oResult.ToStringEx());
+                if (result != null && result.bResult)
+                {
+                    bi_item saved = result.oResult == null ? null : JsonHelp.ToObject<bi_item>(result.oResult.ToStringEx());
+                    if (saved == null || saved.item_id == 0) saved = item;
+                    saved.softid = SysPara.softid;
+                    result.bResult = dalItemInfo.SaveBiItem(saved);
+                    if (!result.bResult) result.errMsg = "商品保存到本地失败";
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizItemInfo), ex);
+                result = new Result { bResult = false, errMsg = ex.Message };
+            }
+            return result;
+        }
+
+        /// <summary>
         /// 按商品自编码取商品信息（条码秤标签里的商品编号）
         /// </summary>
         public bi_item GetItemInfoSubno(string item_subno)

@@ -61,6 +61,15 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 保存销售单（农贸）without a set-meal split (075 FrmPay): the details are both the saved and the
+        /// uploaded lines, and there are no set-meal display lines.
+        /// </summary>
+        public Result AddFarm(pos_master master, List<pos_detail> details, List<pos_pay> pays, pos_poison poison, bool isSync, List<pos_payment> payments)
+        {
+            return AddFarm(master, details, details, null, pays, poison, isSync, payments);
+        }
+
+        /// <summary>
         /// 保存销售单（农贸/餐饮：套餐展开后的明细 detailsDest 存本地并上传，specDetail 为套餐展示明细）。
         /// isSync 为 false 时先上传，服务端接受后才存本地；为 true 时先存本地，再在后台上传。
         /// </summary>

@@ -146,6 +146,84 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 会员储值付款 from the member scan of the pay screens (075 FrmPayScan): vip is the member
+        /// already found by the scan (looked up by vipNo when null); the password (when isPass) and
+        /// the stored-value card are checked as in Pay. When isPartPay the caller pays what the
+        /// balance holds, so a short balance is left to it; otherwise it refuses the payment.
+        /// </summary>
+        public Result Pay(string vipNo, string vipPwd, decimal payAmt, bool isPass, vip_infoResult vip, bool isPartPay)
+        {
+            Result rtn = new Result();
+            rtn.bResult = false;
+            rtn.errMsg = "会员支付失败";
+            try
+            {
+                if (vip == null)
+                {
+                    List<vip_infoResult> lst = GetVipInfosQuery(vipNo);
+                    if (lst.Count <= 0)
+                    {
+                        rtn.errMsg = "没有查找到此会员";
+                        return rtn;
+                    }
+                    vip = lst[0];
+                }
+                if (isPass && HashEncode.DePwd(vipPwd) != vip.vip_pass)
+                {
+                    rtn.errMsg = "会员密码不正确";
+                    return rtn;
+                }
+                if (vip.is_spare != "1")
+                {
+                    rtn.errMsg = "非储值卡，不允许使用付款！";
+                    return rtn;
+                }
+                if (!isPartPay && vip.spare_amt.ToDecimal() < payAmt)
+                {
+                    rtn.errMsg = "会员余额不足";
+                    return rtn;
+                }
+                rtn.bResult = true;
+                rtn.oResult = vip;
+                rtn.errMsg = "支付成功";
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizVipInfo), ex);
+                rtn.bResult = false;
+                rtn.errMsg = ex.Message;
+            }
+            return rtn;
+        }
+
+        /// <summary>
+        /// 按输入查会员 (075 FrmPayScan's member scan): by member number, or by the precise query when
+        /// the PosVipPrecise setting is "1", as the member screens query (042 FrmVipInfo).
+        /// </summary>
+        public List<vip_infoResult> GetVipInfosQuery(string querValue)
+        {
+            List<vip_infoResult> list = new List<vip_infoResult>();
+            try
+            {
+                Result result = Select(new SechParam
+                {
+                    softid = SysPara.softid,
+                    querType = BizSystem.GetValue(SysIds.PosVipPrecise, false) == "1" ? "PosVipPrecise" : "vip_no",
+                    querValue = querValue
+                });
+                if (result != null && result.bResult && result.oResult != null)
+                {
+                    list = JsonHelp.ToObject<List<vip_infoResult>>(result.oResult.ToStringEx()) ?? new List<vip_infoResult>();
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizVipInfo), ex);
+            }
+            return list;
+        }
+
+        /// <summary>
         /// 查询享受礼品的会员 (by the payer's WeChat open id)
         /// </summary>
         public Result SelectVpayVip(string buyer_id)

@@ -2,7 +2,9 @@
 // (019 FrmPay, 064 FrmPay/FrmPayNew, 055/003 FrmPay). Written from its callers: it is handed the
 // member's usable vouchers (retlist, those already on the order taken out) and the amount still
 // due (orderAmt); the cashier picks one in the list or scans its number. On OK, tokenNo is the
-// voucher's card id and chgAmt the amount it pays: its face value, at most the amount due.
+// voucher's card id, token the voucher, tokenValue its face value and chgAmt the amount it pays:
+// its face value, at most the amount due. Vouchers already on the order (tokenList, checkTokenList)
+// are not offered.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,6 +22,12 @@ namespace MILELOR.Cloud.POS.Pub
         public string tokenNo = string.Empty;
         /// <summary>礼券抵付金额</summary>
         public decimal chgAmt = 0.00M;
+        /// <summary>本单已使用的礼券（064 FrmPayNew/FrmPay 传入；列表和扫码都不再给出）</summary>
+        public List<vip_tokenResult> checkTokenList = new List<vip_tokenResult>();
+        /// <summary>选中的礼券</summary>
+        public vip_tokenResult token = null;
+        /// <summary>选中礼券的面值</summary>
+        public decimal tokenValue = 0.00M;
 
         private vip_infoResult vipInfo;
         private List<vip_tokenResult> retlist;
@@ -39,7 +47,7 @@ namespace MILELOR.Cloud.POS.Pub
             lblAmt.Text = "应付金额：" + orderAmt.ToString("0.00");
             if (vipInfo != null)
                 lblVip.Text = "会员：" + vipInfo.vip_no;
-            dgvToken.DataSource = retlist.Where(t => !tokenList.Contains(t.card_id)).ToList();
+            dgvToken.DataSource = retlist.Where(t => !IsUsed(t.card_id)).ToList();
             txtTokenNo.Focus();
         }
 
@@ -54,13 +62,18 @@ namespace MILELOR.Cloud.POS.Pub
             }
             // A scanned number is looked up by card id or voucher barcode.
             vip_tokenResult token = retlist.FirstOrDefault(t => t.card_id == no || t.cp_barcode == no);
-            if (token == null || tokenList.Contains(token.card_id))
+            if (token == null || IsUsed(token.card_id))
             {
                 MessageBoxEx.Show("礼券不存在或不可用");
                 txtTokenNo.SelectAll();
                 return;
             }
             SelectToken(token);
+        }
+
+        private bool IsUsed(string card_id)
+        {
+            return tokenList.Contains(card_id) || (checkTokenList != null && checkTokenList.Any(t => t.card_id == card_id));
         }
 
         private vip_tokenResult CurrentToken()
@@ -76,7 +89,9 @@ namespace MILELOR.Cloud.POS.Pub
                 MessageBoxEx.Show("请选择礼券");
                 return;
             }
+            this.token = token;
             tokenNo = token.card_id;
+            tokenValue = token.cp_value;
             chgAmt = token.cp_value > orderAmt ? orderAmt : token.cp_value;
             this.DialogResult = DialogResult.OK;
             this.Close();

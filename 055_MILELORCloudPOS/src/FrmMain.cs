@@ -67,7 +67,7 @@ namespace MILELOR.Cloud.POS
         private PromotionComputingCenterService service;
         private System.Windows.Forms.Timer timerShow;
         private bool isShowDialog;
-        private JalvalixWinLock _winlock;
+        private CraneofficeWinLock _winlock;
         private int ainum;
         private FrmKeyboardCommonNew keyboardnew;
         private int isZore = 0;
@@ -748,7 +748,7 @@ namespace MILELOR.Cloud.POS
             // number keyboard again.
             keyBoardCommonNew1.ShowEx();
             keyboardPYM1.ShowEx();
-            _winlock = new JalvalixWinLock();
+            _winlock = new CraneofficeWinLock();
             _winlock.form = this;
 
             // In top-most mode the window lock also starts listening for key presses, so the

@@ -237,6 +237,14 @@ namespace MILELOR.Utility
         }
 
         /// <summary>
+        /// string.IsNullOrWhiteSpace called on the text (064 FrmPayNew: d.item_barcode.IsNullOrWhiteSpace()).
+        /// </summary>
+        public static bool IsNullOrWhiteSpace(this string value)
+        {
+            return string.IsNullOrWhiteSpace(value);
+        }
+
+        /// <summary>
         /// 转换为字符串. null and DBNull give ""; anything else its Convert.ToString text.
         /// </summary>
         /// <param name="obj">any value</param>

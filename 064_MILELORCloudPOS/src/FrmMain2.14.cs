@@ -12,7 +12,6 @@ using MILELOR.Cloud.POS.Pay.WPay;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Pay.Model;
 using MILELOR.Cloud.POS.Device;
-using ZXing;
 using MILELOR.Cloud.POS.Pay.WPayNew;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
 using WindowsInput.Native;

@@ -98,7 +98,10 @@ namespace MILELOR.Cloud.POS
         private FrmWait frmwait;
         private bool finish;
         private Thread thdPrint;
+        // A second copy of the field saleManInfo; the build uses the one in FrmMain2.14.cs (beside GetSaleMan, which fills it).
+#if false
         private SaleManInfo saleManInfo;
+#endif
         private bool isClearNfc;
         private BizVipInfo bizVipinfo;
         private VPayController vPayController;

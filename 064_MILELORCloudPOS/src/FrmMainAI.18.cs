@@ -20,7 +20,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using ZXing;
 
 namespace MILELOR.Cloud.POS
 {
@@ -188,7 +187,7 @@ namespace MILELOR.Cloud.POS
         }
 
         private void frm_SetFetchSale(List<bi_item> listItem, string FetchSaleno, vip_infoResult vipObj, string sale_man,
-            string org_sheet, bool isLocal, DalneNiaApiModel.VipInfoDalneNia vipInfoDalneNia, string pos_memo)
+            string org_sheet, bool isLocal, Model.DalneNiaApiModel.VipInfoDalneNia vipInfoDalneNia, string pos_memo)
         {
             #region
 

@@ -10,7 +10,6 @@ using System;
 using System.Collections.Generic;
 using System.Media;
 using System.Windows.Forms;
-using DFT = MILELOR.Cloud.POS.Model.Const.DefaultVarietial;
 
 namespace MILELOR.Cloud.POS
 {

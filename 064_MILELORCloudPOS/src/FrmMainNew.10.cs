@@ -21,6 +21,7 @@ using MILELOR.Cloud.Service;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Cloud.POS.Transfer.Model;
 using MILELOR.Cloud.POS.DAL;
+using Result = MILELOR.Cloud.POS.Model.Result;
 
 namespace MILELOR.Cloud.POS
 {

@@ -247,7 +247,7 @@ namespace MILELOR.Cloud.POS
                                     base.TopMost = true;
                                     // With main-window topmost, the key lock is started as well;
                                     // turning the setting off stops it.
-                                    _winlock.Start(new ProcessKeyHandle(_winlock.OnKeyPress));
+                                    _winlock.Start(new CraneofficeWinLock.ProcessKeyHandle(_winlock.OnKeyPress));
                                 }
                                 else
                                 {

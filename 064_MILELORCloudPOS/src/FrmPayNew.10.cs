@@ -106,7 +106,7 @@ namespace MILELOR.Cloud.POS
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPay), ex);
+                Log.WriteLog(typeof(FrmPayNew), ex);
             }
         }
 
@@ -450,7 +450,7 @@ namespace MILELOR.Cloud.POS
                     payName = payWay = frm.payWay;
                     if (Utils.ToIntEx(payName) >= 800)
                         payName = "SelfPayType";
-                    this.PayTypeALLPay(frm.CheckPay);
+                    this.PayTypeALLPay(frm.CheckPay, EventArgs.Empty);
 
                 }
                 else

@@ -8,6 +8,7 @@ using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Pay;
 using MILELOR.Cloud.POS.Model.Static;
+using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Pay.WPayNew;
 using MILELOR.Cloud.POS.Pay.WPay;
@@ -157,7 +158,7 @@ namespace MILELOR.Cloud.POS
                             vpaysheet.tpc_no = ret.tpc_no + "dyq";//钱台商户编码+抖音券
                             vpaysheet.transaction_id = ret.transaction_id;//交易卡号
                             BizSale bizvpaysheet = new BizSale();
-                            bool fd = bizvpaysheet.AddVPayInfo(vpaysheet);
+                            bool fd = bizvpaysheet.AddVPayInfo(vpaysheet).bResult;
                             // When the POSDYTGQ setting is "1", the settled amount replaces the
                             // face value after the verify record has already stored pay_amt. The
                             // record then keeps pay_amt, while the log and the caller get

@@ -14,6 +14,7 @@ using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.BLL.ShopMall;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Pub.Common;
+using EnumSheetType = MILELOR.Cloud.POS.Model.LogType;
 
 namespace MILELOR.Cloud.POS
 {
@@ -508,7 +509,7 @@ namespace MILELOR.Cloud.POS
                 //记录会员自动支付日志
                 var infolog = new List<pos_log>();
                 // The log entry is written after Pay(). If Pay() throws, no log entry is written.
-                var log = new pos_log { oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.Static.EnumSheetType.会员自动支付),
+                var log = new pos_log { oper_type = Utils.ToStringEx((int)EnumSheetType.会员自动支付),
                     jh_no = SysPara.Jh, sheet_no = SheetNo, oper_id =SysPara.operId, oper_date = DateTime.Now,
                     oper_txt = "储值卡付款：会员卡号：" + this.vip_no + ",支付金额：" + payAmt.ToString() };
                 infolog.Add(log);
@@ -517,7 +518,7 @@ namespace MILELOR.Cloud.POS
             catch (Exception ex)
             {
                 MessageBoxEx.Show("自动会员付款出现异常！", "", false);
-                Log.WriteLog(typeof(FrmPay), ex);
+                Log.WriteLog(typeof(FrmPayNew), ex);
             }
         }
 
@@ -625,7 +626,7 @@ namespace MILELOR.Cloud.POS
                 this.cardNo = string.Empty;
                 this.payWay = "100";
                 this.SetpayWay(this.payWay);
-                Log.WriteLog(typeof(FrmPay), ex);
+                Log.WriteLog(typeof(FrmPayNew), ex);
 
             }
         }

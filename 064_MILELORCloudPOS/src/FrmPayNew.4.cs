@@ -18,6 +18,7 @@ using System.Threading;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Pay.WPayNew;
+using logOperType = MILELOR.Cloud.POS.Model.LogType;
 namespace MILELOR.Cloud.POS
 {
     public partial class FrmPayNew : FrmBaseNew

@@ -86,7 +86,7 @@ namespace MILELOR.Cloud.POS
                         if (integral_rate < 1)
                         {
                             integral_rate = i1.integral_rate;
-                            Log.WriteLog(typeof(FrmPay), "积分率为小数," + integral_rate.ToString());
+                            Log.WriteLog(typeof(FrmPayNew), "积分率为小数," + integral_rate.ToString());
                         }
                         // Item points are the paid amount divided by the rate, rounded to 2
                         // places: real_amt 50 at rate 10 gives 5 points, and at rate 0.5 gives
@@ -420,7 +420,7 @@ namespace MILELOR.Cloud.POS
                 payId = string.Empty;
                 payWay = 100.ToStringEx();
                 SetpayWay(payWay);
-                Log.WriteLog(typeof(FrmPay), ex);
+                Log.WriteLog(typeof(FrmPayNew), ex);
             }
         }
 

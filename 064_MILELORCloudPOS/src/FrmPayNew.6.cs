@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.ResourcesEx;
 using System.Linq.Expressions;
+using OperLogType = MILELOR.Cloud.POS.Model.LogType;
 
 
 namespace MILELOR.Cloud.POS
@@ -570,7 +571,7 @@ namespace MILELOR.Cloud.POS
             }
             catch (Exception e)
             {
-                Log.WriteLog(typeof(FrmPay), e);
+                Log.WriteLog(typeof(FrmPayNew), e);
             }
 
             return result;
@@ -683,12 +684,12 @@ namespace MILELOR.Cloud.POS
                                 // On failure payWay is kept and the change stays cash.
                                 payWay = "502";
                                 img = result.QRCode;
-                                Log.WriteLog(typeof(FrmPay), string.Format("微信找零成功，找零金额：{0}", Math.Abs(change)));
+                                Log.WriteLog(typeof(FrmPayNew), string.Format("微信找零成功，找零金额：{0}", Math.Abs(change)));
                             }
                             else
                             {
                                 MessageBoxEx.Show(this, "微信找零失败，已转为现金找零！");
-                                Log.WriteLog(typeof(FrmPay), "微信找零失败：" + result.msg);
+                                Log.WriteLog(typeof(FrmPayNew), "微信找零失败：" + result.msg);
                             }
                         }
                     }

@@ -96,7 +96,7 @@ namespace MILELOR.Cloud.POS
                 // Errors are shown in lblMsg and logged. Rows added before the failure stay in the
                 // grid.
                 lblMsg.Text = ex.Message;
-                Log.WriteLog(typeof(FrmPay), ex);
+                Log.WriteLog(typeof(FrmPayNew), ex);
             }
         }
 

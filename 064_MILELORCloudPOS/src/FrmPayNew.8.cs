@@ -753,7 +753,7 @@ namespace MILELOR.Cloud.POS
                     request.payList = payList.ToArray();
 
                     var obj = bizDalneNiaApi.OrderInfo(request);
-                    Log.WriteDebug(typeof(FrmPay), "同步销售订单返回值：" + JsonHelp.ToString(obj));
+                    Log.WriteDebug(typeof(FrmPayNew), "同步销售订单返回值：" + JsonHelp.ToString(obj));
 
                     // On success the points granted by the partner are kept for the receipt. On
                     // failure the sale is not saved.

@@ -14,6 +14,7 @@ using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Utility;
 using ZXing.QrCode.Internal;
+using eArg_oper_type = MILELOR.Cloud.POS.Model.LogType;
 
 namespace MILELOR.Cloud.POS
 {
@@ -379,7 +380,7 @@ namespace MILELOR.Cloud.POS
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPay), ex);
+                Log.WriteLog(typeof(FrmPayNew), ex);
             }
         }
 

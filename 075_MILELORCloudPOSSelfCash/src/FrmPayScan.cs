@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Pay;
+using MILELOR.Cloud.POS.Pay.CaiYang;
 using MILELOR.Cloud.POS.Pay.WPay;
 using MILELOR.Cloud.POS.Pub;
 

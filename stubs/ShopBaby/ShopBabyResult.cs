@@ -1,0 +1,11 @@
+// Stand-in: the answer of the ShopBaby coupon service to a redemption, as its callers read it
+// (return_code "SUCCESS" when the coupon was redeemed; return_msg the reason otherwise).
+namespace MILELOR.Cloud.POS.Pay.ShopBaby
+{
+    public class ShopBabyResult
+    {
+        public string return_code { get; set; }
+
+        public string return_msg { get; set; }
+    }
+}
