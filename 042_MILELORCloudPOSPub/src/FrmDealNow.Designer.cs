@@ -263,8 +263,8 @@ namespace MILELOR.Cloud.POS.Pub
 
         #endregion
 
-        private System.Windows.Forms.Label lblTitle;
-        private System.Windows.Forms.TextBox txtMoney;
+        protected System.Windows.Forms.Label lblTitle;
+        protected System.Windows.Forms.TextBox txtMoney;
         private System.Windows.Forms.Panel pnlKeys;
         private System.Windows.Forms.Button btnKey0;
         private System.Windows.Forms.Button btnKey1;

@@ -56,7 +56,8 @@ namespace MILELOR.Cloud.POS.Pub
             txtMoney.SelectionStart = txtMoney.TextLength;
         }
 
-        private void DealOn()
+        /// <summary>The pad's enter key: opens the shift (FrmInputCash takes the amount instead).</summary>
+        protected virtual void DealOn()
         {
             if (string.IsNullOrWhiteSpace(txtMoney.Text))
             {
