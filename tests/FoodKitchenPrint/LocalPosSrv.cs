@@ -5,6 +5,8 @@ using System.Configuration;
 using System.Reflection;
 using System.ServiceModel;
 using System.ServiceModel.Description;
+using System.Threading;
+using System.Windows.Forms;
 using MILELOR.Food.Model;
 using MILELOR.SrvProxy.PosService;
 
@@ -20,6 +22,7 @@ namespace BackEnd.Tests.FoodKitchenPrint
     {
         public const string Url = "http://127.0.0.1:8077/PosSrv";
         private readonly ServiceHost host;
+        private readonly bool autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
         public readonly Dictionary<pubQueryModel, string> Answers = new Dictionary<pubQueryModel, string>();
         /// <summary>Answers a request from its criteria when the kind alone does not tell (null: go on to Answers).</summary>
         public Func<pubQueryModel, string, string> Answer;
@@ -33,6 +36,13 @@ namespace BackEnd.Tests.FoodKitchenPrint
             // Mono serves the help page over a binding that leaves a completed TransactionScope on the opening thread.
             host.Description.Behaviors.Find<ServiceDebugBehavior>().HttpHelpPageEnabled = false;
             host.Open();
+            // Under Mono the HTTP request beneath a WCF call can resume on the calling thread's
+            // synchronization context (System.Net's WebCompletionSource). A test thread holding the
+            // WinForms one runs no message loop while it waits, so the call would never return:
+            // while this server is up, no control installs that context and this thread drops it.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            if (SynchronizationContext.Current is WindowsFormsSynchronizationContext)
+                SynchronizationContext.SetSynchronizationContext(null);
         }
 
         /// <summary>
@@ -91,6 +101,7 @@ namespace BackEnd.Tests.FoodKitchenPrint
         public void Dispose()
         {
             host.Close();
+            WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
         }
     }
 }
