@@ -19,6 +19,9 @@ namespace MILELOR.Food.POS
             mainShowStatus = MainShowStatus.桌台显示;
             InitControls();
             RegNumKeyboard();
+            // The customer display, whose refresh hooks this screen calls, opens as on the snack screen (ShowDisplay): when enabled and a second screen is attached.
+            if (PosConfig.PosInstance.adSetup.isShowAD && Screen.AllScreens.Length >= 2)
+                new FrmCTXDisplay(PosConfig.PosInstance.adSetup.ImgDate, PosConfig.PosInstance.adSetup.isShowImg, PosConfig.PosInstance.adSetup.isImgUrl).Show();
 
             NewStaPrint.GetAllPrintTmplate();
             StaticDelegate._StaCheckItemNothing = new StaticDelegate.StaCheckItemNothing(CheckItemNothing);
