@@ -16,7 +16,16 @@ namespace MILELOR.Tools.Model
         public static string Jh { get; set; }
         public static string Key { get; set; }
         public static bool Net { get; set; }
-        public static string svrAddr { get; set; }
+        /// <summary>
+        /// 服务器URL: until set, decrypted from the "Service" setting on every access (the Tools
+        /// screens run in this program or inside a Cloud POS, and read the host's setting).
+        /// </summary>
+        private static string _svrAddr;
+        public static string svrAddr
+        {
+            get { return _svrAddr ?? EncryptUtil.Decrypt(System.Configuration.ConfigurationManager.AppSettings["Service"]); }
+            set { _svrAddr = value; }
+        }
         public static string srvNzSour { get; set; }
         public static string posTrade { get; set; }
 
