@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace MILELOR.Food.ControlEx
@@ -16,6 +17,20 @@ namespace MILELOR.Food.ControlEx
         {
             get { return (int)base.Value; }
             set { base.Value = value; }
+        }
+
+        /// <summary>
+        /// The designers set a transparent back colour, which the box's inner text box refuses:
+        /// the box keeps its own colour then.
+        /// </summary>
+        public override Color BackColor
+        {
+            get { return base.BackColor; }
+            set
+            {
+                if (value.A == 255)
+                    base.BackColor = value;
+            }
         }
     }
 }

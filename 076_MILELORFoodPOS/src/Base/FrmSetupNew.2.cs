@@ -5,7 +5,7 @@ using MILELOR.Food.POS.Base.Setup;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Utility;
 using MILELOR.Food.ControlEx;
-using Label = MILELOR.Utility.Label;
+using Label = System.Windows.Forms.Label;
 using MILELOR.Food.Model;
 using System.Diagnostics;
 
@@ -208,7 +208,7 @@ namespace MILELOR.Food.POS.Base {
                     // The saved file becomes the new baseline for IsFind. Without this, a second
                     // save in the same session would compare against the values loaded at startup
                     // and report a restart again.
-                    OriginalposConfig = Xml.LoadCoinfig();
+                    OriginalposConfig = Xml.LoadCoinfig<PosConfig>("Config.xml");
                 } else {
                     MessageBoxEx.Show("保存失败！");
                 }

@@ -12,6 +12,7 @@ using MILELOR.Food.POS.Base.Setup;
 using MILELOR.Food.POS.Device;
 using MILELOR.Food.POS.BLL;
 using MILELOR.Food.POS.Pay;
+using PrintStyle = MILELOR.Food.POS.Base.POSPrintStyle;
 
 namespace MILELOR.Food.POS.Base
 {

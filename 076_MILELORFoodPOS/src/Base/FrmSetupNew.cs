@@ -11,6 +11,7 @@ using MILELOR.Food.Model.PrintModel;
 using MILELOR.Utility;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.POS.Base.Setup;
+using MILELOR.Food.Tools;
 
 namespace MILELOR.Food.POS.Base
 {
@@ -90,7 +91,7 @@ namespace MILELOR.Food.POS.Base
                 param.branch_jg = SysParam.BranchNo;
                 // The print-style list is queried for this soft id and branch only; a null result
                 // is left as null and skips the filter below.
-                listbi_print = ThreadPrint.BizCookroomManage.SelectPrintStyle(param);
+                listbi_print = Device.ThreadPrint.BizCookroomManage.SelectPrintStyle(param);
                 if (listbi_print != null && listbi_print.Count > 0)
                 {
                     // Keeps only print styles 14, 21 and 24, compared as strings, so the stored

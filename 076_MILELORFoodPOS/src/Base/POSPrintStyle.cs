@@ -8,6 +8,10 @@ namespace MILELOR.Food.POS.Base
     {
         BillAccount = 14,
         CookLableN = 21,
-        PreplayTheBill = 24
+        PreplayTheBill = 24,
+        // The names FrmSetupNew reads (as PrintStyle) for the same three templates.
+        结账小票打印模式 = BillAccount,
+        清单打印模式 = CookLableN,
+        预打账单打印模式 = PreplayTheBill
     }
 }
