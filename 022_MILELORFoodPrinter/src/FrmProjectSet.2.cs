@@ -477,41 +477,41 @@ namespace MILELOR.Food.Printer
                         PrintType printType = (PrintType)Utils.ToIntEx(type);
                         switch (printType)
                         {
-                            case PrintType.总单打印:
+                            case PrintType.Bill:
                                 styleNo = Utils.ToStringEx(this.cmbTotalStyle.SelectedValue);
                                 break;
 
-                            case PrintType.明细单:
+                            case PrintType.BillDetail:
                                 styleNo = Utils.ToStringEx(this.cmbDetailStyle.SelectedValue);
                                 break;
 
-                            case PrintType.催菜单:
+                            case PrintType.Log:
                                 styleNo = Utils.ToStringEx(this.cmbReminderStyle.SelectedValue);
                                 break;
 
-                            case PrintType.退单:
+                            case PrintType.Return:
                                 styleNo = Utils.ToStringEx(this.cmbReturnStyle.SelectedValue);
                                 break;
 
-                            case PrintType.叫起单:
+                            case PrintType.UpCall:
                                 styleNo = Utils.ToStringEx(this.cmbUpCallStyle.SelectedValue);
                                 break;
 
-                            case PrintType.交班单:
+                            case PrintType.Chag:
                                 styleNo = Utils.ToStringEx(this.cmbChagStyle.SelectedValue);
                                 break;
 
-                            case PrintType.合起单:
+                            case PrintType.Callup:
                                 styleNo = Utils.ToStringEx(this.cmbCallUpStyle.SelectedValue);
                                 break;
 
-                            case PrintType.菜肴沽清单:
+                            case PrintType.DishJoke:
                                 styleNo = Utils.ToStringEx(this.cmbDishStyle.SelectedValue);
                                 break;
-                            case PrintType.备餐单:
+                            case PrintType.ReadyBill:
                                 styleNo = Utils.ToStringEx(this.cmbPrepareMealStyle.SelectedValue);
                                 break;
-                            case PrintType.转菜单:
+                            case PrintType.TranItemJoke:
                                 styleNo = Utils.ToStringEx(this.cmbTranItemStyle.SelectedValue);
                                 break;
                         }

@@ -700,8 +700,9 @@ namespace MILELOR.Cloud.POS.Model
         /// </summary>
         public static string retsys_val { get; set; }
         /// <summary>
-        /// 本地程序版本: set by the loading screen (055 FrmLoading), shown by the sale screens.
+        /// 本地程序版本: set by the loading screen (055 FrmLoading), shown by the sale screens;
+        /// the same value as AppVersion (BizUpdateApp.BizGetLocalVer), kept under that name.
         /// </summary>
-        public static string LocalVer { get; set; }
+        public static string LocalVer { get { return AppVersion; } set { AppVersion = value; } }
     }
 }

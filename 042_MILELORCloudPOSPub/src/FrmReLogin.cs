@@ -2,7 +2,8 @@
 // offline button (019 FrmMainFood/FrmMainMilkTea, 043, 055 FrmMain2, 064 FrmMain family).
 // Written from its callers and the logins beside it: it checks that the POS service answers
 // (PosProxy.GetSysVer, which sets SysPara.Net) and signs the current operator in again with the
-// password kept at login; OK tells the caller the till is online again (it then downloads data).
+// password kept at login (SysPara.Pwd, already hashed by the login, so it goes to LoginSvr as the sale
+// screens' own reconnect does); OK tells the caller the till is online again (it then downloads data).
 using System;
 using System.Windows.Forms;
 using MILELOR.Utility;
@@ -36,7 +37,7 @@ namespace MILELOR.Cloud.POS.Pub
                 loginInfo.sUserId = SysPara.operId;
                 loginInfo.sUserPwd = SysPara.Pwd;
                 loginInfo.sIsfast = "0";
-                LoginUserResult result = new BizSysOper().Login(loginInfo);
+                LoginUserResult result = new BizSysOper().LoginSvr(loginInfo);
                 if (!result.bResult)
                 {
                     lblMsg.Text = result.errMsg;

@@ -418,7 +418,7 @@ namespace MILELOR.Cloud.POS.JS
                     }
                 }
                 payWay = "101";
-                FrmShoppingToken f = new FrmShoppingToken(vipinfo, retlist, tokenList, null);
+                FrmShoppingToken f = new FrmShoppingToken(vipinfo, retlist, tokenList);
                 f.orderAmt = payAmt;
                 if (f.ShowDialog() == DialogResult.OK)
                 {
