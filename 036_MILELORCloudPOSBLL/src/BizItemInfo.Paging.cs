@@ -76,8 +76,9 @@ namespace MILELOR.Cloud.POS.BLL
         /// <summary>
         /// 按条件取商品, without drawing them (075 FrmMainSelfCash: its bag buttons and its scan
         /// lookup). As BindItemDataNew: when one item is found, a price above 0 becomes its EditPrice
-        /// and a quantity above 0 its item_qty; a scale label's own price (scalePrice, above 0) is
-        /// the price it sells at, and isEighteen marks an 18-digit scale label.
+        /// and a quantity above 0 its item_qty (a 13-digit amount label, codeType "amt", gives the
+        /// amount over the item's price); a scale label's own price (scalePrice, above 0) is the
+        /// price it sells at, and isEighteen marks an 18-digit scale label.
         /// </summary>
         public List<bi_item> BindItemData(bi_itemparam param, decimal price, decimal? saleAmtQty = 0, string codeType = "", bool isSale = false, bool isEighteen = false, decimal? scalePrice = 0)
         {
@@ -90,7 +91,7 @@ namespace MILELOR.Cloud.POS.BLL
                 {
                     if (price > 0) items[0].EditPrice = price;
                     if (scalePrice.GetValueOrDefault() > 0) items[0].EditPrice = scalePrice;
-                    if (saleAmtQty.GetValueOrDefault() > 0) items[0].item_qty = saleAmtQty.GetValueOrDefault();
+                    if (saleAmtQty.GetValueOrDefault() > 0) items[0].item_qty = codeType == "amt" && !isEighteen ? saleAmtQty.GetValueOrDefault() / items[0].sale_prc : saleAmtQty.GetValueOrDefault();
                     items[0].isEighteen = isEighteen;
                 }
             }
