@@ -111,11 +111,7 @@ namespace MILELOR.Food.Transfer
                 txtDBName.Focus();
                 return false;
             }
-            if (!testsql())
-                return false;
-            if (isShow)
-                MessageBoxEx.Show("数据库连接成功！");
-            return true;
+            return testsql();
         }
 
         /// <summary>

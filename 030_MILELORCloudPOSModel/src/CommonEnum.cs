@@ -737,15 +737,17 @@ namespace MILELOR.Cloud.POS.Model
         LoginInOrOut = Exit,
         YongHuXiuGaiJiaGe = EditPrice,
         EditCount = EditQty,
+        // New numbers start at 541: 540 is AppEnums.PosLogType.MemberSpareAmt, logged in the same
+        // pos_log.oper_type column.
         // The member login ("会员编号：..., 姓名：...") under three names.
-        会员登录 = 540,
+        会员登录 = 541,
         MemberLogin = 会员登录,
         vipinfo = 会员登录,
-        CancelChangeOther = 541,
-        HuiYuanJiFen = 542,
-        Sale = 543,
-        流水n = 544,
-        销售a = 545,
+        CancelChangeOther = 542,
+        HuiYuanJiFen = 543,
+        Sale = 544,
+        流水n = 545,
+        销售a = 546,
         // 075's scan-pay screen logs its payments under these names (there as Model.OperType):
         // Tencent cloud pay (CloudPay), Alipay, WeChat, member card and V-pay scans.
         FrmPayScan_腾讯云扫码支付 = CloudPay,
@@ -753,11 +755,11 @@ namespace MILELOR.Cloud.POS.Model
         FrmPayScan_微信扫码支付 = WeiXinPay,
         FrmPayScan_储值卡支付 = VipPay,
         FrmPayScan_威支付 = VPay,
-        FrmPayScan_取消威支付显示 = 546,
+        FrmPayScan_取消威支付显示 = 547,
         // 075's more-functions screen logs the cash-box opening under this name (there as POS_Log).
-        订单管理 = 547,
+        订单管理 = 548,
         // 055 FrmNewSaleQuery logs its re-settlement (反结账) of a sheet under this name.
-        ReSale = 548
+        ReSale = 549
     }
     public enum NetState
     {

@@ -32,8 +32,6 @@ namespace MILELOR.Tools
         private Button btnCancel;
         private BizItemInfo bizItemInfo = new BizItemInfo();
 
-        public FrmSheetSel() : this(false) { }
-
         public FrmSheetSel(bool isStock)
         {
             this.isStock = isStock;

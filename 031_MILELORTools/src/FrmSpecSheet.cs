@@ -13,6 +13,9 @@ namespace MILELOR.Tools
     /// </summary>
     public class FrmSpecSheet : FrmSheetSel
     {
+        /// <summary>The sheets' member type: "" ordinary special sheets, "*" member ones (FrmVipSpecSheet).</summary>
+        protected string vipType = "";
+
         public FrmSpecSheet(bool isStock) : base(isStock)
         {
             Text = "特价单";
@@ -20,14 +23,14 @@ namespace MILELOR.Tools
 
         protected override IList QueryMasters(DateTime begin, DateTime end, string sheetNo)
         {
-            return BizPrice.GetSpecSheet(begin.ToString("yyyy-MM-dd"), end.ToString("yyyy-MM-dd"), SysPara.BranchNo, sheetNo, "")
+            return BizPrice.GetSpecSheet(begin.ToString("yyyy-MM-dd"), end.ToString("yyyy-MM-dd"), SysPara.BranchNo, sheetNo, vipType)
                 .GroupBy(s => s.saleSheet_no).Select(g => g.First()).ToList();
         }
 
         protected override List<bi_item> QueryItems(object master)
         {
             var sheet = (SpecSheetRet)master;
-            var rows = BizPrice.GetSpecSheet(Convert.ToDateTime(sheet.start_date).ToString("yyyy-MM-dd"), Convert.ToDateTime(sheet.end_date).ToString("yyyy-MM-dd"), SysPara.BranchNo, sheet.saleSheet_no, "");
+            var rows = BizPrice.GetSpecSheet(Convert.ToDateTime(sheet.start_date).ToString("yyyy-MM-dd"), Convert.ToDateTime(sheet.end_date).ToString("yyyy-MM-dd"), SysPara.BranchNo, sheet.saleSheet_no, vipType);
             return ToItems(rows.Select(r => r.itemId.ToIntEx()).Distinct().Select(id => Tuple.Create(id, decimal.One)));
         }
 

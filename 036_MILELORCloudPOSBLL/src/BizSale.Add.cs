@@ -74,7 +74,7 @@ namespace MILELOR.Cloud.POS.BLL
         /// isSync 为 false 时先上传，服务端接受后才存本地；为 true 时先存本地，再在后台上传。
         /// </summary>
         public Result AddFarm(pos_master master, List<pos_detail> details, List<pos_detail> detailsDest, List<pos_spec_detail> specDetail, List<pos_pay> pays,
-            pos_poison poison, bool isSync = true, List<pos_payment> payments = null, List<pos_zkbarcode> zkCodes = null)
+            pos_poison poison, bool isSync, List<pos_payment> payments, List<pos_zkbarcode> zkCodes = null)
         {
             Result result = new Result();
             try

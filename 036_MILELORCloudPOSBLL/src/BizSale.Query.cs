@@ -44,7 +44,7 @@ namespace MILELOR.Cloud.POS.BLL
         /// <summary>
         /// 未上传销售单 (pos_master, the sales not yet moved to the backup tables) of the query
         /// </summary>
-        public List<pos_master> Pos_MasterQuery(pos_masterParam param, string otherWhere = "")
+        public List<pos_master> Pos_MasterQuery(pos_masterParam param, string otherWhere)
         {
             return new BizSaleProduce().MasterDtToList(new DalSale().Select(param, "pos_master", otherWhere));
         }

@@ -1,6 +1,4 @@
-using System;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Utility;
 
 namespace MILELOR.Cloud.POS.BLL
 {
@@ -16,32 +14,8 @@ namespace MILELOR.Cloud.POS.BLL
         /// </summary>
         public Result GetUnsettledVipDebt(rp_vipdebtParam param)
         {
-            Result result = new Result();
-            result.bResult = false;
-            result.errMsg = "获取会员未结清赊账失败";
-            try
-            {
-                param.softid = SysPara.softid;
-                string json = JsonHelp.ToString<rp_vipdebtParam>(param);
-                string sjson = IOEDString.Request(json, SysPara.Key.Substring(0, 8));
-                string md5 = HashEncode.GetMD5(sjson);
-                result = PosProxy.NetRequest(Condition.获取会员未结清赊账, sjson, md5, SysPara.Key);
-                if (result.bResult)
-                {
-                    result = JsonHelp.ToObject<Result>(result.oResult.ToStringEx());
-                }
-                else
-                {
-                    result.errMsg = "网络连接失败！";
-                }
-            }
-            catch (Exception ex)
-            {
-                Log.WriteLog(typeof(BizVipDebtSettle), ex);
-                result.bResult = false;
-                result.errMsg = ex.Message;
-            }
-            return result;
+            param.softid = SysPara.softid;
+            return new BizVipInfo().VipRequest(Condition.获取会员未结清赊账, param, "获取会员未结清赊账失败");
         }
     }
 }

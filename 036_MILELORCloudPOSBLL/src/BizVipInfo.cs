@@ -93,11 +93,10 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
-        /// 会员储值付款 (042 FrmSoreExchange): finds the member, checks the password when isPass,
-        /// that the card holds stored value and that the balance covers payAmt; on success oResult
-        /// holds the member (vip_infoResult).
+        /// 会员储值付款 (042 FrmSoreExchange): finds the member by number and pays as below, with the
+        /// balance required to cover payAmt; on success oResult holds the member (vip_infoResult).
         /// </summary>
-        public Result Pay(string vipNo, string vipPwd, decimal payAmt, bool isPass = true)
+        public Result Pay(string vipNo, string vipPwd, decimal payAmt, bool isPass)
         {
             Result rtn = new Result();
             rtn.bResult = false;
@@ -116,25 +115,7 @@ namespace MILELOR.Cloud.POS.BLL
                     rtn.errMsg = "没有查找到此会员";
                     return rtn;
                 }
-                vip_infoResult vip = lst[0];
-                if (isPass && HashEncode.DePwd(vipPwd) != vip.vip_pass)
-                {
-                    rtn.errMsg = "会员密码不正确";
-                    return rtn;
-                }
-                if (vip.is_spare != "1")
-                {
-                    rtn.errMsg = "非储值卡，不允许使用付款！";
-                    return rtn;
-                }
-                if (vip.spare_amt.ToDecimal() < payAmt)
-                {
-                    rtn.errMsg = "会员余额不足";
-                    return rtn;
-                }
-                rtn.bResult = true;
-                rtn.oResult = vip;
-                rtn.errMsg = "支付成功";
+                return Pay(vipNo, vipPwd, payAmt, isPass, lst[0], false);
             }
             catch (Exception ex)
             {
@@ -148,7 +129,7 @@ namespace MILELOR.Cloud.POS.BLL
         /// <summary>
         /// 会员储值付款 from the member scan of the pay screens (075 FrmPayScan): vip is the member
         /// already found by the scan (looked up by vipNo when null); the password (when isPass) and
-        /// the stored-value card are checked as in Pay. When isPartPay the caller pays what the
+        /// the stored-value card are checked. When isPartPay the caller pays what the
         /// balance holds, so a short balance is left to it; otherwise it refuses the payment.
         /// </summary>
         public Result Pay(string vipNo, string vipPwd, decimal payAmt, bool isPass, vip_infoResult vip, bool isPartPay)
@@ -739,7 +720,7 @@ namespace MILELOR.Cloud.POS.BLL
         /// <summary>
         /// Sends one member request and hands back the service's own Result (as Select does).
         /// </summary>
-        private Result VipRequest<T>(Condition condition, T param, string errMsg)
+        internal Result VipRequest<T>(Condition condition, T param, string errMsg)
         {
             Result result = new Result();
             result.bResult = false;

@@ -22,16 +22,9 @@ namespace MILELOR.Cloud.POS.BLL
             {
                 vip_retuResult param = new vip_retuResult();
                 param.softid = SysPara.softid;
-                string json = JsonHelp.ToString<vip_retuResult>(param);
-                string sjson = IOEDString.Request(json, SysPara.Key.Substring(0, 8));
-                string md5 = HashEncode.GetMD5(sjson);
-                Result result = PosProxy.NetRequest(Condition.积分返现查询, sjson, md5, SysPara.Key);
-                if (result.bResult)
-                {
-                    result = JsonHelp.ToObject<Result>(result.oResult.ToStringEx());
-                    if (result != null && result.bResult && result.oResult != null)
-                        list = JsonHelp.ToObject<List<vip_retuResult>>(result.oResult.ToStringEx()) ?? list;
-                }
+                Result result = new BizVipInfo().VipRequest(Condition.积分返现查询, param, "查询积分返现失败");
+                if (result != null && result.bResult && result.oResult != null)
+                    list = JsonHelp.ToObject<List<vip_retuResult>>(result.oResult.ToStringEx()) ?? list;
             }
             catch (Exception ex)
             {

@@ -19,8 +19,6 @@ namespace MILELOR.Cloud.POS.Pub
     {
         private DataTable dt;
 
-        private SellWay sellWay;
-
         public FrmColorCmPub()
         {
             InitializeComponent();
@@ -39,8 +37,6 @@ namespace MILELOR.Cloud.POS.Pub
         {
             DoInit(dt, item_id, string.Empty);
             this.stock_flag = stock_flag;
-            this.frmType = frmType;
-            this.sellWay = sellWay;
         }
 
         /// <summary>
@@ -51,7 +47,6 @@ namespace MILELOR.Cloud.POS.Pub
         {
             DoInit(dt, item_id, qtys);
             this.stock_flag = stock_flag;
-            this.frmType = frmType;
         }
 
         private void DoInit(DataTable dt, int item_id, string qtys)
@@ -66,11 +61,6 @@ namespace MILELOR.Cloud.POS.Pub
 
         private Thread thread = null;
 
-        private string frmType = "";  //打开窗体类型	
-        public int color_id = 0; //颜色ID
-        public int cm_id = 0;  //尺码ID
-        public string color_name = "";  //颜色名称
-        public string cm_name = "";  //令码名称
         public string qtys = string.Empty;  //颜色尺码  颜色Id尺码Id|数量;颜色Id尺码Id|数量
         public int item_id = 0;//商品ID
         public decimal totalQty = 0; //总数量(页面上的)

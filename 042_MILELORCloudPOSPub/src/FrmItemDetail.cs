@@ -32,7 +32,7 @@ namespace MILELOR.Cloud.POS.Pub
         private decimal OldSalePrc;
         private decimal OldAmt;
 
-        public FrmItemDetail(UserItemNew _uItem, SellWay _sellWay, List<UserItemNew> _listUserItem, string _vipType = "", bool _isIntegral = false, vip_infoResult _vipInfo = null, string _sheetNo = "")
+        public FrmItemDetail(UserItemNew _uItem, SellWay _sellWay, List<UserItemNew> _listUserItem, string _vipType, bool _isIntegral, vip_infoResult _vipInfo, string _sheetNo)
         {
             InitializeComponent();
             uItem = _uItem;

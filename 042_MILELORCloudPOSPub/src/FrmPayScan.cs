@@ -22,10 +22,6 @@ namespace MILELOR.Cloud.POS.Pub
     {
         #region 记录支付过程使用到当前会员卡号和密码信息
         /// <summary>
-        /// 原始会员卡号
-        /// </summary>
-        public string orgvip_no = string.Empty;
-        /// <summary>
         /// 当前会员卡号
         /// </summary>
         public string vip_no = string.Empty;
@@ -102,15 +98,14 @@ namespace MILELOR.Cloud.POS.Pub
         private PayConfig payconfig = null;
         private SetupPayInfo payInfo = null;
 
-        public FrmPayScan(string _vip_no = "", string _vip_pass = "")
+        public FrmPayScan(string _vip_no, string _vip_pass)
         {
             InitializeComponent();
-            orgvip_no = _vip_no;
             vip_no = _vip_no;
             vip_pass = _vip_pass;
         }
 
-        public FrmPayScan(FrmBase from, string _vip_no = "", string _vip_pass = "")
+        public FrmPayScan(FrmBase from, string _vip_no, string _vip_pass)
             : this(_vip_no, _vip_pass)
         {
             frmBase = from;

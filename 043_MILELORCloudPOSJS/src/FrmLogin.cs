@@ -4,7 +4,6 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pay.WPayNew;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.ShopMall;
-
 using MILELOR.Utility;
 using System;
 using System.Data;

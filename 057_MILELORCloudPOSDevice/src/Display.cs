@@ -16,7 +16,7 @@ namespace MILELOR.Cloud.POS.Device
             if (disInfo == null)
                 return;
             SetupMoneyBox set = SysPara.Instance.setupMoneyBox;
-            if (set == null || string.IsNullOrWhiteSpace(set.SeledShowDevice) || set.SeledShowDevice == "none")
+            if (set == null || string.IsNullOrWhiteSpace(set.SeledShowDevice))
                 return;
             if (set.SeledShowDevice == "VC110")
             {

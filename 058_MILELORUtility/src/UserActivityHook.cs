@@ -51,17 +51,12 @@ namespace MILELOR.Utility
         private IntPtr hKeyboardHook = IntPtr.Zero;
         private HookProc keyboardHookProc;
 
-        public UserActivityHook(bool installMouseHook, bool installKeyboardHook)
-        {
-            Start(installMouseHook, installKeyboardHook);
-        }
-
         /// <summary>
         /// 安装钩子
         /// </summary>
-        public void Start(bool installMouseHook, bool installKeyboardHook)
+        public UserActivityHook(bool installMouseHook, bool installKeyboardHook)
         {
-            if (installKeyboardHook && hKeyboardHook == IntPtr.Zero)
+            if (installKeyboardHook)
             {
                 keyboardHookProc = KeyboardHookProc;
                 using (ProcessModule module = Process.GetCurrentProcess().MainModule)

@@ -13,7 +13,6 @@ namespace MILELOR.Food.POS
         private decimal amtTotal = 0;
         private decimal freeAmt = 0;
         private string sheetNo = string.Empty;
-        private string roleTag = string.Empty;
 
         /// <summary>
         /// 授权人
@@ -31,7 +30,6 @@ namespace MILELOR.Food.POS
             this.amtTotal = amtTotal;
             this.freeAmt = freeAmt;
             this.sheetNo = sheetNo;
-            this.roleTag = roleTag;
         }
 
         private void FrmFreeOrder_Load(object sender, EventArgs e)

@@ -29,7 +29,7 @@ namespace MILELOR.Food.POS
         /// <summary>
         /// 查询桌台
         /// </summary>
-        public void doQuery(string sKey, bool islike = true)
+        public void doQuery(string sKey, bool islike)
         {
             List<bi_deskroom_statusParam> desks = bizDesk.GetDeskLst(sKey, islike);
             if (dgvDeskInfo.InvokeRequired)
@@ -48,25 +48,11 @@ namespace MILELOR.Food.POS
             if (desks == null) return;
             foreach (bi_deskroom_statusParam desk in desks)
             {
-                int i = dgvDeskInfo.Rows.Add(desk.dr_no, desk.dr_name, GetStatusName(desk.desk_status), Utils.ToStringEx(desk.people_nums));
+                int i = dgvDeskInfo.Rows.Add(desk.dr_no, desk.dr_name, DeskStateName.GetDeskName(desk.desk_status), Utils.ToStringEx(desk.people_nums));
                 dgvDeskInfo.Rows[i].Tag = desk;
             }
             if (dgvDeskInfo.Rows.Count > 0)
                 dgvDeskInfo.CurrentCell = dgvDeskInfo[0, 0];
-        }
-
-        private string GetStatusName(string status)
-        {
-            switch (status)
-            {
-                case "BC": return "开台";
-                case "JC": return "预订";
-                case "FD": return "已结账";
-                case "JH": return "叫号";
-                case "": 
-                case null: return "空闲";
-                default: return status;
-            }
         }
 
         /// <summary>

@@ -7,12 +7,11 @@ namespace MILELOR.Cloud.POS.SelfCash
 {
     /// <summary>
     /// 输入窗口 (self-checkout): the keypad entry of an item code (OperType.Item) or a quantity
-    /// (OperType.qtybg). Confirming puts the text in Result and ends with DialogResult.Yes.
+    /// (OperType.qtybg); FrmNumInputToken is the same entry. Confirming puts the text in Result and
+    /// ends with DialogResult.Yes.
     /// </summary>
     public class FrmNumInputItem : MILELOR.Cloud.POS.Pub.FrmBase
     {
-        public OperType operType;
-
         /// <summary>
         /// 输入的内容
         /// </summary>
@@ -25,7 +24,6 @@ namespace MILELOR.Cloud.POS.SelfCash
 
         public FrmNumInputItem(OperType operType, string value = "")
         {
-            this.operType = operType;
             this.InitializeComponent();
             this.txtValue.Text = value ?? string.Empty;
             if (operType == OperType.密码)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SQLite;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.DBUtility;
@@ -54,17 +53,9 @@ namespace BackEnd.Tests.CloudPOS
             Assert.Equal(withSaleTables, result.bResult);
             if (withSaleTables)
             {
-                Assert.Equal("1", Count("pos_master", sheetNo));
-                Assert.Equal("2", Count("pos_detail", sheetNo));
-                Assert.Equal("1", Count("pos_pay", sheetNo));
-            }
-        }
-
-        private static string Count(string table, string sheetNo)
-        {
-            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Bus))
-            {
-                return db.ExecuteDataTable("select count(*) as n from " + table + " where sheet_no=@sheet_no", new SQLiteParameter("@sheet_no", sheetNo)).Rows[0]["n"].ToString();
+                Assert.Equal("1", Column(Select(DbOperate.Bus, "select count(*) as n from pos_master"), "n"));
+                Assert.Equal("2", Column(Select(DbOperate.Bus, "select count(*) as n from pos_detail"), "n"));
+                Assert.Equal("1", Column(Select(DbOperate.Bus, "select count(*) as n from pos_pay"), "n"));
             }
         }
     }

@@ -1,11 +1,11 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pub;
 using Xunit;
+using static BackEnd.Tests.ControlClick;
 
 namespace BackEnd.Tests.CloudPOSPub
 {
@@ -16,11 +16,6 @@ namespace BackEnd.Tests.CloudPOSPub
     [Collection("PosData")]
     public class SetupNewTests
     {
-        private static void Click(Control ctl)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ctl, new object[] { EventArgs.Empty });
-        }
-
         [Fact]
         public void SetupScreen_ShowsSavedSettingsAndSavesAClickedOption()
         {

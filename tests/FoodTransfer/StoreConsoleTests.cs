@@ -1,10 +1,10 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using MILELOR.Food.Transfer;
 using MILELOR.Utility;
 using Xunit;
+using static BackEnd.Tests.ControlClick;
 
 namespace BackEnd.Tests.FoodTransfer
 {
@@ -14,11 +14,6 @@ namespace BackEnd.Tests.FoodTransfer
     /// </summary>
     public class StoreConsoleTests
     {
-        private static void Click(Control ctl)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ctl, new object[] { EventArgs.Empty });
-        }
-
         [Fact]
         public void StartMinimisedBox_SavesTheSettingAndASecondClickTakesItBack()
         {

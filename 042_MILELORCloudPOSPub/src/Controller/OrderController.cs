@@ -45,7 +45,6 @@ namespace MILELOR.Cloud.POS.Pub.Controller
         /// <param name="discount">折扣，0 到 1 之间（1 为原价）</param>
         public bool OperationDisCount(OrderItemControl orderItem, decimal discount)
         {
-            if (orderItem?.bi_T_Item_Info == null) return false;
             if (discount <= 0 || discount > 1)
             {
                 MessageBoxEx.Show("请输入正确的折扣！");

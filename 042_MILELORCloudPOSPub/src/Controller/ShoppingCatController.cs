@@ -283,16 +283,13 @@ namespace MILELOR.Cloud.POS.Pub.Controller
         public static List<pos_detail> GetSaleDetail(List<OrderItemControl> items, string fetch_sheetNo)
         {
             string sheetNo = string.IsNullOrEmpty(fetch_sheetNo) ? GetFlowNo(false) : fetch_sheetNo;
-            string operDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             List<pos_detail> details = new List<pos_detail>();
             for (int i = 0; i < items.Count; i++)
             {
                 items[i].FlowNo = sheetNo;
                 pos_detail detail = items[i].GetPosDetail();
-                detail.sheet_no = sheetNo;
                 detail.sheet_sort = i + 1;
-                if (string.IsNullOrEmpty(detail.oper_date)) detail.oper_date = operDate;
-                if (string.IsNullOrEmpty(detail.sell_way)) detail.sell_way = items[i].SellWay;
+                detail.sell_way = items[i].SellWay;
                 details.Add(detail);
             }
             return details;

@@ -17,7 +17,6 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             if (priceRet == null || priceRet.Price == null)
                 return;
             line.sale_prc = Utils.ToDecimal(priceRet.Price);
-            line.sale_amt = line.sale_prc * line.item_qty;
             line.is_integral = priceRet.Is_integral ? "1" : "0";
             line.SpecType = string.IsNullOrWhiteSpace(priceRet.SaleType) ? "" : priceRet.SaleType;
             line.SpecSheet = string.IsNullOrWhiteSpace(priceRet.SaleSheet_no) ? "" : priceRet.SaleSheet_no;

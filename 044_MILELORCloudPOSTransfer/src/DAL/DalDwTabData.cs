@@ -14,7 +14,7 @@ namespace MILELOR.Cloud.POS.Transfer.DAL
         /// 批量添加SQL insert,update数据
         /// </summary>
         /// <param name="listsql">SQL语句集合</param>
-        public void AddData(List<string> listsql, bool IsThrow = false)
+        public void AddData(System.Collections.Generic.List<string> listsql, bool IsThrow = false)
         {
             string strSql = string.Empty;
             try
