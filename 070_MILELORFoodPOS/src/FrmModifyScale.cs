@@ -9,6 +9,11 @@ using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.POS.Device;
 using System.IO.Ports;
+// The scale SDK wrappers of the Cloud device part (057) serve the Food scale screen too.
+using EBDingJianNew = MILELOR.Cloud.POS.Device.EBDingJianNew;
+using EBLongFly = MILELOR.Cloud.POS.Device.EBLongFly;
+using EBPBXOS2New = MILELOR.Cloud.POS.Device.EBPBXOS2New;
+using EBRongDa = MILELOR.Cloud.POS.Device.EBRongDa;
 namespace MILELOR.Food.POS
 {
     public partial class FrmModifyScale : Base.FormBase
