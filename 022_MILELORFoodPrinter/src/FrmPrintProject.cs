@@ -148,6 +148,7 @@ namespace MILELOR.Food.Printer
 				bi_cookroomParam cookPar = new bi_cookroomParam();
 				cookPar.softid = SysParam.softId;
 				cookPar.branch_jg = SysParam.BranchNo;
+				cookPar.bizType = BizType.BAS_COOKROOM;
 				cookLst = BizCookroomManage.SelectCookroom(cookPar);
 				// A null result leaves both grids as they were. An empty list clears nothing here,
 				// because GetPrintStyle and GetPrintProject are not called.
@@ -384,6 +385,7 @@ namespace MILELOR.Food.Printer
 					Param.cb_no = cb_no;
 					Param.print_style = print_style;
 					Param.print_no = print_no;
+					Param.bizType = BizType.BAS_COOKROOM;
 
 					// The row is reloaded from the store by station, ticket type and format,
 					// rather than taken from the row's Tag. The first match wins.

@@ -136,6 +136,18 @@ namespace MILELOR.Food.BLL
             }
             return rlt;
         }
+
+        public override object Comand(sys_config condition)
+        {
+            switch (condition.bizType)
+            {
+                case BizType.save:
+                    return Insert(condition);
+                default:
+                    return base.Comand(condition);
+            }
+        }
+
         public override PageQueryResult<sys_config> GetPageLst(sys_config condition)
         {
             var rlt = new PageQueryResult<sys_config>();

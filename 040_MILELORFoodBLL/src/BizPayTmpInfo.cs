@@ -571,6 +571,8 @@ namespace MILELOR.Food.BLL
                 // according to the bizType they sent.
                 case BizType.PAYINFO_GetLst:
                     return GetLst(condition);
+                case BizType.Add:
+                    return Insert(condition);
                 case BizType.PAYINFO_RestoreDefaultd:
                     return RestoreDefault(condition);
                 case BizType.PAYINFO_SetHotKey:

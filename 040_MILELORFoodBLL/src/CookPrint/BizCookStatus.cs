@@ -175,7 +175,15 @@ namespace MILELOR.Food.BLL.CookPrint
             switch (biztype)
             {
                 case BizType.ToCookRoomType:
+                case BizType.single_query:
+                case BizType.oper:
                     return GetCookroom(condition);
+                case BizType.Food:
+                    return GetPageLst(condition);
+                case BizType.save:
+                    return Insert(condition);
+                case BizType.add:
+                    return Update(condition);
                 case BizType.ToCookRoomType_Select:
                     return GetCookroomLst(condition);
 

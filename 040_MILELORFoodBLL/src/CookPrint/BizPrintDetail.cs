@@ -244,14 +244,15 @@ namespace MILELOR.Food.BLL.CookPrint
         /// <returns></returns>
         public override object Comand(pos_printdetailParam condition)
         {
-            // Each case returns a different result type: GetDetail yields a BizResult, and the
-            // rest yield PageQueryResult lists.
+            // Each case returns a different result type: GetDetail and add yield a BizResult, and
+            // the rest yield PageQueryResult lists.
             switch (condition.bizType)
             {
                 case BizType.GetPrintMasterPrint: return GetPrintLst(condition);
                 case BizType.GetPrintMasterPrintCs: return GetPrintcsLst(condition);
                 case BizType.GetPrintQueueByPage: return GetPrinterPageLst(condition);
                 case BizType.GetOrderDetail: return GetDetail(condition);
+                case BizType.add: return Update(condition);
                 default:
                     return base.Comand(condition);
             }

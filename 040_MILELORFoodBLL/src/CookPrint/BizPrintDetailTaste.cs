@@ -63,7 +63,10 @@ namespace MILELOR.Food.BLL.CookPrint
             // dispatcher.
             switch (condition.bizType)
             {
-                case BizType.GetQtyDou: return GetQtyDou(condition);
+                case BizType.GetQtyDou:
+                case BizType.queryOrder:
+                case BizType.oper:
+                    return GetQtyDou(condition);
 
                 default:
                     return base.Comand(condition);

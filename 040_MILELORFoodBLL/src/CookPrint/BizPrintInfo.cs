@@ -149,7 +149,10 @@ namespace MILELOR.Food.BLL.CookPrint
             switch (condition.bizType)
             {
                 case BizType.GetPrintNo:
+                case BizType.print:
                     return GetPrintNo(condition);
+                case BizType.add:
+                    return Update(condition);
                 default:
                     return base.Comand(condition);
             }

@@ -133,6 +133,8 @@ namespace MILELOR.Food.BLL.CookPrint
                     return GetPrintLst(condition);
                 case BizType.GetHistoryPrintMasterLst:
                     return GetHistoryPrintLst(condition);
+                case BizType.add:
+                    return Update(condition);
                 default:
                     return base.Comand(condition);
             }

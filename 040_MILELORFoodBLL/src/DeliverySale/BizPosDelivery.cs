@@ -60,11 +60,19 @@ namespace MILELOR.Food.BLL.DeliverySale
                 case BizType.配送获取表头流水 :
                     return this.GetMaxSaleDetail(condition.softid);
                 case BizType.配送查询:
+                case BizType.Query:
                     return this.Select_Wmtel(condition.posWmtel);
+                case BizType.Edit:
+                    return this.Update(condition);
+                case BizType.PosSaleSearch:
+                    return new PosSale.BizPosSale().GetDeliveryMasterLst(condition);
+                case BizType.SavePayAccount:
                 case BizType.配送挂单:
                     return this.DeliverySavaPay(condition);
+                case BizType.RetDesk:
                 case BizType.零售退货时回退配送门单:
                     return this.DeliveryRetSale(condition);
+                case BizType.PosQuickPay:
                 case BizType.pos销售小票快捷付款时更改配送门单状态:
                     return this.DeliveryQuickPay(condition);
                 default:

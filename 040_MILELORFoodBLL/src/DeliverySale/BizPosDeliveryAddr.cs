@@ -36,8 +36,9 @@ namespace MILELOR.Food.BLL.DeliverySale
         /// <returns></returns>
         public override object Comand(pos_wmaddr condition)
         {
-            // Only the phone-list BizType is handled here; all others go to the base dispatcher.
-            if (condition.bizType == BizType.配送获取手机号码列表)
+            // Only the phone-list BizType (070 sends it as Query) is handled here; all others go to
+            // the base dispatcher.
+            if (condition.bizType == BizType.配送获取手机号码列表 || condition.bizType == BizType.Query)
             {
                 return this.Select_Wmaddr(condition);
             }

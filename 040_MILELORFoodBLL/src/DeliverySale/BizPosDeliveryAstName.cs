@@ -36,9 +36,9 @@ namespace MILELOR.Food.BLL.DeliverySale
         /// <returns></returns>
         public override object Comand(pos_wmlastname condition)
         {
-            // Only the customer-list BizType is handled here; all others go to the base
-            // dispatcher.
-            if (condition.bizType == BizType.配送获取客户列表)
+            // Only the customer-list BizType (070 sends it as Query) is handled here; all others go
+            // to the base dispatcher.
+            if (condition.bizType == BizType.配送获取客户列表 || condition.bizType == BizType.Query)
             {
                 return this.Select_WmLastName(condition);
             }

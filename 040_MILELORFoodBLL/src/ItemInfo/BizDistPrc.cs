@@ -66,6 +66,7 @@ namespace MILELOR.Food.BLL.ItemInfo
                         // This BizType always returns null from this class.
                         return null;
                     }
+                case BizType.food:
                 case BizType.查询门店商品价格:
                     return GetBrancPrice(condition);
             }

@@ -26,6 +26,7 @@ namespace MILELOR.Food.BLL.ItemInfo
                 var lstT = Manager.OtherPay.GetPageLst(condition, out pagesize);
                 bres.LstResult = lstT;
                 bres.iPageSize = pagesize;
+                bres.bResult = true;
             }
             catch (Exception ex)
             {

@@ -697,7 +697,7 @@ namespace MILELOR.Food.BLL.ItemInfo
             {
                 return GetSalePrice(condition);
             }
-            else if (condition.bizType == BizType.PosPriceGetListSalePrice)
+            else if (condition.bizType == BizType.PosPriceGetListSalePrice || condition.bizType == BizType.pos)
             {
                 return GetListSalePrice(condition);
             }

@@ -553,6 +553,8 @@ namespace MILELOR.Food.BLL.PosSale
                     return GetSort(condition);
                 case BizType.ReadLst:
                     return GetLst(condition);
+                case BizType.SQL_SELECT_COUNT:
+                    return GetPos_DepositBySheeNo(condition);
                 default:
                     return base.Comand(condition);
             }
@@ -618,6 +620,7 @@ namespace MILELOR.Food.BLL.PosSale
             switch (condition.bizType)
             {
                 case  BizType.ReadOne:
+                case BizType.queryOrder:
                     return GetSaledesk(condition);
                 default:
                     return base.Comand(condition);

@@ -222,6 +222,8 @@ namespace MILELOR.Food.BLL.PosSale
                 case BizType.type27:
                     return GetDeskSum(condition);
                 case BizType.type9:
+                case BizType.single_query:
+                case BizType.oper:
                     return GetDeskModel(condition);
                 case BizType.type116:
                     return GetDeskName(condition);

@@ -285,10 +285,7 @@ namespace MILELOR.Food.BLL.PosSale
                     Log.WriteLog(typeof(BizDeskRoomStatus), "TurnDesk:桌台数据已经发生变化，请关闭窗口重新操作!参数：" + MILELOR.Utility.JsonHelp.ToString(condition));
                 }
 
-                // This reads condition.master.sheet_no, so TurnDesk needs master to be set; a null
-                // master throws here after the turn is already committed, and the catch then
-                // reports failure for an operation that succeeded.
-                SendSocketMessage1("sheet_no:"+condition.master.sheet_no, Utils.ToStringEx(condition.softid), condition.branch_jg,
+                SendSocketMessage1("sheet_no:"+condition.sheet_no, Utils.ToStringEx(condition.softid), condition.branch_jg,
                        SocketAppKey.Printer);
             }
             catch (Exception ex)
@@ -687,8 +684,7 @@ namespace MILELOR.Food.BLL.PosSale
             }
         }
         /// <summary>
-        /// Dispatches by condition.bizType; types not listed fall to the base class. OpenDesk,
-        /// Insert and Update are not reachable through this switch.
+        /// Dispatches by condition.bizType; types not listed fall to the base class.
         /// </summary>
         public override object Comand(bi_deskroom_statusParam condition)
         {
@@ -732,6 +728,8 @@ namespace MILELOR.Food.BLL.PosSale
                     return GetDeskRoom_StatusList(condition);
                 case BizType.POS_GetSlaveDeskRoom_StatusList:
                     return GetSlaveDeskRoom_StatusList(condition);
+                case BizType.Order_GetEk:
+                    return OpenDesk(condition);
 
                 default:
                     return base.Comand(condition);

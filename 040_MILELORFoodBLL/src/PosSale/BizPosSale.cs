@@ -1935,6 +1935,7 @@ namespace MILELOR.Food.BLL.PosSale
                     return GetDeliveryMasterLst(condition);
                 case BizType.QUICKPAY:
                     return QuickPay(condition);
+                case BizType.Exists:
                 case BizType.SELECTSALE:
                     return SelectSale(condition);
                 case BizType.QJ:

@@ -165,7 +165,10 @@ namespace MILELOR.Food.BLL.PosSale
             switch (condition.bizType)
             {
                 // type9 is the single-record lookup for cashier areas.
+                case BizType.EDIT:
                 case BizType.type9:
+                case BizType.queryOrder:
+                case BizType.oper:
                     return this.GetSaleArea(condition);
             }
             return base.Comand(condition);

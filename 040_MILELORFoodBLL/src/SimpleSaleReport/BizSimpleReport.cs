@@ -167,6 +167,7 @@ namespace MILELOR.Food.BLL.SimpleSaleReport
         {
             switch (condition.bizType)
             {
+                case BizType.SELECT_BY_SHEET:
                 case BizType.GetAllReport:
                     {
                         return GetReportModelAll(condition);

@@ -58,6 +58,7 @@ namespace MILELOR.Food.BLL.System
             {
                 case BizType.GetPosMaxFlow:
                     return GetPosMaxFlow(condition.softid, condition.branchNo,condition.oper_date,condition.jh);
+                case BizType.取得系统参数:
                 case BizType.GetSysValue:
                     return GetSysValue(condition.softid, condition.branchNo, condition.sys_id);
                 default:

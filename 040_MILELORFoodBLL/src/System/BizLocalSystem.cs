@@ -68,7 +68,7 @@ namespace MILELOR.Food.BLL.System
 
         public override object Comand(sys_localsystemParam condition)
         {
-            if (condition.bizType == BizType.Bizrule_systems_query)
+            if (condition.bizType == BizType.Bizrule_systems_query || condition.bizType == BizType.oper)
             {
                 return BizLocalSystem.GetSysValue(condition.softid, condition.branch_no, condition.sys_id);
             }

@@ -175,6 +175,7 @@ namespace MILELOR.Food.BLL.System
             switch (condition.bizType)
             {
                 //支付方式
+                case BizType.NotContain:
                 case BizType.sy_jcPayway:
                     return this.GetPayWay(condition);
                   

@@ -429,6 +429,9 @@ namespace MILELOR.Food.BLL.System
                 //获取机构是否允许绑定站点
                 case BizType.sy_jh_jgysnbd:
                     return IsValidJg(condition);
+                //获取本机机号
+                case BizType.SumAmt:
+                    return new BizSysLocalJh().GetJhNo(condition);
 
                 // Any other bizType falls back to the base dispatcher.
                 default:

@@ -116,6 +116,30 @@ namespace MILELOR.Food.BLL.System
         }
 
         /// <summary>
+        /// 获取默认菜单按钮数据
+        /// </summary>
+        /// <param name="condition"></param>
+        /// <returns></returns>
+        public PageQueryResult<sys_menuCodeParam> GetDefaultPageLst(sys_menuCodeParam condition)
+        {
+            PageQueryResult<sys_menuCodeParam> result = new PageQueryResult<sys_menuCodeParam>();
+            try
+            {
+                int totalCount = -1;
+                result.LstResult = new DAL.DALSysMenuCode().GetDefaultPageLst(condition, ref totalCount);
+                result.iPageSize = totalCount;
+                result.bResult = true;
+            }
+            catch (Exception ex)
+            {
+                result.bResult = false;
+                result.errMsg = ex.Message;
+                Log.WriteLog(typeof(BizSysMenuCode), ex.Message);
+            }
+            return result;
+        }
+
+        /// <summary>
         /// 获取菜单功能最大序号
         /// </summary>
         /// <param name="softId"></param>
@@ -259,6 +283,12 @@ namespace MILELOR.Food.BLL.System
                     return SetPreMenu(condition);
                 case BizType.setDownMenu://菜单下移
                     return SetDownMenu(condition);
+                case BizType.BQUERY:
+                    return GetDefaultPageLst(condition);
+                case BizType.add:
+                    return Insert(condition);
+                case BizType.save:
+                    return Update(condition);
                 default:
                     return base.Comand(condition);
             }

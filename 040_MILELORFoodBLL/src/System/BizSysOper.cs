@@ -371,7 +371,14 @@ namespace MILELOR.Food.BLL.System
 
                 case BizType.SerachSaleMan:
                     return this.GetSaleMan(condition);
+
+                case BizType.LoginSvr:
+                    return new BizAliSysOper().GetPageLst(condition);
+                case BizType.UpdateUs:
+                    return new BizAliSysOper().Update(condition);
+
                 case BizType.Menu_Case_Style:
+                case BizType.print:
                     return this.InsertStyle(condition.softid, condition.branch_no);
 
                 case BizType.ChangeDept:

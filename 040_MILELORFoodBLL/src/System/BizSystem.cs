@@ -149,10 +149,14 @@ namespace MILELOR.Food.BLL.System
             switch (condition.bizType)
             {
                 case BizType.Bizrule_systems_query://单条条件查询sys system
+                case BizType.single_query:
                     return BizSystem.GetSysValue(condition.softid, condition.branchNo, condition.sys_id, false);
 
                 case BizType.TestNet:
                     return BizSystem.TestNet();
+
+                case BizType.PosMax:
+                    return BizAliSystem.GetPosMaxFlow(condition.softid, condition.branchNo, condition.oper_date, condition.jh);
 
                 case BizType.DownParam:
                     return BizSystem.UpdateCmtrans(condition.softid);

@@ -695,6 +695,8 @@ namespace MILELOR.Food.BLL.VipInfo
             {
                 case BizType.VipPayAmt:
                     return VipPayAmt(condition);
+                case BizType.付款验证:
+                    return VipPay(condition);
                 case BizType.BackVipPayAmt:
                     return BackVipPayAmt(condition);
                 default:

@@ -36,12 +36,13 @@ namespace MILELOR.Food.BLL.VipInfo
         }
 
         /// <summary>
-        /// Only VipPayAmt is handled here; other types go to the base Comand.
+        /// Only VipPayAmt (also sent as 付款验证) is handled here; other types go to the base Comand.
         /// </summary>
         public override object Comand(PosSaleParam condition)
         {
             switch (condition.bizType)
             {
+                case BizType.付款验证:
                 case BizType.VipPayAmt:
                     return VipPayAmt(condition);
                 default:

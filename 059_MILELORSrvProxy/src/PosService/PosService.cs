@@ -48,19 +48,35 @@ public partial class PosSrvClient : System.ServiceModel.ClientBase<PosService.IP
     }
 
     public string Request(MILELOR.Food.Model.pubQueryModel action, string criteria) {
-        return base.Channel.Request(action, criteria);
+        return Call(() => base.Channel.Request(action, criteria));
     }
     
     public string GetDate() {
-        return base.Channel.GetDate();
+        return Call(() => base.Channel.GetDate());
     }
     
     public void ActiveUserMonitoring(MILELOR.Food.Model.Token.log_posverModel log) {
-        base.Channel.ActiveUserMonitoring(log);
+        Call(() => { base.Channel.ActiveUserMonitoring(log); return 0; });
     }
     
     public string Test(string sinput) {
-        return base.Channel.Test(sinput);
+        return Call(() => base.Channel.Test(sinput));
+    }
+
+    /// <summary>
+    /// Under Mono the HTTP request beneath a channel call can resume on the calling thread's synchronization
+    /// context; a UI thread blocked in the call never runs it, so the call would not return. The call runs
+    /// without that context, as .NET's synchronous channel does.
+    /// </summary>
+    private static T Call<T>(System.Func<T> call) {
+        System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
+        System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+        try {
+            return call();
+        }
+        finally {
+            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+        }
     }
 }
 }

@@ -147,6 +147,7 @@ namespace MILELOR.Food.BLL.ZalmeRia.VipDebt
             switch (condition.bizType)
             {
                 case BizType.会员欠账总表: return GetVipDebt_tot(condition);
+                case BizType.SELECT_KSDDXX_BYKEY:
                 case BizType.会员挂账信息: return GetVipDebtMaster(condition);
                 case BizType.获取修改会员挂账信息: return GetEditListVipDebt(condition);
                 //按单号查询销售单对应会员挂账信息

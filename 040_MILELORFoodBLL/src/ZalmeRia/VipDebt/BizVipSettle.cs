@@ -151,6 +151,7 @@ namespace MILELOR.Food.BLL.ZalmeRia.VipDebt
                 case BizType.会员欠账总表: return GetVipDebt_tot(condition);
                 //获得可显示本次输入会员未结算数据
                 case BizType.获取会员可结算数据: return GetUnCheckSettlemaster(condition);
+                case BizType.Query:
                 case BizType.会员挂账信息: return GetListvip_settle_master(condition);
                 case BizType.按供应商查询会员结算主表: return GetListvip_settle_Detail(condition);
                 default: return base.Comand(condition);

@@ -88,6 +88,7 @@ namespace MILELOR.Food.BLL.ZalmeRia.VipInfo
             // go to the base dispatcher.
             switch (condition.bizType)
             {
+                case Model.BizType.按条件查询:
                 case Model.BizType.Exists:
                     return Exists(condition);
                 case Model.BizType.CardNoSupplementMag:    //会员卡补办

@@ -23,6 +23,7 @@ namespace MILELOR.Food.BLL.ZalmeRia.VipIntegralChange
         {
             switch (condition.bizType)
             {
+                case BizType.Query:
                 case BizType.pos_gift_Query:
                     return GetListVipPos_gift(condition);
                 default:
