@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Configuration;
 using System.ServiceProcess;
 using System.ServiceModel;
 
@@ -11,8 +12,7 @@ namespace MILELOR.Mobile.Win
 	public class BWMobileOrderAssistant : ServiceBase
 	{
         /// <summary>
-        /// Stays null unless something assigns it; OnStop and GetSrvState both treat null as "never
-        /// started".
+        /// Opened by OnStart; OnStop and GetSrvState both treat null as "never started".
         /// </summary>
         private ServiceHost host = null;
 
@@ -27,6 +27,8 @@ namespace MILELOR.Mobile.Win
 		{
             try
             {
+                host = new ServiceHost(typeof(MILELOR.Mobile.Srv.Service1), new Uri(string.Format("http://{0}:{1}/Service1", ConfigurationManager.AppSettings["SrvIp"], ConfigurationManager.AppSettings["SrvPort"])));
+                host.Open();
             }
             catch (Exception)
             {

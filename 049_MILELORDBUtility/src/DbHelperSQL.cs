@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Xml;
 using MILELOR.Utility;
 
 namespace MILELOR.DBUtility
@@ -14,9 +16,21 @@ namespace MILELOR.DBUtility
     public static class DbHelperSQL
     {
         /// <summary>
-        /// 默认连接串
+        /// 默认连接串：程序目录（移动站点或 007）config.xml 里的 SQL Server 连接，按 006/007 的拼法
+        /// （server、库名 ipAddr、用户 dbName、口令 dbPwd）；没有该文件时取 PubConstant 的连接串
         /// </summary>
-        public static string connectionString = PubConstant.ConnectionString;
+        public static string connectionString = ConfigConnectionString() ?? PubConstant.ConnectionString;
+
+        private static string ConfigConnectionString()
+        {
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config.xml");
+            if (!File.Exists(file)) return null;
+            XmlDocument doc = new XmlDocument();
+            doc.Load(file);
+            XmlElement server = doc.DocumentElement;
+            if (server.Name != "Server") return null;
+            return string.Format("server={0};database={1};uid={2};pwd={3}", server["server"]?.InnerText, server["ipAddr"]?.InnerText, server["dbName"]?.InnerText, server["dbPwd"]?.InnerText);
+        }
 
         /// <summary>
         /// 连接串，末尾接连接超时秒数

@@ -14,12 +14,12 @@ namespace MILELOR.Printer.WcfSrv
         /// The length, checksum and key travel in the path, separated by '&amp;'; the body is read
         /// raw.
         /// </summary>
-        [WebInvoke(Method = "POST", UriTemplate = "Printer/{strLength}&{md5}&{key}",
+        [WebInvoke(Method = "POST", UriTemplate = "Printer/{args}",
           BodyStyle=WebMessageBodyStyle.Bare,
        RequestFormat = WebMessageFormat.Json,
        ResponseFormat = WebMessageFormat.Json)]
         [OperationContract]
-        string Printer(string strLength,string md5,string key,Stream getStrem);
+        string Printer(string args, Stream getStrem);
 
 
         /// <summary>

@@ -13,6 +13,16 @@ namespace MILELOR.Printer.WcfSrv
     [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
     public class PrintSrv : IPrintSrv
     {
+        /// <summary>
+        /// The path's one segment "length&amp;md5&amp;key" (Mono's UriTemplate can't split a segment into several
+        /// variables), handed on split.
+        /// </summary>
+        public string Printer(string args, Stream getStream)
+        {
+            string[] a = args.Split('&');
+            return Printer(a[0], a[1], a[2], getStream);
+        }
+
         public string Printer(string strLength,string md5,string key,Stream getStream)
         {
             string str = string.Empty;

@@ -10,7 +10,6 @@ using MILELOR.DBUtility;
 using MILELOR.Printer.BLL;
 using MILELOR.Printer.Model;
 using MILELOR.Printer.Proxy;
-using MILELOR.Printer.WcfSrv;
 using MILELOR.Printer;
 using MILELOR.Utility;
 using Xunit;
@@ -18,13 +17,47 @@ using Xunit;
 namespace BackEnd.Tests.Printer
 {
     /// <summary>
+    /// 009's print service as its main window opens it: 013's SrvProxy.StartPrintSrv with 009's config (its
+    /// webHttp endpoint for 077's PrintSrv), in a domain of its own, at 127.0.0.1:18090 (the shipped PrintSrvPort
+    /// 8090 is left to the program).
+    /// </summary>
+    public sealed class PrintHost : IDisposable
+    {
+        public const string Url = "http://127.0.0.1:18090/PrintSrv/Printer";
+        private readonly AppDomain domain;
+
+        public class Opener : MarshalByRefObject
+        {
+            public string Open(int port)
+            {
+                string errMsg = string.Empty;
+                return new SrvProxy().StartPrintSrv("127.0.0.1", port, ref errMsg) ? null : errMsg;
+            }
+        }
+
+        public PrintHost()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            domain = AppDomain.CreateDomain("009", null, new AppDomainSetup { ApplicationBase = dir, ConfigurationFile = Path.Combine(dir, "MILELOR.Printer.exe.config") });
+            Opener opener = (Opener)domain.CreateInstanceAndUnwrap(typeof(Opener).Assembly.FullName, typeof(Opener).FullName);
+            string error = opener.Open(18090);
+            if (error != null) throw new InvalidOperationException(error);
+        }
+
+        public void Dispose()
+        {
+            AppDomain.Unload(domain);
+        }
+    }
+
+    /// <summary>
     /// The kitchen-print service (009 host, 013 SrvProxy, 077 PrintSrv): a sale that a till posts to
     /// PrintSrv.Printer lands in the order database as a pending order that the print loop picks up
     /// (BizOrderManage.SelectMaster), on the base schema that 009 ships, upgraded by the program's
     /// own BizUpgrade as at start.
     /// </summary>
     [Collection("PosData")]
-    public class PrintServiceTests : PosDataTest
+    public class PrintServiceTests : PosDataTest, IClassFixture<PrintHost>
     {
         private static readonly string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", ".."));
 
@@ -49,17 +82,29 @@ namespace BackEnd.Tests.Printer
             return IOEDString.Request(JsonHelp.ToString(up), "SVRKEY01");
         }
 
+        /// <summary>
+        /// Posts the body to the service with the length, md5 and key in the path, as 058's Post.Sender does,
+        /// and gives its reply (a JSON string) as text.
+        /// </summary>
         private static string Post(string body, string length = null, string md5 = null)
         {
             byte[] bytes = Encoding.UTF8.GetBytes(body);
-            return new PrintSrv().Printer(length ?? bytes.Length.ToString(), md5 ?? HashEncode.GetMD5(body), "key", new MemoryStream(bytes));
+            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(PrintHost.Url + "/" + (length ?? bytes.Length.ToString()) + "&" + (md5 ?? HashEncode.GetMD5(body)) + "&key");
+            req.Method = "POST";
+            req.ContentType = "application/x-www-form-urlencoded";
+            using (Stream s = req.GetRequestStream()) s.Write(bytes, 0, bytes.Length);
+            using (StreamReader r = new StreamReader(req.GetResponse().GetResponseStream()))
+                return JsonHelp.ToObject<string>(r.ReadToEnd());
         }
 
+        /// <summary>
+        /// The till's own post (036 BizPrint): 058's Post.Sender to the service's PrintSrv/Printer address.
+        /// </summary>
         [Fact]
         public void Printer_StoresThePostedSaleAsAPendingOrder()
         {
             string sale = Sale("00700126121400001");
-            string reply = Post("json=" + sale, md5: HashEncode.GetMD5(sale));
+            string reply = JsonHelp.ToObject<string>(MILELOR.Utility.Post.Sender(PrintHost.Url, "key", HashEncode.GetMD5(sale), "json=" + sale));
 
             Result result = JsonHelp.ToObject<Result>(reply);
             Assert.True(result.bResult, reply);

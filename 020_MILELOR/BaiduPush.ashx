@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="MILELOR.Mobile.Srv.baiduPush" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="MILELOR.Cloud.Services.Stock" %>
