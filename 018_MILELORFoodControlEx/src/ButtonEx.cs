@@ -316,7 +316,7 @@ namespace MILELOR.Food.ControlEx
             // Text is inset 8 px at the left and top and 9 px at the right and bottom. A 100x40
             // control gives (8,8) sized 83x23.
             Rectangle rt = new Rectangle(8, 8, this.Width - 17, this.Height - 17);
-            g.DrawString(mText, mForeFont, new SolidBrush(ForeColor), rt, sf);
+            g.DrawString(string.IsNullOrEmpty(mText) ? Text : mText, mForeFont, new SolidBrush(ForeColor), rt, sf);
         }
 
         private void DrawLine(Graphics pe)

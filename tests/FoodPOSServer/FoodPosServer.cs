@@ -5,7 +5,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using MILELOR.DBUtility;
+using MILELOR.Food.Model;
 using MILELOR.Food.WindowsPOSSrv;
+using MILELOR.Utility;
 using Xunit;
 
 namespace BackEnd.Tests.FoodPOSServer
@@ -13,7 +15,7 @@ namespace BackEnd.Tests.FoodPOSServer
     /// <summary>
     /// The Food POS server as its program runs it: the database of its MILELOR.Food.ini (bwfood on the MariaDB that
     /// .ci/run starts) made afresh from mysqlfood.sql with the mysql client, as 023 loads it, and the service BWPOSSrv
-    /// started as the service host starts it (its Config.xml: http://127.0.0.1:8077/PosSrv). The clients' posSrv
+    /// started as the service host starts it (http://127.0.0.1:8077/PosSrv). The clients' posSrv
     /// setting points there. Tests enter their own data through <see cref="Sql"/>.
     /// </summary>
     public sealed class FoodPosServer : IDisposable
@@ -29,7 +31,17 @@ namespace BackEnd.Tests.FoodPOSServer
             // The DAL's connection, which other tests point at their own database.
             DBHelperMySQL.connectionString = PubConstant.ConnectionString;
             SetAppSetting("posSrv", Url);
-            Call("OnStart", new object[] { new string[0] });
+            // Config.xml as 025 writes it for the service. The test folder is shared with the Cloud programs, whose
+            // settings file has the same name, so it stands only while the service starts.
+            Xml.SaveConfig(new Config { POSSrvAddr = "127.0.0.1", POSSrvPort = "8077", IOSAndroidPort = "8079" });
+            try
+            {
+                Call("OnStart", new object[] { new string[0] });
+            }
+            finally
+            {
+                File.Delete(Path.Combine(Xml.AppPath, "Config.xml"));
+            }
         }
 
         /// <summary>Runs SQL on the server's database (the connection its DAL uses).</summary>
