@@ -759,7 +759,10 @@ namespace MILELOR.Cloud.POS.Model
         // 075's more-functions screen logs the cash-box opening under this name (there as POS_Log).
         订单管理 = 548,
         // 055 FrmNewSaleQuery logs its re-settlement (反结账) of a sheet under this name.
-        ReSale = 549
+        ReSale = 549,
+        // The logins of 064 (LoginHelper) and 055 (FrmLoginSQB) log "用户登录" under these names.
+        LOGIN = Login,
+        登录系统 = Login
     }
     public enum NetState
     {
@@ -1027,7 +1030,9 @@ namespace MILELOR.Cloud.POS.Model
         CatEdition = 217,
         WINERY = 218,
         TradeSS = 219,
-        Trade = 220,
+        // 075's sale screen reads scale labels for Trade (and TradeSS, TradeBX, TradeIntelligence):
+        // Trade is the self-checkout's own trade, the one its Main sets and its login opens for.
+        Trade = SelfCash,
         TradeIntelligence = 221,
         TradeCF = 222,
         TradeYY = 223,
@@ -1050,7 +1055,15 @@ namespace MILELOR.Cloud.POS.Model
         // 019's pay screen FrmPay (GetVer) names HaoKu.
         HaoKu = 236,
         // 043's pay panel FrmPay (GetVer) names FOODANDBEVERAGE.
-        FOODANDBEVERAGE = 237
+        FOODANDBEVERAGE = 237,
+        // The starts of the retail POS (064) and the weighing edition (055): 064's Main sets
+        // 超市版 and its login opens the sale screens for Retail (FrmMain2 reads Business); 055's
+        // Main sets Weigh and its login opens the sale screens for 既有零散也有称重 (loose and
+        // weighed goods). WSmart, whose login starts no print driver, is new.
+        超市版 = Business,
+        Retail = Business,
+        既有零散也有称重 = Weigh,
+        WSmart = 238
     }
     public struct PresetKey
     {
@@ -1255,7 +1268,14 @@ namespace MILELOR.Cloud.POS.Model
         FastSale = 128,
         QuHuo = PickUp,
         // 019's pay screen FrmPay: the Lakala scan pay (its VPay request type 1).
-        Lakala = 129
+        Lakala = 129,
+        // The retail sale screens (064, 003) name the sheets of the retail sale: 零售销售 and
+        // 零售 the sale, 零售提货 the pick-up, 零售退货 the return, 零售预售 the pre-sale order.
+        零售销售 = Sale,
+        零售 = Sale,
+        零售提货 = PickUp,
+        零售退货 = ReturnGds,
+        零售预售 = SaleOrder
     }
     /// <summary>
     /// Values are implicit and follow declaration order, so appending at the end keeps existing

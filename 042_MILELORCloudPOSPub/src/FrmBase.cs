@@ -64,6 +64,17 @@ namespace MILELOR.Cloud.POS.Pub
             base.OnKeyDown(e);
         }
 
+        /// <summary>
+        /// Form.TopLevel, where setting the value it already has changes nothing, as under .NET: the
+        /// logins set it on a sale screen whose handle they made (LoadVPay) before ShowDialog, and
+        /// Mono's setter shows such a form, which ShowDialog then refuses.
+        /// </summary>
+        public new bool TopLevel
+        {
+            get { return base.TopLevel; }
+            set { if (value != base.TopLevel) base.TopLevel = value; }
+        }
+
         protected SetupSet setupSet
         {
             get { return SetupSet.Instance; }

@@ -24,9 +24,9 @@ namespace MILELOR.Cloud.POS.SelfCash
         {
             // Most visible column widths are derived from one eighth of the grid width, then
             // widened or narrowed by a fixed amount. Example: a 960 wide grid gives iWidth = 120,
-            // so the item name column is 190 and the quantity column is 120. A grid narrower than
-            // 400 makes iWidth - 50 negative, and setting a negative Width throws
-            // ArgumentOutOfRangeException.
+            // so the item name column is 190 and the quantity column is 120. A width below a
+            // column's minimum (a grid narrower than 440 for iWidth - 50) is the minimum, as .NET
+            // makes it (Mono refuses it).
             int iWidth = dgvSaleDetail.Width / 8;
             //序号
             DataGridViewColumn xh = new DataGridViewTextBoxColumn();
@@ -89,7 +89,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                 //颜色
                 DataGridViewColumn color_name = new DataGridViewTextBoxColumn();
                 color_name.HeaderText = "颜色";
-                color_name.Width = iWidth - 50;
+                color_name.Width = Math.Max(color_name.MinimumWidth, iWidth - 50);
                 color_name.ReadOnly = true;
                 color_name.DataPropertyName = "item_color";
                 color_name.Name = "item_color";
@@ -101,7 +101,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                 //尺码
                 DataGridViewColumn cm_name = new DataGridViewTextBoxColumn();
                 cm_name.HeaderText = "尺码";
-                cm_name.Width = iWidth - 50;
+                cm_name.Width = Math.Max(cm_name.MinimumWidth, iWidth - 50);
                 cm_name.ReadOnly = true;
                 cm_name.DataPropertyName = "item_cm";
                 cm_name.Name = "item_cm";
@@ -112,7 +112,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                 //颜色  color_id 
                 DataGridViewColumn color_id = new DataGridViewTextBoxColumn();
                 color_id.HeaderText = "颜色ID";
-                color_id.Width = iWidth - 50;
+                color_id.Width = Math.Max(color_id.MinimumWidth, iWidth - 50);
                 color_id.Visible = false;
                 color_id.ReadOnly = true;
                 color_id.DataPropertyName = "color_id";
@@ -126,7 +126,7 @@ namespace MILELOR.Cloud.POS.SelfCash
 
                 DataGridViewColumn cm_id = new DataGridViewTextBoxColumn();
                 cm_id.HeaderText = "尺码ID";
-                cm_id.Width = iWidth - 50;
+                cm_id.Width = Math.Max(cm_id.MinimumWidth, iWidth - 50);
                 cm_id.Visible = false;
                 cm_id.ReadOnly = true;
                 cm_id.DataPropertyName = "cm_id";
@@ -139,7 +139,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                 //折扣discount
                 DataGridViewColumn discont = new DataGridViewTextBoxColumn();
                 discont.HeaderText = "折扣率";
-                discont.Width = iWidth - 50;
+                discont.Width = Math.Max(discont.MinimumWidth, iWidth - 50);
                 discont.ReadOnly = true;
                 // This column has the name "discount". The winery block below reuses the same
                 // name, but the two trade checks exclude each other, so the name is never added
@@ -153,7 +153,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                 //商品分类
                 DataGridViewColumn clsName = new DataGridViewTextBoxColumn();
                 clsName.HeaderText = "商品分类";
-                clsName.Width = iWidth - 50;
+                clsName.Width = Math.Max(clsName.MinimumWidth, iWidth - 50);
                 clsName.ReadOnly = true;
                 clsName.Name = "clsName";
                 clsName.DataPropertyName = "clsName";
@@ -174,7 +174,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             //单位
             DataGridViewColumn unit = new DataGridViewTextBoxColumn();
             unit.HeaderText = "单位";
-            unit.Width = iWidth - 50;
+            unit.Width = Math.Max(unit.MinimumWidth, iWidth - 50);
             unit.ReadOnly = true;
             unit.Visible = false;
             unit.DataPropertyName = "item_unit";
@@ -232,7 +232,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                 DataGridViewColumn discount = new DataGridViewTextBoxColumn();
                 discount.HeaderText = "折扣率";
                 discount.Visible = false;
-                discount.Width = iWidth - 50;
+                discount.Width = Math.Max(discount.MinimumWidth, iWidth - 50);
                 discount.ReadOnly = true;
                 discount.Name = "discount";
                 discount.DataPropertyName = "discount";
@@ -243,7 +243,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             //备注
             DataGridViewColumn memo = new DataGridViewTextBoxColumn();
             memo.HeaderText = "备注 (Ctrl+M)";
-            memo.Width = iWidth - 30;
+            memo.Width = Math.Max(memo.MinimumWidth, iWidth - 30);
             memo.ReadOnly = true;
             memo.Name = "memo";
             memo.DataPropertyName = "memo";
@@ -273,10 +273,9 @@ namespace MILELOR.Cloud.POS.SelfCash
             // 商品档案信息对象
             DataGridViewColumn bi_item = new DataGridViewTextBoxColumn();
             bi_item.HeaderText = "商品档案信息";
-            // A width of 0 is below the grid's minimum column width, and assigning it may throw
-            // ArgumentOutOfRangeException. These columns are hidden and exist only so that each
-            // row carries the data.
-            bi_item.Width = 0;
+            // These columns are hidden and exist only so that each row carries the data. Their
+            // width is the minimum, which is what .NET makes of a width of 0 (Mono refuses it).
+            bi_item.Width = bi_item.MinimumWidth;
             bi_item.Visible = false;
             bi_item.ReadOnly = true;
             bi_item.Name = "bi_item";
@@ -287,7 +286,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             // 商品所属于的促销类型
             DataGridViewColumn SpecType = new DataGridViewTextBoxColumn();
             SpecType.HeaderText = "促销类型";
-            SpecType.Width = 0;
+            SpecType.Width = SpecType.MinimumWidth;
             SpecType.Visible = false;
             SpecType.ReadOnly = true;
             SpecType.Name = "SpecType";
@@ -298,7 +297,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             // 规格
             DataGridViewColumn item_size = new DataGridViewTextBoxColumn();
             item_size.HeaderText = "规格";
-            item_size.Width = 0;
+            item_size.Width = item_size.MinimumWidth;
             item_size.Visible = false;
             item_size.ReadOnly = true;
             item_size.Name = "item_size";
@@ -309,7 +308,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             // 多档促销ID
             DataGridViewColumn SpecSheet = new DataGridViewTextBoxColumn();
             SpecSheet.HeaderText = "促销单号";
-            SpecSheet.Width = 0;
+            SpecSheet.Width = SpecSheet.MinimumWidth;
             SpecSheet.Visible = false;
             SpecSheet.ReadOnly = true;
             SpecSheet.Name = "SpecSheet";
@@ -320,7 +319,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             // 单位类型
             DataGridViewColumn UnitType = new DataGridViewTextBoxColumn();
             UnitType.HeaderText = "单位类型";
-            UnitType.Width = 0;
+            UnitType.Width = UnitType.MinimumWidth;
             UnitType.Visible = false;
             UnitType.ReadOnly = true;
             UnitType.Name = "unit_type";
@@ -331,7 +330,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             // 抹零金额
             DataGridViewColumn RoundAmt = new DataGridViewTextBoxColumn();
             RoundAmt.HeaderText = "抹零金额";
-            RoundAmt.Width = 0;
+            RoundAmt.Width = RoundAmt.MinimumWidth;
             RoundAmt.Visible = false;
             RoundAmt.ReadOnly = true;
             RoundAmt.Name = "round_amt";
@@ -342,7 +341,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             //  销售单内营业员编号
             DataGridViewColumn SaleMan = new DataGridViewTextBoxColumn();
             SaleMan.HeaderText = "营业员编号";
-            SaleMan.Width = 0;
+            SaleMan.Width = SaleMan.MinimumWidth;
             SaleMan.Visible = false;
             SaleMan.ReadOnly = true;
             SaleMan.Name = "sale_man";
@@ -353,7 +352,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             //  销售单内营业员名称
             DataGridViewColumn SaleManName = new DataGridViewTextBoxColumn();
             SaleManName.HeaderText = "营业员名称";
-            SaleManName.Width = 0;
+            SaleManName.Width = SaleManName.MinimumWidth;
             SaleManName.Visible = false;
             SaleManName.ReadOnly = true;
             SaleManName.Name = "sale_manname";
@@ -364,7 +363,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             //传递商品扩展属性
             DataGridViewColumn shopAttributeEx = new DataGridViewTextBoxColumn();
             shopAttributeEx.HeaderText = "商品额外属性";
-            shopAttributeEx.Width = 0;
+            shopAttributeEx.Width = shopAttributeEx.MinimumWidth;
             shopAttributeEx.Visible = false;
             shopAttributeEx.ReadOnly = true;
             shopAttributeEx.Name = "shopAttributeEx";
@@ -375,7 +374,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             //是否是主赠送商品
             DataGridViewColumn is_Give = new DataGridViewTextBoxColumn();
             is_Give.HeaderText = "是否是主赠送商品";
-            is_Give.Width = 0;
+            is_Give.Width = is_Give.MinimumWidth;
             is_Give.Visible = false;
             is_Give.ReadOnly = true;
             is_Give.Name = "is_MasterGive";
@@ -386,7 +385,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             //是否是赠送商品
             DataGridViewColumn is_Mgive = new DataGridViewTextBoxColumn();
             is_Mgive.HeaderText = "是否是主赠送商品";
-            is_Mgive.Width = 0;
+            is_Mgive.Width = is_Mgive.MinimumWidth;
             is_Mgive.Visible = false;
             is_Mgive.ReadOnly = true;
             // This column has its own name, "is_Give", but it is bound to the same "is_MasterGive"
@@ -401,7 +400,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             //授权人ID：默认也是商品属性
             DataGridViewColumn power_id = new DataGridViewTextBoxColumn();
             power_id.HeaderText = "授权人ID";
-            power_id.Width = 0;
+            power_id.Width = power_id.MinimumWidth;
             power_id.Visible = false;
             power_id.ReadOnly = true;
             power_id.Name = "power_id";
@@ -415,7 +414,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             // 添加扫描的商品项，原样显示出来
             DataGridViewColumn scanshop = new DataGridViewTextBoxColumn();
             scanshop.HeaderText = "扫描商品";
-            scanshop.Width = 0;
+            scanshop.Width = scanshop.MinimumWidth;
             scanshop.Visible = false;
             scanshop.ReadOnly = true;
             scanshop.Name = "scanshop";
@@ -426,7 +425,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             // 是否18位条码
             DataGridViewColumn isEighteen = new DataGridViewTextBoxColumn();
             isEighteen.HeaderText = "是否18位条码";
-            isEighteen.Width = 0;
+            isEighteen.Width = isEighteen.MinimumWidth;
             isEighteen.Visible = false;
             isEighteen.ReadOnly = true;
             isEighteen.Name = "isEighteen";

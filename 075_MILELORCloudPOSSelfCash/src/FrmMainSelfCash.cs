@@ -275,9 +275,10 @@ namespace MILELOR.Cloud.POS.SelfCash
             vLastInputInfo.cbSize = Marshal.SizeOf(vLastInputInfo);
             // Idle time in milliseconds since the last keyboard or mouse input. For example,
             // TickCount 50000 and dwTime 47000 give 3000. It returns 0 when the API call fails,
-            // which callers cannot tell apart from "just used".
-            if (!GetLastInputInfo(ref vLastInputInfo)) return 0; else
-                return Environment.TickCount - (long)vLastInputInfo.dwTime;
+            // which callers cannot tell apart from "just used"; so does Mono, which has no
+            // GetLastInputInfo (its exception would end the sale screen from the timer tick).
+            try { if (!GetLastInputInfo(ref vLastInputInfo)) return 0; } catch (TypeLoadException) { return 0; }
+            return Environment.TickCount - (long)vLastInputInfo.dwTime;
         }
 
         /// <summary>

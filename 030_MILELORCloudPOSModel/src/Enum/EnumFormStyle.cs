@@ -23,6 +23,9 @@ namespace MILELOR.Cloud.POS.Model.Enum
         Vertical2 = 7,
         全部显示 = 8,
         Four = 9,
-        FormOrderList = 10
+        FormOrderList = 10,
+        // 064's login opens the sale screen NewFrmMain in these layouts (main style 2 and 3).
+        DownSingle = 11,
+        Up = 12
     }
 }
