@@ -665,12 +665,14 @@ namespace MILELOR.Food.Transfer.Instal
 
         /// <summary>
         /// Runs a MySQL tool and waits with no time limit. Success means exit code 0. Output is not
-        /// redirected.
+        /// redirected. Where the bundled MySQL folder is missing (a machine with its own MySQL
+        /// server, e.g. under Mono on Linux), the machine's tool is run by name from PATH.
         /// </summary>
         private static bool RunMySqlTool(string dir, string exe, string arguments, string inputFile)
         {
-            ProcessStartInfo psi = new ProcessStartInfo(Path.Combine(dir, exe), arguments);
-            psi.WorkingDirectory = dir;
+            bool bundled = Directory.Exists(dir);
+            ProcessStartInfo psi = new ProcessStartInfo(bundled ? Path.Combine(dir, exe) : Path.GetFileNameWithoutExtension(exe), arguments);
+            if (bundled) psi.WorkingDirectory = dir;
             psi.UseShellExecute = false;
             psi.CreateNoWindow = true;
             psi.RedirectStandardInput = inputFile != null;

@@ -274,7 +274,7 @@ namespace MILELOR.Food.Transfer
                     FolderBrowserDialog dialog = new FolderBrowserDialog();
                     if (dialog.ShowDialog() == DialogResult.OK)
                     {
-                        string savePath = dialog.SelectedPath + "\\" + txtDBName.Text.Trim() + ".sql";
+                        string savePath = Path.Combine(dialog.SelectedPath, txtDBName.Text.Trim() + ".sql");
                         picDBWait.Visible = true;
                         // The backup runs on a background thread so the UI stays responsive;
                         // background threads do not keep the process alive on exit.
@@ -759,9 +759,7 @@ namespace MILELOR.Food.Transfer
                     if (currType == (int)SvrState.None || currType == (int)SvrState.Paused)
                     {
                         LoadWin();
-                        // This checks a different file name from the check at the top of the
-                        // method, so both files must exist for the install path to go on.
-                        if (!File.Exists(AppPath + "WindowsPOSSrv.exe"))
+                        if (!File.Exists(AppPath + "\\" + SvrManager.MainServiceExeName))
                         {
                             AppUtils.Append(false, "缺少系统服务文件,请重新下载安装包!", rtxShowMsg, Tl.GetLongNowDate);
                             return;

@@ -883,6 +883,9 @@ namespace MILELOR.Food.Transfer
 
         private void pnlStart_MouseLeave(object sender, EventArgs e)
         {
+            // Mono recreates a panel's window when its border changes and then reports a leave while
+            // the pointer is still over it; such a leave is no leave (and would flip the border again).
+            if (pnlStart.ClientRectangle.Contains(pnlStart.PointToClient(Control.MousePosition))) return;
             pnlStart.BackColor = Color.FromArgb(253, 253, 253);
             pnlStart.BorderStyle = BorderStyle.None;
             lblStart.ForeColor = Color.FromArgb(63, 63, 63);
@@ -897,6 +900,7 @@ namespace MILELOR.Food.Transfer
 
         private void pnlStop_MouseLeave(object sender, EventArgs e)
         {
+            if (pnlStop.ClientRectangle.Contains(pnlStop.PointToClient(Control.MousePosition))) return;
             pnlStop.BackColor = Color.FromArgb(253, 253, 253);
             pnlStop.BorderStyle = BorderStyle.None;
             lblStop.ForeColor = Color.FromArgb(63, 63, 63);
@@ -911,6 +915,7 @@ namespace MILELOR.Food.Transfer
 
         private void pnlManualOper_MouseLeave(object sender, EventArgs e)
         {
+            if (pnlManualOper.ClientRectangle.Contains(pnlManualOper.PointToClient(Control.MousePosition))) return;
             pnlManualOper.BackColor = Color.FromArgb(253, 253, 253);
             pnlManualOper.BorderStyle = BorderStyle.None;
             lblManualOper.ForeColor = Color.FromArgb(63, 63, 63);

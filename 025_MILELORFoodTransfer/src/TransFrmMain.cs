@@ -358,6 +358,9 @@ namespace MILELOR.Food.Transfer
 
         private void pnlStart_MouseLeave(object sender, EventArgs e)
         {
+            // Mono recreates a panel's window when its border changes and then reports a leave while
+            // the pointer is still over it; such a leave is no leave (and would flip the border again).
+            if (pnlStart.ClientRectangle.Contains(pnlStart.PointToClient(Control.MousePosition))) return;
             pnlStart.BackColor = Color.FromArgb(253, 253, 253);
             pnlStart.BorderStyle = BorderStyle.None;
             lblStart.ForeColor = Color.FromArgb(63, 63, 63);
@@ -372,6 +375,7 @@ namespace MILELOR.Food.Transfer
 
         private void pnlStop_MouseLeave(object sender, EventArgs e)
         {
+            if (pnlStop.ClientRectangle.Contains(pnlStop.PointToClient(Control.MousePosition))) return;
             pnlStop.BackColor = Color.FromArgb(253, 253, 253);
             pnlStop.BorderStyle = BorderStyle.None;
             lblStop.ForeColor = Color.FromArgb(63, 63, 63);
@@ -427,6 +431,7 @@ namespace MILELOR.Food.Transfer
 
         private void pnlSet_MouseLeave(object sender, EventArgs e)
         {
+            if (pnlSet.ClientRectangle.Contains(pnlSet.PointToClient(Control.MousePosition))) return;
             pnlSet.BackColor = Color.FromArgb(253, 253, 253);
             pnlSet.BorderStyle = BorderStyle.None;
             lblSet.ForeColor = Color.FromArgb(63, 63, 63);
@@ -446,6 +451,7 @@ namespace MILELOR.Food.Transfer
 
         private void pnlManualOper_MouseLeave(object sender, EventArgs e)
         {
+            if (pnlManualOper.ClientRectangle.Contains(pnlManualOper.PointToClient(Control.MousePosition))) return;
             pnlManualOper.BackColor = Color.FromArgb(253, 253, 253);
             pnlManualOper.BorderStyle = BorderStyle.None;
             lblManualOper.ForeColor = Color.FromArgb(63, 63, 63);

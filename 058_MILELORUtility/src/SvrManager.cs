@@ -43,9 +43,24 @@ namespace MILELOR.Utility
         [DllImport("advapi32.dll", SetLastError = true)]
         private static extern bool CloseServiceHandle(IntPtr handle);
 
+        /// <summary>
+        /// 已安装的服务;Mono没有Windows服务管理器(GetServices未实现),视为没有服务
+        /// </summary>
+        private static ServiceController[] Services()
+        {
+            try
+            {
+                return ServiceController.GetServices();
+            }
+            catch (NotImplementedException)
+            {
+                return new ServiceController[0];
+            }
+        }
+
         private static ServiceController Find(string name)
         {
-            return ServiceController.GetServices().FirstOrDefault(s => string.Equals(s.ServiceName, name, StringComparison.OrdinalIgnoreCase));
+            return Services().FirstOrDefault(s => string.Equals(s.ServiceName, name, StringComparison.OrdinalIgnoreCase));
         }
 
         /// <summary>
@@ -53,7 +68,7 @@ namespace MILELOR.Utility
         /// </summary>
         public static bool ServiceIsExisted(params string[] names)
         {
-            var services = ServiceController.GetServices();
+            var services = Services();
             return names.All(n => services.Any(s => string.Equals(s.ServiceName, n, StringComparison.OrdinalIgnoreCase)));
         }
 

@@ -28,9 +28,21 @@ namespace BackEnd.Tests.FoodPOSServer
             string schema = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Update", "updata", "food", "mysqlfood.sql");
             Mysql("drop database if exists bwfood; create database bwfood default charset utf8;", null);
             Mysql(null, schema);
+            SetAppSetting("posSrv", Url);
+            Start();
+        }
+
+        /// <summary>The service stopped and started again, as the service control manager does it.</summary>
+        public void Restart()
+        {
+            Call("OnStop", null);
+            Start();
+        }
+
+        private void Start()
+        {
             // The DAL's connection, which other tests point at their own database.
             DBHelperMySQL.connectionString = PubConstant.ConnectionString;
-            SetAppSetting("posSrv", Url);
             // Config.xml as 025 writes it for the service. The test folder is shared with the Cloud programs, whose
             // settings file has the same name, so it stands only while the service starts.
             Xml.SaveConfig(new Config { POSSrvAddr = "127.0.0.1", POSSrvPort = "8077", IOSAndroidPort = "8079" });
