@@ -610,8 +610,8 @@ namespace MILELOR.Food.Moble
         {
             // wxHandle must hold the terminal's window handle for this close request to reach it.
             // PostMessage does not wait, so the form closes without knowing whether the terminal
-            // did.
-            PostMessage(wxHandle, FrmMoble.WM_CLOSE, new IntPtr(0), new IntPtr(0));
+            // did. With no terminal (handle 0) there is no one to tell: Mono has no user32 PostMessage to call.
+            if (wxHandle != IntPtr.Zero) PostMessage(wxHandle, FrmMoble.WM_CLOSE, new IntPtr(0), new IntPtr(0));
         }
         private void btnShowWX_Click(object sender, EventArgs e)
         {
@@ -835,7 +835,7 @@ namespace MILELOR.Food.Moble
                 ntfMenu.Dispose();
                 // The terminal is told to close before this process exits, because after
                 // Application.Exit this form's handle is gone.
-                PostMessage(wxHandle, FrmMoble.WM_CLOSE, new IntPtr(0), new IntPtr(0));
+                if (wxHandle != IntPtr.Zero) PostMessage(wxHandle, FrmMoble.WM_CLOSE, new IntPtr(0), new IntPtr(0));
                 wxHandle = new IntPtr(0);
                 Program.Application_ApplicationExit(sender, e);
                 Application.Exit();

@@ -462,10 +462,10 @@ namespace MILELOR.Food.POS.BLL
         }
 
         /// <summary>
-        /// 菜品类别表 of the handheld: handheld class code dcb_no (6), name (20).
-        /// Written from its caller (005 FrmMoble, the handheld ordering bridge, which writes the lines to a
-        /// .TXT file for the handheld and lists the names). No file layout came with the code: each line is
-        /// fixed-width fields padded by Print.GetOrderDishesText (a Chinese character counts two).
+        /// 菜品类别表 of the handheld (005 FrmMoble writes the lines to a .TXT file and lists clsNameList), in the
+        /// layout of 036's BizItemCls.GetBiClsList: class code cls_no right-padded with '0' to 6, name (10) padded by
+        /// Print.GetOrderDishesText (a Chinese character counts two). A code longer than 6 (more than 3 levels) is
+        /// left out and named in clsNameList with 036's reason; the others are listed by name.
         /// </summary>
         public List<string> GetBiClsList(int softid, ref List<string> clsNameList)
         {
@@ -475,7 +475,13 @@ namespace MILELOR.Food.POS.BLL
             if (clsList == null) return lines;
             foreach (bi_clsParam cls in clsList)
             {
-                lines.Add(Print.GetOrderDishesText(Utils.ToStringEx(cls.dcb_no), 6) + Print.GetOrderDishesText(Utils.ToStringEx(cls.cls_name), 20));
+                string clsno = Utils.ToStringEx(cls.cls_no);
+                if (clsno.Length > 6)
+                {
+                    clsNameList.Add("商品类别" + clsno + " " + cls.cls_name + "分级过多,只支持3级分类");
+                    continue;
+                }
+                lines.Add(clsno.PadRight(6, '0') + Print.GetOrderDishesText(Utils.ToStringEx(cls.cls_name), 10));
                 clsNameList.Add(cls.cls_name);
             }
             return lines;

@@ -510,10 +510,11 @@ namespace MILELOR.Food.POS.BLL
         }
 
         /// <summary>
-        /// 菜品套餐表 of the handheld: the set dishes (itemcs_flag "1"): handheld code dcb_no (10), name (20), price (10).
-        /// Written from its caller (005 FrmMoble, the handheld ordering bridge, which writes the lines to a
-        /// .TXT file for the handheld and lists the names). No file layout came with the code: each line is
-        /// fixed-width fields padded by Print.GetOrderDishesText (a Chinese character counts two).
+        /// 菜品套餐表 of the handheld (005 FrmMoble writes the lines to a .TXT file and lists entreeNameList), in the
+        /// layout of 036's BizItemDetail.GetEntreeModels: for each set dish (itemcs_flag "1") its item_id left-padded
+        /// with '0' to 6, name (20) padded by Print.GetOrderDishesText (a Chinese character counts two), the number of
+        /// its dishes left-padded with '0' to 2, and its price right-aligned in 9. A set of 100 dishes or more is left
+        /// out and named in entreeNameList with 036's reason; the others are listed by name.
         /// </summary>
         public List<string> GetEntreeModels(int softid, ref List<string> entreeNameList)
         {
@@ -523,19 +524,27 @@ namespace MILELOR.Food.POS.BLL
             if (items == null) return lines;
             foreach (bi_itemParam item in items.Where(x => x.itemcs_flag == "1"))
             {
-                lines.Add(Print.GetOrderDishesText(Utils.ToStringEx(item.dcb_no), 10) + Print.GetOrderDishesText(Utils.ToStringEx(item.item_name), 20)
-                    + Print.GetOrderDishesText(string.Format("{0:0.00}", item.sale_prc), 10));
+                List<bi_itemParam> dishes = GetcsModels(new bi_itemcsParam() { item_id = item.item_id });
+                int itemCount = dishes == null ? 0 : dishes.Count;
+                if (itemCount >= 100)
+                {
+                    entreeNameList.Add("货号" + item.item_subno + " " + item.item_name + "商品 套餐主菜的默认数量已超过最大限制数，每种商品套餐主菜的默认数量最大为99种");
+                    continue;
+                }
+                lines.Add(item.item_id.ToString().PadLeft(6, '0') + Print.GetOrderDishesText(Utils.ToStringEx(item.item_name), 20)
+                    + itemCount.ToString().PadLeft(2, '0') + item.sale_prc.ToString().PadLeft(9, ' '));
                 entreeNameList.Add(item.item_name);
             }
             return lines;
         }
 
         /// <summary>
-        /// 菜品套餐内容表 of the handheld: one line per dish of each set: set code (10), dish code (10) (handheld codes, dcb_no),
-        /// dish name (20), quantity (6).
-        /// Written from its caller (005 FrmMoble, the handheld ordering bridge, which writes the lines to a
-        /// .TXT file for the handheld and lists the names). No file layout came with the code: each line is
-        /// fixed-width fields padded by Print.GetOrderDishesText (a Chinese character counts two).
+        /// 菜品套餐内容表 of the handheld (005 FrmMoble writes the lines to a .TXT file and lists csNameList), in the
+        /// layout of 036's BizItemDetail.GetcsModels: for each dish of a set, the set's item_id (6, '0'), the dish's
+        /// number in the set (2 digits, then "00"), the dish's item_id (6, '0'), name (20), quantity left-aligned in 4,
+        /// price "0.00" right-aligned in 9 and unit (4); after it each dish it may be changed for, with the set's
+        /// item_id, the dish's number and its own number (2 digits each), its item_id, name (20), quantity ('0'-filled
+        /// to 4), its price (9) and unit (4). Numbers past 99 are left out and named in csNameList with 036's reason.
         /// </summary>
         public List<string> GetcsModels(int softid, ref List<string> csNameList)
         {
@@ -547,11 +556,37 @@ namespace MILELOR.Food.POS.BLL
             {
                 List<bi_itemParam> details = GetcsModels(new bi_itemcsParam() { item_id = item.item_id });
                 if (details == null) continue;
+                int itemNum = 1;
                 foreach (bi_itemParam detail in details)
                 {
-                    lines.Add(Print.GetOrderDishesText(Utils.ToStringEx(item.dcb_no), 10) + Print.GetOrderDishesText(Utils.ToStringEx(detail.dcb_no), 10)
-                        + Print.GetOrderDishesText(Utils.ToStringEx(detail.item_name), 20) + Print.GetOrderDishesText(string.Format("{0:0.##}", detail.item_qty), 6));
+                    if (itemNum >= 100)
+                    {
+                        if (itemNum++ == 100)
+                            csNameList.Add("货号" + item.item_subno + " " + item.item_name + "商品 套餐主菜的默认数量已超过最大限制数，每种商品套餐主菜的默认数量最大为99种");
+                        continue;
+                    }
+                    string strItemNum = itemNum.ToString().PadLeft(2, '0');
+                    lines.Add(item.item_id.ToString().PadLeft(6, '0') + strItemNum.PadRight(4, '0') + detail.item_id.ToString().PadLeft(6, '0')
+                        + Print.GetOrderDishesText(Utils.ToStringEx(detail.item_name), 20) + Utils.ToIntEx(detail.item_qty).ToString().PadRight(4, ' ')
+                        + "0.00".PadLeft(9, ' ') + Print.GetOrderDishesText(Utils.ToStringEx(detail.unit_no), 4));
                     csNameList.Add(item.item_name + "-" + detail.item_name);
+                    List<bi_itemParam> changes = GetDetailcsModels(new bi_itemcsParam() { item_id = item.item_id, child_id = detail.item_id });
+                    int childNum = 1;
+                    foreach (bi_itemParam change in changes ?? new List<bi_itemParam>())
+                    {
+                        if (childNum >= 100)
+                        {
+                            if (childNum++ == 100)
+                                csNameList.Add("货号" + change.item_subno + " " + change.item_name + "商品 套餐的子菜已超过最大限制数，每种商品套餐子菜数量最大为99种");
+                            continue;
+                        }
+                        lines.Add(item.item_id.ToString().PadLeft(6, '0') + strItemNum + childNum.ToString().PadLeft(2, '0') + change.item_id.ToString().PadLeft(6, '0')
+                            + Print.GetOrderDishesText(Utils.ToStringEx(change.item_name), 20) + Utils.ToIntEx(change.item_qty).ToString().PadRight(4, '0')
+                            + change.sale_prc_bak.ToString().PadLeft(9, ' ') + Print.GetOrderDishesText(Utils.ToStringEx(change.unit_no), 4));
+                        csNameList.Add(item.item_name + "-" + change.item_name);
+                        childNum++;
+                    }
+                    itemNum++;
                 }
             }
             return lines;

@@ -41,10 +41,10 @@ namespace MILELOR.Food.POS.BLL
         }
 
         /// <summary>
-        /// 菜品表 of the handheld: handheld dish code dcb_no (10), name (20), price (10), class (6).
-        /// Written from its caller (005 FrmMoble, the handheld ordering bridge, which writes the lines to a
-        /// .TXT file for the handheld and lists the names). No file layout came with the code: each line is
-        /// fixed-width fields padded by Print.GetOrderDishesText (a Chinese character counts two).
+        /// 菜品表 of the handheld (005 FrmMoble writes the lines to a .TXT file and lists the names). 036 holds no
+        /// such export; its fields take the widths of 036's other handheld tables, which name a dish by its item_id
+        /// (6, '0') and a class by its code right-padded with '0' to 6: item_id, name (20) padded by
+        /// Print.GetOrderDishesText (a Chinese character counts two), price right-aligned in 9, class code.
         /// </summary>
         public List<string> GetItemInfoList(int softid, ref List<string> itemNameList)
         {
@@ -54,8 +54,8 @@ namespace MILELOR.Food.POS.BLL
             if (items == null) return lines;
             foreach (bi_itemParam item in items)
             {
-                lines.Add(Print.GetOrderDishesText(Utils.ToStringEx(item.dcb_no), 10) + Print.GetOrderDishesText(Utils.ToStringEx(item.item_name), 20)
-                    + Print.GetOrderDishesText(string.Format("{0:0.00}", item.sale_prc), 10) + Print.GetOrderDishesText(Utils.ToStringEx(item.cls_no), 6));
+                lines.Add(item.item_id.ToString().PadLeft(6, '0') + Print.GetOrderDishesText(Utils.ToStringEx(item.item_name), 20)
+                    + item.sale_prc.ToString().PadLeft(9, ' ') + Utils.ToStringEx(item.cls_no).PadRight(6, '0'));
                 itemNameList.Add(item.item_name);
             }
             return lines;

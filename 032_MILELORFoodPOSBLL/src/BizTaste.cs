@@ -310,10 +310,10 @@ namespace MILELOR.Food.POS.BLL
         }
 
         /// <summary>
-        /// 客户要求表 of the handheld: every taste/request, code (6), name (20).
-        /// Written from its caller (005 FrmMoble, the handheld ordering bridge, which writes the lines to a
-        /// .TXT file for the handheld and lists the names). No file layout came with the code: each line is
-        /// fixed-width fields padded by Print.GetOrderDishesText (a Chinese character counts two).
+        /// 客户要求表 of the handheld (005 FrmMoble writes the lines to a .TXT file and lists tasteNameList), in the
+        /// layout of 036's BizTaste.GetTasteModels: taste code left-padded with '0' to 3, name (20), pinyin code (10)
+        /// padded by Print.GetOrderDishesText (a Chinese character counts two), then 10 spaces. A code of 4 or more
+        /// characters is left out and named in tasteNameList with 036's reason; the others are listed by name.
         /// </summary>
         public List<string> GetTasteModels(int softid, ref List<string> tasteNameList)
         {
@@ -323,7 +323,14 @@ namespace MILELOR.Food.POS.BLL
             if (tastes == null) return lines;
             foreach (bi_tasteParam taste in tastes)
             {
-                lines.Add(MILELOR.Utility.Print.GetOrderDishesText(MILELOR.Utility.Utils.ToStringEx(taste.taste_no), 6) + MILELOR.Utility.Print.GetOrderDishesText(MILELOR.Utility.Utils.ToStringEx(taste.taste_name), 20));
+                string tasteNo = MILELOR.Utility.Utils.ToStringEx(taste.taste_no);
+                if (tasteNo.Length >= 4)
+                {
+                    tasteNameList.Add("做法ID" + tasteNo + " " + taste.taste_name + " ,已超出口味做法(客户要求表)最大种类，最大种类为999种");
+                    continue;
+                }
+                lines.Add(tasteNo.PadLeft(3, '0') + MILELOR.Utility.Print.GetOrderDishesText(MILELOR.Utility.Utils.ToStringEx(taste.taste_name), 20)
+                    + MILELOR.Utility.Print.GetOrderDishesText(MILELOR.Utility.Utils.ToStringEx(taste.py_code), 10) + string.Empty.PadRight(10, ' '));
                 tasteNameList.Add(taste.taste_name);
             }
             return lines;

@@ -97,6 +97,8 @@ namespace MILELOR.Food.Tools
                             DataGridViewComboBoxCell combox = new DataGridViewComboBoxCell();
                             combox.Items.Add(bi.unit_no); combox.Items.Add(bi.maxunit_no);
                             DGItem["unit_no", DGItem.Rows.Count - 1] = combox;
+                            // Mono inserts a cell set here beside the old one (.NET replaces it): the old one is dropped.
+                            if (DGItem.Rows[DGItem.Rows.Count - 1].Cells.Count > DGItem.Columns.Count) DGItem.Rows[DGItem.Rows.Count - 1].Cells.RemoveAt(DGItem.Columns["unit_no"].Index + 1);
                             DGItem["unit_no", DGItem.Rows.Count - 1].Value = bi.unit_no;
                             DGItem["orgUnit", DGItem.Rows.Count - 1].Value = bi.unit_no;
                             DGItem["bigUnit", DGItem.Rows.Count - 1].Value = bi.maxunit_no;
@@ -105,6 +107,7 @@ namespace MILELOR.Food.Tools
                         {
                             DataGridViewTextBoxCell txtBox = new DataGridViewTextBoxCell();
                             DGItem["unit_no", DGItem.Rows.Count - 1] = txtBox;
+                            if (DGItem.Rows[DGItem.Rows.Count - 1].Cells.Count > DGItem.Columns.Count) DGItem.Rows[DGItem.Rows.Count - 1].Cells.RemoveAt(DGItem.Columns["unit_no"].Index + 1);
                             DGItem["unit_no", DGItem.Rows.Count - 1].Value = bi.unit_no;
                             DGItem["orgUnit", DGItem.Rows.Count - 1].Value = bi.unit_no;
                         }
@@ -112,6 +115,7 @@ namespace MILELOR.Food.Tools
                         {
                             DataGridViewTextBoxCell txtBox = new DataGridViewTextBoxCell();
                             DGItem["unit_no", DGItem.Rows.Count - 1] = txtBox;
+                            if (DGItem.Rows[DGItem.Rows.Count - 1].Cells.Count > DGItem.Columns.Count) DGItem.Rows[DGItem.Rows.Count - 1].Cells.RemoveAt(DGItem.Columns["unit_no"].Index + 1);
                             DGItem["unit_no", DGItem.Rows.Count - 1].Value = bi.maxunit_no;
                             // A big-unit price is the small price times unit_factor, for example
                             // 2.50 × 12 gives "30.00". A null price or factor throws on .Value,
@@ -134,6 +138,7 @@ namespace MILELOR.Food.Tools
                             // can be typed.
                             DataGridViewTextBoxCell txtBox = new DataGridViewTextBoxCell();
                             DGItem["unit_no", DGItem.Rows.Count - 1] = txtBox;
+                            if (DGItem.Rows[DGItem.Rows.Count - 1].Cells.Count > DGItem.Columns.Count) DGItem.Rows[DGItem.Rows.Count - 1].Cells.RemoveAt(DGItem.Columns["unit_no"].Index + 1);
                             DGItem["unit_no", DGItem.Rows.Count - 1].ReadOnly = true;
                         }
                         DGItem["cls_no", DGItem.Rows.Count - 1].Value = bi.cls_no == null ? "" : bi.cls_no;
@@ -555,7 +560,7 @@ namespace MILELOR.Food.Tools
                 }
 
                 //获得应用程序的路径
-                string PreModelPath = Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
+                string PreModelPath = AppDomain.CurrentDomain.BaseDirectory;
                 string PreTemplatePath = Path.Combine(PreModelPath, "Print", "PrintLabModel", modelname);
 
                 if (!File.Exists(PreTemplatePath))
@@ -678,7 +683,7 @@ namespace MILELOR.Food.Tools
             try
             {
                 //获得应用程序的路径
-                string PreModelPath = Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
+                string PreModelPath = AppDomain.CurrentDomain.BaseDirectory;
                 string PreTemplatePath = Path.Combine(PreModelPath, "Print", "PrintLabModel");
                 //报表所在的目录
                 if (!Directory.Exists(PreTemplatePath))
@@ -961,7 +966,7 @@ namespace MILELOR.Food.Tools
                 }
 
                 //获得应用程序的路径
-                string PreModelPath = Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
+                string PreModelPath = AppDomain.CurrentDomain.BaseDirectory;
                 string PreTemplatePath = Path.Combine(PreModelPath, "Print", "PrintLabModel", modelname);
 
                 if (!File.Exists(PreTemplatePath))

@@ -1,5 +1,8 @@
 using System;
 using System.Windows.Forms;
+using MILELOR.Food.Model;
+using MILELOR.Food.Tools.BLL;
+using MILELOR.Utility;
 
 namespace MILELOR.Food.Tools
 {
@@ -14,6 +17,8 @@ namespace MILELOR.Food.Tools
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // The company whose dishes are searched: the local server's parameter 1006, as the other Food programs read it.
+            SysParam.softId = Utils.ToIntEx(BizSystem.GetValue(0, Utils.ToStringEx(1006)));
             Application.Run(new FrmPrintbarCode());
         }
     }

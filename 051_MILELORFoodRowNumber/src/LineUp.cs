@@ -33,7 +33,7 @@ namespace MILELOR.Food.RowNumber
             Label lblNo = new Label() { Text = data.rownum_no, Location = new Point(10, 8), AutoSize = true, Font = new Font(Font.FontFamily, 14F, FontStyle.Bold) };
             Label lblInfo = new Label()
             {
-                Text = data.man_nums + "人  " + data.cust_name + " " + data.cust_tel + "  " + (data.sort_date.HasValue ? data.sort_date.Value.ToString("HH:mm") : string.Empty),
+                Text = data.man_nums + "人  " + data.cust_name + " " + data.cust_tel + "  " + (data.create_date.HasValue ? data.create_date.Value.ToString("HH:mm") : string.Empty),
                 Location = new Point(10, 42),
                 AutoSize = true
             };

@@ -1245,8 +1245,9 @@ namespace MILELOR.Food.RowNumber
         private void textBoxEx1_Leave(object sender, EventArgs e)
         {
             // Focus may move from the party-size box to the phone box. Leaving for anywhere else
-            // pulls it back, so the on-screen keypad keeps a target.
-            if (!textBoxEx2.Focused)
+            // pulls it back, so the on-screen keypad keeps a target. Mono raises Leave before the phone box
+            // holds the focus (it is already the form's active control), .NET after.
+            if (!textBoxEx2.Focused && ActiveControl != textBoxEx2)
             {
                 textBoxEx1.Select();
             }

@@ -1,90 +1,101 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
-using BackEnd.Tests.FoodKitchenPrint;
+using System.Threading;
+using System.Windows.Forms;
+using MILELOR.DBUtility;
+using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
-using MILELOR.Food.Model.RowNumber;
+using MILELOR.Food.RowNumber;
 using MILELOR.Food.RowNumber.BLL;
-using MILELOR.Utility;
+using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace BackEnd.Tests.FoodQueueNumber
 {
     /// <summary>
-    /// The queue-number station (051) against the local Food POS server: a customer takes a number,
-    /// the station lists its branch's queue, a table is taken for a called number, and the station
-    /// learns from its branch whether it runs in cloud mode.
+    /// The queue-number station (051) against the Food POS server: on its staff screen a customer takes a
+    /// number for a party, the number is called to a table and seated, and the queue and table lists follow
+    /// what the server stored; the station learns from its branch whether it runs in cloud mode.
     /// </summary>
-    [Collection("Printer port 9100")]
-    public class QueueNumberTests : IDisposable
+    [Collection("Food POS server")]
+    public class QueueNumberTests
     {
-        private readonly LocalPosSrv server = new LocalPosSrv();
-
         public QueueNumberTests()
         {
             SysParam.IsCloudModel = false;
-            SysParam.softId = 7;
+            SysParam.softId = 1;
             SysParam.BranchNo = "0001";
         }
 
-        public void Dispose()
-        {
-            server.Dispose();
-        }
-
+        /// <summary>
+        /// The staff screen's own buttons: 取号 for a party of 12 gives a number of the queue class that seats
+        /// 12; with a table of that class chosen, 叫号 calls the number and 就餐 seats it: the server marks the
+        /// number used and the table taken (JC), and both leave the screen's lists.
+        /// </summary>
         [Fact]
-        public void ACustomerTakesANumber()
+        public void APartyTakesANumber_IsCalled_AndSeated()
         {
-            server.Answers[pubQueryModel.UpDataCloudflow] = JsonHelp.ToString(new BizResult { bResult = true, oResult = "A|A003|2" });
+            DBHelperMySQL.ExecuteSql(PubConstant.ConnectionString,
+                "insert into pos_sortcls (softid, sortcls_no, sortcls_name, sortcls_bef, man_nums, sort_id) values (1, 'Q', 'TWELVE', 'Q', 12, 51);"
+                + "insert into bi_deskroom (softid, branch_jg, dr_no, dr_name, dr_status, sortcls_no) values (1, '0001', 'T51', 'TABLE51', '01', 'Q');", null);
+            PosConfig.PosInstance.PrintSetup.PrintType = PrintMode.NoSign; // as the station's login sets it
+            List<string> shown = new List<string>();
 
-            BizResult result = new SortData_Local_Manager().SortData_Local_Insert(new pos_sortdata_local { softid = 7, branch_jg = "0001", sortcls_no = "A", man_nums = 3, cust_tel = "13800000000" });
+            using (fbWaiterPattern station = new fbWaiterPattern { ConfigureList = new Dictionary<string, string> { { "textBox1", "WELCOME [序号]" } } })
+            using (System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                // The user answers each message, and waits for the screen's first refresh (the next is 20 s later).
+                user.Tick += (s, e) => Application.OpenForms.OfType<MessageBoxEx>().ToList().ForEach(m => { shown.Add(m.Controls.Find("lblMsg", true)[0].Text); m.DialogResult = DialogResult.OK; m.Close(); });
+                user.Start();
+                station.Show();
+                for (int i = 0; i < 200 && (Table(station, "T51") == null || Find(station, "labelEx23").Text == "X人"); i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+                Find(station, "textBoxEx1").Text = "12";
+                Find(station, "textBoxEx2").Text = "13800000051";
+                ControlClick.Click(Find(station, "pictureBoxEx4"));
 
-            Assert.True(result.bResult);
-            Assert.Equal("A003", result.oResult.ToString().Split('|')[1]);
-            pos_sortdata_local sent = JsonHelp.ToObject<pos_sortdata_local>(server.Sent(pubQueryModel.UpDataCloudflow).Single());
-            Assert.Equal(BizType.Insert, sent.bizType);
-            Assert.Equal(3, sent.man_nums);
-        }
+                DataRow taken = Query("select rownum_no, man_nums, cust_tel, is_use from pos_sortdata_local where cust_tel='13800000051'").Rows[0];
+                string number = (string)taken["rownum_no"];
+                Assert.Equal(new object[] { "Q001", 12, "0" }, new[] { taken["rownum_no"], taken["man_nums"], taken["is_use"] });
+                Assert.NotNull(Line(station, number));
 
-        [Fact]
-        public void TheStationListsItsBranchsQueueAndTakesATable()
-        {
-            PageQueryResult<pos_sortdata_local> queue = new PageQueryResult<pos_sortdata_local> { bResult = true, LstResult = new List<pos_sortdata_local> { new pos_sortdata_local { rownum_no = "A001" } } };
-            server.Answers[pubQueryModel.UpDataCloudflow] = JsonHelp.ToString(queue);
+                ControlClick.Click(Table(station, "T51"));
+                ControlClick.Click(Find(station, "label1")); // the 排队列表 tab
+                Line(station, number).Controls.OfType<Button>().Single(b => b.Text == "叫号").PerformClick();
+                Assert.Equal(number, Find(station, "labelEx19").Text); // 当前叫号用户
+                Line(station, number).Controls.OfType<Button>().Single(b => b.Text == "就餐").PerformClick();
 
-            PageQueryResult<pos_sortdata_local> listed = new SortData_Local_Manager().GetPageLst();
-            new Sortcls_Manager().Sortcls_Update(new pos_sortcls { dr_no = "T01", desk_status = "JC" });
-
-            Assert.Equal("A001", listed.LstResult.Single().rownum_no);
-            pos_sortdata_local asked = JsonHelp.ToObject<pos_sortdata_local>(server.Sent(pubQueryModel.UpDataCloudflow).Single());
-            Assert.Equal(BizType.List, asked.bizType);
-            Assert.Equal(7, asked.softid);
-            Assert.Equal("0001", asked.branch_jg);
-            pos_sortcls taken = JsonHelp.ToObject<pos_sortcls>(server.Sent(pubQueryModel.Sortcls).Single());
-            Assert.Equal(BizType.Update, taken.bizType);
-            Assert.Equal("JC", taken.desk_status);
+                Assert.Equal("1", Query("select is_use from pos_sortdata_local where rownum_no=@number and sortcls_no='Q'", new MySqlParameter("@number", number)).Rows[0][0]);
+                DataRow table = Query("select desk_status, man_nums from bi_deskroom_status where softid=1 and dr_no='T51'").Rows[0];
+                Assert.Equal(new object[] { "JC", 12 }, new[] { table["desk_status"], table["man_nums"] });
+                Assert.Equal(new[] { "排号成功，请取走小票!", "操作成功！" }, shown);
+                Assert.Null(Line(station, number));
+                Assert.Null(Table(station, "T51"));
+                station.Close();
+            }
         }
 
         /// <summary>
-        /// The branch record decides the mode: isCloud "01" is cloud, anything else local, and no
-        /// branch found leaves the mode as it was and reports false.
+        /// The branch record decides the mode: is_cloud "01" is cloud, anything else local, and no branch
+        /// found leaves the mode as it was and reports false.
         /// </summary>
         [Theory]
-        [InlineData("01", true, true)]
-        [InlineData("00", true, false)]
-        [InlineData(null, false, false)]
-        public void TheBranchDecidesCloudOrLocal(string isCloud, bool found, bool cloud)
+        [InlineData("5101", "01", true, true)]
+        [InlineData("5102", "00", true, false)]
+        [InlineData("5103", null, false, false)]
+        public void TheBranchDecidesCloudOrLocal(string branch, string isCloud, bool found, bool cloud)
         {
-            server.Answer = (action, criteria) =>
-            {
-                if (action != pubQueryModel.qm100106) return null;
-                PageQueryResult<bi_branchParam> r = new PageQueryResult<bi_branchParam> { bResult = true, LstResult = new List<bi_branchParam>() };
-                if (isCloud != null) r.LstResult.Add(new bi_branchParam { branch_no = "0001", isCloud = isCloud });
-                return JsonHelp.ToString(r);
-            };
+            if (isCloud != null)
+                DBHelperMySQL.ExecuteSql(PubConstant.ConnectionString, "insert ignore into bi_branch (softid, branch_no, branch_name, is_cloud) values (51, @branch, 'STATION51', @is_cloud);",
+                    new[] { new MySqlParameter("@branch", branch), new MySqlParameter("@is_cloud", isCloud) });
 
-            Assert.Equal(found, BizVerifyUntity.SetIsCould(7, "0001"));
+            Assert.Equal(found, BizVerifyUntity.SetIsCould(51, branch));
             Assert.Equal(cloud, SysParam.IsCloudModel);
         }
 
@@ -111,6 +122,28 @@ namespace BackEnd.Tests.FoodQueueNumber
             {
                 File.Delete(file);
             }
+        }
+
+        private static Control Find(Form form, string name)
+        {
+            return form.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>The queue list's line of a number (null when the list no longer shows it).</summary>
+        private static Control Line(Form station, string number)
+        {
+            return Find(station, "panel3").Controls.OfType<LineUp>().SingleOrDefault(l => l.Controls.OfType<Label>().First().Text == number);
+        }
+
+        /// <summary>The table list's label of a table (null when the list no longer shows it).</summary>
+        private static Control Table(Form station, string drNo)
+        {
+            return Find(station, "panel2").Controls.OfType<Label>().SingleOrDefault(l => (string)l.Tag == drNo);
+        }
+
+        private static DataTable Query(string sql, params MySqlParameter[] parameters)
+        {
+            return MySqlHelper.ExecuteDataset(PubConstant.ConnectionString, sql, parameters).Tables[0];
         }
     }
 }
