@@ -637,6 +637,9 @@ namespace MILELOR.Food.Printer
 
         private void pnlSetup_MouseLeave(object sender, EventArgs e)
         {
+            // Mono recreates a panel's window when its border changes and then reports a leave while
+            // the pointer is still over it; such a leave is no leave (and would flip the border again).
+            if (this.pnlSetup.ClientRectangle.Contains(this.pnlSetup.PointToClient(Control.MousePosition))) return;
             this.pnlSetup.BackColor = Color.FromArgb(253, 253, 253);
             this.pnlSetup.BorderStyle = BorderStyle.None;
             lblSetup.ForeColor = Color.FromArgb(63, 63, 63);
@@ -650,6 +653,7 @@ namespace MILELOR.Food.Printer
 
         private void pnlCb_MouseLeave(object sender, EventArgs e)
         {
+            if (this.pnlCb.ClientRectangle.Contains(this.pnlCb.PointToClient(Control.MousePosition))) return;
             this.pnlCb.BackColor = Color.FromArgb(253, 253, 253);
             this.pnlCb.BorderStyle = BorderStyle.None;
             lblCb.ForeColor = Color.FromArgb(63, 63, 63);
@@ -664,6 +668,7 @@ namespace MILELOR.Food.Printer
 
         private void pnlPrint_MouseLeave(object sender, EventArgs e)
         {
+            if (this.pnlPrint.ClientRectangle.Contains(this.pnlPrint.PointToClient(Control.MousePosition))) return;
             this.pnlPrint.BackColor = Color.FromArgb(253, 253, 253);
             this.pnlPrint.BorderStyle = BorderStyle.None;
             lblPrint.ForeColor = Color.FromArgb(63, 63, 63);

@@ -11,8 +11,9 @@ namespace MILELOR.Food.DesignatedDishes
     /// <summary>
     /// Operator login of the serving station, written from its caller Program and the files beside
     /// it: the settings file is Configure.ini (as FrmMain reads it), which keeps the company id
-    /// (txtSoftid), the operator (txtName) and the station's branch (branchNo, "0000" until set);
-    /// Common.LocalLogin checks the operator on the server. IsLogin tells Program to go on.
+    /// (txtSoftid), the operator (txtName) and the station's branch (branchNo; until set, the server's
+    /// store branch, sys_system 1015, as 022 reads it); Common.LocalLogin checks the operator on the
+    /// server. IsLogin tells Program to go on.
     /// </summary>
     public class FrmLogin : Form
     {
@@ -64,7 +65,7 @@ namespace MILELOR.Food.DesignatedDishes
                 MessageBoxEx.Show("请输入企业ID和操作员！");
                 return;
             }
-            string branchNo = ConfigureList.ContainsKey("branchNo") ? ConfigureList["branchNo"] : "0000";
+            string branchNo = ConfigureList.ContainsKey("branchNo") ? ConfigureList["branchNo"] : Common.GetValue(0, "1015");
             LoginUserParam user = new LoginUserParam();
             user.iSoftid = softid.ToIntEx();
             user.sUserId = operId;

@@ -207,8 +207,9 @@ namespace MILELOR.Food.DesignatedDishes
             tlaodWin.IsBackground = true;
             tlaodWin.Start();
 
-            // 0x00080000 is AW_BLEND, a 500 ms fade-in.
-            AnimateWindow(this.Handle, 500, 0x00080000);
+            // 0x00080000 is AW_BLEND, a 500 ms fade-in. Mono's user32 has no AnimateWindow: the window then
+            // shows without the fade.
+            try { AnimateWindow(this.Handle, 500, 0x00080000); } catch (EntryPointNotFoundException) { }
             // Replaces the designer placeholder with the logged-in operator id.
             labelEx3.Text = SysParam.operId;
 
@@ -371,6 +372,9 @@ namespace MILELOR.Food.DesignatedDishes
                 frmDeskInfo.Width = panMain.Width;
                 frmDeskInfo.Height = panMain.Height;
                 frmDeskInfo.TopLevel = false;
+                // Its designer centres it on the screen, which .NET applies to top-level forms only;
+                // Mono would centre it inside panMain too.
+                frmDeskInfo.StartPosition = FormStartPosition.Manual;
                 frmDeskInfo.Cb_No = cb_no;
                 frmDeskInfo.Show();
                 this.panMain.Controls.Add(frmDeskInfo);

@@ -33,6 +33,10 @@ namespace MILELOR.Food.Printer.Device
                 case "02":
                     switch (PrintModel)
                     {
+                        // The section screens list this 325-L model as "示例 XP325-L" (FrmProjectSet) and
+                        // "cylevo ELRETRA325-L" (FrmPrintProject).
+                        case "示例 XP325-L":
+                        case "cylevo ELRETRA325-L":
                         case "智百威 ZBW325-L":
                             res = printbw.PrintOut(lstPrint, posPrinter);
                             break;

@@ -1,54 +1,57 @@
-using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using BackEnd.Tests.FoodKitchenPrint;
-using MILELOR.Food.DesignatedDishes;
+using MILELOR.DBUtility;
 using MILELOR.Food.DesignatedDishes.BLL;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.HCModel;
-using MILELOR.Utility;
+using MILELOR.Food.Model.PrintModel;
+using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace BackEnd.Tests.FoodDishServing
 {
     /// <summary>
-    /// The dish-serving station (038 with its 066 BLL) against the local Food POS server: a
-    /// dish of a table is marked served (划菜).
-    /// Shares the local server's port with the other station tests.
+    /// The dish-serving station (038 with its 066 BLL) against the Food POS server: an operator of the
+    /// store logs in, the station lists the tables with dishes to serve and the dishes of a table, and
+    /// marks one served (划菜), which the server records on the dish's pos_hcflow row.
     /// </summary>
-    [Collection("Printer port 9100")]
-    public class DishServingTests : System.IDisposable
+    [Collection("Food POS server")]
+    public class DishServingTests
     {
-        private readonly LocalPosSrv server = new LocalPosSrv();
-
-        public DishServingTests()
+        [Fact]
+        public void AnOperatorServesADishOfATable()
         {
             SysParam.IsCloudModel = false;
-        }
+            SysParam.softId = 1;
+            SysParam.BranchNo = "0001";
+            SysParam.operId = "3801";
+            SysParam.Jh = "01";
+            DBHelperMySQL.ExecuteSql(PubConstant.ConnectionString,
+                "insert ignore into bi_branch (softid, branch_no, branch_name) values (1, '0001', 'STORE');"
+                + "insert into sys_role (softid, role_id, role_name) values (1, '38', 'SERVER');"
+                + "insert into sys_oper (softid, oper_id, oper_name, role_id, branch_no, oper_pw, oper_status) values (1, @oper_id, 'RUNNER', '38', '0001', @oper_pw, '01');"
+                + "insert into bi_item (softid, item_id, item_subno, item_name, unit_no, sale_prc, print_flag) values (1, 38001, '38001', 'DUMPLING', 'PC', 10, '1');"
+                + "insert into bi_deskroom (softid, branch_jg, dr_no, dr_name, salearea_no, drtype_no, dr_sort, dr_status) values (1, '0001', 'T38', 'T38', '38', '01', 1, '01');",
+                new[] { new MySqlParameter("@oper_id", "3801"), new MySqlParameter("@oper_pw", "38pw") });
+            string sheetNo = TillOrder.Send("T38", 38001, "DUMPLING", 3m);
 
-        public void Dispose()
-        {
-            server.Dispose();
-        }
+            LoginUserResult login = Common.LocalLogin(new LoginUserParam { iSoftid = 1, sUserId = "3801", sUserPwd = "38pw", sBranch_no = Common.GetValue(0, "1015") });
+            DeskManager desks = new DeskManager();
+            PageQueryResult<pos_hcflow> tables = desks.GetPageLst(new pos_hcflow { iPageIndex = 1, iPageSize = 50, softid = 1, branch_jg = "0001",
+                HCList = new[] { new bi_cookroomParam { cb_no = "0" } }.ToList() });
+            pos_hcflow dish = desks.GetHCInfoDate(new pos_hcflow { iPageIndex = 1, iPageSize = 7, dr_no = "T38", sheet_no = sheetNo,
+                HCList = new[] { new bi_cookroomParam { cb_no = "0" } }.ToList() }).LstResult.Single();
+            BizResult served = desks.HC_Update(new pos_hcflow { hc_no = dish.hc_no, flow_id = -1, hc_oper = "3801", hc_time = System.DateTime.Now,
+                sheet_no = sheetNo, bc_qty = 3m, hc_status = "1" });
 
-        /// <summary>
-        /// The calls the serve column makes: whether the sheet is paid (a held-back dish waits for
-        /// it), then the served quantity sent as an update of the dish.
-        /// </summary>
-        [Fact]
-        public void ADishOfTheTableIsServed()
-        {
-            server.Answer = (action, criteria) =>
-                action == pubQueryModel.HCModel_pos_hcflow && JsonHelp.ToObject<pos_hcflow>(criteria).bizType == BizType.WIsPayUp
-                    ? JsonHelp.ToString(new BizResult { bResult = true, oResult = true })
-                    : null;
-            DeskManager desk = new DeskManager();
-
-            Assert.True(desk.IsPayUp("S0001"));
-            BizResult result = desk.HC_Update(new pos_hcflow { hc_no = "H1", flow_id = -1, sheet_no = "S0001", bc_qty = 1m, hc_status = "1", hc_oper = "1001" });
-
-            Assert.True(result.bResult);
-            pos_hcflow sent = server.Sent(pubQueryModel.HCModel_pos_hcflow).Select(c => JsonHelp.ToObject<pos_hcflow>(c)).Single(c => c.bizType == BizType.WUpdate);
-            Assert.Equal(new object[] { "H1", "S0001", 1m, "1", "1001" }, new object[] { sent.hc_no, sent.sheet_no, sent.bc_qty, sent.hc_status, sent.hc_oper });
+            Assert.True(login.bResult, login.errMsg);
+            Assert.Contains(tables.LstResult.Single().DeskList, d => d.dr_No == "T38" && d.Sheet_No == sheetNo);
+            Assert.Equal(new object[] { "DUMPLING", 3m, 0m }, new object[] { dish.item_name, dish.sub_qty, dish.hc_qty });
+            Assert.True(served.bResult, served.errMsg);
+            DataRow row = DBHelperMySQL.QueryTable("select hc_qty, hc_status, hc_oper from pos_hcflow where sheet_no=@sheet_no",
+                new[] { new MySqlParameter("@sheet_no", sheetNo) }).Rows[0];
+            Assert.Equal(new object[] { 3m, "1", "3801" }, new[] { row["hc_qty"], row["hc_status"], row["hc_oper"] });
         }
     }
 }

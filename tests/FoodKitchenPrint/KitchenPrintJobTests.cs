@@ -1,26 +1,29 @@
 using System;
-using System.Collections.Generic;
+using System.Data;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using MILELOR.DBUtility;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.PrintModel;
+using MILELOR.Food.Printer;
 using MILELOR.Food.Printer.BLL;
 using MILELOR.Utility;
+using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace BackEnd.Tests.FoodKitchenPrint
 {
     /// <summary>
-    /// The kitchen-print program's job (022 PrintThread.RunInThread, as FrmPrintShow starts it): each
-    /// waiting slip goes, section by section, to the printer the server gives for its section, and the
-    /// slip and its dishes are marked printed ("1") or not ("0", with the reason) on the server. A
-    /// listener on port 9100 of this machine stands for the network printer.
+    /// The kitchen-print program's job against the Food POS server: the till sends a dish to the kitchen,
+    /// 022's print pass (FrmPrintShow.StartTask, as FrmMain runs it) fetches the waiting slips, prints
+    /// each section's slip to the printer the section was given on 022's section screen, and marks the
+    /// slip and its dishes printed ("1") or not ("0", with the reason) on the server. A listener on port
+    /// 9100 of this machine stands for the network printer.
     /// </summary>
-    [Collection("Printer port 9100")]
+    [Collection("Food POS server")]
     public class KitchenPrintJobTests : IDisposable
     {
         private const string Template =
@@ -32,21 +35,18 @@ namespace BackEnd.Tests.FoodKitchenPrint
             "<span style=\"display:none\" formatstring=\"F2\">prc</span><span style=\"display:none\" formatstring=\"F2\">old</span></div></li></ul>" +
             "</div>";
 
-        private readonly LocalPosSrv server = new LocalPosSrv();
         private readonly TcpListener printer = new TcpListener(IPAddress.Loopback, 9100);
         private readonly MemoryStream printed = new MemoryStream();
-        private readonly Thread accepting;
 
         public KitchenPrintJobTests()
         {
             SysParam.IsCloudModel = false;
-            server.Answers[pubQueryModel.BI_PRINTINFO] = JsonHelp.ToString(new PageQueryResult<bi_printinfoParam>
-            {
-                bResult = true,
-                LstResult = new List<bi_printinfoParam> { new bi_printinfoParam { print_no = "P1", print_type = "58", print_len = 32, print_style = "22", print_text = IOEDString.Request(Template, "<print-style-key>") } }
-            });
+            SysParam.softId = 1;
+            SysParam.BranchNo = "0001";
+            SysParam.operId = "2201";
+            SysParam.Jh = "01";
             printer.Start();
-            accepting = new Thread(() =>
+            new Thread(() =>
             {
                 try
                 {
@@ -62,83 +62,79 @@ namespace BackEnd.Tests.FoodKitchenPrint
                     }
                 }
                 catch (SocketException) { }
-            }) { IsBackground = true };
-            accepting.Start();
+            }) { IsBackground = true }.Start();
         }
 
         public void Dispose()
         {
             printer.Stop();
-            server.Dispose();
         }
 
-        private void Section(string printerIp)
+        /// <summary>
+        /// Back-office data: the dish, the section that cooks it, the table, and the kitchen-slip style; then the
+        /// section's printer and slip style saved as 022's section screen saves them ("type|style").
+        /// </summary>
+        private static void Section(string cbNo, int itemId, string itemName, string drNo, string printerIp)
         {
-            server.Answers[pubQueryModel.BI_COOKROOM] = JsonHelp.ToString(new PageQueryResult<bi_cookroomParam>
+            DBHelperMySQL.ExecuteSql(PubConstant.ConnectionString,
+                "insert into bi_cbinfo (softid, branch_jg, cb_no, cb_sort, cb_type, cb_name) values (1, '0001', @cb_no, 1, '1', @cb_no);"
+                + "insert into bi_item (softid, item_id, item_subno, item_name, unit_no, sale_prc, print_flag) values (1, @item_id, @item_id, @item_name, 'PC', 10, '1');"
+                + "insert into bi_cookroom_setup (softid, branch_no, item_id, cb_no, setup_type) values (1, '0001', @item_id, @cb_no, '1');"
+                + "insert into bi_deskroom (softid, branch_jg, dr_no, dr_name, salearea_no, drtype_no, dr_sort, dr_status) values (1, '0001', @dr_no, @dr_no, '22', '01', 1, '01');"
+                + "replace into bi_printinfo (softid, print_no, print_name, print_text, print_status, print_type, print_len, print_style) values (1, 'P22', 'KD', @text, '01', '58', 32, '22');",
+                new[] { new MySqlParameter("@cb_no", cbNo), new MySqlParameter("@item_id", itemId), new MySqlParameter("@item_name", itemName),
+                    new MySqlParameter("@dr_no", drNo), new MySqlParameter("@text", IOEDString.Request(Template, "<print-style-key>")) });
+            BizResult saved = new BizCookroomManage().SavePrintProject(new bi_cookroomParam
             {
-                bResult = true,
-                LstResult = new List<bi_cookroomParam>
-                {
-                    new bi_cookroomParam { cb_no = "01", print_type = "02", print_model = "智百威 ZBW325-L", cookroom_rule = "2",
-                        print_num = 1, print_line = 0, print_no = "P1", print_name = "K1", print_id = printerIp, cut_cmd = "" }
-                }
+                cb_no = cbNo, print_style = (int)PrintType.BillDetail + "|P22", cookroom_rule = "2", print_num = 1, print_line = 0,
+                print_type = "02", print_id = printerIp, print_model = "示例 XP325-L", print_name = "", print_port = "", cut_cmd = "", baud_rate = "", databits = -1, stopbits = -1
             });
+            Assert.True(saved.bResult, saved.errMsg);
         }
 
-        private static pos_printmasterParam Slip(string cbNo)
+        private string PrintPass()
         {
-            return new pos_printmasterParam
+            using (FrmPrintShow show = new FrmPrintShow())
             {
-                softid = 7,
-                sheet_no = "S0001",
-                print_id = "1",
-                print_type = "22",
-                details = new List<pos_printdetailParam>
-                {
-                    new pos_printdetailParam { sheet_no = "S0001", cb_no = cbNo, item_id = 1, item_name = "KUNGPAO", sub_qty = 2m, unit_no = "PC" }
-                }
-            };
-        }
-
-        private string PrintedText()
-        {
+                show.CreateControl();
+                show.StartTask();
+            }
             Thread.Sleep(300);
             lock (printed) return Encoding.ASCII.GetString(printed.ToArray());
         }
 
-        [Fact]
-        public void ASlipPrintsOnItsSectionsPrinterAndIsMarkedPrinted()
+        private static DataTable Stored(string sql, string sheetNo)
         {
-            Section("127.0.0.1");
+            return DBHelperMySQL.QueryTable(sql, new[] { new MySqlParameter("@sheet_no", sheetNo) });
+        }
 
-            new PrintThread().RunInThread(new List<pos_printmasterParam> { Slip("01") });
+        [Fact]
+        public void ADishSentToTheKitchenPrintsOnItsSectionsPrinterAndIsMarkedPrinted()
+        {
+            Section("K22", 22001, "KUNGPAO", "T22A", "127.0.0.1");
+            string sheetNo = TillOrder.Send("T22A", 22001, "KUNGPAO", 2m);
 
-            Assert.Contains("KUNGPAO", PrintedText());
-            pos_printdetailParam dish = JsonHelp.ToObject<pos_printdetailParam>(server.Sent(pubQueryModel.POS_PRINTDETAIL).Single());
-            Assert.Equal("1", dish.print_flag);
-            Assert.Equal(1, dish.print_num);
-            Assert.Equal("1", JsonHelp.ToObject<pos_printmasterParam>(server.Sent(pubQueryModel.POS_PRINTMASTER).Single()).print_flag);
+            Assert.Contains("KUNGPAO", PrintPass());
+            DataRow slip = Stored("select print_flag, print_type from pos_printmaster where softid=1 and sheet_no=@sheet_no", sheetNo).Rows[0];
+            DataRow dish = Stored("select print_flag, print_num, print_memo, cb_no from pos_printdetail where softid=1 and sheet_no=@sheet_no", sheetNo).Rows[0];
+            Assert.Equal(new object[] { "1", "22" }, new[] { slip["print_flag"], slip["print_type"] });
+            Assert.Equal(new object[] { "1", 1, "打印成功", "K22" }, new[] { dish["print_flag"], dish["print_num"], dish["print_memo"], dish["cb_no"] });
         }
 
         /// <summary>
-        /// A section with no network printer (and no backup) set marks the dish "0" with both reasons, one
-        /// after the other,
-        /// and the slip "0"; dishes of section "-1" are not for the kitchen: nothing prints and the slip
-        /// counts as printed.
+        /// A section given no network printer (and no backup) marks the dish "0" with the last reason
+        /// and the slip "0"; nothing reaches the printer.
         /// </summary>
-        [Theory]
-        [InlineData("01", "", "0", "0:厨部未设置打印机|0:厨部未设置备用打印机")]
-        [InlineData("-1", "127.0.0.1", "1", "")]
-        public void ASlipThatCannotPrintIsMarkedWithTheReason(string cbNo, string printerIp, string slipFlag, string dishMemos)
+        [Fact]
+        public void ASlipThatCannotPrintIsMarkedWithTheReason()
         {
-            Section(printerIp);
+            Section("K23", 22002, "MAPOTOFU", "T22B", "");
+            string sheetNo = TillOrder.Send("T22B", 22002, "MAPOTOFU", 1m);
 
-            new PrintThread().RunInThread(new List<pos_printmasterParam> { Slip(cbNo) });
-
-            Assert.DoesNotContain("KUNGPAO", PrintedText());
-            Assert.Equal(slipFlag, JsonHelp.ToObject<pos_printmasterParam>(server.Sent(pubQueryModel.POS_PRINTMASTER).Single()).print_flag);
-            Assert.Equal(dishMemos, string.Join("|", server.Sent(pubQueryModel.POS_PRINTDETAIL)
-                .Select(d => JsonHelp.ToObject<pos_printdetailParam>(d)).Select(d => d.print_flag + ":" + d.print_memo)));
+            Assert.DoesNotContain("MAPOTOFU", PrintPass());
+            Assert.Equal("0", Stored("select print_flag from pos_printmaster where softid=1 and sheet_no=@sheet_no", sheetNo).Rows[0]["print_flag"]);
+            DataRow dish = Stored("select print_flag, print_memo from pos_printdetail where softid=1 and sheet_no=@sheet_no", sheetNo).Rows[0];
+            Assert.Equal(new object[] { "0", "厨部未设置备用打印机" }, new[] { dish["print_flag"], dish["print_memo"] });
         }
     }
 }

@@ -361,23 +361,21 @@ namespace MILELOR.Food.Model.PrintModel
         {
             get
             {
-                // A load failure is logged and swallowed; the previous instance is returned, which
-                // is null if no load has succeeded yet.
+                // A load failure is logged and swallowed; the previous instance is returned.
                 try
                 {
                     printInstance = Utility.Xml.LoadCoinfig<PrintConfig>("Config.xml");
-                    // A missing or empty file yields null, so defaults are used and callers get an
-                    // object with the field initial values.
-                    if (printInstance == null)
-                    {
-                        printInstance = new PrintConfig();
-                    }
                 }
                 catch (Exception ex)
                 {
                     Utility.Log.WriteLog(typeof(PrintConfig), ex);
                 }
-                // Callers must handle null here when the very first load throws.
+                // A missing or empty file, or a first load that throws (a folder whose Config.xml is
+                // another program's), gives the defaults: the field initial values.
+                if (printInstance == null)
+                {
+                    printInstance = new PrintConfig();
+                }
                 return printInstance;
             }
         }
