@@ -2,16 +2,20 @@
 -- DbOperate.Down and the other names it maps there): the data the central service hands down (settings, terminals,
 -- operators and roles for the offline login, items, barcodes, classes, prices, pay ways, promotions, member types
 -- and points rules) and the local tables that 035's classes keep in Down.pos (held sales, DalSheetNo's counter).
--- 035's DalUpgrade.UpdataDown adds the later columns (bi_item.valid_flag and valid_days, pos_specresult.month_str,
--- sys_oper.notrptsup) at the first start. A download inserts the rows it gets (044 TransCommon, which deletes first
--- only for bi_item, bi_item_other, bi_item_status, nz_sour_bar, pos_nospec and vip_integralamt); each other keyed
--- table has a BEFORE INSERT trigger that deletes the row with the same key, so a changed row replaces the old one.
+-- It is at the newest version of 035's DalUpgrade.GetDownLst: it holds the columns those steps add
+-- (bi_item.valid_flag and valid_days, pos_specresult.month_str, sys_oper.notrptsup) and records that version in
+-- sys_param (softid 0, sys_id 1015), so an offline first start, where the loading screen runs no upgrade, can sell
+-- and a later upgrade finds nothing to do. A download inserts the rows it gets (044 TransCommon, which deletes
+-- first only for bi_item, bi_item_other, bi_item_status, nz_sour_bar, pos_nospec and vip_integralamt); each other
+-- keyed table has a BEFORE INSERT trigger that deletes the row with the same key, so a changed row replaces the old
+-- one.
 -- A "_bak" table keeps the rows deleted on the server. No operator, role, grant or licence row is shipped.
 -- The build makes Down.pos from this file with `sqlite3 Down.pos < Down.sql` (PosData.targets beside it).
 -- Settings, terminals, operators and roles (the offline login reads sys_oper and sys_role), download bookkeeping.
 create table sys_param(
    softid int not null, sys_id varchar(20) not null, sys_value varchar(254), is_disp varchar(1),
    primary key (softid, sys_id));
+insert into sys_param(softid, sys_id, sys_value) values (0, '1015', '20240511.01');
 create table sys_system(
    softid int not null, sys_id varchar(20) not null, sys_name varchar(100), sys_value varchar(254),
    sys_default varchar(254), value_type varchar(1), value_min varchar(30), value_max varchar(30), module_id int,
@@ -45,7 +49,7 @@ create table sys_exeplan(
 create table sys_oper(
    softid int not null, oper_id varchar(4) not null, oper_name varchar(60), oper_pw varchar(100),
    branch_no varchar(6), role_id int, oper_status varchar(2), is_yyy varchar(1), oper_qq varchar(30),
-   oper_email varchar(60), oper_mobil varchar(30), primary key (softid, oper_id));
+   oper_email varchar(60), oper_mobil varchar(30), notrptsup char(1) default '0', primary key (softid, oper_id));
 create trigger tg_insert_sys_oper before insert on sys_oper for each row begin
    delete from sys_oper where softid = new.softid and oper_id = new.oper_id; end;
 create table sys_oper_bak(
@@ -106,7 +110,8 @@ create table bi_item(
    item_sort int default 0, poison_flag varchar(1), nz_no varchar(50), sour_bar varchar(50), zl_type varchar(30),
    jx_type varchar(30), birth_com varchar(100), item_memo varchar(200), str_memo1 varchar(100),
    str_memo2 varchar(100), str_memo3 varchar(100), num_memo1 decimal(24,8), num_memo2 decimal(24,8),
-   num_memo3 decimal(24,8), primary key (softid, item_id));
+   num_memo3 decimal(24,8), valid_flag varchar(1) default '0', valid_days int(11) default 0,
+   primary key (softid, item_id));
 create table bi_item_bak(
    softid int not null, item_id int not null, item_subno varchar(30), item_barcode varchar(30),
    item_name varchar(100), item_alias varchar(100), py_code varchar(100), cls_no varchar(20), brand_no varchar(15),
@@ -299,7 +304,8 @@ create table pos_specresult(
    unit_type varchar(1), prc_zk varchar(2), prc_zkrate decimal(24,8), is_integral varchar(1), limit_type varchar(2),
    limit_qty decimal(24,8), more_value decimal(24,8), sel_qty decimal(24,8), dou_flag varchar(1),
    start_date datetime, end_date datetime, start_time varchar(8), end_time varchar(8), week_str varchar(7),
-   display_flag varchar(1), last_date datetime, primary key (softid, sheet_no, sheet_sort));
+   display_flag varchar(1), last_date datetime, month_str varchar(31) default null,
+   primary key (softid, sheet_no, sheet_sort));
 create trigger tg_insert_pos_specresult before insert on pos_specresult for each row begin
    delete from pos_specresult
    where softid = new.softid and sheet_no = new.sheet_no and sheet_sort = new.sheet_sort; end;

@@ -239,7 +239,7 @@ namespace MILELOR.Cloud.POS.DAL
             using (DbHelperSQLite helper = new DbHelperSQLite(DbOperate.WriteOne))
             {
                 //特例 所有款号 颜色 尺码 不定 加载出来 
-                sb.Append("select aa.softid,aa.item_id,aa.item_status,aa.item_name,aa.item_subno,aa.unit_no, ifnull(cm_id,0) as cm_id ,ifnull(color_id,0)as color_id,ifnull(cm_name,'不定') as cm_name,ifnull(color_name,'不定') as color_name,colorcm_bar,big_barcode from bi_item aa");
+                sb.Append("select aa.softid,aa.item_id,aa.item_status,aa.item_name,aa.item_subno,aa.unit_no, ifnull(bb.cm_id,0) as cm_id ,ifnull(bb.color_id,0)as color_id,ifnull(cm_name,'不定') as cm_name,ifnull(color_name,'不定') as color_name,colorcm_bar,big_barcode from bi_item aa");
                 sb.Append(" left join");
                 sb.Append(" (select a.softid,ifnull(a.cm_id,0) as cm_id ,ifnull(a.color_id,0)as color_id,a.item_id,a.colorcm_bar, a.display_flag,b.cm_name,c.color_name from bi_itemcolorcm a");
                 sb.Append(" left join bi_cm b on a.softid=b.softid and a.cm_id=b.cm_id");
@@ -284,7 +284,7 @@ namespace MILELOR.Cloud.POS.DAL
             StringBuilder sb = new StringBuilder();
             using (DbHelperSQLite helper = new DbHelperSQLite(DbOperate.WriteOne))
             {
-                sb.Append("select aa.softid,aa.item_id,aa.item_status,aa.item_name,aa.item_subno,aa.unit_no, ifnull(cm_id,0) as cm_id ,ifnull(color_id,0)as color_id,ifnull(cm_name,'不定') as cm_name,ifnull(color_name,'不定') as color_name,colorcm_bar,big_barcode from bi_item aa");
+                sb.Append("select aa.softid,aa.item_id,aa.item_status,aa.item_name,aa.item_subno,aa.unit_no, ifnull(bb.cm_id,0) as cm_id ,ifnull(bb.color_id,0)as color_id,ifnull(cm_name,'不定') as cm_name,ifnull(color_name,'不定') as color_name,colorcm_bar,big_barcode from bi_item aa");
                 sb.Append(" left join");
                 sb.Append(" (select a.softid,ifnull(a.cm_id,0) as cm_id ,ifnull(a.color_id,0)as color_id,a.item_id,a.colorcm_bar,a.display_flag,b.cm_name,c.color_name from bi_itemcolorcm a");
                 sb.Append(" left join bi_cm b on a.softid=b.softid and a.cm_id=b.cm_id");

@@ -108,9 +108,10 @@ namespace MILELOR.Cloud.POS.DAL
             DbOperate dbOperate = DbOperate.Down;
             switch (dbType)
             {
-                // Only the exact text "Up" selects the server database. The default "down", or any
-                // other text such as "up", uses the local one.
+                // "Up", or DalUpgrade's "upload" (the DbOperate name it passes), selects Up.pos; any
+                // other text, the default "down" included, uses Down.pos.
                 case "Up":
+                case "upload":
                     dbOperate = DbOperate.Up;
                     break;
                 default:

@@ -23,7 +23,7 @@ namespace MILELOR.Cloud.POS.DAL
             StringBuilder strSql = new StringBuilder();
             // This helper is opened separately from the one in AddVipPay, so each existence check
             // runs on its own connection.
-            using (DbHelperSQLite db = new DbHelperSQLite())
+            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Sale))
             {
                 db.OpenConnection();
                 strSql.Append("select count(1) from pos_t_vip_pay");
@@ -52,7 +52,7 @@ namespace MILELOR.Cloud.POS.DAL
         {
             StringBuilder strSql = new StringBuilder();
             SQLiteParameter[] parameters = null;
-            using (DbHelperSQLite db = new DbHelperSQLite())
+            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Sale))
             {
 
                 try
@@ -136,7 +136,7 @@ namespace MILELOR.Cloud.POS.DAL
         {
             StringBuilder strSql = new StringBuilder();
             SQLiteParameter[] parameters = null;
-            using (DbHelperSQLite db = new DbHelperSQLite())
+            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Sale))
             {
 
                 try

@@ -30,11 +30,6 @@ namespace BackEnd.Tests.CloudSelfCash
         {
             // The local database as the Main's CreateLocalDB makes it: the shipped PosData.rar unpacked.
             Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
-            // The loading screen brings the local database up to date (BizUpgrade) only when the
-            // server answers; offline, as here, the shipped schema lacks bi_item.valid_days and
-            // the other later columns, which the item search reads. Until it holds them, the test
-            // applies that upgrade.
-            new MILELOR.Cloud.POS.BLL.BizUpgrade().Updata();
             Exec(DbOperate.Down,
                 "insert into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1','')",
                 "insert into sys_oper(softid,oper_id,oper_name,oper_pw,branch_no,role_id,oper_status) values(7,'1002','收银员','" + HashEncode.GetMD5("123") + "','0022',1,'01')",
