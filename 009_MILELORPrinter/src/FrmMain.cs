@@ -16,12 +16,13 @@ namespace MILELOR.Printer
     /// not hold. It opens the print service (SrvProxy.StartPrintSrv at the PrintSrvIp/PrintSrvPort
     /// settings; the POS posts its orders to PrintSrv/Printer), hands the pending orders of this
     /// soft id to PrintThread every few seconds, lists PrintThread's messages and orders, and opens
-    /// the style settings and the printed-order list.
+    /// the style settings of the print format chosen in its list and the printed-order list.
     /// </summary>
     public class FrmMain : FrmBase
     {
         private ListBox lstMsg;
         private ListView lvOrder;
+        private ComboBox cmbPrintStyle;
         private Button btnStyle;
         private Button btnOrders;
         private Button btnExit;
@@ -37,6 +38,7 @@ namespace MILELOR.Printer
         {
             lstMsg = new ListBox();
             lvOrder = new ListView();
+            cmbPrintStyle = new ComboBox();
             btnStyle = new Button();
             btnOrders = new Button();
             btnExit = new Button();
@@ -54,12 +56,16 @@ namespace MILELOR.Printer
             lstMsg.Size = new Size(400, 400);
             lstMsg.HorizontalScrollbar = true;
             lstMsg.Name = "lstMsg";
-            btnStyle.Location = new Point(12, 424);
+            cmbPrintStyle.Location = new Point(12, 428);
+            cmbPrintStyle.Size = new Size(120, 23);
+            cmbPrintStyle.DropDownStyle = ComboBoxStyle.DropDownList;
+            cmbPrintStyle.Name = "cmbPrintStyle";
+            btnStyle.Location = new Point(142, 424);
             btnStyle.Size = new Size(100, 30);
             btnStyle.Text = "样式设置";
             btnStyle.Name = "btnStyle";
             btnStyle.Click += new EventHandler(btnStyle_Click);
-            btnOrders.Location = new Point(122, 424);
+            btnOrders.Location = new Point(252, 424);
             btnOrders.Size = new Size(100, 30);
             btnOrders.Text = "订单查询";
             btnOrders.Name = "btnOrders";
@@ -72,7 +78,7 @@ namespace MILELOR.Printer
             timerPrint.Interval = 3000;
             timerPrint.Tick += new EventHandler(timerPrint_Tick);
             ClientSize = new Size(796, 466);
-            Controls.AddRange(new Control[] { lvOrder, lstMsg, btnStyle, btnOrders, btnExit });
+            Controls.AddRange(new Control[] { lvOrder, lstMsg, cmbPrintStyle, btnStyle, btnOrders, btnExit });
             Name = "FrmMain";
             StartPosition = FormStartPosition.CenterScreen;
             Text = "厨打服务";
@@ -86,6 +92,11 @@ namespace MILELOR.Printer
             PrintThread.ShowMsg += PrintThread_ShowMsg;
             PrintThread.IngGridViewNew += PrintThread_IngGridViewNew;
             PrintThread.AddGridViewFinish += PrintThread_AddGridViewFinish;
+
+            // The kitchen print formats of this soft id; the style screen opens on the chosen one.
+            cmbPrintStyle.DataSource = BizCookroomManage.SelectPrintStyle(SysPara.softid);
+            cmbPrintStyle.ValueMember = "print_no";
+            cmbPrintStyle.DisplayMember = "print_name";
 
             string errMsg = string.Empty;
             string ip = ConfigurationManager.AppSettings["PrintSrvIp"];
@@ -163,7 +174,11 @@ namespace MILELOR.Printer
 
         private void btnStyle_Click(object sender, EventArgs e)
         {
-            new FrmStyleSet().ShowDialog();
+            string print_no = UtilityHandler.ToStringEx(cmbPrintStyle.SelectedValue);
+            if (!string.IsNullOrWhiteSpace(print_no))
+            {
+                new FrmStyleSet(print_no).ShowDialog();
+            }
         }
 
         private void btnOrders_Click(object sender, EventArgs e)

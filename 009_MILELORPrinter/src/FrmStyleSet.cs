@@ -108,9 +108,9 @@ namespace MILELOR.Printer
                 string xmlname = UtilityHandler.ToStringEx(this.cmbPrintStyle.Text) + "_" + cmbPaperSize.Text.Replace("mm", "") + "_" + UtilityHandler.ToStringEx(upLineCount.Value) + ".xml";
                 // The file path is resolved next to the running executable, not the working
                 // directory, so it stays stable however the program is launched.
-                string xmlpath = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
+                string xmlpath = AppDomain.CurrentDomain.BaseDirectory;
 
-                xmlpath = xmlpath.Substring(0, xmlpath.LastIndexOf("\\")) + "\\sheetstyle";
+                xmlpath = Path.Combine(xmlpath, "sheetstyle");
 
                 xmlpath = Path.Combine(xmlpath, xmlname);
 
@@ -1259,8 +1259,8 @@ namespace MILELOR.Printer
             {
                 //1.根据当前页面设置生成厨打格式并保存到本地
                 string xmlname = cmbPrintStyle.SelectedValue + "_" + cmbPaperSize.Text.Replace("mm", "") + "_" + UtilityHandler.ToStringEx(upLineCount.Value) + ".xml";
-                string xmlpath = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
-                xmlpath = xmlpath.Substring(0, xmlpath.LastIndexOf("\\")) + "\\sheetstyle";
+                string xmlpath = AppDomain.CurrentDomain.BaseDirectory;
+                xmlpath = Path.Combine(xmlpath, "sheetstyle");
                 // Creates the sheetstyle folder on the first save, because XmlDocument.Save does
                 // not create missing directories.
                 if (!Directory.Exists(xmlpath))

@@ -57,7 +57,12 @@ namespace MILELOR.Printer.Proxy
                 string addr = string.Format("http://{0}:{1}/PrintSrv", strAddr, port);
                 Uri srvaddr = new Uri(addr);
                 ServiceHost host = new ServiceHost(typeof(PrintSrv), new Uri[] { srvaddr });
+                System.Transactions.Transaction current = System.Transactions.Transaction.Current;
                 host.Open();                
+                // Mono's Open leaves a transaction of its own as the calling thread's ambient one
+                // (.NET's leaves it as it was); every SQLite connection the thread opened after it
+                // would enlist and lock the database. The caller's is put back.
+                System.Transactions.Transaction.Current = current;
                 errMsg = addr;
                 ret = true;
 

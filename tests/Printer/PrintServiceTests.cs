@@ -6,6 +6,8 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Windows.Forms;
+using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.DBUtility;
 using MILELOR.Printer.BLL;
 using MILELOR.Printer.Model;
@@ -70,11 +72,11 @@ namespace BackEnd.Tests.Printer
             new BizUpgrade().Updata();
         }
 
-        private static string Sale(string sheetNo)
+        private static string Sale(string sheetNo, string sheetType = null)
         {
             var sale = new saleUpdata
             {
-                master = new pos_master { softid = 7, sheet_no = sheetNo, branch_no = "000", oper_date = new DateTime(2026, 12, 14, 12, 0, 0), real_amt = 18, order_state = "0" },
+                master = new pos_master { softid = 7, sheet_no = sheetNo, sheet_type = sheetType, branch_no = "000", oper_date = new DateTime(2026, 12, 14, 12, 0, 0), real_amt = 18, order_state = "0" },
                 detail = new List<pos_detail> { new pos_detail { softid = "7", sheet_no = sheetNo, sheet_sort = 1, item_id = 11, item_name = "noodles", sub_qty = 2, real_prc = 9, oper_date = "2026-12-14 12:00:00" } },
                 pay = new List<pos_pay> { new pos_pay { softid = "7", sheet_no = sheetNo, sheet_sort = 1, pay_way = "RMB", pay_amt = 18, oper_date = "2026-12-14 12:00:00" } },
             };
@@ -190,6 +192,106 @@ namespace BackEnd.Tests.Printer
                 Assert.Empty(BizOrderManage.SelectMaster(7).Rows);
                 Assert.Equal("1", Assert.Single(BizOrderManage.SelectMasterbak(7).Rows.Cast<DataRow>())["order_state"]);
                 Assert.Equal(new[] { sheet }, finished);
+            }
+        }
+
+        /// <summary>
+        /// 009's job: the style screen, opened on format 01 as the main window opens it, saves the format's
+        /// layout (its sheetstyle file; the upload that would store it needs the central service); the format
+        /// comes to the kitchen as the central service hands it down (bi_printinfo, in the key the printer
+        /// reads); a sale posted to the running PrintSrv is printed in that layout by the print loop on the
+        /// kitchen's network printer, a listener on 127.0.0.3:9100, and the order is archived.
+        /// </summary>
+        [Fact]
+        public void PostedSale_IsPrintedInTheLayoutSavedOnTheStyleScreen()
+        {
+            const string sheet = "00700126121400004";
+            Exec(DbOperate.Down,
+                "insert into bi_printinfo(softid,print_no,print_name,temp_type,temp_len) values(7,'01','hot','58',32)",
+                "insert into bi_item(softid,item_id,item_name,cls_no,unit_no) values(7,11,'noodles','01','bowl')",
+                "insert into bi_cookroom_setup(softid,sect_no,cls_no,cookroom_no) values(7,'01','01','001')",
+                "insert into bi_cookroom(softid,cookroom_no,cookroom_name,branch_no,print_no,cookroom_rule,print_num,print_type,print_id,print_model) values(7,'001','hot','0001','01','1',1,'02','127.0.0.3','智百威 ZBW325-L')");
+            SysPara.softid = 7;
+            SysPara.BranchNo = "000101";
+            string saved = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sheetstyle", "01_58_32.xml");
+            File.Delete(saved);
+            using (FrmStyleSet screen = new FrmStyleSet("01"))
+            using (Timer closer = new Timer { Interval = 200 })
+            {
+                screen.Show();
+                closer.Tick += (s, e) => { foreach (Form message in Application.OpenForms.OfType<FrmMessage>().ToList()) message.Close(); };
+                closer.Start();
+                Control save = screen.Controls.Find("btnDealOff", true).Single();
+                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(save, new object[] { EventArgs.Empty });
+            }
+            var layout = new System.Xml.XmlDocument();
+            layout.Load(saved);
+            File.Delete(saved);
+            Assert.True(BizCookroomManage.SavePrintFormat(new bi_printinfoParam { softid = 7, print_no = "01", print_text = IOEDString.Request(layout.InnerXml, "<STYLE_DECRYPT_KEY>"), temp_len = 32 }));
+
+            var printer = new TcpListener(IPAddress.Parse("127.0.0.3"), 9100);
+            printer.Start();
+            try
+            {
+                var ticket = System.Threading.Tasks.Task.Run(() =>
+                {
+                    using (TcpClient client = printer.AcceptTcpClient())
+                    using (var sent = new MemoryStream())
+                    {
+                        client.GetStream().CopyTo(sent);
+                        return Encoding.Default.GetString(sent.ToArray());
+                    }
+                });
+                Assert.True(JsonHelp.ToObject<Result>(Post(Sale(sheet, "11"))).bResult);
+                new PrintThread().RunInThread(BizOrderManage.SelectMaster(7));
+
+                Assert.True(ticket.Wait(10000));
+                Assert.Contains("厨 打 单", ticket.Result);
+                Assert.Contains("单号:" + sheet + "\r\n", ticket.Result);
+                Assert.Contains("1.noodles", ticket.Result);
+                Assert.Contains("总数量:2\r\n", ticket.Result);
+            }
+            finally
+            {
+                printer.Stop();
+            }
+            DataRow item = Assert.Single(BizOrderManage.SelectPosItemsbak("7", sheet).Rows.Cast<DataRow>());
+            Assert.Equal("1|打印成功", item["order_state"] + "|" + item["order_msg"]);
+        }
+
+        /// <summary>
+        /// Opens the print service as 009's main window does (SrvProxy.StartPrintSrv, 009's config, in a domain
+        /// of its own) and reads the print formats twice on that thread, as the style screen opened next does.
+        /// </summary>
+        public class MainWindow : MarshalByRefObject
+        {
+            public int OpenThenReadFormats(int port)
+            {
+                string errMsg = string.Empty;
+                if (!new SrvProxy().StartPrintSrv("127.0.0.1", port, ref errMsg)) throw new InvalidOperationException(errMsg);
+                return BizCookroomManage.SelectPrintStyle(7).Rows.Count + BizCookroomManage.SelectPrintStyle(7, "01").Rows.Count;
+            }
+        }
+
+        /// <summary>
+        /// Opening the service leaves its thread free to use the database: both reads that follow find the
+        /// format (under Mono the host's Open left a transaction behind, which the first read joined and
+        /// which locked the second out).
+        /// </summary>
+        [Fact]
+        public void StartPrintSrv_LeavesItsThreadFreeToReadTheDatabase()
+        {
+            Exec(DbOperate.Down, "insert into bi_printinfo(softid,print_no,print_name,temp_type,temp_len) values(7,'01','hot','58',32)");
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            AppDomain domain = AppDomain.CreateDomain("009 main window", null, new AppDomainSetup { ApplicationBase = dir, ConfigurationFile = Path.Combine(dir, "MILELOR.Printer.exe.config") });
+            try
+            {
+                var window = (MainWindow)domain.CreateInstanceAndUnwrap(typeof(MainWindow).Assembly.FullName, typeof(MainWindow).FullName);
+                Assert.Equal(2, window.OpenThenReadFormats(18092));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
             }
         }
 
