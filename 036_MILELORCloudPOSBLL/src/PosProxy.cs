@@ -108,6 +108,8 @@ namespace MILELOR.Cloud.POS.BLL
                             rs = InstanceSvr.DelGuaDan(json, md5, key);
                             break;
                         case Condition.登录:
+                        case Condition.UserLogin:
+                        case Condition.scale_login:
                             rs = InstanceSvr.Login(json, md5, key);
                             break;
                         case Condition.卡库存单唯一性验证:
@@ -150,6 +152,7 @@ namespace MILELOR.Cloud.POS.BLL
                             rs = InstanceSvr.GetBigPic(json, md5, key);
                             break;
                         case Condition.获取当前最大单号:
+                        case Condition.MaxSheetNo:
                             rs = InstanceSvr.GetMaxSheetNO(json, md5, key);
                             break;
                         case Condition.储值会员充值:
@@ -336,6 +339,7 @@ namespace MILELOR.Cloud.POS.BLL
                             rs = InstanceSvr.UploadSetup(json, md5, key);
                             break;
                         case Condition.会员服务器登录:
+                        case Condition.GetUserKey:
                             rs = InstanceVipSvr.Login(json, md5, key);
                             break;
                         case Condition.查询POS侧单信息:
@@ -357,6 +361,7 @@ namespace MILELOR.Cloud.POS.BLL
                             rs = InstanceVipSvr.UpdatePwd(json, md5, key);
                             break;
                         case Condition.上传日志文件:
+                        case Condition.UploadLogPosver:
                             rs = InstanceSvr.UploadLogPosver(json, md5, key);
                             break;
                         case Condition.改磁条补卡:

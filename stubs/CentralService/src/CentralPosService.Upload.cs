@@ -1,0 +1,127 @@
+// The central service's uploads, as 036 BizUpdata sends them (PosUpDataParam: the kind of data and its JSON): sales
+// with their lines and payments, the operation log, shifts, abnormal sales and till orders are kept in the store
+// under the caller's company; the member server takes the member sales the same way. Also the ID photos of
+// farm-supply sales, the version log the logins send and the opening clear-down check.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MILELOR.Cloud.POS.Model;
+using MILELOR.Utility;
+using Newtonsoft.Json.Linq;
+
+namespace CentralService
+{
+    public partial class CentralPosService
+    {
+        public string UpdataInfo(string json, string md5, string key)
+        {
+            return Serve(json, md5, key, Upload);
+        }
+
+        public string UpdataInfoNew(string json, string md5, string key)
+        {
+            return Serve(json, md5, key, Upload);
+        }
+
+        public string VipUpdataInfo(string json, string md5, string key)
+        {
+            return Serve(json, md5, key, Upload);
+        }
+
+        public string VipUpdataInfoNew(string json, string md5, string key)
+        {
+            return Serve(json, md5, key, Upload);
+        }
+
+        public string UpdataOrderInfo(string json, string md5, string key)
+        {
+            return Serve(json, md5, key, Upload);
+        }
+
+        /// <summary>
+        /// Keeps one upload (oResult: the records kept). An upload made before the newest opening clear-down of the
+        /// company (its DataClearVerion below the store's) is refused with IsDataClear, as BizUpdata expects.
+        /// </summary>
+        private static object Upload(Request req)
+        {
+            PosUpDataParam up = req.As<PosUpDataParam>();
+            int cleared = Utils.ToIntEx(Store.Scalar("select max(clear_ver) from data_clear_flow where softid=@softid", "@softid", req.Softid));
+            if (cleared > up.DataClearVerion)
+                return new Result { bResult = false, IsDataClear = true, errMsg = "后台已开业清库，清库前的数据不再上传" };
+            JToken data = string.IsNullOrWhiteSpace(up.updata) ? new JArray() : JToken.Parse(up.updata);
+            var company = new { softid = req.Softid };
+            int kept = 0;
+            switch ((UpInfo)Enum.Parse(typeof(UpInfo), up.upInfo))
+            {
+                case UpInfo.Sale:
+                    foreach (JToken sale in data)
+                    {
+                        kept += Store.Save("pos_master", Rows(sale["master"]), company);
+                        Store.Save("pos_detail", Rows(sale["detail"]), company);
+                        Store.Save("pos_pay", Rows(sale["pay"]), company);
+                    }
+                    break;
+                case UpInfo.PosOrder:
+                    foreach (JToken order in data)
+                    {
+                        kept += Store.Save("pos_master_order", Rows(order["master"]), company);
+                        Store.Save("pos_detail_order", Rows(order["detail"]), company);
+                        Store.Save("pos_pay_order", Rows(order["pay"]), company);
+                    }
+                    break;
+                case UpInfo.Log:
+                    kept = Store.Save("pos_log", Rows(data), company);
+                    break;
+                case UpInfo.Deal:
+                    kept = Store.Save("pos_deal", Rows(data.Type == JTokenType.Object ? data["deals"] : null), company);
+                    Store.Save("pos_dealflow", Rows(data.Type == JTokenType.Object ? data["flows"] : null), company);
+                    break;
+                case UpInfo.ycSaleData:
+                    kept = data.Sum(yc => Store.Save("pos_ycdata", Rows(yc["ycDatas"]), company));
+                    break;
+                default:
+                    throw new Refused("中心服务不接收此类上传：" + up.upInfo);
+            }
+            return Done(kept);
+        }
+
+        /// <summary>The objects of a JSON value: itself when an object, its items when an array.</summary>
+        private static IEnumerable<JObject> Rows(JToken token)
+        {
+            if (token is JObject) return new[] { (JObject)token };
+            return token is JArray ? token.OfType<JObject>() : Enumerable.Empty<JObject>();
+        }
+
+        /// <summary>上传终端版本日志 (log_posver), which the logins send: kept for the caller's company.</summary>
+        public string UploadLogPosver(string json, string md5, string key)
+        {
+            return Serve(json, md5, key, req => Done(Store.Save("log_posver", new[] { JObject.Parse(req.Text) }, new { softid = req.Softid })));
+        }
+
+        /// <summary>上传农资销售证件照: the zip (DownDataReult.bData) is kept for the caller's company.</summary>
+        public string UpdataFarmPic(string json, string md5, string key)
+        {
+            return Serve(json, md5, key, req =>
+            {
+                DownDataReult pic = req.As<DownDataReult>();
+                if (pic.bData == null || pic.bData.Length == 0)
+                    throw new Refused("没有上传的文件");
+                Store.Execute("insert into up_file(softid,oper_id,file_data) values(@softid,@oper,@data)",
+                    "@softid", req.Softid, "@oper", req.OperId, "@data", pic.bData);
+                return Done();
+            });
+        }
+
+        /// <summary>判断是否开业清库: IsDataClear when the store holds a clear-down of the company above the terminal's.</summary>
+        public string IsDataClear(string json, string md5, string key)
+        {
+            return Serve(json, md5, key, req =>
+            {
+                DataClearParam param = req.As<DataClearParam>();
+                int cleared = Utils.ToIntEx(Store.Scalar("select max(clear_ver) from data_clear_flow where softid=@softid", "@softid", req.Softid));
+                bool isClear = cleared > param.dataClearVerion;
+                return new DataClearResult { bResult = true, IsDataClear = isClear, errMsg = isClear ? "后台已开业清库" : string.Empty };
+            });
+        }
+    }
+}
