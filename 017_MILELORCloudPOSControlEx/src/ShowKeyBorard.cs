@@ -20,6 +20,20 @@ namespace MILELOR.Cloud.POS.ControlEx
         }
 
         /// <summary>
+        /// As ShowNum(form, txtbox), the pad as wide as width (the sale screens' scan box with its
+        /// buttons) when width is above 0; isMain is the sale screens' own call.
+        /// </summary>
+        static public void ShowNum(Form form, TextBox txtbox, int width, bool isMain)
+        {
+            if (Application.OpenForms["FrmNumKeyBoard"] == null)
+            {
+                FrmNumKeyBoard frm = new FrmNumKeyBoard(txtbox);
+                if (width > 0) frm.Width = width;
+                frm.Show((IWin32Window)form);
+            }
+        }
+
+        /// <summary>
         /// Opens the keyboard under the box, moved by x and y; returns null when one is already open.
         /// </summary>
         static public Form ShowKeyborad(Form form, TextBox txtbox, int x = 0, int y = 0)
@@ -41,6 +55,21 @@ namespace MILELOR.Cloud.POS.ControlEx
             if (!FrmKeyboardCommon.IsShow)
             {
                 FrmKeyboardCommon frm = new FrmKeyboardCommon(txtbox);
+                frm.Show((IWin32Window)form);
+                return frm;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// As ShowKeyboradNum(form, txtbox), the pad as wide as width when width is above 0.
+        /// </summary>
+        static public Form ShowKeyboradNum(Form form, TextBox txtbox, int width, bool isMain)
+        {
+            if (!FrmKeyboardCommon.IsShow)
+            {
+                FrmKeyboardCommon frm = new FrmKeyboardCommon(txtbox);
+                if (width > 0) frm.Width = width;
                 frm.Show((IWin32Window)form);
                 return frm;
             }

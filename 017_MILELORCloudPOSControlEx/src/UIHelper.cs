@@ -90,6 +90,21 @@ namespace MILELOR.Cloud.POS.ControlEx
             Run(chk, () => chk.Checked = isChecked);
         }
 
+        public static void SetChecked(this UserItem item, bool isChecked)
+        {
+            Run(item, () => item.Checked = isChecked);
+        }
+
+        public static void SetText(this NotifyIcon ntf, Control owner, string text)
+        {
+            Run(owner, () => ntf.Text = text);
+        }
+
+        public static void SetControlVisible(this NotifyIcon ntf, Control owner, bool visible, bool isInvoke = true)
+        {
+            Run(owner, () => ntf.Visible = visible, isInvoke);
+        }
+
         public static void SetFont(this Control ctrl, Font font)
         {
             Run(ctrl, () => ctrl.Font = font);

@@ -65,7 +65,9 @@ namespace MILELOR.Cloud.POS.ControlEx
             NotShout = 4,
             Bottom = 5,
             Rectangle = 6,
-            Solid = 7
+            Solid = 7,
+            // FrmMain2's layout (055 FrmMain2.cs.Designer.cs) names the line under the amount Down.
+            Down = Bottom
         }
         LineStyles mLineStyle = LineStyles.HLine;
         Color _lineColor = Color.FromArgb(204, 196, 194);

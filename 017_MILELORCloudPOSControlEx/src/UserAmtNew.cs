@@ -23,7 +23,10 @@ namespace MILELOR.Cloud.POS.ControlEx {
             /// <summary> /线</summary>
             RLine,
             Bottom,
-            Line3
+            Line3,
+            // 064 NewFrmMainOrderList draws the total with Dot, as 042's order list UCtrlOrderTmp
+            // draws it with Bottom.
+            Dot = Bottom
         }
         #endregion 线条风格
 

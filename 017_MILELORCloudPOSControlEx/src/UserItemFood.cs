@@ -28,7 +28,23 @@ namespace MILELOR.Cloud.POS.ControlEx
             标签,
             普通菜品,
             // Flavour tiles built from bi_taste: only Taste draws and adds the delete icon for them.
-            normal = Taste
+            normal = Taste,
+            // 019's food sale screens: GoodsShow, NOINTEGRAL, MilkTea and Detail draw an ordered dish row
+            // (Sale); Menu and TasteLine the flavour tiles (Taste).
+            GoodsShow = Sale,
+            NOINTEGRAL = Sale,
+            MilkTea = Sale,
+            Detail = Sale,
+            Menu = Taste,
+            TasteLine = Taste,
+            // 043's food sale screens: FARTWO, ItemFood, Left, New and Normal an ordered dish row
+            // (Sale); tomato the flavour tiles (Taste).
+            FARTWO = Sale,
+            ItemFood = Sale,
+            Left = Sale,
+            New = Sale,
+            Normal = Sale,
+            tomato = Taste
         }
 
         /// <summary>
@@ -202,8 +218,8 @@ namespace MILELOR.Cloud.POS.ControlEx
             this.ResumeLayout(false);
         }
 
-        private string _is_integral = "0";
-        public string is_integral
+        private bool _is_integral = false;
+        public bool is_integral
         {
             set
             {

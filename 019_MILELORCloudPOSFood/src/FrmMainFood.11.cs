@@ -1,7 +1,6 @@
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.ExternalInterface;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Const;
 using MILELOR.Cloud.POS.Model.Control;
@@ -10,7 +9,6 @@ using MILELOR.Cloud.POS.Pay.CMBC;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.ResourcesEx.Properties;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.Transfer.Icbc;
 using MILELOR.Pay;
 using MILELOR.Utility;
 using System;
@@ -74,7 +72,7 @@ namespace MILELOR.Cloud.POS.Food
                     // Return quantities and amounts are always forced negative, whatever sign the
                     // stored receipt holds.
                     item1.item_qty = -Math.Abs(Utils.ToDecimal(item.sub_qty));
-                    item1.is_integral = (Utils.ToDecimal(item.vip_integral) > 0 ? true : false);
+                    item1.is_integral = (Utils.ToDecimal(item.vip_integral) > 0 ? "1" : "0");
                     // is_itemcs "2" marks a set-meal row and becomes flag "1". Blank or any other
                     // value becomes "0".
                     item1.itemcs_flag = string.IsNullOrWhiteSpace(item.is_itemcs) ? "0" : item.is_itemcs == "2" ? "1" : "0";
@@ -85,7 +83,7 @@ namespace MILELOR.Cloud.POS.Food
                     paenEx.SpecType = item.spec_type;
                     paenEx.SpecSheet = item.spec_sheet;
                     paenEx.sale_prc = item1.sale_prc;
-                    paenEx.is_integral = item1.is_integral;
+                    paenEx.is_integral = item1.is_integral == "1";
                     paenEx.item_qty = item1.item_qty;
                     paenEx.unit = item1.unit_no;
                     paenEx.org_prc = item1.org_prc;

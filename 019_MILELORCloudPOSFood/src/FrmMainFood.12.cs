@@ -4,17 +4,13 @@ using System.Resources;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using MILELOR.Cloud.POS.BLL;
-using MILELOR.Cloud.POS.Common;
-using MILELOR.Cloud.POS.Print;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.ResourcesEx;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.Query;
 using System.Drawing.Imaging;
-using Com.Pay;
 
 namespace MILELOR.Cloud.POS.Food
 {
@@ -33,17 +29,5 @@ namespace MILELOR.Cloud.POS.Food
 
         //标记是否显示商品图片
         private static bool isShowItemPic = false;
-
-        /// <summary>
-        /// Layout must match the Win32 LASTINPUTINFO structure; cbSize has to be set to the
-        /// struct's size before the call, and dwTime holds the tick count of the last input.
-        /// </summary>
-        public struct LASTINPUTINFO
-        {
-            [MarshalAs(UnmanagedType.U4)]
-            public int cbSize;
-            [MarshalAs(UnmanagedType.U4)]
-            public uint dwTime;
-        }
     }
 }

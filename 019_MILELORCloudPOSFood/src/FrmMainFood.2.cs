@@ -577,7 +577,7 @@ namespace MILELOR.Cloud.POS.Food
                                             item_amt = roundPri;
                                         }
 
-                                        itext.is_integral = retSalePrice.Is_integral;
+                                        itext.is_integral = retSalePrice.Is_integral ? "1" : "0";
                                         ((UserItemFood)item).sale_prc = Utility.Utils.ToDecimal(retSalePrice.Price.Value.ToString("0.00"));
                                         ((UserItemFood)item).sale_amt = Utility.Utils.ToDecimal(BizCommon.FormatPrice(item_amt));
                                     }

@@ -514,7 +514,7 @@ public partial class FrmMainFood : Form
                 detailItems[i].isPrimary = false;
                 detailItems[i].itemcs_flag = "1";
                 detailItems[i].child_id = detailItems[i].item_id;
-                AddSaleItem(detailItems[i], itemFood.unit_type, this.sellWay, false, primaryId);
+                AddSaleItem(detailItems[i], itemFood.unit_type, sellWay, false, primaryId);
                 // The panel is repainted after each sub-dish so long set meals show progress.
                 pnlSaleDetail.Update();
             }

@@ -2,8 +2,6 @@ using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Model.EnumCommon;
-using MILELOR.Cloud.POS.ResourcesEx.Resource;
 using MILELOR.Pay.Model;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Pay.WPay;
@@ -12,10 +10,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using MILELOR.Cloud.POS.PosPack;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Cloud.POS.Device;
-using MILELOR.Cloud.POS.Device.Printer;
 
 namespace MILELOR.Cloud.POS.Food
 {

@@ -11,14 +11,7 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Transfer;
-using MILELOR.Cloud.POS.Transfer.Model;
 using MILELOR.Cloud.POS.Pay;
-using MILELOR.Cloud.POS.Pay.Model;
-using MILELOR.Cloud.POS.ControlEx.Provider;
-using MILELOR.Cloud.POS.Device.OPOS;
-using MILELOR.Cloud.POS.Device.Base;
-using MILELOR.Cloud.POS.Device.Printers;
-using MILELOR.Cloud.POS.BLL.SellProc;
 
 namespace MILELOR.Cloud.POS.Food
 {

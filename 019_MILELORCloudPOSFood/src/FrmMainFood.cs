@@ -15,14 +15,9 @@ using MILELOR.Pay;
 using MILELOR.Utility;
 using MILELOR.Utility.BWSimpleCache;
 using System.Xml;
-using MILELOR.Utility.WebRef1;
-using MILELOR.Cloud.POS.Transfer.Utility;
-using MILELOR.Cloud.POS.Transfer.Process;
 using System.Media;
 using System.Runtime.InteropServices;
-using MILELOR.Cloud.POS.BLL.MzzSocket;
 using System.Data;
-using JsonAssist;
 
 namespace MILELOR.Cloud.POS.Food
 {

@@ -14,8 +14,6 @@ namespace MILELOR.Cloud.POS.Food
 {
     public partial class FrmMainMilkTea : Form
     {
-        public static List<UserItemFood> listUserItemFood;
-        public static SellWay sellWay;
 
         #region "点击事件"
        

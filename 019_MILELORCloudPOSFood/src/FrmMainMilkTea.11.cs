@@ -22,7 +22,6 @@ namespace MILELOR.Cloud.POS.Food
     /// </summary>
     public partial class FrmMainMilkTea : Form
     {
-        public static List<UserItemFood> listUserItemFood; //总销售者控件集合
 
         /// <summary>
         /// 保存挂单

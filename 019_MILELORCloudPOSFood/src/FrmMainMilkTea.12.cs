@@ -17,7 +17,6 @@ namespace MILELOR.Cloud.POS.Food
     /// </summary>
     public partial class FrmMainMilkTea : Form
     {
-        public static SellWay sellWay = SellWay.Cash;
         #region 界面事件
 
         private void FrmMainMilkTea_FormClosing(object sender, FormClosingEventArgs e)

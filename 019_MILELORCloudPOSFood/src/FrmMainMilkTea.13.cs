@@ -9,18 +9,6 @@ namespace MILELOR.Cloud.POS.Food
 {
     public partial class FrmMainMilkTea : Form
     {
-        public static List<UserItemFood> listUserItemFood = new List<UserItemFood>();
-
-        // 买单方式
-        public static SellWay sellWay = SellWay.马来西亚SST消费税;
-
-        private static bool isShowItemPic = false;
-
-        /// <summary>
-        /// Shared lock for showing ads, so only one thread shows an ad at a time.
-        /// </summary>
-        public static object obShowAd = new object();
-
 #region WIN32 API Structs
 
         public struct LASTINPUTINFO

@@ -529,7 +529,7 @@ namespace MILELOR.Cloud.POS.Food
                                             itemSalePrice = newPrice;
                                         }
                                         
-                                        itemInfo.is_integral = salePriceRet.Is_integral;
+                                        itemInfo.is_integral = salePriceRet.Is_integral ? "1" : "0";
                                         ((UserItemFood)ctrl).sale_prc = Utils.ToDecimal(salePriceRet.Price.Value.ToString("0.00"));
                                         ((UserItemFood)ctrl).sale_amt = Utils.ToDecimal(BizCommon.FormatPrice(itemSalePrice));
                                     }

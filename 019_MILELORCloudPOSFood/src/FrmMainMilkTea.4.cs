@@ -22,7 +22,6 @@ namespace MILELOR.Cloud.POS.Food
     {
         #region 成员变量
 
-        private MILELOR.Cloud.POS.Model.QueryType queryType;
         public static List<UserItemFood> listUserItemFood = new List<UserItemFood>();
         public static MILELOR.Cloud.POS.Model.SellWay sellWay = MILELOR.Cloud.POS.Model.SellWay.xiaoshou;
         private static bool isShowItemPic;

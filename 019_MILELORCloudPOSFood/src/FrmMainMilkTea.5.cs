@@ -1,4 +1,3 @@
-using MILELOR.Cloud.POS.Common;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Pub;
@@ -7,14 +6,8 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Common.Resx;
 using MILELOR.Cloud.POS.BLL;
-using MILELOR.Cloud.POS.Pub.Extension;
-using MILELOR.Cloud.POS.Context;
 using MILELOR.Utility;
-using MILELOR.Utility.SendMessage;
-using MILELOR.Utility.DisPlay;
-using MILELOR.Cloud.POS.Food.Style1.Emt;
 using System.Security.Cryptography;
 using MILELOR.Pay.Model;
 
@@ -443,14 +436,6 @@ namespace MILELOR.Cloud.POS.Food
                 }
             }
         }
-        #endregion
-
-        #region model
-        /// <summary>
-        /// Static, so the sale mode is shared by every instance of this form and by code reading it
-        /// from outside.
-        /// </summary>
-        public static SellWay sellWay = SellWay.Food;
         #endregion
 
     }

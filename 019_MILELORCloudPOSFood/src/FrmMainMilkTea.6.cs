@@ -18,8 +18,6 @@ namespace MILELOR.Cloud.POS.Food
      //
     public partial class FrmMainMilkTea : Form
     {
-        public static Model.SellWay sellWay;
-
         private void bntPay_Click(object sender = null, EventArgs e = null)
         {
             bool OK = false;

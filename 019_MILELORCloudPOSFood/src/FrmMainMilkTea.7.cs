@@ -6,9 +6,7 @@ using MILELOR.Cloud.POS.Pay.WPay;
 using MILELOR.Cloud.POS.Pay.WPayNew;
 using MILELOR.Pay.Model;
 using MILELOR.Utility;
-using MILELOR.Utility.WinPrint;
 using MILELOR.Cloud.POS.Pub;
-using ProUI;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -21,8 +19,6 @@ namespace MILELOR.Cloud.POS.Food
 {
     public partial class FrmMainMilkTea : Form
     {
-        public static SellWay sellWay = SellWay.TongchangSale;
-
         /// <summary>
         /// 微信支付
         /// </summary>
@@ -220,7 +216,7 @@ namespace MILELOR.Cloud.POS.Food
                 pos_master master = GetSaleMaster();
                 List<pos_detailtaste> tastes = null;
                 List<pos_detailtaste> tmptastes = new List<pos_detailtaste>();
-                List<pos_detail> saledetails = GetSaleDetail(out tastes, false);
+                List<pos_detail> saledetails = GetSaleDetail(ref tastes, false);
                 // tastes is copied here because it is reassigned later for the kitchen print, and
                 // the receipt must print the tastes from this first call.
                 tmptastes.AddRange(tastes);
@@ -421,7 +417,7 @@ namespace MILELOR.Cloud.POS.Food
                 // The details are fetched again with true for the kitchen ticket, and this
                 // overwrites tastes; the receipt thread uses tmptastes, the copy taken earlier, so
                 // it keeps the first set.
-                List<pos_detail> details = GetSaleDetail(out tastes, true);
+                List<pos_detail> details = GetSaleDetail(ref tastes, true);
                 bizprint.KitchenPrintData(master, details, pays, tastes);
                 // ShowDialog blocks this method until CloseWait closes the form, which happens
                 // either when Print finishes or when the watchdog's timeout fires; the kitchen
@@ -514,7 +510,7 @@ namespace MILELOR.Cloud.POS.Food
             try
             {
                 // When Open fails with an empty message, nothing is shown or logged.
-                if (!Cashbox.Open(out errmsg))
+                if (!Cashbox.Open(ref errmsg))
                 {
                     if (!string.IsNullOrWhiteSpace(errmsg))
                     {

@@ -10,19 +10,13 @@ using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pay.CaiYang;
-using MILELOR.Cloud.POS.Pay.YinLian;
 using MILELOR.Cloud.POS.DAL;
-using MILELOR.Pay.DTO;
 using MILELOR.Utility;
-using MILELOR.Cloud.POS.Pay.BarCode;
-using MILELOR.Cloud.POS.Resources;
-using MILELOR.Pay.Common;
 
 namespace MILELOR.Cloud.POS.Food
 {
     public partial class FrmMainMilkTea : Form
     {
-        public static SellWay sellWay = SellWay.开单;//销售方式
         /// <summary>
         /// 获取销售单商品类(暂停后获取)
         /// </summary>

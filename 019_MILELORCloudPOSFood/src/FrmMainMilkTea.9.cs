@@ -24,15 +24,6 @@ namespace MILELOR.Cloud.POS.Food
     /// </summary>
     public partial class FrmMainMilkTea : Form
     {
-        #region 成员变量
-
-        /// <summary>
-        /// 销售方式
-        /// </summary>
-        public static SellWay sellWay;
-
-        #endregion
-
         #region 类接口
 
         /// <summary>

@@ -5,12 +5,10 @@ namespace MILELOR.Cloud.POS.Food
     using MILELOR.Cloud.POS.Device;
     using MILELOR.Cloud.POS.Model;
     using MILELOR.Cloud.POS.Pay.CMBC;
-    using MILELOR.Cloud.POS.Pay.Zfb;
     using MILELOR.Cloud.POS.Pub;
     using MILELOR.Cloud.POS.ResourcesEx.Properties;
     using MILELOR.Pay;
     using MILELOR.Utility;
-    using MILELOR.Utility.UtilEx;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -219,12 +217,6 @@ namespace MILELOR.Cloud.POS.Food
         {
             this.ShowFrom(MILELOR.Cloud.POS.Model.ShowWindow._menu, null);
         }
-        public static SellWay sellWay;
-        private void btnReset_Click(object sender, EventArgs e)
-        {
-            this.ResetSale();
-        }
-
         private void btnUp_Click(object sender, EventArgs e)
         {
             if (this.indexPage > 1)
@@ -547,7 +539,7 @@ namespace MILELOR.Cloud.POS.Food
                                             {
                                                 MILELOR.Cloud.POS.BLL.BizLog.AddLog(new MILELOR.Cloud.POS.Model.pos_log
                                                 {
-                                                    oper_type = MILELOR.Utility.Utils.ToStringEx(MILELOR.Cloud.POS.Model.OperType.SetupJbAuth),
+                                                    oper_type = MILELOR.Utility.Utils.ToStringEx(MILELOR.Cloud.POS.Pub.OperType.SetupJbAuth),
                                                     oper_txt = "打开钱箱失败，失败原因：" + msg
                                                 });
                                                 MessageBoxEx.Show(this, "打开钱箱失败，失败原因：" + msg, "", false);
@@ -814,20 +806,6 @@ namespace MILELOR.Cloud.POS.Food
             {
                 MILELOR.Utility.Log.WriteLog(typeof(FrmMainMilkTea), exception3);
             }
-        }
-
-        /// <summary>
-        /// Layout must match the native LASTINPUTINFO (two 32-bit fields in this order) for
-        /// GetLastInputInfo to fill it; adding or reordering fields changes the marshalled size and
-        /// breaks the call.
-        /// </summary>
-        public struct LASTINPUTINFO
-        {
-            public int cbSize;
-            ///<summary>
-            ///Tick count of when the last input event was received.
-            ///</summary>
-            public int dwTime;
         }
     }
 }

@@ -899,6 +899,16 @@ namespace MILELOR.Cloud.POS.Model
         public bool IsTJDBOnlyShowMain { get; set; } = false;
 
         /// <summary>
+        /// AI识别加入的商品 (064 FrmMain marks the line's item)
+        /// </summary>
+        public bool isAi { get; set; }
+
+        /// <summary>
+        /// 辅柜机编码 (055 FrmItemDetail reads the line's stock on that cabinet when it is set)
+        /// </summary>
+        public string pcNo { get; set; }
+
+        /// <summary>
         /// 增值税零售价
         /// </summary>
         public decimal zc_sale_prc { get; set; }

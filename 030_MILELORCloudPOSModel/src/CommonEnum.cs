@@ -483,7 +483,22 @@ namespace MILELOR.Cloud.POS.Model
         // 055 FrmNewSaleQuery: the same three lookups under its own names.
         GetSaleMasterInfo = 销售单查询,
         GetSaleDetailInfo = 销售单明细,
-        GetPayInfo = 销售付款明细
+        GetPayInfo = 销售付款明细,
+        // 064 FrmMain and FrmMainAI: after a sale, the gifts a member's points can buy (a pos_gift
+        // with softid and the points, as FrmSoreExchange sends 可兑换礼品列表).
+        SoreExchangeSearch = 可兑换礼品列表,
+        dataexchange18 = 可兑换礼品列表,
+        // 064 FrmMain2, FrmMainNew, FrmMainNewAI and 055 FrmMain2: the same gift lookup after a
+        // sale (a pos_gift with softid and the member's points).
+        VipMove = 可兑换礼品列表,
+        SECHSCOREEX = 可兑换礼品列表,
+        MoveGoods = 可兑换礼品列表,
+        GetSorencehangeGifts = 可兑换礼品列表,
+        // 064 FrmNewSaleQuery: a sheet's lines and payments (a SaleMasterParam, as 055's
+        // FrmNewSaleQuery sends them above) and its V-pay sheet (pos_t_vpay_sheet, GetVpaySheet).
+        QueryPOSDetailBySheetNo = 销售单明细,
+        QueryPosPayByMasterSheetNo = 销售付款明细,
+        GetPosTVpaySheet = GetVpaySheet
     }
     /// <summary>
     /// Backed by byte, so values must stay within 0 to 255; members number 0 to 3 in order.
@@ -507,7 +522,32 @@ namespace MILELOR.Cloud.POS.Model
         // 075 (self-checkout): ClearDis clears the display; SENDMONEY and Money send an amount.
         ClearDis = Clear,
         SENDMONEY = SHOW_MONEY,
-        Money = SHOW_MONEY
+        Money = SHOW_MONEY,
+        // 064 FrmPayNew sends the rounded total with SingleLine and the change with 正常销售.
+        SingleLine = Total,
+        正常销售 = Change,
+        // 019's food sale screens send the total with dspPress and GetSaleMoney and clear the display
+        // with IDLE and costDis.
+        dspPress = Total,
+        GetSaleMoney = Total,
+        IDLE = Clear,
+        costDis = Clear,
+        // 064's, 055's and 043's screens clear the customer display after a sale or at a reset:
+        ClearData = Clear,
+        ClearFull = Clear,
+        desk_dis_clear = Clear,
+        pre = Clear,
+        Welcome = Clear,
+        // They send the amount due (the total, or the payable at pay) as 042 USaleCard's Last:
+        DisMoney = Total,
+        SendAmt = Total,
+        WriteTotalMoney = Total,
+        showTotal = Total,
+        point2 = Total,
+        钱箱消合 = Total,
+        // 055 FrmPay and 043 FrmMainFood send the change:
+        FillZero = Change,
+        Show = Change
     }
     /// <summary>
     /// Codes are grouped by range: 1000 is Ok, 1001 to 1013 cover login and member errors, 2001 to
@@ -739,13 +779,16 @@ namespace MILELOR.Cloud.POS.Model
         EditCount = EditQty,
         // New numbers start at 541: 540 is AppEnums.PosLogType.MemberSpareAmt, logged in the same
         // pos_log.oper_type column.
-        // The member login ("会员编号：..., 姓名：...") under three names.
-        会员登录 = 541,
+        // The member login ("会员编号：..., 姓名：...") under three names: Customer, the number the
+        // first commit's own lines write for that text (5).
+        会员登录 = Customer,
         MemberLogin = 会员登录,
         vipinfo = 会员登录,
-        CancelChangeOther = 542,
+        // 075's gift and settlement logs: the first commit's lines write "赠送商品"/"取消赠送" as
+        // 11 (Give) and "结算,单号"/"威支付快捷扫码支付" as 56 (Pay).
+        CancelChangeOther = Give,
         HuiYuanJiFen = 543,
-        Sale = 544,
+        Sale = Pay,
         流水n = 545,
         销售a = 546,
         // 075's scan-pay screen logs its payments under these names (there as Model.OperType):
@@ -756,13 +799,145 @@ namespace MILELOR.Cloud.POS.Model
         FrmPayScan_储值卡支付 = VipPay,
         FrmPayScan_威支付 = VPay,
         FrmPayScan_取消威支付显示 = 547,
-        // 075's more-functions screen logs the cash-box opening under this name (there as POS_Log).
-        订单管理 = 548,
+        // 075's more-functions screen logs the cash-box opening under this name (there as POS_Log);
+        // the first commit's lines write it as 19 (OpenCashbox).
+        订单管理 = OpenCashbox,
         // 055 FrmNewSaleQuery logs its re-settlement (反结账) of a sheet under this name.
         ReSale = 549,
         // The logins of 064 (LoginHelper) and 055 (FrmLoginSQB) log "用户登录" under these names.
         LOGIN = Login,
-        登录系统 = Login
+        登录系统 = Login,
+        // 064's pay screen FrmPayNew: Discount logs "取消整单折扣" (DisAll), FrmPay the settlement
+        // ("取消结算", "结算完成"; 56, as the sale screens log "结算"), OpenBox the cash box,
+        // 付款成功 the V-pay refund, 人工确认 and 付款失败 the cashier's confirmation of it,
+        // 会员自动支付 the stored-value card pay, 积分抵现 points paid as cash; 抹零操作 (manual
+        // rounding) and PrintFail (a receipt that did not print) are new.
+        Discount = DisAll,
+        FrmPay = Pay,
+        OpenBox = OpenCashbox,
+        付款成功 = VPay,
+        人工确认 = ManualConfirmPayment,
+        付款失败 = PaymentTimeoutFailure,
+        会员自动支付 = VipPay,
+        积分抵现 = IntegralWriteOff,
+        抹零操作 = 550,
+        PrintFail = 551,
+        // 019 FrmMainFood: the points of a member's line (Addintegral) and a changed price (EditPrice).
+        VipInfo = Addintegral,
+        CHANGE_PRICE = EditPrice,
+        // The sale screens of 064, 055 and 043 log and show on the video overlay each operation under a
+        // name of their own; by the text they log, and by the numbers the first commit's own lines write
+        // for the same texts (20 "扫描商品", 17 "修改数量", 21 "改价为", 18 "使用折扣码", 11 "赠送商品",
+        // 27 "营业员编号", 13 "重新开单", 56 "结算"/"威支付快捷扫码支付"/"扫描商品，折扣码为", 9 "挂单",
+        // 10 "取单", 1 "锁屏", 19 "打开钱箱", 28 the save error, 26 the member's balance, 43 points,
+        // 5 "会员编号：..., 姓名：..."), these are the operations above. An item scanned or added (also the
+        // video lines of an added quantity):
+        ScanGoods = ScanItem,
+        扫描商品 = ScanItem,
+        扫描 = ScanItem,
+        输入条码 = ScanItem,
+        云POS新增统计日志 = ScanItem,
+        Input = ScanItem,
+        OpItem = ScanItem,
+        UserItem = ScanItem,
+        只屏显 = ScanItem,
+        商品 = ScanItem,
+        采购录入 = ScanItem,
+        // A changed quantity:
+        ChangeQty = EditQty,
+        修改数量 = EditQty,
+        // A deleted line:
+        DelGoods = Del,
+        DelItem = Del,
+        OperDel = Del,
+        删除商品 = Del,
+        // A changed price ("改价为：..., 原价：..."):
+        ChgPrice = EditPrice,
+        ModifyAmt = EditPrice,
+        价格变更 = EditPrice,
+        柜组调价 = EditPrice,
+        电子秤改价 = EditPrice,
+        修改售价 = EditPrice,
+        改价 = EditPrice,
+        ChangPrc = EditPrice,
+        ItemPriceEdit = EditPrice,
+        // A line discount, and a discount code used on a line ("使用折扣码"):
+        SingleDiscount = SingleDis,
+        单品折扣 = SingleDis,
+        效能 = SingleDis,
+        // 055 FrmPay's whole-sale discount:
+        Setting = DisAll,
+        // A line given away or its gift cancelled:
+        GifItem = Give,
+        GiveProduct = Give,
+        赠送 = Give,
+        // A salesman entered:
+        Assnumber = InputSaleMan,
+        TicketClerk = InputSaleMan,
+        SaleMan = InputSaleMan,
+        营业员 = InputSaleMan,
+        输入营业员 = InputSaleMan,
+        销售录入 = InputSaleMan,
+        登录营业员 = InputSaleMan,
+        OtherPay = InputSaleMan,
+        客户接待 = InputSaleMan,
+        B = InputSaleMan,
+        // A remark entered:
+        InputRemark = InputDes,
+        Remark = InputDes,
+        AddMoreInfo = InputDes,
+        输入备注 = InputDes,
+        // The sale cancelled and started again:
+        CancelSheet = Reset,
+        EditMode = Reset,
+        重新开单 = Reset,
+        // The settlement, the V-pay quick scan and the scanned discount code:
+        结算 = Pay,
+        YCEnterPay = Pay,
+        ScanPay = Pay,
+        WeiPayBarcodeScanPay = Pay,
+        扫威支付条码 = Pay,
+        扫描折扣码 = Pay,
+        // A sale held (挂单):
+        PendingOrder = FetchSale,
+        LSFetch = FetchSale,
+        SaleOper = FetchSale,
+        BlockOrder = FetchSale,
+        挂单 = FetchSale,
+        Buy = FetchSale,
+        // A held sale fetched (取单):
+        FetchPending = Obtain,
+        Get = Obtain,
+        PickOrder = Obtain,
+        // The screen locked:
+        LockWin = Lock,
+        ScreenLock = Lock,
+        锁定操作 = Lock,
+        // The program left:
+        ExitSoft = Exit,
+        退出 = Exit,
+        // 064 FrmLoginSQB's login:
+        Lan_Login = Login,
+        // The cash box opened, or its failure:
+        OpenCash = OpenCashbox,
+        开钱箱 = OpenCashbox,
+        打开钱箱 = OpenCashbox,
+        OpenCashDrawerFailed = OpenCashbox,
+        失败信息 = OpenCashbox,
+        // 055 FrmPay's failed save:
+        保存销售单失败 = SaveError,
+        // A member read at sale, with the balance before it:
+        BeforeVipConsumption = ScanVip,
+        RemVip = ScanVip,
+        销售操作 = ScanVip,
+        // The points of a member's line:
+        UnKnow = Addintegral,
+        VIPInfo = Addintegral,
+        VipIntegral = Addintegral,
+        // 064 FrmMoreControll's member chosen ("会员编号：..."):
+        选择会员 = Customer,
+        // 064 FrmMainAI (its OperEvent): an operation of no other kind
+        其他 = Other
     }
     public enum NetState
     {
@@ -774,7 +949,59 @@ namespace MILELOR.Cloud.POS.Model
         Offline = 3,
         Fail = 4,
         Success = 5,
-        ChangeSuccess = 6
+        ChangeSuccess = 6,
+        // 019's food sale screens: Connect the state before the first check (Offline); NetOk, Online
+        // and Logined a good check with a login (Connected); NetNoLogin, NotLogined and NetNull online
+        // without a login (NoLogin); NetDownData and NetNo a failed check (Obstructed).
+        Connect = Offline,
+        NetOk = Connected,
+        Online = Connected,
+        Logined = Connected,
+        NetNoLogin = NoLogin,
+        NotLogined = NoLogin,
+        NetNull = NoLogin,
+        NetDownData = Obstructed,
+        NetNo = Obstructed,
+        // The network watchers of 064's, 055's and 043's sale screens keep the last state under names of
+        // their own, by the branch that sets each: online and logged in (and the state set after a
+        // re-login, or at a reset), as 019's above:
+        Normal = Connected,
+        Work = Connected,
+        Net = Connected,
+        net = Connected,
+        NetOnline = Connected,
+        isNet = Connected,
+        已联网已登录 = Connected,
+        联网 = Connected,
+        NET_CONNECTNET = Connected,
+        // Online without a login (the name that gates the login attempt):
+        Nologin = NoLogin,
+        NonLogin = NoLogin,
+        NetLogin = NoLogin,
+        New = NoLogin,
+        Notlink = NoLogin,
+        WebOK = NoLogin,
+        ReckonLice = NoLogin,
+        已联网未登录 = NoLogin,
+        脱机 = NoLogin,
+        WaitLogin = NoLogin,
+        NET_HOLINVER = NoLogin,
+        Login = NoLogin,
+        // The failed check (the name whose recovery triggers the upload):
+        Lost = Obstructed,
+        DisReckonLice = Obstructed,
+        NetOff = Obstructed,
+        Notup = Obstructed,
+        断网 = Obstructed,
+        Break = Obstructed,
+        // The state before the first check, or set after a re-login so the next check counts as a change
+        // (OffLine and OFFLine differ from Offline only in case):
+        OffLine = Offline,
+        OFFLine = Offline,
+        离线模式 = Offline,
+        无网络 = Offline,
+        Free = Offline,
+        不显示 = Offline
     }
     /// <summary>
     /// Holds only an array reference with no marshalling size, so its length is whatever the
@@ -961,8 +1188,10 @@ namespace MILELOR.Cloud.POS.Model
         Cashier_Sale = 186,
         Self_Cashier = 187,
         SelfStore = 188,
-        云POS = 189,
-        店宝贝 = 190,
+        // 云POS ("威云POS智慧云") and 店宝贝 are the 智慧云 (ZHY) and 店宝贝 (DBaby) editions that
+        // 064's title and logo chains show under the same texts.
+        云POS = ZHY,
+        店宝贝 = DBaby,
         // The electronic-scale trade that 036 BizTaste names: the weighing edition (055).
         电子称 = Weigh,
         // 042 FrmTKAdd: the non-staple food shop trade.
@@ -1055,7 +1284,9 @@ namespace MILELOR.Cloud.POS.Model
         // 019's pay screen FrmPay (GetVer) names HaoKu.
         HaoKu = 236,
         // 043's pay panel FrmPay (GetVer) names FOODANDBEVERAGE.
-        FOODANDBEVERAGE = 237,
+        // (The JS edition's sale trade: the JS login sets 快餐, and GetVer sends "74" for it as
+        // 043 FrmMainFood.9 does for 集采.)
+        FOODANDBEVERAGE = 快餐,
         // The starts of the retail POS (064) and the weighing edition (055): 064's Main sets
         // 超市版 and its login opens the sale screens for Retail (FrmMain2 reads Business); 055's
         // Main sets Weigh and its login opens the sale screens for 既有零散也有称重 (loose and
@@ -1063,7 +1294,234 @@ namespace MILELOR.Cloud.POS.Model
         超市版 = Business,
         Retail = Business,
         既有零散也有称重 = Weigh,
-        WSmart = 238
+        WSmart = 238,
+        // 064's pay screen FrmPayNew: DT (its receipt layout) and SPECIALTY (the lines that allow
+        // a discount) are 百货, as 064 FrmPay tests the same lines; Supermarket is the
+        // supermarket edition 超市版.
+        DT = 百货,
+        SPECIALTY = 百货,
+        Supermarket = 超市版,
+        // 064 FrmSenderOrder: ToC shows the colour and size columns (the Clothing trade); General
+        // picks the receipt layout as 064 FrmPay's 百货 does.
+        ToC = Clothing,
+        General = 百货,
+        // 019: FrmMainFood sets RestaurantChinese (the food edition, as its Main sets Food);
+        // FrmMainMilkTea sets Tea (the milk-tea style) and prints name-only rows for HexDragon, the same
+        // trade; FrmMainFood's member pay rounds for Market, the supermarket (Business).
+        RestaurantChinese = Food,
+        Tea = 239,
+        HexDragon = Tea,
+        Market = Business,
+        // The retail POS's own trade (064's Main sets 超市版): the scale-label trades of FrmMain.17
+        // (SuperMarket), FrmMainNewAI.8 (全国版超市) and FrmMainNew.10 (Anti), as 055 reads them for
+        // Weigh and 075 for its own Trade; the business edition of the tray/exit chains (商超版,
+        // 巴枫适用: "威云POS商业版", whose exit asks for grant BQ in both screens); Sale of FrmMain.18's
+        // invoice-QR trades (the other screens list Retail/Supermarket there).
+        SuperMarket = Business,
+        全国版超市 = Business,
+        Anti = Business,
+        Sale = Business,
+        商超版 = Business,
+        巴枫适用 = Business,
+        // The retail logo branch (head3/LogoLS) of frmMain2.3 (lingshou) and FrmMainAI.Events (PT_Sale).
+        lingshou = 零售,
+        PT_Sale = 零售,
+        // The weighing edition: FrmMain2.16 opens no weighing for Weight; 055 FrmMain2.5 reads the
+        // 18/13-digit scale labels for 电子秤 as its FrmMain2.4 does for Weigh.
+        Weight = Weigh,
+        电子秤 = Weigh,
+        // Clothing and shoe trades by name, and the clothing branch of the title/logo chains
+        // (AllInOne, Fruit, PT_ClothT: "服装版", clothlog/logoFZ).
+        Apparel = Clothing,
+        Cloth = Clothing,
+        ClothShoes = Clothing,
+        ClothesShoes = Clothing,
+        Fashion = Clothing,
+        FashionA = Clothing,
+        Garment = Clothing,
+        GarmentLGH = Clothing,
+        SelectCloth = Clothing,
+        Wear = Clothing,
+        PT_ClothT = Clothing,
+        VIPStoreClothes = Clothing,
+        StoreShoes = Clothing,
+        SHOE = Clothing,
+        shoes = Clothing,
+        return_Clothing = Clothing,
+        服装POS = Clothing,
+        服装版 = Clothing,
+        服装零售 = Clothing,
+        服装鞋包业 = Clothing,
+        服饰 = Clothing,
+        服饰业 = Clothing,
+        服饰鞋包 = Clothing,
+        鞋服 = Clothing,
+        fash = Clothing,
+        fashls = Clothing,
+        B6_SportsShoes = Clothing,
+        VShoe = Clothing,
+        AllInOne = Clothing,
+        Fruit = Clothing,
+        // The farm-supplies (农资) trade by name and in the title/logo chains (dilami, HouseOfChange).
+        Agricultural = Farm,
+        Agriculture = Farm,
+        PT_Argonomy = Farm,
+        农资 = Farm,
+        农资版 = Farm,
+        nongzi = Farm,
+        dilami = Farm,
+        HouseOfChange = Farm,
+        // 智慧云: the title/logo chains' 智慧云 branch (zhysale/zhylogo) and the trades whose
+        // configuration page is zhySvrUrl.
+        zhy = ZHY,
+        智慧云 = ZHY,
+        云店 = ZHY,
+        SmartCloud = ZHY,
+        YY = ZHY,
+        Cloud = ZHY,
+        PT_ZhhPro = ZHY,
+        新益商通版 = ZHY,
+        ZhuaHuoYi = ZHY,
+        wyxbb = ZHY,
+        ZhiYingBaoPos = ZHY,
+        POSBelreVex = ZHY,
+        左右眼科 = ZHY,
+        // 店宝贝: the title/logo chains' 店宝贝 branch (dBabysale/dBaby) and the trades whose
+        // configuration page is the DBaby one.
+        dBaby = DBaby,
+        DBabyPos = DBaby,
+        POSDBaby = DBaby,
+        brilaNix = DBaby,
+        ShopBaby = DBaby,
+        Convenience = DBaby,
+        PT_DB = DBaby,
+        整点店铺版 = DBaby,
+        直销版 = DBaby,
+        中小百货 = DBaby,
+        // Mother-and-baby (母婴) trades by name.
+        baby = MotherInfant,
+        Baby = MotherInfant,
+        母婴 = MotherInfant,
+        母婴馆 = MotherInfant,
+        // The pharmacy trade: the trades whose sale counts poison-flagged items and asks for an ID check
+        // at pay (TR, MALL, Shopping, Spirits, 食品, ... stand in those lines), and drug trades by name.
+        Chemist = Pharmacy,
+        Chain_Stores = Pharmacy,
+        Medical = Pharmacy,
+        Medicine = Pharmacy,
+        WestMedicine = Pharmacy,
+        Hospital = Pharmacy,
+        ZhongYao = Pharmacy,
+        医药 = Pharmacy,
+        药品POS = Pharmacy,
+        药店 = Pharmacy,
+        TR = Pharmacy,
+        MALL = Pharmacy,
+        VAScanner = Pharmacy,
+        Retrieve = Pharmacy,
+        Shopping = Pharmacy,
+        AppleRetail = Pharmacy,
+        Spirits = Pharmacy,
+        食品 = Pharmacy,
+        餐饮推菜模式 = Pharmacy,
+        // Misspellings of Catering (064's more menus).
+        Cateing = Catering,
+        CateRing = Catering,
+        // 064 FrmMain2.17.
+        KFC = KfcNormal,
+        // 043 FrmMainFood.9: GetVer sends "74" (the 集采 custom edition) for 集采, and the JS edition's
+        // login sets 快餐 for every sale.
+        集采 = 快餐,
+        // The chain supermarket, by translation.
+        ChainSuperMarket = 连锁超市,
+        // Differs from Standard only in case.
+        STANDARD = Standard,
+        // Trades that 064, 055 and 043 test for a feature of their own (a menu, a receipt layout, a
+        // title, a check) and that stand for no trade above; new, numbered from 300 so they stay
+        // apart from the numbers other parts append.
+        A1_Fixture = 300,
+        Agent = 301,
+        AppleDistribution = 302,
+        BalanceSale = 303,
+        Bar = 304,
+        Brand = 305,
+        C_POS_Trade_Service_DC = 306,
+        C_POS_Trade_Service_Tiny = 307,
+        Cafe = 308,
+        ChuanYi = 309,
+        ConvenientStore = 310,
+        Cpy = 311,
+        Credence = 312,
+        DBB = 313,
+        GZ = 314,
+        HangSheet = 315,
+        Hardware = 316,
+        Health = 317,
+        Invoice = 318,
+        JMTS = 319,
+        JMWH = 320,
+        JZHB = 321,
+        JiaJu = 322,
+        JosoFood = 323,
+        JtYh = 324,
+        Kuaidian = 325,
+        LinglingOrder = 326,
+        LinglingScale = 327,
+        MM = 328,
+        MQ = 329,
+        MainFood = 330,
+        MallUnPicker = 331,
+        NZP = 332,
+        Normal = 333,
+        NormalRetail = 334,
+        Orange = 335,
+        POS_BS = 336,
+        POS_DZSW = 337,
+        POS_DZSW_KFSJ = 338,
+        POS_GHS = 339,
+        POS_YSLF = 340,
+        PowerRetrive = 341,
+        RF美容 = 342,
+        RetailPro = 343,
+        Saas = 344,
+        ScatterType = 345,
+        ShangHe = 346,
+        SmallProg = 347,
+        SpecialBusiness4 = 348,
+        Standard4S = 349,
+        SuperMall = 350,
+        TRADE_LOGIN = 351,
+        TRADE_SALES = 352,
+        TelmeVia = 353,
+        TengChong = 354,
+        Trade3 = 355,
+        TrueDelicious = 356,
+        VIP = 357,
+        WalMart = 358,
+        WalMart_NBB = 359,
+        WalMart_NBB_New = 360,
+        Wmeals = 361,
+        ZP = 362,
+        ZhuJianBan = 363,
+        cao = 364,
+        humanMachine = 365,
+        mustang = 366,
+        pstInput = 367,
+        倍升 = 368,
+        化妆品 = 369,
+        发廊 = 370,
+        商场 = 371,
+        商超BMP = 372,
+        多媒体 = 373,
+        大客户 = 374,
+        寻货系统 = 375,
+        批发 = 376,
+        物业水电 = 377,
+        电光 = 378,
+        百货超市 = 379,
+        自助终端 = 380,
+        超市餐饮 = 381,
+        集团版 = 382
     }
     public struct PresetKey
     {
@@ -1143,7 +1601,20 @@ namespace MILELOR.Cloud.POS.Model
         NormalPrint = Normal,
         // 055 FrmSenderOrder: the delivery slip of an online order, printed with the receiver's
         // address, which BizSale.PrintData prints on the 发货单 only.
-        配送打印 = 发货单
+        配送打印 = 发货单,
+        // 064 FrmSenderOrder: shipping prints the delivery slip (Delivery), picking the dispatch
+        // bill (拣货单).
+        Delivery = 发货单,
+        DispatchBill = 拣货单,
+        // 019 FrmMainFood prints the sale receipt with Master.
+        Master = SalePrint,
+        // The held-sale slip (挂单凭证) that 064's sale screens print when IsPrintPendingOrder is on:
+        PeddingOrder = PendingOrder,
+        WAIT = PendingOrder,
+        LabelPrint = PendingOrder,
+        KitchenOrder = PendingOrder,
+        // 055 FrmPay's sale receipt:
+        销售打印 = SalePrint
     }
     public enum QueryType : byte
     {
@@ -1167,7 +1638,38 @@ namespace MILELOR.Cloud.POS.Model
         ItemCls,
         // 075 (self-checkout): the scan box looks up by barcode; an 18-digit scale label by item.
         BarCode = 6,
-        ItemInfo = 7
+        ItemInfo = 7,
+        // 019's food sale screens: Details and Accuracy the exact search (qtype 1, a scale label),
+        // Receipt the search by part of a code or name; RygAndNum and Back their starting value.
+        Details = Equal,
+        Accuracy = Equal,
+        Receipt = Like,
+        RygAndNum = Like,
+        Back = Like,
+        // 064's, 055's and 043's sale screens: the exact search (the "精" side of the query button, the
+        // code search, a scanned single item or scale label looked up by its item code, the fixed
+        // "000000" item):
+        Accurate = Equal,
+        Eq = Equal,
+        Exact = Equal,
+        精确 = Equal,
+        编码查询 = Equal,
+        SingleItem = Equal,
+        id = Equal,
+        Barcode = Equal,
+        Weight = Equal,
+        Option = Equal,
+        // The search by part of a code or name (the "模" side, the pinyin-initials panel) and the screens'
+        // starting value:
+        模糊 = Like,
+        模糊检索 = Like,
+        PYM = Like,
+        py = Like,
+        简拼查询 = Like,
+        Rule = Like,
+        itemname = Like,
+        dailyQuery = Like,
+        onLine = Like
     }
     public enum SalePrice
     {
@@ -1206,34 +1708,43 @@ namespace MILELOR.Cloud.POS.Model
         [Description("退货销售单")]
         ReturnSale = ReturnGds,
         // 042 FrmVipDebt: the sale mode it is opened in (Sell by default; SaleBackM lets the debt go below zero).
-        Sell = 0x51,
+        Sell = Sale,
         SaleBackM = 0x5b,
         // 042 FrmZDPayScan: the refund of a member-card payment.
         支付退款 = 0x65,
-        // Sale modes named by 042's USaleCard (the sale card control); no part shows their numbers.
-        SaleSeach = 102,
-        PlanIn = 103,
-        发货 = 104,
-        SaleDel = 105,
-        ReceiveAccount = 106,
-        SaleBackByOriSheetNo = 107,
-        退货 = 108,
-        现金销售 = 109,
+        // Sale modes named by 042's USaleCard (the sale card control, which 064's FrmMainNew and
+        // FrmMainNewAI drive) for the modes above: SaleSeach its default and the type its scans add
+        // lines with (the sale), 现金销售, NoPaySale, Exc and BackBarCode its poison counts of a sale;
+        // PlanIn, 发货, SaleDel, ReceiveAccount, SaleBackByOriSheetNo, NoSaleRet and LackPayment its
+        // negative lines, return-against-sheet checks and refund display (the return); PlanOrder,
+        // StockOut and StockChange, with Sale, the modes whose quantity stops at 1 (order, pick-up,
+        // exchange). 换出 and SellCard are the type its AddSaleItem compares to skip the price lookup
+        // (no caller passes it).
+        SaleSeach = Sale,
+        PlanIn = ReturnGds,
+        发货 = ReturnGds,
+        SaleDel = ReturnGds,
+        ReceiveAccount = ReturnGds,
+        SaleBackByOriSheetNo = ReturnGds,
+        // The return sheet, as 042 USaleCard, 064 FrmPayNew and FrmMoreControll test it.
+        退货 = ReturnGds,
+        现金销售 = Sale,
         换出 = 110,
-        StockOut = 111,
-        StockChange = 112,
+        StockOut = PickUp,
+        StockChange = ChangReturn,
         SellCard = 113,
-        PlanOrder = 114,
-        NoSaleRet = 115,
-        NoPaySale = 116,
-        LackPayment = 117,
-        Exc = 118,
-        BackBarCode = 119,
+        PlanOrder = SaleOrder,
+        NoSaleRet = ReturnGds,
+        NoPaySale = Sale,
+        LackPayment = ReturnGds,
+        Exc = Sale,
+        BackBarCode = Sale,
         // The cart's order kinds, as the Cloud order panels caption them (042 UCtrlOrderNew,
         // UCtrlOrderTmp; 064 NewFrmMainOrderList): 销售单, 退货单, 订货单, 提货单 are the sheets above;
-        // 换购单 (an exchange sale) is new.
+        // 换购单 (an exchange sale) is the first commit's 换购退货 (ChangReturn), the mode whose pay
+        // writes the "C" return sheet.
         [Description("换购单")]
-        Exchange = 120,
+        Exchange = ChangReturn,
         XSD = Sale,
         Out = Sale,
         THD = ReturnGds,
@@ -1275,7 +1786,288 @@ namespace MILELOR.Cloud.POS.Model
         零售 = Sale,
         零售提货 = PickUp,
         零售退货 = ReturnGds,
-        零售预售 = SaleOrder
+        零售预售 = SaleOrder,
+        // 064's pay screen FrmPayNew: Sales, sale, Retail and 销售 are the sale; Ret, Reject,
+        // RetailRefund, POS退货, secondsale ("应退"), pay, POSSale and AreaCardSale (a refund
+        // request, VPay type 1) the return; Lay and 批发 the exchange that writes a "C" return
+        // sheet (换购退货; 075 names it CreditItemPay), payset the same exchange whose returned
+        // goods count as paid; exchange is paid as a sale (075's CreditCardPay, the same line).
+        Sales = Sale,
+        sale = Sale,
+        Retail = Sale,
+        销售 = Sale,
+        Ret = ReturnGds,
+        Reject = ReturnGds,
+        RetailRefund = ReturnGds,
+        POS退货 = ReturnGds,
+        secondsale = ReturnGds,
+        pay = ReturnGds,
+        POSSale = ReturnGds,
+        AreaCardSale = ReturnGds,
+        Lay = ChangReturn,
+        批发 = ChangReturn,
+        payset = ChangReturn,
+        exchange = CreditCardPay,
+        // 019's food sale screens (FrmMainFood, FrmMainMilkTea) know two sale modes, the sale and the
+        // return, under many names: W11 ("11"), Normal, xiaoshou, 开单, 销售出库, TheSaleWay, BookSale and
+        // UseCoupons (the pay check of a sale), ScanProductAdd (a dish added by click or scan) and
+        // 直接退货入库 (the sheet that keeps no original sheet number) the sale; ReturnSell,
+        // SellRetrunSheet, SaleReturn, RetSale, 销售退单, 退单, NoPayReturn, ReturnWithPaySheet, 按单退货,
+        // TheSaleRetWay, tuihuo, Food_Back, TunChangRefund, ChangeTwo and Back (no change line) the
+        // return. Assist (FrmMainFood), PrimalValue and StaffShop (FrmMainMilkTea) add a line at the
+        // item's own price without the price lookup.
+        W11 = Sale,
+        Normal = Sale,
+        xiaoshou = Sale,
+        开单 = Sale,
+        销售出库 = Sale,
+        TheSaleWay = Sale,
+        BookSale = Sale,
+        UseCoupons = Sale,
+        ScanProductAdd = Sale,
+        直接退货入库 = Sale,
+        ReturnSell = ReturnGds,
+        SellRetrunSheet = ReturnGds,
+        SaleReturn = ReturnGds,
+        RetSale = ReturnGds,
+        销售退单 = ReturnGds,
+        退单 = ReturnGds,
+        NoPayReturn = ReturnGds,
+        ReturnWithPaySheet = ReturnGds,
+        按单退货 = ReturnGds,
+        TheSaleRetWay = ReturnGds,
+        tuihuo = ReturnGds,
+        Food_Back = ReturnGds,
+        TunChangRefund = ReturnGds,
+        ChangeTwo = ReturnGds,
+        Back = ReturnGds,
+        Assist = 130,
+        PrimalValue = Assist,
+        StaffShop = Assist,
+        // The sale screens of 064 (FrmMain, FrmMain2, FrmMainAI, FrmMainNew, FrmMainNewAI, FrmMore*), 055 and
+        // 043 name the sale mode (the reset, the default, the "零售单" rediscount, the poison count, the sale
+        // half of "can switch to return from sale or order", the type AddSaleItem/CheckItemQty are given),
+        // the "销售商品" side of the return button (OutBound, SaleChange, GoodsSale, NZP), 055 FrmPay's
+        // 正常销售 ("应收") and 扣库存收银, and the sale of 043's pay (its zero-total check, its 智鼎 member,
+        // org_sheet "" as 019's 直接退货入库); 门店收银 as its Chinese comment. Buy is 055 FrmCommon's stock check
+        // of a sale (043 FrmMainFood.14 makes a return line negative under the same name).
+        Cash = Sale,
+        LS = Sale,
+        Retail_Sale = Sale,
+        SaleEntry = Sale,
+        SaleNew = Sale,
+        RetailSale = Sale,
+        XIAOSHOU = Sale,
+        CashierSales = Sale,
+        Complete = Sale,
+        Drug = Sale,
+        DrugMZSale = Sale,
+        ItgOrder = Sale,
+        POS_SaleDrugs = Sale,
+        VipExchangeSell = Sale,
+        poison = Sale,
+        sell = Sale,
+        收银 = Sale,
+        食品销售 = Sale,
+        批发销售 = Sale,
+        Calc = Sale,
+        Offline = Sale,
+        LiXin = Sale,
+        WeiXinCustom = Sale,
+        线上支付 = Sale,
+        X = Sale,
+        retail = Sale,
+        SpecSlae = Sale,
+        TJ = Sale,
+        OrderPay = Sale,
+        None = Sale,
+        Unknown = Sale,
+        member = Sale,
+        正向 = Sale,
+        Pos = Sale,
+        welfare = Sale,
+        XSDD = Sale,
+        饿了么 = Sale,
+        Default = Sale,
+        QuickSelectProduct = Sale,
+        ChooseMode = Sale,
+        NZP = Sale,
+        OutBound = Sale,
+        SaleChange = Sale,
+        GoodsSale = Sale,
+        Buy = Sale,
+        SellOut = Sale,
+        WineSeal = Sale,
+        定制调货 = Sale,
+        ZP = Sale,
+        SalesOrderYC = Sale,
+        正常销售 = Sale,
+        扣库存收银 = Sale,
+        cck = Sale,
+        共享宝 = Sale,
+        智鼎领券 = Sale,
+        销售屏蔽 = Sale,
+        门店收银 = Sale,
+        // The return mode, by its red "退货单:" label, its negative lines, points and amounts, its "B" detail
+        // line, the skipped price-floor and stock checks, the refund display and 043's refund checks; InBound_meiye
+        // and TuiHuo give the "销售商品"/"商品退货" button of return mode. Position 1 of FrmMain2's live-stock
+        // exclusions (CZ, POS_SalesReturn, imitate, 管家婆) and Wholesale (FrmMain2.21's skipped floor check).
+        BackGoods = ReturnGds,
+        CashierRefund = ReturnGds,
+        ChargeCouponsEnterReturn = ReturnGds,
+        NoPayRet = ReturnGds,
+        NOPayRet = ReturnGds,
+        NoRetOrderRefund = ReturnGds,
+        OnRetrunTag = ReturnGds,
+        orderReturn = ReturnGds,
+        SyXSRet = ReturnGds,
+        SaleNoReturn = ReturnGds,
+        ReturnByTrade = ReturnGds,
+        ReturnG = ReturnGds,
+        ReturnSheet = ReturnGds,
+        RetGoods = ReturnGds,
+        retSheetNo = ReturnGds,
+        Quit = ReturnGds,
+        VipStoreReturn = ReturnGds,
+        TuiHuo = ReturnGds,
+        InBound_meiye = ReturnGds,
+        BackSale = ReturnGds,
+        CZ = ReturnGds,
+        POS_SalesReturn = ReturnGds,
+        POS_ReturnGoods = ReturnGds,
+        imitate = ReturnGds,
+        管家婆 = ReturnGds,
+        Wholesale = ReturnGds,
+        FJ = ReturnGds,
+        TH = ReturnGds,
+        RetSaleSheet = ReturnGds,
+        Retail_Return = ReturnGds,
+        RS_RSALE = ReturnGds,
+        Vip = ReturnGds,
+        退货或更换 = ReturnGds,
+        退货退款 = ReturnGds,
+        批发销售退货 = ReturnGds,
+        硬退货 = ReturnGds,
+        salereturn = ReturnGds,
+        Sale_return = ReturnGds,
+        SaleBack = ReturnGds,
+        SalesReturn = ReturnGds,
+        ReCash = ReturnGds,
+        InVslip = ReturnGds,
+        AdvanceSale = ReturnGds,
+        recovery = ReturnGds,
+        refund = ReturnGds,
+        tk = ReturnGds,
+        销售退货 = ReturnGds,
+        自助售货 = ReturnGds,
+        PosRuturnGoods = ReturnGds,
+        RefundWay = ReturnGds,
+        RetailBack = ReturnGds,
+        SalesOrderYT = ReturnGds,
+        // The order (预订/订货) mode: its member-lock ("预订单已存在会员预付", "订货中您已刷了会员"), "订货时不能挂单",
+        // its ydSheetNo lines, FrmOrderGoods; 042 FrmCommon checks stock for Sale and SaleOrder (PHMJ), the
+        // second of the sale-or-order pairs (D, Z, GreenPrescriptionSale, Giftsale, GiftSale, Guar, Reserve),
+        // the minimum-quantity modes of FrmMain.14/FrmMainAI.12 (UnPackage, RetOrderSale) and 055 FrmPay's
+        // 主机重传 (its switch holds the five sheet kinds).
+        Book = SaleOrder,
+        BookRetail = SaleOrder,
+        Booking = SaleOrder,
+        CakeOrder = SaleOrder,
+        PreOrder = SaleOrder,
+        YuDingDan = SaleOrder,
+        预订单 = SaleOrder,
+        预订 = SaleOrder,
+        Indent = SaleOrder,
+        OrderGoods = SaleOrder,
+        OderGoods = SaleOrder,
+        SaleNew2 = SaleOrder,
+        OrderWay = SaleOrder,
+        RunDanDo = SaleOrder,
+        Ydth = SaleOrder,
+        vipOrder = SaleOrder,
+        Give = SaleOrder,
+        GiftSale = SaleOrder,
+        Giftsale = SaleOrder,
+        Guar = SaleOrder,
+        Reserve = SaleOrder,
+        Ready = SaleOrder,
+        WithDraw = SaleOrder,
+        YYSale = SaleOrder,
+        量贩商品 = SaleOrder,
+        订货 = SaleOrder,
+        PHMJ = SaleOrder,
+        D = SaleOrder,
+        Z = SaleOrder,
+        GreenPrescriptionSale = SaleOrder,
+        UnPackage = SaleOrder,
+        RetOrderSale = SaleOrder,
+        主机重传 = SaleOrder,
+        // The pick-up (提货/取货) mode: "提货单:", "您正在取货...", "提货时不能挂单", CheckPickUpAmt, and
+        // 055 FrmPay's 挂单取回.
+        Fetch = PickUp,
+        FetchWon = PickUp,
+        Bar = PickUp,
+        Get = PickUp,
+        GetGoods = PickUp,
+        TakeWay = PickUp,
+        TakewayOut = PickUp,
+        THDO = PickUp,
+        YDQH = PickUp,
+        pickGoods = PickUp,
+        ReadyGoods = PickUp,
+        PickUpGoods = PickUp,
+        PickUpOrder = PickUp,
+        LaunchName = PickUp,
+        Giftquit = PickUp,
+        Z1 = PickUp,
+        取货 = PickUp,
+        提货 = PickUp,
+        QUHUOHUITUI = PickUp,
+        RetailSaleMulti = PickUp,
+        S = PickUp,
+        挂单取回 = PickUp,
+        // The exchange (换购) mode, "换购单:", "换购时不能挂单", "换购单已存在会员": the first commit's 换购退货,
+        // whose pay writes the "C" return sheet (055 FrmPay's 电子卡消费 as FrmPayNew's Lay, 补码单 as payset);
+        // the second of FrmMain2's live-stock exclusions (ExchangeReturn, Deliver, SQHW, 成功宝典) and the
+        // remaining minimum-quantity modes (ZKHUITUI, ScrapSale).
+        Change = ChangReturn,
+        ChangeGoods = ChangReturn,
+        changeGoods = ChangReturn,
+        ExChange = ChangReturn,
+        Hgd = ChangReturn,
+        HuanGou = ChangReturn,
+        PurchaseForM = ChangReturn,
+        Replace = ChangReturn,
+        SwapGoods = ChangReturn,
+        TradeIn = ChangReturn,
+        换购 = ChangReturn,
+        换购单 = ChangReturn,
+        退换货 = ChangReturn,
+        积分换购 = ChangReturn,
+        ExchangeWay = ChangReturn,
+        ModifyEx = ChangReturn,
+        BookingGet = ChangReturn,
+        ExchangeReturn = ChangReturn,
+        Deliver = ChangReturn,
+        SQHW = ChangReturn,
+        成功宝典 = ChangReturn,
+        ZKHUITUI = ChangReturn,
+        ScrapSale = ChangReturn,
+        电子卡消费 = ChangReturn,
+        补码单 = ChangReturn,
+        // 055 FrmMain.6 saves a held sale with sheet type FetchsaleWay (the other screens write 21).
+        FetchsaleWay = HangUp,
+        // The type that AddSaleItem/AddSpecSaleItem compare to skip the price lookup (042 USaleCard.4's
+        // SellCard, "售卡时不处理促销"); no caller passes it.
+        ChgSell = SellCard,
+        PhoneOrder = SellCard,
+        Scale = SellCard,
+        VIP送 = SellCard,
+        mysale = SellCard,
+        电子秤按斤销售 = SellCard,
+        Product = SellCard,
+        SalePresent = SellCard,
+        Credit = SellCard
     }
     /// <summary>
     /// Values are implicit and follow declaration order, so appending at the end keeps existing
@@ -1316,8 +2108,10 @@ namespace MILELOR.Cloud.POS.Model
         DealQuery,
         TempItemName,
         DealDown,
-        // ---- Named by 019's more-functions panel FrmMoreFood (its buttons raise them).
-        // A name that differs from an existing member only in case is an alias of it.
+        // ---- Named by 019's more-functions panel FrmMoreFood (its buttons raise them; the sale
+        // screens take the same buttons' codes under the names further down). A name that differs
+        // from an existing member only in case is an alias of it; MENU (its cancel) goes back to
+        // the sale screen (Main), SETLIST (its 设置 button) to the menu-code setup.
         FREEORDER = FreeOrder,
         SETUP = Setup,
         QUERYITEM = Queryitem,
@@ -1331,42 +2125,47 @@ namespace MILELOR.Cloud.POS.Model
         SALERET = SaleRet,
         SALEMAN = SaleMan,
         CASHBOX = cashbox,
-        MENU = 33,
-        ITEMMEMO = 34,
-        DISCOUNTOR = 35,
-        ORDERPREFORM = 36,
-        ALLDELETEORDER = 37,
-        OPENDEALMGR = 38,
-        QUERYDEAL = 39,
-        PreStoreOrder = 40,
-        SUMDOWN = 41,
-        SETLIST = 42,
-        // ---- Named by 043's more-functions panel FrmMoreFood; case-only aliases as above.
+        MENU = Main,
+        ITEMMEMO = Remark,
+        DISCOUNTOR = Discount,
+        ORDERPREFORM = AllDiscount,
+        ALLDELETEORDER = RestSale,
+        OPENDEALMGR = OpenMgr,
+        QUERYDEAL = DealQuery,
+        PreStoreOrder = TempItemName,
+        SUMDOWN = DealDown,
+        SETLIST = MenuCodeSet,
+        // ---- Named by 043's more-functions panel FrmMoreFood; case-only aliases as above. The
+        // buttons that 019's panel also has are the windows above (043's sale screens take the
+        // same buttons by their key under Chinese names, key for key, and open them in their
+        // trlMore_Button_Click as 019's does: whole delete, order discount, download, handover,
+        // desk, salesman, rename, upload, cash box, handover list, free order, lock, remark,
+        // item query, return, sale query, setup); the others are 043's own.
         discount = Discount,
         give = Give,
         menu = MENU,
-        allDel = 43,
-        discountorder = 44,
-        down = 45,
+        allDel = RestSale,
+        discountorder = AllDiscount,
+        down = Downdata,
         ichangeitemno = 46,
-        iswapdealno = 47,
+        iswapdealno = changeDeal,
         kitchen = 48,
         newgoods = 49,
-        openclose = 50,
+        openclose = deskNo,
         returnGoods = 51,
-        slaeman = 52,
-        tempName = 53,
-        up = 54,
-        wndCashBox = 55,
-        wndDealQuery = 56,
-        wndFree = 57,
-        wndLockScreen = 58,
-        wndMemo = 59,
-        wndQueryItem = 60,
-        wndSaleBack = 61,
-        wndSaleQuery = 62,
+        slaeman = SaleMan,
+        tempName = TempItemName,
+        up = Updata,
+        wndCashBox = cashbox,
+        wndDealQuery = DealQuery,
+        wndFree = FreeOrder,
+        wndLockScreen = Lockscreen,
+        wndMemo = Remark,
+        wndQueryItem = Queryitem,
+        wndSaleBack = SaleRet,
+        wndSaleQuery = SaleQuery,
         wndSearchStock = 63,
-        wndSetup = 64,
+        wndSetup = Setup,
         // 019's pay panel FrmPay tells its sale screen to close it (FrmPayClose) or its pay-type
         // list (FrmPayTypeClose).
         FrmPayClose = 65,
@@ -1374,7 +2173,213 @@ namespace MILELOR.Cloud.POS.Model
         // 043's pay panel FrmPay raises Hide and OtherPay where 019's raises FrmPayClose and
         // FrmPayTypeClose (the same places of the forked panel).
         Hide = FrmPayClose,
-        OtherPay = FrmPayTypeClose
+        OtherPay = FrmPayTypeClose,
+        // 019's food sale screens FrmMainFood and FrmMainMilkTea name the same windows and actions
+        // again, each by the menu code or button that opens it: Init and _menu open the more-functions
+        // panel (More); FirstPage, showDefault, Item, Btn, MainForm, _show, 收银主界面, ChoosePrep,
+        // ReturnSell and Print go back to the sale screen (Main): the return toggle and the set-meal
+        // picker end with them.
+        Init = More,
+        _menu = More,
+        FirstPage = Main,
+        showDefault = Main,
+        Item = Main,
+        Btn = Main,
+        MainForm = Main,
+        _show = Main,
+        收银主界面 = Main,
+        ChoosePrep = Main,
+        ReturnSell = Main,
+        Print = Main,
+        MainToTaste = Taste,
+        // changeDeal: the shift hand-over, which opens the shift start where no shift is open
+        // (FrmSelDesk and TrailerlessCookfood, before the first dish of a shift).
+        ChangeDeal = changeDeal,
+        dealOff = changeDeal,
+        TransDealClicked = changeDeal,
+        DealOff = changeDeal,
+        FrmSelDesk = changeDeal,
+        TrailerlessCookfood = changeDeal,
+        商品菜谱 = Detailcs,
+        MainToDetailcs = Detailcs,
+        打开商品换菜 = ChangeFood,
+        MainToChange = ChangeFood,
+        OffchangeGoods = ChangeFood,
+        Change = ChangeFood,
+        Memo = Remark,
+        ItemMemo = Remark,
+        MemoBox = Remark,
+        DisItem = Discount,
+        OffDiscount = Discount,
+        ItemDiscount = Discount,
+        Point = Discount,
+        OrderDiscount = AllDiscount,
+        OffscreenDiscount = AllDiscount,
+        TotalDiscount = AllDiscount,
+        DiscountALL = AllDiscount,
+        SwitchSpecOper = FreeOrder,
+        Pay = FreeOrder,
+        TotalFree = FreeOrder,
+        RFree = FreeOrder,
+        SaleSetup = Setup,
+        BaseSetup = Setup,
+        parameter = Setup,
+        SetTan = Setup,
+        QueryKeyword = Queryitem,
+        QueryItem = Queryitem,
+        itemInfo = Queryitem,
+        BindBarCode = Queryitem,
+        Waiter = SaleMan,
+        saleMan = SaleMan,
+        Ygzh = SaleMan,
+        RdoSale = Give,
+        OffmarksVipGoods = Give,
+        GiveItem = Give,
+        Lock = Lockscreen,
+        lockOST = Lockscreen,
+        IntegralExchange = IntegralexChange,
+        Integral = IntegralexChange,
+        SaleAllDel = RestSale,
+        AllDel = RestSale,
+        reset = RestSale,
+        Empty = RestSale,
+        networkMgr = OpenMgr,
+        SaleMrg = OpenMgr,
+        DownData = Downdata,
+        DataDown = Downdata,
+        Downdate = Downdata,
+        UnUpData = Updata,
+        SyncData = Updata,
+        UpdateData = Updata,
+        saleQuery = SaleQuery,
+        Query = SaleQuery,
+        OrderReturnGoods = SaleRet,
+        returnGs = SaleRet,
+        Return = SaleRet,
+        OpenCashBox = cashbox,
+        openCash = cashbox,
+        CashBox = cashbox,
+        FrmDeskNo = deskNo,
+        DeskNo = deskNo,
+        frmDeskNo = deskNo,
+        sel_desk = deskNo,
+        FrmItemSize = ItemSize,
+        打开付款 = OtherPayWay,
+        OffsetPeymentMethod = OtherPayWay,
+        PayMode = OtherPayWay,
+        BAPayConvert = OtherPayWay,
+        DealFrom = DealQuery,
+        OffLine = DealQuery,
+        itemMdyName = TempItemName,
+        ItemReName = TempItemName,
+        dealDown = DealDown,
+        PosUpdata = DealDown,
+        // The operator change (FrmSoreExchange).
+        operator_case = 67,
+        HyInfo = operator_case,
+        // ---- 043's food sale screens (FrmMainFood, FrmMainMilkTea): the more-panel keys (备注菜 ...
+        // 现金箱管理, FrmMoreFood's order), the cases of their trlMore_Button_Click and CheckShowWind
+        // by what each opens, and the windows they hand ShowFrom (the sale screen, the more panel).
+        备注菜 = wndMemo,
+        备注1 = Remark,
+        菜品折扣 = discount,
+        折扣 = Discount,
+        订单折扣 = discountorder,
+        折让 = AllDiscount,
+        AlLWholeDis = AllDiscount,
+        免单 = wndFree,
+        NoPay = FreeOrder,
+        设置 = wndSetup,
+        系统设定 = Setup,
+        SystemSetting = Setup,
+        setup = Setup,
+        查价 = wndQueryItem,
+        AddItem = Queryitem,
+        菜品资料维护 = Queryitem,
+        赠送 = give,
+        锁定 = wndLockScreen,
+        全单删除 = allDel,
+        重置 = RestSale,
+        DealClear = RestSale,
+        开台管理 = openclose,
+        桌台号 = deskNo,
+        InputDeskNo = deskNo,
+        desk_set = deskNo,
+        交班 = iswapdealno,
+        当班业务 = changeDeal,
+        交班业务 = changeDeal,
+        Setting = changeDeal,
+        下载 = down,
+        数据下载 = Downdata,
+        DataShujuXiazai = Downdata,
+        升级 = up,
+        数据上传 = Updata,
+        数据同步 = Updata,
+        DataShujuTongbu = Updata,
+        销售查询 = wndSaleQuery,
+        查询 = SaleQuery,
+        QuerySale = SaleQuery,
+        销售退货 = wndSaleBack,
+        一键退货 = SaleRet,
+        Printf = SaleRet,
+        整单退 = SaleRet,
+        百货退单 = SaleRet,
+        按单退货 = returnGoods,
+        按单退货_百货 = returnGoods,
+        RetGoods = returnGoods,
+        营业员 = slaeman,
+        更换营业员 = SaleMan,
+        现金箱管理 = wndCashBox,
+        打开钱箱 = cashbox,
+        OpenMoneyBox = cashbox,
+        管理系统 = OpenMgr,
+        ShopMall = OpenMgr,
+        checkParticulars = DealQuery,
+        历史未上传单据 = DealQuery,
+        菜品改名 = TempItemName,
+        Action = TempItemName,
+        换菜 = ChangeFood,
+        ProductChangeCS_winForm = ChangeFood,
+        ProductSaleCS_winForm = Detailcs,
+        其他支付 = OtherPayWay,
+        OtherPayWay_winForm = OtherPayWay,
+        结算 = PayWay,
+        AddGoods = newgoods,
+        FrmStockQuery = wndSearchStock,
+        TasteWindow = Taste,
+        主窗口 = Main,
+        ShowCommodity = Main,
+        Finish = Main,
+        Sale = Main,
+        草稿 = Main,
+        ProductSale_winForm = Main,
+        ShowMainMenu = More,
+        更多 = More,
+        // 043's own windows (its FrmMainFood cases and Alt keys), which no 019 window matches.
+        DealLater = 200,
+        VipInfo = 201,
+        FrmCheck = 202,
+        FrmPrintbarCode = 203,
+        FrmPrintLab = 204,
+        DownEB = 205,
+        ItemMessage = 206,
+        ItemTaste = 207,
+        ItemClsManage = 208,
+        商品调价 = 209,
+        APP交易查询 = 210,
+        APP支付业务 = 211,
+        线上线下对账 = 212,
+        储值卡开户 = 213,
+        兑换礼券充值 = 214,
+        存取款 = 215,
+        移动支付订单流水 = 216,
+        棒棒兑换卡冲值 = 217,
+        亨华充值账单对账 = 218,
+        Aya业务 = 219,
+        门店扣率查询 = 220,
+        手机钱包二维码流水 = 221,
+        取代金券销售记录 = 222,
+        商品批量加入购物车 = 223
     }
     /// <summary>
     /// Each name encodes its value: E1001 is 0x3e9, which is 1001, up to E1016, which is 0x3f8 or
@@ -1397,7 +2402,9 @@ namespace MILELOR.Cloud.POS.Model
         E1013 = 0x3f5,
         E1014 = 0x3f6,
         E1015 = 0x3f7,
-        E1016 = 0x3f8
+        E1016 = 0x3f8,
+        // 064 FrmMainAI (its EnumSysP): the licence's due date, which FrmMain reads as 1013
+        系统授权到期日 = E1013
     }
     /// <summary>
     /// Same shape as PHotkeyTable. It has no marshalling attribute, so the array length is set at
@@ -1523,7 +2530,24 @@ namespace MILELOR.Cloud.POS.Model
         DelSave,
         DisSheet,
         // 042 FrmReturnGoodsSelf: the rows of a finished return.
-        Refound = RetGd
+        Refound = RetGd,
+        // 064's FrmMain and FrmMainAI (GetUpdateYCData: "1-删除销售数据导入,2-结算销售数据导入") record
+        // the lines of a sale deleted whole (type 1) and of a settled one (type 2), then its gift,
+        // special-price and member-price lines, a return and a deleted line.
+        sale = DelSheet,
+        调拨出 = DelSheet,
+        finish = SaveSheet,
+        整单删除 = SaveSheet,
+        giveaway = GiveGd,
+        赠品 = GiveGd,
+        promotion = ChangeGd,
+        特价更新 = ChangeGd,
+        VIP = DisSheet,
+        会员价更新 = DisSheet,
+        salesReturn = RetGd,
+        退货 = RetGd,
+        delItem = DelGd,
+        误单删除 = DelGd
     }
     /// <summary>
     /// GetState is set to 3 explicitly, which is also its implicit position.

@@ -2034,6 +2034,10 @@ namespace MILELOR.Cloud.POS.Model
         public bool IsVoiceAIItem { get; set; }
         /// <summary>只读取重量不识别商品</summary>
         public bool IsOnlyWeight { get; set; }
+        /// <summary>
+        /// 是否自动回车设置 (064 FrmMain/FrmMainAI: with it the weighing panel's confirm button is off)
+        /// </summary>
+        public bool IsAutoEnter { get; set; }
         // Serial settings of the 托利多Ariva-S scale that 055's ucWeight hands to EbMtArivaCom.MtArivaOpen;
         // the defaults are that method's own (protocol MT Contrans = 23).
         /// <summary>协议</summary>

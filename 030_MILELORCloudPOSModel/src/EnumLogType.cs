@@ -9,6 +9,9 @@ namespace MILELOR.Cloud.POS.Model
     public enum EnumLogType
     {
         ChangePrice = LogType.EditPrice,
-        ScanAdd = LogType.ScanItem
+        ScanAdd = LogType.ScanItem,
+        // 064 FrmMain logs a held sale ("挂单") and its fetch ("取单") under these.
+        PendingOrder = LogType.FetchSale,
+        FetchPending = LogType.Obtain
     }
 }

@@ -10,6 +10,11 @@ namespace MILELOR.Cloud.POS.Model
         /// <summary>
         /// 积分兑换另加金额 (paid by scan)
         /// </summary>
-        积分兑换另加金额 = 550
+        积分兑换另加金额 = 550,
+        // 064 FrmMain2 logs "重新开单", a discount code used on a line ("使用折扣码") and the V-pay
+        // quick scan under these: the LogType numbers of those operations (Reset, SingleDis, Pay).
+        ReSale = (int)LogType.Reset,
+        SignItem = (int)LogType.SingleDis,
+        WPay = (int)LogType.Pay
     }
 }

@@ -410,6 +410,58 @@ namespace MILELOR.Cloud.POS.Model
     #region AddSaleItemParam请求参数
     public class AddSaleItemParam
     {
+        public AddSaleItemParam()
+        {
+        }
+
+        /// <summary>
+        /// 064 FrmMain/FrmMainAI's AddSaleItem arguments, in the order of its long form.
+        /// </summary>
+        public AddSaleItemParam(string unitType, SellWay selltype, bool isClick, decimal saleQty, bi_itemcolorcm colorcm, bool scanshop, bool isEighteen, decimal addNum, bool isAutoItem, string sale_memo,
+            int scanSource, string barCodeMsg, string searchKey, bool isJF, bool IsScanAmt)
+        {
+            this.unitType = unitType;
+            this.selltype = selltype;
+            this.isClick = isClick;
+            this.saleQty = saleQty;
+            this.colorcm = colorcm;
+            this.scanshop = scanshop;
+            this.isEighteen = isEighteen;
+            this.addNum = addNum;
+            this.isAutoItem = isAutoItem;
+            this.sale_memo = sale_memo;
+            this.scanSource = scanSource;
+            this.barCodeMsg = barCodeMsg;
+            this.searchKey = searchKey;
+            this.isJF = isJF;
+            this.IsScanAmt = IsScanAmt;
+        }
+
+        /// <summary>
+        /// 064 FrmMain/FrmMainAI's AddSpecSaleItem arguments, in the order of its long form.
+        /// </summary>
+        public AddSaleItemParam(string unitType, SellWay selltype, bool isClick, decimal saleQty, bi_itemcolorcm colorcm, bool scanshop, bool reFresh, bool needConWeight, decimal? EditPrice, string memo,
+            string saleMan, string saleManName, int scanSource, string barCodeMsg, string searchKey, bool isJF, bool IsScanAmt)
+        {
+            this.unitType = unitType;
+            this.selltype = selltype;
+            this.isClick = isClick;
+            this.saleQty = saleQty;
+            this.colorcm = colorcm;
+            this.scanshop = scanshop;
+            this.reFresh = reFresh;
+            this.needConWeight = needConWeight;
+            this.EditPrice = EditPrice;
+            this.memo = memo;
+            this.saleMan = saleMan;
+            this.saleManName = saleManName;
+            this.scanSource = scanSource;
+            this.barCodeMsg = barCodeMsg;
+            this.searchKey = searchKey;
+            this.isJF = isJF;
+            this.IsScanAmt = IsScanAmt;
+        }
+
         public bool IsTJDBOnlyShowMain { get; set; }
         public string unitType { get; set; }
         /// <summary>

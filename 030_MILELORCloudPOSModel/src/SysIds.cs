@@ -403,5 +403,19 @@ namespace MILELOR.Cloud.POS.Model
         /// under it, where 064's copy of that login saves the same value under the key "1006")
         /// </summary>
         public static readonly string pre_softid = "1006";
+        /// <summary>
+        /// 上次登录的收银员与机构 (055 FrmLoginSQB saves SysPara.operId and SysPara.BranchNo under
+        /// them; 055 FrmLogin and 075 FrmLogin save the same values under "1007" and "1015")
+        /// </summary>
+        public static readonly string oper_id = "1007";
+        public static readonly string branch_no = "1015";
+        /// <summary>
+        /// 软件名称 (064 FrmMain reads it through BizSysParam, as 036 BizSale reads parameter 1009)
+        /// </summary>
+        public static readonly string SoftName = "1009";
+        /// <summary>
+        /// 销售批次商品 (055 FrmMain2: "1" asks for the batch of a batch-managed item at sale)
+        /// </summary>
+        public static readonly string IsPosSalePC = "IsPosSalePC";
     }
 }

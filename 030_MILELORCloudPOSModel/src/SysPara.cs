@@ -304,6 +304,48 @@ namespace MILELOR.Cloud.POS.Model
         }
 
         /// <summary>
+        /// DBaby配置后台 (064 FrmMain2 and FrmMainAI open it for the DBaby trades, as FrmMain opens
+        /// dBabySvrUrl)
+        /// </summary>
+        public static string ixtaRioSvrUrl
+        {
+            get { return dBabySvrUrl; }
+        }
+
+        /// <summary>
+        /// 当前收银员 (064 FrmMainAI hands it to FrmVPayOrder as the operator)
+        /// </summary>
+        public static string UserCode
+        {
+            get { return operId; }
+        }
+
+        /// <summary>
+        /// 软件名称 (055 FrmMain2 shows it before the branch name)
+        /// </summary>
+        public static string softName { get; set; }
+
+        /// <summary>
+        /// 电子秤条码设置 (055 FrmMain2 keeps the scale-label prefixes, code type and lengths
+        /// here when it loads)
+        /// </summary>
+        public static string scalageStart { get; set; }
+        public static string numStart { get; set; }
+        public static string elebarCodeType { get; set; }
+        public static int elescalageAmt { get; set; }
+        public static int elescalageQty { get; set; }
+
+        /// <summary>
+        /// 客显/视频叠加的消息类型 (064 FrmMain2 sends a scanned line's quantity and price
+        /// lines under them): the LogType of a scanned item.
+        /// </summary>
+        public enum ComLedOper
+        {
+            SaleQty_Add = (int)LogType.ScanItem,
+            SalePrice_Time = (int)LogType.ScanItem
+        }
+
+        /// <summary>
         /// Api服务地址
         /// </summary>
         public static string srvApi { get; set; }

@@ -14,5 +14,11 @@ namespace MILELOR.Cloud.POS.Model
         public decimal add_range { get; set; }
         public string py_code { get; set; }
         public int count { get; set; }
+        /// <summary>
+        /// The line of the sheet a recalled flavour belongs to (019's food sale screens) and the
+        /// dish it was chosen for (their returns).
+        /// </summary>
+        public int taste_sort { get; set; }
+        public int item_id { get; set; }
     }
 }

@@ -41,5 +41,11 @@ namespace MILELOR.Cloud.POS.Model
         /// 营业员
         /// </summary>
         public string sale_man { get; set; }
+        /// <summary>
+        /// 套菜明细数量 (the quantity of a set-meal part, its cs_qty) and the stock found when a held
+        /// sale is taken back (019's food sale screens).
+        /// </summary>
+        public decimal gd_qty { get; set; }
+        public decimal stock_qty { get; set; }
     }
 }

@@ -875,26 +875,26 @@ namespace MILELOR.Food.POS.BLL {
             // Statuses not listed keep this fixed grey. The listed ones take configured colours.
             Color col = Color.FromArgb(231, 231, 231);
             switch (desk_status) {
-                // An empty status and "00" both use the Other colour. The other overload of
+                // An empty status and "00" both use the None (free table) colour. The other overload of
                 // BindDesk blanks the status so that it gets this colour.
                 case "":
-                    col = PosConfig.PosInstance.deskSetup.GetBakColor(DeskState.Other.ToString());
+                    col = PosConfig.PosInstance.deskSetup.GetBakColor(DeskState.None.ToString());
                     break;
                 case "00":
-                    col = PosConfig.PosInstance.deskSetup.GetBakColor(DeskState.Other.ToString());
+                    col = PosConfig.PosInstance.deskSetup.GetBakColor(DeskState.None.ToString());
                     break;
                 case "BC":
-                    col = PosConfig.PosInstance.deskSetup.GetBakColor(DeskState.Busy.ToString());
+                    col = PosConfig.PosInstance.deskSetup.GetBakColor(DeskState.Order.ToString());
                     break;
                 case "FC":
-                    col = PosConfig.PosInstance.deskSetup.GetBakColor(DeskState.Free.ToString());
+                    col = PosConfig.PosInstance.deskSetup.GetBakColor(DeskState.Sale.ToString());
                     break;
-                // "FD" and "BB" both show the booking colour.
+                // "FD" and "BB" both show the Pay colour.
                 case "FD":
-                    col = PosConfig.PosInstance.deskSetup.GetBakColor(DeskState.Book.ToString());
+                    col = PosConfig.PosInstance.deskSetup.GetBakColor(DeskState.Pay.ToString());
                     break;
                 case "BB":
-                    col = PosConfig.PosInstance.deskSetup.GetBakColor(DeskState.Book.ToString());
+                    col = PosConfig.PosInstance.deskSetup.GetBakColor(DeskState.Pay.ToString());
                     break;
                 default:
                     break;

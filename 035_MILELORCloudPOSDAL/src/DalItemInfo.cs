@@ -2338,6 +2338,31 @@ namespace MILELOR.Cloud.POS.DAL
         }
 
         /// <summary>
+        /// 拆分商品（cs_flag '01' 的明细）的主商品ID；0 when the item is no such detail or the read fails
+        /// </summary>
+        public int GetItemMasterId(int itemId)
+        {
+            try
+            {
+                using (DbHelperSQLite dbhelper = new DbHelperSQLite())
+                {
+                    SQLiteParameter[] para = new SQLiteParameter[]{
+                        new SQLiteParameter("@softid",DbType.String,15),
+                        new SQLiteParameter("@detail_id",DbType.String,20)
+                        };
+                    para[0].Value = SysPara.softid;
+                    para[1].Value = itemId;
+                    return dbhelper.ExecuteScalar("select master_id from bi_cssc where cs_flag='01' and softid = @softid and detail_id = @detail_id order by master_id asc limit 1", para).ToIntEx();
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(DalItemInfo), ex);
+                return 0;
+            }
+        }
+
+        /// <summary>
         /// 获取拆分的信息集合
         /// </summary>
         /// <param name="itemId"></param>

@@ -11,6 +11,11 @@ namespace MILELOR.Cloud.POS.BLL
             return BizCommon.FormatQty(value);
         }
 
+        public static string FormatWeight(this decimal value)
+        {
+            return BizCommon.FormatWeight(value);
+        }
+
         public static string TrimZero(this string value)
         {
             return BizCommon.TrimZero(value);

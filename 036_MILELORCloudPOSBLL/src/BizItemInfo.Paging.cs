@@ -103,6 +103,32 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 按条件取商品, without drawing them (064 FrmMain2's scan lookup), with the arguments of
+        /// BindItemDataNew: when one item is found, a price above 0 becomes its EditPrice and a
+        /// quantity above 0 its item_qty; isAllowEightteen marks an 18-digit scale label.
+        /// </summary>
+        public List<bi_item> BindItemData(bi_itemparam param, decimal price, decimal? saleAmtQty, string codeType, bool isSale, bool isAllowEightteen, decimal? qty_eighteen, bool isZoreCode)
+        {
+            List<bi_item> items = new List<bi_item>();
+            try
+            {
+                if (param.softid == 0) param.softid = SysPara.softid;
+                items = GetItemInfoList(param);
+                if (items.Count == 1)
+                {
+                    if (price > 0) items[0].EditPrice = price;
+                    if (saleAmtQty.GetValueOrDefault() > 0) items[0].item_qty = saleAmtQty.GetValueOrDefault();
+                    items[0].isEighteen = isAllowEightteen;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizItemInfo), ex);
+            }
+            return items;
+        }
+
+        /// <summary>
         /// 分页显示商品（条件的 itemId、salePrice 取同价位的其他商品）
         /// </summary>
         public void BindLevelItemData(Panel pnl, bi_itemparam param)
@@ -157,6 +183,59 @@ namespace MILELOR.Cloud.POS.BLL
                 userPage.NextPage += DoNextPage;
                 userPage.PrePage += DoPrePage;
                 ctrl.Controls.Add(userPage);
+            }
+        }
+
+        /// <summary>
+        /// 按条件分页显示菜品 (019's food sale screens): as BindItemDataNew, each dish drawn as a
+        /// UserItemFood tile. When one dish is found, a price above 0 becomes its EditPrice, a scale
+        /// label's own price (countit, above 0) the price it sells at, and a quantity above 0 its
+        /// item_qty (an amount, codeType "amt", over its price).
+        /// </summary>
+        public void BindItemDataFood(Control ctrl, bi_itemparam param, decimal price = 0, decimal? saleAmtQty = 0, string codeType = "", bool isWeight = false, decimal? countit = 0)
+        {
+            try
+            {
+                int pageSize = GetPageSize(ctrl.Width, ctrl.Height);
+                param.pageSize = pageSize;
+                param.pageSize_old = pageSize;
+                if (param.softid == 0) param.softid = SysPara.softid;
+                List<bi_item> items = GetItemInfoList(param);
+                int total = dalItemInfo.GetItemTotal(param);
+                if (items.Count == 1)
+                {
+                    if (price > 0) items[0].EditPrice = price;
+                    if (countit.GetValueOrDefault() > 0) items[0].EditPrice = countit;
+                    decimal prc = items[0].EditPrice.GetValueOrDefault() > 0 ? items[0].EditPrice.GetValueOrDefault() : items[0].sale_prc;
+                    if (saleAmtQty.GetValueOrDefault() > 0) items[0].item_qty = codeType == "amt" && prc > 0 ? saleAmtQty.GetValueOrDefault() / prc : saleAmtQty.GetValueOrDefault();
+                }
+                int cols = Math.Max(1, (ctrl.Width - itemGap) / (itemWidth + itemGap));
+                ctrl.Controls.Clear();
+                int i = 0;
+                foreach (bi_item item in items)
+                {
+                    UserItemFood userItem = new UserItemFood(UserItemFood.Style.Item, item);
+                    userItem.Size = new Size(itemWidth, itemHeight);
+                    userItem.Location = new Point(itemGap + i % cols * (itemWidth + itemGap), itemGap + i / cols * (itemHeight + itemGap));
+                    userItem.Click += new EventHandler(DoItemClick);
+                    ctrl.Controls.Add(userItem);
+                    i++;
+                }
+                if (total > pageSize)
+                {
+                    UserPage userPage = new UserPage();
+                    userPage.Size = new Size(itemWidth, itemHeight);
+                    userPage.Location = new Point(itemGap + i % cols * (itemWidth + itemGap), itemGap + i / cols * (itemHeight + itemGap));
+                    userPage.sizePage = total % pageSize == 0 ? total / pageSize : total / pageSize + 1;
+                    userPage.curPage = param.pageIndex;
+                    userPage.NextPage += DoNextPage;
+                    userPage.PrePage += DoPrePage;
+                    ctrl.Controls.Add(userPage);
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizItemInfo), ex);
             }
         }
 

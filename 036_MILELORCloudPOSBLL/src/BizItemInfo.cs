@@ -234,9 +234,35 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 明细列表全部显示 (019's food sale screens, after a line is removed)
+        /// </summary>
+        public void ShowAllPageLine(System.Windows.Forms.Control ctrMain, int type)
+        {
+            foreach (System.Windows.Forms.Control c in ctrMain.Controls)
+            {
+                c.Visible = true;
+            }
+            ctrMain.Refresh();
+        }
+
+        /// <summary>
+        /// 门店是否经营全部分类 / 该分类 (019's food sale screens take back a held sale's dishes of
+        /// the classes this branch sells)
+        /// </summary>
+        public bool isBranchAllCls()
+        {
+            return dalItemInfo.isBranchAllCls(SysPara.softid, SysPara.BranchNo);
+        }
+
+        public bool isBranchCls(string clsNo)
+        {
+            return dalItemInfo.isBranchCls(SysPara.softid, SysPara.BranchNo, clsNo);
+        }
+
+        /// <summary>
         /// 明细列表向上翻一行：显示第一个隐藏的行
         /// </summary>
-        public void ShowUpPageLine(System.Windows.Forms.Control ctrMain, int type)
+        public void ShowUpPageLine(System.Windows.Forms.Control ctrMain, int type = 0)
         {
             try
             {
@@ -260,7 +286,7 @@ namespace MILELOR.Cloud.POS.BLL
         /// <summary>
         /// 明细列表向下翻一行：可见行超出容器时隐藏最后一个可见行（type 0按高度，1按宽度）
         /// </summary>
-        public void ShowNextPageLine(System.Windows.Forms.Control ctrMain, int type)
+        public void ShowNextPageLine(System.Windows.Forms.Control ctrMain, int type = 0)
         {
             try
             {

@@ -12,6 +12,16 @@ namespace MILELOR.Cloud.POS.BLL
     public class BizLog
     {
         /// <summary>
+        /// pos_log.oper_type codes as 019 FrmMainFood names them here (a sale that failed to save,
+        /// the cash box opened); like PosOperType, each takes the LogType number of the operation.
+        /// </summary>
+        public enum OperType
+        {
+            POSSaleSave = LogType.SaveError,
+            CashBoxOpen = LogType.OpenCashbox
+        }
+
+        /// <summary>
         /// 添加日志记录
         /// </summary>
         /// <param name="model"></param>

@@ -25,7 +25,7 @@ namespace MILELOR.Cloud.POS.BLL
             string sEConfirm = HashEncode.GetMD5(sElectionPara);
             try
             {
-                Result result = PosProxy.NetRequest(Condition.PricePolicy_PmMaster, sElectionPara, sEConfirm, sKey);
+                Result result = PosProxy.NetRequest(Condition.查询促销单头, sElectionPara, sEConfirm, sKey);
                 string sResult = result.oResult.ToStringEx();
                 Result oResult = JsonHelp.ToObject<Result>(sResult);
                 // Both the transport result and the inner result must succeed; otherwise an empty
@@ -57,7 +57,7 @@ namespace MILELOR.Cloud.POS.BLL
             string sEConfirm = HashEncode.GetMD5(sElectionPara);
             // Unlike GetPmMaster, this has no try/catch, so network or parse errors reach the
             // caller.
-            Result result = PosProxy.NetRequest(Condition.PricePolicy_PmDetail, sElectionPara, sEConfirm, sKey);
+            Result result = PosProxy.NetRequest(Condition.查询促销单身, sElectionPara, sEConfirm, sKey);
             string sResult = result.oResult.ToStringEx();
             Result oResult = JsonHelp.ToObject<Result>(sResult);
             if (result.bResult && oResult.bResult)
@@ -80,7 +80,7 @@ namespace MILELOR.Cloud.POS.BLL
             string sJSonPara = JsonHelp.ToString<pmPriceMasterParam>(param);
             string sElectionPara = IOEDString.Request(sJSonPara, sKey.Substring(0, 8));
             string sEConfirm = HashEncode.GetMD5(sElectionPara);
-            Result result = PosProxy.NetRequest(Condition.PricePolicy_Save, sElectionPara, sEConfirm, sKey);
+            Result result = PosProxy.NetRequest(Condition.保存促销单, sElectionPara, sEConfirm, sKey);
             string sResult = result.oResult.ToStringEx();
             Result oResult = JsonHelp.ToObject<Result>(sResult);
             if (result.bResult && oResult.bResult)
@@ -105,7 +105,7 @@ namespace MILELOR.Cloud.POS.BLL
             string sJSonPara = JsonHelp.ToString<pmMaster>(param);
             string sElectionPara = IOEDString.Request(sJSonPara, sKey.Substring(0, 8));
             string sEConfirm = HashEncode.GetMD5(sElectionPara);
-            Result result = PosProxy.NetRequest(Condition.PricePolicy_Delete, sElectionPara, sEConfirm, sKey);
+            Result result = PosProxy.NetRequest(Condition.删除促销单, sElectionPara, sEConfirm, sKey);
             string sResult = result.oResult.ToStringEx();
             Result oResult = JsonHelp.ToObject<Result>(sResult);
             if (result.bResult && oResult.bResult)
@@ -128,8 +128,8 @@ namespace MILELOR.Cloud.POS.BLL
             string sJSonPara = JsonHelp.ToString<pmMaster>(param);
             string sElectionPara = IOEDString.Request(sJSonPara, sKey.Substring(0, 8));
             string sEConfirm = HashEncode.GetMD5(sElectionPara);
-            // Approval is sent through the PricePolicy_Download condition.
-            Result result = PosProxy.NetRequest(Condition.PricePolicy_Download, sElectionPara, sEConfirm, sKey);
+            // Approval is sent through the 审批促销单 condition (the service's ApprovePmMaster).
+            Result result = PosProxy.NetRequest(Condition.审批促销单, sElectionPara, sEConfirm, sKey);
             string sResult = result.oResult.ToStringEx();
             Result oResult = JsonHelp.ToObject<Result>(sResult);
             if (result.bResult && oResult.bResult)

@@ -61,6 +61,45 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 保存挂单 (019's food sale screens, sheet type 21): the sheet is kept in the local database
+        /// only, until it is taken back (FrmFetchSale) and deleted (Del).
+        /// </summary>
+        public Result AddLocal(pos_master master, List<pos_detail> details, List<pos_pay> pays, List<pos_detailtaste> tastes, bool isSync = true,
+            List<pos_payment> payments = null)
+        {
+            Result result = new Result();
+            try
+            {
+                result.bResult = new DalSale().Add(master, details, pays, tastes, payments);
+                if (!result.bResult) result.errMsg = "挂单保存失败！";
+            }
+            catch (Exception ex)
+            {
+                result.bResult = false;
+                result.errMsg = ex.Message;
+                Log.WriteLog(typeof(BizSale), ex);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// 删除本地单据（取回的挂单）
+        /// </summary>
+        public void Del(string sheetNo)
+        {
+            new DalSale().Del(new pos_masterParam() { softid = SysPara.softid, sheet_no = sheetNo });
+        }
+
+        /// <summary>
+        /// 退出前整理销售备份 (the sale screens' exit): uploaded sheets are already copied to the
+        /// backup tables as they go up; the backup older than the open shifts is cleared.
+        /// </summary>
+        public void BakSaleData()
+        {
+            DelSaleBak();
+        }
+
+        /// <summary>
         /// 保存销售单（农贸）without a set-meal split (075 FrmPay): the details are both the saved and the
         /// uploaded lines, and there are no set-meal display lines.
         /// </summary>

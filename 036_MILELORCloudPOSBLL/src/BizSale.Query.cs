@@ -291,6 +291,35 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 删除网速通订单: asks the server to drop the 威支付 pay records that company softid
+        /// uploaded (AddOnLineVpaySheet), as DelSaleBak drops the local ones; run by the login.
+        /// </summary>
+        public Result DeleteRomateVpaySheet(int softid)
+        {
+            Result rs = new Result();
+            try
+            {
+                string json = IOEDString.Request(JsonHelp.ToString(new pos_t_vpay_sheet { softid = softid }), SysPara.Key.Substring(0, 8));
+                rs = PosProxy.NetRequest(Condition.DelVpaySheet, json, HashEncode.GetMD5(json), SysPara.Key);
+                if (rs.bResult)
+                {
+                    rs = JsonHelp.ToObject<Result>(rs.oResult.ToStringEx()) ?? new Result();
+                }
+                if (!rs.bResult)
+                {
+                    Log.WriteDebug(typeof(BizSale), "删除网速通订单失败：" + rs.errMsg);
+                }
+            }
+            catch (Exception ext)
+            {
+                rs.bResult = false;
+                rs.errMsg = ext.Message;
+                Log.WriteLog(typeof(BizSale), ext);
+            }
+            return rs;
+        }
+
+        /// <summary>
         /// 获取开票信息: the e-invoice QR link of a sheet (oResult) from the server.
         /// </summary>
         public Result GetInvoiceLoginInfo(string sheetNo, bool isRet = false)

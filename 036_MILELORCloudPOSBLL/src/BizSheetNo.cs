@@ -76,6 +76,16 @@ namespace MILELOR.Cloud.POS.BLL
             return sSheet_no;
         }
 
+        /// <summary>
+        /// 当天流水号加一 (019's food sale screens, when a held sale keeps the receipt number it was
+        /// given): today's counter is stored one past its present value.
+        /// </summary>
+        public bool AddDateSheetNo()
+        {
+            int flowId = Utils.ToIntEx(sheet.GetFlowId(SysPara.softid, SysPara.BranchNo, SysPara.Jh, DateTimeEx.GetNowDate)) + 1;
+            return sheet.Add(new pos_t_sheetno() { softid = SysPara.softid, branch_no = SysPara.BranchNo, jh_no = SysPara.Jh, oper_date = DateTimeEx.GetNowDate, flow_id = flowId });
+        }
+
         static object getSheetNo = new object();
     }
 }

@@ -311,7 +311,8 @@ namespace MILELOR.Cloud.POS.BLL
         /// <param name="item_id">货号</param>
         /// <param name="color_id">颜色</param>
         /// <param name="cm_id">尺码</param>
-        public Result GetSerStockNumFZ(int item_id, int color_id, int cm_id)
+        /// <param name="stockNo">仓库（空为本机仓库）</param>
+        public Result GetSerStockNumFZ(int item_id, int color_id, int cm_id, string stockNo = "")
         {
             Result result = new Result();
             result.bResult = false;
@@ -320,7 +321,7 @@ namespace MILELOR.Cloud.POS.BLL
             {
                 jxc_stockmoreParam jxc = new jxc_stockmoreParam();
                 jxc.softid = SysPara.softid;
-                jxc.branch_no = SysPara.StockNo;
+                jxc.branch_no = string.IsNullOrEmpty(stockNo) ? SysPara.StockNo : stockNo;
                 jxc.item_id = item_id;
                 jxc.color_id = color_id;
                 jxc.cm_id = cm_id;
@@ -344,6 +345,14 @@ namespace MILELOR.Cloud.POS.BLL
                 MILELOR.Utility.Log.WriteLog(typeof(BizStock), ex);
             }
             return result;
+        }
+
+        /// <summary>
+        /// 查询辅柜机（stockNo）的库存
+        /// </summary>
+        public Result GetSerStockNumFZ(int item_id, string stockNo)
+        {
+            return GetSerStockNumFZ(item_id, 0, 0, stockNo);
         }
 
         /// <summary>

@@ -14,6 +14,15 @@ namespace MILELOR.Cloud.POS.BLL
     public class BizSup
     {
         /// <summary>
+        /// 登录加载数据 (after the login and after a download): reads the supplier-to-branch links
+        /// again, so a failed local table shows in the log at once.
+        /// </summary>
+        public static void GetLoadDown()
+        {
+            GetSupBranch();
+        }
+
+        /// <summary>
         /// 取供应商对应机构; an empty list when there are none or the query fails.
         /// </summary>
         public static List<bi_sup_branch> GetSupBranch()

@@ -21,6 +21,24 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 刷脸查会员 (064 FrmMain's face-member key): the face the pay device recognises, kept as
+        /// "softid_id" as FrmVipInfo keeps it, looked up by faceid; null when no face or member is found.
+        /// </summary>
+        public vip_infoResult GetVipFormFace(System.Windows.Forms.Form owner)
+        {
+            MILELOR.Pay.AIFaceResult face = new MILELOR.Cloud.POS.Pay.WPayNew.VPayController().AIFacerecognition(new MILELOR.Cloud.POS.Pay.WPay.VPayParam(0), BizPay.GetPayInfo().bwPayVer);
+            if (face == null || face.ret_code != "1")
+            {
+                Log.WriteLog(typeof(BizVipInfo), "人脸识别失败,原因：" + face?.ret_info);
+                return null;
+            }
+            Result result = Select(new SechParam { querType = "faceid", querValue = SysPara.softid + "_" + face.ret_info, isAllowLastSearch = true });
+            if (result == null || !result.bResult || result.oResult == null) return null;
+            List<vip_infoResult> list = JsonHelp.ToObject<List<vip_infoResult>>(result.oResult.ToStringEx());
+            return list != null && list.Count > 0 ? list[0] : null;
+        }
+
+        /// <summary>
         /// 按会员卡号取会员信息（远程）
         /// </summary>
         public List<vip_infoResult> GetVipInfos(string vip_no)
@@ -325,6 +343,15 @@ namespace MILELOR.Cloud.POS.BLL
         public Result VipStoreageInsAddSaleMan(vip_storlistParam param)
         {
             return VipRequest(Condition.添加经手导购, param, "会员暂存失败");
+        }
+
+        /// <summary>
+        /// 会员取货 with the handling salesman (添加经手导购2): takes qty of one stored item out
+        /// (042 FrmVipStorOut)
+        /// </summary>
+        public Result VipStoreageOutAddSaleMan(vip_storlistParam param)
+        {
+            return VipRequest(Condition.添加经手导购2, param, "会员取货失败");
         }
 
         /// <summary>

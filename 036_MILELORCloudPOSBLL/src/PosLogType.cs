@@ -28,5 +28,16 @@ namespace MILELOR.Cloud.POS.BLL
         /// 打开钱箱
         /// </summary>
         public const int Other_ConBox = (int)LogType.OpenCashbox;
+        // The log types that 064's and 043's sale screens write under this class, by the text
+        // they log: a salesman entered, the cash box opened, a line discount, a changed price or
+        // quantity, the program left.
+        public const int InputSale = (int)LogType.InputSaleMan;
+        public const int 设置营业员 = (int)LogType.InputSaleMan;
+        public const int OpenMoenyBox = (int)LogType.OpenCashbox;
+        public const int 打开钱箱 = (int)LogType.OpenCashbox;
+        public const int PosLog_DisItem = (int)LogType.SingleDis;
+        public const int posItemPrc = (int)LogType.EditPrice;
+        public const int 修改数量 = (int)LogType.EditQty;
+        public const int 退出软件 = (int)LogType.Exit;
     }
 }

@@ -580,6 +580,9 @@ namespace MILELOR.Cloud.POS.BLL
                         case Condition.AddVpaySheet:
                             rs = InstanceSvr.AddVpaySheet(json, md5, key);
                             break;
+                        case Condition.DelVpaySheet:
+                            rs = InstanceSvr.DeleteVpaySheet(json, md5, key);
+                            break;
                     }
                     r.oResult = rs;
                     // A reply of any content, including an empty string, counts as proof of

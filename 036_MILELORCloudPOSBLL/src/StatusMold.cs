@@ -26,6 +26,12 @@ namespace MILELOR.Cloud.POS.BLL
         // FrmOrderDetail passes OrderStatus in the same calls).
         状态 = OrderStatus,
         配送状态 = SendStatus,
-        支付状态 = PayStatus
+        支付状态 = PayStatus,
+        // 064 FrmSenderOrder: appMaster the order, appSubMaster the delivery, paymentMold the pay
+        // state; 064 FrmOrderDetail marks the order taken with IsPos (055's passes OrderStatus).
+        appMaster = OrderStatus,
+        appSubMaster = SendStatus,
+        paymentMold = PayStatus,
+        IsPos = OrderStatus
     }
 }

@@ -346,7 +346,7 @@ namespace MILELOR.Cloud.POS.Pub
         /// or less. A tag other than A7, AA, AW or A9 that has a limit falls through and returns
         /// false.
         /// </summary>
-        public static bool Authorized(string roleTag, decimal disRate, string sheetNo, string itemId = "")
+        public static bool Authorized(string roleTag, decimal disRate, string sheetNo = "", string itemId = "")
         {
             bool Flag = false;
             if (SysPara.operId == "1001")

@@ -19,6 +19,12 @@ namespace MILELOR.Cloud.POS.Pub
         private bi_item item = null;
         private string untype = string.Empty;
         private decimal value = 0;
+        private string sheet_no = string.Empty;
+
+        /// <summary>
+        /// 售价下调已在本窗口通过A9授权 (a price entered for a sheet, as FrmItemEditNew asks it)
+        /// </summary>
+        public bool authA9Passed = false;
 
         /// <summary>
         /// 修改商品（item 给出时以其售价开始）
@@ -29,6 +35,14 @@ namespace MILELOR.Cloud.POS.Pub
             this.item = _item;
             this.untype = _untype;
             this.InitializeComponent();
+        }
+
+        /// <summary>
+        /// 零售改价：给出单号时，保存前按新价占原价的比例做A9授权（FrmItemEditNew 同样做）
+        /// </summary>
+        public FrmItemEdit(OperType operType, string _sheetNo, bi_item _item, string _untype = "") : this(operType, _item, _untype)
+        {
+            this.sheet_no = _sheetNo;
         }
 
         /// <summary>
@@ -64,6 +78,16 @@ namespace MILELOR.Cloud.POS.Pub
             if (this.Result < 0)
             {
                 return;
+            }
+            if (this.item != null && !string.IsNullOrEmpty(this.sheet_no))
+            {
+                decimal oldSale = this.untype == "B" ? this.item.big_saleprc : this.item.sale_prc;
+                if (oldSale != 0)
+                {
+                    this.authA9Passed = AuthOper.Authorized("A9", this.Result / oldSale * 100, this.sheet_no, this.item.item_id.ToStringEx());
+                    if (!this.authA9Passed)
+                        return;
+                }
             }
             this.DialogResult = DialogResult.Yes;
             this.Close();

@@ -12,6 +12,7 @@ namespace MILELOR.Cloud.POS.Pub
     ///     scanned code that finds no item. Written from its callers: the code is the new item's
     ///     barcode and sub-number, the cashier gives its name and sale price, BizItemInfo.NewItemInfo
     ///     sends it to the central service and saves it locally, and OK tells the caller to scan again.
+    ///     Opened without a code (as FrmNewGoods, from the sale screens' menu) the cashier types it.
     /// </summary>
     public class FrmNewItemInfo : FrmBase
     {
@@ -29,17 +30,25 @@ namespace MILELOR.Cloud.POS.Pub
         {
             InitializeComponent();
             txtBarcode.Text = sechkey;
+            // Opened without a code (as FrmNewGoods), the cashier types it.
+            txtBarcode.ReadOnly = !string.IsNullOrEmpty(sechkey);
         }
 
         private void FrmNewItemInfo_Shown(object sender, EventArgs e)
         {
-            txtName.Focus();
+            if (txtBarcode.ReadOnly) txtName.Focus(); else txtBarcode.Focus();
         }
 
         private void btnSave_Click(object sender, EventArgs e)
         {
             try
             {
+                if (string.IsNullOrWhiteSpace(txtBarcode.Text))
+                {
+                    MessageBoxEx.Show(this, "请输入商品条码", "", false);
+                    txtBarcode.Focus();
+                    return;
+                }
                 if (string.IsNullOrWhiteSpace(txtName.Text))
                 {
                     MessageBoxEx.Show(this, "请输入商品名称", "", false);

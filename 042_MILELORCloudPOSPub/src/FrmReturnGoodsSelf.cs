@@ -20,7 +20,8 @@ namespace MILELOR.Cloud.POS.Pub
     /// <summary>
     /// Till screen for returning goods against one earlier sales receipt of this branch. It shows
     /// one receipt at a time, either by paging through unreturned sales or by looking up a number,
-    /// and refunds the ticked lines through the original payments.
+    /// and refunds the ticked lines through the original payments; opened with retMoenyToSheet "0"
+    /// or "1" (as FrmReturnGoods, by the sale screens) it hands them to the sale screen instead.
     /// </summary>
     public class FrmReturnGoodsSelf : FrmBaseNew
     {
@@ -64,6 +65,18 @@ namespace MILELOR.Cloud.POS.Pub
         {
             InitializeComponent();
         }
+
+        /// <summary>
+        /// 按退货原路退款参数 (retMoenyToSheet) 打开: "0" or "1" hands the ticked lines to the sale
+        /// screen (AddRetItem), which settles the return; any other value refunds here.
+        /// </summary>
+        public FrmReturnGoodsSelf(string retsys_val) : this()
+        {
+            this.retsys_val = retsys_val;
+        }
+
+        //退货原路退款参数
+        private string retsys_val = string.Empty;
 
         /// <summary>
         /// 键盘
@@ -449,7 +462,14 @@ namespace MILELOR.Cloud.POS.Pub
                     return;
                 }
                 //处理退货
-                RetGoodsPay(key);
+                if (retsys_val == "0" || retsys_val == "1")
+                {
+                    RetGoodsNoPay(key);
+                }
+                else
+                {
+                    RetGoodsPay(key);
+                }
             }
             catch (Exception ex)
             {
@@ -697,6 +717,28 @@ namespace MILELOR.Cloud.POS.Pub
             {
                 Log.WriteDebug(typeof(FrmReturnGoodsSelf), ex);
             }
+        }
+
+        /// <summary>
+        /// 退商品，不退金额: the ticked lines go to the sale screen, which settles the return
+        /// against the original sheet.
+        /// </summary>
+        private void RetGoodsNoPay(string sheet_no)
+        {
+            List<pos_detail> retDetails = GetRetDetails();
+            if (retDetails.Count == 0)
+            {
+                MessageBoxEx.Show(this, "请先选择需要退货的商品！");
+                return;
+            }
+            orgSheetNo = sheet_no;
+            isNoPayRet = true;
+            if (AddRetItem != null)
+            {
+                // A sheet without a member hands no member on.
+                AddRetItem(retDetails, string.IsNullOrEmpty(vip_info?.vip_no) ? null : vip_info, userId);
+            }
+            this.Close();
         }
 
         //储存退货数据

@@ -370,7 +370,7 @@ namespace MILELOR.Cloud.POS.Pub
         /// 显示商品
         /// </summary>
         /// <param name="itemLst">商品集合</param>
-        public static void ShowDisplayItem(List<DisplayItemInfo> itemLst, string total)
+        public static void ShowDisplayItem(List<DisplayItemInfo> itemLst = null, string total = "")
         {
             try
             {
@@ -623,7 +623,7 @@ namespace MILELOR.Cloud.POS.Pub
         /// 显示会员
         /// </summary>
         /// <param name="vipInfo">会员信息</param>
-        public static void ShowDisVipInfo(vip_infoResult vipInfo)
+        public static void ShowDisVipInfo(vip_infoResult vipInfo = null)
         {
             try
             {

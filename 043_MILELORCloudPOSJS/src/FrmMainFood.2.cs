@@ -467,7 +467,7 @@ namespace MILELOR.Cloud.POS.JS
                     //工具调用
                     case ShowWindow.FrmCheck:
                         //商品盘点
-                        FrmCheck ffrmCheck = new FrmCheck(SysPara.softid, SysPara.operId,
+                        FrmCheckNew ffrmCheck = new FrmCheckNew(SysPara.softid, SysPara.operId,
                             SysPara.BranchNo, Utils.ToStringEx(SysPara.Trade), SysPara.Key);
                         ffrmCheck.ShowDialog();
                         break;
@@ -479,7 +479,7 @@ namespace MILELOR.Cloud.POS.JS
                         break;
                     case ShowWindow.FrmPrintLab:
                         //标签打印
-                        FrmPrintLab ffrmPrintLab = new FrmPrintLab(SysPara.softid, SysPara.operId,
+                        FrmPrintLabNew ffrmPrintLab = new FrmPrintLabNew(SysPara.softid, SysPara.operId,
                          SysPara.BranchNo, Utils.ToStringEx(SysPara.Trade), SysPara.Key);
                         ffrmPrintLab.ShowDialog();
                         break;

@@ -1,4 +1,4 @@
-namespace MILELOR.Cloud.POS
+namespace MILELOR.Cloud.POS.Pub
 {
     partial class FrmDisAll
     {

@@ -6,7 +6,7 @@ using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Utility;
 
-namespace MILELOR.Cloud.POS
+namespace MILELOR.Cloud.POS.Pub
 {
     /// <summary>
     /// 整单折扣
@@ -28,6 +28,16 @@ namespace MILELOR.Cloud.POS
             // This amount due is the upper bound for both the target total and the reduction.
             this.payable = _payable;
             lblTitle.MouseDown += new MouseEventHandler(this.MoveForm);
+        }
+
+        /// <summary>
+        /// The most that may be taken off the sheet (064's pay screens: the amount of the lines
+        /// that allow a discount); a reduction above it is refused.
+        /// </summary>
+        private decimal? allowMaxYHAmt;
+        public FrmDisAll(decimal _payable, decimal _allowMaxYHAmt) : this(_payable)
+        {
+            allowMaxYHAmt = _allowMaxYHAmt;
         }
 
         /// <summary>
@@ -106,6 +116,12 @@ namespace MILELOR.Cloud.POS
                 if (disValue >= payable)
                 {
                     MessageBoxEx.Show(this, "优惠金额不能大于等于待支付金额", "", false);
+                    txtPirce.Select();
+                    return;
+                }
+                if (allowMaxYHAmt.HasValue && disValue > allowMaxYHAmt.Value)
+                {
+                    MessageBoxEx.Show(this, "优惠金额不能大于可优惠金额" + allowMaxYHAmt.Value.ToString("0.00"), "", false);
                     txtPirce.Select();
                     return;
                 }

@@ -13,6 +13,7 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Utility;
+using BizCommonHelper = MILELOR.Cloud.POS.BLL.BizCommonHelper;
 
 namespace MILELOR.Cloud.POS
 {
@@ -524,7 +525,7 @@ namespace MILELOR.Cloud.POS
                 {
                     smallPrice = new SalePriceRet();
                     smallPrice.bResult = true;
-                    uItem.is_integral = isIntegral;
+                    uItem.is_integral = isIntegral ? "1" : "0";
                     // A price is fetched only when the dialog opened in the large unit. Otherwise
                     // it reuses the opening price if the line is currently large, or the current
                     // line price if not.
@@ -533,7 +534,7 @@ namespace MILELOR.Cloud.POS
                         ///重新取最小单位的价格
                         var priceInfo = BizPrice.GetSalePrice(uItem.itemInfo, type, vipNo, isIntegral, 0, vipInfo);
                         smallPrice.Price = priceInfo.Price;
-                        uItem.is_integral = priceInfo.Is_integral;
+                        uItem.is_integral = priceInfo.Is_integral ? "1" : "0";
                     }
                     else
                     {
@@ -609,14 +610,14 @@ namespace MILELOR.Cloud.POS
                 {
                     bigPrice = new SalePriceRet();
                     bigPrice.bResult = true;
-                    uItem.is_integral = isIntegral;
+                    uItem.is_integral = isIntegral ? "1" : "0";
                     // Same rule as the small unit: fetch only when the dialog opened in "A", else
                     // reuse OldSalePrc or the current price.
                     if (unit_type == "A")
                     {
                         var priceInfo = BizPrice.GetSalePrice(uItem.itemInfo, type, vipNo, isIntegral, 0, vipInfo);
                         bigPrice.Price = priceInfo.Price;
-                        uItem.is_integral = priceInfo.Is_integral;
+                        uItem.is_integral = priceInfo.Is_integral ? "1" : "0";
                     }
                     else
                     {

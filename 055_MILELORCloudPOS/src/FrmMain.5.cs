@@ -36,9 +36,9 @@ namespace MILELOR.Cloud.POS
             try
             {
                 BtnState state;
-                FrmCheck frm = null;
-                FrmPrintbarCode Printbarcad = null;
-                FrmPrintLab FrmPrintLab = null;
+                MILELOR.Tools.FrmCheckNew frm = null;
+                MILELOR.Tools.FrmPrintbarCode Printbarcad = null;
+                MILELOR.Tools.FrmPrintLabNew FrmPrintLab = null;
                 switch (childrenfrm)
                 {
                     case ChildrenFrm.FrmSaleMan:
@@ -415,16 +415,16 @@ namespace MILELOR.Cloud.POS
                         // key directly. They are not wrapped in using blocks or passed through the
                         // permission check in dialogFrom.
                         frm =
-                        new FrmCheck(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
+                        new MILELOR.Tools.FrmCheckNew(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
                         frm.ShowDialog();
                         break;
                     case ChildrenFrm.Barcode:
-                        Printbarcad = new FrmPrintbarCode(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
+                        Printbarcad = new MILELOR.Tools.FrmPrintbarCode(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
 
                         Printbarcad.ShowDialog();
                         break;
                     case ChildrenFrm.LabelCode:
-                        FrmPrintLab = new FrmPrintLab(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
+                        FrmPrintLab = new MILELOR.Tools.FrmPrintLabNew(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
                         FrmPrintLab.ShowDialog();
                         break;
                     case ChildrenFrm.Weight:

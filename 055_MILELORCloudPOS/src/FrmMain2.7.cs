@@ -439,7 +439,7 @@ namespace MILELOR.Cloud.POS
                 case ChildrenFrm.PanDian://盘点
                     // These tool forms are shown without a permission check or disposal here. They
                     // receive the current system, operator, branch and key values.
-                    MILELOR.Tools.FrmCheck check = new MILELOR.Tools.FrmCheck(SysPara.softid,
+                    MILELOR.Tools.FrmCheckNew check = new MILELOR.Tools.FrmCheckNew(SysPara.softid,
                         SysPara.operId,
                         SysPara.BranchNo,
                         SysPara.Trade.ToStringEx(),
@@ -455,7 +455,7 @@ namespace MILELOR.Cloud.POS
                     barCode.ShowDialog();
                     break;
                 case ChildrenFrm.LabelCode://吊牌打印
-                    MILELOR.Tools.FrmPrintLab frmLab = new MILELOR.Tools.FrmPrintLab(SysPara.softid,
+                    MILELOR.Tools.FrmPrintLabNew frmLab = new MILELOR.Tools.FrmPrintLabNew(SysPara.softid,
                          SysPara.operId,
                          SysPara.BranchNo,
                          SysPara.Trade.ToStringEx(),

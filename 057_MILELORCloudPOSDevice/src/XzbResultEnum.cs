@@ -49,5 +49,13 @@ namespace MILELOR.Cloud.POS.Device
         /// 支付成功 (042 FrmPayXzb's name for PaySucc)
         /// </summary>
         ZfSuccess = PaySucc,
+
+        /// <summary>
+        /// 064 FrmPayNew's names for PaySucc, PayTimeOut, PayFail and Unknown
+        /// </summary>
+        Success = PaySucc,
+        PayOverTime = PayTimeOut,
+        Fail = PayFail,
+        Unknow = Unknown,
     }
 }

@@ -2,6 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using MILELOR.Cloud.POS.BLL;
+using MILELOR.Cloud.POS.ControlEx;
+using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Pub;
+using MILELOR.Utility;
 namespace MILELOR.Cloud.POS
 {
     public class FrmCommon : MILELOR.Cloud.POS.Pub.FrmCommon
@@ -39,8 +44,8 @@ namespace MILELOR.Cloud.POS
                 decimal odlQty = 0;
                 //判断库存要不要检查
 
-                string rqty = BLL.BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.IsMoneyRudPriceAmt);
-                string IsCheckStock = BLL.BizSystem.GetValue(Model.Static.SysIds.IsCheckStock);
+                string rqty = BLL.BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.IsMoneyRudPriceAmt);
+                string IsCheckStock = BLL.BizSystem.GetValue(SysIds.IsCheckStock);
 
 
                 // Stock mode "1" blocks the change when stock is short and "2" only warns and lets
@@ -451,7 +456,7 @@ namespace MILELOR.Cloud.POS
                 }
 
 
-                string IsCheckStock = BLL.BizSystem.GetValue(Model.Static.SysIds.IsCheckStock);
+                string IsCheckStock = BLL.BizSystem.GetValue(SysIds.IsCheckStock);
 
                 // The quantity used for the minimum-price check is never below 1, so a line of 0.5
                 // is still checked against one unit's minimum. For example, lowsale_prc 5, unit
@@ -676,6 +681,150 @@ namespace MILELOR.Cloud.POS
 
 
         #region 第三方会员赠送逻辑
+
+        /// <summary>
+        /// 修改金额(允许改价【支持高档位】) (055 FrmCommon holds the same member; its FrmItemDetail, which FrmMain opens, calls it)
+        /// </summary>
+        /// <param name="uItem"></param>
+        /// <param name="saleAmt"></param>
+        /// <param name="sellWay"></param>
+        /// <returns></returns>
+        public static bool ChangAmtNew(UserItem uItem, decimal saleAmt, SellWay sellWay)
+        {
+            try
+            {
+                decimal qty = default(decimal); //数量
+
+              
+                decimal uprc = uItem.sale_prc;
+                // A zero line price falls back to the item's sale_prc.
+                if (uprc == 0) //售价等于零时，用原商品的售价
+                {
+                    uprc = uItem.itemInfo.sale_prc;
+                }
+
+                // With IsCalculatePrice the quantity is kept and the unit price is taken from the
+                // amount. Example: 25 over qty 2 gives 12.5. A zero quantity throws, which ends in
+                // the catch and returns false.
+                if (SysPara.Instance.setupOpSet.IsCalculatePrice)
+                {//支持 数量 带入 单价 计算
+                    qty = uItem.item_qty;
+                    uprc = Math.Abs(UtilityHandler.ToDecimal(BizCommon.FormatPrice(saleAmt / qty)));
+                    uItem.SpecType = "30";//改价
+                }
+                else
+                {
+                    if (uprc != 0) //售价不等于0时，用已知的售价反算数量
+                    {
+                        qty = UtilityHandler.ToDecimal(BizCommon.FormatQty(saleAmt / uprc));
+                    }
+
+                    if (qty < Math.Abs(uItem.item_qty))
+                    {
+                        bool bRet = AuthOper.Authorized("A0"); //A0退数量退金额
+                        if (!bRet)
+                        {
+                            return false;
+                        }
+                    }
+                }
+
+
+
+                // A9 authorization is always required, after any A0 check.
+                bool IsModifyStr = AuthOper.Authorized("A9"); // 无改价权限  start
+                if (!IsModifyStr)
+                {
+                    return false;
+                }
+
+                // Packed special-price items, weighed items when elenumChangePrice is "0", and
+                // zero-amount lines are refused in that order.
+                if (uItem.itemInfo.itemcs_flag == "1")
+                {
+                    MessageBoxEx.Show("零售特价打包不允许改价！", "", false);
+                    return false;
+                }
+
+                if (uItem.itemInfo.item_flag == "01" || uItem.itemInfo.item_flag == "05")
+                {
+                    string elenumChangePrice = BizSystem.GetValue(SysIds.elenumChangePrice, false);//称重商品是否可改价
+                    if (elenumChangePrice == "0")
+                    {
+                        MessageBoxEx.Show("称重产品不允许改价", "", false);
+                        return false;
+                    }
+                }
+
+                if (uItem.sale_amt == 0)
+                {
+                    MessageBoxEx.Show("赠送商品不允许改价！", "", false);
+                    return false;
+                }
+
+                //判断是否改价
+                SalePriceRet salePriceRet = new SalePriceRet() { Price = uprc };
+                decimal price = UtilityHandler.ToDecimal(uprc);
+
+                DialogResult dRet = DialogResult.None;
+                // Above 100000 a confirmation is asked; only No aborts.
+                if (price > 100000)
+                    dRet = MessageBoxEx.Show("输入数字大于10W是否继续？ ", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+                if (dRet == DialogResult.No) return false;
+
+                Result result = BizPrice.SalePriceLessInPrice(uItem.itemInfo.item_id, uItem.itemInfo.in_prc, uItem.unit_type, salePriceRet, price);
+                // The in-price check applies only to item_flag "01" or "03": a failure refuses,
+                // and a message with success asks.
+                if (!result.bResult && (uItem.itemInfo.item_flag == "01" || uItem.itemInfo.item_flag == "03"))
+                {
+                    MessageBoxEx.Show(result.errMsg, "", false);
+                    return false;
+                }
+                if (!string.IsNullOrEmpty(result.errMsg) && (uItem.itemInfo.item_flag == "01" || uItem.itemInfo.item_flag == "03"))
+                {
+                    DialogResult dialogResult = MessageBoxEx.Show(result.errMsg, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+                    if (dialogResult == DialogResult.No)
+                    {
+                        return false;
+                    }
+                }
+                //低于多少折提示
+                decimal lowamt = default(decimal);
+                // Here the minimum is compared against the unit price, not the amount.
+                if (uItem.unit_type == "A")
+                    lowamt = uItem.itemInfo.lowsale_prc;
+                else if (uItem.unit_type == "B")
+                    lowamt = uItem.itemInfo.lowsale_prc * uItem.itemInfo.unit_factor;
+
+                if (uprc < lowamt && lowamt > 0)
+                {
+                    MessageBoxEx.Show("商品【" + uItem.itemInfo.item_name + "】不能低于最低售价！", "", false);
+                    return false;
+                }
+                //判断是否改价  end
+
+                if (sellWay == SellWay.SaleBack)  //退款
+                {
+                    qty = -Math.Abs(qty);
+                    saleAmt = -Math.Abs(saleAmt);
+                }
+
+                if (!uItem.IsChangeTotalPrice)
+                {
+                    uItem.IsChangeTotalPrice = uItem.sale_amt != saleAmt;
+                }
+                // The derived price is written back along with quantity and amount.
+                uItem.sale_prc = uprc;
+                uItem.item_qty = qty;
+                uItem.sale_amt = saleAmt;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Log.Error(ex);
+                return false;
+            }
+        }
 
         /// <summary>
         /// 根据总消费金额，算出赠送的积分数量。会员积分赠送逻辑：3花1送，1块钱是1个积分，超过1.5按2算，不到不算

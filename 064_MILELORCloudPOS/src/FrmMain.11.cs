@@ -127,7 +127,7 @@ namespace MILELOR.Cloud.POS
                                 oper_txt = string.Format("{2}，营业员编号：{0}，姓名：{1}", frmSaleMan.saleMan, frmSaleMan.saleManName, msgFlagStr)
                             });
                             string voiceMsg = string.Format("{2}，输入营业员,编号:{0}，姓名:{1}", frmSaleMan.saleMan, frmSaleMan.saleManName, msgFlagStr);
-                            this.SendMsgToVideo(LogType.InputSaleMan, voiceMsg);
+                            SendMsgToVideo(LogType.InputSaleMan, voiceMsg);
                         }
                         else
                         {

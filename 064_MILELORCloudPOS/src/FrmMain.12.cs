@@ -359,9 +359,9 @@ namespace MILELOR.Cloud.POS
                 item.haveSpec = false;
                 decimal qtys = uItem.item_qty;
                 decimal bigEditPrc = 0;
-                if (uItem.EditPrice.HasValue)
+                if (uItem.EditPrice != null)
                 {
-                    bigEditPrc = uItem.EditPrice.Value;
+                    bigEditPrc = uItem.EditPrice;
                 }
                 string itemMemo = uItem.item_demo;
                 string saleMan = uItem.SaleMan;

@@ -120,7 +120,7 @@ namespace MILELOR.Cloud.POS
                 itemEntity.haveSpec = false;
                 var tmpEditPrice = (decimal)0;
                 if (uItem.EditPrice != null)
-                    tmpEditPrice = uItem.EditPrice.Value;
+                    tmpEditPrice = uItem.EditPrice;
                 var item_demo = uItem.item_demo;
                 var salemanCode = uItem.SaleMan;
                 // Remove first, then add, so the sale list never holds the old and new line
@@ -171,7 +171,7 @@ namespace MILELOR.Cloud.POS
 
             #region 同步播放
             string tmpMsg = string.Format("将商品,货号({0})数量改为:{1}", uItem.itemInfo.item_subno, num);
-            this.SendMsgToVideo(LogType.修改数量, tmpMsg);
+            SendMsgToVideo(LogType.修改数量, tmpMsg);
             #endregion
 
             // Totals are recomputed whichever branch ran, because both change the sale lines.
@@ -378,7 +378,7 @@ namespace MILELOR.Cloud.POS
                 totalAmt = 0;
                 cPosDetail = null;
                 IsAutoSure = false;
-                FrmPay.disAmtNew = 0;
+                FrmPayNew.disAmtNew = 0;
                 vipinfo_DalneNia = null;
                 userId = string.Empty;
             }
@@ -575,7 +575,7 @@ namespace MILELOR.Cloud.POS
                     oper_txt = "删除商品，条码为：" + uItem.itemInfo.item_barcode
                 });
                 string tmpMsg = "删除商品,货号(" + uItem.itemInfo.item_subno + ")";
-                this.SendMsgToVideo(LogType.删除商品, tmpMsg);
+                SendMsgToVideo(LogType.删除商品, tmpMsg);
                 Spec();
             }
 
@@ -758,7 +758,7 @@ namespace MILELOR.Cloud.POS
                     var tmpQty = uItem.item_qty;
                     var tmpEditPrice = (decimal)0;
                     if (uItem.EditPrice != null)
-                        tmpEditPrice = uItem.EditPrice.Value;
+                        tmpEditPrice = uItem.EditPrice;
                     var item_demo = uItem.item_demo;
                     var salemanCode = uItem.SaleMan;
                     UIHelper.RemovePanel(pnlSaleDetail, uItem);
@@ -820,7 +820,7 @@ namespace MILELOR.Cloud.POS
                     oper_txt = "数量增加为：" + uItem.item_qty.ToString()
                 });
                 string tmpMsg = "商品,货号(" + uItem.itemInfo.item_subno + ")数量增加为:" + uItem.item_qty.ToString();
-                this.SendMsgToVideo(LogType.修改数量, tmpMsg);
+                SendMsgToVideo(LogType.修改数量, tmpMsg);
                 #endregion
             }
 

@@ -135,11 +135,11 @@ namespace MILELOR.Cloud.POS
                     SetNfcAmt(0, true);
 
                     //正常销售
-                    using (var frm = new FrmPay(sellWay, vipInfo))
+                    using (var frm = new FrmPayNew(sellWay, vipInfo))
                     {
                         isListen = false;
-                        frm.ItemDiscount += new FrmPay.ItemDiscounteEventHandle(frmPay_ItemDiscount);
-                        frm.Qyj += new FrmPay.QYJEventHandle(frmPay_SetQWJ);
+                        frm.ItemDiscount += new FrmPayNew.ItemDiscounteEventHandle(frmPay_ItemDiscount);
+                        frm.Qyj += new FrmPayNew.QYJEventHandle(frmPay_SetQWJ);
                         if (_master != null)
                         {
                             frm.receiver_no = _master.receiver_no;
@@ -201,7 +201,7 @@ namespace MILELOR.Cloud.POS
                                 //还原销售数据
                                 RestoreUserItemList();
                                 //统计数量和金额
-                                StatisTotal(batchPrint: true);
+                                StatisTotal(true);
                             }
                             //显示商品列表和应收金额
                             var itemLstC = GetItemLst();
@@ -516,7 +516,7 @@ namespace MILELOR.Cloud.POS
         /// <param name="disType">折扣方式</param>
         /// <param name="disrebate">折扣金额</param>
         /// <param name="_ItemControl">商品列表</param>
-        private FrmPay.DiscountItemInfo frmPay_ItemDiscount(DisType disType, decimal disrebate, List<OrderItemControl> _ItemControl, bool bakDis = false)
+        private FrmPayNew.DiscountItemInfo frmPay_ItemDiscount(DisType disType, decimal disrebate, List<OrderItemControl> _ItemControl, bool bakDis = false)
         {
             //备份整单折扣的折扣信息
             if (bakDis)
@@ -621,12 +621,12 @@ namespace MILELOR.Cloud.POS
             var count = pnlSaleDetail.Controls.Count;
             // Only the Price and YHAmt modes take the target total from FrmPay.disAmtNew. In every
             // other mode tmpAmt stays zero and the correction below is skipped.
-            var tmpAmt = disType == DisType.Price ? FrmPay.disAmtNew : 0;
+            var tmpAmt = disType == DisType.Price ? FrmPayNew.disAmtNew : 0;
 
 
             if (disType == DisType.YHAmt)
             {
-                tmpAmt = FrmPay.disAmtNew;
+                tmpAmt = FrmPayNew.disAmtNew;
             }
 
             decimal tmpAmt2 = 0;
@@ -809,7 +809,7 @@ namespace MILELOR.Cloud.POS
             }
             #endregion
             StatisTotal(true);
-            FrmPay.DiscountItemInfo discountItemInfo = new FrmPay.DiscountItemInfo();
+            FrmPayNew.DiscountItemInfo discountItemInfo = new FrmPayNew.DiscountItemInfo();
             discountItemInfo.details = GetSaleDetail(string.Empty);
             discountItemInfo.disPay = Utils.ToDecimal(uTotalAmt.sale_amt);
             discountItemInfo.disType = disType;

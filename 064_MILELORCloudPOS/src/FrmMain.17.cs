@@ -67,7 +67,7 @@ namespace MILELOR.Cloud.POS
         /// <param name="QyjVipType"></param>
         /// <param name="QyjName"></param>
         /// <param name="_ItemControl"></param>
-        private FrmPay.DiscountItemInfo frmPay_SetQWJ(string QyjVipType, string QyjName, List<OrderItemControl> _ItemControl)
+        private FrmPayNew.DiscountItemInfo frmPay_SetQWJ(string QyjVipType, string QyjName, List<OrderItemControl> _ItemControl)
         {
             try
             {
@@ -116,7 +116,7 @@ namespace MILELOR.Cloud.POS
             {
                 Log.WriteLog(typeof(FrmMain), ex.Message);
             }
-            return new FrmPay.DiscountItemInfo() { details = GetSaleDetail(), disPay = Utils.ToDecimal(uTotalAmt.sale_amt) };
+            return new FrmPayNew.DiscountItemInfo() { details = GetSaleDetail(), disPay = Utils.ToDecimal(uTotalAmt.sale_amt) };
         }
         /// <summary>
         /// 获取当前明细的金额

@@ -753,7 +753,7 @@ namespace MILELOR.Cloud.POS
                         // These tool windows receive the login context through their constructors.
                         // They are not disposed here, and no permission or data-clear check runs
                         // before them.
-                        FrmCheck f = new FrmCheck(SysPara.softid, SysPara.operId, SysPara.BranchNo, Utils.ToStringEx(SysPara.Trade), SysPara.Key);
+                        FrmCheckNew f = new FrmCheckNew(SysPara.softid, SysPara.operId, SysPara.BranchNo, Utils.ToStringEx(SysPara.Trade), SysPara.Key);
                         f.ShowDialog();
                         break;
                     case ChildrenFrm.Barcode:
@@ -761,7 +761,7 @@ namespace MILELOR.Cloud.POS
                         f1.ShowDialog();
                         break;
                     case ChildrenFrm.LabelCode:
-                        FrmPrintLab f2 = new FrmPrintLab(SysPara.softid, SysPara.operId, SysPara.BranchNo, Utils.ToStringEx(SysPara.Trade), SysPara.Key);
+                        FrmPrintLabNew f2 = new FrmPrintLabNew(SysPara.softid, SysPara.operId, SysPara.BranchNo, Utils.ToStringEx(SysPara.Trade), SysPara.Key);
                         f2.ShowDialog();
                         break;
                     case ChildrenFrm.Weight:

@@ -718,7 +718,9 @@ namespace MILELOR.Cloud.POS
                     using (FrmFetchSale frm = new FrmFetchSale())
                     {
                         isListen = false;
-                        frm.SetFetchSale += frm_SetFetchSale;
+                        // 042's FrmFetchSale hands back the food editions' six values (its last the desk);
+                        // the sheets it lists are the local ones.
+                        frm.SetFetchSale += (listItem, fetchSaleno, vipObj, saleMan, orgSheet, deskNo) => frm_SetFetchSale(listItem, fetchSaleno, vipObj, saleMan, orgSheet, true, null, "");
                         Point p1;
                         p1 = new Point();
                         System.Drawing.Rectangle r = System.Windows.Forms.Screen.PrimaryScreen.Bounds;

@@ -380,7 +380,7 @@ namespace MILELOR.Cloud.POS
                             }
                             SetupPayInfo payInfo = BizPay.GetPayInfo();
                            
-                            VPayParam vayParam = new VPayParam(VPayType.FaceRecognition)
+                            VPayParam vayParam = new VPayParam(0)
                             {
                             };
                             // Face capture and the member query run off the UI thread, so the

@@ -629,7 +629,7 @@ namespace MILELOR.Cloud.POS
                             this.Invoke(new ThreadStart(() =>
                             {
                                 FrmFetchNoStock formdetial = new FrmFetchNoStock(listNO);
-                                formdetial.AddItemMain += AddItemBuy;
+                                formdetial.AddItemMain += pItem => AddItemBuy(pItem, true, true);
                                 DialogResult dr = formdetial.ShowDialog();
                                 if (dr == DialogResult.OK)
                                 {

@@ -47,7 +47,7 @@ namespace MILELOR.Cloud.POS
                 // If it is still empty afterwards, the scan is dropped.
                 if (string.IsNullOrWhiteSpace(SysPara.DealNo))
                 {
-                    ShowMoreFrm(MILELOR.Cloud.POS.Pub.ChildrenFrm.DealNow);
+                    ShowMoreFrm(ChildrenFrm.DealNow);
                     if (string.IsNullOrWhiteSpace(SysPara.DealNo)) return;
                 }
 

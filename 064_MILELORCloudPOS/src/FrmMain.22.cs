@@ -697,6 +697,10 @@ namespace MILELOR.Cloud.POS
                 Log.WriteLog(typeof(FrmMain), ex);
             }
         }
+#if FRMMAIN_ITEM_SUB_PANEL
+        // ItemSelectLine and ItemSelect are called by nothing, and they work a selected-item panel
+        // (btnCancel, stxtItemName, stxtPrice, the buy-limit timers, ChangeState, SubItemInfo, ...)
+        // that FrmMain's declarations, and every other file, lack; they stay out of the build.
         /// <summary>
         /// 商品选中的那一行
         /// </summary>
@@ -765,6 +769,7 @@ namespace MILELOR.Cloud.POS
                 imgZSVisiblecs.Visible = false;
             }
         }
+#endif
 
         private void AIitemInfo_PrePage(object sender, EventArgs e)
         {

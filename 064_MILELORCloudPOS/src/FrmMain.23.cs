@@ -65,11 +65,11 @@ namespace MILELOR.Cloud.POS
         {
             if (type == "up")
             {
-                bizItemInfo.SelectItemUp(this.pnlSaleDetail);
+                bizItemInfo.SelectItemUpNew(this.pnlSaleDetail);
             }
             else
             {
-                bizItemInfo.SelectItemNext(this.pnlSaleDetail);
+                bizItemInfo.SelectItemNextNew(this.pnlSaleDetail);
             }
         }
 

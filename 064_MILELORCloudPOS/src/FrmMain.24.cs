@@ -164,9 +164,9 @@ namespace MILELOR.Cloud.POS
                     ShowDisplay.ShowDisVipInfo(vipInfo);
                 }
                 BizItemInfo bizItemInfo = new BizItemInfo();
-                string IsMoneyRudPriceAmt = Bizsys.GetValue(Static.SysIds.IsMoneyRudPriceAmt, false);
-                string moneyround = Bizsys.GetValue(Static.SysIds.moneyround, false);
-                string IsCheckStock = Bizsys.GetValue(Static.SysIds.IsCheckStock, false);
+                string IsMoneyRudPriceAmt = Bizsys.GetValue(SysIds.IsMoneyRudPriceAmt, false);
+                string moneyround = Bizsys.GetValue(SysIds.moneyround, false);
+                string IsCheckStock = Bizsys.GetValue(SysIds.IsCheckStock, false);
 
                 foreach (pos_detail item in lstDetails)
                 {
@@ -296,8 +296,8 @@ namespace MILELOR.Cloud.POS
                 BizItemInfo bizItemInfo = new BizItemInfo();
 
 
-                string IsMoneyRudPriceAmt = Bizsys.GetValue(Static.SysIds.IsMoneyRudPriceAmt, false);
-                string moneyround = Bizsys.GetValue(Static.SysIds.moneyround, false);
+                string IsMoneyRudPriceAmt = Bizsys.GetValue(SysIds.IsMoneyRudPriceAmt, false);
+                string moneyround = Bizsys.GetValue(SysIds.moneyround, false);
                 foreach (pos_detail item in lstDetails)
                 {
                     bi_item dr = null;

@@ -286,9 +286,9 @@ namespace MILELOR.Cloud.POS
                 // Only the Tiny trade with name-only rows uses PrintData. Every other setup uses
                 // PrintDataBak.
                 if (SysPara.Trade == PosTrade.C_POS_Trade_Service_Tiny && SysPara.Instance.setupPrintPageSet.IsPrintNameOnlyRow)
-                    result = bizSale.PrintData(master, saledetail, null, vipInfo, null, null, out errMsg, PrintType.PendingOrder, null, null, null, totalAmt, true, "");
+                    result = bizSale.PrintData(master, saledetail, null, vipInfo, null, null, ref errMsg, PrintType.PendingOrder, null, null, totalAmt, true, "");
                 else
-                    result = bizSale.PrintDataBak(master, saledetail, null, vipInfo, null, null, out errMsg, PrintType.PendingOrder, null, null, null, totalAmt, true, "");
+                    result = bizSale.PrintDataBak(master, saledetail, null, vipInfo, null, null, ref errMsg, PrintType.PendingOrder, null, null, null, totalAmt, true, "");
                 if (!result)
                 {
                     // A failure with an empty error text is silent.
@@ -298,7 +298,7 @@ namespace MILELOR.Cloud.POS
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPay), ex);
+                Log.WriteLog(typeof(FrmPayNew), ex);
             }
             finally
             {

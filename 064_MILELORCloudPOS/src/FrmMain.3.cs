@@ -226,7 +226,7 @@ namespace MILELOR.Cloud.POS
                                     var isface = BizSystem.GetValue(SysIds.IsFaceVip, false);
                                     if (isface != "1")
                                         return;
-                                    var payvip = new WPay.VPayParam(0);
+                                    var payvip = new Pay.WPay.VPayParam(0);
                                     var paymodel = BizPay.GetPayInfo();
                                     // Face lookup runs on a worker thread so the form stays
                                     // responsive; errors are logged and shown from that thread.
@@ -565,7 +565,7 @@ namespace MILELOR.Cloud.POS
                 {
                     FlowLog.Log(FlowLogEnum.FrmMains);
                     SetTray();
-                    SetNfcAmt();
+                    SetNfcAmt(0);
                     if (SysPara.Instance.setupOpSet.IsMainTopMost)//判断如果任务管理器开启，FrmMain窗体顶置
                         this.TopMost = true;
                     this.picChangeWin.BackgroundImage = ResourcesEx.Properties.Resources.还原;

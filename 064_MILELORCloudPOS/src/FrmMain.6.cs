@@ -245,7 +245,7 @@ namespace MILELOR.Cloud.POS
                         else
                         {
 
-                            if (FrmCommon.CheckItemQty(this, uItem.itemInfo, itemQty, this.sellWay))//检查库存
+                            if (FrmCommon.CheckItemQty(this, uItem.itemInfo, itemQty, sellWay))//检查库存
                             {
 
                                 string checkStock = BizSystem.GetValue(SysIds.IsCheckStock, false);
@@ -294,7 +294,7 @@ namespace MILELOR.Cloud.POS
                     {
                         itemQty = GetItemQty(uItem) + uItem.itemInfo.unit_factor;
                     }
-                    if (FrmCommon.CheckItemQty(this, uItem.itemInfo, itemQty, this.sellWay))
+                    if (FrmCommon.CheckItemQty(this, uItem.itemInfo, itemQty, sellWay))
                     {
                         string checkStock = BizSystem.GetValue(SysIds.IsCheckStock, false);
                         if (!SysPara.Net && uItem.itemInfo.stock_flag == "1" && (checkStock == "1" || checkStock == "2"))
@@ -464,7 +464,7 @@ namespace MILELOR.Cloud.POS
                         }
                     }
 
-                    if (FrmCommon.CheckItemQtyFZ(this, uItem.itemInfo, itemQty, this.sellWay))//检查库存
+                    if (FrmCommon.CheckItemQtyFZ(this, uItem.itemInfo, itemQty, sellWay))//检查库存
                     {
                         uItem.itemInfo.isPrimary = (uItem.itemInfo.itemcs_flag == "1");//组合商品
                         if (uItem.itemInfo.isPrimary)
@@ -527,7 +527,7 @@ namespace MILELOR.Cloud.POS
             {
                 decimal itemQty = GetItemQty(uItem) + decimal.One;
                 decimal msQty = GetMSQty(uItem) + decimal.One;
-                if (FrmCommon.CheckItemQtyFZ(this, uItem.itemInfo, itemQty, this.sellWay))
+                if (FrmCommon.CheckItemQtyFZ(this, uItem.itemInfo, itemQty, sellWay))
                 {
                     if (uItem.itemInfo.item_qty <= decimal.Zero) uItem.itemInfo.item_qty = decimal.One;
                     uItem.itemInfo.isPrimary = (uItem.itemInfo.itemcs_flag == "1");//组合商品

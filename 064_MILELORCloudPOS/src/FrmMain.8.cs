@@ -296,8 +296,8 @@ namespace MILELOR.Cloud.POS
                         }else if (check.Question && Utils.ToStringEx(check.Message) != "")
                         {
                             // The check asks for confirmation. Answering No abandons the item.
-                            DialogResult result = MessageBoxEx.Show(this, check.Message, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
-                            if (result == DialogResult.No)
+                            DialogResult dialogResult = MessageBoxEx.Show(this, check.Message, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+                            if (dialogResult == DialogResult.No)
                             {
                                 return;
                             }

@@ -299,7 +299,7 @@ namespace MILELOR.Cloud.POS
         private System.Windows.Forms.Panel panel14;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label lblTotalJS;
-        private ucWegiht ucpnlWegiht;
+        private ucWegihtNew ucpnlWegiht;
         private System.Windows.Forms.Panel panelAI;
         private MILELOR.Cloud.POS.ControlEx.AIKeyBoard AIKeyBoard;
         private System.Windows.Forms.Panel pnlAIItemDetail;

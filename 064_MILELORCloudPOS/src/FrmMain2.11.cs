@@ -599,7 +599,7 @@ namespace MILELOR.Cloud.POS {
 						// newly downloaded data is what gets loaded next.
 						dialogFrom(new FrmDownData(), true);
 						//清空缓存
-						BWSimpleCache.DataCache.DelCache("");
+						DataCache.DelCache("");
 						BizCookies.Clear();
 						//从新加载参数到本地( 需放在清空缓存之后，不然有数据返回。--基础操作中的设置参数会不准确)
 						BizLocalSystem.Refresh();
@@ -617,7 +617,7 @@ namespace MILELOR.Cloud.POS {
 						SysPara.VPayInfo = BizPay.GetPayInfo();
 
 						//清数据缓存
-						BWSimpleCache.DataCache.DelCache("");
+						DataCache.DelCache("");
 
 						// The open sale is reset so no line keeps prices from before the download.
 						ResetSale();
@@ -740,7 +740,7 @@ namespace MILELOR.Cloud.POS {
 						break;
 					//盘点工具
 					case ChildrenFrm.PanDian:
-						var frmCheck = new MILELOR.Tools.FrmCheck(SysPara.softid, SysPara.operId,
+						var frmCheck = new MILELOR.Tools.FrmCheckNew(SysPara.softid, SysPara.operId,
 							SysPara.BranchNo,
 							MILELOR.Utility.Utils.ToStringEx(SysPara.Trade),
 							 SysPara.Key);
@@ -756,7 +756,7 @@ namespace MILELOR.Cloud.POS {
 						break;
 					//标签打印
 					case ChildrenFrm.LabelCode:
-						var c = new FrmPrintLab(SysPara.softid, SysPara.operId, SysPara.BranchNo,
+						var c = new FrmPrintLabNew(SysPara.softid, SysPara.operId, SysPara.BranchNo,
 							MILELOR.Utility.Utils.ToStringEx(SysPara.Trade), SysPara.Key);
 						c.ShowDialog();
 						break;
@@ -1160,7 +1160,7 @@ namespace MILELOR.Cloud.POS {
 							if (frm.ShowDialog() == DialogResult.OK)
 							{
 								//清空缓存
-								BWSimpleCache.DataCache.DelCache("");
+								DataCache.DelCache("");
 								ResetSale();
 							}
 						}
@@ -1481,7 +1481,7 @@ namespace MILELOR.Cloud.POS {
 						{
 							this.actHook = new UserActivityHook(false, true);
 							this.actHook.KeyDown += new KeyEventHandler(this.actHook_KeyDown);
-							this.IsKeyBoardHook = true;
+							IsKeyBoardHook = true;
 						}
 						catch
 						{
@@ -1495,7 +1495,7 @@ namespace MILELOR.Cloud.POS {
 						// The handler is detached before the reference is dropped, so a lingering
 						// hook object cannot keep calling actHook_KeyDown.
 						this.actHook.KeyDown -= new KeyEventHandler(this.actHook_KeyDown);
-						this.IsKeyBoardHook = false;
+						IsKeyBoardHook = false;
 						this.actHook = null;
 					}
 				}

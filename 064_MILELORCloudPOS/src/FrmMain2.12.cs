@@ -108,7 +108,7 @@ namespace MILELOR.Cloud.POS
                 this.vipNo = vipInfo.vip_no;
                 this.vipType = vipInfo.viptype_no;
                 MILELOR.Cloud.POS.Model.pos_log Modelpos_log = new pos_log();
-                Modelpos_log.oper_type = Utils.ToStringEx((int)posLogStaticsType.读取会员信息);
+                Modelpos_log.oper_type = Utils.ToStringEx((int)LogType.BeforeVipConsumption);
                 Modelpos_log.sheet_no = sheetNo;
                 Modelpos_log.item_id = -1;
                 // Logs the balance before the sale so it can be compared with later changes.
@@ -138,7 +138,7 @@ namespace MILELOR.Cloud.POS
             {
                 BizLog.AddLog(new pos_log
                 {
-                    oper_type = Utils.ToStringEx((int)posLogStaticsType.锁定收银机),
+                    oper_type = Utils.ToStringEx((int)LogType.Lock),
                     oper_txt = "锁屏"
                 });
                 // Logging and the video overlay message are best effort; a failure is logged and
@@ -147,10 +147,10 @@ namespace MILELOR.Cloud.POS
                 {
                     var dj = new DJVideo();
                     string txt = "锁屏";
-                    txt = dj.PaddingCenter(txt);
+                    txt = dj.PaddingCenter(txt, 40);
                     var lst = new List<string>();
                     lst.Add(txt);
-                    dj.SendVideoMsg(Utils.ToStringEx((int)posLogStaticsType.锁定收银机), lst);
+                    dj.SendVideoMsg(Utils.ToStringEx((int)LogType.Lock), lst);
                 }
             }
             catch (Exception ex)
@@ -262,7 +262,10 @@ namespace MILELOR.Cloud.POS
                     {
                         // Listening is switched off while the fetch dialog is open.
                         isListen = false;
-                        frm.SetFetchSale += frm_SetFetchSale;
+                        // The shared fetch screen (042) hands back the held sale from the local
+                        // database with its desk; this screen's handler takes that as a local
+                        // sheet with no DalneNia member and no memo.
+                        frm.SetFetchSale += (items, fetchNo, vip, saleMan, orgSheet, deskNo) => frm_SetFetchSale(items, fetchNo, vip, saleMan, orgSheet, true, null, "");
                         frm.TopMost = true;
                         frm.StartPosition = FormStartPosition.CenterScreen;
                         if (frm.ShowDialog() == DialogResult.OK)
@@ -331,7 +334,7 @@ namespace MILELOR.Cloud.POS
                     model.org_sheet = sheetNo;
                 else
                     model.org_sheet = BizCommon.GetGDSheetNo();
-                model.sheet_type = Utils.ToStringEx((int)SaleTypeStatus.VipStoreRoll);
+                model.sheet_type = Utils.ToStringEx(21);
                 model.dalnenia_mobile = vipinfo_DalneNia?.userMobile;
                 MILELOR.Cloud.POS.Model.Result reslut = null;
                 // Choose between the server and the local database by configuration. Neither path
@@ -376,7 +379,7 @@ namespace MILELOR.Cloud.POS
                         {
                             BizLog.AddLog(new pos_log
                             {
-                                oper_type = Utils.ToStringEx((int)posLogStaticsType.挂单),
+                                oper_type = Utils.ToStringEx((int)LogType.挂单),
                                 sheet_no = fetch_sheetNo,
                                 oper_txt = $"交易{Utils.ToDecimal(item.sub_qty)}个",
                                 item_id = item.item_id
@@ -385,7 +388,7 @@ namespace MILELOR.Cloud.POS
                     }
                     BizLog.AddLog(new pos_log
                     {
-                        oper_type = Utils.ToStringEx((int)posLogStaticsType.挂单),
+                        oper_type = Utils.ToStringEx((int)LogType.挂单),
                         sheet_no = fetch_sheetNo,
                         item_id = -1,
                         oper_txt = $"挂单,共[{saledetail?.Count}]行商品"
@@ -394,10 +397,10 @@ namespace MILELOR.Cloud.POS
                     {
                         var dj = new DJVideo();
                         string txt = "挂单,单号:" + fetch_sheetNo;
-                        txt = dj.PaddingCenter(txt);
+                        txt = dj.PaddingCenter(txt, 40);
                         var lst = new List<string>();
                         lst.Add(txt);
-                        dj.SendVideoMsg(Utils.ToStringEx((int)posLogStaticsType.挂单), lst);
+                        dj.SendVideoMsg(Utils.ToStringEx((int)LogType.挂单), lst);
                     }
                     if (SysPara.Instance.setupOpSet.IsPrintPendingOrder)
                     {
@@ -548,10 +551,10 @@ namespace MILELOR.Cloud.POS
                     master.org_sheet = sheetNo;
                 else
                     master.org_sheet = BizCommon.GetGDSheetNo();
-                master.sheet_type = Utils.ToStringEx((int)SaleTypeStatus.VipStoreRoll);
+                master.sheet_type = Utils.ToStringEx(21);
                 var paydetail = new List<pos_pay>();
                 var bllsale = new BizSale();
-                var reslut = bllsale.Add(master, saledetail, paydetail);
+                var reslut = bllsale.Add(master, saledetail, paydetail, null);
                 if (reslut.bResult)
                 {
                     var snModel = new BizSheetNo();
@@ -574,7 +577,7 @@ namespace MILELOR.Cloud.POS
 
                     BizLog.AddLog(new pos_log
                     {
-                        oper_type = Utils.ToStringEx((int)posLogStaticsType.挂单),
+                        oper_type = Utils.ToStringEx((int)LogType.挂单),
                         sheet_no = fetch_sheetNo,
                         oper_txt = "挂单"
                     });
@@ -582,10 +585,10 @@ namespace MILELOR.Cloud.POS
                     {
                         var dj = new DJVideo();
                         string txt = "挂单,单号:" + fetch_sheetNo;
-                        txt = dj.PaddingCenter(txt);
+                        txt = dj.PaddingCenter(txt, 40);
                         var lst = new List<string>();
                         lst.Add(txt);
-                        dj.SendVideoMsg(Utils.ToStringEx((int)posLogStaticsType.挂单), lst);
+                        dj.SendVideoMsg(Utils.ToStringEx((int)LogType.挂单), lst);
                     }
                 }
                 else

@@ -227,7 +227,9 @@ namespace MILELOR.Cloud.POS
                             MILELOR.Cloud.POS.Pub.FrmFetchNoStock frmFetch = new MILELOR.Cloud.POS.Pub.FrmFetchNoStock(listItems);
                             // Items the dialog chooses to keep come back through AddItemBuy, which
                             // adds each one as a normal sale line.
-                            frmFetch.AddItemMain += new Action<pos_bi_item, bool, bool>(AddItemBuy);
+                            // The shared dialog (042) hands back each kept item alone; each is added
+                            // as a stock-checked line that completes the fetch.
+                            frmFetch.AddItemMain += item => AddItemBuy(item, true, true);
                             DialogResult dr = frmFetch.ShowDialog();
                             // The held sale is deleted only when the dialog returns OK. Any other
                             // result leaves it stored.

@@ -214,7 +214,7 @@ namespace MILELOR.Cloud.POS
                     //订货
                     if (sellWay == SellWay.SaleNew2)
                     {
-                        // Pre-orders never reach FrmPay. They settle in FrmOrderGoods and always
+                        // Pre-orders never reach FrmPayNew. They settle in FrmOrderGoods and always
                         // return. The sale is reset only on OK.
                         using (FrmOrderGoods frm = new FrmOrderGoods(vipInfo, payList, _master))
                         {
@@ -254,10 +254,10 @@ namespace MILELOR.Cloud.POS
                     // after it closes.
                     SetNfcAmt(0);
 
-                    using (FrmPay frm = new FrmPay(sellWay, vipInfo))
+                    using (FrmPayNew frm = new FrmPayNew(sellWay, vipInfo))
                     {
-                        frm.ItemDiscount += new FrmPay.ItemDiscounteEventHandle(frm_ItemDiscount);
-                        frm.Qyj += new FrmPay.QYJEventHandle(frmPay_SetQWJ);
+                        frm.ItemDiscount += new FrmPayNew.ItemDiscounteEventHandle(frm_ItemDiscount);
+                        frm.Qyj += new FrmPayNew.QYJEventHandle(frmPay_SetQWJ);
                         if (_master != null)
                         {
                             frm.pos_memo = _master.pos_memo;
@@ -331,15 +331,15 @@ namespace MILELOR.Cloud.POS
                                         giftModel.num = listvipInfo[0].vip_integral;
                                         string mewJson = JsonHelp.ToString(giftModel);
                                         //substring（0，8）是对称加密rijndael密码，与外网共同商定
-                                        string reqData = mewJson.Request(SysPara.Key.Substring(0, 8));
+                                        string reqData = IOEDString.Request(mewJson, SysPara.Key.Substring(0, 8));
 
                                         //获取数据签名
 
-                                        string sign = reqData.GetMD5();
+                                        string sign = HashEncode.GetMD5(reqData);
 
 
                                         //调用接口，默认为0，
-                                        Result resHis = PosProxy.NetRequest(Condition.VipMove, reqData, sign, SysPara.Key);
+                                        Result resHis = PosProxy.NetRequest(Condition.可兑换礼品列表, reqData, sign, SysPara.Key);
                                         if (resHis.bResult)
                                         {
                                             //获取接口返回结果

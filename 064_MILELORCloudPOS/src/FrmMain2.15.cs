@@ -27,7 +27,7 @@ namespace MILELOR.Cloud.POS
         /// <param name="disrebate"></param>
         /// <param name="_ItemControl"></param>
         /// <returns></returns>
-        private FrmPay.DiscountItemInfo frm_ItemDiscount(DisType disType, decimal disrebate, List<Model.Item.OrderItemControl> _ItemControl, bool bakDis = false)
+        private FrmPayNew.DiscountItemInfo frm_ItemDiscount(DisType disType, decimal disrebate, List<Model.Item.OrderItemControl> _ItemControl, bool bakDis = false)
         {
             // With bakDis set, the discount is kept in Alldisrebate and AlldisType as well as
             // being applied to the lines.
@@ -178,10 +178,10 @@ namespace MILELOR.Cloud.POS
          * 每条打折 导致整单打折差额N
         //对应方法，将N均摊到每条打折明细        
         */
-            decimal totalDisPrice = disType == DisType.Price ? FrmPay.disAmtNew : 0;//如果是按照金额打折计算 
+            decimal totalDisPrice = disType == DisType.Price ? FrmPayNew.disAmtNew : 0;//如果是按照金额打折计算 
             if (disType == DisType.YHAmt)
             {
-                totalDisPrice = FrmPay.disAmtNew;
+                totalDisPrice = FrmPayNew.disAmtNew;
                 decimal totalDisRePrice = 0;
                 // Holds the full discount amount for the notes, because totalDisPrice is worn down
                 // as shares are handed out.
@@ -372,7 +372,7 @@ namespace MILELOR.Cloud.POS
             }
 
             StatisTotal(true, false, true);
-            return new FrmPay.DiscountItemInfo()
+            return new FrmPayNew.DiscountItemInfo()
             {
                 details = GetSaleDetail(),
                 disPay = Utils.ToDecimal(uTotalAmt.sale_amt),
@@ -413,7 +413,7 @@ namespace MILELOR.Cloud.POS
         /// <param name="QyjName"></param>
         /// <param name="_ItemControl"></param>
         /// <returns></returns>
-        private FrmPay.DiscountItemInfo frmPay_SetQWJ(string QyjVipType, string QyjName, List<Model.Item.OrderItemControl> _ItemControl)
+        private FrmPayNew.DiscountItemInfo frmPay_SetQWJ(string QyjVipType, string QyjName, List<Model.Item.OrderItemControl> _ItemControl)
         {
             try
             {
@@ -482,7 +482,7 @@ namespace MILELOR.Cloud.POS
             {
                 Log.WriteLog(typeof(FrmMain), e.Message);
             }
-            return new FrmPay.DiscountItemInfo()
+            return new FrmPayNew.DiscountItemInfo()
             {
                 details = GetSaleDetail(),
                 disPay = Utils.ToDecimal(uTotalAmt.sale_amt),

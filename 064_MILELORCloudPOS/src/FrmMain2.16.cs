@@ -233,7 +233,7 @@ namespace MILELOR.Cloud.POS
 
                     // None is the default, so actions that act directly still fall through to
                     // ShowMoreFrm with nothing to open.
-                    MILELOR.Cloud.POS.Pub.ChildrenFrm childfrm = MILELOR.Cloud.POS.Pub.ChildrenFrm.None;
+                    ChildrenFrm childfrm = ChildrenFrm.None;
 
                     switch (shutItem.Use)
                     {
@@ -345,7 +345,7 @@ namespace MILELOR.Cloud.POS
                             }
                         case "SaleMan":
                             {
-                                childfrm = MILELOR.Cloud.POS.Pub.ChildrenFrm.FrmSaleMan;
+                                childfrm = ChildrenFrm.FrmSaleMan;
                                 break;
                             }
                         case "QueryType":
@@ -408,7 +408,7 @@ namespace MILELOR.Cloud.POS
                             }
                         case "InputVipNo":
                             //录入会员
-                            childfrm = MILELOR.Cloud.POS.Pub.ChildrenFrm.FrmInputVipNo;
+                            childfrm = ChildrenFrm.FrmInputVipNo;
                             break;
                         case "PrintInvoinceQrCode":
                             {
@@ -461,51 +461,51 @@ namespace MILELOR.Cloud.POS
                             }
                         case "BSFunc":
                             //商行方式
-                            childfrm = MILELOR.Cloud.POS.Pub.ChildrenFrm.BSFunc;
+                            childfrm = ChildrenFrm.BSFunc;
                             break;
                         case "ChangeGoods":
                             //换购
-                            childfrm = MILELOR.Cloud.POS.Pub.ChildrenFrm.FrmChangeGoods;
+                            childfrm = ChildrenFrm.FrmChangeGoods;
                             break;
                         case "VipStorOut":
                             //会员储值消费
-                            childfrm = MILELOR.Cloud.POS.Pub.ChildrenFrm.FrmVipStorOut;
+                            childfrm = ChildrenFrm.FrmVipStorOut;
                             break;
                         case "PanDian":
-                            childfrm = Pub.ChildrenFrm.PanDian;
+                            childfrm = ChildrenFrm.PanDian;
                             break;
                         case "DownData":
-                            childfrm = Pub.ChildrenFrm.DownLoad;
+                            childfrm = ChildrenFrm.DownLoad;
                             break;
                         case "Barcode":
-                            childfrm = Pub.ChildrenFrm.Barcode;
+                            childfrm = ChildrenFrm.Barcode;
                             break;
                         case "LabelCode":
-                            childfrm = Pub.ChildrenFrm.LabelCode;
+                            childfrm = ChildrenFrm.LabelCode;
                             break;
                         case "BarcodeScale":
                             {
                                 // The scale barcode form is not offered when the till already runs
                                 // in the weighing trade.
                                 if (MILELOR.Cloud.POS.Model.SysPara.Trade != Model.PosTrade.Weight)
-                                    childfrm = Pub.ChildrenFrm.Weight;
+                                    childfrm = ChildrenFrm.Weight;
                                 break;
                             }
                         case "Setup":
-                            childfrm = Pub.ChildrenFrm.FrmSetup;
+                            childfrm = ChildrenFrm.FrmSetup;
                             break;
                         case "ItemInfo":
-                            childfrm = Pub.ChildrenFrm.BiItemInfo;
+                            childfrm = ChildrenFrm.BiItemInfo;
                             break;
                         case "DealOff":
-                            childfrm = Pub.ChildrenFrm.DealOffQuery;
+                            childfrm = ChildrenFrm.DealOffQuery;
                             break;
                         case "ScoeExchange":
                             //积分兑换
-                            childfrm = Pub.ChildrenFrm.ScoeExchange;
+                            childfrm = ChildrenFrm.ScoeExchange;
                             break;
                         case "Lock":
-                            childfrm = Pub.ChildrenFrm.FrmLock;
+                            childfrm = ChildrenFrm.FrmLock;
                             break;
                         case "ReturnGoods":
                             // Return by receipt needs an open shift, just like holding a sale.
@@ -514,81 +514,81 @@ namespace MILELOR.Cloud.POS
                                 MessageBoxEx.Show(this, "还未当班，不能按单退货！");
                                 return;
                             }
-                            childfrm = Pub.ChildrenFrm.FrmReturnGoods;
+                            childfrm = ChildrenFrm.FrmReturnGoods;
                             break;
                         case "DealNow":
                             //当班
-                            childfrm = Pub.ChildrenFrm.DealNow;
+                            childfrm = ChildrenFrm.DealNow;
                             // The line above is overwritten here. With no open shift this opens
                             // the shift form, and with an open shift it opens the close shift
                             // form, so one key acts as a toggle.
                             if (string.IsNullOrWhiteSpace(MILELOR.Cloud.POS.Model.SysPara.DealNo))
-                            { childfrm = Pub.ChildrenFrm.DealNow; }
+                            { childfrm = ChildrenFrm.DealNow; }
                             else
-                            { childfrm = Pub.ChildrenFrm.DealOff; }
+                            { childfrm = ChildrenFrm.DealOff; }
 
                             break;
                         case "VipStorIns":
                             //会员储值充值
-                            childfrm = Pub.ChildrenFrm.FrmVipStorIns;
+                            childfrm = ChildrenFrm.FrmVipStorIns;
                             break;
                         case "OpenMgr":
-                            childfrm = Pub.ChildrenFrm.OpenMgr;
+                            childfrm = ChildrenFrm.OpenMgr;
                             break;
                         case "Sale":
                             //销售
-                            childfrm = Pub.ChildrenFrm.FrmSlae;
+                            childfrm = ChildrenFrm.FrmSlae;
                             break;
                         case "ReSale":
-                            childfrm = Pub.ChildrenFrm.ResetSale;
+                            childfrm = ChildrenFrm.ResetSale;
                             break;
                         case "Return":
                             //退货
-                            childfrm = Pub.ChildrenFrm.FrmReturn;
+                            childfrm = ChildrenFrm.FrmReturn;
                             break;
                         case "Stock":
                             //盘点
-                            childfrm = Pub.ChildrenFrm.FrmStock;
+                            childfrm = ChildrenFrm.FrmStock;
                             break;
                         case "UpData":
-                            childfrm = Pub.ChildrenFrm.Updata;
+                            childfrm = ChildrenFrm.Updata;
                             break;
                         case "VipQuery":
                             //会员查询
-                            childfrm = Pub.ChildrenFrm.FrmVipQuery;
+                            childfrm = ChildrenFrm.FrmVipQuery;
                             break;
                         case "ShopOrder":
                             // In the takeaway meals trade the same shortcut opens the retrieve
                             // form instead of shop orders.
                             if (MILELOR.Cloud.POS.Model.SysPara.Trade == PosTrade.Wmeals)
-                                childfrm = Pub.ChildrenFrm.FrmRetrive;
+                                childfrm = ChildrenFrm.FrmRetrive;
                             else
-                                childfrm = Pub.ChildrenFrm.ShopOrder;
+                                childfrm = ChildrenFrm.ShopOrder;
                             break;
                         case "OpenMoneyBox":
-                            childfrm = Pub.ChildrenFrm.OpenMoenyBox;
+                            childfrm = ChildrenFrm.OpenMoenyBox;
                             break;
                         case "SaleManY":
-                            childfrm = Pub.ChildrenFrm.FrmSaleMan;
+                            childfrm = ChildrenFrm.FrmSaleMan;
                             break;
                         case "ItemDetail":
                             if (!isNoPayRet)
                                 ShowItemDetail();
                             break;
                         case "NewGoods":
-                            childfrm = Pub.ChildrenFrm.FrmNewGoods;
+                            childfrm = ChildrenFrm.FrmNewGoods;
                             break;
                         case "OrderGoods":
-                            childfrm = Pub.ChildrenFrm.FrmOrderGoods;
+                            childfrm = ChildrenFrm.FrmOrderGoods;
                             break;
                         case "PickUpGoods":
-                            childfrm = Pub.ChildrenFrm.FrmPickUpGoods;
+                            childfrm = ChildrenFrm.FrmPickUpGoods;
                             break;
                         case "DealDown":
-                            childfrm = Pub.ChildrenFrm.DealDown;
+                            childfrm = ChildrenFrm.DealDown;
                             break;
                         case "ChangePrice":
-                            childfrm = Pub.ChildrenFrm.FrmChangePrice;
+                            childfrm = ChildrenFrm.FrmChangePrice;
                             break;
                         case "vipFice":
                             // Face lookup of a member runs these checks in order: "A6"
@@ -748,23 +748,23 @@ namespace MILELOR.Cloud.POS
                             //进货入库
 
                             bool bInBound = MILELOR.Cloud.POS.BLL.BizConfig.AllowOpen("BuyInbound");
-                            if (bInBound) childfrm = Pub.ChildrenFrm.BuyInBound;
+                            if (bInBound) childfrm = ChildrenFrm.BuyInBound;
                             break;
                         case "BuyOutbound":
                             //商品出库
                             bool bOutBound = MILELOR.Cloud.POS.BLL.BizConfig.AllowOpen("BuyOutbound");
-                            if (bOutBound) childfrm = Pub.ChildrenFrm.BuyOutBound;
+                            if (bOutBound) childfrm = ChildrenFrm.BuyOutBound;
                             break;
                         case "PrintZKM":
-                            childfrm = Pub.ChildrenFrm.PrintZKM;
+                            childfrm = ChildrenFrm.PrintZKM;
                             break;
                         case "VPayOrder":
-                            childfrm = Pub.ChildrenFrm.VPayOrder;
+                            childfrm = ChildrenFrm.VPayOrder;
                             break;
                         case "DayReport":
                             //日结
                             bool bPrint = MILELOR.Cloud.POS.BLL.BizConfig.AllowOpen("DayPrint");
-                            if (bPrint) childfrm = Pub.ChildrenFrm.DayReport;
+                            if (bPrint) childfrm = ChildrenFrm.DayReport;
                             break;
                         default:
                             break;

@@ -454,7 +454,7 @@ namespace MILELOR.Cloud.POS
                     {
                         DJVideo djVideo = new DJVideo();
                         string msg = string.Format("商品{0},添加备注:{1}", item_info.item_subno, f.strReMark);
-                        msg = djVideo.PaddingCenter(msg);
+                        msg = djVideo.PaddingCenter(msg, 40);
                         List<string> lstMsg = new List<string>();
                         lstMsg.Add(msg);
                         djVideo.SendVideoMsg(Utils.ToStringEx(OperType.AddCmt), lstMsg);
@@ -504,7 +504,7 @@ namespace MILELOR.Cloud.POS
                     {
                         DJVideo djVideo = new DJVideo();
                         string msg = string.Format("商品{0},添加单品备注:{1}", item_info.item_subno, f.strReMark);
-                        msg = djVideo.PaddingCenter(msg);
+                        msg = djVideo.PaddingCenter(msg, 40);
                         List<string> lstMsg = new List<string>();
                         lstMsg.Add(msg);
                         djVideo.SendVideoMsg(Utils.ToStringEx(OperType.AddCmt), lstMsg);
@@ -583,7 +583,7 @@ namespace MILELOR.Cloud.POS
                                 {
                                     DJVideo djVideo = new DJVideo();
                                     string msg = "删除商品,货号(" + item_info.item_subno + ")";
-                                    msg = djVideo.PaddingCenter(msg);
+                                    msg = djVideo.PaddingCenter(msg, 40);
                                     List<string> lstMsg = new List<string>();
                                     lstMsg.Add(msg);
                                     djVideo.SendVideoMsg(Utils.ToStringEx(OperType.DelCmt), lstMsg);
@@ -673,7 +673,7 @@ namespace MILELOR.Cloud.POS
                         {
                             DJVideo djVideo = new DJVideo();
                             string msg = "删除商品,货号(" + item_info.item_subno + ")";
-                            msg = djVideo.PaddingCenter(msg);
+                            msg = djVideo.PaddingCenter(msg, 40);
                             List<string> lstMsg = new List<string>();
                             lstMsg.Add(msg);
                             djVideo.SendVideoMsg(Utils.ToStringEx(OperType.DelCmt), lstMsg);

@@ -340,7 +340,7 @@ namespace MILELOR.Cloud.POS
                             // rounding.
                             BizLog.AddLog(new pos_log
                             {
-                                oper_type = Utils.ToStringEx((int)OperTypeItem.BarItemChgPri),
+                                oper_type = Utils.ToStringEx((int)LogType.ChgPrice),
                                 item_id = item.Item.item_id,
                                 sheet_no = sheetNo,
                                 oper_txt = "价格改为：" + price.ToString()
@@ -354,7 +354,7 @@ namespace MILELOR.Cloud.POS
                                 showTxt = djvedio.PaddingCenter(showTxt, 40);
                                 List<string> showRows = new List<string>();
                                 showRows.Add(showTxt);
-                                djvedio.SendVideoMsg(Utils.ToStringEx((int)OperTypeItem.BarItemChgPri), showRows);//发送屏显命令
+                                djvedio.SendVideoMsg(Utils.ToStringEx((int)LogType.ChgPrice), showRows);//发送屏显命令
                             }
                         }
                         // Forces the grid to repaint after the edits. The totals are recalculated
@@ -573,7 +573,7 @@ namespace MILELOR.Cloud.POS
                     dgvSaleDetail.Update();
                     BizLog.AddLog(new pos_log
                     {
-                        oper_type = Utils.ToStringEx((int)OperTypeItem.BarItemChgPri),
+                        oper_type = Utils.ToStringEx((int)LogType.ChgPrice),
                         item_id = itemInfo.item_id,
                         sheet_no = sheetNo,
                         oper_txt = "价格改为：" + price.ToString()
@@ -586,7 +586,7 @@ namespace MILELOR.Cloud.POS
                         showTxt = djvedio.PaddingCenter(showTxt, 40);
                         List<string> showRows = new List<string>();
                         showRows.Add(showTxt);
-                        djvedio.SendVideoMsg(Utils.ToStringEx((int)OperTypeItem.BarItemChgPri), showRows);//发送屏显命令
+                        djvedio.SendVideoMsg(Utils.ToStringEx((int)LogType.ChgPrice), showRows);//发送屏显命令
                     }
                 }
                 // The sheet totals are refreshed once for both branches. Any early return above

@@ -222,12 +222,12 @@ namespace MILELOR.Cloud.POS
                         if (old_qty != 0)
                             dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["round_amt"].Value = Utils.ToStringAmtEx(oldRoundAmt / old_qty * qnty);
 
-                        string IsDouPrice = BizSystem.GetValue(Static.SysIds.eleIsDouPrice);
+                        string IsDouPrice = BizSystem.GetValue(Model.Static.SysIds.eleIsDouPrice);
 
                         decimal sale_amt = qnty * Utils.ToDecimal(dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["sale_price"].Value);
 
-                        string IsMoneyRudPriceAmt = BizSystem.GetValue(Static.SysIds.IsMoneyRudPriceAmt);
-                        string moneyround = BizSystem.GetValue(Static.SysIds.moneyround);
+                        string IsMoneyRudPriceAmt = BizSystem.GetValue(Model.Static.SysIds.IsMoneyRudPriceAmt);
+                        string moneyround = BizSystem.GetValue(Model.Static.SysIds.moneyround);
 
                         // The line amount is rounded to amount precision before any cash rounding,
                         // so round_amt below is measured from the rounded figure.
@@ -302,7 +302,7 @@ namespace MILELOR.Cloud.POS
                     e.Cancel = true;
                     return;
                 }
-                var p1 = BizSystem.GetValue(Static.SysIds.posInFetchNoExit);
+                var p1 = BizSystem.GetValue(Model.Static.SysIds.posInFetchNoExit);
                 if (p1 == "1")
                 {
                     BizSale bizSale = new BizSale();
@@ -317,7 +317,7 @@ namespace MILELOR.Cloud.POS
 
                 //是否提示未交班再退出系统
 
-                var p = BizSystem.GetValue(Static.SysIds.IsExitDealMsg);
+                var p = BizSystem.GetValue(Model.Static.SysIds.IsExitDealMsg);
                 if (p == "1")
                 {
                     BLL.BizDeal merchant_deal = new BLL.BizDeal();

@@ -605,9 +605,9 @@ namespace MILELOR.Cloud.POS
                     // Retail with the name-only-row layout uses PrintData; everything else uses
                     // PrintDataBak.
                     if (SysPara.Trade == PosTrade.Retail && SysPara.Instance.setupPrintPageSet.IsPrintNameOnlyRow)
-                        res = bizSale.PrintData(master, saledetail, null, vipInfo, null, null, out errMsg, PrintType.PeddingOrder, null, null, totalAmt,off:"");
+                        res = bizSale.PrintData(master, saledetail, null, vipInfo, null, null, ref errMsg, PrintType.PeddingOrder, null, null, totalAmt, invoinceQrCode: "");
                     else
-                        res = bizSale.PrintDataBak(master, saledetail, null, vipInfo, null, null, out errMsg, PrintType.PeddingOrder, null, null, null, totalAmt, off: "");
+                        res = bizSale.PrintDataBak(master, saledetail, null, vipInfo, null, null, ref errMsg, PrintType.PeddingOrder, null, null, null, totalAmt, invoinceQrCode: "");
                     if (!res)
                     {
                         if (!string.IsNullOrWhiteSpace(errMsg))
@@ -617,7 +617,7 @@ namespace MILELOR.Cloud.POS
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPay), ex);
+                Log.WriteLog(typeof(FrmPayNew), ex);
             }
             finally
             {

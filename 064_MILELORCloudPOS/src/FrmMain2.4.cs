@@ -282,7 +282,7 @@ namespace MILELOR.Cloud.POS
                         {
                             is_isOtherPrice = true;
                             bscaleamt = frmScaleItem.dprice;
-                            BizLog.AddLog(new pos_log() { oper_type = ((int)LogOperateType.FrmMainChangePrice).ToString(), item_id = itemInfo.item_id, sheet_no = sheetNo, oper_txt = "改价为：" + frmScaleItem.dprice.ToString() + " ，原价：" + salePriceRet.Price.Value.ToString() });
+                            BizLog.AddLog(new pos_log() { oper_type = ((int)LogType.ChgPrice).ToString(), item_id = itemInfo.item_id, sheet_no = sheetNo, oper_txt = "改价为：" + frmScaleItem.dprice.ToString() + " ，原价：" + salePriceRet.Price.Value.ToString() });
                         }
                         addNum = itemInfo.item_qty;
                     }
@@ -517,11 +517,11 @@ namespace MILELOR.Cloud.POS
                 // Scale-code scans log scan_barcode; all other scans log item_barcode.
                 if (scanshop == 1)
                 {
-                    BizLog.AddLog(new pos_log() { item_id = itemInfo.item_id, sheet_no = sheetNo, oper_txt = "扫描商品，秤重计份条码为：" + itemInfo.scan_barcode, oper_type = ((int)LogOperateType.FrmMainScanCodeSelect).ToString() });
+                    BizLog.AddLog(new pos_log() { item_id = itemInfo.item_id, sheet_no = sheetNo, oper_txt = "扫描商品，秤重计份条码为：" + itemInfo.scan_barcode, oper_type = ((int)LogType.ScanItem).ToString() });
                 }
                 else
                 {
-                    BizLog.AddLog(new pos_log() { item_id = itemInfo.item_id, sheet_no = sheetNo, oper_txt = "扫描商品，条码为：" + itemInfo.item_barcode, oper_type = ((int)LogOperateType.FrmMainScanCodeSelect).ToString() });
+                    BizLog.AddLog(new pos_log() { item_id = itemInfo.item_id, sheet_no = sheetNo, oper_txt = "扫描商品，条码为：" + itemInfo.item_barcode, oper_type = ((int)LogType.ScanItem).ToString() });
                 }
                 // Hides the payment panel, then refreshes the quantity, the totals and the
                 // customer display for the new line.

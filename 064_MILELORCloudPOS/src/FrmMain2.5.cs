@@ -309,7 +309,7 @@ namespace MILELOR.Cloud.POS
                             // the old price.
                             BizLog.AddLog(new pos_log()
                             {
-                                oper_type = Utils.ToStringEx(LogCode.SAP),
+                                oper_type = Utils.ToStringEx((int)LogType.电子秤改价),
                                 item_id = itemInfo.item_id,
                                 sheet_no = this.sheetNo,
                                 oper_txt = "改价为：" + frm.dprice.ToString() + " ，原价：" + salePriceRet.Price.Value.ToString()
@@ -550,7 +550,7 @@ namespace MILELOR.Cloud.POS
                     item_id = itemInfo.item_id,
                     sheet_no = this.sheetNo,
                     oper_txt = "扫描商品，条码为：" + itemInfo.item_barcode,
-                    oper_type = Utils.ToStringEx(LogCode.ScanGoods)
+                    oper_type = Utils.ToStringEx((int)LogType.ScanGoods)
                 });
                 //支付面板不显示
                 if (panlPayDisplay.Visible) panlPayDisplay.Visible = false;

@@ -12,6 +12,7 @@ using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Cloud.POS.ResourcesEx;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Cloud.Service;
+using MILELOR.Utility;
 namespace MILELOR.Cloud.POS
 {
     public partial class FrmMain2 : FrmBase
@@ -196,7 +197,7 @@ namespace MILELOR.Cloud.POS
                                     //写入日志
                                     BizLog.AddLog(new pos_log
                                     {
-                                        oper_type = Utils.ToStringEx(SystemType.InputSaleMan),
+                                        oper_type = Utils.ToStringEx((int)LogType.InputSaleMan),
                                         oper_txt = string.Format("商品色码：{2}，营业员编号：{0}，姓名：{1}", manFrm.saleMan, manFrm.saleManName, colorcm.colorcm_bar)
                                     });
                                     //营业员 语音播报
@@ -209,7 +210,7 @@ namespace MILELOR.Cloud.POS
                                         scrollString = djVideo.PaddingCenter(scrollString, 40);
                                         List<string> scrollStringLis = new List<string>();
                                         scrollStringLis.Add(scrollString);
-                                        djVideo.SendVideoMsg(Utils.ToStringEx(SystemType.InputSaleMan), scrollStringLis);
+                                        djVideo.SendVideoMsg(Utils.ToStringEx((int)LogType.InputSaleMan), scrollStringLis);
                                     }
                                 }
                                 else

@@ -169,7 +169,7 @@ namespace MILELOR.Cloud.POS
                     item_id = item_id,
                     sheet_no = sheetNo,
                     oper_txt = "扫描商品，折扣码为：" + zkm.zk_barcode,
-                    oper_type = Utils.ToStringEx((int)OperLog.OperLogType.扫描商品,false),
+                    oper_type = Utils.ToStringEx((int)LogType.扫描商品,false),
                 });
                 #region 写入视频显示
                 if (SysPara.Instance.setupVideoSet.IsVideo)
@@ -186,7 +186,7 @@ namespace MILELOR.Cloud.POS
                     strs.Add(strHeader);
                     strs.Add(strDesc + strUnit + strPrice + strAmount);
 
-                    dJVideo.SendVideoMsg(Utils.ToStringEx((int)OperLog.OperLogType.扫描商品, false), strs);
+                    dJVideo.SendVideoMsg(Utils.ToStringEx((int)LogType.扫描商品, false), strs);
                 }
                 #endregion
                 BizLog.AddLog(new pos_log()
@@ -198,7 +198,7 @@ namespace MILELOR.Cloud.POS
                     softid = SysPara.softid,
                     oper_txt = "使用折扣码:" + zkm.zk_barcode,
                     other_flag = "1",
-                    oper_type = Utils.ToStringEx((int)OperLog.OperLogType.使用单品折扣,false),
+                    oper_type = Utils.ToStringEx((int)LogType.单品折扣,false),
                 });
 
                 #region 写入视频显示
@@ -210,7 +210,7 @@ namespace MILELOR.Cloud.POS
                     strHeader = dJVideo.PaddingCenter(strHeader, 40);
                     List<string> strs = new List<string>();
                     strs.Add(strHeader);
-                    dJVideo.SendVideoMsg(Utils.ToStringEx((int)OperLog.OperLogType.使用单品折扣, false), strs);
+                    dJVideo.SendVideoMsg(Utils.ToStringEx((int)LogType.单品折扣, false), strs);
                 }
                 #endregion
                 // flowId advances only after the whole line, logs and display messages are

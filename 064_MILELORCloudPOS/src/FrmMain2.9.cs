@@ -23,6 +23,7 @@ using System.IO.Ports;
 using MILELOR.Cloud.POS.Pay;
 using System.Diagnostics.Eventing.Reader;
 using MILELOR.Cloud.POS.Transfer;
+using bi_itemparam = MILELOR.Cloud.POS.Model.bi_itemparam;
 
 
 namespace MILELOR.Cloud.POS
@@ -789,7 +790,7 @@ namespace MILELOR.Cloud.POS
                 isCancelVip = false;
                 totalAmt = 0;
                 cPosDetail = null;
-                FrmPay.disAmtNew = 0;
+                FrmPayNew.disAmtNew = 0;
                 this.vipinfo_DalneNia = null;
                 userId = string.Empty;
                 saleManInfo = null;

@@ -130,7 +130,7 @@ namespace MILELOR.Cloud.POS
         private PanelLine panelLine3;
         private PanelLine panelLine4;
         private PanelLine panelLine6;
-        private DataGridViewEx dgvSaleDetail;
+        private DataGridView dgvSaleDetail;
         private PanelLine panelLine5;
         private Label lblSaleMan;
         private Label label5;
@@ -215,7 +215,7 @@ namespace MILELOR.Cloud.POS
         private System.Windows.Forms.Timer tmrAutoDownload;
         private PanelLine pnlOrder;
         private Label lblOrder;
-        private PanelEx panlPayDisplay;
+        private PanelLine panlPayDisplay;
         private LabelEx lblGiveChange;
         private LabelEx lblAccepted;
         private LabelEx lblReceivable;
@@ -296,6 +296,7 @@ namespace MILELOR.Cloud.POS
         public FrmMain2()
         {
             InitializeComponent();
+            InitializeRetailComponent();
             // The keyboard hook is installed only when the option is set. If installing it throws,
             // the error is logged and IsKeyBoardHook is left unset, so the form still opens
             // without the hook.

@@ -20,6 +20,7 @@ using MILELOR.Cloud.Service;
 using ZXing;
 using ZXing.Common;
 using ZXing.PDF417.Internal;
+using Result = MILELOR.Cloud.POS.Model.Result;
 
 
 namespace MILELOR.Cloud.POS

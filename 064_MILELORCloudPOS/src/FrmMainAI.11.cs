@@ -322,9 +322,9 @@ namespace MILELOR.Cloud.POS
                 item.haveSpec = false;
                 decimal itemQuanity = uItem.item_qty;
                 decimal EditPrice = 0;
-                if (uItem.EditPrice.HasValue)
+                if (uItem.EditPrice != null)
                 {
-                    EditPrice = uItem.EditPrice.Value;
+                    EditPrice = uItem.EditPrice;
                 }
                 string Item_demo = uItem.item_demo;
                 string SaleMan = uItem.SaleMan;

@@ -106,7 +106,7 @@ namespace MILELOR.Cloud.POS
                 itemClone.sale_oldPrc = uCtrl.sale_prc;
                 itemClone.haveSpec = false;
                 decimal dEditPrice = 0;
-                if (uCtrl.EditPrice != null) { dEditPrice = uCtrl.EditPrice.Value; }
+                if (uCtrl.EditPrice != null) { dEditPrice = uCtrl.EditPrice; }
                 string itemDemo = uCtrl.item_demo;
                 string saleMan2 = uCtrl.SaleMan;
                 UIHelper.RemovePanel(pnlSaleDetail, uCtrl);
@@ -310,7 +310,7 @@ namespace MILELOR.Cloud.POS
                 totalAmt = 0;
                 cPosDetail = null;
                 IsAutoSure = false;
-                FrmPay.disAmtNew = 0;
+                FrmPayNew.disAmtNew = 0;
                 //DalneNia
                 vipinfo_DalneNia = null;
                 userId = string.Empty;
@@ -663,7 +663,7 @@ namespace MILELOR.Cloud.POS
                     itemClone.haveSpec = false;
                     var oldQty = uCtrl.item_qty;
                     decimal dEditPrice = 0;
-                    if (uCtrl.EditPrice != null) { dEditPrice = uCtrl.EditPrice.Value; }
+                    if (uCtrl.EditPrice != null) { dEditPrice = uCtrl.EditPrice; }
                     string itemDemo = uCtrl.item_demo;
                     string saleMan2 = uCtrl.SaleMan;
                     UIHelper.RemovePanel(pnlSaleDetail, uCtrl);

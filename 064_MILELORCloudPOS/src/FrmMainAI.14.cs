@@ -140,7 +140,7 @@ namespace MILELOR.Cloud.POS
                     SetNfcAmt(decimal.Zero, true);
                     #endregion
 
-                    using (FrmPay frm = new FrmPay(sellWay, vipInfo))
+                    using (FrmPayNew frm = new FrmPayNew(sellWay, vipInfo))
                     {
                         isListen = false;
                         frm.ItemDiscount += frmPay_ItemDiscount;
@@ -484,7 +484,7 @@ namespace MILELOR.Cloud.POS
         /// <summary>
         /// 修改商品折扣金额（整单折扣金额）
         /// </summary>
-        FrmPay.DiscountItemInfo frmPay_ItemDiscount(DisType disType, decimal disrebate, List<OrderItemControl> _ItemControl, bool bakDis = false)
+        FrmPayNew.DiscountItemInfo frmPay_ItemDiscount(DisType disType, decimal disrebate, List<OrderItemControl> _ItemControl, bool bakDis = false)
         {
             // The discount is kept only when asked, so it can be passed back to the pay dialog if
             // the payment is reopened.
@@ -585,10 +585,10 @@ namespace MILELOR.Cloud.POS
                 }
             }
             var count = pnlSaleDetail.Controls.Count;
-            decimal disAmt = disType == DisType.Price ? FrmPay.disAmtNew : decimal.Zero;
+            decimal disAmt = disType == DisType.Price ? FrmPayNew.disAmtNew : decimal.Zero;
             if (disType == DisType.YHAmt)
             {
-                disAmt = FrmPay.disAmtNew;
+                disAmt = FrmPayNew.disAmtNew;
             }
             decimal total_amt = 0;
             UserItem lastItem = null;
@@ -744,7 +744,7 @@ namespace MILELOR.Cloud.POS
             }
             //计算合计
             StatisTotal(true);
-            FrmPay.DiscountItemInfo itemInfo = new FrmPay.DiscountItemInfo()
+            FrmPayNew.DiscountItemInfo itemInfo = new FrmPayNew.DiscountItemInfo()
             {
                 details = GetSaleDetail(),
                 disPay = Utils.ToDecimal(uTotalAmt.sale_amt),

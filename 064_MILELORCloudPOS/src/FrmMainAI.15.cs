@@ -61,7 +61,7 @@ namespace MILELOR.Cloud.POS
         /// <summary>
         /// 群友价格
         /// </summary>
-        private FrmPay.DiscountItemInfo frmPay_SetQWJ(string QyjVipType, string QyjName, List<OrderItemControl> _ItemControl)
+        private FrmPayNew.DiscountItemInfo frmPay_SetQWJ(string QyjVipType, string QyjName, List<OrderItemControl> _ItemControl)
         {
             try
             {
@@ -120,7 +120,7 @@ namespace MILELOR.Cloud.POS
                 // On failure the result is still returned from the current line state.
                 Log.WriteLog(typeof(FrmMain), ex.Message);
             }
-            return new FrmPay.DiscountItemInfo { details = GetSaleDetail(), disPay = uTotalAmt.sale_amt.ToDecimal() };
+            return new FrmPayNew.DiscountItemInfo { details = GetSaleDetail(), disPay = uTotalAmt.sale_amt.ToDecimal() };
         }
 
         private decimal frm_GetDiscountPayEventHander()

@@ -23,6 +23,8 @@ using System.Threading.Tasks;
 using MILELOR.Pay;
 using MILELOR.Pay.Model;
 using ZXing;
+using Result = MILELOR.Cloud.POS.Model.Result;
+using BWSimpleCache = MILELOR.Utility.BWSimpleCache;
 
 namespace MILELOR.Cloud.POS
 {
@@ -688,15 +690,15 @@ namespace MILELOR.Cloud.POS
                         // These tools get the software id, operator, branch, trade and key from
                         // SysPara instead of reading them globally. Their windows are not disposed
                         // here.
-                        FrmCheck frmPD = new FrmCheck(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
+                        MILELOR.Tools.FrmCheckNew frmPD = new MILELOR.Tools.FrmCheckNew(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
                         frmPD.ShowDialog();
                         break;
                     case ChildrenFrm.Barcode:
-                        FrmPrintbarCode frmBarcode = new FrmPrintbarCode(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
+                        MILELOR.Tools.FrmPrintbarCode frmBarcode = new MILELOR.Tools.FrmPrintbarCode(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
                         frmBarcode.ShowDialog();
                         break;
                     case ChildrenFrm.LabelCode:
-                        FrmPrintLab frmlab = new FrmPrintLab(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
+                        MILELOR.Tools.FrmPrintLabNew frmlab = new MILELOR.Tools.FrmPrintLabNew(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
                         frmlab.ShowDialog();
                         break;
                     case ChildrenFrm.Weight:
@@ -806,7 +808,7 @@ namespace MILELOR.Cloud.POS
                             frm.TopMost = true;
                             if (frm.ShowDialog() == DialogResult.OK)
                             {
-                                posPoison = frm.posPoison;
+                                poison = frm.posPoison;
                             }
 
                         }

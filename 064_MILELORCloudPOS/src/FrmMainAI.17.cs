@@ -22,6 +22,8 @@ using System.Diagnostics;
 using MILELOR.Pay;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
 using MILELOR.Cloud.POS.Model.Static;
+using SellSheetType = MILELOR.Cloud.POS.Model.Static.SheetType;
+using Result = MILELOR.Cloud.POS.Model.Result;
 namespace MILELOR.Cloud.POS
 {
     /// <summary>
@@ -746,7 +748,7 @@ namespace MILELOR.Cloud.POS
                 // with an empty sheet it opens the list of suspended sales to recall one.
                 if (isSale())//处理销售数据
                 {
-                    string i_fetchNo = BizSystem.GetValue(Static.SysIds.posInFetchInputNo, false);
+                    string i_fetchNo = BizSystem.GetValue(SysIds.posInFetchInputNo, false);
                     // With setting "1" the cashier types the suspend number. An empty number or a
                     // cancelled dialog suspends nothing.
                     if (i_fetchNo == "1")
@@ -771,7 +773,9 @@ namespace MILELOR.Cloud.POS
                     using (FrmFetchSale frm = new FrmFetchSale())
                     {
                         isListen = false;
-                        frm.SetFetchSale += new Action<List<bi_item>, string, vip_infoResult, string, string, bool, VipInfoDalneNia, string>(frm_SetFetchSale);
+                        // 042's FrmFetchSale hands back the food editions' six values (its last the desk);
+                        // the sheets it lists are the local ones.
+                        frm.SetFetchSale += (listItem, fetchSaleno, vipObj, saleMan, orgSheet, deskNo) => frm_SetFetchSale(listItem, fetchSaleno, vipObj, saleMan, orgSheet, true, null, "");
 
                         Point point;
                         point = new Point();
@@ -851,7 +855,7 @@ namespace MILELOR.Cloud.POS
                     ,
                     org_amt = pay_amt
                     ,
-                    org_sheet = BizSystem.GetValue(Static.SysIds.IsLockOrg_sheet, false) == "1" ? sheetNo : BizCommon.GetGDSheetNo()
+                    org_sheet = BizSystem.GetValue(SysIds.IsLockOrg_sheet, false) == "1" ? sheetNo : BizCommon.GetGDSheetNo()
                     ,
                     sheet_type = ((int)SellSheetType.NormalFetch).ToStringEx()
                     ,dalnenia_mobile=vipinfo_DalneNia?.userMobile
@@ -871,7 +875,7 @@ namespace MILELOR.Cloud.POS
                     MessageBoxEx.Show(this, result.errMsg);
                     return;
                 }
-                if (BizSystem.GetValue(Static.SysIds.IsLockOrg_sheet, false) == "1")
+                if (BizSystem.GetValue(SysIds.IsLockOrg_sheet, false) == "1")
                 {
                     string tmpSheetNo = BizCommon.GetSheetNo(out sLongSheetNo);
                     // Bumps the daily number when the generator would hand back the sheet number

@@ -416,7 +416,7 @@ namespace MILELOR.Cloud.POS
                                 this.Invoke(new ThreadStart(() =>
                                 {
                                     FrmFetchNoStock frmFetchNoStock = new FrmFetchNoStock(listNO);
-                                    frmFetchNoStock.AddItemMain += new Action<pos_bi_item, bool, bool>(AddItemBuy);
+                                    frmFetchNoStock.AddItemMain += pItem => AddItemBuy(pItem, true, true);
                                     if (frmFetchNoStock.ShowDialog() == DialogResult.OK)
                                     {
                                         if (isLocal)

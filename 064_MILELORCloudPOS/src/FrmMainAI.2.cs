@@ -12,6 +12,7 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model.Static;
 using System.Windows.Input;
+using KeyEventArgs = System.Windows.Forms.KeyEventArgs;
 using System.Threading;
 using System.Threading.Tasks;
 using MILELOR.Utility;

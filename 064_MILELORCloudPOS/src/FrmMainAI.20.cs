@@ -661,11 +661,11 @@ namespace MILELOR.Cloud.POS
         {
             if (type == "up")
             {
-                bizItemInfo.SelectItemUp(pnlSaleDetail);
+                bizItemInfo.SelectItemUpNew(pnlSaleDetail);
             }
             else
             {
-                bizItemInfo.SelectItemNext(pnlSaleDetail);
+                bizItemInfo.SelectItemNextNew(pnlSaleDetail);
             }
         }
 

@@ -240,16 +240,16 @@ namespace MILELOR.Cloud.POS
 					bool flag = false;
 					// Catering with name-only rows uses PrintData. Every other case uses
 					// PrintDataBak.
-					flag = ((SysPara.Trade != PosTrade.Catering || !SysPara.Instance.setupPrintPageSet.IsPrintNameOnlyRow) ? bizSale.PrintDataBak(master, saledetail, null, vipInfo, null, null, out message, PrintType.KitchenOrder, null, null, null, totalAmt, isHangOrder: true, "", 0m, null) : bizSale.PrintData(master, saledetail, null, vipInfo, null, null, out message, PrintType.KitchenOrder, null, null, totalAmt, isHangOrder: true, "", 0m, null));
+					flag = ((SysPara.Trade != PosTrade.Catering || !SysPara.Instance.setupPrintPageSet.IsPrintNameOnlyRow) ? bizSale.PrintDataBak(master, saledetail, null, vipInfo, null, null, ref message, PrintType.KitchenOrder, null, null, null, totalAmt, isPendingOrder: true, "", 0m, null) : bizSale.PrintData(master, saledetail, null, vipInfo, null, null, ref message, PrintType.KitchenOrder, null, null, totalAmt, isPendingOrder: true, "", 0m, null));
 					if (!flag && !string.IsNullOrWhiteSpace(message))
 					{
-						MessageBoxEx.Show(this, "打印出错，错误原因：" + message, "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, RightToLeft.No, ShowBG: false);
+						MessageBoxEx.Show(this, "打印出错，错误原因：" + message, "", false);
 					}
 				}
 			}
 			catch (Exception ex)
 			{
-				Log.WriteLog(typeof(FrmPay), ex);
+				Log.WriteLog(typeof(FrmPayNew), ex);
 			}
 			finally
 			{
@@ -307,7 +307,7 @@ namespace MILELOR.Cloud.POS
 				SechItem(new bi_itemparam
 				{
 					sechkey = "000000"
-				}, fkm, IsRetreatGoods: false, IsSelect: true, isHangSale: false, IsPYMSeachList: false, false);
+				}, fkm, false, true, false, false, false);
 			}
 			catch (Exception objExp)
 			{
@@ -400,7 +400,7 @@ namespace MILELOR.Cloud.POS
 								sechkey = scanBarcode.Trim(),
 								PYMitemCls = pymitemCls,
 								IsPYMSeach = true
-							}, 0m, IsRetreatGoods: false, IsSelect: false, isHangSale: false, IsPYMSeachList: false, false);
+							}, 0m, false, false, false, false, false);
 							stopwatch2.Stop();
 							Log.WriteDebug("运行时间:" + stopwatch2.Elapsed.TotalMilliseconds.ToString());
 							if (isSearch)
@@ -472,7 +472,7 @@ namespace MILELOR.Cloud.POS
 							sechkey = keyboardPYM1.textBox1.Text,
 							PYMitemCls = pymitemCls,
 							IsPYMSeach = true
-						}, 0m, IsRetreatGoods: false, IsSelect: false, isHangSale: false, IsPYMSeachList: true, keyboardPYM1.chkRealTimeQuery.Checked);
+						}, 0m, false, false, false, true, keyboardPYM1.chkRealTimeQuery.Checked);
 						stopwatch.Stop();
 						Log.WriteDebug("运行时间:" + stopwatch.Elapsed.TotalMilliseconds.ToString());
 					}

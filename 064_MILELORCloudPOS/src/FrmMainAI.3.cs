@@ -15,6 +15,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using EnumSysP = MILELOR.Cloud.POS.Model.Sys_systemEnum;
 
 namespace MILELOR.Cloud.POS
 {

@@ -16,6 +16,8 @@ using MILELOR.DBUtility;
 using System.Data;
 using MILELOR.Cloud.POS.Pay;
 using System.Security.Cryptography;
+using OperEvent = MILELOR.Cloud.POS.Model.LogType;
+using bi_itemEx = MILELOR.Cloud.POS.Model.bi_item;
 
 namespace MILELOR.Cloud.POS
 {

@@ -114,7 +114,7 @@ namespace MILELOR.Cloud.POS
                         using (FrmSaleMan man = new FrmSaleMan("", ""))
                         {
                             bool permssionFlag = false;
-                            string authID = man.Tag.ToStr().ToLower();
+                            string authID = man.Tag.ToStringEx().ToLower();
                             permssionFlag = Pub.AuthOper.Authorized(authID);
                             if (!permssionFlag)
                             {
@@ -135,7 +135,7 @@ namespace MILELOR.Cloud.POS
                                 }
                                 BizLog.AddLog(new pos_log
                                 {
-                                    oper_type = ((int)LogType.输入营业员).ToStr(),
+                                    oper_type = ((int)LogType.输入营业员).ToStringEx(),
                                     oper_txt = string.Format("{2}，营业员编号：{0}，姓名：{1}", man.saleMan, man.saleManName, itemINFO)
                                 });
                                 var content = string.Format("{2}，输入营业员,编号:{0}，姓名:{1}", man.saleMan, man.saleManName,itemINFO);
@@ -279,12 +279,12 @@ namespace MILELOR.Cloud.POS
                                 , new string[] { "低于最低价", "低于进价" }, '|');
                             BizLessPrcCheckPrc checkPrc = BizPriceNew.CheckInPriceOrLessPrcOrOrgPrc(item);
                             BizLessPrcResult inPrice = BizPriceNew.LessInPrice(item, price, checkPrc, totalDetailPrc);//最低改价   
-                            if (inPrice.Question == false && inPrice.Message.ToStr() != "" && inPrice.IsChangedPrc == true)//最低改价调价
+                            if (inPrice.Question == false && inPrice.Message.ToStringEx() != "" && inPrice.IsChangedPrc == true)//最低改价调价
                             {
                                 MessageBoxEx.Show(this, inPrice.Message);
-                                paenEx.sale_memo = paenEx.sale_memo.ToStr() == "" ? inPrice.Remark : (paenEx.sale_memo + "|" + inPrice.Remark);
+                                paenEx.sale_memo = paenEx.sale_memo.ToStringEx() == "" ? inPrice.Remark : (paenEx.sale_memo + "|" + inPrice.Remark);
                                 price.Price = inPrice.RealPrc;
-                                totalDetailPrc = (price.Price.Value * item.item_qty).ToStr("0.00").ToDecimal();
+                                totalDetailPrc = (price.Price.Value * item.item_qty).ToString("0.00").ToDecimal();
                                 price.SaleType = string.Empty;
                                 price.SaleSheet_no = string.Empty;
                                 price.roundAmt = 0m;
@@ -292,9 +292,9 @@ namespace MILELOR.Cloud.POS
                             BizLessPrcResult lowPrice = BizPriceNew.lessLowPrc(item, price, checkPrc);
                             if (lowPrice.IsChangedPrc == true)
                             {
-                                paenEx.sale_memo = paenEx.sale_memo.ToStr() == "" ? lowPrice.Remark : (paenEx.sale_memo + "|" + lowPrice.Remark);
+                                paenEx.sale_memo = paenEx.sale_memo.ToStringEx() == "" ? lowPrice.Remark : (paenEx.sale_memo + "|" + lowPrice.Remark);
                                 price.Price = lowPrice.RealPrc;
-                                totalDetailPrc = (price.Price.Value * item.item_qty).ToStr("0.00").ToDecimal();
+                                totalDetailPrc = (price.Price.Value * item.item_qty).ToString("0.00").ToDecimal();
                                 price.SaleType = string.Empty;
                                 price.SaleSheet_no = string.Empty;
                                 price.roundAmt = 0m;
@@ -319,7 +319,7 @@ namespace MILELOR.Cloud.POS
                     // sheet number.
                     if (price.SaleType == "40")//第3方优惠赠券
                     {
-                        paenEx.SpecSheet = item.master_id.ToStr();
+                        paenEx.SpecSheet = item.master_id.ToStringEx();
                     }
                     else
                     {
@@ -397,7 +397,7 @@ namespace MILELOR.Cloud.POS
                                                 sheet_no = sheetNo,
                                                 oper_txt = "金额翻倍：由" + amt + "金额 翻倍为：" + amt * 2
                                                 ,
-                                                oper_type = ((int)LogType.云POS新增统计日志).ToStr()
+                                                oper_type = ((int)LogType.云POS新增统计日志).ToStringEx()
                                             });
                                             amt *= 2;
                                             paenEx.item_qty = paenEx.item_qty * 2;
@@ -420,7 +420,7 @@ namespace MILELOR.Cloud.POS
                                             sheet_no = sheetNo,
                                             oper_txt = "金额翻倍：由" + amt + "金额 翻倍为：" + amt * 2
                                             ,
-                                            oper_type = ((int)LogType.云POS新增统计日志).ToStr()
+                                            oper_type = ((int)LogType.云POS新增统计日志).ToStringEx()
                                         });
                                         amt *= 2;
                                         paenEx.item_qty = paenEx.item_qty * 2;
@@ -438,7 +438,7 @@ namespace MILELOR.Cloud.POS
                                             sheet_no = sheetNo,
                                             oper_txt = "金额翻倍：由" + amt + "金额 翻倍为：" + amt * 2
                                             ,
-                                            oper_type = ((int)LogType.云POS新增统计日志).ToStr()
+                                            oper_type = ((int)LogType.云POS新增统计日志).ToStringEx()
                                         });
                                         amt *= 2;
                                         paenEx.item_qty = paenEx.item_qty * 2;
@@ -452,7 +452,7 @@ namespace MILELOR.Cloud.POS
                                     paenEx.sale_prc = frmScaleItem.dprice;
                                     BizLog.AddLog(new pos_log
                                     {
-                                        oper_type = ((int)LogType.价格变更).ToStr(),
+                                        oper_type = ((int)LogType.价格变更).ToStringEx(),
                                         item_id = item.item_id,
                                         sheet_no = sheetNo,
                                         oper_txt = "改价为：" + frmScaleItem.dprice + " ，原价：" + price.Price.Value
@@ -555,7 +555,7 @@ namespace MILELOR.Cloud.POS
                                 else
                                     return;
                             }
-                            if (!string.IsNullOrWhiteSpace(deckg.ToStr()))
+                            if (!string.IsNullOrWhiteSpace(deckg.ToStringEx()))
                             {
                                 bAmt1 = item.item_qty * Utils.ToDecimal(BizCommon.FormatPrice(price.Price.Value));//仅仅称重金额 百分比摆脱掉使用重量检测
                             }
@@ -573,7 +573,7 @@ namespace MILELOR.Cloud.POS
                                     item_id = item.item_id,
                                     sheet_no = sheetNo,
                                     oper_txt = "金额翻倍：由" + amt + "金额 翻倍为：" + amt * 2,
-                                    oper_type = ((int)LogType.云POS新增统计日志).ToStr()
+                                    oper_type = ((int)LogType.云POS新增统计日志).ToStringEx()
                                 });
                                 amt *= 2;
                                 paenEx.item_qty = paenEx.item_qty * 2;
@@ -790,7 +790,7 @@ namespace MILELOR.Cloud.POS
                     {
                         BizSpeak.SpeakAIRealAmt(paenEx.item_name, paenEx.sale_amt);
                     }
-                    BizLog.AddLog(new pos_log { item_id = item.item_id, sheet_no = sheetNo, oper_txt = "扫描商品，条码为：" + item.item_barcode, oper_type = ((int)LogType.云POS新增统计日志).ToStr() });
+                    BizLog.AddLog(new pos_log { item_id = item.item_id, sheet_no = sheetNo, oper_txt = "扫描商品，条码为：" + item.item_barcode, oper_type = ((int)LogType.云POS新增统计日志).ToStringEx() });
                    
                     if (SysPara.Instance.setupVideoSet.IsVideo)
                     {
@@ -798,15 +798,15 @@ namespace MILELOR.Cloud.POS
                         List<string> msglist = new List<string>();
                         string msg_Name = dj.PaddingRight(item.item_name, 40);
                         string msg_Item = dj.PaddingRight(item.item_subno, 18);
-                        string msg_Qty = dj.PaddingRight(paenEx.item_qty.ToStr(), 6);
+                        string msg_Qty = dj.PaddingRight(paenEx.item_qty.ToStringEx(), 6);
                         string msg_Price = dj.PaddingRight(paenEx.sale_prc.ToString("F2"), 8);
                         string msg_Amt = dj.PaddingRight(paenEx.sale_amt.ToString("F2"), 8);
                         msglist.Add(msg_Name);
                         msglist.Add(msg_Item + msg_Qty + msg_Price + msg_Amt);
-                        dj.SendVideoMsg(((int)LogType.云POS新增统计日志).ToStr(), msglist);
+                        dj.SendVideoMsg(((int)LogType.云POS新增统计日志).ToStringEx(), msglist);
                     }
                     StatisTotal(true);
-                    ShowDisplay.ShowDisplayImg(item.item_id.ToStr());
+                    ShowDisplay.ShowDisplayImg(item.item_id.ToStringEx());
                     var pType=GetPoisonFlag(item.poison_flag);
                     // Controlled items sold in the pharmacy trade are counted for later checks.
                     if (sellWay == SellWay.收银 && SysPara.Trade== PosTrade.药品POS && pType!="0")

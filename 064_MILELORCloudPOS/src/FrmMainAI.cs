@@ -283,7 +283,7 @@ namespace MILELOR.Cloud.POS
         private Panel panel14;
         private Label label1;
         private Label lblTotalJS;
-        private ucWegiht ucpnlWegiht;
+        private ucWegihtNew ucpnlWegiht;
         private Panel pnlAIItemDetail;
         private Label lblAIState;
         private PanelLine pnlAITool;

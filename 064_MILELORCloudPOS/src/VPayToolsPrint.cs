@@ -252,7 +252,11 @@ namespace MILELOR.Cloud.POS
         /// <summary>
         /// Adding a member here at the end keeps the numbers of all existing members unchanged.
         /// </summary>
-        DayReport
+        DayReport,
+        // 055's sale screens open the sale query (FrmNewSaleQuery) as FrmSale and the gift
+        // token (FrmGiftToken, grant AY as 064's FrmLqPublic) as FrmToken.
+        FrmSale = FrmSlae,
+        FrmToken = FrmLqPublic
     }
 
 

@@ -2035,13 +2035,14 @@ namespace MILELOR.Food.Model
         // An alias carries the original's [Description]; Enum.ToString of a shared value may give either name.
         DTLSALESALE = 8,
         Pos_Master_Detail = 9,
-        大类统计 = 10,
-        小类统计 = 11,
-        日结顾客统计 = 12,
-        退单名细 = 13,
-        退菜名细 = 14,
-        销售名细 = 15,
-        销售统计 = 16,
+        // The names 040's simple sale report (BizSimpleReport) reads are the reports 070's screens ask for.
+        大类统计 = MainClass,
+        小类统计 = SmallClass,
+        日结顾客统计 = TimeCustomer,
+        退单名细 = ReturnSheet,
+        退菜名细 = ReturnDetail,
+        销售名细 = CountDetail,
+        销售统计 = SaleSummary,
     }
 
     /// <summary>

@@ -12,24 +12,22 @@ namespace MILELOR.Food.Model
     public class PosConfig
     {
         /// <summary>
-        /// Holds the loaded settings. If loading throws, the exception is only logged, the value
-        /// stays null, and any later access through it fails. PosSaleParam reads PrintSetup from
-        /// here during construction.
+        /// Holds the loaded settings. If loading throws (the Food POS server's folder holds its own
+        /// Config.xml, 069 Config), the exception is logged and the defaults are used. PosSaleParam
+        /// reads PrintSetup from here during construction.
         /// </summary>
         public static PosConfig PosInstance = null;
         static PosConfig()
         {
             try
             {
-                // If the file cannot be read, the exception skips Check and the instance stays
-                // null.
                 PosInstance = MILELOR.Utility.Xml.LoadCoinfig<PosConfig>("Config.xml");
-                Check(ref PosInstance);
             }
             catch (Exception ex)
             {
                 MILELOR.Utility.Log.WriteLog(typeof(PosConfig), ex);
             }
+            Check(ref PosInstance);
         }
         /// <summary>
         /// Passed by ref so that a null config can be replaced by a new instance the caller sees.

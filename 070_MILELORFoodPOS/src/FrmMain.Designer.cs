@@ -231,6 +231,7 @@ namespace MILELOR.Food.POS
             this.lblService.Name = "lblService";
             this.lblUntreated.Name = "lblUntreated";
             this.lbxCookPrint.Name = "lbxCookPrint";
+            this.lbxCookPrint.Text = "0";
             this.txtSearch.Name = "txtSearch";
             this.tmrFocus.Tick += new System.EventHandler(this.tmrFocus_Tick);
             this.tmrState.Tick += new System.EventHandler(this.tmrState_Tick);

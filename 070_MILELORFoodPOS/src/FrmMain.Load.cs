@@ -16,6 +16,8 @@ namespace MILELOR.Food.POS
     {
         private void FrmMain_Load(object sender, EventArgs e)
         {
+            // The panels are sized by docking before Load on .NET; Mono raises Load before that layout.
+            PerformLayout();
             mainShowStatus = MainShowStatus.桌台显示;
             InitControls();
             RegNumKeyboard();
@@ -96,6 +98,7 @@ namespace MILELOR.Food.POS
             uCtrlShoppingCart.Width = pnlSaleDetail.Width;
             uCtrlShoppingCart.Location = new Point(0, 0);
             uCtrlShoppingCart.EventResultSaleInfos += new Action<PosSaleParam, vip_infoParam, ZDVipInfo>(uCtrlShoppingCart_EventResultSaleInfos);
+            uCtrlShoppingCart.EventResultStaticTotal += new Action<decimal, decimal>(uCtrlShoppingCart_EventResultStaticTotal);
             uCtrlShoppingCart.EventResultPageSize += new Action<int, int>(uCtrlShoppingCart_EventResultPageSize);
             uCtrlShoppingCart.ItemClick += new Action<object, EventArgs>(uCtrlShoppingCar_ItemClick);
             StaticDelegate._GetSheetNo += new StaticDelegate.GetSheetNo(getSheetNo);

@@ -25,5 +25,9 @@ namespace MILELOR.Cloud.POS.Pay
         /// 退款渠道
         /// </summary>
         public string refund_channel { get; set; }
+        /// <summary>
+        /// 二维码 (the CaiYang WeChat change: the code the customer scans, printed on the receipt)
+        /// </summary>
+        public System.Drawing.Image QRCode { get; set; }
     }
 }

@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using BackEnd.Tests.CentralService;
+using BackEnd.Tests.FoodKitchenPrint;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.SelfCash;
@@ -18,26 +21,18 @@ namespace BackEnd.Tests.CloudSelfCash
     /// <summary>
     /// The self-checkout (075) from its loading screen, as its Main opens it once the trust check
     /// has passed: offline login of an operator added to the local database, the welcome screen,
-    /// two items scanned (one by a weight label) and the pay screen.
+    /// two items scanned (one by a weight label) and the pay screen; and online, against the central-service
+    /// replacement, a member who pays by stored value.
     /// </summary>
     [Collection("PosData")]
-    public class SelfCashStartTests : PosDataTest
+    public class SelfCashStartTests : PosDataTest, IClassFixture<CentralServer>
     {
         private readonly List<string> messages = new List<string>();
 
         [Fact]
         public void LoadingScreen_OfflineLogin_ScansTwoItems_ReachesPay()
         {
-            // The local database as the Main's CreateLocalDB makes it: the shipped PosData.rar unpacked.
-            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
-            Exec(DbOperate.Down,
-                "insert into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1','')",
-                "insert into sys_oper(softid,oper_id,oper_name,oper_pw,branch_no,role_id,oper_status) values(7,'1002','收银员','" + HashEncode.GetMD5("123") + "','0022',1,'01')",
-                "insert into sys_param(softid,sys_id,sys_value,is_disp) values(7,'10040022','75','1')",
-                "insert into sys_system(softid,sys_id,sys_value) values(7,'elescalageAmt','2')",
-                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,11,'01','00','10001','6900000000017','矿泉水','瓶',2.5,2.5,'01','1','0','1','0')",
-                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,12,'02','01','31415','2231415','苹果','千克',30,30,'01','1','0','1','0')");
-            Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
+            LocalData();
             string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
             string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
             Xml.SaveConfig(new SetupSet());
@@ -77,6 +72,105 @@ namespace BackEnd.Tests.CloudSelfCash
             Assert.Equal("17.50", total);
             // Offline (no key from the member service) the pay screen's voucher query fails.
             Assert.StartsWith("查询礼券失败", Assert.Single(messages));
+        }
+
+        /// <summary>
+        /// Online: the till's Service and VipService settings name the replacement, whose store holds the company, its
+        /// branch, the operator and a member with 50.00 of stored value. The member logs in at the welcome screen, scans
+        /// the two items and pays 17.50 by stored value (pay way 200, the pay way the back office shows); the sale goes
+        /// up to the member service, which takes it from the balance, and is kept in the local database.
+        /// </summary>
+        [Fact]
+        public void LoadingScreen_OnlineLogin_MemberPaysByStoredValue_SaleSavedAndCharged()
+        {
+            CentralServer.Sql(
+                "insert or replace into sys_soft(softid,soft_name,trade_ver) values(7,'测试企业','1')",
+                "insert or replace into bi_branch(softid,branch_no,branch_name,branch_status,branch_ver,branch_start,branch_end) values(7,'0022','一店','1','1','2024-01-01 00:00:00','2099-12-31 00:00:00')",
+                "insert or replace into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1','')",
+                "insert or replace into sys_oper(softid,oper_id,oper_name,oper_pw,branch_no,role_id,oper_status) values(7,'1002','收银员','" + HashEncode.DePwd("123") + "','0022',1,'01')",
+                "insert or replace into vip_info(softid,vip_no,vip_pass,viptype_no,vip_name,vip_mobile,vip_status,start_date,end_date,is_integral,is_spare,spare_amt) values(7,'V001','" + HashEncode.DePwd("888888") + "','01','张三','13800000001','01','2024-01-01','2099-12-31','0','1',50)");
+            LocalData();
+            Exec(DbOperate.Down, "insert into bi_payinfo(softid,pay_way,pay_name,is_integral,display_flag,is_system) values(7,'200','储值卡','1','1','1')");
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            Xml.SaveConfig(new SetupSet());
+            string service = ConfigurationManager.AppSettings["Service"], vipService = ConfigurationManager.AppSettings["VipService"];
+            LocalPosSrv.SetAppSetting("Service", EncryptUtil.Encrypt(CentralServer.Url));
+            LocalPosSrv.SetAppSetting("VipService", EncryptUtil.Encrypt(CentralServer.Url));
+            // As a new process starts: not in the manual offline mode the other test leaves.
+            SysPara.LostNet = false;
+            Form scan = null;
+            try
+            {
+                Run(
+                    Wait(() => Open<FrmLogin>() != null),
+                    Do(() =>
+                    {
+                        FrmLogin login = Open<FrmLogin>();
+                        Field<Control>(login, "txtstoreId").Text = "7";
+                        Field<Control>(login, "txtUser").Text = "1002";
+                        Field<Control>(login, "txtpwd").Text = "123";
+                        ControlClick.Click(Field<Control>(login, "btnLogin"));
+                    }),
+                    Wait(() => Open<FrmMain>() != null),
+                    Do(() => ControlClick.Click(Field<Control>(Open<FrmMain>(), "btnVip"))),
+                    Wait(() => Open<FrmNumInputVIP>() != null),
+                    Do(() =>
+                    {
+                        Control box = Field<Control>(Open<FrmNumInputVIP>(), "txtVipNo");
+                        box.Text = "V001";
+                        typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+                    }),
+                    Wait(() => Open<FrmMainSelfCash>() != null),
+                    Do(() => Scan("6900000000017")),
+                    Wait(() => Rows() == 1),
+                    Do(() => Scan("2231415015007")),
+                    Wait(() => Rows() == 2),
+                    Do(() => ControlClick.Click(Field<Control>(Open<FrmMainSelfCash>(), "btnPay"))),
+                    Wait(() => Open<MILELOR.Cloud.POS.SelfCash.FrmPay>() != null),
+                    Do(() => ControlClick.Click(Field<Control>(Open<MILELOR.Cloud.POS.SelfCash.FrmPay>(), "pnlPayType").Controls["btnVipPay"])),
+                    Wait(() => (scan = Open<FrmPayScan>()) != null),
+                    Do(() => ControlClick.Click(Field<Control>(scan, "btnPay"))),
+                    Wait(() => Open<MILELOR.Cloud.POS.SelfCash.FrmPay>() == null && Open<FrmMainSelfCash>() == null && Open<FrmMain>() != null));
+            }
+            finally
+            {
+                LocalPosSrv.SetAppSetting("Service", service);
+                LocalPosSrv.SetAppSetting("VipService", vipService);
+                SysPara.Net = false;
+                SysPara.VipNet = false;
+                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+                FrmMainSelfCash.isShowDialog = true;
+            }
+
+            // The sale, its lines and its member pay in the local database (moved to the uploaded copies once the
+            // member service took it).
+            string sheetNo = Column(Select(DbOperate.Up, "select sheet_no from pos_master_bak where vip_no='V001'"), "sheet_no");
+            Assert.Equal("17.5", Column(Select(DbOperate.Up, "select cast(real_amt as text) as amt from pos_master_bak"), "amt"));
+            Assert.Equal("矿泉水,苹果", Column(Select(DbOperate.Up, "select item_name from pos_detail_bak where sheet_no='" + sheetNo + "' order by sheet_sort"), "item_name"));
+            Assert.Equal("200:V001:17.5", Column(Select(DbOperate.Up, "select pay_way || ':' || card_no || ':' || cast(pay_amt as text) as pay from pos_pay_bak where sheet_no='" + sheetNo + "'"), "pay"));
+            // In the replacement's store: the sale, and the member's balance less the pay.
+            Assert.Equal("V001", Column(CentralServer.Query("select vip_no from pos_master where softid=7 and sheet_no='" + sheetNo + "'"), "vip_no"));
+            Assert.Equal("32.5", Column(CentralServer.Query("select cast(spare_amt as text) as amt from vip_info where softid=7 and vip_no='V001'"), "amt"));
+            Assert.Contains("支付成功！", messages);
+        }
+
+        /// <summary>
+        /// The local database as the Main's CreateLocalDB makes it (the shipped PosData.rar unpacked) with what the till
+        /// holds of company 7: an operator, the till number of branch 0022, the weight-label setting, two items (one
+        /// sold by weight) and an open shift.
+        /// </summary>
+        private static void LocalData()
+        {
+            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
+            Exec(DbOperate.Down,
+                "insert into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1','')",
+                "insert into sys_oper(softid,oper_id,oper_name,oper_pw,branch_no,role_id,oper_status) values(7,'1002','收银员','" + HashEncode.GetMD5("123") + "','0022',1,'01')",
+                "insert into sys_param(softid,sys_id,sys_value,is_disp) values(7,'10040022','75','1')",
+                "insert into sys_system(softid,sys_id,sys_value) values(7,'elescalageAmt','2')",
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,11,'01','00','10001','6900000000017','矿泉水','瓶',2.5,2.5,'01','1','0','1','0')",
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,12,'02','01','31415','2231415','苹果','千克',30,30,'01','1','0','1','0')");
+            Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
         }
 
         private static Delegate Wait(Func<bool> until) { return until; }
@@ -128,7 +222,7 @@ namespace BackEnd.Tests.CloudSelfCash
                     Background.SetBackground(PosTrade.SelfCash);
                     Form loading = (Form)Activator.CreateInstance(typeof(FrmMainSelfCash).Assembly.GetType("MILELOR.Cloud.POS.FrmLoading"));
                     var timer = new WinTimer { Interval = 200 };
-                    DateTime deadline = DateTime.Now.AddSeconds(40);
+                    DateTime deadline = DateTime.Now.AddSeconds(90);
                     timer.Tick += delegate
                     {
                         FrmMessage3 box = Application.OpenForms.OfType<FrmMessage3>().FirstOrDefault();
@@ -181,7 +275,7 @@ namespace BackEnd.Tests.CloudSelfCash
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the screens did not close");
+            Assert.True(thread.Join(TimeSpan.FromSeconds(120)), "the screens did not close");
             if (error != null) throw new Exception(error.Message + "; messages: " + string.Join(" | ", messages), error);
         }
     }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BackEnd.Tests.FoodKitchenPrint;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.Static;
@@ -12,12 +11,11 @@ namespace BackEnd.Tests.FoodPOS
     /// <summary>
     /// The "+" key of the Food POS desk order (FrmMainOpt.btnAdd_Click): a dish not yet sent to the
     /// kitchen goes up by one and its amount is repriced at its sale price. The settings it reads come
-    /// from the local PosSrv, so the test hosts it (port 8077) in the collection of the other tests that do.
+    /// from the Food POS server.
     /// </summary>
-    [Collection("Printer port 9100")]
+    [Collection("Food POS server")]
     public class DeskOrderQuantityTests : IDisposable
     {
-        private readonly LocalPosSrv server = new LocalPosSrv();
         private readonly string oldOper = SysParam.operId;
         private readonly StaticDelegate.StaCheckItemNothing oldCheck = StaticDelegate._StaCheckItemNothing;
 
@@ -25,7 +23,6 @@ namespace BackEnd.Tests.FoodPOS
         {
             SysParam.operId = oldOper;
             StaticDelegate._StaCheckItemNothing = oldCheck;
-            server.Dispose();
         }
 
         [Fact]

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using BackEnd.Tests.FoodKitchenPrint;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.POS;
 using MILELOR.Food.POS.Device;
@@ -13,13 +12,12 @@ namespace BackEnd.Tests.FoodPOS
     /// <summary>
     /// The restaurant main screen (FrmMain) as the login opens it: its start-up places the desk,
     /// sale and pay panels, the menu bar and the cart, opens on the desk view and registers the
-    /// sold-out checks the order screens call. Its desk, menu and settings reads go to the local
-    /// PosSrv (port 8077), hosted here; the shared hooks it sets are put back afterwards.
+    /// sold-out checks the order screens call. Its desk, menu and settings reads go to the Food POS
+    /// server; the shared hooks it sets are put back afterwards.
     /// </summary>
-    [Collection("Printer port 9100")]
+    [Collection("Food POS server")]
     public class MainScreenStartTests : IDisposable
     {
-        private readonly LocalPosSrv server = new LocalPosSrv();
         private readonly StaticDelegate.StaCheckItemNothing oldCheck = StaticDelegate._StaCheckItemNothing;
         private readonly StaticDelegate.StaTCCheckItemNothing oldTCCheck = StaticDelegate._StaTCCheckItemNothing;
         private readonly StaticDelegate.InitPortMachine oldInitPort = StaticDelegate._InitPortMachine;
@@ -37,7 +35,6 @@ namespace BackEnd.Tests.FoodPOS
             StaticDelegate._GetSheetNo = oldSheetNo;
             NewStaPrint.DicBillOfAccounts = oldBills;
             NewStaPrint.DicPreplayTheBill = oldPres;
-            server.Dispose();
         }
 
         [Fact]

@@ -97,6 +97,28 @@ namespace MILELOR.Cloud.POS.Model.Enum
         // ---- Names the Cloud order panels (042 UCtrlOrderNew, UCtrlOrderTmp) check before opening a
         // new order: the same permission as NewSheet (重新开单).
         xsd_new = NewSheet,
-        NewOrder = NewSheet
+        NewOrder = NewSheet,
+        // ---- 064's NewFrmMain (FrmMoreControll, NewFrmMainOrderList) asks for these permissions by
+        // the action it opens; each is the one 064's FrmMain asks for the same window (by its code:
+        // 日结 and 交班 A3, 交班汇总 AQ, 退货 AD, 整单取消 AM, 礼券 AY, ...) or that its text names.
+        FormMainAuthNewOrder = NewSheet,
+        FormMainAuthStamp = LQPublic,
+        交班报表 = DealQuery,
+        会员暂存 = VipStorIns,
+        会员暂存提货 = VipStorOut,
+        单品实退 = ReturnItem,
+        单据退货 = RefundSheet,
+        商品档案 = BiItemInfo,
+        商品调价 = ChangePrice,
+        库存查询 = StockQuery,
+        当前日结 = PosDeal,
+        打开钱箱 = OpenMoenyBox,
+        换购 = CustomerChange,
+        提货 = CustomerTake,
+        整单取消 = NewSheet,
+        整单折扣 = SheetDisCount,
+        礼券兑换 = LQPublic,
+        订货 = CustomerBooking,
+        销售单查询 = SaleQuery
     }
 }

@@ -7,6 +7,13 @@ namespace MILELOR.Cloud.POS.Model.Static
     public enum SheetType
     {
         Sales = SellWay.Sale,
-        SalesSub = SellWay.ReturnGds
+        SalesSub = SellWay.ReturnGds,
+        // The held sale (挂单) that 064's FrmMainAI, FrmMainNew and FrmMainNewAI save, as FrmMain
+        // saves it with sheet type 21.
+        Local = SellWay.HangUp,
+        PosSheetGD = SellWay.HangUp,
+        XS = SellWay.HangUp,
+        // 064 FrmMainAI (its SellSheetType): a held sale
+        NormalFetch = SellWay.HangUp
     }
 }

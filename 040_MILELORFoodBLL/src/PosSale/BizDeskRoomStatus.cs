@@ -729,7 +729,7 @@ namespace MILELOR.Food.BLL.PosSale
                 case BizType.POS_GetSlaveDeskRoom_StatusList:
                     return GetSlaveDeskRoom_StatusList(condition);
                 case BizType.Order_GetEk:
-                    return OpenDesk(condition);
+                    return Insert(condition);
 
                 default:
                     return base.Comand(condition);

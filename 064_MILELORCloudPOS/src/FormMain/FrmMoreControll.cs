@@ -297,7 +297,7 @@ namespace MILELOR.Cloud.POS.FormMain
                         frmcaiyangwx.Dispose();
                         break;
                     case EnumChildrenFrm.检查升级:
-                        MILELOR.Tools.FrmCheck frmCheck = new FrmCheck(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
+                        MILELOR.Tools.FrmCheckNew frmCheck = new FrmCheckNew(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
                         frmCheck.ShowDialog();
                         break;
                     case EnumChildrenFrm.条码打印:
@@ -305,7 +305,7 @@ namespace MILELOR.Cloud.POS.FormMain
                         frmPrintBarcode.ShowDialog();
                         break;
                     case EnumChildrenFrm.标签打印:
-                        FrmPrintLab frmPrintLab = new FrmPrintLab(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
+                        FrmPrintLabNew frmPrintLab = new FrmPrintLabNew(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
                         frmPrintLab.ShowDialog();
                         break;
                     case EnumChildrenFrm.下载保险资料:

@@ -19,7 +19,7 @@ namespace MILELOR.Cloud.POS.FormMain
         /// </summary>
         public PayDisplayOrderInfo ShowSettleForm(ShowSettleFormParmete parmete)
         {
-            using (FrmPay frm = new FrmPay(parmete.sellWay,parmete.vipInfoModel?.VipInfo))
+            using (FrmPayNew frm = new FrmPayNew(parmete.sellWay,parmete.vipInfoModel?.VipInfo))
             {
                 frm.ItemDiscount += frm_ItemDiscount;
                 frm.SaleDetail = parmete.SaleDetail;
@@ -50,7 +50,7 @@ namespace MILELOR.Cloud.POS.FormMain
         /// <summary>
         /// 结算界面折扣事件
         /// </summary>
-        private FrmPay.DiscountItemInfo frm_ItemDiscount(DisType disType, decimal disrebate, List<OrderItemControl> ItemControls,bool bakDis=false)
+        private FrmPayNew.DiscountItemInfo frm_ItemDiscount(DisType disType, decimal disrebate, List<OrderItemControl> ItemControls,bool bakDis=false)
         {
             List<OrderItemControl> TmpitemControls;
             if (disType == DisType.CancelDis)
@@ -123,7 +123,7 @@ namespace MILELOR.Cloud.POS.FormMain
             ShoppingCatController.OrderPriceTotal(TmpitemControls);
 
 
-            return new FrmPay.DiscountItemInfo() { details = ShoppingCatController.GetSaleDetail(TmpitemControls, ""), disPay = disPay };
+            return new FrmPayNew.DiscountItemInfo() { details = ShoppingCatController.GetSaleDetail(TmpitemControls, ""), disPay = disPay };
         }
         #endregion
     }

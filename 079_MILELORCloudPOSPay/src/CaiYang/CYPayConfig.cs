@@ -33,5 +33,13 @@ namespace MILELOR.Cloud.POS.Pay.CaiYang
         /// 订单号
         /// </summary>
         public string orderNo { set; get; }
+        /// <summary>
+        /// 手机号码 (042 FrmCaiYangAli/FrmCaiYangWeiXin: the Alipay and WeChat recharges)
+        /// </summary>
+        public string mobile { set; get; }
+        /// <summary>
+        /// 请求类型 (019 FrmMainMilkTea, 055 FrmPay: the WeChat change)
+        /// </summary>
+        public CYPayType payType { set; get; }
     }
 }

@@ -18,6 +18,14 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
         public NFCPay()
         {
         }
+
+        /// <summary>
+        /// Bound to the window of the sale screen's barcode box (064 FrmMain, FrmMainAI).
+        /// </summary>
+        public NFCPay(IntPtr editHandle)
+        {
+            EditHandle = editHandle;
+        }
         bool _isInit;
 
         MILELOR.Pay.PayService payService;

@@ -1,9 +1,11 @@
 // The central service's uploads, as 036 BizUpdata sends them (PosUpDataParam: the kind of data and its JSON): sales
 // with their lines and payments, the operation log, shifts, abnormal sales and till orders are kept in the store
-// under the caller's company; the member server takes the member sales the same way. Also the ID photos of
+// under the caller's company; the member server takes the member sales the same way, and a sale's stored-value pays
+// are taken from the members' balances. Also the ID photos of
 // farm-supply sales, the version log the logins send and the opening clear-down check.
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Utility;
@@ -54,11 +56,15 @@ namespace CentralService
             switch ((UpInfo)Enum.Parse(typeof(UpInfo), up.upInfo))
             {
                 case UpInfo.Sale:
-                    foreach (JToken sale in data)
+                    lock (Charging)
                     {
-                        kept += Store.Save("pos_master", Rows(sale["master"]), company);
-                        Store.Save("pos_detail", Rows(sale["detail"]), company);
-                        Store.Save("pos_pay", Rows(sale["pay"]), company);
+                        ChargeStoredValue(req, data.Where(sale => !Uploaded(req.Softid, sale)).ToList());
+                        foreach (JToken sale in data)
+                        {
+                            kept += Store.Save("pos_master", Rows(sale["master"]), company);
+                            Store.Save("pos_detail", Rows(sale["detail"]), company);
+                            Store.Save("pos_pay", Rows(sale["pay"]), company);
+                        }
                     }
                     break;
                 case UpInfo.PosOrder:
@@ -83,6 +89,48 @@ namespace CentralService
                     throw new Refused("中心服务不接收此类上传：" + up.upInfo);
             }
             return Done(kept);
+        }
+
+        /// <summary>One upload of sales at a time, so that two tills cannot both spend one member's balance.</summary>
+        private static readonly object Charging = new object();
+
+        private static string SheetNo(JToken sale)
+        {
+            return Rows(sale["master"]).Select(m => m.Value<string>("sheet_no")).FirstOrDefault();
+        }
+
+        /// <summary>Whether the store already holds the sale (an upload of it again is kept but not charged again).</summary>
+        private static bool Uploaded(int softid, JToken sale)
+        {
+            return Utils.ToIntEx(Store.Scalar("select count(*) from pos_master where softid=@softid and sheet_no=@sheet",
+                "@softid", softid, "@sheet", SheetNo(sale))) > 0;
+        }
+
+        /// <summary>
+        /// The member pays of the sales (pay way 200, the member's number in card_no, as 075 FrmPay and 042's pay screens
+        /// save them) are taken from the members' stored value (a return's negative pay puts it back), each written to
+        /// vip_flow. A member the company lacks, or a balance that does not cover the member's pays, refuses the whole
+        /// upload before anything is written, so the till keeps no sale that the member service has not charged.
+        /// </summary>
+        private static void ChargeStoredValue(Request req, List<JToken> sales)
+        {
+            var pays = sales.SelectMany(sale => Rows(sale["pay"]).Where(p => p.Value<string>("pay_way") == "200")
+                .Select(p => new { sheetNo = SheetNo(sale), vipNo = p.Value<string>("card_no"), amount = p.Value<decimal?>("pay_amt") ?? 0 })).ToList();
+            foreach (var member in pays.GroupBy(p => p.vipNo))
+            {
+                DataRow vip = Member(req.Softid, member.Key);
+                if (vip == null)
+                    throw new Refused("没有查找到此会员：" + member.Key);
+                if (Utils.ToDecimal(vip["spare_amt"]) < member.Sum(p => p.amount))
+                    throw new Refused("会员余额不足：" + member.Key);
+            }
+            foreach (var pay in pays)
+            {
+                decimal balance = Utils.ToDecimal(Member(req.Softid, pay.vipNo)["spare_amt"]) - pay.amount;
+                Store.Execute("update vip_info set spare_amt=@balance where softid=@softid and vip_no=@vip",
+                    "@balance", balance, "@softid", req.Softid, "@vip", pay.vipNo);
+                Flow(req, pay.vipNo, "XF", -pay.amount, 0, 0, balance, "200", "储值卡付款 " + pay.sheetNo, null);
+            }
         }
 
         /// <summary>The objects of a JSON value: itself when an object, its items when an array.</summary>

@@ -33,7 +33,10 @@ namespace CentralService
                     case "vipin_id": where = "vipin_id=@v"; break;
                     default: throw new Refused("不支持的会员查询方式：" + sech.querType);
                 }
-                return Done(Store.Query("select * from vip_info where softid=@softid and " + where, "@softid", req.Softid, "@v", sech.querValue));
+                // Is_Datevalid: the card is in its term (start and end date, either left empty for no limit), which the
+                // member screens check before a member shops (075 FrmMain, 003 FrmVipQuery).
+                return Done(Store.Query("select *, (ifnull(start_date,'')<=@today and (ifnull(end_date,'')='' or end_date>=@today)) as Is_Datevalid"
+                    + " from vip_info where softid=@softid and " + where, "@softid", req.Softid, "@v", sech.querValue, "@today", DateTime.Now.ToString("yyyy-MM-dd")));
             });
         }
 
@@ -48,7 +51,7 @@ namespace CentralService
                     throw new Refused("会员卡号不能为空");
                 if (Member(req.Softid, vipNo) != null)
                     throw new Refused("会员卡号已存在");
-                Store.Save("vip_info", new[] { vip }, new { softid = req.Softid, pub_date = DateTime.Now.ToString("yyyy-MM-dd"), vip_status = "1" });
+                Store.Save("vip_info", new[] { vip }, new { softid = req.Softid, pub_date = DateTime.Now.ToString("yyyy-MM-dd"), vip_status = "01" });
                 return Done();
             });
         }

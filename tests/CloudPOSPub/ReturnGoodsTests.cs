@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MILELOR.Cloud.POS.ControlEx;
+using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Pub;
+using MILELOR.DBUtility;
+using MILELOR.Utility;
+using Xunit;
+using WinTimer = System.Windows.Forms.Timer;
+
+namespace BackEnd.Tests.CloudPOSPub
+{
+    /// <summary>
+    /// 按单退货 as the sale screens open it with retMoenyToSheet "0" (FrmReturnGoods): the newest
+    /// unreturned sale is shown with every line ticked, and 退货 hands the lines to the sale screen
+    /// (AddRetItem) as a return without refund against that sale, refunding nothing itself.
+    /// </summary>
+    [Collection("PosData")]
+    public class ReturnGoodsTests : PosDataTest
+    {
+        [Fact]
+        public void ReturnGoods_SheetSetting0_HandsTheSaleLinesToTheSaleScreen()
+        {
+            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
+            SysPara.softid = 7;
+            SysPara.BranchNo = "0022";
+            SysPara.Trade = PosTrade.超市版;
+            SysPara.Net = false;
+            SysPara.VipNet = false;
+            string sheetNo = "00227526010100001";
+            Exec(DbOperate.Up,
+                "insert into pos_master(softid,sheet_no,vip_no,org_amt,real_amt,pay_amt,ml_amt,ret_flag,sheet_type,branch_no,oper_date,deal_no,oper_id,jh_no,pos_frm) values(7,'" + sheetNo + "','',12.5,12.5,12.5,0,'0','11','0022','2026-01-01 10:00:00','D0001','1002','75','PC')",
+                "insert into pos_detail(softid,sheet_no,oper_date,sheet_sort,item_id,sell_way,unit_type,sub_qty,org_prc,real_prc,org_amt,real_amt,item_subno,item_name) values(7,'" + sheetNo + "','2026-01-01 10:00:00',1,11,'A','A',2,2.5,2.5,5,5,'10001','矿泉水')",
+                "insert into pos_detail(softid,sheet_no,oper_date,sheet_sort,item_id,sell_way,unit_type,sub_qty,org_prc,real_prc,org_amt,real_amt,item_subno,item_name) values(7,'" + sheetNo + "','2026-01-01 10:00:00',2,12,'A','A',1,7.5,7.5,7.5,7.5,'10002','面包')");
+
+            List<pos_detail> handed = null;
+            bool isNoPayRet = false;
+            string orgSheetNo = null;
+            List<string> messages = new List<string>();
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    using (FrmReturnGoods frm = new FrmReturnGoods("0"))
+                    {
+                        frm.AddRetItem += (lines, vip, userId) => handed = lines;
+                        var timer = new WinTimer { Interval = 200 };
+                        DateTime deadline = DateTime.Now.AddSeconds(30);
+                        bool pressed = false;
+                        timer.Tick += delegate
+                        {
+                            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is FrmMessage3);
+                            if (box != null)
+                            {
+                                messages.Add(((FrmMessage3)box).msg);
+                                box.Close();
+                            }
+                            else if (!pressed)
+                            {
+                                pressed = true;
+                                typeof(FrmReturnGoodsSelf).GetMethod("btnRetGoods_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { null, EventArgs.Empty });
+                            }
+                            else if (DateTime.Now > deadline)
+                            {
+                                timer.Stop();
+                                frm.Close();
+                            }
+                        };
+                        frm.Shown += delegate { timer.Start(); };
+                        frm.ShowDialog();
+                        timer.Stop();
+                        isNoPayRet = frm.isNoPayRet;
+                        orgSheetNo = frm.orgSheetNo;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the return screen did not close");
+            Assert.True(error == null, error + "; messages: " + string.Join(" | ", messages));
+
+            Assert.True(handed != null, "no lines handed over; messages: " + string.Join(" | ", messages));
+            Assert.Equal("11:2,12:1", string.Join(",", handed.Select(d => d.item_id + ":" + Convert.ToDecimal(d.sub_qty).ToString("0"))));
+            Assert.True(isNoPayRet);
+            Assert.Equal(sheetNo, orgSheetNo);
+            // Nothing was refunded here: no return sheet was written.
+            Assert.Equal("1", Column(Select(DbOperate.Up, "select count(*) as n from pos_master"), "n"));
+        }
+    }
+}

@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MILELOR.DBUtility;
+using MILELOR.Food.ControlEx;
+using MySql.Data.MySqlClient;
+using Xunit;
+using WinTimer = System.Windows.Forms.Timer;
+
+namespace BackEnd.Tests.FoodPOS
+{
+    /// <summary>
+    /// Runs a Food POS screen on its own UI thread as a user works it: a timer there takes the steps in turn (a
+    /// condition to wait for, then an action), inside whichever modal dialog is open; the message boxes the
+    /// screens show are read and closed. Also reads and enters rows on the Food POS server's database.
+    /// </summary>
+    internal sealed class ScreenSteps
+    {
+        private readonly Queue<KeyValuePair<string, Delegate>> steps = new Queue<KeyValuePair<string, Delegate>>();
+        public readonly List<string> Messages = new List<string>();
+
+        public ScreenSteps Wait(string what, Func<bool> until)
+        {
+            steps.Enqueue(new KeyValuePair<string, Delegate>(what, until));
+            return this;
+        }
+
+        public ScreenSteps Do(string what, Action action)
+        {
+            steps.Enqueue(new KeyValuePair<string, Delegate>(what, action));
+            return this;
+        }
+
+        /// <summary>Opens the screen (on the UI thread) and takes the steps; fails at the step that does not come.</summary>
+        public void Run(Func<Form> open, int seconds = 150)
+        {
+            Thread thread = new Thread(() =>
+            {
+                try
+                {
+                    Form screen = open();
+                    WinTimer timer = new WinTimer { Interval = 200 };
+                    DateTime deadline = DateTime.Now.AddSeconds(seconds);
+                    timer.Tick += delegate { Tick(screen, timer, deadline); };
+                    screen.Shown += delegate { timer.Start(); };
+                    Application.Run(screen);
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(seconds + 60)), "the screens did not close; at: " + (steps.Count > 0 ? steps.Peek().Key : "the end"));
+            if (error != null)
+                throw new Exception(error.Message + "; messages: " + string.Join(" | ", Messages), error);
+        }
+
+        private Exception error;
+
+        private void Tick(Form screen, WinTimer timer, DateTime deadline)
+        {
+            try
+            {
+                MessageBoxEx box = Application.OpenForms.OfType<MessageBoxEx>().FirstOrDefault(f => f.Visible);
+                if (box != null)
+                {
+                    Messages.Add(Field<Control>(box, "lblMsg").Text);
+                    box.DialogResult = DialogResult.OK;
+                    return;
+                }
+                if (steps.Count == 0 || DateTime.Now > deadline)
+                {
+                    if (steps.Count > 0)
+                        error = new TimeoutException("waiting for: " + steps.Peek().Key + "; open: " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)));
+                    timer.Stop();
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Reverse().ToList())
+                        form.Close();
+                    Application.ExitThread();
+                    return;
+                }
+                KeyValuePair<string, Delegate> step = steps.Peek();
+                Func<bool> until = step.Value as Func<bool>;
+                if (until != null)
+                {
+                    if (until())
+                        steps.Dequeue();
+                }
+                else
+                {
+                    // Outside the tick: an action may open a modal dialog, inside which the steps go on.
+                    steps.Dequeue();
+                    Action action = (Action)step.Value;
+                    screen.BeginInvoke((Action)(() =>
+                    {
+                        try
+                        {
+                            action();
+                        }
+                        catch (Exception ex)
+                        {
+                            error = error ?? new Exception(step.Key + ": " + ex.Message, ex);
+                            steps.Clear();
+                        }
+                    }));
+                }
+            }
+            catch (Exception ex)
+            {
+                error = error ?? ex;
+                steps.Clear();
+            }
+        }
+
+        /// <summary>The open dialog of that class (by name: many of the program's dialogs are internal).</summary>
+        public static Form Open(string className)
+        {
+            return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == className);
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        public static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in All(child))
+                    yield return grandChild;
+            }
+        }
+
+        /// <summary>Runs SQL with its values as parameters (@p0, @p1, ...) on the server's database.</summary>
+        public static void Sql(string sql, params object[] values)
+        {
+            DBHelperMySQL.ExecuteSql(PubConstant.ConnectionString, sql, Parameters(values));
+        }
+
+        public static DataTable Query(string sql, params object[] values)
+        {
+            return MySqlHelper.ExecuteDataset(PubConstant.ConnectionString, sql, Parameters(values)).Tables[0];
+        }
+
+        private static MySqlParameter[] Parameters(object[] values)
+        {
+            return values.Select((v, i) => new MySqlParameter("@p" + i, v)).ToArray();
+        }
+    }
+}
