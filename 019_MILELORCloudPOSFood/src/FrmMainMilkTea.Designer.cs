@@ -918,6 +918,7 @@ namespace MILELOR.Cloud.POS.Food
             // 
             // tmrChkLock
             // 
+            this.tmrChkLock.Enabled = true;
             this.tmrChkLock.Interval = 1000;
             this.tmrChkLock.Tick += new System.EventHandler(this.tmrChkLock_Tick);
             // 

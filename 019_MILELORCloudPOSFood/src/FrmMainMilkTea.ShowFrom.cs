@@ -80,14 +80,17 @@ namespace MILELOR.Cloud.POS.Food
                         break;
                     case ShowWindow.Remark:
                         Dictionary<string, string> remarks = frmRemark_SetRemarkEvent();
-                        string remark = InputText("备注", remarks == null ? string.Empty : string.Join(";", remarks.Values));
-                        if (remark == null) return false;
-                        Dictionary<string, string> result = new Dictionary<string, string>();
-                        foreach (string r in remark.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                        using (FrmRemark frm = new FrmRemark(remarks == null ? string.Empty : string.Join(";", remarks.Values)))
                         {
-                            result[r] = r;
+                            frm.StartPosition = FormStartPosition.CenterScreen;
+                            if (frm.ShowDialog(this) != DialogResult.OK) return false;
+                            Dictionary<string, string> result = new Dictionary<string, string>();
+                            foreach (string r in frm.strReMark.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                            {
+                                result[r] = r;
+                            }
+                            frmRemark_ResultRemark(result);
                         }
-                        frmRemark_ResultRemark(result);
                         break;
                     case ShowWindow.Discount:
                     case ShowWindow.AllDiscount:
