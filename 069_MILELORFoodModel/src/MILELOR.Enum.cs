@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.ComponentModel;
 using System.Reflection;
 
@@ -23,8 +22,7 @@ namespace MILELOR.Food.Model
 
             //获取指定名称的命名的成员信息，即MemberInfo
             //获得枚举 指定常量和MemberInfo的自定义属性  
-            // 同值的别名成员中取带说明的那个
-            MemberInfo[] memInfo = type.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => Equals(f.GetValue(null), en)).OrderBy(f => f.IsDefined(typeof(DescriptionAttribute), false) ? 0 : 1).ToArray();
+            MemberInfo[] memInfo = type.GetMember(MILELOR.Utility.Utils.ToStringEx(en));
 
             //如果取得MermberInfo 不为空，并且有自定义属性的，则继续获得第一个自定义属性的值  
             if (memInfo != null && memInfo.Length > 0)
@@ -39,7 +37,7 @@ namespace MILELOR.Food.Model
             }
             // Falls back to the member name. A value with no named member, or combined flags,
             // returns its numeric or comma-joined text.
-            return en.ToString();
+            return MILELOR.Utility.Utils.ToStringEx(en);
         }
 
         /// <summary>

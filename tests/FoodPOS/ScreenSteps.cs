@@ -45,7 +45,7 @@ namespace BackEnd.Tests.FoodPOS
                     Form screen = open();
                     WinTimer timer = new WinTimer { Interval = 200 };
                     DateTime deadline = DateTime.Now.AddSeconds(seconds);
-                    timer.Tick += delegate { Tick(screen, timer, deadline); };
+                    timer.Tick += delegate { Tick(screen, timer, ref deadline); };
                     screen.Shown += delegate { timer.Start(); };
                     Application.Run(screen);
                 }
@@ -64,7 +64,7 @@ namespace BackEnd.Tests.FoodPOS
 
         private Exception error;
 
-        private void Tick(Form screen, WinTimer timer, DateTime deadline)
+        private void Tick(Form screen, WinTimer timer, ref DateTime deadline)
         {
             try
             {
@@ -79,9 +79,16 @@ namespace BackEnd.Tests.FoodPOS
                 {
                     if (steps.Count > 0)
                         error = new TimeoutException("waiting for: " + steps.Peek().Key + "; open: " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)));
+                    // The dialogs close one a tick, the innermost first, so each modal loop ends before the next closes.
+                    deadline = DateTime.MaxValue;
+                    steps.Clear();
+                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.TopLevel);
+                    if (top != null)
+                    {
+                        top.Close();
+                        return;
+                    }
                     timer.Stop();
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Reverse().ToList())
-                        form.Close();
                     Application.ExitThread();
                     return;
                 }
