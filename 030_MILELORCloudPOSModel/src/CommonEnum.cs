@@ -322,7 +322,6 @@ namespace MILELOR.Cloud.POS.Model
         南增扫码查询所有商品信息,
         南增扫码查询所有商品信息新,
         卡库存单唯一性验证,
-        可兑换礼券列表,
         可兑换礼品列表,
         大数据包可下载,
         审批促销单,
@@ -498,7 +497,9 @@ namespace MILELOR.Cloud.POS.Model
         // FrmNewSaleQuery sends them above) and its V-pay sheet (pos_t_vpay_sheet, GetVpaySheet).
         QueryPOSDetailBySheetNo = 销售单明细,
         QueryPosPayByMasterSheetNo = 销售付款明细,
-        GetPosTVpaySheet = GetVpaySheet
+        GetPosTVpaySheet = GetVpaySheet,
+        // 036 PosProxy answers the voucher list under this name; 036 BizGiftToken sends GetGiftTokenList.
+        可兑换礼券列表 = GetGiftTokenList
     }
     /// <summary>
     /// Backed by byte, so values must stay within 0 to 255; members number 0 to 3 in order.
@@ -1188,10 +1189,8 @@ namespace MILELOR.Cloud.POS.Model
         Cashier_Sale = 186,
         Self_Cashier = 187,
         SelfStore = 188,
-        // 云POS ("威云POS智慧云") and 店宝贝 are the 智慧云 (ZHY) and 店宝贝 (DBaby) editions that
-        // 064's title and logo chains show under the same texts.
-        云POS = ZHY,
-        店宝贝 = DBaby,
+        云POS = 189,
+        店宝贝 = 190,
         // The electronic-scale trade that 036 BizTaste names: the weighing edition (055).
         电子称 = Weigh,
         // 042 FrmTKAdd: the non-staple food shop trade.
@@ -1284,9 +1283,7 @@ namespace MILELOR.Cloud.POS.Model
         // 019's pay screen FrmPay (GetVer) names HaoKu.
         HaoKu = 236,
         // 043's pay panel FrmPay (GetVer) names FOODANDBEVERAGE.
-        // (The JS edition's sale trade: the JS login sets 快餐, and GetVer sends "74" for it as
-        // 043 FrmMainFood.9 does for 集采.)
-        FOODANDBEVERAGE = 快餐,
+        FOODANDBEVERAGE = 237,
         // The starts of the retail POS (064) and the weighing edition (055): 064's Main sets
         // 超市版 and its login opens the sale screens for Retail (FrmMain2 reads Business); 055's
         // Main sets Weigh and its login opens the sale screens for 既有零散也有称重 (loose and
@@ -1362,47 +1359,51 @@ namespace MILELOR.Cloud.POS.Model
         VShoe = Clothing,
         AllInOne = Clothing,
         Fruit = Clothing,
-        // The farm-supplies (农资) trade by name and in the title/logo chains (dilami, HouseOfChange).
-        Agricultural = Farm,
-        Agriculture = Farm,
-        PT_Argonomy = Farm,
-        农资 = Farm,
-        农资版 = Farm,
-        nongzi = Farm,
-        dilami = Farm,
-        HouseOfChange = Farm,
+        // The farm-supplies (农资) edition by name and in the title/logo chains (dilami, HouseOfChange):
+        // 036's Cashier_Agr ("威云POS农资版"). The edition members take the non-original members of
+        // 036 GetSoftName rather than Farm, ZHY, DBaby and MotherInfant: an alias changes the name
+        // Enum.ToString gives the member it aliases, and the trade's name is a lookup key
+        // (bw_tab_fielddesc.pos_trade, the JhNo registry value).
+        Agricultural = Cashier_Agr,
+        Agriculture = Cashier_Agr,
+        PT_Argonomy = Cashier_Agr,
+        农资 = Cashier_Agr,
+        农资版 = Cashier_Agr,
+        nongzi = Cashier_Agr,
+        dilami = Cashier_Agr,
+        HouseOfChange = Cashier_Agr,
         // 智慧云: the title/logo chains' 智慧云 branch (zhysale/zhylogo) and the trades whose
-        // configuration page is zhySvrUrl.
-        zhy = ZHY,
-        智慧云 = ZHY,
-        云店 = ZHY,
-        SmartCloud = ZHY,
-        YY = ZHY,
-        Cloud = ZHY,
-        PT_ZhhPro = ZHY,
-        新益商通版 = ZHY,
-        ZhuaHuoYi = ZHY,
-        wyxbb = ZHY,
-        ZhiYingBaoPos = ZHY,
-        POSBelreVex = ZHY,
-        左右眼科 = ZHY,
+        // configuration page is zhySvrUrl: 036's 云POS ("威云POS智慧云").
+        zhy = 云POS,
+        智慧云 = 云POS,
+        云店 = 云POS,
+        SmartCloud = 云POS,
+        YY = 云POS,
+        Cloud = 云POS,
+        PT_ZhhPro = 云POS,
+        新益商通版 = 云POS,
+        ZhuaHuoYi = 云POS,
+        wyxbb = 云POS,
+        ZhiYingBaoPos = 云POS,
+        POSBelreVex = 云POS,
+        左右眼科 = 云POS,
         // 店宝贝: the title/logo chains' 店宝贝 branch (dBabysale/dBaby) and the trades whose
-        // configuration page is the DBaby one.
-        dBaby = DBaby,
-        DBabyPos = DBaby,
-        POSDBaby = DBaby,
-        brilaNix = DBaby,
-        ShopBaby = DBaby,
-        Convenience = DBaby,
-        PT_DB = DBaby,
-        整点店铺版 = DBaby,
-        直销版 = DBaby,
-        中小百货 = DBaby,
-        // Mother-and-baby (母婴) trades by name.
-        baby = MotherInfant,
-        Baby = MotherInfant,
-        母婴 = MotherInfant,
-        母婴馆 = MotherInfant,
+        // configuration page is the DBaby one: 036's 店宝贝.
+        dBaby = 店宝贝,
+        DBabyPos = 店宝贝,
+        POSDBaby = 店宝贝,
+        brilaNix = 店宝贝,
+        ShopBaby = 店宝贝,
+        Convenience = 店宝贝,
+        PT_DB = 店宝贝,
+        整点店铺版 = 店宝贝,
+        直销版 = 店宝贝,
+        中小百货 = 店宝贝,
+        // Mother-and-baby (母婴) trades by name: 036's Cashier_Mop ("威云POS母婴版").
+        baby = Cashier_Mop,
+        Baby = Cashier_Mop,
+        母婴 = Cashier_Mop,
+        母婴馆 = Cashier_Mop,
         // The pharmacy trade: the trades whose sale counts poison-flagged items and asks for an ID check
         // at pay (TR, MALL, Shopping, Spirits, 食品, ... stand in those lines), and drug trades by name.
         Chemist = Pharmacy,
@@ -1429,9 +1430,9 @@ namespace MILELOR.Cloud.POS.Model
         CateRing = Catering,
         // 064 FrmMain2.17.
         KFC = KfcNormal,
-        // 043 FrmMainFood.9: GetVer sends "74" (the 集采 custom edition) for 集采, and the JS edition's
-        // login sets 快餐 for every sale.
-        集采 = 快餐,
+        // 043 FrmMainFood.9: GetVer sends "74" (the 集采 custom edition) for 集采, as 043's pay
+        // panel does for FOODANDBEVERAGE.
+        集采 = FOODANDBEVERAGE,
         // The chain supermarket, by translation.
         ChainSuperMarket = 连锁超市,
         // Differs from Standard only in case.

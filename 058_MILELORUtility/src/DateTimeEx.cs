@@ -10,7 +10,9 @@ namespace MILELOR.Utility
     /// forms this system stores (invariant digits, whatever the machine's culture):
     /// <list type="table">
     /// <item><term><see cref="GetNowLongDate"/></term><description>"yyyy-MM-dd HH:mm:ss"</description></item>
-    /// <item><term><see cref="GetNowDate"/>, <see cref="GetNowDate2"/></term><description>"yyyy-MM-dd"</description></item>
+    /// <item><term><see cref="GetNowDate"/></term><description>"yyyyMMdd" (the day's key of the sheet-number counters, which the
+    /// sales write as "20" and the yyMMdd of the sheet number: 035 DalSale.UpdateSheetNo, 036 BizCommon.GetSheetNo)</description></item>
+    /// <item><term><see cref="GetNowDate2"/></term><description>"yyyy-MM-dd"</description></item>
     /// <item><term><see cref="GetNowLongTime"/></term><description>"HH:mm:ss"</description></item>
     /// <item><term><see cref="GetShortDate"/></term><description>"yyyyMMdd" (for sheet and shift numbers)</description></item>
     /// <item><term><see cref="GetNowTime"/></term><description>"HHmmss" (for sheet and shift numbers)</description></item>
@@ -28,8 +30,8 @@ namespace MILELOR.Utility
         /// <summary>当前时间 "yyyy-MM-dd HH:mm:ss".</summary>
         public static string GetNowLongDate { get { return Now("yyyy-MM-dd HH:mm:ss"); } }
 
-        /// <summary>当前日期 "yyyy-MM-dd".</summary>
-        public static string GetNowDate { get { return Now("yyyy-MM-dd"); } }
+        /// <summary>当前日期 "yyyyMMdd".</summary>
+        public static string GetNowDate { get { return Now("yyyyMMdd"); } }
 
         /// <summary>当前日期 "yyyy-MM-dd" (callers append " 00:00:00.000" to it).</summary>
         public static string GetNowDate2 { get { return Now("yyyy-MM-dd"); } }

@@ -769,6 +769,9 @@ namespace MILELOR.Cloud.POS.SelfCash
         private void LoadVPay(IntPtr handle)
         {
             SetupPayInfo setupPay = BizPay.GetPayInfo();
+            // The pay screens' order numbers (079 VPayParam, made by FrmPayScan) read the pay settings from here, as the
+            // retail sale screens keep them (064 FrmMain).
+            SysPara.VPayInfo = setupPay;
             // "35" is the same app type GetVer returns for SelfCash and RetailBak.
             vPayController.ShieldInitialize(handle, Utils.ToStringEx(SysPara.softid), "35", setupPay.bwPayVer);
 

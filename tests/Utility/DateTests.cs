@@ -24,7 +24,7 @@ namespace BackEnd.Tests.Utility
             Assert.InRange(fullDate, before, after);
 
             // Around midnight the date parts may belong to two days; both must be one of them.
-            DateTime day = ParseExact(DateTimeEx.GetNowDate, "yyyy-MM-dd");
+            DateTime day = ParseExact(DateTimeEx.GetNowDate, "yyyyMMdd");
             Assert.InRange(day, before.Date, after.Date);
             Assert.InRange(ParseExact(DateTimeEx.GetNowDate2, "yyyy-MM-dd"), before.Date, after.Date);
             Assert.InRange(ParseExact(DateTimeEx.GetShortDate, "yyyyMMdd"), before.Date, after.Date);

@@ -121,7 +121,7 @@ namespace MILELOR.Food.BLL.PosSale
                 else
                 {
                     // Only POS trades save the counter back, using max_flow and today's date as
-                    // yyyy-MM-dd, the form the counter row is read with.
+                    // yyyyMMdd.
                     if (condition.ISPosTrade)
                         UpdateSheet_no(condition, Utils.ToIntEx(condition.max_flow), date);
                 }
@@ -187,7 +187,7 @@ namespace MILELOR.Food.BLL.PosSale
         private void UpdateSheet_no(pos_sheetnoParam condition, int flowId, DateTime date)
         {
             // Requires branch_no to have at least four characters, or Substring throws.
-            Manager.SheetNoManager.AddOrUpdate(condition.softid, condition.branch_no.Substring(0, 4), condition.jh_no, flowId, date.ToString("yyyy-MM-dd"));
+            Manager.SheetNoManager.AddOrUpdate(condition.softid, condition.branch_no.Substring(0, 4), condition.jh_no, flowId, date.ToString("yyyyMMdd"));
         }
         public override object Comand(pos_sheetnoParam condition)
         {

@@ -6,6 +6,7 @@
 // import, and the refused operations.
 using System;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.BLL.posSvr;
@@ -181,14 +182,15 @@ namespace CentralService
         /// <summary>
         /// 获取当前最大单号 (sent as MaxSheetNo too): the highest flow number of the day among the sales this till
         /// (branch and till number) has uploaded, whose sheet numbers are branch, till, yyMMdd and a five-digit flow
-        /// (036 BizSheetNo); 0 when it has uploaded none that day.
+        /// (036 BizSheetNo); 0 when it has uploaded none that day. The day comes as the till keys its counter, yyyyMMdd
+        /// (036 BizSysOper.GetMaxSheetNo sends DateTimeEx.GetNowDate).
         /// </summary>
         public string GetMaxSheetNO(string json, string md5, string key)
         {
             return Serve(json, md5, key, req =>
             {
                 pos_t_sheetno flow = req.As<pos_t_sheetno>();
-                string prefix = flow.branch_no + flow.jh_no + Convert.ToDateTime(flow.oper_date).ToString("yyMMdd");
+                string prefix = flow.branch_no + flow.jh_no + DateTime.ParseExact(flow.oper_date, "yyyyMMdd", CultureInfo.InvariantCulture).ToString("yyMMdd");
                 object max = Store.Scalar("select max(cast(substr(sheet_no, length(@prefix) + 1) as int)) from pos_master"
                     + " where softid=@softid and substr(sheet_no, 1, length(@prefix))=@prefix and length(sheet_no)=length(@prefix)+5",
                     "@prefix", prefix, "@softid", req.Softid);
