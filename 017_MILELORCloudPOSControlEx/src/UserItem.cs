@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -176,6 +177,23 @@ namespace MILELOR.Cloud.POS.ControlEx
             Checked = isChecked;
         }
         #endregion
+
+        /// <summary>
+        /// As UserItemFood: the tapped line is checked and the other lines of its panel unchecked,
+        /// so the sale screens' edits (quantity, discount, delete) act on it.
+        /// </summary>
+        protected override void OnClick(EventArgs e)
+        {
+            Checked = true;
+            if (this.Parent != null)
+            {
+                foreach (UserItem item in this.Parent.Controls.OfType<UserItem>().Where(x => x != this))
+                {
+                    item.Checked = false;
+                }
+            }
+            base.OnClick(e);
+        }
 
         public bi_item itemInfo
         {

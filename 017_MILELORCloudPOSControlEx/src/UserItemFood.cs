@@ -464,6 +464,17 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         public string SpecSheet { get; set; }
         public string SpecType { get; set; }
+        // What 043's food sale screen carries on a dish row (as UserItem carries it) and copies when
+        // it rebuilds the row: the changed price, colour/size, memo, the authorising operator and
+        // the gift and price flags.
+        public decimal EditPrice { get; set; }
+        public bi_itemcolorcm itemcolorcm { get; set; }
+        public string item_demo { get; set; }
+        public string power_id { get; set; }
+        public bool is_Give { get; set; }
+        public bool is_MasterGive { get; set; }
+        public bool IsChangeTotalPrice { get; set; }
+        public bool isEighteen { get; set; }
 
         public string SaleMan
         {

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.ComponentModel.DataAnnotations;
 using System.Reflection;
 
@@ -9,7 +10,7 @@ namespace MILELOR.Cloud.POS.Model
     {
         public static string GetEnumDesc(System.Enum enumValue)
         {
-            string str = enumValue.ToString();
+            string str = MILELOR.Utility.Utils.ToStringEx(enumValue);
             System.Reflection.FieldInfo field = enumValue.GetType().GetField(str);
             // Without a Description attribute, the enum name itself is returned.
             object[] objs = field.GetCustomAttributes(typeof(DescriptionAttribute), false);    
@@ -18,6 +19,15 @@ namespace MILELOR.Cloud.POS.Model
             // Only the first Description attribute found is used.
             DescriptionAttribute da = (DescriptionAttribute)objs[0];    
             return da.Description;
+        }
+
+        /// <summary>
+        /// Enum.GetNames with one name for each value, the first member declared with it (the
+        /// aliases added since come after it), in Enum.GetNames's order.
+        /// </summary>
+        public static string[] GetNames(Type enumType)
+        {
+            return System.Enum.GetValues(enumType).Cast<object>().Distinct().Select(v => MILELOR.Utility.Utils.ToStringEx(v)).ToArray();
         }
     }
 }

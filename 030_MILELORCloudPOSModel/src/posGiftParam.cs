@@ -8,6 +8,10 @@ namespace MILELOR.Cloud.POS.Model
     /// </summary>
     public class posGiftParam
     {
+        /// <summary>
+        /// 兑换单号 (064 FrmConfirmExchangeItem: the exchange sheet being checked out)
+        /// </summary>
+        public string sheet_no { get; set; }
         public int softid { get; set; }
         public string branch_no { get; set; }
         public string jh_no { get; set; }

@@ -15,7 +15,10 @@ namespace MILELOR.Cloud.POS.Model
         public decimal? real_amt { get; set; } = 0;
         public decimal? pay_amt { get; set; } = 0;
         public decimal? ml_amt { get; set; } = 0;
-        public string ret_flag { get; set; }
+        /// <summary>
+        /// 0 正常单, 1 已退货 (the sale look-ups for returns ask for "0"; 036 BizRetGoods writes "0" on its sheets)
+        /// </summary>
+        public string ret_flag { get; set; } = "0";
         public string appr_flag { get; set; }
         public string pos_memo { get; set; }
         public string sheet_type { get; set; }

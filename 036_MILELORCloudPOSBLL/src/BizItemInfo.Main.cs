@@ -222,6 +222,7 @@ namespace MILELOR.Cloud.POS.BLL
                 foreach (bi_item item in aiItems.Skip((Math.Max(1, pageIndex) - 1) * pageSize).Take(pageSize))
                 {
                     UserItem userItem = new UserItem(UserItem.Style.Normal, item);
+                    userItem.unit_type = string.IsNullOrEmpty(item.unit_type) ? "A" : item.unit_type;
                     userItem.Size = new Size(itemWidth, itemHeight);
                     userItem.Location = new Point(itemGap + i % cols * (itemWidth + itemGap), itemGap + i / cols * (itemHeight + itemGap));
                     userItem.Click += new EventHandler(DoItemClick);

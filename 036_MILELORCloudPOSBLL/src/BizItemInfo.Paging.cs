@@ -166,6 +166,8 @@ namespace MILELOR.Cloud.POS.BLL
             foreach (bi_item item in items)
             {
                 UserItem userItem = new UserItem(UserItem.Style.Normal, item);
+                // The unit the item sells in: its bar code's (big unit "B" for a case code), else the small unit "A".
+                userItem.unit_type = string.IsNullOrEmpty(item.unit_type) ? "A" : item.unit_type;
                 userItem.Size = new Size(itemWidth, itemHeight);
                 userItem.Location = new Point(itemGap + i % cols * (itemWidth + itemGap), itemGap + i / cols * (itemHeight + itemGap));
                 userItem.Click += new EventHandler(DoItemClick);

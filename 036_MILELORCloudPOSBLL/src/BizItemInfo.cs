@@ -377,6 +377,70 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 选中的菜品行移到上一行 (043's food sale screen, whose lines are UserItemFood), as SelectItemUpNew
+        /// </summary>
+        public void SelectJSItemUp(System.Windows.Forms.Control ctrMain)
+        {
+            try
+            {
+                int nCount = ctrMain.Controls.Count;
+                for (int i = 0; i < nCount; i++)
+                {
+                    if ((ctrMain.Controls[i] as MILELOR.Cloud.POS.ControlEx.UserItemFood).Checked)
+                    {
+                        if (i + 1 < nCount)
+                        {
+                            (ctrMain.Controls[i] as MILELOR.Cloud.POS.ControlEx.UserItemFood).Checked = false;
+                            (ctrMain.Controls[i + 1] as MILELOR.Cloud.POS.ControlEx.UserItemFood).Checked = true;
+                            if (ctrMain.Controls[i + 1].Visible == false)
+                            {
+                                ctrMain.Controls[i + 1].Visible = true;
+                            }
+                        }
+                        break;
+                    }
+                }
+                ctrMain.Refresh();
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizItemInfo), ex);
+            }
+        }
+
+        /// <summary>
+        /// 选中的菜品行移到下一行 (043's food sale screen), as SelectItemNextNew
+        /// </summary>
+        public void SelectJSItemNext(System.Windows.Forms.Control ctrMain)
+        {
+            try
+            {
+                int nCount = ctrMain.Controls.Count;
+                for (int i = 0; i < nCount; i++)
+                {
+                    if ((ctrMain.Controls[i] as MILELOR.Cloud.POS.ControlEx.UserItemFood).Checked)
+                    {
+                        if (i > 0)
+                        {
+                            (ctrMain.Controls[i] as MILELOR.Cloud.POS.ControlEx.UserItemFood).Checked = false;
+                            (ctrMain.Controls[i - 1] as MILELOR.Cloud.POS.ControlEx.UserItemFood).Checked = true;
+                            if ((nCount - i + 1) * ctrMain.Controls[i].Height > ctrMain.Height)
+                            {
+                                ctrMain.Controls[nCount - i].Visible = false;
+                            }
+                        }
+                        break;
+                    }
+                }
+                ctrMain.Refresh();
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizItemInfo), ex);
+            }
+        }
+
+        /// <summary>
         /// 从服务器取其他图片 (a member's picture: objpic.vip_no) and write it to the small or big
         /// path that imageType names. Returns true only after the file is written.
         /// </summary>

@@ -94,7 +94,7 @@ namespace MILELOR.Cloud.POS.BLL
                         // Walks every UpInfo value. Values with no case in GetTransferUp get null
                         // table descriptions, and GetUpdataList then returns null, so they upload
                         // nothing.
-                        int warnningLen = Enum.GetNames(typeof(UpInfo)).Length;
+                        int warnningLen = EnumHelper.GetNames(typeof(UpInfo)).Length;
                         // 如果有上传类型
                         if (warnningLen > 0)
                         {
@@ -106,7 +106,7 @@ namespace MILELOR.Cloud.POS.BLL
                                 if (i == 2)// 可屏蔽
                                     continue;
 
-                                Instance.Updata((UpInfo)Enum.Parse(typeof(UpInfo), Enum.GetNames(typeof(UpInfo))[i]));
+                                Instance.Updata((UpInfo)Enum.Parse(typeof(UpInfo), EnumHelper.GetNames(typeof(UpInfo))[i]));
                             }
                         }
                         isWorking = false;

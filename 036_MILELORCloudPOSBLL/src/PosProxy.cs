@@ -278,6 +278,15 @@ namespace MILELOR.Cloud.POS.BLL
                         case Condition.会员兑换品线上:
                             rs = InstanceVipSvr.WshopScoreExchange(json, md5, key);
                             break;
+                        case Condition.GetExchangeMaster:
+                            rs = InstanceSvr.GetExchangeMaster(json, md5, key);
+                            break;
+                        case Condition.GetExchangeDetail:
+                            rs = InstanceSvr.GetExchangeDetail(json, md5, key);
+                            break;
+                        case Condition.CkeckOutExchangeItem:
+                            rs = InstanceSvr.CkeckOutExchangeItem(json, md5, key);
+                            break;
                         case Condition.停用会员卡:
                             rs = InstanceVipSvr.StopVipCardNo(json, md5, key);
                             break;

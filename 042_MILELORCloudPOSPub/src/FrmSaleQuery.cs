@@ -60,6 +60,15 @@ namespace MILELOR.Cloud.POS.Pub
             this.Text = "销售查询";
         }
 
+        /// <summary>
+        /// 043's food sale screen opens it with whether a sale is open and its sale mode: as its own
+        /// 退货 asks, a return needs an empty sale screen.
+        /// </summary>
+        public FrmSaleQuery(bool isSale, SellWay sellWay) : this()
+        {
+            btnReturn.Enabled = !isSale;
+        }
+
         private void txtQuery_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Enter) btnQuery_Click(sender, e);

@@ -35,7 +35,7 @@ namespace MILELOR.Cloud.POS.Pub
             try
             {
                 BizSale bizsale = new BizSale();
-                int sum = Enum.GetNames(typeof(UpInfo)).Length;
+                int sum = EnumHelper.GetNames(typeof(UpInfo)).Length;
                 CtrEnabled(btnUp, false);
                 prgDown.Minimum = 0;
                 prgDown.Maximum = sum;
@@ -49,7 +49,7 @@ namespace MILELOR.Cloud.POS.Pub
                     // category.
                     do
                     {
-                        UpInfo upInfo = (UpInfo)Enum.Parse(typeof(UpInfo), Enum.GetNames(typeof(UpInfo))[i]); ;
+                        UpInfo upInfo = (UpInfo)Enum.Parse(typeof(UpInfo), EnumHelper.GetNames(typeof(UpInfo))[i]); ;
                         BizUpdata.Instance.Updata(upInfo);
                         //销售上传时
                         if (isUpSale)

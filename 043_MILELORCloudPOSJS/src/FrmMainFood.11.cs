@@ -51,7 +51,7 @@ namespace MILELOR.Cloud.POS.JS
                 //销售明细信息
                 // 菜品口味做法信息
                 List<pos_detailtaste> tastes = null;
-                List<pos_detail> saledetails = GetSaleDetail(out tastes, false);
+                List<pos_detail> saledetails = GetSaleDetail(ref tastes, false);
                 List<pos_detailtaste> tmptastes = new List<pos_detailtaste>();
                 // Copy the taste list before the save call, so the print thread gets its own list
                 // object even though the same taste objects are also passed to bizSale.Add.
@@ -449,11 +449,11 @@ namespace MILELOR.Cloud.POS.JS
                 {
                     // img is passed when present. Otherwise the receipt is printed without an
                     // image.
-                    bPrint = bizSale.PrintData(master, details, pays, vipInfo, img, detailTastes, out errMsg);
+                    bPrint = bizSale.PrintData(master, details, pays, vipInfo, img, detailTastes, ref errMsg);
                 }
                 else
                 {
-                    bPrint = bizSale.PrintData(master, details, pays, vipInfo, null, detailTastes, out errMsg);
+                    bPrint = bizSale.PrintData(master, details, pays, vipInfo, null, detailTastes, ref errMsg);
                 }
                 if (!bPrint)
                 {
@@ -478,7 +478,7 @@ namespace MILELOR.Cloud.POS.JS
             {
                 // Opening the drawer is logged against the sale. A failure is shown only when the
                 // device returns a message.
-                if (!MILELOR.Cloud.POS.Device.Cashbox.Open(out errMsg))
+                if (!MILELOR.Cloud.POS.Device.Cashbox.Open(ref errMsg))
                 {
                     if (!string.IsNullOrWhiteSpace(errMsg))
                     {

@@ -188,7 +188,7 @@ namespace MILELOR.Cloud.POS.JS
                     // Return lines always go in with a negative quantity, whatever sign the
                     // receipt stored. For example, 2 or -2 both become -2.
                     item2.item_qty = -Math.Abs(detail.sub_qty.ToDecimal());
-                    item2.is_integral = detail.vip_integral.ToDecimal() > 0;
+                    item2.is_integral = detail.vip_integral.ToDecimal() > 0 ? "1" : "0";
                     // Only is_itemcs "2" makes the line a composed item ("1"). Blank or any other
                     // value gives "0".
                     item2.itemcs_flag = string.IsNullOrWhiteSpace(detail.is_itemcs) ? "0"
@@ -197,7 +197,7 @@ namespace MILELOR.Cloud.POS.JS
                     paenEx = new UserItemFood(UserItemFood.Style.Left, item2);
                     //特价状态
                     paenEx.sale_prc = item2.sale_prc;
-                    paenEx.is_integral = item2.is_integral;
+                    paenEx.is_integral = item2.is_integral == "1";
                     paenEx.item_qty = item2.item_qty;
                     paenEx.unit = item2.unit_no;
                     paenEx.org_prc = item2.org_prc;

@@ -29,7 +29,7 @@ namespace MILELOR.Cloud.POS.JS
         /// that case. Any exception is logged and swallowed, so a failing dialog never closes the
         /// main screen.
         /// </summary>
-        private void trlMore_Button_Click(ShowWindow action, int itemId, string context)
+        private void trlMore_Button_Click(ShowWindow action, int itemId = 0, string context = null)
         {
             bool bResult = false;
             try
@@ -43,14 +43,14 @@ namespace MILELOR.Cloud.POS.JS
                 switch (action)
                 {
                     case ShowWindow.SystemSetting: //系统设置              
-                        FrmSetup form = new FrmSetup();
+                        FrmSetupNew form = new FrmSetupNew();
                         // The permission code is taken from the settings form's Tag, lower-cased.
-                        // A second FrmSetup is then created for display, so this instance only
+                        // A second FrmSetupNew is then created for display, so this instance only
                         // supplies the code.
                         bResult = AuthOper.Authorized(form.Tag.ToStringEx().ToLower());
                         if (!bResult)
                             return;
-                        dialogFrom(new FrmSetup());
+                        dialogFrom(new FrmSetupNew());
                         // Settings are reloaded from Config.xml after the dialog closes, so
                         // changes made in it take effect here. A missing file or a missing print
                         // section falls back to new default objects, which means setupSet is never
@@ -75,10 +75,10 @@ namespace MILELOR.Cloud.POS.JS
                         bResult = AuthOper.Authorized("AH");
                         if (!bResult)
                             return;
-                        FrmItemInfo frm = new FrmItemInfo();
+                        FrmItemInfo frmItem = new FrmItemInfo();
                         // SechItem1 receives the items chosen in the item-info dialog.
-                        frm.SelectItem1 += new Action<List<string>,decimal,int>(SechItem1);
-                        dialogFrom(frm, true);
+                        frmItem.SelectItem1 += new Action<List<string>,decimal,int>(SechItem1);
+                        dialogFrom(frmItem, true);
                         ShowFrom(ShowWindow.ShowCommodity, null, null);
                         break;
                     case ShowWindow.DealLater: //挂单
@@ -418,7 +418,7 @@ namespace MILELOR.Cloud.POS.JS
                             using (FrmReturnGoods frm = new FrmReturnGoods(retMoenyToSheet))
                             {
                                 frm.TopMost = true;
-                                frm.AddRetItem += AddRetItem;
+                                frm.AddRetItem += (details, vip, user) => AddRetItem(details, vip);
                                 frm.ShowDialog();
                                 isNoPayRet = frm.isNoPayRet;
                                 orgsheetNo = frm.orgSheetNo;
@@ -701,7 +701,7 @@ namespace MILELOR.Cloud.POS.JS
                 // With no operator id, the label shows "0001".
                 label7.Text = "操作员：" + (string.IsNullOrWhiteSpace(MILELOR.Cloud.POS.Model.SysPara.operId) ? "0001" : MILELOR.Cloud.POS.Model.SysPara.operId);
                 //班次修改=》记录签到时间  
-                MILELOR.Colund.POS.BLL.BizSysOper.AddLoginTime();
+                MILELOR.Cloud.POS.BLL.BizSysOper.AddLoginTime();
 
                 lockTime = BizCommon.GetLockTime();
 

@@ -21,47 +21,6 @@ namespace MILELOR.Cloud.POS.JS
 {
     public partial class FrmMainFood : Form
     {
-        private PanelLine pnlSaleDetail;
-        private TextBox txtCode;
-        private PanelLine pnlItemCls2;
-        private PanelLine pnlItemBigCls;
-        private PanelLine pnlItemInfo;
-        private System.Windows.Forms.Timer tmrChkLock;
-        private Bntex btnClsPre;
-        private Bntex btnClsNext;
-        private Label lblOrder;
-        private BizItemCls itemCls = new BizItemCls();
-        private BizItemInfo itemInfo = new BizItemInfo();
-        /// <summary>
-        /// 商品分页
-        /// </summary>
-        private int indexPage = 1;
-        /// <summary>
-        /// 子菜类别点击序号
-        /// </summary>
-        private int clsSubIndex = 1;
-
-        private bi_itemparam itemParam = new bi_itemparam();
-        List<pos_pay> pays;
-        /// <summary>
-        /// vip用户信息
-        /// </summary>
-        private vip_infoResult vipInfo;
-        private string vipType = string.Empty;//会员类型
-        private bool isIntegral = false;//是否可以积分
-        private string sheetNo = string.Empty;//小票号
-        private BizItemSize bizItemSize = new BizItemSize();
-        private bool isNoPayRet;//按单退货场合
-        //款台加锁时间（小于等于0不加锁）,最小值为1
-        private int lockTime = 0;
-        /// <summary>
-        /// 菜类别页数
-        /// </summary>
-        private int clsIndex = 1;
-        /// <summary>
-        /// 商品页数
-        /// </summary>
-        private int indexPage1;
         /// <summary>
         /// 销售方式
         /// </summary>
@@ -194,7 +153,7 @@ namespace MILELOR.Cloud.POS.JS
                                             paicixj = resultAmt;
                                         }
 
-                                        itemInf.is_integral = price.Is_integral;
+                                        itemInf.is_integral = price.Is_integral ? "1" : "0";
                                         (conl as UserItemFood).sale_prc = Utils.ToDecimal(price.Price.Value.ToString("0.00"));
                                         (conl as UserItemFood).sale_amt = Utils.ToDecimal(BizCommon.FormatPrice(paicixj));
                                     }

@@ -197,7 +197,7 @@ namespace MILELOR.Cloud.POS.JS
                             {
                                 realSalePrice = spr.Price.Value;
                             }
-                            decimal specPrice = BizCommon.GetSpecLevelPrice(retSpec.SpecLevels, realSalePrice, saleQty);
+                            decimal specPrice = BizCommon.GetSpecLevelPrice(retSpec.SpecLevels, realSalePrice, saleQty, item.sale_prc);
                             //获取商品定量折扣价
                             if (specPrice < spr.Price.Value)
                             {
@@ -569,7 +569,7 @@ namespace MILELOR.Cloud.POS.JS
                                     it.SpecSheet = spr1.SaleSheet_no;
                                     it.SpecType = spr1.SaleMsg;
                                     it.is_integral = spr1.Is_integral;
-                                    it.itemInfo.is_integral = spr1.Is_integral;
+                                    it.itemInfo.is_integral = spr1.Is_integral ? "1" : "0";
                                 }
                             }
                         }

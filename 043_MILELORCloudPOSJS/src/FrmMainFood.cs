@@ -31,6 +31,14 @@ namespace MILELOR.Cloud.POS.JS
         [DllImport("user32.dll")]
         public static extern bool GetLastInputInfo(ref LASTINPUTINFO plii);
         /// <summary>
+        /// The Win32 LASTINPUTINFO that GetLastInputInfo fills: cbSize, then the tick count of the last input.
+        /// </summary>
+        public struct LASTINPUTINFO
+        {
+            public int cbSize;
+            public uint dwTime;
+        }
+        /// <summary>
         /// Returns how many milliseconds have passed since the last keyboard or mouse input. For
         /// example, TickCount 500000 and dwTime 440000 give 60000, one minute idle. A failed call
         /// returns 0, which reads as "just used", so a failure can never make the terminal lock
@@ -133,7 +141,23 @@ namespace MILELOR.Cloud.POS.JS
         private List<UserItemFood> tmpUserItemList = new List<UserItemFood>();
 
         private List<UserItemFood> itemList = new List<UserItemFood>();
+
+        /// <summary>
+        /// 销售菜品控件集合: the dish lines of the sale, in the order they were added (FrmCommon counts
+        /// a dish's quantity over them).
+        /// </summary>
+        public static List<UserItemFood> listUserItemFood = new List<UserItemFood>();
         #endregion
+
+        /// <summary>
+        /// 广告锁: one customer-display refresh at a time.
+        /// </summary>
+        public static object obShowAd = new object();
+
+        /// <summary>
+        /// 是否显示商品图片 on the customer display.
+        /// </summary>
+        private static bool isShowItemPic = false;
         /// <summary>
         /// Keeps the weight a weighed dish had before it was edited, so the old value is still
         /// known after the change.

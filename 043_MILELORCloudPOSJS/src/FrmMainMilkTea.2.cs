@@ -19,67 +19,6 @@ namespace MILELOR.Cloud.POS.JS
     /// </summary>
     public partial class FrmMainMilkTea : Form
     {
-        #region 变量
-        FrmWait frmwait;
-        Thread thdPrint;
-        private Label lblMsg;
-        private Label lblVipNo;
-        private Label lblChange;
-        private Label lblSaleMan;
-        private UserAmt uTotalAmt;
-        decimal FreeAmt = 0;
-        decimal otherAmt = 0;//其他支付方式
-        private string saleDate;
-        private List<pos_pay> pays;
-        vip_infoResult vipInfo;
-        string saleMan;
-        /// <summary>
-        /// 桌号
-        /// </summary>
-        string deskNo;
-
-        /// <summary>
-        /// 单号
-        /// </summary>
-        private string sheetNo;
-
-        List<string> tokenList;
-
-        /// <summary>
-        /// 销售总额
-        /// </summary>
-        decimal dPaidTotal = 0;
-        /// <summary>
-        /// 实收金额
-        /// </summary>
-        decimal dPayAmt = 0;
-
-        /// <summary>
-        /// 使用积分余额支付
-        /// </summary>
-        bool isVipPay = false;
-
-        /// <summary>
-        /// 是否成功
-        /// </summary>
-        bool isOk = false;
-
-        string sysval;
-        bool ispay;
-        string pay;
-        int payway;
-        string isBarcodePay;
-
-        BizSale bizSale = new BizSale();
-        bool finish;
-
-        bool isSync = false;
-        decimal thisPayAmt = 0;
-        decimal yfPayAmt = 0;
-        string pay_way;
-        string payWayName;
-        string payWay;
-        #endregion
 
         //场景类型
         public static SellWay sellWay = SellWay.Default;

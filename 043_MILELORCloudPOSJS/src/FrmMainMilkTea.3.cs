@@ -20,11 +20,6 @@ namespace MILELOR.Cloud.POS.JS
 {
     public partial class FrmMainMilkTea : Form
     {
-        #region 成员
-
-        static public SellWay sellWay = SellWay.retail;
-
-        #endregion
 
         void TestVipNet()
         {

@@ -23,10 +23,13 @@ namespace MILELOR.Cloud.POS.JS
         [DllImport("user32.dll")]
         public static extern bool GetLastInputInfo(ref LASTINPUTINFO plii);
         /// <summary>
-        /// This is static, so it is shared by every instance of the form. The free-order branch and
-        /// the sales query read it to tell a sale from a return.
+        /// The Win32 LASTINPUTINFO that GetLastInputInfo fills: cbSize, then the tick count of the last input.
         /// </summary>
-        public static SellWay sellWay;
+        public struct LASTINPUTINFO
+        {
+            public uint cbSize;
+            public uint dwTime;
+        }
         /// <summary>
         /// 获取系统空闲时间
         /// </summary>
@@ -289,7 +292,7 @@ namespace MILELOR.Cloud.POS.JS
                 switch (action)
                 {
                     case ShowWindow.系统设定:
-                        dialogFrom(new FrmSetup(), false);
+                        dialogFrom(new FrmSetupNew(), false);
                         // The config is read again after the setup dialog closes, so any print
                         // setting changed there takes effect on the print icon straight away.
                         setupSet = Xml.LoadCoinfig<SetupSet>("Config.xml");

@@ -831,7 +831,7 @@ namespace MILELOR.Cloud.POS.JS
         /// </summary>
         private void TestNet()
         {
-          MILELOR.Colund.POS.BLL.BizSysOper TestNetBridgeclsSysOper = new MILELOR.Colund.POS.BLL.BizSysOper();
+          MILELOR.Cloud.POS.BLL.BizSysOper TestNetBridgeclsSysOper = new MILELOR.Cloud.POS.BLL.BizSysOper();
             MILELOR.Cloud.POS.Model.UserInfo userInfo = new MILELOR.Cloud.POS.Model.UserInfo();
             while (true)
             {

@@ -245,7 +245,9 @@ namespace MILELOR.Utility
         }
 
         /// <summary>
-        /// 转换为字符串. null and DBNull give ""; anything else its Convert.ToString text.
+        /// 转换为字符串. null and DBNull give ""; an enum value the name of the first member declared
+        /// with it (members added later as aliases of it come after it, and Enum.ToString picks any
+        /// one of the names a value has); anything else its Convert.ToString text.
         /// </summary>
         /// <param name="obj">any value</param>
         /// <param name="isTrim">true trims the result</param>
@@ -256,7 +258,8 @@ namespace MILELOR.Utility
             string text;
             try
             {
-                text = Convert.ToString(obj, CultureInfo.CurrentCulture) ?? string.Empty;
+                FieldInfo first = obj is System.Enum ? obj.GetType().GetFields(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(f => obj.Equals(f.GetValue(null))) : null;
+                text = first != null ? first.Name : Convert.ToString(obj, CultureInfo.CurrentCulture) ?? string.Empty;
             }
             catch
             {

@@ -70,6 +70,9 @@ namespace MILELOR.Cloud.POS
             this.btnClose = new MILELOR.Cloud.POS.ControlEx.Bntex();
             this.rowNo = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.item_SubNo = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.input_bar = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.color_name = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.cm_name = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.item_name = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.item_price = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colscore = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -166,8 +169,11 @@ namespace MILELOR.Cloud.POS
             this.dgvGoodsList.ColumnHeadersHeight = 35;
             this.dgvGoodsList.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.rowNo,
+            this.input_bar,
             this.item_SubNo,
             this.item_name,
+            this.color_name,
+            this.cm_name,
             this.item_price,
             this.colscore,
             this.sub_qty,
@@ -583,6 +589,21 @@ namespace MILELOR.Cloud.POS
             this.item_SubNo.ReadOnly = true;
             this.item_SubNo.Width = 40;
             // 
+            // input_bar, color_name, cm_name (the load widens the barcode column, or shows colour and size for FashionA)
+            // 
+            this.input_bar.HeaderText = "条码";
+            this.input_bar.Name = "input_bar";
+            this.input_bar.ReadOnly = true;
+            this.input_bar.Width = 40;
+            this.color_name.HeaderText = "颜色";
+            this.color_name.Name = "color_name";
+            this.color_name.ReadOnly = true;
+            this.color_name.Visible = false;
+            this.cm_name.HeaderText = "尺码";
+            this.cm_name.Name = "cm_name";
+            this.cm_name.ReadOnly = true;
+            this.cm_name.Visible = false;
+            // 
             // item_name
             // 
             this.item_name.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
@@ -717,6 +738,9 @@ namespace MILELOR.Cloud.POS
         private System.Windows.Forms.DataGridViewTextBoxColumn saleTime;
         private System.Windows.Forms.DataGridViewTextBoxColumn rowNo;
         private System.Windows.Forms.DataGridViewTextBoxColumn item_SubNo;
+        private System.Windows.Forms.DataGridViewTextBoxColumn input_bar;
+        private System.Windows.Forms.DataGridViewTextBoxColumn color_name;
+        private System.Windows.Forms.DataGridViewTextBoxColumn cm_name;
         private System.Windows.Forms.DataGridViewTextBoxColumn item_name;
         private System.Windows.Forms.DataGridViewTextBoxColumn item_price;
         private System.Windows.Forms.DataGridViewTextBoxColumn colscore;

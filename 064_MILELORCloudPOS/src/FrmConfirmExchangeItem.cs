@@ -271,7 +271,7 @@ namespace MILELOR.Cloud.POS
                         string json = JsonHelp.ToString(param);
                         string requestJson = IOEDString.Request(json, SysPara.Key.Substring(0, 8));
                         string md5 = HashEncode.GetMD5(requestJson);
-                        Result resultReq = PosProxy.NetRequest(MILELOR.Cloud.POS.Model.Condition.PosRequestCmd.Posgiftout, requestJson, md5, SysPara.Key);
+                        Result resultReq = PosProxy.NetRequest(MILELOR.Cloud.POS.Model.Condition.CkeckOutExchangeItem, requestJson, md5, SysPara.Key);
                         if (resultReq.bResult)
                         {
                             Result reslut = JsonHelp.ToObject<Result>(Utils.ToStringEx(resultReq.oResult, false));
@@ -430,7 +430,7 @@ namespace MILELOR.Cloud.POS
                 string request = JsonHelp.ToString(param);
                 string requestJson = IOEDString.Request(request, SysPara.Key.Substring(0, 8));
                 string md5 = HashEncode.GetMD5(requestJson);
-                Result result = PosProxy.NetRequest(MILELOR.Cloud.POS.Model.Condition.PosRequestCmd.Posgiftlist, requestJson, md5, SysPara.Key);
+                Result result = PosProxy.NetRequest(MILELOR.Cloud.POS.Model.Condition.GetExchangeMaster, requestJson, md5, SysPara.Key);
 
                 if (result.bResult)
                 {
@@ -551,7 +551,7 @@ namespace MILELOR.Cloud.POS
                 string request = JsonHelp.ToString(saleParam);
                 string requestJson = IOEDString.Request(request, SysPara.Key.Substring(0, 8));
                 string md5 = HashEncode.GetMD5(requestJson);
-                Result result = PosProxy.NetRequest(MILELOR.Cloud.POS.Model.Condition.PosRequestCmd.Posgiftview, requestJson, md5, SysPara.Key);
+                Result result = PosProxy.NetRequest(MILELOR.Cloud.POS.Model.Condition.GetExchangeDetail, requestJson, md5, SysPara.Key);
 
                 if (result.bResult)
                 {

@@ -136,7 +136,7 @@ namespace MILELOR.Cloud.POS
             {
                 if (!IsMSPromote(uItem)) return;
                 var isPoison = GetPoisonFlag(uItem.itemInfo.poison_flag);
-                if (sellWay == SellWay.SaleOrder && SysPara.Trade == PosTrade.AppleRetail && isPoison != "0")
+                if (sellWay == SellWay.Normal && SysPara.Trade == PosTrade.AppleRetail && isPoison != "0")
                     poisonQty += num - uItem.item_qty;
                 if (SysPara.Trade == PosTrade.AppleRetail && uItem.IsTJDBOnlyShowMain)
                 {
@@ -498,7 +498,7 @@ namespace MILELOR.Cloud.POS
             UIHelper.SetText(lblVipNo, "");
             UIHelper.SetText(lblMsg, this,  "欢迎使用星辰云pos互联网收银系统，查看帮助可按F1");
 
-            sellWay = SellWay.SaleOrder;
+            sellWay = SellWay.Normal;
             UIHelper.SetText(lblMianSheetno, "销售单:");
             UIHelper.SetForeColor(lblMianSheetno, Color.Black);
             vipType = string.Empty;
@@ -622,12 +622,12 @@ namespace MILELOR.Cloud.POS
                         listUserItem.Remove(ctrl);
 
                         var isPoison = GetPoisonFlag(uContrl.itemInfo.poison_flag);
-                        if (sellWay == SellWay.SaleOrder && SysPara.Trade == PosTrade.AppleRetail && isPoison != "0")
+                        if (sellWay == SellWay.Normal && SysPara.Trade == PosTrade.AppleRetail && isPoison != "0")
                         {
                             poisonQty -= uContrl.item_qty;
                         }
                         //购物袋减少
-                        if (sellWay == SellWay.SaleOrder && SysPara.Trade == PosTrade.AppleRetail && uContrl.IsTJDBOnlyShowMain)
+                        if (sellWay == SellWay.Normal && SysPara.Trade == PosTrade.AppleRetail && uContrl.IsTJDBOnlyShowMain)
                         {
                             List<bi_item> pdList = bizPackDetail.GetPackDetailModels(uContrl.itemInfo.item_id.ToIntEx());
                             if (pdList?.Count > 0)
@@ -655,12 +655,12 @@ namespace MILELOR.Cloud.POS
                 pnlSaleDetail.Controls.Remove(uContrl);
                 listUserItem.Remove(uContrl);
                 var isPoison = GetPoisonFlag(uContrl.itemInfo.poison_flag);
-                if (sellWay == SellWay.SaleOrder && SysPara.Trade == PosTrade.AppleRetail && isPoison != "0")
+                if (sellWay == SellWay.Normal && SysPara.Trade == PosTrade.AppleRetail && isPoison != "0")
                 {
                     poisonQty -= uContrl.item_qty;
                 }
                 //购物袋减少
-                if (sellWay == SellWay.SaleOrder && SysPara.Trade == PosTrade.AppleRetail && uContrl.itemInfo.IsTJDBOnlyShowMain)
+                if (sellWay == SellWay.Normal && SysPara.Trade == PosTrade.AppleRetail && uContrl.itemInfo.IsTJDBOnlyShowMain)
                 {
                     List<bi_item> pdList = bizPackDetail.GetPackDetailModels(uContrl.itemInfo.item_id.ToIntEx());
                     if (pdList?.Count > 0)
@@ -784,12 +784,12 @@ namespace MILELOR.Cloud.POS
                     if (FrmCommon.ChangQty(uItem, old, sellWay))
                     {
                         var isPoison = GetPoisonFlag(uItem.itemInfo.poison_flag);
-                        if (sellWay == SellWay.SaleOrder && SysPara.Trade == PosTrade.AppleRetail && isPoison != "0")
+                        if (sellWay == SellWay.Normal && SysPara.Trade == PosTrade.AppleRetail && isPoison != "0")
                         {
                             poisonQty++;
                         }
                         //购物袋增加
-                        if (sellWay == SellWay.SaleOrder && SysPara.Trade == PosTrade.AppleRetail && uItem.itemInfo.IsTJDBOnlyShowMain)
+                        if (sellWay == SellWay.Normal && SysPara.Trade == PosTrade.AppleRetail && uItem.itemInfo.IsTJDBOnlyShowMain)
                         {
                             List<bi_item> pdList = bizPackDetail.GetPackDetailModels(uItem.itemInfo.item_id.ToIntEx());
                             if (pdList?.Count > 0)

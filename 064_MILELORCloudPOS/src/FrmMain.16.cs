@@ -106,7 +106,7 @@ namespace MILELOR.Cloud.POS
                     SendMsgToVideo(LogType.YCEnterPay, $"结算,单号:{sheetNo}");
 
                     //订货
-                    if (sellWay == SellWay.BookSale)
+                    if (sellWay == SellWay.Indent)
                     {
                         using (var frm = new FrmOrderGoods(vipInfo, payList, _master))
                         {

@@ -608,7 +608,7 @@ namespace MILELOR.Cloud.POS
                 setupSet = new SetupSet();
             if (setupSet.setupOpSet == null)
                 setupSet.setupOpSet = new SetupOpSet();
-            if (setupSet.setupOpSet.queryType == QueryType.Like.ToString())
+            if (setupSet.setupOpSet.queryType == QueryType.Like.ToStringEx())
             {
                 queryType = QueryType.Like;
                 this.btnQueryType.SetButtonText("模");

@@ -64,8 +64,8 @@ namespace MILELOR.Cloud.POS
 
         string saleMan;
 
-        List<UserItem> itemList;   //本页所有条目，不分组
-        List<UserItem> tmpUserItemList;  //用来存储前半部分条目，即本页待售条目
+        List<UserItem> itemList = new List<UserItem>();   //本页所有条目，不分组
+        List<UserItem> tmpUserItemList = new List<UserItem>();  //用来存储前半部分条目，即本页待售条目
         private UserItem paenEx;
 
         string strReMark = string.Empty;
@@ -127,7 +127,7 @@ namespace MILELOR.Cloud.POS
         /// <summary>
         /// 单据信息
         /// </summary>
-        List<pos_detail> cPosDetail;                      //单据条目集合
+        List<pos_detail> cPosDetail = new List<pos_detail>();                      //单据条目集合
 
         decimal totalAmt = 0;
 
@@ -140,11 +140,11 @@ namespace MILELOR.Cloud.POS
         private bool IsAutoSure;
         private UserItem czTmpItem;
         private vip_infoResult fastVipInfo;
-        private PromotionComputingCenterService service;
-        private System.Windows.Forms.Timer timerShow;
+        private PromotionComputingCenterService service = new PromotionComputingCenterService();
+        private System.Windows.Forms.Timer timerShow = new System.Windows.Forms.Timer();
         private bool isPrintInvoinceQrCode;
-        private BizVipInfo bizVipinfo;
-        private VPayController vPayController;
+        private BizVipInfo bizVipinfo = new BizVipInfo();
+        private VPayController vPayController = new VPayController();
         private const int WM_SYSCOMMAND = 0x0112;
         private const int SC_MINIMIZE = 0xF020;
         private UserActivityHook actHook;
@@ -157,11 +157,11 @@ namespace MILELOR.Cloud.POS
         private bool isPYMAllNum;
         private List<UserItem> AIItem;
         private Thread taskScanCode;
-        private BizPayCodeHook hook;
+        private BizPayCodeHook hook = new BizPayCodeHook();
         private bi_itemparam itemParam;
         private string vipType;
         private NFCAlone NFCAlone;
-        private BizSpecPackDetail bizPackDetail;
+        private BizSpecPackDetail bizPackDetail = new BizSpecPackDetail();
         private bool isClearNfc;
         private NFCPay aNfcPay;
         private ScanerHook listener;
@@ -175,7 +175,7 @@ namespace MILELOR.Cloud.POS
         private Thread thdPrint;
         private bool shouldProcessEnter;
         private FrmKeyboardCommon keyboard;
-        private BizZKM bizZKM;
+        private BizZKM bizZKM = new BizZKM();
         private bool isBack;
         private bool isSearch;
         private int EnterNum;
@@ -187,14 +187,14 @@ namespace MILELOR.Cloud.POS
         private int AIindexPage;
         private int clsIndex;
         private int twoclsIndex;
-        private BizItemInfo bizItemInfo;
+        private BizItemInfo bizItemInfo = new BizItemInfo();
         private Point offset;
         private bool isLeft;
-        private BizSaleOrder bizSaleOrder;
-        private BizShopOrder bizOrder;
+        private BizSaleOrder bizSaleOrder = new BizSaleOrder();
+        private BizShopOrder bizOrder = new BizShopOrder();
         private SetupSet setupSet;
-        private BizClothColorCm bizClothColorCm;
-        private BizSpecPackMaster bizSpecPackMaster;
+        private BizClothColorCm bizClothColorCm = new BizClothColorCm();
+        private BizSpecPackMaster bizSpecPackMaster = new BizSpecPackMaster();
 
         #region 控件
 

@@ -36,7 +36,7 @@ namespace MILELOR.Cloud.POS
                 if (!string.IsNullOrWhiteSpace(org_sheet) && org_sheet.Length == 17)
                 {
                     // 发现取挂单错误有时候挂单小票头尾巴不一致要修复
-                    if (MILELOR.Cloud.POS.BLL.BizSystem.GetValue(Model.Static.SysIds.IsLockOrg_sheet,false) == "0")
+                    if (MILELOR.Cloud.POS.BLL.BizSystem.GetValue(Model.SysIds.IsLockOrg_sheet,false) == "0")
                     {
                         // When the lock setting is "0", both numbers are compared as decimals and
                         // the larger one wins for both. For example, a current number ending 00012

@@ -330,12 +330,13 @@ namespace MILELOR.Cloud.POS
             clmspecialtype.DefaultCellStyle = new DataGridViewCellStyle() { Alignment = DataGridViewContentAlignment.MiddleLeft, Font = new Font("微软雅黑", 12, System.Drawing.FontStyle.Regular) };
             dgvSaleDetail.Columns.Add(clmspecialtype);
 
-            // The columns from here to the is-scan-amount column are zero-width and hidden. They
+            // The columns from here to the is-scan-amount column are hidden, at the least width a
+            // column takes (the zero width asked for is that minimum under .NET). They
             // carry item, promotion, rounding, salesperson, authoriser and barcode-kind values
             // along with each row, for use by other code.
             DataGridViewColumn column27 = new DataGridViewTextBoxColumn();
             column27.HeaderText = "商品档案信息";
-            column27.Width = 0;
+            column27.Width = column27.MinimumWidth;
             column27.Visible = false;
             column27.ReadOnly = true;
             column27.Name = "bi_item";
@@ -347,7 +348,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn column28 = new DataGridViewTextBoxColumn();
             column28.HeaderText = "促销类型";
-            column28.Width = 0;
+            column28.Width = column28.MinimumWidth;
             column28.Visible = false;
             column28.ReadOnly = true;
             column28.Name = "SpecType";
@@ -358,7 +359,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn column29 = new DataGridViewTextBoxColumn();
             column29.HeaderText = "规格";
-            column29.Width = 0;
+            column29.Width = column29.MinimumWidth;
             column29.Visible = false;
             column29.ReadOnly = true;
             column29.Name = "item_size";
@@ -369,7 +370,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn column30 = new DataGridViewTextBoxColumn();
             column30.HeaderText = "促销单号";
-            column30.Width = 0;
+            column30.Width = column30.MinimumWidth;
             column30.Visible = false;
             column30.ReadOnly = true;
             column30.Name = "SpecSheet";
@@ -380,7 +381,7 @@ namespace MILELOR.Cloud.POS
             
             DataGridViewColumn column31 = new DataGridViewTextBoxColumn();            
             column31.HeaderText = "单位类型";
-            column31.Width = 0;
+            column31.Width = column31.MinimumWidth;
             column31.Visible = false;
             column31.ReadOnly = true;
             column31.Name = "unit_type";
@@ -391,7 +392,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn column34 = new DataGridViewTextBoxColumn();
             column34.HeaderText = "抹零金额";
-            column34.Width = 0;
+            column34.Width = column34.MinimumWidth;
             column34.Visible = false;
             column34.ReadOnly = true;
             column34.Name = "round_amt";
@@ -402,7 +403,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn column38 = new DataGridViewTextBoxColumn();
             column38.HeaderText = "营业员编号";
-            column38.Width = 0;
+            column38.Width = column38.MinimumWidth;
             column38.Visible = false;
             column38.ReadOnly = true;
             column38.Name = "sale_man";
@@ -413,7 +414,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn column39 = new DataGridViewTextBoxColumn();
             column39.HeaderText = "营业员名称";
-            column39.Width = 0;
+            column39.Width = column39.MinimumWidth;
             column39.Visible = false;
             column39.ReadOnly = true;
             column39.Name = "sale_manname";
@@ -424,7 +425,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn column40 = new DataGridViewTextBoxColumn();
             column40.HeaderText = "商品额外属性";
-            column40.Width = 0;
+            column40.Width = column40.MinimumWidth;
             column40.Visible = false;
             column40.ReadOnly = true;
             column40.Name = "shopAttributeEx";
@@ -435,7 +436,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn column41 = new DataGridViewTextBoxColumn();
             column41.HeaderText = "是否是主赠送商品";
-            column41.Width = 0;
+            column41.Width = column41.MinimumWidth;
             column41.Visible = false;
             column41.ReadOnly = true;
             column41.Name = "is_MasterGive";
@@ -446,7 +447,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn column42 = new DataGridViewTextBoxColumn();
             column42.HeaderText = "是否是主赠送商品";
-            column42.Width = 0;
+            column42.Width = column42.MinimumWidth;
             column42.Visible = false;
             column42.ReadOnly = true;
             column42.Name = "is_Give";
@@ -460,7 +461,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn column43 = new DataGridViewTextBoxColumn();
             column43.HeaderText = "授权人ID";
-            column43.Width = 0;
+            column43.Width = column43.MinimumWidth;
             column43.Visible = false;
             column43.ReadOnly = true;
             column43.Name = "power_id";
@@ -471,7 +472,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn column44 = new DataGridViewTextBoxColumn();
             column44.HeaderText = "扫描商品";
-            column44.Width = 0;
+            column44.Width = column44.MinimumWidth;
             column44.Visible = false;
             column44.ReadOnly = true;
             column44.Name = "scanshop";
@@ -482,7 +483,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn column45 = new DataGridViewTextBoxColumn();
             column45.HeaderText = "是否18位条码";
-            column45.Width = 0;
+            column45.Width = column45.MinimumWidth;
             column45.Visible = false;
             column45.ReadOnly = true;
             column45.Name = "isEighteen";
@@ -493,7 +494,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn column48 = new DataGridViewTextBoxColumn();
             column48.HeaderText = "是否13位金额条码";
-            column48.Width = 0;
+            column48.Width = column48.MinimumWidth;
             column48.Visible = false;
             column48.ReadOnly = true;
             column48.Name = "IsScanAmt";
@@ -506,7 +507,7 @@ namespace MILELOR.Cloud.POS
             // usable width unless the saved layout changes it.
             DataGridViewColumn column49 = new DataGridViewTextBoxColumn();
             column49.HeaderText = "单品备注";
-            column49.Width = 0;
+            column49.Width = column49.MinimumWidth;
             column49.ReadOnly = true;
             column49.Name = "item_demo";
             column49.DataPropertyName = "item_demo";

@@ -222,12 +222,12 @@ namespace MILELOR.Cloud.POS
                         if (old_qty != 0)
                             dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["round_amt"].Value = Utils.ToStringAmtEx(oldRoundAmt / old_qty * qnty);
 
-                        string IsDouPrice = BizSystem.GetValue(Model.Static.SysIds.eleIsDouPrice);
+                        string IsDouPrice = BizSystem.GetValue(Model.SysIds.eleIsDouPrice);
 
                         decimal sale_amt = qnty * Utils.ToDecimal(dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["sale_price"].Value);
 
-                        string IsMoneyRudPriceAmt = BizSystem.GetValue(Model.Static.SysIds.IsMoneyRudPriceAmt);
-                        string moneyround = BizSystem.GetValue(Model.Static.SysIds.moneyround);
+                        string IsMoneyRudPriceAmt = BizSystem.GetValue(Model.SysIds.IsMoneyRudPriceAmt);
+                        string moneyround = BizSystem.GetValue(Model.SysIds.moneyround);
 
                         // The line amount is rounded to amount precision before any cash rounding,
                         // so round_amt below is measured from the rounded figure.
@@ -265,7 +265,7 @@ namespace MILELOR.Cloud.POS
                     // spec row and the in-place edit.
                     MILELOR.Cloud.POS.BLL.BizLog.AddLog(new MILELOR.Cloud.POS.Model.pos_log
                     {
-                        oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.PosLogType.修改数量),
+                        oper_type = Utils.ToStringEx((int)PosLogType.修改数量),
                         item_id = item.item_id,
                         sheet_no = sheetNo,
                         oper_txt = "修改数量为：" + qnty.ToString()
@@ -302,7 +302,7 @@ namespace MILELOR.Cloud.POS
                     e.Cancel = true;
                     return;
                 }
-                var p1 = BizSystem.GetValue(Model.Static.SysIds.posInFetchNoExit);
+                var p1 = BizSystem.GetValue(Model.SysIds.posInFetchNoExit);
                 if (p1 == "1")
                 {
                     BizSale bizSale = new BizSale();
@@ -317,7 +317,7 @@ namespace MILELOR.Cloud.POS
 
                 //是否提示未交班再退出系统
 
-                var p = BizSystem.GetValue(Model.Static.SysIds.IsExitDealMsg);
+                var p = BizSystem.GetValue(Model.SysIds.IsExitDealMsg);
                 if (p == "1")
                 {
                     BLL.BizDeal merchant_deal = new BLL.BizDeal();

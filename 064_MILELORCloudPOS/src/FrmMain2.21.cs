@@ -308,7 +308,7 @@ namespace MILELOR.Cloud.POS
                                         // package unit it uses big_inprc.
                                         if (itemrowprc < inprc1)
                                         {
-                                            string lessinprice = BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.lessinPrice, false);
+                                            string lessinprice = BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.lessinPrice, false);
                                             // The lessinPrice setting decides what happens. Empty
                                             // or "0" blocks the sale and restores the row. "1"
                                             // allows it without a prompt. "2" asks the cashier and

@@ -266,10 +266,10 @@ namespace MILELOR.Cloud.POS
 
                 itemInfo.unit_type = unitType;
                 itemInfo.is_integral = salePriceRet.Is_integral ? CommonSer.YES : CommonSer.NO;
-                string eleIsDouPrice = BizSystem.GetValue(Model.Static.SysIds.eleIsDouPrice);
+                string eleIsDouPrice = BizSystem.GetValue(Model.SysIds.eleIsDouPrice);
 
                 //改变小数点方式
-                String barCodeTYpe = BizSystem.GetValue(Model.Static.SysIds.elebarCodeType);
+                String barCodeTYpe = BizSystem.GetValue(Model.SysIds.elebarCodeType);
                 // From here on itemPrice is the unit price again; the line totals computed above
                 // are replaced.
                 itemPrice = salePriceRet.Price.Value;
@@ -439,7 +439,7 @@ namespace MILELOR.Cloud.POS
                         colorCmTable = bizColorCmInstance.SelectColorCm(softid, item_id, searchKey);
                         #region 添加有网时不只是查询该门店的库存
 
-                        string showStock = BizSystem.GetValue(Model.Static.SysIds.IsShowStock);
+                        string showStock = BizSystem.GetValue(Model.SysIds.IsShowStock);
                         if (SysPara.Net && showStock == Requre.isYes)
                         {
                             List<jxc_stockmoreResult> modelColorCmListNew = null;

@@ -22,8 +22,8 @@ namespace MILELOR.Cloud.POS
             try
             {
                 #region 扫描方式 增加数量
-                string is_round_rud = BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.IsMoneyRudPriceAmt);
-                string moneyround = BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.moneyround);
+                string is_round_rud = BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.IsMoneyRudPriceAmt);
+                string moneyround = BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.moneyround);
                 int index = 0;
                 decimal item_qty;
                 decimal cymx_qty = 1M;
@@ -39,7 +39,7 @@ namespace MILELOR.Cloud.POS
                 // setting is "1" and the caller says the item came from a scan. Otherwise, or when
                 // no matching row exists, a new row is written at flowId - 1. ExistsSaleListFZ
                 // sets index to the matching row.
-                if (BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.ScanItemAdd) == "1" && isItemFalg && ExistsSaleListFZ(itemInfo, unitType, ref index))
+                if (BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.ScanItemAdd) == "1" && isItemFalg && ExistsSaleListFZ(itemInfo, unitType, ref index))
                 {
 
                     tqty = item_qty = Utils.ToDecimal(dgvSaleDetail["item_qty", index].Value);
@@ -156,7 +156,7 @@ namespace MILELOR.Cloud.POS
                     if (FrmCommon.CheckItemQtyFZ(this, itemInfo, existQty + cymx_qty,sellWay))
                     {
                         #region 是否必须输入营业员编号
-                        string posMustInputSalesManNoCode = BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.PosMustInputItemNo);
+                        string posMustInputSalesManNoCode = BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.PosMustInputItemNo);
                         // When this setting is "1", a salesperson must be chosen before the row is
                         // written. Cancelling the dialog, or lacking authorisation, returns
                         // without adding the item.

@@ -73,11 +73,11 @@ namespace MILELOR.Cloud.POS
         private string XCXLastTime;
         private bool isFastVipPay;
         private vip_infoResult fastVipInfo;
-        private PromotionComputingCenterService service;
-        private System.Windows.Forms.Timer timerShow;
+        private PromotionComputingCenterService service = new PromotionComputingCenterService();
+        private System.Windows.Forms.Timer timerShow = new System.Windows.Forms.Timer();
         private bool isPrintInvoinceQrCode;
-        private Dictionary<int, decimal> wList;
-        private BizStock bizstock;
+        private Dictionary<int, decimal> wList = new Dictionary<int, decimal>();
+        private BizStock bizstock = new BizStock();
         private bool isSearch;
         private BizClothColorCm bizClothColorCm;
         private BizZKM bizZKM;
@@ -87,7 +87,7 @@ namespace MILELOR.Cloud.POS
         private bool isChiness;
         private bool isPayCode;
         private int count;
-        private BizScalageCode bizScalageCode;
+        private BizScalageCode bizScalageCode = new BizScalageCode();
         private decimal _tmpAmt;
         private decimal tmpQty;
         private NFCAlone NFCAlone;

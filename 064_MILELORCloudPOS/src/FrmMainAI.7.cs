@@ -119,7 +119,7 @@ namespace MILELOR.Cloud.POS
                             }
                         }
 
-                        BizLog.AddLog(new pos_log() { oper_type = OperEvent.客户接待.ToString().ToStringEx(), oper_txt = string.Format("{2}，营业员编号：{0}，姓名：{1}", frmSale.saleMan, frmSale.saleManName, barCodeMsg) });
+                        BizLog.AddLog(new pos_log() { oper_type = OperEvent.客户接待.ToStringEx(), oper_txt = string.Format("{2}，营业员编号：{0}，姓名：{1}", frmSale.saleMan, frmSale.saleManName, barCodeMsg) });
 
 
                         string barCodeSpeak = string.Format("{2}，输入营业员,编号:{0}，姓名:{1}", frmSale.saleMan, frmSale.saleManName, barCodeMsg);
@@ -564,7 +564,7 @@ namespace MILELOR.Cloud.POS
                         if (_spr.Price.Value != scaleItem.dprice)
                         {
                             ucpSaleItem.sale_prc = scaleItem.dprice;
-                            BizLog.AddLog(new pos_log() { oper_type = OperEvent.改价.ToString().ToStringEx(), item_id = item.item_id, sheet_no = sheetNo, oper_txt = "改价为：" + scaleItem.dprice.ToString() + " ，原价：" + _spr.Price.Value.ToString() });
+                            BizLog.AddLog(new pos_log() { oper_type = OperEvent.改价.ToStringEx(), item_id = item.item_id, sheet_no = sheetNo, oper_txt = "改价为：" + scaleItem.dprice.ToString() + " ，原价：" + _spr.Price.Value.ToString() });
 
                         }
 
@@ -909,7 +909,7 @@ namespace MILELOR.Cloud.POS
                     videos.Add(line1);
                     videos.Add(line2);
 
-                    videoHelper.SendVideoMsg(LogType.采购录入.ToString().ToStringEx(), videos);
+                    videoHelper.SendVideoMsg(LogType.采购录入.ToStringEx(), videos);
                 }
 
                 if (SysPara.Instance.setupOpSet.IsOpenVoice == true && !String.IsNullOrWhiteSpace(SysPara.Instance.setupOpSet.SysVoice) && SysPara.Instance.setupOpSet.IsVoiceSearchItem == true)

@@ -7,7 +7,6 @@ namespace MILELOR.Cloud.POS
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.timerShow = new System.Windows.Forms.Timer(this.components);
             this.pnlTitle = new System.Windows.Forms.Panel();
             this.panel2 = new System.Windows.Forms.Panel();
             this.panel3 = new System.Windows.Forms.Panel();
@@ -136,7 +135,6 @@ namespace MILELOR.Cloud.POS
             this.ntfMenu = new System.Windows.Forms.NotifyIcon(this.components);
             this.contextMenuMax = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.btnAbout = new System.Windows.Forms.PictureBox();
-            this.timerShow = new System.Windows.Forms.Timer(this.components);
             this.pnlTitle.SuspendLayout();
             this.pnlOrder.SuspendLayout();
             this.panel3.SuspendLayout();

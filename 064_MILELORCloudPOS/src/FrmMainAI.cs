@@ -50,7 +50,7 @@ namespace MILELOR.Cloud.POS
         private int paneStyleTyle = 0;
 
         private string saleMan = "";
-        private List<UserItem> itemList;
+        private List<UserItem> itemList = new List<UserItem>();
         private List<UserItem> tmpUserItemList;
         private UserItem paenEx = null;
 
@@ -119,9 +119,9 @@ namespace MILELOR.Cloud.POS
 
         private vip_infoResult fastVipInfo; //快捷支付用交易会员信息
 
-        private PromotionComputingCenterService service;
+        private PromotionComputingCenterService service = new PromotionComputingCenterService();
 
-        private System.Windows.Forms.Timer timerShow;
+        private System.Windows.Forms.Timer timerShow = new System.Windows.Forms.Timer();
         #endregion
 
         //当前交易是否打印了二维码发票
@@ -168,8 +168,8 @@ namespace MILELOR.Cloud.POS
         private bool shouldProcessEnter;
         private FrmKeyboardCommon keyboard;
         private FrmKeyboard AIkeyboard;
-        private BizClothColorCm bizClothColorCm;
-        private BizZKM bizZKM;
+        private BizClothColorCm bizClothColorCm = new BizClothColorCm();
+        private BizZKM bizZKM = new BizZKM();
         private bool isBack;
         private bool isSearch;
         private int EnterNum;
@@ -179,11 +179,11 @@ namespace MILELOR.Cloud.POS
         private int indexPage;
         private int AIindexPage;
         private int clsIndex;
-        private BizItemInfo bizItemInfo;
+        private BizItemInfo bizItemInfo = new BizItemInfo();
         private Point offset;
         private bool isLeft;
-        private BizSaleOrder bizSaleOrder;
-        private BizShopOrder bizOrder;
+        private BizSaleOrder bizSaleOrder = new BizSaleOrder();
+        private BizShopOrder bizOrder = new BizShopOrder();
 
         private System.ComponentModel.IContainer components;
         private Panel pnlTitle;

@@ -13,6 +13,7 @@ namespace BackEnd.Tests.CloudModel
         [InlineData(ErrorCode.Ok, "正确")]
         [InlineData(AuthType.PosSale, "前台收银")]
         [InlineData(PosTrade.Farm, "Farm")]
+        [InlineData(AuthType.打开钱箱, "开钱箱")]
         public void GetEnumDesc_IsTheDescriptionOrElseTheName(System.Enum value, string expected)
         {
             Assert.Equal(expected, EnumHelper.GetEnumDesc(value));

@@ -20,6 +20,13 @@ namespace BackEnd.Tests.FoodModel
         }
 
         [Fact]
+        public void GetDescription_OfAnAliasIsThatOfTheFirstMemberOfItsValue()
+        {
+            Assert.Equal("换台单", PrintType.Chag.GetDescription());
+            Assert.Equal("RetSale", BizPrintType.GetDesc(80));
+        }
+
+        [Fact]
         public void GetDescription_OfAnUndefinedValueIsItsNumber()
         {
             Assert.Equal("9", ((PrintType)9).GetDescription());

@@ -115,7 +115,7 @@ namespace MILELOR.Food.BLL.System
             {
                 result.LstResult = null;
                 result.bResult = false;
-                result.sErrCode = Convert.ToString(ErrorCode.POSBLLDbException);
+                result.sErrCode = Utils.ToStringEx(ErrorCode.POSBLLDbException);
                 result.errMsg = err.Message;
                 Log.WriteLog(typeof(RuKuYanShouDan), err);
             }
@@ -151,7 +151,7 @@ namespace MILELOR.Food.BLL.System
                 
                 result.LstResult = null;
                 result.bResult = false;
-                result.sErrCode = Convert.ToString(ErrorCode.POSBLLDbException);
+                result.sErrCode = Utils.ToStringEx(ErrorCode.POSBLLDbException);
                 result.errMsg = err.Message;
                 Log.WriteLog(typeof(RuKuYanShouDan),  err);
             }

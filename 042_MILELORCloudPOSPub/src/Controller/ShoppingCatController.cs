@@ -325,6 +325,11 @@ namespace MILELOR.Cloud.POS.Pub.Controller
             orgFlowNo = OrgFlowNo;
         }
 
+        public static string GetOrgFlowNo()
+        {
+            return orgFlowNo;
+        }
+
         public static SellWay GetSellWay()
         {
             return sellWay;
@@ -642,6 +647,38 @@ namespace MILELOR.Cloud.POS.Pub.Controller
                 order.FlowNo = GetFlowNo(false);
                 itemControls.Add(order);
                 order.GridViewSort = itemControls.Count;
+            }
+            _ShowVipInfo?.Invoke(vipModel);
+            _RefreshOrder?.Invoke(new RefreshOrderParam() { IsMaxIndex = true });
+            OrderPriceTotal();
+        }
+        #endregion
+
+        #region 提货
+        /// <summary>
+        /// 提货：把订单明细按订单价放进购物车（原单号、销售方式由调用方设置）
+        /// </summary>
+        /// <param name="details">订单明细</param>
+        /// <param name="vip">订单会员</param>
+        /// <param name="order">订单</param>
+        public static void PickUpGoodsToItemControls(List<pos_detail> details, vip_infoResult vip, pos_masterorderResult order)
+        {
+            BizItemInfo bizItemInfo = new BizItemInfo();
+            if (vip != null && !string.IsNullOrEmpty(vip.vip_no))
+                vipModel = new VipInfoModel { VipInfo = vip, VipTypeInfo = new BizVipInfo().SelectVipTypeInfo(SysPara.softid, vip.viptype_no) };
+            foreach (pos_detail detail in details)
+            {
+                bi_item item = bizItemInfo.GetItemInfo(SysPara.softid, Utils.ToIntEx(detail.item_id));
+                if (item == null) continue;
+                OrderItemControl orderItem = new OrderItemControl();
+                orderItem.bi_T_Item_Info = item;
+                orderItem.vip_Info = vipModel?.VipInfo;
+                orderItem.vip_Type = vipModel?.VipTypeInfo;
+                orderItem.Price = detail.real_prc.GetValueOrDefault();
+                orderItem.Num = Math.Abs(detail.sub_qty.GetValueOrDefault());
+                orderItem.FlowNo = GetFlowNo(false);
+                itemControls.Add(orderItem);
+                orderItem.GridViewSort = itemControls.Count;
             }
             _ShowVipInfo?.Invoke(vipModel);
             _RefreshOrder?.Invoke(new RefreshOrderParam() { IsMaxIndex = true });

@@ -119,6 +119,13 @@ namespace MILELOR.Cloud.POS.Transfer.Model
         [Description("网络无法连接")]
         NetErr407 = 4007,
         #endregion
+
+        // 064 FrmLoginSQB names the download check's codes DataVersion.BaseData (oResult 2005, an
+        // opening clear-down) and AppCode.NetWorkError_4006/ApiServerError_4007 (064's csproj
+        // aliases both names to this enum).
+        BaseData = DbError5,
+        NetWorkError_4006 = NetErr406,
+        ApiServerError_4007 = NetErr407
     }
 
     /// <summary>

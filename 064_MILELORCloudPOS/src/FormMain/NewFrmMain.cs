@@ -5,6 +5,7 @@ namespace MILELOR.Cloud.POS.FormMain
     using MILELOR.Cloud.POS.Model;
     using MILELOR.Cloud.POS.Model.Enum;
     using MILELOR.Cloud.POS.Model.Static;
+    using MILELOR.Cloud.POS.Pub;
     using MILELOR.Cloud.POS.Pub.Controller;
     using MILELOR.Cloud.POS.Pub.DrawControl;
     using MILELOR.Cloud.POS.ResourcesEx;

@@ -866,7 +866,7 @@ namespace MILELOR.Cloud.POS.FormMain
             // The dialog is disposed even when the permission check returns early.
             using (FrmGiftToken frm = new FrmGiftToken())
             {
-                var result = GrantAuth.NAuthOper.Authorized(AuthType.FormMainAuthStamp);
+                var result = MILELOR.Cloud.POS.Pub.GrantAuth.NAuthOper.Authorized(AuthType.FormMainAuthStamp);
                 if (!result)
                 {
                     return;
