@@ -12,6 +12,7 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 using ZXing;
+using Result = MILELOR.Cloud.POS.Model.Result;
 
 namespace MILELOR.Cloud.POS
 {
@@ -21,7 +22,7 @@ namespace MILELOR.Cloud.POS
         {
             try
             {
-                base.SetBankCardsCheckState(false, true);
+                this.SetBankCardsCheckState(false, true);
                 // Scan listening stays off while the dialog is open. The cancel and exception
                 // paths turn it back on; the OK path does not set it here.
                 this.isListen = false;
@@ -35,12 +36,12 @@ namespace MILELOR.Cloud.POS
                 if (num <= 0M)
                 {
                     // A non-positive amount resets the pay way and opens no dialog.
-                    base.ResetPayWayId(false);
+                    this.ResetPayWayId(false);
                     MessageBoxEx.Show(this, "无券号礼券支付，付款金额必须大于零！", "", false);
                 }
                 else
                 {
-                    bool bIsRoundSale = base.IsSheetRoundStart();
+                    bool bIsRoundSale = this.IsSheetRoundStart();
                     // In a round sale, only the part still unpaid is offered, replacing the screen
                     // amount. For example, payable 100 with 60 already paid gives 40.
                     num = (bIsRoundSale ? (this.payable - this.payedAmt) : num);
@@ -55,12 +56,12 @@ namespace MILELOR.Cloud.POS
                             // The payment id records the face value and voucher type, because a
                             // voucher without a number has no number to log.
                             this.payId = "礼券面值:" + UtilityHandler.ToStringEx(frmNonumToken.tokenValue, false) + " 礼券类型编号:" + frmNonumToken.cpType;
-                            base.Pay(false);
-                            base.ResetPayWayId(false);
+                            this.Pay(false);
+                            this.ResetPayWayId(false);
                         }
                         else
                         {
-                            base.ResetPayWayCardNo();
+                            this.ResetPayWayCardNo();
                             this.tokenNo = string.Empty;
                             this.isListen = true;
                         }
@@ -69,7 +70,7 @@ namespace MILELOR.Cloud.POS
                     // dialog whether it was confirmed or cancelled.
                     if (bIsRoundSale && this.paid == this.payedAmt)
                     {
-                        base.IsSheetRoundEnd(false);
+                        this.IsSheetRoundEnd(false);
                     }
                 }
             }
@@ -77,7 +78,7 @@ namespace MILELOR.Cloud.POS
             {
                 this.isListen = true;
                 MessageBoxEx.Show("礼券支付出现异常，转为现金付款！", "", false);
-                base.ResetPayWayCardNo();
+                this.ResetPayWayCardNo();
                 Log.Error(ex);
             }
         }
@@ -156,7 +157,7 @@ namespace MILELOR.Cloud.POS
                         goods.goods_id = barCode;
                         goods.goods_name = detail.item_name;
                         // Unit price in whole cents, so 9.90 is sent as 990.
-                        goods.price = (decimal)UtilityHandler.ToIntEx(UtilityHandler.ToDecimal(detail.real_prc) * new decimal(100));
+                        goods.price = UtilityHandler.ToIntEx(UtilityHandler.ToDecimal(detail.real_prc) * new decimal(100));
                         // Quantity is cut to two decimals through "F2" text.
                         goods.quantity = UtilityHandler.ToDecimal(UtilityHandler.ToDecimal(detail.sub_qty).ToString("F2"));
                         goodsDetail.Add(goods);
@@ -356,7 +357,7 @@ namespace MILELOR.Cloud.POS
                                 // Points need both the item's own flag and a spec type allowed by
                                 // the ItemIntegral setting. This applies to both the by-amount and
                                 // the proportional rule.
-                                bool ItemIntegral = (itemInfoNew != null && itemInfoNew.is_integral) && BizPrice.IsSpecIntegral(detail.spec_type, str2);
+                                bool ItemIntegral = (itemInfoNew != null && itemInfoNew.is_integral == "1") && BizPrice.IsSpecIntegral(detail.spec_type, str2);
                                 // A rate of -1 means by-amount and is mapped to 0 here, so only
                                 // positive rates reach the proportional branch. A missing item
                                 // also gives 0.
@@ -510,7 +511,7 @@ namespace MILELOR.Cloud.POS
                 }
                 else
                 {
-                    bool bIsRoundSale = base.IsSheetRoundStart();
+                    bool bIsRoundSale = this.IsSheetRoundStart();
                     //如果是圆帐时的交易，计算已经付款合计的剩余
                     orderAmt = (bIsRoundSale ? (this.payable - this.payedAmt) : orderAmt);
 
@@ -532,14 +533,14 @@ namespace MILELOR.Cloud.POS
                             // The chosen voucher is recorded so the next voucher dialog on this
                             // sheet receives it through checkTokenList.
                             this.checkTokenList.Add(this.retlist.Find(t => t.card_id == tokenNo));
-                            base.Pay(false);
-                            base.ResetPayWayCardNo();
+                            this.Pay(false);
+                            this.ResetPayWayCardNo();
                             this.tokenNo = string.Empty;
                         }
                         else
                         {
                             
-                            base.ResetPayWayCardNo();
+                            this.ResetPayWayCardNo();
                             this.tokenNo = string.Empty;
                             this.isListen = true;
 
@@ -547,7 +548,7 @@ namespace MILELOR.Cloud.POS
                     }
                     if (bIsRoundSale && this.paid == this.payedAmt)
                     {
-                        base.IsSheetRoundEnd(false);
+                        this.IsSheetRoundEnd(false);
                     }
                 }
             }
@@ -555,7 +556,7 @@ namespace MILELOR.Cloud.POS
             {
                 this.isListen = true;
                 MessageBoxEx.Show("礼券支付出现异常，转为现金付款！", "", false);
-                base.ResetPayWayCardNo();
+                this.ResetPayWayCardNo();
                 Log.Error(ex);
             }
         }
@@ -636,7 +637,7 @@ namespace MILELOR.Cloud.POS
                     MessageBoxEx.Show("本单已使用了抖音支付（团购券）！", "", false);
                     return;
                 }
-                base.SetBankCardsCheckState(false, true);
+                this.SetBankCardsCheckState(false, true);
                 this.isListen = false;
                 decimal num = UtilityHandler.ToDecimal(this.lblDais.Text);
                 if (num <= 0M)
@@ -644,7 +645,7 @@ namespace MILELOR.Cloud.POS
                     num = this.payable;
                 }
 
-                bIsRoundSale = base.IsSheetRoundStart();
+                bIsRoundSale = this.IsSheetRoundStart();
                 num = (bIsRoundSale ? (this.payable - this.payedAmt) : num);
                 // Coupons are refused on offline returns when partial returns are enabled
                 // (retsys_val "1").
@@ -656,7 +657,7 @@ namespace MILELOR.Cloud.POS
                 else if (num <= 0M)
                 {
                     MessageBoxEx.Show(this, "抖音券，付款金额必须大于零！", "", false);
-                    base.ResetPayWayId(false);
+                    this.ResetPayWayId(false);
                     return;
                 }
                 else
@@ -668,8 +669,8 @@ namespace MILELOR.Cloud.POS
                     if (result.bResult)
                     {
                         this.isCoupon = true;
-                        base.Pay(false);
-                        base.ResetPayWayId(true);
+                        this.Pay(false);
+                        this.ResetPayWayId(true);
                         this.tokenNo = string.Empty;
                     }
                     else
@@ -692,7 +693,7 @@ namespace MILELOR.Cloud.POS
             {
                 this.isListen = true;
                 MessageBoxEx.Show("抖音券核销失败，转为现金付款！", "", false);
-                base.ResetPayWayId(false);
+                this.ResetPayWayId(false);
                 Log.Error(ex);
             }
             finally
@@ -702,7 +703,7 @@ namespace MILELOR.Cloud.POS
                 // IsSheetRoundStart. Returns before it leave bIsRoundSale false.
                 if (bIsRoundSale && this.paid == this.payedAmt)
                 {
-                    base.IsSheetRoundEnd(false);
+                    this.IsSheetRoundEnd(false);
                 }
             }
         }

@@ -909,6 +909,16 @@ namespace MILELOR.Cloud.POS.Model
         public string pcNo { get; set; }
 
         /// <summary>
+        /// 批号的生产日期 (055's sale screens: the batch picked in FrmSelPCNo, with pcNo)
+        /// </summary>
+        public string birthDate { get; set; }
+
+        /// <summary>
+        /// 金额条码扫入 (055 FrmMain2: the line came from an amount label)
+        /// </summary>
+        public bool IsScanAmt { get; set; }
+
+        /// <summary>
         /// 增值税零售价
         /// </summary>
         public decimal zc_sale_prc { get; set; }

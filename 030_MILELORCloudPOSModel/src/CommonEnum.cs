@@ -938,7 +938,15 @@ namespace MILELOR.Cloud.POS.Model
         // 064 FrmMoreControll's member chosen ("会员编号：..."):
         选择会员 = Customer,
         // 064 FrmMainAI (its OperEvent): an operation of no other kind
-        其他 = Other
+        其他 = Other,
+        // 055 FrmPay logs under these names (there as POSOperType): the payments and the
+        // settlement ("收款成功(56) - 结算") and the whole-sale discount cancelled ("取消整单折扣").
+        CollectionSucceed = Pay,
+        DiscountDelete = DisAll,
+        // 055 FrmMain2 (there as LogClass and EnumType.EnumLogType): the V-pay quick scan
+        // ("威支付快捷扫码支付", 56) and the member read with the balance before the sale.
+        WzfPayScan = Pay,
+        ReadConsume = ScanVip
     }
     public enum NetState
     {
@@ -1522,7 +1530,9 @@ namespace MILELOR.Cloud.POS.Model
         百货超市 = 379,
         自助终端 = 380,
         超市餐饮 = 381,
-        集团版 = 382
+        集团版 = 382,
+        // 055's pay screen FrmPay (003 FrmPay.4's GetVer): the trade whose V-pay orders carry "71".
+        异好堂 = 383
     }
     public struct PresetKey
     {
@@ -2068,7 +2078,14 @@ namespace MILELOR.Cloud.POS.Model
         电子秤按斤销售 = SellCard,
         Product = SellCard,
         SalePresent = SellCard,
-        Credit = SellCard
+        Credit = SellCard,
+        // 003's pieces of 055's pay screen FrmPay: the return (055 FrmPay.5 tests 退货 where 003
+        // FrmPay.3 tests PaySaleGoodes; swLocalOfflineRetsale and ZbuyM send the V-pay refund
+        // request, type 1) and the exchange (Barter, "换购单弹出时", as 055 FrmPay.2's Exchange).
+        PaySaleGoodes = ReturnGds,
+        swLocalOfflineRetsale = ReturnGds,
+        ZbuyM = ReturnGds,
+        Barter = ChangReturn
     }
     /// <summary>
     /// Values are implicit and follow declaration order, so appending at the end keeps existing

@@ -1391,6 +1391,14 @@ namespace MILELOR.Cloud.POS.Model
         public static SetupSet Instance => SysPara.Instance;
 
         /// <summary>
+        /// 重新加载前台配置 (055's sale screens after the settings screen): SysPara.RefreshSetup.
+        /// </summary>
+        public static void Reload()
+        {
+            SysPara.RefreshSetup();
+        }
+
+        /// <summary>
         /// 保存前台参数配置 (Config.xml, the file Instance loads)
         /// </summary>
         public bool Save()
@@ -1558,6 +1566,10 @@ namespace MILELOR.Cloud.POS.Model
         /// 新收银台主界面配置
         /// </summary>
         public SetupNewMainSet setupNewMainSet { get; set; }
+        /// <summary>
+        /// 订单设置 (064 FrmMainNew); a Config.xml without it reads as all off
+        /// </summary>
+        public OrderSetConfig orderSetConfig { get; set; } = new OrderSetConfig();
     }
 
     /// <summary>

@@ -129,5 +129,36 @@ namespace MILELOR.Cloud.POS.Model
             this.branchNo = SysPara.BranchNo;
             this.scan_source = 0;
         }
+
+        /// <summary>
+        /// A query by search key (055 FrmMain2 searches again for an item just created).
+        /// </summary>
+        public bi_itemparam(string sechkey) : this()
+        {
+            this.sechkey = sechkey;
+        }
+
+        // The scale-label settings the weighing edition's sale screens search with (055 FrmMain,
+        // FrmMain2, filled by its SechItemHelper from the settings elescalageStart, elenumStart,
+        // elebarCodeType, elescalageAmt and elescalageQty), and the scanned text as it came in.
+        public string weightStart { get; set; }
+        public string numStart { get; set; }
+        public string barcodeType { get; set; }
+        public int amtPrecision { get; set; }
+        public int qtyPrecision { get; set; }
+        public string scanBarcode { get; set; } = "";
+
+        /// <summary>
+        /// The search key starts with the weight (bWeightStart) or count (bNumStart) label prefix.
+        /// </summary>
+        public bool bWeightStart { get { return !string.IsNullOrEmpty(weightStart) && sechkey != null && sechkey.StartsWith(weightStart); } }
+        public bool bNumStart { get { return !string.IsNullOrEmpty(numStart) && sechkey != null && sechkey.StartsWith(numStart); } }
+
+        /// <summary>
+        /// 计份条码数量固定为1; 18位称重条码; 全数字的拼音码查询 (055 FrmMain, FrmMain2)
+        /// </summary>
+        public bool isJFNumFixOne { get; set; }
+        public bool isEighteen { get; set; }
+        public bool isPYMAllNum { get; set; }
     }
 }

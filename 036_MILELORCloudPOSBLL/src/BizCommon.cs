@@ -800,6 +800,15 @@ namespace MILELOR.Cloud.POS.BLL
         /// <param name="price"></param>
         /// <param name="qty"></param>
         /// <returns></returns>
+        /// <summary>
+        /// 配置特殊等级价格 on the price given (the sale screens of 055 and 003 pass no separate
+        /// sale price: a discount tier applies to price either way).
+        /// </summary>
+        public static decimal GetSpecLevelPrice(List<SpecLevel> SpecLevels, decimal price, decimal qty)
+        {
+            return GetSpecLevelPrice(SpecLevels, price, qty, price);
+        }
+
         public static decimal GetSpecLevelPrice(List<SpecLevel> SpecLevels, decimal price, decimal qty, decimal sale_prc)
         {
             decimal nPrice = price;

@@ -99,6 +99,25 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 虚拟货号(item_flag 05)的大类商品ID (055 FrmMain2; its FrmMain keeps the same line's
+        /// levelItemId with GetItemMasterId): the master item, or the item itself.
+        /// </summary>
+        public int GetLevelItemId(int itemId)
+        {
+            return GetItemMasterId(itemId);
+        }
+
+        /// <summary>
+        /// 商品是否管批号效期 (bi_item.valid_flag, "1" yes; "0" when the item is not found), as 055
+        /// FrmMain2 asks before the batch pick.
+        /// </summary>
+        public string GetValidFlagItemId(int itemId)
+        {
+            bi_item item = GetItemInfo(itemId.ToString());
+            return item == null ? "0" : item.valid_flag;
+        }
+
+        /// <summary>
         /// 商品的图片（按顺序），每张的本地小图、大图路径 as BizItemSelfSrv.GetLocalPicPath names them
         /// </summary>
         public List<PicPath> GetLocalPicPath(string itemCode)
@@ -240,6 +259,42 @@ namespace MILELOR.Cloud.POS.BLL
                     userPage.NextPage += (s, e) => AINextPage?.Invoke(s, e);
                     userPage.PrePage += (s, e) => AIPrePage?.Invoke(s, e);
                     ctrl.Controls.Add(userPage);
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizItemInfo), ex);
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// AI识别出的商品（064 FrmMainNewAI）：按编码查本地商品，在容器里显示第 pageIndex 页（从0起），
+        /// 返回找到的商品行（按识别的顺序）；width 为屏幕宽度，不用
+        /// </summary>
+        public List<UserItemNew> BindItemDataAINew(Control ctrl, List<ItemInfoBase> items, int width, int pageIndex)
+        {
+            List<UserItemNew> list = new List<UserItemNew>();
+            try
+            {
+                GetAIItem(items);
+                int pageSize = GetPageSize(ctrl.Width, ctrl.Height);
+                int cols = Math.Max(1, (ctrl.Width - itemGap) / (itemWidth + itemGap));
+                ctrl.Controls.Clear();
+                int i = 0;
+                foreach (bi_item item in aiItems)
+                {
+                    UserItemNew userItem = new UserItemNew(UserItemNew.Style.Item, item);
+                    userItem.unit_type = string.IsNullOrEmpty(item.unit_type) ? "A" : item.unit_type;
+                    userItem.sale_prc = item.sale_prc;
+                    list.Add(userItem);
+                    if (i < pageIndex * pageSize || i >= (pageIndex + 1) * pageSize) { i++; continue; }
+                    int n = i - pageIndex * pageSize;
+                    userItem.Size = new Size(itemWidth, itemHeight);
+                    userItem.Location = new Point(itemGap + n % cols * (itemWidth + itemGap), itemGap + n / cols * (itemHeight + itemGap));
+                    userItem.Click += new EventHandler(DoItemClick);
+                    ctrl.Controls.Add(userItem);
+                    i++;
                 }
             }
             catch (Exception ex)

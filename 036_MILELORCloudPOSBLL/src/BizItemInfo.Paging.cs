@@ -39,6 +39,12 @@ namespace MILELOR.Cloud.POS.BLL
         private const int itemGap = 4;
 
         /// <summary>
+        /// 商品方块画成 UserItemNew (042 UItemList, whose touch sale screens hand a tile to their
+        /// sale card, which takes UserItemNew lines)
+        /// </summary>
+        public bool IsNewItemStyle { get; set; }
+
+        /// <summary>
         /// 按条件分页显示商品
         /// </summary>
         /// <param name="ctrl">容器</param>
@@ -103,6 +109,19 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 按条件取商品, without drawing them (055 FrmMain2's scan lookup): value is a 13-digit
+        /// label's amount or quantity (codeType "amt"/"qty"); a weight above 0 is an 18-digit
+        /// label's weight, whose value is then the unit price it sells at (as the overload above
+        /// takes them, with isEighteen).
+        /// </summary>
+        public List<bi_item> BindItemData(bi_itemparam param, decimal price, decimal? value, string codeType, bool isSale, decimal? weight)
+        {
+            if (weight.GetValueOrDefault() > 0)
+                return BindItemData(param, price, weight, codeType, isSale, true, value);
+            return BindItemData(param, price, value, codeType, isSale, false, 0);
+        }
+
+        /// <summary>
         /// 按条件取商品, without drawing them (064 FrmMain2's scan lookup), with the arguments of
         /// BindItemDataNew: when one item is found, a price above 0 becomes its EditPrice and a
         /// quantity above 0 its item_qty; isAllowEightteen marks an 18-digit scale label.
@@ -125,6 +144,20 @@ namespace MILELOR.Cloud.POS.BLL
             {
                 Log.WriteLog(typeof(BizItemInfo), ex);
             }
+            return items;
+        }
+
+        /// <summary>
+        /// 按条件分页显示商品 (055 FrmMain's search, drawn in its item panel) as BindItemDataNew,
+        /// with the pinyin search of param; reload: the tiles are drawn again either way. When one
+        /// item is found on an 18-digit scale label (isEighteen), qty_eighteen is its quantity and
+        /// saleAmtQty the unit price it sells at.
+        /// </summary>
+        public List<bi_item> BindItemData(Control ctrl, bi_itemparam param, bool reload, decimal price, decimal? saleAmtQty, string codeType, bool isSale, bool isMainSearch, bool isEighteen, decimal? qty_eighteen)
+        {
+            List<bi_item> items = BindItemDataNew(ctrl, param, ctrl.Width, price, isEighteen ? qty_eighteen : saleAmtQty, codeType, isSale, isMainSearch, param.IsPYMSeach, param.isPYMAllNum, isEighteen, qty_eighteen);
+            if (items.Count == 1 && isEighteen && saleAmtQty.GetValueOrDefault() > 0)
+                items[0].EditPrice = saleAmtQty;
             return items;
         }
 
@@ -165,7 +198,7 @@ namespace MILELOR.Cloud.POS.BLL
             int i = 0;
             foreach (bi_item item in items)
             {
-                UserItem userItem = new UserItem(UserItem.Style.Normal, item);
+                UserItem userItem = IsNewItemStyle ? new UserItemNew(UserItemNew.Style.Normal, item) : new UserItem(UserItem.Style.Normal, item);
                 // The unit the item sells in: its bar code's (big unit "B" for a case code), else the small unit "A".
                 userItem.unit_type = string.IsNullOrEmpty(item.unit_type) ? "A" : item.unit_type;
                 userItem.Size = new Size(itemWidth, itemHeight);

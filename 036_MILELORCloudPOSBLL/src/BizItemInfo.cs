@@ -260,6 +260,31 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 销售明细上一页 (055 FrmMain's page timer): the count lines before the first line shown
+        /// are shown and the others hidden; nothing changes on the first page.
+        /// </summary>
+        public void WeightShowUpPageLine(List<MILELOR.Cloud.POS.ControlEx.UserItem> list, int count)
+        {
+            int first = list.FindIndex(x => x.Visible);
+            if (count <= 0 || first <= 0) return;
+            int start = System.Math.Max(0, first - count);
+            for (int i = 0; i < list.Count; i++)
+                list[i].Visible = i >= start && i < start + count;
+        }
+
+        /// <summary>
+        /// 销售明细下一页 (055 FrmMain's page timer): the count lines after the last line shown
+        /// are shown and the others hidden; nothing changes on the last page.
+        /// </summary>
+        public void WeightShowNextPageLine(List<MILELOR.Cloud.POS.ControlEx.UserItem> list, int count)
+        {
+            int last = list.FindLastIndex(x => x.Visible);
+            if (count <= 0 || last < 0 || last >= list.Count - 1) return;
+            for (int i = 0; i < list.Count; i++)
+                list[i].Visible = i > last && i <= last + count;
+        }
+
+        /// <summary>
         /// 明细列表向上翻一行：显示第一个隐藏的行
         /// </summary>
         public void ShowUpPageLine(System.Windows.Forms.Control ctrMain, int type = 0)

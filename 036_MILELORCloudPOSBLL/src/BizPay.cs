@@ -9,6 +9,20 @@ namespace MILELOR.Cloud.POS.BLL
 {
     public class BizPay : BizBase
     {
+        // The pay ways (pos_pay.pay_way, PayTypeSetUpEx.CardNo) by name, as 055's pay screen FrmPay
+        // (003 FrmPay.3) switches on them; custom pay ways are numbered from 800.
+        public const string PayType101_GiftTokePay = "101";
+        public const string PayType102_VipDebtPay = "102";
+        public const string PayType105_Coupon = "105";
+        public const string PayType200_VipSpare = "200";
+        public const string PayType202_VipChangeAmt = "202";
+        public const string PayType203_VipRetuAmt = "203";
+        public const string PayType300_UnionpPay = "300";
+        public const string PayType400_ZhiFB = "400";
+        public const string PayType500_WeiXin = "500";
+        public const string PayType502_VPay = "502";
+        public const string PayType503_SVPay = "503";
+
         /// <summary>
         /// Payments for one sheet under the current softid; null if the read throws.
         /// </summary>
@@ -97,6 +111,15 @@ namespace MILELOR.Cloud.POS.BLL
                 Log.WriteLog(typeof(BizPay), ex);
             }
             return result;
+        }
+
+        /// <summary>
+        /// The pay settings, as GetPayInfo() reads them (055's pay screen and SQB login, 003's
+        /// pay screen pass false; 003's sale screen true after a download): read afresh each time.
+        /// </summary>
+        public static SetupPayInfo GetPayInfo(bool isRefresh)
+        {
+            return GetPayInfo();
         }
 
         public static SetupPayInfo GetPayInfo()

@@ -177,6 +177,14 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 删除威支付付款信息 (055 FrmPay: a cancelled coupon of a failed pay)
+        /// </summary>
+        public bool DeleteVPay(int softid, string sheetNo, string orderNo)
+        {
+            return new DalSale().DeleteVPayInfo(softid, sheetNo, orderNo);
+        }
+
+        /// <summary>
         /// 查询威支付付款信息
         /// </summary>
         public List<pos_t_vpay_sheet> GetVPayInfo(int softid, string sheetNo, string status_flag)

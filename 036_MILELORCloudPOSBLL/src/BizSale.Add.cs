@@ -61,6 +61,35 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 保存销售单 with its lines' batch numbers (055's sale and pay screens hand them over from
+        /// the lines that carry a pcNo): the local database holds no table for batch lines, so the
+        /// sale is saved as Add saves it, without them.
+        /// </summary>
+        public Result Add(pos_master master, List<pos_detail> details, List<pos_pay> pays, List<pos_detail_pc> detailsPC, bool isSync, List<pos_payment> payments)
+        {
+            return Add(master, details, pays, (List<pos_detailtaste>)null, isSync, payments);
+        }
+
+        public Result Add(pos_master master, List<pos_detail> details, List<pos_pay> pays, List<pos_detail_pc> detailsPC, bool isSync)
+        {
+            return Add(master, details, pays, detailsPC, isSync, null);
+        }
+
+        public Result Add(pos_master master, List<pos_detail> details, List<pos_pay> pays, List<pos_detail_pc> detailsPC)
+        {
+            return Add(master, details, pays, detailsPC, true, null);
+        }
+
+        /// <summary>
+        /// 查询销售明细批次 (055 FrmMain2's held sale taken back): the local database keeps no batch
+        /// lines (see Add), so none is found: an empty one, whose empty pc_no the caller skips.
+        /// </summary>
+        public pos_detail_pc DetailPCQuery(pos_detail_pc param)
+        {
+            return new pos_detail_pc();
+        }
+
+        /// <summary>
         /// 保存挂单 (019's food sale screens, sheet type 21): the sheet is kept in the local database
         /// only, until it is taken back (FrmFetchSale) and deleted (Del).
         /// </summary>

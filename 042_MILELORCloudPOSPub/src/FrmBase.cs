@@ -139,5 +139,18 @@ namespace MILELOR.Cloud.POS.Pub
         {
             MILELOR.Utility.WindowsAPI.MoveForm(this, e);
         }
+
+        /// <summary>
+        /// Runs action on the thread that owns control (the sale and pay screens of 003 and 055
+        /// call it from their polling and printing threads): through Invoke when called from
+        /// another thread, directly otherwise.
+        /// </summary>
+        protected void SafeInvoke(Control control, Action action)
+        {
+            if (control.InvokeRequired)
+                control.Invoke(action);
+            else
+                action();
+        }
     }
 }

@@ -60,6 +60,15 @@ namespace MILELOR.Cloud.POS.Pub
         }
 
         /// <summary>
+        /// 检查库存 of a line with its batch number (055's sale screens pass the item's pcNo): the
+        /// stock service answers by item, so the check is CheckItemQty's.
+        /// </summary>
+        public static bool CheckItemQty(Form frm, bi_item item, decimal qty, SellWay sellWay, string pcNo)
+        {
+            return CheckItemQty(frm, item, qty, sellWay);
+        }
+
+        /// <summary>
         /// 检查库存（按颜色尺码）：同CheckItemQty，库存取商品颜色尺码的服务器库存(BizStock.GetSerStockNumFZ)。
         /// </summary>
         /// <returns>true可以销售</returns>

@@ -19,6 +19,7 @@ namespace MILELOR.Cloud.POS.Pub
         private bi_item item = null;
         private string untype = string.Empty;
         private decimal value = 0;
+        private decimal? maxValue = null;
         private string sheet_no = string.Empty;
 
         /// <summary>
@@ -53,6 +54,15 @@ namespace MILELOR.Cloud.POS.Pub
             this.value = _value;
         }
 
+        /// <summary>
+        /// 录入数值（以 _value 开始，不超过 _maxValue）: 055 FrmPay's manual rounding, at most what is
+        /// left to pay.
+        /// </summary>
+        public FrmItemEdit(OperType operType, decimal _value, decimal _maxValue) : this(operType, _value)
+        {
+            this.maxValue = _maxValue;
+        }
+
         private void FrmItemEdit_Load(object sender, EventArgs e)
         {
             if (this.item != null)
@@ -76,6 +86,10 @@ namespace MILELOR.Cloud.POS.Pub
         {
             this.Result = string.IsNullOrWhiteSpace(this.txtValue.Text) ? 0 : this.txtValue.Text.ToDecimal();
             if (this.Result < 0)
+            {
+                return;
+            }
+            if (this.maxValue.HasValue && this.Result > this.maxValue.Value)
             {
                 return;
             }

@@ -71,6 +71,7 @@ namespace MILELOR.Cloud.POS.Pub
         View = Qnty,
         HandKey = EditQty,
         Type_Qty = EditQty,
+        EditQtyMain = EditQty,
         EditPrice = Price,
         MaintPrc = Price,
         ModifyPrice = Price,

@@ -29,7 +29,7 @@ namespace MILELOR.Cloud.POS
         private BizSale bizSale = new BizSale();
         private BizSQB bizSQB = new BizSQB();
 
-        private BizSysOper bizsysoper = new MILELOR.Colund.POS.BLL.BizSysOper();
+        private BizSysOper bizsysoper = new BizSysOper();
 
         protected PreSysPara preSysPara => PreSysPara.Instance;
         private MILELOR.Cloud.POS.Pay.WPayNew.VPayController vPayController = new Pay.WPayNew.VPayController();
@@ -607,14 +607,14 @@ namespace MILELOR.Cloud.POS
                 BizSysJh bizSysJh = new BizSysJh();
                 if (SysPara.Net)
                 {
-                    var regJhTerminal = MILELOR.Colund.POS.BLL.BizSysOper.GetRegJhTerminal();
+                    var regJhTerminal = BizSysOper.GetRegJhTerminal();
                     var ret = bizSysJh.GetJhTerminal(SysPara.softid, SysPara.BranchNo,
                         SysPara.Jh);
                     // With no stored terminal, the server's value is registered and that save
                     // decides the result. With one stored, it must equal the server's value.
                     if (string.IsNullOrWhiteSpace(regJhTerminal))
                     {
-                        result = MILELOR.Colund.POS.BLL.BizSysOper.AddRegInfo(ret);
+                        result = BizSysOper.AddRegInfo(ret);
                     }
                     else
                     {
@@ -638,20 +638,20 @@ namespace MILELOR.Cloud.POS
             {
                 is_disp = "1",
                 sys_value = SysPara.softid.ToString(),
-                sys_id = Model.Static.SysIds.pre_softid
+                sys_id = Model.SysIds.pre_softid
             });
             BizSysParam.SaveValue(new Sys_systemParam()
             {
                 is_disp = "1",
                 sys_value = SysPara.operId,
-                sys_id = Model.Static.SysIds.oper_id
+                sys_id = Model.SysIds.oper_id
             });
             BizSysParam.SaveValue(new Sys_systemParam()
             {
                 is_disp = "1",
                 softid = SysPara.softid,
                 sys_value = SysPara.BranchNo,
-                sys_id = Model.Static.SysIds.branch_no
+                sys_id = Model.SysIds.branch_no
             });
         }
 

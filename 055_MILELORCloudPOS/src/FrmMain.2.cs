@@ -185,7 +185,7 @@ namespace MILELOR.Cloud.POS
                 }
 
                 paenEx.SpecType = salePriceRet.SaleType;
-                paenEx.is_integral = salePriceRet.Is_integral;
+                paenEx.is_integral = salePriceRet.Is_integral ? "1" : "0";
 
                 if (unitType == "B")
                 {
@@ -286,7 +286,7 @@ namespace MILELOR.Cloud.POS
                         }
                         else //现场播称
                         {
-                            ucpnlWegiht.lblPrice.Text = salePriceRet.Price.Value.FormatPrice();
+                            ucpnlWegiht.lblPrice.Text = salePriceRet.Price.Value.FormatPrice().ToString();
                             ucpnlWegiht.lblName.Text = item.item_name;
 
                             isConWeight = (iscon && ScaleNames.IsContinueWeightScales(scalgeName));
@@ -328,7 +328,7 @@ namespace MILELOR.Cloud.POS
                     }
                     else
                     {
-                        ucpnlWegiht.lblPrice.Text = salePriceRet.Price.Value.FormatPrice();
+                        ucpnlWegiht.lblPrice.Text = salePriceRet.Price.Value.FormatPrice().ToString();
                         ucpnlWegiht.lblName.Text = item.item_name;
                         ucpnlWegiht.lblWeight.Text = item.item_qty.FormatWeight();
                     }

@@ -146,7 +146,7 @@ namespace MILELOR.Cloud.POS
                                         : salePriceRet.SaleSheet_no;
                 paenEx.SpecType = salePriceRet.SaleType;
 
-                paenEx.is_integral = salePriceRet.Is_integral;
+                paenEx.is_integral = salePriceRet.Is_integral ? "1" : "0";
 
                 if (unitType == "B")
                 {
@@ -538,8 +538,8 @@ namespace MILELOR.Cloud.POS
             ctrlTemp.round_amt = morePriceRet.roundAmt;
             ctrlTemp.SpecSheet = morePriceRet.SaleSheet_no;
             ctrlTemp.SpecType = morePriceRet.SaleMsg;
-            ctrlTemp.is_integral = morePriceRet.Is_integral;
-            ctrlTemp.itemInfo.is_integral = morePriceRet.Is_integral;
+            ctrlTemp.is_integral = morePriceRet.Is_integral ? "1" : "0";
+            ctrlTemp.itemInfo.is_integral = morePriceRet.Is_integral ? "1" : "0";
         }
 
         /// <summary>

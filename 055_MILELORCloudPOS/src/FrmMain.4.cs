@@ -62,7 +62,7 @@ namespace MILELOR.Cloud.POS
             paenEx.round_amt = salePriceRet.roundAmt;
             paenEx.sale_prc = salePriceRet.Price.Value;
             paenEx.SpecType = salePriceRet.SaleType;
-            paenEx.is_integral = salePriceRet.Is_integral;
+            paenEx.is_integral = salePriceRet.Is_integral ? "1" : "0";
             // For sale type "40" the sheet field carries the item's master_id instead of a sheet
             // number.
             if (salePriceRet.SaleType == "40")
@@ -264,7 +264,7 @@ namespace MILELOR.Cloud.POS
                 paenEx.SaleMan = item.sale_man;
                 lblSaleMan.Text = BizSysOper.GetSaleManName(item.sale_man);
                 paenEx.SaleManName = lblSaleMan.Text;
-                paenEx.is_integral = is_Integral;
+                paenEx.is_integral = is_Integral ? "1" : "0";
                 paenEx.item_qty = item.item_qty;
                 paenEx.unit = unitType == "A" ? item.unit_no : item.maxunit_no;
                 paenEx.unit_type = unitType;
@@ -423,7 +423,7 @@ namespace MILELOR.Cloud.POS
                 paenEx.SaleMan = item.sale_man;
                 lblSaleMan.Text = BizSysOper.GetSaleManName(item.sale_man);
                 paenEx.SaleManName = lblSaleMan.Text;
-                paenEx.is_integral = is_Integral;
+                paenEx.is_integral = is_Integral ? "1" : "0";
                 paenEx.item_qty = item.item_qty;
                 paenEx.unit = unitType == "A" ? item.unit_no : item.maxunit_no;
                 paenEx.unit_type = unitType;
@@ -546,7 +546,7 @@ namespace MILELOR.Cloud.POS
                 decimal editPrice = 0.0M;
                 if (uItem.EditPrice != null)
                 {
-                    editPrice = uItem.EditPrice.Value;
+                    editPrice = uItem.EditPrice;
                 }
                 string demo = uItem.item_demo;
                 string saleMan = uItem.SaleMan;

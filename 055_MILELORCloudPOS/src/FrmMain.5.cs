@@ -63,7 +63,7 @@ namespace MILELOR.Cloud.POS
                             frmSQ.TopMost = true;
                             // The query screen can push detail lines and a member back into the
                             // current sale through AddRetItem while it is still open.
-                            frmSQ.AddSaleItem += new Action<List<pos_detail>, vip_infoResult, bool>(AddRetItem);
+                            frmSQ.AddSaleItem += (details, vip, isRet) => AddRetItem(details, vip, "");
                             frmSQ.ShowDialog();
                             // Read after the dialog closes, so the original sheet number stays on
                             // the main form for the return or resale that follows.
@@ -71,7 +71,7 @@ namespace MILELOR.Cloud.POS
                         }
                         break;
                     case ChildrenFrm.FrmSetup:
-                        using (MILELOR.Cloud.POS.Pub.FrmSetup frmSetup = new MILELOR.Cloud.POS.Pub.FrmSetup())
+                        using (MILELOR.Cloud.POS.Pub.FrmSetupNew frmSetup = new MILELOR.Cloud.POS.Pub.FrmSetupNew())
                         {
                             isAuthor = MILELOR.Cloud.POS.Pub.AuthOper.Authorized(frmSetup.Tag.ToStringEx().ToLower());
                             if (!isAuthor)
@@ -79,7 +79,6 @@ namespace MILELOR.Cloud.POS
                                 return;
                             }
                             frmSetup.TopMost = false;
-                            frmSetup.IsRefresh += new Action<bool>(Frm_IsRefresh);
                             frmSetup.ShowDialog();
 
                         }
@@ -150,12 +149,10 @@ namespace MILELOR.Cloud.POS
                         using (var frv = new FrmVipQuery())
                         {
                             frv.TopMost = true;
-                            // Only OK applies the chosen member. This starts the repricing in
-                            // frm_GetVipNo; cancel leaves the sale untouched.
-                            if (frv.ShowDialog() == DialogResult.OK)
-                            {
-                                frm_GetVipNo(frv.objVipInfo);
-                            }
+                            // The chosen member comes back through GetVipNo, which starts the
+                            // repricing in frm_GetVipNo; cancel leaves the sale untouched.
+                            frv.GetVipNo += frm_GetVipNo;
+                            frv.ShowDialog();
                         }
                         break;
                     case ChildrenFrm.ResetSale:
@@ -361,7 +358,7 @@ namespace MILELOR.Cloud.POS
                             {
                                 return;
                             }
-                            frmItems.SelectItem += new Action<bi_itemparam, decimal, bool>(SechItem);
+                            frmItems.SelectItem += (param, price, isSale, b2, b3, b4, b5) => SechItem(param, price, isSale);
                             frmItems.ShowDialog();
                         }
                         break;
@@ -551,7 +548,7 @@ namespace MILELOR.Cloud.POS
                         using (FrmPickUpGoods frmPUG = new FrmPickUpGoods(sheetNo))
                         {
                             frmPUG.TopMost = true;
-                            frmPUG.AddOrderItem += new Action<List<pos_detail>, vip_infoResult, pos_masterorderResult, List<pos_detail_pc>>(AddOrderItem);
+                            frmPUG.AddOrderItem += AddOrderItem;
                             if (frmPUG.ShowDialog() == DialogResult.OK)
                             {
 

@@ -101,7 +101,7 @@ namespace MILELOR.Cloud.POS
                         obj.haveSpec = false;
 
                         //重新调用改价方法
-                        AddSpecSaleItem(obj, item.unit_type, this.sellWay, false, obj.item_qty, item, false, true, false, item.EditPrice, item.item_demo, item.SaleMan);
+                        AddSpecSaleItem(obj, item.unit_type, sellWay, false, obj.item_qty, item, false, true, false, item.EditPrice, item.item_demo, item.SaleMan);
                     }
                     // Lets the UI repaint between lines; other events can run here, which is why
                     // the loop works on the copy.
@@ -179,7 +179,7 @@ namespace MILELOR.Cloud.POS
         }
         private void LockWin()
         {
-            BizLog.AddLog(new pos_log() { oper_type = ((int)SetType.System).ToStringEx(),
+            BizLog.AddLog(new pos_log() { oper_type = ((int)LogType.LockWin).ToStringEx(),
                 oper_txt = "锁屏" });
 
             DJVideo.SendVideoMsg(LogType.LockWin, "锁屏");
@@ -258,7 +258,7 @@ namespace MILELOR.Cloud.POS
                     {
                         //这里必须关闭，不然在取单界面没有操作的时间，再回到主界面输入，就没有结果。
                         isListen = false;
-                        f.SetFetchSale += frm_SetFetchSale;
+                        f.SetFetchSale += (items, fetchSaleNo, vip, saleMan, orgSheet, deskNo) => frm_SetFetchSale(items, fetchSaleNo, vip, saleMan, orgSheet);
                         f.StartPosition = FormStartPosition.CenterScreen;
                         f.TopMost = true;
                         if (f.ShowDialog() == DialogResult.OK)
@@ -623,11 +623,11 @@ namespace MILELOR.Cloud.POS
                     keyboard = null;
                 }
                 else
-                    keyboard = (FrmKeyboardCommon)ShowKeyBorard.ShowKeyboradNum(this, txtBarcode, keyboardx);
+                    keyboard = (FrmKeyboardCommon)ShowKeyBorard.ShowKeyboradNum(this, txtBarcode, keyboardx, true);
             }
             else
             {
-                ShowKeyBorard.ShowNum(this, txtBarcode, keyboardx);
+                ShowKeyBorard.ShowNum(this, txtBarcode, keyboardx, true);
             }
         }
         private void txtBarcode_KeyDown(object sender, KeyEventArgs e)
@@ -656,7 +656,7 @@ namespace MILELOR.Cloud.POS
                     this.isChiness = false;
                     if (SysPara.IsExercisePay && BizSystem.GetExePOSValue(SysIds.ExePOSOneSheetItem) == "1")
                     {
-                        FrmSelectItemPrice f = new FrmSelectItemPrice(txtBarcode.Text);
+                        FrmSelectItemPrice f = new FrmSelectItemPrice(sheetNo, txtBarcode.Text);
                         f.ShowDialog();
                         txtBarcode.Text = string.Empty;
                         return;
@@ -712,7 +712,7 @@ namespace MILELOR.Cloud.POS
                             Log.Debug("Count::" + SysPara.PayCodeCount);
                             BizLog.AddLog(new pos_log()
                             {
-                                oper_type = ((int)ParaType.Paras).ToStringEx(),
+                                oper_type = ((int)LogType.WzfPayScan).ToStringEx(),
                                 sheet_no = this.sheetNo,
                                 oper_txt = "威支付快捷扫码支付，支付码:" + sechkey
                             });
@@ -733,7 +733,7 @@ namespace MILELOR.Cloud.POS
                                 SysPara.PayCodeCount--;
                             }
                             Log.Debug("Count::" + SysPara.PayCodeCount);
-                            BizLog.AddLog(new pos_log() { oper_type = ((int)ParaType.Paras).ToStringEx(), sheet_no = this.sheetNo, oper_txt = "威支付快捷扫码支付，支付码:" + sechkey });
+                            BizLog.AddLog(new pos_log() { oper_type = ((int)LogType.WzfPayScan).ToStringEx(), sheet_no = this.sheetNo, oper_txt = "威支付快捷扫码支付，支付码:" + sechkey });
                             this.bntPay_Click(sender, e);
                         }
                         else

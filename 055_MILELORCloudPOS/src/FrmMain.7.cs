@@ -438,7 +438,7 @@ namespace MILELOR.Cloud.POS
                             sechkey = itemNo,
                             queryType = queryType,
                             isPYMAllNum = isPYMAllNum,
-                            isPYMSearch = isPYMSearch,
+                            IsPYMSeach = isPYMSearch,
                             scanBarcode = scanBarcode
                         };
                         List<bi_item> clist = itemInfo.GetItemInfoList(itemParam, true, false);
@@ -534,7 +534,7 @@ namespace MILELOR.Cloud.POS
                     isJF = praisefc13,
                     isJFNumFixOne = numFixOne,
                     scanBarcode = scanBarcode,
-                    isPYMSearch = isPYMSearch
+                    IsPYMSeach = isPYMSearch
                 };
                 var items = itemInfo.BindItemData(pnlItemDetail, itemParam, true, price, wsl, unitType, isSale, true, isScaleCard, pqty);
                 Log.Debug(string.Format("线程ID【{0}】，查询到商品：【{1}】条,Item_id分别为【{2}】", logid, items?.Count, string.Join(",", items.Select(p => p.item_id))));

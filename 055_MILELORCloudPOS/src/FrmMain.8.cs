@@ -92,7 +92,7 @@ namespace MILELOR.Cloud.POS
                 // IsMoreDiscount is read as a string code: "1" blocks a second discount on an
                 // already discounted line, "0" discounts the current price and "2" discounts the
                 // original price; any other value falls through to the list-price branches below.
-                string isMoreDiscount = BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.IsMoreDiscount, false);//是否允许二次折扣        
+                string isMoreDiscount = BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.IsMoreDiscount, false);//是否允许二次折扣        
                 if (!disCancel)//不是取消折扣的情况，
                 {
                     // A line counts as already discounted when its current price is below the
@@ -220,7 +220,7 @@ namespace MILELOR.Cloud.POS
                 // left marked as discounted.
                 if (salePrice < inPrice)//低于进价
                 {
-                    string LessInPrice = BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.lessinPrice, false);
+                    string LessInPrice = BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.lessinPrice, false);
                     if (string.IsNullOrEmpty(LessInPrice) || LessInPrice == "0")//不允许低于进价销售
                     {
                         MessageBoxEx.Show("不能低于进价", "", false);
@@ -431,7 +431,7 @@ namespace MILELOR.Cloud.POS
         {
             var userSysOper = new BizSysOper();
             UserInfo user = new UserInfo();
-            string ispingnet = BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.IsPingNet, false);
+            string ispingnet = BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.IsPingNet, false);
             int i = 0;
             // This loop never ends and is meant to run on its own thread; label text is set
             // directly, while only the unsent-sales count goes through SafeInvoke.
@@ -542,7 +542,7 @@ namespace MILELOR.Cloud.POS
         /// </summary>
         private void TestVipNet()
         {
-            string ispingnet = BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.IsPingNet, false);
+            string ispingnet = BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.IsPingNet, false);
             int i = 0;
             while (true)
             {

@@ -139,7 +139,7 @@ namespace MILELOR.Cloud.POS
                                     // pass.
                                     mItemQtyList[i].SpecType = "B1";
                                     mItemQtyList[i].SpecSheet = itemGive.sheet_no;
-                                    mItemQtyList[i].is_integral = itemGive.IsIntegral;
+                                    mItemQtyList[i].is_integral = itemGive.IsIntegral ? "1" : "0";
 
                                     // Sums the amount as set after ChangePrice, including
                                     // round_amt, so the last line makes up any rounding on the
@@ -222,7 +222,7 @@ namespace MILELOR.Cloud.POS
                                     BizPrice.ChangePrice(mItemQtyList[i], price, false);
                                     mItemQtyList[i].SpecType = "B1";
                                     mItemQtyList[i].SpecSheet = itemGive.sheet_no;
-                                    mItemQtyList[i].is_integral = itemGive.IsIntegral;
+                                    mItemQtyList[i].is_integral = itemGive.IsIntegral ? "1" : "0";
 
                                     likeMore += mItemQtyList[i].sale_amt + mItemQtyList[i].round_amt;
                                 }
@@ -294,7 +294,7 @@ namespace MILELOR.Cloud.POS
                                     BizPrice.ChangePrice(mItemQtyList[i], price, false);
                                     mItemQtyList[i].SpecType = "B1";
                                     mItemQtyList[i].SpecSheet = itemGive.sheet_no;
-                                    mItemQtyList[i].is_integral = itemGive.IsIntegral;
+                                    mItemQtyList[i].is_integral = itemGive.IsIntegral ? "1" : "0";
 
                                     likeMore += mItemQtyList[i].sale_amt + mItemQtyList[i].round_amt;
                                 }

@@ -50,7 +50,7 @@ namespace MILELOR.Cloud.POS
                 // is exactly "0".
                 if (BItem.item_flag == "01" || BItem.item_flag == "05")
                 {
-                    string sValue = BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.elenumChangePrice, false);
+                    string sValue = BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.elenumChangePrice, false);
                     if (sValue == "0")
                     {
                         MessageBoxEx.Show("称重产品不允许改价");
@@ -86,7 +86,7 @@ namespace MILELOR.Cloud.POS
                     {
                         InPrice = BizCommon.GetInPriceOfBranch("B", BItem.item_id, stItemPrice.big_inprc);
                     }
-                    string lessinPrice = BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.lessinPrice, false);
+                    string lessinPrice = BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.lessinPrice, false);
                     if (price < InPrice)
                     {
                         // An empty setting or 0 refuses sale below cost. 1 allows it silently. 2
@@ -126,7 +126,7 @@ namespace MILELOR.Cloud.POS
                 
                 string isRound = string.Empty;
 
-                isRound = BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.IsMoneyRudPriceAmt, false);
+                isRound = BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.IsMoneyRudPriceAmt, false);
 
                 // Setting 1 rounds the unit price and keeps the difference as the rounding amount.
                 // Setting 2, further down, rounds the line amount instead. Any other value leaves
@@ -361,7 +361,7 @@ namespace MILELOR.Cloud.POS
                 if (qntyOld != 0) gridViewRow.Cells[cs_round_amt].Value = (roundPrice / qntyOld) * qnty;
 
                 decimal saleAmt = qnty * UtilityHandler.ToDecimal(gridViewRow.Cells[cs_sale_price].Value);
-                string isRound = BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.IsMoneyRudPriceAmt, false);
+                string isRound = BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.IsMoneyRudPriceAmt, false);
                 if (isRound == "2")
                 {
                     var saleAmt2 = BizPrice.GetPosdecimal(saleAmt);
@@ -401,7 +401,7 @@ namespace MILELOR.Cloud.POS
                     e.Cancel = true;
                     return;
                 }
-                string sValue = BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.posInFetchNoExit, false);
+                string sValue = BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.posInFetchNoExit, false);
                 if (string.IsNullOrEmpty(sValue) || sValue == "1")
                 {
                     BizSale bizSale = new BizSale();

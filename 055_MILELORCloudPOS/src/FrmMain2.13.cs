@@ -62,7 +62,7 @@ namespace MILELOR.Cloud.POS
                     // grid below takes Math.Abs and sets the sign per isRet. For example, sub_qty
                     // 2 or -2 becomes -2, shown as -2.000 for a return and 2.000 otherwise.
                     bi_item.item_qty = -Math.Abs(UtilityHandler.ToDecimal(t.sub_qty));//数量
-                    bi_item.is_integral = UtilityHandler.ToDecimal(t.vip_integral) > 0M;
+                    bi_item.is_integral = UtilityHandler.ToDecimal(t.vip_integral) > 0M ? "1" : "0";
 
                     //批次信息
                     var posDetailPc = ShowlistdetailPc(t.sheet_no, t.sheet_sort);
@@ -206,7 +206,7 @@ namespace MILELOR.Cloud.POS
 
                     // Points are earned only if the item allows points and the current sale allows
                     // points.
-                    bi_item.is_integral = bi_item.is_integral && isIntegral;
+                    bi_item.is_integral = bi_item.is_integral == "1" && isIntegral ? "1" : "0";
 
                     //批次信息
                     if (detailPcs != null && detailPcs.Any())

@@ -193,7 +193,7 @@ namespace MILELOR.Cloud.POS
                                 bi_item item = (bi_item)drhList[i].Cells[cs_bi_item].Value;
                                 // The row's bi_item object is changed in place, so its points flag
                                 // follows the promotion.
-                                item.is_integral = itemGive.IsIntegral;
+                                item.is_integral = itemGive.IsIntegral ? "1" : "0";
                                 // The running total is what the earlier rows now actually charge,
                                 // including rounding, not the ideal prorated amount.
                                 discount += UtilityHandler.ToDecimal(drhList[i].Cells[cs_sale_amt].Value) + UtilityHandler.ToDecimal(drhList[i].Cells[cs_round_amt].Value);
@@ -313,7 +313,7 @@ namespace MILELOR.Cloud.POS
                                 drhList[i].Cells["discount_info"].Value = BizCommon.GetSpectype("B1");   
 
                                 bi_item item = (bi_item)drhList[i].Cells[cs_bi_item].Value;
-                                item.is_integral = itemGive.IsIntegral;
+                                item.is_integral = itemGive.IsIntegral ? "1" : "0";
                                 discount += UtilityHandler.ToDecimal(drhList[i].Cells[cs_sale_amt].Value) + UtilityHandler.ToDecimal(drhList[i].Cells[cs_round_amt].Value);
 
                             }
@@ -439,7 +439,7 @@ namespace MILELOR.Cloud.POS
                                 drhList[i].Cells["discount_info"].Value = BizCommon.GetSpectype("B1");   
 
                                 bi_item item = (bi_item)drhList[i].Cells[cs_bi_item].Value;
-                                item.is_integral = itemGive.IsIntegral;
+                                item.is_integral = itemGive.IsIntegral ? "1" : "0";
                                 discount += UtilityHandler.ToDecimal(drhList[i].Cells[cs_sale_amt].Value) + UtilityHandler.ToDecimal(drhList[i].Cells[cs_round_amt].Value);
 
                             }

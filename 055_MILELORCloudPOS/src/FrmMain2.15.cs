@@ -52,7 +52,7 @@ namespace MILELOR.Cloud.POS
                             // lines that are given.
                             if (moreinfo.JudgeType(item_temp))
                             {
-                                item_temp.is_integral = moreinfo.IsIntegral;
+                                item_temp.is_integral = moreinfo.IsIntegral ? "1" : "0";
                             }
                         }
                         else
@@ -95,7 +95,7 @@ namespace MILELOR.Cloud.POS
                             dgvSaleDetail.Rows[dic.Key - 1].Cells["SpecSheet"].Value = moreinfo.SheetNo;
                             dgvSaleDetail.Rows[dic.Key - 1].Cells[cs_sale_price].Value = BizCommon.FormatPrice(sendPrice);
                             dgvSaleDetail.Rows[dic.Key - 1].Cells[cs_sale_amt].Value = BizCommon.FormatPrice(sendPrice * item_qty);
-                            ((bi_item)dgvSaleDetail.Rows[dic.Key - 1].Cells[cs_bi_item].Value).is_integral = moreinfo.IsIntegral;
+                            ((bi_item)dgvSaleDetail.Rows[dic.Key - 1].Cells[cs_bi_item].Value).is_integral = moreinfo.IsIntegral ? "1" : "0";
                         }
                         else //买送的数量大于购买的时候
                         {
@@ -217,7 +217,7 @@ namespace MILELOR.Cloud.POS
             row.Cells[cs_spec_type].Value = "C0";
             row.Cells["SpecSheet"].Value = moreAdd.SheetNo;
             row.Cells[cs_memo].Value = string.Empty;
-            itemInfo.is_integral = moreAdd.IsIntegral;
+            itemInfo.is_integral = moreAdd.IsIntegral ? "1" : "0";
             row.Cells[cs_bi_item].Value = itemInfo;
             row.Cells[cs_unit_type].Value = itemInfo.unit_type;
             row.Cells["shopAttributeEx"].Value = "";

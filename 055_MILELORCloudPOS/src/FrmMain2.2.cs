@@ -166,7 +166,7 @@ namespace MILELOR.Cloud.POS
                 }
 
                 itemInfo.unit_type = unitType;
-                itemInfo.is_integral = salePriceRet.Is_integral;
+                itemInfo.is_integral = salePriceRet.Is_integral ? "1" : "0";
                 decimal price = salePriceRet.Price.Value;
                 if (isJF)
                 {
@@ -485,7 +485,7 @@ namespace MILELOR.Cloud.POS
                     scalage = "无电子秤_none";
                 }
                 itemInfo.unit_type = unitType;
-                itemInfo.is_integral = salePriceRet.Is_integral;
+                itemInfo.is_integral = salePriceRet.Is_integral ? "1" : "0";
                 decimal price = salePriceRet.Price.Value;
                 if (isScalage && (itemInfo.item_flag == "01" || itemInfo.item_flag == "05") && (scalage != "无电子秤_none" && itemInfo.unit_type == "A") && itemInfo.itemcs_flag != "1")//称重条码并且不是厂商特例退货
                 {

@@ -54,7 +54,7 @@ namespace MILELOR.Cloud.POS
                     if (SysPara.IsExercisePay && BizSystem.GetExePOSValue("ExePOSOneSheetItem") == "1")
                     {
                         //填充出售商品数据
-                        FrmSelectItemPrice fsip = new FrmSelectItemPrice(txtBarcode.Text);
+                        FrmSelectItemPrice fsip = new FrmSelectItemPrice(sheetNo, txtBarcode.Text);
                         fsip.ShowDialog();
                         txtBarcode.Text = string.Empty;
                         return;
@@ -128,7 +128,7 @@ namespace MILELOR.Cloud.POS
                         //记录日志信息
                         BizLog.AddLog(new pos_log
                         {
-                            oper_type = UtilityHandler.ToStringEx(LogClass.WzfPayScan),
+                            oper_type = UtilityHandler.ToStringEx(LogType.WzfPayScan),
                             sheet_no = sheetNo,
                             oper_txt = "威支付快捷扫码支付，支付码:" + scanBarcode
                         });
@@ -159,7 +159,7 @@ namespace MILELOR.Cloud.POS
                         //记录日志信息
                         BizLog.AddLog(new pos_log
                         {
-                            oper_type = UtilityHandler.ToStringEx(LogClass.WzfPayScan),
+                            oper_type = UtilityHandler.ToStringEx(LogType.WzfPayScan),
                             sheet_no = sheetNo,
                             oper_txt = "威支付快捷扫码支付，支付码:" + scanBarcode
                         });
@@ -279,7 +279,7 @@ namespace MILELOR.Cloud.POS
 
                 BizLog.AddLog(new pos_log
                 {
-                    oper_type = UtilityHandler.ToStringEx(LogClass.Reset),
+                    oper_type = UtilityHandler.ToStringEx(LogType.Reset),
                     sheet_no = sheetNo,
                     oper_txt = "重新开单"
                 });
@@ -299,7 +299,7 @@ namespace MILELOR.Cloud.POS
                     sl.Add(newDate);
                     sl.Add(sheet);
                     sl.Add(col1 + col2 + col3 + col4);
-                    dj.SendVideoMsg(VideoClass.ReSale.ToStringEx(), sl);
+                    dj.SendVideoMsg(LogType.重新开单.ToStringEx(), sl);
                 }
 
                 ShowDisplay.ShowDisplayItem(null);
@@ -546,7 +546,7 @@ namespace MILELOR.Cloud.POS
                 ip.isJF = isPriceWeighing;//混合编码只有重量模式
                 ip.isJFNumFixOne = isQuantityWeighing;
                 ip.isEighteen = isEighteen;
-                ip.isScanAmt = true;
+                ip.IsScanAmt = true;
                 ip.scanBarcode = itemScanBarcode;
                 string pack_idx = "A";
                 List<bi_item> items = bizItemInfo.BindItemData(ip, price, value, typeValue, true, weight);//可变单价商品价格，称重商品金额或者重量，称重商品判断标志，不为空重量也为空则做为称重商品
@@ -600,19 +600,13 @@ namespace MILELOR.Cloud.POS
                     // enforced.
                     if (saleprice.Limit_Type == 1 && saleprice.Limit_Qty > 0)
                     {
-                        if (!AddSpecDataGridRow(item, unitType, isIntegral, !isScaleBarcode, searchKey, item.item_qty, 0, false, false))
-                        {
-                            return;
-                        }
+                        AddSpecDataGridRow(item, unitType, isIntegral, !isScaleBarcode, searchKey, item.item_qty, 0, false, false);
                     }
                     else
                     {
                         // For scale labels the parsed value is passed in, and the flag for the
                         // fourth argument is false so the line is not merged as a plain scan.
-                        if (!AddDataGridRow(item, unitType, isIntegral, !isScaleBarcode, searchKey, item.item_qty, ip.isJF, value))
-                        {
-                            return;
-                        }
+                        AddDataGridRow(item, unitType, isIntegral, !isScaleBarcode, searchKey, item.item_qty, ip.isJF, value);
                     }
                 }
                 else

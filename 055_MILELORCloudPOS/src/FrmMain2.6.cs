@@ -199,7 +199,7 @@ namespace MILELOR.Cloud.POS
                     // An item points rate of -1 hands the calculation to
                     // BizVipInfo.GetVipIntegral, and a result of -1 from it is recorded as 0
                     // points.
-                    if (item.integral_rate == -1 && item.is_integral && isItemIntegralFlag)
+                    if (item.integral_rate == -1 && item.is_integral == "1" && isItemIntegralFlag)
                     {
                         integralT = BizVipInfo.GetVipIntegral(item, vipInfo, UtilityHandler.ToDecimal(row.Cells[cs_sale_amt].Value));
                         if (integralT == -1)
@@ -216,7 +216,7 @@ namespace MILELOR.Cloud.POS
                         });
 
                     }
-                    else if (item.integral_rate != 0 && item.integral_rate > 0 && item.is_integral && isItemIntegralFlag)
+                    else if (item.integral_rate != 0 && item.integral_rate > 0 && item.is_integral == "1" && isItemIntegralFlag)
                     {
                         decimal integralRate = item.integral_rate;
 
@@ -283,7 +283,7 @@ namespace MILELOR.Cloud.POS
                 // other lines keep an empty string there.
                 if (item.scan_source == 1)
                 {
-                    sd.oper_handle = JsonHelp.ToString(BizCommonHelper.Instance.SealObject("scanWeight", UtilityHandler.ToStringEx(item.scan_source)));
+                    sd.oper_handle = JsonHelp.ToString(BLL.Singleton.BizCommonHelper.Instance.SealObject("scanWeight", UtilityHandler.ToStringEx(item.scan_source)));
                 }
                 saleDetails.Add(sd);
             }
@@ -773,7 +773,7 @@ namespace MILELOR.Cloud.POS
                     //说明 会员价显示1分钱 处理
                     continue;
                 }
-                item.is_integral = item.integral_rate != 0;
+                item.is_integral = item.integral_rate != 0 ? "1" : "0";
                 decimal oldSaleprc = item.sale_prc;
                 // For flag "03" items, the grid's original price is used as the sale price during
                 // pricing, and it is put back after the pricing is done.
@@ -869,7 +869,7 @@ namespace MILELOR.Cloud.POS
                 //判断是否更换过积分
                 if (row.Cells[cs_spec_type].Value != null && UtilityHandler.ToStringEx(row.Cells[cs_spec_type].Value) == salePrice.SaleType)
                 {
-                    item.is_integral = salePrice.Is_integral;
+                    item.is_integral = salePrice.Is_integral ? "1" : "0";
                 }
 
                 item.sale_prc = oldSaleprc;

@@ -29,7 +29,7 @@ namespace MILELOR.Cloud.POS
             try
             {
                 isClearNfc = false;
-                using (FrmMore2 objMore = new FrmMore2())
+                using (FrmMore objMore = new FrmMore())
                 {
                     // Listening is paused while the menu is open.
                     isListen = false;
@@ -37,7 +37,7 @@ namespace MILELOR.Cloud.POS
                     objMore.StartPosition = FormStartPosition.CenterScreen;
                     // The menu gets a callback so it can switch the network state from inside the
                     // dialog.
-                    objMore.ManualNetstate += new FrmMore2.ManualNetState(Manualnet);
+                    objMore.ManualNetstate += new FrmMore.ManualNetState(Manualnet);
                     if (objMore.ShowDialog() == DialogResult.OK)
                     {
                         ChildrenFrm childrenfrm = objMore.childrenfrm;
@@ -105,7 +105,7 @@ namespace MILELOR.Cloud.POS
                                 }
                                 BizLog.AddLog(new pos_log()
                                 {
-                                    oper_type = EnumType.EnumLogType.SaleMan.ToStringEx(),
+                                    oper_type = LogType.SaleMan.ToStringEx(),
                                     oper_txt = model_text
                                 });
                                 DJVideo.SendVideoMsg(LogType.B, vidswit);
@@ -136,7 +136,7 @@ namespace MILELOR.Cloud.POS
                     // compared after the reload, so the label layout is only adjusted when that
                     // setting actually changed.
                     bool isComputePrice = setupSet.setupOpSet.IsSetNumFor1;
-                    using (FrmSetup frmSetup = new FrmSetup())
+                    using (FrmSetupNew frmSetup = new FrmSetupNew())
                     {
                         auth = AuthOper.Authorized(frmSetup.Tag.ToStringEx().ToLower());
                         if (auth)
@@ -213,10 +213,8 @@ namespace MILELOR.Cloud.POS
                         using (FrmVipQuery frmvipQuery = new FrmVipQuery())
                         {
                             frmvipQuery.TopMost = true;
-                            if (frmvipQuery.ShowDialog() == DialogResult.OK)
-                            {
-                                frm_GetVipNo(frmvipQuery.objVipInfo);
-                            }
+                            frmvipQuery.GetVipNo += frm_GetVipNo;
+                            frmvipQuery.ShowDialog();
                         }
                     }
                     break;
@@ -261,7 +259,7 @@ namespace MILELOR.Cloud.POS
                                 using (FrmReturnGoods frmReturnGoods = new FrmReturnGoods(retsys_val))
                                 {
                                     frmReturnGoods.TopMost = true;
-                                    frmReturnGoods.AddRetItem += new Action<List<pos_detail>, vip_infoResult,bool>(AddRetItem);
+                                    frmReturnGoods.AddRetItem += (details, vip, userId) => AddRetItem(details, vip);
                                     frmReturnGoods.ShowDialog();
                                     isNoPayRet = frmReturnGoods.isNoPayRet;
                                     orgsheetNo = frmReturnGoods.orgSheetNo;
@@ -375,7 +373,7 @@ namespace MILELOR.Cloud.POS
                         // Cached data is dropped after a download or a price change, so items are
                         // read again with the new data. The open sale is reset for the same
                         // reason.
-                        BWSimpleCache.DataCache.DelCache("");
+                        MILELOR.Utility.BWSimpleCache.DataCache.DelCache("");
                         ResetSale();
                     }
                     break;
@@ -402,7 +400,7 @@ namespace MILELOR.Cloud.POS
                         if (auth)
                         {
                             frmItemInfo.TopMost = true;
-                            frmItemInfo.SelectItem += SechItem;
+                            frmItemInfo.SelectItem += (param, price, isSale, b2, b3, b4, b5) => SechItem(param, price, isSale);
                             frmItemInfo.ShowDialog();
                         }
                     }
@@ -593,7 +591,7 @@ namespace MILELOR.Cloud.POS
                         using (FrmPickUpGoods frmPickUpGoods = new FrmPickUpGoods(sheetNo))
                         {
                             frmPickUpGoods.TopMost = true;
-                            frmPickUpGoods.AddOrderItem += new Action<List<pos_detail>, vip_infoResult, pos_masterorderResult, List<pos_detail_pc>>(AddOrderItem);
+                            frmPickUpGoods.AddOrderItem += (details, vip, order) => AddOrderItem(details, vip, order, null);
                             if (frmPickUpGoods.ShowDialog() == DialogResult.OK)
                             {
                                 // When the pickup dialog edited an order, the window switches to
@@ -708,7 +706,7 @@ namespace MILELOR.Cloud.POS
                         if (frmAdjustPrice.ShowDialog() == DialogResult.OK)
                         {
                             //更新缓存
-                            BWSimpleCache.DataCache.DelCache("");
+                            MILELOR.Utility.BWSimpleCache.DataCache.DelCache("");
                             ResetSale();
                         }
                     }
@@ -802,7 +800,7 @@ namespace MILELOR.Cloud.POS
                 {
                     BizLog.AddLog(new pos_log()
                     {
-                        oper_type = EnumType.EnumLogType.ReadConsume.ToStringEx(),
+                        oper_type = LogType.ReadConsume.ToStringEx(),
                         sheet_no = sheetNo,
                         oper_txt = "会员号：" + objVip.vip_no + ",消费前金额：" + objVip.spare_amt.ToString()
                     });
@@ -839,7 +837,7 @@ namespace MILELOR.Cloud.POS
                 // recalculation.
                 BizLog.AddLog(new pos_log()
                 {
-                    oper_type = EnumType.EnumLogType.ReadConsume.ToStringEx(),
+                    oper_type = LogType.ReadConsume.ToStringEx(),
                     sheet_no = sheetNo,
                     oper_txt = string.Format("会员号：{0},消费前金额：{1}",objVip.vip_no,objVip.spare_amt)
                 });

@@ -83,7 +83,7 @@ namespace MILELOR.Cloud.POS
                     {
                         // Listening is turned off while the fetch dialog is open.
                         isListen = false;
-                        win.SetFetchSale += new Action<List<bi_item>, string, vip_infoResult, string, string>(frm_SetFetchSale);
+                        win.SetFetchSale += (items, fetchSaleNo, vip, saleMan, orgSheet, deskNo) => frm_SetFetchSale(items, fetchSaleNo, vip, saleMan, orgSheet);
                         win.TopMost = true;
                         win.StartPosition = FormStartPosition.CenterScreen;
                         win.ShowDialog();

@@ -145,7 +145,7 @@ namespace MILELOR.Cloud.POS
                     row.Cells[cs_spec_type].Value = string.IsNullOrWhiteSpace(priceRet.SaleType) ? "" : priceRet.SaleType;
                     row.Cells["SpecSheet"].Value = string.IsNullOrWhiteSpace(priceRet.SaleSheet_no) ? "" : priceRet.SaleSheet_no;
                     bi_item rowItem = (bi_item)row.Cells[cs_bi_item].Value;
-                    rowItem.is_integral = true;
+                    rowItem.is_integral = "1";
                 }
                 else
                 {
@@ -173,7 +173,7 @@ namespace MILELOR.Cloud.POS
                         row.Cells[cs_spec_type].Value = priceRet.SaleType;
                         row.Cells["SpecSheet"].Value = priceRet.SaleSheet_no;
                         bi_item rowItem = (bi_item)row.Cells[cs_bi_item].Value;
-                        rowItem.is_integral = priceRet.Is_integral;
+                        rowItem.is_integral = priceRet.Is_integral ? "1" : "0";
                     }
                 }
 
@@ -309,7 +309,7 @@ namespace MILELOR.Cloud.POS
                     row.Cells[cs_spec_type].Value = string.IsNullOrWhiteSpace(priceRet.SaleType) ? "" : priceRet.SaleType;
                     row.Cells["SpecSheet"].Value = string.IsNullOrWhiteSpace(priceRet.SaleSheet_no) ? "" : priceRet.SaleSheet_no;
                     bi_item rowItem = (bi_item)row.Cells[cs_bi_item].Value;
-                    rowItem.is_integral = true;
+                    rowItem.is_integral = "1";
                 }
                 else
                 {
@@ -334,7 +334,7 @@ namespace MILELOR.Cloud.POS
                         row.Cells[cs_spec_type].Value = priceRet.SaleType;
                         row.Cells["SpecSheet"].Value = priceRet.SaleSheet_no;
                         bi_item rowItem = (bi_item)row.Cells[cs_bi_item].Value;
-                        rowItem.is_integral = priceRet.Is_integral;
+                        rowItem.is_integral = priceRet.Is_integral ? "1" : "0";
                     }
                 }
 

@@ -272,7 +272,7 @@ namespace MILELOR.Cloud.POS
                     sw.Start();
                     InitializeData();
                     sw.Stop();
-                    Colund.POS.BLL.BizSysOper.AddLoginTime();//日志记录
+                    BizSysOper.AddLoginTime();//日志记录
                     lockTime = BizCommon.GetLockTime();
                     lblVer.Left = this.picLog.Right + 1;
                     lblVer.Text = Model.SysPara.LocalVer;
@@ -317,7 +317,7 @@ namespace MILELOR.Cloud.POS
                     ucpnlWegiht.btnSureWeight.Enabled = !setupSet.SelScaleShow.IsAutoEnter;
                     setQueryType();
                     bizPosUser.UserLogin();
-                    string wmsell = BizSystem.GetValue(Model.Static.SysIds.CanSellNoCodeItem, false);
+                    string wmsell = BizSystem.GetValue(Model.SysIds.CanSellNoCodeItem, false);
                     if (wmsell == "1")
                         txtBarcode.HintText = "0~100进行无码销售";
                     else

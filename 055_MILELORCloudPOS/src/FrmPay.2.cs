@@ -10,7 +10,9 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Static;
 using MILELOR.Utility;
 using MILELOR.Cloud.POS.Pay;
+using MILELOR.Cloud.POS.Pay.CaiYang;
 using MILELOR.Cloud.POS.Pub;
+using MILELOR.Cloud.POS.ControlEx;
 using ZXing.QrCode;
 using ZXing;
 using Result = MILELOR.Cloud.POS.Model.Result;
@@ -170,7 +172,7 @@ namespace MILELOR.Cloud.POS
                 // customer.
                 if (IsWxChange == "1" && Math.Abs(change) > 0 && Math.Abs(change) < 100 && change < 0)
                 {
-                    var result = MILELOR.Cloud.POS.Pub.MessageBoxEx.Show("确定使用微信找零吗?", System.Windows.Forms.MessageBoxButtons.YesNo);
+                    var result = MILELOR.Cloud.POS.MessageBoxEx.Show("确定使用微信找零吗?", System.Windows.Forms.MessageBoxButtons.YesNo);
                     if (result == DialogResult.Yes)
                     {
 
@@ -381,14 +383,14 @@ namespace MILELOR.Cloud.POS
                     string logStr = string.Format("付款类型：{0}[{1}]，支付金额：{2:0.00}", BizCommon.GetPos_PayWayName(pay.PayType), pay.PayType, pay.Paid);
                     BizLog.AddLog(new pos_log()
                     {
-                        oper_type = ((int)POSOperType.CollectionSucceed).ToStringEx(),
+                        oper_type = ((int)LogType.CollectionSucceed).ToStringEx(),
                         sheet_no = this.SheetNo,
                         oper_txt = logStr
                     }); listMsg.Add(video.PaddingRight(logStr));
                 }
                 if (setupSet.setupVideoSet.IsVideo)
                 {
-                    video.SendVideoMsg(((int)POSOperType.CollectionSucceed).ToStringEx(), listMsg);
+                    video.SendVideoMsg(((int)LogType.CollectionSucceed).ToStringEx(), listMsg);
                 }
             }
             catch (Exception ex)
@@ -436,7 +438,7 @@ namespace MILELOR.Cloud.POS
                     // record is deleted only after the cancel succeeds.
                     if (vpaySheetInfo.tpc_no.EndsWith("dyq"))
                     {
-                        Result oResult = BizRetGoods.VCouponVerifyCancel(vpaySheetInfo, DateTimeEx.GetNowLongDate, "105");
+                        Result oResult = BizRetGoods.VCouponVerifyCancel(vpaySheetInfo, DateTimeEx.GetNowLongDate, "105", SheetNo);
                         if (oResult.bResult)
                         {
                             this.bizSale.DeleteVPay(SysPara.softid, SheetNo, vpaySheetInfo.order_no);
@@ -583,7 +585,7 @@ namespace MILELOR.Cloud.POS
                     //此处添加单品折扣回退
                     BizLog.AddLog(new pos_log()
                     {
-                        oper_type = ((int)POSOperType.DiscountDelete).ToStringEx(),
+                        oper_type = ((int)LogType.DiscountDelete).ToStringEx(),
                         sheet_no = this.SheetNo,
                         oper_txt = "取消整单折扣"
                     });
@@ -597,7 +599,7 @@ namespace MILELOR.Cloud.POS
                 this.tokenList = null;
                 BizLog.AddLog(new pos_log()
                 {
-                    oper_type = ((int)POSOperType.CollectionSucceed).ToStringEx(),
+                    oper_type = ((int)LogType.CollectionSucceed).ToStringEx(),
                     sheet_no = this.SheetNo,
                     oper_txt = "取消结算"
                 });
@@ -667,7 +669,7 @@ namespace MILELOR.Cloud.POS
                             tokenList.Add(tokenNo);
                         var statisticInfos = statistics();
                         AddDataGrid(statisticInfos);
-                        AdDisplay(true, uTotalAmt.sale_amt, lblYiShou.Text, lblDais.Text);
+                        AdDisplay(true, uTotalAmt.sale_amt, lblYiShou.Text, lblDais.Text, "0.00");
                         OperAddLog(statisticInfos);
                         SetBankCardsCheckState(false);
                         // After each partial payment the pay type goes back to cash "100" for the
@@ -698,7 +700,7 @@ namespace MILELOR.Cloud.POS
                         });
                         zhaol = MILELOR.Utility.UtilityHandler.ToDecimal(lblZhaol.Text);
                         //支付WS给视频播报结算
-                        payDisplay = new PayDisplayOrderInfo()
+                        payDisplay = new Model.Control.PayDisplayOrderInfo()
                         {
                             FlowNo = SheetNo,
                             Receivable = MILELOR.Utility.UtilityHandler.ToDecimal(uTotalAmt.sale_amt),
@@ -708,7 +710,7 @@ namespace MILELOR.Cloud.POS
                         //收款成功(56) - 结算
                         BizLog.AddLog(new pos_log()
                         {
-                            oper_type = ((int)POSOperType.CollectionSucceed).ToStringEx(),
+                            oper_type = ((int)LogType.CollectionSucceed).ToStringEx(),
                             sheet_no = this.SheetNo,
                             oper_txt = string.Format("结算完成，应收：{0}，实收：{1}，找零：{2}", uTotalAmt.sale_amt, lblYiShou.Text, zhaol)
                         });
@@ -725,7 +727,7 @@ namespace MILELOR.Cloud.POS
                             zhaoll = string.Format("应收:{0},实收:{1},找零:{2},抹零:{3}", uTotalAmt.sale_amt, lblYiShou.Text.ToDecimal(), zhaol, lblRoundAmt.Text);
                             zhaoll = video.PaddingRight(zhaoll);
                             listMsg.Add(zhaoll);
-                            video.SendVideoMsg(((int)POSOperType.CollectionSucceed).ToStringEx(), listMsg);
+                            video.SendVideoMsg(((int)LogType.CollectionSucceed).ToStringEx(), listMsg);
                         }
                         AdDisplay(false, "0.00", "0.00", "", "0.00");
                         ShowMLAmt("0.00");

@@ -59,11 +59,11 @@ namespace MILELOR.Cloud.POS
                             payable = disInfo.disPay;
                             if (disInfo.disType == DisType.None)
                                 disType = disInfo.disType;
-                            string rprice = BizSystem.GetValue(SysIds.IsMoneyRudPriceAmt);
+                            string rpriceCancel = BizSystem.GetValue(SysIds.IsMoneyRudPriceAmt);
                             // Setting "3" rounds the payable and keeps the difference in roundAmt.
                             // For example, if GetPosdecimal turns 12.37 into 12.30, roundAmt is
                             // 0.07 and payable is 12.30.
-                            if (rprice == "3")
+                            if (rpriceCancel == "3")
                             {
                                 decimal after_round_pric = BizPrice.GetPosdecimal(payable);
                                 roundAmt = payable - after_round_pric;

@@ -50,7 +50,7 @@ namespace MILELOR.Cloud.POS
                     return;
                 }
 
-                if (BizSystem.GetValue(Model.Static.SysIds.vpaynotyfamt, false) == "0")
+                if (BizSystem.GetValue(Model.SysIds.vpaynotyfamt, false) == "0")
                 {
                     isCheckPosReceiptTimes = false;
                     using (FrmVPayPrice frm = new FrmVPayPrice())
@@ -72,7 +72,7 @@ namespace MILELOR.Cloud.POS
                             // orders skip the question.
                             if (aPayAmt != frm.Price)
                             {
-                                var sysVal = BizSystem.GetValue(Model.Static.SysIds.posReceiptTimes, false);
+                                var sysVal = BizSystem.GetValue(Model.SysIds.posReceiptTimes, false);
                                 if (sysVal == "0")
                                 {
                                     ResetPayWayId(false);
@@ -223,7 +223,7 @@ namespace MILELOR.Cloud.POS
                     }
 
                     Result r;
-                    if (BizSystem.GetValue(Model.Static.SysIds.vpaynotyfamt, false) == "0")
+                    if (BizSystem.GetValue(Model.SysIds.vpaynotyfamt, false) == "0")
                     {
                         using (FrmVPayPrice frm = new FrmVPayPrice())
                         {
@@ -236,7 +236,7 @@ namespace MILELOR.Cloud.POS
                             {
                                 if (aPayAmt != frm.Price)
                                 {
-                                    var sysVal = BizSystem.GetValue(Model.Static.SysIds.posReceiptTimes, false);
+                                    var sysVal = BizSystem.GetValue(Model.SysIds.posReceiptTimes, false);
                                     if (sysVal == "0")
                                     {
                                         ResetPayWayId(false);

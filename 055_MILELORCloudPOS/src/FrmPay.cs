@@ -372,9 +372,9 @@ namespace MILELOR.Cloud.POS
                 mainPayable = payable;
                 // Each setting is read only once per load. The value "3" selects the mode where
                 // only the tail is rounded away.
-                string sheetMlStr = BizSystem.GetValue(Model.Static.SysIds.IsMoneyRudPriceAmt, false);//整、零模式
-                string payMlStr = BizSystem.GetValue(Model.Static.SysIds.vpaynotamtml, false);//会员卡支付时按是否为整元处理尾数
-                onlyCashRound = BizSystem.GetValue(Model.Static.SysIds.onlyCashRound, false);//现金支付不处理尾数
+                string sheetMlStr = BizSystem.GetValue(Model.SysIds.IsMoneyRudPriceAmt, false);//整、零模式
+                string payMlStr = BizSystem.GetValue(Model.SysIds.vpaynotamtml, false);//会员卡支付时按是否为整元处理尾数
+                onlyCashRound = BizSystem.GetValue(Model.SysIds.onlyCashRound, false);//现金支付不处理尾数
                 if (PosPay?.Count > 0)
                 {
                     // Amounts already paid come from the coupon/pay list when it has entries.
@@ -599,7 +599,7 @@ namespace MILELOR.Cloud.POS
             {
                 // Any failure drops back to cash through ResetPayWayCardNo, so a partly set member
                 // pay way is not left selected.
-                MILELOR.Cloud.POS.Pub.MessageBoxEx.Show("会员暂存金额支付出现异常，转为现金付款！", "", false);
+                MILELOR.Cloud.POS.MessageBoxEx.Show("会员暂存金额支付出现异常，转为现金付款！", "", false);
                 ResetPayWayCardNo();
                 MILELOR.Utility.Log.Error(exx);
             }
@@ -679,7 +679,7 @@ namespace MILELOR.Cloud.POS
             }
             catch (Exception exx)
             {
-                MILELOR.Cloud.POS.Pub.MessageBoxEx.Show("会员返利金额支付出现异常，转为现金付款！", "", false);
+                MILELOR.Cloud.POS.MessageBoxEx.Show("会员返利金额支付出现异常，转为现金付款！", "", false);
                 ResetPayWayCardNo();
                 MILELOR.Utility.Log.Error(exx);
             }
@@ -732,7 +732,7 @@ namespace MILELOR.Cloud.POS
                 {
                     uTotalAmt.AmtFont = new Font("微软雅黑", 21.50F, FontStyle.Bold);
                 }
-                string receiptMoneySet = BizSystem.GetValue(Model.Static.SysIds.receiptMoenySet, false);
+                string receiptMoneySet = BizSystem.GetValue(Model.SysIds.receiptMoenySet, false);
                 txtPay.Text = "0.00";
                 if (receiptMoneySet == "0")//允许输入小于等于应收金额
                 {
@@ -795,7 +795,7 @@ namespace MILELOR.Cloud.POS
                 uCard.CardName = card.CardName;
                 uCard.CardNo = card.CardNo;
                 uCard.Dock = DockStyle.Top;
-                uCard.CoinRate = card.coinRate;
+                uCard.CoinRate = card.coin_rate;
                 pnlBankCard.Controls.Add(uCard);
                 uCard.Click += uCard_Click;
             }

@@ -145,7 +145,7 @@ namespace MILELOR.Cloud.POS.Device
         /// Width here counts every char at or above 127 as 2, which is not the same rule
         /// GetSubString uses. Text at or over count is not trimmed.
         /// </summary>
-        public string PaddingRight(string text, int count)
+        public string PaddingRight(string text, int count = 40)
         {
             int diffCount = GetPrintCharDiff(count, text);
             return diffCount > 0 ? string.Format("{0}{1}", text, new string(' ', diffCount)) : text;
@@ -370,6 +370,18 @@ namespace MILELOR.Cloud.POS.Device
         public static void SendVideoMsg(LogType type, string msg)
         {
             new DJVideo().SendVideoMsg(((int)type).ToString(), new List<string> { msg });
+        }
+
+        /// <summary>
+        /// One line under a log type, aligned within maxLength columns (the sale and pay screens
+        /// of 003 and 055: exit, cash box, discount, login lines); queued like the instance send.
+        /// </summary>
+        public static void SendVideoMsg(LogType type, string msg, System.Windows.Forms.VisualStyles.HorizontalAlign align, int maxLength)
+        {
+            // DJVDirection names the side the padding goes: left-aligned text is padded on the right.
+            DJVDirection direction = align == System.Windows.Forms.VisualStyles.HorizontalAlign.Left ? DJVDirection.Right
+                : align == System.Windows.Forms.VisualStyles.HorizontalAlign.Right ? DJVDirection.Left : DJVDirection.Center;
+            new DJVideo().SendVideoMsg(((int)type).ToString(), new List<DJVText> { new DJVText(msg, direction, maxLength) });
         }
 
         /// <summary>

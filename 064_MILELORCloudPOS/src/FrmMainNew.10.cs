@@ -924,11 +924,11 @@ namespace MILELOR.Cloud.POS
                     FrmKeyboardCommon.IsShow = false;
                     keyboard = null;
                 }
-                else keyboard = ShowKeyBorard.ShowKeyboradNum(this, this.txtBarcode, locationX) as FrmKeyboardCommon;
+                else keyboard = ShowKeyBorard.ShowKeyboradNum(this, this.txtBarcode, locationX, true) as FrmKeyboardCommon;
             }
             else
             {
-                ShowKeyBorard.ShowNum(this, this.txtBarcode, locationX);
+                ShowKeyBorard.ShowNum(this, this.txtBarcode, locationX, true);
             }
         }
 

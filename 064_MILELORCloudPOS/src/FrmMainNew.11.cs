@@ -197,7 +197,7 @@ namespace MILELOR.Cloud.POS
                         // The recall form passes the items, the member, the salesman, the original
                         // sheet, the storage location, the member contact and the memo through
                         // this callback.
-                        frm.SetFetchSale += new Action<List<bi_item>, string, vip_infoResult, string, string, bool, VipInfoDalneNia, string>(frm_SetFetchSale);
+                        frm.SetFetchSale += (listItem, fetchSaleno, vipObj, saleMan, orgSheet, deskNo) => frm_SetFetchSale(listItem, fetchSaleno, vipObj, saleMan, orgSheet, true, null, "");
                         Point p;
                         p = new Point();
                         Rectangle rect = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
@@ -450,7 +450,7 @@ namespace MILELOR.Cloud.POS
                 List<pos_pay> paymentType = new List<pos_pay>();
                 BizSale bizSale = new BizSale();
 
-                return bizSale.AddLocal(master, saledetail, paymentType);
+                return bizSale.AddLocal(master, saledetail, paymentType, null);
             }
             catch (Exception ex)
             {
@@ -473,7 +473,7 @@ namespace MILELOR.Cloud.POS
                 // The network is tested again at save time, because SysPara.LostNet may be stale.
                 // If the test fails, a failed Result is returned instead of an exception.
                 if (PosProxy.TestNet())
-                    return bizSale.AddRemote(master, saledetail, paymentType);
+                    return bizSale.AddRemote(master, saledetail, paymentType, null);
                 Result result = new Result();
                 result.bResult = false;
                 result.errMsg = "离线模式不允许远程挂单";
@@ -695,7 +695,7 @@ namespace MILELOR.Cloud.POS
                             Invoke(new ThreadStart(delegate()
                             {
                                 FrmFetchNoStock frm = new FrmFetchNoStock(listNO);
-                                frm.AddItemMain += new Action<pos_bi_item, bool, bool>(AddItemBuy);
+                                frm.AddItemMain += pItem => AddItemBuy(pItem, true, true);
                                 DialogResult dr = frm.ShowDialog();
                                 if (dr == System.Windows.Forms.DialogResult.OK)
                                 {

@@ -215,7 +215,7 @@ namespace MILELOR.Cloud.POS
                                             PrintType.LabelPrint,
                                             null,
                                             null,
-                                            totalAmt: totalAmt);
+                                            cTotalAmt: totalAmt);
                     }
                     else
                     {
@@ -228,7 +228,7 @@ namespace MILELOR.Cloud.POS
                                                  null,
                                                  ref errInfo,
                                                  PrintType.LabelPrint,
-                                                 totalAmt: totalAmt);
+                                                 cTotalAmt: totalAmt);
                     }
                     if (!printResult)
                     {
@@ -240,7 +240,7 @@ namespace MILELOR.Cloud.POS
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPay), ex);
+                Log.WriteLog(typeof(FrmPayNew), ex);
             }
             finally
             {

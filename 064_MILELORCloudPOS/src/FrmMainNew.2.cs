@@ -380,7 +380,7 @@ namespace MILELOR.Cloud.POS
 								case "商品退货":
 									// The label shown depends on sellWay. btnAllFunC_Click opens
 									// the same FrmReturn form for both labels.
-									if (this.sellWay == SellWay.NZP)
+									if (sellWay == SellWay.NZP)
 									{
 										(current as ButtonForImageEx).ButtonText = "商品退货";
 										(current as ButtonForImageEx).BackImage = Resources.商品退货;
@@ -791,7 +791,7 @@ namespace MILELOR.Cloud.POS
 			// The current sale state is copied onto the sale card before every add, because
 			// AddSale reads it from the card.
 			this.SaleCard.isNoPayRet = this.isNoPayRet;
-			this.SaleCard.sellWay = this.sellWay;
+			this.SaleCard.sellWay = sellWay;
 			this.SaleCard.vipType = this.vipType;
 			this.SaleCard.isIntegral = this.isIntegral;
 			this.SaleCard.vipInfo = this.vipInfo;

@@ -66,8 +66,8 @@ namespace MILELOR.Cloud.POS
                                 return;
                             }
                             frmSale.TopMost = true;
-                            string loginYyyInput = BizSystem.GetValue(Model.Static.SysIds.PosMustInputToItem);
-                            string loginInputItemNo = BizSystem.GetValue(Model.Static.SysIds.PosMustInputItemNo);
+                            string loginYyyInput = BizSystem.GetValue(Model.SysIds.PosMustInputToItem);
+                            string loginInputItemNo = BizSystem.GetValue(Model.SysIds.PosMustInputItemNo);
                             // When either setting is "1", the salesperson is stored on the current
                             // line in SaleCard.paenEx and the log text names the item. Otherwise
                             // the salesperson is kept only on this window, in SaleMan and
@@ -427,7 +427,7 @@ namespace MILELOR.Cloud.POS
                             {
                                 // When the setting is empty or "1", handover is refused while held
                                 // bills exist. Any other value allows handover with held bills.
-                                string posMang = BizSystem.GetValue(Model.Static.SysIds.posInFetchNoExit);
+                                string posMang = BizSystem.GetValue(Model.SysIds.posInFetchNoExit);
                                 Decimal workAmt = 0;
                                 if (string.IsNullOrEmpty(posMang) || posMang == "1")
                                 {
@@ -454,7 +454,7 @@ namespace MILELOR.Cloud.POS
                                 // "AB" is granted) and the cashier enters the counted cash, which
                                 // goes to the handover form as workAmt. Cancelling that entry
                                 // aborts the handover.
-                                string yiBaoBoss = BizSystem.GetValue(Model.Static.SysIds.IsPOSMangJiaoBan);
+                                string yiBaoBoss = BizSystem.GetValue(Model.SysIds.IsPOSMangJiaoBan);
                                 if (yiBaoBoss == "1")
                                 {
                                     try

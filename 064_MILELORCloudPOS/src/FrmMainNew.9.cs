@@ -500,7 +500,7 @@ namespace MILELOR.Cloud.POS
                     if (sellWay == SellWay.零售销售 || sellWay == SellWay.零售提货)
                     {
                         // 1. 应用新的单明细的方式计算实际的付款金额
-                        if (BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.PosSaleNewWay, false) == "1")
+                        if (BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.PosSaleNewWay, false) == "1")
                         {
                             // 调用新的方法进行计算
                             SaleCard.OrderRecalculatePrice();
@@ -795,7 +795,7 @@ namespace MILELOR.Cloud.POS
             if (isClearNfc) SetNfcAmt(0);
             else
             {
-                var isPYment = MILELOR.Cloud.POS.BLL.BizSystem.GetValue(MILELOR.Cloud.POS.Model.Static.SysIds.IsPYPByKey);
+                var isPYment = MILELOR.Cloud.POS.BLL.BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.IsPYPByKey);
                 if ((isPYment == "0") || (Utils.ToStringEx(isPYment, true) == "") || SaleCard.TotalAmt == 0)
                     SetNfcAmt(SaleCard.TotalAmt);
                 else

@@ -572,7 +572,7 @@ namespace MILELOR.Cloud.POS
                     gp = WindowsAPI.GetForegroundWindow();
                     Log.OperLog(string.Format("当前活动窗口句柄:{0}", gp));
                     int pi = -1;
-                    WindowsAPI.GetWindowThreadProcessId(gp, out pi);
+                    WindowsAPI.GetWindowThreadProcessId(gp, ref pi);
                     // GetProcessById throws if the process has already exited; the outer catch
                     // swallows this, so the logging is best effort.
                     var myprocess = System.Diagnostics.Process.GetProcessById(pi);

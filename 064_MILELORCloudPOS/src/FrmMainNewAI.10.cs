@@ -616,7 +616,7 @@ namespace MILELOR.Cloud.POS
                     using (FrmFetchSale form = new FrmFetchSale())
                     {
                         isListen = false;
-                        form.SetFetchSale += new Action<List<bi_item>, string, vip_infoResult, string, string, bool, VipInfoDalneNia, string>(frm_SetFetchSale);
+                        form.SetFetchSale += (listItem, fetchSaleno, vipObj, saleMan, orgSheet, deskNo) => frm_SetFetchSale(listItem, fetchSaleno, vipObj, saleMan, orgSheet, true, null, "");
                         Point p = new Point();
                         Rectangle bounds = Screen.PrimaryScreen.Bounds;
                         p.X = bounds.Width / 2 - form.Width / 2;
@@ -839,7 +839,7 @@ namespace MILELOR.Cloud.POS
                 List<pos_pay> paylist = new List<pos_pay>();
                 BizSale bizSale = new BizSale();
                 // A hold is saved with an empty payment list, since nothing has been paid yet.
-                return bizSale.AddLocal(master, saledetail, paylist);
+                return bizSale.AddLocal(master, saledetail, paylist, null);
             }
             catch (Exception ex)
             {
@@ -860,7 +860,7 @@ namespace MILELOR.Cloud.POS
                 // The network is tested live at save time. When it is down, a failed result is
                 // returned rather than thrown, so the caller shows the message.
                 if (PosProxy.TestNet())
-                    return bizSale.AddRemote(master, saledetail, paylist);
+                    return bizSale.AddRemote(master, saledetail, paylist, null);
                 else
                 {
                     Result result = new Result();

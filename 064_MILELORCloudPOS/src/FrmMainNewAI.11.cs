@@ -253,7 +253,7 @@ namespace MILELOR.Cloud.POS
                                 FrmFetchNoStock frmNoStock = new FrmFetchNoStock(listNO);
                                 // Items the cashier accepts in the dialog are added through
                                 // AddItemBuy.
-                                frmNoStock.AddItemMain += AddItemBuy;
+                                frmNoStock.AddItemMain += pItem => AddItemBuy(pItem, true, true);
                                 DialogResult dialogResult = frmNoStock.ShowDialog();
                                 if (dialogResult == System.Windows.Forms.DialogResult.OK)
                                 {
@@ -546,9 +546,9 @@ namespace MILELOR.Cloud.POS
                     // The standard trade with name-only rows uses PrintData. Every other case uses
                     // PrintDataBak.
                     if (SysPara.Trade == PosTrade.STANDARD && SysPara.Instance.setupPrintPageSet.IsPrintNameOnlyRow)
-                        blRes = bizSale.PrintData(master, saledetail, null, vipInfo, null, null, out resInfo, PrintType.WAIT, mvipAddr_info, null, totalAmt, true);
+                        blRes = bizSale.PrintData(master, saledetail, null, vipInfo, null, null, ref resInfo, PrintType.WAIT, mvipAddr_info, null, totalAmt, true);
                     else
-                        blRes = bizSale.PrintDataBak(master, saledetail, null, vipInfo, null, null, out resInfo, PrintType.WAIT, null, mvipAddr_info, null, totalAmt, true);
+                        blRes = bizSale.PrintDataBak(master, saledetail, null, vipInfo, null, null, ref resInfo, PrintType.WAIT, null, mvipAddr_info, null, totalAmt, true);
                     if (!blRes)
                     {
                         if (!string.IsNullOrWhiteSpace(resInfo))
@@ -560,7 +560,7 @@ namespace MILELOR.Cloud.POS
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(FrmPay), ex);
+                Log.WriteLog(typeof(FrmPayNew), ex);
             }
             finally
             {

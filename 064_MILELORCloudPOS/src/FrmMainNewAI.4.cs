@@ -17,6 +17,7 @@ using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Pay;
 using MILELOR.Cloud.POS.Pub.DrawControl;
 using MILELOR.Cloud.POS.Device;
+using BuyBound = MILELOR.Cloud.POS.Model.BuyConfigType;
 
 namespace MILELOR.Cloud.POS
 {

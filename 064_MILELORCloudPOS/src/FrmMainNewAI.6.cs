@@ -27,6 +27,7 @@ using MILELOR.Pay.Model;
 using MILELOR.Tools;
 
 using MILELOR.Cloud.POS.ResourcesEx;
+using BWSimpleCache = MILELOR.Utility.BWSimpleCache;
 
 
 namespace MILELOR.Cloud.POS
@@ -501,8 +502,8 @@ namespace MILELOR.Cloud.POS
                                     {
                                         // The drawer opens only with permission AB. The
                                         // cash-amount dialog below is shown either way.
-                                        bool t111 = AuthOper.Authorized("AB", "", "");
-                                        if (t111)
+                                        bool t109 = AuthOper.Authorized("AB", "", "");
+                                        if (t109)
                                         {
                                             string fail = string.Empty;
                                             if (!MILELOR.Cloud.POS.Device.Cashbox.Open(ref fail))

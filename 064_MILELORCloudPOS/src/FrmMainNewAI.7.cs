@@ -530,23 +530,23 @@ namespace MILELOR.Cloud.POS
 						return;
 					}
 					Log.WriteDebug(base.GetType(), "扫描条码:" + this.txtBarcode.Text);
-					string value = BizSystem.GetValue(Model.Static.SysIds.PosJustVipCard, false);
-					if (BizSystem.GetValue(Model.Static.SysIds.IsPayHq, false) == "1")
+					string value = BizSystem.GetValue(Model.SysIds.PosJustVipCard, false);
+					if (BizSystem.GetValue(Model.SysIds.IsPayHq, false) == "1")
 					{
 						flag = true;
 					}
 					string text = "";
 					if (SysPara.Instance.setupOpSet.IsUseBwPayLocal)
 					{
-						text = BizSystem.GetBranchValueNew(Model.Static.SysIds.IsScanPay_Local);
+						text = BizSystem.GetBranchValueNew(Model.SysIds.IsScanPay_Local);
 					}
 					else
 					{
-						text = BizSystem.GetValue(Model.Static.SysIds.IsScanPay, flag);
+						text = BizSystem.GetValue(Model.SysIds.IsScanPay, flag);
 					}
 					this.isListen = false;
 					this.isChiness = false;
-					if (SysPara.IsExercisePay && BizSystem.GetExePOSValue(Model.Static.SysIds.ExePOSOneSheetItem) == "1")
+					if (SysPara.IsExercisePay && BizSystem.GetExePOSValue(Model.SysIds.ExePOSOneSheetItem) == "1")
 					{
 						FrmSelectItemPrice frmSelectItemPrice = new FrmSelectItemPrice(this.sheetNo, this.txtBarcode.Text);
 						frmSelectItemPrice.ShowDialog();

@@ -27,6 +27,7 @@ using MILELOR.Tools;
 using MILELOR.Utility;
 using WindowsInput;
 using MILELOR.DBUtility;
+using Result = MILELOR.Cloud.POS.Model.Result;
 namespace MILELOR.Cloud.POS
 {
     public partial class FrmMainNewAI : FrmBase

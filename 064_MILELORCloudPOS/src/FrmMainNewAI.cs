@@ -222,7 +222,7 @@ namespace MILELOR.Cloud.POS
                 // When the "no exit while held" setting is "1", any held sale blocks closing. This
                 // check runs before the confirmation prompt, so the operator is never asked to
                 // confirm an exit that would be refused anyway.
-                string val = BizSystem.GetValue(Model.Static.SysIds.posInFetchNoExit, false);
+                string val = BizSystem.GetValue(Model.SysIds.posInFetchNoExit, false);
                 if (val == "1")
                 {
                     BizSale _sale = new BizSale();

@@ -119,6 +119,9 @@ namespace BackEnd.Tests.CloudPOS
                             if (queue.Count > 0 && error == null) error = new TimeoutException("waiting at step " + (steps.Length - queue.Count) + "; open: " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)));
                             queue.Clear();
                             Form last = Application.OpenForms.Cast<Form>().LastOrDefault();
+                            // A sale screen without its exit prompt (whose yes ends the process).
+                            FieldInfo prompt = last.GetType().GetField("isShowDialog", BindingFlags.NonPublic | BindingFlags.Instance);
+                            if (prompt != null && prompt.FieldType == typeof(bool)) prompt.SetValue(last, false);
                             if (last != loading) last.Close();
                             else
                             {

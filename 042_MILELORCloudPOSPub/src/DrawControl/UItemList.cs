@@ -32,7 +32,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
         public UItemList()
         {
             InitializeComponent();
-            itemInfo = new BizItemInfo();
+            itemInfo = new BizItemInfo() { IsNewItemStyle = true };
             itemParam = new bi_itemparam();
             itemInfo.ItemInfoChange += new Action<object, EventArgs>(ItemInfo_ClickItemChange);
             this.itemInfo.EnterChange += new Action<object, EventArgs>(itemInfo_EnterChange);

@@ -731,7 +731,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
         /// <param name="barCode"></param>
         /// <param name="txt"></param>
         /// <returns></returns>
-        public bool ZKM(string barCode, ref TextBoxEx txt)
+        public bool ZKM<T>(string barCode, ref T txt) where T : TextBox
         {
             bool IsOk = false;
             try

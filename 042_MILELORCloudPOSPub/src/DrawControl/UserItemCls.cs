@@ -344,6 +344,10 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
         /// </summary>
         private void UserItemCls_Resize(object sender, EventArgs e)
         {
+            // Mono auto-scales the control inside InitializeComponent (its font metrics differ from
+            // AutoScaleDimensions), before the constructor reads the screen size; .NET does not
+            // resize it there.
+            if (SW == 0) return;
 
             // Button width is scaled from 89 at 1920 wide. For SW = 1366, w = 63 and the icon box
             // is 42.

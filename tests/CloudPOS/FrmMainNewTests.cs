@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MILELOR.Cloud.POS;
+using MILELOR.Cloud.POS.ControlEx;
+using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Pub.DrawControl;
+using MILELOR.DBUtility;
+using MILELOR.Utility;
+using Xunit;
+using WinTimer = System.Windows.Forms.Timer;
+
+namespace BackEnd.Tests.CloudPOS
+{
+    /// <summary>
+    /// The retail POS's touch sale screen of PosMainStyle 4 (064 FrmMainNew), opened as
+    /// LoginHelper.ShowMain opens it after an offline login: a barcode scanned into the box puts the
+    /// item on the sale card, the pay button opens the pay screen (FrmPayNew), the cash tendered and
+    /// Enter save the sale in the local database and the card starts a new sale.
+    /// </summary>
+    [Collection("PosData")]
+    public class FrmMainNewTests : PosDataTest
+    {
+        private readonly List<string> messages = new List<string>();
+
+        [Fact]
+        public void FrmMainNew_SellsOneItem_PaidInCash()
+        {
+            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
+            Exec(DbOperate.Down,
+                "insert into sys_param(softid,sys_id,sys_value,is_disp) values(7,'10040022','75','1')",
+                "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(7,'100','人民币','1',1)",
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,11,'01','00','10001','6900000000017','矿泉水','瓶',2.5,2.5,'01','1','0','1','0')");
+            Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            Xml.SaveConfig(new SetupSet() { setupOpSet = new SetupOpSet() { PosMainStyle = 4 } });
+            SysPara.RefreshSetup();
+            // As the offline login leaves them: the operator of branch 0022 at till 75, whose role
+            // grants pay (A1), and the open shift.
+            SysPara.softid = 7;
+            SysPara.BranchNo = "0022";
+            SysPara.Jh = "75";
+            SysPara.operId = "1002";
+            SysPara.sGrant = "A1";
+            SysPara.DealNo = "D0001";
+            SysPara.Trade = PosTrade.Retail;
+            SysPara.Net = false;
+            SysPara.VipNet = false;
+            SysPara.LostNet = true;
+            FrmMainNew frm = null;
+            string total = null;
+            try
+            {
+                Run(() => frm = new FrmMainNew(),
+                    Wait(() => frm.Visible),
+                    Do(() => Scan(frm, "6900000000017")),
+                    Wait(() => Card(frm).listUserItem.Count == 1),
+                    Do(() => { total = Card(frm).TotalAmt.ToString("0.00"); Call(frm, "bntPay_Click"); }),
+                    Wait(() => Dialog("FrmPayNew") != null),
+                    Do(() =>
+                    {
+                        Form pay = Dialog("FrmPayNew");
+                        Field<UserAmt>(pay, "uPayAmt").sale_amt = "10";
+                        KeyDown(pay, Keys.Enter);
+                    }),
+                    Wait(() => Dialog("FrmPayNew") == null && Card(frm).listUserItem.Count == 0));
+            }
+            finally
+            {
+                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+                SysPara.LostNet = false;
+            }
+
+            Assert.Equal("2.50", total);
+            string sale = Column(Select(DbOperate.Up, "select sheet_no from pos_master where sheet_type='11'"), "sheet_no");
+            Assert.Equal("2.5", Column(Select(DbOperate.Up, "select cast(real_amt as text) as amt from pos_master where sheet_no='" + sale + "'"), "amt"));
+            Assert.Equal("11:1:2.5", Column(Select(DbOperate.Up, "select item_id || ':' || cast(sub_qty as text) || ':' || cast(real_amt as text) as d from pos_detail where sheet_no='" + sale + "'"), "d"));
+            // The 10 tendered and the 7.50 given back.
+            Assert.Equal("100:10,100:-7.5", Column(Select(DbOperate.Up, "select pay_way || ':' || cast(pay_amt as text) as p from pos_pay where sheet_no='" + sale + "' order by sheet_sort"), "p"));
+        }
+
+        private static Delegate Wait(Func<bool> until) { return until; }
+
+        private static Delegate Do(Action action) { return action; }
+
+        private static USaleCard Card(FrmMainNew frm)
+        {
+            return Field<USaleCard>(frm, "SaleCard");
+        }
+
+        private static Form Dialog(string name)
+        {
+            return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == name);
+        }
+
+        private static void Scan(Form frm, string barcode)
+        {
+            Control box = Field<Control>(frm, "txtBarcode");
+            box.Text = barcode;
+            KeyDown(box, Keys.Return);
+        }
+
+        private static void KeyDown(Control control, Keys key)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(key) });
+        }
+
+        private static void Call(object owner, string method)
+        {
+            owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { null, EventArgs.Empty });
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            FieldInfo f = null;
+            for (Type t = owner.GetType(); f == null && t != null; t = t.BaseType)
+                f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
+            return (T)f.GetValue(owner);
+        }
+
+        /// <summary>
+        /// Opens the sale screen on its own thread as LoginHelper.ShowMain does (TopLevel, then
+        /// ShowDialog); a timer there takes the steps in turn (a condition to wait for, then an
+        /// action run outside the tick). Each message box is noted and closed. At the end the sale
+        /// screen closes without its exit prompt.
+        /// </summary>
+        private void Run(Func<Form> create, params Delegate[] steps)
+        {
+            var queue = new Queue<Delegate>(steps);
+            Exception error = null;
+            ThreadExceptionEventHandler logged = (sender, e) => { if (error == null) error = e.Exception; };
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    Application.ThreadException += logged;
+                    Form frm = create();
+                    var timer = new WinTimer { Interval = 200 };
+                    DateTime deadline = DateTime.Now.AddSeconds(90);
+                    timer.Tick += delegate
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name.StartsWith("FrmMessage"));
+                        if (box != null)
+                        {
+                            messages.Add(string.Join("/", box.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).Select(c => c.Text).Where(t => !string.IsNullOrEmpty(t))));
+                            box.Close();
+                            return;
+                        }
+                        if (queue.Count == 0 || DateTime.Now > deadline)
+                        {
+                            if (queue.Count > 0 && error == null) error = new TimeoutException("waiting at step " + (steps.Length - queue.Count) + "; open: " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)));
+                            queue.Clear();
+                            Form last = Application.OpenForms.Cast<Form>().LastOrDefault();
+                            if (last != frm) last.Close();
+                            else
+                            {
+                                timer.Stop();
+                                frm.GetType().GetField("isShowDialog", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(frm, false);
+                                frm.Close();
+                            }
+                            return;
+                        }
+                        Delegate step = queue.Peek();
+                        if (step is Func<bool>)
+                        {
+                            if (((Func<bool>)step)()) queue.Dequeue();
+                        }
+                        else
+                        {
+                            // Outside the tick: Mono does not tick a timer again while its handler runs.
+                            queue.Dequeue();
+                            frm.BeginInvoke((Action)step);
+                        }
+                    };
+                    frm.Shown += delegate { timer.Start(); };
+                    ((MILELOR.Cloud.POS.Pub.FrmBase)frm).TopLevel = true;
+                    frm.ShowDialog();
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                finally
+                {
+                    Application.ThreadException -= logged;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(120)), "the sale screen did not close");
+            if (error != null) throw new Exception(error.Message + "; messages: " + string.Join(" | ", messages), error);
+        }
+    }
+}

@@ -1,0 +1,295 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MILELOR.Cloud.POS;
+using MILELOR.Cloud.POS.ControlEx;
+using MILELOR.Cloud.POS.Model;
+using MILELOR.DBUtility;
+using MILELOR.Utility;
+using Xunit;
+using WinTimer = System.Windows.Forms.Timer;
+
+namespace BackEnd.Tests.CloudPOS
+{
+    /// <summary>
+    /// The retail POS's sale screen of the default PosMainStyle (0: 064 FrmMain), opened as
+    /// LoginHelper.ShowMain opens it after an offline login: two items scanned, a quantity
+    /// changed, a line discounted, paid in cash (FrmPayNew), the sale in the local database; then
+    /// that sale returned by its receipt number (FrmReturnGoods hands its lines back to the sale
+    /// screen, which refunds them in cash).
+    /// </summary>
+    [Collection("PosData")]
+    public class MainSaleTests : PosDataTest
+    {
+        private readonly List<string> messages = new List<string>();
+
+        [Fact]
+        public void FrmMain_SaleWithQuantityAndDiscount_PaidInCash_ThenReturned()
+        {
+            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
+            Exec(DbOperate.Down,
+                "insert into sys_param(softid,sys_id,sys_value,is_disp) values(7,'10040022','75','1')",
+                "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(7,'100','人民币','1',1)",
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,11,'01','00','10001','6900000000017','矿泉水','瓶',2.5,2.5,'01','1','0','1','0')",
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,12,'01','00','10002','6900000000024','面包','个',7.5,7.5,'01','1','0','1','0')");
+            Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            Xml.SaveConfig(new SetupSet());
+            SysPara.RefreshSetup();
+            // As the offline login leaves them: the operator of branch 0022 at till 75, whose role
+            // grants quantity changes (A0), pay (A1), discounts (AA) and returns (BA), and the open shift.
+            SysPara.softid = 7;
+            SysPara.BranchNo = "0022";
+            SysPara.Jh = "75";
+            SysPara.operId = "1002";
+            SysPara.sGrant = "A0,A1,AA,BA";
+            SysPara.DealNo = "D0001";
+            SysPara.Trade = PosTrade.Retail;
+            SysPara.Net = false;
+            SysPara.VipNet = false;
+            SysPara.LostNet = true;
+            FrmMain frm = null;
+            string total = null;
+            try
+            {
+                Run(() => frm = new FrmMain(),
+                    Wait(() => frm.Visible),
+                    Do(() => Scan(frm, "6900000000017")),
+                    Wait(() => FrmMain.listUserItem.Count == 1),
+                    Do(() => Scan(frm, "6900000000024")),
+                    Wait(() => FrmMain.listUserItem.Count == 2),
+                    // The water line: quantity 3.
+                    Do(() => { ControlClick.Click(Line("矿泉水")); Call(frm, "bntQty_Click"); }),
+                    Wait(() => Dialog("FrmItemEdit") != null),
+                    Do(() => Enter(Dialog("FrmItemEdit"), "txtValue", "3")),
+                    Wait(() => Line("矿泉水").item_qty == 3),
+                    // The bread line: 80 (8折).
+                    Do(() => { ControlClick.Click(Line("面包")); Call(frm, "btnDiscount_Click"); }),
+                    Wait(() => Dialog("FrmDiscount") != null),
+                    Do(() => Enter(Dialog("FrmDiscount"), "txtDis", "80")),
+                    Wait(() => Line("面包").sale_amt == 6M),
+                    Do(() => { total = Field<UserAmt>(frm, "uTotalAmt").sale_amt; Call(frm, "btnPay_Click"); }),
+                    Wait(() => Dialog("FrmPayNew") != null),
+                    Do(() =>
+                    {
+                        Form pay = Dialog("FrmPayNew");
+                        Field<UserAmt>(pay, "uPayAmt").sale_amt = "20";
+                        KeyDown(pay, Keys.Enter);
+                    }),
+                    Wait(() => Dialog("FrmPayNew") == null && FrmMain.listUserItem.Count == 0),
+                    // The return of that sale by its receipt number, all its lines.
+                    Do(() => Call(frm, "ShowMoreFrm", ChildrenFrm.FrmReturnGoods)),
+                    Wait(() => Dialog("FrmReturnGoods") != null),
+                    Do(() =>
+                    {
+                        Form ret = Dialog("FrmReturnGoods");
+                        Field<Control>(ret, "txtQuery").Text = Column(Select(DbOperate.Up, "select sheet_no from pos_master where sheet_type='11'"), "sheet_no");
+                        Call(ret, "btnQuery_Click", null, EventArgs.Empty);
+                        foreach (DataGridViewRow row in Field<DataGridView>(ret, "dgvGoodsList").Rows) row.Cells["ColSeleded"].Value = true;
+                        Call(ret, "btnRetGoods_Click", null, EventArgs.Empty);
+                    }),
+                    Wait(() => Dialog("FrmReturnGoods") == null && FrmMain.listUserItem.Count == 2),
+                    Do(() => Call(frm, "btnPay_Click")),
+                    Wait(() => Dialog("FrmPayNew") != null),
+                    Do(() => KeyDown(Dialog("FrmPayNew"), Keys.Enter)),
+                    Wait(() => Dialog("FrmPayNew") == null && FrmMain.listUserItem.Count == 0));
+            }
+            finally
+            {
+                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+                SysPara.LostNet = false;
+            }
+
+            Assert.Equal("13.50", total);
+            string sale = Column(Select(DbOperate.Up, "select sheet_no from pos_master where sheet_type='11'"), "sheet_no");
+            Assert.Equal("13.5", Column(Select(DbOperate.Up, "select cast(real_amt as text) as amt from pos_master where sheet_no='" + sale + "'"), "amt"));
+            // 3 x 2.50 and the bread at 8折: 6.00.
+            Assert.Equal("11:3:7.5,12:1:6", Column(Select(DbOperate.Up, "select item_id || ':' || cast(sub_qty as text) || ':' || cast(real_amt as text) as d from pos_detail where sheet_no='" + sale + "' order by sheet_sort"), "d"));
+            // The 20 tendered and the 6.50 given back.
+            Assert.Equal("100:20,100:-6.5", Column(Select(DbOperate.Up, "select pay_way || ':' || cast(pay_amt as text) as p from pos_pay where sheet_no='" + sale + "' order by sheet_sort"), "p"));
+            // The return: a return sheet on the sale, its lines negative, refunded in cash; the sale marked returned.
+            Assert.Equal("1", Column(Select(DbOperate.Up, "select ret_flag from pos_master where sheet_no='" + sale + "'"), "ret_flag"));
+            string ret = Column(Select(DbOperate.Up, "select sheet_no from pos_master where sheet_type='31' and org_sheet='" + sale + "'"), "sheet_no");
+            Assert.Equal("-13.5", Column(Select(DbOperate.Up, "select cast(real_amt as text) as amt from pos_master where sheet_no='" + ret + "'"), "amt"));
+            Assert.Equal("11:-3,12:-1", Column(Select(DbOperate.Up, "select item_id || ':' || cast(sub_qty as text) as d from pos_detail where sheet_no='" + ret + "' order by sheet_sort"), "d"));
+            Assert.Equal("100:-13.5", Column(Select(DbOperate.Up, "select pay_way || ':' || cast(pay_amt as text) as p from pos_pay where sheet_no='" + ret + "'"), "p"));
+        }
+
+        /// <summary>
+        /// The same style's screen when the AI scale is on (LoginHelper.ShowMain opens FrmMainAI
+        /// then): two items scanned become two lines at their prices.
+        /// </summary>
+        [Fact]
+        public void FrmMainAI_ScansTwoItems()
+        {
+            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
+            Exec(DbOperate.Down,
+                "insert into sys_param(softid,sys_id,sys_value,is_disp) values(7,'10040022','75','1')",
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,11,'01','00','10001','6900000000017','矿泉水','瓶',2.5,2.5,'01','1','0','1','0')",
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,12,'01','00','10002','6900000000024','面包','个',7.5,7.5,'01','1','0','1','0')");
+            Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            Xml.SaveConfig(new SetupSet());
+            SysPara.RefreshSetup();
+            SysPara.softid = 7;
+            SysPara.BranchNo = "0022";
+            SysPara.Jh = "75";
+            SysPara.operId = "1002";
+            SysPara.DealNo = "D0001";
+            SysPara.Trade = PosTrade.Retail;
+            SysPara.Net = false;
+            SysPara.VipNet = false;
+            SysPara.LostNet = true;
+            FrmMainAI frm = null;
+            string lines = null;
+            try
+            {
+                Run(() => frm = new FrmMainAI(),
+                    Wait(() => frm.Visible),
+                    Do(() => Scan(frm, "6900000000017")),
+                    Wait(() => FrmMainAI.listUserItem.Count == 1),
+                    Do(() => Scan(frm, "6900000000024")),
+                    Wait(() => FrmMainAI.listUserItem.Count == 2),
+                    Do(() => lines = string.Join(",", FrmMainAI.listUserItem.Select(u => u.itemInfo.item_name + ":" + u.sale_amt))));
+            }
+            finally
+            {
+                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+                SysPara.LostNet = false;
+            }
+
+            Assert.Equal("矿泉水:2.50,面包:7.50", lines);
+        }
+
+        private static Delegate Wait(Func<bool> until) { return until; }
+
+        private static Delegate Do(Action action) { return action; }
+
+        private static UserItem Line(string name)
+        {
+            return FrmMain.listUserItem.First(u => u.itemInfo.item_name == name);
+        }
+
+        private static Form Dialog(string name)
+        {
+            return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == name);
+        }
+
+        private static void Scan(Form frm, string barcode)
+        {
+            Control box = Field<Control>(frm, "txtBarcode");
+            box.Text = barcode;
+            KeyDown(box, Keys.Return);
+        }
+
+        private static void Enter(Form dialog, string box, string text)
+        {
+            Control txt = Field<Control>(dialog, box);
+            txt.Text = text;
+            KeyDown(txt, Keys.Return);
+        }
+
+        private static void KeyDown(Control control, Keys key)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(key) });
+        }
+
+        private static void Call(object owner, string method, params object[] args)
+        {
+            if (args.Length == 0) args = new object[] { null, EventArgs.Empty };
+            MethodInfo m = null;
+            for (Type t = owner.GetType(); m == null && t != null; t = t.BaseType)
+                m = t.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
+            m.Invoke(owner, args);
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            FieldInfo f = null;
+            for (Type t = owner.GetType(); f == null && t != null; t = t.BaseType)
+                f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
+            return (T)f.GetValue(owner);
+        }
+
+        /// <summary>
+        /// Opens the sale screen on its own thread as LoginHelper.ShowMain does (TopLevel, then
+        /// ShowDialog); a timer there takes the steps in turn (a condition to wait for, then an
+        /// action run outside the tick), inside whichever dialog is open. Each message box is noted
+        /// and closed. At the end the sale screen closes without its exit prompt (whose yes ends
+        /// the process).
+        /// </summary>
+        private void Run(Func<Form> create, params Delegate[] steps)
+        {
+            var queue = new Queue<Delegate>(steps);
+            Exception error = null;
+            ThreadExceptionEventHandler logged = (sender, e) => { if (error == null) error = e.Exception; };
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    Application.ThreadException += logged;
+                    Form frm = create();
+                    var timer = new WinTimer { Interval = 200 };
+                    DateTime deadline = DateTime.Now.AddSeconds(90);
+                    timer.Tick += delegate
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name.StartsWith("FrmMessage"));
+                        if (box != null)
+                        {
+                            messages.Add(string.Join("/", box.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).Select(c => c.Text).Where(t => !string.IsNullOrEmpty(t))));
+                            box.Close();
+                            return;
+                        }
+                        if (queue.Count == 0 || DateTime.Now > deadline)
+                        {
+                            if (queue.Count > 0 && error == null) error = new TimeoutException("waiting at step " + (steps.Length - queue.Count) + "; open: " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)));
+                            queue.Clear();
+                            Form last = Application.OpenForms.Cast<Form>().LastOrDefault();
+                            if (last != frm) last.Close();
+                            else
+                            {
+                                timer.Stop();
+                                frm.GetType().GetField("isShowDialog", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(frm, false);
+                                frm.Close();
+                            }
+                            return;
+                        }
+                        Delegate step = queue.Peek();
+                        if (step is Func<bool>)
+                        {
+                            if (((Func<bool>)step)()) queue.Dequeue();
+                        }
+                        else
+                        {
+                            // Outside the tick: Mono does not tick a timer again while its handler runs.
+                            queue.Dequeue();
+                            frm.BeginInvoke((Action)step);
+                        }
+                    };
+                    frm.Shown += delegate { timer.Start(); };
+                    ((MILELOR.Cloud.POS.Pub.FrmBase)frm).TopLevel = true;
+                    frm.ShowDialog();
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                finally
+                {
+                    Application.ThreadException -= logged;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(120)), "the sale screen did not close");
+            if (error != null) throw new Exception(error.Message + "; messages: " + string.Join(" | ", messages), error);
+        }
+    }
+}

@@ -1,0 +1,319 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MILELOR.Cloud.POS;
+using MILELOR.Cloud.POS.ControlEx;
+using MILELOR.Cloud.POS.FormMain;
+using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Model.Enum;
+using MILELOR.Cloud.POS.Model.Static;
+using MILELOR.Cloud.POS.Pub.Controller;
+using MILELOR.DBUtility;
+using MILELOR.Utility;
+using Xunit;
+using WinTimer = System.Windows.Forms.Timer;
+
+namespace BackEnd.Tests.CloudPOS
+{
+    /// <summary>
+    /// The retail POS's sale screen of PosMainStyle 2 and 3 (064 FormMain.NewFrmMain), opened as
+    /// the login's ShowMain opens it: a barcode typed in the input box and Enter put the item in
+    /// the cart, Enter on an empty box opens the pay screen (FrmPayNew), the cash tendered and Enter
+    /// save the sale in the local database and start a new order. The sale query (FrmNewSaleQuery)
+    /// lists today's sale and returns it (F4) as a return sheet.
+    /// </summary>
+    [Collection("PosData")]
+    public class NewFrmMainTests : PosDataTest
+    {
+        private const string Barcode = "6900000000017";
+        private readonly List<string> messages = new List<string>();
+
+        [Fact]
+        public void Style2_SellsAnItemForCash_AndTheSaleQueryReturnsIt()
+        {
+            string config = Prepare(2);
+            string sheetNo = null;
+            try
+            {
+                Run(() => new NewFrmMain(), main =>
+                {
+                    Control sale = Field<Control>(main, "uCtrlSale");
+                    return new Delegate[]
+                    {
+                        Wait(() => main.Visible && main.Opacity == 1),
+                        Do(() => Type(Field<TextBox>(sale, "txtUser"), Barcode)),
+                        Wait(() => ShoppingCatController.GetItemControlsCount == 1),
+                        Do(() => { sheetNo = ShoppingCatController.GetFlowNo(false); KeyDown(main, Keys.Enter); }),
+                        Wait(() => Open<FrmPayNew>() != null),
+                        Do(() => PayCash(Open<FrmPayNew>(), "5")),
+                        Wait(() => Open<FrmPayNew>() == null && ShoppingCatController.GetItemControlsCount == 0)
+                    };
+                });
+            }
+            finally
+            {
+                Restore(config);
+            }
+
+            Assert.Equal("2.50", Money(Column(Select(DbOperate.Up, "select real_amt from pos_master where sheet_no='" + sheetNo + "'"), "real_amt")));
+            Assert.Equal("11", Column(Select(DbOperate.Up, "select item_id from pos_detail where sheet_no='" + sheetNo + "'"), "item_id"));
+            Assert.Equal("100:5.00,100:-2.50", Column(Select(DbOperate.Up, "select pay_way || ':' || printf('%.2f', pay_amt) as p from pos_pay where sheet_no='" + sheetNo + "' order by sheet_sort"), "p"));
+
+            // The sale query lists today's sales, the newest selected; F4 returns it in full.
+            string listed = null;
+            Run(() => new FrmNewSaleQuery(), query => new Delegate[]
+            {
+                Wait(() => query.Visible && Field<DataGridView>(query, "dgvSaleMaster").Rows.Count > 0),
+                Do(() => { listed = Convert.ToString(Field<DataGridView>(query, "dgvSaleMaster").Rows[0].Cells["OrderNo"].Value); KeyDown(query, Keys.F4); }),
+                Wait(() => Select(DbOperate.Up, "select sheet_no from pos_master where sheet_type='31'").Rows.Count > 0)
+            });
+
+            Assert.Equal(sheetNo, listed);
+            Assert.Equal("-2.50", Money(Column(Select(DbOperate.Up, "select real_amt from pos_master where sheet_type='31'"), "real_amt")));
+            Assert.Equal("1", Column(Select(DbOperate.Up, "select ret_flag from pos_master where sheet_no='" + sheetNo + "'"), "ret_flag"));
+        }
+
+        [Fact]
+        public void Style3_OrderListSellsAnItemForCash()
+        {
+            string config = Prepare(3);
+            string sheetNo = null;
+            try
+            {
+                Run(() => new NewFrmMain(), main =>
+                {
+                    Form list = null;
+                    return new Delegate[]
+                    {
+                        Wait(() => main.Visible && (list = Find<NewFrmMainOrderList>(main)) != null && list.Visible),
+                        Do(() => Type(Field<TextBox>(list, "txtUser"), Barcode)),
+                        Wait(() => ShoppingCatController.GetItemControlsCount == 1 && Field<DataGridView>(list, "dgvListItem").Rows.Count == 1),
+                        Do(() => { sheetNo = ShoppingCatController.GetFlowNo(false); KeyDown(list, Keys.Enter); }),
+                        Wait(() => Open<FrmPayNew>() != null),
+                        Do(() => PayCash(Open<FrmPayNew>(), "5")),
+                        Wait(() => Open<FrmPayNew>() == null && ShoppingCatController.GetItemControlsCount == 0)
+                    };
+                });
+            }
+            finally
+            {
+                Restore(config);
+            }
+
+            Assert.Equal("2.50", Money(Column(Select(DbOperate.Up, "select real_amt from pos_master where sheet_no='" + sheetNo + "'"), "real_amt")));
+            Assert.Equal("100:5.00,100:-2.50", Column(Select(DbOperate.Up, "select pay_way || ':' || printf('%.2f', pay_amt) as p from pos_pay where sheet_no='" + sheetNo + "' order by sheet_sort"), "p"));
+        }
+
+        /// <summary>
+        /// The More menu's 退货 (FrmMoreControll) turns a sale with an empty cart into a return: the
+        /// cart (042 ShoppingCatController) takes it as its return mode and the lines then scanned
+        /// are return lines.
+        /// </summary>
+        [Fact]
+        public void MoreReturn_PutsTheCartInReturnMode()
+        {
+            SysPara.operId = "1001";
+            StaticDelegate._GetCacheService = sysid => "";
+            ShoppingCatController.GetItemControls(false).Clear();
+            ShoppingCatController.SetSellWay(SellWay.Sale);
+            ShoppingCatController.SetFlowNo("T0001");
+
+            new FrmMoreControll(new FormMainControll(null, null, null), null).ShowMoreFrm(EnumChildrenFrm.退货);
+            new ItemController().AddCheckItem(new bi_item { item_id = 11, item_name = "矿泉水", unit_type = "A", sale_prc = 2.5m }, false);
+
+            Assert.True(ShoppingCatController.GetReturnGoods());
+            Assert.True(ShoppingCatController.GetItemControls()[0].ReturnGoods);
+            ShoppingCatController.GetItemControls(false).Clear();
+            ShoppingCatController.SetSellWay(SellWay.Sale);
+        }
+
+        /// <summary>
+        /// The local data, the cashier as the login leaves him, and Config.xml with the main
+        /// style; returns the Config.xml it replaces.
+        /// </summary>
+        private string Prepare(int posMainStyle)
+        {
+            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
+            Exec(DbOperate.Down,
+                "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(7,'100','人民币','1',1)",
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,11,'01','00','10001','" + Barcode + "','矿泉水','瓶',2.5,2.5,'01','1','0','1','0')");
+            Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
+            SysPara.softid = 7;
+            SysPara.BranchNo = "0022";
+            SysPara.Jh = "75";
+            SysPara.operId = "1002";
+            SysPara.operName = "收银员";
+            SysPara.sGrant = "BA";
+            SysPara.DealNo = "D0001";
+            SysPara.Trade = PosTrade.超市版;
+            SysPara.Key = string.Empty;
+            SysPara.Net = false;
+            SysPara.VipNet = false;
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            Xml.SaveConfig(new SetupSet { setupOpSet = new SetupOpSet { PosMainStyle = posMainStyle } });
+            SysPara.RefreshSetup();
+            ClearHooks();
+            // As LoginHelper.ShowMain sets it for the style.
+            CommonStatic._EnumFormStyle = posMainStyle == 2 ? EnumFormStyle.DownSingle : EnumFormStyle.Up;
+            return oldConfig;
+        }
+
+        /// <summary>
+        /// A fresh start (and none of this screen's handlers left for the tests after): the screens
+        /// add their handlers to these static hooks and keep them.
+        /// </summary>
+        private static void ClearHooks()
+        {
+            CommonStatic._EnumFormStyle = default(EnumFormStyle);
+            StaticDelegate._ChangeFormMainDelegate = null;
+            StaticDelegate._ShowSettleForm = null;
+            StaticDelegate._showMoreFrm = null;
+            StaticDelegate.ReferenceUserSysPara = null;
+            StaticDelegate._NewOrder = null;
+            StaticDelegate._PayDisplay = null;
+            StaticDelegate._SetLblMsg = null;
+            ShoppingCatController._ShowPeopleInfo = null;
+            ShoppingCatController._ShowVipInfo = null;
+            ShoppingCatController._RefreshOrder = null;
+            ShoppingCatController._SetUserAmtValue = null;
+            ShoppingCatController._ChangeFormMainDelegate = null;
+            ShoppingCatController._ShowFlowNo = null;
+            StaticDelegate._ShowItemInfos = null;
+            StaticDelegate._GetItemInfos = null;
+            StaticDelegate._SettleAccounts = null;
+            ShoppingCatController.GetItemControls(false).Clear();
+        }
+
+        private static void Restore(string oldConfig)
+        {
+            ClearHooks();
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+            SysPara.RefreshSetup();
+        }
+
+        private static string Money(string value)
+        {
+            return decimal.Parse(value).ToString("0.00");
+        }
+
+        private static void Type(TextBox box, string text)
+        {
+            box.Text = text;
+            KeyDown(box, Keys.Enter);
+        }
+
+        private static void KeyDown(Control control, Keys key)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(key) });
+        }
+
+        /// <summary>
+        /// The cashier types the cash tendered on the pay screen and presses Enter.
+        /// </summary>
+        private static void PayCash(FrmPayNew pay, string tendered)
+        {
+            Field<UserAmt>(pay, "uPayAmt").sale_amt = tendered;
+            pay.BeginInvoke((Action)(() => KeyDown(pay, Keys.Enter)));
+        }
+
+        private static Delegate Wait(Func<bool> until) { return until; }
+
+        private static Delegate Do(Action action) { return action; }
+
+        private static T Open<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+        }
+
+        private static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                T found = child as T ?? Find<T>(child);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Shows the screen on its own thread (ShowDialog, as the login shows the sale screen); a
+        /// timer there takes the steps in turn (a condition to wait for, then an action run outside
+        /// the tick, so modal screens it opens keep the timer going). Each message box is noted and
+        /// answered (Yes to a question, closed otherwise); at the end the screens close.
+        /// </summary>
+        private void Run(Func<Form> create, Func<Form, Delegate[]> steps)
+        {
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    using (Form form = create())
+                    {
+                        Delegate[] list = steps(form);
+                        var queue = new Queue<Delegate>(list);
+                        var timer = new WinTimer { Interval = 200 };
+                        DateTime deadline = DateTime.Now.AddSeconds(90);
+                        timer.Tick += delegate
+                        {
+                            FrmMessage3 box = Application.OpenForms.OfType<FrmMessage3>().FirstOrDefault();
+                            if (box != null)
+                            {
+                                messages.Add(box.msg);
+                                if (box.msg.Contains("确认") || box.msg.Contains("确定")) box.DialogResult = DialogResult.Yes;
+                                else box.Close();
+                                return;
+                            }
+                            if (queue.Count == 0 || DateTime.Now > deadline)
+                            {
+                                if (queue.Count > 0 && error == null) error = new TimeoutException("waiting at step " + (list.Length - queue.Count) + "; open: " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)));
+                                queue.Clear();
+                                Form last = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.TopLevel);
+                                if (last != null && last != form) last.Close();
+                                else
+                                {
+                                    timer.Stop();
+                                    form.Close();
+                                }
+                                return;
+                            }
+                            Delegate step = queue.Peek();
+                            if (step is Func<bool>)
+                            {
+                                if (((Func<bool>)step)()) queue.Dequeue();
+                            }
+                            else
+                            {
+                                queue.Dequeue();
+                                form.BeginInvoke((Action)step);
+                            }
+                        };
+                        form.Shown += delegate { timer.Start(); };
+                        form.ShowDialog();
+                        timer.Stop();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(120)), "the screen did not close");
+            if (error != null) throw new Exception(error.Message + "; messages: " + string.Join(" | ", messages), error);
+        }
+    }
+}

@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MILELOR.Cloud.POS;
+using MILELOR.Cloud.POS.ControlEx;
+using MILELOR.Cloud.POS.Model;
+using MILELOR.DBUtility;
+using MILELOR.Utility;
+using Xunit;
+using WinTimer = System.Windows.Forms.Timer;
+
+namespace BackEnd.Tests.CloudPOS
+{
+    /// <summary>
+    /// The retail POS's second sale screen (064 FrmMain2, PosMainStyle 1) as the login's ShowMain
+    /// opens it for a retail till: an item scanned into its grid, Enter on the empty barcode box
+    /// opens the pay screen (FrmPayNew), the cash tendered and Enter there; the sale, its line and
+    /// its cash rows are in the local database.
+    /// </summary>
+    [Collection("PosData")]
+    public class SaleScreen2Tests : PosDataTest
+    {
+        private readonly List<string> messages = new List<string>();
+
+        [Fact]
+        public void MainStyle1_ScanOneItem_PayCash_SavesTheSale()
+        {
+            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
+            Exec(DbOperate.Down,
+                "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(7,'100','人民币','1',1)",
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,11,'01','00','10001','6900000000017','矿泉水','瓶',2.5,2.5,'01','1','0','1','0')");
+            Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
+            SysPara.softid = 7;
+            SysPara.BranchNo = "0022";
+            SysPara.Jh = "75";
+            SysPara.operId = "1002";
+            SysPara.DealNo = "D0001";
+            // The rights the login gives an operator whose role grants A1 (pay).
+            string grant = SysPara.sGrant;
+            SysPara.sGrant = "A1";
+            SysPara.Trade = PosTrade.Retail;
+            SysPara.Net = false;
+            SysPara.VipNet = false;
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            Xml.SaveConfig(new SetupSet());
+            SysPara.RefreshSetup();
+            SysPara.Instance.setupOpSet.PosMainStyle = 1;
+            string sheetNo = null;
+            try
+            {
+                Run(
+                    Wait(() => Open<FrmMain2>() != null),
+                    Do(() => Enter("6900000000017")),
+                    Wait(() => Lines() == 1),
+                    Do(() => sheetNo = Field<Label>(Open<FrmMain2>(), "lblSheetNo").Text.Replace("-", "")),
+                    Do(() => Enter("")),
+                    Wait(() => Open<FrmPayNew>() != null),
+                    Do(() =>
+                    {
+                        FrmPayNew pay = Open<FrmPayNew>();
+                        Field<UserAmt>(pay, "uPayAmt").sale_amt = "10";
+                        typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pay, new object[] { new KeyEventArgs(Keys.Enter) });
+                    }),
+                    Wait(() => Open<FrmPayNew>() == null && Lines() == 0));
+            }
+            finally
+            {
+                SysPara.sGrant = grant;
+                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+            }
+
+            Assert.Equal("2.50", Money(Column(Select(DbOperate.Up, "select real_amt from pos_master where sheet_no='" + sheetNo + "'"), "real_amt")));
+            Assert.Equal("11:1", Column(Select(DbOperate.Up, "select item_id || ':' || cast(sub_qty as integer) as d from pos_detail where sheet_no='" + sheetNo + "'"), "d"));
+            // The cash rows: the 10 tendered and the 7.50 given back.
+            Assert.Equal("100:10.00,100:-7.50", Column(Select(DbOperate.Up, "select pay_way || ':' || printf('%.2f', pay_amt) as p from pos_pay where sheet_no='" + sheetNo + "' order by sheet_sort"), "p"));
+        }
+
+        private static string Money(string value)
+        {
+            return decimal.Parse(value).ToString("0.00");
+        }
+
+        private static Delegate Wait(Func<bool> until) { return until; }
+
+        private static Delegate Do(Action action) { return action; }
+
+        /// <summary>
+        /// The sale lines in the grid (the rows with an item; the others are blank padding).
+        /// </summary>
+        private static int Lines()
+        {
+            FrmMain2 sale = Open<FrmMain2>();
+            if (sale == null) return -1;
+            DataGridView grid = Field<DataGridView>(sale, "dgvSaleDetail");
+            return grid.Rows.Cast<DataGridViewRow>().Count(r => r.Cells["bi_item"].Value != null);
+        }
+
+        /// <summary>
+        /// Types the text into the barcode box and presses Enter there.
+        /// </summary>
+        private static void Enter(string text)
+        {
+            Control box = Field<Control>(Open<FrmMain2>(), "txtBarcode");
+            box.Text = text;
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+        }
+
+        private static T Open<T>() where T : Form
+        {
+            return Application.OpenForms.Cast<Form>().OfType<T>().FirstOrDefault(f => f.Visible);
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Opens the sale screen on its own thread as ShowMain does (TopLevel, ShowDialog); a timer
+        /// there takes the steps in turn (a condition to wait for, then an action), notes and
+        /// closes each message box, and at the end closes the screens, the last opened first.
+        /// </summary>
+        private void Run(params Delegate[] steps)
+        {
+            var queue = new Queue<Delegate>(steps);
+            Exception error = null;
+            ThreadExceptionEventHandler logged = (sender, e) => Log.Error("ThreadException", e.Exception);
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    Application.ThreadException += logged;
+                    FrmMain2 frmMain = new FrmMain2();
+                    var timer = new WinTimer { Interval = 200 };
+                    DateTime deadline = DateTime.Now.AddSeconds(90);
+                    timer.Tick += delegate
+                    {
+                        FrmMessage3 box = Application.OpenForms.OfType<FrmMessage3>().FirstOrDefault();
+                        if (box != null)
+                        {
+                            messages.Add(box.msg);
+                            box.Close();
+                            return;
+                        }
+                        if (queue.Count == 0 || DateTime.Now > deadline)
+                        {
+                            if (queue.Count > 0 && error == null) error = new TimeoutException("waiting at step " + (steps.Length - queue.Count) + "; open: " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)));
+                            queue.Clear();
+                            Form last = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+                            if (last != null && last != frmMain) last.Close();
+                            else
+                            {
+                                timer.Stop();
+                                frmMain.Close();
+                            }
+                            return;
+                        }
+                        Delegate step = queue.Peek();
+                        if (step is Func<bool>)
+                        {
+                            if (((Func<bool>)step)()) queue.Dequeue();
+                        }
+                        else
+                        {
+                            // Outside the tick: Mono does not tick a timer again while its handler runs.
+                            queue.Dequeue();
+                            frmMain.BeginInvoke((Action)step);
+                        }
+                    };
+                    frmMain.Shown += delegate { timer.Start(); };
+                    frmMain.TopLevel = true;
+                    frmMain.ShowDialog();
+                    timer.Stop();
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                finally
+                {
+                    Application.ThreadException -= logged;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(120)), "the sale screen did not close");
+            if (error != null) throw new Exception(error.Message + "; messages: " + string.Join(" | ", messages), error);
+        }
+    }
+}
