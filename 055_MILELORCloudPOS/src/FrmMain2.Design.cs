@@ -234,12 +234,13 @@ namespace MILELOR.Cloud.POS
             this.dgvSaleDetail.Columns.Add(ColSpecialType);
 
 
-            // From here on, the columns are hidden, zero-width carriers for item, promotion,
-            // salesperson and barcode data. Code elsewhere reads them by Name, so their names must
+            // From here on, the columns are hidden carriers for item, promotion, salesperson and
+            // barcode data, at the least width a column takes (the zero width asked for is that
+            // minimum under .NET). Code elsewhere reads them by Name, so their names must
             // not change.
             DataGridViewColumn ColshopInfo = new DataGridViewTextBoxColumn();
             ColshopInfo.HeaderText = "商品档案信息";
-            ColshopInfo.Width = 0;
+            ColshopInfo.Width = ColshopInfo.MinimumWidth;
             ColshopInfo.Visible = false;
             ColshopInfo.ReadOnly = true;
             // The bi_item column carries the item record for each row, and the price-floor check
@@ -256,7 +257,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn ColspecType = new DataGridViewTextBoxColumn();
             ColspecType.HeaderText = "促销类型";
-            ColspecType.Width = 0;
+            ColspecType.Width = ColspecType.MinimumWidth;
             ColspecType.Visible = false;
             ColspecType.ReadOnly = true;
             ColspecType.Name = cs_spec_type;
@@ -271,7 +272,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn ColspecSize = new DataGridViewTextBoxColumn();
             ColspecSize.HeaderText = "规格";
-            ColspecSize.Width = 0;
+            ColspecSize.Width = ColspecSize.MinimumWidth;
             ColspecSize.Visible = false;
             ColspecSize.ReadOnly = true;
             ColspecSize.Name = "item_size";
@@ -286,7 +287,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn ColspecSheet = new DataGridViewTextBoxColumn();
             ColspecSheet.HeaderText = "促销单号";
-            ColspecSheet.Width = 0;
+            ColspecSheet.Width = ColspecSheet.MinimumWidth;
             ColspecSheet.Visible = false;
             ColspecSheet.ReadOnly = true;
             ColspecSheet.Name = "SpecSheet";
@@ -301,7 +302,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn ColunitType = new DataGridViewTextBoxColumn();
             ColunitType.HeaderText = "单位类型";
-            ColunitType.Width = 0;
+            ColunitType.Width = ColunitType.MinimumWidth;
             ColunitType.Visible = false;
             ColunitType.ReadOnly = true;
             ColunitType.Name = cs_unit_type;
@@ -316,7 +317,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn ColroundAmt = new DataGridViewTextBoxColumn();
             ColroundAmt.HeaderText = "抹零金额";
-            ColroundAmt.Width = 0;
+            ColroundAmt.Width = ColroundAmt.MinimumWidth;
             ColroundAmt.Visible = false;
             ColroundAmt.ReadOnly = true;
             ColroundAmt.Name = cs_round_amt;
@@ -331,7 +332,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn ColsaleMan = new DataGridViewTextBoxColumn();
             ColsaleMan.HeaderText = "营业员编号";
-            ColsaleMan.Width = 0;
+            ColsaleMan.Width = ColsaleMan.MinimumWidth;
             ColsaleMan.Visible = false;
             ColsaleMan.ReadOnly = true;
             ColsaleMan.Name = cs_sale_man;
@@ -346,7 +347,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn ColsaleManname = new DataGridViewTextBoxColumn();
             ColsaleManname.HeaderText = "营业员名称";
-            ColsaleManname.Width = 0;
+            ColsaleManname.Width = ColsaleManname.MinimumWidth;
             ColsaleManname.Visible = false;
             ColsaleManname.ReadOnly = true;
             ColsaleManname.Name = "sale_manname";
@@ -361,7 +362,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn ColshopAttributeEx = new DataGridViewTextBoxColumn();
             ColshopAttributeEx.HeaderText = "商品额外属性";
-            ColshopAttributeEx.Width = 0;
+            ColshopAttributeEx.Width = ColshopAttributeEx.MinimumWidth;
             ColshopAttributeEx.Visible = false;
             ColshopAttributeEx.ReadOnly = true;
             ColshopAttributeEx.Name = "shopAttributeEx";
@@ -376,7 +377,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn Colis_MasterGive = new DataGridViewTextBoxColumn();
             Colis_MasterGive.HeaderText = "是否是主赠送商品";
-            Colis_MasterGive.Width = 0;
+            Colis_MasterGive.Width = Colis_MasterGive.MinimumWidth;
             Colis_MasterGive.Visible = false;
             Colis_MasterGive.ReadOnly = true;
             Colis_MasterGive.Name = "is_MasterGive";
@@ -392,7 +393,7 @@ namespace MILELOR.Cloud.POS
             DataGridViewColumn Colis_Give = new DataGridViewTextBoxColumn();
             // The header text is the same as on the is_MasterGive column above.
             Colis_Give.HeaderText = "是否是主赠送商品";
-            Colis_Give.Width = 0;
+            Colis_Give.Width = Colis_Give.MinimumWidth;
             Colis_Give.Visible = false;
             Colis_Give.ReadOnly = true;
             Colis_Give.Name = "is_Give";
@@ -409,7 +410,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn Colis_Eighteen = new DataGridViewTextBoxColumn();
             Colis_Eighteen.HeaderText = "是否18位条码";
-            Colis_Eighteen.Width = 0;
+            Colis_Eighteen.Width = Colis_Eighteen.MinimumWidth;
             Colis_Eighteen.Visible = false;
             Colis_Eighteen.ReadOnly = true;
             // This flag marks rows entered from an 18-digit barcode; the next column marks
@@ -427,7 +428,7 @@ namespace MILELOR.Cloud.POS
 
             DataGridViewColumn Colis_ScanAmt = new DataGridViewTextBoxColumn();
             Colis_ScanAmt.HeaderText = "是否13位金额条码";
-            Colis_ScanAmt.Width = 0;
+            Colis_ScanAmt.Width = Colis_ScanAmt.MinimumWidth;
             Colis_ScanAmt.Visible = false;
             Colis_ScanAmt.ReadOnly = true;
             Colis_ScanAmt.Name = cs_IsScanAmt;

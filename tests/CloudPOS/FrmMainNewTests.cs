@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using MILELOR.Cloud.POS;
 using MILELOR.Cloud.POS.ControlEx;
+using MILELOR.Cloud.POS.Helper;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pub.DrawControl;
 using MILELOR.DBUtility;
@@ -17,10 +18,10 @@ using WinTimer = System.Windows.Forms.Timer;
 namespace BackEnd.Tests.CloudPOS
 {
     /// <summary>
-    /// The retail POS's touch sale screen of PosMainStyle 4 (064 FrmMainNew), opened as
-    /// LoginHelper.ShowMain opens it after an offline login: a barcode scanned into the box puts the
-    /// item on the sale card, the pay button opens the pay screen (FrmPayNew), the cash tendered and
-    /// Enter save the sale in the local database and the card starts a new sale.
+    /// The retail POS's touch sale screen of PosMainStyle 4 (064 FrmMainNew), opened by
+    /// LoginHelper.ShowMain after an offline login: a barcode scanned into the box puts the item on
+    /// the sale card, the pay button opens the pay screen (FrmPayNew), the cash tendered and Enter
+    /// save the sale in the local database and the card starts a new sale.
     /// </summary>
     [Collection("PosData")]
     public class FrmMainNewTests : PosDataTest
@@ -56,8 +57,7 @@ namespace BackEnd.Tests.CloudPOS
             string total = null;
             try
             {
-                Run(() => frm = new FrmMainNew(),
-                    Wait(() => frm.Visible),
+                Run(Wait(() => (frm = Application.OpenForms.OfType<FrmMainNew>().FirstOrDefault(f => f.Visible)) != null),
                     Do(() => Scan(frm, "6900000000017")),
                     Wait(() => Card(frm).listUserItem.Count == 1),
                     Do(() => { total = Card(frm).TotalAmt.ToString("0.00"); Call(frm, "bntPay_Click"); }),
@@ -124,12 +124,13 @@ namespace BackEnd.Tests.CloudPOS
         }
 
         /// <summary>
-        /// Opens the sale screen on its own thread as LoginHelper.ShowMain does (TopLevel, then
-        /// ShowDialog); a timer there takes the steps in turn (a condition to wait for, then an
-        /// action run outside the tick). Each message box is noted and closed. At the end the sale
-        /// screen closes without its exit prompt.
+        /// Runs LoginHelper.ShowMain on its own thread as the login does (it opens the sale screen of
+        /// the PosMainStyle setting with ShowDialog); a timer there takes the steps in turn (a
+        /// condition to wait for, then an action run outside the tick, on the sale screen). Each
+        /// message box is noted and closed. At the end the sale screen closes without its exit
+        /// prompt.
         /// </summary>
-        private void Run(Func<Form> create, params Delegate[] steps)
+        private void Run(params Delegate[] steps)
         {
             var queue = new Queue<Delegate>(steps);
             Exception error = null;
@@ -139,7 +140,6 @@ namespace BackEnd.Tests.CloudPOS
                 try
                 {
                     Application.ThreadException += logged;
-                    Form frm = create();
                     var timer = new WinTimer { Interval = 200 };
                     DateTime deadline = DateTime.Now.AddSeconds(90);
                     timer.Tick += delegate
@@ -151,12 +151,14 @@ namespace BackEnd.Tests.CloudPOS
                             box.Close();
                             return;
                         }
+                        Form frm = Application.OpenForms.OfType<FrmMainNew>().FirstOrDefault();
                         if (queue.Count == 0 || DateTime.Now > deadline)
                         {
                             if (queue.Count > 0 && error == null) error = new TimeoutException("waiting at step " + (steps.Length - queue.Count) + "; open: " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)));
                             queue.Clear();
                             Form last = Application.OpenForms.Cast<Form>().LastOrDefault();
-                            if (last != frm) last.Close();
+                            if (frm == null) timer.Stop();
+                            else if (last != frm) last.Close();
                             else
                             {
                                 timer.Stop();
@@ -177,9 +179,8 @@ namespace BackEnd.Tests.CloudPOS
                             frm.BeginInvoke((Action)step);
                         }
                     };
-                    frm.Shown += delegate { timer.Start(); };
-                    ((MILELOR.Cloud.POS.Pub.FrmBase)frm).TopLevel = true;
-                    frm.ShowDialog();
+                    timer.Start();
+                    new LoginHelper().ShowMain();
                 }
                 catch (Exception ex)
                 {

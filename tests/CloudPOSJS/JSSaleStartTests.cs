@@ -25,8 +25,6 @@ namespace BackEnd.Tests.CloudPOSJS
     [Collection("PosData")]
     public class JSSaleStartTests : PosDataTest
     {
-        private readonly List<string> messages = new List<string>();
-
         [Fact]
         public void LoadingScreen_OfflineLogin_TwoDishes_CashPaidInTheSaleScreen_IsSaved()
         {
@@ -44,29 +42,17 @@ namespace BackEnd.Tests.CloudPOSJS
             string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
             string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
             Xml.SaveConfig(new SetupSet());
-            string sheetNo = null;
+            string sheetNo;
+            string[] messages;
             try
             {
-                Run(
-                    Wait(() => Open<Form>("FrmLoading") != null && Field<Control>(Open<Form>("FrmLoading"), "btnIsLostNet").Visible),
-                    Do(() => ControlClick.Click(Field<Control>(Open<Form>("FrmLoading"), "btnIsLostNet"))),
-                    Wait(() => Open<FrmLogin>() != null),
-                    Do(() =>
-                    {
-                        FrmLogin login = Open<FrmLogin>();
-                        Field<Control>(login, "txtstoreId").Text = "7";
-                        Field<Control>(login, "txtUser").Text = "1002";
-                        Field<Control>(login, "txtpwd").Text = "123";
-                        ControlClick.Click(Field<Control>(login, "btnLogin"));
-                    }),
-                    Wait(() => Open<FrmMainFood>() != null),
-                    Do(() => Enter("txtCode", "10001")),
-                    Wait(() => Lines() == 1),
-                    Do(() => Enter("txtCode", "10002")),
-                    Wait(() => Lines() == 2),
-                    Do(() => sheetNo = Field<string>(Open<FrmMainFood>(), "sheetNo")),
-                    Do(() => Enter("txtPay", "50")),
-                    Wait(() => Lines() == 0));
+                // The program in a domain of its own, which goes once its screens have closed, as its process ends.
+                using (ProgramDomain program = new ProgramDomain())
+                {
+                    JSTill till = program.Create<JSTill>();
+                    sheetNo = till.Sale();
+                    messages = till.Messages;
+                }
             }
             finally
             {
@@ -88,6 +74,43 @@ namespace BackEnd.Tests.CloudPOSJS
             Assert.Equal("01,00", Column(pays, "pay_type"));
             Assert.Equal(new[] { 50m, -30m }, pays.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["pay_amt"])).ToArray());
             Assert.Empty(messages);
+        }
+    }
+
+    /// <summary>
+    /// The screens' side of the test, made in the program's domain.
+    /// </summary>
+    public class JSTill : MarshalByRefObject
+    {
+        private readonly List<string> messages = new List<string>();
+
+        public string[] Messages { get { return messages.ToArray(); } }
+
+        /// <summary>The sale from the loading screen; the sale screen's sheet number.</summary>
+        public string Sale()
+        {
+            string sheetNo = null;
+            Run(
+                Wait(() => Open<Form>("FrmLoading") != null && Field<Control>(Open<Form>("FrmLoading"), "btnIsLostNet").Visible),
+                Do(() => ControlClick.Click(Field<Control>(Open<Form>("FrmLoading"), "btnIsLostNet"))),
+                Wait(() => Open<FrmLogin>() != null),
+                Do(() =>
+                {
+                    FrmLogin login = Open<FrmLogin>();
+                    Field<Control>(login, "txtstoreId").Text = "7";
+                    Field<Control>(login, "txtUser").Text = "1002";
+                    Field<Control>(login, "txtpwd").Text = "123";
+                    ControlClick.Click(Field<Control>(login, "btnLogin"));
+                }),
+                Wait(() => Open<FrmMainFood>() != null),
+                Do(() => Enter("txtCode", "10001")),
+                Wait(() => Lines() == 1),
+                Do(() => Enter("txtCode", "10002")),
+                Wait(() => Lines() == 2),
+                Do(() => sheetNo = Field<string>(Open<FrmMainFood>(), "sheetNo")),
+                Do(() => Enter("txtPay", "50")),
+                Wait(() => Lines() == 0));
+            return sheetNo;
         }
 
         private static Delegate Wait(Func<bool> until) { return until; }
@@ -194,7 +217,8 @@ namespace BackEnd.Tests.CloudPOSJS
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(90)), "the screens did not close");
+            // Not an assertion: its exception does not cross to the test's domain.
+            if (!thread.Join(TimeSpan.FromSeconds(90))) throw new TimeoutException("the screens did not close");
             if (error != null) throw new Exception(error.Message + "; messages: " + string.Join(" | ", messages), error);
         }
     }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -27,8 +26,6 @@ namespace BackEnd.Tests.CloudSelfCash
     [Collection("PosData")]
     public class SelfCashStartTests : PosDataTest, IClassFixture<CentralServer>
     {
-        private readonly List<string> messages = new List<string>();
-
         [Fact]
         public void LoadingScreen_OfflineLogin_ScansTwoItems_ReachesPay()
         {
@@ -36,37 +33,21 @@ namespace BackEnd.Tests.CloudSelfCash
             string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
             string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
             Xml.SaveConfig(new SetupSet());
-            Form pay = null;
-            string total = null;
+            string total;
+            string[] messages;
             try
             {
-                Run(
-                    Wait(() => Open<Form>("FrmLoading") != null && Field<Control>(Open<Form>("FrmLoading"), "btnIsLostNet").Visible),
-                    Do(() => ControlClick.Click(Field<Control>(Open<Form>("FrmLoading"), "btnIsLostNet"))),
-                    Wait(() => Open<FrmLogin>() != null),
-                    Do(() =>
-                    {
-                        FrmLogin login = Open<FrmLogin>();
-                        Field<Control>(login, "txtstoreId").Text = "7";
-                        Field<Control>(login, "txtUser").Text = "1002";
-                        Field<Control>(login, "txtpwd").Text = "123";
-                        ControlClick.Click(Field<Control>(login, "btnLogin"));
-                    }),
-                    Wait(() => Open<FrmMain>() != null),
-                    Do(() => ControlClick.Click(Field<Control>(Open<FrmMain>(), "btnNotVip"))),
-                    Wait(() => Open<FrmMainSelfCash>() != null),
-                    Do(() => Scan("6900000000017")),
-                    Wait(() => Rows() == 1),
-                    Do(() => Scan("2231415015007")),
-                    Wait(() => Rows() == 2),
-                    Do(() => ControlClick.Click(Field<Control>(Open<FrmMainSelfCash>(), "btnPay"))),
-                    Wait(() => (pay = Open<MILELOR.Cloud.POS.SelfCash.FrmPay>()) != null),
-                    Do(() => total = Field<Label>(pay, "labPayTotalAmt").Text));
+                // The program in a domain of its own, which goes once its screens have closed, as its process ends.
+                using (ProgramDomain program = new ProgramDomain())
+                {
+                    SelfCashTill till = program.Create<SelfCashTill>();
+                    total = till.OfflineSale();
+                    messages = till.Messages;
+                }
             }
             finally
             {
                 if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
-                FrmMainSelfCash.isShowDialog = true;
             }
 
             Assert.Equal("17.50", total);
@@ -94,53 +75,19 @@ namespace BackEnd.Tests.CloudSelfCash
             string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
             string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
             Xml.SaveConfig(new SetupSet());
-            string service = ConfigurationManager.AppSettings["Service"], vipService = ConfigurationManager.AppSettings["VipService"];
-            LocalPosSrv.SetAppSetting("Service", EncryptUtil.Encrypt(CentralServer.Url));
-            LocalPosSrv.SetAppSetting("VipService", EncryptUtil.Encrypt(CentralServer.Url));
-            // As a new process starts: not in the manual offline mode the other test leaves.
-            SysPara.LostNet = false;
-            Form scan = null;
+            string[] messages;
             try
             {
-                Run(
-                    Wait(() => Open<FrmLogin>() != null),
-                    Do(() =>
-                    {
-                        FrmLogin login = Open<FrmLogin>();
-                        Field<Control>(login, "txtstoreId").Text = "7";
-                        Field<Control>(login, "txtUser").Text = "1002";
-                        Field<Control>(login, "txtpwd").Text = "123";
-                        ControlClick.Click(Field<Control>(login, "btnLogin"));
-                    }),
-                    Wait(() => Open<FrmMain>() != null),
-                    Do(() => ControlClick.Click(Field<Control>(Open<FrmMain>(), "btnVip"))),
-                    Wait(() => Open<FrmNumInputVIP>() != null),
-                    Do(() =>
-                    {
-                        Control box = Field<Control>(Open<FrmNumInputVIP>(), "txtVipNo");
-                        box.Text = "V001";
-                        typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
-                    }),
-                    Wait(() => Open<FrmMainSelfCash>() != null),
-                    Do(() => Scan("6900000000017")),
-                    Wait(() => Rows() == 1),
-                    Do(() => Scan("2231415015007")),
-                    Wait(() => Rows() == 2),
-                    Do(() => ControlClick.Click(Field<Control>(Open<FrmMainSelfCash>(), "btnPay"))),
-                    Wait(() => Open<MILELOR.Cloud.POS.SelfCash.FrmPay>() != null),
-                    Do(() => ControlClick.Click(Field<Control>(Open<MILELOR.Cloud.POS.SelfCash.FrmPay>(), "pnlPayType").Controls["btnVipPay"])),
-                    Wait(() => (scan = Open<FrmPayScan>()) != null),
-                    Do(() => ControlClick.Click(Field<Control>(scan, "btnPay"))),
-                    Wait(() => Open<MILELOR.Cloud.POS.SelfCash.FrmPay>() == null && Open<FrmMainSelfCash>() == null && Open<FrmMain>() != null));
+                using (ProgramDomain program = new ProgramDomain())
+                {
+                    SelfCashTill till = program.Create<SelfCashTill>();
+                    till.OnlineMemberSale(CentralServer.Url);
+                    messages = till.Messages;
+                }
             }
             finally
             {
-                LocalPosSrv.SetAppSetting("Service", service);
-                LocalPosSrv.SetAppSetting("VipService", vipService);
-                SysPara.Net = false;
-                SysPara.VipNet = false;
                 if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
-                FrmMainSelfCash.isShowDialog = true;
             }
 
             // The sale, its lines and its member pay in the local database (moved to the uploaded copies once the
@@ -171,6 +118,84 @@ namespace BackEnd.Tests.CloudSelfCash
                 "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,11,'01','00','10001','6900000000017','矿泉水','瓶',2.5,2.5,'01','1','0','1','0')",
                 "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,12,'02','01','31415','2231415','苹果','千克',30,30,'01','1','0','1','0')");
             Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
+        }
+    }
+
+    /// <summary>
+    /// The screens' side of the tests, made in the program's domain.
+    /// </summary>
+    public class SelfCashTill : MarshalByRefObject
+    {
+        private readonly List<string> messages = new List<string>();
+
+        public string[] Messages { get { return messages.ToArray(); } }
+
+        /// <summary>The offline sale up to the pay screen; the total it shows.</summary>
+        public string OfflineSale()
+        {
+            Form pay = null;
+            string total = null;
+            Run(
+                Wait(() => Open<Form>("FrmLoading") != null && Field<Control>(Open<Form>("FrmLoading"), "btnIsLostNet").Visible),
+                Do(() => ControlClick.Click(Field<Control>(Open<Form>("FrmLoading"), "btnIsLostNet"))),
+                Wait(() => Open<FrmLogin>() != null),
+                Do(() =>
+                {
+                    FrmLogin login = Open<FrmLogin>();
+                    Field<Control>(login, "txtstoreId").Text = "7";
+                    Field<Control>(login, "txtUser").Text = "1002";
+                    Field<Control>(login, "txtpwd").Text = "123";
+                    ControlClick.Click(Field<Control>(login, "btnLogin"));
+                }),
+                Wait(() => Open<FrmMain>() != null),
+                Do(() => ControlClick.Click(Field<Control>(Open<FrmMain>(), "btnNotVip"))),
+                Wait(() => Open<FrmMainSelfCash>() != null),
+                Do(() => Scan("6900000000017")),
+                Wait(() => Rows() == 1),
+                Do(() => Scan("2231415015007")),
+                Wait(() => Rows() == 2),
+                Do(() => ControlClick.Click(Field<Control>(Open<FrmMainSelfCash>(), "btnPay"))),
+                Wait(() => (pay = Open<MILELOR.Cloud.POS.SelfCash.FrmPay>()) != null),
+                Do(() => total = Field<Label>(pay, "labPayTotalAmt").Text));
+            return total;
+        }
+
+        /// <summary>The member's sale, with the Service and VipService settings naming the central service at url.</summary>
+        public void OnlineMemberSale(string url)
+        {
+            LocalPosSrv.SetAppSetting("Service", EncryptUtil.Encrypt(url));
+            LocalPosSrv.SetAppSetting("VipService", EncryptUtil.Encrypt(url));
+            Form scan = null;
+            Run(
+                Wait(() => Open<FrmLogin>() != null),
+                Do(() =>
+                {
+                    FrmLogin login = Open<FrmLogin>();
+                    Field<Control>(login, "txtstoreId").Text = "7";
+                    Field<Control>(login, "txtUser").Text = "1002";
+                    Field<Control>(login, "txtpwd").Text = "123";
+                    ControlClick.Click(Field<Control>(login, "btnLogin"));
+                }),
+                Wait(() => Open<FrmMain>() != null),
+                Do(() => ControlClick.Click(Field<Control>(Open<FrmMain>(), "btnVip"))),
+                Wait(() => Open<FrmNumInputVIP>() != null),
+                Do(() =>
+                {
+                    Control box = Field<Control>(Open<FrmNumInputVIP>(), "txtVipNo");
+                    box.Text = "V001";
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+                }),
+                Wait(() => Open<FrmMainSelfCash>() != null),
+                Do(() => Scan("6900000000017")),
+                Wait(() => Rows() == 1),
+                Do(() => Scan("2231415015007")),
+                Wait(() => Rows() == 2),
+                Do(() => ControlClick.Click(Field<Control>(Open<FrmMainSelfCash>(), "btnPay"))),
+                Wait(() => Open<MILELOR.Cloud.POS.SelfCash.FrmPay>() != null),
+                Do(() => ControlClick.Click(Field<Control>(Open<MILELOR.Cloud.POS.SelfCash.FrmPay>(), "pnlPayType").Controls["btnVipPay"])),
+                Wait(() => (scan = Open<FrmPayScan>()) != null),
+                Do(() => ControlClick.Click(Field<Control>(scan, "btnPay"))),
+                Wait(() => Open<MILELOR.Cloud.POS.SelfCash.FrmPay>() == null && Open<FrmMainSelfCash>() == null && Open<FrmMain>() != null));
         }
 
         private static Delegate Wait(Func<bool> until) { return until; }
@@ -275,7 +300,8 @@ namespace BackEnd.Tests.CloudSelfCash
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(120)), "the screens did not close");
+            // Not an assertion: its exception does not cross to the test's domain.
+            if (!thread.Join(TimeSpan.FromSeconds(120))) throw new TimeoutException("the screens did not close");
             if (error != null) throw new Exception(error.Message + "; messages: " + string.Join(" | ", messages), error);
         }
     }

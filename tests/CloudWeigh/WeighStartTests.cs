@@ -1,0 +1,267 @@
+extern alias weigh;
+
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BackEnd.Tests.CentralService;
+using BackEnd.Tests.FoodKitchenPrint;
+using MILELOR.Cloud.POS;
+using MILELOR.Cloud.POS.ControlEx;
+using MILELOR.Cloud.POS.Device;
+using MILELOR.Cloud.POS.Model;
+using MILELOR.DBUtility;
+using MILELOR.Utility;
+using Xunit;
+using WinTimer = System.Windows.Forms.Timer;
+using WeighMain = weigh::MILELOR.Cloud.POS.FrmMain;
+using WeighLogin = weigh::MILELOR.Cloud.POS.FrmLogin;
+using WeighPay = weigh::MILELOR.Cloud.POS.FrmPay;
+using WeighScale = weigh::MILELOR.Cloud.POS.ControlEx.ucWeight;
+
+namespace BackEnd.Tests.CloudWeigh
+{
+    /// <summary>
+    /// The weighing edition (055) from its loading screen, as its Main opens it once the trust check
+    /// has passed: offline login of an operator added to the local database, the default style's
+    /// touch sale screen (FrmMain) with a 容大AURORA-Y2 scale shown on it, whose stand-in the test
+    /// loads with 1.250 kg. The weighed item's tile is touched (its line takes the scale's weight),
+    /// a bottle's barcode scanned, and the 40.00 paid with 50 in cash; the sale, its lines and its
+    /// cash rows are in the local database.
+    /// </summary>
+    [Collection("PosData")]
+    public class WeighStartTests : PosDataTest
+    {
+        private readonly List<string> messages = new List<string>();
+
+        [Fact]
+        public void LoadingScreen_OfflineLogin_WeighedAndScannedItems_PayCash_SavesTheSale()
+        {
+            LocalData();
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            SetupSet setup = new SetupSet();
+            // The scale shown on the sale screen (the weight panel) is a 容大AURORA-Y2 on COM1.
+            setup.SelScaleShow = new SelScaleSet { scalgeName = "容大AURORA-Y2", IsShowMain = true, SerialPort = "COM1", BaudRate = "9600" };
+            Xml.SaveConfig(setup);
+            SysPara.RefreshSetup();
+            // The scale on the till: 1.250 kg of apples lie steady on its platter.
+            EBRongDa.Attached = 1250;
+            // The service addresses the edition's App.config holds (the sale screen's network check tries Service,
+            // then Service2-4), at the central-service replacement's address, where nothing listens here: offline.
+            string[] keys = { "Service", "Service2", "Service3", "Service4" };
+            string[] services = keys.Select(k => ConfigurationManager.AppSettings[k]).ToArray();
+            foreach (string key in keys) LocalPosSrv.SetAppSetting(key, EncryptUtil.Encrypt(CentralServer.Url));
+            string sheetNo = null, weight = null;
+            try
+            {
+                Run(
+                    Wait(() => Open<Form>("FrmLoading") != null && Field<Control>(Open<Form>("FrmLoading"), "btnIsLostNet").Visible),
+                    Do(() => ControlClick.Click(Field<Control>(Open<Form>("FrmLoading"), "btnIsLostNet"))),
+                    Wait(() => Open<WeighLogin>() != null),
+                    Do(() =>
+                    {
+                        WeighLogin login = Open<WeighLogin>();
+                        Field<Control>(login, "txtstoreId").Text = "7";
+                        Field<Control>(login, "txtUser").Text = "1002";
+                        Field<Control>(login, "txtpwd").Text = "123";
+                        ControlClick.Click(Field<Control>(login, "btnLogin"));
+                    }),
+                    Wait(() => Open<WeighMain>() != null),
+                    // The weight panel shows the scale's steady reading.
+                    Wait(() => (weight = Scale(Open<WeighMain>()).lblWeight.Text) == "1.250"),
+                    Wait(() => Tile(12) != null),
+                    Do(() => ControlClick.Click(Tile(12))),
+                    Wait(() => WeighMain.listUserItem.Count == 1),
+                    Do(() => Scan("6900000000017")),
+                    Wait(() => WeighMain.listUserItem.Count == 2),
+                    Do(() => sheetNo = Field<Label>(Open<WeighMain>(), "lblSheetNo").Text.Replace("-", "")),
+                    Do(() => ControlClick.Click(Field<Control>(Open<WeighMain>(), "bntPay"))),
+                    Wait(() => Open<WeighPay>() != null),
+                    Do(() =>
+                    {
+                        WeighPay pay = Open<WeighPay>();
+                        Field<UserAmt>(pay, "uPayAmt").sale_amt = "50";
+                        ControlClick.Click(Field<Control>(pay, "btnPay"));
+                    }),
+                    Wait(() => Open<WeighPay>() == null && WeighMain.listUserItem.Count == 0));
+            }
+            finally
+            {
+                EBRongDa.Attached = null;
+                for (int i = 0; i < keys.Length; i++) LocalPosSrv.SetAppSetting(keys[i], services[i]);
+                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+                SysPara.RefreshSetup();
+            }
+
+            Assert.Equal("1.250", weight);
+            Assert.Empty(messages);
+            Assert.Equal("40.00", Money(Column(Select(DbOperate.Up, "select real_amt from pos_master where sheet_no='" + sheetNo + "'"), "real_amt")));
+            // The weighed line's quantity is the scale's weight; the bottle's is one.
+            Assert.Equal("12:1.25:37.50,11:1:2.50", Column(Select(DbOperate.Up, "select item_id || ':' || cast(sub_qty as text) || ':' || printf('%.2f', real_amt) as d from pos_detail where sheet_no='" + sheetNo + "' order by sheet_sort"), "d"));
+            // The cash rows: the 50 tendered and the 10 given back.
+            Assert.Equal("100:50.00,100:-10.00", Column(Select(DbOperate.Up, "select pay_way || ':' || printf('%.2f', pay_amt) as p from pos_pay where sheet_no='" + sheetNo + "' order by sheet_sort"), "p"));
+        }
+
+        /// <summary>
+        /// The local database as the Main's CreateLocalDB makes it (the shipped PosData.rar unpacked) with what the till
+        /// holds of company 7: an operator, the till number of branch 0022, cash, a category with two items (the apples sold by weight)
+        /// and an open shift.
+        /// </summary>
+        private static void LocalData()
+        {
+            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
+            Exec(DbOperate.Down,
+                "insert into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1','')",
+                "insert into sys_oper(softid,oper_id,oper_name,oper_pw,branch_no,role_id,oper_status) values(7,'1002','收银员','" + HashEncode.GetMD5("123") + "','0022',1,'01')",
+                "insert into sys_param(softid,sys_id,sys_value,is_disp) values(7,'10040022','75','1')",
+                "insert into bi_cls(softid,cls_no,cls_name,parent_no,pos_disp,cls_sort) values(7,'01','水果饮料','0','1',1)",
+                "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(7,'100','人民币','1',1)",
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,11,'01','00','10001','6900000000017','矿泉水','瓶',2.5,2.5,'01','1','0','1','0')",
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,12,'01','01','31415','2231415','苹果','千克',30,30,'01','1','0','1','0')");
+            Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
+        }
+
+        private static string Money(string value)
+        {
+            return decimal.Parse(value).ToString("0.00");
+        }
+
+        /// <summary>
+        /// What the sale screen shows, for a timeout's message: the tiles of its item page and its lines.
+        /// </summary>
+        private static string Diag()
+        {
+            WeighMain main = Open<WeighMain>();
+            if (main == null) return "";
+            IEnumerable<UserItem> tiles = Field<Control>(main, "pnlItemDetail").Controls.OfType<UserItem>();
+            return "; tiles: " + string.Join(",", tiles.Select(t => t.itemInfo == null ? "?" : t.itemInfo.item_id.ToString())) + "; lines: " + WeighMain.listUserItem.Count;
+        }
+
+        private static Delegate Wait(Func<bool> until) { return until; }
+
+        private static Delegate Do(Action action) { return action; }
+
+        /// <summary>
+        /// The sale screen's weight panel (055's ucWeight).
+        /// </summary>
+        private static WeighScale Scale(Form main)
+        {
+            return Field<WeighScale>(main, "ucpnlWegiht");
+        }
+
+        /// <summary>
+        /// The item's tile on the item page (pnlItemDetail), or null while it isn't shown.
+        /// </summary>
+        private static Control Tile(int itemId)
+        {
+            WeighMain main = Open<WeighMain>();
+            if (main == null) return null;
+            return Field<Control>(main, "pnlItemDetail").Controls.OfType<UserItem>().FirstOrDefault(t => t.Visible && t.itemInfo != null && t.itemInfo.item_id == itemId);
+        }
+
+        /// <summary>
+        /// Types the barcode into the barcode box and presses Enter there, as the scanner does.
+        /// </summary>
+        private static void Scan(string barcode)
+        {
+            Control box = Field<Control>(Open<WeighMain>(), "txtBarcode");
+            box.Text = barcode;
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+        }
+
+        private static T Open<T>(string name = null) where T : Form
+        {
+            return Application.OpenForms.Cast<Form>().OfType<T>().FirstOrDefault(f => f.Visible && (name == null || f.GetType().Name == name));
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Runs the loading screen on its own thread; a timer there takes the steps in turn (a
+        /// condition to wait for, then an action), inside whichever modal screen is open. Each
+        /// message box is noted and closed. At the end the screens close, the last opened first:
+        /// the sale screen without its exit prompt, its scale panel's port closed first.
+        /// </summary>
+        private void Run(params Delegate[] steps)
+        {
+            var queue = new Queue<Delegate>(steps);
+            Exception error = null;
+            // Main's hook: an exception on the screens' thread is logged and the screens go on.
+            ThreadExceptionEventHandler logged = (sender, e) => Log.Error("ThreadException", e.Exception);
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    Application.ThreadException += logged;
+                    SysPara.Trade = PosTrade.Weigh;
+                    Background.SetBackground(PosTrade.Weigh);
+                    Form loading = (Form)Activator.CreateInstance(typeof(WeighMain).Assembly.GetType("MILELOR.Cloud.POS.FrmLoading"));
+                    var timer = new WinTimer { Interval = 200 };
+                    DateTime deadline = DateTime.Now.AddSeconds(90);
+                    timer.Tick += delegate
+                    {
+                        FrmMessage3 box = Application.OpenForms.OfType<FrmMessage3>().FirstOrDefault();
+                        if (box != null)
+                        {
+                            messages.Add(box.msg);
+                            box.Close();
+                            return;
+                        }
+                        if (queue.Count == 0 || DateTime.Now > deadline)
+                        {
+                            if (queue.Count > 0 && error == null) error = new TimeoutException("waiting at step " + (steps.Length - queue.Count) + "; open: " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)) + Diag());
+                            queue.Clear();
+                            Form last = Application.OpenForms.Cast<Form>().LastOrDefault();
+                            if (last is WeighMain)
+                            {
+                                Scale(last).FinishCom();
+                                typeof(WeighMain).GetField("isShowDialog", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(last, false);
+                            }
+                            if (last != loading) last.Close();
+                            else
+                            {
+                                timer.Stop();
+                                Application.ExitThread();
+                            }
+                            return;
+                        }
+                        Delegate step = queue.Peek();
+                        if (step is Func<bool>)
+                        {
+                            if (((Func<bool>)step)()) queue.Dequeue();
+                        }
+                        else
+                        {
+                            // Outside the tick: Mono does not tick a timer again while its handler runs.
+                            queue.Dequeue();
+                            loading.BeginInvoke((Action)step);
+                        }
+                    };
+                    timer.Start();
+                    Application.Run(loading);
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                finally
+                {
+                    Application.ThreadException -= logged;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(120)), "the screens did not close");
+            if (error != null) throw new Exception(error.Message + "; messages: " + string.Join(" | ", messages), error);
+        }
+    }
+}
