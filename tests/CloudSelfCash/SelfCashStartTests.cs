@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using BackEnd.Tests.CentralService;
-using BackEnd.Tests.FoodKitchenPrint;
+using BackEnd.Tests.FoodPOSServer;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.SelfCash;
@@ -163,8 +163,8 @@ namespace BackEnd.Tests.CloudSelfCash
         /// <summary>The member's sale, with the Service and VipService settings naming the central service at url.</summary>
         public void OnlineMemberSale(string url)
         {
-            LocalPosSrv.SetAppSetting("Service", EncryptUtil.Encrypt(url));
-            LocalPosSrv.SetAppSetting("VipService", EncryptUtil.Encrypt(url));
+            FoodPosServer.SetAppSetting("Service", EncryptUtil.Encrypt(url));
+            FoodPosServer.SetAppSetting("VipService", EncryptUtil.Encrypt(url));
             Form scan = null;
             Run(
                 Wait(() => Open<FrmLogin>() != null),

@@ -9,7 +9,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using BackEnd.Tests.CentralService;
-using BackEnd.Tests.FoodKitchenPrint;
+using BackEnd.Tests.FoodPOSServer;
 using MILELOR.Cloud.POS;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
@@ -55,7 +55,7 @@ namespace BackEnd.Tests.CloudWeigh
             // then Service2-4), at the central-service replacement's address, where nothing listens here: offline.
             string[] keys = { "Service", "Service2", "Service3", "Service4" };
             string[] services = keys.Select(k => ConfigurationManager.AppSettings[k]).ToArray();
-            foreach (string key in keys) LocalPosSrv.SetAppSetting(key, EncryptUtil.Encrypt(CentralServer.Url));
+            foreach (string key in keys) FoodPosServer.SetAppSetting(key, EncryptUtil.Encrypt(CentralServer.Url));
             string sheetNo = null, weight = null;
             try
             {
@@ -93,7 +93,7 @@ namespace BackEnd.Tests.CloudWeigh
             finally
             {
                 EBRongDa.Attached = null;
-                for (int i = 0; i < keys.Length; i++) LocalPosSrv.SetAppSetting(keys[i], services[i]);
+                for (int i = 0; i < keys.Length; i++) FoodPosServer.SetAppSetting(keys[i], services[i]);
                 if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
                 SysPara.RefreshSetup();
             }

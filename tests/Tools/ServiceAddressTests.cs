@@ -3,7 +3,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
-using BackEnd.Tests.FoodKitchenPrint;
+using BackEnd.Tests.FoodPOSServer;
 using MILELOR.Tools.BLL;
 using MILELOR.Tools.Model;
 using MILELOR.Utility;
@@ -26,7 +26,7 @@ namespace BackEnd.Tests.Tools
             probe.Stop();
             string before = ConfigurationManager.AppSettings["Service"];
             SysPara.svrAddr = null;
-            LocalPosSrv.SetAppSetting("Service", EncryptUtil.Encrypt(url + "Service.svc"));
+            FoodPosServer.SetAppSetting("Service", EncryptUtil.Encrypt(url + "Service.svc"));
             using (var listener = new HttpListener())
             {
                 listener.Prefixes.Add(url);
@@ -50,7 +50,7 @@ namespace BackEnd.Tests.Tools
                 }
                 finally
                 {
-                    LocalPosSrv.SetAppSetting("Service", before);
+                    FoodPosServer.SetAppSetting("Service", before);
                 }
             }
         }
