@@ -39,7 +39,10 @@ namespace BackEnd.Tests.CloudPOS
             Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
             string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
             string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
-            Xml.SaveConfig(new SetupSet());
+            SetupSet setup = new SetupSet();
+            // Receipts print through the driver, to the receipt queue at the local port.
+            setup.setupPrintSet = new SetupPrintSet { PrintType = PrintMode.DrivePost, PrinterName = ReceiptPrinter.Queue, IsPrint = true, IsNormalPrint = true };
+            Xml.SaveConfig(setup);
             SysPara.RefreshSetup();
             // As the offline login leaves them: the operator of branch 0022 at till 75, whose role
             // grants quantity changes (A0), pay (A1), discounts (AA) and returns (BA), and the open shift.
@@ -55,6 +58,8 @@ namespace BackEnd.Tests.CloudPOS
             SysPara.LostNet = true;
             FrmMain frm = null;
             string total = null;
+            string[] receipts;
+            using (ReceiptPrinter printer = new ReceiptPrinter())
             try
             {
                 Run(() => frm = new FrmMain(),
@@ -98,14 +103,19 @@ namespace BackEnd.Tests.CloudPOS
                     Wait(() => Dialog("FrmPayNew") != null),
                     Do(() => KeyDown(Dialog("FrmPayNew"), Keys.Enter)),
                     Wait(() => Dialog("FrmPayNew") == null && FrmMain.listUserItem.Count == 0));
+                // The sale's receipt and the return's, one print job each.
+                receipts = printer.WaitFor(2);
             }
             finally
             {
                 if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
                 SysPara.LostNet = false;
+                SysPara.RefreshSetup();
             }
 
             Assert.Equal("13.50", total);
+            Assert.Equal(2, receipts.Length);
+            Assert.All(receipts, job => Assert.StartsWith("%!PS", job));
             string sale = Column(Select(DbOperate.Up, "select sheet_no from pos_master where sheet_type='11'"), "sheet_no");
             Assert.Equal("13.5", Column(Select(DbOperate.Up, "select cast(real_amt as text) as amt from pos_master where sheet_no='" + sale + "'"), "amt"));
             // 3 x 2.50 and the bread at 8折: 6.00.

@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using BackEnd.Tests.CentralService;
+using BackEnd.Tests.CloudPOS;
 using BackEnd.Tests.FoodPOSServer;
 using MILELOR.Cloud.POS;
 using MILELOR.Cloud.POS.ControlEx;
@@ -47,6 +48,8 @@ namespace BackEnd.Tests.CloudWeigh
             SetupSet setup = new SetupSet();
             // The scale shown on the sale screen (the weight panel) is a 容大AURORA-Y2 on COM1.
             setup.SelScaleShow = new SelScaleSet { scalgeName = "容大AURORA-Y2", IsShowMain = true, SerialPort = "COM1", BaudRate = "9600" };
+            // Receipts print through the driver, to the receipt queue at the local port.
+            setup.setupPrintSet = new SetupPrintSet { PrintType = PrintMode.DrivePost, PrinterName = ReceiptPrinter.Queue, IsPrint = true, IsNormalPrint = true };
             Xml.SaveConfig(setup);
             SysPara.RefreshSetup();
             // The scale on the till: 1.250 kg of apples lie steady on its platter.
@@ -57,6 +60,8 @@ namespace BackEnd.Tests.CloudWeigh
             string[] services = keys.Select(k => ConfigurationManager.AppSettings[k]).ToArray();
             foreach (string key in keys) FoodPosServer.SetAppSetting(key, EncryptUtil.Encrypt(CentralServer.Url));
             string sheetNo = null, weight = null;
+            string[] receipts;
+            using (ReceiptPrinter printer = new ReceiptPrinter())
             try
             {
                 Run(
@@ -89,6 +94,7 @@ namespace BackEnd.Tests.CloudWeigh
                         ControlClick.Click(Field<Control>(pay, "btnPay"));
                     }),
                     Wait(() => Open<WeighPay>() == null && WeighMain.listUserItem.Count == 0));
+                receipts = printer.WaitFor(1);
             }
             finally
             {
@@ -99,6 +105,8 @@ namespace BackEnd.Tests.CloudWeigh
             }
 
             Assert.Equal("1.250", weight);
+            // The receipt, one print job.
+            Assert.StartsWith("%!PS", Assert.Single(receipts));
             Assert.Empty(messages);
             Assert.Equal("40.00", Money(Column(Select(DbOperate.Up, "select real_amt from pos_master where sheet_no='" + sheetNo + "'"), "real_amt")));
             // The weighed line's quantity is the scale's weight; the bottle's is one.
