@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
-using MILELOR.Cloud.POS.Pay.CMBC;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Utility;
 
@@ -12,84 +11,11 @@ namespace MILELOR.Cloud.POS.JS
 {
     /// <summary>
     /// 餐饮版界面公用函数 (043): the stock and quantity checks of the food sale screens FrmMainFood
-    /// and FrmMainMilkTea, over the Cloud screens' common ones (Pub.FrmCommon), as each edition has its own (019, 055,
+    /// and FrmMainMilkTea, over the food editions' common ones (Pub.FrmCommonFood), as each edition has its own (019, 055,
     /// 064, 075); written as 019's, over this edition's sale lines.
     /// </summary>
-    public class FrmCommon : Pub.FrmCommon
+    public class FrmCommon : Pub.FrmCommonFood
     {
-        /// <summary>
-        /// 民生银行接口初始化结果: set by the sale screen's bank start-up, read by its pay.
-        /// </summary>
-        public static BwCMBCResult StaBwCmbcInit;
-
-        /// <summary>
-        /// 检查库存 (the sale screens pass the form last)
-        /// </summary>
-        public static bool CheckItemQty(bi_item item, decimal qty, SellWay sellWay, Form frm)
-        {
-            return CheckItemQty(frm, item, qty, sellWay);
-        }
-
-        /// <summary>
-        /// 检查菜品数量 (a changed dish or the part of a set at its new quantity)
-        /// </summary>
-        public static bool CheckQty(bi_item item, decimal qty, SellWay sellWay)
-        {
-            return CheckItemQty(null, item, qty, sellWay);
-        }
-
-        public static bool CheckQty(UserItemFood uItem, decimal qty, SellWay sellWay)
-        {
-            return CheckQty(uItem.itemInfo, qty, sellWay);
-        }
-
-        /// <summary>
-        /// 修改数量: lowering it needs A0; the line takes the quantity (negative on a return) and
-        /// its amount at its price.
-        /// </summary>
-        public static bool ChangQty(UserItemFood uItem, decimal qty, SellWay sellWay)
-        {
-            try
-            {
-                if (qty < uItem.item_qty && !AuthOper.Authorized("A0"))
-                {
-                    return false;
-                }
-                if (!CheckQty(uItem, qty, sellWay))
-                {
-                    return false;
-                }
-                if (sellWay == SellWay.ReturnGds) qty = -Math.Abs(qty);
-                uItem.item_qty = qty;
-                uItem.sale_amt = uItem.sale_prc * qty;
-                return true;
-            }
-            catch (Exception ex)
-            {
-                Log.WriteLog(typeof(FrmCommon), ex);
-                return false;
-            }
-        }
-
-        /// <summary>
-        /// 检查库存: the server's stock of the dish must cover qty (in small units).
-        /// </summary>
-        public static bool CheckStockQty(bi_item item, decimal qty, Form frm)
-        {
-            Result rs = new BizStock().GetSerStockNum(Utils.ToStringEx(item.item_id));
-            if (!rs.bResult)
-            {
-                MessageBoxEx.Show(frm, "获取库存失败", "", false);
-                return false;
-            }
-            if (Utils.ToDecimal(rs.oResult) < qty)
-            {
-                MessageBoxEx.Show(frm, item.item_name + "商品库存不足", "", false);
-                return false;
-            }
-            return true;
-        }
-
         /// <summary>
         /// 当前某种菜品累计数量 (small units) on FrmMainFood's sale lines
         /// </summary>
@@ -119,19 +45,6 @@ namespace MILELOR.Cloud.POS.JS
                 if (u.itemInfo.item_id == uItem.itemInfo.item_id && u.unit_type == "A" && !u.IsChangeTotalPrice)
                 {
                     qty += Math.Abs(u.item_qty);
-                }
-            }
-            return qty;
-        }
-
-        private static decimal GetItemQty(UserItemFood uItem, List<UserItemFood> lines)
-        {
-            decimal qty = 0;
-            foreach (UserItemFood ui in lines)
-            {
-                if (ui.itemInfo.item_id == uItem.itemInfo.item_id)
-                {
-                    qty += ui.unit_type == "B" ? Math.Abs(ui.item_qty) * ui.itemInfo.unit_factor : Math.Abs(ui.item_qty);
                 }
             }
             return qty;
