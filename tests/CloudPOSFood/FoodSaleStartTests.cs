@@ -3,16 +3,15 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
+using BackEnd.Tests.CloudPOS;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Food;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
 using Xunit;
-using WinTimer = System.Windows.Forms.Timer;
+using static BackEnd.Tests.CloudPOS.LoadingScreen;
 
 namespace BackEnd.Tests.CloudPOSFood
 {
@@ -23,7 +22,14 @@ namespace BackEnd.Tests.CloudPOSFood
     /// the sale, its lines and its payment are then in the local database.
     /// </summary>
     [Collection("PosData")]
-    public class FoodSaleStartTests : PosDataTest
+    public class FoodSaleStartTests : FoodEditionSaleTests<FoodTill>
+    {
+    }
+
+    /// <summary>
+    /// The sale test of a food edition (019, and its JS fork 043), whose screens TTill works.
+    /// </summary>
+    public abstract class FoodEditionSaleTests<TTill> : PosDataTest where TTill : FoodEditionTill
     {
         [Fact]
         public void LoadingScreen_OfflineLogin_TwoDishes_CashPaidInTheSaleScreen_IsSaved()
@@ -49,7 +55,7 @@ namespace BackEnd.Tests.CloudPOSFood
                 // The program in a domain of its own, which goes once its screens have closed, as its process ends.
                 using (ProgramDomain program = new ProgramDomain())
                 {
-                    FoodTill till = program.Create<FoodTill>();
+                    TTill till = program.Create<TTill>();
                     sheetNo = till.Sale();
                     messages = till.Messages;
                 }
@@ -80,146 +86,57 @@ namespace BackEnd.Tests.CloudPOSFood
     /// <summary>
     /// The screens' side of the test, made in the program's domain.
     /// </summary>
-    public class FoodTill : MarshalByRefObject
+    public abstract class FoodEditionTill : MarshalByRefObject
     {
-        private readonly List<string> messages = new List<string>();
+        protected readonly List<string> messages = new List<string>();
 
         public string[] Messages { get { return messages.ToArray(); } }
 
         /// <summary>The sale from the loading screen; the sale screen's sheet number.</summary>
-        public string Sale()
+        public abstract string Sale();
+    }
+
+    /// <summary>
+    /// The sale on the edition whose login is TLogin and whose sale screen is TMain, in the trade its Main sets.
+    /// </summary>
+    public abstract class FoodEditionTill<TLogin, TMain> : FoodEditionTill where TLogin : Form where TMain : Form
+    {
+        private readonly PosTrade trade;
+
+        protected FoodEditionTill(PosTrade trade)
+        {
+            this.trade = trade;
+        }
+
+        public override string Sale()
         {
             string sheetNo = null;
-            Run(
-                Wait(() => Open<Form>("FrmLoading") != null && Field<Control>(Open<Form>("FrmLoading"), "btnIsLostNet").Visible),
-                Do(() => ControlClick.Click(Field<Control>(Open<Form>("FrmLoading"), "btnIsLostNet"))),
-                Wait(() => Open<FrmLogin>() != null),
-                Do(() =>
-                {
-                    FrmLogin login = Open<FrmLogin>();
-                    Field<Control>(login, "txtstoreId").Text = "7";
-                    Field<Control>(login, "txtUser").Text = "1002";
-                    Field<Control>(login, "txtpwd").Text = "123";
-                    ControlClick.Click(Field<Control>(login, "btnLogin"));
-                }),
-                Wait(() => Open<FrmMainFood>() != null),
-                Do(() => Enter("txtCode", "10001")),
+            LoadingScreen.Run(typeof(TMain).Assembly, trade, messages, WithoutExitPrompt, Steps(
+                Offline(),
+                Login<TLogin>(),
+                Wait(() => Open<TMain>() != null),
+                Do(() => Enter(Field<Control>(Open<TMain>(), "txtCode"), "10001")),
                 Wait(() => Lines() == 1),
-                Do(() => Enter("txtCode", "10002")),
+                Do(() => Enter(Field<Control>(Open<TMain>(), "txtCode"), "10002")),
                 Wait(() => Lines() == 2),
-                Do(() => sheetNo = Field<string>(Open<FrmMainFood>(), "sheetNo")),
-                Do(() => Enter("txtPay", "50")),
-                Wait(() => Lines() == 0));
+                Do(() => sheetNo = Field<string>(Open<TMain>(), "sheetNo")),
+                Do(() => Enter(Field<Control>(Open<TMain>(), "txtPay"), "50")),
+                Wait(() => Lines() == 0)));
             return sheetNo;
         }
 
-        private static Delegate Wait(Func<bool> until) { return until; }
-
-        private static Delegate Do(Action action) { return action; }
-
         private static int Lines()
         {
-            FrmMainFood sale = Open<FrmMainFood>();
+            TMain sale = Open<TMain>();
             if (sale == null) return -1;
             return Field<Control>(sale, "pnlSaleDetail").Controls.OfType<UserItemFood>().Count();
         }
+    }
 
-        /// <summary>
-        /// Types into a box of the sale screen and presses Enter there.
-        /// </summary>
-        private static void Enter(string box, string text)
+    public class FoodTill : FoodEditionTill<FrmLogin, FrmMainFood>
+    {
+        public FoodTill() : base(PosTrade.Food)
         {
-            Control txt = Field<Control>(Open<FrmMainFood>(), box);
-            txt.Text = text;
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(txt, new object[] { new KeyEventArgs(Keys.Return) });
-        }
-
-        private static T Open<T>(string name = null) where T : Form
-        {
-            return Application.OpenForms.Cast<Form>().OfType<T>().FirstOrDefault(f => f.Visible && (name == null || f.GetType().Name == name));
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        /// <summary>
-        /// Runs the loading screen on its own thread; a timer there takes the steps in turn (a
-        /// condition to wait for, then an action), inside whichever modal screen is open. Each
-        /// message box is noted and closed.
-        /// </summary>
-        private void Run(params Delegate[] steps)
-        {
-            var queue = new Queue<Delegate>(steps);
-            Exception error = null;
-            // Main's hook: an exception on the screens' thread is logged and the screens go on.
-            ThreadExceptionEventHandler logged = (sender, e) => Log.Error("ThreadException", e.Exception);
-            var thread = new Thread(() =>
-            {
-                try
-                {
-                    Application.ThreadException += logged;
-                    SysPara.Trade = PosTrade.Food;
-                    Background.SetBackground(PosTrade.Food);
-                    Form loading = (Form)Activator.CreateInstance(typeof(FrmMainFood).Assembly.GetType("MILELOR.Cloud.POS.FrmLoading"));
-                    var timer = new WinTimer { Interval = 200 };
-                    DateTime deadline = DateTime.Now.AddSeconds(60);
-                    timer.Tick += delegate
-                    {
-                        FrmMessage3 box = Application.OpenForms.OfType<FrmMessage3>().FirstOrDefault();
-                        if (box != null)
-                        {
-                            messages.Add(box.msg);
-                            box.Close();
-                            return;
-                        }
-                        if (queue.Count == 0 || DateTime.Now > deadline)
-                        {
-                            // Then the screens close, the last opened first, one a tick; the sale
-                            // screen without its exit prompt.
-                            if (queue.Count > 0 && error == null) error = new TimeoutException("waiting at step " + (steps.Length - queue.Count) + "; open: " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)));
-                            queue.Clear();
-                            Form last = Application.OpenForms.Cast<Form>().LastOrDefault();
-                            if (last is FrmMainFood) typeof(FrmMainFood).GetField("isShowDialog", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(last, false);
-                            if (last != loading) last.Close();
-                            else
-                            {
-                                timer.Stop();
-                                Application.ExitThread();
-                            }
-                            return;
-                        }
-                        Delegate step = queue.Peek();
-                        if (step is Func<bool>)
-                        {
-                            if (((Func<bool>)step)()) queue.Dequeue();
-                        }
-                        else
-                        {
-                            // Outside the tick: Mono does not tick a timer again while its handler runs.
-                            queue.Dequeue();
-                            loading.BeginInvoke((Action)step);
-                        }
-                    };
-                    timer.Start();
-                    Application.Run(loading);
-                }
-                catch (Exception ex)
-                {
-                    error = ex;
-                }
-                finally
-                {
-                    Application.ThreadException -= logged;
-                }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.IsBackground = true;
-            thread.Start();
-            // Not an assertion: its exception does not cross to the test's domain.
-            if (!thread.Join(TimeSpan.FromSeconds(90))) throw new TimeoutException("the screens did not close");
-            if (error != null) throw new Exception(error.Message + "; messages: " + string.Join(" | ", messages), error);
         }
     }
 }

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using BackEnd.Tests.CentralService;
+using BackEnd.Tests.CloudPOS;
 using BackEnd.Tests.FoodPOSServer;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
@@ -13,7 +13,7 @@ using MILELOR.Cloud.POS.SelfCash;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
 using Xunit;
-using WinTimer = System.Windows.Forms.Timer;
+using static BackEnd.Tests.CloudPOS.LoadingScreen;
 
 namespace BackEnd.Tests.CloudSelfCash
 {
@@ -136,17 +136,8 @@ namespace BackEnd.Tests.CloudSelfCash
             Form pay = null;
             string total = null;
             Run(
-                Wait(() => Open<Form>("FrmLoading") != null && Field<Control>(Open<Form>("FrmLoading"), "btnIsLostNet").Visible),
-                Do(() => ControlClick.Click(Field<Control>(Open<Form>("FrmLoading"), "btnIsLostNet"))),
-                Wait(() => Open<FrmLogin>() != null),
-                Do(() =>
-                {
-                    FrmLogin login = Open<FrmLogin>();
-                    Field<Control>(login, "txtstoreId").Text = "7";
-                    Field<Control>(login, "txtUser").Text = "1002";
-                    Field<Control>(login, "txtpwd").Text = "123";
-                    ControlClick.Click(Field<Control>(login, "btnLogin"));
-                }),
+                Offline(),
+                Login<FrmLogin>(),
                 Wait(() => Open<FrmMain>() != null),
                 Do(() => ControlClick.Click(Field<Control>(Open<FrmMain>(), "btnNotVip"))),
                 Wait(() => Open<FrmMainSelfCash>() != null),
@@ -167,24 +158,11 @@ namespace BackEnd.Tests.CloudSelfCash
             FoodPosServer.SetAppSetting("VipService", EncryptUtil.Encrypt(url));
             Form scan = null;
             Run(
-                Wait(() => Open<FrmLogin>() != null),
-                Do(() =>
-                {
-                    FrmLogin login = Open<FrmLogin>();
-                    Field<Control>(login, "txtstoreId").Text = "7";
-                    Field<Control>(login, "txtUser").Text = "1002";
-                    Field<Control>(login, "txtpwd").Text = "123";
-                    ControlClick.Click(Field<Control>(login, "btnLogin"));
-                }),
+                Login<FrmLogin>(),
                 Wait(() => Open<FrmMain>() != null),
                 Do(() => ControlClick.Click(Field<Control>(Open<FrmMain>(), "btnVip"))),
                 Wait(() => Open<FrmNumInputVIP>() != null),
-                Do(() =>
-                {
-                    Control box = Field<Control>(Open<FrmNumInputVIP>(), "txtVipNo");
-                    box.Text = "V001";
-                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
-                }),
+                Do(() => Enter(Field<Control>(Open<FrmNumInputVIP>(), "txtVipNo"), "V001")),
                 Wait(() => Open<FrmMainSelfCash>() != null),
                 Do(() => Scan("6900000000017")),
                 Wait(() => Rows() == 1),
@@ -198,10 +176,6 @@ namespace BackEnd.Tests.CloudSelfCash
                 Wait(() => Open<MILELOR.Cloud.POS.SelfCash.FrmPay>() == null && Open<FrmMainSelfCash>() == null && Open<FrmMain>() != null));
         }
 
-        private static Delegate Wait(Func<bool> until) { return until; }
-
-        private static Delegate Do(Action action) { return action; }
-
         private static int Rows()
         {
             FrmMainSelfCash sale = Open<FrmMainSelfCash>();
@@ -212,97 +186,15 @@ namespace BackEnd.Tests.CloudSelfCash
 
         private static void Scan(string barcode)
         {
-            Control box = Field<Control>(Open<FrmMainSelfCash>(), "txtBarcode");
-            box.Text = barcode;
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
-        }
-
-        private static T Open<T>(string name = null) where T : Form
-        {
-            return Application.OpenForms.Cast<Form>().OfType<T>().FirstOrDefault(f => f.Visible && (name == null || f.GetType().Name == name));
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            Enter(Field<Control>(Open<FrmMainSelfCash>(), "txtBarcode"), barcode);
         }
 
         /// <summary>
-        /// Runs the loading screen on its own thread; a timer there takes the steps in turn (a
-        /// condition to wait for, then an action), inside whichever modal screen is open. Each
-        /// message box is noted and closed.
+        /// Runs the loading screen; at the end the welcome screen closes without its exit prompt (whose yes ends the process).
         /// </summary>
-        private void Run(params Delegate[] steps)
+        private void Run(params object[] steps)
         {
-            var queue = new Queue<Delegate>(steps);
-            Exception error = null;
-            // Main's hook: an exception on the screens' thread is logged and the screens go on.
-            ThreadExceptionEventHandler logged = (sender, e) => Log.Error("ThreadException", e.Exception);
-            var thread = new Thread(() =>
-            {
-                try
-                {
-                    Application.ThreadException += logged;
-                    SysPara.Trade = PosTrade.SelfCash;
-                    Background.SetBackground(PosTrade.SelfCash);
-                    Form loading = (Form)Activator.CreateInstance(typeof(FrmMainSelfCash).Assembly.GetType("MILELOR.Cloud.POS.FrmLoading"));
-                    var timer = new WinTimer { Interval = 200 };
-                    DateTime deadline = DateTime.Now.AddSeconds(90);
-                    timer.Tick += delegate
-                    {
-                        FrmMessage3 box = Application.OpenForms.OfType<FrmMessage3>().FirstOrDefault();
-                        if (box != null)
-                        {
-                            messages.Add(box.msg);
-                            box.Close();
-                            return;
-                        }
-                        if (queue.Count == 0 || DateTime.Now > deadline)
-                        {
-                            // Then the screens close, the last opened first, one a tick; the welcome
-                            // screen without its exit prompt (whose yes ends the process).
-                            if (queue.Count > 0 && error == null) error = new TimeoutException("waiting at step " + (steps.Length - queue.Count) + "; open: " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)));
-                            queue.Clear();
-                            FrmMainSelfCash.isShowDialog = false;
-                            Form last = Application.OpenForms.Cast<Form>().LastOrDefault();
-                            if (last != loading) last.Close();
-                            else
-                            {
-                                timer.Stop();
-                                Application.ExitThread();
-                            }
-                            return;
-                        }
-                        Delegate step = queue.Peek();
-                        if (step is Func<bool>)
-                        {
-                            if (((Func<bool>)step)()) queue.Dequeue();
-                        }
-                        else
-                        {
-                            // Outside the tick: Mono does not tick a timer again while its handler runs.
-                            queue.Dequeue();
-                            loading.BeginInvoke((Action)step);
-                        }
-                    };
-                    timer.Start();
-                    Application.Run(loading);
-                }
-                catch (Exception ex)
-                {
-                    error = ex;
-                }
-                finally
-                {
-                    Application.ThreadException -= logged;
-                }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.IsBackground = true;
-            thread.Start();
-            // Not an assertion: its exception does not cross to the test's domain.
-            if (!thread.Join(TimeSpan.FromSeconds(120))) throw new TimeoutException("the screens did not close");
-            if (error != null) throw new Exception(error.Message + "; messages: " + string.Join(" | ", messages), error);
+            LoadingScreen.Run(typeof(FrmMainSelfCash).Assembly, PosTrade.SelfCash, messages, screen => FrmMainSelfCash.isShowDialog = false, Steps(steps));
         }
     }
 }

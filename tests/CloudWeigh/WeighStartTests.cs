@@ -18,7 +18,7 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
 using Xunit;
-using WinTimer = System.Windows.Forms.Timer;
+using static BackEnd.Tests.CloudPOS.LoadingScreen;
 using WeighMain = weigh::MILELOR.Cloud.POS.FrmMain;
 using WeighLogin = weigh::MILELOR.Cloud.POS.FrmLogin;
 using WeighPay = weigh::MILELOR.Cloud.POS.FrmPay;
@@ -65,17 +65,8 @@ namespace BackEnd.Tests.CloudWeigh
             try
             {
                 Run(
-                    Wait(() => Open<Form>("FrmLoading") != null && Field<Control>(Open<Form>("FrmLoading"), "btnIsLostNet").Visible),
-                    Do(() => ControlClick.Click(Field<Control>(Open<Form>("FrmLoading"), "btnIsLostNet"))),
-                    Wait(() => Open<WeighLogin>() != null),
-                    Do(() =>
-                    {
-                        WeighLogin login = Open<WeighLogin>();
-                        Field<Control>(login, "txtstoreId").Text = "7";
-                        Field<Control>(login, "txtUser").Text = "1002";
-                        Field<Control>(login, "txtpwd").Text = "123";
-                        ControlClick.Click(Field<Control>(login, "btnLogin"));
-                    }),
+                    Offline(),
+                    Login<WeighLogin>(),
                     Wait(() => Open<WeighMain>() != null),
                     // The weight panel shows the scale's steady reading.
                     Wait(() => (weight = Scale(Open<WeighMain>()).lblWeight.Text) == "1.250"),
@@ -140,21 +131,6 @@ namespace BackEnd.Tests.CloudWeigh
         }
 
         /// <summary>
-        /// What the sale screen shows, for a timeout's message: the tiles of its item page and its lines.
-        /// </summary>
-        private static string Diag()
-        {
-            WeighMain main = Open<WeighMain>();
-            if (main == null) return "";
-            IEnumerable<UserItem> tiles = Field<Control>(main, "pnlItemDetail").Controls.OfType<UserItem>();
-            return "; tiles: " + string.Join(",", tiles.Select(t => t.itemInfo == null ? "?" : t.itemInfo.item_id.ToString())) + "; lines: " + WeighMain.listUserItem.Count;
-        }
-
-        private static Delegate Wait(Func<bool> until) { return until; }
-
-        private static Delegate Do(Action action) { return action; }
-
-        /// <summary>
         /// The sale screen's weight panel (055's ucWeight).
         /// </summary>
         private static WeighScale Scale(Form main)
@@ -177,99 +153,21 @@ namespace BackEnd.Tests.CloudWeigh
         /// </summary>
         private static void Scan(string barcode)
         {
-            Control box = Field<Control>(Open<WeighMain>(), "txtBarcode");
-            box.Text = barcode;
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
-        }
-
-        private static T Open<T>(string name = null) where T : Form
-        {
-            return Application.OpenForms.Cast<Form>().OfType<T>().FirstOrDefault(f => f.Visible && (name == null || f.GetType().Name == name));
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
+            Enter(Field<Control>(Open<WeighMain>(), "txtBarcode"), barcode);
         }
 
         /// <summary>
-        /// Runs the loading screen on its own thread; a timer there takes the steps in turn (a
-        /// condition to wait for, then an action), inside whichever modal screen is open. Each
-        /// message box is noted and closed. At the end the screens close, the last opened first:
-        /// the sale screen without its exit prompt, its scale panel's port closed first.
+        /// Runs the loading screen; at the end the sale screen closes without its exit prompt, its scale panel's port
+        /// closed first.
         /// </summary>
-        private void Run(params Delegate[] steps)
+        private void Run(params object[] steps)
         {
-            var queue = new Queue<Delegate>(steps);
-            Exception error = null;
-            // Main's hook: an exception on the screens' thread is logged and the screens go on.
-            ThreadExceptionEventHandler logged = (sender, e) => Log.Error("ThreadException", e.Exception);
-            var thread = new Thread(() =>
+            LoadingScreen.Run(typeof(WeighMain).Assembly, PosTrade.Weigh, messages, screen =>
             {
-                try
-                {
-                    Application.ThreadException += logged;
-                    SysPara.Trade = PosTrade.Weigh;
-                    Background.SetBackground(PosTrade.Weigh);
-                    Form loading = (Form)Activator.CreateInstance(typeof(WeighMain).Assembly.GetType("MILELOR.Cloud.POS.FrmLoading"));
-                    var timer = new WinTimer { Interval = 200 };
-                    DateTime deadline = DateTime.Now.AddSeconds(90);
-                    timer.Tick += delegate
-                    {
-                        FrmMessage3 box = Application.OpenForms.OfType<FrmMessage3>().FirstOrDefault();
-                        if (box != null)
-                        {
-                            messages.Add(box.msg);
-                            box.Close();
-                            return;
-                        }
-                        if (queue.Count == 0 || DateTime.Now > deadline)
-                        {
-                            if (queue.Count > 0 && error == null) error = new TimeoutException("waiting at step " + (steps.Length - queue.Count) + "; open: " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)) + Diag());
-                            queue.Clear();
-                            Form last = Application.OpenForms.Cast<Form>().LastOrDefault();
-                            if (last is WeighMain)
-                            {
-                                Scale(last).FinishCom();
-                                typeof(WeighMain).GetField("isShowDialog", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(last, false);
-                            }
-                            if (last != loading) last.Close();
-                            else
-                            {
-                                timer.Stop();
-                                Application.ExitThread();
-                            }
-                            return;
-                        }
-                        Delegate step = queue.Peek();
-                        if (step is Func<bool>)
-                        {
-                            if (((Func<bool>)step)()) queue.Dequeue();
-                        }
-                        else
-                        {
-                            // Outside the tick: Mono does not tick a timer again while its handler runs.
-                            queue.Dequeue();
-                            loading.BeginInvoke((Action)step);
-                        }
-                    };
-                    timer.Start();
-                    Application.Run(loading);
-                }
-                catch (Exception ex)
-                {
-                    error = ex;
-                }
-                finally
-                {
-                    Application.ThreadException -= logged;
-                }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.IsBackground = true;
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(120)), "the screens did not close");
-            if (error != null) throw new Exception(error.Message + "; messages: " + string.Join(" | ", messages), error);
+                if (!(screen is WeighMain)) return;
+                Scale(screen).FinishCom();
+                WithoutExitPrompt(screen);
+            }, Steps(steps));
         }
     }
 }
