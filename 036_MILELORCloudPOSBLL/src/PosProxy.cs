@@ -358,9 +358,11 @@ namespace MILELOR.Cloud.POS.BLL
                             rs = InstanceSvr.UpPosOrderInfo(json, md5, key);
                             break;
                         case Condition.查询POS订单金额:
+                        case Condition.POS_Sale_Order_Amt_161:
                             rs = InstanceSvr.SelectPosOrderAmt(json, md5, key);
                             break;
                         case Condition.查询订单金额:
+                        case Condition.POS_Sale_Order_Amt_160:
                             rs = InstanceSvr.SelectOrderAmt(json, md5, key);
                             break;
                         case Condition.积分兑换礼券退回:

@@ -49,17 +49,19 @@ namespace MILELOR.Utility
 
         /// <summary>
         /// sKey handed out at login: "md5,operId,branchNo,softId" encrypted, the MD5 taken over soft id,
-        /// operator and branch. DeKey gives the text back, which GetLoginInfo splits at the commas.
+        /// operator and branch, in Base64 with '-' and '_' for '+' and '/', as the key goes in URL paths
+        /// (058 Post.Sender to the kitchen print service). DeKey gives the text back, which GetLoginInfo
+        /// splits at the commas.
         /// </summary>
         public static string GetKey(string softId, string operId, string branchNo)
         {
             string text = GetMD5(softId + operId + branchNo) + "," + operId + "," + branchNo + "," + softId;
-            return DesCrypt.Run(TDesMode.dmEncry, text, Key);
+            return DesCrypt.Run(TDesMode.dmEncry, text, Key).Replace('+', '-').Replace('/', '_');
         }
 
         public static string DeKey(string sKey)
         {
-            return DesCrypt.Run(TDesMode.dmDecry, sKey, Key);
+            return DesCrypt.Run(TDesMode.dmDecry, sKey.Replace('-', '+').Replace('_', '/'), Key);
         }
 
         public static string Encrypt(string str, string key)

@@ -163,11 +163,12 @@ create table pos_ycdata(
    softid int not null, flow_id varchar(40) not null, oper_date datetime, yc_type int, sheet_no varchar(20),
    sheet_sort int, branch_no varchar(6), oper_id varchar(4), deal_no varchar(20), item_id int,
    sale_qty numeric(24,8), real_amt numeric(24,8), power_man varchar(4), primary key (softid, flow_id));
--- Online orders taken at the till (UpdataOrderInfo) and the ID photos of farm-supply sales (UpdataFarmPic, a zip).
+-- Online orders taken at the till (UpdataOrderInfo; a shift's orders are summed at its hand-over) and the ID photos
+-- of farm-supply sales (UpdataFarmPic, a zip).
 create table pos_master_order(
    softid int not null, sheet_no varchar(30) not null, sheet_type varchar(2), branch_no varchar(6), vip_no varchar(30),
    org_amt numeric(24,8), real_amt numeric(24,8), pay_amt numeric(24,8), oper_id varchar(4), jh_no varchar(2),
-   oper_date datetime, primary key (softid, sheet_no));
+   oper_date datetime, deal_no varchar(20), order_flag varchar(1), primary key (softid, sheet_no));
 create table pos_detail_order(
    softid int not null, sheet_no varchar(30) not null, sheet_sort int not null, item_id int, item_name varchar(100),
    sub_qty numeric(24,8), real_prc numeric(24,8), real_amt numeric(24,8), primary key (softid, sheet_no, sheet_sort));

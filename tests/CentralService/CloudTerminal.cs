@@ -17,6 +17,19 @@ namespace BackEnd.Tests.CentralService
         {
             Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
             new BizUpgrade().Updata();
+            Online();
+        }
+
+        /// <summary>The till goes back offline, as the other tests of the shared SysPara expect it.</summary>
+        public new void Dispose()
+        {
+            Offline();
+            base.Dispose();
+        }
+
+        /// <summary>The till online, its Service and VipService naming the replacement.</summary>
+        internal static void Online()
+        {
             SysPara.svrAddr = CentralServer.Url;
             SysPara.vipAddr = CentralServer.Url;
             SysPara.IsNewPos = false;
@@ -26,16 +39,14 @@ namespace BackEnd.Tests.CentralService
             SysPara.VipNet = true;
         }
 
-        /// <summary>The till goes back offline, as the other tests of the shared SysPara expect it.</summary>
-        public new void Dispose()
+        internal static void Offline()
         {
             SysPara.Net = false;
             SysPara.VipNet = false;
-            base.Dispose();
         }
 
         /// <summary>The login screens' online login; on success the till holds what they keep of it.</summary>
-        protected static LoginUserResult Login(int softid, string operId, string pwd)
+        internal static LoginUserResult Login(int softid, string operId, string pwd)
         {
             LoginUserResult res = new BizSysOper().Login(new UserInfo { iSoftid = softid, sUserId = operId, sUserPwd = pwd, sIsfast = "0" });
             if (res.bResult)

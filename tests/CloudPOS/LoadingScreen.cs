@@ -22,6 +22,9 @@ namespace BackEnd.Tests.CloudPOS
 
         public static Delegate Do(Action action) { return action; }
 
+        /// <summary>A step that answers Yes to the next message box when it asks this question (any other box is closed).</summary>
+        public static Delegate Yes(string question) { return (Func<string, bool>)(msg => msg == question); }
+
         /// <summary>The steps in order, from single steps and runs of them (Offline, Login).</summary>
         public static Delegate[] Steps(params object[] parts)
         {
@@ -75,8 +78,9 @@ namespace BackEnd.Tests.CloudPOS
         /// <summary>
         /// Runs the loading screen of the program (the assembly that holds it) in the trade its Main sets, on its own
         /// thread; a timer there takes the steps in turn, inside whichever modal screen is open. Each message box is
-        /// noted in messages and closed. At the end the screens close, the last opened first, one a tick; closing is
-        /// handed each before it closes (to take away a sale screen's exit prompt, whose yes ends the process).
+        /// noted in messages and closed (answered Yes when a Yes step waits for its question). At the end the screens
+        /// close, the last opened first, one a tick; closing is handed each before it closes (to take away a sale
+        /// screen's exit prompt, whose yes ends the process).
         /// </summary>
         public static void Run(Assembly program, PosTrade trade, List<string> messages, Action<Form> closing, params Delegate[] steps)
         {
@@ -100,7 +104,13 @@ namespace BackEnd.Tests.CloudPOS
                         if (box != null)
                         {
                             messages.Add(box.msg);
-                            box.Close();
+                            Func<string, bool> yes = queue.Count > 0 ? queue.Peek() as Func<string, bool> : null;
+                            if (yes != null && yes(box.msg))
+                            {
+                                queue.Dequeue();
+                                box.DialogResult = DialogResult.Yes;
+                            }
+                            else box.Close();
                             return;
                         }
                         if (queue.Count == 0 || DateTime.Now > deadline)
@@ -125,7 +135,7 @@ namespace BackEnd.Tests.CloudPOS
                         {
                             if (((Func<bool>)step)()) queue.Dequeue();
                         }
-                        else
+                        else if (step is Action)
                         {
                             // Outside the tick: Mono does not tick a timer again while its handler runs.
                             queue.Dequeue();

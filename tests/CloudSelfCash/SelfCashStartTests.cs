@@ -21,7 +21,7 @@ namespace BackEnd.Tests.CloudSelfCash
     /// The self-checkout (075) from its loading screen, as its Main opens it once the trust check
     /// has passed: offline login of an operator added to the local database, the welcome screen,
     /// two items scanned (one by a weight label) and the pay screen; and online, against the central-service
-    /// replacement, a member who pays by stored value.
+    /// replacement, a member who pays by stored value and the shift's hand-over.
     /// </summary>
     [Collection("PosData")]
     public class SelfCashStartTests : PosDataTest, IClassFixture<CentralServer>
@@ -30,25 +30,8 @@ namespace BackEnd.Tests.CloudSelfCash
         public void LoadingScreen_OfflineLogin_ScansTwoItems_ReachesPay()
         {
             LocalData();
-            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
-            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
-            Xml.SaveConfig(new SetupSet());
-            string total;
-            string[] messages;
-            try
-            {
-                // The program in a domain of its own, which goes once its screens have closed, as its process ends.
-                using (ProgramDomain program = new ProgramDomain())
-                {
-                    SelfCashTill till = program.Create<SelfCashTill>();
-                    total = till.OfflineSale();
-                    messages = till.Messages;
-                }
-            }
-            finally
-            {
-                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
-            }
+            string total = null;
+            string[] messages = Run(new SetupSet(), till => total = till.OfflineSale());
 
             Assert.Equal("17.50", total);
             // Offline (no key from the member service) the pay screen's voucher query fails.
@@ -64,31 +47,11 @@ namespace BackEnd.Tests.CloudSelfCash
         [Fact]
         public void LoadingScreen_OnlineLogin_MemberPaysByStoredValue_SaleSavedAndCharged()
         {
-            CentralServer.Sql(
-                "insert or replace into sys_soft(softid,soft_name,trade_ver) values(7,'测试企业','1')",
-                "insert or replace into bi_branch(softid,branch_no,branch_name,branch_status,branch_ver,branch_start,branch_end) values(7,'0022','一店','1','1','2024-01-01 00:00:00','2099-12-31 00:00:00')",
-                "insert or replace into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1','')",
-                "insert or replace into sys_oper(softid,oper_id,oper_name,oper_pw,branch_no,role_id,oper_status) values(7,'1002','收银员','" + HashEncode.DePwd("123") + "','0022',1,'01')",
-                "insert or replace into vip_info(softid,vip_no,vip_pass,viptype_no,vip_name,vip_mobile,vip_status,start_date,end_date,is_integral,is_spare,spare_amt) values(7,'V001','" + HashEncode.DePwd("888888") + "','01','张三','13800000001','01','2024-01-01','2099-12-31','0','1',50)");
+            OnlineCompany();
+            CentralServer.Sql("insert or replace into vip_info(softid,vip_no,vip_pass,viptype_no,vip_name,vip_mobile,vip_status,start_date,end_date,is_integral,is_spare,spare_amt) values(7,'V001','" + HashEncode.DePwd("888888") + "','01','张三','13800000001','01','2024-01-01','2099-12-31','0','1',50)");
             LocalData();
             Exec(DbOperate.Down, "insert into bi_payinfo(softid,pay_way,pay_name,is_integral,display_flag,is_system) values(7,'200','储值卡','1','1','1')");
-            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
-            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
-            Xml.SaveConfig(new SetupSet());
-            string[] messages;
-            try
-            {
-                using (ProgramDomain program = new ProgramDomain())
-                {
-                    SelfCashTill till = program.Create<SelfCashTill>();
-                    till.OnlineMemberSale(CentralServer.Url);
-                    messages = till.Messages;
-                }
-            }
-            finally
-            {
-                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
-            }
+            string[] messages = Run(new SetupSet(), till => till.OnlineMemberSale(CentralServer.Url));
 
             // The sale, its lines and its member pay in the local database (moved to the uploaded copies once the
             // member service took it).
@@ -100,6 +63,70 @@ namespace BackEnd.Tests.CloudSelfCash
             Assert.Equal("V001", Column(CentralServer.Query("select vip_no from pos_master where softid=7 and sheet_no='" + sheetNo + "'"), "vip_no"));
             Assert.Equal("32.5", Column(CentralServer.Query("select cast(spare_amt as text) as amt from vip_info where softid=7 and vip_no='V001'"), "amt"));
             Assert.Contains("支付成功！", messages);
+        }
+
+        /// <summary>
+        /// 交班 online, from the sale screen's 更多: the replacement holds a prepaid order the till took in the open shift
+        /// (a 30.00 cash deposit), which the hand-over's totals take in (实销金额); confirmed, the shift closes, its slip
+        /// prints on the receipt printer and the shift goes up to the store.
+        /// </summary>
+        [Fact]
+        public void LoadingScreen_OnlineLogin_HandOver_ShiftClosedPrintedAndUploaded()
+        {
+            OnlineCompany();
+            CentralServer.Sql(
+                "insert or replace into pos_master_order(softid,sheet_no,sheet_type,branch_no,jh_no,oper_id,deal_no,order_flag,real_amt,pay_amt) values(7,'D7500001','11','0022','75','1002','D0001','0',80,30)",
+                "insert or replace into pos_pay_order(softid,sheet_no,sheet_sort,pay_way,pay_amt) values(7,'D7500001',1,'100',30)");
+            LocalData();
+            SetupSet setup = new SetupSet { setupOpSet = new SetupOpSet { IsPrintDealOff = true } };
+            setup.setupPrintSet = new SetupPrintSet { PrintType = PrintMode.DrivePost, PrinterName = ReceiptPrinter.Queue, IsPrint = true, IsNormalPrint = true };
+            string totals = null;
+            string[] slips;
+            using (ReceiptPrinter printer = new ReceiptPrinter())
+            {
+                Run(setup, till => totals = till.HandOver(CentralServer.Url));
+                slips = printer.WaitFor(1);
+            }
+
+            Assert.Contains("实销金额:30.00", totals);
+            Assert.StartsWith("%!PS", Assert.Single(slips));
+            // Closed and uploaded, the shift leaves the till's database for the store.
+            Assert.Equal("0022:1002", Column(CentralServer.Query("select branch_no || ':' || oper_id as deal from pos_deal where softid=7 and deal_no='D0001' and end_date is not null"), "deal"));
+            Assert.Equal("0", Column(Select(DbOperate.Up, "select count(*) as n from pos_deal"), "n"));
+        }
+
+        /// <summary>
+        /// Runs the program with these settings (its Config.xml, put back after) in a domain of its own, which goes once
+        /// its screens have closed, as its process ends; the messages it showed.
+        /// </summary>
+        private static string[] Run(SetupSet setup, Action<SelfCashTill> work)
+        {
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            Xml.SaveConfig(setup);
+            try
+            {
+                using (ProgramDomain program = new ProgramDomain())
+                {
+                    SelfCashTill till = program.Create<SelfCashTill>();
+                    work(till);
+                    return till.Messages;
+                }
+            }
+            finally
+            {
+                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+            }
+        }
+
+        /// <summary>Company 7 in the replacement's store: its branch 0022 and operator 1002, whose role grants 更多 (BM) and 交班 (A3).</summary>
+        private static void OnlineCompany()
+        {
+            CentralServer.Sql(
+                "insert or replace into sys_soft(softid,soft_name,trade_ver) values(7,'测试企业','1')",
+                "insert or replace into bi_branch(softid,branch_no,branch_name,branch_status,branch_ver,branch_start,branch_end) values(7,'0022','一店','1','1','2024-01-01 00:00:00','2099-12-31 00:00:00')",
+                "insert or replace into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1,A3,BM','')",
+                "insert or replace into sys_oper(softid,oper_id,oper_name,oper_pw,branch_no,role_id,oper_status) values(7,'1002','收银员','" + HashEncode.DePwd("123") + "','0022',1,'01')");
         }
 
         /// <summary>
@@ -154,8 +181,7 @@ namespace BackEnd.Tests.CloudSelfCash
         /// <summary>The member's sale, with the Service and VipService settings naming the central service at url.</summary>
         public void OnlineMemberSale(string url)
         {
-            FoodPosServer.SetAppSetting("Service", EncryptUtil.Encrypt(url));
-            FoodPosServer.SetAppSetting("VipService", EncryptUtil.Encrypt(url));
+            Online(url);
             Form scan = null;
             Run(
                 Login<FrmLogin>(),
@@ -174,6 +200,36 @@ namespace BackEnd.Tests.CloudSelfCash
                 Wait(() => (scan = Open<FrmPayScan>()) != null),
                 Do(() => ControlClick.Click(Field<Control>(scan, "btnPay"))),
                 Wait(() => Open<MILELOR.Cloud.POS.SelfCash.FrmPay>() == null && Open<FrmMainSelfCash>() == null && Open<FrmMain>() != null));
+        }
+
+        /// <summary>
+        /// The online login, then 更多 → 交班 on the sale screen and the hand-over confirmed, with the Service and
+        /// VipService settings naming the central service at url; the totals the hand-over screen showed.
+        /// </summary>
+        public string HandOver(string url)
+        {
+            Online(url);
+            string totals = null;
+            Run(
+                Login<FrmLogin>(),
+                Wait(() => Open<FrmMain>() != null),
+                Do(() => ControlClick.Click(Field<Control>(Open<FrmMain>(), "btnNotVip"))),
+                Wait(() => Open<FrmMainSelfCash>() != null),
+                Do(() => ControlClick.Click(Field<Control>(Open<FrmMainSelfCash>(), "btnMore"))),
+                Wait(() => Open<FrmMore>() != null),
+                Do(() => ControlClick.Click(Field<Control>(Open<FrmMore>(), "btnDealNow"))),
+                Wait(() => Open<MILELOR.Cloud.POS.Pub.FrmNewDealOff>() != null && Open<FrmWait>() == null
+                    && (totals = Field<Control>(Open<MILELOR.Cloud.POS.Pub.FrmNewDealOff>(), "lblTotal").Text).Contains("实际应交金额")),
+                Do(() => ControlClick.Click(Field<Control>(Open<MILELOR.Cloud.POS.Pub.FrmNewDealOff>(), "btnDealOff"))),
+                Yes("是否确定交班？"),
+                Wait(() => Open<MILELOR.Cloud.POS.Pub.FrmNewDealOff>() == null));
+            return totals;
+        }
+
+        private static void Online(string url)
+        {
+            FoodPosServer.SetAppSetting("Service", EncryptUtil.Encrypt(url));
+            FoodPosServer.SetAppSetting("VipService", EncryptUtil.Encrypt(url));
         }
 
         private static int Rows()

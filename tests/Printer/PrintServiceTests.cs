@@ -14,7 +14,9 @@ using MILELOR.Printer.Model;
 using MILELOR.Printer.Proxy;
 using MILELOR.Printer;
 using MILELOR.Utility;
+using BackEnd.Tests.CentralService;
 using Xunit;
+using Cloud = MILELOR.Cloud.POS.Model;
 
 namespace BackEnd.Tests.Printer
 {
@@ -59,7 +61,7 @@ namespace BackEnd.Tests.Printer
     /// own BizUpgrade as at start.
     /// </summary>
     [Collection("PosData")]
-    public class PrintServiceTests : PosDataTest, IClassFixture<PrintHost>
+    public class PrintServiceTests : PosDataTest, IClassFixture<PrintHost>, IClassFixture<CentralServer>
     {
         private static readonly string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", ".."));
 
@@ -206,6 +208,61 @@ namespace BackEnd.Tests.Printer
         public void PostedSale_IsPrintedInTheLayoutSavedOnTheStyleScreen()
         {
             const string sheet = "00700126121400004";
+            StyleSavedForTheKitchen();
+
+            string ticket = KitchenTicket("127.0.0.3", () => Assert.True(JsonHelp.ToObject<Result>(Post(Sale(sheet, "11"))).bResult));
+
+            Assert.Contains("厨 打 单", ticket);
+            Assert.Contains("单号:" + sheet + "\r\n", ticket);
+            Assert.Contains("1.noodles", ticket);
+            Assert.Contains("总数量:2\r\n", ticket);
+            DataRow item = Assert.Single(BizOrderManage.SelectPosItemsbak("7", sheet).Rows.Cast<DataRow>());
+            Assert.Equal("1|打印成功", item["order_state"] + "|" + item["order_msg"]);
+        }
+
+        /// <summary>
+        /// A Cloud till's kitchen order: the till logs in online through the central-service replacement (company 7,
+        /// whose session key, as the login hands it out, is the one the path carries) and sends its sale with kitchen
+        /// printing on (036 BizPrint, as 019's sale screens do); 009's service takes it and the print loop prints it on
+        /// the kitchen's network printer, a listener on 127.0.0.3:9100.
+        /// </summary>
+        [Fact]
+        public void OnlineCloudTill_KitchenOrder_IsPrinted()
+        {
+            const string sheet = "00017526121400006";
+            StyleSavedForTheKitchen();
+            CentralServer.Company(7);
+            CloudTerminal.Online();
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            try
+            {
+                Assert.True(CloudTerminal.Login(7, "1002", "123").bResult);
+                var master = new Cloud.pos_master { softid = "7", sheet_no = sheet, sheet_type = "11", branch_no = "0001", oper_date = "2026-12-14 12:00:00", real_amt = 18 };
+                var details = new List<Cloud.pos_detail> { new Cloud.pos_detail { softid = "7", sheet_no = sheet, sheet_sort = 1, item_id = 11, item_name = "noodles", sub_qty = 2, real_prc = 9, oper_date = "2026-12-14 12:00:00" } };
+                Xml.SaveConfig(new Cloud.SetupSet { setupFoodSet = new Cloud.SetupFoodSet { IsKitchenPrint = true, KitchenPrintIp = "127.0.0.1", KitchenPrintPort = "18090" } });
+                Cloud.Result sent = new MILELOR.Cloud.POS.BLL.BizPrint().KitchenPrintData(master, details, new List<Cloud.pos_pay>(), new List<Cloud.pos_detailtaste>());
+                File.Delete(config);
+                Assert.True(sent.bResult, sent.errMsg);
+
+                string ticket = KitchenTicket("127.0.0.3", () => { });
+
+                Assert.Contains("单号:" + sheet + "\r\n", ticket);
+                Assert.Contains("1.noodles", ticket);
+            }
+            finally
+            {
+                File.Delete(config);
+                CloudTerminal.Offline();
+            }
+        }
+
+        /// <summary>
+        /// The kitchen as 009 holds it: format 01 with the layout its style screen saves (opened on it as the main window
+        /// opens it; the upload that would store it needs the central service, so it is stored as the service hands it
+        /// down, in the key the printer reads), the dish and the kitchen whose network printer is at 127.0.0.3:9100.
+        /// </summary>
+        private static void StyleSavedForTheKitchen()
+        {
             Exec(DbOperate.Down,
                 "insert into bi_printinfo(softid,print_no,print_name,temp_type,temp_len) values(7,'01','hot','58',32)",
                 "insert into bi_item(softid,item_id,item_name,cls_no,unit_no) values(7,11,'noodles','01','bowl')",
@@ -228,8 +285,15 @@ namespace BackEnd.Tests.Printer
             layout.Load(saved);
             File.Delete(saved);
             Assert.True(BizCookroomManage.SavePrintFormat(new bi_printinfoParam { softid = 7, print_no = "01", print_text = IOEDString.Request(layout.InnerXml, "<STYLE_DECRYPT_KEY>"), temp_len = 32 }));
+        }
 
-            var printer = new TcpListener(IPAddress.Parse("127.0.0.3"), 9100);
+        /// <summary>
+        /// Runs send, then the print loop's round (009 PrintThread) with a kitchen's network printer listening at ip:9100;
+        /// the ticket it received.
+        /// </summary>
+        private static string KitchenTicket(string ip, Action send)
+        {
+            var printer = new TcpListener(IPAddress.Parse(ip), 9100);
             printer.Start();
             try
             {
@@ -242,21 +306,15 @@ namespace BackEnd.Tests.Printer
                         return Encoding.Default.GetString(sent.ToArray());
                     }
                 });
-                Assert.True(JsonHelp.ToObject<Result>(Post(Sale(sheet, "11"))).bResult);
+                send();
                 new PrintThread().RunInThread(BizOrderManage.SelectMaster(7));
-
                 Assert.True(ticket.Wait(10000));
-                Assert.Contains("厨 打 单", ticket.Result);
-                Assert.Contains("单号:" + sheet + "\r\n", ticket.Result);
-                Assert.Contains("1.noodles", ticket.Result);
-                Assert.Contains("总数量:2\r\n", ticket.Result);
+                return ticket.Result;
             }
             finally
             {
                 printer.Stop();
             }
-            DataRow item = Assert.Single(BizOrderManage.SelectPosItemsbak("7", sheet).Rows.Cast<DataRow>());
-            Assert.Equal("1|打印成功", item["order_state"] + "|" + item["order_msg"]);
         }
 
         /// <summary>

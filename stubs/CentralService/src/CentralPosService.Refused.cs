@@ -94,8 +94,6 @@ namespace CentralService
         public string GetDOutStoreDetail(string json, string md5, string key) { return Refuse("GetDOutStoreDetail"); }
         public string GetDOutstoreQty(string json, string md5, string key) { return Refuse("GetDOutstoreQty"); }
         public string SelectPosOrderInfo(string json, string md5, string key) { return Refuse("SelectPosOrderInfo"); }
-        public string SelectOrderAmt(string json, string md5, string key) { return Refuse("SelectOrderAmt"); }
-        public string SelectPosOrderAmt(string json, string md5, string key) { return Refuse("SelectPosOrderAmt"); }
         public string UpPosOrderInfo(string json, string md5, string key) { return Refuse("UpPosOrderInfo"); }
         public string GetDInStoreQty(string json, string md5, string key) { return Refuse("GetDInStoreQty"); }
         public string GetInStoreQty(string json, string md5, string key) { return Refuse("GetInStoreQty"); }

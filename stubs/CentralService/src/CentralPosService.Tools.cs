@@ -11,10 +11,14 @@ namespace CentralService
 {
     public partial class CentralPosService
     {
-        /// <summary>上传厨打格式 (bi_printinfoParam); terminals then download it with bi_printinfo.</summary>
+        /// <summary>
+        /// 上传厨打格式 (bi_printinfoParam): the columns sent (009's style screen sends the layout and the line length) go
+        /// into the company's format, whose other columns (its name, paper type) stay; terminals then download it with
+        /// bi_printinfo.
+        /// </summary>
         public string SavePrintFormat(string json, string md5, string key)
         {
-            return Serve(json, md5, key, req => Done(Store.Save("bi_printinfo", new[] { JObject.Parse(req.Text) }, new { softid = req.Softid })));
+            return Serve(json, md5, key, req => Done(Store.Save("bi_printinfo", new[] { JObject.Parse(req.Text) }, new { softid = req.Softid }, true)));
         }
 
         /// <summary>上传厨房打印设置 (bi_cookroomParam); terminals then download it with bi_cookroom.</summary>
@@ -27,7 +31,8 @@ namespace CentralService
         /// <summary>
         /// 取盘点数据 (PosDownCheckParam): a page (iIndex from 1, iPage rows; all when iPage is 0) of the company's items
         /// of the class (clsNo; "", "%" or "*" all) matching sechkey by code, bar code or name, with the branch's stock,
-        /// in 021's CheckDown fields.
+        /// in 021's CheckDown fields (the stock and price columns declared decimal, as SQLite would otherwise type each
+        /// from its first row's value).
         /// </summary>
         public string DownCheckData(string json, string md5, string key)
         {
@@ -36,7 +41,8 @@ namespace CentralService
                 JObject p = JObject.Parse(req.Text);
                 int size = p.Value<int?>("iPage") ?? 0;
                 int page = Math.Max(p.Value<int?>("iIndex") ?? 1, 1);
-                return Done(Store.Query("select i.softid as softId, i.item_id as itemId, i.item_name as itemName, i.item_subno as subNo,"
+                return Done(Store.Query("TYPES ,,,,,,,decimal,decimal,decimal,,,,decimal,decimal,decimal;"
+                    + " select i.softid as softId, i.item_id as itemId, i.item_name as itemName, i.item_subno as subNo,"
                     + " i.item_barcode as barcode, i.item_size as size, i.unit_no as unit, ifnull(s.stock_qty,0) as stock,"
                     + " ifnull(i.in_prc,0) as inPrice, ifnull(i.sale_prc,0) as salePice, i.cls_no as clsNo, i.big_barcode as bigBarcode,"
                     + " i.maxunit_no as bigUnitNo, ifnull(i.unit_factor,0) as unitFactor, ifnull(i.big_inprc,0) as bigInPrice,"

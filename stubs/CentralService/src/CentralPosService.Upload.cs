@@ -2,7 +2,8 @@
 // with their lines and payments, the operation log, shifts, abnormal sales and till orders are kept in the store
 // under the caller's company; the member server takes the member sales the same way, and a sale's stored-value pays
 // are taken from the members' balances. Also the ID photos of
-// farm-supply sales, the version log the logins send and the opening clear-down check.
+// farm-supply sales, the version log the logins send, the opening clear-down check and the sums of a shift's orders
+// that its hand-over asks for.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -170,6 +171,44 @@ namespace CentralService
                 bool isClear = cleared > param.dataClearVerion;
                 return new DataClearResult { bResult = true, IsDataClear = isClear, errMsg = isClear ? "后台已开业清库" : string.Empty };
             });
+        }
+
+        /// <summary>
+        /// pos订货退货金额汇总 (SePosOrderParam, the hand-over's prepaid orders): the pays of the orders the caller's company
+        /// uploaded in the shift (dealNo), of that order_flag when orderflag is given, summed by pay way; every row carries
+        /// the number of those orders (yfSum).
+        /// </summary>
+        public string SelectPosOrderAmt(string json, string md5, string key)
+        {
+            return Serve(json, md5, key, req => Done(Store.Query("TYPES ,decimal,int; select p.pay_way, sum(p.pay_amt) as pay_amt,"
+                + " (select count(*)" + ShiftOrders + ") as yfSum from pos_pay_order p where p.softid=@softid and p.sheet_no in"
+                + " (select m.sheet_no" + ShiftOrders + ") group by p.pay_way order by p.pay_way", ShiftArgs(req))));
+        }
+
+        /// <summary>
+        /// 订货退货金额汇总 (SePosOrderParam): the deposits taken (RecAmt) and refunded (RefundAmt, the negative pays) on the
+        /// shift's orders, each also by pay way with the pay's name.
+        /// </summary>
+        public string SelectOrderAmt(string json, string md5, string key)
+        {
+            return Serve(json, md5, key, req =>
+            {
+                List<pos_paySumAmt> sums = Store.Query("TYPES ,,decimal; select p.pay_way, b.pay_name, sum(p.pay_amt) as pay_amt from pos_pay_order p"
+                    + " left join bi_payinfo b on b.softid=p.softid and b.pay_way=p.pay_way where p.softid=@softid and p.sheet_no in"
+                    + " (select m.sheet_no" + ShiftOrders + ") group by p.pay_way, p.pay_amt < 0 order by p.pay_way", ShiftArgs(req))
+                    .Rows.Cast<DataRow>().Select(r => new pos_paySumAmt { pay_way = r["pay_way"].ToStringEx(), pay_name = r["pay_name"].ToStringEx(), pay_amt = Utils.ToDecimal(r["pay_amt"]) }).ToList();
+                List<pos_paySumAmt> refunds = sums.Where(s => s.pay_amt < 0).ToList();
+                List<pos_paySumAmt> taken = sums.Except(refunds).ToList();
+                return Done(new pos_payorderAmt { RecAmt = taken.Sum(s => s.pay_amt), RecAmtInfo = taken, RefundAmt = refunds.Sum(s => s.pay_amt), RefundAmtInfo = refunds });
+            });
+        }
+
+        private const string ShiftOrders = " from pos_master_order m where m.softid=@softid and m.deal_no=@deal and (@flag='' or m.order_flag=@flag)";
+
+        private static object[] ShiftArgs(Request req)
+        {
+            SePosOrderParam param = req.As<SePosOrderParam>();
+            return new object[] { "@softid", req.Softid, "@deal", param.dealNo, "@flag", param.orderflag ?? string.Empty };
         }
     }
 }

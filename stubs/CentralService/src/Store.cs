@@ -80,11 +80,11 @@ namespace CentralService
         }
 
         /// <summary>
-        /// Writes each JSON object as a row of the table (replacing the row with the same key), with the fields of set
-        /// over the object's (a field's name matches a column's in any case); all rows in one transaction. Returns the
-        /// rows written.
+        /// Writes each JSON object as a row of the table (replacing the row with the same key, or with merge updating
+        /// only the columns the object gives), with the fields of set over the object's (a field's name matches a
+        /// column's in any case); all rows in one transaction. Returns the rows written.
         /// </summary>
-        public int Save(string table, IEnumerable<JObject> rows, object set = null)
+        public int Save(string table, IEnumerable<JObject> rows, object set = null, bool merge = false)
         {
             List<string> names = Columns(table);
             JObject over = set == null ? null : JObject.FromObject(set);
@@ -106,8 +106,9 @@ namespace CentralService
                         List<JProperty> fields = row.Properties().Where(p => names.Contains(p.Name, StringComparer.OrdinalIgnoreCase)
                             && p.Value is JValue && ((JValue)p.Value).Value != null && p.Name != "last_change").ToList();
                         if (fields.Count == 0) continue;
-                        string sql = string.Format("insert or replace into {0} ({1}) values ({2})", table,
-                            string.Join(",", fields.Select(p => p.Name)), string.Join(",", fields.Select((p, i) => "@p" + i)));
+                        string sql = string.Format("insert {3}into {0} ({1}) values ({2}){4}", table,
+                            string.Join(",", fields.Select(p => p.Name)), string.Join(",", fields.Select((p, i) => "@p" + i)), merge ? "" : "or replace ",
+                            merge ? " on conflict do update set " + string.Join(",", fields.Select(p => p.Name + "=excluded." + p.Name)) : "");
                         using (SQLiteCommand cmd = new SQLiteCommand(sql, con, tran))
                         {
                             for (int i = 0; i < fields.Count; i++)
