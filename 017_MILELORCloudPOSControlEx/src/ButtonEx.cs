@@ -301,10 +301,10 @@ namespace MILELOR.Cloud.POS.ControlEx
             set { mText = value; this.Invalidate(); }
         }
         /// <summary>
-        /// Text is an alias of ButtonText, so text set through the designer or data binding becomes
-        /// the drawn caption.
+        /// The control's own Text, drawn only where no ButtonText is set (the designers set an older
+        /// Text after ButtonText).
         /// </summary>
-        public override string Text { get => ButtonText; set => ButtonText = value; }
+        public override string Text { get => base.Text; set { base.Text = value; this.Invalidate(); } }
 
         private ContentAlignment mTextAlign = ContentAlignment.MiddleCenter;
         [
@@ -508,7 +508,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                 // The two text boxes overlap by 5 pixels. With Height 60 and FunckeyHeight 15, the
                 // main text spans y 8 to 48 and the shortcut spans y 43 to 58. The width of Width
                 // − 17 leaves 8 pixels on the left and 9 on the right.
-                g.DrawString(this.mText, this.mForeFont,
+                g.DrawString(string.IsNullOrEmpty(this.mText) ? this.Text : this.mText, this.mForeFont,
                     new SolidBrush(this.ForeColor), strRect, sf);
                 #endregion
 
@@ -525,7 +525,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                 // Without a shortcut, the text gets an 8-pixel margin at the left and top and 9
                 // pixels at the right and bottom.
                 Rectangle strRect = new Rectangle(8, 8, (this.Width - 17), (this.Height - 17));
-                g.DrawString(this.mText, this.mForeFont,
+                g.DrawString(string.IsNullOrEmpty(this.mText) ? this.Text : this.mText, this.mForeFont,
                     new SolidBrush(this.ForeColor), strRect, sf);
             }
 

@@ -4,7 +4,8 @@
 // SetFetchSale as pos_bi_item (the line's quantity, price, amount, memo, salesman and flavours),
 // with the sheet number, the member the held sale keeps in vip_no ("number:type:points flag:
 // balance:points"), the salesman, the receipt number kept in org_sheet and the desk; the caller
-// deletes the held sheet once its lines are back.
+// deletes the held sheet once its lines are back. The list shows the amount the screens hold a
+// sale with (pay_amt, as org_amt).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -33,7 +34,7 @@ namespace MILELOR.Cloud.POS.Pub
             dgvSheet = new DataGridView() { Location = new Point(10, 40), Size = new Size(480, 240), ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false };
             dgvSheet.Columns.Add("sheet_no", "挂单号");
             dgvSheet.Columns.Add("oper_date", "时间");
-            dgvSheet.Columns.Add("real_amt", "金额");
+            dgvSheet.Columns.Add("pay_amt", "金额");
             dgvSheet.Columns.Add("desk_no", "桌号");
             dgvSheet.CellDoubleClick += new DataGridViewCellEventHandler(dgvSheet_CellDoubleClick);
             btnOk = new Bntex() { Name = "btnOk", ButtonText = "取单", Location = new Point(280, 290), Size = new Size(100, 40) };
@@ -54,7 +55,7 @@ namespace MILELOR.Cloud.POS.Pub
             masters = bizSale.Pos_MasterQuery(new pos_masterParam() { softid = SysPara.softid, sheet_type = "21", oper_id = SysPara.operId, orderby = "oper_date desc" }, "");
             foreach (pos_master m in masters)
             {
-                dgvSheet.Rows.Add(m.sheet_no, m.oper_date, Utils.ToDecimal(m.real_amt).ToString("0.00"), m.desk_no);
+                dgvSheet.Rows.Add(m.sheet_no, m.oper_date, Utils.ToDecimal(m.pay_amt).ToString("0.00"), m.desk_no);
             }
         }
 

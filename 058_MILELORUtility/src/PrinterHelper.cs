@@ -25,7 +25,7 @@ namespace MILELOR.Utility
         /// Read once when the class is first touched, so every call through OpenPrinter keeps using
         /// the default printer chosen at that moment, even if the user changes the default later.
         /// </summary>
-        private static string printerName = new LocalPrintServer().DefaultPrintQueue.Name;
+        private static string printerName = new PrinterSettings().PrinterName; // the default printer, as LocalPrintServer gives it (System.Printing is not in Mono)
         [DllImport("winspool.drv", EntryPoint = "OpenPrinter", SetLastError = true, CharSet = CharSet.Auto)]
         private static extern bool OpenPrinter(string pPrinterName, out IntPtr hPrinter, IntPtr pDefault);
 

@@ -34,7 +34,7 @@ namespace MILELOR.Cloud.POS
         {
             try
             {
-                string fileName = Process.GetCurrentProcess().MainModule.FileName;
+                string fileName = CurProc.ExeName; // the program's .exe (under Mono the process's main module is the runtime)
                 // The new instance is given the application folder as its working directory, so
                 // relative paths resolve the same way they did in this one.
                 ProcessStartInfo info2 = new ProcessStartInfo { WorkingDirectory = CurProc.AppDir, FileName = fileName, UseShellExecute = true };

@@ -26,7 +26,7 @@ namespace MILELOR.Cloud.POS
         {
             try
             {
-                string exeName = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
+                string exeName = CurProc.ExeName; // the program's .exe (under Mono the process's main module is the runtime)
                 ProcessStartInfo psInfo = new ProcessStartInfo();
                 psInfo.WorkingDirectory = CurProc.AppDir;
                 // UseShellExecute is set so the new instance starts through the shell rather than

@@ -42,7 +42,7 @@ namespace MILELOR.Cloud.POS
             // that the restart failed.
             try
             {
-                string path = Process.GetCurrentProcess().MainModule.FileName;
+                string path = CurProc.ExeName; // the program's .exe (under Mono the process's main module is the runtime)
                 ProcessStartInfo info = new ProcessStartInfo();
                 info.WorkingDirectory = CurProc.AppDir;
                 info.FileName = path;

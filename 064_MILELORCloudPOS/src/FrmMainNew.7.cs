@@ -33,7 +33,7 @@ namespace MILELOR.Cloud.POS
             {
                 // Relaunches the same executable the current process was started from, so the copy
                 // that comes up matches the running one.
-                string appPath = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
+                string appPath = CurProc.ExeName; // the program's .exe (under Mono the process's main module is the runtime)
                 System.Diagnostics.ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo();
                 info.WorkingDirectory = CurProc.AppDir;
                 info.FileName = appPath;

@@ -25,7 +25,7 @@ namespace MILELOR.Cloud.POS
 				// The relaunch is started only after Exit has been requested, so the old and new
 				// instances briefly overlap; the loop then kills the current process outright so
 				// it never lingers waiting for the message loop to finish.
-				string fileName = Process.GetCurrentProcess().MainModule.FileName;
+				string fileName = CurProc.ExeName; // the program's .exe (under Mono the process's main module is the runtime)
 				ProcessStartInfo processStartInfo = new ProcessStartInfo();
 				processStartInfo.WorkingDirectory = CurProc.AppDir;
 				processStartInfo.FileName = fileName;

@@ -30,32 +30,11 @@ namespace BackEnd.Tests.CloudPOS
         [Fact]
         public void FrmMain_SaleWithQuantityAndDiscount_PaidInCash_ThenReturned()
         {
-            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
-            Exec(DbOperate.Down,
-                "insert into sys_param(softid,sys_id,sys_value,is_disp) values(7,'10040022','75','1')",
-                "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(7,'100','人民币','1',1)",
-                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,11,'01','00','10001','6900000000017','矿泉水','瓶',2.5,2.5,'01','1','0','1','0')",
-                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,12,'01','00','10002','6900000000024','面包','个',7.5,7.5,'01','1','0','1','0')");
-            Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
-            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
-            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
             SetupSet setup = new SetupSet();
             // Receipts print through the driver, to the receipt queue at the local port.
             setup.setupPrintSet = new SetupPrintSet { PrintType = PrintMode.DrivePost, PrinterName = ReceiptPrinter.Queue, IsPrint = true, IsNormalPrint = true };
-            Xml.SaveConfig(setup);
-            SysPara.RefreshSetup();
-            // As the offline login leaves them: the operator of branch 0022 at till 75, whose role
-            // grants quantity changes (A0), pay (A1), discounts (AA) and returns (BA), and the open shift.
-            SysPara.softid = 7;
-            SysPara.BranchNo = "0022";
-            SysPara.Jh = "75";
-            SysPara.operId = "1002";
-            SysPara.sGrant = "A0,A1,AA,BA";
-            SysPara.DealNo = "D0001";
-            SysPara.Trade = PosTrade.Retail;
-            SysPara.Net = false;
-            SysPara.VipNet = false;
-            SysPara.LostNet = true;
+            // Quantity changes (A0), pay (A1), discounts (AA) and returns (BA).
+            string oldConfig = Prepare(setup, "A0,A1,AA,BA");
             FrmMain frm = null;
             string total = null;
             string[] receipts;
@@ -108,9 +87,7 @@ namespace BackEnd.Tests.CloudPOS
             }
             finally
             {
-                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
-                SysPara.LostNet = false;
-                SysPara.RefreshSetup();
+                Restore(oldConfig);
             }
 
             Assert.Equal("13.50", total);
@@ -137,25 +114,7 @@ namespace BackEnd.Tests.CloudPOS
         [Fact]
         public void FrmMainAI_ScansTwoItems()
         {
-            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
-            Exec(DbOperate.Down,
-                "insert into sys_param(softid,sys_id,sys_value,is_disp) values(7,'10040022','75','1')",
-                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,11,'01','00','10001','6900000000017','矿泉水','瓶',2.5,2.5,'01','1','0','1','0')",
-                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,12,'01','00','10002','6900000000024','面包','个',7.5,7.5,'01','1','0','1','0')");
-            Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
-            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
-            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
-            Xml.SaveConfig(new SetupSet());
-            SysPara.RefreshSetup();
-            SysPara.softid = 7;
-            SysPara.BranchNo = "0022";
-            SysPara.Jh = "75";
-            SysPara.operId = "1002";
-            SysPara.DealNo = "D0001";
-            SysPara.Trade = PosTrade.Retail;
-            SysPara.Net = false;
-            SysPara.VipNet = false;
-            SysPara.LostNet = true;
+            string oldConfig = Prepare(new SetupSet(), "");
             FrmMainAI frm = null;
             string lines = null;
             try
@@ -170,11 +129,84 @@ namespace BackEnd.Tests.CloudPOS
             }
             finally
             {
-                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
-                SysPara.LostNet = false;
+                Restore(oldConfig);
             }
 
             Assert.Equal("矿泉水:2.50,面包:7.50", lines);
+        }
+
+        /// <summary>
+        /// 挂单 with items in the cart holds the sale; with the cart empty it opens 取单 (042
+        /// FrmFetchSale), which lists the held sale with the amount it was held with.
+        /// </summary>
+        [Fact]
+        public void FrmMain_HeldSale_IsListedWithItsAmount()
+        {
+            // 挂单取单 (AC).
+            string oldConfig = Prepare(new SetupSet(), "AC");
+            FrmMain frm = null;
+            string amount = null;
+            try
+            {
+                Run(() => frm = new FrmMain(),
+                    Wait(() => frm.Visible),
+                    Do(() => Scan(frm, "6900000000024")),
+                    Wait(() => FrmMain.listUserItem.Count == 1),
+                    Do(() => Call(frm, "btnSaveSale_Click")),
+                    Wait(() => FrmMain.listUserItem.Count == 0),
+                    Do(() => Call(frm, "btnSaveSale_Click")),
+                    Wait(() => Dialog("FrmFetchSale") != null),
+                    Do(() =>
+                    {
+                        DataGridView list = Field<DataGridView>(Dialog("FrmFetchSale"), "dgvSheet");
+                        amount = Convert.ToString(list.Rows[0].Cells[list.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == "金额").Index].Value);
+                    }));
+            }
+            finally
+            {
+                Restore(oldConfig);
+            }
+
+            Assert.Equal("7.50", amount);
+        }
+
+        /// <summary>
+        /// The local data (till 75 of branch 0022, cash, the water and the bread, the open shift),
+        /// the settings and the cashier as the offline login leaves him, with his role's grants;
+        /// returns the Config.xml it replaces.
+        /// </summary>
+        private static string Prepare(SetupSet setup, string grants)
+        {
+            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
+            Exec(DbOperate.Down,
+                "insert into sys_param(softid,sys_id,sys_value,is_disp) values(7,'10040022','75','1')",
+                "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(7,'100','人民币','1',1)",
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,11,'01','00','10001','6900000000017','矿泉水','瓶',2.5,2.5,'01','1','0','1','0')",
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,12,'01','00','10002','6900000000024','面包','个',7.5,7.5,'01','1','0','1','0')");
+            Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            Xml.SaveConfig(setup);
+            SysPara.RefreshSetup();
+            SysPara.softid = 7;
+            SysPara.BranchNo = "0022";
+            SysPara.Jh = "75";
+            SysPara.operId = "1002";
+            SysPara.sGrant = grants;
+            SysPara.DealNo = "D0001";
+            SysPara.Trade = PosTrade.Retail;
+            SysPara.Net = false;
+            SysPara.VipNet = false;
+            SysPara.LostNet = true;
+            return oldConfig;
+        }
+
+        private static void Restore(string oldConfig)
+        {
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+            SysPara.LostNet = false;
+            SysPara.RefreshSetup();
         }
 
         private static Delegate Wait(Func<bool> until) { return until; }

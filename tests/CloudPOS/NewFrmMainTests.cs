@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -11,6 +12,7 @@ using MILELOR.Cloud.POS.FormMain;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Enum;
 using MILELOR.Cloud.POS.Model.Static;
+using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Pub.Controller;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
@@ -39,20 +41,7 @@ namespace BackEnd.Tests.CloudPOS
             string sheetNo = null;
             try
             {
-                Run(() => new NewFrmMain(), main =>
-                {
-                    Control sale = Field<Control>(main, "uCtrlSale");
-                    return new Delegate[]
-                    {
-                        Wait(() => main.Visible && main.Opacity == 1),
-                        Do(() => Type(Field<TextBox>(sale, "txtUser"), Barcode)),
-                        Wait(() => ShoppingCatController.GetItemControlsCount == 1),
-                        Do(() => { sheetNo = ShoppingCatController.GetFlowNo(false); KeyDown(main, Keys.Enter); }),
-                        Wait(() => Open<FrmPayNew>() != null),
-                        Do(() => PayCash(Open<FrmPayNew>(), "5")),
-                        Wait(() => Open<FrmPayNew>() == null && ShoppingCatController.GetItemControlsCount == 0)
-                    };
-                });
+                Run(() => new NewFrmMain(), main => Sale(main, no => sheetNo = no));
             }
             finally
             {
@@ -109,6 +98,67 @@ namespace BackEnd.Tests.CloudPOS
         }
 
         /// <summary>
+        /// With no shift open (as after 交班 and the restart), the first item scanned opens 当班
+        /// (FrmDealNow) before it goes in the cart, as style 0 does; the sale is saved in the shift
+        /// opened there.
+        /// </summary>
+        [Fact]
+        public void Style2_WithNoShiftOpen_OpensOneBeforeSelling()
+        {
+            string config = Prepare(2, false);
+            string sheetNo = null;
+            try
+            {
+                Run(() => new NewFrmMain(), main => Sale(main, no => sheetNo = no, new[]
+                {
+                    Wait(() => Open<FrmDealNow>() != null),
+                    Do(() =>
+                    {
+                        FrmDealNow dealNow = Open<FrmDealNow>();
+                        Field<TextBox>(dealNow, "txtMoney").Text = "100";
+                        typeof(FrmDealNow).GetMethod("DealOn", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dealNow, null);
+                    })
+                }));
+            }
+            finally
+            {
+                Restore(config);
+            }
+
+            string dealNo = Column(Select(DbOperate.Up, "select deal_no from pos_deal where oper_id='1002'"), "deal_no");
+            Assert.NotEqual("", dealNo);
+            Assert.Equal(dealNo, Column(Select(DbOperate.Up, "select deal_no from pos_master where sheet_no='" + sheetNo + "'"), "deal_no"));
+            Assert.Contains("当班成功", messages);
+        }
+
+        /// <summary>
+        /// 交班 after a sale opens the hand-over screen (FrmDealOff1), whose summary shows the shift's
+        /// amounts as the printed sheet has them: the sales, the cash taken and the cash to hand in.
+        /// </summary>
+        [Fact]
+        public void Style2_HandOverScreen_ShowsTheShiftsAmounts()
+        {
+            string config = Prepare(2);
+            List<string> summary = null;
+            try
+            {
+                Run(() => new NewFrmMain(), main => Sale(main, no => { }).Concat(new[]
+                {
+                    Do(() => StaticDelegate._showMoreFrm(EnumChildrenFrm.交班)),
+                    Wait(() => Open<FrmDealOff1>() != null && (summary = Summary(Open<FrmDealOff1>())).Count > 0)
+                }).ToArray());
+            }
+            finally
+            {
+                Restore(config);
+            }
+
+            Assert.Contains("实销金额:2.50", summary);
+            Assert.Contains("人民币支付:2.50", summary);
+            Assert.Contains("实际应交金额:2.50", summary);
+        }
+
+        /// <summary>
         /// The More menu's 退货 (FrmMoreControll) turns a sale with an empty cart into a return: the
         /// cart (042 ShoppingCatController) takes it as its return mode and the lines then scanned
         /// are return lines.
@@ -135,20 +185,21 @@ namespace BackEnd.Tests.CloudPOS
         /// The local data, the cashier as the login leaves him, and Config.xml with the main
         /// style; returns the Config.xml it replaces.
         /// </summary>
-        private string Prepare(int posMainStyle)
+        private string Prepare(int posMainStyle, bool shift = true)
         {
             Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
             Exec(DbOperate.Down,
                 "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(7,'100','人民币','1',1)",
                 "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,11,'01','00','10001','" + Barcode + "','矿泉水','瓶',2.5,2.5,'01','1','0','1','0')");
-            Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
+            if (shift) Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
             SysPara.softid = 7;
             SysPara.BranchNo = "0022";
             SysPara.Jh = "75";
             SysPara.operId = "1002";
             SysPara.operName = "收银员";
-            SysPara.sGrant = "BA";
-            SysPara.DealNo = "D0001";
+            // Returns (BA) and the shift's 当班 and 交班 (A3).
+            SysPara.sGrant = "BA,A3";
+            SysPara.DealNo = shift ? "D0001" : "";
             SysPara.Trade = PosTrade.超市版;
             SysPara.Key = string.Empty;
             SysPara.Net = false;
@@ -195,6 +246,33 @@ namespace BackEnd.Tests.CloudPOS
             string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
             if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
             SysPara.RefreshSetup();
+        }
+
+        /// <summary>
+        /// The sale on the screen: the item scanned (then what opens before it goes in the cart),
+        /// Enter to pay, the cash tendered; sheetNo is handed the sale's number.
+        /// </summary>
+        private static Delegate[] Sale(Form main, Action<string> sheetNo, params Delegate[] beforeCart)
+        {
+            return new[]
+            {
+                Wait(() => main.Visible && main.Opacity == 1),
+                Do(() => Type(Field<TextBox>(Field<Control>(main, "uCtrlSale"), "txtUser"), Barcode)),
+            }.Concat(beforeCart).Concat(new[]
+            {
+                Wait(() => ShoppingCatController.GetItemControlsCount == 1),
+                Do(() => { sheetNo(ShoppingCatController.GetFlowNo(false)); KeyDown(main, Keys.Enter); }),
+                Wait(() => Open<FrmPayNew>() != null),
+                Do(() => PayCash(Open<FrmPayNew>(), "5")),
+                Wait(() => Open<FrmPayNew>() == null && ShoppingCatController.GetItemControlsCount == 0)
+            }).ToArray();
+        }
+
+        /// <summary>The rows the hand-over screen's summary (lblTotal) paints.</summary>
+        private static List<string> Summary(FrmDealOffNew dealOff)
+        {
+            IEnumerable rows = (IEnumerable)typeof(FrmDealOffNew).GetField("printLeft", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dealOff);
+            return rows.Cast<PrintItemBase>().Select(row => row.PrintText).ToList();
         }
 
         private static string Money(string value)

@@ -1,5 +1,9 @@
+using System;
 using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Windows.Forms;
+using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Pub.DrawControl;
 using Xunit;
@@ -35,6 +39,44 @@ namespace BackEnd.Tests.CloudPOSPub
                 head.isPrintInvoinceQrCode = true;
                 int with = CountNoteInk(panel);
                 Assert.True(with > without, "no invoice note drawn: " + without + " / " + with);
+            }
+        }
+
+        /// <summary>
+        /// A ButtonEx draws its ButtonText: the hand-over screen's designer sets an older Text after
+        /// it ("查询(F5)" on both hand-over buttons), which is drawn only on a button that has no
+        /// ButtonText.
+        /// </summary>
+        [Fact]
+        public void HandOverButtons_DrawTheirButtonText()
+        {
+            using (FrmDealOffNew frm = new FrmDealOffNew())
+            {
+                AssertDrawn("交班并登出(F2)", (ButtonEx)frm.Controls.Find("btnDealOff", true)[0]);
+                AssertDrawn("预打印(F1)", (ButtonEx)frm.Controls.Find("btnYuPrint", true)[0]);
+            }
+            using (Bntex textOnly = new Bntex { Size = new Size(100, 40), Text = "取单" })
+            {
+                AssertDrawn("取单", textOnly);
+            }
+        }
+
+        /// <summary>The button is drawn as it is drawn with caption its only text.</summary>
+        private static void AssertDrawn(string caption, ButtonEx button)
+        {
+            string drawn = Drawn(button);
+            button.ButtonText = button.Text = caption;
+            Assert.True(Drawn(button) == drawn, button.Name + " does not read " + caption);
+        }
+
+        private static string Drawn(Control c)
+        {
+            using (Bitmap bmp = new Bitmap(c.Width, c.Height))
+            using (MemoryStream png = new MemoryStream())
+            {
+                c.DrawToBitmap(bmp, new Rectangle(0, 0, c.Width, c.Height));
+                bmp.Save(png, ImageFormat.Png);
+                return Convert.ToBase64String(png.ToArray());
             }
         }
 

@@ -10,8 +10,9 @@ namespace MILELOR.Cloud.POS.ControlEx.Properties {
             return new System.Drawing.Bitmap(1, 1);
         }
 
-        public static System.Drawing.Bitmap btnNo { get { return Blank(); } }
-        public static System.Drawing.Bitmap btnOff { get { return Blank(); } }
+        // CheckBoxEx draws its 是/否 caption on these at its size in the designers (72x31), so they are blank at that size.
+        public static System.Drawing.Bitmap btnNo { get { return new System.Drawing.Bitmap(72, 31); } }
+        public static System.Drawing.Bitmap btnOff { get { return new System.Drawing.Bitmap(72, 31); } }
         public static System.Drawing.Bitmap card { get { return Blank(); } }
         public static System.Drawing.Bitmap card2 { get { return Blank(); } }
         public static System.Drawing.Bitmap check { get { return Blank(); } }

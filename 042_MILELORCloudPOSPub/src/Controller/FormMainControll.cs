@@ -61,6 +61,7 @@ namespace MILELOR.Cloud.POS.Pub.Controller
         /// <param name="IsItemNo">按货号检索</param>
         public static void AddSelectItem(string Contition, bool IsItemNo)
         {
+            if (!DealOn()) return;
             ItemQueryParam queryParam = new ItemQueryParam();
             queryParam.Contition = Contition;
             queryParam.IsItemNo = IsItemNo;
@@ -76,6 +77,15 @@ namespace MILELOR.Cloud.POS.Pub.Controller
             param.pageSize = int.MaxValue;
             List<bi_item> items = new BizItemInfo().GetItemInfoList(param, true);
             StaticDelegate._ShowItemInfos?.Invoke(queryParam, items);
+        }
+
+        /// <summary>
+        /// 未当班时先当班（同主界面样式 0 加商品前）：打开当班界面，仍未当班则不能继续
+        /// </summary>
+        private static bool DealOn()
+        {
+            if (string.IsNullOrWhiteSpace(SysPara.DealNo)) StaticDelegate._showMoreFrm?.Invoke(EnumChildrenFrm.日结查询);
+            return !string.IsNullOrWhiteSpace(SysPara.DealNo);
         }
 
         #region 加载
@@ -265,6 +275,7 @@ namespace MILELOR.Cloud.POS.Pub.Controller
                 StaticDelegate._SetLblMsg?.Invoke("请先选择商品！");
                 return;
             }
+            if (!DealOn()) return;
             SellWay sellWay = ShoppingCatController.GetSellWay();
             VipInfoModel vipModel = ShoppingCatController.GetVipModel();
             decimal payable = ShoppingCatController.GetOrderPriceTotal();
