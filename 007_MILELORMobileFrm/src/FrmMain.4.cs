@@ -535,6 +535,18 @@ namespace MILELOR.Mobile.Frm
                 lbSetupMsg.Visible = true;
                 ThreadStart threadStart = delegate ()
                 {
+                    // Off the UI thread the catch below does not reach the setup: a failure is
+                    // reported and the button enabled again here, as there.
+                    try
+                    {
+                        CheckAndSetupIIS();
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.WriteLog(typeof(FrmMain), ex);
+                        UtilityMessage_doMsg(false, "环境异常： " + ex.Message);
+                        btnIISHJ.Invoke((MethodInvoker)(() => btnIISHJ.Enabled = true));
+                    }
                 };
                 Thread th = new Thread(threadStart);
                 th.Start();
@@ -768,7 +780,7 @@ namespace MILELOR.Mobile.Frm
         /// <param name="e"></param>
         private void btnNextPageDB_Click(object sender, EventArgs e)
         {
-            tabDBSite.SelectedTab = tabDBConfig;
+            tabDBSite.SelectedTab = tabSiteConfig;
             tabDBSite_SelectedIndexChanged(null, null);
         }
 

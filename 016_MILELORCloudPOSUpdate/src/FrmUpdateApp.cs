@@ -112,12 +112,12 @@ namespace MILELOR.Cloud.POS.Update
                     }
                     else
                     {
-                        System.Windows.Forms.MessageBox.Show("无法关闭旧程序,可能其它程序正在使用，请重新升级！");
+                        Invoke((MethodInvoker)(() => MessageBox.Show("无法关闭旧程序,可能其它程序正在使用，请重新升级！")));
                     }
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show("升级包未找到!");
+                    Invoke((MethodInvoker)(() => MessageBox.Show("升级包未找到!")));
                 }
                 // Close runs on every path that did not throw, including after either message box.
                 Close();
@@ -125,7 +125,7 @@ namespace MILELOR.Cloud.POS.Update
             catch (System.Exception e)
             {
                 Log.Write(e);
-                System.Windows.Forms.MessageBox.Show("更新文件失败,请重试!" + e.Message);
+                Invoke((MethodInvoker)(() => MessageBox.Show("更新文件失败,请重试!" + e.Message)));
                 Close();
             }
         }

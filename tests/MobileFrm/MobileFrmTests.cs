@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using MILELOR.Mobile.Frm;
 using MILELOR.Mobile.Model;
 using MILELOR.Utility;
@@ -50,6 +51,62 @@ namespace BackEnd.Tests.MobileFrm
                 {
                     if (!p.HasExited) p.Kill();
                 }
+            }
+        }
+
+        /// <summary>
+        /// 安装IIS环境 checks and sets up IIS off the UI thread: here the Windows setup (dism) can't
+        /// start, the log box reports it and the button, disabled by the click, is enabled again.
+        /// </summary>
+        [Fact]
+        public void InstallIIS_ReportsTheSetupAndEnablesTheButtonAgain()
+        {
+            using (FrmMain main = new FrmMain())
+            {
+                Assert.NotEqual(IntPtr.Zero, main.Handle);
+                Control button = main.Controls.Find("btnIISHJ", true)[0];
+                ControlClick.Click(button);
+                Assert.False(button.Enabled);
+                for (int i = 0; i < 200 && !button.Enabled; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+                Assert.True(button.Enabled);
+                Assert.Contains("环境异常", main.Controls.Find("rLog", true)[0].Text);
+            }
+        }
+
+        /// <summary>
+        /// 下一步 on the database page goes on to the site page, whose deploy unpacks BWService.zip
+        /// (020's site, which the build ships beside the program) into the site's folder; the IIS
+        /// steps after it can't run here, and the deploy stops with the reason.
+        /// </summary>
+        [Fact]
+        public void SitePage_FollowsTheDatabasePageAndDeployUnpacksTheSite()
+        {
+            using (FrmMain main = new FrmMain())
+            {
+                TabControl tabs = (TabControl)main.Controls.Find("tabDBSite", true)[0];
+                tabs.SelectedTab = (TabPage)main.Controls.Find("tabDBConfig", true)[0];
+                ControlClick.Click(main.Controls.Find("btnNextPageDB", true)[0]);
+                Assert.Equal("tabSiteConfig", tabs.SelectedTab.Name);
+            }
+            string site = Path.Combine(Tl.GetBaseDirectory, "BWV10Service");
+            try
+            {
+                string path = string.Empty;
+                Result result = new FrmWebStie().CreateWebsite("BWV10Service", "BWV10Service", "BWV10Service", "V10", null, "8080", "127.0.0.1", "0",
+                    "127.0.0.1", "bw9ksyv10_a", "sa", "pw1", "1001", "lg1", "", "127.0.0.1", "8081", ref path);
+                Assert.False(result.bResult);
+                Assert.Contains("ldap", result.errMsg);
+                Assert.True(File.Exists(Path.Combine(site, "Test.ashx")));
+                Assert.True(File.Exists(Path.Combine(site, "config.xml")));
+                Assert.True(File.Exists(Path.Combine(site, "bin", "MILELOR.Mobile.Srv.dll")));
+            }
+            finally
+            {
+                if (Directory.Exists(site)) Directory.Delete(site, true);
             }
         }
 
