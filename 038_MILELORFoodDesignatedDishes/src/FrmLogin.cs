@@ -65,11 +65,16 @@ namespace MILELOR.Food.DesignatedDishes
                 MessageBoxEx.Show("请输入企业ID和操作员！");
                 return;
             }
+            if (txtPwd.Text.Trim() == "")
+            {
+                MessageBoxEx.Show("请输入密码！");
+                return;
+            }
             string branchNo = ConfigureList.ContainsKey("branchNo") ? ConfigureList["branchNo"] : Common.GetValue(0, "1015");
             LoginUserParam user = new LoginUserParam();
             user.iSoftid = softid.ToIntEx();
             user.sUserId = operId;
-            user.sUserPwd = txtPwd.Text;
+            user.sUserPwd = HashEncode.DePwd(txtPwd.Text.Trim());
             user.sBranch_no = branchNo;
             LoginUserResult result = Common.LocalLogin(user);
             if (!result.bResult)

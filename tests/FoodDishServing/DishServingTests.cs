@@ -1,11 +1,15 @@
 using System.Data;
 using System.Linq;
+using System.Windows.Forms;
 using BackEnd.Tests.FoodKitchenPrint;
+using BackEnd.Tests.FoodPOS;
 using MILELOR.DBUtility;
+using MILELOR.Food.DesignatedDishes;
 using MILELOR.Food.DesignatedDishes.BLL;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.HCModel;
 using MILELOR.Food.Model.PrintModel;
+using MILELOR.Utility;
 using MySql.Data.MySqlClient;
 using Xunit;
 
@@ -13,8 +17,9 @@ namespace BackEnd.Tests.FoodDishServing
 {
     /// <summary>
     /// The dish-serving station (038 with its 066 BLL) against the Food POS server: an operator of the
-    /// store logs in, the station lists the tables with dishes to serve and the dishes of a table, and
-    /// marks one served (划菜), which the server records on the dish's pos_hcflow row.
+    /// store (oper_pw the md5 of the password, as the back office stores it) logs in on 038's login, the
+    /// station lists the tables with dishes to serve and the dishes of a table, and marks one served
+    /// (划菜), which the server records on the dish's pos_hcflow row.
     /// </summary>
     [Collection("Food POS server")]
     public class DishServingTests
@@ -33,10 +38,21 @@ namespace BackEnd.Tests.FoodDishServing
                 + "insert into sys_oper (softid, oper_id, oper_name, role_id, branch_no, oper_pw, oper_status) values (1, @oper_id, 'RUNNER', '38', '0001', @oper_pw, '01');"
                 + "insert into bi_item (softid, item_id, item_subno, item_name, unit_no, sale_prc, print_flag) values (1, 38001, '38001', 'DUMPLING', 'PC', 10, '1');"
                 + "insert into bi_deskroom (softid, branch_jg, dr_no, dr_name, salearea_no, drtype_no, dr_sort, dr_status) values (1, '0001', 'T38', 'T38', '38', '01', 1, '01');",
-                new[] { new MySqlParameter("@oper_id", "3801"), new MySqlParameter("@oper_pw", "38pw") });
+                new[] { new MySqlParameter("@oper_id", "3801"), new MySqlParameter("@oper_pw", HashEncode.GetMD5("38pw")) });
             string sheetNo = TillOrder.Send("T38", 38001, "DUMPLING", 3m);
 
-            LoginUserResult login = Common.LocalLogin(new LoginUserParam { iSoftid = 1, sUserId = "3801", sUserPwd = "38pw", sBranch_no = Common.GetValue(0, "1015") });
+            // The login as Program opens it: no password, a wrong one, then the operator's.
+            FrmLogin login = null;
+            ScreenSteps screen = new ScreenSteps();
+            foreach (string pwd in new[] { " ", "38PW", "38pw" })
+                screen.Do("log in with '" + pwd + "'", () =>
+                {
+                    ScreenSteps.Field<Control>(login, "txtSoftid").Text = "1";
+                    ScreenSteps.Field<Control>(login, "txtName").Text = "3801";
+                    ScreenSteps.Field<Control>(login, "txtPwd").Text = pwd;
+                    ScreenSteps.Field<Button>(login, "btnOK").PerformClick();
+                });
+            screen.Wait("the login to close", () => !login.Visible).Run(() => login = new FrmLogin());
             DeskManager desks = new DeskManager();
             PageQueryResult<pos_hcflow> tables = desks.GetPageLst(new pos_hcflow { iPageIndex = 1, iPageSize = 50, softid = 1, branch_jg = "0001",
                 HCList = new[] { new bi_cookroomParam { cb_no = "0" } }.ToList() });
@@ -45,7 +61,8 @@ namespace BackEnd.Tests.FoodDishServing
             BizResult served = desks.HC_Update(new pos_hcflow { hc_no = dish.hc_no, flow_id = -1, hc_oper = "3801", hc_time = System.DateTime.Now,
                 sheet_no = sheetNo, bc_qty = 3m, hc_status = "1" });
 
-            Assert.True(login.bResult, login.errMsg);
+            Assert.Equal(new[] { "请输入密码！", "用户密码错误!" }, screen.Messages);
+            Assert.True(login.IsLogin);
             Assert.Contains(tables.LstResult.Single().DeskList, d => d.dr_No == "T38" && d.Sheet_No == sheetNo);
             Assert.Equal(new object[] { "DUMPLING", 3m, 0m }, new object[] { dish.item_name, dish.sub_qty, dish.hc_qty });
             Assert.True(served.bResult, served.errMsg);
