@@ -5,11 +5,14 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using BackEnd.Tests.FoodPOS;
 using MILELOR.DBUtility;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.RowNumber;
 using MILELOR.Food.RowNumber.BLL;
+using MILELOR.Food.RowNumber.CloudPattern;
+using MILELOR.Utility;
 using MySql.Data.MySqlClient;
 using Xunit;
 
@@ -79,6 +82,37 @@ namespace BackEnd.Tests.FoodQueueNumber
                 Assert.Null(Table(station, "T51"));
                 station.Close();
             }
+        }
+
+        /// <summary>
+        /// The station's login against an operator of the back office (oper_pw the md5 of the password): a
+        /// wrong password is refused with a message (the server gives none), the right one logs in.
+        /// </summary>
+        [Fact]
+        public void AnOperatorLogsIn_AndAWrongPasswordIsRefused()
+        {
+            DBHelperMySQL.ExecuteSql(PubConstant.ConnectionString,
+                "insert ignore into bi_branch (softid, branch_no, branch_name) values (1, '0001', 'STORE');"
+                + "insert into sys_role (softid, role_id, role_name) values (1, '51', 'HOST');"
+                + "insert into sys_oper (softid, oper_id, oper_name, role_id, branch_no, oper_pw, oper_status) values (1, '5101', 'HOST', '51', '0001', @pw, '01');",
+                new[] { new MySqlParameter("@pw", HashEncode.GetMD5("51pw")) });
+            FrmCloudLogin login = null;
+            Action<string> logIn = pwd =>
+            {
+                ScreenSteps.Field<Control>(login, "txtSoftid").Text = "1";
+                ScreenSteps.Field<Control>(login, "txtBranchNo").Text = "0001";
+                ScreenSteps.Field<Control>(login, "txtName").Text = "5101";
+                ScreenSteps.Field<Control>(login, "txtPwd").Text = pwd;
+                ControlClick.Click(ScreenSteps.Field<Control>(login, "btnLogin"));
+            };
+            ScreenSteps screen = new ScreenSteps();
+            screen.Do("a wrong password", () => logIn("15pw")).Wait("its message", () => screen.Messages.Count > 0)
+                .Do("the password", () => logIn("51pw")).Wait("the login", () => login.IsLogin)
+                .Run(() => login = new FrmCloudLogin());
+
+            Assert.Equal(new[] { "用户密码错误!" }, screen.Messages);
+            Assert.True(login.IsLogin);
+            Assert.Equal("5101", SysParam.operId);
         }
 
         /// <summary>

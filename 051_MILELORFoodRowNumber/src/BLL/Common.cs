@@ -135,7 +135,7 @@ namespace MILELOR.Food.RowNumber.BLL
                 }
                 else
                 {
-                    result.errMsg = objResult.errMsg;
+                    result.errMsg = string.IsNullOrEmpty(objResult.errMsg) ? "用户密码错误!" : objResult.errMsg;
                     result.sErrCode = 1005.ToStringEx();
                 }
             }
