@@ -2545,19 +2545,22 @@ namespace MILELOR.Food.Model
         // An alias carries the original's [Description]; Enum.ToString of a shared value may give either name.
         AllPos = 4,
         CMData = 5,
-        DealData = 6,
-        DishLog = 7,
-        MemLog = 8,
-        OffLog = 9,
-        PayLog = 10,
-        pos_deal = 11,
-        pos_master = 12,
-        pos_sortdata_local = 13,
         PosSaleActionSheet = 14,
         PosSaleSheet = 15,
-        Sales = 16,
-        sortNo = 17,
         log = Log,
+
+        // The upload (054 BizUpload), its backup copy (065 DalUpdata) and the sync window's list (025 TransFrmMain)
+        // name the same four kinds, in this order, that the server's upload (040 BizUpData) takes by name.
+        Sales = Sale,
+        DealData = Deal,
+        sortNo = Call,
+        pos_master = Sale,
+        pos_deal = Deal,
+        pos_sortdata_local = Call,
+        PayLog = Sale,
+        MemLog = Deal,
+        DishLog = Log,
+        OffLog = Call,
     }
 
     /// <summary>

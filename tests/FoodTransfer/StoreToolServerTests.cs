@@ -87,7 +87,7 @@ namespace BackEnd.Tests.FoodTransfer
                 List<string> shown = new List<string>();
                 BizUpload upload = new BizUpload();
                 upload.UpShowMsg += (msg, ok) => shown.Add(msg);
-                upload.UpPosSaleData(HashEncode.GetKey("1", "2501", "0001"), UpInfo.Sales);
+                upload.UpPosSaleData(HashEncode.GetKey("1", "2501", "0001"), UpInfo.PayLog); // the sync window's first kind
                 payload = BizUpload.upData as string;
                 return shown.ToArray();
             }
