@@ -543,7 +543,8 @@ namespace MILELOR.Food.POS.BLL
             List<PointEx> points = bizEx.GetCtrlPoint(panel.Width, panel.Height, row, col);
             for (int i = 0; i < points.Count - 1; i++)
             {
-                UserItem objUCtrlItemShow = new UserItem(UserItem.Style.Sale);
+                // Drawn as a dish (name, number, price, picture), what BindItem and the picture setting give the tile.
+                UserItem objUCtrlItemShow = new UserItem(UserItem.Style.Item);
                 objUCtrlItemShow.ShowSubNo = LocalConfig.ShowSubNo;
                 objUCtrlItemShow.ShowItemImage = LocalConfig.ShowItemPic;
                 // A new tile has no itemInfo yet, so BackImage stays null here unless UserItem
@@ -672,7 +673,8 @@ namespace MILELOR.Food.POS.BLL
                 {
                     break;
                 }
-                UserItem uItem = new UserItem(UserItem.Style.Sale);
+                // Drawn as a dish, as in InitItem.
+                UserItem uItem = new UserItem(UserItem.Style.Item);
                 uItem.ShowSubNo = LocalConfig.ShowSubNo;
                 uItem.ShowItemImage = LocalConfig.ShowItemPic;
                 if (LocalConfig.ShowItemPic && uItem.itemInfo?.picStream != null)

@@ -2274,10 +2274,11 @@ namespace MILELOR.Food.Model
         KaiTai = 90,
         KitchenDisplay = 91,
         LiPinQuan = 92,
-        MainMenu = 93,
+        // The names 032 BizSysMenu and 070 FrmMoreMenu give the bar's own 更多 and the 更多 panel's "＋" (as 030's ShowMainMenu = More).
+        MainMenu = More,
         MianDan = 94,
         ML = 95,
-        MoreMenu = 96,
+        MoreMenu = AddMenu,
         OpenDeskSafeCode = 97,
         OrderDiscount = 98,
         PagRDesk = 99,

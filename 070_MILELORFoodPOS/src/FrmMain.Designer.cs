@@ -264,7 +264,9 @@ namespace MILELOR.Food.POS
             this.txtSearch.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtSearch_KeyUp);
             this.txtSearch.TextChanged += new System.EventHandler(this.txtSearch_TextChanged);
             this.pnlTitle.Dock = System.Windows.Forms.DockStyle.Top;
-            this.pnlMenu.Dock = System.Windows.Forms.DockStyle.Bottom;
+            // The menu bar is one column of ten buttons (BizSysMenu.InitSysMenu), as wide as UCtrlMenu is drawn (98).
+            this.pnlMenu.Dock = System.Windows.Forms.DockStyle.Right;
+            this.pnlMenu.Width = 98;
             this.pnlSaleDetail.Dock = System.Windows.Forms.DockStyle.Left;
             this.pnlRight.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlTitle.Controls.Add(this.btnDesk);
