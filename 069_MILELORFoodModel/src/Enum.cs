@@ -1477,21 +1477,22 @@ namespace MILELOR.Food.Model
         // a name that differs from an existing member only in case or underscores is an alias of it.
         // An alias carries the original's [Description]; Enum.ToString of a shared value may give either name.
         // The names FrmMain's files set and MainShow reads for its five views are aliases of those views
-        // (the desk, ordering, checkout, desk search and dish search panels they show).
+        // (the desk, ordering, checkout, desk search and dish search panels they show), and so are the
+        // ordering and payment panels whose menu bars BizSysMenu reads (OrderPanel, HangPanel).
         BarOrder = Sale,
         Cart = Desk,
         CateringPanel = 8,
         CheckOut = Pay,
         DeskChoose = Desk,
         Detail = Pay,
-        HangPanel = 12,
+        HangPanel = Pay,
         Init = Desk,
         ItemChoose = Sale,
         LEFTSALE = Desk,
         MenuItem = Sale,
         Normal = 17,
         Order = Sale,
-        OrderPanel = 19,
+        OrderPanel = Sale,
         PrintOrPay = Pay,
         RestStatus = 21,
         SalesPanel = 22,

@@ -17,7 +17,8 @@ namespace BackEnd.Tests.FoodPOS
     /// login copies the menu template that mysqlfood.sql ships to the till (InsertMenu), the bar shows the tables panel's
     /// functions and its own 更多, 更多 lists the rest, and its "＋" opens the function list (FrmSysMenu) with the
     /// template's table functions. The order screen's dish tiles (the new layout, 7 rows of 12): the tile in the first
-    /// cell draws its dish (the name across the tile, number and price below) and a click on that cell orders it.
+    /// cell draws its dish (the name across the tile, number and price below) and a click on that cell orders it, with the
+    /// ordering functions on the bar.
     /// </summary>
     [Collection("Food POS server")]
     public class MainScreenDefaultsTests : IDisposable
@@ -110,6 +111,7 @@ namespace BackEnd.Tests.FoodPOS
             ScreenSteps.Sql("insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,print_flag) " +
                 "values(1,7721,'72','00','7721','DISH7721','PC',12,12,'01','1','0','1','1')");
             Till("72");
+            Assert.True(new BizSysOper().InsertMenu(SysParam.softId, SysParam.BranchNo, SysParam.Jh).bResult);
             DateTimeEx.SetDateTimeFormat();
 
             FrmMain main = null;
@@ -117,6 +119,7 @@ namespace BackEnd.Tests.FoodPOS
             Control dishes = null;
             UserItem first = null;
             int nameWidth = 0;
+            string[] bar = null;
             ScreenSteps steps = new ScreenSteps()
                 .Wait("the table", () => ScreenSteps.All(Main("uCtrlDesk")).OfType<UserItem>().Any(t => t.DeskInfo != null && t.DeskInfo.dr_no == "A721"))
                 .Do("click the table", () => ControlClick.Click(ScreenSteps.All(Main("uCtrlDesk")).OfType<UserItem>().First(t => t.DeskInfo != null && t.DeskInfo.dr_no == "A721")))
@@ -133,6 +136,7 @@ namespace BackEnd.Tests.FoodPOS
                 })
                 .Do("click it", () =>
                 {
+                    bar = Shown(Main("pnlMenu"));
                     nameWidth = NameWidth(first);
                     ControlClick.Click(first);
                 })
@@ -142,6 +146,8 @@ namespace BackEnd.Tests.FoodPOS
             Assert.Empty(steps.Messages);
             Assert.Equal(7721, first.itemInfo.item_id);
             Assert.Equal(12m, first.sale_prc);
+            // the ordering panel's bar holds the template's ordering functions
+            Assert.Equal(new[] { "删除", "修改数量", "减数量", "加口味", "添加备注", "送", "退", "退菜", "换菜", "更多" }, bar);
             Assert.True(nameWidth > first.Width / 2, "the dish's name takes " + nameWidth + " of the tile's " + first.Width + " pixels");
         }
     }
