@@ -920,7 +920,8 @@ namespace MILELOR.Food.Model
         Total = 5,
         Upload = 6,
         正常 = 7,
-        None = NONE,
+        // 收银汇总 (070 FrmTotCash) asks for None: every local payment, current and moved to history (041 DalRptTotCash's Current).
+        None = Current,
     }
 
     /// <summary>
@@ -1645,7 +1646,7 @@ namespace MILELOR.Food.Model
         BUFFET = 51,
         Cafeteria = 52,
         CAL = 53,
-        // The cart (070 UCtrlShoppingCart) totals the saved bill plus the new dishes for the table-service trade that the settings screen stores as 正餐.
+        // The cart (070 UCtrlShoppingCart) totals the saved bill plus the new dishes for the table-service trade (正餐).
         Canteen = 正餐,
         Club = 55,
         CoffeeMachine = 56,
@@ -1698,7 +1699,8 @@ namespace MILELOR.Food.Model
         快速 = 103,
         快餐 = 104,
         快餐挂单 = 105,
-        正餐 = 106,
+        // The settings screen (076 FrmSetup) stores 酒楼版本 (正餐) as TakeOut and reads it back as such.
+        正餐 = TakeOut,
         洗浴 = 107,
         酒吧 = 108,
         酒店 = 109,
