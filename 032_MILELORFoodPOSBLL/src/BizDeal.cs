@@ -842,9 +842,10 @@ namespace MILELOR.Food.POS.BLL
                 pParam.branch_no = SysParam.BranchNo;
                 pParam.deal_no = deal_no;
                 pParam.iPageSize = -1;
-                // Only the cloud service is used here, even in local mode, and the same holds for
-                // the next two methods.
-                result = AliSrvProxy.WebRequestQuery<pos_deal>(MILELOR.Food.Model.pubQueryModel.PosParam003, pParam);
+                if (SysParam.IsCloudModel)
+                    result = AliSrvProxy.WebRequestQuery<pos_deal>(MILELOR.Food.Model.pubQueryModel.PosParam003, pParam);
+                else
+                    result = PosProxy.WebRequestQuery<pos_deal>(MILELOR.Food.Model.pubQueryModel.PosParam003, pParam);
             }
             catch (System.Exception ex)
             {
@@ -865,7 +866,10 @@ namespace MILELOR.Food.POS.BLL
                 pParam.bizType = BizType.Simple_Query;
                 pParam.softid = SysParam.softId;
                 pParam.deal_no = deal_no;
-                result = AliSrvProxy.WebRequestQuery<pos_dealflow>(MILELOR.Food.Model.pubQueryModel.SspParam002, pParam);
+                if (SysParam.IsCloudModel)
+                    result = AliSrvProxy.WebRequestQuery<pos_dealflow>(MILELOR.Food.Model.pubQueryModel.SspParam002, pParam);
+                else
+                    result = PosProxy.WebRequestQuery<pos_dealflow>(MILELOR.Food.Model.pubQueryModel.SspParam002, pParam);
             }
             catch (System.Exception ex)
             {
