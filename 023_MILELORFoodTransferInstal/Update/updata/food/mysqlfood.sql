@@ -82,7 +82,8 @@ CREATE TABLE IF NOT EXISTS `bi_brand` (
   PRIMARY KEY (`softid`,`brand_no`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- CbInfoManager.cs, CookPrint/DalCookStatus.cs
+-- CbInfoManager.cs, CookPrint/DalCookStatus.cs; a section's slip rule (cookroom_rule 1 一菜一打, 2 一单一打, 3 一类一打), by
+-- which the kitchen printer prints and the till's 厨打监控 counts the waiting slips, is 一单一打 unless chosen (022's section screens)
 CREATE TABLE IF NOT EXISTS `bi_cbinfo` (
   `softid` int NOT NULL DEFAULT 0,
   `branch_jg` varchar(20) NOT NULL DEFAULT '',
@@ -91,7 +92,7 @@ CREATE TABLE IF NOT EXISTS `bi_cbinfo` (
   `cb_type` varchar(20) DEFAULT NULL,
   `cb_name` varchar(100) DEFAULT NULL,
   `allocate_cb_no` varchar(20) DEFAULT NULL,
-  `cookroom_rule` varchar(20) DEFAULT NULL,
+  `cookroom_rule` varchar(20) DEFAULT '2',
   `print_num` int DEFAULT 1,
   `print_line` int DEFAULT 0,
   `print_type` varchar(20) DEFAULT NULL,
