@@ -45,7 +45,7 @@ namespace BackEnd.Tests.FoodPOS
                     Form screen = open();
                     WinTimer timer = new WinTimer { Interval = 200 };
                     DateTime deadline = DateTime.Now.AddSeconds(seconds);
-                    timer.Tick += delegate { Tick(screen, timer, ref deadline); };
+                    timer.Tick += delegate { Tick(screen, ref deadline); };
                     screen.Shown += delegate { timer.Start(); };
                     Application.Run(screen);
                 }
@@ -53,19 +53,32 @@ namespace BackEnd.Tests.FoodPOS
                 {
                     error = ex;
                 }
+                finally
+                {
+                    done.Set();
+                }
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(seconds + 60)), "the screens did not close; at: " + (steps.Count > 0 ? steps.Peek().Key : "the end"));
+            Assert.True(done.Wait(TimeSpan.FromSeconds(seconds + 60)), "the screens did not close; at: " + (steps.Count > 0 ? steps.Peek().Key : "the end"));
             if (error != null)
                 throw new Exception(error.Message + "; messages: " + string.Join(" | ", Messages), error);
         }
 
         private Exception error;
+        private readonly ManualResetEventSlim done = new ManualResetEventSlim();
+        private bool exited;
 
-        private void Tick(Form screen, WinTimer timer, ref DateTime deadline)
+        private void Tick(Form screen, ref DateTime deadline)
         {
+            // Still ticking after the quit: under Mono, an Application.Exit the program called inside nested dialogs
+            // leaves their message loops waiting for a quit that never comes; the program is gone all the same.
+            if (exited)
+            {
+                done.Set();
+                return;
+            }
             try
             {
                 MessageBoxEx box = Application.OpenForms.OfType<MessageBoxEx>().FirstOrDefault(f => f.Visible);
@@ -88,7 +101,7 @@ namespace BackEnd.Tests.FoodPOS
                         top.Close();
                         return;
                     }
-                    timer.Stop();
+                    exited = true;
                     Application.ExitThread();
                     return;
                 }

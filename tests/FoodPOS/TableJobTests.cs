@@ -27,7 +27,7 @@ namespace BackEnd.Tests.FoodPOS
     /// the order screen.
     /// </summary>
     [Collection("Food POS server")]
-    public class TableJobTests : IDisposable
+    public partial class TableJobTests : IDisposable
     {
         /// <summary>A bill layout: title, table, bill number, the dishes, amount due, pay ways and amount paid.</summary>
         private const string BillLayout =
@@ -125,11 +125,11 @@ namespace BackEnd.Tests.FoodPOS
 
         /// <summary>
         /// A table is opened from its tile, a dish ordered from the menu (with its taste) and sent to the kitchen
-        /// (落单); afterOpen runs once the table is open.
+        /// (落单), after the steps before; afterOpen runs once the table is open.
         /// </summary>
-        private ScreenSteps OpenAndOrder(string drNo, int itemId, bool withTaste, Action afterOpen)
+        private ScreenSteps OpenAndOrder(string drNo, int itemId, bool withTaste, Action afterOpen, ScreenSteps before = null)
         {
-            ScreenSteps steps = new ScreenSteps()
+            ScreenSteps steps = (before ?? new ScreenSteps())
                 .Wait("the table", () => Tile(drNo) != null)
                 .Do("click the table", () => ControlClick.Click(Tile(drNo)))
                 .Wait("the open-table dialog", () => ScreenSteps.Open("FrmDeskOpen") != null)
@@ -210,24 +210,8 @@ namespace BackEnd.Tests.FoodPOS
             Func<string> printedText = () => { lock (printed) return Encoding.ASCII.GetString(printed.ToArray()); };
             System.Collections.Generic.List<ReportCountDetail> report = null;
 
-            ScreenSteps run = OpenAndOrder("A712", 7712, false, () => sheetNo = Desk("A712")["sheet_no"].ToString())
-                .Do("pay", () => ControlClick.Click(Main("btnPay")))
-                .Wait("the pay screen", () => Main("uCtrlPay").Visible)
-                .Do("pay in cash", () => ControlClick.Click(ScreenSteps.Field<Control>(Main("uCtrlPay"), "btnAccount")))
-                .Wait("the shift dialog or the bill paid", () => ScreenSteps.Open("FrmDealNow") != null || ScreenSteps.Open("FrmPayDisplay") != null)
-                .Do("start the shift when asked", () =>
-                {
-                    Form shift = ScreenSteps.Open("FrmDealNow");
-                    if (shift == null) return;
-                    ScreenSteps.Field<Control>(shift, "txtMoney").Text = "100";
-                    ControlClick.Click(ScreenSteps.All(shift).OfType<ButtonEx>().First(b => (b.Tag as string) == "enter"));
-                })
-                .Wait("the bill paid", () => ScreenSteps.Open("FrmPayDisplay") != null)
-                .Do("close the change", () => ControlClick.Click(ScreenSteps.Field<Control>(ScreenSteps.Open("FrmPayDisplay"), "btnOk")))
-                .Wait("the tables again and the bill printed", () => Main("uCtrlDesk").Visible && printedText().Contains("28.00"))
-                .Do("management", () => ControlClick.Click(Main("btnManager")))
-                .Wait("the management screen", () => ScreenSteps.Open("FrmManageMore") != null)
-                .Do("sale report", () => ControlClick.Click(ScreenSteps.Field<Control>(ScreenSteps.Open("FrmManageMore"), "btnSaleReport")))
+            ScreenSteps run = Manage(PayInCash(OpenAndOrder("A712", 7712, false, () => sheetNo = Desk("A712")["sheet_no"].ToString()))
+                .Wait("the tables again and the bill printed", () => Main("uCtrlDesk").Visible && printedText().Contains("28.00")), "btnSaleReport")
                 .Wait("the dishes sold", () =>
                 {
                     Form sold = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FrmSaleCountDetail");

@@ -1,0 +1,195 @@
+using System;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using MILELOR.Food.ControlEx;
+using MILELOR.Food.Model;
+using MILELOR.Food.POS;
+using MILELOR.Utility;
+using Xunit;
+
+namespace BackEnd.Tests.FoodPOS
+{
+    /// <summary>
+    /// The jobs behind the main screen's 管理 (FrmManageMore) on tables paid through the screen: 参数设置 (the
+    /// settings screen) with 酒楼版本, 收银汇总, 交班 (with the server in the zh-CN culture of the Chinese Windows the
+    /// programs target, as under the zh_CN.GBK locale), 交班查询 and 厨打监控.
+    /// </summary>
+    public partial class TableJobTests
+    {
+        private static bool managed;
+
+        private void EnterManagedTables()
+        {
+            if (managed)
+                return;
+            managed = true;
+            foreach (string desk in new[] { "A713", "A714", "A715", "A716", "A717" })
+                ScreenSteps.Sql("insert into bi_deskroom(softid,branch_jg,dr_no,dr_name,salearea_no,drtype_no,dr_sort,dr_status) values(1,'0001',@p0,@p0,'A7','T7',1,'01')", desk);
+            // the till's operator as the back office keeps it
+            ScreenSteps.Sql("insert ignore into sys_oper(softid,oper_id,oper_name,oper_status,branch_no) values(1,'1001',@p0,'01','0001')", "店长");
+        }
+
+        /// <summary>The bill paid in cash from the pay screen, the shift started on the way when none is open.</summary>
+        private ScreenSteps PayInCash(ScreenSteps steps)
+        {
+            return steps
+                .Do("pay", () => ControlClick.Click(Main("btnPay")))
+                .Wait("the pay screen", () => Main("uCtrlPay").Visible)
+                .Do("pay in cash", () => ControlClick.Click(ScreenSteps.Field<Control>(Main("uCtrlPay"), "btnAccount")))
+                .Wait("the shift dialog or the bill paid", () => ScreenSteps.Open("FrmDealNow") != null || ScreenSteps.Open("FrmPayDisplay") != null)
+                .Do("start the shift when asked", StartShift)
+                .Wait("the bill paid", () => ScreenSteps.Open("FrmPayDisplay") != null)
+                .Do("close the change", () => ControlClick.Click(ScreenSteps.Field<Control>(ScreenSteps.Open("FrmPayDisplay"), "btnOk")))
+                .Wait("the tables again", () => Main("uCtrlDesk").Visible);
+        }
+
+        private static void StartShift()
+        {
+            Form shift = ScreenSteps.Open("FrmDealNow");
+            if (shift == null) return;
+            ScreenSteps.Field<Control>(shift, "txtMoney").Text = "100";
+            ControlClick.Click(ScreenSteps.All(shift).OfType<ButtonEx>().First(b => (b.Tag as string) == "enter"));
+        }
+
+        /// <summary>A button of the management screen (管理).</summary>
+        private ScreenSteps Manage(ScreenSteps steps, string button)
+        {
+            return steps
+                .Do("management", () => ControlClick.Click(Main("btnManager")))
+                .Wait("the management screen", () => ScreenSteps.Open("FrmManageMore") != null)
+                .Do(button, () => ControlClick.Click(ScreenSteps.Field<Control>(ScreenSteps.Open("FrmManageMore"), button)));
+        }
+
+        private static void Close(string form)
+        {
+            ScreenSteps.Open(form).Close();
+        }
+
+        /// <summary>
+        /// The till was set to 酒楼版本 (正餐) on the settings screen, which restarts the program, whose login reads the
+        /// trade back from Config.xml; saved again through the screen, a table with two dishes sent to the kitchen
+        /// bills both and is paid in full.
+        /// </summary>
+        [Fact]
+        public void After_the_settings_are_saved_as_dinner_a_table_of_two_dishes_totals_and_checks_out()
+        {
+            EnterManagedTables();
+            PosConfig.PosInstance.deskSetup.posTrade = SysParam.Trade = PosTrade.TakeOut;
+            Xml.SaveConfig(PosConfig.PosInstance);
+            string sheetNo = null;
+            PosTrade saved;
+            try
+            {
+                ScreenSteps run = Manage(new ScreenSteps(), "btnSetUp")
+                    .Wait("the settings screen", () => ScreenSteps.Open("FrmSetup") != null)
+                    .Do("酒楼版本 and save", () =>
+                    {
+                        Form setup = ScreenSteps.Open("FrmSetup");
+                        Assert.True(ScreenSteps.Field<RadioButton>(setup, "rdoDinner").Checked);
+                        ScreenSteps.Field<RadioButton>(setup, "rdoDinner").Checked = true;
+                        ControlClick.Click(ScreenSteps.Field<Control>(setup, "btnSave"));
+                    })
+                    .Do("close the settings", () => Close("FrmSetup"))
+                    .Do("close the management screen", () => Close("FrmManageMore"));
+                run = PayInCash(OpenAndOrder("A713", 7712, false, () =>
+                {
+                    sheetNo = Desk("A713")["sheet_no"].ToString();
+                    ControlClick.Click(Dish(7711));
+                }, run));
+                run.Run(() => main = new FrmMain());
+
+                Assert.Contains(run.Messages, m => m.Contains("保存成功"));
+                saved = Xml.LoadCoinfig<PosConfig>("Config.xml").deskSetup.posTrade;
+            }
+            finally
+            {
+                File.Delete(Path.Combine(Xml.AppPath, "Config.xml"));
+            }
+            Assert.Equal(2, ScreenSteps.Query("select count(*) from pos_detail where sheet_no=@p0", sheetNo).Rows[0][0].ToIntEx());
+            DataRow bill = ScreenSteps.Query("select pay_status,real_amt from pos_master where sheet_no=@p0", sheetNo).Rows[0];
+            Assert.Equal("02", bill["pay_status"]);
+            Assert.Equal(56m, bill["real_amt"].ToDecimal());
+            DataRow pay = ScreenSteps.Query("select pay_way,pay_amt from pos_pay where sheet_no=@p0", sheetNo).Rows.Cast<DataRow>().Single();
+            Assert.Equal("100", pay["pay_way"]);
+            Assert.Equal(56m, pay["pay_amt"].ToDecimal());
+            Assert.Equal(PosTrade.正餐, saved);
+        }
+
+        /// <summary>收银汇总 lists each cashier's takings of the day by pay way, the two bills just paid among them.</summary>
+        [Fact]
+        public void The_cash_summary_lists_the_bills_paid()
+        {
+            EnterManagedTables();
+            DataGridView summary = null;
+            ScreenSteps run = Manage(PayInCash(OpenAndOrder("A715", 7712, false, () => { }, PayInCash(OpenAndOrder("A714", 7711, false, () => { })))), "btntotCash")
+                .Wait("the summary", () => ScreenSteps.Open("FrmTotCash") != null && (summary = ScreenSteps.Field<DataGridView>(ScreenSteps.Open("FrmTotCash"), "DG")).Rows.Count > 0);
+            run.Run(() => main = new FrmMain());
+
+            Assert.DoesNotContain(run.Messages, m => m.Contains("失败"));
+            decimal cash = ScreenSteps.Query("select sum(pay_amt) from pos_pay where pay_way='100'").Rows[0][0].ToDecimal();
+            Assert.True(cash >= 56m);
+            DataGridViewRow row = summary.Rows.Cast<DataGridViewRow>().Single();
+            Assert.Equal("店长", row.Cells["DG_oper_name_S"].Value);
+            Assert.Equal(cash.ToStringAmtEx(), row.Cells["DG_100_F"].Value);
+        }
+
+        /// <summary>
+        /// After a bill is paid, 交班 closes the shift on the server, running in the zh-CN culture (the dates of the shift's
+        /// takings go to MySQL as the culture writes them), and the program exits; started again, 交班查询 lists the
+        /// closed shift.
+        /// </summary>
+        [Fact]
+        public void The_shift_hands_over_and_shows_in_the_shift_list()
+        {
+            EnterManagedTables();
+            CultureInfo culture = CultureInfo.DefaultThreadCurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("zh-CN");
+            string dealNo = null;
+            try
+            {
+                ScreenSteps run = Manage(PayInCash(OpenAndOrder("A717", 7711, false, () => { })), "btnDealOff")
+                    .Wait("the hand-over screen", () => ScreenSteps.Open("FrmDealOff") != null)
+                    .Do("交班", () =>
+                    {
+                        dealNo = SysParam.DealNo;
+                        ControlClick.Click(ScreenSteps.Field<Control>(ScreenSteps.Open("FrmDealOff"), "btnDeal"));
+                    });
+                run.Run(() => main = new FrmMain());
+                Assert.Contains("交班成功！", run.Messages);
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = culture;
+            }
+            Assert.Equal(1, ScreenSteps.Query("select count(*) from pos_deal where deal_no=@p0 and end_date is not null", dealNo).Rows[0][0].ToIntEx());
+
+            DataGridView shifts = null;
+            ScreenSteps list = Manage(new ScreenSteps(), "btnDealQuery")
+                .Wait("the shift list", () => ScreenSteps.Open("FrmDealOffList") != null)
+                .Do("the shifts", () => shifts = ScreenSteps.Field<DataGridView>(ScreenSteps.Open("FrmDealOffList"), "dgvDealList"));
+            list.Run(() => main = new FrmMain());
+            Assert.Contains(shifts.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["deal_no"].Value == dealNo);
+        }
+
+        /// <summary>厨打监控 shows each kitchen section with the slips waiting for the kitchen printer.</summary>
+        [Fact]
+        public void The_kitchen_monitor_shows_the_lines_waiting()
+        {
+            EnterManagedTables();
+            UserItem section = null;
+            ScreenSteps run = Manage(OpenAndOrder("A716", 7711, false, () => { }), "btnKitchen")
+                .Wait("the kitchen sections", () => ScreenSteps.Open("FrmKitchenMonitory") != null &&
+                    (section = ScreenSteps.All(ScreenSteps.Open("FrmKitchenMonitory")).OfType<UserItem>().FirstOrDefault(u => u.Visible && u.CookRoom != null)) != null);
+            run.Run(() => main = new FrmMain());
+
+            // the slips waiting, one a send (the section's rule: 一单一打)
+            int waiting = ScreenSteps.Query("select count(distinct print_id) from pos_printdetail where softid=1 and cb_no='07' and print_flag='0'").Rows[0][0].ToIntEx();
+            Assert.True(waiting > 0);
+            Assert.Equal("07", section.CookRoom.cb_no);
+            Assert.Equal(waiting, section.order_qty);
+        }
+    }
+}
