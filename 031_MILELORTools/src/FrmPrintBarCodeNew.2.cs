@@ -5,6 +5,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using MILELOR.Tools.BLL;
+using MILELOR.Tools.HelperClass;
 using MILELOR.Tools.Model;
 using MILELOR.Cloud.POS;
 using SysPara = MILELOR.Tools.Model.SysPara;
@@ -85,11 +86,11 @@ namespace MILELOR.Tools
                                     DataGridViewComboBoxCell dgvc = new DataGridViewComboBoxCell();
                                     dgvc.Items.Add(item.unit_no);
                                     dgvc.Items.Add(item.maxunit_no);
-                                    dr.Cells["unit_no"] = dgvc;
+                                    GridView.SetCell(dr, "unit_no", dgvc);
                                 }
                                 else
                                 {
-                                    dr.Cells["unit_no"] = new DataGridViewTextBoxCell();
+                                    GridView.SetCell(dr, "unit_no", new DataGridViewTextBoxCell());
                                 }
                                 dr.Cells["unit_no"].Value = item.unit_no;
                                 dr.Cells["orgUnit"].Value = item.unit_no;
@@ -97,13 +98,13 @@ namespace MILELOR.Tools
                             }
                             else if (!string.IsNullOrWhiteSpace(item.unit_no) && string.IsNullOrWhiteSpace(item.maxunit_no))
                             {
-                                dr.Cells["unit_no"] = new DataGridViewTextBoxCell();
+                                GridView.SetCell(dr, "unit_no", new DataGridViewTextBoxCell());
                                 dr.Cells["unit_no"].Value = item.unit_no;
                                 dr.Cells["orgUnit"].Value = item.unit_no;
                             }
                             else
                             {
-                                dr.Cells["unit_no"] = new DataGridViewTextBoxCell();
+                                GridView.SetCell(dr, "unit_no", new DataGridViewTextBoxCell());
                                 dr.Cells["unit_no"].ReadOnly = true;
                             }
                             dr.Cells["sup_name"].Value = item.sup_name == null ? "" : item.sup_name;
@@ -173,12 +174,12 @@ namespace MILELOR.Tools
                                 // loses any small/big drop-down set up above.
                                 if (unitchange == "1" && IsWeight(item.item_id))
                                 {
-                                    dr.Cells["unit_no"] = new DataGridViewTextBoxCell();
+                                    GridView.SetCell(dr, "unit_no", new DataGridViewTextBoxCell());
                                     dr.Cells["unit_no"].Value = "斤";
                                 }
                                 else if (unitchange == "2" && IsWeight(item.item_id))
                                 {
-                                    dr.Cells["unit_no"] = new DataGridViewTextBoxCell();
+                                    GridView.SetCell(dr, "unit_no", new DataGridViewTextBoxCell());
                                     dr.Cells["unit_no"].Value = "500g";
                                 }
                                 dr.Cells["valid_flag"].Value = curItem?.valid_flag;

@@ -60,7 +60,7 @@ namespace MILELOR.Tools
             this.panelLine4 = new MILELOR.Cloud.POS.ControlEx.PanelLine(this.components);
             this.panelLine10 = new MILELOR.Cloud.POS.ControlEx.PanelLine(this.components);
             this.chkSelAll = new System.Windows.Forms.CheckBox();
-            this.DGItem = new System.Windows.Forms.DataGridView();
+            this.DGItem = new MILELOR.Tools.HelperClass.GridView();
             this.panelLine2 = new MILELOR.Cloud.POS.ControlEx.PanelLine(this.components);
             this.panelLine9 = new MILELOR.Cloud.POS.ControlEx.PanelLine(this.components);
             this.pnlWeight = new MILELOR.Cloud.POS.ControlEx.PanelLine(this.components);

@@ -98,7 +98,7 @@ namespace MILELOR.Tools
         private ToolStripLabel toolMoldName;
         private ContextMenuStrip conMenu;
         private PanelLine panelLine10;
-        private DataGridView DGItem;
+        private MILELOR.Tools.HelperClass.GridView DGItem;
         private CheckBox chkSelAll;
         private PanelLine pnlLeft;
         private LabelEx labelEx4;

@@ -61,7 +61,7 @@ namespace MILELOR.Tools
             this.printDoc = new System.Drawing.Printing.PrintDocument();
             this.pnlTotal = new MILELOR.Cloud.POS.ControlEx.PanelLine(this.components);
             this.chkSelAll = new System.Windows.Forms.CheckBox();
-            this.DGItem = new System.Windows.Forms.DataGridView();
+            this.DGItem = new MILELOR.Tools.HelperClass.GridView();
             this.panelLine5 = new MILELOR.Cloud.POS.ControlEx.PanelLine(this.components);
             this.btnCloseNew = new MILELOR.Cloud.POS.ControlEx.Bntex();
             this.panelLine4 = new MILELOR.Cloud.POS.ControlEx.PanelLine(this.components);

@@ -42,7 +42,7 @@ namespace MILELOR.Tools
         private BizPr biz = new BizPr();
 
         private Panel pnlTop;
-        private DataGridView DGItem;
+        private MILELOR.Tools.HelperClass.GridView DGItem;
         private ToolStrip toolMain;
         private ToolStripButton toolInStore;
         private ToolStripButton toolDeMold;

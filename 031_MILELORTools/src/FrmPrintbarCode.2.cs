@@ -1,6 +1,7 @@
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Tools.BLL;
 using MILELOR.Tools.Device;
+using MILELOR.Tools.HelperClass;
 using MILELOR.Tools.Model;
 using MILELOR.Cloud.POS;
 using MILELOR.Utility;
@@ -75,11 +76,11 @@ namespace MILELOR.Tools
                                     DataGridViewComboBoxCell dataGridViewComboBoxCell = new DataGridViewComboBoxCell();
                                     dataGridViewComboBoxCell.Items.Add(current.unit_no);
                                     dataGridViewComboBoxCell.Items.Add(current.maxunit_no);
-                                    dataGridViewRow.Cells["unit_no"] = dataGridViewComboBoxCell;
+                                    GridView.SetCell(dataGridViewRow, "unit_no", dataGridViewComboBoxCell);
                                 }
                                 else
                                 {
-                                    dataGridViewRow.Cells["unit_no"] = new DataGridViewTextBoxCell();
+                                    GridView.SetCell(dataGridViewRow, "unit_no", new DataGridViewTextBoxCell());
                                 }
                                 dataGridViewRow.Cells["unit_no"].Value = current.unit_no;
                                 dataGridViewRow.Cells["orgUnit"].Value = current.unit_no;
@@ -87,14 +88,14 @@ namespace MILELOR.Tools
                             }
                             else if (!string.IsNullOrWhiteSpace(current.unit_no) && string.IsNullOrWhiteSpace(current.maxunit_no))
                             {
-                                dataGridViewRow.Cells["unit_no"] = new DataGridViewTextBoxCell();
+                                GridView.SetCell(dataGridViewRow, "unit_no", new DataGridViewTextBoxCell());
                                 dataGridViewRow.Cells["unit_no"].Value = current.unit_no;
                                 dataGridViewRow.Cells["orgUnit"].Value = current.unit_no;
                             }
                             else
                             {
                                 // Without any unit the cell is a read-only blank text cell.
-                                dataGridViewRow.Cells["unit_no"] = new DataGridViewTextBoxCell();
+                                GridView.SetCell(dataGridViewRow, "unit_no", new DataGridViewTextBoxCell());
                                 dataGridViewRow.Cells["unit_no"].ReadOnly = true;
                             }
                             dataGridViewRow.Cells["sup_name"].Value = current.sup_name;
@@ -155,12 +156,12 @@ namespace MILELOR.Tools
                                 string value4 = BizSysParam.GetValue(5001.ToString());
                                 if (value4 == "1" && this.IsWeight(current.item_id))
                                 {
-                                    dataGridViewRow.Cells["unit_no"] = new DataGridViewTextBoxCell();
+                                    GridView.SetCell(dataGridViewRow, "unit_no", new DataGridViewTextBoxCell());
                                     dataGridViewRow.Cells["unit_no"].Value = "斤";
                                 }
                                 else if (value4 == "2" && this.IsWeight(current.item_id))
                                 {
-                                    dataGridViewRow.Cells["unit_no"] = new DataGridViewTextBoxCell();
+                                    GridView.SetCell(dataGridViewRow, "unit_no", new DataGridViewTextBoxCell());
                                     dataGridViewRow.Cells["unit_no"].Value = "500g";
                                 }
                                 dataGridViewRow.Cells["valid_flag"].Value = mList?.valid_flag;

@@ -514,7 +514,7 @@ namespace MILELOR.Tools
 
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Panel pnlTop;
-        private System.Windows.Forms.DataGridView DGItem;
+        private MILELOR.Tools.HelperClass.GridView DGItem;
         private System.Windows.Forms.ToolStrip toolMain;
         private System.Windows.Forms.ToolStripButton toolSelItem;
         private System.Windows.Forms.ToolStripButton toolDeMold;

@@ -97,6 +97,8 @@ create table cm_trans(
 create table data_clear_flow(
    softid int not null, clear_ver varchar(20), clear_type varchar(2), last_date datetime);
 -- Items, barcodes, classes, brands, suppliers, branch prices, colours and sizes, set items, tastes, pictures.
+-- bi_item holds too what 031's barcode and label screens read of an item (021 BizItemInfo.DtToMold): origin, year,
+-- season and sex, the barcode counts, the fabrics.
 create table bi_item(
    softid int not null, item_id int not null, item_subno varchar(30), item_barcode varchar(30),
    item_name varchar(100), item_alias varchar(100), py_code varchar(100), cls_no varchar(20), brand_no varchar(15),
@@ -111,6 +113,8 @@ create table bi_item(
    jx_type varchar(30), birth_com varchar(100), item_memo varchar(200), str_memo1 varchar(100),
    str_memo2 varchar(100), str_memo3 varchar(100), num_memo1 decimal(24,8), num_memo2 decimal(24,8),
    num_memo3 decimal(24,8), valid_flag varchar(1) default '0', valid_days int(11) default 0,
+   item_area varchar(100), item_year varchar(20), item_season varchar(20), item_sex varchar(10),
+   bar_qty int default 0, big_barqty int default 0, fabric varchar(100), base_fabric varchar(100),
    primary key (softid, item_id));
 create table bi_item_bak(
    softid int not null, item_id int not null, item_subno varchar(30), item_barcode varchar(30),

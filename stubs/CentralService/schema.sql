@@ -45,8 +45,9 @@ create table bi_item(
    big_vipprc2 decimal(24,8), big_vipprc3 decimal(24,8), big_togoprc decimal(24,8), item_status varchar(2),
    integral_rate decimal(24,8), sale_flag varchar(1), stock_flag varchar(1), zk_flag varchar(1),
    chgprc_flag varchar(1), itemcs_flag varchar(1), print_flag varchar(1), cs_flag varchar(2),
-   item_sort int default 0, item_memo varchar(200), last_change int not null default 0,
-   primary key (softid, item_id));
+   item_sort int default 0, item_memo varchar(200), item_area varchar(100), item_year varchar(20),
+   item_season varchar(20), item_sex varchar(10), bar_qty int default 0, big_barqty int default 0, fabric varchar(100),
+   base_fabric varchar(100), last_change int not null default 0, primary key (softid, item_id));
 create table bi_itembar(
    softid int not null, item_id int not null, item_barcode varchar(30) not null, unit_type varchar(1) default 'A',
    bar_memo varchar(100), last_date datetime, last_change int not null default 0,

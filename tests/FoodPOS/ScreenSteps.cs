@@ -23,6 +23,9 @@ namespace BackEnd.Tests.FoodPOS
         private readonly Queue<KeyValuePair<string, Delegate>> steps = new Queue<KeyValuePair<string, Delegate>>();
         public readonly List<string> Messages = new List<string>();
 
+        /// <summary>The text of a message box the screens show (null for any other form): Food's MessageBoxEx unless set.</summary>
+        public Func<Form, string> MessageText = f => f is MessageBoxEx ? Field<Control>(f, "lblMsg").Text : null;
+
         public ScreenSteps Wait(string what, Func<bool> until)
         {
             steps.Enqueue(new KeyValuePair<string, Delegate>(what, until));
@@ -46,7 +49,8 @@ namespace BackEnd.Tests.FoodPOS
                     WinTimer timer = new WinTimer { Interval = 200 };
                     DateTime deadline = DateTime.Now.AddSeconds(seconds);
                     timer.Tick += delegate { Tick(screen, timer, ref deadline); };
-                    screen.Shown += delegate { timer.Start(); };
+                    // Started before the screen shows: the steps go on inside a dialog that its Load opens.
+                    timer.Start();
                     Application.Run(screen);
                 }
                 catch (Exception ex)
@@ -68,10 +72,10 @@ namespace BackEnd.Tests.FoodPOS
         {
             try
             {
-                MessageBoxEx box = Application.OpenForms.OfType<MessageBoxEx>().FirstOrDefault(f => f.Visible);
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && MessageText(f) != null);
                 if (box != null)
                 {
-                    Messages.Add(Field<Control>(box, "lblMsg").Text);
+                    Messages.Add(MessageText(box));
                     box.DialogResult = DialogResult.OK;
                     return;
                 }

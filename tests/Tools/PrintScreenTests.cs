@@ -1,0 +1,138 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using BackEnd.Tests.CloudPOS;
+using BackEnd.Tests.FoodPOS;
+using MILELOR.Cloud.POS.ControlEx;
+using MILELOR.DBUtility;
+using MILELOR.Tool.UControlEx;
+using MILELOR.Tools;
+using MILELOR.Utility;
+using Xunit;
+using static BackEnd.Tests.FoodPOS.ScreenSteps;
+
+namespace BackEnd.Tests.Tools
+{
+    /// <summary>
+    /// 031's barcode and label screens as its Main opens them (`MILELOR.Tools.exe barcode|LabPrint softid oper branch
+    /// key trade`), run from the program's folder on the shipped local database with one item: a search by barcode or
+    /// name lists it, the program's own template designer (FrmBarCodeDe) makes a template with the item's name and
+    /// barcode, and the screen prints with it.
+    /// </summary>
+    [Collection("PosData")]
+    public class PrintScreenTests : PosDataTest
+    {
+        /// <summary>The barcode screen: the item searched by its barcode, its label shown in the print preview.</summary>
+        [Fact]
+        public void BarcodeScreen_SearchByBarcode_PreviewShowsTheLabelOfItsDesignedTemplate()
+        {
+            string[] labels = null;
+            bool barcodeDrawn = false;
+            ScreenSteps steps = Steps("FrmPrintbarCode", "6901234567892", "PrintMold");
+            steps.Do("preview", () => Item<ToolStripItem>("FrmPrintbarCode", "tooltxtpreView").PerformClick())
+                .Wait("the preview", () => Open("FrmPrintPreview") != null)
+                .Do("read the labels", () =>
+                {
+                    Panel[] pages = Field<Panel>(Open("FrmPrintPreview"), "pnlMain").Controls.OfType<Panel>().ToArray();
+                    labels = pages.SelectMany(p => p.Controls.OfType<ULableEx>()).Select(l => l.Text).ToArray();
+                    barcodeDrawn = pages.SelectMany(p => p.Controls.OfType<PictureBox>()).Any(b => b.Image != null);
+                });
+            Run(steps, () => new FrmPrintbarCode(1, "1001", "000101", "supermarket", "KEY"));
+
+            Assert.Equal(new[] { "商品名字:桂花糕" }, labels);
+            Assert.True(barcodeDrawn);
+        }
+
+        /// <summary>The label screen: the item searched by name, its label printed on the default printer (CUPS).</summary>
+        [Fact]
+        public void LabelScreen_SearchByName_PrintsItsDesignedTemplateOnThePrinter()
+        {
+            string[] jobs;
+            ScreenSteps steps = Steps("FrmPrintLabNew", "桂花糕", "PrintLabMold");
+            steps.Do("print", () => Item<ToolStripItem>("FrmPrintLabNew", "tooltxtPrint").PerformClick())
+                .Wait("the print options", () => Open("FrmPrintOption") != null)
+                .Do("the receipt queue", () =>
+                {
+                    Form options = Open("FrmPrintOption");
+                    Field<ComboBox>(options, "cmbPrintName").SelectedItem = ReceiptPrinter.Queue;
+                    ControlClick.Click((Button)options.AcceptButton);
+                })
+                .Wait("sent", () => Open("FrmPrintOption") == null);
+            using (ReceiptPrinter printer = new ReceiptPrinter())
+            {
+                Run(steps, () => new FrmPrintLabNew(1, "1001", "000101", "supermarket", "KEY"));
+                jobs = printer.WaitFor(1);
+            }
+
+            Assert.StartsWith("%!PS", Assert.Single(jobs));
+        }
+
+        /// <summary>
+        /// The steps up to a template: the search lists the item, the designer (模板设计) makes "40x30" with the item's
+        /// name and barcode and saves it into the template folder, and the screen selects it.
+        /// </summary>
+        private static ScreenSteps Steps(string screen, string key, string folder)
+        {
+            return new ScreenSteps { MessageText = MessageText }
+                .Wait("the screen", () => Open(screen) != null)
+                .Do("search", () =>
+                {
+                    Field<Control>(Open(screen), "txtSechkey").Text = key;
+                    ControlClick.Click(Field<Control>(Open(screen), "btnSech"));
+                })
+                .Wait("the item listed", () => Field<DataGridView>(Open(screen), "DGItem").Rows.Cast<DataGridViewRow>()
+                    .Any(r => Convert.ToString(r.Cells["item_name"].Value) == "桂花糕" && Convert.ToString(r.Cells["item_area"].Value) == "苏州"))
+                .Do("the designer", () => Item<ToolStripItem>(screen, "tooltxtDesign").PerformClick())
+                .Wait("the designer", () => Open("FrmBarCodeDe") != null)
+                .Do("a template", () =>
+                {
+                    Form designer = Open("FrmBarCodeDe");
+                    Field<TextBox>(designer, "txtName").Text = "40x30";
+                    ComboBox field = Field<ComboBox>(designer, "cmbField");
+                    ToolStripItemCollection tools = designer.Controls.OfType<ToolStrip>().Single().Items;
+                    field.SelectedItem = "商品名字";
+                    tools.Cast<ToolStripItem>().Single(t => t.Text == "添加文本").PerformClick();
+                    field.SelectedItem = "条码数字";
+                    tools.Cast<ToolStripItem>().Single(t => t.Text == "添加条码").PerformClick();
+                    tools.Cast<ToolStripItem>().Single(t => t.Text == "保存").PerformClick();
+                })
+                .Wait("saved", () => File.Exists(Path.Combine(folder, "40x30.xml")) && Open("MessageBoxForm") == null)
+                .Do("close the designer", () => Open("FrmBarCodeDe").Close())
+                .Wait("the template chosen", () => Field<ComboBox>(Open(screen), "cmbModel").Text == "40x30");
+        }
+
+        /// <summary>The screen from the program's folder, on the shipped local database holding one item of company 1.</summary>
+        private static void Run(ScreenSteps steps, Func<Form> open)
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            string cwd = Environment.CurrentDirectory;
+            Assert.True(Zip.UnZip(Path.Combine(dir, "PosData.rar"), Path.Combine(dir, "PosData")));
+            Exec(DbOperate.Down, "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,"
+                + "item_status,sale_flag,stock_flag,item_area) values(1,31,'01','00','31001','6901234567892','桂花糕','盒',12.5,11,'01','1','0','苏州')");
+            foreach (string folder in new[] { "PrintMold", "PrintLabMold" })
+                if (Directory.Exists(Path.Combine(dir, folder))) Directory.Delete(Path.Combine(dir, folder), true);
+            Environment.CurrentDirectory = dir;
+            try
+            {
+                steps.Run(open, 90);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+            }
+        }
+
+        /// <summary>The screens' message boxes: 017's (FrmMessage3 and its kinds) and Windows Forms' own.</summary>
+        private static string MessageText(Form f)
+        {
+            if (f is FrmMessage3) return ((FrmMessage3)f).msg;
+            return f.GetType().Name == "MessageBoxForm" ? Field<string>(f, "msgbox_text") : null;
+        }
+
+        private static T Item<T>(string screen, string name)
+        {
+            return Field<T>(Open(screen), name);
+        }
+    }
+}
