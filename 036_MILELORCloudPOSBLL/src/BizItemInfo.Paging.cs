@@ -201,6 +201,10 @@ namespace MILELOR.Cloud.POS.BLL
                 UserItem userItem = IsNewItemStyle ? new UserItemNew(UserItemNew.Style.Normal, item) : new UserItem(UserItem.Style.Normal, item);
                 // The unit the item sells in: its bar code's (big unit "B" for a case code), else the small unit "A".
                 userItem.unit_type = string.IsNullOrEmpty(item.unit_type) ? "A" : item.unit_type;
+                // The tile draws its own price and amount (UserItem's sale_prc, sale_amt), as a cart line does: the
+                // item's price in that unit, for one.
+                userItem.sale_prc = userItem.unit_type == "B" ? item.big_saleprc : item.sale_prc;
+                userItem.sale_amt = userItem.sale_prc * userItem.item_qty;
                 userItem.Size = new Size(itemWidth, itemHeight);
                 userItem.Location = new Point(itemGap + i % cols * (itemWidth + itemGap), itemGap + i / cols * (itemHeight + itemGap));
                 userItem.Click += new EventHandler(DoItemClick);

@@ -30,9 +30,9 @@ namespace BackEnd.Tests.CloudWeigh
     /// The weighing edition (055) from its loading screen, as its Main opens it once the trust check
     /// has passed: offline login of an operator added to the local database, the default style's
     /// touch sale screen (FrmMain) with a 容大AURORA-Y2 scale shown on it, whose stand-in the test
-    /// loads with 1.250 kg. The weighed item's tile is touched (its line takes the scale's weight),
-    /// a bottle's barcode scanned, and the 40.00 paid with 50 in cash; the sale, its lines and its
-    /// cash rows are in the local database.
+    /// loads with 1.250 kg. The item tiles show their prices; the weighed item's tile is touched (its
+    /// line takes the scale's weight), a bottle's barcode scanned, and the 40.00 paid with 50 in cash;
+    /// the sale, its lines and its cash rows are in the local database.
     /// </summary>
     [Collection("PosData")]
     public class WeighStartTests : PosDataTest
@@ -59,7 +59,7 @@ namespace BackEnd.Tests.CloudWeigh
             string[] keys = { "Service", "Service2", "Service3", "Service4" };
             string[] services = keys.Select(k => ConfigurationManager.AppSettings[k]).ToArray();
             foreach (string key in keys) FoodPosServer.SetAppSetting(key, EncryptUtil.Encrypt(CentralServer.Url));
-            string sheetNo = null, weight = null;
+            string sheetNo = null, weight = null, tiles = null;
             string[] receipts;
             using (ReceiptPrinter printer = new ReceiptPrinter())
             try
@@ -71,6 +71,8 @@ namespace BackEnd.Tests.CloudWeigh
                     // The weight panel shows the scale's steady reading.
                     Wait(() => (weight = Scale(Open<WeighMain>()).lblWeight.Text) == "1.250"),
                     Wait(() => Tile(12) != null),
+                    // Each tile shows its item's price.
+                    Do(() => tiles = Tile(11).sale_prc.ToString("0.00") + "," + Tile(12).sale_prc.ToString("0.00")),
                     Do(() => ControlClick.Click(Tile(12))),
                     Wait(() => WeighMain.listUserItem.Count == 1),
                     Do(() => Scan("6900000000017")),
@@ -96,6 +98,7 @@ namespace BackEnd.Tests.CloudWeigh
             }
 
             Assert.Equal("1.250", weight);
+            Assert.Equal("2.50,30.00", tiles);
             // The receipt, one print job.
             Assert.StartsWith("%!PS", Assert.Single(receipts));
             Assert.Empty(messages);
@@ -141,7 +144,7 @@ namespace BackEnd.Tests.CloudWeigh
         /// <summary>
         /// The item's tile on the item page (pnlItemDetail), or null while it isn't shown.
         /// </summary>
-        private static Control Tile(int itemId)
+        private static UserItem Tile(int itemId)
         {
             WeighMain main = Open<WeighMain>();
             if (main == null) return null;
