@@ -169,7 +169,8 @@ namespace MILELOR.Cloud.POS.Food
         }
 
         /// <summary>
-        /// Puts a panel over the dish area (null takes it away).
+        /// Puts a panel over the dish area and the entry area below it, the whole of pnlMain (null takes it away): the
+        /// panels are made taller than the dish area (FrmPay 539, FrmMoreFood's grid of function buttons).
         /// </summary>
         private void ShowPanel(Control panel)
         {
@@ -181,7 +182,7 @@ namespace MILELOR.Cloud.POS.Food
             showPanel = panel;
             if (panel == null) return;
             panel.Location = pnlItemCls.Location;
-            panel.Size = new Size(pnlMain.Width, pnlBody.Top);
+            panel.Size = pnlMain.Size;
             pnlMain.Controls.Add(panel);
             panel.BringToFront();
         }

@@ -38,6 +38,32 @@ create table sys_menu_code(
    softid int not null, branch_no varchar(10), jh_no varchar(10), code_no varchar(20) not null,
    code_type varchar(10) not null, code_key varchar(10), code_name varchar(100), code_value varchar(100),
    last_date datetime, last_change int default 0, primary key (softid, branch_no, jh_no, code_no));
+-- The template of the function codes (code_type '10', softid 0, branch '0000', till '00') that 035 DalMenuCode copies
+-- to a till: one per key that 019's more-functions panel (FrmMoreFood.button_Click) handles (043's fork handles all
+-- but integralexchange and dealDown), in the order (code_value) whose first eight the sale screen's function buttons
+-- take (019 FrmMainFood.LoadBtnMenu).
+insert into sys_menu_code(softid, branch_no, jh_no, code_no, code_type, code_key, code_name, code_value) values
+   (0, '0000', '00', '1001', '10', 'saleman', '销售员', '1'),
+   (0, '0000', '00', '1002', '10', 'give', '赠菜', '2'),
+   (0, '0000', '00', '1003', '10', 'orderDiscount', '整单折扣', '3'),
+   (0, '0000', '00', '1004', '10', 'lockscreen', '锁屏', '4'),
+   (0, '0000', '00', '1005', '10', 'free', '免单', '5'),
+   (0, '0000', '00', '1006', '10', 'saleQuery', '销售查询', '6'),
+   (0, '0000', '00', '1007', '10', 'queryitem', '查菜品', '7'),
+   (0, '0000', '00', '1008', '10', 'cashbox', '钱箱', '8'),
+   (0, '0000', '00', '1009', '10', 'memo', '备注', '9'),
+   (0, '0000', '00', '1010', '10', 'discount', '折扣', '10'),
+   (0, '0000', '00', '1011', '10', 'allDel', '全部删除', '11'),
+   (0, '0000', '00', '1012', '10', 'setup', '设置', '12'),
+   (0, '0000', '00', '1013', '10', 'integralexchange', '积分兑换', '13'),
+   (0, '0000', '00', '1014', '10', 'openMgr', '开班管理', '14'),
+   (0, '0000', '00', '1015', '10', 'changeDeal', '交接班', '15'),
+   (0, '0000', '00', '1016', '10', 'downdata', '下载数据', '16'),
+   (0, '0000', '00', '1017', '10', 'updata', '上传数据', '17'),
+   (0, '0000', '00', '1018', '10', 'saleret', '销售退货', '18'),
+   (0, '0000', '00', '1019', '10', 'dealQuery', '交班查询', '19'),
+   (0, '0000', '00', '1020', '10', 'tempItemName', '临时菜品改名', '20'),
+   (0, '0000', '00', '1021', '10', 'dealDown', '日结', '21');
 create table sys_jh(
    softid int not null, branch_no varchar(6) not null, jh_no varchar(2) not null, jh_name varchar(100),
    jh_terminal varchar(100), primary key (softid, branch_no, jh_no));

@@ -19,7 +19,8 @@ namespace BackEnd.Tests.CloudPOSFood
     /// The food edition (019) from its loading screen, as its Main opens it once the trust check
     /// has passed: offline login of an operator added to the local database, the default style's
     /// sale screen (FrmMainFood), two dishes looked up by code, paid in cash in the sale screen;
-    /// the sale, its lines and its payment are then in the local database.
+    /// the sale, its lines and its payment are then in the local database. Its more-functions panel
+    /// lists the template's function codes.
     /// </summary>
     [Collection("PosData")]
     public class FoodSaleStartTests : FoodEditionSaleTests<FoodTill>
@@ -27,43 +28,20 @@ namespace BackEnd.Tests.CloudPOSFood
     }
 
     /// <summary>
-    /// The sale test of a food edition (019, and its JS fork 043), whose screens TTill works.
+    /// The tests of a food edition (019, and its JS fork 043), whose screens TTill works.
     /// </summary>
     public abstract class FoodEditionSaleTests<TTill> : PosDataTest where TTill : FoodEditionTill
     {
         [Fact]
         public void LoadingScreen_OfflineLogin_TwoDishes_CashPaidInTheSaleScreen_IsSaved()
         {
-            // The local database as the Main's CreateLocalDB makes it: the shipped PosData.rar unpacked.
-            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
-            Exec(DbOperate.Down,
-                "insert into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1','')",
-                "insert into sys_oper(softid,oper_id,oper_name,oper_pw,branch_no,role_id,oper_status) values(7,'1002','收银员','" + HashEncode.GetMD5("123") + "','0022',1,'01')",
-                "insert into sys_param(softid,sys_id,sys_value,is_disp) values(7,'10040022','75','1')",
-                "insert into bi_cls(softid,cls_no,cls_name,parent_no,pos_disp) values(7,'01','热菜','0','1')",
-                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,21,'01','00','10001','10001','鱼香肉丝','份',18,18,'01','1','0','1','0')",
-                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,22,'01','00','10002','10002','米饭','碗',2,2,'01','1','0','1','0')",
-                "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(7,'100','人民币','1',2)");
-            Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
-            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
-            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
-            Xml.SaveConfig(new SetupSet());
-            string sheetNo;
-            string[] messages;
-            try
+            string[] messages = null;
+            string sheetNo = Run(till =>
             {
-                // The program in a domain of its own, which goes once its screens have closed, as its process ends.
-                using (ProgramDomain program = new ProgramDomain())
-                {
-                    TTill till = program.Create<TTill>();
-                    sheetNo = till.Sale();
-                    messages = till.Messages;
-                }
-            }
-            finally
-            {
-                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
-            }
+                string sheet = till.Sale();
+                messages = till.Messages;
+                return sheet;
+            });
 
             DataTable master = Select(DbOperate.Up, "select real_amt,oper_id,deal_no,sheet_type from pos_master where softid=7 and sheet_no='" + sheetNo + "'");
             Assert.Equal(1, master.Rows.Count);
@@ -81,6 +59,53 @@ namespace BackEnd.Tests.CloudPOSFood
             Assert.Equal(new[] { 50m, -30m }, pays.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["pay_amt"])).ToArray());
             Assert.Empty(messages);
         }
+
+        /// <summary>
+        /// The more-functions panel (更多) of a fresh till after an offline login: one button per function code of the
+        /// shipped template (PosData's sys_menu_code, code_type 10), in its order; 备注 opens the remark window.
+        /// </summary>
+        [Fact]
+        public void LoadingScreen_OfflineLogin_MorePanel_ListsTheTemplateFunctions_MemoOpens()
+        {
+            string[] keys = Run(till => till.MorePanel());
+
+            Assert.Equal(new[] { "saleman", "give", "orderDiscount", "lockscreen", "free", "saleQuery", "queryitem", "cashbox", "memo",
+                "discount", "allDel", "setup", "integralexchange", "openMgr", "changeDeal", "downdata", "updata", "saleret", "dealQuery",
+                "tempItemName", "dealDown" }, keys);
+        }
+
+        /// <summary>
+        /// The job on the till, in a domain of its own (which goes once its screens have closed, as the program's process
+        /// ends), on the local database as the Main's CreateLocalDB makes it (the shipped PosData.rar unpacked) with what
+        /// the till holds of company 7: an operator, the till number, two dishes, cash and an open shift.
+        /// </summary>
+        private static T Run<T>(Func<TTill, T> job)
+        {
+            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
+            Exec(DbOperate.Down,
+                "insert into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1','')",
+                "insert into sys_oper(softid,oper_id,oper_name,oper_pw,branch_no,role_id,oper_status) values(7,'1002','收银员','" + HashEncode.GetMD5("123") + "','0022',1,'01')",
+                "insert into sys_param(softid,sys_id,sys_value,is_disp) values(7,'10040022','75','1')",
+                "insert into bi_cls(softid,cls_no,cls_name,parent_no,pos_disp) values(7,'01','热菜','0','1')",
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,21,'01','00','10001','10001','鱼香肉丝','份',18,18,'01','1','0','1','0')",
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,22,'01','00','10002','10002','米饭','碗',2,2,'01','1','0','1','0')",
+                "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(7,'100','人民币','1',2)");
+            Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            Xml.SaveConfig(new SetupSet());
+            try
+            {
+                using (ProgramDomain program = new ProgramDomain())
+                {
+                    return job(program.Create<TTill>());
+                }
+            }
+            finally
+            {
+                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+            }
+        }
     }
 
     /// <summary>
@@ -94,6 +119,9 @@ namespace BackEnd.Tests.CloudPOSFood
 
         /// <summary>The sale from the loading screen; the sale screen's sheet number.</summary>
         public abstract string Sale();
+
+        /// <summary>The more-functions panel from the loading screen; the keys of its buttons, after 备注 has opened its window.</summary>
+        public abstract string[] MorePanel();
     }
 
     /// <summary>
@@ -123,6 +151,32 @@ namespace BackEnd.Tests.CloudPOSFood
                 Do(() => Enter(Field<Control>(Open<TMain>(), "txtPay"), "50")),
                 Wait(() => Lines() == 0)));
             return sheetNo;
+        }
+
+        public override string[] MorePanel()
+        {
+            string[] keys = null;
+            LoadingScreen.Run(typeof(TMain).Assembly, trade, messages, WithoutExitPrompt, Steps(
+                Offline(),
+                Login<TLogin>(),
+                Wait(() => Open<TMain>() != null),
+                Do(() => ControlClick.Click(Field<Control>(Open<TMain>(), "btnMore"))),
+                Wait(() => Functions().Any()),
+                Do(() =>
+                {
+                    keys = Functions().Select(b => b.Name).ToArray();
+                    ControlClick.Click(Functions().Single(b => b.Name == "memo"));
+                }),
+                Wait(() => Open<Form>("FrmRemark") != null)));
+            return keys;
+        }
+
+        /// <summary>The buttons of the more-functions panel (FrmMoreFood) on the sale screen, in their order.</summary>
+        private static IEnumerable<Bntex> Functions()
+        {
+            Control panel = Field<Control>(Open<TMain>(), "showPanel");
+            if (panel == null || panel.GetType().Name != "FrmMoreFood") return new Bntex[0];
+            return Field<Control>(panel, "pnlMoreInfo").Controls.OfType<Bntex>();
         }
 
         private static int Lines()
