@@ -112,6 +112,9 @@ namespace BackEnd.Tests.Tools
                 + "item_status,sale_flag,stock_flag,item_area) values(1,31,'01','00','31001','6901234567892','桂花糕','盒',12.5,11,'01','1','0','苏州')");
             foreach (string folder in new[] { "PrintMold", "PrintLabMold" })
                 if (Directory.Exists(Path.Combine(dir, folder))) Directory.Delete(Path.Combine(dir, folder), true);
+            // The screens save their print settings to Config.xml, which the other programs of the test folder read.
+            string config = Path.Combine(dir, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
             Environment.CurrentDirectory = dir;
             try
             {
@@ -120,6 +123,7 @@ namespace BackEnd.Tests.Tools
             finally
             {
                 Environment.CurrentDirectory = cwd;
+                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
             }
         }
 
