@@ -769,7 +769,7 @@ namespace MILELOR.Mobile.Frm
         /// <param name="e"></param>
         private void btnLastPageSite_Click(object sender, EventArgs e)
         {
-            tabDBSite.SelectedTab = tabSiteConfig;
+            tabDBSite.SelectedTab = tabDBConfig;
             tabDBSite_SelectedIndexChanged(null, null);
         }
 

@@ -78,7 +78,7 @@ namespace BackEnd.Tests.MobileFrm
         }
 
         /// <summary>
-        /// 下一步 on the database page goes on to the site page, whose deploy unpacks BWService.zip
+        /// 下一步 on the database page goes on to the site page, and its 上一步 back; the site page's deploy unpacks BWService.zip
         /// (020's site, which the build ships beside the program) into the site's folder; the IIS
         /// steps after it can't run here, and the deploy stops with the reason.
         /// </summary>
@@ -91,6 +91,8 @@ namespace BackEnd.Tests.MobileFrm
                 tabs.SelectedTab = (TabPage)main.Controls.Find("tabDBConfig", true)[0];
                 ControlClick.Click(main.Controls.Find("btnNextPageDB", true)[0]);
                 Assert.Equal("tabSiteConfig", tabs.SelectedTab.Name);
+                ControlClick.Click(main.Controls.Find("btnLastPageSite", true)[0]);
+                Assert.Equal("tabDBConfig", tabs.SelectedTab.Name);
             }
             string site = Path.Combine(Tl.GetBaseDirectory, "BWV10Service");
             try
