@@ -1,4 +1,7 @@
 using System;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
 
 namespace BackEnd.Tests
 {
@@ -23,6 +26,15 @@ namespace BackEnd.Tests
         public void Dispose()
         {
             AppDomain.Unload(domain);
+            // Under Mono each domain's Windows Forms sets Xlib's one error handler, which is the process's, to a delegate
+            // of its own. Once the program's domain is unloaded the handler points into it, and the next X error of the
+            // test domain's screens ends the test process; the test domain's own handler is set again.
+            Type x11 = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+            Delegate handler = x11 == null ? null : (Delegate)x11.GetField("ErrorHandler", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            if (handler != null) XSetErrorHandler(handler);
         }
+
+        [DllImport("libX11")]
+        private static extern IntPtr XSetErrorHandler(Delegate handler);
     }
 }
