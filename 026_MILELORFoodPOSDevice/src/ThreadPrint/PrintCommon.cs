@@ -44,6 +44,8 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                     // PrintCmd.GetInstance and IsConn.
                     switch (PrintModel)
                     {
+                          // The till's settings screen (076 FrmSetup) lists this 325-L model as "Contoso CT325-L".
+                          case "Contoso CT325-L":
 						  case "智百威 ZBW325-L":
                           PrintFlag = bwPrint.PrintOut(lstPrint, posPrinter, printTexts, lstvip_info);
                           break;
