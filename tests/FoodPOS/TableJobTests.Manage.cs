@@ -8,14 +8,15 @@ using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.POS;
 using MILELOR.Utility;
+using BackEnd.Tests.CloudPOS;
 using Xunit;
 
 namespace BackEnd.Tests.FoodPOS
 {
     /// <summary>
     /// The jobs behind the main screen's 管理 (FrmManageMore) on tables paid through the screen: 参数设置 (the
-    /// settings screen) with 酒楼版本, 收银汇总, 交班 (with the server in the zh-CN culture of the Chinese Windows the
-    /// programs target, as under the zh_CN.GBK locale), 交班查询 and 厨打监控.
+    /// settings screen) with 酒楼版本 or a printer, 收银汇总, 交班 (with the server in the zh-CN culture of the Chinese
+    /// Windows the programs target, as under the zh_CN.GBK locale, its sheet on the driver printer), 交班查询 and 厨打监控.
     /// </summary>
     public partial class TableJobTests
     {
@@ -69,6 +70,38 @@ namespace BackEnd.Tests.FoodPOS
         }
 
         /// <summary>
+        /// The settings screen (管理 → 参数设置): set as a user sets it, 保存, and back to the tables. Config.xml must
+        /// hold the till's settings first (see Saving), else the screen reads another trade and restarts the program.
+        /// </summary>
+        private ScreenSteps Settings(Action<Form> set)
+        {
+            return Manage(new ScreenSteps(), "btnSetUp")
+                .Wait("the settings screen", () => ScreenSteps.Open("FrmSetup") != null)
+                .Do("set and save", () =>
+                {
+                    Form setup = ScreenSteps.Open("FrmSetup");
+                    set(setup);
+                    ControlClick.Click(ScreenSteps.Field<Control>(setup, "btnSave"));
+                })
+                .Do("close the settings", () => Close("FrmSetup"))
+                .Do("close the management screen", () => Close("FrmManageMore"));
+        }
+
+        /// <summary>Runs a job whose settings screen saves Config.xml (written first from the till's settings), removed after.</summary>
+        private static void Saving(Action job)
+        {
+            Xml.SaveConfig(PosConfig.PosInstance);
+            try
+            {
+                job();
+            }
+            finally
+            {
+                File.Delete(Path.Combine(Xml.AppPath, "Config.xml"));
+            }
+        }
+
+        /// <summary>
         /// The till was set to 酒楼版本 (正餐) on the settings screen, which restarts the program, whose login reads the
         /// trade back from Config.xml; saved again through the screen, a table with two dishes sent to the kitchen
         /// bills both and is paid in full.
@@ -78,22 +111,15 @@ namespace BackEnd.Tests.FoodPOS
         {
             EnterManagedTables();
             PosConfig.PosInstance.deskSetup.posTrade = SysParam.Trade = PosTrade.TakeOut;
-            Xml.SaveConfig(PosConfig.PosInstance);
             string sheetNo = null;
-            PosTrade saved;
-            try
+            PosTrade saved = PosTrade.Retail;
+            Saving(() =>
             {
-                ScreenSteps run = Manage(new ScreenSteps(), "btnSetUp")
-                    .Wait("the settings screen", () => ScreenSteps.Open("FrmSetup") != null)
-                    .Do("酒楼版本 and save", () =>
-                    {
-                        Form setup = ScreenSteps.Open("FrmSetup");
-                        Assert.True(ScreenSteps.Field<RadioButton>(setup, "rdoDinner").Checked);
-                        ScreenSteps.Field<RadioButton>(setup, "rdoDinner").Checked = true;
-                        ControlClick.Click(ScreenSteps.Field<Control>(setup, "btnSave"));
-                    })
-                    .Do("close the settings", () => Close("FrmSetup"))
-                    .Do("close the management screen", () => Close("FrmManageMore"));
+                ScreenSteps run = Settings(setup =>
+                {
+                    Assert.True(ScreenSteps.Field<RadioButton>(setup, "rdoDinner").Checked);
+                    ScreenSteps.Field<RadioButton>(setup, "rdoDinner").Checked = true;
+                });
                 run = PayInCash(OpenAndOrder("A713", 7712, false, () =>
                 {
                     sheetNo = Desk("A713")["sheet_no"].ToString();
@@ -103,11 +129,7 @@ namespace BackEnd.Tests.FoodPOS
 
                 Assert.Contains(run.Messages, m => m.Contains("保存成功"));
                 saved = Xml.LoadCoinfig<PosConfig>("Config.xml").deskSetup.posTrade;
-            }
-            finally
-            {
-                File.Delete(Path.Combine(Xml.AppPath, "Config.xml"));
-            }
+            });
             Assert.Equal(2, ScreenSteps.Query("select count(*) from pos_detail where sheet_no=@p0", sheetNo).Rows[0][0].ToIntEx());
             DataRow bill = ScreenSteps.Query("select pay_status,real_amt from pos_master where sheet_no=@p0", sheetNo).Rows[0];
             Assert.Equal("02", bill["pay_status"]);
@@ -137,33 +159,49 @@ namespace BackEnd.Tests.FoodPOS
         }
 
         /// <summary>
-        /// After a bill is paid, 交班 closes the shift on the server, running in the zh-CN culture (the dates of the shift's
-        /// takings go to MySQL as the culture writes them), and the program exits; started again, 交班查询 lists the
-        /// closed shift.
+        /// With the driver printer (驱动打印) chosen on the settings screen, after a bill is paid, 交班 closes the shift on
+        /// the server, running in the zh-CN culture (the dates of the shift's takings go to MySQL as the culture writes
+        /// them), prints its sheet through the printer driver (the CUPS queue) and the program exits; started again,
+        /// 交班查询 lists the closed shift.
         /// </summary>
         [Fact]
-        public void The_shift_hands_over_and_shows_in_the_shift_list()
+        public void The_shift_hands_over_prints_its_sheet_on_the_driver_printer_and_shows_in_the_shift_list()
         {
             EnterManagedTables();
             CultureInfo culture = CultureInfo.DefaultThreadCurrentCulture;
             CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("zh-CN");
             string dealNo = null;
+            string[] sheets = null;
             try
             {
-                ScreenSteps run = Manage(PayInCash(OpenAndOrder("A717", 7711, false, () => { })), "btnDealOff")
-                    .Wait("the hand-over screen", () => ScreenSteps.Open("FrmDealOff") != null)
-                    .Do("交班", () =>
+                Saving(() =>
+                {
+                    using (ReceiptPrinter printer = new ReceiptPrinter())
                     {
-                        dealNo = SysParam.DealNo;
-                        ControlClick.Click(ScreenSteps.Field<Control>(ScreenSteps.Open("FrmDealOff"), "btnDeal"));
-                    });
-                run.Run(() => main = new FrmMain());
-                Assert.Contains("交班成功！", run.Messages);
+                        ScreenSteps run = Settings(setup => ControlClick.Click(ScreenSteps.Field<Control>(setup, "btnDrivePrint")));
+                        run = Manage(PayInCash(OpenAndOrder("A717", 7711, false, () => { }, run)), "btnDealOff")
+                            .Wait("the hand-over screen", () => ScreenSteps.Open("FrmDealOff") != null)
+                            .Do("交班 with its sheet printed", () =>
+                            {
+                                Form dealOff = ScreenSteps.Open("FrmDealOff");
+                                dealNo = SysParam.DealNo;
+                                CheckBox print = ScreenSteps.Field<CheckBox>(dealOff, "chkPrint");
+                                if (!print.Checked)
+                                    ControlClick.Click(print);
+                                ControlClick.Click(ScreenSteps.Field<Control>(dealOff, "btnDeal"));
+                            });
+                        run.Run(() => main = new FrmMain());
+                        Assert.Contains("交班成功！", run.Messages);
+                        Assert.DoesNotContain(run.Messages, m => m.StartsWith("交班打印失败"));
+                        sheets = printer.WaitFor(1);
+                    }
+                });
             }
             finally
             {
                 CultureInfo.DefaultThreadCurrentCulture = culture;
             }
+            Assert.StartsWith("%!PS", Assert.Single(sheets));
             Assert.Equal(1, ScreenSteps.Query("select count(*) from pos_deal where deal_no=@p0 and end_date is not null", dealNo).Rows[0][0].ToIntEx());
 
             DataGridView shifts = null;

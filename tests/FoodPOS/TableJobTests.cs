@@ -178,17 +178,13 @@ namespace BackEnd.Tests.FoodPOS
 
         /// <summary>
         /// Checkout in cash from the pay screen: the shift is started on the way (当班) if none is open, the bill is
-        /// paid and stored and the table freed; the bill prints on the till's network printer; the day's simple sale
-        /// report (出品销售统计, from the management screen) lists the dish.
+        /// paid and stored and the table freed; the bill prints on the till's network printer, chosen on the settings
+        /// screen (网口打印机 at this machine's address, the one model the screen offers, the bill layout); the day's simple
+        /// sale report (出品销售统计, from the management screen) lists the dish.
         /// </summary>
         [Fact]
         public void Cash_checkout_stores_and_prints_the_bill_frees_the_table_and_shows_in_the_day_report()
         {
-            PosConfig.PosInstance.PrintSetup.IsPrint = true;
-            PosConfig.PosInstance.PrintSetup.PrintType = PrintMode.IPPrint;
-            PosConfig.PosInstance.PrintSetup.PrintIP = "127.0.0.1";
-            PosConfig.PosInstance.PrintSetup.PrinterMold = "智百威 ZBW325-L";
-            PosConfig.PosInstance.PrintSetup.BillOfAccountsName = "B70";
             MemoryStream printed = new MemoryStream();
             TcpListener printer = new TcpListener(IPAddress.Loopback, 9100);
             printer.Start();
@@ -210,7 +206,14 @@ namespace BackEnd.Tests.FoodPOS
             Func<string> printedText = () => { lock (printed) return Encoding.ASCII.GetString(printed.ToArray()); };
             System.Collections.Generic.List<ReportCountDetail> report = null;
 
-            ScreenSteps run = Manage(PayInCash(OpenAndOrder("A712", 7712, false, () => sheetNo = Desk("A712")["sheet_no"].ToString()))
+            ScreenSteps run = Settings(setup =>
+            {
+                ControlClick.Click(ScreenSteps.Field<Control>(setup, "bntIpPrint"));
+                ScreenSteps.Field<ComboBox>(setup, "cmbPrintList").Text = "127.0.0.1";
+                ScreenSteps.Field<ComboBox>(setup, "cmbPrintModel1").SelectedIndex = 0;
+                ScreenSteps.Field<ComboBox>(setup, "cmbBillOfAccountsName").SelectedValue = "B70";
+            });
+            run = Manage(PayInCash(OpenAndOrder("A712", 7712, false, () => sheetNo = Desk("A712")["sheet_no"].ToString(), run))
                 .Wait("the tables again and the bill printed", () => Main("uCtrlDesk").Visible && printedText().Contains("28.00")), "btnSaleReport")
                 .Wait("the dishes sold", () =>
                 {
@@ -220,7 +223,7 @@ namespace BackEnd.Tests.FoodPOS
                 });
             try
             {
-                run.Run(() => main = new FrmMain());
+                Saving(() => run.Run(() => main = new FrmMain()));
             }
             finally
             {
@@ -237,6 +240,7 @@ namespace BackEnd.Tests.FoodPOS
             Assert.Equal(1, ScreenSteps.Query("select count(*) from pos_deal where deal_no=@p0 and end_date is null", bill["deal_no"]).Rows[0][0].ToIntEx());
             Assert.Null(Desk("A712")); // the table is free again
             Assert.Contains("BILL", printedText());
+            Assert.Contains("DISH7712", printedText());
             Assert.Contains("NO:" + sheetNo, printedText());
             Assert.Contains("PAID:28.00", printedText());
             ReportCountDetail sold = report.Single(r => r.sheet_no == sheetNo);
