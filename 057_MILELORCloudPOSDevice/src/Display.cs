@@ -16,7 +16,7 @@ namespace MILELOR.Cloud.POS.Device
             if (disInfo == null)
                 return;
             SetupMoneyBox set = SysPara.Instance.setupMoneyBox;
-            if (set == null || string.IsNullOrWhiteSpace(set.SeledShowDevice))
+            if (set == null || string.IsNullOrWhiteSpace(set.SeledShowDevice) || set.SeledShowDevice.ToLower().Trim() == "none")
                 return;
             if (set.SeledShowDevice == "VC110")
             {
