@@ -77,7 +77,7 @@ namespace MILELOR.Food.POS
         private UCtrlPayNew uCtrlPay = null;
         private VPayController vPayController = new VPayController();
         private FrmMainOpt frmItemOpt = new FrmMainOpt();
-        private FrmMainDesk frmItemDesk = null;
+        private FrmMainDesk frmItemDesk = new FrmMainDesk();
         private FrmMainTasteEx frmItemTaste = null;
         private FrmMainSize frmMainSize = null;
         private BizSale bizSale = new BizSale();

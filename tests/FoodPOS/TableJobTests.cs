@@ -73,7 +73,7 @@ namespace BackEnd.Tests.FoodPOS
                 ScreenSteps.Sql("insert into bi_taste(softid,taste_no,taste_name,taste_type,taste_sort) values(1,'71',@p0,'1',1)", "微辣");
                 ScreenSteps.Sql("insert into bi_cbinfo(softid,branch_jg,cb_no,cb_name,cb_type,print_type,print_id,print_num,print_model) values(1,'0001','07',@p0,'1','02','127.0.0.1',1,@p1)", "热菜厨房", "智百威 ZBW325-L");
                 ScreenSteps.Sql("insert into bi_cbstyle(softid,cb_no,print_style) values(1,'07',@p0)", ((int)PrintType.DetailPrint).ToString());
-                ScreenSteps.Sql("insert ignore into bi_payinfo(softid,pay_way,pay_name,pay_type,coin_rate,pay_status,pay_flag) values(1,'100',@p0,'01',1,'1','1')", "现金");
+                ScreenSteps.Sql("insert ignore into bi_payinfo(softid,pay_way,pay_name,pay_type,coin_rate,pay_status,pay_flag) values(1,'100',@p0,'01',1,'01','1')", "现金");
                 ScreenSteps.Sql("insert into bi_printinfo(softid,print_no,print_name,print_text,print_status,print_type,print_len,print_style) values(1,'B70',@p0,@p1,'01','58',32,@p2)",
                     "结账单", IOEDString.Request(BillLayout, "<PRINT_TEMPLATE_KEY>"), ((int)PrintType.PayPrint).ToString());
             }

@@ -1,0 +1,69 @@
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using MILELOR.Food.ControlEx;
+using MILELOR.Food.Model;
+using MILELOR.Food.POS;
+using MILELOR.Utility;
+using Xunit;
+
+namespace BackEnd.Tests.FoodPOS
+{
+    /// <summary>The table functions of the main screen's menu bar (FrmMainDesk): 预定台 and 并桌.</summary>
+    public partial class TableJobTests
+    {
+        /// <summary>A function of the menu bar, by its key: the bar's buttons take the press of the left button.</summary>
+        private ScreenSteps Bar(ScreenSteps steps, string key)
+        {
+            System.Func<UserMenu> menu = () => ScreenSteps.All(Main("pnlMenu")).OfType<UserMenu>().FirstOrDefault(m => m.Visible && m.menuKey == key);
+            return steps
+                .Wait("the bar's " + key, () => menu() != null)
+                .Do(key, () => typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu(), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) }));
+        }
+
+        /// <summary>预定台 opens the booking screen, with the pay ways for the deposit read from the server.</summary>
+        [Fact]
+        public void The_bar_opens_the_booking_screen()
+        {
+            string[] payWays = null;
+            ScreenSteps run = Bar(new ScreenSteps(), "DeskBooking")
+                .Wait("the booking screen", () => ScreenSteps.Open("FrmDeskBooking") != null)
+                .Do("its pay ways", () => payWays = ScreenSteps.Field<ComboBox>(ScreenSteps.Open("FrmDeskBooking"), "cmbPayWay").Items.Cast<bi_payinfoParam>().Select(p => p.pay_name).ToArray());
+            run.Run(() => main = new FrmMain());
+
+            Assert.Empty(run.Messages);
+            Assert.Contains("现金", payWays);
+        }
+
+        /// <summary>并桌: a second opened table is joined to the first, whose bill then holds the dishes of both.</summary>
+        [Fact]
+        public void A_second_table_is_joined_to_the_first()
+        {
+            foreach (string desk in new[] { "A781", "A782" })
+                ScreenSteps.Sql("insert into bi_deskroom(softid,branch_jg,dr_no,dr_name,salearea_no,drtype_no,dr_sort,dr_status) values(1,'0001',@p0,@p0,'A7','T7',1,'01')", desk);
+            string first = null;
+            // The tables panel refreshes its tiles every RefreshTime seconds (参数设置's 刷新时间, 5 by default) and
+            // each refresh unselects them; the till is set to refresh every ten minutes, so the table stays selected.
+            PosConfig.PosInstance.setupOpSet.RefreshTime = 600;
+            ScreenSteps run = OpenAndOrder("A782", 7712, false, () => { }, OpenAndOrder("A781", 7711, false, () => first = Desk("A781")["sheet_no"].ToString()))
+                .Do("back to the tables", () => ControlClick.Click(Main("btnDesk")))
+                .Wait("the tables", () => Main("uCtrlDesk").Visible && Tile("A782") != null)
+                .Do("select the second table", () => ControlClick.Click(Tile("A782")));
+            run = Bar(run, "PagRDesk")
+                .Wait("the first table in the join dialog", () => ScreenSteps.Open("FrmUnionDesk") != null && JoinTile("A781") != null)
+                .Do("choose the first", () => ControlClick.Click(JoinTile("A781")))
+                .Do("join", () => ControlClick.Click(ScreenSteps.Field<Control>(ScreenSteps.Open("FrmUnionDesk"), "bntOK")))
+                .Wait("the join done", () => ScreenSteps.Open("FrmUnionDesk") == null);
+            run.Run(() => main = new FrmMain());
+
+            Assert.Contains("合并到目标桌成功！", run.Messages);
+            Assert.Equal(new[] { 7711, 7712 }, ScreenSteps.Query("select item_id from pos_detail where sheet_no=@p0 order by item_id", first).Rows.Cast<DataRow>().Select(r => r[0].ToIntEx()));
+        }
+
+        private static UserItem JoinTile(string drNo)
+        {
+            return ScreenSteps.All(ScreenSteps.Field<Control>(ScreenSteps.Open("FrmUnionDesk"), "pnlDesk")).OfType<UserItem>().FirstOrDefault(t => t.DeskInfo != null && t.DeskInfo.dr_no == drNo);
+        }
+    }
+}
