@@ -777,10 +777,22 @@ namespace MILELOR.Food.POS.BLL {
                 // if their own query also succeeded, and otherwise null is passed so booking marks
                 // are cleared.
                 if (deskLst != null && deskLst.bResult && deskLst.LstResult != null) {
+                    List<bi_bookingdesk_masterParam> LstBookMaster = null;
                     if (LstbookingdesktRst != null && LstbookingdesktRst.bResult && LstbookingdesktRst.LstResult != null)
-                        RefreshDesk(pnlDesk, deskLst.LstResult, LstbookingdesktRst.LstResult, isCheck);
+                        LstBookMaster = LstbookingdesktRst.LstResult;
+                    // The tiles are controls of the panel's thread: a refresh from a polling thread
+                    // is applied there, without waiting for it.
+                    Action apply = () => {
+                        try {
+                            RefreshDesk(pnlDesk, deskLst.LstResult, LstBookMaster, isCheck);
+                        } catch (Exception ex) {
+                            Log.WriteLog(typeof(BizDesk), ex);
+                        }
+                    };
+                    if (pnlDesk.InvokeRequired)
+                        pnlDesk.BeginInvoke(apply);
                     else
-                        RefreshDesk(pnlDesk, deskLst.LstResult, null, isCheck);
+                        apply();
                 }
             } catch (Exception ex) {
                 Log.WriteLog(typeof(BizDesk), ex);

@@ -23,6 +23,8 @@ namespace MILELOR.Food.POS
         /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
         protected override void Dispose(bool disposing)
         {
+            // 轮询开台的线程(StartTask)随控件结束
+            isTrue = false;
             if (disposing && (components != null))
             {
                 components.Dispose();

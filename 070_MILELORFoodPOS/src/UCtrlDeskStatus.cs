@@ -100,9 +100,9 @@ namespace MILELOR.Food.POS
 
                 Task task = new Task(() =>
                 {
-                    // Runs for the life of the process with no exit condition; each call to
-                    // StartTask starts another such loop, and none is ever stopped.
-                    while (true)
+                    // Runs for as long as the control: each call to StartTask starts another
+                    // such loop, which ends once the control is disposed.
+                    while (!IsDisposed)
                     {
                         // Runs on a pool thread, so label writes are marshalled to the UI thread
                         // through Invoke whenever a handle exists.

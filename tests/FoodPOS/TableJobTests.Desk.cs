@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
@@ -59,6 +61,34 @@ namespace BackEnd.Tests.FoodPOS
 
             Assert.Contains("合并到目标桌成功！", run.Messages);
             Assert.Equal(new[] { 7711, 7712 }, ScreenSteps.Query("select item_id from pos_detail where sheet_no=@p0 order by item_id", first).Rows.Cast<DataRow>().Select(r => r[0].ToIntEx()));
+        }
+
+        /// <summary>
+        /// The tables panel asks the server every 刷新时间 seconds: a table opened at another till shows as opened, its
+        /// tile changed on the screen's own thread.
+        /// </summary>
+        [Fact]
+        public void The_tables_show_a_table_opened_at_another_till()
+        {
+            ScreenSteps.Sql("insert into bi_deskroom(softid,branch_jg,dr_no,dr_name,salearea_no,drtype_no,dr_sort,dr_status) values(1,'0001','A791','A791','A7','T7',1,'01')");
+            PosConfig.PosInstance.setupOpSet.RefreshTime = 1;
+            Thread screen = null;
+            List<Thread> changedOn = new List<Thread>();
+            UserItem tile = null;
+            ScreenSteps run = new ScreenSteps()
+                .Wait("the table", () => (tile = Tile("A791")) != null)
+                .Do("opened at another till", () =>
+                {
+                    screen = Thread.CurrentThread;
+                    tile.BackColorChanged += delegate { lock (changedOn) changedOn.Add(Thread.CurrentThread); };
+                    ScreenSteps.Sql("insert into bi_deskroom_status(softid,branch_jg,dr_no,desk_status,sheet_no,open_time) values(1,'0001','A791','BC','X791',now())");
+                })
+                .Wait("the table shown opened", () => tile.DeskInfo.desk_status == "BC");
+            run.Run(() => main = new FrmMain());
+            ScreenSteps.Sql("delete from bi_deskroom_status where softid=1 and dr_no='A791'");
+
+            Assert.NotEmpty(changedOn);
+            Assert.All(changedOn, thread => Assert.Same(screen, thread));
         }
 
         private static UserItem JoinTile(string drNo)
