@@ -59,6 +59,7 @@ namespace BackEnd.Tests.FoodPOS
                 }
                 finally
                 {
+                    quitWindow.Dispose();
                     done.Set();
                 }
             });
@@ -73,14 +74,22 @@ namespace BackEnd.Tests.FoodPOS
         private Exception error;
         private readonly ManualResetEventSlim done = new ManualResetEventSlim();
         private bool exited;
+        private readonly Control quitWindow = new Control();
 
         private void Tick(Form screen, ref DateTime deadline)
         {
             // Still ticking after the quit: under Mono, an Application.Exit the program called inside nested dialogs
-            // leaves their message loops waiting for a quit that never comes; the program is gone all the same.
+            // disposes them and ends only the innermost message loop; each outer one waits for a quit posted to its
+            // disposed dialog's window, which never comes. A loop left running reads the X events of the next screens
+            // (one display for the process), and a screen that waits for its own event (a scroll does) then hangs, or
+            // the process ends. So each tick posts a quit (WM_QUIT) to a window of this thread, which ends one more
+            // loop, until the thread's own ends.
             if (exited)
             {
-                done.Set();
+                Type xplatUI = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+                Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+                xplatUI.GetMethod("PostMessage", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
+                    .Invoke(null, new object[] { quitWindow.Handle, Enum.ToObject(msg, 0x12), IntPtr.Zero, IntPtr.Zero });
                 return;
             }
             try
