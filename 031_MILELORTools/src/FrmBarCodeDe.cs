@@ -35,7 +35,7 @@ namespace MILELOR.Tools
         public FrmBarCodeDe(DesignType designType, string modelName)
         {
             moldDir = designType == DesignType.PrintNewLabel ? "PrintLabMold" : "PrintMold";
-            fields = BarCodeHelper.Instance.GetNewPrintKeyValue(false);
+            fields = BarCodeHelper.Instance.GetNewPrintKeyValue(true);
             InitializeComponent();
             toolNew_Click(null, null);
             if (!string.IsNullOrWhiteSpace(modelName))

@@ -1,7 +1,7 @@
 // FrmFetchSale (Cloud POS): 取单, the held sales (sheet type 21) of this cashier, which the sale
 // screens open to take one back (019 FrmMainFood/FrmMainMilkTea, 043, 055, 064 FrmMain family).
 // Written from its callers (the food editions'): the chosen sheet's lines go back through
-// SetFetchSale as pos_bi_item (the line's quantity, price, amount, memo, salesman and flavours),
+// SetFetchSale as pos_bi_item (the line's quantity, price, original price, amount, memo, salesman and flavours),
 // with the sheet number, the member the held sale keeps in vip_no ("number:type:points flag:
 // balance:points"), the salesman, the receipt number kept in org_sheet and the desk; the caller
 // deletes the held sheet once its lines are back. The list shows the amount the screens hold a
@@ -87,6 +87,7 @@ namespace MILELOR.Cloud.POS.Pub
                     item.item_qty = Utils.ToDecimal(d.sub_qty);
                     item.real_prc = d.real_prc;
                     item.real_amt = d.real_amt;
+                    item.org_prc = Utils.ToDecimal(d.org_prc);
                     item.unit_type = d.unit_type;
                     item.sale_memo = d.sale_memo;
                     item.spec_type = d.spec_type;

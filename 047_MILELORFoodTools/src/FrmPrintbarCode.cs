@@ -634,16 +634,8 @@ namespace MILELOR.Food.Tools
         //判断进程是否存在
         private bool IsRunPro(string proname)
         {
-            bool retunv = false;
-            System.Diagnostics.Process[] pe = System.Diagnostics.Process.GetProcesses();
-            foreach (System.Diagnostics.Process p in pe)
-            {
-                if (p.ProcessName == proname)
-                {
-                    retunv = true;
-                    break;
-                }
-            }
+            // By name: under Mono the name of a process that ended after GetProcesses can't be read (.NET reads them with the list).
+            bool retunv = System.Diagnostics.Process.GetProcessesByName(proname).Length > 0;
             return retunv;
         }
         //关闭进程

@@ -1683,7 +1683,8 @@ namespace MILELOR.Food.Model
         SmallCity_TORMENEX = 86,
         snackType = 87,
         TakeAway = 88,
-        TakeOut = 89,
+        // 酒楼版本 (正餐), ticked on the settings screen (076 FrmSetup) of a till whose trade was never saved: the default, 0.
+        TakeOut = 0,
         WesteRestaurant = 90,
         WestFoodBar = 91,
         WestSnackBar = 92,
@@ -1758,7 +1759,8 @@ namespace MILELOR.Food.Model
         ENotPrint = 24,
         Ethernet = 25,
         ExpressIpPrint = 26,
-        File = 27,
+        // 076 FrmSetup's 驱动打印 button selects File: the driver printer, whose printers it lists.
+        File = DrivePrint,
         FrankPrint = 28,
         Front = 29,
         Ip = 30,

@@ -137,13 +137,14 @@ namespace BackEnd.Tests.CloudPOS
 
         /// <summary>
         /// 挂单 with items in the cart holds the sale; with the cart empty it opens 取单 (042
-        /// FrmFetchSale), which lists the held sale with the amount it was held with.
+        /// FrmFetchSale), which lists the held sale with the amount it was held with. Taken back and
+        /// paid, the sale's line keeps its 原价 (org_prc).
         /// </summary>
         [Fact]
-        public void FrmMain_HeldSale_IsListedWithItsAmount()
+        public void FrmMain_HeldSale_IsListedWithItsAmount_TakenBackAndPaidWithItsOrgPrice()
         {
-            // 挂单取单 (AC).
-            string oldConfig = Prepare(new SetupSet(), "AC");
+            // 挂单取单 (AC), pay (A1).
+            string oldConfig = Prepare(new SetupSet(), "AC,A1");
             FrmMain frm = null;
             string amount = null;
             try
@@ -160,7 +161,13 @@ namespace BackEnd.Tests.CloudPOS
                     {
                         DataGridView list = Field<DataGridView>(Dialog("FrmFetchSale"), "dgvSheet");
                         amount = Convert.ToString(list.Rows[0].Cells[list.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == "金额").Index].Value);
-                    }));
+                        Call(Dialog("FrmFetchSale"), "btnOk_Click");
+                    }),
+                    Wait(() => Dialog("FrmFetchSale") == null && FrmMain.listUserItem.Count == 1),
+                    Do(() => Call(frm, "btnPay_Click")),
+                    Wait(() => Dialog("FrmPayNew") != null),
+                    Do(() => KeyDown(Dialog("FrmPayNew"), Keys.Enter)),
+                    Wait(() => Dialog("FrmPayNew") == null && FrmMain.listUserItem.Count == 0));
             }
             finally
             {
@@ -168,6 +175,7 @@ namespace BackEnd.Tests.CloudPOS
             }
 
             Assert.Equal("7.50", amount);
+            Assert.Equal("12:7.5:7.5", Column(Select(DbOperate.Up, "select d.item_id || ':' || cast(d.org_prc as text) || ':' || cast(d.real_amt as text) as d from pos_detail d join pos_master m on m.sheet_no=d.sheet_no where m.sheet_type='11'"), "d"));
         }
 
         /// <summary>

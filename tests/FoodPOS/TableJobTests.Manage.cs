@@ -27,7 +27,7 @@ namespace BackEnd.Tests.FoodPOS
             if (managed)
                 return;
             managed = true;
-            foreach (string desk in new[] { "A713", "A714", "A715", "A716", "A717" })
+            foreach (string desk in new[] { "A713", "A714", "A715", "A716", "A717", "A718" })
                 ScreenSteps.Sql("insert into bi_deskroom(softid,branch_jg,dr_no,dr_name,salearea_no,drtype_no,dr_sort,dr_status) values(1,'0001',@p0,@p0,'A7','T7',1,'01')", desk);
             // the till's operator as the back office keeps it
             ScreenSteps.Sql("insert ignore into sys_oper(softid,oper_id,oper_name,oper_status,branch_no) values(1,'1001',@p0,'01','0001')", "店长");
@@ -138,6 +138,48 @@ namespace BackEnd.Tests.FoodPOS
             Assert.Equal("100", pay["pay_way"]);
             Assert.Equal(56m, pay["pay_amt"].ToDecimal());
             Assert.Equal(PosTrade.正餐, saved);
+        }
+
+        /// <summary>
+        /// A fresh till (no Config.xml: 参数设置 never saved) has the trade its settings screen shows, 酒楼版本 (正餐), which the
+        /// login reads: a table's dish sent to the kitchen is billed and paid in full.
+        /// </summary>
+        [Fact]
+        public void A_fresh_till_bills_a_sent_table_in_full()
+        {
+            EnterManagedTables();
+            Assert.False(File.Exists(Path.Combine(Xml.AppPath, "Config.xml")));
+            PosConfig.Refresh();
+            SysParam.Trade = PosConfig.PosInstance.deskSetup.posTrade;
+            string sheetNo = null;
+            ScreenSteps run = PayInCash(OpenAndOrder("A718", 7711, false, () => sheetNo = Desk("A718")["sheet_no"].ToString()));
+            run.Run(() => main = new FrmMain());
+
+            Assert.Equal(28m, ScreenSteps.Query("select real_amt from pos_master where sheet_no=@p0", sheetNo).Rows[0][0].ToDecimal());
+            Assert.Equal(28m, ScreenSteps.Query("select pay_amt from pos_pay where sheet_no=@p0", sheetNo).Rows.Cast<DataRow>().Single()[0].ToDecimal());
+        }
+
+        /// <summary>参数设置's 驱动打印 lists the printers (the CUPS queues) and saves the one chosen.</summary>
+        [Fact]
+        public void The_driver_printer_is_chosen_from_the_printers_listed_and_saved()
+        {
+            string[] listed = null;
+            SetupPrintSet saved = null;
+            Saving(() =>
+            {
+                ScreenSteps run = Settings(setup =>
+                {
+                    ControlClick.Click(ScreenSteps.Field<Control>(setup, "btnDrivePrint"));
+                    ComboBox printers = ScreenSteps.Field<ComboBox>(setup, "cmbPrintList");
+                    listed = printers.Items.Cast<string>().ToArray();
+                    printers.SelectedItem = "receipt";
+                });
+                run.Run(() => main = new FrmMain());
+                saved = Xml.LoadCoinfig<PosConfig>("Config.xml").PrintSetup;
+            });
+            Assert.Contains("receipt", listed);
+            Assert.Equal(PrintMode.DrivePrint, saved.PrintType);
+            Assert.Equal("receipt", saved.PrinterName);
         }
 
         /// <summary>收银汇总 lists each cashier's takings of the day by pay way, the two bills just paid among them.</summary>

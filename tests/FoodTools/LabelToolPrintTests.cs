@@ -5,10 +5,9 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Text;
-using System.Threading.Tasks;
 using System.Windows.Forms;
-using System.Xml.Linq;
+using BackEnd.Tests.CloudPOS;
+using BackEnd.Tests.Tools;
 using MILELOR.DBUtility;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
@@ -18,20 +17,21 @@ using Xunit;
 namespace BackEnd.Tests.FoodTools
 {
     /// <summary>
-    /// The label tool (047) prints a dish's label: the dish found on the Food POS server goes, with the chosen
-    /// template, to the label printer's service at the label port of this machine (http://127.0.0.1:LabPrintPort/,
-    /// which 047 starts as Print\bwWebDriveSrv.exe where one is installed); a listener there stands for it.
+    /// The label tool (047) prints dishes' labels: the dishes found on the Food POS server go, with the chosen template,
+    /// to the template print service at the label port (Print\bwWebDriveSrv.exe, which the tool starts itself), and it
+    /// prints each label's fields as text on the label printer, the CUPS queue "receipt".
     /// </summary>
     [Collection("Food POS server")]
     public class LabelToolPrintTests
     {
         [Fact]
-        public async Task ADishLabelGoesToTheLabelPrinter()
+        public void TwoDishesLabelsReachTheLabelPrinterAsText()
         {
             SysParam.IsCloudModel = false;
             SysParam.softId = 1;
             DBHelperMySQL.ExecuteSql(PubConstant.ConnectionString,
-                "insert into bi_item (softid, item_id, item_subno, item_barcode, item_name, item_flag, item_status, sale_flag, print_lable, unit_no, unit_factor, sale_prc) values (1, 47101, '47101', '6900000047101', 'LABELPRINT', '00', '01', '1', '1', 'PC', 1, 9.5);", null);
+                "insert into bi_item (softid, item_id, item_subno, item_barcode, item_name, item_flag, item_status, sale_flag, print_lable, unit_no, unit_factor, sale_prc) values "
+                + "(1, 47101, '47101', '6900000047101', 'LABELTWO A', '00', '01', '1', '1', 'PC', 1, 9.5), (1, 47102, '47102', '6900000047102', 'LABELTWO B', '00', '01', '1', '1', 'PC', 1, 12);", null);
             string templates = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print", "PrintLabModel");
             Directory.CreateDirectory(templates);
             File.WriteAllText(Path.Combine(templates, "47x30"), "<Page Width=\"47\" Height=\"30\"/>");
@@ -40,26 +40,16 @@ namespace BackEnd.Tests.FoodTools
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             PosConfig.PosInstance.LabelSet.LabPrintPort = port.ToString();
-            PosConfig.PosInstance.LabelSet.LabPrintName = "LabelPrinter";
+            PosConfig.PosInstance.LabelSet.LabPrintName = ReceiptPrinter.Queue;
             PosConfig.PosInstance.LabelSet.BatLabelPrintReportName = "47x30";
             List<string> shown = new List<string>();
+            string[] jobs;
 
-            using (HttpListener printer = new HttpListener())
+            TemplatePrintService.Install();
+            using (ReceiptPrinter printer = new ReceiptPrinter())
             using (FrmPrintbarCode tool = new FrmPrintbarCode())
             using (Timer user = new Timer { Interval = 200 })
             {
-                printer.Prefixes.Add("http://127.0.0.1:" + port + "/");
-                printer.Start();
-                Task<string> received = Task.Run(() =>
-                {
-                    HttpListenerContext ctx = printer.GetContext();
-                    string body;
-                    using (StreamReader r = new StreamReader(ctx.Request.InputStream, Encoding.UTF8)) body = r.ReadToEnd();
-                    byte[] b = Encoding.UTF8.GetBytes("{\"boolReturn\":true,\"message\":\"ok\"}");
-                    ctx.Response.OutputStream.Write(b, 0, b.Length);
-                    ctx.Response.Close();
-                    return body;
-                });
                 Button search = (Button)tool.Controls.Find("btnSech", true)[0];
                 // The user reads each message; the wait dialog goes once the search is done (a search done before it shows never closes it).
                 user.Tick += (s, e) =>
@@ -69,23 +59,28 @@ namespace BackEnd.Tests.FoodTools
                 };
                 user.Start();
                 tool.Show();
-                tool.Controls.Find("txtSechKey", true)[0].Text = "LABELPRINT";
+                ((CheckBox)tool.Controls.Find("rdQueryType", true)[0]).Checked = false; // 模糊查询
+                tool.Controls.Find("txtSechKey", true)[0].Text = "LABELTWO";
                 search.PerformClick();
-                ((ToolStripMenuItem)typeof(FrmPrintbarCode).GetField("tooltxtNewPrint", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tool)).PerformClick();
-
-                Assert.True(received.Wait(TimeSpan.FromSeconds(30)), "nothing reached the label printer: " + string.Join(" | ", shown));
-                Assert.Equal(new[] { "新打印打印成功" }, shown);
-                string body = received.Result;
-                string hex = body.Substring("WebCommand=".Length, body.IndexOf("&respon_type=json") - "WebCommand=".Length);
-                XDocument command = XDocument.Parse(Encoding.UTF8.GetString(hex.Split(new[] { '%' }, StringSplitOptions.RemoveEmptyEntries).Select(h => Convert.ToByte(h, 16)).ToArray()));
-                XElement dataset = command.Descendants("Dataset").Single();
-                Assert.Equal(new[] { "0", "LabelPrinter" }, new[] { (string)dataset.Attribute("PrintType"), (string)dataset.Attribute("Printer") });
-                Assert.Equal("47", (string)command.Descendants("CDATAText").Single().Element("Page").Attribute("Width")); // the template's line
-                string[] fields = dataset.Descendants("Field").Select(f => (string)f.Element("CName")).ToArray();
-                string[] label = dataset.Descendants("Record").Single().Elements("Value").Select(v => (string)v).ToArray();
-                Assert.Equal(new[] { "LABELPRINT", "6900000047101", "9.50" }, new[] { label[Array.IndexOf(fields, "名称")], label[Array.IndexOf(fields, "条码")], label[Array.IndexOf(fields, "售价")] });
+                try
+                {
+                    ((ToolStripMenuItem)typeof(FrmPrintbarCode).GetField("tooltxtNewPrint", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tool)).PerformClick();
+                    jobs = printer.WaitFor(1);
+                }
+                finally
+                {
+                    TemplatePrintService.Remove();
+                }
                 tool.Close();
             }
+
+            Assert.Equal(new[] { "新打印打印成功" }, shown);
+            // The title, then one "CName: Value" line a field (the names are Chinese, read here as ASCII) and a blank line after each label.
+            string job = Assert.Single(jobs);
+            string[][] labels = job.Substring(job.IndexOf('\n') + 1).Split(new[] { "\n\n" }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(l => l.Split('\n').Select(f => f.Substring(f.IndexOf(": ") + 2)).ToArray()).ToArray();
+            Assert.Equal(new[] { "LABELTWO A", "6900000047101", "47101", "9.50", "LABELTWO B", "6900000047102", "47102", "12.00" },
+                labels.SelectMany(l => new[] { l[0], l[1], l[2], l[5] }));
         }
     }
 }

@@ -1,10 +1,13 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using BackEnd.Tests.CloudPOS;
 using BackEnd.Tests.FoodPOS;
 using MILELOR.Cloud.POS.ControlEx;
+using MILELOR.Cloud.POS.Model;
 using MILELOR.DBUtility;
 using MILELOR.Tool.UControlEx;
 using MILELOR.Tools;
@@ -66,6 +69,58 @@ namespace BackEnd.Tests.Tools
             }
 
             Assert.StartsWith("%!PS", Assert.Single(jobs));
+        }
+
+        /// <summary>
+        /// The label screen's 新打印 (the new print mode of its print settings, with a template of Print\PrintLabModel): the
+        /// item searched by name goes to the template print service that a Cloud till's login starts, which prints its
+        /// label as text on the printer of the settings; on a printer that CUPS doesn't have it answers false.
+        /// </summary>
+        [Theory]
+        [InlineData(ReceiptPrinter.Queue, "新打印打印成功")]
+        [InlineData("nosuch", "新打印打印失败:")]
+        public void LabelScreen_NewPrint_PrintsTheItemsLabelThroughThePrintService(string printerName, string shown)
+        {
+            string[] jobs;
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print", "PrintLabModel"));
+            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print", "PrintLabModel", "40x30"), "<Page Width=\"40\" Height=\"30\"/>");
+            ScreenSteps steps = new ScreenSteps { MessageText = MessageText };
+            steps.Wait("the screen", () => Open("FrmPrintLabNew") != null)
+                .Do("search", () =>
+                {
+                    Field<Control>(Open("FrmPrintLabNew"), "txtSechkey").Text = "桂花糕";
+                    ControlClick.Click(Field<Control>(Open("FrmPrintLabNew"), "btnSech"));
+                })
+                .Wait("the item listed", () => Field<DataGridView>(Open("FrmPrintLabNew"), "DGItem").Rows.Count == 1)
+                .Do("新打印", () => Item<ToolStripItem>("FrmPrintLabNew", "tooltxtNewPrint").PerformClick())
+                .Wait("the answer", () => steps.Messages.Count > 0);
+            using (ReceiptPrinter printer = new ReceiptPrinter())
+            {
+                TemplatePrintService.Install();
+                TemplatePrintService.Start(port);
+                try
+                {
+                    Run(steps, () =>
+                    {
+                        Xml.SaveConfig(new SetupSet { setupPrintSet = new SetupPrintSet { IsLabPrint = true, LabPrintName = printerName, LabPrintPort = port.ToString(), LabPrintModel = "40x30" } });
+                        return new FrmPrintLabNew(1, "1001", "000101", "supermarket", "KEY");
+                    });
+                    jobs = printer.WaitFor(printerName == ReceiptPrinter.Queue ? 1 : 0);
+                }
+                finally
+                {
+                    TemplatePrintService.Remove();
+                }
+            }
+
+            Assert.Equal(new[] { shown }, steps.Messages);
+            // One "CName: Value" line a field (the names are Chinese, read here as ASCII): the barcode, item number and price entered.
+            string[] values = jobs.SelectMany(j => j.Split('\n')).Where(l => l.Contains(": ")).Select(l => l.Substring(l.IndexOf(": ") + 2)).ToArray();
+            Assert.Equal(printerName == ReceiptPrinter.Queue, new[] { "6901234567892", "31001", "12.50" }.All(values.Contains));
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace BackEnd.Tests
@@ -25,7 +26,13 @@ namespace BackEnd.Tests
 
         public void Dispose()
         {
-            AppDomain.Unload(domain);
+            // An unload waits for the domain's thread-pool work to end (README, "Build and test"); one that can't end
+            // fails the test instead of holding its host for good.
+            Exception error = null;
+            Thread unload = new Thread(() => { try { AppDomain.Unload(domain); } catch (Exception e) { error = e; } }) { IsBackground = true };
+            unload.Start();
+            if (!unload.Join(TimeSpan.FromSeconds(60))) throw new TimeoutException("the program's domain did not unload");
+            if (error != null) throw error;
             // Under Mono each domain's Windows Forms sets Xlib's one error handler, which is the process's, to a delegate
             // of its own. Once the program's domain is unloaded the handler points into it, and the next X error of the
             // test domain's screens ends the test process; the test domain's own handler is set again.

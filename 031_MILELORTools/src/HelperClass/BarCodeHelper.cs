@@ -272,7 +272,7 @@ namespace MILELOR.Tools.HelperClass
         public Dictionary<string,string> GetNewPrintKeyValue(bool isCloth)
         {
             Dictionary<string, string> dic = new Dictionary<string, string>();
-            // The same map is returned whatever the value of isCloth.
+            // The colour, size and fabric fields are clothing's only: the print screens' rows have those columns only then.
             dic.Add("序列号", "order_num");
             dic.Add("条码数字", "item_barcode");
             //模板字段和接口传递数据匹配
@@ -287,12 +287,14 @@ namespace MILELOR.Tools.HelperClass
             dic.Add("供应商", "sup_name");
             dic.Add("产地", "item_area");
             dic.Add("货商编号", "sup_no");
-            dic.Add("色码", "colorcm_bar");
-
-            dic.Add("颜色", "color_name");
-            dic.Add("尺码", "cm_name");
-            dic.Add("面料", "fabric");
-            dic.Add("底料", "base_fabric");
+            if (isCloth)
+            {
+                dic.Add("色码", "colorcm_bar");
+                dic.Add("颜色", "color_name");
+                dic.Add("尺码", "cm_name");
+                dic.Add("面料", "fabric");
+                dic.Add("底料", "base_fabric");
+            }
             dic.Add("备注", "item_memo");
             dic.Add("备注1", "str_memo1");
             dic.Add("备注2", "str_memo2");
