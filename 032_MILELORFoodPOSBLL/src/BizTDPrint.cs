@@ -151,8 +151,8 @@ namespace MILELOR.Food.POS.BLL
                 strXml.AppendFormat("<CDATAText>{0}</CDATAText>", strKxCode);
                 strXml.AppendFormat("<Dataset PrintType='{0}' Printer='{1}' Title='套打{2}' >", "0", tdPrintName, LogName);
                 // The layout rows are grouped by TableName. Each group becomes one XML element
-                // named after that table, holding a Fields list and a Records list.
-                var groups = structures.GroupBy(p => p.TableName);
+                // named after that table, holding a Fields list and a Records list, its Values in the Fields' order.
+                var groups = structures.OrderBy(p => p.FieldOrder).GroupBy(p => p.TableName);
 
                 //点菜总数量
                 decimal DishNumSum = 0;

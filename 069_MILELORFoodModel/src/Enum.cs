@@ -1820,9 +1820,10 @@ namespace MILELOR.Food.Model
         本机打印 = 82,
         爱普生局域网 = 83,
         窗口打印 = DrivePrint,
-        // The network printer that 070's settings screen (076 FrmSetup) stores and 026's print thread prints on.
+        // The network printer that 070's settings screen (076 FrmSetupNew) stores as 网口打印1 and 026's print thread
+        // prints on as 网口打印.
         网口打印 = IPPrint,
-        网口打印1 = 86,
+        网口打印1 = IPPrint,
         网络串口打印 = 87,
         网络云打印 = 88,
         驱动打印 = DrivePrint,
@@ -1970,7 +1971,7 @@ namespace MILELOR.Food.Model
         竖版结账清单 = 125,
         粉单 = 126,
         细BA打印 = 127,
-        结算单 = 128,
+        结算单 = Pay, // the paid bill (032 BizPrint.PrintPay1) that 032 BizTDPrint prints on its 结账单 template
         结算印单 = 129,
         结算小票 = 130,
         结账单 = 131,
@@ -1991,7 +1992,7 @@ namespace MILELOR.Food.Model
         销售小票 = 146,
         预制菜 = 147,
         预打账单 = 148,
-        预结单 = 149,
+        预结单 = PrePay, // the pre-bill (032 BizPrint.PrintPrePay), on BizTDPrint's 预结账单 template
         预结小票 = 150,
         Bill = TotalPrint,
         retSale = RetSale,

@@ -21,7 +21,7 @@ namespace MILELOR.Food.POS
         /// </summary>
         private void btnSetup_Click(object sender, EventArgs e)
         {
-            FrmSetup dialog = new FrmSetup();
+            FrmSetupNew dialog = new FrmSetupNew();
             dialog.ShowDialog();
             // ShowDialog blocks until the settings window closes, so the refresh reads what was
             // just saved; calling it earlier would keep stale values.

@@ -1173,7 +1173,7 @@ namespace MILELOR.Food.POS
                 #endregion
                 #region 设置
                 case ShowWindow.She:
-                    FrmSetup posSetup = new FrmSetup();
+                    FrmSetupNew posSetup = new FrmSetupNew();
                     posSetup.ShowDialog();
                     //重新缓存本地配置
                     LocalConfig.Refresh();

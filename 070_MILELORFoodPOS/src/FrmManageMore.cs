@@ -174,7 +174,7 @@ namespace MILELOR.Food.POS
                 return;
             }
 
-            MILELOR.Food.POS.Base.FrmSetup form = new MILELOR.Food.POS.Base.FrmSetup();
+            MILELOR.Food.POS.Base.FrmSetupNew form = new MILELOR.Food.POS.Base.FrmSetupNew();
             form.ShowDialog();
             // Settings are reloaded after the setup dialog so changed values apply without a
             // restart.

@@ -4,7 +4,7 @@ using Xunit;
 namespace BackEnd.Tests.FoodPOS
 {
     /// <summary>
-    /// The Food POS settings screen (FrmSetup, opened from the main screen's menus) lays out its pages:
+    /// The Food POS settings screen (FrmSetupNew, opened from the main screen's menus) lays out its pages:
     /// its designers give the number boxes a transparent back colour, which once threw while the form
     /// was being built.
     /// </summary>
@@ -13,7 +13,7 @@ namespace BackEnd.Tests.FoodPOS
         [Fact]
         public void Settings_screen_builds_its_pages()
         {
-            using (FrmSetup setup = new FrmSetup())
+            using (FrmSetupNew setup = new FrmSetupNew())
                 Assert.NotEmpty(setup.Controls);
         }
     }

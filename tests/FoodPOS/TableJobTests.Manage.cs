@@ -64,6 +64,8 @@ namespace BackEnd.Tests.FoodPOS
                 .Do(button, () => ControlClick.Click(ScreenSteps.Field<Control>(ScreenSteps.Open("FrmManageMore"), button)));
         }
 
+        private static object Print(Form setup) => ScreenSteps.Field<object>(ScreenSteps.Field<object>(setup, "pnlPrintSetup1"), "pnlPrint1");
+
         private static void Close(string form)
         {
             ScreenSteps.Open(form).Close();
@@ -76,14 +78,14 @@ namespace BackEnd.Tests.FoodPOS
         private ScreenSteps Settings(Action<Form> set)
         {
             return Manage(new ScreenSteps(), "btnSetUp")
-                .Wait("the settings screen", () => ScreenSteps.Open("FrmSetup") != null)
+                .Wait("the settings screen", () => ScreenSteps.Open("FrmSetupNew") != null)
                 .Do("set and save", () =>
                 {
-                    Form setup = ScreenSteps.Open("FrmSetup");
+                    Form setup = ScreenSteps.Open("FrmSetupNew");
                     set(setup);
                     ControlClick.Click(ScreenSteps.Field<Control>(setup, "btnSave"));
                 })
-                .Do("close the settings", () => Close("FrmSetup"))
+                .Do("close the settings", () => Close("FrmSetupNew"))
                 .Do("close the management screen", () => Close("FrmManageMore"));
         }
 
@@ -117,8 +119,8 @@ namespace BackEnd.Tests.FoodPOS
             {
                 ScreenSteps run = Settings(setup =>
                 {
-                    Assert.True(ScreenSteps.Field<RadioButton>(setup, "rdoDinner").Checked);
-                    ScreenSteps.Field<RadioButton>(setup, "rdoDinner").Checked = true;
+                    Assert.True(ScreenSteps.Field<RadioButton>(ScreenSteps.Field<object>(setup, "pnlSystemSet1"), "rdoDinner").Checked);
+                    ScreenSteps.Field<RadioButton>(ScreenSteps.Field<object>(setup, "pnlSystemSet1"), "rdoDinner").Checked = true;
                 });
                 run = PayInCash(OpenAndOrder("A713", 7712, false, () =>
                 {
@@ -169,8 +171,8 @@ namespace BackEnd.Tests.FoodPOS
             {
                 ScreenSteps run = Settings(setup =>
                 {
-                    ControlClick.Click(ScreenSteps.Field<Control>(setup, "btnDrivePrint"));
-                    ComboBox printers = ScreenSteps.Field<ComboBox>(setup, "cmbPrintList");
+                    ControlClick.Click(ScreenSteps.Field<Control>(Print(setup), "btnDrivePrint"));
+                    ComboBox printers = ScreenSteps.Field<ComboBox>(Print(setup), "cmbPrintList");
                     listed = printers.Items.Cast<string>().ToArray();
                     printers.SelectedItem = "receipt";
                 });
@@ -220,7 +222,7 @@ namespace BackEnd.Tests.FoodPOS
                 {
                     using (ReceiptPrinter printer = new ReceiptPrinter())
                     {
-                        ScreenSteps run = Settings(setup => ControlClick.Click(ScreenSteps.Field<Control>(setup, "btnDrivePrint")));
+                        ScreenSteps run = Settings(setup => ControlClick.Click(ScreenSteps.Field<Control>(Print(setup), "btnDrivePrint")));
                         run = Manage(PayInCash(OpenAndOrder("A717", 7711, false, () => { }, run)), "btnDealOff")
                             .Wait("the hand-over screen", () => ScreenSteps.Open("FrmDealOff") != null)
                             .Do("交班 with its sheet printed", () =>

@@ -208,10 +208,10 @@ namespace BackEnd.Tests.FoodPOS
 
             ScreenSteps run = Settings(setup =>
             {
-                ControlClick.Click(ScreenSteps.Field<Control>(setup, "bntIpPrint"));
-                ScreenSteps.Field<ComboBox>(setup, "cmbPrintList").Text = "127.0.0.1";
-                ScreenSteps.Field<ComboBox>(setup, "cmbPrintModel1").SelectedIndex = 0;
-                ScreenSteps.Field<ComboBox>(setup, "cmbBillOfAccountsName").SelectedValue = "B70";
+                ControlClick.Click(ScreenSteps.Field<Control>(Print(setup), "bntIpPrint"));
+                ScreenSteps.Field<ComboBox>(Print(setup), "cmbPrintList").Text = "127.0.0.1";
+                ScreenSteps.Field<ComboBox>(Print(setup), "cmbPrintModel1").SelectedIndex = 0;
+                ScreenSteps.Field<ComboBox>(Print(setup), "cmbBillOfAccountsName").SelectedValue = "B70";
             });
             run = Manage(PayInCash(OpenAndOrder("A712", 7712, false, () => sheetNo = Desk("A712")["sheet_no"].ToString(), run))
                 .Wait("the tables again and the bill printed", () => Main("uCtrlDesk").Visible && printedText().Contains("28.00")), "btnSaleReport")

@@ -44,8 +44,9 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                     // PrintCmd.GetInstance and IsConn.
                     switch (PrintModel)
                     {
-                          // The till's settings screen (076 FrmSetup) lists this 325-L model as "Contoso CT325-L".
+                          // The till's settings screens list this 325-L model as "Contoso CT325-L" (076 FrmSetup) and "示例 TP325-L" (FrmSetupNew).
                           case "Contoso CT325-L":
+                          case "示例 TP325-L":
 						  case "智百威 ZBW325-L":
                           PrintFlag = bwPrint.PrintOut(lstPrint, posPrinter, printTexts, lstvip_info);
                           break;

@@ -25,7 +25,7 @@ using System;
 namespace MILELOR.Food.POS.Base
 {
     // Handlers and helpers that FrmSetup's designer and code use and only FrmSetupNew (the other edition of this
-    // screen, which nothing in this program opens) holds, written after FrmSetupNew's for FrmSetup's own controls and tabs.
+    // screen, which the program opens) holds, written after FrmSetupNew's for FrmSetup's own controls and tabs.
     public partial class FrmSetup : FormBase
     {
         /// <summary>

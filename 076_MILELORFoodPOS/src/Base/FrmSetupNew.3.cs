@@ -336,16 +336,6 @@ namespace MILELOR.Food.POS.Base
 
 				switch (posConfig.PrintSetup.PrintType)
 				{
-					// Both network modes check the network radio button, but only 网口打印1 loads its
-					// port list. SavePrintSetup always writes back 网口打印1.
-					case PrintMode.网口打印:
-						pnlPrintSetup1.pnlPrint1.bntIpPrint.Checked = true;
-						pnlPrintSetup1.pnlPrint1.btnDrivePrint.Checked = false;
-						pnlPrintSetup1.pnlPrint1.btnNonePrint.Checked = false;
-						pnlPrintSetup1.pnlPrint1.btnLptPrint.Checked = false;
-						pnlPrintSetup1.pnlPrint1.btnComPrint.Checked = false;
-
-						break;
 					case PrintMode.COM打印:
 						pnlPrintSetup1.pnlPrint1.bntIpPrint.Checked = false;
 						pnlPrintSetup1.pnlPrint1.btnDrivePrint.Checked = false;
@@ -364,6 +354,7 @@ namespace MILELOR.Food.POS.Base
 						pnlPrintSetup1.pnlPrint1.cmbPrintList.Text = posConfig.PrintSetup.PrinterName;
 						PrintList();//加载打印机列表
 						break;
+					// The network printer (网口打印1, which SavePrintSetup writes, is 网口打印 of the printing code).
 					case PrintMode.网口打印1:
 						pnlPrintSetup1.pnlPrint1.bntIpPrint.Checked = true;
 						pnlPrintSetup1.pnlPrint1.btnDrivePrint.Checked = false;

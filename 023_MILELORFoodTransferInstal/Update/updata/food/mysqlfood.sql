@@ -2929,3 +2929,15 @@ INSERT IGNORE INTO `sys_menu_code` (softid, branch_no, jh_no, code_no, code_type
   (0, '0000', '00', '49', '30', '01', 'ZDPrintSeal', '智鼎印章', '11', NULL, '', '0', 'ZDPrintSeal', 0),
   (0, '0000', '00', '50', '30', '01', 'RfidCard', '拖入会员卡', '12', NULL, '', '0', 'RfidCard', 0),
   (0, '0000', '00', '51', '30', '01', 'FullRePrint', '完全重打', '13', NULL, '', '0', 'FullRePrint', 0);
+
+-- The 套打 (template print) layout that 032 BizTDPrint and 076 pnlTDPrint's 设计 read through 041 TDInfo, for every bill
+-- type ('all'): the bill number and table, each dish's name, quantity, price and amount, and the bill's amount due and paid.
+INSERT IGNORE INTO `tdPrintSet` (reportType, tableName, fieldName, fieldDesc, display_flag, field_order, data_type) VALUES
+  ('all', 'desk', 'sheet_no', '单号', '1', 1, 'string'),
+  ('all', 'desk', 'dr_name', '台位', '1', 2, 'string'),
+  ('all', 'pos_detail', 'item_name', '菜品', '1', 1, 'string'),
+  ('all', 'pos_detail', 'qty', '数量', '1', 2, 'string'),
+  ('all', 'pos_detail', 'real_prc', '单价', '1', 3, 'string'),
+  ('all', 'pos_detail', 'real_amt', '金额', '1', 4, 'string'),
+  ('all', 'pos_master', 'real_amt', '应收', '1', 1, 'string'),
+  ('all', 'pos_master', 'pay_amt', '实收', '1', 2, 'string');
