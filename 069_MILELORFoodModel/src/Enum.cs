@@ -1683,7 +1683,7 @@ namespace MILELOR.Food.Model
         SmallCity_TORMENEX = 86,
         snackType = 87,
         TakeAway = 88,
-        // 酒楼版本 (正餐), ticked on the settings screen (076 FrmSetup) of a till whose trade was never saved: the default, 0.
+        // 酒楼版本 (正餐), ticked on the settings screens (076 FrmSetupNew, FrmSetup) of a till whose trade was never saved: the default, 0.
         TakeOut = 0,
         WesteRestaurant = 90,
         WestFoodBar = 91,
