@@ -1778,7 +1778,8 @@ namespace MILELOR.Food.Model
         // The parallel printer: 076 FrmSetup stores LPTPrint, FrmSetupNew and 026's Printer.Print name it LPT打印.
         LPT打印 = LPTPrint,
         MUSHU_NetPrint = 43,
-        Net = 44,
+        // The network printer as 076 FrmSetupNew's 网口打印机 fills it, and 070's 打印 (预结单) and 开钱箱 read it.
+        Net = IPPrint,
         NetCloud = 45,
         NetLan = 46,
         Network = 47,

@@ -30,6 +30,7 @@ namespace MILELOR.Food.POS
             StaticDelegate._StaTCCheckItemNothing = new StaticDelegate.StaTCCheckItemNothing(CheckItemNothing);
             StaticDelegate._InitPortMachine += new StaticDelegate.InitPortMachine(this.InitMachine);
             StaticDelegate._AutomaticOrderDlg = new StaticDelegate.AutomaticOrderDelegate(AutomaticOrder);
+            StaticDelegate._CombinationPosSaleParam = new StaticDelegate.CombinationPosSaleParam(uCtrlShoppingCart.CombinationPosSaleParam);
 
             MainShow();
             SetMainButton();

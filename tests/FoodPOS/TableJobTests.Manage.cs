@@ -27,7 +27,7 @@ namespace BackEnd.Tests.FoodPOS
             if (managed)
                 return;
             managed = true;
-            foreach (string desk in new[] { "A713", "A714", "A715", "A716", "A717", "A718" })
+            foreach (string desk in new[] { "A713", "A714", "A715", "A716", "A717", "A718", "A720" })
                 ScreenSteps.Sql("insert into bi_deskroom(softid,branch_jg,dr_no,dr_name,salearea_no,drtype_no,dr_sort,dr_status) values(1,'0001',@p0,@p0,'A7','T7',1,'01')", desk);
             // the till's operator as the back office keeps it
             ScreenSteps.Sql("insert ignore into sys_oper(softid,oper_id,oper_name,oper_status,branch_no) values(1,'1001',@p0,'01','0001')", "店长");
@@ -75,9 +75,9 @@ namespace BackEnd.Tests.FoodPOS
         /// The settings screen (管理 → 参数设置): set as a user sets it, 保存, and back to the tables. Config.xml must
         /// hold the till's settings first (see Saving), else the screen reads another trade and restarts the program.
         /// </summary>
-        private ScreenSteps Settings(Action<Form> set)
+        private ScreenSteps Settings(Action<Form> set, ScreenSteps before = null)
         {
-            return Manage(new ScreenSteps(), "btnSetUp")
+            return Manage(before ?? new ScreenSteps(), "btnSetUp")
                 .Wait("the settings screen", () => ScreenSteps.Open("FrmSetupNew") != null)
                 .Do("set and save", () =>
                 {

@@ -22,7 +22,7 @@ namespace BackEnd.Tests.FoodPOS
     /// The Food POS jobs behind the login, through the main screen (FrmMain, created as the login creates it once
     /// the licence and till checks have passed) and its own dialogs, against the real Food POS server on data the
     /// test enters: a sale area, a table type and tables, a dish class, dishes with a taste, a kitchen section with
-    /// its slip style, cash as pay way, and a bill layout for the till's network printer (a listener on port 9100 of
+    /// its slip style, cash as pay way, and bill and pre-bill layouts for the till's network printer (a listener on port 9100 of
     /// this machine stands for it). The till is set as its settings screen sets it: restaurant trade with tastes on
     /// the order screen.
     /// </summary>
@@ -74,8 +74,9 @@ namespace BackEnd.Tests.FoodPOS
                 ScreenSteps.Sql("insert into bi_cbinfo(softid,branch_jg,cb_no,cb_name,cb_type,print_type,print_id,print_num,print_model) values(1,'0001','07',@p0,'1','02','127.0.0.1',1,@p1)", "热菜厨房", "智百威 ZBW325-L");
                 ScreenSteps.Sql("insert into bi_cbstyle(softid,cb_no,print_style) values(1,'07',@p0)", ((int)PrintType.DetailPrint).ToString());
                 ScreenSteps.Sql("insert ignore into bi_payinfo(softid,pay_way,pay_name,pay_type,coin_rate,pay_status,pay_flag) values(1,'100',@p0,'01',1,'01','1')", "现金");
-                ScreenSteps.Sql("insert into bi_printinfo(softid,print_no,print_name,print_text,print_status,print_type,print_len,print_style) values(1,'B70',@p0,@p1,'01','58',32,@p2)",
-                    "结账单", IOEDString.Request(BillLayout, "<PRINT_TEMPLATE_KEY>"), ((int)PrintType.PayPrint).ToString());
+                foreach (int style in new[] { (int)MILELOR.Food.POS.Base.POSPrintStyle.BillAccount, (int)MILELOR.Food.POS.Base.POSPrintStyle.PreplayTheBill })
+                    ScreenSteps.Sql("insert into bi_printinfo(softid,print_no,print_name,print_text,print_status,print_type,print_len,print_style) values(1,@p0,@p1,@p2,'01','58',32,@p3)",
+                        style == 14 ? "B70" : "P70", style == 14 ? "结账单" : "预结单", IOEDString.Request(style == 14 ? BillLayout : BillLayout.Replace(">BILL<", ">预打账单<"), "<PRINT_TEMPLATE_KEY>"), style.ToString());
             }
             // the till, as the login leaves it
             SysParam.IsCloudModel = false;
@@ -176,17 +177,10 @@ namespace BackEnd.Tests.FoodPOS
             Assert.Equal("DISH7711", slipDish["item_name"]);
         }
 
-        /// <summary>
-        /// Checkout in cash from the pay screen: the shift is started on the way (当班) if none is open, the bill is
-        /// paid and stored and the table freed; the bill prints on the till's network printer, chosen on the settings
-        /// screen (网口打印机 at this machine's address, the one model the screen offers, the bill layout); the day's simple
-        /// sale report (出品销售统计, from the management screen) lists the dish.
-        /// </summary>
-        [Fact]
-        public void Cash_checkout_stores_and_prints_the_bill_frees_the_table_and_shows_in_the_day_report()
+        /// <summary>The till's network printer: a listener on port 9100 of this machine; the function gives the text printed.</summary>
+        private static Func<string> NetworkPrinter(TcpListener printer)
         {
             MemoryStream printed = new MemoryStream();
-            TcpListener printer = new TcpListener(IPAddress.Loopback, 9100);
             printer.Start();
             new Thread(() =>
             {
@@ -202,17 +196,36 @@ namespace BackEnd.Tests.FoodPOS
                 }
                 catch (SocketException) { }
             }) { IsBackground = true }.Start();
+            return () => { lock (printed) return Encoding.ASCII.GetString(printed.ToArray()); };
+        }
+
+        /// <summary>参数设置's 网口打印机 at this machine's address, the one model the screen offers, the bill and pre-bill layouts.</summary>
+        private static void SetNetworkPrinter(Form setup)
+        {
+            ControlClick.Click(ScreenSteps.Field<Control>(Print(setup), "bntIpPrint"));
+            ScreenSteps.Field<ComboBox>(Print(setup), "cmbPrintList").Text = "127.0.0.1";
+            ScreenSteps.Field<ComboBox>(Print(setup), "cmbPrintModel1").SelectedIndex = 0;
+            ScreenSteps.Field<ComboBox>(Print(setup), "cmbBillOfAccountsName").SelectedValue = "B70";
+            ScreenSteps.Field<ComboBox>(Print(setup), "cmbPreplayTheBillName").SelectedValue = "P70";
+        }
+
+        /// <summary>
+        /// Checkout in cash from the pay screen: the shift is started on the way (当班) if none is open, the bill is
+        /// paid and stored and the table freed; the bill prints on the till's network printer, chosen on the settings
+        /// screen, which is then opened and saved again unchanged; the day's simple sale report (出品销售统计, from the
+        /// management screen) lists the dish.
+        /// </summary>
+        [Fact]
+        public void Cash_checkout_stores_and_prints_the_bill_frees_the_table_and_shows_in_the_day_report()
+        {
+            TcpListener printer = new TcpListener(IPAddress.Loopback, 9100);
+            Func<string> printedText = NetworkPrinter(printer);
             string sheetNo = null;
-            Func<string> printedText = () => { lock (printed) return Encoding.ASCII.GetString(printed.ToArray()); };
+            SetupPrintSet saved = null;
             System.Collections.Generic.List<ReportCountDetail> report = null;
 
-            ScreenSteps run = Settings(setup =>
-            {
-                ControlClick.Click(ScreenSteps.Field<Control>(Print(setup), "bntIpPrint"));
-                ScreenSteps.Field<ComboBox>(Print(setup), "cmbPrintList").Text = "127.0.0.1";
-                ScreenSteps.Field<ComboBox>(Print(setup), "cmbPrintModel1").SelectedIndex = 0;
-                ScreenSteps.Field<ComboBox>(Print(setup), "cmbBillOfAccountsName").SelectedValue = "B70";
-            });
+            ScreenSteps run = Settings(SetNetworkPrinter);
+            run = Settings(setup => { }, run);
             run = Manage(PayInCash(OpenAndOrder("A712", 7712, false, () => sheetNo = Desk("A712")["sheet_no"].ToString(), run))
                 .Wait("the tables again and the bill printed", () => Main("uCtrlDesk").Visible && printedText().Contains("28.00")), "btnSaleReport")
                 .Wait("the dishes sold", () =>
@@ -223,7 +236,11 @@ namespace BackEnd.Tests.FoodPOS
                 });
             try
             {
-                Saving(() => run.Run(() => main = new FrmMain()));
+                Saving(() =>
+                {
+                    run.Run(() => main = new FrmMain());
+                    saved = Xml.LoadCoinfig<PosConfig>("Config.xml").PrintSetup;
+                });
             }
             finally
             {
@@ -231,6 +248,8 @@ namespace BackEnd.Tests.FoodPOS
             }
 
             Assert.Contains("打印成功!", run.Messages);
+            Assert.Equal("127.0.0.1", saved.PrintIP);
+            Assert.Equal("示例 TP325-L", saved.PrinterMold);
             DataRow pay = ScreenSteps.Query("select pay_way,pay_amt from pos_pay where sheet_no=@p0", sheetNo).Rows.Cast<DataRow>().Single();
             Assert.Equal("100", pay["pay_way"]);
             Assert.Equal(28m, pay["pay_amt"].ToDecimal());
@@ -247,6 +266,38 @@ namespace BackEnd.Tests.FoodPOS
             Assert.Equal(7712, sold.item_id.Value);
             Assert.Equal(1m, sold.sub_qty.Value);
             Assert.Equal(28m, sold.real_amt.Value);
+        }
+
+        /// <summary>
+        /// A table with two dishes sent, 结账, then the menu bar's 打印: the pre-bill (预结单) prints on the network printer
+        /// with both dishes and the amount due.
+        /// </summary>
+        [Fact]
+        public void The_bar_prints_the_pre_bill_on_the_network_printer()
+        {
+            EnterManagedTables();
+            TcpListener printer = new TcpListener(IPAddress.Loopback, 9100);
+            Func<string> printedText = NetworkPrinter(printer);
+            string sheetNo = null;
+            ScreenSteps run = OpenAndOrder("A720", 7712, false, () =>
+            {
+                sheetNo = Desk("A720")["sheet_no"].ToString();
+                ControlClick.Click(Dish(7711));
+            }, Settings(SetNetworkPrinter));
+            run = Bar(run.Do("结账", () => ControlClick.Click(Main("btnPay"))).Wait("the pay screen", () => Main("uCtrlPay").Visible), "Print")
+                .Wait("the pre-bill printed", () => printedText().Contains(":56.00"));
+            try
+            {
+                Saving(() => run.Run(() => main = new FrmMain()));
+            }
+            finally
+            {
+                printer.Stop();
+            }
+
+            Assert.Contains("NO:" + sheetNo, printedText());
+            Assert.Contains("DISH7711", printedText());
+            Assert.Contains("DISH7712", printedText());
         }
     }
 }
