@@ -154,7 +154,7 @@ namespace MILELOR.Tools
             {
                 // Only the file name is kept. Templates are identified by bare file names in the
                 // PrintBarModel folder.
-                string[] temp = item.Split('\\');
+                string[] temp = item.Split(Path.DirectorySeparatorChar);
 
                 string fileName = temp[temp.Length - 1];
                 cmbBarPrintModel.Items.Add(fileName);

@@ -822,9 +822,9 @@ namespace MILELOR.Tools
 
             foreach (string sPath in arr)
             {
-                // The shown name is the last segment after '\', that is, the bare file name.
-                // Layouts are stored as files without extension.
-                string[] arrStr = sPath.Split('\\');
+                // The shown name is the last segment after the path separator, that is, the bare
+                // file name. Layouts are stored as files without extension.
+                string[] arrStr = sPath.Split(Path.DirectorySeparatorChar);
                 string itemName = arrStr[arrStr.Length - 1];
 
                 cmbLabPrintModel.Items.Add(itemName);

@@ -446,7 +446,7 @@ namespace MILELOR.Cloud.POS.Pub
         {
             try
             {
-                string dir = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+                string dir = CurProc.AppDir;
                 string path = Path.Combine(dir, "Print", folder);
                 if (!Directory.Exists(path))
                 {
@@ -507,7 +507,7 @@ namespace MILELOR.Cloud.POS.Pub
                 StartPrint();
                 RestartPrint();
                 this.Hide();
-                string strPath = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+                string strPath = CurProc.AppDir;
                 string strPrintPath = Path.Combine(strPath, "Print", TDModelFolder);
                 if (!Directory.Exists(strPrintPath))
                 {
@@ -634,7 +634,7 @@ namespace MILELOR.Cloud.POS.Pub
             try
             {
                 string printModel = PnlPrintSet.cmbTDPrintModel.Text;
-                string dir = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+                string dir = CurProc.AppDir;
                 string path = Path.Combine(dir, "Print", TDModelFolder, printModel);
                 if (string.IsNullOrWhiteSpace(printModel) || !File.Exists(path))
                 {
@@ -668,7 +668,7 @@ namespace MILELOR.Cloud.POS.Pub
                 {
                     if (dlg.ShowDialog(this) == DialogResult.OK)
                     {
-                        string dir = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+                        string dir = CurProc.AppDir;
                         string foldPath = Path.Combine(dir, "Print", TDModelFolder);
                         if (!Directory.Exists(foldPath))
                         {

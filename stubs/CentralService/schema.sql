@@ -1,6 +1,7 @@
 -- The store of the central-service replacement (CentralService.exe), one SQLite file made from this script at the
 -- first start. The back office fills it with sqlite3 (README: the company, its branches, operators and roles, items,
--- pay ways, member types, members, gifts and the standard download list); the programs' uploads land in it.
+-- pay ways, member types, members, gifts, the 套打 field dictionary and the standard download list); the programs'
+-- uploads land in it.
 --
 -- Company and login. A login needs the company (sys_soft), the operator (sys_oper, status '01'), the operator's
 -- role (sys_role) and the operator's branch (bi_branch). Passwords are kept as the programs send them: the MD5 of
@@ -72,6 +73,13 @@ create table bi_cookroom(
    print_id varchar(100), print_port varchar(100), baud_rate varchar(20), print_agreement varchar(20),
    other_agreement varchar(20), databits int, stopbits int, print_model varchar(20), last_date datetime,
    last_change int not null default 0, primary key (softid, cookroom_no));
+-- The 套打 (template print) field dictionary: the tables and fields a till's template print fills and its settings'
+-- designers offer (036 BizPrintTD, 042 FrmSetupNew), of a trade (pos_trade) or of every trade ('All'), in the order
+-- the back office enters them.
+create table bw_tab_fielddesc(
+   softid int not null, table_name varchar(50) not null, field_name varchar(50) not null, field_desc varchar(100),
+   data_type varchar(20), display_flag varchar(1), field_order int, log_flag varchar(1), pos_trade varchar(20) not null,
+   last_change int not null default 0, primary key (softid, pos_trade, table_name, field_name));
 
 create trigger bi_branch_ins after insert on bi_branch when new.last_change = 0 begin
    update bi_branch set last_change = (select max(last_change) + 1 from bi_branch) where rowid = new.rowid; end;
@@ -123,6 +131,10 @@ create trigger bi_cookroom_ins after insert on bi_cookroom when new.last_change 
    update bi_cookroom set last_change = (select max(last_change) + 1 from bi_cookroom) where rowid = new.rowid; end;
 create trigger bi_cookroom_upd after update on bi_cookroom when new.last_change = old.last_change begin
    update bi_cookroom set last_change = (select max(last_change) + 1 from bi_cookroom) where rowid = new.rowid; end;
+create trigger bw_tab_fielddesc_ins after insert on bw_tab_fielddesc when new.last_change = 0 begin
+   update bw_tab_fielddesc set last_change = (select max(last_change) + 1 from bw_tab_fielddesc) where rowid = new.rowid; end;
+create trigger bw_tab_fielddesc_upd after update on bw_tab_fielddesc when new.last_change = old.last_change begin
+   update bw_tab_fielddesc set last_change = (select max(last_change) + 1 from bw_tab_fielddesc) where rowid = new.rowid; end;
 
 -- The standard download list: the tables every terminal downloads (softid -1) and any a company adds (its softid).
 -- A terminal whose own list (its cm_trans) lacks one of them gets the row for it with its first download.

@@ -72,32 +72,85 @@ namespace BackEnd.Tests.Tools
         }
 
         /// <summary>
-        /// The label screen's 新打印 (the new print mode of its print settings, with a template of Print\PrintLabModel): the
-        /// item searched by name goes to the template print service that a Cloud till's login starts, which prints its
-        /// label as text on the printer of the settings; on a printer that CUPS doesn't have it answers false.
+        /// The label screen's 新打印 (the new print mode of its print settings, with a template of Print\PrintLabModel): its
+        /// designer (设计模板) makes "40x30" from the built-in "default" (新建样式), and the item searched by name goes to the
+        /// template print service that a Cloud till's login starts, which prints its label as text on the printer of the
+        /// settings; on a printer that CUPS doesn't have it answers false.
         /// </summary>
         [Theory]
         [InlineData(ReceiptPrinter.Queue, "新打印打印成功")]
         [InlineData("nosuch", "新打印打印失败:")]
         public void LabelScreen_NewPrint_PrintsTheItemsLabelThroughThePrintService(string printerName, string shown)
         {
-            string[] jobs;
+            ScreenSteps steps = NewPrintSteps("FrmPrintLabNew", "桂花糕", "tooltxtNewDesign", "FrmDesignLabCode", "Lab");
+            string[] jobs = RunNewPrint(steps, port => new SetupPrintSet { IsLabPrint = true, LabPrintName = printerName, LabPrintPort = port },
+                () => new FrmPrintLabNew(1, "1001", "000101", "supermarket", "KEY"), printerName == ReceiptPrinter.Queue ? 1 : 0);
+
+            Assert.Equal(new[] { shown }, steps.Messages);
+            // One "CName: Value" line a field (the names are Chinese, read here as ASCII): the barcode, item number and price entered.
+            string[] values = jobs.SelectMany(j => j.Split('\n')).Where(l => l.Contains(": ")).Select(l => l.Substring(l.IndexOf(": ") + 2)).ToArray();
+            Assert.Equal(printerName == ReceiptPrinter.Queue, new[] { "6901234567892", "31001", "12.50" }.All(values.Contains));
+        }
+
+        /// <summary>The barcode screen's 新打印: the item searched by its barcode printed on a template made from "default".</summary>
+        [Fact]
+        public void BarcodeScreen_NewPrint_PrintsOnATemplateMadeFromTheDefault()
+        {
+            ScreenSteps steps = NewPrintSteps("FrmPrintbarCode", "6901234567892", "toolNewDesign", "FrmDesignBarCode", "Bar");
+            string[] jobs = RunNewPrint(steps, port => new SetupPrintSet { IsBarPrint = true, BarPrintName1 = ReceiptPrinter.Queue, BarPrintPort = port },
+                () => new FrmPrintbarCode(1, "1001", "000101", "supermarket", "KEY"), 1);
+
+            Assert.Equal(new[] { "新打印打印成功" }, steps.Messages);
+            Assert.Contains("6901234567892", Assert.Single(jobs));
+        }
+
+        /// <summary>
+        /// The steps of 新打印: the search lists the item, the screen's template designer (Bar or Lab) makes "40x30" from
+        /// "default" with 新建样式, which the screen selects once the designer closes, and 新打印 prints on it.
+        /// </summary>
+        private static ScreenSteps NewPrintSteps(string screen, string key, string design, string designer, string kind)
+        {
+            ScreenSteps steps = new ScreenSteps { MessageText = MessageText };
+            return steps.Wait("the screen", () => Open(screen) != null)
+                .Do("search", () =>
+                {
+                    Field<Control>(Open(screen), "txtSechkey").Text = key;
+                    ControlClick.Click(Field<Control>(Open(screen), "btnSech"));
+                })
+                .Wait("the item listed", () => Field<DataGridView>(Open(screen), "DGItem").Rows.Count == 1)
+                .Do("设计模板", () => Item<ToolStripItem>(screen, design).PerformClick())
+                .Wait("the designer", () => Open(designer) != null)
+                .Do("新建样式 from default", () =>
+                {
+                    Form form = Open(designer);
+                    ControlClick.Click(Field<Control>(form, "btnAdd" + kind + "Model"));
+                    Field<Control>(form, "txt" + kind + "ModelName").Text = "40x30";
+                    ControlClick.Click(Field<Control>(form, "btnSave" + kind + "Print"));
+                })
+                .Wait("made", () => File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print", "Print" + kind + "Model", "40x30")))
+                .Do("close the designer", () => ControlClick.Click(Field<Control>(Open(designer), "btnClose")))
+                .Wait("the template chosen", () => Open(designer) == null && Field<ComboBox>(Open(screen), "cmbModel").Text == "40x30")
+                .Do("新打印", () => Item<ToolStripItem>(screen, "tooltxtNewPrint").PerformClick())
+                .Wait("the answer", () => steps.Messages.Count > 0);
+        }
+
+        /// <summary>
+        /// Runs the steps with empty template folders and the screen's print settings on a free port, where the template
+        /// print service listens, and waits for the given number of jobs on the receipt queue.
+        /// </summary>
+        private static string[] RunNewPrint(ScreenSteps steps, Func<string, SetupPrintSet> settings, Func<Form> open, int jobs)
+        {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print", "PrintLabModel"));
-            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print", "PrintLabModel", "40x30"), "<Page Width=\"40\" Height=\"30\"/>");
-            ScreenSteps steps = new ScreenSteps { MessageText = MessageText };
-            steps.Wait("the screen", () => Open("FrmPrintLabNew") != null)
-                .Do("search", () =>
-                {
-                    Field<Control>(Open("FrmPrintLabNew"), "txtSechkey").Text = "桂花糕";
-                    ControlClick.Click(Field<Control>(Open("FrmPrintLabNew"), "btnSech"));
-                })
-                .Wait("the item listed", () => Field<DataGridView>(Open("FrmPrintLabNew"), "DGItem").Rows.Count == 1)
-                .Do("新打印", () => Item<ToolStripItem>("FrmPrintLabNew", "tooltxtNewPrint").PerformClick())
-                .Wait("the answer", () => steps.Messages.Count > 0);
+            // Empty template folders: the designers copy "default" in from the program's folder.
+            foreach (string folder in new[] { "PrintBarModel", "PrintLabModel" })
+            {
+                string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print", folder);
+                if (Directory.Exists(dir)) Directory.Delete(dir, true);
+                Directory.CreateDirectory(dir);
+            }
             using (ReceiptPrinter printer = new ReceiptPrinter())
             {
                 TemplatePrintService.Install();
@@ -106,21 +159,16 @@ namespace BackEnd.Tests.Tools
                 {
                     Run(steps, () =>
                     {
-                        Xml.SaveConfig(new SetupSet { setupPrintSet = new SetupPrintSet { IsLabPrint = true, LabPrintName = printerName, LabPrintPort = port.ToString(), LabPrintModel = "40x30" } });
-                        return new FrmPrintLabNew(1, "1001", "000101", "supermarket", "KEY");
+                        Xml.SaveConfig(new SetupSet { setupPrintSet = settings(port.ToString()) });
+                        return open();
                     });
-                    jobs = printer.WaitFor(printerName == ReceiptPrinter.Queue ? 1 : 0);
+                    return printer.WaitFor(jobs);
                 }
                 finally
                 {
                     TemplatePrintService.Remove();
                 }
             }
-
-            Assert.Equal(new[] { shown }, steps.Messages);
-            // One "CName: Value" line a field (the names are Chinese, read here as ASCII): the barcode, item number and price entered.
-            string[] values = jobs.SelectMany(j => j.Split('\n')).Where(l => l.Contains(": ")).Select(l => l.Substring(l.IndexOf(": ") + 2)).ToArray();
-            Assert.Equal(printerName == ReceiptPrinter.Queue, new[] { "6901234567892", "31001", "12.50" }.All(values.Contains));
         }
 
         /// <summary>
