@@ -15,21 +15,23 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         /// <summary>
         /// Plain layout: every control the settings screen drives, stacked from the top.
+        /// Its check boxes are plain CheckBoxes that show their captions (a CheckBoxEx stretched
+        /// over a row draws no text).
         /// </summary>
         private void InitializeComponent()
         {
             this.bntAISet = new System.Windows.Forms.Button();
             this.bntTest = new System.Windows.Forms.Button();
             this.bntex9 = new System.Windows.Forms.Button();
-            this.cbIsContinue = new CheckBoxEx();
+            this.cbIsContinue = new System.Windows.Forms.CheckBox();
             this.cboAIList = new System.Windows.Forms.ComboBox();
             this.cboMinAIWeight = new System.Windows.Forms.ComboBox();
             this.cboScaleWC = new System.Windows.Forms.ComboBox();
-            this.chkIsAIAddSale = new CheckBoxEx();
-            this.chkIsVoiceAIItem = new CheckBoxEx();
-            this.chkOnlyWeight = new CheckBoxEx();
-            this.chkOpenNewAI = new CheckBoxEx();
-            this.chkSomeWeightTip = new CheckBoxEx();
+            this.chkIsAIAddSale = new System.Windows.Forms.CheckBox();
+            this.chkIsVoiceAIItem = new System.Windows.Forms.CheckBox();
+            this.chkOnlyWeight = new System.Windows.Forms.CheckBox();
+            this.chkOpenNewAI = new System.Windows.Forms.CheckBox();
+            this.chkSomeWeightTip = new System.Windows.Forms.CheckBox();
             this.cmProt = new System.Windows.Forms.ComboBox();
             this.cmbBaudRate = new System.Windows.Forms.ComboBox();
             this.cmbFlag = new System.Windows.Forms.ComboBox();
@@ -45,24 +47,28 @@ namespace MILELOR.Cloud.POS.ControlEx
             // bntAISet
             // 
             this.bntAISet.Name = "bntAISet";
+            this.bntAISet.Text = "设置AI识别";
             this.bntAISet.Dock = System.Windows.Forms.DockStyle.Top;
             this.bntAISet.TabIndex = 0;
             // 
             // bntTest
             // 
             this.bntTest.Name = "bntTest";
+            this.bntTest.Text = "运行AI识别";
             this.bntTest.Dock = System.Windows.Forms.DockStyle.Top;
             this.bntTest.TabIndex = 1;
             // 
             // bntex9
             // 
             this.bntex9.Name = "bntex9";
+            this.bntex9.Text = "读取重量";
             this.bntex9.Dock = System.Windows.Forms.DockStyle.Top;
             this.bntex9.TabIndex = 2;
             // 
             // cbIsContinue
             // 
             this.cbIsContinue.Name = "cbIsContinue";
+            this.cbIsContinue.Text = "连续读取重量";
             this.cbIsContinue.Dock = System.Windows.Forms.DockStyle.Top;
             this.cbIsContinue.TabIndex = 3;
             // 
@@ -87,30 +93,35 @@ namespace MILELOR.Cloud.POS.ControlEx
             // chkIsAIAddSale
             // 
             this.chkIsAIAddSale.Name = "chkIsAIAddSale";
+            this.chkIsAIAddSale.Text = "AI识别后自动加入销售";
             this.chkIsAIAddSale.Dock = System.Windows.Forms.DockStyle.Top;
             this.chkIsAIAddSale.TabIndex = 7;
             // 
             // chkIsVoiceAIItem
             // 
             this.chkIsVoiceAIItem.Name = "chkIsVoiceAIItem";
+            this.chkIsVoiceAIItem.Text = "天平AI模式切换";
             this.chkIsVoiceAIItem.Dock = System.Windows.Forms.DockStyle.Top;
             this.chkIsVoiceAIItem.TabIndex = 8;
             // 
             // chkOnlyWeight
             // 
             this.chkOnlyWeight.Name = "chkOnlyWeight";
+            this.chkOnlyWeight.Text = "只读取重量不识别商品";
             this.chkOnlyWeight.Dock = System.Windows.Forms.DockStyle.Top;
             this.chkOnlyWeight.TabIndex = 9;
             // 
             // chkOpenNewAI
             // 
             this.chkOpenNewAI.Name = "chkOpenNewAI";
+            this.chkOpenNewAI.Text = "打开新AI接口";
             this.chkOpenNewAI.Dock = System.Windows.Forms.DockStyle.Top;
             this.chkOpenNewAI.TabIndex = 10;
             // 
             // chkSomeWeightTip
             // 
             this.chkSomeWeightTip.Name = "chkSomeWeightTip";
+            this.chkSomeWeightTip.Text = "重量与上次相同时提示";
             this.chkSomeWeightTip.Dock = System.Windows.Forms.DockStyle.Top;
             this.chkSomeWeightTip.TabIndex = 11;
             // 
@@ -141,12 +152,14 @@ namespace MILELOR.Cloud.POS.ControlEx
             // lblContinue
             // 
             this.lblContinue.Name = "lblContinue";
+            this.lblContinue.Text = "连续称重：";
             this.lblContinue.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblContinue.TabIndex = 16;
             // 
             // lblFlag
             // 
             this.lblFlag.Name = "lblFlag";
+            this.lblFlag.Text = "稳定标识：";
             this.lblFlag.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblFlag.TabIndex = 17;
             // 
@@ -214,15 +227,15 @@ namespace MILELOR.Cloud.POS.ControlEx
         public System.Windows.Forms.Button bntAISet;
         public System.Windows.Forms.Button bntTest;
         public System.Windows.Forms.Button bntex9;
-        public CheckBoxEx cbIsContinue;
+        public System.Windows.Forms.CheckBox cbIsContinue;
         public System.Windows.Forms.ComboBox cboAIList;
         public System.Windows.Forms.ComboBox cboMinAIWeight;
         public System.Windows.Forms.ComboBox cboScaleWC;
-        public CheckBoxEx chkIsAIAddSale;
-        public CheckBoxEx chkIsVoiceAIItem;
-        public CheckBoxEx chkOnlyWeight;
-        public CheckBoxEx chkOpenNewAI;
-        public CheckBoxEx chkSomeWeightTip;
+        public System.Windows.Forms.CheckBox chkIsAIAddSale;
+        public System.Windows.Forms.CheckBox chkIsVoiceAIItem;
+        public System.Windows.Forms.CheckBox chkOnlyWeight;
+        public System.Windows.Forms.CheckBox chkOpenNewAI;
+        public System.Windows.Forms.CheckBox chkSomeWeightTip;
         public System.Windows.Forms.ComboBox cmProt;
         public System.Windows.Forms.ComboBox cmbBaudRate;
         public System.Windows.Forms.ComboBox cmbFlag;

@@ -15,6 +15,8 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         /// <summary>
         /// Plain layout: every control the settings screen drives, stacked from the top.
+        /// Its check boxes are plain CheckBoxes that show their captions (a CheckBoxEx stretched
+        /// over a row draws no text).
         /// </summary>
         private void InitializeComponent()
         {
@@ -24,17 +26,17 @@ namespace MILELOR.Cloud.POS.ControlEx
             this.btnTestPrint = new System.Windows.Forms.Button();
             this.cboDealZKRange = new System.Windows.Forms.ComboBox();
             this.cboItemModeFood = new System.Windows.Forms.ComboBox();
-            this.cbxIsKitchenPrint = new CheckBoxEx();
-            this.cbxIsNewPrintLabel = new CheckBoxEx();
-            this.cbxIsPrintLabel = new CheckBoxEx();
-            this.cbxIsTaoCaicsPrint = new CheckBoxEx();
-            this.chkIsOldMinPrint = new CheckBoxEx();
-            this.chkIsOrgPricePrint = new CheckBoxEx();
-            this.chkIsPrintBumByDetail = new CheckBoxEx();
-            this.chkIsPrintZCItem = new CheckBoxEx();
-            this.chkPrintLableIsSub = new CheckBoxEx();
-            this.chkZoreIsPrintLab = new CheckBoxEx();
-            this.chkprintjiajia = new CheckBoxEx();
+            this.cbxIsKitchenPrint = new System.Windows.Forms.CheckBox();
+            this.cbxIsNewPrintLabel = new System.Windows.Forms.CheckBox();
+            this.cbxIsPrintLabel = new System.Windows.Forms.CheckBox();
+            this.cbxIsTaoCaicsPrint = new System.Windows.Forms.CheckBox();
+            this.chkIsOldMinPrint = new System.Windows.Forms.CheckBox();
+            this.chkIsOrgPricePrint = new System.Windows.Forms.CheckBox();
+            this.chkIsPrintBumByDetail = new System.Windows.Forms.CheckBox();
+            this.chkIsPrintZCItem = new System.Windows.Forms.CheckBox();
+            this.chkPrintLableIsSub = new System.Windows.Forms.CheckBox();
+            this.chkZoreIsPrintLab = new System.Windows.Forms.CheckBox();
+            this.chkprintjiajia = new System.Windows.Forms.CheckBox();
             this.cmbBarcodeModel = new System.Windows.Forms.ComboBox();
             this.cmbNewBarcodeModel = new System.Windows.Forms.ComboBox();
             this.cmbPrint = new System.Windows.Forms.ComboBox();
@@ -51,24 +53,28 @@ namespace MILELOR.Cloud.POS.ControlEx
             // btnDesignBarcode
             // 
             this.btnDesignBarcode.Name = "btnDesignBarcode";
+            this.btnDesignBarcode.Text = "设计标签样式";
             this.btnDesignBarcode.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnDesignBarcode.TabIndex = 0;
             // 
             // btnSaveBarcodeModel
             // 
             this.btnSaveBarcodeModel.Name = "btnSaveBarcodeModel";
+            this.btnSaveBarcodeModel.Text = "保存标签样式";
             this.btnSaveBarcodeModel.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnSaveBarcodeModel.TabIndex = 1;
             // 
             // btnTestBarcode
             // 
             this.btnTestBarcode.Name = "btnTestBarcode";
+            this.btnTestBarcode.Text = "测试标签打印";
             this.btnTestBarcode.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnTestBarcode.TabIndex = 2;
             // 
             // btnTestPrint
             // 
             this.btnTestPrint.Name = "btnTestPrint";
+            this.btnTestPrint.Text = "测试厨房打印";
             this.btnTestPrint.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnTestPrint.TabIndex = 3;
             // 
@@ -87,66 +93,77 @@ namespace MILELOR.Cloud.POS.ControlEx
             // cbxIsKitchenPrint
             // 
             this.cbxIsKitchenPrint.Name = "cbxIsKitchenPrint";
+            this.cbxIsKitchenPrint.Text = "厨房联动打印";
             this.cbxIsKitchenPrint.Dock = System.Windows.Forms.DockStyle.Top;
             this.cbxIsKitchenPrint.TabIndex = 6;
             // 
             // cbxIsNewPrintLabel
             // 
             this.cbxIsNewPrintLabel.Name = "cbxIsNewPrintLabel";
+            this.cbxIsNewPrintLabel.Text = "使用新标签打印";
             this.cbxIsNewPrintLabel.Dock = System.Windows.Forms.DockStyle.Top;
             this.cbxIsNewPrintLabel.TabIndex = 7;
             // 
             // cbxIsPrintLabel
             // 
             this.cbxIsPrintLabel.Name = "cbxIsPrintLabel";
+            this.cbxIsPrintLabel.Text = "启用标签打印";
             this.cbxIsPrintLabel.Dock = System.Windows.Forms.DockStyle.Top;
             this.cbxIsPrintLabel.TabIndex = 8;
             // 
             // cbxIsTaoCaicsPrint
             // 
             this.cbxIsTaoCaicsPrint.Name = "cbxIsTaoCaicsPrint";
+            this.cbxIsTaoCaicsPrint.Text = "小票打印套餐物料";
             this.cbxIsTaoCaicsPrint.Dock = System.Windows.Forms.DockStyle.Top;
             this.cbxIsTaoCaicsPrint.TabIndex = 9;
             // 
             // chkIsOldMinPrint
             // 
             this.chkIsOldMinPrint.Name = "chkIsOldMinPrint";
+            this.chkIsOldMinPrint.Text = "旧小票打印模式";
             this.chkIsOldMinPrint.Dock = System.Windows.Forms.DockStyle.Top;
             this.chkIsOldMinPrint.TabIndex = 10;
             // 
             // chkIsOrgPricePrint
             // 
             this.chkIsOrgPricePrint.Name = "chkIsOrgPricePrint";
+            this.chkIsOrgPricePrint.Text = "标签按原价打印";
             this.chkIsOrgPricePrint.Dock = System.Windows.Forms.DockStyle.Top;
             this.chkIsOrgPricePrint.TabIndex = 11;
             // 
             // chkIsPrintBumByDetail
             // 
             this.chkIsPrintBumByDetail.Name = "chkIsPrintBumByDetail";
+            this.chkIsPrintBumByDetail.Text = "按明细打印标签份数";
             this.chkIsPrintBumByDetail.Dock = System.Windows.Forms.DockStyle.Top;
             this.chkIsPrintBumByDetail.TabIndex = 12;
             // 
             // chkIsPrintZCItem
             // 
             this.chkIsPrintZCItem.Name = "chkIsPrintZCItem";
+            this.chkIsPrintZCItem.Text = "打印套餐组成商品标签";
             this.chkIsPrintZCItem.Dock = System.Windows.Forms.DockStyle.Top;
             this.chkIsPrintZCItem.TabIndex = 13;
             // 
             // chkPrintLableIsSub
             // 
             this.chkPrintLableIsSub.Name = "chkPrintLableIsSub";
+            this.chkPrintLableIsSub.Text = "打印多张标签";
             this.chkPrintLableIsSub.Dock = System.Windows.Forms.DockStyle.Top;
             this.chkPrintLableIsSub.TabIndex = 14;
             // 
             // chkZoreIsPrintLab
             // 
             this.chkZoreIsPrintLab.Name = "chkZoreIsPrintLab";
+            this.chkZoreIsPrintLab.Text = "按零结算时打印标签";
             this.chkZoreIsPrintLab.Dock = System.Windows.Forms.DockStyle.Top;
             this.chkZoreIsPrintLab.TabIndex = 15;
             // 
             // chkprintjiajia
             // 
             this.chkprintjiajia.Name = "chkprintjiajia";
+            this.chkprintjiajia.Text = "标签打印加价";
             this.chkprintjiajia.Dock = System.Windows.Forms.DockStyle.Top;
             this.chkprintjiajia.TabIndex = 16;
             // 
@@ -177,6 +194,7 @@ namespace MILELOR.Cloud.POS.ControlEx
             // label33
             // 
             this.label33.Name = "label33";
+            this.label33.Text = "标签打印服务端口：";
             this.label33.Dock = System.Windows.Forms.DockStyle.Top;
             this.label33.TabIndex = 21;
             // 
@@ -268,17 +286,17 @@ namespace MILELOR.Cloud.POS.ControlEx
         public System.Windows.Forms.Button btnTestPrint;
         public System.Windows.Forms.ComboBox cboDealZKRange;
         public System.Windows.Forms.ComboBox cboItemModeFood;
-        public CheckBoxEx cbxIsKitchenPrint;
-        public CheckBoxEx cbxIsNewPrintLabel;
-        public CheckBoxEx cbxIsPrintLabel;
-        public CheckBoxEx cbxIsTaoCaicsPrint;
-        public CheckBoxEx chkIsOldMinPrint;
-        public CheckBoxEx chkIsOrgPricePrint;
-        public CheckBoxEx chkIsPrintBumByDetail;
-        public CheckBoxEx chkIsPrintZCItem;
-        public CheckBoxEx chkPrintLableIsSub;
-        public CheckBoxEx chkZoreIsPrintLab;
-        public CheckBoxEx chkprintjiajia;
+        public System.Windows.Forms.CheckBox cbxIsKitchenPrint;
+        public System.Windows.Forms.CheckBox cbxIsNewPrintLabel;
+        public System.Windows.Forms.CheckBox cbxIsPrintLabel;
+        public System.Windows.Forms.CheckBox cbxIsTaoCaicsPrint;
+        public System.Windows.Forms.CheckBox chkIsOldMinPrint;
+        public System.Windows.Forms.CheckBox chkIsOrgPricePrint;
+        public System.Windows.Forms.CheckBox chkIsPrintBumByDetail;
+        public System.Windows.Forms.CheckBox chkIsPrintZCItem;
+        public System.Windows.Forms.CheckBox chkPrintLableIsSub;
+        public System.Windows.Forms.CheckBox chkZoreIsPrintLab;
+        public System.Windows.Forms.CheckBox chkprintjiajia;
         public System.Windows.Forms.ComboBox cmbBarcodeModel;
         public System.Windows.Forms.ComboBox cmbNewBarcodeModel;
         public System.Windows.Forms.ComboBox cmbPrint;

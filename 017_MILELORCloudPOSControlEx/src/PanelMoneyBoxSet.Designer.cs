@@ -15,14 +15,16 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         /// <summary>
         /// Plain layout: every control the settings screen drives, stacked from the top.
+        /// Its check boxes are plain CheckBoxes that show their captions (a CheckBoxEx stretched
+        /// over a row draws no text).
         /// </summary>
         private void InitializeComponent()
         {
             this.bntTestMoneyBox = new System.Windows.Forms.Button();
             this.bntex7 = new System.Windows.Forms.Button();
-            this.chkGusetClear = new CheckBoxEx();
-            this.chkIsConPrinter = new CheckBoxEx();
-            this.chkIsOpenMoneyBox = new CheckBoxEx();
+            this.chkGusetClear = new System.Windows.Forms.CheckBox();
+            this.chkIsConPrinter = new System.Windows.Forms.CheckBox();
+            this.chkIsOpenMoneyBox = new System.Windows.Forms.CheckBox();
             this.cmbGuestBaudRate = new System.Windows.Forms.ComboBox();
             this.cmbMoneyBox_GuestDev = new System.Windows.Forms.ComboBox();
             this.cmbMoneyBox_Port = new System.Windows.Forms.ComboBox();
@@ -39,30 +41,35 @@ namespace MILELOR.Cloud.POS.ControlEx
             // bntTestMoneyBox
             // 
             this.bntTestMoneyBox.Name = "bntTestMoneyBox";
+            this.bntTestMoneyBox.Text = "测试钱箱";
             this.bntTestMoneyBox.Dock = System.Windows.Forms.DockStyle.Top;
             this.bntTestMoneyBox.TabIndex = 0;
             // 
             // bntex7
             // 
             this.bntex7.Name = "bntex7";
+            this.bntex7.Text = "键盘";
             this.bntex7.Dock = System.Windows.Forms.DockStyle.Top;
             this.bntex7.TabIndex = 1;
             // 
             // chkGusetClear
             // 
             this.chkGusetClear.Name = "chkGusetClear";
+            this.chkGusetClear.Text = "结算清除客显";
             this.chkGusetClear.Dock = System.Windows.Forms.DockStyle.Top;
             this.chkGusetClear.TabIndex = 2;
             // 
             // chkIsConPrinter
             // 
             this.chkIsConPrinter.Name = "chkIsConPrinter";
+            this.chkIsConPrinter.Text = "连接打印机";
             this.chkIsConPrinter.Dock = System.Windows.Forms.DockStyle.Top;
             this.chkIsConPrinter.TabIndex = 3;
             // 
             // chkIsOpenMoneyBox
             // 
             this.chkIsOpenMoneyBox.Name = "chkIsOpenMoneyBox";
+            this.chkIsOpenMoneyBox.Text = "启用钱箱";
             this.chkIsOpenMoneyBox.Dock = System.Windows.Forms.DockStyle.Top;
             this.chkIsOpenMoneyBox.TabIndex = 4;
             // 
@@ -87,24 +94,28 @@ namespace MILELOR.Cloud.POS.ControlEx
             // lblGuestShow_ZH
             // 
             this.lblGuestShow_ZH.Name = "lblGuestShow_ZH";
+            this.lblGuestShow_ZH.BackColor = System.Drawing.Color.FromArgb(50, 50, 50);
             this.lblGuestShow_ZH.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblGuestShow_ZH.TabIndex = 8;
             // 
             // lblGuestShow_none
             // 
             this.lblGuestShow_none.Name = "lblGuestShow_none";
+            this.lblGuestShow_none.BackColor = System.Drawing.Color.FromArgb(50, 50, 50);
             this.lblGuestShow_none.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblGuestShow_none.TabIndex = 9;
             // 
             // lblGuestShow_num
             // 
             this.lblGuestShow_num.Name = "lblGuestShow_num";
+            this.lblGuestShow_num.BackColor = System.Drawing.Color.FromArgb(50, 50, 50);
             this.lblGuestShow_num.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblGuestShow_num.TabIndex = 10;
             // 
             // lblGusetShow_EN
             // 
             this.lblGusetShow_EN.Name = "lblGusetShow_EN";
+            this.lblGusetShow_EN.BackColor = System.Drawing.Color.FromArgb(50, 50, 50);
             this.lblGusetShow_EN.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblGusetShow_EN.TabIndex = 11;
             // 
@@ -168,9 +179,9 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         public System.Windows.Forms.Button bntTestMoneyBox;
         public System.Windows.Forms.Button bntex7;
-        public CheckBoxEx chkGusetClear;
-        public CheckBoxEx chkIsConPrinter;
-        public CheckBoxEx chkIsOpenMoneyBox;
+        public System.Windows.Forms.CheckBox chkGusetClear;
+        public System.Windows.Forms.CheckBox chkIsConPrinter;
+        public System.Windows.Forms.CheckBox chkIsOpenMoneyBox;
         public System.Windows.Forms.ComboBox cmbGuestBaudRate;
         public System.Windows.Forms.ComboBox cmbMoneyBox_GuestDev;
         public System.Windows.Forms.ComboBox cmbMoneyBox_Port;

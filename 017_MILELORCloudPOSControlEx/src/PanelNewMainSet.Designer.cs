@@ -46,36 +46,42 @@ namespace MILELOR.Cloud.POS.ControlEx
             // btnAddLstView
             // 
             this.btnAddLstView.Name = "btnAddLstView";
+            this.btnAddLstView.Text = "添加";
             this.btnAddLstView.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnAddLstView.TabIndex = 2;
             // 
             // btnChangeOld
             // 
             this.btnChangeOld.Name = "btnChangeOld";
+            this.btnChangeOld.Text = "更改老风格";
             this.btnChangeOld.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnChangeOld.TabIndex = 3;
             // 
             // btnDelAllLstView
             // 
             this.btnDelAllLstView.Name = "btnDelAllLstView";
+            this.btnDelAllLstView.Text = "全部删除";
             this.btnDelAllLstView.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnDelAllLstView.TabIndex = 4;
             // 
             // btnDelLstView
             // 
             this.btnDelLstView.Name = "btnDelLstView";
+            this.btnDelLstView.Text = "删除";
             this.btnDelLstView.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnDelLstView.TabIndex = 5;
             // 
             // btnDown
             // 
             this.btnDown.Name = "btnDown";
+            this.btnDown.Text = "下移";
             this.btnDown.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnDown.TabIndex = 6;
             // 
             // btnUp
             // 
             this.btnUp.Name = "btnUp";
+            this.btnUp.Text = "上移";
             this.btnUp.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnUp.TabIndex = 7;
             // 

@@ -48,48 +48,56 @@ namespace MILELOR.Cloud.POS.ControlEx
             // btnAddAllLstView
             // 
             this.btnAddAllLstView.Name = "btnAddAllLstView";
+            this.btnAddAllLstView.Text = "全部添加";
             this.btnAddAllLstView.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnAddAllLstView.TabIndex = 2;
             // 
             // btnAddLstView
             // 
             this.btnAddLstView.Name = "btnAddLstView";
+            this.btnAddLstView.Text = "添加";
             this.btnAddLstView.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnAddLstView.TabIndex = 3;
             // 
             // btnChangeOld
             // 
             this.btnChangeOld.Name = "btnChangeOld";
+            this.btnChangeOld.Text = "更改老风格";
             this.btnChangeOld.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnChangeOld.TabIndex = 4;
             // 
             // btnDelAllLstView
             // 
             this.btnDelAllLstView.Name = "btnDelAllLstView";
+            this.btnDelAllLstView.Text = "全部删除";
             this.btnDelAllLstView.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnDelAllLstView.TabIndex = 5;
             // 
             // btnDelLstView
             // 
             this.btnDelLstView.Name = "btnDelLstView";
+            this.btnDelLstView.Text = "删除";
             this.btnDelLstView.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnDelLstView.TabIndex = 6;
             // 
             // btnDown
             // 
             this.btnDown.Name = "btnDown";
+            this.btnDown.Text = "下移";
             this.btnDown.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnDown.TabIndex = 7;
             // 
             // btnSetHotKey
             // 
             this.btnSetHotKey.Name = "btnSetHotKey";
+            this.btnSetHotKey.Text = "设置快捷键";
             this.btnSetHotKey.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnSetHotKey.TabIndex = 8;
             // 
             // btnUp
             // 
             this.btnUp.Name = "btnUp";
+            this.btnUp.Text = "上移";
             this.btnUp.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnUp.TabIndex = 9;
             // 

@@ -15,6 +15,8 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         /// <summary>
         /// Plain layout: every control the settings screen drives, stacked from the top.
+        /// Its check boxes are plain CheckBoxes that show their captions (a CheckBoxEx stretched
+        /// over a row draws no text).
         /// </summary>
         private void InitializeComponent()
         {
@@ -30,10 +32,10 @@ namespace MILELOR.Cloud.POS.ControlEx
             this.btnTDInputStyle = new System.Windows.Forms.Button();
             this.btnTDOutputStyle = new System.Windows.Forms.Button();
             this.btnTestPrint = new System.Windows.Forms.Button();
-            this.chkIsOrderGoodsTD = new CheckBoxEx();
-            this.chkIsPickUpGoodsTD = new CheckBoxEx();
-            this.chkIsPrint = new CheckBoxEx();
-            this.chkIsTDPrint = new CheckBoxEx();
+            this.chkIsOrderGoodsTD = new System.Windows.Forms.CheckBox();
+            this.chkIsPickUpGoodsTD = new System.Windows.Forms.CheckBox();
+            this.chkIsPrint = new System.Windows.Forms.CheckBox();
+            this.chkIsTDPrint = new System.Windows.Forms.CheckBox();
             this.cmbOrderDHTDPrintModel = new System.Windows.Forms.ComboBox();
             this.cmbOrderQHTDPrintModel = new System.Windows.Forms.ComboBox();
             this.cmbPrintList = new System.Windows.Forms.ComboBox();
@@ -70,96 +72,112 @@ namespace MILELOR.Cloud.POS.ControlEx
             // btnDeleteOrderDHStyle
             // 
             this.btnDeleteOrderDHStyle.Name = "btnDeleteOrderDHStyle";
+            this.btnDeleteOrderDHStyle.Text = "删除订货样式";
             this.btnDeleteOrderDHStyle.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnDeleteOrderDHStyle.TabIndex = 0;
             // 
             // btnDeleteOrderQHStyle
             // 
             this.btnDeleteOrderQHStyle.Name = "btnDeleteOrderQHStyle";
+            this.btnDeleteOrderQHStyle.Text = "删除提货样式";
             this.btnDeleteOrderQHStyle.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnDeleteOrderQHStyle.TabIndex = 1;
             // 
             // btnDeleteStyle
             // 
             this.btnDeleteStyle.Name = "btnDeleteStyle";
+            this.btnDeleteStyle.Text = "删除套打样式";
             this.btnDeleteStyle.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnDeleteStyle.TabIndex = 2;
             // 
             // btnDesignOrderDHTDModel
             // 
             this.btnDesignOrderDHTDModel.Name = "btnDesignOrderDHTDModel";
+            this.btnDesignOrderDHTDModel.Text = "设计订货样式";
             this.btnDesignOrderDHTDModel.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnDesignOrderDHTDModel.TabIndex = 3;
             // 
             // btnDesignOrderQHTDModel
             // 
             this.btnDesignOrderQHTDModel.Name = "btnDesignOrderQHTDModel";
+            this.btnDesignOrderQHTDModel.Text = "设计提货样式";
             this.btnDesignOrderQHTDModel.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnDesignOrderQHTDModel.TabIndex = 4;
             // 
             // btnDesignTDModel
             // 
             this.btnDesignTDModel.Name = "btnDesignTDModel";
+            this.btnDesignTDModel.Text = "设计套打样式";
             this.btnDesignTDModel.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnDesignTDModel.TabIndex = 5;
             // 
             // btnSaveOrderDHTDModel
             // 
             this.btnSaveOrderDHTDModel.Name = "btnSaveOrderDHTDModel";
+            this.btnSaveOrderDHTDModel.Text = "保存订货样式";
             this.btnSaveOrderDHTDModel.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnSaveOrderDHTDModel.TabIndex = 6;
             // 
             // btnSaveOrderQHTDModel
             // 
             this.btnSaveOrderQHTDModel.Name = "btnSaveOrderQHTDModel";
+            this.btnSaveOrderQHTDModel.Text = "保存提货样式";
             this.btnSaveOrderQHTDModel.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnSaveOrderQHTDModel.TabIndex = 7;
             // 
             // btnSaveTDModel
             // 
             this.btnSaveTDModel.Name = "btnSaveTDModel";
+            this.btnSaveTDModel.Text = "保存套打样式";
             this.btnSaveTDModel.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnSaveTDModel.TabIndex = 8;
             // 
             // btnTDInputStyle
             // 
             this.btnTDInputStyle.Name = "btnTDInputStyle";
+            this.btnTDInputStyle.Text = "导入套打样式";
             this.btnTDInputStyle.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnTDInputStyle.TabIndex = 9;
             // 
             // btnTDOutputStyle
             // 
             this.btnTDOutputStyle.Name = "btnTDOutputStyle";
+            this.btnTDOutputStyle.Text = "导出套打样式";
             this.btnTDOutputStyle.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnTDOutputStyle.TabIndex = 10;
             // 
             // btnTestPrint
             // 
             this.btnTestPrint.Name = "btnTestPrint";
+            this.btnTestPrint.Text = "测试打印";
             this.btnTestPrint.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnTestPrint.TabIndex = 11;
             // 
             // chkIsOrderGoodsTD
             // 
             this.chkIsOrderGoodsTD.Name = "chkIsOrderGoodsTD";
+            this.chkIsOrderGoodsTD.Text = "订货时打印套打小票";
             this.chkIsOrderGoodsTD.Dock = System.Windows.Forms.DockStyle.Top;
             this.chkIsOrderGoodsTD.TabIndex = 12;
             // 
             // chkIsPickUpGoodsTD
             // 
             this.chkIsPickUpGoodsTD.Name = "chkIsPickUpGoodsTD";
+            this.chkIsPickUpGoodsTD.Text = "提货时打印套打小票";
             this.chkIsPickUpGoodsTD.Dock = System.Windows.Forms.DockStyle.Top;
             this.chkIsPickUpGoodsTD.TabIndex = 13;
             // 
             // chkIsPrint
             // 
             this.chkIsPrint.Name = "chkIsPrint";
+            this.chkIsPrint.Text = "启用小票打印";
             this.chkIsPrint.Dock = System.Windows.Forms.DockStyle.Top;
             this.chkIsPrint.TabIndex = 14;
             // 
             // chkIsTDPrint
             // 
             this.chkIsTDPrint.Name = "chkIsTDPrint";
+            this.chkIsTDPrint.Text = "启用套打";
             this.chkIsTDPrint.Dock = System.Windows.Forms.DockStyle.Top;
             this.chkIsTDPrint.TabIndex = 15;
             // 
@@ -196,30 +214,35 @@ namespace MILELOR.Cloud.POS.ControlEx
             // lblPrintSet_drivePost
             // 
             this.lblPrintSet_drivePost.Name = "lblPrintSet_drivePost";
+            this.lblPrintSet_drivePost.BackColor = System.Drawing.Color.FromArgb(50, 50, 50);
             this.lblPrintSet_drivePost.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblPrintSet_drivePost.TabIndex = 21;
             // 
             // lblPrintSet_nPost
             // 
             this.lblPrintSet_nPost.Name = "lblPrintSet_nPost";
+            this.lblPrintSet_nPost.BackColor = System.Drawing.Color.FromArgb(50, 50, 50);
             this.lblPrintSet_nPost.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblPrintSet_nPost.TabIndex = 22;
             // 
             // lblPrintSet_parallelport
             // 
             this.lblPrintSet_parallelport.Name = "lblPrintSet_parallelport";
+            this.lblPrintSet_parallelport.BackColor = System.Drawing.Color.FromArgb(50, 50, 50);
             this.lblPrintSet_parallelport.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblPrintSet_parallelport.TabIndex = 23;
             // 
             // lblPrintSet_serPost
             // 
             this.lblPrintSet_serPost.Name = "lblPrintSet_serPost";
+            this.lblPrintSet_serPost.BackColor = System.Drawing.Color.FromArgb(50, 50, 50);
             this.lblPrintSet_serPost.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblPrintSet_serPost.TabIndex = 24;
             // 
             // lblTDTitle
             // 
             this.lblTDTitle.Name = "lblTDTitle";
+            this.lblTDTitle.Text = "套打设置";
             this.lblTDTitle.Dock = System.Windows.Forms.DockStyle.Top;
             this.lblTDTitle.TabIndex = 25;
             // 
@@ -356,12 +379,14 @@ namespace MILELOR.Cloud.POS.ControlEx
             // rbtNormalPrint
             // 
             this.rbtNormalPrint.Name = "rbtNormalPrint";
+            this.rbtNormalPrint.Text = "普通打印";
             this.rbtNormalPrint.Dock = System.Windows.Forms.DockStyle.Top;
             this.rbtNormalPrint.TabIndex = 45;
             // 
             // rbtTDPrint
             // 
             this.rbtTDPrint.Name = "rbtTDPrint";
+            this.rbtTDPrint.Text = "套打";
             this.rbtTDPrint.Dock = System.Windows.Forms.DockStyle.Top;
             this.rbtTDPrint.TabIndex = 46;
             // 
@@ -438,10 +463,10 @@ namespace MILELOR.Cloud.POS.ControlEx
         public System.Windows.Forms.Button btnTDInputStyle;
         public System.Windows.Forms.Button btnTDOutputStyle;
         public System.Windows.Forms.Button btnTestPrint;
-        public CheckBoxEx chkIsOrderGoodsTD;
-        public CheckBoxEx chkIsPickUpGoodsTD;
-        public CheckBoxEx chkIsPrint;
-        public CheckBoxEx chkIsTDPrint;
+        public System.Windows.Forms.CheckBox chkIsOrderGoodsTD;
+        public System.Windows.Forms.CheckBox chkIsPickUpGoodsTD;
+        public System.Windows.Forms.CheckBox chkIsPrint;
+        public System.Windows.Forms.CheckBox chkIsTDPrint;
         public System.Windows.Forms.ComboBox cmbOrderDHTDPrintModel;
         public System.Windows.Forms.ComboBox cmbOrderQHTDPrintModel;
         public System.Windows.Forms.ComboBox cmbPrintList;

@@ -15,12 +15,14 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         /// <summary>
         /// Plain layout: every control the settings screen drives, stacked from the top.
+        /// Its check boxes are plain CheckBoxes that show their captions (a CheckBoxEx stretched
+        /// over a row draws no text).
         /// </summary>
         private void InitializeComponent()
         {
             this.btnTestVideo = new System.Windows.Forms.Button();
-            this.cbxIsClear = new CheckBoxEx();
-            this.cbxIsVideo = new CheckBoxEx();
+            this.cbxIsClear = new System.Windows.Forms.CheckBox();
+            this.cbxIsVideo = new System.Windows.Forms.CheckBox();
             this.cmbVideoModel = new System.Windows.Forms.ComboBox();
             this.pnlClear = new PanelLine();
             this.pnlVideoModel = new PanelLine();
@@ -34,18 +36,21 @@ namespace MILELOR.Cloud.POS.ControlEx
             // btnTestVideo
             // 
             this.btnTestVideo.Name = "btnTestVideo";
+            this.btnTestVideo.Text = "测试叠加器";
             this.btnTestVideo.Dock = System.Windows.Forms.DockStyle.Top;
             this.btnTestVideo.TabIndex = 0;
             // 
             // cbxIsClear
             // 
             this.cbxIsClear.Name = "cbxIsClear";
+            this.cbxIsClear.Text = "关机清屏幕";
             this.cbxIsClear.Dock = System.Windows.Forms.DockStyle.Top;
             this.cbxIsClear.TabIndex = 1;
             // 
             // cbxIsVideo
             // 
             this.cbxIsVideo.Name = "cbxIsVideo";
+            this.cbxIsVideo.Text = "启用视频叠加";
             this.cbxIsVideo.Dock = System.Windows.Forms.DockStyle.Top;
             this.cbxIsVideo.TabIndex = 2;
             // 
@@ -126,8 +131,8 @@ namespace MILELOR.Cloud.POS.ControlEx
         }
 
         public System.Windows.Forms.Button btnTestVideo;
-        public CheckBoxEx cbxIsClear;
-        public CheckBoxEx cbxIsVideo;
+        public System.Windows.Forms.CheckBox cbxIsClear;
+        public System.Windows.Forms.CheckBox cbxIsVideo;
         public System.Windows.Forms.ComboBox cmbVideoModel;
         public PanelLine pnlClear;
         public PanelLine pnlVideoModel;

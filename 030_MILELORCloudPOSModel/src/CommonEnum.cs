@@ -96,8 +96,9 @@ namespace MILELOR.Cloud.POS.Model
         VipStoreageInsAddSaleMan,
         SelectVipInsNum,
         GetGiftTokenList,
-        UpdateTokenInfo,
-        SelectVipDebt,
+        // 036 BizGiftToken's 礼券发行 sends it: the request of 更新礼券信息 (UpdateTokenInfo); SelectVipDebt keeps its value.
+        UpdateTokenInfo = 更新礼券信息,
+        SelectVipDebt = GetGiftTokenList + 2,
         DownloadSetup,
         UploadSetup,
         SelectPosOrderInfo,
@@ -332,8 +333,10 @@ namespace MILELOR.Cloud.POS.Model
         店铺宝活动查询,
         微信扫码充值,
         手机线上获取PosMaster_List,
-        打印优惠券后修改打印次数,
-        提交POS侧单信息,
+        // 036 BizZKM sends it after 042 FrmPrintZKM prints discount-code cards: their codes (zkmPrintParam), the request
+        // of UpdatePrintNum, which 更新单据打印次数 calls; 提交POS侧单信息 keeps its value.
+        打印优惠券后修改打印次数 = 更新单据打印次数,
+        提交POS侧单信息 = 手机线上获取PosMaster_List + 2,
         支付宝扫码充值,
         改磁条修改,
         改磁条补卡,
@@ -437,6 +440,9 @@ namespace MILELOR.Cloud.POS.Model
         销售单查询,
         验证会员手机,
         验证并注册会员,
+        // 042 FrmVipChargeHis and FrmVipGoodsHis: a member's storage history (vip_his_param); no
+        // service method of the first commit takes it, so it keeps a value of its own.
+        VipStoreHis,
 
         // ---- Named by 042's FrmVipCardSet and FrmVipInputCard; aliases of the members their
         // methods send: StopCard (会员挂失) -> 停用会员卡, WriteVipFlow -> 写入会员流水,
@@ -465,14 +471,12 @@ namespace MILELOR.Cloud.POS.Model
         detail_request = 销售单明细,
         GetSaleDetailItems = 销售单明细,
         QuerySaleOrderNotExist = 获取某个流水号的SaleMaster表信息,
-        // 042 FrmVipChargeHis and FrmVipGoodsHis: a member's storage history (vip_his_param); no
-        // service method of the first commit takes it.
-        VipStoreHis,
-        // 075's more-functions screen (self-checkout) checks the last order, its lines and its
-        // payments on the server.
-        NetCheckLastOrder,
-        NetCheckLastOrderDetails,
-        NetCheckLastOrderPay,
+        // 075's more-functions screen (self-checkout) asks the till's last sale (a SaleMasterParam
+        // with its jh_no; the sheet's pos_master), then that sheet's lines and payments: the
+        // requests of GetLastSaleMaster, 销售单明细 and 销售付款明细.
+        NetCheckLastOrder = 获取某个流水号的SaleMaster表信息,
+        NetCheckLastOrderDetails = 销售单明细,
+        NetCheckLastOrderPay = 销售付款明细,
         // ---- Named by 055's FrmSaleQuery: each sends a SaleMasterParam with the sheet number and
         // reads the sheet's pos_master, pos_detail list or pos_pay list: the requests of
         // 036 BizSale's GetOnLineposMaster, GetOnLineposDetail and GetOnLinepospay.

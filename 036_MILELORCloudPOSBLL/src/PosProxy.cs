@@ -83,6 +83,7 @@ namespace MILELOR.Cloud.POS.BLL
                     // case must pick the right property.
                     switch (action)
                     {
+                        case Condition.AddYinYuanJiaoKuanDan:
                         case Condition.现金账返款:
                             rs = InstanceSvr.CashierPayout(json, md5, key);
                             break;
@@ -142,6 +143,7 @@ namespace MILELOR.Cloud.POS.BLL
                         case Condition.获取批次过期日:
                             rs = InstanceSvr.GetStockValidDate(json, md5, key);
                             break;
+                        case Condition.GetSQLSTOCKItemID:
                         case Condition.获取库存详情:
                             rs = InstanceSvr.SelectStockNum(json, md5, key);
                             break;
@@ -198,24 +200,31 @@ namespace MILELOR.Cloud.POS.BLL
                             rs = InstanceSvr.GetSalePayLst(json, md5, key);
                             break;
                         case Condition.产生线上销售订单:
+                        case Condition.WshopPosSelectOrder:
                             rs = InstanceSvr.GetWshopSaleMasterLst(json, md5, key);
                             break;
                         case Condition.记录线上订单扫码明细:
+                        case Condition.PosShopOrderDetailInfo:
                             rs = InstanceSvr.GetWshopSaleDetailLst(json, md5, key);
                             break;
                         case Condition.记录线上订单付款单信息:
+                        case Condition.PosShopOrderPayInfo:
                             rs = InstanceSvr.GetWshopSalePayLst(json, md5, key);
                             break;
                         case Condition.新增订单付款明细:
+                        case Condition.WshopPosOrderUpdatePayInfo:
                             rs = InstanceSvr.UpdateWshopSalePayList(json, md5, key);
                             break;
                         case Condition.设置订单为出库状态:
+                        case Condition.PosShopOrderStatusEdit:
                             rs = InstanceSvr.SetWshopOrderStatus(json, md5, key);
                             break;
                         case Condition.线上线下挂起退货:
+                        case Condition.WshopHandUpRefund:
                             rs = InstanceSvr.WshopHandUpRefund(json, md5, key);
                             break;
                         case Condition.线上线下退货:
+                        case Condition.WshopPosRefundPayment:
                             rs = InstanceSvr.WshopRefundPay(json, md5, key);
                             break;
                         case Condition.获取其他商品大图:
@@ -257,6 +266,7 @@ namespace MILELOR.Cloud.POS.BLL
                         case Condition.Pay退款查询:
                             rs = InstanceSvr.GetDealFlow(json, md5, key);
                             break;
+                        case Condition.shop_stockmore_num:
                         case Condition.南增扫码商品:
                             rs = InstanceSvr.SelectStockNumFZ(json, md5, key);
                             break;
@@ -338,12 +348,14 @@ namespace MILELOR.Cloud.POS.BLL
                         case Condition.查询是否存在赊账:
                             rs = InstanceVipSvr.SelectVipDebt(json, md5, key);
                             break;
+                        case Condition.GetPosSetting:
                         case Condition.更新基础资料:
                             rs = InstanceSvr.DownloadSetup(json, md5, key);
                             break;
                         case Condition.关门更新基础资料:
                             rs = InstanceSvr.DownloadShut(json, md5, key);
                             break;
+                        case Condition.InsertBakSetup:
                         case Condition.上传基础资料:
                             rs = InstanceSvr.UploadSetup(json, md5, key);
                             break;
@@ -352,9 +364,11 @@ namespace MILELOR.Cloud.POS.BLL
                             rs = InstanceVipSvr.Login(json, md5, key);
                             break;
                         case Condition.查询POS侧单信息:
+                        case Condition.POS_Order_Master_Select_28001:
                             rs = InstanceSvr.SelectPosOrderInfo(json, md5, key);
                             break;
                         case Condition.提交POS侧单信息:
+                        case Condition.POS_Order_Master_Update_28002:
                             rs = InstanceSvr.UpPosOrderInfo(json, md5, key);
                             break;
                         case Condition.查询POS订单金额:
@@ -381,9 +395,11 @@ namespace MILELOR.Cloud.POS.BLL
                         case Condition.改磁条修改:
                             rs = InstanceVipSvr.StopMagVipCardNo(json, md5, key);
                             break;
+                        case Condition.basic_stock_info:
                         case Condition.查询库存详情及服饰价:
                             rs = InstanceSvr.SelectStockNew2(json, md5, key);
                             break;
+                        case Condition.shop_stockmore_info:
                         case Condition.南增扫码查询所有商品信息新:
                             rs = InstanceSvr.SelectStockFZNew(json, md5, key);
                             break;
@@ -433,6 +449,7 @@ namespace MILELOR.Cloud.POS.BLL
                             rs = InstanceSvr.ApproveSheet(json, md5, key);
                             break;
                         case Condition.查询调拨单:
+                        case Condition.POS_pi:
                             rs = InstanceSvr.SelectPiMaster(json, md5, key);
                             break;
                         case Condition.查询配货单:
@@ -442,9 +459,11 @@ namespace MILELOR.Cloud.POS.BLL
                             rs = InstanceSvr.SelectPdDetail(json, md5, key);
                             break;
                         case Condition.查询调拨单身:
+                        case Condition.POS_piDetail:
                             rs = InstanceSvr.SelectPiDetail(json, md5, key);
                             break;
                         case Condition.查询调拨单身新:
+                        case Condition.POS_PIDetail:
                             rs = InstanceSvr.SelectPiDetailNew(json, md5, key);
                             break;
                         case Condition.更新商品主表信息:
@@ -529,9 +548,11 @@ namespace MILELOR.Cloud.POS.BLL
                             rs = InstanceSvr.GetDataClearFlow(json, md5, key);
                             break;
                         case Condition.查询进货订单:
+                        case Condition.POS_po:
                             rs = InstanceSvr.SelectPoMaster(json, md5, key);
                             break;
                         case Condition.查询进货订单身:
+                        case Condition.POS_podetail:
                             rs = InstanceSvr.SelectPoDetail(json, md5, key);
                             break;
                         case Condition.查询进货订单身ForPoMore:
@@ -547,18 +568,22 @@ namespace MILELOR.Cloud.POS.BLL
                             rs = InstanceSvr.SelectRoDetailmore(json, md5, key);
                             break;
                         case Condition.保存进货单:
+                        case Condition.POS_NewPI:
                             rs = InstanceSvr.AddPI(json, md5, key);
                             break;
                         case Condition.保存退厂单:
+                        case Condition.POS_addro:
                             rs = InstanceSvr.AddRO(json, md5, key);
                             break;
                         case Condition.获取供应商公司门店:
                             rs = InstanceSvr.GetSupBranch(json, md5, key);
                             break;
                         case Condition.获取调拨单价和POImemo:
+                        case Condition.POS_GetPIPri:
                             rs = InstanceSvr.GetPIPri(json, md5, key);
                             break;
                         case Condition.获取退厂明细:
+                        case Condition.POS_GetpoDetail:
                             rs = InstanceSvr.GetRODetail(json, md5, key);
                             break;
                         case Condition.线下获取门店信息:

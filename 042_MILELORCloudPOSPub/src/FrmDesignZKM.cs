@@ -467,7 +467,7 @@ namespace MILELOR.Cloud.POS.Pub
             {
                 // Only the last segment of the path, the file name, is listed; style files have no
                 // extension, so the name is the style name.
-                string[] sArr = s.Split('\\');
+                string[] sArr = s.Split(Path.DirectorySeparatorChar);
                 string sValue = sArr[sArr.Length - 1];
                 cmbLabPrintModel.Items.Add(sValue);
                 cmbNewLabPrintModel.Items.Add(sValue);

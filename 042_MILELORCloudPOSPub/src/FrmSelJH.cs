@@ -6,13 +6,15 @@ namespace MILELOR.Cloud.POS.Pub
     using MILELOR.Utility;
     using System;
     using System.ComponentModel;
+    using System.Data;
     using System.Drawing;
     using System.Windows.Forms;
 
     /// <summary>
     ///     选择机号: the Cloud logins (064 FrmLoginSQB, 055, 019, 043, 075 FrmLogin) open it when the
     ///     till number is empty or taken. Written from its callers: the branch's tills come from the
-    ///     downloaded sys_jh table (BizSysJh.GetJhDt); the chosen one becomes SysPara.Jh and is saved
+    ///     downloaded sys_jh table (BizSysJh.GetJhDt), which an online till with none yet downloads
+    ///     first (FrmDownData); the chosen one becomes SysPara.Jh and is saved
     ///     under "1004" + branch, where the logins' GetLocalJh reads it. OK tells the caller a till
     ///     was chosen; isClose tells it the cashier gave up.
     /// </summary>
@@ -50,7 +52,11 @@ namespace MILELOR.Cloud.POS.Pub
 
         private void LoadingData()
         {
-            dgvJHlist.DataSource = new BizSysJh().GetJhDt(SysPara.softid.ToStringEx(), SysPara.BranchNo);
+            DataTable dt = new BizSysJh().GetJhDt(SysPara.softid.ToStringEx(), SysPara.BranchNo);
+            // A new till has the branch's tills only after its first download: online, that download brings them.
+            if ((dt == null || dt.Rows.Count == 0) && SysPara.Net && new FrmDownData().ShowDialog() == DialogResult.Yes)
+                dt = new BizSysJh().GetJhDt(SysPara.softid.ToStringEx(), SysPara.BranchNo);
+            dgvJHlist.DataSource = dt;
         }
 
         private void btnSet_Click(object sender, EventArgs e)
@@ -82,7 +88,7 @@ namespace MILELOR.Cloud.POS.Pub
 
         private void btnClose_Click(object sender, EventArgs e)
         {
-            if (MessageBoxEx.ShowQuestion(this, "您没有选择机号就要退出吗？") == DialogResult.OK)
+            if (MessageBoxEx.ShowQuestion(this, "您没有选择机号就要退出吗？") == DialogResult.Yes)
             {
                 isClose = true;
                 this.Close();

@@ -241,10 +241,8 @@ namespace MILELOR.Cloud.POS.Pub
                 // rather than the last saved ones.
                 SaveConfig();
                 System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-                string currPath = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
-                // The folder is cut at the last backslash of the executable path, e.g.
-                // "C:\Pos\pos.exe" gives "C:\Pos" and then "C:\Pos\Config.xml".
-                string path = currPath.Substring(0, currPath.LastIndexOf("\\"));
+                // The program's folder, e.g. "C:\Pos" and then "C:\Pos\Config.xml".
+                string path = CurProc.AppDir;
                 path = System.IO.Path.Combine(path, "Config.xml");
                 document.Load(path);
                 string xml = Utils.ToStringEx(document.InnerXml);
@@ -305,8 +303,7 @@ namespace MILELOR.Cloud.POS.Pub
                 {
                     setuptxt = selJH.setuptxt;
                     System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
-                    string currPath = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
-                    string path = currPath.Substring(0, currPath.LastIndexOf("\\"));
+                    string path = CurProc.AppDir;
                     path = System.IO.Path.Combine(path, "Config.xml");
                     // An empty reply from the picker counts as a failed download and leaves the
                     // local Config.xml untouched.

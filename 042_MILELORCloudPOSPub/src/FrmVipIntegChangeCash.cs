@@ -90,7 +90,7 @@ namespace MILELOR.Cloud.POS.Pub
                     return;
                 }
                 decimal retuAmt = Utils.ToDecimal(integral * retuRate);
-                if (MessageBoxEx.ShowQuestion(this, string.Format("返利积分 {0},返利金额 {1}", integral, retuAmt)) != DialogResult.OK) return;
+                if (MessageBoxEx.ShowQuestion(this, string.Format("返利积分 {0},返利金额 {1}", integral, retuAmt)) != DialogResult.Yes) return;
 
                 vip_flowParam flow = new vip_flowParam();
                 flow.softid = SysPara.softid;

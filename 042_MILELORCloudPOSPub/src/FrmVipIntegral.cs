@@ -57,7 +57,7 @@ namespace MILELOR.Cloud.POS.Pub
                     return;
                 }
                 string tip = string.Format("您确定给会员{0} {1} {2}积分吗？", vipInfo.vip_no, isAdd ? "加" : "减", integral);
-                if (MessageBoxEx.ShowQuestion(this, tip) != DialogResult.OK) return;
+                if (MessageBoxEx.ShowQuestion(this, tip) != DialogResult.Yes) return;
 
                 vip_flowParam flow = new vip_flowParam();
                 flow.softid = SysPara.softid;

@@ -1100,6 +1100,7 @@ namespace MILELOR.Cloud.POS
             // lblOpenMgr
             //
             this.lblOpenMgr.Name = "lblOpenMgr";
+            this.lblOpenMgr.Text = "开钱箱";
             this.lblOpenMgr.Click += new System.EventHandler(this.lblOpenMgr_Click);
             //
             // tmrNow

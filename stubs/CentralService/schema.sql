@@ -248,3 +248,188 @@ create table kc_import(
    item_name varchar(100), unit_no varchar(30), item_size varchar(30), qty numeric(24,8), org_amt numeric(24,8),
    zk_prc numeric(24,8), new_amt numeric(24,8), pay_date varchar(20), sale_man varchar(4), addr varchar(200),
    tel varchar(30), vip_integral numeric(24,8));
+
+-- Item, price and print jobs (issue 52). Price sheets (SavePmPriceMaster, ApprovePmMaster; the back office may enter
+-- them too, approve_flag '0' until approved): approving one makes each line's real_prc its item's sale_prc.
+create table pm_master(
+   softid int not null, sheet_no varchar(20) not null, branch_no varchar(6), approve_flag varchar(1) default '0',
+   prc_type varchar(2), oper_date datetime, oper_id varchar(4), deal_man varchar(4), chg_date datetime,
+   memo varchar(200), primary key (softid, sheet_no));
+create table pm_detail(
+   softid int not null, sheet_no varchar(20) not null, sheet_sort int not null, item_id int not null,
+   item_subno varchar(30), item_barcode varchar(30), item_name varchar(100), item_size varchar(30),
+   unit_no varchar(30), org_prc numeric(24,8), real_prc numeric(24,8), memo varchar(200),
+   primary key (softid, sheet_no, sheet_sort));
+-- Pictures a till fetches when it lacks them on disk (GetOtherBigPic), small and big, which the back office puts in
+-- with sqlite3's readfile(): an item's by picture number (the till's bi_pic names the file), a member's photo (its
+-- file name in vip_info.vip_pic, which the member screens read).
+create table bi_pic(
+   softid int not null, item_id int not null, pic_sort int not null default 0, pic_path varchar(200),
+   small_pic blob, big_pic blob, primary key (softid, item_id, pic_sort));
+create table vip_pic(
+   softid int not null, vip_no varchar(30) not null, small_pic blob, big_pic blob, primary key (softid, vip_no));
+alter table vip_info add column vip_pic varchar(200);
+-- Discount-code cards the back office issues (GetZKMLst, UpdatePrintNum): a line of a promotion sheet, for a branch
+-- ('' or '*' every branch), by class (clsbrand_flag '1', clsbrand_no) or by item (item_id), a discount (prc_zk '1',
+-- prc_zkrate the rate) or a special price (prc_zkrate the price), its term, code (zk_barcode) and times printed.
+create table zkm_info(
+   softid int not null, sheet_no varchar(20) not null, sheet_sort int not null, branch_no varchar(6),
+   clsbrand_flag varchar(1), clsbrand_no varchar(20), item_id int default 0, start_date varchar(20),
+   end_date varchar(20), prc_zk varchar(1), prc_zkrate numeric(24,8) default 0, zk_qty int default 0,
+   use_qty numeric(24,8) default 0, is_auto varchar(1), is_upzk varchar(1), zkm_no varchar(30),
+   zk_barcode varchar(30) not null, m_memo varchar(200), print_num int default 0,
+   primary key (softid, sheet_no, sheet_sort));
+-- Documents whose items 031's label screens import (GetInStoreMaster/Detail and the like), which the back office
+-- enters: trans_no the kind (PI 进货入库, IO 库存调拨, MI 配送入库, MO 配送出库, SO 批发销售, ZP 直配单), from branch_no
+-- (to d_branch_no; cust_no the customer of a wholesale), oper_date as 'yyyy-MM-dd HH:mm:ss'; a line's item and quantity.
+create table jxc_master(
+   softid int not null, sheet_no varchar(30) not null, trans_no varchar(2) not null, branch_no varchar(6),
+   d_branch_no varchar(6), cust_no varchar(20), sheet_amt numeric(24,8), oper_id varchar(4), oper_date datetime,
+   approve_flag varchar(1), m_memo varchar(200), primary key (softid, sheet_no));
+create table jxc_detail(
+   softid int not null, sheet_no varchar(30) not null, sheet_sort int not null, item_id int not null,
+   sub_qty numeric(24,8) not null default 0, primary key (softid, sheet_no, sheet_sort));
+-- The label screens' print history (AddPr): each print, its items and how many labels of each.
+create table pr_master(
+   softid int not null, sheet_no varchar(30) not null, branch_no varchar(6), oper_id varchar(4), oper_date datetime,
+   approve_date datetime, approve_flag varchar(1), m_memo varchar(200), use_sheet varchar(30), use_status varchar(2),
+   up_date datetime default current_timestamp, primary key (softid, sheet_no));
+create table pr_detail(
+   softid int not null, sheet_no varchar(30) not null, sheet_sort int not null, item_id int, input_bar varchar(30),
+   in_qty int, primary key (softid, sheet_no, sheet_sort));
+
+-- Shop orders, pick-up orders, purchases and sale queries (issue 50). Shop orders (GetWshopSaleMasterLst and the
+-- operations after it), which the back office enters: order_status 0 new, 1 taken, 2 done, 5 refunding, 6 refunded;
+-- payment_status 0 unpaid, 1 paid, 2 part paid; express_status 0 not sent, 1 sent; sell_way A a sale, B the "_TK"
+-- refund order a till raises; a line's unit_type 2 its larger unit. The pays of an order and of its refund order.
+create table wshop_t_order(
+   softid int not null, order_no varchar(40) not null, branch_no varchar(6), openid varchar(100), nickname varchar(60),
+   add_time datetime, confirm_time datetime, payable_amount numeric(24,8) default 0, real_amount numeric(24,8) default 0,
+   order_amount numeric(24,8) default 0, order_status varchar(1) default '0', payment_status varchar(1) default '0',
+   express_status varchar(1) default '0', express_time datetime, express_no varchar(50), express_fee numeric(24,8) default 0,
+   message varchar(200), sell_way varchar(1) default 'A', deliverytype varchar(1), receive_addr varchar(200),
+   receive_man varchar(60), receive_mobile varchar(30), primary key (softid, order_no));
+create table wshop_t_order_goods(
+   softid int not null, order_no varchar(40) not null, sheet_sort int not null, item_id int, item_name varchar(100),
+   item_subno varchar(30), sale_price numeric(24,8), source_price numeric(24,8), sale_qnty numeric(24,8),
+   special_type varchar(2), point numeric(24,8), promotion_no varchar(30), color_id int, cm_id int, color_name varchar(30),
+   cm_name varchar(30), unit_type varchar(1) default '1', unit_factor numeric(24,8) default 1,
+   primary key (softid, order_no, sheet_sort));
+create table wshop_t_payment(
+   softid int not null, payment_no varchar(40) not null, payment_time datetime, payment_man varchar(60),
+   order_no varchar(40) not null, payment_amount numeric(24,8), payment_way varchar(1), coin_no varchar(10),
+   coin_rate numeric(24,8), payment_type varchar(2), device_info varchar(60), trade_type varchar(20),
+   bank_type varchar(20), transaction_id varchar(64), refund_id varchar(64), refund_channel varchar(20),
+   org_payment_no varchar(40), gift_no varchar(40), fare_num1 varchar(30), fare_num2 varchar(30), fare_num3 varchar(30),
+   primary key (softid, payment_no));
+-- Pick-up orders (SelectPosOrderInfo, UpPosOrderInfo): the till orders above, with what the pick-up screens read of them
+-- (the customer, the amount and date of the order, the pick-up code and password the back office may give) and what
+-- the pick-up writes (the settling sale, where it was picked up); the lines keep what the settling sale needs.
+alter table pos_master_order add column cust_name varchar(60);
+alter table pos_master_order add column cust_tel varchar(30);
+alter table pos_master_order add column cust_addr varchar(200);
+alter table pos_master_order add column order_amt numeric(24,8);
+alter table pos_master_order add column order_date datetime;
+alter table pos_master_order add column pos_frm varchar(30);
+alter table pos_master_order add column sale_sheet varchar(30);
+alter table pos_master_order add column th_barcode varchar(30);
+alter table pos_master_order add column th_pass varchar(30);
+alter table pos_detail_order add column oper_date datetime;
+alter table pos_detail_order add column item_subno varchar(30);
+alter table pos_detail_order add column input_bar varchar(30);
+alter table pos_detail_order add column sell_way varchar(2);
+alter table pos_detail_order add column unit_type varchar(1);
+alter table pos_detail_order add column unit_no varchar(30);
+alter table pos_detail_order add column unit_pack numeric(24,8);
+alter table pos_detail_order add column org_prc numeric(24,8);
+alter table pos_detail_order add column org_amt numeric(24,8);
+
+-- Member file, stored goods, debts and vouchers (issue 51): goods a member stores from a sale (flow_type 'I') and takes
+-- out ('O'), the members' debts (the back office's credit sales: needpay_amt is what is left to pay), the points
+-- rebate rules of a member type (retu_type '00' whole multiples of start_integral; retu_rate the cash a point) and the
+-- gift vouchers (card_status as the pay screens ask for it, '4','5','6' usable; vip_no the member it is issued to).
+create table vip_storage(
+   flow_id integer primary key autoincrement, softid int not null, vip_no varchar(30) not null, item_id int not null,
+   sheet_no varchar(30), flow_type varchar(1) not null, qty numeric(24,8) not null, branch_no varchar(6),
+   oper_id varchar(4), sale_man varchar(4), pc_no varchar(30), memo varchar(200), oper_date varchar(30));
+create table rp_vipdebt(
+   softid int not null, vip_no varchar(30) not null, sheet_no varchar(30) not null, oper_date varchar(20),
+   branch_no varchar(6), debt_amt numeric(24,8) default 0, settle_amt numeric(24,8) default 0, free_amt numeric(24,8) default 0,
+   needpay_amt numeric(24,8) default 0, settle_flag varchar(1) default '0', primary key (softid, vip_no, sheet_no));
+create table vip_retu(
+   softid int not null, viptype_no varchar(3) not null, viptype_name varchar(60), retu_type varchar(2),
+   start_integral numeric(24,8), retu_rate numeric(24,8), use_integral numeric(24,8), primary key (softid, viptype_no));
+create table vip_token(
+   softid int not null, card_id varchar(30) not null, cp_type varchar(10), cp_name varchar(60), cp_barcode varchar(30),
+   cp_value numeric(24,8) default 0, low_amt numeric(24,8) default 0, card_status varchar(1), start_date varchar(20), end_date varchar(20),
+   vip_no varchar(30), create_branch varchar(6), create_time varchar(20), publish_branch varchar(6), pub_man varchar(4),
+   pub_time varchar(20), branch_jg varchar(6), primary key (softid, card_id));
+
+-- Stock, settings and hand-in jobs (issue 49). The clothing trade's stock by colour and size (jxc_stockmore; jxc_stock
+-- above holds the other trades'), with the colours, sizes and the colour/size bar codes of each item, as the tills'
+-- Down.pos has them; the settings each till uploads (UploadSetup: its Config.xml, compressed) for the tills of its
+-- branch to download; the cashiers' hand-in sheets of a shift (CashierPayout), numbered by the service.
+create table bi_color(
+   softid int not null, color_id int not null, color_no varchar(20), color_name varchar(30), color_sort int default 0,
+   primary key (softid, color_id));
+create table bi_cm(
+   softid int not null, cm_id int not null, cm_no varchar(20), cm_name varchar(30), cm_sort int default 0,
+   primary key (softid, cm_id));
+create table bi_itemcolorcm(
+   softid int not null, item_id int not null, color_id int not null, cm_id int not null, colorcm_bar varchar(30),
+   primary key (softid, item_id, color_id, cm_id));
+create table jxc_stockmore(
+   softid int not null, branch_no varchar(6) not null, item_id int not null, color_id int not null, cm_id int not null,
+   stock_qty numeric(24,8), primary key (softid, branch_no, item_id, color_id, cm_id));
+create table pos_setupbak(
+   softid int not null, branch_no varchar(6) not null, jh_no varchar(2) not null, setup_txt text, up_date datetime,
+   primary key (softid, branch_no, jh_no));
+create table pos_deal_fundmaster(
+   softid int not null, sheet_no varchar(30) not null, oper_id varchar(4), cashier_no varchar(4), branch_no varchar(6),
+   memo varchar(200), oper_date datetime, primary key (softid, sheet_no));
+create table pos_deal_funddetail(
+   softid int not null, sheet_no varchar(30) not null, sheet_sort int not null, deal_type varchar(2), deal_no varchar(20),
+   pay_way varchar(3), pay_amt numeric(24,8), fact_amt numeric(24,8), memo varchar(200),
+   primary key (softid, sheet_no, sheet_sort));
+-- Purchases (SelectPoMaster, AddPI, AddRO and the look-ups they go with). The purchase orders the back office enters
+-- (approve_flag 1 approved; order_status 01 once a receipt was made against it), the receipts (进货单) the tills make
+-- of them or without one and the returns (退货单) of a receipt's lines (voucher_no/voucher_sort the order's or the
+-- receipt's line), both approve_flag 0 until the back office approves them (ret_flag 1: a receipt returned from).
+create table po_master(
+   softid int not null, sheet_no varchar(20) not null, sup_no varchar(20), sup_name varchar(100), branch_no varchar(6),
+   sheet_amt numeric(24,8), order_amt numeric(24,8), oper_id varchar(4), deal_man varchar(4), oper_date datetime,
+   approve_date datetime, valid_date datetime, approve_flag varchar(1) default '0', m_memo varchar(200),
+   ret_flag varchar(1) default '0', order_status varchar(2) default '00', primary key (softid, sheet_no));
+create table po_detail(
+   softid int not null, sheet_no varchar(20) not null, sheet_sort int not null, item_id int not null, input_bar varchar(30),
+   item_subno varchar(30), item_barcode varchar(30), item_name varchar(100), item_size varchar(30), unit_no varchar(30),
+   max_pack numeric(24,8), max_qty numeric(24,8), in_qty numeric(24,8), sub_qty numeric(24,8), give_qty numeric(24,8) default 0,
+   pi_qty numeric(24,8), sale_prc numeric(24,8), sale_amt numeric(24,8), org_prc numeric(24,8), real_prc numeric(24,8),
+   zk_rate numeric(24,8), org_amt numeric(24,8), sub_amt numeric(24,8), valid_date datetime, m_memo varchar(200),
+   curr_pack numeric(24,8), primary key (softid, sheet_no, sheet_sort));
+create table pi_master(
+   softid int not null, sheet_no varchar(20) not null, voucher_no varchar(20), sup_no varchar(20), sup_name varchar(100),
+   branch_no varchar(6), sheet_amt numeric(24,8), oper_id varchar(4), deal_man varchar(4), oper_date datetime,
+   approve_date datetime, pay_date datetime, approve_flag varchar(1) default '0', m_memo varchar(200), pos_frm varchar(30),
+   ret_flag varchar(1) default '0', primary key (softid, sheet_no));
+create table pi_detail(
+   softid int not null, sheet_no varchar(20) not null, sheet_sort int not null, item_id int not null, input_bar varchar(30),
+   item_subno varchar(30), item_barcode varchar(30), item_name varchar(100), item_size varchar(30), unit_no varchar(30),
+   max_pack numeric(24,8), max_qty numeric(24,8), in_qty numeric(24,8), sub_qty numeric(24,8), give_qty numeric(24,8) default 0,
+   org_prc numeric(24,8), real_prc numeric(24,8), sale_prc numeric(24,8), sale_amt numeric(24,8), zk_rate numeric(24,8),
+   org_amt numeric(24,8), sub_amt numeric(24,8), birth_date datetime, valid_date datetime, m_memo varchar(200),
+   curr_pack numeric(24,8), voucher_no varchar(20), voucher_sort int, ret_qty numeric(24,8),
+   primary key (softid, sheet_no, sheet_sort));
+create table ro_master(
+   softid int not null, sheet_no varchar(20) not null, voucher_no varchar(20), sup_no varchar(20), sup_name varchar(100),
+   branch_no varchar(6), sheet_amt numeric(24,8), repay_amt numeric(24,8), oper_id varchar(4), deal_man varchar(4),
+   oper_date datetime, approve_date datetime, pay_date datetime, approve_flag varchar(1) default '0', m_memo varchar(200),
+   primary key (softid, sheet_no));
+create table ro_detail(
+   softid int not null, sheet_no varchar(20) not null, sheet_sort int not null, item_id int not null, input_bar varchar(30),
+   item_subno varchar(30), item_barcode varchar(30), item_name varchar(100), item_size varchar(30), unit_no varchar(30),
+   max_pack numeric(24,8), max_qty numeric(24,8), in_qty numeric(24,8), ret_qty numeric(24,8), sub_qty numeric(24,8),
+   give_qty numeric(24,8) default 0, org_prc numeric(24,8), real_prc numeric(24,8), sale_prc numeric(24,8),
+   sale_amt numeric(24,8), zk_rate numeric(24,8), org_amt numeric(24,8), sub_amt numeric(24,8), valid_date datetime,
+   birth_date datetime, m_memo varchar(200), voucher_no varchar(20), voucher_sort int, curr_pack numeric(24,8),
+   primary key (softid, sheet_no, sheet_sort));

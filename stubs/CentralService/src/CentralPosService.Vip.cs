@@ -13,7 +13,8 @@ namespace CentralService
     public partial class CentralPosService
     {
         /// <summary>
-        /// 查询会员信息 (SechParam): by querType — vipNoEqual the member number; vip_no and PosVipPrecise the number,
+        /// 查询会员信息 (SechParam): by querType — vipNoEqual the member number; vip_no, vip (003 FrmVipQuery's card or
+        /// phone) and PosVipPrecise the number,
         /// mobile or card id; name part of the name; wx_openid, faceid, vipin_id that column. oResult: the members.
         /// </summary>
         public string SelectVipInfo(string json, string md5, string key)
@@ -26,6 +27,7 @@ namespace CentralService
                 {
                     case "vipNoEqual": where = "vip_no=@v"; break;
                     case "vip_no":
+                    case "vip":
                     case "PosVipPrecise": where = "(vip_no=@v or vip_mobile=@v or vipin_id=@v)"; break;
                     case "name": where = "vip_name like '%' || @v || '%'"; break;
                     case "wx_openid": where = "wx_openid=@v"; break;

@@ -2,8 +2,10 @@
 // ImportSvr.IImService), which is in no part: the operations that the jobs of the Cloud programs, 031 Tools, 009
 // Printer and 039 Import call, each doing its work on the store (schema.sql). This file: reading a request, the
 // test call, the login (and the key an offline login asks the member server for), the day's highest sheet number and
-// the program versions. The other files of this class: downloads, uploads, members, 009/031's operations, 039's
-// import, and the refused operations.
+// the program versions. The other files of this class: downloads, uploads, members (Vip, VipFile) and the loyalty
+// partner's relay, stock, the tills' settings and hand-in sheets, shop orders, pick-up orders, purchases, the look-ups
+// of uploaded sales, price sheets, new items and pictures, discount-code cards, 031's documents, 009/031's operations,
+// 039's import, and the refused operations.
 using System;
 using System.Data;
 using System.Globalization;

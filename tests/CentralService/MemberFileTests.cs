@@ -1,0 +1,158 @@
+using System.Collections.Generic;
+using System.Linq;
+using MILELOR.Cloud.POS.BLL;
+using MILELOR.Cloud.POS.Model;
+using MILELOR.Utility;
+using Xunit;
+
+namespace BackEnd.Tests.CentralService
+{
+    /// <summary>
+    /// The member screens' jobs against the replacement, each as its screen sends it through 036: 003 FrmVipQuery's card
+    /// or phone query, 042 FrmVipStorInsNew's and FrmVipStorOut's stored goods, the member file (FrmVipInfoNew's debt
+    /// label and mobile check, FrmVipCardSet's card, FrmModifyVipPwd), a top-up's repayment of debts, FrmVipIntegral's and
+    /// FrmVipIntegChangeCash's points, and FrmGiftToken's vouchers, which 075's pay screen then lists for the member.
+    /// </summary>
+    [Collection("PosData")]
+    public class MemberFileTests : CloudTerminal
+    {
+        public MemberFileTests()
+        {
+            CentralServer.Company(9151);
+            CentralServer.Sql(
+                "delete from vip_info where softid=9151", "delete from vip_flow where softid=9151", "delete from vip_storage where softid=9151", "delete from rp_vipdebt where softid=9151",
+                "insert into vip_info(softid,vip_no,vipin_id,vip_name,vip_mobile,viptype_no,is_spare,spare_amt,vip_integral) values(9151,'V001','C001','张三','13800000001','01','1',50,10)",
+                "insert into vip_info(softid,vip_no,vip_name,vip_mobile,viptype_no) values(9151,'V002','李四','13800000002','01')",
+                "insert or replace into bi_item(softid,item_id,item_subno,item_barcode,item_name,unit_no,sale_prc) values(9151,12,'A12','6900000000012','面包','个',7.5)");
+            Assert.True(Login(9151, "1002", "123").bResult);
+        }
+
+        [Fact]
+        public void VipQuery_ByCardAndByPhone_FindsTheMember()
+        {
+            foreach (string input in new[] { "C001", "13800000001" })
+            {
+                Result found = new BizVipInfo().Select(new SechParam { querType = "vip", querValue = input });
+
+                Assert.True(found.bResult, found.errMsg);
+                Assert.Equal("V001", Assert.Single(JsonHelp.ToObject<List<vip_infoResult>>(found.oResult.ToStringEx())).vip_no);
+            }
+        }
+
+        [Fact]
+        public void StoredGoods_TwoStoredFromASale_OneTakenOut()
+        {
+            BizVipInfo biz = new BizVipInfo();
+            vip_storlistParam sheet = new vip_storlistParam { softid = 9151, vip_no = "V001", sheet_no = "00017526010100001", branch_no = "0001", operid = "1002" };
+            Assert.Empty(JsonHelp.ToObject<List<vip_storlistResult>>(biz.SelectVipInsNums(sheet).oResult.ToStringEx()));
+            foreach (var line in new[] { new { item = 11, qty = 2M }, new { item = 12, qty = 1M } })
+                Assert.True(biz.VipStoreageInsAddSaleMan(new vip_storlistParam { softid = 9151, vip_no = "V001", itemId = line.item, sheet_no = sheet.sheet_no,
+                    oper_date = "2026-01-01 10:00:01.000", branch_no = "0001", qty = line.qty, memo = "", operid = "1002", sale_man = "" }).bResult);
+
+            Result taken = biz.VipStoreageOutAddSaleMan(new vip_storlistParam { softid = 9151, vip_no = "V001", itemId = 11, oper_date = "2026-01-02 10:00:00.000",
+                branch_no = "0001", qty = 1, memo = "", operid = "1002", sale_man = "" });
+            Result tooMany = biz.VipStoreageOutAddSaleMan(new vip_storlistParam { softid = 9151, vip_no = "V001", itemId = 12, qty = 2, operid = "1002" });
+
+            Assert.True(taken.bResult, taken.errMsg);
+            Assert.False(tooMany.bResult);
+            Assert.Equal("11:A11:矿泉水:2:1:1,12:A12:面包:1:0:1", string.Join(",", biz.GetVipStorList(new vip_storlistParam { softid = 9151, vip_no = "V001", itemId = 0 })
+                .Select(s => s.item_id + ":" + s.item_subno + ":" + s.item_name + ":" + s.qty.ToString("0") + ":" + s.out_qty.ToString("0") + ":" + s.surplus_qty.ToString("0"))));
+            Assert.Equal("11:2,12:1", string.Join(",", JsonHelp.ToObject<List<vip_storlistResult>>(biz.SelectVipInsNums(sheet).oResult.ToStringEx())
+                .OrderBy(s => s.item_id).Select(s => s.item_id + ":" + s.qty.ToString("0"))));
+        }
+
+        /// <summary>A card request as FrmVipCardSet sends it (StopCard, SupplementVipCardNo): the service's own Result.</summary>
+        private static Result Card(Condition condition, vip_cardParam param)
+        {
+            string request = IOEDString.Request(JsonHelp.ToString<vip_cardParam>(param), SysPara.Key.Substring(0, 8));
+            Result res = PosProxy.NetRequest(condition, request, HashEncode.GetMD5(request), SysPara.Key);
+            Assert.True(res.bResult, res.errMsg);
+            return JsonHelp.ToObject<Result>(res.oResult.ToStringEx());
+        }
+
+        [Fact]
+        public void MemberFile_MobileCardAndPassword_ChangeTheMemberInTheStore()
+        {
+            BizVipInfo biz = new BizVipInfo();
+            Assert.True(biz.VipExistMobile("13800000002", "V001"));
+            Assert.False(biz.VipExistMobile("13800000001", "V001"));
+
+            Result made = Card(Condition.Supplement_VipCardNo, new vip_cardParam { softid = 9151, branch_no = "0001", oper_id = "1002", vip_no = "V002", card_no = "C002", orgcard_no = "", oper_type = "84", oper_txt = "发放新卡,新卡号：C002" });
+            Result taken = Card(Condition.Supplement_VipCardNo, new vip_cardParam { softid = 9151, vip_no = "V002", card_no = "C001", oper_type = "84" });
+            Result lost = Card(Condition.Get_VipCardFlow, new vip_cardParam { softid = 9151, branch_no = "0001", oper_id = "1002", oper_type = "85", vip_no = "V001", card_no = "C001" });
+            Result pwd = biz.UpdateVipPwd("V002", "8888");
+
+            Assert.True(made.bResult, made.errMsg);
+            Assert.False(taken.bResult);
+            Assert.True(lost.bResult, lost.errMsg);
+            Assert.True(pwd.bResult, pwd.errMsg);
+            Assert.Equal("V002", Assert.Single(JsonHelp.ToObject<List<vip_infoResult>>(biz.Select(new SechParam { querType = "vip", querValue = "C002" }).oResult.ToStringEx())).vip_no);
+            Assert.Empty(JsonHelp.ToObject<List<vip_infoResult>>(biz.Select(new SechParam { querType = "vip", querValue = "C001" }).oResult.ToStringEx()));
+            Assert.Equal(HashEncode.DePwd("8888"), Column(CentralServer.Query("select vip_pass from vip_info where softid=9151 and vip_no='V002'"), "vip_pass"));
+            Assert.Equal("84,85", Column(CentralServer.Query("select flow_type from vip_flow where softid=9151 order by flow_id"), "flow_type"));
+        }
+
+        [Fact]
+        public void Debts_ShownThenRepaidOldestFirst()
+        {
+            CentralServer.Sql("insert into rp_vipdebt(softid,vip_no,sheet_no,oper_date,debt_amt,needpay_amt) values"
+                + "(9151,'V001','S1','2026-01-01 10:00:00',20,20),(9151,'V001','S2','2026-01-02 10:00:00',25,25)");
+            BizVipInfo biz = new BizVipInfo();
+            Assert.Equal(45M, Utils.ToDecimal(biz.SelectVipDebt(new rp_vipdebtParam { vip_no = "V001" }).oResult));
+
+            Result repaid = biz.VipRePayment(new rp_vipdebtParam { softid = 9151, vip_no = "V001", settle_amt = 30 });
+            Result tooMuch = biz.VipRePayment(new rp_vipdebtParam { softid = 9151, vip_no = "V001", settle_amt = 16 });
+
+            Assert.True(repaid.bResult, repaid.errMsg);
+            Assert.False(tooMuch.bResult);
+            Result unsettled = new BizVipDebtSettle().GetUnsettledVipDebt(new rp_vipdebtParam { vip_no = "V001", startDate = "2026-01-01 00:00:00", endDate = "2026-12-31 23:59:59" });
+            Assert.Equal("S2:15", string.Join(",", JsonHelp.ToObject<List<rp_vipdebtResult>>(unsettled.oResult.ToStringEx()).Select(d => d.sheet_no + ":" + d.needpay_amt.ToString("0"))));
+            Result detail = biz.GetVipDebt("V001");
+            VipDebtResult debts = JsonHelp.ToObject<VipDebtResult>(JsonHelp.ToObject<Result>(detail.oResult.ToStringEx()).oResult.ToStringEx());
+            Assert.Equal(15M, debts.needpay_amt);
+            Assert.Equal(10M, Assert.Single(debts.vipdebt).settle_amt);
+        }
+
+        [Fact]
+        public void Points_AddedThenTurnedIntoStoredValue()
+        {
+            CentralServer.Sql("insert or replace into vip_retu(softid,viptype_no,retu_type,start_integral,retu_rate) values(9151,'01','00',10,0.5)");
+            BizVipInfo biz = new BizVipInfo();
+
+            Result added = biz.WriteVipFlow(new vip_flowParam { softid = 9151, vip_no = "V001", branch_no = "0001", oper_id = "1002", oper_date = System.DateTime.Now, oper_type = "10", vip_integral = 20, oper_txt = "" });
+            vip_retuResult rule = biz.GetVipRetu("01");
+            Result cash = biz.IntegralChangeCash(new vip_flowParam { softid = 9151, vip_no = "V001", branch_no = "0001", oper_id = "1002", oper_date = System.DateTime.Now,
+                oper_type = "70", spare_cash = 20 * rule.retu_rate, vip_integral = -20, oper_txt = "会员V001，20积分转10储值," });
+            Result tooMany = biz.IntegralChangeCash(new vip_flowParam { softid = 9151, vip_no = "V001", oper_type = "70", spare_cash = 10, vip_integral = -20 });
+
+            Assert.True(added.bResult, added.errMsg);
+            Assert.Equal(10M, rule.start_integral);
+            Assert.True(cash.bResult, cash.errMsg);
+            Assert.False(tooMany.bResult);
+            vip_infoResult vip = Assert.Single(biz.GetVipInfos("V001"));
+            Assert.Equal(10M, vip.vip_integral);
+            Assert.Equal(60M, vip.spare_amt);
+        }
+
+        [Fact]
+        public void Vouchers_ScannedAndIssued_ThenListedForTheMembersPay()
+        {
+            CentralServer.Sql("delete from vip_token where softid=9151",
+                "insert into vip_token(softid,card_id,cp_name,cp_barcode,cp_value,card_status,end_date) values"
+                + "(9151,'T1','十元券','TK01',10,'4','2099-12-31'),(9151,'T2','五元券','TK02',5,'4','2099-12-31')");
+            BizGiftToken biz = new BizGiftToken();
+
+            Result scanned = biz.GetGiftTokenList(new vip_tokenParam { softid = 9151, cp_barcode = "TK01" });
+            List<vip_tokenResult> tokens = JsonHelp.ToObject<List<vip_tokenResult>>(scanned.oResult.ToStringEx());
+            Result issued = biz.UpdateTokenInfo(new vip_tokenParam { softid = 9151, updateType = 0, vip_no = "V001", card_ids = string.Join(",", tokens.Select(t => "'" + t.card_id + "'")),
+                pub_man = "1002", publish_branch = "0001", pub_time = "2026-01-01 10:00:00" });
+
+            Assert.Equal("T1", Assert.Single(tokens).card_id);
+            Assert.True(issued.bResult, issued.errMsg);
+            Result payable = biz.GetGiftTokenList(new vip_tokenParam { softid = 9151, card_status = "'4','5','6'", branch_jg = "0001", vip_no = "V001" });
+            vip_tokenResult token = Assert.Single(JsonHelp.ToObject<List<vip_tokenResult>>(payable.oResult.ToStringEx()));
+            Assert.Equal(10M, token.cp_value);
+            Assert.Equal("0001", token.publish_branch);
+        }
+    }
+}

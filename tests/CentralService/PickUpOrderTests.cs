@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using MILELOR.Cloud.POS.BLL;
+using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Pub;
+using Xunit;
+
+namespace BackEnd.Tests.CentralService
+{
+    /// <summary>
+    /// 预约提货: an order of two lines that one till took with 店员下单 (036 BizSaleOrder.Add, as 042 FrmOrderGoods saves
+    /// it) is found by its number at another till's 042 FrmPickUpGoods with its lines and deposit, and the pick-up's
+    /// checkout marks it picked up with its sale (BizSaleOrder.Update, as 064 FrmPayNew sends it), after which it is no
+    /// longer listed.
+    /// </summary>
+    [Collection("PosData")]
+    public class PickUpOrderTests : CloudTerminal
+    {
+        private const string OrderNo = "DH0001260101001";
+
+        public PickUpOrderTests()
+        {
+            CentralServer.Company(9502);
+            Assert.True(Login(9502, "1002", "123").bResult);
+            string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            pos_master_order master = new pos_master_order { softid = "9502", sheet_no = OrderNo, sheet_type = "11", branch_no = "0001", jh_no = "01", oper_id = "1002",
+                order_flag = "0", pos_frm = "PC", cust_name = "李四", cust_tel = "13900000002", org_amt = 8M, real_amt = 8M, pay_amt = 3M, order_amt = 8M, order_date = now };
+            List<pos_detail_order> details = new List<pos_detail_order>
+            {
+                new pos_detail_order { softid = "9502", sheet_no = OrderNo, sheet_sort = 1, item_id = 11, item_name = "矿泉水", item_subno = "A11", sub_qty = 2, org_prc = 2.5M, real_prc = 2.5M, org_amt = 5M, real_amt = 5M, sell_way = "A", oper_date = now },
+                new pos_detail_order { softid = "9502", sheet_no = OrderNo, sheet_sort = 2, item_id = 12, item_name = "可乐", item_subno = "A12", sub_qty = 1, org_prc = 3M, real_prc = 3M, org_amt = 3M, real_amt = 3M, sell_way = "A", oper_date = now }
+            };
+            List<pos_pay_order> pays = new List<pos_pay_order> { new pos_pay_order { softid = "9502", sheet_no = OrderNo, sheet_sort = 1, pay_type = "06", pay_way = "100", pay_amt = 3M, oper_date = now } };
+            SysPara.Jh = "01";
+            Result taken = new BizSaleOrder().Add(master, details, pays);
+            Assert.True(taken.bResult, taken.errMsg);
+            SysPara.Jh = "02";
+        }
+
+        private static List<pos_masterorderResult> Query(FrmPickUpGoods frm, string key)
+        {
+            frm.GetType().GetMethod("QueryOrder", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { key });
+            return (List<pos_masterorderResult>)frm.GetType().GetField("orders", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
+        }
+
+        [Fact]
+        public void PickUp_FoundAtAnotherTill_PaidAndMarkedPickedUp()
+        {
+            using (FrmPickUpGoods frm = new FrmPickUpGoods("000102" + DateTime.Now.ToString("yyMMdd") + "00001"))
+            {
+                pos_masterorderResult order = Assert.Single(Query(frm, OrderNo));
+                Assert.Equal("李四", order.consignee);
+                Assert.Equal(8M, order.order_amt);
+                Assert.Equal(new[] { "矿泉水", "可乐" }, order.pos_orderDetailList.Select(d => d.item_name));
+                Assert.Equal(3M, Assert.Single(order.pos_orderPayList).pay_amt);
+
+                Result picked = new BizSaleOrder().Update(new pos_masterorderParam { sheet_no = order.sheet_no, sale_sheet = "000102" + DateTime.Now.ToString("yyMMdd") + "00001",
+                    order_flag = "1", oper_date = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), softid = SysPara.softid, pos_frm = "PC" });
+
+                Assert.True(picked.bResult, picked.errMsg);
+                Assert.Empty(Query(frm, string.Empty));
+            }
+            Assert.Equal("1", Column(CentralServer.Query("select order_flag from pos_master_order where softid=9502"), "order_flag"));
+        }
+    }
+}

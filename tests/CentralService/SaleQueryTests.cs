@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using MILELOR.Cloud.POS.BLL;
+using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.SelfCash;
+using Xunit;
+
+namespace BackEnd.Tests.CentralService
+{
+    /// <summary>
+    /// What the store gives back of a two-line sale, paid two ways, that a till uploaded (036 BizSale.Add, BizUpdata):
+    /// 销售查询's 在线查询 (036 BizSale's online look-ups), 075 更多 → 重打上单 (FrmMore's last order, its lines and pays) and
+    /// 日报打印 (042 FrmDayReport's BizSale.GetDayPay).
+    /// </summary>
+    [Collection("PosData")]
+    public class SaleQueryTests : CloudTerminal
+    {
+        private readonly string sheetNo = "000175" + DateTime.Now.ToString("yyMMdd") + "00009";
+
+        public SaleQueryTests()
+        {
+            CentralServer.Company(9505);
+            CentralServer.Sql("insert or replace into bi_payinfo(softid,pay_way,pay_name) values(9505,'100','现金'),(9505,'101','银行卡')");
+            Assert.True(Login(9505, "1002", "123").bResult);
+            SysPara.Jh = "75";
+            SysPara.Net = false;
+            string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            pos_master master = new pos_master { softid = "9505", sheet_no = sheetNo, branch_no = "0001", oper_date = now, oper_id = "1002", jh_no = "75", sheet_type = "11", org_amt = 8M, real_amt = 8M, pay_amt = 8M, ret_flag = "0" };
+            List<pos_detail> details = new List<pos_detail>
+            {
+                new pos_detail { softid = "9505", sheet_no = sheetNo, sheet_sort = 1, item_id = 11, item_name = "矿泉水", sub_qty = 2, real_prc = 2.5M, real_amt = 5M, oper_date = now, sell_way = "A" },
+                new pos_detail { softid = "9505", sheet_no = sheetNo, sheet_sort = 2, item_id = 12, item_name = "可乐", sub_qty = 1, real_prc = 3M, real_amt = 3M, oper_date = now, sell_way = "A" }
+            };
+            List<pos_pay> pays = new List<pos_pay>
+            {
+                new pos_pay { softid = "9505", sheet_no = sheetNo, sheet_sort = 1, oper_date = now, pay_way = "100", pay_amt = 5M },
+                new pos_pay { softid = "9505", sheet_no = sheetNo, sheet_sort = 2, oper_date = now, pay_way = "101", pay_amt = 3M }
+            };
+            Assert.True(new BizSale().Add(master, details, pays, null, true).bResult);
+            SysPara.Net = true;
+            BizUpdata.Instance.Updata(UpInfo.SaleInfo);
+        }
+
+        [Fact]
+        public void OnlineSaleQuery_ShowsTheUploadedSale()
+        {
+            BizSale biz = new BizSale();
+            Assert.Equal(8M, Assert.Single(biz.GetOnLineposMaster(sheetNo).Lst).real_amt);
+            Assert.Equal(new[] { "矿泉水", "可乐" }, biz.GetOnLineposDetail(sheetNo).Lst.Select(d => d.item_name));
+            Assert.Equal(new[] { "100", "101" }, biz.GetOnLinepospay(sheetNo).Lst.Select(p => p.pay_way));
+        }
+
+        [Fact]
+        public void ReprintLastOrder_GetsTheTillsLastSaleWithItsLinesAndPays()
+        {
+            using (FrmMore frm = new FrmMore())
+            {
+                Func<string, object[], object> call = (name, args) => typeof(FrmMore).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, args);
+                pos_master last = (pos_master)call("get_master", new object[0]);
+                Assert.Equal(sheetNo, last.sheet_no);
+                Assert.Equal(2, ((List<pos_detail>)call("get_details", new object[] { last.sheet_no })).Count);
+                Assert.Equal(8M, ((List<pos_pay>)call("GetPayLst", new object[] { last.sheet_no })).Sum(p => p.pay_amt));
+            }
+        }
+
+        [Fact]
+        public void DayReport_TotalsTheDaysTakingsByPayWay()
+        {
+            var report = new BizSale().GetDayPay(new rpt_dayPayParam
+            {
+                softid = SysPara.softid, start_date = DateTime.Now.ToString("yyyy-MM-dd") + " 00:00:00", end_date = DateTime.Now.ToString("yyyy-MM-dd") + " 23:59:59", branchs = new List<string> { "0001" }
+            });
+
+            Assert.True(report.bResult, report.errMsg);
+            Assert.Equal(new[] { "现金:5", "银行卡:3" }, report.Lst.Select(r => r.pay_name + ":" + r.pay_amt.ToString("0.##")));
+            Assert.All(report.Lst, r => Assert.Equal("75", r.jh_no));
+        }
+    }
+}

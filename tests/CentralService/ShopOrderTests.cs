@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using System.Linq;
+using MILELOR.Cloud.POS.BLL;
+using MILELOR.Cloud.POS.BLL.WShop;
+using MILELOR.Cloud.POS.Model;
+using Xunit;
+
+namespace BackEnd.Tests.CentralService
+{
+    /// <summary>
+    /// 商城订单 (064 FrmOrderDetail and FrmSenderOrder through 036 OrderStandard/BizShopOrder): a shop order of two lines that
+    /// the back office put in the store is listed for the branch with its lines and pay, taken (接单) and sent (发货).
+    /// </summary>
+    [Collection("PosData")]
+    public class ShopOrderTests : CloudTerminal
+    {
+        public ShopOrderTests()
+        {
+            CentralServer.Company(9501);
+            CentralServer.Sql("insert or replace into wshop_t_order(softid,order_no,branch_no,nickname,add_time,payable_amount,real_amount,order_amount,express_fee,payment_status,deliverytype,receive_man)"
+                    + " values(9501,'W001','0001','小王',datetime('now','localtime'),8,8,8,0,'1','3','王五')",
+                "insert or replace into wshop_t_order_goods(softid,order_no,sheet_sort,item_id,item_name,item_subno,sale_price,sale_qnty) values(9501,'W001',1,11,'矿泉水','A11',2.5,2),(9501,'W001',2,12,'可乐','A12',3,1)",
+                "insert or replace into wshop_t_payment(softid,payment_no,order_no,payment_amount,payment_way,payment_time) values(9501,'P001','W001',8,'D',datetime('now','localtime'))");
+            Assert.True(Login(9501, "1002", "123").bResult);
+        }
+
+        /// <summary>The list FrmOrderDetail asks for (the branch, the last two days, the status chosen).</summary>
+        private static WshopMasterResult List(OrderStandard standard, string status)
+        {
+            return standard.RefreshMaster(new WshopPosMasterParam
+            {
+                indexPage = 1, pageSize = 8, softid = SysPara.softid, branchNo = SysPara.BranchNo.Substring(0, 4), orderNo = "", orderStatus = status,
+                beginDate = System.DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd 00:00:00"), endDate = System.DateTime.Now.ToString("yyyy-MM-dd 23:59:59")
+            });
+        }
+
+        [Fact]
+        public void ShopOrder_ListedTakenAndSent()
+        {
+            OrderStandard standard = new OrderStandard();
+            wshop_t_order order = Assert.Single(List(standard, "0").appMasterLst);
+            Assert.Equal("已生成", order.order_status);
+            Assert.Equal("未发货", order.express_status);
+            Assert.Equal(new[] { "矿泉水", "可乐" }, standard.RefreshDetail("W001").Select(d => d.item_name));
+            Assert.Equal(8M, Assert.Single(new BizShopOrder().GetOrderPay("W001")).payment_amount);
+
+            Assert.True(standard.SetOrderStatus("W001", "1", StatusMold.IsPos, ""));
+            BizShopOrder biz = new BizShopOrder();
+            Assert.True(biz.SetOrderStatus("W001", "2", StatusMold.appMaster, "") && biz.SetOrderStatus("W001", "1", StatusMold.appSubMaster, "SF123"));
+
+            order = Assert.Single(List(standard, "2").appMasterLst);
+            Assert.Equal("已发货", order.express_status);
+            Assert.Equal("SF123", order.express_no);
+            Assert.Empty(List(standard, "0").appMasterLst ?? new List<wshop_t_order>());
+        }
+    }
+}
