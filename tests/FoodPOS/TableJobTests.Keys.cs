@@ -29,7 +29,7 @@ namespace BackEnd.Tests.FoodPOS
             if (keyed)
                 return;
             keyed = true;
-            foreach (string desk in new[] { "A791", "A792", "A793", "A794", "A795", "A796" })
+            foreach (string desk in new[] { "A731", "A732", "A733", "A734", "A735", "A736" })
                 ScreenSteps.Sql("insert into bi_deskroom(softid,branch_jg,dr_no,dr_name,salearea_no,drtype_no,dr_sort,dr_status) values(1,'0001',@p0,@p0,'A7','T7',1,'01')", desk);
             ScreenSteps.Sql("insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,print_flag,weigh_flag) " +
                 "values(1,7719,'77','00','7719','DISH7719','KG',40,40,'01','1','0','1','1','1')");
@@ -59,7 +59,7 @@ namespace BackEnd.Tests.FoodPOS
         {
             EnterKeyTables();
             var seen = new List<decimal>();
-            ScreenSteps run = OpenAndChoose("A791", 7711)
+            ScreenSteps run = OpenAndChoose("A731", 7711)
                 .Wait("the dish on the order", () => Lines(7711).Count == 1)
                 .Do("+", () => { seen.Add(Lines(7711)[0].item_qty); ControlClick.Click(Main("btnAdd")); })
                 .Wait("two", () => Lines(7711)[0].item_qty == 2)
@@ -86,8 +86,8 @@ namespace BackEnd.Tests.FoodPOS
             DataCache.DelCache("BizSystem.GetValuePosMustInputSaleNo");
             string sheetNo = null;
             Func<Control> salesperson = () => ScreenSteps.Open("FrmSaleMan") == null ? null : ScreenSteps.All(ScreenSteps.Open("FrmSaleMan")).FirstOrDefault(c => c.Name == "7701");
-            ScreenSteps run = OpenAndChoose("A792", 7711)
-                .Do("落单", () => { sheetNo = Desk("A792")["sheet_no"].ToString(); ControlClick.Click(Main("btnOrderSave")); })
+            ScreenSteps run = OpenAndChoose("A732", 7711)
+                .Do("落单", () => { sheetNo = Desk("A732")["sheet_no"].ToString(); ControlClick.Click(Main("btnOrderSave")); })
                 .Wait("the salespeople", () => salesperson() != null)
                 .Do("choose one", () => ControlClick.Click(salesperson()))
                 .Do("确定", () => ControlClick.Click(ScreenSteps.Field<Control>(ScreenSteps.Open("FrmSaleMan"), "btnEnter")))
@@ -114,7 +114,7 @@ namespace BackEnd.Tests.FoodPOS
             EnterKeyTables();
             PosConfig.PosInstance.SelScaleShow.scalgeName = "容大AURORA-S1";
             EBRongDa.Attached = 1250;
-            ScreenSteps run = OpenAndChoose("A793", 7719)
+            ScreenSteps run = OpenAndChoose("A733", 7719)
                 .Wait("the weighing screen", () => ScreenSteps.Open("FrmModifyScale") != null);
             try
             {
@@ -133,9 +133,9 @@ namespace BackEnd.Tests.FoodPOS
         /// 无打印机): the bar's 打印 on the checkout panel says which, and nothing reaches the network printer.
         /// </summary>
         [Theory]
-        [InlineData("A794", "bntIpPrint", "未配置网口打印机信息！")]
-        [InlineData("A795", "btnDrivePrint", "未配置驱动打印机信息！")]
-        [InlineData("A796", "btnNonePrint", "未配置打印机信息！")]
+        [InlineData("A734", "bntIpPrint", "未配置网口打印机信息！")]
+        [InlineData("A735", "btnDrivePrint", "未配置驱动打印机信息！")]
+        [InlineData("A736", "btnNonePrint", "未配置打印机信息！")]
         public void The_pre_bill_is_not_printed_on_a_printer_saved_incomplete(string drNo, string mode, string message)
         {
             EnterKeyTables();
