@@ -372,7 +372,8 @@ namespace MILELOR.Food.Model
         Get_Cls_ClsFlag_Info = 300,
         Get_Cls_Info_PageLst = 301,
         Get_Deal_No = 302,
-        get_dll_jh = 303,
+        // 070 FrmSelJH's second step (1: 机号已经被绑定) and its bind, as 063 BLSysJh.AuthJh sends them.
+        get_dll_jh = GetJhStateByNo,
         // 070 FrmSelJH's first step (判断机号是否有效): 040 BizSysLocalJh's 验证机号.
         get_dll_jh_ws_new = bizIValidJh,
         GET_HISTORY_PRINT_DETAIL = List,
@@ -688,8 +689,8 @@ namespace MILELOR.Food.Model
         Unloyalty = 按供应商查询会员结算主表,
         UpBanquetPrc = 616,
         Upd = 617,
-        update_sys_jh = 618,
-        update_sys_jh_ws_new = 619,
+        update_sys_jh = UpdateBindJh,
+        update_sys_jh_ws_new = UpdateBindJh,
         UpdateBillHead = 620,
         UpdateBindJh = 621,
         UpdatePwd = 622,

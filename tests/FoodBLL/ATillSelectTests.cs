@@ -9,9 +9,9 @@ using Xunit;
 namespace BackEnd.Tests.FoodBLL
 {
     /// <summary>
-    /// 070 FrmSelJH's first step (判断机号是否有效, BizType get_dll_jh_ws_new), dispatched by the Food server (040
-    /// SrvCommand, run_sys_M) as 070 sends it: the till check of BizSysLocalJh (验证机号) answers. Tables live in
-    /// MariaDB (database bwtest).
+    /// 070 FrmSelJH's steps (判断机号是否有效 get_dll_jh_ws_new, 机号已经被绑定 get_dll_jh, 绑定 update_sys_jh_ws_new),
+    /// dispatched by the Food server (040 SrvCommand, run_sys_M) as 070 sends them: the till check of BizSysLocalJh
+    /// answers each. Tables live in MariaDB (database bwtest).
     /// </summary>
     [Collection("MySQL")]
     public class ATillSelectTests : IDisposable
@@ -38,12 +38,15 @@ namespace BackEnd.Tests.FoodBLL
         [Fact]
         public void The_chosen_till_is_checked_by_the_till_check()
         {
-            var param = new sys_jhParam { softid = 1, branch_no = "0001", jh_no = "01", bizType = BizType.get_dll_jh_ws_new };
+            foreach (BizType step in new[] { BizType.get_dll_jh_ws_new, BizType.get_dll_jh, BizType.update_sys_jh_ws_new })
+            {
+                var param = new sys_jhParam { softid = 1, branch_no = "0001", jh_no = "01", bizType = step };
 
-            BizResult answer = JsonHelp.ToObject<BizResult>(new SrvCommand().GetInstance(pubQueryModel.run_sys_M).Run(JsonHelp.ToString(param)));
+                BizResult answer = JsonHelp.ToObject<BizResult>(new SrvCommand().GetInstance(pubQueryModel.run_sys_M).Run(JsonHelp.ToString(param)));
 
-            Assert.False(answer.bResult);
-            Assert.DoesNotContain("方法未实现", answer.errMsg ?? "");
+                Assert.False(answer.bResult);
+                Assert.DoesNotContain("方法未实现", answer.errMsg ?? "");
+            }
         }
     }
 }

@@ -456,6 +456,8 @@ namespace MILELOR.Food.BLL.System
                 case BizType.GetMachineQty: //获取授权机数
                 case BizType.bizIValidJh: //验证机号授权是否过期
                 case BizType.bizCheckJg: //验证机构
+                case BizType.GetJhStateByNo: //机号状态
+                case BizType.UpdateBindJh: //绑定机号
                     return GetJhCommon(condition);
                 case BizType.bizPage:
                     return this.GetPageLstAli(condition);
