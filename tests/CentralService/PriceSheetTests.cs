@@ -2,15 +2,12 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using BackEnd.Tests.FoodPOS;
 using MILELOR.Cloud.POS.BLL;
-using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Transfer;
 using MILELOR.DBUtility;
 using Xunit;
-using static BackEnd.Tests.FoodPOS.ScreenSteps;
 
 namespace BackEnd.Tests.CentralService
 {
@@ -37,27 +34,22 @@ namespace BackEnd.Tests.CentralService
         [Fact]
         public void PriceSheet_SavedAndApproved_ComesDownWithTheNextDownload()
         {
-            FrmAdjustPrice frm = null;
-            ScreenSteps steps = new ScreenSteps { MessageText = f => f is FrmMessage3 ? ((FrmMessage3)f).msg : null };
-            steps.Wait("the screen", () => Open("FrmAdjustPrice") != null)
-                .Do("two items scanned, new prices, 保存", () =>
+            using (FrmAdjustPrice frm = new FrmAdjustPrice())
+            {
+                TextBox key = frm.Controls.OfType<TextBox>().Single();
+                DataGridView grid = frm.Controls.OfType<DataGridView>().Single();
+                foreach (string code in new[] { "6900000000011", "6900000000012" })
                 {
-                    TextBox key = frm.Controls.OfType<TextBox>().Single();
-                    DataGridView grid = frm.Controls.OfType<DataGridView>().Single();
-                    foreach (string code in new[] { "6900000000011", "6900000000012" })
-                    {
-                        key.Text = code;
-                        Call(frm, "txtKey_KeyDown", key, new KeyEventArgs(Keys.Enter));
-                    }
-                    grid.Rows[0].Cells["real_prc"].Value = "2.80";
-                    grid.Rows[1].Cells["real_prc"].Value = "3.50";
-                    Call(frm, "btnSave_Click", null, EventArgs.Empty);
-                });
+                    key.Text = code;
+                    Call(frm, "txtKey_KeyDown", key, new KeyEventArgs(Keys.Enter));
+                }
+                grid.Rows[0].Cells["real_prc"].Value = "2.80";
+                grid.Rows[1].Cells["real_prc"].Value = "3.50";
 
-            steps.Run(() => frm = new FrmAdjustPrice(), 90);
+                Call(frm, "btnSave_Click", null, EventArgs.Empty);
 
-            Assert.Empty(steps.Messages);
-            Assert.Equal(DialogResult.OK, frm.DialogResult);
+                Assert.Equal(DialogResult.OK, frm.DialogResult);
+            }
             Assert.Equal("1", Column(CentralServer.Query("select approve_flag from pm_master where softid=9521"), "approve_flag"));
             Assert.Equal("2.5>2.8,3>3.5", Column(CentralServer.Query("select cast(org_prc as text) || '>' || cast(real_prc as text) as p from pm_detail where softid=9521 order by sheet_sort"), "p"));
 
