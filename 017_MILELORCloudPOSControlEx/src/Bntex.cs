@@ -11,7 +11,8 @@ namespace MILELOR.Cloud.POS.ControlEx
     {
         /// <summary>
         /// The themes the designers name. Button1 to Button8 and Default are ButtonEx's themes;
-        /// any other name draws as Default, with the colours the designer sets.
+        /// any other name draws as Default, with the colours the designer sets; where it sets them
+        /// empty, with the colour the name says, else as Button8 (ButtonEx's initial theme).
         /// </summary>
         public new enum ButtonStyle
         {
@@ -42,6 +43,20 @@ namespace MILELOR.Cloud.POS.ControlEx
                 base.BtnStyle = Enum.TryParse(value.ToString(), out style) && Enum.IsDefined(typeof(ButtonEx.ButtonStyle), style)
                     ? style : ButtonEx.ButtonStyle.Default;
             }
+        }
+
+        public new Color ButtonGotColor { get { return base.ButtonGotColor; } set { base.ButtonGotColor = Fill(value); } }
+
+        public new Color ButtonLostColor { get { return base.ButtonLostColor; } set { base.ButtonLostColor = Fill(value); } }
+
+        private Color Fill(Color value)
+        {
+            if (!value.IsEmpty || base.BtnStyle != ButtonEx.ButtonStyle.Default || btnStyle == ButtonStyle.Default)
+                return value;
+            Color named = Color.FromName(btnStyle == ButtonStyle.RedGradientStyle ? "Red" : btnStyle.ToString());
+            if (!named.IsKnownColor)
+                base.BtnStyle = ButtonEx.ButtonStyle.Button8;
+            return named;
         }
 
         public string CardNo { get; set; }

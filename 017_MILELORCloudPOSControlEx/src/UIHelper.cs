@@ -183,15 +183,25 @@ namespace MILELOR.Cloud.POS.ControlEx
         }
 
         /// <summary>
-        /// Closes a form on its own thread, and disposes it as well when isDispose is true.
+        /// Closes a form on its own thread, and disposes it as well when isDispose is true; a form not yet shown (no
+        /// handle yet) is closed once shown.
         /// </summary>
         public static void FormClose(this Form frm, bool isDispose = false)
         {
-            Run(frm, () =>
+            bool closed = false;
+            Action close = () => Run(frm, () =>
             {
+                if (closed) return;
+                closed = true;
                 frm.Close();
                 if (isDispose) frm.Dispose();
             });
+            if (frm != null && !frm.IsHandleCreated)
+            {
+                frm.Shown += (s, e) => close();
+                if (!frm.IsHandleCreated) return;
+            }
+            close();
         }
     }
 }

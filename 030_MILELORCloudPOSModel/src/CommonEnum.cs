@@ -1757,9 +1757,12 @@ namespace MILELOR.Cloud.POS.Model
         // The cart's order kinds, as the Cloud order panels caption them (042 UCtrlOrderNew,
         // UCtrlOrderTmp; 064 NewFrmMainOrderList): 销售单, 退货单, 订货单, 提货单 are the sheets above;
         // 换购单 (an exchange sale) is the first commit's 换购退货 (ChangReturn), the mode whose pay
-        // writes the "C" return sheet.
+        // writes the "C" return sheet. Exchange is a value of its own: 064 FrmMain.18 takes it for the
+        // pick-up (取货), which it tells apart from its exchange (SwapGoods) and whose pay must keep the
+        // order number that FrmPayNew's Lay (the exchange) clears; the panels' 换购单 case, FrmMain2's
+        // and 055 FrmPay's tests of it name the exchange by it, and these no longer see ChangReturn.
         [Description("换购单")]
-        Exchange = ChangReturn,
+        Exchange = 131,
         XSD = Sale,
         Out = Sale,
         THD = ReturnGds,
@@ -1771,7 +1774,7 @@ namespace MILELOR.Cloud.POS.Model
         THZKAYJF = PickUp,
         Take = PickUp,
         TakeGoods = PickUp,
-        HGD = Exchange,
+        HGD = ChangReturn,
         // 042 FrmVipStorOutChangeGoods: the colour/size pick of an exchanged stored item.
         ClothGift = 121,
         // Named by 075 (self-checkout): SaleNormal is the screen's normal sale (its pay screen

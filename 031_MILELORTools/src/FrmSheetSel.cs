@@ -105,7 +105,8 @@ namespace MILELOR.Tools
             }
         }
 
-        /// <summary>The item of the local item table with the sheet's quantity.</summary>
+        /// <summary>The item of the local item table with the sheet's quantity, its 原价 (org_prc) its sale price as
+        /// the print screens' own search gives it.</summary>
         protected List<bi_item> ToItems(IEnumerable<Tuple<int, decimal>> lines)
         {
             var list = new List<bi_item>();
@@ -114,6 +115,7 @@ namespace MILELOR.Tools
                 bi_item item = bizItemInfo.GetItem(line.Item1);
                 if (item == null) continue;
                 item.item_qty = line.Item2;
+                item.org_prc = item.sale_prc;
                 list.Add(item);
             }
             return list;

@@ -315,7 +315,7 @@ create table add_play(
    primary key (softid, branch_no, item_id));
 create trigger tg_insert_add_play before insert on add_play for each row begin
    delete from add_play where softid = new.softid and branch_no = new.branch_no and item_id = new.item_id; end;
--- Pay ways (bi_payinfotmp is the local list of shown pay ways and their hot keys).
+-- Pay ways (bi_payinfotmp is the local list of shown pay ways and their hot keys; each pay way downloaded joins it).
 create table bi_payinfo(
    softid int not null, pay_way varchar(3) not null, pay_name varchar(60), is_integral varchar(1), is_zk varchar(1),
    zk_rate decimal(24,8), coin_rate decimal(24,8), default_value varchar(50), display_flag varchar(1),
@@ -327,6 +327,10 @@ create table bi_payinfo_bak(
 create table bi_payinfotmp(
    softid int, pay_way varchar(3) not null, display_flag varchar(1), is_showflag varchar(1), hot_key varchar(10),
    item_sort int default 0, is_system varchar(1));
+create trigger tg_insert_bi_payinfo after insert on bi_payinfo for each row
+   when not exists (select 1 from bi_payinfotmp where pay_way = new.pay_way) begin
+   insert into bi_payinfotmp(softid, pay_way, display_flag, is_showflag, is_system)
+   values (new.softid, new.pay_way, new.display_flag, '1', new.is_system); end;
 -- Promotions, discount codes and set packs.
 create table pos_specresult(
    softid int not null, sheet_no varchar(20) not null, sheet_sort int not null, sheet_type varchar(2),

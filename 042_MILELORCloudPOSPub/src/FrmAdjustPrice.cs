@@ -3,7 +3,8 @@
 // progress. Written from its callers and 036 BizPmPrice, the price-sheet client that nothing else
 // uses: the cashier adds items by barcode, code or name (their sale price as the old price) and
 // types the new ones; saving sends the sheet to the central service (SavePmPriceMaster) and
-// approves it (ApprovePmMaster); OK tells the caller to reload its item cache.
+// approves it (ApprovePmMaster), then downloads the approved prices (044 BizDownData); OK tells the
+// caller to reload its item cache.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -101,6 +102,8 @@ namespace MILELOR.Cloud.POS.Pub
                     MessageBoxEx.Show(this, "调价单" + sheetNo + "已保存，审核失败！");
                     return;
                 }
+                var down = new Transfer.BizDownData().GetData(null, SysPara.svrAddr, SysPara.Key, SysPara.softid.ToStringEx(), BizCommon.GetZipType());
+                if (!down.bResult) MessageBoxEx.Show(this, "调价单" + sheetNo + "已审核，新价格下载失败：" + down.errMsg);
             }
             catch (Exception ex)
             {

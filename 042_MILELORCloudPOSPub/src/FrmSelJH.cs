@@ -75,7 +75,7 @@ namespace MILELOR.Cloud.POS.Pub
                     return;
                 }
                 SysPara.Jh = jh;
-                BizSysParam.SaveValue(new Sys_systemParam { is_disp = "1", sys_value = jh, sys_id = "1004" + SysPara.BranchNo });
+                BizSysParam.SaveValue(new Sys_systemParam { softid = SysPara.softid, is_disp = "1", sys_value = jh, sys_id = "1004" + SysPara.BranchNo });
                 this.DialogResult = DialogResult.OK;
                 this.Close();
             }

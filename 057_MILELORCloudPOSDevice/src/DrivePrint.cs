@@ -73,7 +73,9 @@ namespace MILELOR.Cloud.POS.Device
                     foreach (var info in PrintData)
                     {
                         // Each item supplies its own rectangle and StringFormat, so position and
-                        // wrapping come wholly from the caller.
+                        // wrapping come wholly from the caller. Mono's libgdiplus clips a layout box on a
+                        // printer page short of the text it holds, so the box does not clip.
+                        if (info.StringFormat != null) info.StringFormat.FormatFlags |= StringFormatFlags.NoClip;
                         g.DrawString(info.Text, info.Font, new SolidBrush(info.Color), info.Rectangle, info.StringFormat);
                     }
                 }

@@ -452,6 +452,8 @@ namespace MILELOR.Utility
                 PageSettings pageSettings = new PageSettings(printerSettings);
                 pageSettings.Margins = new Margins(0, 0, 0, 0);
                 pagewidthpx = pageSettings.PrintableArea.Width;
+                // Mono leaves PrintableArea empty for every printer: the page's bounds stand in for it.
+                if (pagewidthpx == 0) pagewidthpx = pageSettings.Bounds.Width;
                 // Width is in hundredths of an inch; the 283.74384 cap is about 72.07 mm, so wider
                 // paper is treated as this width.
                 if (pagewidthpx > 283.74384f) pagewidthpx = 283.74384f;

@@ -881,7 +881,7 @@ namespace MILELOR.Cloud.POS
                 return;
             }
 
-            if (sellWay == SellWay.Exchange && vipInfo != null)
+            if (sellWay == SellWay.换购 && vipInfo != null)
             {
                 MessageBoxEx.Show("换购单已存在会员,不允许进行会员操作!");
                 return;

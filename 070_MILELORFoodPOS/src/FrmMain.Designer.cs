@@ -293,6 +293,57 @@ namespace MILELOR.Food.POS
             this.txtSearch.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtSearch_KeyUp);
             this.txtSearch.TextChanged += new System.EventHandler(this.txtSearch_TextChanged);
             this.pnlTitle.Dock = System.Windows.Forms.DockStyle.Top;
+            this.pnlTitle.Height = 118;
+            // The title bar (1024 wide): the table's details along the top, the cart's keys, the three view keys where
+            // SetMainButton moves 点菜 and 买单 when 桌台 is hidden (407 and 522, 115 apart), the other keys in two rows on
+            // the right, and the search and the cart's totals along the bottom; each count sits on its key's corner.
+            this.lbldr_no.Bounds = new System.Drawing.Rectangle(4, 2, 50, 18);
+            this.lblDeskNo.Bounds = new System.Drawing.Rectangle(56, 2, 120, 18);
+            this.lblStatus.Bounds = new System.Drawing.Rectangle(178, 2, 40, 18);
+            this.lblSect.Bounds = new System.Drawing.Rectangle(220, 2, 80, 18);
+            this.lblSheetNo.Bounds = new System.Drawing.Rectangle(302, 2, 150, 18);
+            this.lblOpenTime.Bounds = new System.Drawing.Rectangle(454, 2, 150, 18);
+            this.lblCoverAmt.Bounds = new System.Drawing.Rectangle(606, 2, 100, 18);
+            this.lblRemart.Bounds = new System.Drawing.Rectangle(708, 2, 44, 18);
+            this.lblRemarts.Bounds = new System.Drawing.Rectangle(752, 2, 268, 18);
+            this.btnOrderSave.Bounds = new System.Drawing.Rectangle(4, 22, 65, 56);
+            this.btnAdd.Bounds = new System.Drawing.Rectangle(71, 22, 65, 56);
+            this.btnSub.Bounds = new System.Drawing.Rectangle(138, 22, 65, 56);
+            this.btnDelete.Bounds = new System.Drawing.Rectangle(205, 22, 65, 56);
+            this.btnSalePage.Bounds = new System.Drawing.Rectangle(272, 22, 65, 56);
+            this.btnSalePage.ButtonText = "翻页";
+            this.btnMore.Bounds = new System.Drawing.Rectangle(339, 22, 65, 56);
+            this.btnDesk.Bounds = new System.Drawing.Rectangle(407, 22, 110, 56);
+            this.btnSale.Bounds = new System.Drawing.Rectangle(522, 22, 110, 56);
+            this.btnPay.Bounds = new System.Drawing.Rectangle(637, 22, 110, 56);
+            this.btnManager.Bounds = new System.Drawing.Rectangle(752, 22, 66, 45);
+            this.btnQueryOrder.Bounds = new System.Drawing.Rectangle(820, 22, 66, 45);
+            this.btnWinLock.Bounds = new System.Drawing.Rectangle(888, 22, 66, 45);
+            this.btnExit.Bounds = new System.Drawing.Rectangle(956, 22, 66, 45);
+            this.btnScanCodeOrder.Bounds = new System.Drawing.Rectangle(752, 70, 88, 45);
+            this.btnService.Bounds = new System.Drawing.Rectangle(842, 70, 88, 45);
+            this.btnChangeWin.Bounds = new System.Drawing.Rectangle(932, 70, 90, 45);
+            this.lbxCookPrint.Bounds = new System.Drawing.Rectangle(44, 0, 22, 14);
+            this.lblUntreated.Bounds = new System.Drawing.Rectangle(66, 0, 22, 14);
+            this.lblService.Bounds = new System.Drawing.Rectangle(66, 0, 22, 14);
+            this.txtSearch.Bounds = new System.Drawing.Rectangle(4, 87, 200, 22);
+            this.btnLike.Bounds = new System.Drawing.Rectangle(206, 80, 40, 36);
+            this.btnSearch.Bounds = new System.Drawing.Rectangle(248, 80, 60, 36);
+            this.btnKeyboard.Bounds = new System.Drawing.Rectangle(310, 80, 94, 36);
+            this.buttonEx2.Bounds = new System.Drawing.Rectangle(407, 80, 56, 36);
+            this.buttonEx2.ButtonText = "数量";
+            this.lblQty.Bounds = new System.Drawing.Rectangle(465, 89, 52, 18);
+            this.buttonEx5.Bounds = new System.Drawing.Rectangle(522, 80, 56, 36);
+            this.buttonEx5.ButtonText = "金额";
+            this.lblPayAmt.Bounds = new System.Drawing.Rectangle(580, 89, 52, 18);
+            this.lbldTotal.Bounds = new System.Drawing.Rectangle(637, 89, 110, 18);
+            // The member's details, shown with the panel under the cart (pnlVipInfo) while a member is on the bill.
+            this.pnlVipInfo.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pnlVipInfo.Height = 40;
+            this.lblVipNo.Bounds = new System.Drawing.Rectangle(2, 2, 96, 18);
+            this.lblVipName.Bounds = new System.Drawing.Rectangle(100, 2, 98, 18);
+            this.lblVipSpare.Bounds = new System.Drawing.Rectangle(2, 20, 96, 18);
+            this.lblVipIntegral.Bounds = new System.Drawing.Rectangle(100, 20, 98, 18);
             // The menu bar is one column of ten buttons (BizSysMenu.InitSysMenu), as wide as UCtrlMenu is drawn (98).
             this.pnlMenu.Dock = System.Windows.Forms.DockStyle.Right;
             this.pnlMenu.Width = 98;
@@ -331,13 +382,13 @@ namespace MILELOR.Food.POS
             this.pnlTitle.Controls.Add(this.lblQty);
             this.pnlTitle.Controls.Add(this.lblPayAmt);
             this.pnlTitle.Controls.Add(this.lbldTotal);
-            this.pnlTitle.Controls.Add(this.lblVipNo);
-            this.pnlTitle.Controls.Add(this.lblVipName);
-            this.pnlTitle.Controls.Add(this.lblVipSpare);
-            this.pnlTitle.Controls.Add(this.lblVipIntegral);
-            this.pnlTitle.Controls.Add(this.lblService);
-            this.pnlTitle.Controls.Add(this.lblUntreated);
-            this.pnlTitle.Controls.Add(this.lbxCookPrint);
+            this.pnlVipInfo.Controls.Add(this.lblVipNo);
+            this.pnlVipInfo.Controls.Add(this.lblVipName);
+            this.pnlVipInfo.Controls.Add(this.lblVipSpare);
+            this.pnlVipInfo.Controls.Add(this.lblVipIntegral);
+            this.btnService.Controls.Add(this.lblService);
+            this.btnScanCodeOrder.Controls.Add(this.lblUntreated);
+            this.btnManager.Controls.Add(this.lbxCookPrint);
             this.pnlTitle.Controls.Add(this.txtSearch);
             this.pnlSaleDetail.Controls.Add(this.pnlVipInfo);
             this.pnlRight.Controls.Add(this.pnlKeyboard);

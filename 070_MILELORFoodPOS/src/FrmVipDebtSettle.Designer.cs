@@ -447,6 +447,15 @@ namespace MILELOR.Food.POS
             this.Controls.Add(this.TabMain);
             this.TabMain.Dock = DockStyle.Fill;
             this.Controls.Add(flowTop);
+            // The keys take a key's size and the empty panels none, so that the keys and the tabs fit the screen; the
+            // title bar (FormBase's pnlTitle, with the close button) docks first, above them.
+            foreach (Control c in flowTop.Controls)
+                if (c is ButtonForImage || c is ButtonEx) c.Size = new System.Drawing.Size(100, 40);
+                else if (c is PanelEx || c is GroupBoxEx) c.Size = System.Drawing.Size.Empty;
+            this.pnlTitle.SendToBack();
+            this.btnClose.ButtonText = "关闭";
+            this.btnClose.ImageDock = DockStyle.Top;
+            this.ClientSize = new System.Drawing.Size(1000, 700);
             this.Name = "FrmVipDebtSettle";
             this.Text = "欠款结算";
             this.ResumeLayout(false);

@@ -209,6 +209,7 @@ create table vip_info(
    start_date varchar(20), end_date varchar(20), is_integral varchar(1), vip_integral numeric(24,8) default 0,
    vip_totamt numeric(24,8) default 0, is_spare varchar(1), spare_amt numeric(24,8) default 0,
    pub_branch varchar(6), pub_date varchar(20), vip_memo varchar(200), wx_openid varchar(100), faceid varchar(100),
+   can_credit varchar(1) default '0', credit_amt numeric(24,8) default 0, valid_flag varchar(1) default '0',
    primary key (softid, vip_no));
 create table vip_flow(
    flow_id integer primary key autoincrement, softid int not null, vip_no varchar(30) not null,
@@ -301,7 +302,8 @@ create table pr_detail(
 -- Shop orders, pick-up orders, purchases and sale queries (issue 50). Shop orders (GetWshopSaleMasterLst and the
 -- operations after it), which the back office enters: order_status 0 new, 1 taken, 2 done, 5 refunding, 6 refunded;
 -- payment_status 0 unpaid, 1 paid, 2 part paid; express_status 0 not sent, 1 sent; sell_way A a sale, B the "_TK"
--- refund order a till raises; a line's unit_type 2 its larger unit. The pays of an order and of its refund order.
+-- refund order a till raises; a line's unit_type 2 its larger unit, its source_price (原价) the sale price unless given.
+-- The pays of an order and of its refund order.
 create table wshop_t_order(
    softid int not null, order_no varchar(40) not null, branch_no varchar(6), openid varchar(100), nickname varchar(60),
    add_time datetime, confirm_time datetime, payable_amount numeric(24,8) default 0, real_amount numeric(24,8) default 0,
@@ -312,9 +314,11 @@ create table wshop_t_order(
 create table wshop_t_order_goods(
    softid int not null, order_no varchar(40) not null, sheet_sort int not null, item_id int, item_name varchar(100),
    item_subno varchar(30), sale_price numeric(24,8), source_price numeric(24,8), sale_qnty numeric(24,8),
-   special_type varchar(2), point numeric(24,8), promotion_no varchar(30), color_id int, cm_id int, color_name varchar(30),
-   cm_name varchar(30), unit_type varchar(1) default '1', unit_factor numeric(24,8) default 1,
+   special_type varchar(2), point numeric(24,8), promotion_no varchar(30) default '', color_id int, cm_id int,
+   color_name varchar(30), cm_name varchar(30), unit_type varchar(1) default '1', unit_factor numeric(24,8) default 1,
    primary key (softid, order_no, sheet_sort));
+create trigger wshop_t_order_goods_ins after insert on wshop_t_order_goods when new.source_price is null begin
+   update wshop_t_order_goods set source_price = new.sale_price where rowid = new.rowid; end;
 create table wshop_t_payment(
    softid int not null, payment_no varchar(40) not null, payment_time datetime, payment_man varchar(60),
    order_no varchar(40) not null, payment_amount numeric(24,8), payment_way varchar(1), coin_no varchar(10),

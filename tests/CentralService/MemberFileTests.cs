@@ -1,16 +1,26 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BackEnd.Tests.FoodPOS;
 using MILELOR.Cloud.POS.BLL;
+using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Pub;
+using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Utility;
 using Xunit;
+using static BackEnd.Tests.FoodPOS.ScreenSteps;
 
 namespace BackEnd.Tests.CentralService
 {
     /// <summary>
     /// The member screens' jobs against the replacement, each as its screen sends it through 036: 003 FrmVipQuery's card
     /// or phone query, 042 FrmVipStorInsNew's and FrmVipStorOut's stored goods, the member file (FrmVipInfoNew's debt
-    /// label and mobile check, FrmVipCardSet's card, FrmModifyVipPwd), a top-up's repayment of debts, FrmVipIntegral's and
+    /// label and mobile check, its 编辑 and 保存, FrmVipCardSet's card, FrmModifyVipPwd), a top-up's and FrmVipRePay's repayment
+    /// of debts, FrmVipIntegral's and
     /// FrmVipIntegChangeCash's points, and FrmGiftToken's vouchers, which 075's pay screen then lists for the member.
     /// </summary>
     [Collection("PosData")]
@@ -25,6 +35,23 @@ namespace BackEnd.Tests.CentralService
                 "insert into vip_info(softid,vip_no,vip_name,vip_mobile,viptype_no) values(9151,'V002','李四','13800000002','01')",
                 "insert or replace into bi_item(softid,item_id,item_subno,item_barcode,item_name,unit_no,sale_prc) values(9151,12,'A12','6900000000012','面包','个',7.5)");
             Assert.True(Login(9151, "1002", "123").bResult);
+        }
+
+        /// <summary>The screen run with the till's settings as they come new (Config.xml kept).</summary>
+        private static void RunScreen(ScreenSteps steps, Func<Form> open)
+        {
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            Xml.SaveConfig(new SetupSet());
+            SysPara.RefreshSetup();
+            try
+            {
+                steps.Run(open, 90);
+            }
+            finally
+            {
+                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+            }
         }
 
         [Fact]
@@ -111,6 +138,72 @@ namespace BackEnd.Tests.CentralService
             VipDebtResult debts = JsonHelp.ToObject<VipDebtResult>(JsonHelp.ToObject<Result>(detail.oResult.ToStringEx()).oResult.ToStringEx());
             Assert.Equal(15M, debts.needpay_amt);
             Assert.Equal(10M, Assert.Single(debts.vipdebt).settle_amt);
+        }
+
+        /// <summary>
+        /// 会员还款 as FrmVipRePay sends it (vipRePay, one pay a request): 30 paid settles the oldest debt first, 15 waived
+        /// (免还) clears the rest, and a repayment beyond the debt is refused with the message the screen shows.
+        /// </summary>
+        [Fact]
+        public void RePay_PaidThenWaived_SettlesTheOldestDebtFirst()
+        {
+            CentralServer.Sql("insert into rp_vipdebt(softid,vip_no,sheet_no,oper_date,debt_amt,needpay_amt) values"
+                + "(9151,'V001','S1','2026-01-01 10:00:00',20,20),(9151,'V001','S2','2026-01-02 10:00:00',25,25)");
+            Func<string, decimal, Result> rePay = (payType, amt) =>
+            {
+                Result res = new BizVipInfo().vipRePay(new VipDebtParam { softid = 9151, branchNo = "0001", vipNo = "V001", operId = "1002",
+                    pay = new pos_pay { pay_way = "100", pay_type = payType, pay_amt = amt } });
+                Assert.True(res.bResult, res.errMsg);
+                Result repay = JsonHelp.ToObject<Result>(res.oResult.ToStringEx());
+                Assert.True(repay.bResult, repay.errMsg);
+                return JsonHelp.ToObject<Result>(repay.oResult.ToStringEx());
+            };
+
+            Result paid = rePay("00", 30);
+            Result waived = rePay("01", 15);
+            Result tooMuch = rePay("00", 1);
+
+            Assert.True(paid.bResult, paid.errMsg);
+            Assert.True(waived.bResult, waived.errMsg);
+            Assert.False(tooMuch.bResult);
+            Assert.Equal("还款金额必须大于0且不能大于欠款金额", tooMuch.errMsg);
+            Assert.Equal("S1:20:0:0,S2:10:15:0", Column(CentralServer.Query("select sheet_no || ':' || cast(settle_amt as int) || ':' || cast(free_amt as int)"
+                + " || ':' || cast(needpay_amt as int) as d from rp_vipdebt where softid=9151 order by sheet_no"), "d"));
+        }
+
+        /// <summary>
+        /// 会员资料 (FrmVipInfoNew): a member the back office put in (its sex and points flag filled, as README says; its
+        /// type downloaded) is looked up, 编辑, given a new mobile and 保存: the save finishes (保存成功) and the store holds the change.
+        /// </summary>
+        [Fact]
+        public void MemberFile_EditedAndSavedOnTheScreen_Finishes()
+        {
+            CentralServer.Sql("update vip_info set vip_sex='1', is_integral='1' where softid=9151 and vip_no='V002'",
+                "insert or replace into vip_typeinfo(softid,viptype_no,viptype_name,is_integral,is_spare) values(9151,'01','普通会员','1','1')",
+                "insert or ignore into cm_trans(softid,table_id) values(-1,'vip_typeinfo')");
+            Assert.True(new BizDownData().GetData(null, SysPara.svrAddr, SysPara.Key, "9151", "zip").bResult);
+            string grant = SysPara.sGrant;
+            SysPara.sGrant = "AT";
+            SysPara.DealNo = "D0001";
+            Action<string> click = name => Open("FrmVipInfoNew").GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Open("FrmVipInfoNew"), new object[] { null, EventArgs.Empty });
+            ScreenSteps steps = new ScreenSteps { MessageText = f => f is FrmMessage3 ? ((FrmMessage3)f).msg : null };
+            steps.Wait("the screen", () => Open("FrmVipInfoNew") != null)
+                .Do("查询 V002", () => { Field<Control>(Open("FrmVipInfoNew"), "txtQuery").Text = "V002"; click("btnQuery_Click"); })
+                .Wait("the member shown", () => Field<Control>(Open("FrmVipInfoNew"), "txtVipNo").Text == "V002")
+                .Do("编辑", () => click("btnEdit_Click"))
+                .Do("a new mobile, 保存", () => { Field<Control>(Open("FrmVipInfoNew"), "txtVipMobile").Text = "13800000009"; click("btnSave_Click"); })
+                .Wait("saved", () => steps.Messages.Contains("保存成功"));
+            try
+            {
+                RunScreen(steps, () => new FrmVipInfoNew());
+            }
+            finally
+            {
+                SysPara.sGrant = grant;
+            }
+
+            Assert.Equal("13800000009", Column(CentralServer.Query("select vip_mobile from vip_info where softid=9151 and vip_no='V002'"), "vip_mobile"));
         }
 
         [Fact]

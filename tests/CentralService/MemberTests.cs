@@ -1,15 +1,25 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BackEnd.Tests.FoodPOS;
 using MILELOR.Cloud.POS.BLL;
+using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Pub;
+using MILELOR.Cloud.POS.Transfer;
 using MILELOR.Utility;
 using Xunit;
+using static BackEnd.Tests.FoodPOS.ScreenSteps;
 
 namespace BackEnd.Tests.CentralService
 {
     /// <summary>
     /// A member looked up by the Cloud member screens (036 BizVipInfo) at the member address, and its stored value
     /// topped up as the top-up screen (042 FrmVipStoreNewNew.OpStore) sends it (insert_upd_vip_info_pay, the service's
-    /// Viprecharge).
+    /// Viprecharge), and by cash on the screen itself.
     /// </summary>
     [Collection("PosData")]
     public class MemberTests : CloudTerminal
@@ -17,7 +27,7 @@ namespace BackEnd.Tests.CentralService
         public MemberTests()
         {
             CentralServer.Company(9104);
-            CentralServer.Sql("insert or replace into vip_info(softid,vip_no,vip_name,vip_mobile,viptype_no,is_spare,spare_amt,vip_integral) values(9104,'V001','张三','13800000001','01','1',50,10)");
+            CentralServer.Sql("delete from vip_flow where softid=9104", "insert or replace into vip_info(softid,vip_no,vip_name,vip_mobile,viptype_no,is_spare,spare_amt,vip_integral) values(9104,'V001','张三','13800000001','01','1',50,10)");
             Assert.True(Login(9104, "1002", "123").bResult);
         }
 
@@ -36,6 +46,23 @@ namespace BackEnd.Tests.CentralService
             return JsonHelp.ToObject<Result>(ret.oResult.ToStringEx());
         }
 
+        /// <summary>The screen run with the till's settings as they come new (Config.xml kept).</summary>
+        private static void RunScreen(ScreenSteps steps, Func<Form> open)
+        {
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            Xml.SaveConfig(new SetupSet());
+            SysPara.RefreshSetup();
+            try
+            {
+                steps.Run(open, 90);
+            }
+            finally
+            {
+                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+            }
+        }
+
         [Fact]
         public void Member_LookedUpAndToppedUp()
         {
@@ -48,6 +75,38 @@ namespace BackEnd.Tests.CentralService
             Assert.True(topUp.bResult, topUp.errMsg);
             Assert.Equal(85M, Assert.Single(new BizVipInfo().GetVipInfos("V001")).spare_amt);
             Assert.Equal("CZ", Column(CentralServer.Query("select flow_type from vip_flow where softid=9104 and vip_no='V001'"), "flow_type"));
+        }
+
+        /// <summary>
+        /// The top-up screen offers the pay ways the till downloaded: 30 by cash, confirmed, reaches the member in the
+        /// store.
+        /// </summary>
+        [Fact]
+        public void TopUp_ByCashOnTheScreen_ReachesTheStore()
+        {
+            CentralServer.Sql("insert or replace into bi_payinfo(softid,pay_way,pay_name,display_flag,is_system) values(9104,'100','现金','1','1')",
+                "insert or ignore into cm_trans(softid,table_id) values(-1,'bi_payinfo')");
+            Assert.True(new BizDownData().GetData(null, SysPara.svrAddr, SysPara.Key, "9104", "zip").bResult);
+            vip_infoResult vip = Assert.Single(new BizVipInfo().GetVipInfos("V001"));
+            SysPara.VPayInfo = BizPay.GetPayInfo();
+            Func<Form> question = () => Application.OpenForms.OfType<FrmMessage3>().FirstOrDefault(f => f.Visible && f.msg.StartsWith("您确定"));
+            ScreenSteps steps = new ScreenSteps { MessageText = f => f is FrmMessage3 && f != question() ? ((FrmMessage3)f).msg : null };
+            steps.Wait("the screen", () => Open("FrmVipStoreNewNew") != null)
+                .Do("30, 确定", () =>
+                {
+                    Form screen = Open("FrmVipStoreNewNew");
+                    Field<Control>(screen, "txtStore").Text = "30";
+                    screen.GetType().GetMethod("btnOper_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { null, EventArgs.Empty });
+                })
+                .Wait("asked to confirm", () => question() != null)
+                .Do("是", () => question().DialogResult = DialogResult.Yes)
+                .Wait("the screen closed", () => Open("FrmVipStoreNewNew") == null);
+
+            RunScreen(steps, () => new FrmVipStoreNewNew(vip));
+
+            Assert.Contains("加减储值成功！", steps.Messages);
+            Assert.Equal(80M, Assert.Single(new BizVipInfo().GetVipInfos("V001")).spare_amt);
+            Assert.Equal("CZ:100", Column(CentralServer.Query("select flow_type || ':' || pay_way as f from vip_flow where softid=9104 and vip_no='V001'"), "f"));
         }
 
         [Fact]

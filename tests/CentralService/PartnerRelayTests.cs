@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 using MILELOR.Cloud.POS.BLL;
+using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -10,7 +12,8 @@ namespace BackEnd.Tests.CentralService
     /// <summary>
     /// [我店]会员 (042 FrmVipInfoDalneNia): 036 BizDalneNiaApi's calls relayed by the replacement (its PartnerAddress set
     /// to the partner stand-in, stubs/LoyaltyPartner, on its own port and data file): a member of the partner's data looked
-    /// up by mobile, and a new mobile registered with the SMS code the partner handed out.
+    /// up by mobile (the screen showing its amount, can_payamt, as 可用余额), and a new mobile registered with the SMS code the
+    /// partner handed out.
     /// </summary>
     [Collection("PosData")]
     public class PartnerRelayTests : CloudTerminal
@@ -42,6 +45,13 @@ namespace BackEnd.Tests.CentralService
                     Assert.Equal("139****0001", found.data.desensitizeUserMobile);
                     Assert.Equal(100M, found.data.chiobeansNum);
                     Assert.Equal(10M, found.data.can_payamt);
+                    using (FrmVipInfoDalneNia screen = new FrmVipInfoDalneNia(found.data))
+                    {
+                        screen.Show();
+                        string shown = BackEnd.Tests.FoodPOS.ScreenSteps.Field<Label>(screen, "lblInfo").Text;
+                        Assert.Contains("可用余额：10", shown);
+                        Assert.DoesNotContain("可用余额：100", shown);
+                    }
                     Assert.True(sent.success, sent.msg);
                     Assert.False(wrong.success);
                     Assert.True(registered.success, registered.msg);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using MILELOR.Cloud.POS;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pub;
@@ -13,8 +14,8 @@ namespace BackEnd.Tests.CentralService
     /// <summary>
     /// 预约提货: an order of two lines that one till took with 店员下单 (036 BizSaleOrder.Add, as 042 FrmOrderGoods saves
     /// it) is found by its number at another till's 042 FrmPickUpGoods with its lines and deposit, and the pick-up's
-    /// checkout marks it picked up with its sale (BizSaleOrder.Update, as 064 FrmPayNew sends it), after which it is no
-    /// longer listed.
+    /// checkout (064 FrmPayNew's save, in the mode 064 FrmMain gives a pick-up) marks it picked up with its sale, after
+    /// which it is no longer listed.
     /// </summary>
     [Collection("PosData")]
     public class PickUpOrderTests : CloudTerminal
@@ -49,7 +50,8 @@ namespace BackEnd.Tests.CentralService
         [Fact]
         public void PickUp_FoundAtAnotherTill_PaidAndMarkedPickedUp()
         {
-            using (FrmPickUpGoods frm = new FrmPickUpGoods("000102" + DateTime.Now.ToString("yyMMdd") + "00001"))
+            string saleNo = "000102" + DateTime.Now.ToString("yyMMdd") + "00001";
+            using (FrmPickUpGoods frm = new FrmPickUpGoods(saleNo))
             {
                 pos_masterorderResult order = Assert.Single(Query(frm, OrderNo));
                 Assert.Equal("李四", order.consignee);
@@ -57,10 +59,21 @@ namespace BackEnd.Tests.CentralService
                 Assert.Equal(new[] { "矿泉水", "可乐" }, order.pos_orderDetailList.Select(d => d.item_name));
                 Assert.Equal(3M, Assert.Single(order.pos_orderPayList).pay_amt);
 
-                Result picked = new BizSaleOrder().Update(new pos_masterorderParam { sheet_no = order.sheet_no, sale_sheet = "000102" + DateTime.Now.ToString("yyMMdd") + "00001",
-                    order_flag = "1", oper_date = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), softid = SysPara.softid, pos_frm = "PC" });
+                List<pos_detail> lines = null;
+                // The lines as the sale screen's GetSaleDetail gives them for the order's items.
+                frm.AddOrderItem += (details, vip, master) => lines = details.Select(d => new pos_detail { softid = d.softid, sheet_no = saleNo, sheet_sort = d.sheet_sort, item_id = d.item_id,
+                    item_subno = d.item_subno, item_name = d.item_name, sub_qty = d.sub_qty, org_prc = d.org_prc, real_prc = d.real_prc, org_amt = d.org_amt, real_amt = d.real_amt, sell_way = "A", vip_integral = 0 }).ToList();
+                DataGridView orders = (DataGridView)frm.GetType().GetField("dgvOrder", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
+                orders.CurrentCell = orders.Rows[0].Cells[0];
+                frm.GetType().GetMethod("btnPickUp_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { null, EventArgs.Empty });
 
-                Assert.True(picked.bResult, picked.errMsg);
+                // 064 FrmMain.18 settles a pick-up in SellWay.Exchange, with the order's number and deposit (FrmMain.16).
+                using (FrmPayNew pay = new FrmPayNew(SellWay.Exchange, null) { SaleDetail = lines, payable = 8M, SheetNo = saleNo, OrgSheetNo = frm.orgSheetNo, PosPay = frm.payList, isPickUpOrder = true })
+                {
+                    pay.GetType().GetMethod("InitializeData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pay, null);
+                    Result picked = (Result)pay.GetType().GetMethod("SaveSale", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pay, null);
+                    Assert.True(picked.bResult, picked.errMsg);
+                }
                 Assert.Empty(Query(frm, string.Empty));
             }
             Assert.Equal("1", Column(CentralServer.Query("select order_flag from pos_master_order where softid=9502"), "order_flag"));

@@ -13,7 +13,7 @@ namespace BackEnd.Tests.CentralService
 {
     /// <summary>
     /// 商品调价 (042 FrmAdjustPrice) on an online till: two items scanned, new prices typed and 保存 — the sheet is kept
-    /// and approved in the store, and the till's next download (044 BizDownData) brings the new prices.
+    /// and approved in the store, and the till that saved it has the new prices when the screen closes.
     /// </summary>
     [Collection("PosData")]
     public class PriceSheetTests : CloudTerminal
@@ -32,7 +32,7 @@ namespace BackEnd.Tests.CentralService
         }
 
         [Fact]
-        public void PriceSheet_SavedAndApproved_ComesDownWithTheNextDownload()
+        public void PriceSheet_SavedAndApproved_TheTillHasTheNewPrices()
         {
             using (FrmAdjustPrice frm = new FrmAdjustPrice())
             {
@@ -52,8 +52,6 @@ namespace BackEnd.Tests.CentralService
             }
             Assert.Equal("1", Column(CentralServer.Query("select approve_flag from pm_master where softid=9521"), "approve_flag"));
             Assert.Equal("2.5>2.8,3>3.5", Column(CentralServer.Query("select cast(org_prc as text) || '>' || cast(real_prc as text) as p from pm_detail where softid=9521 order by sheet_sort"), "p"));
-
-            Assert.True(new BizDownData().GetData(null, SysPara.svrAddr, SysPara.Key, "9521", "zip").bResult);
 
             Assert.Equal("2.8,3.5", Column(Select(DbOperate.Down, "select cast(sale_prc as text) as p from bi_item where softid=9521 order by item_id"), "p"));
         }

@@ -71,5 +71,32 @@ namespace BackEnd.Tests.CentralService
             Assert.Equal(2M, Assert.Single(biz.GetRODetail(piNo)).in_qty);
             Assert.Equal("1", Assert.Single(Rows<pi_masterResult>(biz.SelectMaster(receipt))).ret_flag);
         }
+
+        /// <summary>
+        /// An order of one of the branch's stores is found from the branch, as the tills send it; received with no store
+        /// or supplier picked (the screen's lists lacked them), the receipt keeps the order's and is found for a return.
+        /// </summary>
+        [Fact]
+        public void StoreOrder_FoundFromTheBranch_ReceiptKeepsItsStoreAndSupplier()
+        {
+            CentralServer.Sql("update po_master set branch_no='000101' where softid=9503 and sheet_no='PO0001'");
+            BizCaiGou biz = new BizCaiGou();
+            PosOrderParam order = new PosOrderParam { softid = SysPara.softid, sheetNo = "PO0001", branchNo = SysPara.BranchNo, appFlag = "1", PageSize = 9999999 };
+            Assert.Equal("000101", Assert.Single(Rows<po_masterResult>(biz.SelectPoMaster(order))).branch_no);
+            po_detailResult l = Rows<po_detailResult>(biz.SelectPoDetail(order)).First();
+
+            Result received = biz.AddPI(new PIInfo
+            {
+                softid = SysPara.softid, branch_jg = SysPara.BranchNo,
+                Master = new pi_masterResult { softid = SysPara.softid, voucher_no = "PO0001", oper_id = "1002", deal_man = "0", sheet_amt = l.sub_amt, pos_frm = "PC", oper_date = DateTime.Now },
+                Details = new List<pi_detailResult> { new pi_detailResult { softid = SysPara.softid, sheet_sort = 1, item_id = l.item_id, item_name = l.item_name, voucher_no = "PO0001",
+                    voucher_sort = 1, unit_no = l.unit_no, in_qty = l.in_qty, sub_qty = l.sub_qty, real_prc = l.real_prc, sub_amt = l.sub_amt } }
+            });
+            Assert.True(received.bResult, received.errMsg);
+            CentralServer.Sql("update pi_master set approve_flag='1' where softid=9503");
+
+            pi_masterResult pi = Assert.Single(Rows<pi_masterResult>(biz.SelectMaster(new PosOrderParam { softid = SysPara.softid, sheetNo = Utils.ToStringEx(received.oResult), branchNo = SysPara.BranchNo, appFlag = "1" })));
+            Assert.Equal("000101/S01/水厂", pi.branch_no + "/" + pi.sup_no + "/" + pi.sup_name);
+        }
     }
 }

@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
+using BackEnd.Tests.CloudPOS;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.SelfCash;
+using MILELOR.Utility;
 using Xunit;
 
 namespace BackEnd.Tests.CentralService
@@ -12,7 +16,7 @@ namespace BackEnd.Tests.CentralService
     /// <summary>
     /// What the store gives back of a two-line sale, paid two ways, that a till uploaded (036 BizSale.Add, BizUpdata):
     /// 销售查询's 在线查询 (036 BizSale's online look-ups), 075 更多 → 重打上单 (FrmMore's last order, its lines and pays) and
-    /// 日报打印 (042 FrmDayReport's BizSale.GetDayPay).
+    /// 日报打印 (042 FrmDayReport's BizSale.GetDayPay and DayPrint).
     /// </summary>
     [Collection("PosData")]
     public class SaleQueryTests : CloudTerminal
@@ -76,6 +80,26 @@ namespace BackEnd.Tests.CentralService
             Assert.True(report.bResult, report.errMsg);
             Assert.Equal(new[] { "现金:5", "银行卡:3" }, report.Lst.Select(r => r.pay_name + ":" + r.pay_amt.ToString("0.##")));
             Assert.All(report.Lst, r => Assert.Equal("75", r.jh_no));
+
+            // 打印 on the driver printer: each heading, pay way and amount is a text run of its own on the page.
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            string errMsg = "", day = DateTime.Now.ToString("yyyy-MM-dd");
+            string[] jobs;
+            using (ReceiptPrinter printer = new ReceiptPrinter())
+            {
+                try
+                {
+                    Xml.SaveConfig(new SetupSet { setupPrintSet = new SetupPrintSet { PrinterName = ReceiptPrinter.Queue } });
+                    Assert.True(new BizSale().DayPrint(day, day, new Dictionary<string, string> { { "0001", "总店" } }, report.Lst, ref errMsg), errMsg);
+                    jobs = printer.WaitFor(1);
+                }
+                finally
+                {
+                    if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+                }
+            }
+            Assert.True(Regex.Matches(Assert.Single(jobs), @"\bT[jJ]\b").Count >= 11);
         }
     }
 }

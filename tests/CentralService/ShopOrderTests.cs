@@ -1,9 +1,17 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BackEnd.Tests.FoodPOS;
+using MILELOR.Cloud.POS;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.BLL.WShop;
+using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Transfer;
 using Xunit;
+using static BackEnd.Tests.FoodPOS.ScreenSteps;
 
 namespace BackEnd.Tests.CentralService
 {
@@ -52,6 +60,48 @@ namespace BackEnd.Tests.CentralService
             Assert.Equal("已发货", order.express_status);
             Assert.Equal("SF123", order.express_no);
             Assert.Empty(List(standard, "0").appMasterLst ?? new List<wshop_t_order>());
+        }
+
+        /// <summary>
+        /// 商城订单's query closes its wait (FrmOrderDetail, wait.FormClose) before the screen shows it when the answer is
+        /// quick: the wait then closes once shown, and the screen goes on.
+        /// </summary>
+        [Fact]
+        public void QueryWait_ClosedBeforeItShows_ClosesOnceShown()
+        {
+            FrmWait wait = new FrmWait("加载中，请稍等...");
+            System.Threading.Tasks.Task.Run(() => wait.FormClose()).Wait();
+
+            Assert.Equal(DialogResult.Cancel, wait.ShowDialog());
+        }
+
+        private static void Click(Form screen, string handler)
+        {
+            screen.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// 商城订单 opens on the branch's new order, and its 发货 screen shows both lines as README gives them (no 原价 or
+        /// promotion) and sends the order.
+        /// </summary>
+        [Fact]
+        public void ShopOrder_OpenedAndSentOnTheScreens()
+        {
+            CentralServer.Sql("insert or replace into bi_item(softid,item_id,item_subno,item_barcode,item_name,unit_no,sale_prc,in_prc,cls_no,item_status) values(9501,12,'A12','6900000000012','可乐','瓶',3,1.5,'01','1')",
+                "update bi_item set sale_flag='1' where softid=9501");
+            Assert.True(new BizDownData().GetData(null, SysPara.svrAddr, SysPara.Key, "9501", "zip").bResult);
+            Func<string, string, int> rows = (screen, name) => Open(screen) == null ? -1 : Field<DataGridView>(Open(screen), name).Rows.Count;
+            ScreenSteps steps = new ScreenSteps { MessageText = f => f is FrmMessage3 ? ((FrmMessage3)f).msg : null };
+            steps.Wait("the order listed", () => rows("FrmOrderDetail", "dgvMasterlist") == 1)
+                .Do("发货", () => Click(Open("FrmOrderDetail"), "bntSend_Click"))
+                .Wait("both lines", () => rows("FrmSenderOrder", "dgvGoodsList") == 2)
+                .Do("发货", () => Click(Open("FrmSenderOrder"), "btnSenderOrder_Click"))
+                .Wait("sent", () => Open("FrmSenderOrder") == null);
+
+            steps.Run(() => new FrmOrderDetail(), 90);
+
+            Assert.Contains("当前订单发货成功！", steps.Messages);
+            Assert.Equal("2/1", Column(CentralServer.Query("select order_status || '/' || express_status as s from wshop_t_order where softid=9501"), "s"));
         }
     }
 }

@@ -49,6 +49,20 @@ namespace BackEnd.Tests.CentralService
         }
 
         [Fact]
+        public void SecondOnlineLogin_OfTheSameTill_OpensTheSaleScreenStraightAway()
+        {
+            string[] seen;
+            using (ProgramDomain program = new ProgramDomain())
+            {
+                NewTill till = program.Create<NewTill>();
+                till.Login(CentralServer.Url);
+                seen = till.LoginAgain();
+            }
+
+            Assert.Equal(new[] { "MILELOR.Cloud.POS.FrmMain", "02", "" }, seen);
+        }
+
+        [Fact]
         public void FirstOnlineLogin_TillListClosedAndConfirmed_TheLoginStops()
         {
             string[] keys = { "Service", "VipService" };
@@ -110,6 +124,31 @@ namespace BackEnd.Tests.CentralService
                 if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
             }
             return new[] { listed, SysPara.Jh, opened };
+        }
+
+        /// <summary>
+        /// The next online login of the till, the settings kept from Login. Returns the first of the till list and the sale
+        /// screen to open, the till number taken and the messages shown.
+        /// </summary>
+        public string[] LoginAgain()
+        {
+            string opened = null;
+            List<string> messages = new List<string>();
+            SysPara.Jh = null;
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            Xml.SaveConfig(new SetupSet { setupOpSet = new SetupOpSet { PosMainStyle = 0 } });
+            try
+            {
+                LoadingScreen.Run(typeof(FrmMain).Assembly, PosTrade.超市版, messages, WithoutExitPrompt, Steps(
+                    Login<FrmLogin>(),
+                    Wait(() => (opened = (Open<FrmSelJH>() ?? (Form)Open<FrmMain>())?.GetType().FullName) != null)));
+            }
+            finally
+            {
+                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+            }
+            return new[] { opened, SysPara.Jh, string.Join(",", messages) };
         }
     }
 }

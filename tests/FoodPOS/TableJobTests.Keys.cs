@@ -107,15 +107,30 @@ namespace BackEnd.Tests.FoodPOS
             Assert.Equal("7701", dish["sale_man"]);
         }
 
-        /// <summary>A weighed dish ordered with a scale set (a 容大 scale attached) opens the weighing screen.</summary>
+        /// <summary>
+        /// A weighed dish ordered with a scale set (a 容大 scale attached) opens the weighing screen, which shows the
+        /// scale's reading: 确定 on an empty platter says the quantity must be above 0, and on 1.25 kg takes the dish at
+        /// 1.25 × 40.00.
+        /// </summary>
         [Fact]
         public void A_weighed_dish_opens_the_weighing_screen()
         {
             EnterKeyTables();
             PosConfig.PosInstance.SelScaleShow.scalgeName = "容大AURORA-S1";
-            EBRongDa.Attached = 1250;
+            EBRongDa.Attached = 0;
+            Func<string> weight = () => ScreenSteps.Field<Control>(ScreenSteps.Open("FrmModifyScale"), "txtResult").Text;
+            Action confirm = () => ControlClick.Click(ScreenSteps.Field<Control>(ScreenSteps.Open("FrmModifyScale"), "btnEnter"));
+            decimal amount = 0;
             ScreenSteps run = OpenAndChoose("A733", 7719)
-                .Wait("the weighing screen", () => ScreenSteps.Open("FrmModifyScale") != null);
+                .Wait("the weighing screen", () => ScreenSteps.Open("FrmModifyScale") != null)
+                .Wait("no weight", () => weight() == "0.000");
+            run.Do("确定", confirm)
+                .Wait("the answer", () => run.Messages.Count == 1)
+                .Do("put 1.25 kg on", () => EBRongDa.Attached = 1250)
+                .Wait("the weight", () => weight() == "1.250")
+                .Do("确定", confirm)
+                .Wait("the dish weighed", () => ScreenSteps.Open("FrmModifyScale") == null && Lines(7719)[0].item_qty == 1.25m)
+                .Do("the amount", () => amount = Lines(7719)[0].sale_amt);
             try
             {
                 run.Run(() => main = new FrmMain());
@@ -125,7 +140,8 @@ namespace BackEnd.Tests.FoodPOS
                 EBRongDa.Attached = null;
             }
 
-            Assert.Empty(run.Messages);
+            Assert.Equal(new[] { "数量必须大于0！" }, run.Messages);
+            Assert.Equal(50.00m, amount);
         }
 
         /// <summary>

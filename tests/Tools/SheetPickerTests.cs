@@ -17,6 +17,7 @@ namespace BackEnd.Tests.Tools
             public Picker() : base(false) { }
             public IList Masters(DateTime begin, DateTime end) { return QueryMasters(begin, end, ""); }
             public List<bi_item> Items(object master) { return QueryItems(master); }
+            public List<bi_item> Imported(params Tuple<int, decimal>[] lines) { return ToItems(lines); }
         }
 
         /// <summary>
@@ -49,6 +50,25 @@ namespace BackEnd.Tests.Tools
                 List<bi_item> items = picker.Items(sheets.First(s => s.saleSheet_no == "PV01"));
                 Assert.Equal(new[] { 7, 8 }, items.Select(i => i.item_id).OrderBy(i => i));
                 Assert.All(items, i => Assert.Equal(1m, i.item_qty));
+            }
+        }
+
+        /// <summary>
+        /// A document's items, imported from the local item table, print their sale price as their
+        /// original price (原价), as the items the print screens' own search finds do.
+        /// </summary>
+        [Fact]
+        public void ImportedItems_PrintTheirSalePriceAsTheOriginalPrice()
+        {
+            SysPara.softid = 1;
+            Exec(DbOperate.Down,
+                "create table bi_item(softid int, item_id int, item_name varchar(40), sale_prc decimal(16,4))",
+                "insert into bi_item values(1,7,'tea',3.5)");
+
+            using (Picker picker = new Picker())
+            {
+                bi_item item = Assert.Single(picker.Imported(Tuple.Create(7, 2m)));
+                Assert.Equal(3.5m, item.org_prc);
             }
         }
     }

@@ -59,6 +59,8 @@ namespace MILELOR.Food.POS.SalesBusiness
             // btnClose
             // 
             this.btnClose.Location = new System.Drawing.Point(837, 0);
+            this.btnClose.ButtonText = "关闭";
+            this.btnClose.ImageDock = System.Windows.Forms.DockStyle.Top;
             // 
             // lblTitle
             // 

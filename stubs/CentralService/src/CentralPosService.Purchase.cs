@@ -16,8 +16,8 @@ namespace CentralService
     public partial class CentralPosService
     {
         /// <summary>
-        /// 查询进货订单 (PosOrderParam): the company's purchase order of that number (of the branch when given), with the
-        /// names of its branch; oResult the po_master list.
+        /// 查询进货订单 (PosOrderParam): the company's purchase order of that number (of the branch or its stores when given),
+        /// with the names of its branch; oResult the po_master list.
         /// </summary>
         public string SelectPoMaster(string json, string md5, string key)
         {
@@ -80,16 +80,21 @@ namespace CentralService
 
         /// <summary>
         /// 保存进货单 (PIInfo): the receipt is kept under a new sheet number (PI, branch, yyMMdd, a four-digit flow), not yet
-        /// approved; the purchase order it was made against (voucher_no) becomes part received (order_status 01).
-        /// oResult: the sheet number.
+        /// approved, with the store and supplier of the purchase order it was made against (voucher_no), which becomes part
+        /// received (order_status 01). oResult: the sheet number.
         /// </summary>
         public string AddPI(string json, string md5, string key)
         {
             return Serve(json, md5, key, req =>
             {
                 JObject info = JObject.Parse(req.Text);
+                string voucher = info["Master"]?.Value<string>("voucher_no");
+                DataTable order = Store.Query("select branch_no, sup_no, sup_name from po_master where softid=@softid and sheet_no=@voucher",
+                    "@softid", req.Softid, "@voucher", voucher ?? string.Empty);
+                if (order.Rows.Count > 0)
+                    foreach (DataColumn c in order.Columns)
+                        info["Master"][c.ColumnName] = Utils.ToStringEx(order.Rows[0][c]);
                 string sheetNo = SaveSheet(req, info, "pi_master", "pi_detail", "PI");
-                string voucher = info["Master"].Value<string>("voucher_no");
                 if (!string.IsNullOrWhiteSpace(voucher))
                     Store.Execute("update po_master set order_status='01' where softid=@softid and sheet_no=@voucher", "@softid", req.Softid, "@voucher", voucher);
                 return Done(sheetNo);
@@ -113,12 +118,12 @@ namespace CentralService
             });
         }
 
-        /// <summary>The masters of a sheet table of that number, of the branch when given, with the branch's name.</summary>
+        /// <summary>The masters of a sheet table of that number, of the branch or its stores when given, with the branch's name.</summary>
         private static DataTable SheetMasters(string table, Request req)
         {
             PosOrderParam p = req.As<PosOrderParam>();
             return Store.Query("select m.*, b.branch_name from " + table + " m left join bi_branch b on b.softid=m.softid and b.branch_no=m.branch_no"
-                + " where m.softid=@softid and m.sheet_no=@sheet and (@branch='' or m.branch_no=@branch)",
+                + " where m.softid=@softid and m.sheet_no=@sheet and (@branch='' or substr(m.branch_no,1,length(@branch))=@branch)",
                 "@softid", req.Softid, "@sheet", p.sheetNo ?? string.Empty, "@branch", p.branchNo ?? string.Empty);
         }
 

@@ -50,7 +50,6 @@ namespace CentralService
         public string VipStoreageOut(string json, string md5, string key) { return Refuse("VipStoreageOut"); }
         public string SelectVipInsNum(string json, string md5, string key) { return Refuse("SelectVipInsNum"); }
         public string GetVipcpTypeItemCls(string json, string md5, string key) { return Refuse("GetVipcpTypeItemCls"); }
-        public string vipRePay(string json, string md5, string key) { return Refuse("vipRePay"); }
         public string DownloadShut(string json, string md5, string key) { return Refuse("DownloadShut"); }
         public string GetDOutstoreQty(string json, string md5, string key) { return Refuse("GetDOutstoreQty"); }
         public string GetDInStoreQty(string json, string md5, string key) { return Refuse("GetDInStoreQty"); }

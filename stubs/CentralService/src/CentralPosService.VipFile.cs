@@ -108,22 +108,49 @@ namespace CentralService
             return Serve(json, md5, key, req =>
             {
                 rp_vipdebtParam p = req.As<rp_vipdebtParam>();
-                DataTable debts = Debts(req.Softid, p.vip_no, null, null);
-                decimal owed = debts.Rows.Cast<DataRow>().Sum(r => Utils.ToDecimal(r["needpay_amt"]));
-                if (p.settle_amt <= 0 || p.settle_amt > owed)
-                    throw new Refused("还款金额必须大于0且不能大于欠款金额");
-                decimal left = p.settle_amt;
-                foreach (DataRow debt in debts.Rows)
-                {
-                    decimal part = Math.Min(left, Utils.ToDecimal(debt["needpay_amt"]));
-                    if (part <= 0) break;
-                    Store.Execute("update rp_vipdebt set settle_amt=ifnull(settle_amt,0)+@part, needpay_amt=needpay_amt-@part,"
-                        + " settle_flag=case when needpay_amt-@part<=0 then '1' else settle_flag end where softid=@softid and vip_no=@vip and sheet_no=@sheet",
-                        "@part", part, "@softid", req.Softid, "@vip", p.vip_no, "@sheet", debt["sheet_no"]);
-                    left -= part;
-                }
-                return Done(owed - p.settle_amt);
+                return Done(Repay(req.Softid, p.vip_no, p.settle_amt, "settle_amt"));
             });
+        }
+
+        /// <summary>
+        /// 会员还款 (FrmVipRePay's VipDebtParam, one pay a request): the pay's amount settles the member's debts as
+        /// VipRePayment does, a waived one (pay_type '01', 免还) going to free_amt. oResult: the repayment's Result (its
+        /// oResult the debt still to pay), which the screen reads.
+        /// </summary>
+        public string vipRePay(string json, string md5, string key)
+        {
+            return Serve(json, md5, key, req =>
+            {
+                VipDebtParam p = req.As<VipDebtParam>();
+                try
+                {
+                    return Done(Done(Repay(req.Softid, p.vipNo, p.pay?.pay_amt ?? 0, p.pay?.pay_type == "01" ? "free_amt" : "settle_amt")));
+                }
+                catch (Refused ex)
+                {
+                    return Done(new Result { bResult = false, errMsg = ex.Message });
+                }
+            });
+        }
+
+        /// <summary>Pays amount off the member's debts, oldest first, into the column named; returns the debt still to pay.</summary>
+        private static decimal Repay(int softid, string vipNo, decimal amount, string column)
+        {
+            DataTable debts = Debts(softid, vipNo, null, null);
+            decimal owed = debts.Rows.Cast<DataRow>().Sum(r => Utils.ToDecimal(r["needpay_amt"]));
+            if (amount <= 0 || amount > owed)
+                throw new Refused("还款金额必须大于0且不能大于欠款金额");
+            decimal left = amount;
+            foreach (DataRow debt in debts.Rows)
+            {
+                decimal part = Math.Min(left, Utils.ToDecimal(debt["needpay_amt"]));
+                if (part <= 0) break;
+                Store.Execute("update rp_vipdebt set " + column + "=ifnull(" + column + ",0)+@part, needpay_amt=needpay_amt-@part,"
+                    + " settle_flag=case when needpay_amt-@part<=0 then '1' else settle_flag end where softid=@softid and vip_no=@vip and sheet_no=@sheet",
+                    "@part", part, "@softid", softid, "@vip", vipNo, "@sheet", debt["sheet_no"]);
+                left -= part;
+            }
+            return owed - amount;
         }
 
         private static DataTable Debts(int softid, string vipNo, string start, string end)
