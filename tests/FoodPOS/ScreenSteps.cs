@@ -38,8 +38,11 @@ namespace BackEnd.Tests.FoodPOS
             return this;
         }
 
-        /// <summary>Opens the screen (on the UI thread) and takes the steps; fails at the step that does not come.</summary>
-        public void Run(Func<Form> open, int seconds = 150)
+        /// <summary>
+        /// Opens the screen (on the UI thread) and takes the steps; fails at the step that does not come. A table's
+        /// checkout with its settings saved twice takes about 100 s here and half as long again on a busier machine.
+        /// </summary>
+        public void Run(Func<Form> open, int seconds = 210)
         {
             Thread thread = new Thread(() =>
             {
