@@ -11,8 +11,8 @@ namespace MILELOR.Cloud.POS.ControlEx
     {
         /// <summary>
         /// The themes the designers name. Button1 to Button8 and Default are ButtonEx's themes;
-        /// any other name draws as Default, with the colours the designer sets; where it sets them
-        /// empty, with the colour the name says, else as Button8 (ButtonEx's initial theme).
+        /// Default and any other name draw as Default, with the colours the designer sets; where it
+        /// sets them empty, with the colour the name says, else as Button8 (ButtonEx's initial theme).
         /// </summary>
         public new enum ButtonStyle
         {
@@ -51,7 +51,7 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         private Color Fill(Color value)
         {
-            if (!value.IsEmpty || base.BtnStyle != ButtonEx.ButtonStyle.Default || btnStyle == ButtonStyle.Default)
+            if (!value.IsEmpty || base.BtnStyle != ButtonEx.ButtonStyle.Default)
                 return value;
             Color named = Color.FromName(btnStyle == ButtonStyle.RedGradientStyle ? "Red" : btnStyle.ToString());
             if (!named.IsKnownColor)

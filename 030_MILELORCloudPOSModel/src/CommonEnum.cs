@@ -1809,7 +1809,7 @@ namespace MILELOR.Cloud.POS.Model
         // RetailRefund, POS退货, secondsale ("应退"), pay, POSSale and AreaCardSale (a refund
         // request, VPay type 1) the return; Lay and 批发 the exchange that writes a "C" return
         // sheet (换购退货; 075 names it CreditItemPay), payset the same exchange whose returned
-        // goods count as paid; exchange is paid as a sale (075's CreditCardPay, the same line).
+        // goods count as paid; exchange, 064 FrmMain's pick-up (Exchange), is paid as a sale.
         Sales = Sale,
         sale = Sale,
         Retail = Sale,
@@ -1825,7 +1825,7 @@ namespace MILELOR.Cloud.POS.Model
         Lay = ChangReturn,
         批发 = ChangReturn,
         payset = ChangReturn,
-        exchange = CreditCardPay,
+        exchange = Exchange,
         // 019's food sale screens (FrmMainFood, FrmMainMilkTea) know two sale modes, the sale and the
         // return, under many names: W11 ("11"), Normal, xiaoshou, 开单, 销售出库, TheSaleWay, BookSale and
         // UseCoupons (the pay check of a sale), ScanProductAdd (a dish added by click or scan) and

@@ -40,6 +40,7 @@ namespace MILELOR.Cloud.POS.Pub
                 // This reset means a failed or timed-out lookup hands an empty result to the repay
                 // dialog instead of the previous member's debts.
                 this.Data = new VipDebtResult();
+                finish = false;
                 Thread threadQuery = null;
                 // The watchdog polls the finish flag every 100 ms. It stops when a query's finally
                 // block sets the flag, or after 300 seconds (about 3000 polls), whichever comes
@@ -397,9 +398,11 @@ namespace MILELOR.Cloud.POS.Pub
 
         private void PnlVisible(Panel panel, bool bo)
         {
-            if (panel.InvokeRequired)
+            // Asked of the form, not the panel: under Mono a panel never shown (no handle) would be shown, its handle made,
+            // on the lookup's thread, and the refresh's Invoke on it would then wait for that ended thread for ever.
+            if (this.InvokeRequired)
             {
-                panel.Invoke((ThreadStart)(() =>
+                this.Invoke((ThreadStart)(() =>
                 {
                     panel.Visible = true;
                 }));

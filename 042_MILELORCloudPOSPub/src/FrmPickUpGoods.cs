@@ -13,7 +13,7 @@ namespace MILELOR.Cloud.POS.Pub
     /// 提货: the orders of this branch not yet picked up (BizSaleOrder.Select, online). The cashier
     /// finds one by its number (or takes it from the list): 提货 hands its lines, member and order to
     /// the sale screen (AddOrderItem) to settle the pick-up against the order (orgSheetNo, with the
-    /// order's payments in payList); 修改订单 does the same with isEdit set, and the sale screen
+    /// order's 预付 ("06") payments in payList); 修改订单 does the same with isEdit set, and the sale screen
     /// reopens the order. Written from its callers (064 FrmMain family and FormMain's
     /// FrmMoreControll, 055, 003); no part held it.
     /// </summary>
@@ -115,7 +115,7 @@ namespace MILELOR.Cloud.POS.Pub
                 details.Add(detail);
             }
             payList = (order.pos_orderPayList ?? new List<pos_payorderResult>())
-                .Select(p => new pos_pay { pay_way = p.pay_way, pay_amt = p.pay_amt, sheet_no = order.sheet_no }).ToList();
+                .Select(p => new pos_pay { pay_way = p.pay_way, pay_type = "06", pay_amt = p.pay_amt, sheet_no = order.sheet_no }).ToList();
             vip_infoResult vip = null;
             if (!string.IsNullOrWhiteSpace(order.vip_no))
             {

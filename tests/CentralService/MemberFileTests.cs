@@ -141,8 +141,9 @@ namespace BackEnd.Tests.CentralService
         }
 
         /// <summary>
-        /// 会员还款 as FrmVipRePay sends it (vipRePay, one pay a request): 30 paid settles the oldest debt first, 15 waived
-        /// (免还) clears the rest, and a repayment beyond the debt is refused with the message the screen shows.
+        /// 会员还款 on one 欠款明细 screen (FrmNeedpayDetail, 还款 opening FrmVipRePay, vipRePay one pay a request): 30 paid
+        /// settles the oldest debt first, the screen refreshed shows the 15 still owed, which 免还 then clears; a repayment
+        /// beyond the debt is refused with the message the screen shows.
         /// </summary>
         [Fact]
         public void RePay_PaidThenWaived_SettlesTheOldestDebtFirst()
@@ -159,12 +160,22 @@ namespace BackEnd.Tests.CentralService
                 return JsonHelp.ToObject<Result>(repay.oResult.ToStringEx());
             };
 
-            Result paid = rePay("00", 30);
-            Result waived = rePay("01", 15);
+            Func<Control> owed = () => Field<Control>(Open("FrmNeedpayDetail"), "lblNeedpayAmt");
+            Action<string, string, object> call = (form, method, arg) => Open(form).GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Open(form), new[] { null, arg ?? EventArgs.Empty });
+            ScreenSteps steps = new ScreenSteps { MessageText = f => f is FrmMessage3 ? ((FrmMessage3)f).msg : null };
+            foreach (var pay in new[] { new { owed = "45.00", key = Keys.F2, amt = "30" }, new { owed = "15.00", key = Keys.F3, amt = "15" } })
+                steps.Wait("owed " + pay.owed, () => owed() != null && owed().Text == pay.owed)
+                    .Do("还款", () => call("FrmNeedpayDetail", "btnPay_Click", null))
+                    .Wait("the repay screen", () => Open("FrmVipRePay") != null)
+                    .Do(pay.key.ToString(), () => call("FrmVipRePay", "FrmVipRePay_KeyDown", new KeyEventArgs(pay.key)))
+                    .Wait("the amount", () => Open("FrmVPayPrice") != null)
+                    .Do(pay.amt + ", 确定", () => { Field<Control>(Open("FrmVPayPrice"), "txtPrice").Text = pay.amt; call("FrmVPayPrice", "btnOk_Click", null); });
+            steps.Wait("owed 0.00", () => owed() != null && owed().Text == "0.00");
+            RunScreen(steps, () => new FrmNeedpayDetail("V001"));
             Result tooMuch = rePay("00", 1);
 
-            Assert.True(paid.bResult, paid.errMsg);
-            Assert.True(waived.bResult, waived.errMsg);
+            Assert.Equal(new[] { "还款成功", "还款成功" }, steps.Messages);
             Assert.False(tooMuch.bResult);
             Assert.Equal("还款金额必须大于0且不能大于欠款金额", tooMuch.errMsg);
             Assert.Equal("S1:20:0:0,S2:10:15:0", Column(CentralServer.Query("select sheet_no || ':' || cast(settle_amt as int) || ':' || cast(free_amt as int)"

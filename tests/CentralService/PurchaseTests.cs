@@ -11,8 +11,8 @@ namespace BackEnd.Tests.CentralService
     /// <summary>
     /// 采购入库 / 采购退货 (042 FrmBuyInbound, FrmBuyOutbound through 036 BizCaiGou): an approved purchase order of two lines
     /// that the back office put in the store is brought in by its number and received (进货单 kept, the order part
-    /// received); once the back office approved the receipt, one of its lines is returned (退货单 kept) and shows as
-    /// returned from it.
+    /// received); once the back office approved the receipt, one of its lines is returned with no supplier picked (退货单
+    /// kept, with the receipt's supplier) and shows as returned from it.
     /// </summary>
     [Collection("PosData")]
     public class PurchaseTests : CloudTerminal
@@ -62,7 +62,7 @@ namespace BackEnd.Tests.CentralService
             Result returned = biz.AddRO(new roInfo
             {
                 softid = SysPara.softid, branch_jg = SysPara.BranchNo,
-                Master = new ro_masterResult { softid = SysPara.softid, voucher_no = piNo, sup_no = "S01", branch_no = "0001", oper_id = "1002", sheet_amt = 3M, oper_date = DateTime.Now, m_memo = "[PC]" },
+                Master = new ro_masterResult { softid = SysPara.softid, voucher_no = piNo, branch_no = "0001", oper_id = "1002", sheet_amt = 3M, oper_date = DateTime.Now, m_memo = "[PC]" },
                 Details = new List<ro_detailResult> { new ro_detailResult { softid = SysPara.softid, sheet_sort = 1, item_id = 12, item_name = "可乐", voucher_no = piNo, voucher_sort = line.sheet_sort,
                     unit_no = "瓶", in_qty = 2, sub_qty = 2, real_prc = 1.5M, sub_amt = 3M } }
             });
@@ -70,6 +70,7 @@ namespace BackEnd.Tests.CentralService
             Assert.True(returned.bResult, returned.errMsg);
             Assert.Equal(2M, Assert.Single(biz.GetRODetail(piNo)).in_qty);
             Assert.Equal("1", Assert.Single(Rows<pi_masterResult>(biz.SelectMaster(receipt))).ret_flag);
+            Assert.Equal("S01/水厂", Column(CentralServer.Query("select sup_no || '/' || sup_name as s from ro_master where sheet_no='" + returned.oResult + "'"), "s"));
         }
 
         /// <summary>

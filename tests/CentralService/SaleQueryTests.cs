@@ -14,7 +14,7 @@ using Xunit;
 namespace BackEnd.Tests.CentralService
 {
     /// <summary>
-    /// What the store gives back of a two-line sale, paid two ways, that a till uploaded (036 BizSale.Add, BizUpdata):
+    /// What the store gives back of a two-line sale, paid two ways, that a till of store 000101 uploaded (036 BizSale.Add, BizUpdata):
     /// 销售查询's 在线查询 (036 BizSale's online look-ups), 075 更多 → 重打上单 (FrmMore's last order, its lines and pays) and
     /// 日报打印 (042 FrmDayReport's BizSale.GetDayPay and DayPrint).
     /// </summary>
@@ -31,7 +31,7 @@ namespace BackEnd.Tests.CentralService
             SysPara.Jh = "75";
             SysPara.Net = false;
             string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            pos_master master = new pos_master { softid = "9505", sheet_no = sheetNo, branch_no = "0001", oper_date = now, oper_id = "1002", jh_no = "75", sheet_type = "11", org_amt = 8M, real_amt = 8M, pay_amt = 8M, ret_flag = "0" };
+            pos_master master = new pos_master { softid = "9505", sheet_no = sheetNo, branch_no = "000101", oper_date = now, oper_id = "1002", jh_no = "75", sheet_type = "11", org_amt = 8M, real_amt = 8M, pay_amt = 8M, ret_flag = "0" };
             List<pos_detail> details = new List<pos_detail>
             {
                 new pos_detail { softid = "9505", sheet_no = sheetNo, sheet_sort = 1, item_id = 11, item_name = "矿泉水", sub_qty = 2, real_prc = 2.5M, real_amt = 5M, oper_date = now, sell_way = "A" },
@@ -81,7 +81,7 @@ namespace BackEnd.Tests.CentralService
             Assert.Equal(new[] { "现金:5", "银行卡:3" }, report.Lst.Select(r => r.pay_name + ":" + r.pay_amt.ToString("0.##")));
             Assert.All(report.Lst, r => Assert.Equal("75", r.jh_no));
 
-            // 打印 on the driver printer: each heading, pay way and amount is a text run of its own on the page.
+            // 打印 on the driver printer, for the branch.
             string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
             string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
             string errMsg = "", day = DateTime.Now.ToString("yyyy-MM-dd");
@@ -99,7 +99,15 @@ namespace BackEnd.Tests.CentralService
                     if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
                 }
             }
-            Assert.True(Regex.Matches(Assert.Single(jobs), @"\bT[jJ]\b").Count >= 11);
+            // The page's text runs (Tj, TJ): the Chinese as codes of a font whose encoding names each glyph uniXXXX, the rest
+            // as strings. Under the branch asked for: each pay way and its amount, then 合计.
+            string job = Assert.Single(jobs);
+            Dictionary<string, char> uni = Regex.Matches(job, @"dup (\d+) /uni([0-9A-F]{4}) put").Cast<Match>()
+                .ToDictionary(m => int.Parse(m.Groups[1].Value).ToString("x2"), m => (char)Convert.ToInt32(m.Groups[2].Value, 16));
+            string[] runs = Regex.Matches(job, @"(\[[^\]]*\]|<[0-9a-f]*>|\([^)]*\))\s*T[jJ]").Cast<Match>().Select(m => string.Concat(
+                Regex.Matches(m.Groups[1].Value, @"<([0-9a-f]*)>|\(([^)]*)\)").Cast<Match>().Select(t => t.Groups[2].Success ? t.Groups[2].Value
+                    : string.Concat(Enumerable.Range(0, t.Groups[1].Length / 2).Select(i => uni[t.Groups[1].Value.Substring(i * 2, 2)]))))).ToArray();
+            Assert.Equal(new[] { "现金", "5.00", "银行卡", "3.00", "合计", "8.00" }, runs.SkipWhile(r => r != "]").Skip(1).Take(6));
         }
     }
 }

@@ -102,16 +102,22 @@ namespace CentralService
         }
 
         /// <summary>
-        /// 保存退厂单 (roInfo): the return is kept under a new sheet number (RO, as AddPI), not yet approved; the receipt it
-        /// returns from (voucher_no) is marked returned from (ret_flag 1). oResult: the sheet number.
+        /// 保存退厂单 (roInfo): the return is kept under a new sheet number (RO, as AddPI), not yet approved, with the supplier
+        /// of the receipt it returns from (voucher_no) where it names none; the receipt is marked returned from (ret_flag 1).
+        /// oResult: the sheet number.
         /// </summary>
         public string AddRO(string json, string md5, string key)
         {
             return Serve(json, md5, key, req =>
             {
                 JObject info = JObject.Parse(req.Text);
+                string voucher = info["Master"]?.Value<string>("voucher_no");
+                DataTable receipt = Store.Query("select sup_no, sup_name from pi_master where softid=@softid and sheet_no=@voucher",
+                    "@softid", req.Softid, "@voucher", voucher ?? string.Empty);
+                if (receipt.Rows.Count > 0 && string.IsNullOrWhiteSpace(info["Master"].Value<string>("sup_no")))
+                    foreach (DataColumn c in receipt.Columns)
+                        info["Master"][c.ColumnName] = Utils.ToStringEx(receipt.Rows[0][c]);
                 string sheetNo = SaveSheet(req, info, "ro_master", "ro_detail", "RO");
-                string voucher = info["Master"].Value<string>("voucher_no");
                 if (!string.IsNullOrWhiteSpace(voucher))
                     Store.Execute("update pi_master set ret_flag='1' where softid=@softid and sheet_no=@voucher", "@softid", req.Softid, "@voucher", voucher);
                 return Done(sheetNo);

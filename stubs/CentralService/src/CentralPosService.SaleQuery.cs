@@ -77,8 +77,9 @@ namespace CentralService
         /// <summary>
         /// 线下获取缴款单数据 (rpt_dayPayParam): the pays of the sales uploaded in the time span (of the branches given, a
         /// sale's branch beginning with one of them; all when none), summed by branch, till, operator and pay way, each with
-        /// the span of those sales, as deal type 01 (销售); oResult the rpt_dayPayResult list. A sale's time is read as the
-        /// till wrote it (its own date format), so the span is compared as times, not as text.
+        /// the span of those sales, as deal type 01 (销售), under the branch given that it begins with (branch_jg); oResult the
+        /// rpt_dayPayResult list. A sale's time is read as the till wrote it (its own date format), so the span is compared
+        /// as times, not as text.
         /// </summary>
         public string GetDayPay(string json, string md5, string key)
         {
@@ -97,7 +98,7 @@ namespace CentralService
                     .OrderBy(g => g.Key.branch).ThenBy(g => g.Key.jh).ThenBy(g => g.Key.oper).ThenBy(g => g.Key.way)
                     .Select(g => new rpt_dayPayResult
                     {
-                        softid = req.Softid, branch_jg = g.Key.branch, branch_name = g.First().row["branch_name"].ToStringEx(), jh_no = g.Key.jh, oper_id = g.Key.oper,
+                        softid = req.Softid, branch_jg = branches.FirstOrDefault(b => g.Key.branch.StartsWith(b)) ?? g.Key.branch, branch_name = g.First().row["branch_name"].ToStringEx(), jh_no = g.Key.jh, oper_id = g.Key.oper,
                         oper_name = g.First().row["oper_name"].ToStringEx(), start_date = g.Min(x => x.time), end_date = g.Max(x => x.time), deal_type = "01", deal_name = "销售",
                         pay_way = g.Key.way, pay_name = g.First().row["pay_name"].ToStringEx(), pay_amt = g.Sum(x => Utils.ToDecimal(x.row["pay_amt"]))
                     }).ToList());
