@@ -71,6 +71,10 @@ namespace MILELOR.Cloud.POS.BLL
             // as a success, even if no service call was made for it.
             r.bResult = true;
             string rs = string.Empty;
+            // Mono's HttpWebRequest awaits the reply on the caller's SynchronizationContext: on a UI thread, which waits in
+            // the call, that continuation would wait for the call, for ever. The call runs with none, as on .NET.
+            System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                     System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
@@ -655,6 +659,10 @@ namespace MILELOR.Cloud.POS.BLL
                 Log.WriteLog(typeof(PosProxy), ex);
                 r.sErrCode = Utils.ToStringEx(MILELOR.Cloud.POS.Model.ResultCode.OtherEx);
                 r.errMsg = "网络异常！";
+            }
+            finally
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
             }
             return r;
         }
