@@ -51,13 +51,13 @@ namespace MILELOR.Printer.BLL
                 switch (action)
                 {
                     case Condition.Login:
-                        resultString = InstanceSvr.Login(json, md5, key);
+                        resultString = NetCall.Run(() => InstanceSvr.Login(json, md5, key));
                         break;
                     case Condition.PrintFormat:
-                        resultString = InstanceSvr.SavePrintFormat(json, md5, key);
+                        resultString = NetCall.Run(() => InstanceSvr.SavePrintFormat(json, md5, key));
                         break;
                     case Condition.KitchenStyle:
-                        resultString = InstanceSvr.SaveKitchenStyle(json, md5, key);
+                        resultString = NetCall.Run(() => InstanceSvr.SaveKitchenStyle(json, md5, key));
                         break;
                 }
                 result.oResult = resultString;
@@ -93,7 +93,7 @@ namespace MILELOR.Printer.BLL
             Result result = new Result();
             try
             {
-                result.oResult = InstanceSvr.GetVer(sProName);
+                result.oResult = NetCall.Run(() => InstanceSvr.GetVer(sProName));
                 SysPara.Net = result.bResult = true;
             }
             catch (System.Net.WebException we)
@@ -115,7 +115,7 @@ namespace MILELOR.Printer.BLL
         {
             try
             {
-                InstanceSvr.Test();
+                NetCall.Run(() => { InstanceSvr.Test(); return true; });
                 return true;
             }
             catch (Exception ex)

@@ -43,7 +43,10 @@ namespace MILELOR.Tools.BLL
             // and still returns success with an empty oResult.
             Result objResult = new Result() { bResult = true };
             string strResult = string.Empty;
-
+            // Mono's HttpWebRequest awaits the reply on the caller's SynchronizationContext: on a UI thread, which waits in
+            // the call, that continuation would wait for the call, for ever. The call runs with none, as on .NET.
+            System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 switch (action)
@@ -261,6 +264,10 @@ namespace MILELOR.Tools.BLL
                 Log.WriteLog(typeof(PosProxy), ex);
                 objResult.errMsg = "网络异常！";
             }
+            finally
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+            }
             return objResult;
         }        
 
@@ -277,7 +284,7 @@ namespace MILELOR.Tools.BLL
             {
                 // A successful call does not set SysPara.Net to true. Only a WebException changes
                 // it here.
-                strResult = InstanceSvr.GetUpdateFiles(strVer);
+                strResult = NetCall.Run(() => InstanceSvr.GetUpdateFiles(strVer));
                 objResult.oResult = strResult;
             }
             catch (WebException ex)
@@ -303,7 +310,7 @@ namespace MILELOR.Tools.BLL
             {
                 // This follows the same pattern as GetUpFilesInfo. The returned string goes into
                 // oResult unchanged.
-                strResult = InstanceSvr.GetUpdateFileZip(strListFiles);
+                strResult = NetCall.Run(() => InstanceSvr.GetUpdateFileZip(strListFiles));
                 objResult.oResult = strResult;
             }
             catch (WebException ex)
@@ -332,7 +339,7 @@ namespace MILELOR.Tools.BLL
             Result objResult = new Result();
             try
             {
-                string strVer = InstanceSvr.ChkVer();
+                string strVer = NetCall.Run(() => InstanceSvr.ChkVer());
                 objResult.oResult = strVer;
                 // SysPara.Net and bResult are set true in one statement, only after ChkVer
                 // returns.
@@ -363,7 +370,7 @@ namespace MILELOR.Tools.BLL
             // false is returned.
             try
             {
-                InstanceSvr.Test();
+                NetCall.Run(() => { InstanceSvr.Test(); return true; });
                 return true;
             }
             catch (Exception ex)
@@ -419,7 +426,7 @@ namespace MILELOR.Tools.BLL
             try
             {
                 // The key comes from SysPara.Key, not from a parameter as in NetRequest.
-                string strResult = InstanceSvr.UpdataInfo(json, md5, MILELOR.Tools.Model.SysPara.Key);
+                string strResult = NetCall.Run(() => InstanceSvr.UpdataInfo(json, md5, MILELOR.Tools.Model.SysPara.Key));
                 // The server reply replaces the local Result, so bResult and errMsg on success are
                 // whatever the server sent.
                 objResult = JsonHelp.ToObject<Result>(strResult);

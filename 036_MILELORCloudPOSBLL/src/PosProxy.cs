@@ -745,7 +745,7 @@ namespace MILELOR.Cloud.POS.BLL
             string rs = string.Empty;
             try
             {
-                rs = InstanceSvr.GetUpdateFiles(strVer);
+                rs = NetCall.Run(() => InstanceSvr.GetUpdateFiles(strVer));
                 r.oResult = rs;
             }
             catch (WebException ex)
@@ -777,7 +777,7 @@ namespace MILELOR.Cloud.POS.BLL
             string rs = string.Empty;
             try
             {
-                rs = InstanceSvr.GetUpdateFileZip(strListFiles);
+                rs = NetCall.Run(() => InstanceSvr.GetUpdateFileZip(strListFiles));
                 r.oResult = rs;
             }
             catch (WebException ex)
@@ -807,7 +807,7 @@ namespace MILELOR.Cloud.POS.BLL
             MILELOR.Cloud.POS.Model.Result r = new MILELOR.Cloud.POS.Model.Result();
             try
             {
-                r.oResult = InstanceSvr.ChkVer();
+                r.oResult = NetCall.Run(() => InstanceSvr.ChkVer());
                 // The chained assignment sets bResult first and then copies the same true into
                 // Net.
                 SysPara.Net = r.bResult = true;
@@ -838,7 +838,7 @@ namespace MILELOR.Cloud.POS.BLL
             MILELOR.Cloud.POS.Model.Result r = new MILELOR.Cloud.POS.Model.Result();
             try
             {
-                r.oResult = InstanceSvr.GetVer(sProName);
+                r.oResult = NetCall.Run(() => InstanceSvr.GetVer(sProName));
                 SysPara.Net = r.bResult = true;
             }
             catch (WebException ex)
@@ -867,7 +867,7 @@ namespace MILELOR.Cloud.POS.BLL
             r.bResult = true;
             try
             {
-                r.oResult = InstanceSvr.GetOSSAddress(softid);
+                r.oResult = NetCall.Run(() => InstanceSvr.GetOSSAddress(softid));
             }
             catch (WebException ex)
             {
@@ -892,7 +892,7 @@ namespace MILELOR.Cloud.POS.BLL
         {
             try
             {
-                InstanceSvr.Test();
+                NetCall.Run(() => { InstanceSvr.Test(); return true; });
                 return true;
             }
             catch (Exception ex)
@@ -910,7 +910,7 @@ namespace MILELOR.Cloud.POS.BLL
         {
             try
             {
-                InstanceTestSvr.Test();
+                NetCall.Run(() => { InstanceTestSvr.Test(); return true; });
                 return true;
             }
             catch (Exception ex)
@@ -928,7 +928,7 @@ namespace MILELOR.Cloud.POS.BLL
         {
             try
             {
-                InstanceVipSvr.Test();
+                NetCall.Run(() => { InstanceVipSvr.Test(); return true; });
                 SysPara.VipNet = true;
                 return true;
             }
@@ -953,7 +953,7 @@ namespace MILELOR.Cloud.POS.BLL
         {
             try
             {
-                InstanceTestVipSvr.Test();
+                NetCall.Run(() => { InstanceTestVipSvr.Test(); return true; });
                 SysPara.VipNet = true;
                 return true;
             }
@@ -1173,7 +1173,7 @@ namespace MILELOR.Cloud.POS.BLL
             MILELOR.Cloud.POS.Model.Result r = new Model.Result();
             try
             {
-                r = MILELOR.Utility.JsonHelp.ToObject<MILELOR.Cloud.POS.Model.Result>(InstanceSvr.UpdataInfo(json, md5, SysPara.Key));
+                r = MILELOR.Utility.JsonHelp.ToObject<MILELOR.Cloud.POS.Model.Result>(NetCall.Run(() => InstanceSvr.UpdataInfo(json, md5, SysPara.Key)));
                 SysPara.Net = true;
             }
             catch (WebException ex)
@@ -1202,7 +1202,7 @@ namespace MILELOR.Cloud.POS.BLL
             MILELOR.Cloud.POS.Model.Result r = new Model.Result();
             try
             {
-                r = MILELOR.Utility.JsonHelp.ToObject<MILELOR.Cloud.POS.Model.Result>(InstanceSvr.IsDataClear(json, md5, SysPara.Key));
+                r = MILELOR.Utility.JsonHelp.ToObject<MILELOR.Cloud.POS.Model.Result>(NetCall.Run(() => InstanceSvr.IsDataClear(json, md5, SysPara.Key)));
                 SysPara.Net = true;
             }
             catch (WebException ex)
@@ -1231,7 +1231,7 @@ namespace MILELOR.Cloud.POS.BLL
             MILELOR.Cloud.POS.Model.Result r = new Model.Result();
             try
             {
-                r = MILELOR.Utility.JsonHelp.ToObject<MILELOR.Cloud.POS.Model.Result>(InstanceSvr.UpdataInfoNew(json, md5, SysPara.Key));
+                r = MILELOR.Utility.JsonHelp.ToObject<MILELOR.Cloud.POS.Model.Result>(NetCall.Run(() => InstanceSvr.UpdataInfoNew(json, md5, SysPara.Key)));
                 SysPara.Net = true;
             }
             catch (WebException ex)
@@ -1260,7 +1260,7 @@ namespace MILELOR.Cloud.POS.BLL
             MILELOR.Cloud.POS.Model.Result r = new Model.Result();
             try
             {
-                r = MILELOR.Utility.JsonHelp.ToObject<MILELOR.Cloud.POS.Model.Result>(InstanceVipSvr.VipUpdataInfo(json, md5, SysPara.Key));
+                r = MILELOR.Utility.JsonHelp.ToObject<MILELOR.Cloud.POS.Model.Result>(NetCall.Run(() => InstanceVipSvr.VipUpdataInfo(json, md5, SysPara.Key)));
                 SysPara.Net = true;
             }
             catch (WebException ex)
@@ -1288,7 +1288,7 @@ namespace MILELOR.Cloud.POS.BLL
             MILELOR.Cloud.POS.Model.Result r = new Model.Result();
             try
             {
-                r = MILELOR.Utility.JsonHelp.ToObject<MILELOR.Cloud.POS.Model.Result>(InstanceVipSvr.VipUpdataInfoNew(json, md5, SysPara.Key));
+                r = MILELOR.Utility.JsonHelp.ToObject<MILELOR.Cloud.POS.Model.Result>(NetCall.Run(() => InstanceVipSvr.VipUpdataInfoNew(json, md5, SysPara.Key)));
                 SysPara.Net = true;
             }
             catch (WebException ex)
@@ -1341,7 +1341,7 @@ namespace MILELOR.Cloud.POS.BLL
             MILELOR.Cloud.POS.Model.Result r = new Model.Result();
             try
             {
-                r = MILELOR.Utility.JsonHelp.ToObject<MILELOR.Cloud.POS.Model.Result>(InstanceSvr.UpdataFarmPic(json, md5, SysPara.Key));
+                r = MILELOR.Utility.JsonHelp.ToObject<MILELOR.Cloud.POS.Model.Result>(NetCall.Run(() => InstanceSvr.UpdataFarmPic(json, md5, SysPara.Key)));
                 SysPara.Net = true;
             }
             catch (WebException ex)
@@ -1372,7 +1372,7 @@ namespace MILELOR.Cloud.POS.BLL
             MILELOR.Cloud.POS.Model.Result r = new Model.Result();
             try
             {
-                r = MILELOR.Utility.JsonHelp.ToObject<MILELOR.Cloud.POS.Model.Result>(InstanceSvr.UpdataOrderInfo(json, md5, SysPara.Key));
+                r = MILELOR.Utility.JsonHelp.ToObject<MILELOR.Cloud.POS.Model.Result>(NetCall.Run(() => InstanceSvr.UpdataOrderInfo(json, md5, SysPara.Key)));
                 SysPara.Net = true;
             }
             catch (WebException ex)
@@ -1473,7 +1473,7 @@ namespace MILELOR.Cloud.POS.BLL
             string tempStr = string.Empty;
             try
             {
-                tempStr = InstanceSvr.SendHttpGet(httpGet, verifyDTO);
+                tempStr = NetCall.Run(() => InstanceSvr.SendHttpGet(httpGet, verifyDTO));
                 SysPara.Net = true;
             }
 
@@ -1499,7 +1499,7 @@ namespace MILELOR.Cloud.POS.BLL
             string tempStr = string.Empty;
             try
             {
-                tempStr = InstanceSvr.SendHttpPost(httpGet, verifyDTO,body);
+                tempStr = NetCall.Run(() => InstanceSvr.SendHttpPost(httpGet, verifyDTO,body));
                 SysPara.Net = true;
             }
 

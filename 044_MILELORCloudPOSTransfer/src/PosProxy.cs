@@ -25,7 +25,10 @@ namespace MILELOR.Cloud.POS.Transfer
             // Starts as success; only the catch blocks set it to false.
             rslt.bResult = true;
             string result = string.Empty;
-
+            // Mono's HttpWebRequest awaits the reply on the caller's SynchronizationContext: on a UI thread, which waits in
+            // the call, that continuation would wait for the call, for ever. The call runs with none, as on .NET.
+            System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 switch (action)
@@ -141,6 +144,10 @@ namespace MILELOR.Cloud.POS.Transfer
                 rslt.sErrCode = Utils.ToStringEx(WarnEnum.NetErrorNo, false);
                 rslt.errMsg = "网络异常！";
                 return rslt;
+            }
+            finally
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
             }
 
             return rslt;

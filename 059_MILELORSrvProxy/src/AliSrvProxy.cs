@@ -29,7 +29,7 @@ namespace MILELOR.SrvProxy
             {
                 // The null-conditional returns null when the client could not be created. Any
                 // exception during the call yields an empty string instead.
-                return InstanceSvr?.Test("OK");
+                return NetCall.Run(() => InstanceSvr?.Test("OK"));
             }
             catch (Exception)
             {
@@ -51,7 +51,7 @@ namespace MILELOR.SrvProxy
                 string time = result.ToString("yyyy-MM-dd HH:mm:ss");
                 if (Test() == "OK")
                 {
-                    time = InstanceSvr.GetDate();
+                    time = NetCall.Run(() => InstanceSvr.GetDate());
                 }
                 // If parsing fails, TryParse sets result to DateTime.MinValue, not the local time,
                 // and that value is returned.
@@ -93,7 +93,7 @@ namespace MILELOR.SrvProxy
                 sw.Start();
                 // Each InstanceSvr read builds a new client, so this call and any retry each make
                 // their own connection.
-                result = InstanceSvr.Request(action, criteria);
+                result = NetCall.Run(() => InstanceSvr.Request(action, criteria));
                 sw.Stop();
 
                 if (!String.IsNullOrWhiteSpace(result))
@@ -148,7 +148,7 @@ namespace MILELOR.SrvProxy
                 sw.Start();
                 // The stopwatch is never stopped on success, so the logged time also includes the
                 // JSON parsing.
-                resultJson = InstanceSvr.Request(action, criteria);
+                resultJson = NetCall.Run(() => InstanceSvr.Request(action, criteria));
                
                 if (!String.IsNullOrWhiteSpace(resultJson))
                     result = JsonHelp.ToObject<T>(resultJson);
@@ -198,7 +198,7 @@ namespace MILELOR.SrvProxy
                 criteria = JsonHelp.ToString(param);
                 sw.Reset();
                 sw.Start();
-                resultJson = InstanceSvr.Request(action, criteria);
+                resultJson = NetCall.Run(() => InstanceSvr.Request(action, criteria));
                 sw.Stop();
                 if (!String.IsNullOrWhiteSpace(resultJson))
                     result = JsonHelp.ToObject<T>(resultJson);
@@ -254,7 +254,7 @@ namespace MILELOR.SrvProxy
                 criteria = JsonHelp.ToString(param);
                 sw.Reset();
                 sw.Start();
-                result = InstanceSvr.Request(action, criteria);
+                result = NetCall.Run(() => InstanceSvr.Request(action, criteria));
                 sw.Stop();
                 if (!String.IsNullOrWhiteSpace(result))
                     qmodel = JsonHelp.ToObject<PageQueryResult<T>>(result);
