@@ -83,7 +83,7 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
-        /// 该销售单已退货：本地有以它为原单（org_sheet）的退货单
+        /// 该销售单已退货：本地有以它为原单（org_sheet）的退货单，联网时中心服务有别的收银机上传的这种退货单
         /// </summary>
         public bool GetIsRetSheet(string sheetNo)
         {
@@ -95,7 +95,9 @@ namespace MILELOR.Cloud.POS.BLL
             param.pageSize = 1;
             param.orderby = "oper_date desc";
             List<pos_master> masters = MasterQuery(param);
-            return masters != null && masters.Count > 0;
+            if (masters != null && masters.Count > 0) return true;
+            List<pos_master> returns = OnLineQuery<pos_master>(Condition.GetIsRetSheet, sheetNo).Lst;
+            return returns != null && returns.Count > 0;
         }
 
         /// <summary>

@@ -543,6 +543,7 @@ namespace MILELOR.Cloud.POS.BLL
                             rs = InstanceSvr.DeleteVpaySheet(json, md5, key);
                             break;
                         case Condition.查询退厂索引表:
+                        case Condition.GetIsRetSheet:
                             rs = InstanceSvr.GetRetMasterList(json, md5, key);
                             break;
                         case Condition.判断该交易是否已上传:

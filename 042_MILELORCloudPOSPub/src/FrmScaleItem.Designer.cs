@@ -14,6 +14,7 @@ namespace MILELOR.Cloud.POS.Pub
         private Label lblAmt;
         private Button btnOk;
         private Button btnCancel;
+        private ucWegihtNew ucWegiht;
 
         private void InitializeComponent()
         {
@@ -26,6 +27,7 @@ namespace MILELOR.Cloud.POS.Pub
             this.lblAmt = new Label();
             this.btnOk = new Button();
             this.btnCancel = new Button();
+            this.ucWegiht = new ucWegihtNew();
             this.SuspendLayout();
             this.lblName.Font = new Font("微软雅黑", 14F);
             this.lblName.Location = new Point(20, 15);
@@ -66,7 +68,9 @@ namespace MILELOR.Cloud.POS.Pub
             this.btnCancel.Size = new Size(110, 40);
             this.btnCancel.Text = "取消";
             this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
-            this.ClientSize = new Size(420, 270);
+            this.ucWegiht.Dock = DockStyle.Bottom;
+            this.ucWegiht.Name = "ucWegiht";
+            this.ClientSize = new Size(637, 381);
             this.Controls.Add(this.lblName);
             this.Controls.Add(this.lblOldKg);
             this.Controls.Add(this.lblWeight);
@@ -76,12 +80,14 @@ namespace MILELOR.Cloud.POS.Pub
             this.Controls.Add(this.lblAmt);
             this.Controls.Add(this.btnOk);
             this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.ucWegiht);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.KeyPreview = true;
             this.Name = "FrmScaleItem";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "称重";
             this.Load += new System.EventHandler(this.FrmScaleItem_Load);
+            this.FormClosed += new FormClosedEventHandler(this.FrmScaleItem_FormClosed);
             this.KeyDown += new KeyEventHandler(this.FrmScaleItem_KeyDown);
             this.ResumeLayout(false);
         }

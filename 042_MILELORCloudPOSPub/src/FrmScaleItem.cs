@@ -6,7 +6,8 @@ using MILELOR.Utility;
 namespace MILELOR.Cloud.POS.Pub
 {
     /// <summary>
-    /// 称重商品录入：录入重量（和单价），确定时给出重量deckg、单价dprice和金额deAmt
+    /// 称重商品录入：重量取自所设电子秤（称重面板 ucWegihtNew 读秤，读数变了就填入重量），也可录入；
+    /// 确定时给出重量deckg、单价dprice和金额deAmt
     /// </summary>
     public partial class FrmScaleItem : Form
     {
@@ -35,6 +36,7 @@ namespace MILELOR.Cloud.POS.Pub
             item = _item;
             dprice = _dprice;
             oldkg = _oldkg;
+            ucWegiht.lblWeight.TextChanged += delegate { txtWeight.Text = ucWegiht.lblWeight.Text; };
         }
 
         private void FrmScaleItem_Load(object sender, EventArgs e)
@@ -42,7 +44,14 @@ namespace MILELOR.Cloud.POS.Pub
             lblName.Text = item == null ? "" : item.item_name;
             lblOldKg.Text = "已称：" + oldkg.ToString("0.000");
             txtPrice.Text = dprice.ToString("0.00");
+            ucWegiht.lblName.Text = lblName.Text;
+            ucWegiht.lblPrice.Text = txtPrice.Text;
             txtWeight.Focus();
+        }
+
+        private void FrmScaleItem_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            ucWegiht.FinishCom();
         }
 
         private void txt_TextChanged(object sender, EventArgs e)

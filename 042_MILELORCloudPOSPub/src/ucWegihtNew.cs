@@ -1107,8 +1107,9 @@ namespace MILELOR.Cloud.POS.Pub
                     obj = new bi_item();
                 }
                 // When the scale panel is not shown on the main screen, nothing is reset or
-                // opened, and the state from the previous load remains.
-                if (!SysPara.Instance.SelScaleShow.IsShowMain) return;
+                // opened, and the state from the previous load remains; the weighing dialog's
+                // panel (FrmScaleItem, which the sale screens open then) reads the scale.
+                if (!SysPara.Instance.SelScaleShow.IsShowMain && !(ParentForm is FrmScaleItem)) return;
                 EbName = SysPara.Instance.SelScaleShow.scalgeName;//获取秤的型号
                 deAmt = deckg = dprice = 0;
                 NetWeight = TareWeight = IsStable = AtZero = AtTare = 0;

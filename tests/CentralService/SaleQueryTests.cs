@@ -56,6 +56,19 @@ namespace BackEnd.Tests.CentralService
             Assert.Equal(new[] { "100", "101" }, biz.GetOnLinepospay(sheetNo).Lst.Select(p => p.pay_way));
         }
 
+        /// <summary>
+        /// The sale returned at another till of the store (its return uploaded with the sale as org_sheet): online, 按单退货's
+        /// check finds it returned, though this till holds no return of it.
+        /// </summary>
+        [Fact]
+        public void ASaleReturnedAtAnotherTill_IsReturnedOnline()
+        {
+            Assert.False(new BizSale().GetIsRetSheet(sheetNo));
+            CentralServer.Sql("insert or replace into pos_master(softid,sheet_no,branch_no,jh_no,sheet_type,org_sheet,real_amt) values(9505,'"
+                + sheetNo.Replace("000175", "000176") + "','000101','76','31','" + sheetNo + "',-8)");
+            Assert.True(new BizSale().GetIsRetSheet(sheetNo));
+        }
+
         [Fact]
         public void ReprintLastOrder_GetsTheTillsLastSaleWithItsLinesAndPays()
         {

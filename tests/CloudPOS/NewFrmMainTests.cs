@@ -182,6 +182,63 @@ namespace BackEnd.Tests.CloudPOS
         }
 
         /// <summary>
+        /// 更多 → 单据退货 asks for 按单退货 (BA), which the cashier's role grants: the return screen opens with no
+        /// supervisor asked.
+        /// </summary>
+        [Fact]
+        public void MoreSheetReturn_OpensForTheCashierGrantedBA()
+        {
+            string config = Prepare(2);
+            Form opened = null;
+            try
+            {
+                Run(() => new NewFrmMain(), main => new[]
+                {
+                    Wait(() => main.Visible && main.Opacity == 1),
+                    Do(() => StaticDelegate._showMoreFrm(EnumChildrenFrm.单据退货)),
+                    Wait(() => (opened = (Form)Open<FrmReturnGoods>() ?? Open<FrmAuthOper>()) != null)
+                });
+            }
+            finally
+            {
+                Restore(config);
+            }
+
+            Assert.IsType<FrmReturnGoods>(opened);
+        }
+
+        /// <summary>
+        /// 更多 → 整单折扣 with 80 typed on the discount screen (FrmDiscount, a percentage) sells the line at 0.8 of
+        /// its price.
+        /// </summary>
+        [Fact]
+        public void MoreSheetDiscount_Of80_SellsTheLineAt80Percent()
+        {
+            string config = Prepare(2);
+            SysPara.sGrant = "A7";
+            decimal price = 0;
+            try
+            {
+                Run(() => new NewFrmMain(), main => new[]
+                {
+                    Wait(() => main.Visible && main.Opacity == 1),
+                    Do(() => Type(Field<TextBox>(Field<Control>(main, "uCtrlSale"), "txtUser"), Barcode)),
+                    Wait(() => ShoppingCatController.GetItemControlsCount == 1),
+                    Do(() => StaticDelegate._showMoreFrm(EnumChildrenFrm.整单折扣)),
+                    Wait(() => Open<FrmDiscount>() != null),
+                    Do(() => Type(Field<TextBox>(Open<FrmDiscount>(), "txtDis"), "80")),
+                    Wait(() => (price = ShoppingCatController.GetItemControls()[0].Price) != 2.5m || messages.Count > 0)
+                });
+            }
+            finally
+            {
+                Restore(config);
+            }
+
+            Assert.Equal(2.00m, price);
+        }
+
+        /// <summary>
         /// The local data, the cashier as the login leaves him, and Config.xml with the main
         /// style; returns the Config.xml it replaces.
         /// </summary>

@@ -23,6 +23,7 @@ using WeighMain = weigh::MILELOR.Cloud.POS.FrmMain;
 using WeighLogin = weigh::MILELOR.Cloud.POS.FrmLogin;
 using WeighPay = weigh::MILELOR.Cloud.POS.FrmPay;
 using WeighScale = weigh::MILELOR.Cloud.POS.ControlEx.ucWeight;
+using ScaleDialog = MILELOR.Cloud.POS.Pub.FrmScaleItem;
 
 namespace BackEnd.Tests.CloudWeigh
 {
@@ -42,60 +43,38 @@ namespace BackEnd.Tests.CloudWeigh
         [Fact]
         public void LoadingScreen_OfflineLogin_WeighedAndScannedItems_PayCash_SavesTheSale()
         {
-            LocalData();
-            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
-            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
-            SetupSet setup = new SetupSet();
-            // The scale shown on the sale screen (the weight panel) is a 容大AURORA-Y2 on COM1.
-            setup.SelScaleShow = new SelScaleSet { scalgeName = "容大AURORA-Y2", IsShowMain = true, SerialPort = "COM1", BaudRate = "9600" };
-            // Receipts print through the driver, to the receipt queue at the local port.
-            setup.setupPrintSet = new SetupPrintSet { PrintType = PrintMode.DrivePost, PrinterName = ReceiptPrinter.Queue, IsPrint = true, IsNormalPrint = true };
-            Xml.SaveConfig(setup);
-            SysPara.RefreshSetup();
-            // The scale on the till: 1.250 kg of apples lie steady on its platter.
-            EBRongDa.Attached = 1250;
-            // The service addresses the edition's App.config holds (the sale screen's network check tries Service,
-            // then Service2-4), at the central-service replacement's address, where nothing listens here: offline.
-            string[] keys = { "Service", "Service2", "Service3", "Service4" };
-            string[] services = keys.Select(k => ConfigurationManager.AppSettings[k]).ToArray();
-            foreach (string key in keys) FoodPosServer.SetAppSetting(key, EncryptUtil.Encrypt(CentralServer.Url));
             string sheetNo = null, weight = null, tiles = null;
-            string[] receipts;
-            using (ReceiptPrinter printer = new ReceiptPrinter())
-            try
+            string[] receipts = null;
+            Till(true, () =>
             {
-                Run(
-                    Offline(),
-                    Login<WeighLogin>(),
-                    Wait(() => Open<WeighMain>() != null),
-                    // The weight panel shows the scale's steady reading.
-                    Wait(() => (weight = Scale(Open<WeighMain>()).lblWeight.Text) == "1.250"),
-                    Wait(() => Tile(12) != null),
-                    // Each tile shows its item's price.
-                    Do(() => tiles = Tile(11).sale_prc.ToString("0.00") + "," + Tile(12).sale_prc.ToString("0.00")),
-                    Do(() => ControlClick.Click(Tile(12))),
-                    Wait(() => WeighMain.listUserItem.Count == 1),
-                    Do(() => Scan("6900000000017")),
-                    Wait(() => WeighMain.listUserItem.Count == 2),
-                    Do(() => sheetNo = Field<Label>(Open<WeighMain>(), "lblSheetNo").Text.Replace("-", "")),
-                    Do(() => ControlClick.Click(Field<Control>(Open<WeighMain>(), "bntPay"))),
-                    Wait(() => Open<WeighPay>() != null),
-                    Do(() =>
-                    {
-                        WeighPay pay = Open<WeighPay>();
-                        Field<UserAmt>(pay, "uPayAmt").sale_amt = "50";
-                        ControlClick.Click(Field<Control>(pay, "btnPay"));
-                    }),
-                    Wait(() => Open<WeighPay>() == null && WeighMain.listUserItem.Count == 0));
-                receipts = printer.WaitFor(1);
-            }
-            finally
-            {
-                EBRongDa.Attached = null;
-                for (int i = 0; i < keys.Length; i++) FoodPosServer.SetAppSetting(keys[i], services[i]);
-                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
-                SysPara.RefreshSetup();
-            }
+                using (ReceiptPrinter printer = new ReceiptPrinter())
+                {
+                    Run(
+                        Offline(),
+                        Login<WeighLogin>(),
+                        Wait(() => Open<WeighMain>() != null),
+                        // The weight panel shows the scale's steady reading.
+                        Wait(() => (weight = Scale(Open<WeighMain>()).lblWeight.Text) == "1.250"),
+                        Wait(() => Tile(12) != null),
+                        // Each tile shows its item's price.
+                        Do(() => tiles = Tile(11).sale_prc.ToString("0.00") + "," + Tile(12).sale_prc.ToString("0.00")),
+                        Do(() => ControlClick.Click(Tile(12))),
+                        Wait(() => WeighMain.listUserItem.Count == 1),
+                        Do(() => Scan("6900000000017")),
+                        Wait(() => WeighMain.listUserItem.Count == 2),
+                        Do(() => sheetNo = Field<Label>(Open<WeighMain>(), "lblSheetNo").Text.Replace("-", "")),
+                        Do(() => ControlClick.Click(Field<Control>(Open<WeighMain>(), "bntPay"))),
+                        Wait(() => Open<WeighPay>() != null),
+                        Do(() =>
+                        {
+                            WeighPay pay = Open<WeighPay>();
+                            Field<UserAmt>(pay, "uPayAmt").sale_amt = "50";
+                            ControlClick.Click(Field<Control>(pay, "btnPay"));
+                        }),
+                        Wait(() => Open<WeighPay>() == null && WeighMain.listUserItem.Count == 0));
+                    receipts = printer.WaitFor(1);
+                }
+            });
 
             Assert.Equal("1.250", weight);
             Assert.Equal("2.50,30.00", tiles);
@@ -107,6 +86,62 @@ namespace BackEnd.Tests.CloudWeigh
             Assert.Equal("12:1.25:37.50,11:1:2.50", Column(Select(DbOperate.Up, "select item_id || ':' || cast(sub_qty as text) || ':' || printf('%.2f', real_amt) as d from pos_detail where sheet_no='" + sheetNo + "' order by sheet_sort"), "d"));
             // The cash rows: the 50 tendered and the 10 given back.
             Assert.Equal("100:50.00,100:-10.00", Column(Select(DbOperate.Up, "select pay_way || ':' || printf('%.2f', pay_amt) as p from pos_pay where sheet_no='" + sheetNo + "' order by sheet_sort"), "p"));
+        }
+
+        /// <summary>
+        /// With the scale off the sale screen (its weight panel not shown), the weighed item's tile opens the weighing
+        /// dialog (042 FrmScaleItem), where the scale's 1.250 kg appears by itself; 确定 takes the line at that weight.
+        /// </summary>
+        [Fact]
+        public void WeighingDialog_ShowsTheScalesWeight_TheLineTakesIt()
+        {
+            decimal qty = 0;
+            Till(false, () => Run(
+                Offline(),
+                Login<WeighLogin>(),
+                Wait(() => Tile(12) != null),
+                Do(() => ControlClick.Click(Tile(12))),
+                Wait(() => Open<ScaleDialog>() != null && Field<TextBox>(Open<ScaleDialog>(), "txtWeight").Text == "1.250"),
+                Do(() => ControlClick.Click(Field<Control>(Open<ScaleDialog>(), "btnOk"))),
+                Wait(() => WeighMain.listUserItem.Count == 1),
+                Do(() => qty = WeighMain.listUserItem[0].item_qty)));
+
+            Assert.Empty(messages);
+            Assert.Equal(1.25m, qty);
+        }
+
+        /// <summary>
+        /// The till of LocalData with a 容大AURORA-Y2 scale on COM1, shown on the sale screen or not, on which 1.250 kg of
+        /// apples lie steady; receipts through the driver to the receipt queue; the central service's addresses where
+        /// nothing answers. Then run, and all put back.
+        /// </summary>
+        private static void Till(bool scaleOnScreen, Action run)
+        {
+            LocalData();
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            SetupSet setup = new SetupSet();
+            setup.SelScaleShow = new SelScaleSet { scalgeName = "容大AURORA-Y2", IsShowMain = scaleOnScreen, SerialPort = "COM1", BaudRate = "9600" };
+            setup.setupPrintSet = new SetupPrintSet { PrintType = PrintMode.DrivePost, PrinterName = ReceiptPrinter.Queue, IsPrint = true, IsNormalPrint = true };
+            Xml.SaveConfig(setup);
+            SysPara.RefreshSetup();
+            EBRongDa.Attached = 1250;
+            // The service addresses the edition's App.config holds (the sale screen's network check tries Service,
+            // then Service2-4), at the central-service replacement's address, where nothing listens here: offline.
+            string[] keys = { "Service", "Service2", "Service3", "Service4" };
+            string[] services = keys.Select(k => ConfigurationManager.AppSettings[k]).ToArray();
+            foreach (string key in keys) FoodPosServer.SetAppSetting(key, EncryptUtil.Encrypt(CentralServer.Url));
+            try
+            {
+                run();
+            }
+            finally
+            {
+                EBRongDa.Attached = null;
+                for (int i = 0; i < keys.Length; i++) FoodPosServer.SetAppSetting(keys[i], services[i]);
+                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+                SysPara.RefreshSetup();
+            }
         }
 
         /// <summary>

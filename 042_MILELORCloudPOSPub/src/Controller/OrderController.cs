@@ -42,15 +42,15 @@ namespace MILELOR.Cloud.POS.Pub.Controller
         /// 单品打折
         /// </summary>
         /// <param name="orderItem">订单行</param>
-        /// <param name="discount">折扣，0 到 1 之间（1 为原价）</param>
+        /// <param name="discount">折扣百分比（FrmDiscount 的 Discount），0 到 100 之间（100 为原价）</param>
         public bool OperationDisCount(OrderItemControl orderItem, decimal discount)
         {
-            if (discount <= 0 || discount > 1)
+            if (discount <= 0 || discount > 100)
             {
                 MessageBoxEx.Show("请输入正确的折扣！");
                 return false;
             }
-            orderItem.Discount = discount;
+            orderItem.Discount = discount / 100;
             return true;
         }
     }

@@ -4,7 +4,7 @@ namespace MILELOR.Cloud.POS.Pub.GrantAuth
 {
     /// <summary>
     /// 按权限类型授权：把 AuthType 换成权限代码后交给 AuthOper。
-    /// 权限代码按 AuthType 的顺序编号：A0..A9、AA..AZ，之后 BA..（与 BizCommon.GetAuthOperName 的代码表同序）。
+    /// 权限代码按 AuthType 的顺序编号：A0..A9、AA..AZ，之后按 BizCommon.GetAuthOperName 的代码表：BA..BE、修改金额 BH。
     /// </summary>
     public class NAuthOper
     {
@@ -28,7 +28,7 @@ namespace MILELOR.Cloud.POS.Pub.GrantAuth
         {
             const string digits = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ";
             int index = (int)authType;
-            return string.Empty + (char)('A' + index / digits.Length) + digits[index % digits.Length];
+            return index < digits.Length ? "A" + digits[index] : "B" + "ABCDEH"[index - digits.Length];
         }
     }
 }

@@ -97,7 +97,6 @@ namespace CentralService
         public string AddVpaySheet(string json, string md5, string key) { return Refuse("AddVpaySheet"); }
         public string DeleteVpaySheet(string json, string md5, string key) { return Refuse("DeleteVpaySheet"); }
         public string GetSaleMasterList(string json, string md5, string key) { return Refuse("GetSaleMasterList"); }
-        public string GetRetMasterList(string json, string md5, string key) { return Refuse("GetRetMasterList"); }
         public string GetGuaDanMasterList(string json, string md5, string key) { return Refuse("GetGuaDanMasterList"); }
         public string GetGuaDanDetailLst(string json, string md5, string key) { return Refuse("GetGuaDanDetailLst"); }
         public string GetSaleDetailNew(string json, string md5, string key) { return Refuse("GetSaleDetailNew"); }

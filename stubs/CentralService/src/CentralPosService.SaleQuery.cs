@@ -1,5 +1,6 @@
 // The central service's look-ups of the sales the tills uploaded (pos_master, pos_detail, pos_pay): 销售查询's 在线查询
-// (064 FrmNewSaleQuery, 055's, and the returns of an online sale, through 036 BizSale), a till's last sale (075 FrmMore's
+// (064 FrmNewSaleQuery, 055's, and the returns of an online sale, through 036 BizSale), the returns uploaded of a sale (its
+// 已退货 check), a till's last sale (075 FrmMore's
 // 重打上单), one sheet's master (042 FrmVipStorInsNew), the day's last held-order number (036 BizCommon) and the
 // takings by pay way (日报打印, 042 FrmDayReport).
 using System;
@@ -47,6 +48,16 @@ namespace CentralService
         public string GetSalePayLst(string json, string md5, string key)
         {
             return Serve(json, md5, key, req => Done(Store.Query("select " + Fields("pos_pay") + " from pos_pay where softid=@softid and sheet_no=@sheet order by sheet_sort",
+                "@softid", req.Softid, "@sheet", req.As<SaleMasterParam>().sheetNo)));
+        }
+
+        /// <summary>
+        /// 退货单 of a sale (SaleMasterParam.sheetNo; 036 BizSale.GetIsRetSheet): the company's uploaded returns (sheet_type 31)
+        /// whose original sale (org_sheet) is that sheet, from any till; oResult the pos_master list.
+        /// </summary>
+        public string GetRetMasterList(string json, string md5, string key)
+        {
+            return Serve(json, md5, key, req => Done(Store.Query("select " + Fields("pos_master") + " from pos_master where softid=@softid and sheet_type='31' and org_sheet=@sheet",
                 "@softid", req.Softid, "@sheet", req.As<SaleMasterParam>().sheetNo)));
         }
 
