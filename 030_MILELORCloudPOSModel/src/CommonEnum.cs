@@ -1729,7 +1729,7 @@ namespace MILELOR.Cloud.POS.Model
         支付退款 = 0x65,
         // Sale modes named by 042's USaleCard (the sale card control, which 064's FrmMainNew and
         // FrmMainNewAI drive) for the modes above: SaleSeach its default and the type its scans add
-        // lines with (the sale), 现金销售, NoPaySale, Exc and BackBarCode its poison counts of a sale;
+        // lines with (the sale), 现金销售, NoPaySale and BackBarCode its poison counts of a sale;
         // PlanIn, 发货, SaleDel, ReceiveAccount, SaleBackByOriSheetNo, NoSaleRet and LackPayment its
         // negative lines, return-against-sheet checks and refund display (the return); PlanOrder,
         // StockOut and StockChange, with Sale, the modes whose quantity stops at 1 (order, pick-up,
@@ -1752,7 +1752,6 @@ namespace MILELOR.Cloud.POS.Model
         NoSaleRet = ReturnGds,
         NoPaySale = Sale,
         LackPayment = ReturnGds,
-        Exc = Sale,
         BackBarCode = Sale,
         // The cart's order kinds, as the Cloud order panels caption them (042 UCtrlOrderNew,
         // UCtrlOrderTmp; 064 NewFrmMainOrderList): 销售单, 退货单, 订货单, 提货单 are the sheets above;
@@ -2047,7 +2046,9 @@ namespace MILELOR.Cloud.POS.Model
         // The exchange (换购) mode, "换购单:", "换购时不能挂单", "换购单已存在会员": the first commit's 换购退货,
         // whose pay writes the "C" return sheet (055 FrmPay's 电子卡消费 as FrmPayNew's Lay, 补码单 as payset);
         // the second of FrmMain2's live-stock exclusions (ExchangeReturn, Deliver, SQHW, 成功宝典) and the
-        // remaining minimum-quantity modes (ZKHUITUI, ScrapSale).
+        // remaining minimum-quantity modes (ZKHUITUI, ScrapSale). 064 FrmMain's 换购 is SwapGoods, whose pay
+        // FrmPayNew settles against the original purchase as Exc, the exchange sale in which 042 USaleCard's
+        // AddFetchSaleItem counts a pharmacy's restricted items.
         Change = ChangReturn,
         ChangeGoods = ChangReturn,
         changeGoods = ChangReturn,
@@ -2057,6 +2058,7 @@ namespace MILELOR.Cloud.POS.Model
         PurchaseForM = ChangReturn,
         Replace = ChangReturn,
         SwapGoods = ChangReturn,
+        Exc = ChangReturn,
         TradeIn = ChangReturn,
         换购 = ChangReturn,
         换购单 = ChangReturn,

@@ -329,9 +329,9 @@ namespace MILELOR.Cloud.POS
                 }
                 else
                 {
-                    // The Sale way together with the red "退货单" label marks the till as being in
+                    // The return way together with the red "退货单" label marks the till as being in
                     // return mode.
-                    sellWay = MILELOR.Cloud.POS.Model.SellWay.Sale;
+                    sellWay = MILELOR.Cloud.POS.Model.SellWay.ReturnGds;
                     lblMianSheetno.Text = "退货单:";
                     lblMianSheetno.ForeColor = Color.FromArgb(255, 0, 0);
                 }

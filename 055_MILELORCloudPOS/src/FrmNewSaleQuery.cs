@@ -169,7 +169,7 @@ namespace MILELOR.Cloud.POS
                         dgvGoodsList.Rows.Add();
                         dgvGoodsList["rowNo", dgvGoodsList.Rows.Count - 1].Value = n;
                         dgvGoodsList["sheet_type", dgvGoodsList.Rows.Count - 1].Value = BizCommon.GetSheetDetailTyname(detail.sell_way);
-                        dgvGoodsList["item_subNo", dgvGoodsList.Rows.Count - 1].Value = detail.item_subno;
+                        dgvGoodsList["item_SubNo", dgvGoodsList.Rows.Count - 1].Value = detail.item_subno;
                         dgvGoodsList["item_name", dgvGoodsList.Rows.Count - 1].Value = detail.item_name;
                         // Items flagged "01" or "02" show their quantity with weight formatting.
                         // All others use plain quantity formatting.

@@ -24,9 +24,60 @@ namespace BackEnd.Tests.CloudPOS
     public class PayScreenTests : PosDataTest
     {
         private readonly List<string> messages = new List<string>();
+        // The amount the pay screen asks (待收) when it opens.
+        private string asked;
 
         [Fact]
         public void PayNew_CashForTwoItems_SavesTheSale()
+        {
+            string sheetNo = Prepare();
+            // The lines as the sale screen's GetSaleDetail gives them: 2 x 2.50 and 1 x 7.50.
+            var details = new List<pos_detail>
+            {
+                Line(sheetNo, 1, 11, 2, 2.5M),
+                Line(sheetNo, 2, 12, 1, 7.5M)
+            };
+            DialogResult shown = DialogResult.None;
+            string change = null;
+            RunPay(SellWay.Sale, details, null, sheetNo, "20", ref shown, ref change);
+
+            Assert.True(DialogResult.OK == shown, "closed with " + shown + "; messages: " + string.Join(" | ", messages));
+            Assert.Equal("7.50", change);
+            Assert.Equal("12.50", Money(Column(Select(DbOperate.Up, "select real_amt from pos_master where sheet_no='" + sheetNo + "'"), "real_amt")));
+            Assert.Equal("11,12", Column(Select(DbOperate.Up, "select item_id from pos_detail where sheet_no='" + sheetNo + "' order by sheet_sort"), "item_id"));
+            // The cash rows: the 20 tendered and the 7.50 given back.
+            Assert.Equal("100:20.00,100:-7.50", Pays(sheetNo));
+        }
+
+        /// <summary>
+        /// 换购 as 064 FrmMain opens the pay screen for it (SwapGoods, the returned lines of FrmChangeGoods and
+        /// their amount): the returned goods pay for the new ones, the screen asks only the rest, and the "C"
+        /// return sheet refunds them in cash; returned goods worth more are refunded the difference once asked.
+        /// </summary>
+        [Theory]
+        [InlineData(5.4, "1.00", "", "1", "0.00", "100:10.80,100:1.00")]
+        [InlineData(6, null, "换购金额小于原购货金额，余额：0.2，确认给客户退款吗?", "", "0.20", "100:12.00,100:-0.20")]
+        public void PayNew_Exchange_PaysTheDifference(decimal returnedPrice, string expectedAsked, string expectedMessages, string tendered, string expectedChange, string expectedPays)
+        {
+            string sheetNo = Prepare();
+            var details = new List<pos_detail> { Line(sheetNo, 1, 12, 1, 11.8M) };
+            var returned = new List<pos_detail> { Line("C" + sheetNo, 1, 11, -2, returnedPrice) };
+            DialogResult shown = DialogResult.None;
+            string change = null;
+            RunPay(SellWay.SwapGoods, details, returned, sheetNo, tendered, ref shown, ref change);
+
+            Assert.True(DialogResult.OK == shown, "closed with " + shown + "; messages: " + string.Join(" | ", messages));
+            Assert.Equal(expectedMessages, string.Join(" | ", messages));
+            Assert.Equal(expectedAsked, asked);
+            Assert.Equal(expectedChange, change);
+            Assert.Equal("11:11.80", Column(Select(DbOperate.Up, "select sheet_type || ':' || printf('%.2f', real_amt) as m from pos_master where sheet_no='" + sheetNo + "'"), "m"));
+            Assert.Equal(expectedPays, Pays(sheetNo));
+            decimal back = 2 * returnedPrice;
+            Assert.Equal("31:" + (-back).ToString("0.00"), Column(Select(DbOperate.Up, "select sheet_type || ':' || printf('%.2f', real_amt) as m from pos_master where sheet_no='C" + sheetNo + "'"), "m"));
+            Assert.Equal("100:" + (-back).ToString("0.00"), Pays("C" + sheetNo));
+        }
+
+        private string Prepare()
         {
             Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
             Exec(DbOperate.Down, "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(7,'100','人民币','1',1)");
@@ -38,35 +89,18 @@ namespace BackEnd.Tests.CloudPOS
             SysPara.Trade = PosTrade.超市版;
             SysPara.Net = false;
             SysPara.VipNet = false;
-            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
-            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
-            Xml.SaveConfig(new SetupSet());
-            SysPara.RefreshSetup();
+            return "002275" + DateTime.Now.ToString("yyMMdd") + "00001";
+        }
 
-            string sheetNo = "002275" + DateTime.Now.ToString("yyMMdd") + "00001";
-            // The lines as the sale screen's GetSaleDetail gives them: 2 x 2.50 and 1 x 7.50.
-            var details = new List<pos_detail>
-            {
-                new pos_detail { softid = "7", sheet_no = sheetNo, sheet_sort = 1, item_id = 11, item_subno = "10001", item_name = "矿泉水", unit_no = "瓶", sub_qty = 2, org_prc = 2.5M, real_prc = 2.5M, org_amt = 5M, real_amt = 5M, sell_way = "A", vip_integral = 0, allowZK = true },
-                new pos_detail { softid = "7", sheet_no = sheetNo, sheet_sort = 2, item_id = 12, item_subno = "10002", item_name = "面包", unit_no = "个", sub_qty = 1, org_prc = 7.5M, real_prc = 7.5M, org_amt = 7.5M, real_amt = 7.5M, sell_way = "A", vip_integral = 0, allowZK = true }
-            };
-            DialogResult shown = DialogResult.None;
-            string change = null;
-            try
-            {
-                RunPay(details, sheetNo, "20", ref shown, ref change);
-            }
-            finally
-            {
-                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
-            }
+        /// <summary>A line as the sale screen's GetSaleDetail gives it.</summary>
+        private static pos_detail Line(string sheetNo, int sort, int itemId, decimal qty, decimal price)
+        {
+            return new pos_detail { softid = "7", sheet_no = sheetNo, sheet_sort = sort, item_id = itemId, item_subno = "1000" + (itemId - 10), item_name = itemId == 11 ? "矿泉水" : "面包", unit_no = "个", sub_qty = qty, org_prc = price, real_prc = price, org_amt = qty * price, real_amt = qty * price, sell_way = "A", vip_integral = 0, allowZK = true };
+        }
 
-            Assert.True(DialogResult.OK == shown, "closed with " + shown + "; messages: " + string.Join(" | ", messages));
-            Assert.Equal("7.50", change);
-            Assert.Equal("12.50", Money(Column(Select(DbOperate.Up, "select real_amt from pos_master where sheet_no='" + sheetNo + "'"), "real_amt")));
-            Assert.Equal("11,12", Column(Select(DbOperate.Up, "select item_id from pos_detail where sheet_no='" + sheetNo + "' order by sheet_sort"), "item_id"));
-            // The cash rows: the 20 tendered and the 7.50 given back.
-            Assert.Equal("100:20.00,100:-7.50", Column(Select(DbOperate.Up, "select pay_way || ':' || printf('%.2f', pay_amt) as p from pos_pay where sheet_no='" + sheetNo + "' order by sheet_sort"), "p"));
+        private static string Pays(string sheetNo)
+        {
+            return Column(Select(DbOperate.Up, "select pay_way || ':' || printf('%.2f', pay_amt) as p from pos_pay where sheet_no='" + sheetNo + "' order by sheet_sort"), "p");
         }
 
         private static string Money(string value)
@@ -76,10 +110,15 @@ namespace BackEnd.Tests.CloudPOS
 
         /// <summary>
         /// Shows the pay screen on its own thread as the sale screen does (ShowDialog); a timer
-        /// there types the tendered amount and presses Enter, notes and closes each message box.
+        /// there types the tendered amount and presses Enter, notes and closes each message box (a
+        /// question asking to 确认 answered 是). An exchange's returned lines come with their amount.
         /// </summary>
-        private void RunPay(List<pos_detail> details, string sheetNo, string tendered, ref DialogResult shown, ref string change)
+        private void RunPay(SellWay sellWay, List<pos_detail> details, List<pos_detail> returned, string sheetNo, string tendered, ref DialogResult shown, ref string change)
         {
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            Xml.SaveConfig(new SetupSet());
+            SysPara.RefreshSetup();
             DialogResult result = DialogResult.None;
             string zhaol = null;
             Exception error = null;
@@ -87,20 +126,20 @@ namespace BackEnd.Tests.CloudPOS
             {
                 try
                 {
-                    using (FrmPayNew frm = new FrmPayNew(SellWay.Sale, null))
+                    using (FrmPayNew frm = new FrmPayNew(sellWay, null))
                     {
                         frm.ItemDiscount += (disType, disrebate, itemControls, bakDis) => new FrmPayNew.DiscountItemInfo { details = details };
                         frm.SaleDetail = details;
-                        frm.payable = 12.5M;
-                        frm.disPayable = 12.5M;
+                        frm.payable = frm.disPayable = details.Sum(d => d.real_amt.Value);
                         frm.SheetNo = sheetNo;
                         frm.VipNo = string.Empty;
                         frm.ReMark = string.Empty;
                         frm.ScanBarcode = string.Empty;
-                        frm.OrgSheetNo = string.Empty;
+                        frm.OrgSheetNo = returned == null ? string.Empty : "002275" + DateTime.Now.ToString("yyMMdd") + "00000";
                         frm.PosPay = new List<pos_pay>();
                         frm.isPickUpOrder = false;
-                        frm.totalAmt = 0;
+                        frm.ChangeDetail = returned;
+                        frm.totalAmt = returned == null ? 0 : -returned.Sum(d => d.real_amt.Value);
                         frm.vip_no_history = string.Empty;
                         bool typed = false;
                         var timer = new WinTimer { Interval = 200 };
@@ -111,7 +150,8 @@ namespace BackEnd.Tests.CloudPOS
                             if (box != null)
                             {
                                 messages.Add(((FrmMessage3)box).msg);
-                                box.Close();
+                                if (((FrmMessage3)box).msg.Contains("确认")) box.DialogResult = DialogResult.Yes;
+                                else box.Close();
                                 return;
                             }
                             if (!frm.Visible) return;
@@ -119,6 +159,7 @@ namespace BackEnd.Tests.CloudPOS
                             if (!typed)
                             {
                                 typed = true;
+                                asked = Field<Label>(frm, "lblDais").Text;
                                 Field<UserAmt>(frm, "uPayAmt").sale_amt = tendered;
                                 frm.BeginInvoke((Action)(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { new KeyEventArgs(Keys.Enter) })));
                             }
@@ -128,7 +169,8 @@ namespace BackEnd.Tests.CloudPOS
                                 frm.Close();
                             }
                         };
-                        frm.Shown += delegate { timer.Start(); };
+                        // Started before the screen shows: its Shown handler settles an exchange, asking first.
+                        timer.Start();
                         result = frm.ShowDialog();
                         zhaol = Field<Label>(frm, "lblZhaol").Text;
                         timer.Stop();
@@ -142,7 +184,9 @@ namespace BackEnd.Tests.CloudPOS
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the pay screen did not close");
+            bool closed = thread.Join(TimeSpan.FromSeconds(60));
+            if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+            Assert.True(closed, "the pay screen did not close");
             if (error != null) throw new Exception(error.Message + "; messages: " + string.Join(" | ", messages), error);
             shown = result;
             change = zhaol;

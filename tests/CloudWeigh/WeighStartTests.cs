@@ -43,31 +43,19 @@ namespace BackEnd.Tests.CloudWeigh
         public void LoadingScreen_OfflineLogin_WeighedAndScannedItems_PayCash_SavesTheSale()
         {
             LocalData();
-            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
-            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
             SetupSet setup = new SetupSet();
             // The scale shown on the sale screen (the weight panel) is a 容大AURORA-Y2 on COM1.
             setup.SelScaleShow = new SelScaleSet { scalgeName = "容大AURORA-Y2", IsShowMain = true, SerialPort = "COM1", BaudRate = "9600" };
             // Receipts print through the driver, to the receipt queue at the local port.
             setup.setupPrintSet = new SetupPrintSet { PrintType = PrintMode.DrivePost, PrinterName = ReceiptPrinter.Queue, IsPrint = true, IsNormalPrint = true };
-            Xml.SaveConfig(setup);
-            SysPara.RefreshSetup();
             // The scale on the till: 1.250 kg of apples lie steady on its platter.
             EBRongDa.Attached = 1250;
-            // The service addresses the edition's App.config holds (the sale screen's network check tries Service,
-            // then Service2-4), at the central-service replacement's address, where nothing listens here: offline.
-            string[] keys = { "Service", "Service2", "Service3", "Service4" };
-            string[] services = keys.Select(k => ConfigurationManager.AppSettings[k]).ToArray();
-            foreach (string key in keys) FoodPosServer.SetAppSetting(key, EncryptUtil.Encrypt(CentralServer.Url));
             string sheetNo = null, weight = null, tiles = null;
             string[] receipts;
             using (ReceiptPrinter printer = new ReceiptPrinter())
             try
             {
-                Run(
-                    Offline(),
-                    Login<WeighLogin>(),
-                    Wait(() => Open<WeighMain>() != null),
+                RunOffline(setup,
                     // The weight panel shows the scale's steady reading.
                     Wait(() => (weight = Scale(Open<WeighMain>()).lblWeight.Text) == "1.250"),
                     Wait(() => Tile(12) != null),
@@ -77,24 +65,12 @@ namespace BackEnd.Tests.CloudWeigh
                     Wait(() => WeighMain.listUserItem.Count == 1),
                     Do(() => Scan("6900000000017")),
                     Wait(() => WeighMain.listUserItem.Count == 2),
-                    Do(() => sheetNo = Field<Label>(Open<WeighMain>(), "lblSheetNo").Text.Replace("-", "")),
-                    Do(() => ControlClick.Click(Field<Control>(Open<WeighMain>(), "bntPay"))),
-                    Wait(() => Open<WeighPay>() != null),
-                    Do(() =>
-                    {
-                        WeighPay pay = Open<WeighPay>();
-                        Field<UserAmt>(pay, "uPayAmt").sale_amt = "50";
-                        ControlClick.Click(Field<Control>(pay, "btnPay"));
-                    }),
-                    Wait(() => Open<WeighPay>() == null && WeighMain.listUserItem.Count == 0));
+                    Pay(no => sheetNo = no, "50"));
                 receipts = printer.WaitFor(1);
             }
             finally
             {
                 EBRongDa.Attached = null;
-                for (int i = 0; i < keys.Length; i++) FoodPosServer.SetAppSetting(keys[i], services[i]);
-                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
-                SysPara.RefreshSetup();
             }
 
             Assert.Equal("1.250", weight);
@@ -107,6 +83,76 @@ namespace BackEnd.Tests.CloudWeigh
             Assert.Equal("12:1.25:37.50,11:1:2.50", Column(Select(DbOperate.Up, "select item_id || ':' || cast(sub_qty as text) || ':' || printf('%.2f', real_amt) as d from pos_detail where sheet_no='" + sheetNo + "' order by sheet_sort"), "d"));
             // The cash rows: the 50 tendered and the 10 given back.
             Assert.Equal("100:50.00,100:-10.00", Column(Select(DbOperate.Up, "select pay_way || ':' || printf('%.2f', pay_amt) as p from pos_pay where sheet_no='" + sheetNo + "' order by sheet_sort"), "p"));
+        }
+
+        /// <summary>
+        /// 商品退货 (更多 → S) puts the sale screen in return mode: the bottle scanned then is saved as a return sheet
+        /// (type 31) with a negative amount, and the cash goes back.
+        /// </summary>
+        [Fact]
+        public void LoadingScreen_OfflineLogin_ReturnMode_SavesAReturn()
+        {
+            LocalData();
+            Exec(DbOperate.Down, "update sys_role set pos_grant='A1,AD' where softid=7");
+            string sheetNo = null;
+            RunOffline(new SetupSet(),
+                Do(() => ControlClick.Click(Field<Control>(Open<WeighMain>(), "btnMore"))),
+                Wait(() => Open<Form>("FrmMore") != null),
+                Do(() => ControlClick.Click(Field<Control>(Open<Form>("FrmMore"), "btnReturn"))),
+                Wait(() => Field<Label>(Open<WeighMain>(), "lblMianSheetno").Text == "退货单:"),
+                Do(() => Scan("6900000000017")),
+                Wait(() => WeighMain.listUserItem.Count == 1),
+                Pay(no => sheetNo = no, null));
+
+            Assert.Empty(messages);
+            Assert.Equal("31:-2.50", Column(Select(DbOperate.Up, "select sheet_type || ':' || printf('%.2f', real_amt) as m from pos_master where sheet_no='" + sheetNo + "'"), "m"));
+            Assert.Equal("100:-2.50", Column(Select(DbOperate.Up, "select pay_way || ':' || printf('%.2f', pay_amt) as p from pos_pay where sheet_no='" + sheetNo + "' order by sheet_sort"), "p"));
+        }
+
+        /// <summary>
+        /// Logs in offline with these settings (Config.xml kept) and takes the steps on the sale screen.
+        /// </summary>
+        private void RunOffline(SetupSet setup, params object[] steps)
+        {
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            Xml.SaveConfig(setup);
+            SysPara.RefreshSetup();
+            // The service addresses the edition's App.config holds (the sale screen's network check tries Service,
+            // then Service2-4), at the central-service replacement's address, where nothing listens here: offline.
+            string[] keys = { "Service", "Service2", "Service3", "Service4" };
+            string[] services = keys.Select(k => ConfigurationManager.AppSettings[k]).ToArray();
+            foreach (string key in keys) FoodPosServer.SetAppSetting(key, EncryptUtil.Encrypt(CentralServer.Url));
+            try
+            {
+                Run(Offline(), Login<WeighLogin>(), Wait(() => Open<WeighMain>() != null), Steps(steps));
+            }
+            finally
+            {
+                for (int i = 0; i < keys.Length; i++) FoodPosServer.SetAppSetting(keys[i], services[i]);
+                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+                SysPara.RefreshSetup();
+            }
+        }
+
+        /// <summary>
+        /// 结算 on the sale screen, the amount tendered (or the one shown) paid in cash there; the sheet number noted.
+        /// </summary>
+        private static Delegate[] Pay(Action<string> sheetNo, string tendered)
+        {
+            return new[]
+            {
+                Do(() => sheetNo(Field<Label>(Open<WeighMain>(), "lblSheetNo").Text.Replace("-", ""))),
+                Do(() => ControlClick.Click(Field<Control>(Open<WeighMain>(), "bntPay"))),
+                Wait(() => Open<WeighPay>() != null),
+                Do(() =>
+                {
+                    WeighPay pay = Open<WeighPay>();
+                    if (tendered != null) Field<UserAmt>(pay, "uPayAmt").sale_amt = tendered;
+                    ControlClick.Click(Field<Control>(pay, "btnPay"));
+                }),
+                Wait(() => Open<WeighPay>() == null && WeighMain.listUserItem.Count == 0)
+            };
         }
 
         /// <summary>
