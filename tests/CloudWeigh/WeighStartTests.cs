@@ -62,16 +62,7 @@ namespace BackEnd.Tests.CloudWeigh
                         Wait(() => WeighMain.listUserItem.Count == 1),
                         Do(() => Scan("6900000000017")),
                         Wait(() => WeighMain.listUserItem.Count == 2),
-                        Do(() => sheetNo = Field<Label>(Open<WeighMain>(), "lblSheetNo").Text.Replace("-", "")),
-                        Do(() => ControlClick.Click(Field<Control>(Open<WeighMain>(), "bntPay"))),
-                        Wait(() => Open<WeighPay>() != null),
-                        Do(() =>
-                        {
-                            WeighPay pay = Open<WeighPay>();
-                            Field<UserAmt>(pay, "uPayAmt").sale_amt = "50";
-                            ControlClick.Click(Field<Control>(pay, "btnPay"));
-                        }),
-                        Wait(() => Open<WeighPay>() == null && WeighMain.listUserItem.Count == 0));
+                        Pay(no => sheetNo = no, "50"));
                     receipts = printer.WaitFor(1);
                 }
             });
@@ -111,6 +102,32 @@ namespace BackEnd.Tests.CloudWeigh
         }
 
         /// <summary>
+        /// 商品退货 (更多 → S) puts the sale screen in return mode: the bottle scanned then is saved as a return sheet
+        /// (type 31) with a negative amount, and the cash goes back.
+        /// </summary>
+        [Fact]
+        public void LoadingScreen_OfflineLogin_ReturnMode_SavesAReturn()
+        {
+            string sheetNo = null;
+            Till(false, () =>
+            {
+                Exec(DbOperate.Down, "update sys_role set pos_grant='A1,AD' where softid=7");
+                Run(Offline(), Login<WeighLogin>(), Wait(() => Open<WeighMain>() != null),
+                    Do(() => ControlClick.Click(Field<Control>(Open<WeighMain>(), "btnMore"))),
+                    Wait(() => Open<Form>("FrmMore") != null),
+                    Do(() => ControlClick.Click(Field<Control>(Open<Form>("FrmMore"), "btnReturn"))),
+                    Wait(() => Field<Label>(Open<WeighMain>(), "lblMianSheetno").Text == "退货单:"),
+                    Do(() => Scan("6900000000017")),
+                    Wait(() => WeighMain.listUserItem.Count == 1),
+                    Pay(no => sheetNo = no, null));
+            });
+
+            Assert.Empty(messages);
+            Assert.Equal("31:-2.50", Column(Select(DbOperate.Up, "select sheet_type || ':' || printf('%.2f', real_amt) as m from pos_master where sheet_no='" + sheetNo + "'"), "m"));
+            Assert.Equal("100:-2.50", Column(Select(DbOperate.Up, "select pay_way || ':' || printf('%.2f', pay_amt) as p from pos_pay where sheet_no='" + sheetNo + "' order by sheet_sort"), "p"));
+        }
+
+        /// <summary>
         /// The till of LocalData with a 容大AURORA-Y2 scale on COM1, shown on the sale screen or not, on which 1.250 kg of
         /// apples lie steady; receipts through the driver to the receipt queue; the central service's addresses where
         /// nothing answers. Then run, and all put back.
@@ -142,6 +159,26 @@ namespace BackEnd.Tests.CloudWeigh
                 if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
                 SysPara.RefreshSetup();
             }
+        }
+
+        /// <summary>
+        /// 结算 on the sale screen, the amount tendered (or the one shown) paid in cash there; the sheet number noted.
+        /// </summary>
+        private static Delegate[] Pay(Action<string> sheetNo, string tendered)
+        {
+            return new[]
+            {
+                Do(() => sheetNo(Field<Label>(Open<WeighMain>(), "lblSheetNo").Text.Replace("-", ""))),
+                Do(() => ControlClick.Click(Field<Control>(Open<WeighMain>(), "bntPay"))),
+                Wait(() => Open<WeighPay>() != null),
+                Do(() =>
+                {
+                    WeighPay pay = Open<WeighPay>();
+                    if (tendered != null) Field<UserAmt>(pay, "uPayAmt").sale_amt = tendered;
+                    ControlClick.Click(Field<Control>(pay, "btnPay"));
+                }),
+                Wait(() => Open<WeighPay>() == null && WeighMain.listUserItem.Count == 0)
+            };
         }
 
         /// <summary>
