@@ -1,7 +1,8 @@
 -- Base schema of the kitchen-print service's back-office database (PosData/Down.pos), which the first
 -- commit does not hold: the parameter table that 011's DalUpgrade reads its version from, the
--- operators of the local login (011 DalSysOper) and the items and classes that the kitchen tickets
--- name (011 DalSale, DalItem). DalUpgrade creates the rest (roles, kitchens, printers, print styles,
+-- operators of the local login (011 DalSysOper), the items and classes that the kitchen tickets
+-- name (011 DalSale, DalItem) and the download list (cm_trans) that DalUpgrade fills and 044's
+-- download (FrmDownData) reads and moves on. DalUpgrade creates the rest (roles, kitchens, printers, print styles,
 -- tastes) at the first start. Down.pos is made from this file with `sqlite3 Down.pos < Down.sql`.
 create table sys_param(
    softid int not null, sys_id varchar(20) not null, sys_value varchar(254), is_disp varchar(1),
@@ -17,3 +18,6 @@ create table bi_item(
 create table bi_cls(
    softid int not null, cls_no varchar(20) not null, cls_name varchar(50),
    primary key (softid, cls_no));
+create table cm_trans(
+   softid int not null, branch_no varchar(6) not null, table_id varchar(50) not null, IsBranch int default 0,
+   up_flag int default 0, down_flag int default -1, can_up int default 0, can_down int default 1);

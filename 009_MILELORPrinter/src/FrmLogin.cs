@@ -10,7 +10,8 @@ namespace MILELOR.Printer
     /// <summary>
     /// Login of the kitchen-print service, written from its callers (FrmLoading, FrmDownLoadUpdate):
     /// it hides the form that opened it, logs the operator in through BizSysOper (the server when
-    /// online, the local database when not), keeps the login in SysPara and opens the main window.
+    /// online, the local database when not), keeps the login in SysPara, online downloads what the
+    /// server has for it (FrmDownData, as the Cloud logins do) and opens the main window.
     /// Closing the main window ends the program.
     /// </summary>
     public class FrmLogin : FrmBase
@@ -116,6 +117,11 @@ namespace MILELOR.Printer
             SysPara.sGrant = loginResult.sGrant;
             SysPara.Pwd = userInfo.sUserPwd;
             Log.WriteDebug(typeof(FrmLogin), "登录成功:" + SysPara.softid + "," + SysPara.operId);
+            if (SysPara.Net)
+            {
+                MILELOR.Cloud.POS.Transfer.Model.Result down = new MILELOR.Cloud.POS.Transfer.BizDownData().IsDownData(SysPara.svrAddr, SysPara.Key, SysPara.BranchNo, SysPara.softid.ToString());
+                if (down.bResult && new FrmDownData().ShowDialog() == DialogResult.No) return;
+            }
             Hide();
             new FrmMain().ShowDialog();
             Application.Exit();

@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using MILELOR.Printer.BLL;
+using MILELOR.Printer.BLL.WcfSrv;
 using MILELOR.Printer.Model;
 using MILELOR.Printer.Proxy;
 using MILELOR.Utility;
@@ -16,7 +18,8 @@ namespace MILELOR.Printer
     /// not hold. It opens the print service (SrvProxy.StartPrintSrv at the PrintSrvIp/PrintSrvPort
     /// settings; the POS posts its orders to PrintSrv/Printer), hands the pending orders of this
     /// soft id to PrintThread every few seconds, lists PrintThread's messages and orders, and opens
-    /// the style settings of the print format chosen in its list and the printed-order list.
+    /// the style settings of the print format chosen in its list and the printed-order list, whose
+    /// 重打 puts the orders ticked there back among the pending ones.
     /// </summary>
     public class FrmMain : FrmBase
     {
@@ -92,6 +95,7 @@ namespace MILELOR.Printer
             PrintThread.ShowMsg += PrintThread_ShowMsg;
             PrintThread.IngGridViewNew += PrintThread_IngGridViewNew;
             PrintThread.AddGridViewFinish += PrintThread_AddGridViewFinish;
+            FrmOrderList.AddGridViewListAgain += FrmOrderList_AddGridViewListAgain;
 
             // The kitchen print formats of this soft id; the style screen opens on the chosen one.
             cmbPrintStyle.DataSource = BizCookroomManage.SelectPrintStyle(SysPara.softid);
@@ -164,6 +168,19 @@ namespace MILELOR.Printer
             }));
         }
 
+        /// <summary>
+        /// 重打: each printed order goes back from the archive to the pending orders (its lines marked
+        /// 重打未打印), which the next round prints.
+        /// </summary>
+        private void FrmOrderList_AddGridViewListAgain(List<pos_master> posList)
+        {
+            foreach (pos_master pos in posList)
+            {
+                SaveReturnResult result = new QianTaiXiaoShouBLL().SaveDataTo(pos.softid.ToString(), pos.sheet_no, "重打");
+                AddMsg("单号 " + pos.sheet_no + (result.boolReturn ? " 重打" : " 重打失败:" + result.message));
+            }
+        }
+
         private void AddMsg(string msg)
         {
             Invoke(new ThreadStart(() =>
@@ -197,6 +214,7 @@ namespace MILELOR.Printer
             PrintThread.ShowMsg -= PrintThread_ShowMsg;
             PrintThread.IngGridViewNew -= PrintThread_IngGridViewNew;
             PrintThread.AddGridViewFinish -= PrintThread_AddGridViewFinish;
+            FrmOrderList.AddGridViewListAgain -= FrmOrderList_AddGridViewListAgain;
         }
     }
 }

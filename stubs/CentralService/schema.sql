@@ -61,7 +61,8 @@ create table vip_typeinfo(
    softid int not null, viptype_no varchar(3) not null, viptype_name varchar(60), sale_way varchar(2),
    discount decimal(24,8), is_integral varchar(1), pay_rate decimal(24,8), is_spare varchar(1),
    last_change int not null default 0, primary key (softid, viptype_no));
--- 009's kitchen print formats and kitchen styles (SavePrintFormat, SaveKitchenStyle), handed down like the rest.
+-- 009's kitchen print formats and kitchen styles (SavePrintFormat, SaveKitchenStyle), handed down like the rest, and
+-- the classes each kitchen prints (bi_cookroom_setup, by which 009 routes a dish to its kitchen).
 create table bi_printinfo(
    softid int not null, print_no varchar(20) not null, print_name varchar(60), print_text text,
    print_status varchar(2), temp_type varchar(2), temp_len int, last_change int not null default 0,
@@ -73,6 +74,9 @@ create table bi_cookroom(
    print_id varchar(100), print_port varchar(100), baud_rate varchar(20), print_agreement varchar(20),
    other_agreement varchar(20), databits int, stopbits int, print_model varchar(20), last_date datetime,
    last_change int not null default 0, primary key (softid, cookroom_no));
+create table bi_cookroom_setup(
+   softid int not null, sect_no varchar(2) not null, cls_no varchar(15) not null, cookroom_no varchar(3) not null,
+   last_date datetime, last_change int not null default 0, primary key (softid, sect_no, cls_no, cookroom_no));
 -- The 套打 (template print) field dictionary: the tables and fields a till's template print fills and its settings'
 -- designers offer (036 BizPrintTD, 042 FrmSetupNew), of a trade (pos_trade) or of every trade ('All'), in the order
 -- the back office enters them.
@@ -131,6 +135,10 @@ create trigger bi_cookroom_ins after insert on bi_cookroom when new.last_change 
    update bi_cookroom set last_change = (select max(last_change) + 1 from bi_cookroom) where rowid = new.rowid; end;
 create trigger bi_cookroom_upd after update on bi_cookroom when new.last_change = old.last_change begin
    update bi_cookroom set last_change = (select max(last_change) + 1 from bi_cookroom) where rowid = new.rowid; end;
+create trigger bi_cookroom_setup_ins after insert on bi_cookroom_setup when new.last_change = 0 begin
+   update bi_cookroom_setup set last_change = (select max(last_change) + 1 from bi_cookroom_setup) where rowid = new.rowid; end;
+create trigger bi_cookroom_setup_upd after update on bi_cookroom_setup when new.last_change = old.last_change begin
+   update bi_cookroom_setup set last_change = (select max(last_change) + 1 from bi_cookroom_setup) where rowid = new.rowid; end;
 create trigger bw_tab_fielddesc_ins after insert on bw_tab_fielddesc when new.last_change = 0 begin
    update bw_tab_fielddesc set last_change = (select max(last_change) + 1 from bw_tab_fielddesc) where rowid = new.rowid; end;
 create trigger bw_tab_fielddesc_upd after update on bw_tab_fielddesc when new.last_change = old.last_change begin

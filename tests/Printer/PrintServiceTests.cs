@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.DBUtility;
@@ -15,6 +16,7 @@ using MILELOR.Printer.Proxy;
 using MILELOR.Printer;
 using MILELOR.Utility;
 using BackEnd.Tests.CentralService;
+using BackEnd.Tests.FoodPOS;
 using Xunit;
 using Cloud = MILELOR.Cloud.POS.Model;
 
@@ -297,24 +299,139 @@ namespace BackEnd.Tests.Printer
             printer.Start();
             try
             {
-                var ticket = System.Threading.Tasks.Task.Run(() =>
-                {
-                    using (TcpClient client = printer.AcceptTcpClient())
-                    using (var sent = new MemoryStream())
-                    {
-                        client.GetStream().CopyTo(sent);
-                        return Encoding.Default.GetString(sent.ToArray());
-                    }
-                });
+                Task<string[]> ticket = Tickets(printer, 1);
                 send();
                 new PrintThread().RunInThread(BizOrderManage.SelectMaster(7));
                 Assert.True(ticket.Wait(10000));
-                return ticket.Result;
+                return ticket.Result[0];
             }
             finally
             {
                 printer.Stop();
             }
+        }
+
+        /// <summary>The next count tickets the kitchen's printer receives, one a connection.</summary>
+        private static Task<string[]> Tickets(TcpListener printer, int count)
+        {
+            return Task.Run(() => Enumerable.Range(0, count).Select(i =>
+            {
+                using (TcpClient client = printer.AcceptTcpClient())
+                using (var sent = new MemoryStream())
+                {
+                    client.GetStream().CopyTo(sent);
+                    return Encoding.Default.GetString(sent.ToArray());
+                }
+            }).ToArray());
+        }
+
+        /// <summary>
+        /// The main window's job with the kitchen's printer at 127.0.0.3:9100 listening for count tickets: the screens
+        /// opened by open take the steps, the last of which waits for the tickets and the round that archives them.
+        /// </summary>
+        private static string[] MainWindowTickets(int count, Func<Form> open, Func<Task<string[]>, ScreenSteps> steps)
+        {
+            var printer = new TcpListener(IPAddress.Parse("127.0.0.3"), 9100);
+            printer.Start();
+            try
+            {
+                Task<string[]> tickets = Tickets(printer, count);
+                steps(tickets).Wait("the tickets printed and the orders archived", () => tickets.IsCompleted && BizOrderManage.SelectMaster(7).Rows.Count == 0)
+                    .Run(open, 60);
+                return tickets.Result;
+            }
+            finally
+            {
+                printer.Stop();
+            }
+        }
+
+        private static ScreenSteps Steps()
+        {
+            return new ScreenSteps { MessageText = f => f is FrmMessage3 ? ((FrmMessage3)f).msg : null };
+        }
+
+        /// <summary>
+        /// 订单查询's 重打 (009 FrmOrderList, opened from the main window): the two printed orders ticked there go back
+        /// to the main window's print round, which prints them again on the kitchen's printer.
+        /// </summary>
+        [Fact]
+        public void OrderList_PrintAgain_TheTickedOrdersPrintAgain()
+        {
+            string[] sheets = { "00700126121400007", "00700126121400008" };
+            StyleSavedForTheKitchen();
+            KitchenTicket("127.0.0.3", () => { foreach (string sheet in sheets) Assert.True(JsonHelp.ToObject<Result>(Post(Sale(sheet, "11"))).bResult); });
+            Assert.Equal(2, BizOrderManage.SelectMasterbak(7).Rows.Count);
+
+            Func<DataGridView> grid = () => ScreenSteps.Field<DataGridView>(ScreenSteps.Open("FrmOrderList"), "dgvPrintFinish");
+            string[] again = MainWindowTickets(2, () => new FrmMain(), tickets => Steps()
+                .Do("订单查询", () => ScreenSteps.Field<Button>(ScreenSteps.Open("FrmMain"), "btnOrders").PerformClick())
+                .Wait("the printed orders", () => ScreenSteps.Open("FrmOrderList") != null && grid().Rows.Count == 2)
+                .Do("both ticked, 重打", () =>
+                {
+                    foreach (DataGridViewRow row in grid().Rows) row.Cells["cCheck"].Value = true;
+                    ControlClick.Click(ScreenSteps.Field<Control>(ScreenSteps.Open("FrmOrderList"), "btnPrintAgain"));
+                })
+                .Do("closed", () => ScreenSteps.Open("FrmOrderList").Close()));
+
+            foreach (string sheet in sheets) Assert.Contains(again, t => t.Contains("单号:" + sheet + "\r\n"));
+        }
+
+        /// <summary>The login as the loading window opens it (which it hides).</summary>
+        private static FrmLogin LoginFromTheLoadingWindow(out FrmLogin login)
+        {
+            Form loading = new Form();
+            Assert.NotEqual(IntPtr.Zero, loading.Handle);
+            return login = new FrmLogin(loading);
+        }
+
+        /// <summary>
+        /// A fresh 009's online login (FrmLogin against the central-service replacement) downloads what the back office
+        /// set up, as the Cloud logins do (044 BizDownData in 009's FrmDownData): the operator, the format, the dish and
+        /// the kitchen that takes its class; the main window it opens then prints a till's order by them on the
+        /// kitchen's printer.
+        /// </summary>
+        [Fact]
+        public void FreshOnlineLogin_DownloadsTheKitchen_ByWhichAnOrderPrints()
+        {
+            const string sheet = "00700126121400009";
+            // The format's layout as the style screen saves it, moved from here to the back office's store.
+            StyleSavedForTheKitchen();
+            string layout = Column(Select(DbOperate.Down, "select print_text from bi_printinfo where softid=7"), "print_text");
+            Exec(DbOperate.Down, "delete from bi_printinfo", "delete from bi_item", "delete from bi_cookroom", "delete from bi_cookroom_setup");
+            CentralServer.Company(7);
+            CentralServer.Sql(
+                "insert or replace into bi_item(softid,item_id,item_name,unit_no,cls_no,item_status) values(7,11,'noodles','bowl','01','1')",
+                "insert or replace into bi_printinfo(softid,print_no,print_name,print_text,temp_type,temp_len) values(7,'01','hot','" + layout + "','58',32)",
+                "insert or replace into bi_cookroom(softid,cookroom_no,cookroom_name,branch_no,print_no,cookroom_rule,print_num,print_type,print_id,print_model) values(7,'001','hot','0001','01','1',1,'02','127.0.0.3','智百威 ZBW325-L')",
+                "insert or replace into bi_cookroom_setup(softid,sect_no,cls_no,cookroom_no) values(7,'01','01','001')",
+                "insert or ignore into cm_trans(softid,table_id) values(-1,'bi_printinfo'),(-1,'bi_cookroom'),(-1,'bi_cookroom_setup')");
+            SysPara.svrAddr = CentralServer.Url;
+            SysPara.Net = true;
+            FrmLogin login = null;
+            string[] tickets;
+            try
+            {
+                tickets = MainWindowTickets(1, () => LoginFromTheLoadingWindow(out login), printed => Steps()
+                    .Do("log in", () =>
+                    {
+                        ScreenSteps.Field<TextBox>(login, "txtSoftid").Text = "7";
+                        ScreenSteps.Field<TextBox>(login, "txtUser").Text = "1002";
+                        ScreenSteps.Field<TextBox>(login, "txtPwd").Text = "123";
+                        ScreenSteps.Field<Button>(login, "btnLogin").PerformClick();
+                    })
+                    .Wait("the main window", () => ScreenSteps.Open("FrmMain") != null)
+                    .Do("a till's order", () => Assert.True(JsonHelp.ToObject<Result>(Post(Sale(sheet, "11"))).bResult)));
+            }
+            finally
+            {
+                SysPara.Net = false;
+                SysPara.svrAddr = null;
+            }
+
+            Assert.Contains("单号:" + sheet + "\r\n", Assert.Single(tickets));
+            Assert.Contains("1.noodles", tickets[0]);
+            Assert.Equal("1002", Column(Select(DbOperate.Down, "select oper_id from sys_oper where softid=7"), "oper_id"));
         }
 
         /// <summary>
