@@ -540,6 +540,7 @@ namespace MILELOR.Cloud.POS.Food
             SysPara.IsVisibleSFZF = this.vPayController.IsSFZFVisible("34", ref vpay_lib_index);
             SysPara.vpay_lib = vpay_lib_index;
             SysPara.IsFastPay = this.vPayController.IsScanfastVisible("34");
+            MILELOR.Cloud.POS.Pub.Common.ParamHelper.SetParamForVPay(BizPay.GetPayInfo());
         }
 
         bool GetLocalJh()

@@ -44,7 +44,7 @@ namespace MILELOR.Food.DesignatedDishes
         private void btnOK_Click(object sender, EventArgs e)
         {
             decimal qty;
-            if (!decimal.TryParse(txtQty.Text.Trim(), out qty) || qty <= 0)
+            if (!decimal.TryParse(txtQty.Text.Trim(), out qty) || qty < 0)
             {
                 MessageBoxEx.Show("请输入正确的数量！");
                 return;

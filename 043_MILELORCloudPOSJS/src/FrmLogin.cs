@@ -525,6 +525,7 @@ namespace MILELOR.Cloud.POS.JS
             SysPara.IsVisibleSFZF = vPayController.IsSFZFVisible(Utils.ToStringEx((int)POS_BUSSTYPE.支付消费), ref vpay_lib);
             SysPara.vpay_lib = vpay_lib;
             SysPara.IsFastPay = vPayController.IsScanfastVisible(Utils.ToStringEx((int)POS_BUSSTYPE.支付消费));
+            MILELOR.Cloud.POS.Pub.Common.ParamHelper.SetParamForVPay(BizPay.GetPayInfo());
         }
  
         private bool GetLocalJh()

@@ -148,6 +148,7 @@ namespace MILELOR.Cloud.POS
             string code = string.Empty;
             SysPara.IsVisibleSFZF = vPayController.IsSFZFVisible("73", ref code);
             SysPara.IsFastPay = vPayController.IsScanfastVisible("73");
+            Pub.Common.ParamHelper.SetParamForVPay(payInfo);
         }
 
         protected override void KeyEsc()

@@ -8,6 +8,7 @@ using BackEnd.Tests.CloudPOS;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Food;
 using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Pub;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
 using Xunit;
@@ -75,6 +76,16 @@ namespace BackEnd.Tests.CloudPOSFood
         }
 
         /// <summary>
+        /// The member screen's 储值[F4] after an offline login: its top-up screen (042 FrmVipStoreNewNew) opens on the
+        /// member, with the pay settings the login keeps (SysPara.VPayInfo, as 064's login sets them).
+        /// </summary>
+        [Fact]
+        public void LoadingScreen_OfflineLogin_MemberTopUpOpens()
+        {
+            Assert.True(Run(till => till.MemberTopUp()));
+        }
+
+        /// <summary>
         /// The job on the till, in a domain of its own (which goes once its screens have closed, as the program's process
         /// ends), on the local database as the Main's CreateLocalDB makes it (the shipped PosData.rar unpacked) with what
         /// the till holds of company 7: an operator, the till number, two dishes, cash and an open shift.
@@ -122,6 +133,9 @@ namespace BackEnd.Tests.CloudPOSFood
 
         /// <summary>The more-functions panel from the loading screen; the keys of its buttons, after 备注 has opened its window.</summary>
         public abstract string[] MorePanel();
+
+        /// <summary>The member top-up from the sale screen after the login; whether it opened.</summary>
+        public abstract bool MemberTopUp();
     }
 
     /// <summary>
@@ -169,6 +183,19 @@ namespace BackEnd.Tests.CloudPOSFood
                 }),
                 Wait(() => Open<Form>("FrmRemark") != null)));
             return keys;
+        }
+
+        public override bool MemberTopUp()
+        {
+            bool opened = false;
+            LoadingScreen.Run(typeof(TMain).Assembly, trade, messages, WithoutExitPrompt, Steps(
+                Offline(),
+                Login<TLogin>(),
+                Wait(() => Open<TMain>() != null),
+                // What 储值[F4] opens on the member the member screen found.
+                Do(() => new FrmVipStoreNewNew(new vip_infoResult { softid = 7, vip_no = "V001", vip_name = "张三", is_spare = "1", spare_amt = 50 }).Show()),
+                Wait(() => opened = Open<Form>("FrmVipStoreNewNew") != null)));
+            return opened;
         }
 
         /// <summary>The buttons of the more-functions panel (FrmMoreFood) on the sale screen, in their order.</summary>

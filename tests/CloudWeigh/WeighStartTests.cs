@@ -110,6 +110,24 @@ namespace BackEnd.Tests.CloudWeigh
         }
 
         /// <summary>
+        /// 更多 → 积分兑换 after an offline login opens the points exchange (042 FrmSoreExchange), with the pay settings
+        /// the login keeps (SysPara.VPayInfo, as 064's login sets them).
+        /// </summary>
+        [Fact]
+        public void LoadingScreen_OfflineLogin_More_PointsExchangeOpens()
+        {
+            LocalData();
+            Run(
+                Offline(),
+                Login<WeighLogin>(),
+                Wait(() => Open<WeighMain>() != null),
+                Do(() => ControlClick.Click(Field<Control>(Open<WeighMain>(), "btnMore"))),
+                Wait(() => Open<Form>("FrmMore") != null),
+                Do(() => ControlClick.Click(Field<Control>(Open<Form>("FrmMore"), "btnScoreExchange"))),
+                Wait(() => Open<Form>("FrmSoreExchange") != null));
+        }
+
+        /// <summary>
         /// The local database as the Main's CreateLocalDB makes it (the shipped PosData.rar unpacked) with what the till
         /// holds of company 7: an operator, the till number of branch 0022, cash, a category with two items (the apples sold by weight)
         /// and an open shift.

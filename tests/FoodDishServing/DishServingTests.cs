@@ -1,9 +1,13 @@
+using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using BackEnd.Tests.FoodKitchenPrint;
 using BackEnd.Tests.FoodPOS;
 using MILELOR.DBUtility;
+using MILELOR.Food.BLL.PosSale;
+using MILELOR.Food.ControlEx;
 using MILELOR.Food.DesignatedDishes;
 using MILELOR.Food.DesignatedDishes.BLL;
 using MILELOR.Food.Model;
@@ -69,6 +73,60 @@ namespace BackEnd.Tests.FoodDishServing
             DataRow row = DBHelperMySQL.QueryTable("select hc_qty, hc_status, hc_oper from pos_hcflow where sheet_no=@sheet_no",
                 new[] { new MySqlParameter("@sheet_no", sheetNo) }).Rows[0];
             Assert.Equal(new object[] { 3m, "1", "3801" }, new[] { row["hc_qty"], row["hc_status"], row["hc_oper"] });
+        }
+
+        /// <summary>
+        /// 沽清 → 添加 (038 FrmItemNothing, its quantity dialog FrmItemNothingAdd) takes 0, which sells the dish out: the
+        /// server stores odd_qty 0, and with 沽清 set to 不允许销售 an order of the dish from a handheld on an open table
+        /// (040 BizPosSale.IOSAndroidInsert, as 063's PosSaleInsert takes it) is refused as beyond the sold-out quantity.
+        /// </summary>
+        [Fact]
+        public void SoldOutAtZero_IsStored_AndAnOrderOfTheDishIsRefused()
+        {
+            SysParam.IsCloudModel = false;
+            SysParam.softId = 1;
+            SysParam.BranchNo = "0001";
+            SysParam.operId = "3801";
+            SysParam.Jh = "01";
+            ScreenSteps.Sql("insert into bi_item (softid, item_id, item_subno, item_name, unit_no, sale_prc, print_flag, itemcs_flag, sale_flag, item_status, item_flag) values (1, 38002, '38002', 'SOLDOUT38', 'PC', 10, '1', '0', '1', '01', '00');"
+                + "insert into bi_deskroom (softid, branch_jg, dr_no, dr_name, salearea_no, drtype_no, dr_sort, dr_status) values (1, '0001', 'T39', 'T39', '38', '01', 1, '01');"
+                + "insert into sys_localsystem (sys_id, sys_value) values ('cmbItemNothing', @p0) on duplicate key update sys_value = @p0", "不允许销售");
+            // The table, open with the dish ordered, as the till leaves it.
+            string sheetNo = TillOrder.Send("T39", 38002, "SOLDOUT38", 1m);
+            FrmItemNothing screen = null;
+            Func<Control> tile = () => ScreenSteps.Field<Control>(screen, "panelEx7").Controls.Cast<Control>().FirstOrDefault(c => (c.Tag as bi_itemParam)?.item_id == 38002);
+            ScreenSteps steps = new ScreenSteps()
+                .Wait("the dish", () => tile() != null)
+                .Do("the dish, 添加", () => ControlClick.Click(tile()))
+                .Wait("the quantity", () => ScreenSteps.Open("FrmItemNothingAdd") != null)
+                .Do("0, 确定", () =>
+                {
+                    Form add = ScreenSteps.Open("FrmItemNothingAdd");
+                    ScreenSteps.Field<TextBox>(add, "txtQty").Text = "0";
+                    ScreenSteps.Field<Button>(add, "btnOK").PerformClick();
+                })
+                .Wait("the dish sold out", () => ScreenSteps.Query("select odd_qty from bi_itemnothing where item_id = 38002").Rows.Count == 1);
+            steps.Run(() =>
+            {
+                screen = new FrmItemNothing(1024, 700);
+                ScreenSteps.Field<TextBoxEx>(screen, "txtItem").Text = "SOLDOUT38";
+                return screen;
+            }, 60);
+            PageQueryResult<bi_itemnothingParam> order = new BizPosSale().IOSAndroidInsert(new PosSaleParam
+            {
+                softid = 1, sheetNo = sheetNo, BranchNo = "0001", IsSave = true,
+                master = new pos_master { softid = 1, sheet_no = sheetNo, branch_jg = "0001", dr_no = "T39", pos_frm = "Android", oper_id = "3801", jh_no = "01", sale_type = "0" },
+                details = new List<pos_detail> { new pos_detail { softid = 1, sheet_no = sheetNo, item_id = 38002, item_name = "SOLDOUT38", unit_no = "PC", sub_qty = 1m,
+                    org_prc = 10m, real_prc = 10m, org_amt = 10m, real_amt = 10m, sell_way = "A", spec_type = "0", is_itemcs = "0", dr_no = "T39", branch_no = "0001", isNew = true } },
+                posTastes = new List<pos_detailtaste>(),
+                saleDesk = new pos_saledesk { softid = 1, dr_no = "T39" }
+            });
+
+            Assert.Empty(steps.Messages);
+            Assert.Equal(0m, ScreenSteps.Query("select odd_qty from bi_itemnothing where item_id = 38002").Rows[0][0]);
+            Assert.Equal("1001", order.sErrCode);
+            Assert.Equal(38002, Assert.Single(order.LstResult).item_id);
+            Assert.Single(ScreenSteps.Query("select item_id from pos_detail where sheet_no = @p0", sheetNo).Rows);
         }
     }
 }
