@@ -162,6 +162,24 @@ namespace BackEnd.Tests.CloudWeigh
         }
 
         /// <summary>
+        /// 更多 → 积分兑换 after an offline login opens the points exchange (042 FrmSoreExchange), with the pay settings
+        /// the login keeps (SysPara.VPayInfo, as 064's login sets them).
+        /// </summary>
+        [Fact]
+        public void LoadingScreen_OfflineLogin_More_PointsExchangeOpens()
+        {
+            LocalData();
+            Run(
+                Offline(),
+                Login<WeighLogin>(),
+                Wait(() => Open<WeighMain>() != null),
+                Do(() => ControlClick.Click(Field<Control>(Open<WeighMain>(), "btnMore"))),
+                Wait(() => Open<Form>("FrmMore") != null),
+                Do(() => ControlClick.Click(Field<Control>(Open<Form>("FrmMore"), "btnScoreExchange"))),
+                Wait(() => Open<Form>("FrmSoreExchange") != null));
+        }
+
+        /// <summary>
         /// 结算 on the sale screen, the amount tendered (or the one shown) paid in cash there; the sheet number noted.
         /// </summary>
         private static Delegate[] Pay(Action<string> sheetNo, string tendered)
