@@ -5,8 +5,9 @@ using MILELOR.Food.ControlEx;
 namespace MILELOR.Food.DesignatedDishes
 {
     /// <summary>
-    /// Quantity entry for one dish, written from its callers: serving a part of a dish (Find set, at
-    /// most Qty, which it starts at) and the sold-out quantity of a dish (FrmItemNothing). A valid
+    /// Quantity entry for one dish, written from its callers: serving a part of a dish (Find set, more
+    /// than 0 and at most Qty, which it starts at) and the sold-out quantity of a dish (FrmItemNothing;
+    /// 0 sells it out). A valid
     /// entry closes with DialogResult.Yes and the quantity in Result.
     /// </summary>
     public class FrmItemNothingAdd : Form
@@ -44,7 +45,7 @@ namespace MILELOR.Food.DesignatedDishes
         private void btnOK_Click(object sender, EventArgs e)
         {
             decimal qty;
-            if (!decimal.TryParse(txtQty.Text.Trim(), out qty) || qty < 0)
+            if (!decimal.TryParse(txtQty.Text.Trim(), out qty) || qty < 0 || (Find && qty == 0))
             {
                 MessageBoxEx.Show("请输入正确的数量！");
                 return;
