@@ -315,7 +315,8 @@ create table add_play(
    primary key (softid, branch_no, item_id));
 create trigger tg_insert_add_play before insert on add_play for each row begin
    delete from add_play where softid = new.softid and branch_no = new.branch_no and item_id = new.item_id; end;
--- Pay ways (bi_payinfotmp is the local list of shown pay ways and their hot keys; each pay way downloaded joins it).
+-- Pay ways (bi_payinfotmp is the local list of shown pay ways and their hot keys; each pay way downloaded joins it,
+-- numbered after the shown ones as 参数设置's 支付方式 numbers them: the pay screens place a key by its item_sort).
 create table bi_payinfo(
    softid int not null, pay_way varchar(3) not null, pay_name varchar(60), is_integral varchar(1), is_zk varchar(1),
    zk_rate decimal(24,8), coin_rate decimal(24,8), default_value varchar(50), display_flag varchar(1),
@@ -329,8 +330,10 @@ create table bi_payinfotmp(
    item_sort int default 0, is_system varchar(1));
 create trigger tg_insert_bi_payinfo after insert on bi_payinfo for each row
    when not exists (select 1 from bi_payinfotmp where pay_way = new.pay_way) begin
-   insert into bi_payinfotmp(softid, pay_way, display_flag, is_showflag, is_system)
-   values (new.softid, new.pay_way, new.display_flag, '1', new.is_system); end;
+   insert into bi_payinfotmp(softid, pay_way, display_flag, is_showflag, item_sort, is_system)
+   values (new.softid, new.pay_way, new.display_flag, '1',
+      case when new.display_flag = '0' then 99 else (select ifnull(max(item_sort), 0) + 1 from bi_payinfotmp where item_sort < 99) end,
+      new.is_system); end;
 -- Promotions, discount codes and set packs.
 create table pos_specresult(
    softid int not null, sheet_no varchar(20) not null, sheet_sort int not null, sheet_type varchar(2),

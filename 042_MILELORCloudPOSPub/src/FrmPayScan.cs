@@ -15,7 +15,7 @@ namespace MILELOR.Cloud.POS.Pub
 {
     /// <summary>
     /// 扫码/储值卡支付界面：400支付宝、500微信（设置tx_pay为"1"时微信走腾讯云支付）条码付款，
-    /// 502/503威支付，200会员储值卡。付款成功返回OK，payId为支付凭证号（储值卡为会员卡号），
+    /// 502/503威支付，200会员储值卡，300银行卡（在银行终端刷卡，此处只记卡号）。付款成功返回OK，payId为支付凭证号（储值卡为会员卡号，银行卡为卡号），
     /// payAmt为实付金额（储值卡余额不足时为可用余额）。
     /// </summary>
     public partial class FrmPayScan : Form
@@ -150,6 +150,7 @@ namespace MILELOR.Cloud.POS.Pub
                 case "502":
                 case "503": return "威支付";
                 case "200": return "储值卡支付";
+                case "300": return "银行卡支付";
                 default: return "扫码支付";
             }
         }
@@ -248,7 +249,7 @@ namespace MILELOR.Cloud.POS.Pub
             string barcode = txtbarcode.Text.Trim();
             if (string.IsNullOrWhiteSpace(barcode))
             {
-                ShowMsg(payWay == "200" ? "请输入会员号" : "请扫描付款码");
+                ShowMsg(payWay == "200" ? "请输入会员号" : payWay == "300" ? "请输入银行卡号!" : "请扫描付款码");
                 return;
             }
             if (payAmt <= 0)
@@ -275,6 +276,10 @@ namespace MILELOR.Cloud.POS.Pub
                         break;
                     case "200":
                         ok = VipCardPay(barcode);
+                        break;
+                    case "300":
+                        payId = barcode;
+                        ok = true;
                         break;
                     default:
                         ShowMsg("不支持的付款方式：" + payWay);

@@ -1,7 +1,8 @@
 // FrmShoppingToken (Cloud POS): the gift-voucher pay dialog (礼券支付) the pay screens open
 // (019 FrmPay, 064 FrmPay/FrmPayNew, 055/003 FrmPay). Written from its callers: it is handed the
 // member's usable vouchers (retlist, those already on the order taken out) and the amount still
-// due (orderAmt); the cashier picks one in the list or scans its number. On OK, tokenNo is the
+// due (orderAmt); the cashier picks one in the list or scans its number (one not in the list, as on a sale without
+// a member, is looked up through the service). On OK, tokenNo is the
 // voucher's card id, token the voucher, tokenValue its face value and chgAmt the amount it pays:
 // its face value, at most the amount due. Vouchers already on the order (tokenList, checkTokenList)
 // are not offered.
@@ -10,6 +11,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using MILELOR.Utility;
+using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model;
 
 namespace MILELOR.Cloud.POS.Pub
@@ -60,8 +62,8 @@ namespace MILELOR.Cloud.POS.Pub
                 SelectToken(CurrentToken());
                 return;
             }
-            // A scanned number is looked up by card id or voucher barcode.
-            vip_tokenResult token = retlist.FirstOrDefault(t => t.card_id == no || t.cp_barcode == no);
+            // A scanned number is looked up by card id or voucher barcode, in the list or else among the usable vouchers.
+            vip_tokenResult token = retlist.FirstOrDefault(t => t.card_id == no || t.cp_barcode == no) ?? FindToken(no);
             if (token == null || IsUsed(token.card_id))
             {
                 MessageBoxEx.Show("礼券不存在或不可用");
@@ -69,6 +71,12 @@ namespace MILELOR.Cloud.POS.Pub
                 return;
             }
             SelectToken(token);
+        }
+
+        private static vip_tokenResult FindToken(string no)
+        {
+            Result ret = new BizGiftToken().GetGiftTokenList(new vip_tokenParam { softid = SysPara.softid, cp_barcode = no, card_status = "'4','5','6'", branch_jg = SysPara.BranchNo });
+            return ret.bResult ? JsonHelp.ToObject<List<vip_tokenResult>>(Utils.ToStringEx(ret.oResult)).FirstOrDefault() : null;
         }
 
         private bool IsUsed(string card_id)

@@ -258,5 +258,79 @@ namespace BackEnd.Tests.CentralService
             Assert.Equal(10M, token.cp_value);
             Assert.Equal("0001", token.publish_branch);
         }
+
+        /// <summary>
+        /// 礼券 on a sale without a member (064 FrmPayNew's and 055 FrmPay's 礼券 key hand FrmShoppingToken no list): a
+        /// scanned voucher is looked up through the service and handed back; a used one is refused.
+        /// </summary>
+        [Fact]
+        public void Voucher_ScannedOnASaleWithoutAMember_IsTaken()
+        {
+            CentralServer.Sql("delete from vip_token where softid=9151",
+                "insert into vip_token(softid,card_id,cp_name,cp_barcode,cp_value,card_status,end_date) values"
+                + "(9151,'T1','十元券','TK01',10,'4','2099-12-31'),(9151,'T3','十元券','TK03',10,'1','2099-12-31')");
+            FrmShoppingToken form = null;
+            ScreenSteps steps = new ScreenSteps { MessageText = f => f is FrmMessage3 ? ((FrmMessage3)f).msg : null };
+            foreach (string no in new[] { "TK03", "TK01" })
+                steps.Wait("the voucher screen", () => Open("FrmShoppingToken") != null)
+                    .Do("scan " + no, () =>
+                    {
+                        Control box = Field<Control>(Open("FrmShoppingToken"), "txtTokenNo");
+                        box.Text = no;
+                        typeof(FrmShoppingToken).GetMethod("txtTokenNo_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Open("FrmShoppingToken"), new object[] { box, new KeyEventArgs(Keys.Enter) });
+                    });
+            RunScreen(steps, () => form = new FrmShoppingToken(null, new List<vip_tokenResult>(), new List<string>()) { orderAmt = 12.5M });
+
+            Assert.Equal(new[] { "礼券不存在或不可用" }, steps.Messages);
+            Assert.Equal(DialogResult.OK, form.DialogResult);
+            Assert.Equal("T1", form.token.card_id);
+            Assert.Equal(10M, form.chgAmt);
+        }
+
+        /// <summary>A member sale (or return) of 12.50 paid by one pay, saved as a till saves it: up to the member service first.</summary>
+        private static Result SaveSale(string sheet, string payWay, string cardNo, decimal amount, string orgSheet = null)
+        {
+            string sheetNo = "000175" + DateTime.Now.ToString("yyMMdd") + sheet, now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            SysPara.Jh = "75";
+            pos_master master = new pos_master { softid = "9151", sheet_no = sheetNo, branch_no = "0001", oper_date = now, oper_id = "1002", jh_no = "75", sheet_type = "11",
+                vip_no = "V001", org_amt = amount, real_amt = amount, pay_amt = amount, ret_flag = amount < 0 ? "1" : "0", org_sheet = orgSheet == null ? null : "000175" + DateTime.Now.ToString("yyMMdd") + orgSheet };
+            List<pos_detail> details = new List<pos_detail> { new pos_detail { softid = "9151", sheet_no = sheetNo, sheet_sort = 1, item_id = 12, item_name = "面包", sub_qty = amount / 7.5M, real_prc = 7.5M, real_amt = amount, oper_date = now, sell_way = "A" } };
+            List<pos_pay> pays = new List<pos_pay> { new pos_pay { softid = "9151", sheet_no = sheetNo, sheet_sort = 1, oper_date = now, pay_way = payWay, card_no = cardNo, trade_no = cardNo, pay_amt = amount, pay_type = "01" } };
+            return new BizSale().Add(master, details, pays, null, false);
+        }
+
+        [Fact]
+        public void CreditSale_Uploaded_IsTheMembersDebt_TillReturned()
+        {
+            Assert.True(SaveSale("00021", "102", "V001", 15M).bResult);
+            Result unsettled = new BizVipDebtSettle().GetUnsettledVipDebt(new rp_vipdebtParam { vip_no = "V001" });
+            Assert.True(SaveSale("00022", "102", "V001", -15M, "00021").bResult);
+
+            Assert.Equal("00021:15", string.Join(",", JsonHelp.ToObject<List<rp_vipdebtResult>>(unsettled.oResult.ToStringEx()).Select(d => d.sheet_no.Substring(12) + ":" + d.needpay_amt.ToString("0"))));
+            Assert.Equal(0M, Utils.ToDecimal(new BizVipInfo().SelectVipDebt(new rp_vipdebtParam { vip_no = "V001" }).oResult));
+        }
+
+        [Fact]
+        public void VoucherPay_Uploaded_UsesTheVoucher_TillReturned()
+        {
+            CentralServer.Sql("delete from vip_token where softid=9151",
+                "insert into vip_token(softid,card_id,cp_name,cp_barcode,cp_value,card_status,end_date) values(9151,'T1','十元券','TK01',10,'4','2099-12-31')");
+            Func<int> listed = () => JsonHelp.ToObject<List<vip_tokenResult>>(new BizGiftToken().GetGiftTokenList(new vip_tokenParam { softid = 9151, cp_barcode = "T1", card_status = "'4','5','6'" }).oResult.ToStringEx()).Count;
+
+            Assert.True(SaveSale("00023", "101", "T1", 7.5M).bResult);
+            Assert.Equal(0, listed());
+            Assert.True(SaveSale("00024", "101", "T1", -7.5M, "00023").bResult);
+            Assert.Equal(1, listed());
+        }
+
+        /// <summary>储值卡 paid by the member's card number (vipin_id), as 042 FrmPayScan hands it to 019/043.</summary>
+        [Fact]
+        public void StoredValuePay_ByCardNumber_IsCharged()
+        {
+            Result saved = SaveSale("00025", "200", "C001", 7.5M);
+
+            Assert.True(saved.bResult, saved.errMsg);
+            Assert.Equal("42.5", Column(CentralServer.Query("select cast(spare_amt as text) as amt from vip_info where softid=9151 and vip_no='V001'"), "amt"));
+        }
     }
 }

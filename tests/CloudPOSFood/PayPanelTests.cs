@@ -1,6 +1,11 @@
+using System;
+using System.IO;
+using System.Linq;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Food;
 using MILELOR.Cloud.POS.Model;
+using MILELOR.DBUtility;
+using MILELOR.Utility;
 using Xunit;
 
 namespace BackEnd.Tests.CloudPOSFood
@@ -27,6 +32,24 @@ namespace BackEnd.Tests.CloudPOSFood
                 Assert.Equal("C07", code);
                 Assert.Equal("美团券", name);
                 Assert.Equal(ShowWindow.FrmPayTypeClose, window);
+            }
+        }
+
+        /// <summary>
+        /// A fresh till: the pay ways its download brings (bi_payinfo) take the panel's keys in turn, with no visit to
+        /// 参数设置's 支付方式 first.
+        /// </summary>
+        [Fact]
+        public void DownloadedPayWays_TakeTheKeys()
+        {
+            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
+            Exec(DbOperate.Down, "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(7,'100','人民币','1',1),(7,'101','礼券','1',1),(7,'104','支票','1',1)");
+            SysPara.softid = 7;
+
+            using (var panel = new FrmPay(25m, "S0001", "", null, SellWay.Sale, null))
+            {
+                var keys = panel.Controls.Find("panel1", true)[0].Controls.OfType<Bntex>().Where(b => b.Tag.ToIntEx() > 0).OrderBy(b => b.Tag.ToIntEx()).Take(3);
+                Assert.Equal("100:人民币,101:礼券,104:支票", string.Join(",", keys.Select(b => b.Name + ":" + b.ButtonText)));
             }
         }
     }

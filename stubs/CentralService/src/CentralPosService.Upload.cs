@@ -1,7 +1,8 @@
 // The central service's uploads, as 036 BizUpdata sends them (PosUpDataParam: the kind of data and its JSON): sales
 // with their lines and payments, the operation log, shifts, abnormal sales and till orders are kept in the store
-// under the caller's company; the member server takes the member sales the same way, and a sale's stored-value pays
-// are taken from the members' balances. Also the ID photos of
+// under the caller's company; the member server takes the member sales the same way: a sale's stored-value pays
+// are taken from the members' balances, its member-credit pays become the members' debts and its vouchers are used
+// (a return's negative pays put each back). Also the ID photos of
 // farm-supply sales, the version log the logins send, the opening clear-down check and the sums of a shift's orders
 // that its hand-over asks for.
 using System;
@@ -59,7 +60,9 @@ namespace CentralService
                 case UpInfo.Sale:
                     lock (Charging)
                     {
-                        ChargeStoredValue(req, data.Where(sale => !Uploaded(req.Softid, sale)).ToList());
+                        List<JToken> fresh = data.Where(sale => !Uploaded(req.Softid, sale)).ToList();
+                        ChargeStoredValue(req, fresh);
+                        DebtsAndVouchers(req, fresh);
                         foreach (JToken sale in data)
                         {
                             kept += Store.Save("pos_master", Rows(sale["master"]), company);
@@ -108,15 +111,15 @@ namespace CentralService
         }
 
         /// <summary>
-        /// The member pays of the sales (pay way 200, the member's number in card_no, as 075 FrmPay and 042's pay screens
-        /// save them) are taken from the members' stored value (a return's negative pay puts it back), each written to
+        /// The member pays of the sales (pay way 200, the member's number or card number in card_no, as 075 FrmPay and
+        /// 042's pay screens save them) are taken from the members' stored value (a return's negative pay puts it back), each written to
         /// vip_flow. A member the company lacks, or a balance that does not cover the member's pays, refuses the whole
         /// upload before anything is written, so the till keeps no sale that the member service has not charged.
         /// </summary>
         private static void ChargeStoredValue(Request req, List<JToken> sales)
         {
             var pays = sales.SelectMany(sale => Rows(sale["pay"]).Where(p => p.Value<string>("pay_way") == "200")
-                .Select(p => new { sheetNo = SheetNo(sale), vipNo = p.Value<string>("card_no"), amount = p.Value<decimal?>("pay_amt") ?? 0 })).ToList();
+                .Select(p => new { sheetNo = SheetNo(sale), vipNo = VipNo(req.Softid, p.Value<string>("card_no")), amount = p.Value<decimal?>("pay_amt") ?? 0 })).ToList();
             foreach (var member in pays.GroupBy(p => p.vipNo))
             {
                 DataRow vip = Member(req.Softid, member.Key);
@@ -132,6 +135,43 @@ namespace CentralService
                     "@balance", balance, "@softid", req.Softid, "@vip", pay.vipNo);
                 Flow(req, pay.vipNo, "XF", -pay.amount, 0, 0, balance, "200", "储值卡付款 " + pay.sheetNo, null);
             }
+        }
+
+        /// <summary>
+        /// The sales' member-credit pays (102, the member in card_no) become the member's debt, one row a sale (a return's
+        /// negative pay takes it off the debt of the sale it returns), and their voucher pays (101, the voucher in
+        /// card_no) use the voucher (card_status '1'; a return's negative pay makes it usable again, '4').
+        /// </summary>
+        private static void DebtsAndVouchers(Request req, List<JToken> sales)
+        {
+            foreach (JToken sale in sales)
+            {
+                JObject master = Rows(sale["master"]).FirstOrDefault();
+                foreach (JObject pay in Rows(sale["pay"]))
+                {
+                    decimal amount = pay.Value<decimal?>("pay_amt") ?? 0;
+                    string card = pay.Value<string>("card_no");
+                    if (pay.Value<string>("pay_way") == "102" && amount > 0)
+                        Store.Execute("insert or replace into rp_vipdebt(softid,vip_no,sheet_no,oper_date,branch_no,debt_amt,needpay_amt)"
+                            + " values(@softid,@vip,@sheet,@date,@branch,@amt,@amt)", "@softid", req.Softid, "@vip", VipNo(req.Softid, card),
+                            "@sheet", SheetNo(sale), "@date", master?.Value<string>("oper_date"), "@branch", master?.Value<string>("branch_no"), "@amt", amount);
+                    else if (pay.Value<string>("pay_way") == "102")
+                        Store.Execute("update rp_vipdebt set debt_amt=debt_amt+@amt, needpay_amt=needpay_amt+@amt where softid=@softid and vip_no=@vip and sheet_no=@org",
+                            "@amt", amount, "@softid", req.Softid, "@vip", VipNo(req.Softid, card), "@org", master?.Value<string>("org_sheet"));
+                    else if (pay.Value<string>("pay_way") == "101")
+                        Store.Execute("update vip_token set card_status=@status where softid=@softid and (card_id=@card or cp_barcode=@card)"
+                            + " and (card_status in ('4','5','6') and @status='1' or card_status='1' and @status='4')",
+                            "@status", amount < 0 ? "4" : "1", "@softid", req.Softid, "@card", card);
+                }
+            }
+        }
+
+        /// <summary>The member number of a pay's card_no, which holds the member's number or card number (vipin_id).</summary>
+        private static string VipNo(int softid, string cardNo)
+        {
+            string vipNo = Convert.ToString(Store.Scalar("select vip_no from vip_info where softid=@softid and (vip_no=@card or vipin_id=@card)",
+                "@softid", softid, "@card", cardNo));
+            return vipNo == string.Empty ? cardNo : vipNo;
         }
 
         /// <summary>The objects of a JSON value: itself when an object, its items when an array.</summary>
