@@ -8,8 +8,10 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Pub;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
+using MILELOR.Utility.BWSimpleCache;
 using Xunit;
 using WinTimer = System.Windows.Forms.Timer;
 
@@ -77,6 +79,51 @@ namespace BackEnd.Tests.CloudPOS
             Assert.Equal("100:" + (-back).ToString("0.00"), Pays("C" + sheetNo));
         }
 
+        /// <summary>
+        /// 5 in cash (the back office's 收银单据规则 takes several pays, posReceiptTimes 1), then 银行卡 for the 7.50 still
+        /// due (042 FrmPayScan, pay way 300): 确定 with no card number asks for it; with the number typed the sale is saved
+        /// with a card pay carrying it.
+        /// </summary>
+        [Fact]
+        public void PayNew_PartCashRestByBankCard_SavesTheCardPay()
+        {
+            string sheetNo = Prepare();
+            Exec(DbOperate.Down, "insert into sys_system(softid,sys_id,sys_value) values(7,'posReceiptTimes','1')");
+            var details = new List<pos_detail> { Line(sheetNo, 1, 11, 2, 2.5M), Line(sheetNo, 2, 12, 1, 7.5M) };
+            DialogResult shown = DialogResult.None;
+            string change = null, scanAsked = null;
+            bool pressed = false;
+            DataCache.DelCache(SysIds.posReceiptTimes);
+            try
+            {
+                RunPay(SellWay.Sale, details, null, sheetNo, "5", ref shown, ref change, frm =>
+                {
+                    Form scan = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is FrmPayScan && f.Visible);
+                    Action ok = () => typeof(FrmPayScan).GetMethod("btnPay_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(scan, new object[] { null, EventArgs.Empty });
+                    if (scan == null && !pressed)
+                    {
+                        pressed = true;
+                        frm.BeginInvoke((Action)(() => typeof(FrmPayNew).GetMethod("btnBank_Click_1", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { null, EventArgs.Empty })));
+                    }
+                    else if (scan != null && scanAsked == null)
+                    {
+                        ok();
+                        scanAsked = Field<Label>(scan, "lblMsg").Text;
+                        Field<TextBox>(scan, "txtbarcode").Text = "6222000011112222";
+                        scan.BeginInvoke(ok);
+                    }
+                });
+            }
+            finally
+            {
+                DataCache.DelCache(SysIds.posReceiptTimes);
+            }
+
+            Assert.True(DialogResult.OK == shown, "closed with " + shown + "; messages: " + string.Join(" | ", messages));
+            Assert.Equal("请输入银行卡号!", scanAsked);
+            Assert.Equal("100:5.00:,300:7.50:6222000011112222", Column(Select(DbOperate.Up, "select pay_way || ':' || printf('%.2f', pay_amt) || ':' || ifnull(trade_no,'') as p from pos_pay where sheet_no='" + sheetNo + "' order by sheet_sort"), "p"));
+        }
+
         private string Prepare()
         {
             Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
@@ -110,10 +157,10 @@ namespace BackEnd.Tests.CloudPOS
 
         /// <summary>
         /// Shows the pay screen on its own thread as the sale screen does (ShowDialog); a timer
-        /// there types the tendered amount and presses Enter, notes and closes each message box (a
-        /// question asking to 确认 answered 是). An exchange's returned lines come with their amount.
+        /// there types the tendered amount and presses Enter, then takes the further steps (then), notes and closes each
+        /// message box (a question asking to 确认 answered 是). An exchange's returned lines come with their amount.
         /// </summary>
-        private void RunPay(SellWay sellWay, List<pos_detail> details, List<pos_detail> returned, string sheetNo, string tendered, ref DialogResult shown, ref string change)
+        private void RunPay(SellWay sellWay, List<pos_detail> details, List<pos_detail> returned, string sheetNo, string tendered, ref DialogResult shown, ref string change, Action<FrmPayNew> then = null)
         {
             string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
             string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
@@ -162,6 +209,10 @@ namespace BackEnd.Tests.CloudPOS
                                 asked = Field<Label>(frm, "lblDais").Text;
                                 Field<UserAmt>(frm, "uPayAmt").sale_amt = tendered;
                                 frm.BeginInvoke((Action)(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { new KeyEventArgs(Keys.Enter) })));
+                            }
+                            else if (then != null && DateTime.Now <= deadline)
+                            {
+                                then(frm);
                             }
                             else if (DateTime.Now > deadline)
                             {
