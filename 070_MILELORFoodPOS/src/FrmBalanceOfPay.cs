@@ -42,7 +42,7 @@ namespace MILELOR.Food.POS
             btnSave = new ButtonEx();
             btnEsc = new ButtonEx();
             SuspendLayout();
-            lblTitle.Text = payType == "5" ? "营业外收入" : "营业外支出";
+            Text = payType == "5" ? "营业外收入" : "营业外支出";
             lblName.Text = "项目";
             lblName.Location = new Point(30, 70);
             lblName.Size = new Size(60, 24);

@@ -60,6 +60,16 @@ namespace MILELOR.Food.POS.Base
             this.Close();
         }
 
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            // A modal form hidden from its own handler (this.Hide(); new X().ShowDialog();) ends its ShowDialog once
+            // the handler returns; .NET then enables the forms that ShowDialog disabled, and Mono only in FormClosed,
+            // which it raises there for a DialogResult other than None. Cancel is what ShowDialog returns anyway.
+            if (!e.Cancel && Modal && !Visible && DialogResult == DialogResult.None)
+                DialogResult = DialogResult.Cancel;
+        }
+
         /// <summary>
         /// 添加
         /// </summary>
