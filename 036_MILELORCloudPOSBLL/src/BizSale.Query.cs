@@ -213,6 +213,22 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 远程挂单 of this branch, kept at the service (036 BizSale.AddRemote)
+        /// </summary>
+        public BizResultPlus<pos_master> GetGuaDanMasterList()
+        {
+            return OnLineQuery<pos_master>(Condition.获取挂单列表, null);
+        }
+
+        /// <summary>
+        /// 远程挂单明细
+        /// </summary>
+        public BizResultPlus<pos_detail> GetGuaDanDetailLst(string sheetNo)
+        {
+            return OnLineQuery<pos_detail>(Condition.获取挂单详情, sheetNo);
+        }
+
+        /// <summary>
         /// 线上销售付款明细
         /// </summary>
         public BizResultPlus<pos_pay> GetOnLinepospay(string sheetNo)

@@ -306,6 +306,10 @@ namespace MILELOR.Cloud.POS.BLL
                 {
                     master.org_sheet = dr["org_sheet"].ToString();
                 }
+                if (dt.Columns.Contains("dalnenia_mobile"))
+                {
+                    master.dalnenia_mobile = dr["dalnenia_mobile"].ToString();
+                }
                 lstmaster.Add(master);
             }
             return lstmaster;

@@ -5,7 +5,9 @@
 // with the sheet number, the member the held sale keeps in vip_no ("number:type:points flag:
 // balance:points"), the salesman, the receipt number kept in org_sheet and the desk; the caller
 // deletes the held sheet once its lines are back. The list shows the amount the screens hold a
-// sale with (pay_amt, as org_amt).
+// sale with (pay_amt, as org_amt). The held sheets are the till's own, uploaded ones too (pos_v_master),
+// or with 远程挂单 (064) those kept at the service for the branch; the 064 screens also take the
+// sheet's remark, its [我店] member (looked up by the mobile kept with it) and whether it is local.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -13,6 +15,7 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
 using MILELOR.Utility;
 
 namespace MILELOR.Cloud.POS.Pub
@@ -21,6 +24,11 @@ namespace MILELOR.Cloud.POS.Pub
     {
         /// <summary>取回的单据：商品，挂单号，会员，营业员，原小票号，桌号</summary>
         public event Action<List<bi_item>, string, vip_infoResult, string, string, string> SetFetchSale;
+
+        /// <summary>取回的单据是本地挂单（否则为远程挂单），其备注与[我店]会员</summary>
+        public bool isLocal = true;
+        public string posMemo = string.Empty;
+        public VipInfoDalneNia vipInfoDalneNia = null;
 
         private BizSale bizSale = new BizSale();
         private List<pos_master> masters = new List<pos_master>();
@@ -52,7 +60,9 @@ namespace MILELOR.Cloud.POS.Pub
 
         private void FrmFetchSale_Load(object sender, EventArgs e)
         {
-            masters = bizSale.Pos_MasterQuery(new pos_masterParam() { softid = SysPara.softid, sheet_type = "21", oper_id = SysPara.operId, orderby = "oper_date desc" }, "");
+            isLocal = !SysPara.Instance.setupOpSet.IsRemoteSaveSale;
+            masters = isLocal ? bizSale.MasterQuery(new pos_masterParam() { sheet_type = "21", oper_id = SysPara.operId, orderby = "oper_date desc" })
+                : bizSale.GetGuaDanMasterList().Lst ?? new List<pos_master>();
             foreach (pos_master m in masters)
             {
                 dgvSheet.Rows.Add(m.sheet_no, m.oper_date, Utils.ToDecimal(m.pay_amt).ToString("0.00"), m.desk_no);
@@ -74,7 +84,8 @@ namespace MILELOR.Cloud.POS.Pub
             try
             {
                 pos_master master = masters[dgvSheet.CurrentRow.Index];
-                List<pos_detail> details = bizSale.DetailQuery(new pos_detailParam() { sheet_no = master.sheet_no });
+                List<pos_detail> details = isLocal ? bizSale.DetailQuery(new pos_detailParam() { sheet_no = master.sheet_no })
+                    : bizSale.GetGuaDanDetailLst(master.sheet_no).Lst ?? new List<pos_detail>();
                 List<pos_detailtaste> tastes = bizSale.TastesQuery(new pos_detailtasteParam() { softid = SysPara.softid, sheet_no = master.sheet_no });
                 BizItemInfo bizItemInfo = new BizItemInfo();
                 List<bi_item> listItem = new List<bi_item>();
@@ -107,6 +118,9 @@ namespace MILELOR.Cloud.POS.Pub
                     vip_integral = vip.Length > 4 ? Utils.ToDecimal(vip[4]) : 0
                 };
                 string saleMan = details.Count > 0 ? details[0].sale_man : string.Empty;
+                posMemo = master.pos_memo;
+                GetVipMemoResponse memo = string.IsNullOrEmpty(master.dalnenia_mobile) ? null : new BizDalneNiaApi().GetVipMemo(master.dalnenia_mobile);
+                vipInfoDalneNia = memo != null && memo.success ? memo.data : null;
                 if (SetFetchSale != null) SetFetchSale(listItem, master.sheet_no, vipObj, saleMan, master.org_sheet, master.desk_no);
                 this.DialogResult = DialogResult.OK;
                 this.Close();

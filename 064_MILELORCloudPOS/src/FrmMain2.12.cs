@@ -262,10 +262,9 @@ namespace MILELOR.Cloud.POS
                     {
                         // Listening is switched off while the fetch dialog is open.
                         isListen = false;
-                        // The shared fetch screen (042) hands back the held sale from the local
-                        // database with its desk; this screen's handler takes that as a local
-                        // sheet with no DalneNia member and no memo.
-                        frm.SetFetchSale += (items, fetchNo, vip, saleMan, orgSheet, deskNo) => frm_SetFetchSale(items, fetchNo, vip, saleMan, orgSheet, true, null, "");
+                        // The shared fetch screen (042) hands back the held sale with its desk;
+                        // whether it is local, its DalneNia member and memo are its fields.
+                        frm.SetFetchSale += (items, fetchNo, vip, saleMan, orgSheet, deskNo) => frm_SetFetchSale(items, fetchNo, vip, saleMan, orgSheet, frm.isLocal, frm.vipInfoDalneNia, frm.posMemo);
                         frm.TopMost = true;
                         frm.StartPosition = FormStartPosition.CenterScreen;
                         if (frm.ShowDialog() == DialogResult.OK)

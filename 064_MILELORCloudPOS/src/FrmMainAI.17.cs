@@ -774,8 +774,8 @@ namespace MILELOR.Cloud.POS
                     {
                         isListen = false;
                         // 042's FrmFetchSale hands back the food editions' six values (its last the desk);
-                        // the sheets it lists are the local ones.
-                        frm.SetFetchSale += (listItem, fetchSaleno, vipObj, saleMan, orgSheet, deskNo) => frm_SetFetchSale(listItem, fetchSaleno, vipObj, saleMan, orgSheet, true, null, "");
+                        // whether the sheet is local, its [我店] member and remark are its fields.
+                        frm.SetFetchSale += (listItem, fetchSaleno, vipObj, saleMan, orgSheet, deskNo) => frm_SetFetchSale(listItem, fetchSaleno, vipObj, saleMan, orgSheet, frm.isLocal, frm.vipInfoDalneNia, frm.posMemo);
 
                         Point point;
                         point = new Point();

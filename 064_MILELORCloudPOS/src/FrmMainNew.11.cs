@@ -197,7 +197,7 @@ namespace MILELOR.Cloud.POS
                         // The recall form passes the items, the member, the salesman, the original
                         // sheet, the storage location, the member contact and the memo through
                         // this callback.
-                        frm.SetFetchSale += (listItem, fetchSaleno, vipObj, saleMan, orgSheet, deskNo) => frm_SetFetchSale(listItem, fetchSaleno, vipObj, saleMan, orgSheet, true, null, "");
+                        frm.SetFetchSale += (listItem, fetchSaleno, vipObj, saleMan, orgSheet, deskNo) => frm_SetFetchSale(listItem, fetchSaleno, vipObj, saleMan, orgSheet, frm.isLocal, frm.vipInfoDalneNia, frm.posMemo);
                         Point p;
                         p = new Point();
                         Rectangle rect = System.Windows.Forms.Screen.PrimaryScreen.Bounds;

@@ -616,7 +616,7 @@ namespace MILELOR.Cloud.POS
                     using (FrmFetchSale form = new FrmFetchSale())
                     {
                         isListen = false;
-                        form.SetFetchSale += (listItem, fetchSaleno, vipObj, saleMan, orgSheet, deskNo) => frm_SetFetchSale(listItem, fetchSaleno, vipObj, saleMan, orgSheet, true, null, "");
+                        form.SetFetchSale += (listItem, fetchSaleno, vipObj, saleMan, orgSheet, deskNo) => frm_SetFetchSale(listItem, fetchSaleno, vipObj, saleMan, orgSheet, form.isLocal, form.vipInfoDalneNia, form.posMemo);
                         Point p = new Point();
                         Rectangle bounds = Screen.PrimaryScreen.Bounds;
                         p.X = bounds.Width / 2 - form.Width / 2;

@@ -144,11 +144,13 @@ create table cm_trans(
 
 -- Uploaded sales (UpdataInfo/UpdataInfoNew and the member server's VipUpdataInfo/VipUpdataInfoNew), with their lines
 -- and payments, the shifts, the operation log and the abnormal sales; an upload of the same sheet again replaces it.
+-- A held sale (sheet type 21, 远程挂单) is kept, with its [我店] member's mobile, until 删除挂单, and is no sale.
 create table pos_master(
    softid int not null, sheet_no varchar(20) not null, vip_no varchar(30), org_amt numeric(24,8),
    real_amt numeric(24,8), pay_amt numeric(24,8), ml_amt numeric(24,8), ret_flag varchar(1), appr_flag varchar(1),
    pos_memo varchar(100), sheet_type varchar(2), branch_no varchar(6), oper_date datetime, oper_txt varchar(10),
    deal_no varchar(20), oper_id varchar(4), jh_no varchar(2), org_sheet varchar(20), pos_frm varchar(30),
+   dalnenia_mobile varchar(30),
    up_date datetime default current_timestamp, primary key (softid, sheet_no));
 create table pos_detail(
    softid int not null, sheet_no varchar(20) not null, sheet_sort int not null, oper_date datetime,

@@ -5,9 +5,11 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using BackEnd.Tests.CentralService;
 using MILELOR.Cloud.POS;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
 using Xunit;
@@ -23,7 +25,7 @@ namespace BackEnd.Tests.CloudPOS
     /// screen, which refunds them in cash).
     /// </summary>
     [Collection("PosData")]
-    public class MainSaleTests : PosDataTest
+    public class MainSaleTests : PosDataTest, IClassFixture<CentralServer>
     {
         private readonly List<string> messages = new List<string>();
 
@@ -176,6 +178,103 @@ namespace BackEnd.Tests.CloudPOS
 
             Assert.Equal("7.50", amount);
             Assert.Equal("12:7.5:7.5", Column(Select(DbOperate.Up, "select d.item_id || ':' || cast(d.org_prc as text) || ':' || cast(d.real_amt as text) as d from pos_detail d join pos_master m on m.sheet_no=d.sheet_no where m.sheet_type='11'"), "d"));
+        }
+
+        /// <summary>
+        /// A held sale keeps the remark (备注) and the [我店] member (Ctrl+D, behind its grant file: here set as that
+        /// screen leaves it) it was held with; 取单 gives both back, the member looked up by its mobile (the partner
+        /// stand-in, through the replacement's relay).
+        /// </summary>
+        [Fact]
+        public void FrmMain_HeldSale_TakenBackWithItsRemarkAndPartnerMember()
+        {
+            string oldConfig = Prepare(new SetupSet(), "AC");
+            string data = Path.Combine(Path.GetTempPath(), "partner-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(data, "{appId:'YOUR_APP_ID',appSecret:'YOUR_APP_SECRET',rate:10,scoreRate:1,codes:{},freezes:[],orders:[],"
+                + "members:[{userId:'U000001',userMobile:'13900000001',realName:'王五',chiobeansNum:100,score:5,cumulativeChiobeans:300}]}");
+            string oldAddress = global::CentralService.CentralPosService.PartnerAddress;
+            global::CentralService.CentralPosService.PartnerAddress = "http://127.0.0.1:8099/";
+            SysPara.svrAddr = CentralServer.Url;
+            FrmMain frm = null;
+            string remark = null;
+            VipInfoDalneNia member = null;
+            try
+            {
+                using (global::LoyaltyPartner.Program.Start("http://127.0.0.1:8099/", data))
+                    Run(() => frm = new FrmMain(),
+                        Wait(() => frm.Visible),
+                        Do(() => Scan(frm, "6900000000024")),
+                        Wait(() => FrmMain.listUserItem.Count == 1),
+                        Do(() =>
+                        {
+                            typeof(FrmMain).GetField("strReMark", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(frm, "少冰");
+                            typeof(FrmMain).GetField("vipinfo_DalneNia", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(frm, new VipInfoDalneNia { userMobile = "13900000001" });
+                            Call(frm, "btnSaveSale_Click");
+                        }),
+                        Wait(() => FrmMain.listUserItem.Count == 0),
+                        Do(() => Call(frm, "btnSaveSale_Click")),
+                        Wait(() => Dialog("FrmFetchSale") != null),
+                        Do(() => Call(Dialog("FrmFetchSale"), "btnOk_Click")),
+                        Wait(() => Dialog("FrmFetchSale") == null && FrmMain.listUserItem.Count == 1),
+                        Do(() => { remark = Field<string>(frm, "strReMark"); member = Field<VipInfoDalneNia>(frm, "vipinfo_DalneNia"); }));
+            }
+            finally
+            {
+                global::CentralService.CentralPosService.PartnerAddress = oldAddress;
+                File.Delete(data);
+                Restore(oldConfig);
+            }
+
+            Assert.Equal("少冰", remark);
+            Assert.Equal("王五", member?.realName);
+        }
+
+        /// <summary>
+        /// With 远程挂单 on, 挂单 keeps the held sale at the central service only; 取单 lists it from there and takes
+        /// it back with its line, and the service no longer holds it.
+        /// </summary>
+        [Fact]
+        public void FrmMain_RemoteHeldSale_ListedFromTheService_TakenBackAndDeletedThere()
+        {
+            CentralServer.Company(7);
+            SetupSet setup = new SetupSet { setupOpSet = new SetupOpSet { IsRemoteSaveSale = true } };
+            string oldConfig = Prepare(setup, "AC");
+            CloudTerminal.Online();
+            SysPara.Trade = PosTrade.Retail;
+            Assert.True(CloudTerminal.Login(7, "1002", "123").bResult);
+            FrmMain frm = null;
+            string held = null, listed = null;
+            try
+            {
+                Run(() => frm = new FrmMain(),
+                    Wait(() => frm.Visible),
+                    Do(() => Scan(frm, "6900000000024")),
+                    Wait(() => FrmMain.listUserItem.Count == 1),
+                    Do(() => Call(frm, "btnSaveSale_Click")),
+                    Wait(() => FrmMain.listUserItem.Count == 0),
+                    Do(() =>
+                    {
+                        held = Column(CentralServer.Query("select sheet_no || ':' || cast(pay_amt as text) as h from pos_master where softid=7 and sheet_type='21'"), "h");
+                        Call(frm, "btnSaveSale_Click");
+                    }),
+                    Wait(() => Dialog("FrmFetchSale") != null),
+                    Do(() =>
+                    {
+                        DataGridView list = Field<DataGridView>(Dialog("FrmFetchSale"), "dgvSheet");
+                        listed = string.Join(",", list.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + ":" + r.Cells[2].Value));
+                        Call(Dialog("FrmFetchSale"), "btnOk_Click");
+                    }),
+                    Wait(() => Dialog("FrmFetchSale") == null && FrmMain.listUserItem.Count == 1 && Line("面包").item_qty == 1));
+            }
+            finally
+            {
+                Restore(oldConfig);
+                CloudTerminal.Offline();
+            }
+
+            Assert.Equal(held.Replace(":7.5", ":7.50"), listed);
+            Assert.Equal("0", Column(Select(DbOperate.Up, "select count(*) as n from pos_master where sheet_type='21'"), "n"));
+            Assert.Equal("0", Column(CentralServer.Query("select (select count(*) from pos_master where softid=7) + (select count(*) from pos_detail where softid=7) as n"), "n"));
         }
 
         /// <summary>

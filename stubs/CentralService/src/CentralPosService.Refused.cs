@@ -92,14 +92,11 @@ namespace CentralService
         public string VipSoreExChange(string json, string md5, string key) { return Refuse("VipSoreExChange"); }
         public string GetPublicInfo(string json, string md5, string key) { return Refuse("GetPublicInfo"); }
         public string GetViprecharge(string json, string md5, string key) { return Refuse("GetViprecharge"); }
-        public string DelGuaDan(string json, string md5, string key) { return Refuse("DelGuaDan"); }
         public string GetVpaySheet(string json, string md5, string key) { return Refuse("GetVpaySheet"); }
         public string AddVpaySheet(string json, string md5, string key) { return Refuse("AddVpaySheet"); }
         public string DeleteVpaySheet(string json, string md5, string key) { return Refuse("DeleteVpaySheet"); }
         public string GetSaleMasterList(string json, string md5, string key) { return Refuse("GetSaleMasterList"); }
         public string GetRetMasterList(string json, string md5, string key) { return Refuse("GetRetMasterList"); }
-        public string GetGuaDanMasterList(string json, string md5, string key) { return Refuse("GetGuaDanMasterList"); }
-        public string GetGuaDanDetailLst(string json, string md5, string key) { return Refuse("GetGuaDanDetailLst"); }
         public string GetSaleDetailNew(string json, string md5, string key) { return Refuse("GetSaleDetailNew"); }
         public string GetJhLst(string json, string md5, string key) { return Refuse("GetJhLst"); }
         public string SaveJh(string json, string md5, string key) { return Refuse("SaveJh"); }

@@ -1,7 +1,8 @@
 // The central service's look-ups of the sales the tills uploaded (pos_master, pos_detail, pos_pay): 销售查询's 在线查询
 // (064 FrmNewSaleQuery, 055's, and the returns of an online sale, through 036 BizSale), a till's last sale (075 FrmMore's
 // 重打上单), one sheet's master (042 FrmVipStorInsNew), the day's last held-order number (036 BizCommon) and the
-// takings by pay way (日报打印, 042 FrmDayReport).
+// takings by pay way (日报打印, 042 FrmDayReport); and the held sales (sheet type 21) that 064's 远程挂单 uploads, which
+// are no sale: 取单 lists and details them and deletes the one taken back (036 BizSale).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -28,7 +29,7 @@ namespace CentralService
                 DateTime start = Time(p.startTime) ?? DateTime.MinValue, end = Time(p.endTime) ?? DateTime.MaxValue;
                 JArray sales = JArray.FromObject(Store.Query("select " + Fields("pos_master") + " from pos_master where softid=@softid and (@sheet='' or sheet_no=@sheet)"
                     + " and (@branch='' or substr(branch_no,1,length(@branch))=@branch) and (@type='' or sheet_type=@type) and (@oper='' or oper_id=@oper)"
-                    + " and (@jh='' or jh_no=@jh) order by sheet_no desc", "@softid", req.Softid, "@sheet", p.sheetNo ?? string.Empty, "@branch", p.branchNo ?? string.Empty,
+                    + " and (@jh='' or jh_no=@jh)" + NoHold + " order by sheet_no desc", "@softid", req.Softid, "@sheet", p.sheetNo ?? string.Empty, "@branch", p.branchNo ?? string.Empty,
                     "@type", p.sheet_type ?? string.Empty, "@oper", p.oper_id ?? string.Empty, "@jh", p.jh_no ?? string.Empty));
                 IEnumerable<JToken> inSpan = sales.Where(m => { DateTime? t = Time(m.Value<string>("oper_date")); return t == null || (t >= start && t <= end); })
                     .OrderByDescending(m => Time(m.Value<string>("oper_date")));
@@ -67,7 +68,7 @@ namespace CentralService
                         + " group by substr(org_sheet,1,8) order by oper_date desc", "@softid", req.Softid, "@branch", ask.Value<string>("branch_no")));
                 SaleMasterParam p = ask.ToObject<SaleMasterParam>();
                 DataTable master = string.IsNullOrWhiteSpace(p.sheetNo)
-                    ? Store.Query("select " + Fields("pos_master") + " from pos_master where softid=@softid and substr(branch_no,1,length(@branch))=@branch and jh_no=@jh order by sheet_no desc limit 1",
+                    ? Store.Query("select " + Fields("pos_master") + " from pos_master where softid=@softid and substr(branch_no,1,length(@branch))=@branch and jh_no=@jh" + NoHold + " order by sheet_no desc limit 1",
                         "@softid", req.Softid, "@branch", p.branchNo, "@jh", p.jh_no)
                     : Store.Query("select " + Fields("pos_master") + " from pos_master where softid=@softid and sheet_no=@sheet", "@softid", req.Softid, "@sheet", p.sheetNo);
                 return Done(master.Rows.Count == 0 ? null : JArray.FromObject(master)[0]);
@@ -104,6 +105,31 @@ namespace CentralService
                     }).ToList());
             });
         }
+
+        /// <summary>获取挂单列表 (SaleMasterParam): the held sales of the branch (a hold's branch beginning with it), newest first.</summary>
+        public string GetGuaDanMasterList(string json, string md5, string key)
+        {
+            return Serve(json, md5, key, req => Done(Store.Query("select " + Fields("pos_master") + " from pos_master where softid=@softid and sheet_type='21'"
+                + " and substr(branch_no,1,length(@branch))=@branch order by oper_date desc", "@softid", req.Softid, "@branch", req.As<SaleMasterParam>().branchNo ?? string.Empty)));
+        }
+
+        /// <summary>获取挂单详情 (SaleMasterParam.sheetNo): the held sale's lines.</summary>
+        public string GetGuaDanDetailLst(string json, string md5, string key)
+        {
+            return Serve(json, md5, key, req => Done(Store.Query("select " + Fields("pos_detail") + " from pos_detail where softid=@softid and sheet_no=@sheet and sheet_no in"
+                + " (select sheet_no from pos_master where softid=@softid and sheet_type='21') order by sheet_sort", "@softid", req.Softid, "@sheet", req.As<SaleMasterParam>().sheetNo)));
+        }
+
+        /// <summary>删除挂单 (pos_masterParam.sheet_no): the held sale taken back, with its lines.</summary>
+        public string DelGuaDan(string json, string md5, string key)
+        {
+            return Serve(json, md5, key, req => Done(Store.Execute("delete from pos_detail where softid=@softid and sheet_no in (select sheet_no from pos_master"
+                + " where softid=@softid and sheet_no=@sheet and sheet_type='21'); delete from pos_master where softid=@softid and sheet_no=@sheet and sheet_type='21'",
+                "@softid", req.Softid, "@sheet", req.As<pos_masterParam>().sheet_no)));
+        }
+
+        /// <summary>The held sales (sheet type 21) left out of the sale look-ups.</summary>
+        private const string NoHold = " and ifnull(sheet_type,'')<>'21'";
 
         /// <summary>
         /// The columns of an uploaded-sale table to select, its times as the till wrote them (text in the till's own date
