@@ -1,3 +1,4 @@
+using System.Linq;
 using MILELOR.Cloud.POS.JS;
 using MILELOR.Cloud.POS.Model;
 using BackEnd.Tests.CloudPOSFood;
@@ -14,6 +15,18 @@ namespace BackEnd.Tests.CloudPOSJS
     [Collection("PosData")]
     public class JSSaleStartTests : FoodEditionSaleTests<JSTill>
     {
+        /// <summary>
+        /// 取单 lists the held sales once their upload has moved them to the backup tables, and takes each back with its
+        /// dish.
+        /// </summary>
+        [Fact]
+        public void HeldSales_MovedToTheBackupTables_AreListedAndEachTakenBack()
+        {
+            string[] found = Run(till => till.HeldSales());
+
+            Assert.Equal("2", found[0]);
+            Assert.Equal(new[] { "米饭", "鱼香肉丝" }, found.Skip(1).OrderBy(n => n));
+        }
     }
 
     public class JSTill : FoodEditionTill<FrmLogin, FrmMainFood>

@@ -12,7 +12,9 @@ using BackEnd.Tests.CentralService;
 using BackEnd.Tests.CloudPOS;
 using BackEnd.Tests.FoodPOSServer;
 using MILELOR.Cloud.POS;
+using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
+using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.DBUtility;
@@ -42,60 +44,32 @@ namespace BackEnd.Tests.CloudWeigh
         [Fact]
         public void LoadingScreen_OfflineLogin_WeighedAndScannedItems_PayCash_SavesTheSale()
         {
-            LocalData();
-            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
-            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
-            SetupSet setup = new SetupSet();
-            // The scale shown on the sale screen (the weight panel) is a 容大AURORA-Y2 on COM1.
-            setup.SelScaleShow = new SelScaleSet { scalgeName = "容大AURORA-Y2", IsShowMain = true, SerialPort = "COM1", BaudRate = "9600" };
             // Receipts print through the driver, to the receipt queue at the local port.
-            setup.setupPrintSet = new SetupPrintSet { PrintType = PrintMode.DrivePost, PrinterName = ReceiptPrinter.Queue, IsPrint = true, IsNormalPrint = true };
-            Xml.SaveConfig(setup);
-            SysPara.RefreshSetup();
-            // The scale on the till: 1.250 kg of apples lie steady on its platter.
-            EBRongDa.Attached = 1250;
-            // The service addresses the edition's App.config holds (the sale screen's network check tries Service,
-            // then Service2-4), at the central-service replacement's address, where nothing listens here: offline.
-            string[] keys = { "Service", "Service2", "Service3", "Service4" };
-            string[] services = keys.Select(k => ConfigurationManager.AppSettings[k]).ToArray();
-            foreach (string key in keys) FoodPosServer.SetAppSetting(key, EncryptUtil.Encrypt(CentralServer.Url));
+            SetupPrintSet print = new SetupPrintSet { PrintType = PrintMode.DrivePost, PrinterName = ReceiptPrinter.Queue, IsPrint = true, IsNormalPrint = true };
             string sheetNo = null, weight = null, tiles = null;
-            string[] receipts;
-            using (ReceiptPrinter printer = new ReceiptPrinter())
-            try
+            string[] receipts = null;
+            OnTill(print, () =>
             {
-                Run(
-                    Offline(),
-                    Login<WeighLogin>(),
-                    Wait(() => Open<WeighMain>() != null),
-                    // The weight panel shows the scale's steady reading.
-                    Wait(() => (weight = Scale(Open<WeighMain>()).lblWeight.Text) == "1.250"),
-                    Wait(() => Tile(12) != null),
-                    // Each tile shows its item's price.
-                    Do(() => tiles = Tile(11).sale_prc.ToString("0.00") + "," + Tile(12).sale_prc.ToString("0.00")),
-                    Do(() => ControlClick.Click(Tile(12))),
-                    Wait(() => WeighMain.listUserItem.Count == 1),
-                    Do(() => Scan("6900000000017")),
-                    Wait(() => WeighMain.listUserItem.Count == 2),
-                    Do(() => sheetNo = Field<Label>(Open<WeighMain>(), "lblSheetNo").Text.Replace("-", "")),
-                    Do(() => ControlClick.Click(Field<Control>(Open<WeighMain>(), "bntPay"))),
-                    Wait(() => Open<WeighPay>() != null),
-                    Do(() =>
-                    {
-                        WeighPay pay = Open<WeighPay>();
-                        Field<UserAmt>(pay, "uPayAmt").sale_amt = "50";
-                        ControlClick.Click(Field<Control>(pay, "btnPay"));
-                    }),
-                    Wait(() => Open<WeighPay>() == null && WeighMain.listUserItem.Count == 0));
-                receipts = printer.WaitFor(1);
-            }
-            finally
-            {
-                EBRongDa.Attached = null;
-                for (int i = 0; i < keys.Length; i++) FoodPosServer.SetAppSetting(keys[i], services[i]);
-                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
-                SysPara.RefreshSetup();
-            }
+                using (ReceiptPrinter printer = new ReceiptPrinter())
+                {
+                    Run(
+                        Offline(),
+                        Login<WeighLogin>(),
+                        Wait(() => Open<WeighMain>() != null),
+                        // The weight panel shows the scale's steady reading.
+                        Wait(() => (weight = Scale(Open<WeighMain>()).lblWeight.Text) == "1.250"),
+                        Wait(() => Tile(12) != null),
+                        // Each tile shows its item's price.
+                        Do(() => tiles = Tile(11).sale_prc.ToString("0.00") + "," + Tile(12).sale_prc.ToString("0.00")),
+                        Do(() => ControlClick.Click(Tile(12))),
+                        Wait(() => WeighMain.listUserItem.Count == 1),
+                        Do(() => Scan("6900000000017")),
+                        Wait(() => WeighMain.listUserItem.Count == 2),
+                        Do(() => sheetNo = Field<Label>(Open<WeighMain>(), "lblSheetNo").Text.Replace("-", "")),
+                        PayCash());
+                    receipts = printer.WaitFor(1);
+                }
+            });
 
             Assert.Equal("1.250", weight);
             Assert.Equal("2.50,30.00", tiles);
@@ -110,6 +84,98 @@ namespace BackEnd.Tests.CloudWeigh
         }
 
         /// <summary>
+        /// 取单 lists the held sales once their upload has moved them to the backup tables (DalUpdata.CopyTobak, as the
+        /// upload does), and takes each back with its line: the held sales listed, then the line of each sale taken back.
+        /// </summary>
+        [Fact]
+        public void HeldSales_MovedToTheBackupTables_AreListedAndEachTakenBack()
+        {
+            List<string> found = new List<string>();
+            Action hold = () => ControlClick.Click(Field<Control>(Open<WeighMain>(), "btnSaveSale"));
+            Action take = () =>
+            {
+                if (found.Count == 0) found.Add(Field<DataGridView>(Open<Form>("FrmFetchSale"), "dgvSheet").Rows.Count.ToString());
+                ControlClick.Click(Field<Control>(Open<Form>("FrmFetchSale"), "btnOk"));
+            };
+            Action taken = () => found.Add(string.Join(",", WeighMain.listUserItem.Select(u => u.itemInfo.item_name + ":" + u.itemInfo.item_qty.ToString("0.###"))));
+            OnTill(null, () => Run(
+                Offline(),
+                Login<WeighLogin>(),
+                Wait(() => Tile(12) != null && Scale(Open<WeighMain>()).lblWeight.Text == "1.250"),
+                Do(() => ControlClick.Click(Tile(12))),
+                Wait(() => WeighMain.listUserItem.Count == 1),
+                Do(hold),
+                Wait(() => WeighMain.listUserItem.Count == 0),
+                Do(() => Scan("6900000000017")),
+                Wait(() => WeighMain.listUserItem.Count == 1),
+                Do(hold),
+                Wait(() => WeighMain.listUserItem.Count == 0),
+                Do(() => new DalUpdata().CopyTobak(UpInfo.SaleInfo, 7, string.Join(",", new BizSale().Pos_MasterQuery(new pos_masterParam { softid = 7, sheet_type = "21" }, "").Select(m => "'" + m.sheet_no + "'")))),
+                Do(hold),
+                Wait(() => Open<Form>("FrmFetchSale") != null),
+                Do(take),
+                Wait(() => Open<Form>("FrmFetchSale") == null && WeighMain.listUserItem.Count == 1),
+                Do(taken),
+                PayCash(),
+                Do(hold),
+                Wait(() => Open<Form>("FrmFetchSale") != null),
+                Do(take),
+                Wait(() => Open<Form>("FrmFetchSale") == null && WeighMain.listUserItem.Count == 1),
+                Do(taken)));
+
+            Assert.Equal(new[] { "2", "矿泉水:1", "苹果:1.25" }, found.Take(1).Concat(found.Skip(1).OrderBy(l => l)));
+        }
+
+        /// <summary>
+        /// The till of LocalData with the 容大AURORA-Y2 scale on COM1 shown on the sale screen (the weight panel), 1.250 kg
+        /// of apples lying steady on its platter, and the print settings given, offline: the service addresses the
+        /// edition's App.config holds (the sale screen's network check tries Service, then Service2-4) at the
+        /// central-service replacement's address, where nothing listens here.
+        /// </summary>
+        private static void OnTill(SetupPrintSet print, Action job)
+        {
+            LocalData();
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            SetupSet setup = new SetupSet { setupPrintSet = print };
+            setup.SelScaleShow = new SelScaleSet { scalgeName = "容大AURORA-Y2", IsShowMain = true, SerialPort = "COM1", BaudRate = "9600" };
+            Xml.SaveConfig(setup);
+            SysPara.RefreshSetup();
+            EBRongDa.Attached = 1250;
+            string[] keys = { "Service", "Service2", "Service3", "Service4" };
+            string[] services = keys.Select(k => ConfigurationManager.AppSettings[k]).ToArray();
+            foreach (string key in keys) FoodPosServer.SetAppSetting(key, EncryptUtil.Encrypt(CentralServer.Url));
+            try
+            {
+                job();
+            }
+            finally
+            {
+                EBRongDa.Attached = null;
+                for (int i = 0; i < keys.Length; i++) FoodPosServer.SetAppSetting(keys[i], services[i]);
+                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+                SysPara.RefreshSetup();
+            }
+        }
+
+        /// <summary>The sale on the screen paid with 50 in cash (FrmPay).</summary>
+        private static Delegate[] PayCash()
+        {
+            return new[]
+            {
+                Do(() => ControlClick.Click(Field<Control>(Open<WeighMain>(), "bntPay"))),
+                Wait(() => Open<WeighPay>() != null),
+                Do(() =>
+                {
+                    WeighPay pay = Open<WeighPay>();
+                    Field<UserAmt>(pay, "uPayAmt").sale_amt = "50";
+                    ControlClick.Click(Field<Control>(pay, "btnPay"));
+                }),
+                Wait(() => Open<WeighPay>() == null && WeighMain.listUserItem.Count == 0)
+            };
+        }
+
+        /// <summary>
         /// The local database as the Main's CreateLocalDB makes it (the shipped PosData.rar unpacked) with what the till
         /// holds of company 7: an operator, the till number of branch 0022, cash, a category with two items (the apples sold by weight)
         /// and an open shift.
@@ -118,7 +184,7 @@ namespace BackEnd.Tests.CloudWeigh
         {
             Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
             Exec(DbOperate.Down,
-                "insert into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1','')",
+                "insert into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1,AC','')",
                 "insert into sys_oper(softid,oper_id,oper_name,oper_pw,branch_no,role_id,oper_status) values(7,'1002','收银员','" + HashEncode.GetMD5("123") + "','0022',1,'01')",
                 "insert into sys_param(softid,sys_id,sys_value,is_disp) values(7,'10040022','75','1')",
                 "insert into bi_cls(softid,cls_no,cls_name,parent_no,pos_disp,cls_sort) values(7,'01','水果饮料','0','1',1)",
