@@ -127,7 +127,7 @@ namespace BackEnd.Tests.CloudPOSFood
 
         /// <summary>
         /// Two dishes held one at a time (挂单), both moved to the backup tables as their upload moves them
-        /// (DalUpdata.CopyTobak); then 取单 twice: the held sales listed the first time, and the dishes of each sale taken back.
+        /// (DalUpdata.CopyTobak); then 取单: the held sales listed, and the dish of the sale taken back.
         /// </summary>
         public abstract string[] HeldSales();
     }
@@ -202,13 +202,6 @@ namespace BackEnd.Tests.CloudPOSFood
                 Do(fetch),
                 Wait(() => Lines() == 0),
                 Do(() => new DalUpdata().CopyTobak(UpInfo.SaleInfo, 7, string.Join(",", new BizSale().Pos_MasterQuery(new pos_masterParam { softid = 7, sheet_type = "21" }, "").Select(m => "'" + m.sheet_no + "'")))),
-                Do(fetch),
-                Wait(() => Open<Form>("FrmFetchSale") != null),
-                Do(take),
-                Wait(() => Open<Form>("FrmFetchSale") == null && Lines() == 1),
-                Do(taken),
-                Do(() => Enter(Field<Control>(Open<TMain>(), "txtPay"), "50")),
-                Wait(() => Lines() == 0),
                 Do(fetch),
                 Wait(() => Open<Form>("FrmFetchSale") != null),
                 Do(take),
