@@ -12,7 +12,9 @@ using BackEnd.Tests.CentralService;
 using BackEnd.Tests.CloudPOS;
 using BackEnd.Tests.FoodPOSServer;
 using MILELOR.Cloud.POS;
+using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
+using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.DBUtility;
@@ -180,6 +182,49 @@ namespace BackEnd.Tests.CloudWeigh
         }
 
         /// <summary>
+        /// 取单 lists the held sales once their upload has moved them to the backup tables (DalUpdata.CopyTobak, as the
+        /// upload does), and takes each back with its line: the held sales listed, then the line of each sale taken back.
+        /// </summary>
+        [Fact]
+        public void HeldSales_MovedToTheBackupTables_AreListedAndEachTakenBack()
+        {
+            List<string> found = new List<string>();
+            Action hold = () => ControlClick.Click(Field<Control>(Open<WeighMain>(), "btnSaveSale"));
+            Action take = () =>
+            {
+                if (found.Count == 0) found.Add(Field<DataGridView>(Open<Form>("FrmFetchSale"), "dgvSheet").Rows.Count.ToString());
+                ControlClick.Click(Field<Control>(Open<Form>("FrmFetchSale"), "btnOk"));
+            };
+            Action taken = () => found.Add(string.Join(",", WeighMain.listUserItem.Select(u => u.itemInfo.item_name + ":" + u.itemInfo.item_qty.ToString("0.###"))));
+            Till(true, () => Run(
+                Offline(),
+                Login<WeighLogin>(),
+                Wait(() => Tile(12) != null && Scale(Open<WeighMain>()).lblWeight.Text == "1.250"),
+                Do(() => ControlClick.Click(Tile(12))),
+                Wait(() => WeighMain.listUserItem.Count == 1),
+                Do(hold),
+                Wait(() => WeighMain.listUserItem.Count == 0),
+                Do(() => Scan("6900000000017")),
+                Wait(() => WeighMain.listUserItem.Count == 1),
+                Do(hold),
+                Wait(() => WeighMain.listUserItem.Count == 0),
+                Do(() => new DalUpdata().CopyTobak(UpInfo.SaleInfo, 7, string.Join(",", new BizSale().Pos_MasterQuery(new pos_masterParam { softid = 7, sheet_type = "21" }, "").Select(m => "'" + m.sheet_no + "'")))),
+                Do(hold),
+                Wait(() => Open<Form>("FrmFetchSale") != null),
+                Do(take),
+                Wait(() => Open<Form>("FrmFetchSale") == null && WeighMain.listUserItem.Count == 1),
+                Do(taken),
+                Pay(no => { }, "50"),
+                Do(hold),
+                Wait(() => Open<Form>("FrmFetchSale") != null),
+                Do(take),
+                Wait(() => Open<Form>("FrmFetchSale") == null && WeighMain.listUserItem.Count == 1),
+                Do(taken)));
+
+            Assert.Equal(new[] { "2", "矿泉水:1", "苹果:1.25" }, found.Take(1).Concat(found.Skip(1).OrderBy(l => l)));
+        }
+
+        /// <summary>
         /// 结算 on the sale screen, the amount tendered (or the one shown) paid in cash there; the sheet number noted.
         /// </summary>
         private static Delegate[] Pay(Action<string> sheetNo, string tendered)
@@ -208,7 +253,7 @@ namespace BackEnd.Tests.CloudWeigh
         {
             Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
             Exec(DbOperate.Down,
-                "insert into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1','')",
+                "insert into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1,AC','')",
                 "insert into sys_oper(softid,oper_id,oper_name,oper_pw,branch_no,role_id,oper_status) values(7,'1002','收银员','" + HashEncode.GetMD5("123") + "','0022',1,'01')",
                 "insert into sys_param(softid,sys_id,sys_value,is_disp) values(7,'10040022','75','1')",
                 "insert into bi_cls(softid,cls_no,cls_name,parent_no,pos_disp,cls_sort) values(7,'01','水果饮料','0','1',1)",
