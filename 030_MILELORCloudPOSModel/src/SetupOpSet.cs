@@ -117,7 +117,7 @@ namespace MILELOR.Cloud.POS.Model
         public int CardMold { get; set; }
         public int DelBakDataDay { get; set; }
         public int DelLogFileDay { get; set; }
-        public int KBRowPercent { get; set; }
+        public int KBRowPercent { get; set; } = 100;
         public int ListenPayTime { get; set; }
         public int LockTime { get; set; }
         public int Main_LeftWidth { get; set; }

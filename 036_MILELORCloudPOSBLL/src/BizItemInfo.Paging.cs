@@ -51,7 +51,7 @@ namespace MILELOR.Cloud.POS.BLL
         /// <param name="param">查询条件，pageIndex 为页码</param>
         /// <param name="SW">屏幕宽度（容器未布局时按它排列）</param>
         /// <param name="price">只查到一个商品时的售价（大于0时）</param>
-        /// <param name="saleAmtQty">只查到一个商品时的数量（大于0时）</param>
+        /// <param name="saleAmtQty">只查到一个商品时的数量（大于0时；codeType "amt" 的13位金额码为金额，数量为金额除以售价）</param>
         /// <returns>本页商品</returns>
         public List<bi_item> BindItemDataNew(Control ctrl, bi_itemparam param, int SW, decimal price = 0, decimal? saleAmtQty = 0, string codeType = "", bool isSale = false, bool isMainSearch = false, bool isPYMSearch = false, bool isPYMAllNum = false, bool isAllowEightteen = false, decimal? qty_eighteen = 0, bool isZoreCode = false)
         {
@@ -68,7 +68,7 @@ namespace MILELOR.Cloud.POS.BLL
                 if (items.Count == 1)
                 {
                     if (price > 0) items[0].EditPrice = price;
-                    if (saleAmtQty.GetValueOrDefault() > 0) items[0].item_qty = saleAmtQty.GetValueOrDefault();
+                    if (saleAmtQty.GetValueOrDefault() > 0) items[0].item_qty = codeType == "amt" && !isAllowEightteen ? saleAmtQty.GetValueOrDefault() / items[0].sale_prc : saleAmtQty.GetValueOrDefault();
                 }
                 BindItems(ctrl, items, width, param.pageIndex, pageSize, total);
             }
@@ -124,7 +124,10 @@ namespace MILELOR.Cloud.POS.BLL
         /// <summary>
         /// 按条件取商品, without drawing them (064 FrmMain2's scan lookup), with the arguments of
         /// BindItemDataNew: when one item is found, a price above 0 becomes its EditPrice and a
-        /// quantity above 0 its item_qty; isAllowEightteen marks an 18-digit scale label.
+        /// quantity above 0 its item_qty (a 13-digit amount label, codeType "amt", gives the amount
+        /// over the item's price); on an 18-digit scale label (isAllowEightteen) qty_eighteen is the
+        /// quantity and saleAmtQty the unit price, which the sale line takes as the item's price.
+        /// Each item sells in the small unit "A" unless it names its own, as BindItems' tiles do.
         /// </summary>
         public List<bi_item> BindItemData(bi_itemparam param, decimal price, decimal? saleAmtQty, string codeType, bool isSale, bool isAllowEightteen, decimal? qty_eighteen, bool isZoreCode)
         {
@@ -136,9 +139,13 @@ namespace MILELOR.Cloud.POS.BLL
                 if (items.Count == 1)
                 {
                     if (price > 0) items[0].EditPrice = price;
-                    if (saleAmtQty.GetValueOrDefault() > 0) items[0].item_qty = saleAmtQty.GetValueOrDefault();
+                    if (isAllowEightteen && saleAmtQty.GetValueOrDefault() > 0) items[0].sale_prc = saleAmtQty.GetValueOrDefault();
+                    decimal qty = (isAllowEightteen ? qty_eighteen : saleAmtQty).GetValueOrDefault();
+                    if (qty > 0) items[0].item_qty = codeType == "amt" && !isAllowEightteen ? qty / items[0].sale_prc : qty;
                     items[0].isEighteen = isAllowEightteen;
                 }
+                foreach (bi_item item in items)
+                    if (string.IsNullOrEmpty(item.unit_type)) item.unit_type = "A";
             }
             catch (Exception ex)
             {
@@ -151,13 +158,13 @@ namespace MILELOR.Cloud.POS.BLL
         /// 按条件分页显示商品 (055 FrmMain's search, drawn in its item panel) as BindItemDataNew,
         /// with the pinyin search of param; reload: the tiles are drawn again either way. When one
         /// item is found on an 18-digit scale label (isEighteen), qty_eighteen is its quantity and
-        /// saleAmtQty the unit price it sells at.
+        /// saleAmtQty the unit price it sells at (its EditPrice, and its price, which the sale line takes).
         /// </summary>
         public List<bi_item> BindItemData(Control ctrl, bi_itemparam param, bool reload, decimal price, decimal? saleAmtQty, string codeType, bool isSale, bool isMainSearch, bool isEighteen, decimal? qty_eighteen)
         {
             List<bi_item> items = BindItemDataNew(ctrl, param, ctrl.Width, price, isEighteen ? qty_eighteen : saleAmtQty, codeType, isSale, isMainSearch, param.IsPYMSeach, param.isPYMAllNum, isEighteen, qty_eighteen);
             if (items.Count == 1 && isEighteen && saleAmtQty.GetValueOrDefault() > 0)
-                items[0].EditPrice = saleAmtQty;
+                items[0].sale_prc = (items[0].EditPrice = saleAmtQty).GetValueOrDefault();
             return items;
         }
 
