@@ -130,7 +130,7 @@ namespace MILELOR.Cloud.POS
                 cmid.SortMode = DataGridViewColumnSortMode.NotSortable;
                 dgvSaleDetail.Columns.Add(cmid);
 
-                // This shoe discount column is named "discount", the same name as the garment one
+                // This shoe discount column is named "discount", the same name as the other trades' one
                 // further down. Only one of the two branches can run for a given trade, so the
                 // name is never added twice.
                 DataGridViewColumn discount1 = new DataGridViewTextBoxColumn();
@@ -215,11 +215,12 @@ namespace MILELOR.Cloud.POS
             dgvSaleDetail.Columns.Add(clmpromoinfo);
 
             //服装折扣率字段
-            if (SysPara.Trade == PosTrade.Garment || SysPara.Trade == PosTrade.GarmentLGH)
+            if (SysPara.Trade != PosTrade.Shoe)
             {
-                // The garment discount column is named "discount" like the shoe one, but it is
-                // hidden and sits after the promotion column. Code that finds it by name works in
-                // either trade; code that finds it by index does not.
+                // The discount column of the trades other than shoes (a new line, and the
+                // supermarket's and retail's price changes, write its rate) is named "discount"
+                // like the shoe one, but it is hidden and sits after the promotion column. Code
+                // that finds it by name works in every trade; code that finds it by index does not.
                 DataGridViewColumn discount = new DataGridViewTextBoxColumn();
                 discount.HeaderText = "折扣率";
                 discount.Visible = false;

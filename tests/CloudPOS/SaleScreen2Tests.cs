@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using MILELOR.Cloud.POS;
+using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.DBUtility;
@@ -29,10 +30,68 @@ namespace BackEnd.Tests.CloudPOS
         [Fact]
         public void MainStyle1_ScanOneItem_PayCash_SavesTheSale()
         {
+            string sheetNo = null;
+            int rowHeight = 0;
+            Sale(PosTrade.Retail,
+                Do(() => Enter("6900000000017")),
+                Wait(() => Lines() == 1),
+                Do(() => sheetNo = Field<Label>(Open<FrmMain2>(), "lblSheetNo").Text.Replace("-", "")),
+                Do(() => rowHeight = Field<DataGridView>(Open<FrmMain2>(), "dgvSaleDetail").Rows[0].Height),
+                Do(() => Enter("")),
+                Wait(() => Open<FrmPayNew>() != null),
+                Do(() =>
+                {
+                    FrmPayNew pay = Open<FrmPayNew>();
+                    Field<UserAmt>(pay, "uPayAmt").sale_amt = "10";
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pay, new object[] { new KeyEventArgs(Keys.Enter) });
+                }),
+                Wait(() => Open<FrmPayNew>() == null && Lines() == 0));
+
+            // The cart's rows at their designed height.
+            Assert.Equal(46, rowHeight);
+            Assert.Equal("2.50", Money(Column(Select(DbOperate.Up, "select real_amt from pos_master where sheet_no='" + sheetNo + "'"), "real_amt")));
+            Assert.Equal("11:1", Column(Select(DbOperate.Up, "select item_id || ':' || cast(sub_qty as integer) as d from pos_detail where sheet_no='" + sheetNo + "'"), "d"));
+            // The line sold in the item's small unit, with its bar code.
+            Assert.Equal("A:6900000000017", Column(Select(DbOperate.Up, "select unit_type || ':' || item_barcode as u from pos_detail where sheet_no='" + sheetNo + "'"), "u"));
+            // The cash rows: the 10 tendered and the 7.50 given back.
+            Assert.Equal("100:10.00,100:-7.50", Column(Select(DbOperate.Up, "select pay_way || ':' || printf('%.2f', pay_amt) as p from pos_pay where sheet_no='" + sheetNo + "' order by sheet_sort"), "p"));
+        }
+
+        /// <summary>
+        /// Scale labels (format 94: an 18-digit label holds the amount and the weight; two amount decimals, three weight
+        /// decimals) scanned in a trade that reads them (百货): a 13-digit label's 15.00 of the apples (30.00 a kilo) sells
+        /// half a kilo, an 18-digit label's 1.500 kg for 30.00 sells that weight at 20.00 a kilo.
+        /// </summary>
+        [Fact]
+        public void MainStyle1_ScaleLabels_SellTheirWeightAtTheirPrice()
+        {
+            string lines = null;
+            Sale(PosTrade.百货,
+                Do(() => Enter("2231415015007")),
+                Wait(() => Lines() == 1),
+                Do(() => Enter("223141503000015007")),
+                Wait(() => Lines() == 2),
+                Do(() => lines = string.Join(",", Field<DataGridView>(Open<FrmMain2>(), "dgvSaleDetail").Rows.Cast<DataGridViewRow>().Where(r => r.Cells["bi_item"].Value != null)
+                    .Select(r => r.Cells["item_qty"].Value + "@" + r.Cells["sale_price"].Value + "=" + r.Cells["sale_amt"].Value))));
+
+            Assert.Equal("0.5@30.00=15.00,1.5@20.00=30.00", lines);
+        }
+
+        /// <summary>
+        /// The sale screen of a till of company 7 (branch 0022, its operator 1002 in an open shift, who may pay) in the
+        /// trade, offline, with cash, a bottle of water and the apples sold by weight, and the scale-label settings; the
+        /// steps taken on it.
+        /// </summary>
+        private void Sale(PosTrade trade, params Delegate[] steps)
+        {
             Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
             Exec(DbOperate.Down,
                 "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(7,'100','人民币','1',1)",
-                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,11,'01','00','10001','6900000000017','矿泉水','瓶',2.5,2.5,'01','1','0','1','0')");
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,11,'01','00','10001','6900000000017','矿泉水','瓶',2.5,2.5,'01','1','0','1','0')",
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,12,'01','01','31415','2231415','苹果','千克',30,30,'01','1','0','1','0')",
+                "insert into sys_system(softid,sys_id,sys_value) values(7,'elebarCodeType','94')",
+                "insert into sys_system(softid,sys_id,sys_value) values(7,'elescalageAmt','2')",
+                "insert into sys_system(softid,sys_id,sys_value) values(7,'elescalageQty','3')");
             Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
             SysPara.softid = 7;
             SysPara.BranchNo = "0022";
@@ -42,42 +101,25 @@ namespace BackEnd.Tests.CloudPOS
             // The rights the login gives an operator whose role grants A1 (pay).
             string grant = SysPara.sGrant;
             SysPara.sGrant = "A1";
-            SysPara.Trade = PosTrade.Retail;
+            SysPara.Trade = trade;
             SysPara.Net = false;
             SysPara.VipNet = false;
+            // The settings read afresh (Refresh empties the settings' cache), as after a download.
+            BizLocalSystem.Refresh();
             string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
             string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
             Xml.SaveConfig(new SetupSet());
             SysPara.RefreshSetup();
             SysPara.Instance.setupOpSet.PosMainStyle = 1;
-            string sheetNo = null;
             try
             {
-                Run(
-                    Wait(() => Open<FrmMain2>() != null),
-                    Do(() => Enter("6900000000017")),
-                    Wait(() => Lines() == 1),
-                    Do(() => sheetNo = Field<Label>(Open<FrmMain2>(), "lblSheetNo").Text.Replace("-", "")),
-                    Do(() => Enter("")),
-                    Wait(() => Open<FrmPayNew>() != null),
-                    Do(() =>
-                    {
-                        FrmPayNew pay = Open<FrmPayNew>();
-                        Field<UserAmt>(pay, "uPayAmt").sale_amt = "10";
-                        typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pay, new object[] { new KeyEventArgs(Keys.Enter) });
-                    }),
-                    Wait(() => Open<FrmPayNew>() == null && Lines() == 0));
+                Run(new Delegate[] { Wait(() => Open<FrmMain2>() != null) }.Concat(steps).ToArray());
             }
             finally
             {
                 SysPara.sGrant = grant;
                 if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
             }
-
-            Assert.Equal("2.50", Money(Column(Select(DbOperate.Up, "select real_amt from pos_master where sheet_no='" + sheetNo + "'"), "real_amt")));
-            Assert.Equal("11:1", Column(Select(DbOperate.Up, "select item_id || ':' || cast(sub_qty as integer) as d from pos_detail where sheet_no='" + sheetNo + "'"), "d"));
-            // The cash rows: the 10 tendered and the 7.50 given back.
-            Assert.Equal("100:10.00,100:-7.50", Column(Select(DbOperate.Up, "select pay_way || ':' || printf('%.2f', pay_amt) as p from pos_pay where sheet_no='" + sheetNo + "' order by sheet_sort"), "p"));
         }
 
         private static string Money(string value)

@@ -12,6 +12,7 @@ using BackEnd.Tests.CentralService;
 using BackEnd.Tests.CloudPOS;
 using BackEnd.Tests.FoodPOSServer;
 using MILELOR.Cloud.POS;
+using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
@@ -43,28 +44,11 @@ namespace BackEnd.Tests.CloudWeigh
         public void LoadingScreen_OfflineLogin_WeighedAndScannedItems_PayCash_SavesTheSale()
         {
             LocalData();
-            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
-            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
-            SetupSet setup = new SetupSet();
-            // The scale shown on the sale screen (the weight panel) is a 容大AURORA-Y2 on COM1.
-            setup.SelScaleShow = new SelScaleSet { scalgeName = "容大AURORA-Y2", IsShowMain = true, SerialPort = "COM1", BaudRate = "9600" };
-            // Receipts print through the driver, to the receipt queue at the local port.
-            setup.setupPrintSet = new SetupPrintSet { PrintType = PrintMode.DrivePost, PrinterName = ReceiptPrinter.Queue, IsPrint = true, IsNormalPrint = true };
-            Xml.SaveConfig(setup);
-            SysPara.RefreshSetup();
-            // The scale on the till: 1.250 kg of apples lie steady on its platter.
-            EBRongDa.Attached = 1250;
-            // The service addresses the edition's App.config holds (the sale screen's network check tries Service,
-            // then Service2-4), at the central-service replacement's address, where nothing listens here: offline.
-            string[] keys = { "Service", "Service2", "Service3", "Service4" };
-            string[] services = keys.Select(k => ConfigurationManager.AppSettings[k]).ToArray();
-            foreach (string key in keys) FoodPosServer.SetAppSetting(key, EncryptUtil.Encrypt(CentralServer.Url));
             string sheetNo = null, weight = null, tiles = null;
             string[] receipts;
             using (ReceiptPrinter printer = new ReceiptPrinter())
-            try
             {
-                Run(
+                Sale(
                     Offline(),
                     Login<WeighLogin>(),
                     Wait(() => Open<WeighMain>() != null),
@@ -89,13 +73,6 @@ namespace BackEnd.Tests.CloudWeigh
                     Wait(() => Open<WeighPay>() == null && WeighMain.listUserItem.Count == 0));
                 receipts = printer.WaitFor(1);
             }
-            finally
-            {
-                EBRongDa.Attached = null;
-                for (int i = 0; i < keys.Length; i++) FoodPosServer.SetAppSetting(keys[i], services[i]);
-                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
-                SysPara.RefreshSetup();
-            }
 
             Assert.Equal("1.250", weight);
             Assert.Equal("2.50,30.00", tiles);
@@ -107,6 +84,36 @@ namespace BackEnd.Tests.CloudWeigh
             Assert.Equal("12:1.25:37.50,11:1:2.50", Column(Select(DbOperate.Up, "select item_id || ':' || cast(sub_qty as text) || ':' || printf('%.2f', real_amt) as d from pos_detail where sheet_no='" + sheetNo + "' order by sheet_sort"), "d"));
             // The cash rows: the 50 tendered and the 10 given back.
             Assert.Equal("100:50.00,100:-10.00", Column(Select(DbOperate.Up, "select pay_way || ':' || printf('%.2f', pay_amt) as p from pos_pay where sheet_no='" + sheetNo + "' order by sheet_sort"), "p"));
+        }
+
+        /// <summary>
+        /// Scale labels (format 94: an 18-digit label holds the amount and the weight; two amount decimals, three
+        /// weight decimals) scanned on the sale screen: a 13-digit label's 15.00 of the apples (30.00 a kilo) sells half
+        /// a kilo, an 18-digit label's 1.500 kg for 30.00 sells that weight at 20.00 a kilo.
+        /// </summary>
+        [Fact]
+        public void LoadingScreen_OfflineLogin_ScaleLabels_SellTheirWeightAtTheirPrice()
+        {
+            LocalData();
+            Exec(DbOperate.Down,
+                "insert into sys_system(softid,sys_id,sys_value) values(7,'elebarCodeType','94')",
+                "insert into sys_system(softid,sys_id,sys_value) values(7,'elescalageAmt','2')",
+                "insert into sys_system(softid,sys_id,sys_value) values(7,'elescalageQty','3')");
+            // The settings read afresh (BizLocalSystem.Refresh empties the settings' cache), as after a download.
+            BizLocalSystem.Refresh();
+            weigh::MILELOR.Cloud.POS.SechItemHelper.Instance.Reload();
+            string lines = null;
+            Sale(
+                Offline(),
+                Login<WeighLogin>(),
+                Wait(() => Open<WeighMain>() != null),
+                Do(() => Scan("2231415015007")),
+                Wait(() => WeighMain.listUserItem.Count == 1),
+                Do(() => Scan("223141503000015007")),
+                Wait(() => WeighMain.listUserItem.Count == 2),
+                Do(() => lines = string.Join(",", WeighMain.listUserItem.Select(l => l.item_qty.ToString("0.###") + "@" + l.sale_prc.ToString("0.00") + "=" + l.sale_amt.ToString("0.00")))));
+
+            Assert.Equal("0.5@30.00=15.00,1.5@20.00=30.00", lines);
         }
 
         /// <summary>
@@ -157,6 +164,39 @@ namespace BackEnd.Tests.CloudWeigh
         private static void Scan(string barcode)
         {
             Enter(Field<Control>(Open<WeighMain>(), "txtBarcode"), barcode);
+        }
+
+        /// <summary>
+        /// Runs the loading screen with the till's settings: the scale shown on the sale screen (the weight panel) a
+        /// 容大AURORA-Y2 on COM1, whose stand-in holds 1.250 kg of apples steady on its platter; receipts printed through
+        /// the driver, to the receipt queue at the local port; the service addresses the edition's App.config holds
+        /// (the sale screen's network check tries Service, then Service2-4) at the central-service replacement's
+        /// address, where nothing listens here: offline.
+        /// </summary>
+        private void Sale(params object[] steps)
+        {
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            SetupSet setup = new SetupSet();
+            setup.SelScaleShow = new SelScaleSet { scalgeName = "容大AURORA-Y2", IsShowMain = true, SerialPort = "COM1", BaudRate = "9600" };
+            setup.setupPrintSet = new SetupPrintSet { PrintType = PrintMode.DrivePost, PrinterName = ReceiptPrinter.Queue, IsPrint = true, IsNormalPrint = true };
+            Xml.SaveConfig(setup);
+            SysPara.RefreshSetup();
+            EBRongDa.Attached = 1250;
+            string[] keys = { "Service", "Service2", "Service3", "Service4" };
+            string[] services = keys.Select(k => ConfigurationManager.AppSettings[k]).ToArray();
+            foreach (string key in keys) FoodPosServer.SetAppSetting(key, EncryptUtil.Encrypt(CentralServer.Url));
+            try
+            {
+                Run(steps);
+            }
+            finally
+            {
+                EBRongDa.Attached = null;
+                for (int i = 0; i < keys.Length; i++) FoodPosServer.SetAppSetting(keys[i], services[i]);
+                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+                SysPara.RefreshSetup();
+            }
         }
 
         /// <summary>
