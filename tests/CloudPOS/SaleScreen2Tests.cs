@@ -37,15 +37,7 @@ namespace BackEnd.Tests.CloudPOS
                 Wait(() => Lines() == 1),
                 Do(() => sheetNo = Field<Label>(Open<FrmMain2>(), "lblSheetNo").Text.Replace("-", "")),
                 Do(() => rowHeight = Field<DataGridView>(Open<FrmMain2>(), "dgvSaleDetail").Rows[0].Height),
-                Do(() => Enter("")),
-                Wait(() => Open<FrmPayNew>() != null),
-                Do(() =>
-                {
-                    FrmPayNew pay = Open<FrmPayNew>();
-                    Field<UserAmt>(pay, "uPayAmt").sale_amt = "10";
-                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pay, new object[] { new KeyEventArgs(Keys.Enter) });
-                }),
-                Wait(() => Open<FrmPayNew>() == null && Lines() == 0));
+                Pay("10"));
 
             // The cart's rows at their designed height.
             Assert.Equal(46, rowHeight);
@@ -72,7 +64,8 @@ namespace BackEnd.Tests.CloudPOS
                 Do(() => Enter("223141503000015007")),
                 Wait(() => Lines() == 2),
                 Do(() => lines = string.Join(",", Field<DataGridView>(Open<FrmMain2>(), "dgvSaleDetail").Rows.Cast<DataGridViewRow>().Where(r => r.Cells["bi_item"].Value != null)
-                    .Select(r => r.Cells["item_qty"].Value + "@" + r.Cells["sale_price"].Value + "=" + r.Cells["sale_amt"].Value))));
+                    .Select(r => r.Cells["item_qty"].Value + "@" + r.Cells["sale_price"].Value + "=" + r.Cells["sale_amt"].Value))),
+                Pay("45"));
 
             Assert.Equal("0.5@30.00=15.00,1.5@20.00=30.00", lines);
         }
@@ -82,7 +75,7 @@ namespace BackEnd.Tests.CloudPOS
         /// trade, offline, with cash, a bottle of water and the apples sold by weight, and the scale-label settings; the
         /// steps taken on it.
         /// </summary>
-        private void Sale(PosTrade trade, params Delegate[] steps)
+        private void Sale(PosTrade trade, params object[] steps)
         {
             Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
             Exec(DbOperate.Down,
@@ -113,13 +106,32 @@ namespace BackEnd.Tests.CloudPOS
             SysPara.Instance.setupOpSet.PosMainStyle = 1;
             try
             {
-                Run(new Delegate[] { Wait(() => Open<FrmMain2>() != null) }.Concat(steps).ToArray());
+                Run(new object[] { Wait(() => Open<FrmMain2>() != null) }.Concat(steps).SelectMany(step => step as Delegate[] ?? new[] { (Delegate)step }).ToArray());
             }
             finally
             {
                 SysPara.sGrant = grant;
                 if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
             }
+        }
+
+        /// <summary>
+        /// Enter on the empty barcode box opens the pay screen; the cash tendered and Enter there; the cart empty again.
+        /// </summary>
+        private static Delegate[] Pay(string cash)
+        {
+            return new Delegate[]
+            {
+                Do(() => Enter("")),
+                Wait(() => Open<FrmPayNew>() != null),
+                Do(() =>
+                {
+                    FrmPayNew pay = Open<FrmPayNew>();
+                    Field<UserAmt>(pay, "uPayAmt").sale_amt = cash;
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pay, new object[] { new KeyEventArgs(Keys.Enter) });
+                }),
+                Wait(() => Open<FrmPayNew>() == null && Lines() == 0)
+            };
         }
 
         private static string Money(string value)
