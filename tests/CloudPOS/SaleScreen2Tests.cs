@@ -67,7 +67,7 @@ namespace BackEnd.Tests.CloudPOS
                     .Select(r => r.Cells["item_qty"].Value + "@" + r.Cells["sale_price"].Value + "=" + r.Cells["sale_amt"].Value))),
                 Pay("45"));
 
-            Assert.Equal("0.5@30.00=15.00,1.5@20.00=30.00", lines);
+            Assert.Equal("0.500@30.00=15.00,1.500@20.00=30.00", lines);
         }
 
         /// <summary>
