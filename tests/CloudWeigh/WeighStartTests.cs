@@ -225,6 +225,38 @@ namespace BackEnd.Tests.CloudWeigh
         }
 
         /// <summary>
+        /// Scale labels (format 94: an 18-digit label holds the amount and the weight; two amount decimals, three
+        /// weight decimals) scanned on the sale screen: a 13-digit label's 15.00 of the apples (30.00 a kilo) sells half
+        /// a kilo, an 18-digit label's 1.500 kg for 30.00 sells that weight at 20.00 a kilo.
+        /// </summary>
+        [Fact]
+        public void LoadingScreen_OfflineLogin_ScaleLabels_SellTheirWeightAtTheirPrice()
+        {
+            string lines = null;
+            Till(true, () =>
+            {
+                Exec(DbOperate.Down,
+                    "insert into sys_system(softid,sys_id,sys_value) values(7,'elebarCodeType','94')",
+                    "insert into sys_system(softid,sys_id,sys_value) values(7,'elescalageAmt','2')",
+                    "insert into sys_system(softid,sys_id,sys_value) values(7,'elescalageQty','3')");
+                // The settings read afresh (BizLocalSystem.Refresh empties the settings' cache), as after a download.
+                BizLocalSystem.Refresh();
+                weigh::MILELOR.Cloud.POS.SechItemHelper.Instance.Reload();
+                Run(
+                    Offline(),
+                    Login<WeighLogin>(),
+                    Wait(() => Open<WeighMain>() != null),
+                    Do(() => Scan("2231415015007")),
+                    Wait(() => WeighMain.listUserItem.Count == 1),
+                    Do(() => Scan("223141503000015007")),
+                    Wait(() => WeighMain.listUserItem.Count == 2),
+                    Do(() => lines = string.Join(",", WeighMain.listUserItem.Select(l => l.item_qty.ToString("0.###") + "@" + l.sale_prc.ToString("0.00") + "=" + l.sale_amt.ToString("0.00")))));
+            });
+
+            Assert.Equal("0.5@30.00=15.00,1.5@20.00=30.00", lines);
+        }
+
+        /// <summary>
         /// 结算 on the sale screen, the amount tendered (or the one shown) paid in cash there; the sheet number noted.
         /// </summary>
         private static Delegate[] Pay(Action<string> sheetNo, string tendered)
