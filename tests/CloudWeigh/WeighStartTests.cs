@@ -47,7 +47,7 @@ namespace BackEnd.Tests.CloudWeigh
         {
             string sheetNo = null, weight = null, tiles = null;
             string[] receipts = null;
-            Till(true, () =>
+            Till(true, true, () =>
             {
                 using (ReceiptPrinter printer = new ReceiptPrinter())
                 {
@@ -89,7 +89,7 @@ namespace BackEnd.Tests.CloudWeigh
         public void WeighingDialog_ShowsTheScalesWeight_TheLineTakesIt()
         {
             decimal qty = 0;
-            Till(false, () => Run(
+            Till(false, false, () => Run(
                 Offline(),
                 Login<WeighLogin>(),
                 Wait(() => Tile(12) != null),
@@ -111,7 +111,7 @@ namespace BackEnd.Tests.CloudWeigh
         public void LoadingScreen_OfflineLogin_ReturnMode_SavesAReturn()
         {
             string sheetNo = null;
-            Till(false, () =>
+            Till(false, false, () =>
             {
                 Exec(DbOperate.Down, "update sys_role set pos_grant='A1,AD' where softid=7");
                 Run(Offline(), Login<WeighLogin>(), Wait(() => Open<WeighMain>() != null),
@@ -131,17 +131,17 @@ namespace BackEnd.Tests.CloudWeigh
 
         /// <summary>
         /// The till of LocalData with a 容大AURORA-Y2 scale on COM1, shown on the sale screen or not, on which 1.250 kg of
-        /// apples lie steady; receipts through the driver to the receipt queue; the central service's addresses where
-        /// nothing answers. Then run, and all put back.
+        /// apples lie steady; receipts, when printed, through the driver to the receipt queue (a job there waits for the
+        /// next test's listener); the central service's addresses where nothing answers. Then run, and all put back.
         /// </summary>
-        private static void Till(bool scaleOnScreen, Action run)
+        private static void Till(bool scaleOnScreen, bool printed, Action run)
         {
             LocalData();
             string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
             string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
             SetupSet setup = new SetupSet();
             setup.SelScaleShow = new SelScaleSet { scalgeName = "容大AURORA-Y2", IsShowMain = scaleOnScreen, SerialPort = "COM1", BaudRate = "9600" };
-            setup.setupPrintSet = new SetupPrintSet { PrintType = PrintMode.DrivePost, PrinterName = ReceiptPrinter.Queue, IsPrint = true, IsNormalPrint = true };
+            if (printed) setup.setupPrintSet = new SetupPrintSet { PrintType = PrintMode.DrivePost, PrinterName = ReceiptPrinter.Queue, IsPrint = true, IsNormalPrint = true };
             Xml.SaveConfig(setup);
             SysPara.RefreshSetup();
             EBRongDa.Attached = 1250;
@@ -196,7 +196,7 @@ namespace BackEnd.Tests.CloudWeigh
                 ControlClick.Click(Field<Control>(Open<Form>("FrmFetchSale"), "btnOk"));
             };
             Action taken = () => found.Add(string.Join(",", WeighMain.listUserItem.Select(u => u.itemInfo.item_name + ":" + u.itemInfo.item_qty.ToString("0.###"))));
-            Till(true, () => Run(
+            Till(true, false, () => Run(
                 Offline(),
                 Login<WeighLogin>(),
                 Wait(() => Tile(12) != null && Scale(Open<WeighMain>()).lblWeight.Text == "1.250"),
@@ -233,7 +233,7 @@ namespace BackEnd.Tests.CloudWeigh
         public void LoadingScreen_OfflineLogin_ScaleLabels_SellTheirWeightAtTheirPrice()
         {
             string lines = null;
-            Till(true, () =>
+            Till(true, false, () =>
             {
                 Exec(DbOperate.Down,
                     "insert into sys_system(softid,sys_id,sys_value) values(7,'elebarCodeType','94')",
