@@ -34,7 +34,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                 ControlExHelper.SetGDIHigh(g);//设置GDI高质量输出
                 
                 //生成图片
-                if (param.AmtType == AmtImageType.Normal)
+                if (param.AmtType == AmtImageType.Normal || param.AmtType == AmtImageType.Image)
                 {
                     PaintNormal(param, g, Amt, Currency);
                 }else if (param.AmtType == AmtImageType.LED_Loose)

@@ -806,10 +806,16 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
-        /// 已交班的班次 of this terminal, latest first
+        /// 已交班的班次 of this terminal, latest first: online those it uploaded to the central service (the upload
+        /// deletes its own), offline its own
         /// </summary>
         public List<pos_deal> GetDealOffList()
         {
+            if (SysPara.Net)
+            {
+                Result ret = new BizVipInfo().VipRequest(Condition.Pay退款查询附加数据, new pos_deal { softid = SysPara.softid, branch_no = SysPara.BranchNo, jh_no = SysPara.Jh }, "获取交班记录失败");
+                if (ret.bResult) return JsonHelp.ToObject<List<pos_deal>>(ret.oResult.ToStringEx());
+            }
             return GetDealModel(dal.GetDealOffList(SysPara.softid));
         }
 

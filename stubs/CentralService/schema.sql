@@ -144,6 +144,7 @@ create table cm_trans(
 
 -- Uploaded sales (UpdataInfo/UpdataInfoNew and the member server's VipUpdataInfo/VipUpdataInfoNew), with their lines
 -- and payments, the shifts, the operation log and the abnormal sales; an upload of the same sheet again replaces it.
+-- The tills send their log rows without their flow_id (036 BizLog.GetModel): each row takes a number of the store's.
 create table pos_master(
    softid int not null, sheet_no varchar(20) not null, vip_no varchar(30), org_amt numeric(24,8),
    real_amt numeric(24,8), pay_amt numeric(24,8), ml_amt numeric(24,8), ret_flag varchar(1), appr_flag varchar(1),
@@ -169,9 +170,9 @@ create table pos_dealflow(
    softid int not null, deal_no varchar(20) not null, deal_type varchar(2) not null, pay_way varchar(3) not null,
    pay_amt numeric(24,8), up_amt numeric(24,8), primary key (softid, deal_no, deal_type, pay_way));
 create table pos_log(
-   softid int not null, flow_id varchar(32) not null, oper_date datetime, jh_no varchar(2), oper_id varchar(4),
-   power_id varchar(4), oper_type varchar(30), other_flag varchar(1), sheet_no varchar(20), item_id int,
-   oper_txt varchar(200), primary key (softid, flow_id));
+   log_id integer primary key autoincrement, softid int not null, flow_id varchar(32), oper_date datetime,
+   jh_no varchar(2), oper_id varchar(4), power_id varchar(4), oper_type varchar(30), other_flag varchar(1),
+   sheet_no varchar(20), item_id int, oper_txt varchar(200));
 create table pos_ycdata(
    softid int not null, flow_id varchar(40) not null, oper_date datetime, yc_type int, sheet_no varchar(20),
    sheet_sort int, branch_no varchar(6), oper_id varchar(4), deal_no varchar(20), item_id int,
@@ -200,8 +201,8 @@ create table data_clear_flow(
    primary key (softid, clear_ver));
 
 -- Members (the member server's operations): the member, each change of its stored value and points, the top-up plans
--- (pay full_amt, get give_amt more; branch_no '' for every branch), the gifts points buy, and the numbers GetFreeNO
--- hands out.
+-- (pay full_amt, get give_amt more; branch_no '' for every branch), the gifts points buy (num points and add_amt cash
+-- for each qty2 pieces, qty the pieces the exchange screen starts with), and the numbers GetFreeNO hands out.
 create table vip_info(
    softid int not null, vip_no varchar(30) not null, vipin_id varchar(30), vip_pass varchar(100),
    viptype_no varchar(3), vip_name varchar(60), vip_sex varchar(2), vip_addr varchar(200), vip_tel varchar(30),
@@ -218,7 +219,7 @@ create table vip_flow(
    deal_no varchar(20), flow_memo varchar(200), oper_date datetime default current_timestamp);
 create table pos_gift(
    softid int not null, item_id int not null, item_name varchar(100), num numeric(24,8), add_amt numeric(24,8),
-   qty numeric(24,8), date_start datetime, date_end datetime, primary key (softid, item_id));
+   qty numeric(24,8), qty2 numeric(24,8), date_start datetime, date_end datetime, primary key (softid, item_id));
 create table vip_fullgive(
    softid int not null, branch_no varchar(6) not null default '', full_name varchar(60), full_amt numeric(24,8) not null,
    give_amt numeric(24,8), primary key (softid, branch_no, full_amt));

@@ -109,6 +109,30 @@ namespace BackEnd.Tests.CentralService
             Assert.Equal("CZ:100", Column(CentralServer.Query("select flow_type || ':' || pay_way as f from vip_flow where softid=9104 and vip_no='V001'"), "f"));
         }
 
+        /// <summary>
+        /// 积分兑换 (042 FrmSoreExchange): the member's gifts listed from the store with their exchange unit (qty2), 2 of
+        /// a gift of 10 points exchanged cost the member 20 points.
+        /// </summary>
+        [Fact]
+        public void ScoreExchange_OfTwoGifts_CostsTheirPoints()
+        {
+            CentralServer.Sql("update vip_info set vip_status='01', vip_integral=30 where softid=9104 and vip_no='V001'", "update bi_item set sale_flag='1' where softid=9104",
+                "insert or replace into pos_gift(softid,item_id,item_name,num,add_amt,qty,qty2,date_start,date_end) values(9104,11,'矿泉水',10,0,2,1,'2024-01-01 00:00:00','2099-12-31 00:00:00')");
+            Assert.True(new BizDownData().GetData(null, SysPara.svrAddr, SysPara.Key, "9104", "zip").bResult);
+            SysPara.VPayInfo = BizPay.GetPayInfo();
+            Func<Form> question = () => Application.OpenForms.OfType<FrmMessage3>().FirstOrDefault(f => f.Visible && f.msg == "是否确定兑换礼品？");
+            ScreenSteps steps = new ScreenSteps { MessageText = f => f is FrmMessage3 && f != question() ? ((FrmMessage3)f).msg : null };
+            steps.Wait("the gift listed", () => Open("FrmSoreExchange") != null && Field<Control>(Open("FrmSoreExchange"), "btnExchange").Enabled)
+                .Do("兑换", () => Open("FrmSoreExchange").GetType().GetMethod("btnExchange_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Open("FrmSoreExchange"), new object[] { null, EventArgs.Empty }))
+                .Wait("asked to confirm", () => question() != null)
+                .Do("是", () => question().DialogResult = DialogResult.Yes)
+                .Wait("exchanged", () => steps.Messages.Contains("礼品兑换成功！"));
+
+            RunScreen(steps, () => new FrmSoreExchange("V001"));
+
+            Assert.Equal(10M, Assert.Single(new BizVipInfo().GetVipInfos("V001")).vip_integral);
+        }
+
         [Fact]
         public void TakeOff_MoreThanTheBalance_IsRefused()
         {

@@ -1,7 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Pub;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
 using Xunit;
@@ -55,6 +59,41 @@ namespace BackEnd.Tests.CentralService
             Assert.True(SysPara.ServerDataClear);
             CentralServer.Sql("delete from data_clear_flow where softid=9103");
             SysPara.ServerDataClear = false;
+        }
+
+        /// <summary>
+        /// 交班汇总查询 online (042 FrmDealOffList): the closed shift the till uploaded, which the upload takes off the
+        /// till, is listed from the store.
+        /// </summary>
+        [Fact]
+        public void DealOffList_Online_ListsTheUploadedShift()
+        {
+            Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,end_date,work_amt) values(9103,'D7501','75','0001','1002','2025-01-01 08:00:00','2025-01-01 20:00:00',0)");
+            BizUpdata.Instance.Updata(UpInfo.Deal);
+            SysPara.Net = true;
+
+            using (FrmDealOffList list = new FrmDealOffList())
+            {
+                list.Show();
+                DataGridView deals = (DataGridView)typeof(FrmDealOffList).GetField("dgvDeal", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
+                Assert.Equal("D7501", Assert.Single(deals.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)).Cells[0].Value);
+            }
+            Assert.Equal("0", Column(Select(DbOperate.Up, "select count(*) as n from pos_deal"), "n"));
+        }
+
+        /// <summary>
+        /// 上传数据's operation log: the till's log rows go up without their flow_id (036 BizLog.GetModel); the store
+        /// keeps them and the till moves them to its uploaded copies.
+        /// </summary>
+        [Fact]
+        public void Upload_KeepsTheOperationLog()
+        {
+            BizLog.AddLog(new pos_log { oper_type = ((int)LogType.失败信息).ToStringEx(), oper_txt = "打开钱箱成功" });
+
+            BizUpdata.Instance.Updata(UpInfo.OpLog);
+
+            Assert.Equal("打开钱箱成功", Column(CentralServer.Query("select oper_txt from pos_log where softid=9103"), "oper_txt"));
+            Assert.Equal("0", Column(Select(DbOperate.Up, "select count(*) as n from pos_log"), "n"));
         }
 
         [Fact]

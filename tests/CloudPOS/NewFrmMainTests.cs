@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -9,6 +10,7 @@ using System.Windows.Forms;
 using MILELOR.Cloud.POS;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.FormMain;
+using MILELOR.Cloud.POS.FrmOpertion;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Enum;
 using MILELOR.Cloud.POS.Model.Static;
@@ -156,6 +158,114 @@ namespace BackEnd.Tests.CloudPOS
             Assert.Contains("实销金额:2.50", summary);
             Assert.Contains("人民币支付:2.50", summary);
             Assert.Contains("实际应交金额:2.50", summary);
+        }
+
+        /// <summary>
+        /// 会员 → 消费: the member query hands the member chosen to the sale screen
+        /// (FrmMoreControll.FrmVipQuery_GetVipNo); a member of status 01 is set on the sale and the
+        /// line takes the member price of its type.
+        /// </summary>
+        [Fact]
+        public void Style2_MemberOfStatus01_IsSetOnTheSale()
+        {
+            string config = Prepare(2);
+            Exec(DbOperate.Down, "update bi_item set vip_prc=2 where item_id=11", "insert into vip_typeinfo(softid,viptype_no,viptype_name,sale_way) values(7,'01','会员价','01')");
+            decimal price = 0;
+            try
+            {
+                Run(() => new NewFrmMain(), main => new[]
+                {
+                    Wait(() => main.Visible && main.Opacity == 1),
+                    Do(() => Type(Field<TextBox>(Field<Control>(main, "uCtrlSale"), "txtUser"), Barcode)),
+                    Wait(() => ShoppingCatController.GetItemControlsCount == 1),
+                    Do(() => typeof(FrmMoreControll).GetMethod("FrmVipQuery_GetVipNo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<FrmMoreControll>(main, "FrmMoreControll"),
+                        new object[] { new vip_infoResult { vip_no = "V001", viptype_no = "01", vip_status = "01", Is_Datevalid = true } })),
+                    Wait(() => ShoppingCatController.GetVipModel() != null || messages.Count > 0),
+                    Do(() => price = ShoppingCatController.GetItemControls()[0].Price)
+                });
+            }
+            finally
+            {
+                Restore(config);
+                ShoppingCatController.RemoveVip();
+            }
+
+            Assert.Empty(messages);
+            Assert.Equal(2M, price);
+        }
+
+        /// <summary>Style 3's 更多功能 (lblMore, F8) opens the 更多 panel (FrmNewMore).</summary>
+        [Fact]
+        public void Style3_MoreFunctions_OpensTheMorePanel()
+        {
+            string config = Prepare(3);
+            try
+            {
+                Run(() => new NewFrmMain(), main =>
+                {
+                    Form list = null;
+                    return new Delegate[]
+                    {
+                        Wait(() => main.Visible && (list = Find<NewFrmMainOrderList>(main)) != null && list.Visible),
+                        Do(() => typeof(NewFrmMainOrderList).GetMethod("lblMore_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { null, EventArgs.Empty })),
+                        Wait(() => Open<FrmNewMore>() != null)
+                    };
+                });
+            }
+            finally
+            {
+                Restore(config);
+            }
+        }
+
+        /// <summary>The 合计 of an item in the cart is drawn (lblTotal's AmtImageType Image).</summary>
+        [Fact]
+        public void Style2_TotalIsDrawn()
+        {
+            string config = Prepare(2);
+            bool drawn = false;
+            try
+            {
+                Run(() => new NewFrmMain(), main => new[]
+                {
+                    Wait(() => main.Visible && main.Opacity == 1),
+                    Do(() => Type(Field<TextBox>(Field<Control>(main, "uCtrlSale"), "txtUser"), Barcode)),
+                    Wait(() => ShoppingCatController.GetItemControlsCount == 1),
+                    Do(() =>
+                    {
+                        Bitmap total = (Bitmap)Field<Control>(Field<Control>(main, "uCtrlOrder"), "lblTotal").BackgroundImage;
+                        drawn = Enumerable.Range(0, total.Width).Any(x => Enumerable.Range(0, total.Height).Any(y => total.GetPixel(x, y) != total.GetPixel(0, 0)));
+                    })
+                });
+            }
+            finally
+            {
+                Restore(config);
+            }
+
+            Assert.True(drawn);
+        }
+
+        /// <summary>更多 → 条码标签秤设置 (G) opens the barcode scale download (FrmEbDown).</summary>
+        [Fact]
+        public void Style2_MoreScaleKey_OpensTheScaleDownload()
+        {
+            string config = Prepare(2);
+            try
+            {
+                Run(() => new NewFrmMain(), main => new[]
+                {
+                    Wait(() => main.Visible && main.Opacity == 1),
+                    Do(() => StaticDelegate._showMoreFrm(EnumChildrenFrm.更多)),
+                    Wait(() => Open<FrmNewMore>() != null),
+                    Do(() => KeyDown(Open<FrmNewMore>(), Keys.G)),
+                    Wait(() => Open<FrmEbDown>() != null)
+                });
+            }
+            finally
+            {
+                Restore(config);
+            }
         }
 
         /// <summary>

@@ -88,10 +88,10 @@ namespace MILELOR.Cloud.POS.Model.Enum
         整单折扣 = FrmDiscount,
         查看商品信息 = FrmItemDetail,
         交班退出 = Exit,
-        // Opened by ShowMoreFrm and by no built screen: the update check (FrmCheckNew) and the
-        // insurance download (FrmEbDown).
+        // Opened by ShowMoreFrm: the update check (FrmCheckNew), which no built screen opens, and
+        // the barcode scale download (FrmEbDown), FrmNewMore's 条码标签秤设置 (G).
         检查升级 = 100,
-        下载保险资料 = 101,
+        下载保险资料 = Weight,
         // The more menu FrmNewMore hands ShowMoreFrm its button by these names (its keys and
         // captions: R 重开单, Y 营业员, X 开钱箱, S 商品退货, M 按单退货, U the upload, ...); CloseFrm,
         // its starting value, opens nothing.
@@ -124,11 +124,12 @@ namespace MILELOR.Cloud.POS.Model.Enum
         DisCount = 整单折扣,
         // Its 商品追溯 (the MallUnPicker trade's W key), which ShowMoreFrm does not open.
         FrmShoppingQuery = 102,
-        // NewFrmMain's F4, F8 and F10 and NewFrmMainOrderList's F4, F8, Ctrl+M and Z.
+        // NewFrmMain's F4, F8 and F10 and NewFrmMainOrderList's F4, F8, Ctrl+M and Z (F8 the
+        // screens' 更多功能).
         会员 = 会员档案,
         MemberConsumption = 会员档案,
-        CouponList = 礼券兑换,
-        进单 = 礼券兑换,
+        CouponList = 更多,
+        进单 = 更多,
         FrmMainMemo = 订单备注,
         额外功能 = 103,
         FrmCommonUtility = 额外功能,

@@ -507,7 +507,7 @@ namespace MILELOR.Cloud.POS.Pub.Controller
         public static void SetVipModelCheck(VipInfoModel model)
         {
             if (model?.VipInfo == null) return;
-            if (!string.IsNullOrEmpty(model.VipInfo.vip_status) && model.VipInfo.vip_status != "0")
+            if (model.VipInfo.vip_status != "01")
             {
                 MessageBoxEx.Show("会员卡" + model.GetVipStatus() + "，不能使用！");
                 return;

@@ -111,7 +111,6 @@ namespace CentralService
         public string CYAlirecharge(string json, string md5, string key) { return Refuse("CYAlirecharge"); }
         public string CYWeiXinrecharge(string json, string md5, string key) { return Refuse("CYWeiXinrecharge"); }
         public string GetVipFlow(string json, string md5, string key) { return Refuse("GetVipFlow"); }
-        public string GetDeal(string json, string md5, string key) { return Refuse("GetDeal"); }
         public string GetDealFlow(string json, string md5, string key) { return Refuse("GetDealFlow"); }
         public string SelectStockFZ(string json, string md5, string key) { return Refuse("SelectStockFZ"); }
         public string SelectStockNumNew(string json, string md5, string key) { return Refuse("SelectStockNumNew"); }

@@ -2,8 +2,8 @@
 // with their lines and payments, the operation log, shifts, abnormal sales and till orders are kept in the store
 // under the caller's company; the member server takes the member sales the same way, and a sale's stored-value pays
 // are taken from the members' balances. Also the ID photos of
-// farm-supply sales, the version log the logins send, the opening clear-down check and the sums of a shift's orders
-// that its hand-over asks for.
+// farm-supply sales, the version log the logins send, the opening clear-down check, the sums of a shift's orders
+// that its hand-over asks for and the shifts a till uploaded (交班查询).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -200,6 +200,20 @@ namespace CentralService
                 List<pos_paySumAmt> refunds = sums.Where(s => s.pay_amt < 0).ToList();
                 List<pos_paySumAmt> taken = sums.Except(refunds).ToList();
                 return Done(new pos_payorderAmt { RecAmt = taken.Sum(s => s.pay_amt), RecAmtInfo = taken, RefundAmt = refunds.Sum(s => s.pay_amt), RefundAmtInfo = refunds });
+            });
+        }
+
+        /// <summary>
+        /// 交班查询 (036 BizDeal.GetDealOffList, sent as Pay退款查询附加数据; pos_deal: the till's branch_no and jh_no): the
+        /// closed shifts the till uploaded, the latest first.
+        /// </summary>
+        public string GetDeal(string json, string md5, string key)
+        {
+            return Serve(json, md5, key, req =>
+            {
+                pos_deal till = req.As<pos_deal>();
+                return Done(Store.Query("select * from pos_deal where softid=@softid and branch_no=@branch and jh_no=@jh"
+                    + " and ifnull(end_date,'')<>'' order by end_date desc", "@softid", req.Softid, "@branch", till.branch_no, "@jh", till.jh_no));
             });
         }
 
