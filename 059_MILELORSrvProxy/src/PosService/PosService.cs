@@ -65,18 +65,10 @@ public partial class PosSrvClient : System.ServiceModel.ClientBase<PosService.IP
 
     /// <summary>
     /// Under Mono the HTTP request beneath a channel call can resume on the calling thread's synchronization
-    /// context; a UI thread blocked in the call never runs it, so the call would not return. The call runs
-    /// without that context, as .NET's synchronous channel does.
+    /// context; a UI thread blocked in the call never runs it, so the call runs without it (058 NetCall).
     /// </summary>
     private static T Call<T>(System.Func<T> call) {
-        System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
-        System.Threading.SynchronizationContext.SetSynchronizationContext(null);
-        try {
-            return call();
-        }
-        finally {
-            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
-        }
+        return MILELOR.Utility.NetCall.Run(call);
     }
 }
 }
