@@ -5,7 +5,9 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using BackEnd.Tests.CloudPOS;
+using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
+using MILELOR.Cloud.POS.DAL;
 using MILELOR.Cloud.POS.Food;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pub;
@@ -88,13 +90,13 @@ namespace BackEnd.Tests.CloudPOSFood
         /// <summary>
         /// The job on the till, in a domain of its own (which goes once its screens have closed, as the program's process
         /// ends), on the local database as the Main's CreateLocalDB makes it (the shipped PosData.rar unpacked) with what
-        /// the till holds of company 7: an operator, the till number, two dishes, cash and an open shift.
+        /// the till holds of company 7: an operator (pay, 挂单取单 and 清空), the till number, two dishes, cash and an open shift.
         /// </summary>
-        private static T Run<T>(Func<TTill, T> job)
+        protected static T Run<T>(Func<TTill, T> job)
         {
             Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
             Exec(DbOperate.Down,
-                "insert into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1','')",
+                "insert into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1,AC,AM','')",
                 "insert into sys_oper(softid,oper_id,oper_name,oper_pw,branch_no,role_id,oper_status) values(7,'1002','收银员','" + HashEncode.GetMD5("123") + "','0022',1,'01')",
                 "insert into sys_param(softid,sys_id,sys_value,is_disp) values(7,'10040022','75','1')",
                 "insert into bi_cls(softid,cls_no,cls_name,parent_no,pos_disp) values(7,'01','热菜','0','1')",
@@ -136,6 +138,12 @@ namespace BackEnd.Tests.CloudPOSFood
 
         /// <summary>The member top-up from the sale screen after the login; whether it opened.</summary>
         public abstract bool MemberTopUp();
+
+        /// <summary>
+        /// Two dishes held one at a time (挂单), both moved to the backup tables as their upload moves them
+        /// (DalUpdata.CopyTobak); then 取单 twice: the held sales listed, and the dish of each sale taken back.
+        /// </summary>
+        public abstract string[] HeldSales();
     }
 
     /// <summary>
@@ -196,6 +204,48 @@ namespace BackEnd.Tests.CloudPOSFood
                 Do(() => new FrmVipStoreNewNew(new vip_infoResult { softid = 7, vip_no = "V001", vip_name = "张三", is_spare = "1", spare_amt = 50 }).Show()),
                 Wait(() => opened = Open<Form>("FrmVipStoreNewNew") != null)));
             return opened;
+        }
+
+        public override string[] HeldSales()
+        {
+            List<string> found = new List<string>();
+            Action fetch = () => ControlClick.Click(Field<Control>(Open<TMain>(), "btnSaveSale"));
+            Action take = () =>
+            {
+                if (found.Count == 0) found.Add(Field<DataGridView>(Open<Form>("FrmFetchSale"), "dgvSheet").Rows.Count.ToString());
+                ControlClick.Click(Field<Control>(Open<Form>("FrmFetchSale"), "btnOk"));
+            };
+            Action taken = () => found.Add(string.Join(",", Field<Control>(Open<TMain>(), "pnlSaleDetail").Controls.OfType<UserItemFood>().Select(u => u.itemInfo.item_name)));
+            // 清空 (the sale screen's reset), for the till to take the next hold back and to close.
+            Action clear = () => ControlClick.Click(Field<Control>(Open<TMain>(), "btnReset"));
+            LoadingScreen.Run(typeof(TMain).Assembly, trade, messages, WithoutExitPrompt, Steps(
+                Offline(),
+                Login<TLogin>(),
+                Wait(() => Open<TMain>() != null),
+                Do(() => Enter(Field<Control>(Open<TMain>(), "txtCode"), "10001")),
+                Wait(() => Lines() == 1),
+                Do(fetch),
+                Wait(() => Lines() == 0),
+                Do(() => Enter(Field<Control>(Open<TMain>(), "txtCode"), "10002")),
+                Wait(() => Lines() == 1),
+                Do(fetch),
+                Wait(() => Lines() == 0),
+                Do(() => new DalUpdata().CopyTobak(UpInfo.SaleInfo, 7, string.Join(",", new BizSale().Pos_MasterQuery(new pos_masterParam { softid = 7, sheet_type = "21" }, "").Select(m => "'" + m.sheet_no + "'")))),
+                Do(fetch),
+                Wait(() => Open<Form>("FrmFetchSale") != null),
+                Do(take),
+                Wait(() => Open<Form>("FrmFetchSale") == null && Lines() == 1),
+                Do(taken),
+                Do(clear),
+                Wait(() => Lines() == 0),
+                Do(fetch),
+                Wait(() => Open<Form>("FrmFetchSale") != null),
+                Do(take),
+                Wait(() => Open<Form>("FrmFetchSale") == null && Lines() == 1),
+                Do(taken),
+                Do(clear),
+                Wait(() => Lines() == 0)));
+            return found.ToArray();
         }
 
         /// <summary>The buttons of the more-functions panel (FrmMoreFood) on the sale screen, in their order.</summary>

@@ -1,5 +1,7 @@
+using System.Linq;
 using MILELOR.Cloud.POS.JS;
 using MILELOR.Cloud.POS.Model;
+using MILELOR.DBUtility;
 using BackEnd.Tests.CloudPOSFood;
 using Xunit;
 
@@ -14,6 +16,18 @@ namespace BackEnd.Tests.CloudPOSJS
     [Collection("PosData")]
     public class JSSaleStartTests : FoodEditionSaleTests<JSTill>
     {
+        /// <summary>
+        /// 取单 lists the held sales once their upload has moved them to the backup tables, and takes each back with its
+        /// dish, deleting it there.
+        /// </summary>
+        [Fact]
+        public void HeldSales_MovedToTheBackupTables_AreListedAndEachTakenBack()
+        {
+            string[] found = Run(till => till.HeldSales());
+
+            Assert.Equal(new[] { "2", "米饭", "鱼香肉丝" }, found.Take(1).Concat(found.Skip(1).OrderBy(n => n)));
+            Assert.Empty(Select(DbOperate.Up, "select sheet_no from pos_master_bak where sheet_type='21'").Rows);
+        }
     }
 
     public class JSTill : FoodEditionTill<FrmLogin, FrmMainFood>
