@@ -39,14 +39,16 @@ namespace MILELOR.Tools.BLL
         /// <returns></returns>
         public static Result NetRequest(Condition action, string json,string md5,string key)
         {
+            // Mono's HttpWebRequest awaits the reply on the caller's SynchronizationContext (058 NetCall).
+            return NetCall.Run(() => DoNetRequest(action, json, md5, key));
+        }
+
+        private static Result DoNetRequest(Condition action, string json,string md5,string key)
+        {
             // bResult starts true, so an action with no matching case reaches the default branch
             // and still returns success with an empty oResult.
             Result objResult = new Result() { bResult = true };
             string strResult = string.Empty;
-            // Mono's HttpWebRequest awaits the reply on the caller's SynchronizationContext: on a UI thread, which waits in
-            // the call, that continuation would wait for the call, for ever. The call runs with none, as on .NET.
-            System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 switch (action)
@@ -263,10 +265,6 @@ namespace MILELOR.Tools.BLL
                 objResult.bResult = false;
                 Log.WriteLog(typeof(PosProxy), ex);
                 objResult.errMsg = "网络异常！";
-            }
-            finally
-            {
-                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
             }
             return objResult;
         }        

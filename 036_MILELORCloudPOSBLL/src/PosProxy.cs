@@ -39,6 +39,12 @@ namespace MILELOR.Cloud.POS.BLL
         /// </summary>
         public static MILELOR.Cloud.POS.Model.Result NetRequest(MILELOR.Cloud.POS.Model.Condition action, string json, string md5, string key)
         {
+            // Mono's HttpWebRequest awaits the reply on the caller's SynchronizationContext (058 NetCall).
+            return NetCall.Run(() => DoNetRequest(action, json, md5, key));
+        }
+
+        private static MILELOR.Cloud.POS.Model.Result DoNetRequest(MILELOR.Cloud.POS.Model.Condition action, string json, string md5, string key)
+        {
             // New-style terminals send every action through the HTTP converter, except the large
             // product picture, which still goes through the WCF client below. On that path md5 is
             // not passed on and none of the offline checks here apply.
@@ -71,10 +77,6 @@ namespace MILELOR.Cloud.POS.BLL
             // as a success, even if no service call was made for it.
             r.bResult = true;
             string rs = string.Empty;
-            // Mono's HttpWebRequest awaits the reply on the caller's SynchronizationContext: on a UI thread, which waits in
-            // the call, that continuation would wait for the call, for ever. The call runs with none, as on .NET.
-            System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                     System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
@@ -660,10 +662,6 @@ namespace MILELOR.Cloud.POS.BLL
                 Log.WriteLog(typeof(PosProxy), ex);
                 r.sErrCode = Utils.ToStringEx(MILELOR.Cloud.POS.Model.ResultCode.OtherEx);
                 r.errMsg = "网络异常！";
-            }
-            finally
-            {
-                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
             }
             return r;
         }

@@ -21,14 +21,16 @@ namespace MILELOR.Cloud.POS.Transfer
 
         public static Result NetRequest(string srvAddr, NetReqEnum action, string json, string md5, string key)
         {
+            // Mono's HttpWebRequest awaits the reply on the caller's SynchronizationContext (058 NetCall).
+            return NetCall.Run(() => DoNetRequest(srvAddr, action, json, md5, key));
+        }
+
+        private static Result DoNetRequest(string srvAddr, NetReqEnum action, string json, string md5, string key)
+        {
             Result rslt = new Result();
             // Starts as success; only the catch blocks set it to false.
             rslt.bResult = true;
             string result = string.Empty;
-            // Mono's HttpWebRequest awaits the reply on the caller's SynchronizationContext: on a UI thread, which waits in
-            // the call, that continuation would wait for the call, for ever. The call runs with none, as on .NET.
-            System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 switch (action)
@@ -144,10 +146,6 @@ namespace MILELOR.Cloud.POS.Transfer
                 rslt.sErrCode = Utils.ToStringEx(WarnEnum.NetErrorNo, false);
                 rslt.errMsg = "网络异常！";
                 return rslt;
-            }
-            finally
-            {
-                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
             }
 
             return rslt;
