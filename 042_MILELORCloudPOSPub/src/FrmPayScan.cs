@@ -16,7 +16,7 @@ namespace MILELOR.Cloud.POS.Pub
     /// <summary>
     /// 扫码/储值卡支付界面：400支付宝、500微信（设置tx_pay为"1"时微信走腾讯云支付）条码付款，
     /// 502/503威支付，200会员储值卡，300银行卡（在银行终端刷卡，此处只记卡号）。付款成功返回OK，payId为支付凭证号（储值卡为会员卡号，银行卡为卡号），
-    /// payAmt为实付金额（储值卡余额不足时为可用余额）。
+    /// payAmt为实付金额（储值卡余额不足时为可用余额）；退货（sellWay为退货）时储值卡、银行卡可为负数，即退款。
     /// </summary>
     public partial class FrmPayScan : Form
     {
@@ -252,7 +252,8 @@ namespace MILELOR.Cloud.POS.Pub
                 ShowMsg(payWay == "200" ? "请输入会员号" : payWay == "300" ? "请输入银行卡号!" : "请扫描付款码");
                 return;
             }
-            if (payAmt <= 0)
+            bool isRefund = sellWay == SellWay.退货 && (payWay == "200" || payWay == "300");
+            if (payAmt <= 0 && !(isRefund && payAmt < 0))
             {
                 ShowMsg("付款金额不正确");
                 return;
@@ -401,7 +402,7 @@ namespace MILELOR.Cloud.POS.Pub
 
         /// <summary>
         /// 储值卡付款：会员需有效、允许储值，密码正确（传入密码或快速会员支付时不再验证）；
-        /// 可用余额（余额-保底金额-本单已用该卡付的金额）不足时只付可用余额
+        /// 可用余额（余额-保底金额-本单已用该卡付的金额）不足时只付可用余额；退货的负数金额退回卡内，不看余额
         /// </summary>
         private bool VipCardPay(string barcode)
         {
@@ -438,7 +439,7 @@ namespace MILELOR.Cloud.POS.Pub
                 }
             }
             decimal usable = vip.spare_amt.ToDecimal() - vip.least_amt - tmpPaid;
-            if (usable <= 0)
+            if (usable <= 0 && payAmt > 0)
             {
                 ShowMsg("会员可用余额不足本次付款，余额为：" + vip.spare_amt + ",保底金额为：" + vip.least_amt);
                 return false;

@@ -124,6 +124,43 @@ namespace BackEnd.Tests.CloudPOS
             Assert.Equal("100:5.00:,300:7.50:6222000011112222", Column(Select(DbOperate.Up, "select pay_way || ':' || printf('%.2f', pay_amt) || ':' || ifnull(trade_no,'') as p from pos_pay where sheet_no='" + sheetNo + "' order by sheet_sort"), "p"));
         }
 
+        /// <summary>
+        /// A return (退货, the sale screen's negative lines) refunded to the bank card the sale was paid with: 银行卡 opens
+        /// 042 FrmPayScan with the negative amount still due, as 064 FrmPayNew does on a return, and with the card number
+        /// typed the return is saved with a card pay of -5.00 carrying it.
+        /// </summary>
+        [Fact]
+        public void PayNew_ReturnRefundedToTheBankCard_SavesTheNegativeCardPay()
+        {
+            string sheetNo = Prepare();
+            var details = new List<pos_detail> { Line(sheetNo, 1, 11, -2, 2.5M) };
+            DialogResult shown = DialogResult.None;
+            string change = null, scanMsg = null;
+            RunPay(SellWay.退货, details, null, sheetNo, null, ref shown, ref change, frm =>
+            {
+                Form scan = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is FrmPayScan && f.Visible);
+                if (scan == null && scanMsg == null)
+                {
+                    scanMsg = string.Empty;
+                    frm.BeginInvoke((Action)(() => typeof(FrmPayNew).GetMethod("btnBank_Click_1", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { null, EventArgs.Empty })));
+                }
+                else if (scan != null && scanMsg == string.Empty)
+                {
+                    Field<TextBox>(scan, "txtbarcode").Text = "6222000011112222";
+                    typeof(FrmPayScan).GetMethod("btnPay_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(scan, new object[] { null, EventArgs.Empty });
+                    scanMsg = Field<Label>(scan, "lblMsg").Text;
+                    if (scan.Visible) scan.Close();
+                }
+                else if (scan == null && scanMsg != string.Empty)
+                {
+                    frm.Close();
+                }
+            });
+
+            Assert.True(DialogResult.OK == shown, "closed with " + shown + "; the card form said: " + scanMsg + "; messages: " + string.Join(" | ", messages));
+            Assert.Equal("300:-5.00:6222000011112222", Column(Select(DbOperate.Up, "select pay_way || ':' || printf('%.2f', pay_amt) || ':' || ifnull(trade_no,'') as p from pos_pay where sheet_no='" + sheetNo + "' order by sheet_sort"), "p"));
+        }
+
         private string Prepare()
         {
             Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
@@ -157,7 +194,7 @@ namespace BackEnd.Tests.CloudPOS
 
         /// <summary>
         /// Shows the pay screen on its own thread as the sale screen does (ShowDialog); a timer
-        /// there types the tendered amount and presses Enter, then takes the further steps (then), notes and closes each
+        /// there types the tendered amount (none when null) and presses Enter, then takes the further steps (then), notes and closes each
         /// message box (a question asking to 确认 answered 是). An exchange's returned lines come with their amount.
         /// </summary>
         private void RunPay(SellWay sellWay, List<pos_detail> details, List<pos_detail> returned, string sheetNo, string tendered, ref DialogResult shown, ref string change, Action<FrmPayNew> then = null)
@@ -207,6 +244,7 @@ namespace BackEnd.Tests.CloudPOS
                             {
                                 typed = true;
                                 asked = Field<Label>(frm, "lblDais").Text;
+                                if (tendered == null) return;
                                 Field<UserAmt>(frm, "uPayAmt").sale_amt = tendered;
                                 frm.BeginInvoke((Action)(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { new KeyEventArgs(Keys.Enter) })));
                             }
