@@ -333,7 +333,7 @@ namespace MILELOR.Cloud.POS.Pub
         }
 
         /// <summary>
-        /// 腾讯云支付：下单后每2.8秒查询一次，最多60秒
+        /// 腾讯云支付：下单后每2.8秒查询一次，最多60秒；付款成功后payWay为平台所回的支付方式（1微信500，否则支付宝400）
         /// </summary>
         private bool CloudPay(string barcode)
         {
@@ -361,6 +361,7 @@ namespace MILELOR.Cloud.POS.Pub
                 if (cret.bResult)
                 {
                     payId = tradeNo;
+                    payWay = query.platform == 1 ? "500" : "400";
                     AddLog((int)OperType.WxBarcodePay, "腾讯云付款：交易号：" + cpay.out_trad_no_key + cpay.orderNo + ",付款码：" + barcode + ",支付金额：" + payAmt);
                     return true;
                 }
@@ -370,7 +371,7 @@ namespace MILELOR.Cloud.POS.Pub
         }
 
         /// <summary>
-        /// 威支付：成功状态为"11"
+        /// 威支付：成功状态为"11"，记下威支付流水（pos_t_vpay_sheet，按单退货据此退款）
         /// </summary>
         private bool VPay(string barcode)
         {
@@ -393,6 +394,17 @@ namespace MILELOR.Cloud.POS.Pub
             if (wres.bResult && wres.status == "11")
             {
                 payId = vpay.orderNo;
+                new BizSale().AddVPayInfo(new pos_t_vpay_sheet
+                {
+                    softid = SysPara.softid,
+                    flow_no = sheetNo,
+                    order_no = payId,
+                    platorderno = wres.platOrderNo,
+                    status_flag = wres.status,
+                    pay_amt = payAmt,
+                    oper_date = DateTimeEx.GetNowLongDate,
+                    pay_way = wres.payType
+                });
                 AddLog((int)OperType.PayAgain, "威支付付款：交易号：" + vpay.orderNo + ",付款码：" + barcode + ",支付金额：" + payAmt);
                 return true;
             }
