@@ -1,7 +1,8 @@
 // FrmChaoDouPay (Cloud POS): pays with the partner member's voucher balance (抵用券支付, pay way
 // 610); opened by 064 FrmPayNew. Written from its caller: orderAmt is the amount due, retuAmt the
-// most the member can pay with it (can_payamt). The cashier confirms or edits the amount; on OK
-// retuAmt is the amount this payment takes: above zero, at most the balance and the amount due.
+// most the member can pay with it (can_payamt, in fen; shown and taken in yuan). The cashier confirms
+// or edits the amount; on OK retuAmt is the amount this payment takes, in yuan: above zero, at most
+// the balance and the amount due.
 using System;
 using System.Windows.Forms;
 using MILELOR.Utility;
@@ -12,7 +13,7 @@ namespace MILELOR.Cloud.POS.Pub
     {
         /// <summary>应付金额</summary>
         public decimal orderAmt = 0.00M;
-        /// <summary>可抵用金额（确定后为本次支付金额）</summary>
+        /// <summary>可抵用金额（单位：分；确定后为本次支付金额，单位：元）</summary>
         public decimal retuAmt = 0.00M;
 
         public FrmChaoDouPay()
@@ -24,6 +25,7 @@ namespace MILELOR.Cloud.POS.Pub
 
         private void FrmChaoDouPay_Load(object sender, EventArgs e)
         {
+            retuAmt = retuAmt / 100;
             lblFirst.Text = "应付金额：" + orderAmt.ToString("0.00");
             lblSecond.Text = "可抵用金额：" + retuAmt.ToString("0.00");
             txtAmt.Text = Math.Min(retuAmt, orderAmt).ToString("0.00");

@@ -67,7 +67,7 @@ namespace MILELOR.Cloud.POS.Pub
         private void ShowVip()
         {
             lblInfo.Text = "会员：" + vipInfoDalneNia.realName + "  " + vipInfoDalneNia.desensitizeUserMobile + Environment.NewLine
-                + "可用余额：" + vipInfoDalneNia.can_payamt + Environment.NewLine
+                + "可用余额：" + (vipInfoDalneNia.can_payamt / 100).ToString("0.00") + Environment.NewLine
                 + "积分：" + vipInfoDalneNia.score;
         }
 

@@ -1,8 +1,9 @@
 // Stands in for the loyalty partner's server ([我店]), which is outside: the calls that 036 BizDalneNiaApi makes
 // through the central service's relay, answered from this stand-in's own data file (JSON): the app's id and secret
-// (every request's Sign is checked with them, as BizDalneNiaApi.GetSign makes it), the beans a yuan is worth (rate),
-// the points a yuan of an order earns (scoreRate), the members, the SMS codes handed out (there is no SMS here: a code
-// is kept in the file, where the back office reads it), the beans frozen for sales, and the orders with their refunds.
+// (every request's Sign is checked with them, as BizDalneNiaApi.GetSign makes it), the beans a yuan is worth (rate; a
+// member's can_payamt, what its beans pay, is answered in fen), the points a yuan of an order earns (scoreRate), the
+// members, the SMS codes handed out (there is no SMS here: a code is kept in the file, where the back office reads it),
+// the beans frozen for sales, and the orders with their refunds.
 // Every answer is {code, msg, data, success}; a refused call has success false and the reason in msg.
 using System;
 using System.IO;
@@ -195,7 +196,7 @@ namespace LoyaltyPartner
                 ["userId"] = member["userId"], ["realName"] = member["realName"], ["userMobile"] = mobile,
                 ["desensitizeUserMobile"] = mobile.Length >= 7 ? mobile.Substring(0, 3) + "****" + mobile.Substring(mobile.Length - 4) : mobile,
                 ["chiobeansNum"] = Available(member), ["score"] = member["score"], ["cumulativeChiobeans"] = member["cumulativeChiobeans"],
-                ["rate"] = rate, ["can_payamt"] = rate == 0 ? 0 : Math.Round(Available(member) / rate, 2)
+                ["rate"] = rate, ["can_payamt"] = rate == 0 ? 0 : Math.Round(Available(member) * 100 / rate)
             };
         }
 
