@@ -119,11 +119,11 @@ namespace MILELOR.Food.POS
         private void AutomaticOrder(bool isAutomaticOrder, string sheetNo)
         {
             if (!isAutomaticOrder) return;
-            PageQueryResult<WeCharOrderParam> result = bizwx.GetDeskPageLst(new WeCharOrderParam());
-            if (!result.bResult || result.LstResult == null) return;
-            foreach (WeCharOrderParam order in result.LstResult)
+            PageQueryResult<WeCharOrderParam> result = bizwx.GetDeskPageLst(new WeCharOrderParam { foodprint = FrmScanCodeOrder.Untreated });
+            if (!result.bResult) return;
+            foreach (OrderInfo order in FrmScanCodeOrder.Orders(result))
             {
-                bizwx.AutomaticOrder(order.order_no, order.desk_no, order.kc_dr_no, order.kc_tablet_no, order.foodprint);
+                FrmScanCodeOrder.Accept(bizwx, order);
             }
             uCtrlDesk.BindDeskRoom(deskNo);
         }

@@ -52,9 +52,8 @@ namespace MILELOR.Food.DAL.PosSale
                         return list;
                     }
                     signTime = Utils.ToStringEx(dt.Rows[0]["sign_time"]);
-                    // Convert.ToDecimal throws on DBNull. The catch then returns an empty list
-                    // with the exception message.
-                    earnestAmt = Convert.ToDecimal(dt.Rows[0]["earnest_amt"]);
+                    // A table opened without a deposit holds NULL, read as 0 as the other readers of earnest_amt do.
+                    earnestAmt = dt.Rows[0]["earnest_amt"].ToDecimal();
                 }
                 // If a pos_master row with pay_status '02' exists, nothing is saved and an empty
                 // list is returned with a message.

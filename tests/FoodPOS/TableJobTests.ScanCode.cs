@@ -1,0 +1,46 @@
+using System.Linq;
+using System.Windows.Forms;
+using MILELOR.Food.POS;
+using Xunit;
+
+namespace BackEnd.Tests.FoodPOS
+{
+    /// <summary>
+    /// 扫码点餐 (the main screen's title key): the orders that customers placed by scanning a table's code, as the server
+    /// keeps them (wshop_t_order with their dishes waiting, foodprint 0), listed and one taken (接单) onto its table.
+    /// </summary>
+    public partial class TableJobTests
+    {
+        [Fact]
+        public void Scan_orders_are_listed_and_one_is_taken_onto_its_table()
+        {
+            foreach (string no in new[] { "41", "42" })
+            {
+                ScreenSteps.Sql("insert into bi_deskroom(softid,branch_jg,dr_no,dr_name,salearea_no,drtype_no,dr_sort,dr_status) values(1,'0001',@p0,@p0,'A7','T7',1,'01')", "A7" + no);
+                ScreenSteps.Sql("insert into wshop_t_order(softid,order_no,openid,add_time,payable_amount,order_amount,order_status,branch_no,desk_no,peoplenum) values(1,@p0,'o7',now(),28,28,'0','0001',@p1,2)", "WX7" + no, "A7" + no);
+                ScreenSteps.Sql("insert into wshop_t_order_goods(softid,order_no,item_no,sale_price,source_price,sale_qnty,foodprint,openid,group_no) values(1,@p0,'7711',28,28,1,'0','o7','1')", "WX7" + no);
+            }
+            DataGridView grid = null;
+            string[] listed = null;
+            ScreenSteps run = new ScreenSteps();
+            run.Wait("the main screen answering", () => main.Enabled)
+                .Do("扫码点餐", () => ControlClick.Click(Main("btnScanCodeOrder")))
+                .Wait("the orders", () => ScreenSteps.Open("FrmScanCodeOrder") != null && (grid = ScreenSteps.Field<DataGridView>(ScreenSteps.Open("FrmScanCodeOrder"), "dgvOrder")).Rows.Count > 0)
+                .Do("接单 on WX741", () =>
+                {
+                    listed = grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).OrderBy(n => n).ToArray();
+                    grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "WX741").Selected = true;
+                    ControlClick.Click(ScreenSteps.Field<Control>(ScreenSteps.Open("FrmScanCodeOrder"), "btnAccept"));
+                })
+                .Wait("the order taken off the list", () => grid.Rows.Count == 1 || run.Messages.Count > 0)
+                .Do("close", () => ControlClick.Click(ScreenSteps.Field<Control>(ScreenSteps.Open("FrmScanCodeOrder"), "btnExit")));
+            run.Run(() => main = new FrmMain());
+
+            Assert.Equal(new[] { "WX741", "WX742" }, listed);
+            Assert.Empty(run.Messages);
+            Assert.Equal("1", ScreenSteps.Query("select foodprint from wshop_t_order_goods where order_no='WX741'").Rows[0][0]);
+            Assert.Equal(1, ScreenSteps.Query("select sheet_no from pos_master where order_no='WX741' and softid=1").Rows.Count);
+            Assert.Equal("WX742", grid.Rows[0].Cells[0].Value);
+        }
+    }
+}
