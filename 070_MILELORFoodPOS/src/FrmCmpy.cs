@@ -32,7 +32,8 @@ namespace MILELOR.Food.POS
         {
             dgvCmpy.Rows.Clear();
             PageQueryResult<bi_cmpy_master> result = bizCmpy.GetCmpyMaster(SysParam.softId, string.Empty);
-            if (!result.bResult || result.LstResult == null) return;
+            // The server answers the rows and their count (iPageSize) and sets no bResult, as BizCmpy.BindCmpyCtrl reads it.
+            if (result.iPageSize <= 0) return;
             foreach (bi_cmpy_master item in result.LstResult)
             {
                 int index = dgvCmpy.Rows.Add(item.cmpy_no, item.cmpy_name, item.cmpy_tel, Utils.ToDecimal(item.cmpy_max).ToString("0.00"), Utils.ToDecimal(item.cmpy_debt).ToString("0.00"));
@@ -53,7 +54,7 @@ namespace MILELOR.Food.POS
             txtNo.ReadOnly = true;
             details = new List<bi_cmpy_detail>();
             PageQueryResult<bi_cmpy_detail> result = bizCmpy.GetDetailCmpy(SysParam.softId, cmpy.cmpy_no);
-            if (result.bResult && result.LstResult != null) details = result.LstResult;
+            if (result.iPageSize > 0) details = result.LstResult;
             BindDetail();
         }
 
