@@ -4,12 +4,14 @@ using System.Drawing;
 using System.Windows.Forms;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model;
+using MILELOR.Utility;
 
 namespace MILELOR.Cloud.POS.Pub
 {
     /// <summary>
     /// 储值卡支付 (Ctrl+Y): the member whose stored value pays the sale. The cashier gives the member
-    /// number (the sale's member, vipInfo, is filled in) and the member's password; a member other
+    /// number (the sale's member, vipInfo, is filled in) and the member's password (its stored
+    /// vip_pass is HashEncode.DePwd of it, as 036 BizVipInfo.Pay compares it); a member other
     /// than the sale's goes to GetVipPrice first (the sale screen prices the sale for the member),
     /// then SetVipInfo hands the member over and OK tells the sale screen to pay at once. Written
     /// from its callers (064 FrmMain family); no part held it.
@@ -72,7 +74,7 @@ namespace MILELOR.Cloud.POS.Pub
                 return;
             }
             vip_infoResult vip = vips[0];
-            if (!string.IsNullOrEmpty(vip.vip_pass) && txtVipPwd.Text != vip.vip_pass)
+            if (!string.IsNullOrEmpty(vip.vip_pass) && HashEncode.DePwd(txtVipPwd.Text) != vip.vip_pass)
             {
                 MessageBoxEx.Show(this, "会员密码错误！", "", false);
                 txtVipPwd.SelectAll();

@@ -8,7 +8,8 @@ namespace MILELOR.Cloud.POS.Pub
 {
     /// <summary>
     /// 修改会员密码: the new password is typed twice and saved to the member server
-    /// (会员修改明文密码); on OK newpwd/newpwd2 hold it for the member screen. Written from its
+    /// (会员修改明文密码); on OK newpwd/newpwd2 hold it for the member screen, and the member's
+    /// vip_pass its stored form (HashEncode.DePwd), as the password screens compare it. Written from its
     /// callers (FrmVipInfo, FrmVipInfoNew); no part held it.
     /// </summary>
     public partial class FrmModifyVipPwd : FrmBase
@@ -50,7 +51,7 @@ namespace MILELOR.Cloud.POS.Pub
                     return;
                 }
                 BizLog.AddLog(new pos_log { oper_type = Utils.ToStringEx((int)LogType.VipInfoEdit), oper_txt = "修改会员密码:会员号 " + vipInfo.vip_no });
-                vipInfo.vip_pass = txtNewPwd.Text;
+                vipInfo.vip_pass = HashEncode.DePwd(txtNewPwd.Text);
                 newpwd = txtNewPwd.Text;
                 newpwd2 = txtNewPwd2.Text;
                 this.DialogResult = DialogResult.OK;

@@ -1,12 +1,14 @@
 using System;
 using System.Windows.Forms;
+using MILELOR.Utility;
 
 namespace MILELOR.Cloud.POS.Pub
 {
     /// <summary>
-    /// 会员密码验证: the cashier types the member's password; OK only when it matches the one
-    /// handed in (the member screens ask it before using a member). Written from its callers
-    /// (FrmVipInfo, FrmVipInfoNew); no part held it.
+    /// 会员密码验证: the cashier types the member's password; OK only when it matches the member's
+    /// stored one handed in (vip_pass, which holds HashEncode.DePwd of the password, as 036
+    /// BizVipInfo.Pay compares it), or the member has none (the member screens ask it before using a
+    /// member). Written from its callers (FrmVipInfo, FrmVipInfoNew); no part held it.
     /// </summary>
     public partial class FrmVipPwd : FrmBase
     {
@@ -20,7 +22,7 @@ namespace MILELOR.Cloud.POS.Pub
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            if (txtPwd.Text != vipPwd)
+            if (vipPwd != string.Empty && HashEncode.DePwd(txtPwd.Text) != vipPwd)
             {
                 MessageBoxEx.Show(this, "会员密码错误！", "", false);
                 txtPwd.SelectAll();

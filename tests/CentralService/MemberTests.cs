@@ -111,12 +111,13 @@ namespace BackEnd.Tests.CentralService
 
         /// <summary>
         /// 积分兑换 (042 FrmSoreExchange): the member's gifts listed from the store with their exchange unit (qty2), 2 of
-        /// a gift of 10 points exchanged cost the member 20 points.
+        /// a gift of 10 points exchanged cost the member 20 points, once the member's password (042 FrmVipPwd) is given:
+        /// a wrong one is refused.
         /// </summary>
         [Fact]
-        public void ScoreExchange_OfTwoGifts_CostsTheirPoints()
+        public void ScoreExchange_OfTwoGifts_WithTheMembersPassword_CostsTheirPoints()
         {
-            CentralServer.Sql("update vip_info set vip_status='01', vip_integral=30 where softid=9104 and vip_no='V001'", "update bi_item set sale_flag='1' where softid=9104",
+            CentralServer.Sql("update vip_info set vip_status='01', vip_integral=30, vip_pass='" + HashEncode.DePwd("123") + "' where softid=9104 and vip_no='V001'", "update bi_item set sale_flag='1' where softid=9104",
                 "insert or replace into pos_gift(softid,item_id,item_name,num,add_amt,qty,qty2,date_start,date_end) values(9104,11,'矿泉水',10,0,2,1,'2024-01-01 00:00:00','2099-12-31 00:00:00')");
             Assert.True(new BizDownData().GetData(null, SysPara.svrAddr, SysPara.Key, "9104", "zip").bResult);
             SysPara.VPayInfo = BizPay.GetPayInfo();
@@ -125,12 +126,50 @@ namespace BackEnd.Tests.CentralService
             steps.Wait("the gift listed", () => Open("FrmSoreExchange") != null && Field<Control>(Open("FrmSoreExchange"), "btnExchange").Enabled)
                 .Do("兑换", () => Open("FrmSoreExchange").GetType().GetMethod("btnExchange_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Open("FrmSoreExchange"), new object[] { null, EventArgs.Empty }))
                 .Wait("asked to confirm", () => question() != null)
-                .Do("是", () => question().DialogResult = DialogResult.Yes)
-                .Wait("exchanged", () => steps.Messages.Contains("礼品兑换成功！"));
+                .Do("是", () => question().DialogResult = DialogResult.Yes);
+            foreach (string pwd in new[] { "456", "123" })
+                steps.Wait("the password asked", () => Open("FrmVipPwd") != null)
+                    .Do("password " + pwd, () =>
+                    {
+                        Field<Control>(Open("FrmVipPwd"), "txtPwd").Text = pwd;
+                        Open("FrmVipPwd").GetType().GetMethod("btnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Open("FrmVipPwd"), new object[] { null, EventArgs.Empty });
+                    });
+            steps.Wait("exchanged", () => steps.Messages.Contains("礼品兑换成功！"));
 
             RunScreen(steps, () => new FrmSoreExchange("V001"));
 
+            Assert.Equal("会员密码错误！", steps.Messages.First());
             Assert.Equal(10M, Assert.Single(new BizVipInfo().GetVipInfos("V001")).vip_integral);
+        }
+
+        /// <summary>
+        /// 储值卡支付 (Ctrl+Y on 064's sale screens, 042 FrmInputVipNo): the member given by number with a wrong password is
+        /// refused; with the right one the member is handed to the sale screen.
+        /// </summary>
+        [Fact]
+        public void StoredValuePay_MemberWithPassword_WrongOneRefused_RightOneTaken()
+        {
+            CentralServer.Sql("update vip_info set vip_pass='" + HashEncode.DePwd("123") + "' where softid=9104 and vip_no='V001'");
+            vip_infoResult taken = null;
+            ScreenSteps steps = new ScreenSteps { MessageText = f => f is FrmMessage3 ? ((FrmMessage3)f).msg : null };
+            foreach (string pwd in new[] { "456", "123" })
+                steps.Wait("the screen", () => Open("FrmInputVipNo") != null)
+                    .Do("V001, password " + pwd, () =>
+                    {
+                        Field<Control>(Open("FrmInputVipNo"), "txtVipNo").Text = "V001";
+                        Field<Control>(Open("FrmInputVipNo"), "txtVipPwd").Text = pwd;
+                        typeof(FrmInputVipNo).GetMethod("btnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Open("FrmInputVipNo"), new object[] { null, EventArgs.Empty });
+                    });
+
+            RunScreen(steps, () =>
+            {
+                FrmInputVipNo form = new FrmInputVipNo();
+                form.SetVipInfo += vip => taken = vip;
+                return form;
+            });
+
+            Assert.Equal(new[] { "会员密码错误！" }, steps.Messages);
+            Assert.Equal("V001", taken.vip_no);
         }
 
         [Fact]
