@@ -1722,9 +1722,10 @@ namespace MILELOR.Cloud.POS.Model
         // 036 BizRetGoods names the return sale sheet (there as SheetType.ReturnSale).
         [Description("退货销售单")]
         ReturnSale = ReturnGds,
-        // 042 FrmVipDebt: the sale mode it is opened in (Sell by default; SaleBackM lets the debt go below zero).
+        // 042 FrmVipDebt: the sale mode it is opened in (Sell by default; SaleBackM, the return its callers pass, lets the
+        // debt go below zero).
         Sell = Sale,
-        SaleBackM = 0x5b,
+        SaleBackM = ReturnGds,
         // 042 FrmZDPayScan: the refund of a member-card payment.
         支付退款 = 0x65,
         // Sale modes named by 042's USaleCard (the sale card control, which 064's FrmMainNew and

@@ -10,6 +10,7 @@ using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.Transfer;
+using MILELOR.DBUtility;
 using MILELOR.Utility;
 using Xunit;
 using static BackEnd.Tests.FoodPOS.ScreenSteps;
@@ -38,11 +39,11 @@ namespace BackEnd.Tests.CentralService
         }
 
         /// <summary>The screen run with the till's settings as they come new (Config.xml kept).</summary>
-        private static void RunScreen(ScreenSteps steps, Func<Form> open)
+        private static void RunScreen(ScreenSteps steps, Func<Form> open, SetupSet setup = null)
         {
             string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
             string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
-            Xml.SaveConfig(new SetupSet());
+            Xml.SaveConfig(setup ?? new SetupSet());
             SysPara.RefreshSetup();
             try
             {
@@ -307,6 +308,36 @@ namespace BackEnd.Tests.CentralService
             Assert.True(SaveSale("00022", "102", "V001", -15M, "00021").bResult);
 
             Assert.Equal("00021:15", string.Join(",", JsonHelp.ToObject<List<rp_vipdebtResult>>(unsettled.oResult.ToStringEx()).Select(d => d.sheet_no.Substring(12) + ":" + d.needpay_amt.ToString("0"))));
+            Assert.Equal(0M, Utils.ToDecimal(new BizVipInfo().SelectVipDebt(new rp_vipdebtParam { vip_no = "V001" }).oResult));
+        }
+
+        /// <summary>
+        /// The return of a sale paid by 会员挂账, on the pay screen in the mode 064's 退货 gives it (064 FrmPayNew, ReturnGds)
+        /// with AllowReVipDebt on: 会员挂账 opens 042 FrmVipDebt on the negative amount, 确认 saves the return with a
+        /// negative 102 pay, and the member owes nothing.
+        /// </summary>
+        [Fact]
+        public void CreditSale_ReturnedOnThePayScreen_GoesBackOnTheMembersDebt()
+        {
+            CentralServer.Sql("update vip_info set can_credit='1', credit_amt=100 where softid=9151 and vip_no='V001'");
+            Exec(DbOperate.Down, "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(9151,'100','人民币','1',1),(9151,'102','会员挂账','1',1)");
+            Assert.True(SaveSale("00031", "102", "V001", 15M).bResult);
+            string day = "000175" + DateTime.Now.ToString("yyMMdd");
+            vip_infoResult vip = Assert.Single(new BizVipInfo().GetVipInfos("V001"));
+            List<pos_detail> lines = new List<pos_detail> { new pos_detail { softid = "9151", sheet_no = day + "00032", sheet_sort = 1, item_id = 12, item_name = "面包", sub_qty = -2, org_prc = 7.5M,
+                real_prc = 7.5M, org_amt = -15M, real_amt = -15M, sell_way = "A", vip_integral = 0 } };
+            ScreenSteps steps = new ScreenSteps { MessageText = f => f is FrmMessage3 ? ((FrmMessage3)f).msg : null };
+            steps.Wait("the pay screen", () => Open("FrmPayNew") != null)
+                .Do("会员挂账", () => Open("FrmPayNew").GetType().GetMethod("btnvipDebt_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Open("FrmPayNew"), new object[] { null, EventArgs.Empty }))
+                .Wait("the debt screen", () => Open("FrmVipDebt") != null)
+                .Do("确认", () => typeof(FrmVipDebt).GetMethod("btnSure_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Open("FrmVipDebt"), new object[] { null, EventArgs.Empty }))
+                .Wait("the return saved", () => Open("FrmPayNew") == null);
+
+            RunScreen(steps, () => new MILELOR.Cloud.POS.FrmPayNew(SellWay.ReturnGds, vip) { SaleDetail = lines, payable = -15M, disPayable = -15M, SheetNo = day + "00032", OrgSheetNo = day + "00031",
+                VipNo = "V001", ReMark = string.Empty, ScanBarcode = string.Empty, PosPay = new List<pos_pay>(), vip_no_history = string.Empty },
+                new SetupSet { setupOpSet = new SetupOpSet { AllowReVipDebt = true } });
+
+            Assert.Equal("102:-15.00", Column(Select(DbOperate.Up, "select pay_way || ':' || printf('%.2f', pay_amt) as p from pos_v_pay where sheet_no='" + day + "00032'"), "p"));
             Assert.Equal(0M, Utils.ToDecimal(new BizVipInfo().SelectVipDebt(new rp_vipdebtParam { vip_no = "V001" }).oResult));
         }
 
