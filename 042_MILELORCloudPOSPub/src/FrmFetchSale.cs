@@ -3,7 +3,8 @@
 // Written from its callers (the food editions'): the chosen sheet's lines go back through
 // SetFetchSale as pos_bi_item (the line's quantity, price, original price, amount, memo, salesman and flavours),
 // with the sheet number, the member the held sale keeps in vip_no ("number:type:points flag:
-// balance:points"), the salesman, the receipt number kept in org_sheet and the desk; the caller
+// balance:points"; a hold without a member gives one with no number, which the handlers read without
+// a null check and the sale screens' pay takes as no member), the salesman, the receipt number kept in org_sheet and the desk; the caller
 // deletes the held sheet once its lines are back. The list shows the amount the screens hold a
 // sale with (pay_amt, as org_amt). The held sheets are the till's own, uploaded ones too (pos_v_master),
 // or with 远程挂单 (064) those kept at the service for the branch; the 064 screens also take the

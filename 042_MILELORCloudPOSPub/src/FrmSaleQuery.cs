@@ -1,9 +1,12 @@
 // FrmSaleQuery (Cloud POS, the food editions'): 销售查询, a past sale looked up by its receipt
 // number, which the food sale screens open from their menu and use to return goods by receipt (019
 // FrmMainFood/FrmMainMilkTea, 043). Written from its callers: the lines and payments of the sheet
-// are shown; 退货 hands its lines, flavours and member to the sale screen (AddRetItem) and leaves
-// the original receipt number in orgSheetNo with isNoPayRet set (a return by receipt, to which no
-// other dish may be added); isreturn stays "0" (the sale screen keeps what it holds).
+// are shown; 退货, for a sale screen that takes the lines (019 FrmMainFood, AddRetItem), hands it
+// the lines, flavours and member (looked up as 042 FrmReturnGoodsSelf looks it up) and leaves the
+// original receipt number in orgSheetNo with isNoPayRet set (a return by receipt, to which no other
+// dish may be added); for the others (019 FrmMainMilkTea, 043) it saves the return of the sheet as
+// 055's and 064's FrmNewSaleQuery do (036 BizRetGoods.ReturnGoods) and answers isreturn "1" (the
+// sale screen is cleared).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -101,12 +104,30 @@ namespace MILELOR.Cloud.POS.Pub
                 MessageBoxEx.Show("请先查询要退货的销售单");
                 return;
             }
+            if (AddRetItem == null)
+            {
+                Result res = BizRetGoods.ReturnGoods(master.sheet_no);
+                if (!res.bResult)
+                {
+                    MessageBoxEx.Show("退货失败，原因：" + res.errMsg);
+                    return;
+                }
+                isreturn = "1";
+                this.DialogResult = DialogResult.OK;
+                this.Close();
+                return;
+            }
             List<bi_taste> tastes = new List<bi_taste>();
             foreach (pos_detailtaste t in bizSale.TastesQuery(new pos_detailtasteParam() { softid = SysPara.softid, sheet_no = master.sheet_no }))
             {
                 tastes.Add(new bi_taste() { softid = t.softid, taste_no = t.taste_no, taste_name = t.taste_name, taste_type = t.taste_type, qty_dou = t.qty_dou, add_range = Utils.ToDecimal(t.add_range), taste_sort = t.sheet_sort, item_id = t.item_id });
             }
-            vip_infoResult vip = string.IsNullOrWhiteSpace(master.vip_no) ? null : new vip_infoResult() { vip_no = master.vip_no };
+            vip_infoResult vip = null;
+            if (SysPara.VipNet && !string.IsNullOrWhiteSpace(master.vip_no))
+            {
+                List<vip_infoResult> list = new BizVipInfo().GetVipInfos(master.vip_no);
+                if (list != null && list.Count > 0) vip = list[0];
+            }
             orgSheetNo = master.sheet_no;
             isNoPayRet = true;
             this.DialogResult = DialogResult.OK;

@@ -382,7 +382,7 @@ namespace MILELOR.Cloud.POS.JS
                     {
 
                         //会员支付
-                        if (vipInfo != null)
+                        if (vipInfo != null && !string.IsNullOrEmpty(vipInfo.vip_no))
                         {
                             // Pay way "111" applies only when the member number contains this
                             // marker and that pay way is enabled. Otherwise the original member

@@ -90,13 +90,13 @@ namespace BackEnd.Tests.CloudPOSFood
         /// <summary>
         /// The job on the till, in a domain of its own (which goes once its screens have closed, as the program's process
         /// ends), on the local database as the Main's CreateLocalDB makes it (the shipped PosData.rar unpacked) with what
-        /// the till holds of company 7: an operator (pay, 挂单取单 and 清空), the till number, two dishes, cash and an open shift.
+        /// the till holds of company 7: an operator (pay, 销售查询, 挂单取单 and 清空), the till number, two dishes, cash and an open shift.
         /// </summary>
         protected static T Run<T>(Func<TTill, T> job)
         {
             Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
             Exec(DbOperate.Down,
-                "insert into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1,AC,AM','')",
+                "insert into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1,A5,AC,AM','')",
                 "insert into sys_oper(softid,oper_id,oper_name,oper_pw,branch_no,role_id,oper_status) values(7,'1002','收银员','" + HashEncode.GetMD5("123") + "','0022',1,'01')",
                 "insert into sys_param(softid,sys_id,sys_value,is_disp) values(7,'10040022','75','1')",
                 "insert into bi_cls(softid,cls_no,cls_name,parent_no,pos_disp) values(7,'01','热菜','0','1')",
@@ -219,11 +219,7 @@ namespace BackEnd.Tests.CloudPOSFood
             // 清空 (the sale screen's reset), for the till to take the next hold back and to close.
             Action clear = () => ControlClick.Click(Field<Control>(Open<TMain>(), "btnReset"));
             LoadingScreen.Run(typeof(TMain).Assembly, trade, messages, WithoutExitPrompt, Steps(
-                Offline(),
-                Login<TLogin>(),
-                Wait(() => Open<TMain>() != null),
-                Do(() => Enter(Field<Control>(Open<TMain>(), "txtCode"), "10001")),
-                Wait(() => Lines() == 1),
+                FirstDish(),
                 Do(fetch),
                 Wait(() => Lines() == 0),
                 Do(() => Enter(Field<Control>(Open<TMain>(), "txtCode"), "10002")),
@@ -248,15 +244,26 @@ namespace BackEnd.Tests.CloudPOSFood
             return found.ToArray();
         }
 
+        /// <summary>The steps of an offline login to the sale screen and its first dish (10001) on the sale.</summary>
+        protected static Delegate[] FirstDish()
+        {
+            return Steps(
+                Offline(),
+                Login<TLogin>(),
+                Wait(() => Open<TMain>() != null),
+                Do(() => Enter(Field<Control>(Open<TMain>(), "txtCode"), "10001")),
+                Wait(() => Lines() == 1));
+        }
+
         /// <summary>The buttons of the more-functions panel (FrmMoreFood) on the sale screen, in their order.</summary>
-        private static IEnumerable<Bntex> Functions()
+        protected static IEnumerable<Bntex> Functions()
         {
             Control panel = Field<Control>(Open<TMain>(), "showPanel");
             if (panel == null || panel.GetType().Name != "FrmMoreFood") return new Bntex[0];
             return Field<Control>(panel, "pnlMoreInfo").Controls.OfType<Bntex>();
         }
 
-        private static int Lines()
+        protected static int Lines()
         {
             TMain sale = Open<TMain>();
             if (sale == null) return -1;
