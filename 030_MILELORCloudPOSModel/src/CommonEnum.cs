@@ -1176,7 +1176,9 @@ namespace MILELOR.Cloud.POS.Model
         变压器 = 164,
         学生服系统 = 165,
         智慧V3 = 166,
-        标准版超市 = 167,
+        // The standard supermarket, one of 036 BizScalageCode's scale-label trades: the retail POS's own trade
+        // (064's Main sets 超市版, Business), whose sale screens read scale labels through it.
+        标准版超市 = Business,
         泰和餐饮 = 168,
         生活巿场 = 169,
         红酒机 = 170,

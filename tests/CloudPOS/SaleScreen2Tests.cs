@@ -50,18 +50,17 @@ namespace BackEnd.Tests.CloudPOS
         }
 
         /// <summary>
-        /// Scale labels (format 94: an 18-digit label holds the amount and the weight; two amount decimals, three weight
-        /// decimals) scanned in a trade that reads them (百货): a 13-digit label's 15.00 of the apples (30.00 a kilo) sells
-        /// half a kilo, an 18-digit label's 1.500 kg for 30.00 sells that weight at 20.00 a kilo.
+        /// Scale labels (ScaleLabels) scanned in the trade of 064's Main (超市版): a 13-digit label's 15.00 of the apples
+        /// (30.00 a kilo) sells half a kilo, an 18-digit label's 1.500 kg for 30.00 sells that weight at 20.00 a kilo.
         /// </summary>
         [Fact]
         public void MainStyle1_ScaleLabels_SellTheirWeightAtTheirPrice()
         {
             string lines = null;
-            Sale(PosTrade.百货,
-                Do(() => Enter("2231415015007")),
+            Sale(PosTrade.超市版,
+                Do(() => Enter(ScaleLabels.Amount)),
                 Wait(() => Lines() == 1),
-                Do(() => Enter("223141503000015007")),
+                Do(() => Enter(ScaleLabels.Weight)),
                 Wait(() => Lines() == 2),
                 Do(() => lines = string.Join(",", Field<DataGridView>(Open<FrmMain2>(), "dgvSaleDetail").Rows.Cast<DataGridViewRow>().Where(r => r.Cells["bi_item"].Value != null)
                     .Select(r => r.Cells["item_qty"].Value + "@" + r.Cells["sale_price"].Value + "=" + r.Cells["sale_amt"].Value))),
@@ -80,11 +79,8 @@ namespace BackEnd.Tests.CloudPOS
             Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
             Exec(DbOperate.Down,
                 "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(7,'100','人民币','1',1)",
-                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,11,'01','00','10001','6900000000017','矿泉水','瓶',2.5,2.5,'01','1','0','1','0')",
-                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,12,'01','01','31415','2231415','苹果','千克',30,30,'01','1','0','1','0')",
-                "insert into sys_system(softid,sys_id,sys_value) values(7,'elebarCodeType','94')",
-                "insert into sys_system(softid,sys_id,sys_value) values(7,'elescalageAmt','2')",
-                "insert into sys_system(softid,sys_id,sys_value) values(7,'elescalageQty','3')");
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,11,'01','00','10001','6900000000017','矿泉水','瓶',2.5,2.5,'01','1','0','1','0')");
+            Exec(DbOperate.Down, ScaleLabels.Data);
             Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
             SysPara.softid = 7;
             SysPara.BranchNo = "0022";
