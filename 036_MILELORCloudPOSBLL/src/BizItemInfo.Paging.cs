@@ -51,7 +51,8 @@ namespace MILELOR.Cloud.POS.BLL
         /// <param name="param">查询条件，pageIndex 为页码</param>
         /// <param name="SW">屏幕宽度（容器未布局时按它排列）</param>
         /// <param name="price">只查到一个商品时的售价（大于0时）</param>
-        /// <param name="saleAmtQty">只查到一个商品时的数量（大于0时；codeType "amt" 的13位金额码为金额，数量为金额除以售价）</param>
+        /// <param name="saleAmtQty">只查到一个商品时的数量（大于0时；codeType "amt" 的13位金额码为金额，数量为金额除以售价；18位秤码 isAllowEightteen 为单价）</param>
+        /// <param name="qty_eighteen">18位秤码的数量</param>
         /// <returns>本页商品</returns>
         public List<bi_item> BindItemDataNew(Control ctrl, bi_itemparam param, int SW, decimal price = 0, decimal? saleAmtQty = 0, string codeType = "", bool isSale = false, bool isMainSearch = false, bool isPYMSearch = false, bool isPYMAllNum = false, bool isAllowEightteen = false, decimal? qty_eighteen = 0, bool isZoreCode = false)
         {
@@ -65,11 +66,7 @@ namespace MILELOR.Cloud.POS.BLL
                 if (param.softid == 0) param.softid = SysPara.softid;
                 items = GetItemInfoList(param, isMainSearch, isPYMSearch, isPYMAllNum);
                 int total = dalItemInfo.GetItemTotal(param, isMainSearch, isPYMSearch, isPYMAllNum);
-                if (items.Count == 1)
-                {
-                    if (price > 0) items[0].EditPrice = price;
-                    if (saleAmtQty.GetValueOrDefault() > 0) items[0].item_qty = codeType == "amt" && !isAllowEightteen ? saleAmtQty.GetValueOrDefault() / items[0].sale_prc : saleAmtQty.GetValueOrDefault();
-                }
+                if (items.Count == 1) SetFound(items[0], price, saleAmtQty, codeType, isAllowEightteen, qty_eighteen);
                 BindItems(ctrl, items, width, param.pageIndex, pageSize, total);
             }
             catch (Exception ex)
@@ -136,14 +133,7 @@ namespace MILELOR.Cloud.POS.BLL
             {
                 if (param.softid == 0) param.softid = SysPara.softid;
                 items = GetItemInfoList(param);
-                if (items.Count == 1)
-                {
-                    if (price > 0) items[0].EditPrice = price;
-                    if (isAllowEightteen && saleAmtQty.GetValueOrDefault() > 0) items[0].sale_prc = saleAmtQty.GetValueOrDefault();
-                    decimal qty = (isAllowEightteen ? qty_eighteen : saleAmtQty).GetValueOrDefault();
-                    if (qty > 0) items[0].item_qty = codeType == "amt" && !isAllowEightteen ? qty / items[0].sale_prc : qty;
-                    items[0].isEighteen = isAllowEightteen;
-                }
+                if (items.Count == 1) SetFound(items[0], price, saleAmtQty, codeType, isAllowEightteen, qty_eighteen);
                 foreach (bi_item item in items)
                     if (string.IsNullOrEmpty(item.unit_type)) item.unit_type = "A";
             }
@@ -158,14 +148,29 @@ namespace MILELOR.Cloud.POS.BLL
         /// 按条件分页显示商品 (055 FrmMain's search, drawn in its item panel) as BindItemDataNew,
         /// with the pinyin search of param; reload: the tiles are drawn again either way. When one
         /// item is found on an 18-digit scale label (isEighteen), qty_eighteen is its quantity and
-        /// saleAmtQty the unit price it sells at (its EditPrice, and its price, which the sale line takes).
+        /// saleAmtQty the unit price it sells at (its EditPrice too).
         /// </summary>
         public List<bi_item> BindItemData(Control ctrl, bi_itemparam param, bool reload, decimal price, decimal? saleAmtQty, string codeType, bool isSale, bool isMainSearch, bool isEighteen, decimal? qty_eighteen)
         {
-            List<bi_item> items = BindItemDataNew(ctrl, param, ctrl.Width, price, isEighteen ? qty_eighteen : saleAmtQty, codeType, isSale, isMainSearch, param.IsPYMSeach, param.isPYMAllNum, isEighteen, qty_eighteen);
+            List<bi_item> items = BindItemDataNew(ctrl, param, ctrl.Width, price, saleAmtQty, codeType, isSale, isMainSearch, param.IsPYMSeach, param.isPYMAllNum, isEighteen, qty_eighteen);
             if (items.Count == 1 && isEighteen && saleAmtQty.GetValueOrDefault() > 0)
-                items[0].sale_prc = (items[0].EditPrice = saleAmtQty).GetValueOrDefault();
+                items[0].EditPrice = saleAmtQty;
             return items;
+        }
+
+        /// <summary>
+        /// The one item a search found: a price above 0 becomes its EditPrice and a quantity above 0
+        /// its item_qty (a 13-digit amount label, codeType "amt", gives the amount over the item's
+        /// price); on an 18-digit scale label (isEighteen) qty_eighteen is the quantity and
+        /// saleAmtQty the unit price, which the sale line takes as the item's price.
+        /// </summary>
+        private static void SetFound(bi_item item, decimal price, decimal? saleAmtQty, string codeType, bool isEighteen, decimal? qty_eighteen)
+        {
+            if (price > 0) item.EditPrice = price;
+            if (isEighteen && saleAmtQty.GetValueOrDefault() > 0) item.sale_prc = saleAmtQty.GetValueOrDefault();
+            decimal qty = (isEighteen ? qty_eighteen : saleAmtQty).GetValueOrDefault();
+            if (qty > 0) item.item_qty = codeType == "amt" && !isEighteen ? qty / item.sale_prc : qty;
+            item.isEighteen = isEighteen;
         }
 
         /// <summary>

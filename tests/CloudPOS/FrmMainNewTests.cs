@@ -31,28 +31,8 @@ namespace BackEnd.Tests.CloudPOS
         [Fact]
         public void FrmMainNew_SellsOneItem_PaidInCash()
         {
-            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
-            Exec(DbOperate.Down,
-                "insert into sys_param(softid,sys_id,sys_value,is_disp) values(7,'10040022','75','1')",
-                "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(7,'100','人民币','1',1)",
-                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,11,'01','00','10001','6900000000017','矿泉水','瓶',2.5,2.5,'01','1','0','1','0')");
-            Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
-            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
-            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
-            Xml.SaveConfig(new SetupSet() { setupOpSet = new SetupOpSet() { PosMainStyle = 4 } });
-            SysPara.RefreshSetup();
-            // As the offline login leaves them: the operator of branch 0022 at till 75, whose role
-            // grants pay (A1), and the open shift.
-            SysPara.softid = 7;
-            SysPara.BranchNo = "0022";
-            SysPara.Jh = "75";
-            SysPara.operId = "1002";
-            SysPara.sGrant = "A1";
-            SysPara.DealNo = "D0001";
-            SysPara.Trade = PosTrade.Retail;
-            SysPara.Net = false;
-            SysPara.VipNet = false;
-            SysPara.LostNet = true;
+            // The local data and the cashier as the offline login leaves him, whose role grants pay (A1).
+            string oldConfig = MainSaleTests.Prepare(StyleFour, "A1");
             FrmMainNew frm = null;
             string total = null;
             try
@@ -72,8 +52,7 @@ namespace BackEnd.Tests.CloudPOS
             }
             finally
             {
-                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
-                SysPara.LostNet = false;
+                MainSaleTests.Restore(oldConfig);
             }
 
             Assert.Equal("2.50", total);
@@ -82,6 +61,37 @@ namespace BackEnd.Tests.CloudPOS
             Assert.Equal("11:1:2.5", Column(Select(DbOperate.Up, "select item_id || ':' || cast(sub_qty as text) || ':' || cast(real_amt as text) as d from pos_detail where sheet_no='" + sale + "'"), "d"));
             // The 10 tendered and the 7.50 given back.
             Assert.Equal("100:10,100:-7.5", Column(Select(DbOperate.Up, "select pay_way || ':' || cast(pay_amt as text) as p from pos_pay where sheet_no='" + sale + "' order by sheet_sort"), "p"));
+        }
+
+        /// <summary>
+        /// Scale labels (ScaleLabels) scanned in the trade of 064's Main (超市版): each sells its weight at its price.
+        /// </summary>
+        [Fact]
+        public void FrmMainNew_ScaleLabels_SellTheirWeightAtTheirPrice()
+        {
+            string oldConfig = MainSaleTests.PrepareScaleLabels(StyleFour);
+            FrmMainNew frm = null;
+            string lines = null;
+            try
+            {
+                Run(Wait(() => (frm = Application.OpenForms.OfType<FrmMainNew>().FirstOrDefault(f => f.Visible)) != null),
+                    Do(() => Scan(frm, ScaleLabels.Amount)),
+                    Wait(() => Card(frm).listUserItem.Count == 1),
+                    Do(() => Scan(frm, ScaleLabels.Weight)),
+                    Wait(() => Card(frm).listUserItem.Count == 2),
+                    Do(() => lines = ScaleLabels.Lines(Card(frm).listUserItem)));
+            }
+            finally
+            {
+                MainSaleTests.Restore(oldConfig);
+            }
+
+            Assert.Equal(ScaleLabels.Sold, lines);
+        }
+
+        private static SetupSet StyleFour
+        {
+            get { return new SetupSet() { setupOpSet = new SetupOpSet() { PosMainStyle = 4 } }; }
         }
 
         private static Delegate Wait(Func<bool> until) { return until; }

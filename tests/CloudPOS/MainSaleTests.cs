@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using BackEnd.Tests.CentralService;
 using MILELOR.Cloud.POS;
+using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
@@ -282,7 +283,7 @@ namespace BackEnd.Tests.CloudPOS
         /// the settings and the cashier as the offline login leaves him, with his role's grants;
         /// returns the Config.xml it replaces.
         /// </summary>
-        private static string Prepare(SetupSet setup, string grants)
+        internal static string Prepare(SetupSet setup, string grants)
         {
             Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
             Exec(DbOperate.Down,
@@ -308,7 +309,20 @@ namespace BackEnd.Tests.CloudPOS
             return oldConfig;
         }
 
-        private static void Restore(string oldConfig)
+        /// <summary>
+        /// Prepare's data and cashier, with the scale labels' apples and settings (ScaleLabels) read afresh (Refresh
+        /// empties the settings' cache) as after a download, in the trade of 064's Main (超市版).
+        /// </summary>
+        internal static string PrepareScaleLabels(SetupSet setup)
+        {
+            string oldConfig = Prepare(setup, "");
+            Exec(DbOperate.Down, ScaleLabels.Data);
+            BizLocalSystem.Refresh();
+            SysPara.Trade = PosTrade.超市版;
+            return oldConfig;
+        }
+
+        internal static void Restore(string oldConfig)
         {
             string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
             if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
