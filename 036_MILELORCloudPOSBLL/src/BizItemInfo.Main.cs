@@ -74,6 +74,27 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
+        /// 按条件分页显示商品 in the container's own width for a key that BizScalageCode.ScaleJF read
+        /// (064 FrmMain's and FrmMainAI's search), as FrmMain2 and FrmMainNew take what it gives: a scale
+        /// label (scanSource 1) is found by its item's code and sells the weight, price or amount the
+        /// label holds (under ScanRule 1 only when no item has the key itself as its code); any other
+        /// key is looked up as it is.
+        /// </summary>
+        public List<bi_item> BindItemDataNew(Control ctrl, bi_itemparam param, ScalageJFModel scale, decimal price, decimal? saleAmtQty, string codeType, bool isSale, bool isPYMSearch)
+        {
+            List<bi_item> items = scale.scanSource == 1 && SysPara.Instance.setupOpSet.ScanRule != 1 ? new List<bi_item>()
+                : BindItemDataNew(ctrl, param, ctrl.Width, price, saleAmtQty, codeType, isSale, true, isPYMSearch);
+            if (scale.scanSource != 1 || items.Count > 0) return items;
+            param.sechkey = scale.tempsechkey;
+            param.queryType = scale.realType;
+            param.isScalage = scale.isScalage;
+            param.scan_source = scale.scanSource;
+            param.isJF = scale.IsJF;
+            param.IsScanAmt = scale.IsScanAmt;
+            return BindItemDataNew(ctrl, param, ctrl.Width, price, scale.saleAmtQty, scale.codeType, isSale, true, isPYMSearch, false, scale.isEighteen, scale.saleQty);
+        }
+
+        /// <summary>
         /// 按条件分页显示商品 (064 FrmMainAI's item panel)
         /// </summary>
         public List<bi_item> BindItemData(Control ctrl, bi_itemparam param, decimal price = 0, decimal? saleAmtQty = 0, string codeType = "", bool isSale = false, bool isMainSearch = false)

@@ -180,7 +180,7 @@ namespace MILELOR.Cloud.POS
         private bool isSearch;
         private int EnterNum;
         private DateTime startEnter;
-        private BizScalageCode bizScalageCode;
+        private BizScalageCode bizScalageCode = new BizScalageCode();
         private int pnlValue;
         private int clsSubIndex;
         private int indexPage;

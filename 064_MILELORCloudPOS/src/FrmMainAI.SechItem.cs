@@ -37,6 +37,13 @@ namespace MILELOR.Cloud.POS
                     return;
                 }
                 operType = "amt";
+                // A scale label is read as FrmMain2 and FrmMainNew read it (ScaleJF); one that does not read says why.
+                BizResultPlus<ScalageJFModel> scale = bizScalageCode.ScaleJF(search);
+                if (!scale.bResult && scale.Single.scanSource == 1)
+                {
+                    MessageBoxEx.Show(this, scale.errMsg, "", false);
+                    return;
+                }
                 // itemParam is kept in a field because the page handlers reuse it and change only
                 // pageIndex.
                 itemParam = new bi_itemparam()
@@ -47,14 +54,14 @@ namespace MILELOR.Cloud.POS
                     PYMitemCls = search.PYMitemCls,
                     IsPYMSeach = search.IsPYMSeach
                 };
-                itemInfo.BindItemData(pnlItemDetail, itemParam, price, salePrice, operType, isSale, true);
+                itemInfo.BindItemDataNew(pnlItemDetail, itemParam, scale.Single, price, salePrice, operType, isSale, false);
                 UserItem[] found = pnlItemDetail.Controls.OfType<UserItem>().ToArray();
                 isSearch = found.Length > 0;
                 // A single hit is added straight to the sale only when real-time query is off. In
                 // real-time mode the list just shows the matches while typing continues.
                 if (found.Length == 1 && !SysPara.Instance.setupOpSet.IsRealTimeQuery)
                 {
-                    itemInfo_ItemInfoChange(found[0], null, !errBarcode, sechkey);
+                    itemInfo_ItemInfoChange(found[0], new SaleItemParam { isClick = !errBarcode && !itemParam.isScalage, searchKey = sechkey, scanSource = itemParam.scan_source, barCodeMsg = scale.Single.barCodeType, isJF = itemParam.isJF, IsScanAmt = itemParam.IsScanAmt });
                 }
                 else if (found.Length == 0 && sechkey != "000000")
                 {

@@ -173,7 +173,7 @@ namespace MILELOR.Cloud.POS
         private bool isBack;
         private bool isSearch;
         private int EnterNum;
-        private BizScalageCode bizScalageCode;
+        private BizScalageCode bizScalageCode = new BizScalageCode();
         private int pnlValue;
         private int clsSubIndex;
         private int indexPage;

@@ -139,6 +139,33 @@ namespace BackEnd.Tests.CloudPOS
         }
 
         /// <summary>
+        /// Scale labels (ScaleLabels) scanned in the trade of 064's Main (超市版): each sells its weight at its price.
+        /// </summary>
+        [Fact]
+        public void FrmMain_ScaleLabels_SellTheirWeightAtTheirPrice()
+        {
+            string oldConfig = PrepareScaleLabels(new SetupSet());
+            FrmMain frm = null;
+            string lines = null;
+            try
+            {
+                Run(() => frm = new FrmMain(),
+                    Wait(() => frm.Visible),
+                    Do(() => Scan(frm, ScaleLabels.Amount)),
+                    Wait(() => FrmMain.listUserItem.Count == 1),
+                    Do(() => Scan(frm, ScaleLabels.Weight)),
+                    Wait(() => FrmMain.listUserItem.Count == 2),
+                    Do(() => lines = ScaleLabels.Lines(FrmMain.listUserItem)));
+            }
+            finally
+            {
+                Restore(oldConfig);
+            }
+
+            Assert.Equal(ScaleLabels.Sold, lines);
+        }
+
+        /// <summary>
         /// 挂单 with items in the cart holds the sale; with the cart empty it opens 取单 (042
         /// FrmFetchSale), which lists the held sale with the amount it was held with. Taken back and
         /// paid, the sale's line keeps its 原价 (org_prc).
