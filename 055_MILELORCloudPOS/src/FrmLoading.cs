@@ -370,7 +370,8 @@ namespace MILELOR.Cloud.POS
                 var softid = BizSysParam.GetValue(SysIds.pre_softid);
                 preSysPara.softid = softid;
                 SysPara.softid = softid.ToIntEx();
-                BizLocalSystem.Refresh();
+                // The local settings load afresh at their first read, once the login has set the branch whose they are.
+                BizLocalSystem.RefreshIndex = 0;
                 if (!result1)
                 {
                     if (btnIsLostNet.InvokeRequired)

@@ -30,29 +30,12 @@ namespace BackEnd.Tests.CloudPOS
         [Fact]
         public void LoadingScreen_OfflineLogin_OpensTheSaleScreenOfPosMainStyle()
         {
-            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
-            Exec(DbOperate.Down,
-                "insert into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1','')",
-                "insert into sys_oper(softid,oper_id,oper_name,oper_pw,branch_no,role_id,oper_status) values(7,'1002','收银员','" + HashEncode.GetMD5("123") + "','0022',1,'01')",
-                "insert into sys_param(softid,sys_id,sys_value,is_disp) values(7,'10040022','75','1')");
-            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
-            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
-            // Style 0 without the AI scale: FrmMain.
-            Xml.SaveConfig(new SetupSet { setupOpSet = new SetupOpSet { PosMainStyle = 0 } });
-            SysPara.LostNet = false;
+            LocalData();
             string opened = null;
-            try
-            {
-                Run(
-                    Offline(),
-                    Login<FrmLogin>(),
-                    Wait(() => (opened = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Assembly == pos).Select(f => f.GetType().FullName).LastOrDefault(n => n.Contains("Main"))) != null));
-            }
-            finally
-            {
-                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
-                SysPara.Net = false;
-            }
+            Run(
+                Offline(),
+                Login<FrmLogin>(),
+                Wait(() => (opened = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Assembly == pos).Select(f => f.GetType().FullName).LastOrDefault(n => n.Contains("Main"))) != null));
 
             Assert.Equal("MILELOR.Cloud.POS.FrmMain", opened);
             Assert.Equal("1002", SysPara.operId);
@@ -61,9 +44,66 @@ namespace BackEnd.Tests.CloudPOS
             Assert.StartsWith("用户登录1002；版本号：", Column(Select(DbOperate.Up, "select oper_txt from pos_log where oper_type='" + (int)LogType.LOGIN + "'"), "oper_txt"));
         }
 
+        /// <summary>
+        /// The branch's own scale-label settings (sys_system_branch of 0022: format 98, an 18-digit label holding the
+        /// unit price and the weight, two price and three weight decimals) are in force from the login on: at the
+        /// default style (FrmMain) a label of the apples' 1.500 kg at 20.00 a kilo sells that weight at that price.
+        /// </summary>
+        [Fact]
+        public void LoadingScreen_OfflineLogin_TheBranchsScaleSettingsReadTheLabels()
+        {
+            LocalData();
+            Exec(DbOperate.Down, ScaleLabels.Apples,
+                "insert into sys_system_branch(softid,branch_no,sys_id,sys_value) values(7,'0022','elebarCodeType','98')",
+                "insert into sys_system_branch(softid,branch_no,sys_id,sys_value) values(7,'0022','elescalageAmt','2')",
+                "insert into sys_system_branch(softid,branch_no,sys_id,sys_value) values(7,'0022','elescalageQty','3')");
+            Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
+            // As the program starts: no branch before the login.
+            SysPara.BranchNo = null;
+            string lines = null;
+            Run(
+                Offline(),
+                Login<FrmLogin>(),
+                Wait(() => Open<FrmMain>() != null),
+                Do(() => Enter(Field<Control>(Open<FrmMain>(), "txtBarcode"), "223141502000015007")),
+                Wait(() => FrmMain.listUserItem.Count == 1),
+                Do(() => lines = ScaleLabels.Lines(FrmMain.listUserItem)));
+
+            Assert.Equal("1.5@20.00=30.00", lines);
+        }
+
+        /// <summary>
+        /// The local database with what the till holds of company 7: its operator 1002 (password 123) of branch 0022,
+        /// whose role grants pay (A1), and till 75 of that branch.
+        /// </summary>
+        private static void LocalData()
+        {
+            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
+            Exec(DbOperate.Down,
+                "insert into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1','')",
+                "insert into sys_oper(softid,oper_id,oper_name,oper_pw,branch_no,role_id,oper_status) values(7,'1002','收银员','" + HashEncode.GetMD5("123") + "','0022',1,'01')",
+                "insert into sys_param(softid,sys_id,sys_value,is_disp) values(7,'10040022','75','1')");
+        }
+
+        /// <summary>
+        /// The program run from its loading screen, with style 0 without the AI scale (FrmMain) in the settings; the
+        /// steps taken on it.
+        /// </summary>
         private void Run(params object[] steps)
         {
-            LoadingScreen.Run(pos, PosTrade.超市版, messages, WithoutExitPrompt, Steps(steps));
+            string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+            string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
+            Xml.SaveConfig(new SetupSet { setupOpSet = new SetupOpSet { PosMainStyle = 0 } });
+            SysPara.LostNet = false;
+            try
+            {
+                LoadingScreen.Run(pos, PosTrade.超市版, messages, WithoutExitPrompt, Steps(steps));
+            }
+            finally
+            {
+                if (oldConfig == null) File.Delete(config); else File.WriteAllText(config, oldConfig);
+                SysPara.Net = false;
+            }
         }
     }
 }
