@@ -184,7 +184,8 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         /// <summary>
         /// Closes a form on its own thread, and disposes it as well when isDispose is true; a form not yet shown (no
-        /// handle yet) is closed once shown.
+        /// handle yet) is closed once shown, from its message loop: Mono raises Shown inside ShowDialog before the
+        /// modal loop runs, and a form closed and disposed there makes ShowDialog fail (.NET raises it from the loop).
         /// </summary>
         public static void FormClose(this Form frm, bool isDispose = false)
         {
@@ -198,7 +199,7 @@ namespace MILELOR.Cloud.POS.ControlEx
             });
             if (frm != null && !frm.IsHandleCreated)
             {
-                frm.Shown += (s, e) => close();
+                frm.Shown += (s, e) => frm.BeginInvoke(close);
                 if (!frm.IsHandleCreated) return;
             }
             close();

@@ -110,6 +110,50 @@ namespace BackEnd.Tests.CloudPOS
         }
 
         /// <summary>
+        /// Receipts on with no print mode (PrintType None, the printer list's first queue as the 套打 printer: what
+        /// 参数设置 saves at a new till): nothing prints, and each pay's print wait closes once shown, with no error
+        /// (under Mono it was closed and disposed before its ShowDialog ran, which then failed); the sale screen stays
+        /// for the next sale.
+        /// </summary>
+        [Fact]
+        public void FrmMain_PaysWithPrintingOnAndNoPrintMode_KeepTheSaleScreen()
+        {
+            SetupSet setup = new SetupSet();
+            setup.setupPrintSet = new SetupPrintSet { PrintType = PrintMode.None, TDPrintName = ReceiptPrinter.Queue, IsPrint = true };
+            string oldConfig = Prepare(setup, "A1");
+            string errors = Path.Combine(Log.LogDir, DateTime.Now.ToString("yyyyMMdd"), "Error.log");
+            long logged = File.Exists(errors) ? new FileInfo(errors).Length : 0;
+            FrmMain frm = null;
+            var steps = new List<Delegate> { Wait(() => frm.Visible) };
+            for (int i = 0; i < 3; i++)
+                steps.AddRange(new[]
+                {
+                    Do(() => Scan(frm, "6900000000024")),
+                    Wait(() => FrmMain.listUserItem.Count == 1),
+                    Do(() => Call(frm, "btnPay_Click")),
+                    Wait(() => Dialog("FrmPayNew") != null),
+                    Do(() => KeyDown(Dialog("FrmPayNew"), Keys.Enter)),
+                    Wait(() => Dialog("FrmPayNew") == null && FrmMain.listUserItem.Count == 0)
+                });
+            try
+            {
+                Run(() => frm = new FrmMain(), steps.ToArray());
+            }
+            finally
+            {
+                Restore(oldConfig);
+            }
+
+            Assert.Empty(messages);
+            Assert.Equal("3", Column(Select(DbOperate.Up, "select count(*) as n from pos_master where sheet_type='11'"), "n"));
+            using (FileStream log = new FileStream(errors, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite))
+            {
+                log.Seek(logged, SeekOrigin.Begin);
+                Assert.DoesNotContain("FrmWait", new StreamReader(log).ReadToEnd());
+            }
+        }
+
+        /// <summary>
         /// The same style's screen when the AI scale is on (LoginHelper.ShowMain opens FrmMainAI
         /// then): two items scanned become two lines at their prices.
         /// </summary>
