@@ -685,6 +685,7 @@ namespace MILELOR.Cloud.POS.Pub
             // 
             // colCheck
             // 
+            this.colCheck.CellTemplate = new MILELOR.Cloud.POS.ControlEx.CheckBoxCellEx();
             this.colCheck.DataPropertyName = "check";
             dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
             dataGridViewCellStyle1.Font = new System.Drawing.Font("微软雅黑", 10.5F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));

@@ -133,6 +133,40 @@ namespace BackEnd.Tests.CentralService
             Assert.Equal(10M, Assert.Single(new BizVipInfo().GetVipInfos("V001")).vip_integral);
         }
 
+        /// <summary>
+        /// 积分兑换 with two gifts listed: the first ticked by the screen, the second (20 points) ticked as a click on its
+        /// 选择 box ticks it, the cell's edit committed as the grid commits it; both are exchanged, 30 points taken.
+        /// </summary>
+        [Fact]
+        public void ScoreExchange_OfAGiftTickedByAClick_CountsItsPoints()
+        {
+            CentralServer.Sql("update vip_info set vip_status='01', vip_integral=100 where softid=9104 and vip_no='V001'",
+                "insert or replace into bi_item(softid,item_id,item_subno,item_barcode,item_name,unit_no,sale_prc,in_prc,cls_no,item_status) values(9104,12,'A12','6900000000012','牛奶','盒',5,3,'01','1')",
+                "update bi_item set sale_flag='1' where softid=9104",
+                "insert or replace into pos_gift(softid,item_id,item_name,num,add_amt,qty,qty2,date_start,date_end) values(9104,11,'矿泉水',10,0,1,1,'2024-01-01 00:00:00','2099-12-31 00:00:00'),"
+                    + "(9104,12,'牛奶',20,0,1,1,'2024-01-01 00:00:00','2099-12-31 00:00:00')");
+            Assert.True(new BizDownData().GetData(null, SysPara.svrAddr, SysPara.Key, "9104", "zip").bResult);
+            SysPara.VPayInfo = BizPay.GetPayInfo();
+            Func<Form> question = () => Application.OpenForms.OfType<FrmMessage3>().FirstOrDefault(f => f.Visible && f.msg == "是否确定兑换礼品？");
+            ScreenSteps steps = new ScreenSteps { MessageText = f => f is FrmMessage3 && f != question() ? ((FrmMessage3)f).msg : null };
+            steps.Wait("the gifts listed", () => Open("FrmSoreExchange") != null && Field<Control>(Open("FrmSoreExchange"), "btnExchange").Enabled)
+                .Do("牛奶 ticked", () =>
+                {
+                    DataGridView gifts = Field<DataGridView>(Open("FrmSoreExchange"), "dgvGiftlist");
+                    DataGridViewCell box = gifts.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["colGiftName"].Value == "牛奶").Cells["colCheck"];
+                    gifts.CurrentCell = box;
+                    typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gifts, new object[] { new DataGridViewCellEventArgs(box.ColumnIndex, box.RowIndex) });
+                })
+                .Do("兑换", () => Open("FrmSoreExchange").GetType().GetMethod("btnExchange_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Open("FrmSoreExchange"), new object[] { null, EventArgs.Empty }))
+                .Wait("asked to confirm", () => question() != null)
+                .Do("是", () => question().DialogResult = DialogResult.Yes)
+                .Wait("exchanged", () => steps.Messages.Contains("礼品兑换成功！"));
+
+            RunScreen(steps, () => new FrmSoreExchange("V001"));
+
+            Assert.Equal(70M, Assert.Single(new BizVipInfo().GetVipInfos("V001")).vip_integral);
+        }
+
         [Fact]
         public void TakeOff_MoreThanTheBalance_IsRefused()
         {
