@@ -1,7 +1,7 @@
 // Stands in for the 容大-AURORA scale SDK. By default no scale is attached: the port does not open (0), no
 // weight is read (pcbox_GetWeight never returns 1) and the registered callback is never called. A scale is
 // attached by setting Attached to its reading (net grams, steady on the platter): the port then opens and
-// each read waits for the scale's next frame (100 ms) and returns that reading.
+// each read returns that reading. Either way a read waits for the scale's next frame (100 ms) first.
 using System;
 
 namespace MILELOR.Cloud.POS.Device
@@ -27,9 +27,9 @@ namespace MILELOR.Cloud.POS.Device
         /// </summary>
         public static int pcbox_GetWeight(ref int NetWeight, ref int TareWeight, ref int IsStable, ref int AtZero, ref int AtTare)
         {
+            System.Threading.Thread.Sleep(100);
             int? grams = Attached;
             if (!grams.HasValue) return 0;
-            System.Threading.Thread.Sleep(100);
             NetWeight = grams.Value;
             TareWeight = 0;
             IsStable = 1;

@@ -36,10 +36,18 @@ namespace BackEnd.Tests.Utility
         {
             string file = Path.Combine(Log.LogDir, DateTime.Now.ToString("yyyyMMdd"), "Error.log");
             string marker = Guid.NewGuid().ToString("N");
+            // The shared test hosts leave screens whose network checks log every few seconds, so
+            // only what was added from here on is read.
+            long start = File.Exists(file) ? new FileInfo(file).Length : 0;
             Log.WriteLog(typeof(LogTests), new InvalidOperationException(marker));
             Log.Error("second " + marker, null);
 
-            string text = File.ReadAllText(file);
+            string text;
+            using (FileStream stream = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                stream.Seek(start, SeekOrigin.Begin);
+                text = new StreamReader(stream).ReadToEnd();
+            }
             Assert.Contains(typeof(LogTests).FullName + " System.InvalidOperationException: " + marker, text);
             Assert.Contains("second " + marker, text);
         }
