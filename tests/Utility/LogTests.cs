@@ -36,8 +36,8 @@ namespace BackEnd.Tests.Utility
         {
             string file = Path.Combine(Log.LogDir, DateTime.Now.ToString("yyyyMMdd"), "Error.log");
             string marker = Guid.NewGuid().ToString("N");
-            // The shared test hosts leave screens whose network checks log every few seconds, so
-            // only what was added from here on is read.
+            // A shared test host leaves closed screens whose background threads keep logging (network
+            // checks, a scale's polling), so only what was added from here on is read.
             long start = File.Exists(file) ? new FileInfo(file).Length : 0;
             Log.WriteLog(typeof(LogTests), new InvalidOperationException(marker));
             Log.Error("second " + marker, null);
