@@ -21,7 +21,7 @@ namespace MILELOR.Food.Tools
         #region 构造函数
 
         /// <summary>
-        /// Lets the search worker thread started in btnSech_Click fill DGItem through AddItem
+        /// Lets the search worker thread started in btnSech_Click reach the form's controls
         /// without WinForms raising a cross-thread exception. It must be set before any control is
         /// created.
         /// </summary>
@@ -401,7 +401,8 @@ namespace MILELOR.Food.Tools
                 #region 获取商品数据
                 
                 listTable = bll.GetItem(param);
-                    AddItem(listTable, false);
+                    // On the UI thread: under Mono a grid filled here while the UI thread draws it ends the process natively.
+                    this.Invoke(new Action(() => AddItem(listTable, false)));
                 
                 #endregion
             }
