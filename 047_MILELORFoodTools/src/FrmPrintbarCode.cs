@@ -401,7 +401,7 @@ namespace MILELOR.Food.Tools
                 #region 获取商品数据
                 
                 listTable = bll.GetItem(param);
-                    // On the UI thread: under Mono a grid filled here while the UI thread draws it ends the process natively.
+                    // On the UI thread: under Mono a grid filled here while the UI thread draws it loses rows or ends the process.
                     this.Invoke(new Action(() => AddItem(listTable, false)));
                 
                 #endregion
