@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
+using MILELOR.Food.Model;
 using MILELOR.Food.POS;
 using Xunit;
 
@@ -41,6 +42,26 @@ namespace BackEnd.Tests.FoodPOS
             Assert.Equal("1", ScreenSteps.Query("select foodprint from wshop_t_order_goods where order_no='WX741'").Rows[0][0]);
             Assert.Equal(1, ScreenSteps.Query("select sheet_no from pos_master where order_no='WX741' and softid=1").Rows.Count);
             Assert.Equal("WX742", grid.Rows[0].Cells[0].Value);
+        }
+
+        /// <summary>
+        /// 自动接单 (参数设置 → 系统参数) on: the till asks the server for the waiting scan orders on its timer and takes
+        /// them onto their tables by itself, as 接单 does.
+        /// </summary>
+        [Fact]
+        public void With_auto_accept_on_a_waiting_scan_order_is_taken_onto_its_table_by_the_till()
+        {
+            ScreenSteps.Sql("insert into bi_deskroom(softid,branch_jg,dr_no,dr_name,salearea_no,drtype_no,dr_sort,dr_status) values(1,'0001','A743','A743','A7','T7',1,'01')");
+            ScreenSteps.Sql("insert into wshop_t_order(softid,order_no,openid,add_time,payable_amount,order_amount,order_status,branch_no,desk_no,peoplenum) values(1,'WX743','o7',now(),28,28,'0','0001','A743',2)");
+            ScreenSteps.Sql("insert into wshop_t_order_goods(softid,order_no,item_no,sale_price,source_price,sale_qnty,foodprint,openid,group_no) values(1,'WX743','7711',28,28,1,'0','o7','1')");
+            PosConfig.PosInstance.setupOpSet.AutomaticOrder = true;
+            ScreenSteps run = new ScreenSteps()
+                .Wait("the main screen answering", () => main.Enabled)
+                .Wait("the order taken by the till", () => "1".Equals(ScreenSteps.Query("select foodprint from wshop_t_order_goods where order_no='WX743'").Rows[0][0]));
+            run.Run(() => main = new FrmMain());
+
+            Assert.Empty(run.Messages);
+            Assert.Equal(Desk("A743")["sheet_no"], ScreenSteps.Query("select sheet_no from pos_master where order_no='WX743' and softid=1").Rows.Cast<System.Data.DataRow>().Single()[0]);
         }
     }
 }

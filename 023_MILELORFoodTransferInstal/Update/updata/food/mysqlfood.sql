@@ -2584,12 +2584,13 @@ BEGIN
 END$$
 
 -- WeCharOrder/DalWeCharOrder.cs GetUntreated: the number (num) of orders added in the window that still
--- have lines at the given foodprint ('0': not placed yet), cancelled orders left out.
+-- have lines at the given foodprint ('0': not placed yet), cancelled orders left out. softid 0 (the local
+-- server's call) counts the orders of every softid, as the till's 扫码点餐 lists its own.
 CREATE PROCEDURE `pr_ctx_get_order_count`(p_softid int, p_foodprint varchar(2), p_start datetime, p_end datetime)
 BEGIN
   SELECT COUNT(*) AS num
     FROM wshop_t_order o
-   WHERE o.softid = p_softid AND o.add_time >= p_start AND o.add_time < p_end AND o.order_status <> '4'
+   WHERE (o.softid = p_softid OR p_softid = 0) AND o.add_time >= p_start AND o.add_time < p_end AND o.order_status <> '4'
      AND EXISTS (SELECT 1 FROM wshop_t_order_goods g WHERE g.order_no = o.order_no AND g.softid = o.softid AND g.foodprint = p_foodprint);
 END$$
 
