@@ -89,14 +89,14 @@ namespace MILELOR.Cloud.POS.Pub
             isWaitKey = false;
             int index = dgvShut.CurrentRow.Index;
             ShutItem item = ShutData.ShutLst[index];
-            ShutItem used = ShutData.ShutLst.Find(p => p != item && p.KeyValue == e.KeyValue && p.Ctrl == e.Control && p.Alt == e.Alt && p.Shift == e.Shift);
+            ShutItem used = ShutData.ShutLst.Find(p => p != item && p.KeyValue == (int)e.KeyCode && p.Ctrl == e.Control && p.Alt == e.Alt && p.Shift == e.Shift);
             if (used != null)
             {
                 lblTip.Text = string.Empty;
                 MessageBoxEx.Show(this, "该快捷键已被【" + used.Descriotion + "】占用！", "", false);
                 return;
             }
-            item.KeyValue = e.KeyValue;
+            item.KeyValue = (int)e.KeyCode;
             item.KeyCode = e.KeyCode.ToString();
             item.Ctrl = e.Control;
             item.Alt = e.Alt;

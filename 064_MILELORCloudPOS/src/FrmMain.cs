@@ -798,7 +798,7 @@ namespace MILELOR.Cloud.POS
                     case Keys.Oemplus:
                     case Keys.OemMinus:
                     case Keys.OemQuestion:
-                        Run(isAlt, isCtrl, isShift, e.KeyValue, sender, e);
+                        Run(isAlt, isCtrl, isShift, (int)e.KeyCode, sender, e);
                         break;
 
                     // End applies the NFC amount only when this local setting is "1". Otherwise

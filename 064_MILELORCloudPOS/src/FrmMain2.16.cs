@@ -167,10 +167,10 @@ namespace MILELOR.Cloud.POS
                     case Keys.Oemplus:
                     case Keys.OemMinus:
                     case Keys.OemQuestion:
-                        // e.KeyValue is the virtual key code. Stored shortcuts are matched against
+                        // e.KeyCode is the virtual key code. Stored shortcuts are matched against
                         // this number, not against a character, so D1 and NumPad1 are different
                         // shortcuts.
-                        Run(alt, ctrl, shift, e.KeyValue, sender, e);
+                        Run(alt, ctrl, shift, (int)e.KeyCode, sender, e);
                         break;
                     // End is never looked up in the shortcut table. It only applies tmpAmt through
                     // SetNfcAmt, and only when the IsPYPByKey setting is exactly "1".

@@ -61,7 +61,7 @@ namespace MILELOR.Cloud.POS
                 // real-time mode the list just shows the matches while typing continues.
                 if (found.Length == 1 && !SysPara.Instance.setupOpSet.IsRealTimeQuery)
                 {
-                    itemInfo_ItemInfoChange(found[0], new SaleItemParam { isClick = !errBarcode && !itemParam.isScalage, searchKey = sechkey, scanSource = itemParam.scan_source, barCodeMsg = scale.Single.barCodeType, isJF = itemParam.isJF, IsScanAmt = itemParam.IsScanAmt });
+                    itemInfo_ItemInfoChange(found[0], new SaleItemParam { isClick = !errBarcode && !itemParam.isScalage, searchKey = sechkey, tmpKey = sechkey, scanSource = itemParam.scan_source, barCodeMsg = scale.Single.barCodeType, isJF = itemParam.isJF, IsScanAmt = itemParam.IsScanAmt });
                 }
                 else if (found.Length == 0 && sechkey != "000000")
                 {

@@ -799,7 +799,7 @@ namespace MILELOR.Cloud.POS
                     case Keys.Oemplus:
                     case Keys.OemMinus:
                     case Keys.OemQuestion:
-                        Run(isAlt, isCtrl, isShift, e.KeyValue, sender, e);
+                        Run(isAlt, isCtrl, isShift, (int)e.KeyCode, sender, e);
                         break;
                     case Keys.End:
                         // End applies the NFC amount only when IsPYPByKey is "1". Otherwise End

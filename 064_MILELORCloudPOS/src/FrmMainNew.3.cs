@@ -727,7 +727,7 @@ namespace MILELOR.Cloud.POS
                     case Keys.OemQuestion:
                         // Every key in this list goes to Run together with the modifier flags, and
                         // the shortcut itself is resolved there.
-                        Run(iAlt, iCtrl, iShift, e.KeyValue, sender, e);
+                        Run(iAlt, iCtrl, iShift, (int)e.KeyCode, sender, e);
                         break;
                     case Keys.End:
                         // When the setting is "1", End fills the paid amount with the sale total,

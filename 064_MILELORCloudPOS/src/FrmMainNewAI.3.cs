@@ -869,7 +869,7 @@ namespace MILELOR.Cloud.POS
                     case Keys.Oemplus:
                     case Keys.OemMinus:
                     case Keys.OemQuestion:
-                        Run(isAlt, isCtrl, isShift, e.KeyValue, sender, e);
+                        Run(isAlt, isCtrl, isShift, (int)e.KeyCode, sender, e);
                         break;
                     //商品数量加1
                     default:

@@ -628,9 +628,9 @@ namespace MILELOR.Cloud.POS
                     case Keys.Oemplus:
                     case Keys.OemMinus: // 减号
                     case Keys.OemQuestion: // 斜线号
-                        // e.KeyValue is the numeric key code, matched against ShutItem.KeyValue.
+                        // e.KeyCode is the numeric key code, matched against ShutItem.KeyValue.
                         // Keys not listed in these cases never reach the shortcut lookup.
-                        Run(alt, ctrl, shift, e.KeyValue, sender, e);
+                        Run(alt, ctrl, shift, (int)e.KeyCode, sender, e);
                         break;
                     default:
 

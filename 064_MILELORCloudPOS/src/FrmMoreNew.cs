@@ -246,10 +246,10 @@ namespace MILELOR.Cloud.POS
                     case Keys.Oemplus:
                     case Keys.OemMinus:
                     case Keys.OemQuestion:
-                        // KeyValue is the key code without modifier bits. For example, Alt+N
-                        // arrives as alt = true with KeyValue 78 (Keys.N), and it must equal the
+                        // The key code without modifier bits is passed. For example, Alt+N
+                        // arrives as alt = true with key code 78 (Keys.N), and it must equal the
                         // entry's stored KeyValue.
-                        Run(alt, ctrl, shift, e.KeyValue, sender, e);
+                        Run(alt, ctrl, shift, (int)e.KeyCode, sender, e);
                         break;
                     default:
                         if (e.KeyCode == Keys.Escape)

@@ -660,7 +660,7 @@ namespace MILELOR.Cloud.POS
                         shift = true;
                     }
                 }
-                // Only the listed keys reach Run, which compares e.KeyValue with
+                // Only the listed keys reach Run, which compares the key code with
                 // ShutItem.KeyValue. A shortcut stored on any other key never fires from this
                 // menu.
                 switch (e.KeyCode)
@@ -739,7 +739,7 @@ namespace MILELOR.Cloud.POS
                     case Keys.Oemplus:
                     case Keys.OemMinus:
                     case Keys.OemQuestion:
-                        Run(altKey, ctrl, shift, (int)e.KeyValue, sender, e);
+                        Run(altKey, ctrl, shift, (int)e.KeyCode, sender, e);
                         break;
                     default:
                         if (e.KeyCode == Keys.Escape)

@@ -210,6 +210,102 @@ namespace BackEnd.Tests.CloudPOS
         }
 
         /// <summary>
+        /// A 13-digit scale label sold and paid: the sale's line keeps the label as its input_bar, not the item's own
+        /// bar code.
+        /// </summary>
+        [Fact]
+        public void FrmMain_ScaleLabel_IsSavedAsTheLinesInputBar()
+        {
+            string oldConfig = PrepareScaleLabels(new SetupSet());
+            SysPara.sGrant = "A1";
+            FrmMain frm = null;
+            try
+            {
+                Run(() => frm = new FrmMain(),
+                    Wait(() => frm.Visible),
+                    Do(() => Scan(frm, ScaleLabels.Amount)),
+                    Wait(() => FrmMain.listUserItem.Count == 1),
+                    Do(() => Call(frm, "btnPay_Click")),
+                    Wait(() => Dialog("FrmPayNew") != null),
+                    Do(() => KeyDown(Dialog("FrmPayNew"), Keys.Enter)),
+                    Wait(() => Dialog("FrmPayNew") == null && FrmMain.listUserItem.Count == 0));
+            }
+            finally
+            {
+                Restore(oldConfig);
+            }
+
+            Assert.Equal(ScaleLabels.Amount, Column(Select(DbOperate.Up, "select d.input_bar from pos_detail d join pos_master m on m.sheet_no=d.sheet_no where m.sheet_type='11'"), "input_bar"));
+        }
+
+        /// <summary>
+        /// 储值卡支付 (Ctrl+Y) at a sale with a line, online to the members' service, the key as Mono's driver gives it
+        /// (its KeyData with the Control bit, Ctrl held): 042 FrmInputVipNo opens.
+        /// </summary>
+        [Fact]
+        public void FrmMain_CtrlY_OpensStoredValuePay()
+        {
+            string oldConfig = Prepare(new SetupSet(), "");
+            Exec(DbOperate.Down, "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(7,'200','储值卡','1',1)");
+            // The member network up: the screen tests it at the replacement each second.
+            string oldVipAddr = SysPara.vipAddr;
+            SysPara.vipAddr = CentralServer.Url;
+            SysPara.VipNet = true;
+            FrmMain frm = null;
+            try
+            {
+                Run(() => frm = new FrmMain(),
+                    Wait(() => frm.Visible),
+                    Do(() => Scan(frm, "6900000000024")),
+                    Wait(() => FrmMain.listUserItem.Count == 1),
+                    Do(() => CtrlKeyDown(frm, Keys.Y)),
+                    Wait(() => Dialog("FrmInputVipNo") != null));
+            }
+            finally
+            {
+                SysPara.vipAddr = oldVipAddr;
+                SysPara.VipNet = false;
+                Restore(oldConfig);
+            }
+        }
+
+        /// <summary>
+        /// 帮助's 快捷键设置 (042 FrmHelper): 储值卡支付 set to Ctrl+K is saved in shut.json as its bare key with Ctrl.
+        /// </summary>
+        [Fact]
+        public void FrmMain_Help_SavesACtrlShortcutAsItsBareKey()
+        {
+            string oldConfig = Prepare(new SetupSet(), "");
+            string oldShut = File.Exists(ShutData.ShutFile) ? File.ReadAllText(ShutData.ShutFile) : null;
+            FrmMain frm = null;
+            ShutItem saved;
+            try
+            {
+                Run(() => frm = new FrmMain(),
+                    Wait(() => frm.Visible),
+                    Do(() => Call(frm, "ShowMoreFrm", ChildrenFrm.FrmHelp)),
+                    Wait(() => Dialog("FrmHelper") != null),
+                    Do(() =>
+                    {
+                        DataGridView keys = Field<DataGridView>(Dialog("FrmHelper"), "dgvShut");
+                        keys.CurrentCell = keys.Rows[ShutData.ShutLst.FindIndex(p => p.Use == "InputVipNo")].Cells[0];
+                        Call(Dialog("FrmHelper"), "btnEdit_Click");
+                        KeyDown(Dialog("FrmHelper"), Keys.Control | Keys.K);
+                    }),
+                    Wait(() => Field<Label>(Dialog("FrmHelper"), "lblTip").Text == "已保存"));
+                saved = JsonHelp.ToObject<List<ShutItem>>(File.ReadAllText(ShutData.ShutFile)).Find(p => p.Use == "InputVipNo");
+            }
+            finally
+            {
+                if (oldShut == null) File.Delete(ShutData.ShutFile); else File.WriteAllText(ShutData.ShutFile, oldShut);
+                ShutData.ShutLst.Clear();
+                Restore(oldConfig);
+            }
+
+            Assert.Equal("75:True", saved.KeyValue + ":" + saved.Ctrl);
+        }
+
+        /// <summary>
         /// 挂单 with items in the cart holds the sale; with the cart empty it opens 取单 (042
         /// FrmFetchSale), which lists the held sale with the amount it was held with. Taken back and
         /// paid, the sale's line keeps its 原价 (org_prc).
@@ -432,6 +528,19 @@ namespace BackEnd.Tests.CloudPOS
         private static void KeyDown(Control control, Keys key)
         {
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(key) });
+        }
+
+        /// <summary>
+        /// The key pressed with Ctrl held: Mono's keyboard state, which Control.ModifierKeys reads, holds Ctrl while
+        /// the control takes the key with the Control bit.
+        /// </summary>
+        private static void CtrlKeyDown(Control control, Keys key)
+        {
+            object keyboard = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            byte[] state = (byte[])keyboard.GetType().GetField("key_state_table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(keyboard);
+            state[(int)Keys.ControlKey] = 0x80;
+            try { KeyDown(control, Keys.Control | key); }
+            finally { state[(int)Keys.ControlKey] = 0; }
         }
 
         private static void Call(object owner, string method, params object[] args)
