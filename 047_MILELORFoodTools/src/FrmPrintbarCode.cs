@@ -482,7 +482,9 @@ namespace MILELOR.Food.Tools
             try
             {
                 // EndEdit commits a checkbox the user just clicked, so its new value is read
-                // below.
+                // below. An unchanged cell is only left, as .NET's EndEdit does: Mono's parses it, fails on
+                // the 序号 cell whose edit began empty, and the current cell then stays on a removed row.
+                if (!DGItem.IsCurrentCellDirty) DGItem.CancelEdit();
                 DGItem.EndEdit();
                 // The loop walks backwards so that removing a row does not shift the index of rows
                 // not yet visited.
