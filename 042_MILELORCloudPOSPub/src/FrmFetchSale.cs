@@ -3,7 +3,8 @@
 // Written from its callers (the food editions'): the chosen sheet's lines go back through
 // SetFetchSale as pos_bi_item (the line's quantity, price, original price, amount, memo, salesman and flavours),
 // with the sheet number, the member the held sale keeps in vip_no ("number:type:points flag:
-// balance:points"; a hold without a member gives one with no number, which the handlers read without
+// balance:points"; online, the member of that number looked up as 042 FrmSaleQuery looks it up; a
+// hold without a member gives one with no number, which the handlers read without
 // a null check and the sale screens' pay takes as no member), the salesman, the receipt number kept in org_sheet and the desk; the caller
 // deletes the held sheet once its lines are back. The list shows the amount the screens hold a
 // sale with (pay_amt, as org_amt). The held sheets are the till's own, uploaded ones too (pos_v_master),
@@ -118,6 +119,11 @@ namespace MILELOR.Cloud.POS.Pub
                     spare_amt = vip.Length > 3 ? Utils.ToDecimal(vip[3]) : 0,
                     vip_integral = vip.Length > 4 ? Utils.ToDecimal(vip[4]) : 0
                 };
+                if (SysPara.VipNet && !string.IsNullOrWhiteSpace(vipObj.vip_no))
+                {
+                    List<vip_infoResult> list = new BizVipInfo().GetVipInfos(vipObj.vip_no);
+                    if (list != null && list.Count > 0) vipObj = list[0];
+                }
                 string saleMan = details.Count > 0 ? details[0].sale_man : string.Empty;
                 posMemo = master.pos_memo;
                 GetVipMemoResponse memo = string.IsNullOrEmpty(master.dalnenia_mobile) ? null : new BizDalneNiaApi().GetVipMemo(master.dalnenia_mobile);

@@ -2,7 +2,8 @@
 // number, which the food sale screens open from their menu and use to return goods by receipt (019
 // FrmMainFood/FrmMainMilkTea, 043). Written from its callers: the lines and payments of the sheet
 // are shown; 退货, for a sale screen that takes the lines (019 FrmMainFood, AddRetItem), hands it
-// the lines, flavours and member (looked up as 042 FrmReturnGoodsSelf looks it up) and leaves the
+// the lines (with their item's bar code where the sheet kept none, as 取单's lines have it),
+// flavours and member (looked up as 042 FrmReturnGoodsSelf looks it up) and leaves the
 // original receipt number in orgSheetNo with isNoPayRet set (a return by receipt, to which no other
 // dish may be added); for the others (019 FrmMainMilkTea, 043) it saves the return of the sheet as
 // 055's and 064's FrmNewSaleQuery do (036 BizRetGoods.ReturnGoods) and answers isreturn "1" (the
@@ -121,6 +122,12 @@ namespace MILELOR.Cloud.POS.Pub
             foreach (pos_detailtaste t in bizSale.TastesQuery(new pos_detailtasteParam() { softid = SysPara.softid, sheet_no = master.sheet_no }))
             {
                 tastes.Add(new bi_taste() { softid = t.softid, taste_no = t.taste_no, taste_name = t.taste_name, taste_type = t.taste_type, qty_dou = t.qty_dou, add_range = Utils.ToDecimal(t.add_range), taste_sort = t.sheet_sort, item_id = t.item_id });
+            }
+            BizItemInfo bizItemInfo = new BizItemInfo();
+            foreach (pos_detail d in details)
+            {
+                bi_item info = bizItemInfo.GetItemInfo(Utils.ToStringEx(d.item_id));
+                if (info != null && string.IsNullOrEmpty(d.item_barcode)) d.item_barcode = info.item_barcode;
             }
             vip_infoResult vip = null;
             if (SysPara.VipNet && !string.IsNullOrWhiteSpace(master.vip_no))

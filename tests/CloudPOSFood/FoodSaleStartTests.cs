@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -28,6 +29,15 @@ namespace BackEnd.Tests.CloudPOSFood
     [Collection("PosData")]
     public class FoodSaleStartTests : FoodEditionSaleTests<FoodTill>
     {
+        /// <summary>
+        /// 销售查询 → 退货 on a paid sale: its line comes back to the sale screen as a return (042 FrmSaleQuery hands
+        /// it to AddRetItem) and draws, with its item's bar code (the till saves none on the line).
+        /// </summary>
+        [Fact]
+        public void SaleQuery_Return_LinesDraw()
+        {
+            Assert.Equal(new[] { "鱼香肉丝" }, Run(till => till.SaleQueryReturnDrawn()));
+        }
     }
 
     /// <summary>
@@ -90,9 +100,10 @@ namespace BackEnd.Tests.CloudPOSFood
         /// <summary>
         /// The job on the till, in a domain of its own (which goes once its screens have closed, as the program's process
         /// ends), on the local database as the Main's CreateLocalDB makes it (the shipped PosData.rar unpacked) with what
-        /// the till holds of company 7: an operator (pay, 销售查询, 挂单取单 and 清空), the till number, two dishes, cash and an open shift.
+        /// the till holds of company 7: an operator (pay, 销售查询, 挂单取单 and 清空), the till number, two dishes, cash and
+        /// stored value (储值卡) and an open shift; with the settings given (Config.xml), or a new till's.
         /// </summary>
-        protected static T Run<T>(Func<TTill, T> job)
+        protected static T Run<T>(Func<TTill, T> job, SetupSet setup = null)
         {
             Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
             Exec(DbOperate.Down,
@@ -102,11 +113,11 @@ namespace BackEnd.Tests.CloudPOSFood
                 "insert into bi_cls(softid,cls_no,cls_name,parent_no,pos_disp) values(7,'01','热菜','0','1')",
                 "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,21,'01','00','10001','10001','鱼香肉丝','份',18,18,'01','1','0','1','0')",
                 "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,22,'01','00','10002','10002','米饭','碗',2,2,'01','1','0','1','0')",
-                "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(7,'100','人民币','1',2)");
+                "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(7,'100','人民币','1',2),(7,'200','储值卡','1',2)");
             Exec(DbOperate.Up, "insert into pos_deal(softid,deal_no,jh_no,branch_no,oper_id,start_date,work_amt) values(7,'D0001','75','0022','1002','2025-01-01 08:00:00',0)");
             string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
             string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
-            Xml.SaveConfig(new SetupSet());
+            Xml.SaveConfig(setup ?? new SetupSet());
             try
             {
                 using (ProgramDomain program = new ProgramDomain())
@@ -255,6 +266,24 @@ namespace BackEnd.Tests.CloudPOSFood
                 Wait(() => Lines() == 1));
         }
 
+        /// <summary>The steps of 更多 → 销售查询 on the sheet numbered sheetNo, and 退货 there.</summary>
+        protected static Delegate[] QueryAndReturn(Func<string> sheetNo)
+        {
+            return Steps(
+                Do(() => ControlClick.Click(Field<Control>(Open<TMain>(), "btnMore"))),
+                Wait(() => Functions().Any()),
+                Do(() => ControlClick.Click(Functions().Single(b => b.Name == "saleQuery"))),
+                Wait(() => Open<Form>("FrmSaleQuery") != null),
+                Do(() =>
+                {
+                    Form query = Open<Form>("FrmSaleQuery");
+                    Field<Control>(query, "txtQuery").Text = sheetNo();
+                    ControlClick.Click(Field<Control>(query, "btnQuery"));
+                    ControlClick.Click(Field<Control>(query, "btnReturn"));
+                }),
+                Wait(() => Open<Form>("FrmSaleQuery") == null));
+        }
+
         /// <summary>The buttons of the more-functions panel (FrmMoreFood) on the sale screen, in their order.</summary>
         protected static IEnumerable<Bntex> Functions()
         {
@@ -275,6 +304,42 @@ namespace BackEnd.Tests.CloudPOSFood
     {
         public FoodTill() : base(PosTrade.Food)
         {
+        }
+
+        /// <summary>A dish sold for cash, then 销售查询 → 退货 on its sheet; each returned line's name once drawn, or what its drawing threw.</summary>
+        public string[] SaleQueryReturnDrawn()
+        {
+            string sheetNo = null;
+            List<string> drawn = new List<string>();
+            LoadingScreen.Run(typeof(FrmMainFood).Assembly, PosTrade.Food, messages, WithoutExitPrompt, Steps(
+                FirstDish(),
+                Do(() => sheetNo = Field<string>(Open<FrmMainFood>(), "sheetNo")),
+                Do(() => Enter(Field<Control>(Open<FrmMainFood>(), "txtPay"), "50")),
+                Wait(() => Lines() == 0),
+                QueryAndReturn(() => sheetNo),
+                Wait(() => Lines() == 1),
+                Do(() =>
+                {
+                    foreach (UserItemFood line in Field<Control>(Open<FrmMainFood>(), "pnlSaleDetail").Controls.OfType<UserItemFood>())
+                    {
+                        using (Bitmap bmp = new Bitmap(line.Width, line.Height))
+                        {
+                            try
+                            {
+                                line.DrawToBitmap(bmp, new Rectangle(0, 0, line.Width, line.Height));
+                                drawn.Add(line.itemInfo.item_name);
+                            }
+                            catch (Exception e)
+                            {
+                                drawn.Add(e.GetType().Name);
+                            }
+                        }
+                    }
+                }),
+                // 清空, for the sale screen to close.
+                Do(() => ControlClick.Click(Field<Control>(Open<FrmMainFood>(), "btnReset"))),
+                Wait(() => Lines() == 0)));
+            return drawn.ToArray();
         }
     }
 }

@@ -1,10 +1,16 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.JS;
 using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Pub;
 using MILELOR.DBUtility;
+using MILELOR.Utility;
+using BackEnd.Tests.CentralService;
 using BackEnd.Tests.CloudPOSFood;
+using BackEnd.Tests.FoodPOSServer;
 using Xunit;
 using static BackEnd.Tests.CloudPOS.LoadingScreen;
 
@@ -17,7 +23,7 @@ namespace BackEnd.Tests.CloudPOSJS
     /// the sale screen; the sale, its lines and its payment are then in the local database.
     /// </summary>
     [Collection("PosData")]
-    public class JSSaleStartTests : FoodEditionSaleTests<JSTill>
+    public class JSSaleStartTests : FoodEditionSaleTests<JSTill>, IClassFixture<CentralServer>
     {
         /// <summary>
         /// 取单 lists the held sales once their upload has moved them to the backup tables, and takes each back with its
@@ -39,6 +45,27 @@ namespace BackEnd.Tests.CloudPOSJS
             Run(till => till.HeldSalePaid());
 
             Assert.Equal("18", Column(Select(DbOperate.Up, "select cast(real_amt as int) as amt from pos_master where sheet_type='11'"), "amt"));
+        }
+
+        /// <summary>
+        /// Online, against the central-service replacement: a hold of member V001 (储值 50), taken back (取单), shows the
+        /// member's name, and 付款 offers 储值卡 (042 FrmPayScan, with the member's password), which pays the sale.
+        /// </summary>
+        [Fact]
+        public void HeldSaleOfAMember_TakenBackOnline_IsPaidByStoredValue()
+        {
+            CentralServer.Sql(
+                "insert or replace into sys_soft(softid,soft_name,trade_ver) values(7,'测试企业','1')",
+                "insert or replace into bi_branch(softid,branch_no,branch_name,branch_status,branch_ver,branch_start,branch_end) values(7,'0022','一店','1','1','2024-01-01 00:00:00','2099-12-31 00:00:00')",
+                "insert or replace into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1,A5,AC,AM','')",
+                "insert or replace into sys_oper(softid,oper_id,oper_name,oper_pw,branch_no,role_id,oper_status) values(7,'1002','收银员','" + HashEncode.DePwd("123") + "','0022',1,'01')",
+                "insert or replace into vip_info(softid,vip_no,vip_pass,viptype_no,vip_name,vip_mobile,vip_status,start_date,end_date,is_integral,is_spare,spare_amt) values(7,'V001','" + HashEncode.DePwd("888888") + "','01','张三','13800000001','01','2024-01-01','2099-12-31','0','1',50)");
+
+            string name = Run(till => till.MemberHeldSalePaid(CentralServer.Url), new SetupSet { setupOpSet = new SetupOpSet { IsShowVipPayForm = true } });
+
+            Assert.Equal("张三", name);
+            Assert.Equal("200:V001:18", Column(Select(DbOperate.Up, "select pay_way || ':' || card_no || ':' || cast(cast(pay_amt as int) as text) as pay from pos_pay union all "
+                + "select pay_way || ':' || card_no || ':' || cast(cast(pay_amt as int) as text) from pos_pay_bak"), "pay"));
         }
 
         /// <summary>
@@ -78,6 +105,44 @@ namespace BackEnd.Tests.CloudPOSJS
             return true;
         }
 
+        /// <summary>
+        /// With the central service at url: the online login, member V001 put on the sale as 会员 (FrmVipInfo) hands the member
+        /// it found, a dish held and taken back (取单), then 付款 of the amount due and 储值卡 (FrmPayScan) with the member's
+        /// password; the member's name the sale showed after 取单.
+        /// </summary>
+        public string MemberHeldSalePaid(string url)
+        {
+            FoodPosServer.SetAppSetting("Service", EncryptUtil.Encrypt(url));
+            FoodPosServer.SetAppSetting("VipService", EncryptUtil.Encrypt(url));
+            string name = null;
+            Form scan = null;
+            Action saveOrFetch = () => ControlClick.Click(Field<Control>(Open<FrmMainFood>(), "btnSaveSale"));
+            Run(typeof(FrmMainFood).Assembly, PosTrade.js, messages, WithoutExitPrompt, Steps(
+                Login<FrmLogin>(),
+                Wait(() => Open<FrmMainFood>() != null),
+                Do(() => typeof(FrmMainFood).GetMethod("frmVipInfo_SelVipInfo", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(Open<FrmMainFood>(), new object[] { new BizVipInfo().GetVipInfos("V001")[0] })),
+                Do(() => Enter(Field<Control>(Open<FrmMainFood>(), "txtCode"), "10001")),
+                Wait(() => Lines() == 1),
+                Do(saveOrFetch),
+                Wait(() => Lines() == 0),
+                Do(saveOrFetch),
+                Wait(() => Open<Form>("FrmFetchSale") != null),
+                Do(() => ControlClick.Click(Field<Control>(Open<Form>("FrmFetchSale"), "btnOk"))),
+                Wait(() => Open<Form>("FrmFetchSale") == null && Lines() == 1),
+                Do(() => name = Field<Control>(Open<FrmMainFood>(), "lblVipName").Text),
+                Do(() => Enter(Field<Control>(Open<FrmMainFood>(), "txtPay"), "18")),
+                Wait(() => (scan = Open<FrmPayScan>()) != null || Lines() == 0),
+                Do(() =>
+                {
+                    if (scan == null) return;
+                    Field<Control>(scan, "txtVipPwd").Text = "888888";
+                    ControlClick.Click(Field<Control>(scan, "btnPay"));
+                }),
+                Wait(() => Lines() == 0)));
+            return name;
+        }
+
         /// <summary>A dish sold for cash, then 销售查询 on its sheet and 退货 there; the sale's sheet number.</summary>
         public string SaleQueryReturn()
         {
@@ -87,18 +152,7 @@ namespace BackEnd.Tests.CloudPOSJS
                 Do(() => sheetNo = Field<string>(Open<FrmMainFood>(), "sheetNo")),
                 Do(() => Enter(Field<Control>(Open<FrmMainFood>(), "txtPay"), "50")),
                 Wait(() => Lines() == 0),
-                Do(() => ControlClick.Click(Field<Control>(Open<FrmMainFood>(), "btnMore"))),
-                Wait(() => Functions().Any()),
-                Do(() => ControlClick.Click(Functions().Single(b => b.Name == "saleQuery"))),
-                Wait(() => Open<Form>("FrmSaleQuery") != null),
-                Do(() =>
-                {
-                    Form query = Open<Form>("FrmSaleQuery");
-                    Field<Control>(query, "txtQuery").Text = sheetNo;
-                    ControlClick.Click(Field<Control>(query, "btnQuery"));
-                    ControlClick.Click(Field<Control>(query, "btnReturn"));
-                }),
-                Wait(() => Open<Form>("FrmSaleQuery") == null)));
+                QueryAndReturn(() => sheetNo)));
             return sheetNo;
         }
     }
