@@ -98,4 +98,13 @@ namespace BackEnd.Tests.PrinterDevice
             Assert.False(result.bResult);
         }
     }
+
+    /// <summary>
+    /// The printers lay their tickets out by the program folder's Config.xml (010 BizCommand.GetCfgInstance), which
+    /// the PosData tests write with a till's settings (SetupSet) while they run, so these tests run alone.
+    /// </summary>
+    [CollectionDefinition("Printer port 9100", DisableParallelization = true)]
+    public class PrinterPort9100Collection
+    {
+    }
 }
