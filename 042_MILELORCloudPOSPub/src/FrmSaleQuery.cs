@@ -126,8 +126,9 @@ namespace MILELOR.Cloud.POS.Pub
             BizItemInfo bizItemInfo = new BizItemInfo();
             foreach (pos_detail d in details)
             {
+                if (!string.IsNullOrEmpty(d.item_barcode)) continue;
                 bi_item info = bizItemInfo.GetItemInfo(Utils.ToStringEx(d.item_id));
-                if (info != null && string.IsNullOrEmpty(d.item_barcode)) d.item_barcode = info.item_barcode;
+                if (info != null) d.item_barcode = info.item_barcode;
             }
             vip_infoResult vip = null;
             if (SysPara.VipNet && !string.IsNullOrWhiteSpace(master.vip_no))
