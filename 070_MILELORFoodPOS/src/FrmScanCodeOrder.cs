@@ -97,7 +97,11 @@ namespace MILELOR.Food.POS
             OrderInfo order = SelectedOrder();
             if (order == null) return;
             if (MessageBoxEx.ShowQuestion("确定拒绝订单[" + order.order_no + "]吗？") != DialogResult.OK) return;
-            BizResult result = bizwx.RefuseGoods(new WeCharOrderParam { order_no = order.order_no, desk_no = order.desk_no, oper_id = SysParam.operId });
+            // 服务端按 refuse_type "0" 拒菜，每次拒 ListOrderDetailedInfo 的第一条：逐条送出订单待处理的菜品(同接单所取)。
+            PageQueryResult<WeCharOrderParam> lines = bizwx.Select_OrderList(new WeCharOrderParam { order_no = order.order_no, desk_no = order.desk_no, foodprint = Untreated });
+            BizResult result = new BizResult { bResult = lines.LstResult != null && lines.LstResult.Count > 0, errMsg = lines.errMsg };
+            for (int i = 0; result.bResult && i < lines.LstResult[0].ListOrderDetailedInfo.Count; i++)
+                result = bizwx.RefuseGoods(new WeCharOrderParam { order_no = order.order_no, desk_no = order.desk_no, oper_id = SysParam.operId, refuse_type = "0", ListOrderDetailedInfo = lines.LstResult[0].ListOrderDetailedInfo.GetRange(i, 1) });
             if (!result.bResult)
             {
                 MessageBoxEx.Show("拒单失败：" + result.errMsg);

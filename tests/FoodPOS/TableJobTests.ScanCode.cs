@@ -45,6 +45,39 @@ namespace BackEnd.Tests.FoodPOS
         }
 
         /// <summary>
+        /// 拒单 of a waiting order of two dishes, confirmed: the server refuses each of its dishes (foodprint 3), the order
+        /// leaves the list and no table opens for it.
+        /// </summary>
+        [Fact]
+        public void A_refused_scan_order_leaves_the_list_with_its_dishes_refused()
+        {
+            ScreenSteps.Sql("insert into bi_deskroom(softid,branch_jg,dr_no,dr_name,salearea_no,drtype_no,dr_sort,dr_status) values(1,'0001','A744','A744','A7','T7',1,'01')");
+            ScreenSteps.Sql("insert into wshop_t_order(softid,order_no,openid,add_time,payable_amount,order_amount,order_status,branch_no,desk_no,peoplenum) values(1,'WX744','o7',now(),56,56,'0','0001','A744',2)");
+            foreach (string item in new[] { "7711", "7712" })
+                ScreenSteps.Sql("insert into wshop_t_order_goods(softid,order_no,item_no,sale_price,source_price,sale_qnty,foodprint,openid,group_no) values(1,'WX744',@p0,28,28,1,'0','o7','1')", item);
+            DataGridView grid = null;
+            System.Func<DataGridViewRow> listed = () => grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (string)r.Cells[0].Value == "WX744");
+            ScreenSteps run = new ScreenSteps();
+            run.Wait("the main screen answering", () => main.Enabled)
+                .Do("扫码点餐", () => ControlClick.Click(Main("btnScanCodeOrder")))
+                .Wait("the order", () => ScreenSteps.Open("FrmScanCodeOrder") != null && (grid = ScreenSteps.Field<DataGridView>(ScreenSteps.Open("FrmScanCodeOrder"), "dgvOrder")) != null && listed() != null)
+                .Do("拒单 on WX744", () =>
+                {
+                    listed().Selected = true;
+                    ControlClick.Click(ScreenSteps.Field<Control>(ScreenSteps.Open("FrmScanCodeOrder"), "btnRefuse"));
+                })
+                .Wait("the order taken off the list", () => listed() == null || run.Messages.Count > 1)
+                .Do("close", () => ControlClick.Click(ScreenSteps.Field<Control>(ScreenSteps.Open("FrmScanCodeOrder"), "btnExit")));
+            run.Run(() => main = new FrmMain());
+
+            Assert.Equal(new[] { "确定拒绝订单[WX744]吗？" }, run.Messages);
+            Assert.Null(listed());
+            Assert.Equal(new[] { "3", "3" }, ScreenSteps.Query("select foodprint from wshop_t_order_goods where order_no='WX744'").Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()));
+            Assert.Equal(0, ScreenSteps.Query("select sheet_no from pos_master where order_no='WX744' and softid=1").Rows.Count);
+            Assert.Null(Desk("A744"));
+        }
+
+        /// <summary>
         /// 自动接单 (参数设置 → 系统参数) on: the till asks the server for the waiting scan orders on its timer and takes
         /// them onto their tables by itself, as 接单 does.
         /// </summary>
