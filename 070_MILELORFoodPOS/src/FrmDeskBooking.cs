@@ -784,7 +784,7 @@ namespace MILELOR.Food.POS
             this.txtName.Text = MasterParam.book_name;
             this.txtMobile.Text = MasterParam.book_mobile;
             this.txtPeopleNums.Text = Utils.ToStringEx(MasterParam.number);
-            this.txtEarnest_amt.Text = Utils.ToStringEx(MasterParam.earnest_amt);
+            this.txtEarnest_amt.Text = Utils.ToDecimal(MasterParam.earnest_amt).ToString("0.##");
             this.txtMemo.Text = MasterParam.book_memo;
             this.DateTimeArrive.Value = Convert.ToDateTime(MasterParam.arrive_date);
             this.cmbPayWay.SelectedValue = MasterParam.pay_way;

@@ -38,6 +38,42 @@ namespace BackEnd.Tests.FoodPOS
             Assert.Contains("现金", payWays);
         }
 
+        /// <summary>
+        /// 预定台 → 查询 → 修改 of a booking with a deposit of 50 (the server keeps it as 50.0000), its party size changed
+        /// and saved again (保存): the booking takes the change and keeps its deposit.
+        /// </summary>
+        [Fact]
+        public void A_booking_with_a_deposit_is_changed_and_saved_again()
+        {
+            ScreenSteps.Sql("insert into bi_bookingdesk_master(softid,branch_jg,oper_id,sheet_no,sheet_date,book_name,book_mobile,number,earnest_amt,arrive_date,reserve_min,book_status,pay_way) " +
+                "values(1,'0001','1001','YD795',now() - interval 1 hour,@p0,'13800000795',4,50,now() + interval 1 day,30,'0','100')", "张三");
+            ScreenSteps.Sql("insert into bi_bookingdesk_detail(softid,branch_jg,sheet_no,dr_no,dr_name,drtype_no) values(1,'0001','YD795','A711','A711','T7')");
+            Form booking = null;
+            System.Func<DataGridViewRow> listed = () => ScreenSteps.Field<DataGridView>(booking, "dgvBookDesk").Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (string)r.Cells["sheet_no"].Value == "YD795");
+            ScreenSteps run = Bar(new ScreenSteps(), "DeskBooking")
+                .Wait("the booking screen", () => (booking = ScreenSteps.Open("FrmDeskBooking")) != null)
+                .Do("查询", () => ControlClick.Click(ScreenSteps.Field<Control>(booking, "btnTabQuery")))
+                .Wait("the booking listed", () => listed() != null)
+                .Do("修改", () =>
+                {
+                    listed().Selected = true;
+                    ControlClick.Click(ScreenSteps.Field<Control>(booking, "btnEdit"));
+                })
+                .Wait("the booking in its boxes", () => ScreenSteps.Field<Control>(booking, "txtPeopleNums").Text == "4")
+                .Do("five people, 保存", () =>
+                {
+                    ScreenSteps.Field<Control>(booking, "txtPeopleNums").Text = "5";
+                    ControlClick.Click(ScreenSteps.Field<Control>(booking, "btnSave"));
+                });
+            run.Wait("the answer", () => run.Messages.Count > 0);
+            run.Run(() => main = new FrmMain());
+
+            Assert.Equal(new[] { "保存成功！" }, run.Messages);
+            DataRow saved = ScreenSteps.Query("select number,earnest_amt from bi_bookingdesk_master where softid=1 and sheet_no='YD795'").Rows[0];
+            Assert.Equal(5, saved[0].ToIntEx());
+            Assert.Equal(50m, saved[1].ToDecimal());
+        }
+
         /// <summary>并桌: a second opened table is joined to the first, whose bill then holds the dishes of both.</summary>
         [Fact]
         public void A_second_table_is_joined_to_the_first()
