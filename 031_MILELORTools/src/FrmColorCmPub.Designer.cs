@@ -326,6 +326,7 @@ namespace MILELOR.Tools
             // 
             // ColSelect
             // 
+            this.ColSelect.CellTemplate = new MILELOR.Cloud.POS.ControlEx.CheckBoxCellEx();
             this.ColSelect.FalseValue = "0";
             this.ColSelect.HeaderText = "";
             this.ColSelect.Name = "ColSelect";

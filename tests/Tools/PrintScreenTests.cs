@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Windows.Forms;
 using BackEnd.Tests.CloudPOS;
 using BackEnd.Tests.FoodPOS;
@@ -102,6 +103,66 @@ namespace BackEnd.Tests.Tools
 
             Assert.Equal(new[] { "新打印打印成功" }, steps.Messages);
             Assert.Contains("6901234567892", Assert.Single(jobs));
+        }
+
+        /// <summary>
+        /// The barcode screen in the clothing trade: a click on the copies of an item with four colours/sizes opens the
+        /// picker (FrmColorCmPub), where clicks on the 选 boxes tick 红/M, 蓝/M and 蓝/L and untick 蓝/M, and 蓝/L's quantity is
+        /// typed as 3; 确定 hands the two back as the row's copies and qtys.
+        /// </summary>
+        [Fact]
+        public void BarcodeScreen_Clothing_TheColoursAndSizesTickedInThePickerComeBackAsTheCopies()
+        {
+            object copies = null, qtys = null;
+            Func<DataGridView> items = () => Field<DataGridView>(Open("FrmPrintbarCode"), "DGItem");
+            Func<DataGridView> picker = () => Field<DataGridView>(Open("FrmColorCmPub"), "dgvColorCmList");
+            Action<DataGridView, DataGridViewCell> click = (grid, cell) => typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(cell.ColumnIndex, cell.RowIndex) });
+            Func<string, string, DataGridViewRow> entry = (color, cm) => picker().Rows.Cast<DataGridViewRow>()
+                .Single(r => (string)r.Cells["ColColorName"].Value == color && (string)r.Cells["ColCmName"].Value == cm);
+            Action<string, string> tick = (color, cm) =>
+            {
+                picker().CurrentCell = entry(color, cm).Cells["ColSelect"];
+                click(picker(), picker().CurrentCell);
+            };
+            ScreenSteps steps = new ScreenSteps { MessageText = MessageText };
+            steps.Wait("the screen", () => Open("FrmPrintbarCode") != null)
+                .Do("search", () =>
+                {
+                    Field<Control>(Open("FrmPrintbarCode"), "txtSechkey").Text = "6900000000041";
+                    ControlClick.Click(Field<Control>(Open("FrmPrintbarCode"), "btnSech"));
+                })
+                .Wait("the item listed", () => items().Rows.Count == 1)
+                .Do("its copies", () => click(items(), items()["ColprintNum", 0]))
+                .Wait("the picker", () => Open("FrmColorCmPub") != null && picker().Rows.Count == 4)
+                .Do("tick and untick", () =>
+                {
+                    tick("红", "M");
+                    tick("蓝", "M");
+                    tick("蓝", "L");
+                    tick("蓝", "M");
+                    picker().CurrentCell = entry("蓝", "L").Cells["ColQty"];
+                    picker().BeginEdit(true);
+                    picker().EditingControl.Text = "3";
+                    picker().EndEdit();
+                })
+                .Do("确定", () => ControlClick.Click(Field<Control>(Open("FrmColorCmPub"), "bntSure")))
+                .Wait("handed back", () =>
+                {
+                    copies = items()["ColprintNum", 0].Value;
+                    qtys = items()["ColQtys", 0].Value;
+                    return qtys != null || steps.Messages.Contains("没有选择任何行");
+                });
+            Run(steps, () => new FrmPrintbarCode(1, "1001", "000101", "Clothing", "KEY"),
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,item_status,sale_flag,stock_flag) "
+                    + "values(1,41,'01','00','41001','6900000000041','纯棉T恤','件',59,'01','1','0')",
+                "insert into bi_color(softid,color_id,color_no,color_name) values(1,1,'01','红'),(1,2,'02','蓝')",
+                "insert into bi_cm(softid,cm_id,cm_no,cm_name) values(1,11,'M','M'),(1,12,'L','L')",
+                "insert into bi_itemcolorcm(softid,item_id,color_id,cm_id,colorcm_bar,display_flag) values(1,41,1,11,'4100111','1'),"
+                    + "(1,41,1,12,'4100112','1'),(1,41,2,11,'4100211','1'),(1,41,2,12,'4100212','1')");
+
+            Assert.Equal(4, copies);
+            Assert.Equal("41_1_11_4100111:1|红|M;41_2_12_4100212:3|蓝|L", qtys);
         }
 
         /// <summary>
@@ -205,14 +266,14 @@ namespace BackEnd.Tests.Tools
                 .Wait("the template chosen", () => Field<ComboBox>(Open(screen), "cmbModel").Text == "40x30");
         }
 
-        /// <summary>The screen from the program's folder, on the shipped local database holding one item of company 1.</summary>
-        private static void Run(ScreenSteps steps, Func<Form> open)
+        /// <summary>The screen from the program's folder, on the shipped local database holding one item of company 1 and the given rows.</summary>
+        private static void Run(ScreenSteps steps, Func<Form> open, params string[] rows)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             string cwd = Environment.CurrentDirectory;
             Assert.True(Zip.UnZip(Path.Combine(dir, "PosData.rar"), Path.Combine(dir, "PosData")));
-            Exec(DbOperate.Down, "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,"
-                + "item_status,sale_flag,stock_flag,item_area) values(1,31,'01','00','31001','6901234567892','桂花糕','盒',12.5,11,'01','1','0','苏州')");
+            Exec(DbOperate.Down, new[] { "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,"
+                + "item_status,sale_flag,stock_flag,item_area) values(1,31,'01','00','31001','6901234567892','桂花糕','盒',12.5,11,'01','1','0','苏州')" }.Concat(rows).ToArray());
             foreach (string folder in new[] { "PrintMold", "PrintLabMold" })
                 if (Directory.Exists(Path.Combine(dir, folder))) Directory.Delete(Path.Combine(dir, folder), true);
             // The screens save their print settings to Config.xml, which the other programs of the test folder read.
