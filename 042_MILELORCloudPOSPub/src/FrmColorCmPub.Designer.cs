@@ -326,6 +326,7 @@ namespace MILELOR.Cloud.POS.Pub
             // 
             // ColSelect
             // 
+            this.ColSelect.CellTemplate = new MILELOR.Cloud.POS.ControlEx.CheckBoxCellEx();
             this.ColSelect.FalseValue = "0";
             this.ColSelect.HeaderText = "";
             this.ColSelect.Name = "ColSelect";

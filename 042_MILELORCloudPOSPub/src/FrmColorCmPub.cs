@@ -230,7 +230,7 @@ namespace MILELOR.Cloud.POS.Pub
                     string color_name = Utility.Utils.ToStringEx(dgvColorCmList["ColColorName", i].Value);
                     string cm_name = Utility.Utils.ToStringEx(dgvColorCmList["ColCmName", i].Value);
                     int color_id = Utility.Utils.ToIntEx(dgvColorCmList["ColColorId", i].Value);
-                    int cm_id = Utility.Utils.ToIntEx(dgvColorCmList["ColCmId", i].Value);
+                    int cm_id = Utility.Utils.ToIntEx(dgvColorCmList["ColCmID", i].Value);
                     decimal qty = Utility.Utils.ToDecimal(dgvColorCmList["ColQty", i].Value);
                     string bar_code = Utility.Utils.ToStringEx(dgvColorCmList["ColColorCmBar", i].Value);
 
@@ -314,12 +314,12 @@ namespace MILELOR.Cloud.POS.Pub
                 // The toggle works as in OrderByColor, keyed on the hidden size ID column.
                 if (isCmAsc) //降序
                 {
-                    dgvColorCmList.Sort(dgvColorCmList.Columns["ColCmId"], ListSortDirection.Descending);
+                    dgvColorCmList.Sort(dgvColorCmList.Columns["ColCmID"], ListSortDirection.Descending);
                     isCmAsc = false;
                 }
                 else  //升序
                 {
-                    dgvColorCmList.Sort(dgvColorCmList.Columns["ColCmId"], ListSortDirection.Ascending);
+                    dgvColorCmList.Sort(dgvColorCmList.Columns["ColCmID"], ListSortDirection.Ascending);
                     isCmAsc = true;
                 }
             }
