@@ -82,6 +82,9 @@ namespace MILELOR.Food.Tools
                         // Col_No is the 1-based position at the time of adding. It is not
                         // renumbered when rows are deleted.
                         DGItem["Col_No", DGItem.Rows.Count - 1].Value = DGItem.Rows.Count;
+                        // The first row's 序号 became the current cell, and began its edit, while empty. Mono's EndEdit
+                        // commits an unchanged cell (.NET's leaves it) and failed on the empty one: the edit now holds the number.
+                        if (DGItem.Rows.Count == 1) DGItem.RefreshEdit();
                         DGItem["ColSeled", DGItem.Rows.Count - 1].Value = true;
                         DGItem["item_id", DGItem.Rows.Count - 1].Value = bi.item_id;
                         DGItem["sup_name", DGItem.Rows.Count - 1].Value = bi.sup_name == null ? "" : bi.sup_name;
@@ -482,9 +485,7 @@ namespace MILELOR.Food.Tools
             try
             {
                 // EndEdit commits a checkbox the user just clicked, so its new value is read
-                // below. An unchanged cell is only left, as .NET's EndEdit does: Mono's parses it, fails on
-                // the 序号 cell whose edit began empty, and the current cell then stays on a removed row.
-                if (!DGItem.IsCurrentCellDirty) DGItem.CancelEdit();
+                // below.
                 DGItem.EndEdit();
                 // The loop walks backwards so that removing a row does not shift the index of rows
                 // not yet visited.

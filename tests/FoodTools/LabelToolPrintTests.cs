@@ -81,6 +81,62 @@ namespace BackEnd.Tests.FoodTools
         }
 
         /// <summary>
+        /// 全选 unticks the found dishes; B and D, then A and E, are ticked with the mouse and deleted, each pair at once;
+        /// then F is ticked and printed alone.
+        /// </summary>
+        [Fact]
+        public void DishesTickedByMouseAreDeletedInEachRoundAndTheTickedPrinted()
+        {
+            SysParam.IsCloudModel = false;
+            SysParam.softId = 1;
+            DBHelperMySQL.ExecuteSql(PubConstant.ConnectionString,
+                "insert into bi_item (softid, item_id, item_subno, item_barcode, item_name, item_flag, item_status, sale_flag, print_lable, unit_no, unit_factor, sale_prc) values "
+                + string.Join(", ", "ABCDEF".Select((c, i) => "(1, 4730" + i + ", '4730" + i + "', '690000004730" + i + "', 'LABELCLK " + c + "', '00', '01', '1', '1', 'PC', 1, 1)")) + ";", null);
+            List<string> shown = new List<string>();
+            string[] first, second, jobs;
+
+            using (Timer user = new Timer { Interval = 200 })
+            using (FrmPrintbarCode tool = Search("LABELCLK", shown, user))
+            {
+                DataGridView items = (DataGridView)tool.Controls.Find("DGItem", true)[0];
+                ToolStripButton delete = (ToolStripButton)typeof(FrmPrintbarCode).GetField("toolDel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tool);
+                Func<string[]> names = () => items.Rows.Cast<DataGridViewRow>().Select(r => ((string)r.Cells["item_name"].Value).Substring(9)).ToArray();
+                ControlClick.Click(tool.Controls.Find("chkSelAll", true)[0]); // 全选 unticks the dishes the search ticked
+                Tick(items, "B", "D");
+                delete.PerformClick();
+                first = names();
+                Tick(items, "A", "E");
+                delete.PerformClick();
+                second = names();
+                Tick(items, "F");
+                jobs = Print(tool);
+                tool.Close();
+            }
+
+            Assert.Equal(new[] { "A", "C", "E", "F" }, first);
+            Assert.Equal(new[] { "C", "F" }, second);
+            Assert.Equal(new[] { "新打印打印成功" }, shown);
+            Assert.Equal(new[] { "LABELCLK F" }, Labels(Assert.Single(jobs)).Select(l => l[0]));
+        }
+
+        /// <summary>
+        /// The user ticks the named dishes: the left button pressed and let go on each one's box, as Mono hands the grid a
+        /// click (WM_LBUTTONDOWN, WM_LBUTTONUP).
+        /// </summary>
+        private static void Tick(DataGridView items, params string[] dishes)
+        {
+            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (string dish in dishes)
+            {
+                int row = items.Rows.Cast<DataGridViewRow>().Single(r => ((string)r.Cells["item_name"].Value).EndsWith(" " + dish)).Index;
+                System.Drawing.Rectangle box = items.GetCellDisplayRectangle(items.Columns["ColSeled"].Index, row, false);
+                IntPtr at = (IntPtr)((box.Y + box.Height / 2) << 16 | (box.X + box.Width / 2));
+                wndProc.Invoke(items, new object[] { Message.Create(items.Handle, 0x201, (IntPtr)1, at) });
+                wndProc.Invoke(items, new object[] { Message.Create(items.Handle, 0x202, IntPtr.Zero, at) });
+            }
+        }
+
+        /// <summary>
         /// The tool opened and its dishes found by the key (模糊查询), with the label printer set: the template 47x30, the
         /// service's port, the CUPS queue "receipt". The user reads each message into shown; the wait dialog goes once the
         /// search is done (a search done before it shows never closes it).
