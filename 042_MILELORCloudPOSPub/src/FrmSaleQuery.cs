@@ -7,7 +7,7 @@
 // original receipt number in orgSheetNo with isNoPayRet set (a return by receipt, to which no other
 // dish may be added); for the others (019 FrmMainMilkTea, 043) it saves the return of the sheet as
 // 055's and 064's FrmNewSaleQuery do (036 BizRetGoods.ReturnGoods) and answers isreturn "1" (the
-// sale screen is cleared).
+// sale screen is cleared). Either way a return sheet or a sale already returned is refused.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -116,6 +116,13 @@ namespace MILELOR.Cloud.POS.Pub
                 isreturn = "1";
                 this.DialogResult = DialogResult.OK;
                 this.Close();
+                return;
+            }
+            // A return sheet, or a sale already returned (ret_flag of the till's copy, which saving its return sets, online too),
+            // is refused as BizRetGoods.ReturnGoods refuses it on the path above.
+            if (master.sheet_type == "31" || master.ret_flag == "1")
+            {
+                MessageBoxEx.Show($"单号【{master.sheet_no}】{(master.sheet_type == "31" ? "为退货单" : "已退货")}，不允许重复操作");
                 return;
             }
             List<bi_taste> tastes = new List<bi_taste>();

@@ -5,7 +5,9 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using BackEnd.Tests.CentralService;
 using BackEnd.Tests.CloudPOS;
+using BackEnd.Tests.FoodPOSServer;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.DAL;
@@ -27,7 +29,7 @@ namespace BackEnd.Tests.CloudPOSFood
     /// lists the template's function codes.
     /// </summary>
     [Collection("PosData")]
-    public class FoodSaleStartTests : FoodEditionSaleTests<FoodTill>
+    public class FoodSaleStartTests : FoodEditionSaleTests<FoodTill>, IClassFixture<CentralServer>
     {
         /// <summary>
         /// 销售查询 → 退货 on a paid sale: its line comes back to the sale screen as a return (042 FrmSaleQuery hands
@@ -37,6 +39,26 @@ namespace BackEnd.Tests.CloudPOSFood
         public void SaleQuery_Return_LinesDraw()
         {
             Assert.Equal(new[] { "鱼香肉丝" }, Run(till => till.SaleQueryReturnDrawn()));
+        }
+
+        /// <summary>
+        /// Online, against the central-service replacement: a sale returned by 销售查询 → 退货 and the return paid; the same
+        /// sheet's 退货 again is refused (042 FrmSaleQuery, as 036 BizRetGoods refuses it), so no second refund is saved.
+        /// </summary>
+        [Fact]
+        public void SaleQuery_ReturnedSale_ReturnAgain_IsRefused()
+        {
+            OnlineCompany();
+            string[] messages = null;
+            string sheetNo = Run(till =>
+            {
+                string sheet = till.SaleQueryReturnTwice(CentralServer.Url);
+                messages = till.Messages;
+                return sheet;
+            });
+
+            Assert.Contains("单号【" + sheetNo + "】已退货，不允许重复操作", messages);
+            Assert.Equal("-18", Column(Select(DbOperate.Up, "select cast(real_amt as int) as amt from pos_v_master where sheet_type='31' and org_sheet='" + sheetNo + "'"), "amt"));
         }
     }
 
@@ -95,6 +117,16 @@ namespace BackEnd.Tests.CloudPOSFood
         public void LoadingScreen_OfflineLogin_MemberTopUpOpens()
         {
             Assert.True(Run(till => till.MemberTopUp()));
+        }
+
+        /// <summary>What the central-service replacement holds of company 7 for the till's online login: its branch 0022 and operator 1002.</summary>
+        protected static void OnlineCompany()
+        {
+            CentralServer.Sql(
+                "insert or replace into sys_soft(softid,soft_name,trade_ver) values(7,'测试企业','1')",
+                "insert or replace into bi_branch(softid,branch_no,branch_name,branch_status,branch_ver,branch_start,branch_end) values(7,'0022','一店','1','1','2024-01-01 00:00:00','2099-12-31 00:00:00')",
+                "insert or replace into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1,A5,AC,AM','')",
+                "insert or replace into sys_oper(softid,oper_id,oper_name,oper_pw,branch_no,role_id,oper_status) values(7,'1002','收银员','" + HashEncode.DePwd("123") + "','0022',1,'01')");
         }
 
         /// <summary>
@@ -255,6 +287,14 @@ namespace BackEnd.Tests.CloudPOSFood
             return found.ToArray();
         }
 
+        /// <summary>The steps of the online login, with the central service at url (the program's settings Service and VipService).</summary>
+        protected static Delegate[] Online(string url)
+        {
+            FoodPosServer.SetAppSetting("Service", EncryptUtil.Encrypt(url));
+            FoodPosServer.SetAppSetting("VipService", EncryptUtil.Encrypt(url));
+            return Login<TLogin>();
+        }
+
         /// <summary>The steps of an offline login to the sale screen and its first dish (10001) on the sale.</summary>
         protected static Delegate[] FirstDish()
         {
@@ -280,6 +320,8 @@ namespace BackEnd.Tests.CloudPOSFood
                     Field<Control>(query, "txtQuery").Text = sheetNo();
                     ControlClick.Click(Field<Control>(query, "btnQuery"));
                     ControlClick.Click(Field<Control>(query, "btnReturn"));
+                    // 关闭, when 退货 was refused.
+                    if (query.DialogResult == DialogResult.None) ControlClick.Click(Field<Control>(query, "btnClose"));
                 }),
                 Wait(() => Open<Form>("FrmSaleQuery") == null));
         }
@@ -340,6 +382,32 @@ namespace BackEnd.Tests.CloudPOSFood
                 Do(() => ControlClick.Click(Field<Control>(Open<FrmMainFood>(), "btnReset"))),
                 Wait(() => Lines() == 0)));
             return drawn.ToArray();
+        }
+
+        /// <summary>
+        /// With the central service at url: the online login, a dish sold for cash, then 销售查询 → 退货 on its sheet and the
+        /// return paid, twice; the sale's sheet number.
+        /// </summary>
+        public string SaleQueryReturnTwice(string url)
+        {
+            string sheetNo = null;
+            Action pay = () => Enter(Field<Control>(Open<FrmMainFood>(), "txtPay"), Field<Control>(Open<FrmMainFood>(), "txtPay").Text);
+            LoadingScreen.Run(typeof(FrmMainFood).Assembly, PosTrade.Food, messages, WithoutExitPrompt, Steps(
+                Online(url),
+                Wait(() => Open<FrmMainFood>() != null),
+                Do(() => Enter(Field<Control>(Open<FrmMainFood>(), "txtCode"), "10001")),
+                Wait(() => Lines() == 1),
+                Do(() => sheetNo = Field<string>(Open<FrmMainFood>(), "sheetNo")),
+                Do(() => Enter(Field<Control>(Open<FrmMainFood>(), "txtPay"), "50")),
+                Wait(() => Lines() == 0),
+                QueryAndReturn(() => sheetNo),
+                Wait(() => Lines() == 1),
+                Do(pay),
+                Wait(() => Lines() == 0),
+                QueryAndReturn(() => sheetNo),
+                Do(pay),
+                Wait(() => Lines() == 0)));
+            return sheetNo;
         }
     }
 }

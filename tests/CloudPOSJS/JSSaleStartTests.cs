@@ -10,7 +10,6 @@ using MILELOR.DBUtility;
 using MILELOR.Utility;
 using BackEnd.Tests.CentralService;
 using BackEnd.Tests.CloudPOSFood;
-using BackEnd.Tests.FoodPOSServer;
 using Xunit;
 using static BackEnd.Tests.CloudPOS.LoadingScreen;
 
@@ -54,12 +53,8 @@ namespace BackEnd.Tests.CloudPOSJS
         [Fact]
         public void HeldSaleOfAMember_TakenBackOnline_IsPaidByStoredValue()
         {
-            CentralServer.Sql(
-                "insert or replace into sys_soft(softid,soft_name,trade_ver) values(7,'测试企业','1')",
-                "insert or replace into bi_branch(softid,branch_no,branch_name,branch_status,branch_ver,branch_start,branch_end) values(7,'0022','一店','1','1','2024-01-01 00:00:00','2099-12-31 00:00:00')",
-                "insert or replace into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1,A5,AC,AM','')",
-                "insert or replace into sys_oper(softid,oper_id,oper_name,oper_pw,branch_no,role_id,oper_status) values(7,'1002','收银员','" + HashEncode.DePwd("123") + "','0022',1,'01')",
-                "insert or replace into vip_info(softid,vip_no,vip_pass,viptype_no,vip_name,vip_mobile,vip_status,start_date,end_date,is_integral,is_spare,spare_amt) values(7,'V001','" + HashEncode.DePwd("888888") + "','01','张三','13800000001','01','2024-01-01','2099-12-31','0','1',50)");
+            OnlineCompany();
+            CentralServer.Sql("insert or replace into vip_info(softid,vip_no,vip_pass,viptype_no,vip_name,vip_mobile,vip_status,start_date,end_date,is_integral,is_spare,spare_amt) values(7,'V001','" + HashEncode.DePwd("888888") + "','01','张三','13800000001','01','2024-01-01','2099-12-31','0','1',50)");
 
             string name = Run(till => till.MemberHeldSalePaid(CentralServer.Url), new SetupSet { setupOpSet = new SetupOpSet { IsShowVipPayForm = true } });
 
@@ -112,13 +107,11 @@ namespace BackEnd.Tests.CloudPOSJS
         /// </summary>
         public string MemberHeldSalePaid(string url)
         {
-            FoodPosServer.SetAppSetting("Service", EncryptUtil.Encrypt(url));
-            FoodPosServer.SetAppSetting("VipService", EncryptUtil.Encrypt(url));
             string name = null;
             Form scan = null;
             Action saveOrFetch = () => ControlClick.Click(Field<Control>(Open<FrmMainFood>(), "btnSaveSale"));
             Run(typeof(FrmMainFood).Assembly, PosTrade.js, messages, WithoutExitPrompt, Steps(
-                Login<FrmLogin>(),
+                Online(url),
                 Wait(() => Open<FrmMainFood>() != null),
                 Do(() => typeof(FrmMainFood).GetMethod("frmVipInfo_SelVipInfo", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(Open<FrmMainFood>(), new object[] { new BizVipInfo().GetVipInfos("V001")[0] })),
