@@ -1643,7 +1643,10 @@ namespace MILELOR.Food.Model
         // Appended with explicit values after the original ones, so no original value changes;
         // a name that differs from an existing member only in case or underscores is an alias of it.
         // An alias carries the original's [Description]; Enum.ToString of a shared value may give either name.
-        A8008 = 48,
+        // 快餐, the Snack trade: 076 FrmSetupNew saves 快餐版本 as 快餐, 070's logins open FrmMainSnack for A8008 (FrmLogin) and
+        // snackType (FrmCloudLogin), its UCtrlSale shows the quick-pay bar for WestFoodBar and WestSnackBar, and the
+        // bar's 结算 (FrmSnackPay's UCtrlPay) takes the Snack payment.
+        A8008 = Snack,
         BeautySalon = 49,
         BestPOS = 50,
         BUFFET = 51,
@@ -1683,13 +1686,13 @@ namespace MILELOR.Food.Model
         ShopMall = 84,
         Small_TORMENEX = 85,
         SmallCity_TORMENEX = 86,
-        snackType = 87,
+        snackType = Snack,
         TakeAway = 88,
         // 酒楼版本 (正餐), ticked on the settings screens (076 FrmSetupNew, FrmSetup) of a till whose trade was never saved: the default, 0.
         TakeOut = 0,
         WesteRestaurant = 90,
-        WestFoodBar = 91,
-        WestSnackBar = 92,
+        WestFoodBar = Snack,
+        WestSnackBar = Snack,
         WindowsStore = 93,
         YJ_OrderTrade = 94,
         ZiZhu = 95,
@@ -1701,7 +1704,7 @@ namespace MILELOR.Food.Model
         店开台 = 101,
         店快餐 = 102,
         快速 = 103,
-        快餐 = 104,
+        快餐 = Snack,
         快餐挂单 = 105,
         // The settings screen (076 FrmSetup) stores 酒楼版本 (正餐) as TakeOut and reads it back as such.
         正餐 = TakeOut,
@@ -1829,7 +1832,8 @@ namespace MILELOR.Food.Model
         无打印机 = NonePrint,
         服务器 = 81,
         本机打印 = 82,
-        爱普生局域网 = 83,
+        // The network printer as 070 UCtrlSale (快餐's quick-pay bar) prints the bill and opens the cash drawer on it.
+        爱普生局域网 = IPPrint,
         窗口打印 = DrivePrint,
         // The network printer that 070's settings screen (076 FrmSetupNew) stores as 网口打印1 and 026's print thread
         // prints on as 网口打印.
@@ -2362,7 +2366,9 @@ namespace MILELOR.Food.Model
         数量减 = 148,
         数量加 = 149,
         时价券沽清 = 150,
-        更多菜单 = 151,
+        // 070 FrmMainSnack's cases under the names its bar's keys send (the till's menu, sys_menu_code): 更多 (More),
+        // 开钱箱 (Cashbox) and 积分兑换 (IntegralExChange).
+        更多菜单 = More,
         沽清菜品 = 152,
         添加剩点菜 = 153,
         添加原价菜 = 154,
@@ -2371,7 +2377,7 @@ namespace MILELOR.Food.Model
         牌号 = 牌号设置,
         牌号设置 = 157,
         礼券抵现 = 158,
-        积分换菜 = 159,
+        积分换菜 = IntegralExChange,
         称重确认 = 160,
         群删 = 161,
         菜式展开 = 162,
@@ -2381,7 +2387,7 @@ namespace MILELOR.Food.Model
         转台 = 166,
         邮票抵现 = 167,
         重量 = 168,
-        钱箱 = 169,
+        钱箱 = CashBox,
         零售 = 170,
         预定开台 = 171,
         Cashbox = CashBox,

@@ -1,6 +1,7 @@
 // FrmMainSnack's designer half is in no part of the first commit (FrmMainSnack.cs declares its controls and
-// calls InitializeComponent): this file creates those controls, docks the panels and wires the handlers its
-// files hold (control name_event).
+// calls InitializeComponent): this file creates those controls, lays out and docks the panels (laid out here, as
+// InitControls sizes the dish panel, the cart and the menu bar from them at Load) and wires the handlers its files
+// hold (control name_event).
 namespace MILELOR.Food.POS
 {
     partial class FrmMainSnack
@@ -151,20 +152,70 @@ namespace MILELOR.Food.POS
             this.txtSearch.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtSearch_KeyDown);
             this.txtSearch.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtSearch_KeyUp);
             this.txtSearch.TextChanged += new System.EventHandler(this.txtSearch_TextChanged);
+            // The title bar (1024 wide): the branch and version on the left, the keys on the right.
             this.pnlTitle.Dock = System.Windows.Forms.DockStyle.Top;
-            this.pnlMenu.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pnlTitle.Height = 60;
+            this.picLogo.Bounds = new System.Drawing.Rectangle(4, 4, 52, 52);
+            this.lblBranchName.Bounds = new System.Drawing.Rectangle(60, 6, 260, 22);
+            this.lblSoftName.Bounds = new System.Drawing.Rectangle(60, 32, 260, 22);
+            this.lblVer.Bounds = new System.Drawing.Rectangle(324, 6, 150, 22);
+            this.lblModel.Bounds = new System.Drawing.Rectangle(324, 32, 100, 22);
+            this.lblFreeVer.Bounds = new System.Drawing.Rectangle(428, 32, 60, 22);
+            this.btnCall.Bounds = new System.Drawing.Rectangle(614, 4, 66, 52);
+            this.btnManager.Bounds = new System.Drawing.Rectangle(682, 4, 66, 52);
+            this.btnQueryOrder.Bounds = new System.Drawing.Rectangle(750, 4, 66, 52);
+            this.btnWinLock.Bounds = new System.Drawing.Rectangle(818, 4, 66, 52);
+            this.btnChangeWin.Bounds = new System.Drawing.Rectangle(886, 4, 66, 52);
+            this.btnExit.Bounds = new System.Drawing.Rectangle(954, 4, 66, 52);
+            // The menu bar is one column of ten keys (BizSysMenu.InitSysMenu), as on FrmMain.
+            this.pnlMenu.Dock = System.Windows.Forms.DockStyle.Right;
+            this.pnlMenu.Width = 98;
+            // The left column: the search, the sheet, the cart's lines, the member and the totals with the cart's keys.
             this.pnlLeft.Dock = System.Windows.Forms.DockStyle.Left;
-            this.pnlRight.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlLeft.Width = 330;
+            this.panelEx2.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelEx2.Height = 40;
+            this.txtSearch.Bounds = new System.Drawing.Rectangle(4, 9, 190, 22);
+            this.btnLike.Bounds = new System.Drawing.Rectangle(198, 2, 40, 36);
+            this.btnKeyboard.Bounds = new System.Drawing.Rectangle(242, 2, 84, 36);
             this.panTop.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panTop.Height = 44;
+            this.lblSect.Bounds = new System.Drawing.Rectangle(4, 2, 80, 18);
+            this.lblSheetNo.Bounds = new System.Drawing.Rectangle(88, 2, 160, 18);
+            this.lbltablet_no.Bounds = new System.Drawing.Rectangle(252, 2, 74, 18);
+            this.lblRemart.Bounds = new System.Drawing.Rectangle(4, 22, 44, 18);
+            this.lblRemarts.Bounds = new System.Drawing.Rectangle(48, 22, 278, 18);
+            this.pnlVipInfo.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pnlVipInfo.Height = 40;
+            this.lblVipNo.Bounds = new System.Drawing.Rectangle(2, 2, 160, 18);
+            this.lblVipName.Bounds = new System.Drawing.Rectangle(164, 2, 160, 18);
+            this.lblVipSpare.Bounds = new System.Drawing.Rectangle(2, 20, 160, 18);
+            this.lblVipIntegral.Bounds = new System.Drawing.Rectangle(164, 20, 160, 18);
             this.panBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panBottom.Height = 120;
+            this.label1.Size = this.label14.Size = this.label16.Size = System.Drawing.Size.Empty;
+            this.label11.Text = "数量：";
+            this.label11.Bounds = new System.Drawing.Rectangle(4, 4, 44, 20);
+            this.lblQty.Bounds = new System.Drawing.Rectangle(48, 4, 60, 20);
+            this.label13.Text = "应收：";
+            this.label13.Bounds = new System.Drawing.Rectangle(112, 4, 44, 20);
+            this.lblPayAmt.Bounds = new System.Drawing.Rectangle(156, 4, 100, 20);
+            this.lblFreeAmt.Bounds = new System.Drawing.Rectangle(4, 26, 80, 20);
+            this.lblQTAmt.Bounds = new System.Drawing.Rectangle(86, 26, 80, 20);
+            this.lbxVipAmt.Bounds = new System.Drawing.Rectangle(168, 26, 80, 20);
+            this.lblDepdit.Bounds = new System.Drawing.Rectangle(250, 26, 76, 20);
+            this.btnAdd.Bounds = new System.Drawing.Rectangle(4, 56, 78, 60);
+            this.btnSub.Bounds = new System.Drawing.Rectangle(86, 56, 78, 60);
+            this.btnDelete.Bounds = new System.Drawing.Rectangle(168, 56, 78, 60);
+            this.btnSalePage.Bounds = new System.Drawing.Rectangle(250, 56, 76, 60);
             this.pnlSaleDetail.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlRight.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlTitle.Controls.Add(this.btnExit);
             this.pnlTitle.Controls.Add(this.btnChangeWin);
             this.pnlTitle.Controls.Add(this.btnManager);
             this.pnlTitle.Controls.Add(this.btnQueryOrder);
             this.pnlTitle.Controls.Add(this.btnWinLock);
             this.pnlTitle.Controls.Add(this.btnCall);
-            this.pnlTitle.Controls.Add(this.btnLike);
             this.pnlTitle.Controls.Add(this.lblFreeVer);
             this.pnlTitle.Controls.Add(this.lblVer);
             this.pnlTitle.Controls.Add(this.lblSoftName);
@@ -197,6 +248,7 @@ namespace MILELOR.Food.POS
             this.pnlVipInfo.Controls.Add(this.lblVipIntegral);
             this.panelEx2.Controls.Add(this.txtSearch);
             this.panelEx2.Controls.Add(this.btnKeyboard);
+            this.panelEx2.Controls.Add(this.btnLike);
             this.pnlLeft.Controls.Add(this.pnlSaleDetail);
             this.pnlLeft.Controls.Add(this.panTop);
             this.pnlLeft.Controls.Add(this.panBottom);
@@ -214,7 +266,8 @@ namespace MILELOR.Food.POS
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.Load += new System.EventHandler(this.FrmMainSnack_Load);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FrmMainSnack_KeyDown);
-            this.ResumeLayout(false);
+            // Docked now, as .NET docks them before Load, where InitControls reads their sizes (Mono lays out after).
+            this.ResumeLayout(true);
         }
     }
 }

@@ -662,8 +662,6 @@ namespace MILELOR.Food.POS
                             }
                         }
 
-                        if (EventQuickPayResult != null) EventQuickPayResult(string.Empty);
-
                         //找零金额
                         decimal changeAmt = 0;
                         // pay_type "00" marks the change line; its amount may be negative, so
@@ -673,6 +671,8 @@ namespace MILELOR.Food.POS
                         {
                             changeAmt = Math.Abs(Utils.ToDecimal(changePay.pay_amt));
                         }
+                        // Read before the screen is reset: FrmMainSnack's reset clears its pay lines, which are pos_pays.
+                        if (EventQuickPayResult != null) EventQuickPayResult(string.Empty);
 
                         FrmPayDisplay frmDisplay = new FrmPayDisplay();
                         frmDisplay.pay = payAmt.ToString("0.00");

@@ -49,6 +49,7 @@ namespace BackEnd.Tests.FoodPOS
         private readonly StaticDelegate.InitPortMachine oldInitPort = StaticDelegate._InitPortMachine;
         private readonly StaticDelegate.AutomaticOrderDelegate oldAutoOrder = StaticDelegate._AutomaticOrderDlg;
         private readonly StaticDelegate.GetSheetNo oldSheetNo = StaticDelegate._GetSheetNo;
+        private readonly StaticDelegate.DepditAmtAction oldDepdit = StaticDelegate._DepditAmtAction;
         private FrmMain main;
 
         public TableJobTests()
@@ -102,6 +103,7 @@ namespace BackEnd.Tests.FoodPOS
             StaticDelegate._InitPortMachine = oldInitPort;
             StaticDelegate._AutomaticOrderDlg = oldAutoOrder;
             StaticDelegate._GetSheetNo = oldSheetNo;
+            StaticDelegate._DepditAmtAction = oldDepdit;
         }
 
         private UserItem Tile(string drNo)
