@@ -34,7 +34,7 @@ namespace BackEnd.Tests.Tools
             string[] labels = null;
             bool barcodeDrawn = false;
             ScreenSteps steps = Steps("FrmPrintbarCode", "6901234567892", "PrintMold");
-            steps.Do("preview", () => Item<ToolStripItem>("FrmPrintbarCode", "tooltxtpreView").PerformClick())
+            steps.Do("preview", () => Pick("FrmPrintbarCode", "tooltxtpreView"))
                 .Wait("the preview", () => Open("FrmPrintPreview") != null)
                 .Do("read the labels", () =>
                 {
@@ -54,7 +54,7 @@ namespace BackEnd.Tests.Tools
         {
             string[] jobs;
             ScreenSteps steps = Steps("FrmPrintLabNew", "桂花糕", "PrintLabMold");
-            steps.Do("print", () => Item<ToolStripItem>("FrmPrintLabNew", "tooltxtPrint").PerformClick())
+            steps.Do("print", () => Pick("FrmPrintLabNew", "tooltxtPrint"))
                 .Wait("the print options", () => Open("FrmPrintOption") != null)
                 .Do("the receipt queue", () =>
                 {
@@ -108,12 +108,16 @@ namespace BackEnd.Tests.Tools
         /// <summary>
         /// The barcode screen in the clothing trade: a click on the copies of an item with four colours/sizes opens the
         /// picker (FrmColorCmPub), where clicks on the 选 boxes tick 红/M, 蓝/M and 蓝/L and untick 蓝/M, and 蓝/L's quantity is
-        /// typed as 3; 确定 hands the two back as the row's copies and qtys.
+        /// typed as 3; F6 on the grid orders the rows by size (L first), and 确定, or Enter on the grid, hands the two back as
+        /// the row's copies and qtys.
         /// </summary>
-        [Fact]
-        public void BarcodeScreen_Clothing_TheColoursAndSizesTickedInThePickerComeBackAsTheCopies()
+        [Theory]
+        [InlineData("确定")]
+        [InlineData("Enter")]
+        public void BarcodeScreen_Clothing_TheColoursAndSizesTickedInThePickerComeBackAsTheCopies(string confirm)
         {
             object copies = null, qtys = null;
+            string[] sizes = null;
             Func<DataGridView> items = () => Field<DataGridView>(Open("FrmPrintbarCode"), "DGItem");
             Func<DataGridView> picker = () => Field<DataGridView>(Open("FrmColorCmPub"), "dgvColorCmList");
             Action<DataGridView, DataGridViewCell> click = (grid, cell) => typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
@@ -146,7 +150,17 @@ namespace BackEnd.Tests.Tools
                     picker().EditingControl.Text = "3";
                     picker().EndEdit();
                 })
-                .Do("确定", () => ControlClick.Click(Field<Control>(Open("FrmColorCmPub"), "bntSure")))
+                .Do("F6", () =>
+                {
+                    picker().Focus();
+                    Press(picker(), Keys.F6);
+                    sizes = picker().Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["ColCmName"].Value).ToArray();
+                })
+                .Do(confirm, () =>
+                {
+                    if (confirm == "Enter") Press(picker(), Keys.Enter);
+                    else ControlClick.Click(Field<Control>(Open("FrmColorCmPub"), "bntSure"));
+                })
                 .Wait("handed back", () =>
                 {
                     copies = items()["ColprintNum", 0].Value;
@@ -161,8 +175,9 @@ namespace BackEnd.Tests.Tools
                 "insert into bi_itemcolorcm(softid,item_id,color_id,cm_id,colorcm_bar,display_flag) values(1,41,1,11,'4100111','1'),"
                     + "(1,41,1,12,'4100112','1'),(1,41,2,11,'4100211','1'),(1,41,2,12,'4100212','1')");
 
+            Assert.Equal(new[] { "L", "L", "M", "M" }, sizes);
             Assert.Equal(4, copies);
-            Assert.Equal("41_1_11_4100111:1|红|M;41_2_12_4100212:3|蓝|L", qtys);
+            Assert.Equal("41_2_12_4100212:3|蓝|L;41_1_11_4100111:1|红|M", qtys);
         }
 
         /// <summary>
@@ -179,7 +194,7 @@ namespace BackEnd.Tests.Tools
                     ControlClick.Click(Field<Control>(Open(screen), "btnSech"));
                 })
                 .Wait("the item listed", () => Field<DataGridView>(Open(screen), "DGItem").Rows.Count == 1)
-                .Do("设计模板", () => Item<ToolStripItem>(screen, design).PerformClick())
+                .Do("设计模板", () => Pick(screen, design))
                 .Wait("the designer", () => Open(designer) != null)
                 .Do("新建样式 from default", () =>
                 {
@@ -191,7 +206,7 @@ namespace BackEnd.Tests.Tools
                 .Wait("made", () => File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Print", "Print" + kind + "Model", "40x30")))
                 .Do("close the designer", () => ControlClick.Click(Field<Control>(Open(designer), "btnClose")))
                 .Wait("the template chosen", () => Open(designer) == null && Field<ComboBox>(Open(screen), "cmbModel").Text == "40x30")
-                .Do("新打印", () => Item<ToolStripItem>(screen, "tooltxtNewPrint").PerformClick())
+                .Do("新打印", () => Pick(screen, "tooltxtNewPrint"))
                 .Wait("the answer", () => steps.Messages.Count > 0);
         }
 
@@ -247,7 +262,7 @@ namespace BackEnd.Tests.Tools
                 })
                 .Wait("the item listed", () => Field<DataGridView>(Open(screen), "DGItem").Rows.Cast<DataGridViewRow>()
                     .Any(r => Convert.ToString(r.Cells["item_name"].Value) == "桂花糕" && Convert.ToString(r.Cells["item_area"].Value) == "苏州"))
-                .Do("the designer", () => Item<ToolStripItem>(screen, "tooltxtDesign").PerformClick())
+                .Do("the designer", () => Pick(screen, "tooltxtDesign"))
                 .Wait("the designer", () => Open("FrmBarCodeDe") != null)
                 .Do("a template", () =>
                 {
@@ -297,6 +312,24 @@ namespace BackEnd.Tests.Tools
             if (f is FrmMessage3) return ((FrmMessage3)f).msg;
             return f.GetType().Name == "MessageBoxForm" ? Field<string>(f, "msgbox_text") : null;
         }
+
+        /// <summary>A drop-down entry (a text box on the tool bar) clicked as Mono hands its text box a click (WM_LBUTTONDOWN, WM_LBUTTONUP).</summary>
+        private static void Pick(string screen, string name)
+        {
+            Control box = Item<ToolStripTextBox>(screen, name).Control;
+            foreach (int message in new[] { 0x201, 0x202 })
+                WndProc.Invoke(box, new object[] { Message.Create(box.Handle, message, (IntPtr)(message == 0x201 ? 1 : 0), (IntPtr)(5 << 16 | 5)) });
+        }
+
+        /// <summary>A key pressed on the focused control as Mono's message loop hands it (WM_KEYDOWN): pre-processed, then to its WndProc unless taken there.</summary>
+        private static void Press(Control control, Keys key)
+        {
+            Message message = Message.Create(control.Handle, 0x100, (IntPtr)(int)key, IntPtr.Zero);
+            if (control.PreProcessControlMessage(ref message) != PreProcessControlState.MessageProcessed)
+                WndProc.Invoke(control, new object[] { message });
+        }
+
+        private static readonly MethodInfo WndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
 
         private static T Item<T>(string screen, string name)
         {
