@@ -1701,8 +1701,10 @@ namespace MILELOR.Food.Model
         外卖配送 = 98,
         奶茶店 = 99,
         小天鹅总台本地版物美店 = 100,
-        店开台 = 101,
-        店快餐 = 102,
+        // 快餐 (Snack) as 032 BizItem lays out 070 UCtrlSale's dish panel: the quick-pay bar that UCtrlSale shows for the Snack
+        // trade lies in that panel, so GetRowHeight takes its height off the dish rows (店开台) and GetRow counts a row for it.
+        店开台 = Snack,
+        店快餐 = Snack,
         快速 = 103,
         快餐 = Snack,
         快餐挂单 = 105,
@@ -1780,7 +1782,8 @@ namespace MILELOR.Food.Model
         IPPrint = 33,
         // The network printer as 070 FrmSaleQuery reprints a paid bill on it.
         IpPrintPay = IPPrint,
-        IP公共打印机 = 35,
+        // The network printer as 070 FrmMainSnack's 开钱箱 opens the cash drawer through it, as 参数设置's 钱箱测试 does (Net).
+        IP公共打印机 = IPPrint,
         KOT_TwoMode = 36,
         Label = 37,
         LabelPrinter = 38,

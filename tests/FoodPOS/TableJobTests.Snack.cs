@@ -1,8 +1,10 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Windows.Forms;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
@@ -38,6 +40,27 @@ namespace BackEnd.Tests.FoodPOS
         }
 
         /// <summary>
+        /// A click of the left button at the control's centre as the display delivers it: to the visible control that is
+        /// topmost at that point of the screen (found from the form down), through that control's own mouse handling (the
+        /// press and the release reach its window procedure, as Mono's X11 driver sends them); gives the control reached.
+        /// </summary>
+        private static Control ClickAt(Form form, Control control)
+        {
+            Point point = control.PointToScreen(new Point(control.Width / 2, control.Height / 2));
+            Control reached = form;
+            for (Control child; (child = reached.GetChildAtPoint(reached.PointToClient(point), GetChildAtPointSkip.Invisible)) != null;)
+                reached = child;
+            Point at = reached.PointToClient(point);
+            Type xplatUI = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+            Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+            MethodInfo send = xplatUI.GetMethod("SendMessage", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
+            // WM_LBUTTONDOWN with the left button held (MK_LBUTTON), then WM_LBUTTONUP, at the point in the control's client area
+            send.Invoke(null, new object[] { reached.Handle, Enum.ToObject(msg, 0x201), (IntPtr)1, (IntPtr)(at.Y << 16 | at.X) });
+            send.Invoke(null, new object[] { reached.Handle, Enum.ToObject(msg, 0x202), IntPtr.Zero, (IntPtr)(at.Y << 16 | at.X) });
+            return reached;
+        }
+
+        /// <summary>
         /// 参数设置 with 快餐版本 ticked and saved (Config.xml): the next start reads the trade back, as the login does, and the
         /// login opens FrmMainSnack for it (FrmLogin for A8008, CloudPattern/FrmCloudLogin for snackType), after the licence
         /// check, which stays in force. The till runs 快餐 already: another trade saved restarts the program.
@@ -65,14 +88,16 @@ namespace BackEnd.Tests.FoodPOS
         }
 
         /// <summary>
-        /// A dish from its tile and one found by the search, the first line chosen and 加量; the quick-pay bar's 结算 with too
-        /// little cash is refused, then 100 in cash pays with change: the sale (pos_master, pos_detail, pos_pay) is on the
+        /// A dish from its tile and one found by the search, the first line chosen and 加量; the quick-pay bar shows whole under
+        /// the dish tiles, and its 结算, clicked where it shows, opens the payment, where too little cash is refused, then 100 in cash pays with change: the sale (pos_master, pos_detail, pos_pay) is on the
         /// server, kept on 快餐's table kczt, and the bill printed on the till's network printer (port 9100 here) as 正餐's are.
         /// </summary>
         [Fact]
         public void A_snack_sale_of_two_dishes_is_paid_in_cash_on_the_quick_pay_bar()
         {
             PosConfig.PosInstance.deskSetup.posTrade = SysParam.Trade = PosTrade.快餐;
+            // no taste rows on the dish panel, as a new till has it (参数设置)
+            PosConfig.PosInstance.itemSetup.isTaste = false;
             ScreenSteps.Sql("insert ignore into bi_deskroom(softid,branch_jg,dr_no,dr_name,salearea_no,drtype_no,dr_sort,dr_status) values(1,'0001','kczt',@p0,'A7','kczt',1,'01')", "快餐");
             // 参数设置's 网口打印机 at this machine's address with the bill layout
             PosConfig.PosInstance.PrintSetup.PrintType = PrintMode.IPPrint;
@@ -105,10 +130,12 @@ namespace BackEnd.Tests.FoodPOS
                     ControlClick.Click(Snack("btnAdd"));
                 })
                 .Wait("two of it, 84.00 due", () => SnackLine(7711).item_qty == 2 && Snack("lblPayAmt").Text == "84.00")
-                .Do("结算", () =>
+                .Do("结算, clicked where it shows", () =>
                 {
                     sheetNo = Snack("lblSheetNo").Text;
-                    ControlClick.Click(ScreenSteps.Field<Control>(ScreenSteps.Field<Control>(Snack("uCtrlSale"), "uCtrlQuickPay1"), "lblAccount"));
+                    Control account = ScreenSteps.Field<Control>(ScreenSteps.Field<Control>(Snack("uCtrlSale"), "uCtrlQuickPay1"), "lblAccount");
+                    Control reached = ClickAt(snack, account);
+                    Assert.True(reached == account, "the click at 结算 reached " + reached.Name);
                 })
                 .Wait("the shift dialog or the payment", () => ScreenSteps.Open("FrmDealNow") != null || ScreenSteps.Open("FrmSnackPay") != null)
                 .Do("start the shift when asked", StartShift)
@@ -144,6 +171,38 @@ namespace BackEnd.Tests.FoodPOS
             Assert.Equal(new[] { "01:100:100", "00:100:-16" }, pays.Select(p => p["pay_type"] + ":" + p["pay_way"] + ":" + p["pay_amt"].ToDecimal().ToString("0.##")));
             Assert.Contains("NO:" + sheetNo, printedText());
             Assert.Contains("DISH7712", printedText());
+        }
+
+        /// <summary>
+        /// 参数设置's 钱箱连接打印机 with the 网口打印机 (saved as IPPrint): the menu bar's 开钱箱 sends the drawer command (DLE DC4 1 0 1
+        /// for the default 27,112,0,128,128) to the network printer's port, as 钱箱测试 does.
+        /// </summary>
+        [Fact]
+        public void The_snack_screen_s_drawer_key_opens_the_drawer_on_the_network_printer()
+        {
+            PosConfig.PosInstance.deskSetup.posTrade = SysParam.Trade = PosTrade.快餐;
+            PosConfig.PosInstance.PrintSetup.PrintType = PrintMode.IPPrint;
+            PosConfig.PosInstance.PrintSetup.PrintIP = "127.0.0.1";
+            PosConfig.PosInstance.PrintSetup.PrinterMold = "示例 TP325-L";
+            PosConfig.PosInstance.MoneyBox.IsConPrinter = true;
+            TcpListener printer = new TcpListener(IPAddress.Loopback, 9100);
+            Func<string> printedText = NetworkPrinter(printer);
+            Func<UserMenu> drawer = () => ScreenSteps.All(Snack("pnlMenu")).OfType<UserMenu>().FirstOrDefault(m => m.Visible && m.menuKey == "Cashbox");
+            ScreenSteps run = null;
+            run = new ScreenSteps()
+                .Wait("the bar's 开钱箱", () => drawer() != null)
+                .Do("开钱箱", () => ClickAt(snack, drawer()))
+                .Wait("the drawer command on the printer and the answer", () => printedText().Contains("\x10\x14\x01\x00\x01") && run.Messages.Count > 0);
+            try
+            {
+                run.Run(() => snack = new FrmMainSnack());
+            }
+            finally
+            {
+                printer.Stop();
+            }
+
+            Assert.Equal(new[] { "打开钱箱成功!" }, run.Messages);
         }
 
         /// <summary>The menu bar's 更多 (the key BizSysMenu puts last on every bar) opens FrmMainSnack's 更多菜单, the more menu.</summary>
