@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Windows.Forms;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
@@ -50,13 +49,7 @@ namespace BackEnd.Tests.FoodPOS
             Control reached = form;
             for (Control child; (child = reached.GetChildAtPoint(reached.PointToClient(point), GetChildAtPointSkip.Invisible)) != null;)
                 reached = child;
-            Point at = reached.PointToClient(point);
-            Type xplatUI = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
-            Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
-            MethodInfo send = xplatUI.GetMethod("SendMessage", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
-            // WM_LBUTTONDOWN with the left button held (MK_LBUTTON), then WM_LBUTTONUP, at the point in the control's client area
-            send.Invoke(null, new object[] { reached.Handle, Enum.ToObject(msg, 0x201), (IntPtr)1, (IntPtr)(at.Y << 16 | at.X) });
-            send.Invoke(null, new object[] { reached.Handle, Enum.ToObject(msg, 0x202), IntPtr.Zero, (IntPtr)(at.Y << 16 | at.X) });
+            ControlClick.Mouse(reached, reached.PointToClient(point));
             return reached;
         }
 

@@ -125,14 +125,11 @@ namespace BackEnd.Tests.FoodTools
         /// </summary>
         private static void Tick(DataGridView items, params string[] dishes)
         {
-            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
             foreach (string dish in dishes)
             {
                 int row = items.Rows.Cast<DataGridViewRow>().Single(r => ((string)r.Cells["item_name"].Value).EndsWith(" " + dish)).Index;
                 System.Drawing.Rectangle box = items.GetCellDisplayRectangle(items.Columns["ColSeled"].Index, row, false);
-                IntPtr at = (IntPtr)((box.Y + box.Height / 2) << 16 | (box.X + box.Width / 2));
-                wndProc.Invoke(items, new object[] { Message.Create(items.Handle, 0x201, (IntPtr)1, at) });
-                wndProc.Invoke(items, new object[] { Message.Create(items.Handle, 0x202, IntPtr.Zero, at) });
+                ControlClick.Mouse(items, new System.Drawing.Point(box.X + box.Width / 2, box.Y + box.Height / 2));
             }
         }
 

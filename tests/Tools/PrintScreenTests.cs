@@ -316,9 +316,7 @@ namespace BackEnd.Tests.Tools
         /// <summary>A drop-down entry (a text box on the tool bar) clicked as Mono hands its text box a click (WM_LBUTTONDOWN, WM_LBUTTONUP).</summary>
         private static void Pick(string screen, string name)
         {
-            Control box = Item<ToolStripTextBox>(screen, name).Control;
-            foreach (int message in new[] { 0x201, 0x202 })
-                WndProc.Invoke(box, new object[] { Message.Create(box.Handle, message, (IntPtr)(message == 0x201 ? 1 : 0), (IntPtr)(5 << 16 | 5)) });
+            ControlClick.Mouse(Item<ToolStripTextBox>(screen, name).Control, new System.Drawing.Point(5, 5));
         }
 
         /// <summary>A key pressed on the focused control as Mono's message loop hands it (WM_KEYDOWN): pre-processed, then to its WndProc unless taken there.</summary>
