@@ -221,7 +221,7 @@ namespace TalriFen
                 // Maps a point-style size onto a scale factor of 1 to 6. Above 45 maps to 6, below
                 // 35 to 1, and 35 to 45 to (size-33)/2, so 35 gives 1 and 45 gives 6. Line spacing
                 // is 31 dots per unit of scale.
-                size = size > 45 ? 6 : size;
+                size = size > 45 ? 45 : size;
                 size = size < 35 ? 1 : size;
                 size = size >= 35 && size <= 45 ? (size - 33) / 2 : size;
                 _resultCode = POS_SetLineSpacing(31 * size);
