@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Runtime.InteropServices;
+using System.Globalization;
 using POS.Devices;
 
 namespace TalriFen
@@ -96,14 +97,21 @@ namespace TalriFen
             #region Scale impl
 
             /// <summary>
-            /// A single OPO_GetResult call supplies state, net weight and tare together. Parsing
-            /// happens before the result code is checked, so an empty or short reply throws before
-            /// any code is returned.
+            /// A single OPO_GetResult call supplies state, net weight and tare together. The result
+            /// code is checked before parsing, so a failed read returns its code without parsing.
             /// </summary>
             public override int GetStateWeightTare(out int state, out double netWeight, out decimal tare)
             {
                 StringBuilder scaleResult = new StringBuilder();
                 _resultCode = OPO_GetResult(scaleResult);
+
+                if (1 != _resultCode)
+                {
+                    state = (int)SCAL_STATE.S_ZERO;
+                    netWeight = 0;
+                    tare = 0;
+                    return _resultCode = 1;
+                }
 
                 state = ParseWeightInfo(scaleResult, out netWeight, out tare);
 
@@ -125,9 +133,8 @@ namespace TalriFen
 
                 string[] components = npl.Split(',');
 
-                // Double.Parse uses the current culture, so the decimal separator in the reply
-                // must match the machine's locale.
-                netWeight = Double.Parse(components[4]);
+                // The reply is parsed with the invariant culture, independent of the machine's locale.
+                netWeight = Double.Parse(components[4], CultureInfo.InvariantCulture);
 
                 // The zero marker takes priority over the stability flag.
                 if (components[2] == "->0<-")
@@ -152,7 +159,7 @@ namespace TalriFen
                         scaleState = (int)SCAL_STATE.S_UNDERLOAD;
                     }
                 }
-                tare = Decimal.Parse(components[5]);
+                tare = Decimal.Parse(components[5], CultureInfo.InvariantCulture);
 
                 return scaleState;
             }
@@ -180,11 +187,17 @@ namespace TalriFen
                 StringBuilder scaleResult = new StringBuilder();
                 _resultCode = OPO_GetResult(scaleResult);
 
+                if (1 != _resultCode)
+                {
+                    tare = 0;
+                    return _resultCode = 1;
+                }
+
                 string npl = scaleResult.ToString();
 
                 string[] components = npl.Split(',');
 
-                tare = Decimal.Parse(components[5]);
+                tare = Decimal.Parse(components[5], CultureInfo.InvariantCulture);
 
                 return _resultCode = (1 == _resultCode ? 0 : 1);
             }
