@@ -81,6 +81,8 @@ namespace TalriFen
                 }
                 catch (Exception)
                 {
+                    _content = strValue;
+                    _fontSize = 0;
                 }
             }
             public string ToPrintStr()
