@@ -104,8 +104,8 @@ namespace TalriFen
 
             /// <summary>
             /// The status string has the form state|unit|tare|net weight. Tare is read before the
-            /// extended result code is checked, so a reply with fewer than three parts throws even
-            /// when the device reports an underflow or overflow.
+            /// extended result code is checked, and a reply with fewer than three parts gives a
+            /// tare of 0.00.
             /// </summary>
             public override int GetStateWeightTare(out int state, out double weight, out decimal tare)
             {
@@ -117,8 +117,8 @@ namespace TalriFen
                 // Parse the status string
                 string[] statusParts = strData.Split('|');
 
-                // An empty tare field reads as 0.00.
-                tare = string.IsNullOrEmpty(statusParts[2]) ? 0.00M : decimal.Parse(statusParts[2]);
+                // An empty or missing tare field reads as 0.00.
+                tare = (statusParts.Length < 3 || string.IsNullOrEmpty(statusParts[2])) ? 0.00M : decimal.Parse(statusParts[2]);
 
                 if (_scale.ResultCodeExtended == WEIGHT_UNDERFLOW)
                 {
@@ -197,7 +197,7 @@ namespace TalriFen
                 // least 4 parts.
                 if (index + 1 <= statusParts.Length)
                 {
-                    ret = Convert.ToDecimal(statusParts[index]);
+                    ret = string.IsNullOrEmpty(statusParts[index]) ? 0.00M : Convert.ToDecimal(statusParts[index]);
                 }
                 else
                 {
