@@ -210,10 +210,10 @@ namespace TalriFen
                     {
                         return _price;
                     }
-                    if (_unitPrice > 0)
+                    if (_unitPrice > 0 && _weight >= 0)
                     {
-                        // The weight default of -10 gives a negative result when the weight was
-                        // never set.
+                        // A weight left at the default of -10 is skipped here, as it was never
+                        // set.
                         return Math.Round(_unitPrice * _weight, 2);
                     }
                     if (_unitPriceUnit.UnitPrice > 0)
