@@ -213,7 +213,7 @@ namespace MILELOR.Cloud.POS
                         }
                         if (colorCm != null)
                         {
-                            itemInfo_FZ(uItem, bItemFlag, colorCm, param.isClick, false, false);
+                            itemInfo_FZ(uItem, bItemFlag, colorCm, param.isClick, false, param.IsAI);
                             // The colour/size barcode is cleared after the line is added. If it
                             // were left, the next tap on this same UserItem would reuse the old
                             // colour and size through GetItemColorCm.
@@ -476,6 +476,8 @@ namespace MILELOR.Cloud.POS
         {
             bi_itemcolorcm bi_itemcolorcm = null;
             var bizResultPlus = GetItemColorCm(uItem, searchKey);
+            if (bizResultPlus == null)
+                return null;
             bi_itemcolorcm = bizResultPlus.Single;
             // An empty Single with bResult true means every colour and size of the item is
             // disabled; bResult false means the lookup was cancelled or found nothing, and the
