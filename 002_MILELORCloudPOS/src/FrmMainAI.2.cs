@@ -494,10 +494,12 @@ namespace MILELOR.Cloud.POS
                         frmItemEdit.StartPosition = FormStartPosition.Manual;
                         if (frmItemEdit.ShowDialog() != DialogResult.Yes)
                         {
+                            frmItemEdit.Dispose();
                             return;
                         }
 
                         var amount = frmItemEdit.Result;
+                        frmItemEdit.Dispose();
                         decimal lowsaleprc = 0;
                         if (unitType == "A")
                             lowsaleprc = item.lowsale_prc;
@@ -522,6 +524,7 @@ namespace MILELOR.Cloud.POS
                         saleItem.sale_prc = MILELOR.Utility.Utils.ToDecimal(BizPrice
                             .GetSalePrice(
                                 item, unitType, vipType, false, 0, vipInfo, 0).Price);
+                        retSalePriceRet.Price = saleItem.sale_prc;
                         item.sale_prc = temprcpPrice;
                         item.big_saleprc = tempConwithinitemInfo;
 
@@ -533,7 +536,8 @@ namespace MILELOR.Cloud.POS
                     if (!SysPara.Instance.SelScaleShow.IsShowMain) //默认读称
                     {
                         //弹出读称窗体
-                        FrmScaleItem dlg = new FrmScaleItem(item, retSalePriceRet.Price.Value, oldkg);
+                        using (FrmScaleItem dlg = new FrmScaleItem(item, retSalePriceRet.Price.Value, oldkg))
+                        {
                         DialogResult dr = dlg.ShowDialog();
                         if (dr != DialogResult.OK)
                         {
@@ -640,6 +644,7 @@ namespace MILELOR.Cloud.POS
                                 sheet_no = sheetNo,
                                 oper_txt = "改价为：" + dlg.dprice + " ，原价：" + retSalePriceRet.Price.Value
                             });
+                        }
                         }
                     }
                     else
@@ -807,11 +812,12 @@ namespace MILELOR.Cloud.POS
 
                     if (frmItemEdit.ShowDialog() != DialogResult.Yes)
                     {
-
+                        frmItemEdit.Dispose();
                         return;
                     }
 
                     var amount = frmItemEdit.Result;
+                    frmItemEdit.Dispose();
                     decimal lowsaleprc = 0;
                     if (unitType == "A")
                         lowsaleprc = item.lowsale_prc;
