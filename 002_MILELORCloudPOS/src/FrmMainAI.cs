@@ -494,9 +494,11 @@ namespace MILELOR.Cloud.POS
                         frm.StartPosition = FormStartPosition.Manual;
                         if (frm.ShowDialog() != System.Windows.Forms.DialogResult.Yes)
                         {
+                            frm.Dispose();
                             return;
                         }
                         var upResul = frm.Result;
+                        frm.Dispose();
                         decimal minPrice = 0;
                         if (param.unitType == "A")
                             minPrice = item.lowsale_prc;
@@ -514,6 +516,7 @@ namespace MILELOR.Cloud.POS
                         decimal oldbig_saleprc = paen.itemInfo.big_saleprc;
                         paen.sale_prc = item.sale_prc = item.sale_oldPrc = item.big_saleprc = paen.org_prc;
                         paen.sale_prc = BizPrice.GetSalePrice(item, param.unitType, vipType, isIntegral: false, vipInfo: vipInfo).Price.ToDecimal();
+                        ret.Price = paen.sale_prc;
                         item.sale_prc = oldsale_prc;
                         item.big_saleprc = oldbig_saleprc;
                         BizPrice.ChangePrice(paen, paen.sale_prc);
@@ -522,7 +525,8 @@ namespace MILELOR.Cloud.POS
                     // weight, the amount and possibly an edited price.
                     if (!SysPara.Instance.SelScaleShow.IsShowMain)
                     {
-                        FrmScaleItem frm = new FrmScaleItem(item, ret.Price.Value, oldkg);
+                        using (FrmScaleItem frm = new FrmScaleItem(item, ret.Price.Value, oldkg))
+                        {
                         if (frm.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                         {
                             return;
@@ -611,6 +615,7 @@ namespace MILELOR.Cloud.POS
                             pos_log logw = new pos_log() { oper_type = ((int)LogType.商品改价).ToStringEx(), item_id = item.item_id, sheet_no = sheetNo };
                             logw.oper_txt = "改价为：" + frm.dprice + " ，原价：" + ret.Price.Value;
                             BizLog.AddLog(logw);
+                        }
                         }
                     }
                     else
@@ -754,9 +759,11 @@ namespace MILELOR.Cloud.POS
                     frm.StartPosition = FormStartPosition.Manual;
                     if (frm.ShowDialog() != System.Windows.Forms.DialogResult.Yes)
                     {
+                        frm.Dispose();
                         return;
                     }
                     var upResul = frm.Result;
+                    frm.Dispose();
                     decimal minPrice = 0;
                     if (param.unitType == "A")
                         minPrice = item.lowsale_prc;
