@@ -307,7 +307,7 @@ namespace MILELOR.Cloud.POS
                         if (((BtnStateEx)ctrl).Checked)
                         {
                             bizCloth_ColorChange(ctrl, null);
-                            isSelectCm = true;
+                            isSelectColor = true;
                         }
                     }
                 }
