@@ -217,7 +217,7 @@ namespace MILELOR.Cloud.POS
                         ItemQty = ItemQty + Math.Abs(u.item_qty);
                     }
 
-                    if (u.pcNo == uItem.pcNo && u.itemInfo.item_id == uItem.itemInfo.item_id && u.itemInfo.color_id == uItem.colorId && u.itemInfo.cm_id == uItem.cmId && u.unit_type == "B")
+                    if (u.pcNo == uItem.pcNo && u.itemInfo.item_id == uItem.itemInfo.item_id && u.colorId == uItem.colorId && u.cmId == uItem.cmId && u.unit_type == "B")
                     {
                         ItemQty = ItemQty + Math.Abs(u.item_qty) * u.itemInfo.unit_factor;
                     }
@@ -287,7 +287,7 @@ namespace MILELOR.Cloud.POS
 
                 string eleIsChkStock = BizSystem.GetValue("IsCheckStock", false);
 
-                if (qty < Math.Abs(uItem.item_qty))
+                if (SysPara.Instance.setupOpSet.IsCalculatePrice && qty < Math.Abs(uItem.item_qty))
                 {
                     bool f4 = AuthOper.Authorized("A0");
                     if (!f4)
@@ -298,7 +298,7 @@ namespace MILELOR.Cloud.POS
 
                 // The minimum is checked against at least one unit, so fractional quantities are
                 // still held to a whole unit's floor price.
-                decimal minQty = uItem.item_qty < 1 ? 1 : uItem.item_qty;
+                decimal minQty = qty < 1 ? 1 : qty;
                 //最低折扣
                 decimal lowSaleAmt = 0;
 
