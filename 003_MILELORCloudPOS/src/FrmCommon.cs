@@ -127,6 +127,7 @@ namespace MILELOR.Cloud.POS
                 if (isDecimals == "2")
                 {
                     decimal outPrice= BizPrice.GetPosdecimal(saleAmt);
+                    uItem.round_amt = 0;
                     if (outPrice != saleAmt)
                     {
                         uItem.round_amt = saleAmt - outPrice;
@@ -182,7 +183,7 @@ namespace MILELOR.Cloud.POS
                         {
                             qty += System.Math.Abs(item.item_qty);
                         }
-                        else if (item.itemInfo.color_id == uItem.colorId && item.itemInfo.cm_id == uItem.cmId && item.unit_type == "B")
+                        else if (item.colorId == uItem.colorId && item.cmId == uItem.cmId && item.unit_type == "B")
                         {
                             qty += System.Math.Abs(item.item_qty) * item.itemInfo.unit_factor;
                         }
@@ -249,18 +250,9 @@ namespace MILELOR.Cloud.POS
 
                 string isCheckStock = BizSystem.GetValue(SysIds.IsCheckStock, false);
 
-                if (itemQty < Math.Abs(uItem.item_qty))
-                {
-                    bool blt = AuthOper.Authorized("A0", "", "");
-                    if (!blt)
-                    {
-                        return false;
-                    }
-                }
-
-                // The minimum is checked for at least one unit, using the quantity before this
-                // change. E.g. lowsale_prc 8, unit B, factor 6, qty 2 → 96.
-                decimal finalNum = uItem.item_qty < 1 ? 1 : uItem.item_qty;
+                // The minimum is checked for at least one unit, using the new quantity.
+                // E.g. lowsale_prc 8, unit B, factor 6, qty 2 → 96.
+                decimal finalNum = itemQty < 1 ? 1 : itemQty;
                 //最低售价
                 decimal lowPrc = 0;
                 if (uItem.unit_type == "A")
