@@ -584,10 +584,10 @@ namespace MILELOR.Cloud.POS
                             {
                                 if (((UserItem)cur).itemInfo.itemcs_flag == "1")
                                 {
-                                    // Returning here skips StatisTotal, so lines changed earlier
-                                    // in this loop are not added into the total until it is next
-                                    // worked out.
+                                    // Lines changed earlier in this loop are added into the total
+                                    // before returning.
                                     MessageBoxEx.Show(this, "零售特价打包不允许赠送！", "");
+                                    StatisTotal();
                                     return;
                                 }
                                 else
@@ -666,7 +666,7 @@ namespace MILELOR.Cloud.POS
                                     {
                                         decimal price = ((UserItem)cur).org_prc;
                                         ((UserItem)cur).sale_prc = price;
-                                        ((UserItem)cur).sale_amt = pItem.item_qty * price;
+                                        ((UserItem)cur).sale_amt = ((UserItem)cur).item_qty * price;
                                     }
                                     BizLog.AddLog(new pos_log
                                     {
@@ -726,13 +726,17 @@ namespace MILELOR.Cloud.POS
                 Graphics g = e.Graphics;
                 float fontWidth = g.MeasureString(text, font).Width;//文字占用的宽
                 float fontHeight = g.MeasureString(text, font).Height;//文字占用的高
-                Pen p = new Pen(new SolidBrush(Color.FromArgb(50, 50, 50)), 1);//设置画笔
+                SolidBrush brush = new SolidBrush(Color.FromArgb(50, 50, 50));
+                Pen p = new Pen(brush, 1);//设置画笔
                 // Draws the practice-mode label centred at the bottom of the sale list, with a
                 // frame around it the size of the measured text.
                 g.DrawRectangle(p, new Rectangle(((pnlSaleDetail.Width - fontWidth) / 2).ToIntEx(),
                    (pnlSaleDetail.Height - fontHeight - 2).ToIntEx(), fontWidth.ToIntEx(), fontHeight.ToIntEx()));
-                g.DrawString(text, font, new SolidBrush(Color.FromArgb(50, 50, 50)),
+                g.DrawString(text, font, brush,
                     new PointF((pnlSaleDetail.Width - fontWidth) / 2, pnlSaleDetail.Height - fontHeight));//设置文字在控件的坐标                 
+                p.Dispose();
+                brush.Dispose();
+                font.Dispose();
             }
         }
 
