@@ -276,7 +276,7 @@ namespace MILELOR.Cloud.POS
                         item.item_qty = item.item_qty.ToDecimal();
                         item.SpecSheet = itemGive.sheet_no;
                         item.SpecType = "B0";
-                        gFromQty += dr;
+                        gFromQty = dr;
                         tempTk += tk * item.item_qty;
                     }
                 }
@@ -605,6 +605,7 @@ namespace MILELOR.Cloud.POS
             }
             // AutoCloseFrmTime is in seconds. Example: 5 gives 5000 ms.
             timerShow.Interval = setupSet.setupOpSet.AutoCloseFrmTime * 1000;
+            timerShow.Tick -= new System.EventHandler(t_Tick);
             timerShow.Tick += new System.EventHandler(t_Tick);
             timerShow.Start();
         }
