@@ -250,9 +250,9 @@ namespace MILELOR.Cloud.POS
                     paenEx.Click += new EventHandler(saleItem_Click);
                     if (detailPcs != null && detailPcs.Any())
                     {
-                        // The batch is looked up by the order's sheet, not by line, so every line
-                        // gets the first batch found for that order.
-                        var pc = detailPcs.FirstOrDefault(t => t.softid == master.softid && t.sheet_no == master.sheet_no);
+                        // The batch is looked up by the order's sheet and the line's order number,
+                        // so each line gets its own batch.
+                        var pc = detailPcs.FirstOrDefault(t => t.softid == master.softid && t.sheet_no == master.sheet_no && t.sheet_sort == detail.sheet_sort);
                         if (pc != null)
                         {
                             paenEx.pcNo = pc.pc_no;
@@ -349,6 +349,8 @@ namespace MILELOR.Cloud.POS
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(FrmMain), ex);
+                MessageBoxEx.Show("提货单加载失败:" + ex.Message, "", false);
+                ResetSale();
             }
         }
 
