@@ -434,8 +434,22 @@ namespace MILELOR.Cloud.POS
             catch (Exception ex)
             {
                 // Any exception stops the rest of the promotions and is logged by message only.
-                // Lines already changed before the exception stay changed.
+                // Lines changed before the exception are set back from their copies, and the
+                // totals are recalculated.
                 Log.WriteLog(typeof(FrmMain), ex.Message);
+                try
+                {
+                    if (tmpUserItemList != null && tmpUserItemList.Count == listUserItem.Count)
+                    {
+                        for (var i = 0; i < listUserItem.Count; i++)
+                            CopyControlValue(listUserItem[i], tmpUserItemList[i]);
+                    }
+                    this.StatisTotal();
+                }
+                catch (Exception exRestore)
+                {
+                    Log.WriteLog(typeof(FrmMain), exRestore.Message);
+                }
             }
         }
     }
