@@ -291,7 +291,7 @@ namespace MILELOR.Cloud.POS
                         item.item_qty = item.item_qty.ToDecimal();
                         item.SpecSheet = itemGive.sheet_no;
                         item.SpecType = "B0";
-                        num += specQty;
+                        num = specQty;
                         sumTotalAmt += spec1 * item.item_qty;
                     }
                 }
