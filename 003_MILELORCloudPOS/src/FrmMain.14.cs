@@ -77,11 +77,23 @@ namespace MILELOR.Cloud.POS
                                 oCurUserInfo.sIsfast = "0";
                                 oCurUserInfo.sUserId = SysPara.operId;
                                 oCurUserInfo.sUserPwd = SysPara.Pwd;
+                                string sOldNetText = lblNet.Text;
+                                bool bOldLostNet = SysPara.LostNet;
                                 lblNet.Text = "正在登录...";
-                                // LostNet is cleared before LoginSvr runs, so if it throws, the
-                                // label stays "正在登录..." with LostNet false.
+                                // LostNet is cleared before LoginSvr runs; if it throws, the
+                                // label and LostNet are put back as they were.
                                 SysPara.LostNet = false;
-                                LoginUserResult result = oBizSysOper.LoginSvr(oCurUserInfo);
+                                LoginUserResult result;
+                                try
+                                {
+                                    result = oBizSysOper.LoginSvr(oCurUserInfo);
+                                }
+                                catch
+                                {
+                                    lblNet.Text = sOldNetText;
+                                    SysPara.LostNet = bOldLostNet;
+                                    throw;
+                                }
                                 if (result.bResult)
                                 {
                                     SysPara.Net = true;
