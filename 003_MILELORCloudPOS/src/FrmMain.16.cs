@@ -144,7 +144,7 @@ namespace MILELOR.Cloud.POS
             // dwTime 497000 gives 3000 ms idle.
             if (!GetLastInputInfo(ref vLastInputInfo)) return 0;
             else
-                return System.Environment.TickCount - (long)vLastInputInfo.dwTime;
+                return (long)unchecked((uint)System.Environment.TickCount - (uint)vLastInputInfo.dwTime);
         }
       
        /// <summary>
@@ -311,16 +311,16 @@ namespace MILELOR.Cloud.POS
                         picIsPrint_Click(sender, e);
                         break;
                     case Keys.Tab:
-                        if (penItemCls.Focus())
+                        if (penItemCls.ContainsFocus)
                         {
                             pnlItemDetail.Select();
                             pnlItemDetail.Focus();
                         }
-                        if (pnlItemDetail.Focus())
+                        else if (pnlItemDetail.ContainsFocus)
                         {
                             pnlSaleDetail.Focus();
                         }
-                        if (pnlSaleDetail.Focus())
+                        else
                         {
                             penItemCls.Focus();
                         }
