@@ -282,7 +282,11 @@ namespace MILELOR.Cloud.POS
             string itemType = string.Empty;
             // Clear the old sub-category buttons before binding, or buttons from the previous main
             // category would remain.
+            Control[] oldSubButtons = new Control[pnlSubItemType.Controls.Count];
+            pnlSubItemType.Controls.CopyTo(oldSubButtons, 0);
             pnlSubItemType.Controls.Clear();
+            foreach (Control oldButton in oldSubButtons)
+                oldButton.Dispose();
             pnlSubItemType.Update();
             indexPage = 1;
             // Hide the sub-category column when the chosen main category has no children.
@@ -402,16 +406,16 @@ namespace MILELOR.Cloud.POS
                             {
                                 packList[i].item_name = string.Format("[{0}]{1}", uItem.itemInfo.item_name, packList[i].item_name);
                                 packList[i].master_id = uItem.itemInfo.item_id;
-                                // The colour/size lookup uses the member's id, but the batch
-                                // dialog below still uses the pack's item_id.
+                                // The colour/size lookup and the batch dialog below both use
+                                // the member's id.
                                 itemColorCm = BindColorCm(uItem, searchKey, ref isCancle, packList[i].item_id.ToStringEx());
                                 if (itemColorCm != null)
                                 {
                                     // Batch selection is asked for only when the item tracks
                                     // validity and the IsPosSalePC system setting is "1".
-                                    if (uItem.itemInfo.valid_flag == "1" && BizSystem.GetValue("IsPosSalePC", false) == "1")
+                                    if (packList[i].valid_flag == "1" && BizSystem.GetValue("IsPosSalePC", false) == "1")
                                     {
-                                        using (FrmSelPCNo frmPC = new FrmSelPCNo(SysPara.StockNo, uItem.itemInfo.item_id, itemColorCm.color_id, itemColorCm.cm_id))
+                                        using (FrmSelPCNo frmPC = new FrmSelPCNo(SysPara.StockNo, packList[i].item_id, itemColorCm.color_id, itemColorCm.cm_id))
                                         {
                                             frmPC.TopMost = true;
                                             frmPC.StartPosition = FormStartPosition.CenterScreen;
