@@ -303,6 +303,10 @@ namespace MILELOR.Cloud.POS
 
                                 uItem.sale_prc = sale_amt / q;
                             }
+                            else
+                            {
+                                sale_amt = uItem.sale_prc * uItem.item_qty;
+                            }
                         }
                         else //梯度查找
                         {
