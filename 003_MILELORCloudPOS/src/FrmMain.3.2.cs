@@ -158,6 +158,7 @@ namespace MILELOR.Cloud.POS
                                         MessageBoxEx.Show("输入有误，无法销售", "", false);
                                     }
                                 }
+                                frmIE.Dispose();
 
                             }
 
@@ -291,7 +292,7 @@ namespace MILELOR.Cloud.POS
 	                        {
 	                            // Tiered pricing is applied only to base unit "A" lines with
 	                            // zk_flag "1"; other lines with special levels keep their price
-	                            // and tempDecimal stays zero here.
+	                            // and their amount is price times quantity.
 	                            if (((UserItem) ctr).unit_type == "A" && ((UserItem) ctr).itemInfo.zk_flag == "1")
 	                            {
 	                                decimal itemQty = ((UserItem) ctr).item_qty;
@@ -318,6 +319,10 @@ namespace MILELOR.Cloud.POS
 	                                    tempDecimal += tmpPrc;
 	                                }
 	                                ((UserItem) ctr).sale_prc = tempDecimal/itemQty;
+	                            }
+	                            else
+	                            {
+	                                tempDecimal = ((UserItem) ctr).sale_prc*((UserItem) ctr).item_qty;
 	                            }
 
 	                        }
