@@ -245,7 +245,7 @@ namespace MILELOR.Cloud.POS
                 // branch below.
                 if (isClick && item.item_flag == "01" && isScales != "无电子秤_none" && unitType == "A" && item.itemcs_flag != "1")  //isClick  用于判断是否是电子秤项目
                 {
-                    FrmScaleItem scaleItem = new FrmScaleItem(item, salePriceRet.Price.Value, oldkg);
+                    using (FrmScaleItem scaleItem = new FrmScaleItem(item, salePriceRet.Price.Value, oldkg))
                     if (scaleItem.ShowDialog() == DialogResult.OK)
                     {
                         // Only these two models weigh continuously. The flag puts the row on
@@ -321,10 +321,12 @@ namespace MILELOR.Cloud.POS
                     frmitemEdit.Text = "输入价格";   
                     if (frmitemEdit.ShowDialog() != DialogResult.Yes)
                     {
+                        frmitemEdit.Dispose();
                         
                         return;
                     }
                     var g = frmitemEdit.Result;
+                    frmitemEdit.Dispose();
                     paenEx.org_prc = g;
                     decimal oldJ = paenEx.itemInfo.sale_prc; //大小原价格
                     decimal oldW = paenEx.itemInfo.big_saleprc;  
