@@ -286,7 +286,8 @@ namespace MILELOR.Cloud.POS
                 //弹出计价器重量数据显示框
                 if (isClick && item.item_flag == "01" && eleTyle != "无电子秤_none" && unitType == "A" && item.itemcs_flag != "1")
                 {
-                    MILELOR.Cloud.POS.Pub.FrmScaleItem Scaleitem = new MILELOR.Cloud.POS.Pub.FrmScaleItem(item, Convert.ToDecimal(salePriceRet.Price.Value), oldkg);
+                    using (MILELOR.Cloud.POS.Pub.FrmScaleItem Scaleitem = new MILELOR.Cloud.POS.Pub.FrmScaleItem(item, Convert.ToDecimal(salePriceRet.Price.Value), oldkg))
+                    {
                     DialogResult drScale = Scaleitem.ShowDialog();
 
                     if (drScale == DialogResult.OK)
@@ -361,6 +362,7 @@ namespace MILELOR.Cloud.POS
                     {
                         return;
                     }
+                    }
                 }
                 //金额翻倍，价格为基础数的翻倍，数量为基础数
                 else if (item.item_flag == "01" && isdouPrice == "1" && item.itemcs_flag != "1")
@@ -373,7 +375,8 @@ namespace MILELOR.Cloud.POS
                     // Package repricing: the entered price is written into both item prices for a
                     // moment so that GetSalePrice applies member rules to it. The saved prices are
                     // then put back. Keep this order, or the item keeps the typed price.
-                    MILELOR.Cloud.POS.Pub.FrmItemEdit Scaleitem = new MILELOR.Cloud.POS.Pub.FrmItemEdit(MILELOR.Cloud.POS.Pub.OperType.套餐调价, item, unitType);
+                    using (MILELOR.Cloud.POS.Pub.FrmItemEdit Scaleitem = new MILELOR.Cloud.POS.Pub.FrmItemEdit(MILELOR.Cloud.POS.Pub.OperType.套餐调价, item, unitType))
+                    {
                     Scaleitem.Location = new Point(pnlItemDetail.Location.X + pnlItemDetail.Width / 2, pnlItemDetail.Location.Y + pnlItemDetail.Height / 2 - Scaleitem.Height / 2);
                     Scaleitem.StartPosition = FormStartPosition.Manual;
                     Scaleitem.Text = "输入价格";
@@ -398,6 +401,7 @@ namespace MILELOR.Cloud.POS
                     else
                     {
                         return;
+                    }
                     }
                 }
 
@@ -674,7 +678,7 @@ namespace MILELOR.Cloud.POS
                 if (item.sale_memo.Contains("金额修改"))
                 {
                     paenEx.IsChangeTotalPrice = true;
-                    item.sale_memo.Replace("金额修改", "");
+                    item.sale_memo = item.sale_memo.Replace("金额修改", "");
                 }
                 else
                 {
