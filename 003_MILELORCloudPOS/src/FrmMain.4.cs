@@ -88,13 +88,11 @@ namespace MILELOR.Cloud.POS
                 if (saleItem.itemInfo.item_id != uItem.itemInfo.item_id) continue;
 
                 ChangeQty(saleItem);
-                if (sellWay == SellWay.销售退货 || uItem.itemInfo.itemcs_flag == "1")
-                {
-                    continue;
-                }
-
+            }
+            if (sellWay != SellWay.销售退货 && uItem.itemInfo.itemcs_flag != "1")
+            {
                 //最低售价
-                decimal qty = uItem.item_qty < 1 ? 1 : uItem.item_qty;
+                decimal qty = uItem.item_qty;
                 decimal lowAmt = 0;
                 // Only 中包 and 大包 rows have a minimum. A 大包 row also multiplies by unit_factor, so
                 // a minimum of 5.00, a factor of 12 and 2 units give 120.00. A lowsale_prc of 0
@@ -126,7 +124,7 @@ namespace MILELOR.Cloud.POS
                     }
                     else if (lessInPrice == "1")
                     {
-                        continue;
+                        // 允许低于进价销售
                     }
                     else if (lessInPrice == "2")
                     {
@@ -623,6 +621,7 @@ namespace MILELOR.Cloud.POS
                 ChangeQty(delItem);
                 BizLog.AddLog(new pos_log() { oper_type = LogType.删除行.ToStringEx(), sheet_no = sheetNo, item_id = delItem.itemInfo.item_id, oper_txt = "删除商品，条码为：" + delItem.itemInfo.item_barcode });
                 DJVideo.SendVideoMsg(LogType.删除行, "删除商品,货号(" + delItem.itemInfo.item_subno + ")");
+                delItem.Dispose();
             }
 
             if (this.pnlSaleDetail.Controls.Count == 0)
