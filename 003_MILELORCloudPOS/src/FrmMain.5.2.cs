@@ -44,6 +44,7 @@ namespace MILELOR.Cloud.POS
             {
                 uItem.IsChangeTotalPrice = false;
             }
+            frm.Dispose();
             var userItem = listUserItem.FirstOrDefault(t => t.Order == uItem.Order);
 
             if (userItem != null)
