@@ -618,6 +618,8 @@ namespace MILELOR.Cloud.POS
                                         lisvip = re.oResult.ToStringEx().ToObject<List<vip_infoResult>>();
                                     }
 
+                                    if (lisvip != null && lisvip.Count > 0)
+                                    {
                                     pos_gift pos = new pos_gift();
                                     pos.softid = SysPara.softid;
                                     pos.num = lisvip[0].vip_integral;
@@ -643,6 +645,7 @@ namespace MILELOR.Cloud.POS
                                                 }
                                             }
                                         }
+                                    }
                                     }
                                 }
                             }
