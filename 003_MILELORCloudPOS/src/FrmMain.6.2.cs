@@ -473,7 +473,6 @@ namespace MILELOR.Cloud.POS
             if (uItem.itemInfo.item_flag == "03")
             {
                 info.sale_prc = uItem.org_prc;
-                old_prc = uItem.org_prc;
             }
             decimal qty = GetMoreQty(uItem);
             SalePriceRet priceRet = BizPrice.GetSalePrice(info, uItem.unit_type, vipType, isIntegral, qty, vipInfo, uItem.EditPrice);
@@ -501,6 +500,10 @@ namespace MILELOR.Cloud.POS
                 if (l != xamount)
                 {
                     uItem.round_amt = xamount - l;
+                }
+                else
+                {
+                    uItem.round_amt = 0;
                 }
                 xamount = l;
             }
