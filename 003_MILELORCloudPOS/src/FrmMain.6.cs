@@ -407,7 +407,7 @@ namespace MILELOR.Cloud.POS
                     org_prc = itemInfo.big_saleprc <= 0 ? itemInfo.sale_prc * itemInfo.unit_factor : itemInfo.big_saleprc;
                     detail.vip_prc = itemInfo.big_vipprc;
                 }
-                detail.org_prc = userItem.org_prc;
+                detail.org_prc = org_prc;
                 #region 2026.1.13新增
                 if (userItem.itemInfo.item_flag=="03" && !string.IsNullOrWhiteSpace(fetch_sheetNo))
                 {
@@ -555,7 +555,7 @@ namespace MILELOR.Cloud.POS
                                 // bug-积分修正-20201114-end
                             }
                             //自计算
-                            integral_rate = UtilityHandler.ToDecimalRound(userItem.sale_amt / itemRate).Value;
+                            integral_rate = itemRate <= 0 ? decimal.Zero : UtilityHandler.ToDecimalRound(userItem.sale_amt / itemRate).Value;
                             //取绝对值
                             integral_rate = Math.Abs(itemRate <= 0 ? decimal.Zero : integral_rate);
                             string str2 = string.Format("商品ID：{0}，积分：{1}", userItem.itemInfo.item_id, integral_rate);
