@@ -263,32 +263,35 @@ namespace MILELOR.Cloud.POS
                                     {
                                         vipList = vipINfo.oResult.ToStringEx().ToObject<List<vip_infoResult>>();
                                     }
-                                    pos_gift posgift = new pos_gift();
-                                    posgift.softid = SysPara.softid;
-                                    // The points balance of the first returned member is sent.
-                                    posgift.num = vipList[0].vip_integral;
-                                    var GiftParam = JsonHelp.ToString(posgift);
-                                    // The request is encrypted with the first 8 characters of
-                                    // SysPara.Key and signed with the MD5 of the encrypted text.
-                                    // The key must be at least 8 characters long, or Substring
-                                    // throws.
-                                    var GiftParamSJM = IOEDString.Request(GiftParam, (SysPara.Key.Substring(0, 8)));
-                                    string GiftSign = GiftParamSJM.GetMD5();
-                                    Result GiftGoodResult = PosProxy.NetRequest(Condition.GetGift, GiftParamSJM, GiftSign, SysPara.Key);
-                                    if (GiftGoodResult.bResult)
+                                    if (vipList != null && vipList.Count > 0)
                                     {
-                                        var jsonObj = GiftGoodResult.oResult.ToStringEx().ToObject<Result>();
-                                        if (jsonObj.bResult)
+                                        pos_gift posgift = new pos_gift();
+                                        posgift.softid = SysPara.softid;
+                                        // The points balance of the first returned member is sent.
+                                        posgift.num = vipList[0].vip_integral;
+                                        var GiftParam = JsonHelp.ToString(posgift);
+                                        // The request is encrypted with the first 8 characters of
+                                        // SysPara.Key and signed with the MD5 of the encrypted text.
+                                        // The key must be at least 8 characters long, or Substring
+                                        // throws.
+                                        var GiftParamSJM = IOEDString.Request(GiftParam, (SysPara.Key.Substring(0, 8)));
+                                        string GiftSign = GiftParamSJM.GetMD5();
+                                        Result GiftGoodResult = PosProxy.NetRequest(Condition.GetGift, GiftParamSJM, GiftSign, SysPara.Key);
+                                        if (GiftGoodResult.bResult)
                                         {
-                                            List<pos_gift> oReslut = jsonObj.oResult.ToStringEx().ToObject<List<pos_gift>>();
-                                            if (oReslut != null && oReslut.Count > 0)
+                                            var jsonObj = GiftGoodResult.oResult.ToStringEx().ToObject<Result>();
+                                            if (jsonObj.bResult)
                                             {
-                                                // The exchange dialog opens only when the server
-                                                // offers at least one gift.
-                                                using (FrmSoreExchange ff = new FrmSoreExchange(vip_no))
+                                                List<pos_gift> oReslut = jsonObj.oResult.ToStringEx().ToObject<List<pos_gift>>();
+                                                if (oReslut != null && oReslut.Count > 0)
                                                 {
-                                                    ff.TopMost = true;
-                                                    ff.ShowDialog();
+                                                    // The exchange dialog opens only when the server
+                                                    // offers at least one gift.
+                                                    using (FrmSoreExchange ff = new FrmSoreExchange(vip_no))
+                                                    {
+                                                        ff.TopMost = true;
+                                                        ff.ShowDialog();
+                                                    }
                                                 }
                                             }
                                         }
@@ -363,6 +366,7 @@ namespace MILELOR.Cloud.POS
             catch (Exception ex)
             {
                 // Errors are shown and logged, not rethrown.
+                this.pnlItemDetail.Enabled = true;
                 this.lblMsg.Text = ex.Message;
                 Log.WriteLog(typeof(FrmMain), ex);
             }
@@ -455,11 +459,8 @@ namespace MILELOR.Cloud.POS
                         {
                             if (posIsMoreDiscount == "1")//不允许重复折扣
                             {
-                                // Changing disType here carries over to every later line in the
-                                // loop and is also the type handed back to the pay dialog. After
-                                // one already-discounted line, the rest of the pass is handled as
-                                // None.
-                                disType = DisType.None;
+                                // An already-discounted line is skipped; the other lines still
+                                // get the chosen discount type.
                                 continue;
                             }
 
