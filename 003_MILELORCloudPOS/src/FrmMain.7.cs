@@ -443,19 +443,19 @@ namespace MILELOR.Cloud.POS
                     dialogFrom(new FrmCaiYangWeiXin(), true);
                     break;
                 case ChildrenFrm.PanDian:
-                    FrmCheck frmCheck = new FrmCheck(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
+                    using (FrmCheck frmCheck = new FrmCheck(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key))
                     frmCheck.ShowDialog();
                     break;
                 case ChildrenFrm.Barcode:
-                    FrmPrintbarCode frmPrintbarCode = new FrmPrintbarCode(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
+                    using (FrmPrintbarCode frmPrintbarCode = new FrmPrintbarCode(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key))
                     frmPrintbarCode.ShowDialog();
                     break;
                 case ChildrenFrm.LabelCode:
-                    FrmPrintLab frmPrintLab = new FrmPrintLab(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
+                    using (FrmPrintLab frmPrintLab = new FrmPrintLab(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key))
                     frmPrintLab.ShowDialog();
                     break;
                 case ChildrenFrm.Weight:
-                    FrmEbDown ebDown = new FrmEbDown();
+                    using (FrmEbDown ebDown = new FrmEbDown())
                     ebDown.ShowDialog();
                     break;
                 case ChildrenFrm.DealOffQuery://查看交班
@@ -625,7 +625,7 @@ namespace MILELOR.Cloud.POS
                         {
                             objFrm.TopMost = true;
                             objFrm.AddOrderItem += AddOrderItem;
-                            if (objFrm.ShowDialog() == DialogResult.OK)
+                            if (objFrm.ShowDialog() == DialogResult.OK && isPickUpOrder)
                             {
                                 if (objFrm.isEdit)
                                 {
@@ -745,7 +745,7 @@ namespace MILELOR.Cloud.POS
                         {
                             break;
                         }
-                        FrmAdjustPrice objFrm = new FrmAdjustPrice();
+                        using (FrmAdjustPrice objFrm = new FrmAdjustPrice())
                         if (objFrm.ShowDialog() == DialogResult.OK)
                         {
                             // After a price change, the cache is cleared and the categories are
