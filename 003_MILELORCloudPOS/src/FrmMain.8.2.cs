@@ -528,23 +528,23 @@ namespace MILELOR.Cloud.POS
                     // This tool and the barcode and label tools receive the software id, operator,
                     // branch, trade as text and key directly. No permission is checked for them
                     // here.
-                    FrmCheck frmcheck = new FrmCheck(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
-                    frmcheck.ShowDialog();
+                    using (FrmCheck frmcheck = new FrmCheck(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key))
+                        frmcheck.ShowDialog();
                     break;
                 //条码
                 case ChildrenFrm.Barcode:
-                    FrmPrintbarCode frmprintbarcode = new FrmPrintbarCode(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
-                    frmprintbarcode.ShowDialog();
+                    using (FrmPrintbarCode frmprintbarcode = new FrmPrintbarCode(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key))
+                        frmprintbarcode.ShowDialog();
                     break;
                 //标签
                 case ChildrenFrm.LabelCode:
-                    FrmPrintLab frmprintlab = new FrmPrintLab(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
-                    frmprintlab.ShowDialog();
+                    using (FrmPrintLab frmprintlab = new FrmPrintLab(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key))
+                        frmprintlab.ShowDialog();
                     break;
                 //称重数据
                 case ChildrenFrm.Weight:
-                    FrmEbDown frmWeight = new FrmEbDown();
-                    frmWeight.ShowDialog();
+                    using (FrmEbDown frmWeight = new FrmEbDown())
+                        frmWeight.ShowDialog();
                     break;
                 //交班查询
                 case ChildrenFrm.DealOffQuery:
@@ -666,7 +666,7 @@ namespace MILELOR.Cloud.POS
                     {
                         frm.TopMost = true;
                         frm.AddOrderItem += AddOrderItem;
-                        if (frm.ShowDialog() == DialogResult.OK)
+                        if (frm.ShowDialog() == DialogResult.OK && isPickUpOrder)
                         {
                             // isEdit reopens the chosen order for editing: the mode goes back to
                             // 订货 and the order's number becomes ydSheetNo on screen. Otherwise the
@@ -785,7 +785,7 @@ namespace MILELOR.Cloud.POS
                     isAuth = AuthOper.Authorized("BB");
                     if (!isAuth)
                         break;
-                    FrmAdjustPrice frmaPrice = new FrmAdjustPrice();
+                    using (FrmAdjustPrice frmaPrice = new FrmAdjustPrice())
                     if (frmaPrice.ShowDialog() == DialogResult.OK)
                     {
                         // Same refresh as after a download, but without resetting the sale or
