@@ -409,6 +409,12 @@ namespace MILELOR.Cloud.POS
                                     if (price < lowPrc && lowPrc > 0)
                                     {
                                         MessageBoxEx.Show("不能低于最低售价", "", false);
+                                        if (!d.isdisCancel)
+                                        {
+                                            ((UserItem)ctrl).SpecType = "";
+                                            ((UserItem)ctrl).SpecialType = "";
+                                            ((UserItem)ctrl).EditPrice = sale_price;
+                                        }
                                         return;
                                     }
                                     if (!d.isdisCancel)
@@ -660,13 +666,13 @@ namespace MILELOR.Cloud.POS
                                     loginuser.sIsfast = "0";
                                     loginuser.sUserId = SysPara.operId;
                                     loginuser.sUserPwd = SysPara.Pwd;
-                                    lblNet.Text = "正在登录...";
+                                    SetNetText("正在登录...");
                                     LoginUserResult rturnValue = bizoper.LoginSvr(loginuser);
                                     if (rturnValue.bResult)
                                     {
                                         SysPara.Net = true;
                                         SysPara.Key = rturnValue.sKey;
-                                        lblNet.Text = "联网";
+                                        SetNetText("联网");
 
                                         // Data is synced only when a login follows an actual loss
                                         // of connection, not on the first login.
@@ -676,7 +682,7 @@ namespace MILELOR.Cloud.POS
                                     }
                                     else
                                     {
-                                        lblNet.Text = "联网,未登录";
+                                        SetNetText("联网,未登录");
                                         SysPara.Net = false;
                                         ShowHideBntConNet();
                                         oldNet = NetState.NoLogin;
@@ -686,7 +692,7 @@ namespace MILELOR.Cloud.POS
                             else
                             {
                                 SysPara.Net = true;
-                                lblNet.Text = "联网";
+                                SetNetText("联网");
                                 // With a valid key, any return to Normal from another state
                                 // triggers a background sync.
                                 if (oldNet != NetState.Normal)
@@ -698,7 +704,7 @@ namespace MILELOR.Cloud.POS
                     else
                     {
                         SysPara.Net = false;
-                        lblNet.Text = "断网";
+                        SetNetText("断网");
                         // ShowHideBntConNet toggles the button. It is called when entering NoLogin
                         // and again when leaving NoLogin for Lost, so the manual-connect button is
                         // visible only in the NoLogin state.
@@ -773,6 +779,12 @@ namespace MILELOR.Cloud.POS
                 else bntConNet.Visible = false;
             }
                 ));
+        }
+
+        private void SetNetText(string text)
+        {
+            if (lblNet.InvokeRequired) lblNet.Invoke(new ThreadStart(() => lblNet.Text = text));
+            else lblNet.Text = text;
         }
         #endregion
         /// <summary>
