@@ -126,7 +126,7 @@ namespace MILELOR.Cloud.POS
         private void btnPageUp_MouseDown(object sender, MouseEventArgs e)
         {
             paneLineType = "up";
-            tmrPageNextUp.Enabled = false;
+            tmrPageNextUp.Enabled = true;
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace MILELOR.Cloud.POS
         private void btnPageNext_MouseDown(object sender, MouseEventArgs e)
         {
             paneLineType = "next";
-            tmrPageNextUp.Enabled = false;
+            tmrPageNextUp.Enabled = true;
         }
 
         /// <summary>
@@ -281,11 +281,13 @@ namespace MILELOR.Cloud.POS
             var item = GetCheckedSaleItem();
             if (item == null) return;
 
-            var frmRemark = new FrmRemark(item.item_memo);
+            string str;
+            using (var frmRemark = new FrmRemark(item.item_memo))
+            {
+                if (frmRemark.ShowDialog() != DialogResult.OK) return;
 
-            if (frmRemark.ShowDialog() != DialogResult.OK) return;
-
-            var str = frmRemark.strReMark;
+                str = frmRemark.strReMark;
+            }
             // An empty or null remark clears the memo to an empty string.
             if (string.IsNullOrEmpty(str))
             {
@@ -357,8 +359,10 @@ namespace MILELOR.Cloud.POS
         /// <param name="e"></param>
         private void lblUpdata_Click(object sender, EventArgs e)
         {
-            var frmUpdata = new FrmUnUpData();
-            frmUpdata.ShowDialog();
+            using (var frmUpdata = new FrmUnUpData())
+            {
+                frmUpdata.ShowDialog();
+            }
 
         }
 
@@ -644,8 +648,8 @@ namespace MILELOR.Cloud.POS
                         {
                             MessageBoxEx.Show(this, "零售特价打包不允许赠送！", "");
                             // A special-price pack stops the loop at once. Lines handled earlier
-                            // in this loop keep their zero price, and StatisTotal is not reached.
-                            return;
+                            // in this loop keep their zero price, and the totals are recalculated.
+                            break;
                         }
                         p.sale_prc = 0;
                         p.sale_amt = 0;
@@ -757,14 +761,17 @@ namespace MILELOR.Cloud.POS
             // The practice-mode watermark is drawn only while exercise payment is on.
             if (!SysPara.IsExercisePay) return;
             string str = "练习收银";
-            Font font = new Font("宋体", 23f);
-            float width = (float)(e.Graphics.MeasureString(str, font).Width);
-            float height = (float)(e.Graphics.MeasureString(str, font).Height);
-            Pen pen = new Pen(new SolidBrush(Color.FromArgb(50, 50, 50)), 1.0f);
-            // The text is centred horizontally at the panel bottom, with the frame 2 pixels above
-            // it.
-            e.Graphics.DrawRectangle(pen, new Rectangle(((pnlSaleDetail.Width - width) / 2).ToIntEx(), (pnlSaleDetail.Height - height - 2).ToIntEx(), width.ToIntEx(), height.ToIntEx()));
-            e.Graphics.DrawString(str, font, new SolidBrush(Color.FromArgb(50, 50, 50)), new PointF((pnlSaleDetail.Width - width) / 2, pnlSaleDetail.Height - height));
+            using (Font font = new Font("宋体", 23f))
+            using (Pen pen = new Pen(Color.FromArgb(50, 50, 50), 1.0f))
+            using (SolidBrush brush = new SolidBrush(Color.FromArgb(50, 50, 50)))
+            {
+                float width = (float)(e.Graphics.MeasureString(str, font).Width);
+                float height = (float)(e.Graphics.MeasureString(str, font).Height);
+                // The text is centred horizontally at the panel bottom, with the frame 2 pixels above
+                // it.
+                e.Graphics.DrawRectangle(pen, new Rectangle(((pnlSaleDetail.Width - width) / 2).ToIntEx(), (pnlSaleDetail.Height - height - 2).ToIntEx(), width.ToIntEx(), height.ToIntEx()));
+                e.Graphics.DrawString(str, font, brush, new PointF((pnlSaleDetail.Width - width) / 2, pnlSaleDetail.Height - height));
+            }
 
         }
 
