@@ -19,6 +19,8 @@ namespace MILELOR.Cloud.POS
 				return true;
 			}
 			bool flag;
+			string oldNetText = this.lblNet.Text;
+			bool oldLostNet = SysPara.LostNet;
 			try
 			{
 				bool key = RunTimeout.RunTaskWithTimeout<bool>(new Func<bool>(this.TestBussNet), SysPara.LostNetTimeout);
@@ -61,6 +63,11 @@ namespace MILELOR.Cloud.POS
 								this.bntConNet_Click(null, null);
 							}
 						}
+						else
+						{
+							flag = false;
+							return flag;
+						}
 					}
 					else
 					{
@@ -79,6 +86,11 @@ namespace MILELOR.Cloud.POS
 			{
 				var exception = ex;
 				Log.Error(exception);
+				if (this.lblNet.Text == "正在登录...")
+				{
+					this.lblNet.Text = oldNetText;
+					SysPara.LostNet = oldLostNet;
+				}
 				flag = false;
 			}
 			return flag;
