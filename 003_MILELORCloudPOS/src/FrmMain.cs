@@ -136,7 +136,7 @@ namespace MILELOR.Cloud.POS
             vLastInputInfo.cbSize = Marshal.SizeOf(vLastInputInfo);
             if (!GetLastInputInfo(ref vLastInputInfo)) return 0;
             else
-                return Environment.TickCount - (long)vLastInputInfo.dwTime;
+                return unchecked((uint)Environment.TickCount - (uint)vLastInputInfo.dwTime);
         }
 
         /// <summary>
