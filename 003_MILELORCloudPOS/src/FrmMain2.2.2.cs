@@ -82,7 +82,7 @@ namespace MILELOR.Cloud.POS
                         return;
                     }
                     //判断调价零售价不能小于进价
-                    Result result = BizPrice.SalePriceLessInPrice(itemInfo.item_id, itemInfo.unit_type == "B" ? itemInfo.big_inprc : itemInfo.in_prc, unitType, salePriceRet, decAmt);
+                    Result result = BizPrice.SalePriceLessInPrice(itemInfo.item_id, unitType == "B" ? itemInfo.big_inprc : itemInfo.in_prc, unitType, salePriceRet, decAmt);
                     // A price below cost blocks only normal items ("00"). For other flags the
                     // result is ignored here.
                     if (!result.bResult && itemInfo.item_flag == "00")//非称重商品低于进价
