@@ -139,25 +139,27 @@ namespace MILELOR.Cloud.POS
                     // leaves without logging and without setting isConcel.
                     if (itemInfo.item_flag == "01" && softName != "无电子秤_none" && itemInfo.unit_type == "A" && itemInfo.itemcs_flag != "1")//判断商品是否是计量商品
                     {
-                        FrmScaleItem myscalgeitem = new FrmScaleItem(itemInfo, salePriceRet.Price.Value);
-                        DialogResult Dr = myscalgeitem.ShowDialog();
-                        if (Dr == DialogResult.OK)
+                        using (FrmScaleItem myscalgeitem = new FrmScaleItem(itemInfo, salePriceRet.Price.Value))
                         {
-                            dbbillAmt = myscalgeitem.deAmt;
-                            itemInfo.item_qty = myscalgeitem.deckg;
-                            itemInfo.org_prc = myscalgeitem.deAmt;
-                            if (eleIsDouPrice == "1")
+                            DialogResult Dr = myscalgeitem.ShowDialog();
+                            if (Dr == DialogResult.OK)
                             {
-                                // Double pricing multiplies the weighed amount by 2, e.g. deAmt
-                                // 12.40 becomes 24.80.
-                                dbbillAmt = dbbillAmt * 2;
+                                dbbillAmt = myscalgeitem.deAmt;
+                                itemInfo.item_qty = myscalgeitem.deckg;
+                                itemInfo.org_prc = myscalgeitem.deAmt;
+                                if (eleIsDouPrice == "1")
+                                {
+                                    // Double pricing multiplies the weighed amount by 2, e.g. deAmt
+                                    // 12.40 becomes 24.80.
+                                    dbbillAmt = dbbillAmt * 2;
+                                }
+                                //处理称接口大华ACS-A已经大华PBX-OS2系列自动称重获取数量问题
+                                if ((softName.Equals("大华ACS-A") || softName.Equals("PBX-OS2系列")) && !wList.Keys.Contains(flowId))
+                                    wList.Add(flowId, myscalgeitem.deckg);
                             }
-                            //处理称接口大华ACS-A已经大华PBX-OS2系列自动称重获取数量问题
-                            if ((softName.Equals("大华ACS-A") || softName.Equals("PBX-OS2系列")) && !wList.Keys.Contains(flowId))
-                                wList.Add(flowId, myscalgeitem.deckg);
+                            else
+                                return;
                         }
-                        else
-                            return;
                     }
                 }
 
@@ -488,23 +490,25 @@ namespace MILELOR.Cloud.POS
                     // configured and the item is not a combo detail.
                     if (itemInfo.item_flag == "01" && softName != "无电子秤_none" && itemInfo.unit_type == "A" && itemInfo.itemcs_flag != "1")//判断商品是否是计量商品
                     {
-                        FrmScaleItem myscalgeitem = new FrmScaleItem(itemInfo, salePriceRet.Price.Value);
-                        DialogResult Dr = myscalgeitem.ShowDialog();
-                        if (Dr == DialogResult.OK)
+                        using (FrmScaleItem myscalgeitem = new FrmScaleItem(itemInfo, salePriceRet.Price.Value))
                         {
-                            dbbillAmt = myscalgeitem.deAmt;
-                            itemInfo.item_qty = myscalgeitem.deckg;
-                            itemInfo.org_prc = myscalgeitem.deAmt;
-                            if (eleIsDouPrice == "1")
+                            DialogResult Dr = myscalgeitem.ShowDialog();
+                            if (Dr == DialogResult.OK)
                             {
-                                dbbillAmt = dbbillAmt * 2;
+                                dbbillAmt = myscalgeitem.deAmt;
+                                itemInfo.item_qty = myscalgeitem.deckg;
+                                itemInfo.org_prc = myscalgeitem.deAmt;
+                                if (eleIsDouPrice == "1")
+                                {
+                                    dbbillAmt = dbbillAmt * 2;
+                                }
+                                //处理称接口大华ACS-A已经大华PBX-OS2系列自动称重获取数量问题
+                                if ((softName.Equals("大华ACS-A") || softName.Equals("PBX-OS2系列")) && !wList.Keys.Contains(flowId))
+                                    wList.Add(flowId, myscalgeitem.deckg);
                             }
-                            //处理称接口大华ACS-A已经大华PBX-OS2系列自动称重获取数量问题
-                            if ((softName.Equals("大华ACS-A") || softName.Equals("PBX-OS2系列")) && !wList.Keys.Contains(flowId))
-                                wList.Add(flowId, myscalgeitem.deckg);
+                            else
+                                return;
                         }
-                        else
-                            return;
                     }
                 }
 
@@ -519,23 +523,25 @@ namespace MILELOR.Cloud.POS
                 }
                 else if (itemInfo.item_flag == "03" && itemInfo.itemcs_flag != "1")//手工码
                 {
-                    FrmItemEdit _frmItemEdit = new FrmItemEdit(OperType.hwUpdatePrc, itemInfo, unitType);
-                    _frmItemEdit.Location = new Point(this.Width / 2 - _frmItemEdit.Width / 2, this.Height / 2 - _frmItemEdit.Height / 2);
-                    _frmItemEdit.StartPosition = FormStartPosition.Manual;
-                    _frmItemEdit.Text = "输入价格";
-                    // Only DialogResult.Yes accepts the typed price. It is then priced again
-                    // through GetSalePrice with vipData.
-                    if (_frmItemEdit.ShowDialog() == DialogResult.Yes)
+                    using (FrmItemEdit _frmItemEdit = new FrmItemEdit(OperType.hwUpdatePrc, itemInfo, unitType))
                     {
-                        decimal price = _frmItemEdit.Result;
-                        itemInfo.org_prc = price;
-                        itemInfo.sale_prc = itemInfo.big_saleprc = itemInfo.org_prc;
-                        dbprice = BizPrice.GetSalePrice(itemInfo, unitType, this.vipData).Price.ToDecimal();
-                        dbbillAmt = dbprice * itemInfo.item_qty;
-                    }
-                    else
-                    {
-                        return;
+                        _frmItemEdit.Location = new Point(this.Width / 2 - _frmItemEdit.Width / 2, this.Height / 2 - _frmItemEdit.Height / 2);
+                        _frmItemEdit.StartPosition = FormStartPosition.Manual;
+                        _frmItemEdit.Text = "输入价格";
+                        // Only DialogResult.Yes accepts the typed price. It is then priced again
+                        // through GetSalePrice with vipData.
+                        if (_frmItemEdit.ShowDialog() == DialogResult.Yes)
+                        {
+                            decimal price = _frmItemEdit.Result;
+                            itemInfo.org_prc = price;
+                            itemInfo.sale_prc = itemInfo.big_saleprc = itemInfo.org_prc;
+                            dbprice = BizPrice.GetSalePrice(itemInfo, unitType, this.vipData).Price.ToDecimal();
+                            dbbillAmt = dbprice * itemInfo.item_qty;
+                        }
+                        else
+                        {
+                            return;
+                        }
                     }
 
                 }
