@@ -613,7 +613,7 @@ namespace MILELOR.Cloud.POS
                     }
                 }
             }
-            else if ((item.unit_type == "B" || item.itemcs_flag == "1" || item.item_flag == "03" || item.item_id == 0) && sellWay != SellWay.RetSale)
+            else if (!(item.unit_type == "B" || item.itemcs_flag == "1" || item.item_flag == "03" || item.item_id == 0) && sellWay != SellWay.RetSale)
             {
                 decimal specGroupQty = GetMoreQty(item);
                 // If the multi-piece price does not apply to the grouped quantity, the lines are
