@@ -173,6 +173,7 @@ namespace MILELOR.Cloud.POS
                             bool flag = AuthOper.Authorized("AN");
                             if (!flag)
                             {
+                                this.Cursor = Cursors.Default;
                                 return;
                             }
                             var item_info = (bi_item)this.dgvSaleDetail.SelectedRows[0].Cells["bi_item"].Value;
