@@ -265,9 +265,9 @@ namespace MILELOR.Cloud.POS
                 return;
             DataGridViewStyleEx gridSty = new DataGridViewStyleEx();
 
-            // Only the first row's height is stored and stands for every row, so the grid must
-            // hold at least one row whenever this runs.
-            gridSty.RowHeight = this.dgvSaleDetail.Rows[0].Height;
+            // Only the first row's height is stored and stands for every row. With no rows the
+            // row template height is stored instead.
+            gridSty.RowHeight = this.dgvSaleDetail.Rows.Count > 0 ? this.dgvSaleDetail.Rows[0].Height : this.dgvSaleDetail.RowTemplate.Height;
             gridSty.DataGridViewColumns = new List<DataGridViewColumnEx>();
 
             string[] ignoreCols = new string[]{                 
@@ -358,14 +358,18 @@ namespace MILELOR.Cloud.POS
         private void btnHelp_Click(object sender, EventArgs e)
         {
             isListen = false;
-            FrmHelper frm = new FrmHelper();
-            frm.ShowDialog();
+            using (FrmHelper frm = new FrmHelper())
+            {
+                frm.ShowDialog();
+            }
         }
 
         private void lblUpdata_Click(object sender, EventArgs e)
         {
-            FrmUnUpData un = new FrmUnUpData();
-            un.ShowDialog();
+            using (FrmUnUpData un = new FrmUnUpData())
+            {
+                un.ShowDialog();
+            }
         }
 
         private void txtBarcode_KeyPress(object sender, KeyPressEventArgs e)
