@@ -202,9 +202,9 @@ namespace MILELOR.Cloud.POS
             // or order change made during the load would save a half-applied layout.
             if (!isSaveGridStyle) return;
             DataGridViewStyleEx gridEx = new DataGridViewStyleEx();
-            // The row height is read from the first row, so this throws when the grid has no rows.
-            // The caller's catch then handles it.
-            gridEx.RowHeight = this.dgvSaleDetail.Rows[0].Height;
+            // The row height is read from the first row, or from the row template when the grid
+            // has no rows.
+            gridEx.RowHeight = this.dgvSaleDetail.Rows.Count > 0 ? this.dgvSaleDetail.Rows[0].Height : this.dgvSaleDetail.RowTemplate.Height;
             gridEx.DataGridViewColumns = new List<DataGridViewColumnEx>();
             for (int i = 0; i < this.dgvSaleDetail.Columns.Count; i++)
             {
@@ -388,7 +388,7 @@ namespace MILELOR.Cloud.POS
                 }
                 catch (Exception ex)
                 {
-                    Log.WriteLog(typeof(FrmMain), ex);
+                    Log.WriteLog(typeof(FrmMain2), ex);
                 }
             }
         }
@@ -556,11 +556,11 @@ namespace MILELOR.Cloud.POS
                         {
                             bi_item item = (bi_item)row.Cells["bi_item"].Value;
                             // Authorization is checked for each selected row. A refusal aborts the
-                            // rest of the rows, and StatisTotal is then skipped.
+                            // rest of the rows, and StatisTotal then runs for the rows already done.
                             bool b = Pub.AuthOper.Authorized("AE");
                             if (!b)
                             {
-                                return;
+                                break;
                             }
 
                             // The price is compared as a formatted string with the zero price
@@ -572,7 +572,7 @@ namespace MILELOR.Cloud.POS
                                 if (item.itemcs_flag == "1")
                                 {
                                     MessageBoxEx.Show(this, "零售特价打包不允许赠送！");
-                                    return;
+                                    break;
                                 }
                                 row.Cells["item_name"].Value = "[赠送]" + item.item_name;
                                 row.Cells["memo"].Value = "[赠送]" + item.sale_memo;
