@@ -54,11 +54,9 @@ namespace MILELOR.Cloud.POS
                             //满足条件的销售件数
                             decimal Req_Num = listItem.Where(t => (String.IsNullOrEmpty(t.Cells["is_MasterGive"].Value.ToStringEx()) && (String.IsNullOrEmpty(t.Cells[cs_spec_type].Value.ToStringEx()) || t.Cells[cs_spec_type].Value.ToStringEx() == "AS" || t.Cells[cs_spec_type].Value.ToStringEx() == "20")
                                 && String.IsNullOrEmpty(t.Cells["is_Give"].Value.ToStringEx()) && ((bi_item)(t.Cells["bi_item"].Value)).item_id == itemGive.item_id)).Sum(t => t.Cells[cs_item_qty].Value.ToDecimal());
-                            // Below the threshold nothing is given. A moreValue of zero passes
-                            // this test and the divisions below throw. The catch at the end logs
-                            // it, the remaining promotions are not applied, and totals are not
-                            // recomputed.
-                            if (Req_Num < itemGive.moreValue) { continue; }
+                            // Below the threshold nothing is given. A moreValue of zero is also
+                            // skipped, since the divisions below need a nonzero threshold.
+                            if (Req_Num < itemGive.moreValue || itemGive.moreValue == 0) { continue; }
                             //已贈送的數量
                             decimal Give_Num = listItem.Where(t => (String.IsNullOrEmpty(t.Cells["is_MasterGive"].Value.ToStringEx()) && (String.IsNullOrEmpty(t.Cells[cs_spec_type].Value.ToStringEx()) || t.Cells[cs_spec_type].Value.ToStringEx() == "AS" || t.Cells[cs_spec_type].Value.ToStringEx() == "20")
                                 && (String.IsNullOrEmpty(t.Cells["is_Give"].Value.ToStringEx()) && ((bi_item)(t.Cells["bi_item"].Value)).item_id == itemGive.give_Itemid && ((bi_item)(t.Cells["bi_item"].Value)).unit_type == "A")
@@ -137,9 +135,10 @@ namespace MILELOR.Cloud.POS
                                 List<DataGridViewRow> gift = listItem.Where(t => (String.IsNullOrEmpty(t.Cells["is_MasterGive"].Value.ToStringEx()) && (String.IsNullOrEmpty(t.Cells[cs_spec_type].Value.ToStringEx()) || t.Cells[cs_spec_type].Value.ToStringEx() == "AS" || t.Cells[cs_spec_type].Value.ToStringEx() == "20")
                                     && String.IsNullOrEmpty(t.Cells["is_Give"].Value.ToStringEx()) && ((bi_item)(t.Cells["bi_item"].Value)).item_id == itemGive.item_id)).OrderBy(t => t.Cells[cs_sale_amt].Value.ToDecimal()).ToList();
                                 // If gift is empty the loop below does not run and nothing
-                                // changes. Trigger amounts summing to zero, or a line quantity of
-                                // zero, make the divisions throw.
+                                // changes. Trigger amounts summing to zero skip the promotion; a
+                                // line quantity of zero makes the division throw.
                                 decimal allsale_amt = gift.Sum(t => t.Cells[cs_sale_amt].Value.ToDecimal());
+                                if (allsale_amt == 0) continue;
                                 decimal round_amt = 0;
                                 for (int i = 0; i < gift.Count; i++)
                                 {
@@ -179,7 +178,7 @@ namespace MILELOR.Cloud.POS
                             decimal Req_Num = listItem.Where(t => (String.IsNullOrEmpty(t.Cells["is_MasterGive"].Value.ToStringEx()) && (String.IsNullOrEmpty(t.Cells[cs_spec_type].Value.ToStringEx()) || t.Cells[cs_spec_type].Value.ToStringEx() == "AS" || t.Cells[cs_spec_type].Value.ToStringEx() == "20")
                                 && String.IsNullOrEmpty(t.Cells["is_Give"].Value.ToStringEx())
                                 && ((bi_item)(t.Cells["bi_item"].Value)).cls_no == itemGive.clsbrand_no)).Sum(t => t.Cells[cs_item_qty].Value.ToDecimal());
-                            if (Req_Num < itemGive.moreValue) { continue; }
+                            if (Req_Num < itemGive.moreValue || itemGive.moreValue == 0) { continue; }
                             // This counts free-item lines that are also in the trigger class, so
                             // it is zero unless the free item belongs to the class. These units
                             // are part of Req_Num, so the difference below is never negative.
@@ -236,6 +235,7 @@ namespace MILELOR.Cloud.POS
                                 // that absorbs the rounding has the highest unit price, not
                                 // necessarily the largest amount.
                                 decimal allsale_amt = gift.Sum(t => t.Cells[cs_sale_amt].Value.ToDecimal());
+                                if (allsale_amt == 0) continue;
                                 decimal round_amt = 0;
                                 for (int i = 0; i < gift.Count; i++)
                                 {
@@ -261,7 +261,7 @@ namespace MILELOR.Cloud.POS
                             decimal Req_Num = listItem.Where(t => (String.IsNullOrEmpty(t.Cells["is_MasterGive"].Value.ToStringEx()) && (String.IsNullOrEmpty(t.Cells[cs_spec_type].Value.ToStringEx()) || t.Cells[cs_spec_type].Value.ToStringEx() == "AS" || t.Cells[cs_spec_type].Value.ToStringEx() == "20")
                                 && String.IsNullOrEmpty(t.Cells["is_Give"].Value.ToStringEx())
                                 && ((bi_item)(t.Cells["bi_item"].Value)).brand_no == itemGive.clsbrand_no)).Sum(t => t.Cells[cs_item_qty].Value.ToDecimal());
-                            if (Req_Num < itemGive.moreValue) { continue; }
+                            if (Req_Num < itemGive.moreValue || itemGive.moreValue == 0) { continue; }
                             // This counts free-item lines that are also of the trigger brand, so
                             // it is zero unless the free item has that brand. These units are part
                             // of Req_Num.
@@ -313,6 +313,7 @@ namespace MILELOR.Cloud.POS
                                 List<DataGridViewRow> gift = listItem.Where(t => (String.IsNullOrEmpty(t.Cells["is_MasterGive"].Value.ToStringEx()) && (String.IsNullOrEmpty(t.Cells[cs_spec_type].Value.ToStringEx()) || t.Cells[cs_spec_type].Value.ToStringEx() == "AS" || t.Cells[cs_spec_type].Value.ToStringEx() == "20")
                                     && String.IsNullOrEmpty(t.Cells["is_Give"].Value.ToStringEx()) && ((bi_item)(t.Cells["bi_item"].Value)).brand_no == itemGive.clsbrand_no)).OrderBy(t => t.Cells["sale_price"].Value.ToDecimal()).ToList();
                                 decimal allsale_amt = gift.Sum(t => t.Cells[cs_sale_amt].Value.ToDecimal());
+                                if (allsale_amt == 0) continue;
                                 decimal round_amt = 0;
                                 for (int i = 0; i < gift.Count; i++)
                                 {
