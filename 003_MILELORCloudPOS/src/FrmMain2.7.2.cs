@@ -197,9 +197,10 @@ namespace MILELOR.Cloud.POS
 
 
                                 // Total line amount over which the discount is spread. If it is
-                                // zero, the division below throws, and the catch only logs the
-                                // error.
+                                // zero, or a line has zero quantity, the promotion is skipped.
                                 decimal totalMoney = listMasterRate.Sum(t => UtilityHandler.ToDecimal(t.Cells["sale_amt"].Value));
+                                if (totalMoney == 0 || listMasterRate.Any(t => UtilityHandler.ToDecimal(t.Cells["item_qty"].Value) == 0))
+                                    continue;
                                 decimal preMoney = 0;
                                 for (int i = 0; i < listMasterRate.Count; i++)
                                 {
@@ -223,8 +224,7 @@ namespace MILELOR.Cloud.POS
                                     if (i == listMasterRate.Count - 1)
                                         money = totalMoney - preMoney - itemGive.give_amtqty * (masterRate / itemGive.moreValue);
 
-                                    // The new line amount is turned back into a unit price. A row
-                                    // with zero quantity throws here.
+                                    // The new line amount is turned back into a unit price.
                                     decimal price = UtilityHandler.ToDecimal(money) / UtilityHandler.ToDecimal(listMasterRate[i].Cells["item_qty"].Value);
                                     BizPrice.ChangePrice(dgvSaleDetail, listMasterRate[i].Index, price);
                                     //下单折价标记
@@ -377,11 +377,12 @@ namespace MILELOR.Cloud.POS
                                 // totalPreMoney, the sum of the line amounts.
                                 decimal totalMoney = listMasterRate.Sum(t => UtilityHandler.ToDecimal(t.Cells["sale_price"].Value));
                                 decimal totalPreMoney= listMasterRate.Sum(t=>UtilityHandler.ToDecimal(t.Cells["sale_amt"].Value));
+                                if (totalPreMoney == 0 || listMasterRate.Any(t => UtilityHandler.ToDecimal(t.Cells["item_qty"].Value) == 0))
+                                    continue;
                                 decimal preMoney = 0;
                                 for (int i = 0; i < listMasterRate.Count; i++)
                                 {
-                                    // Same proportional spread as the product rule. If
-                                    // totalPreMoney is zero, the division throws into the catch.
+                                    // Same proportional spread as the product rule.
                                     decimal money =
                                         UtilityHandler.ToDecimal(listMasterRate[i].Cells["sale_amt"].Value)
                                         -
@@ -544,6 +545,8 @@ namespace MILELOR.Cloud.POS
                                 // Not used in the spread. The spread is based on totalPreMoney.
                                 decimal totalMoney = listMasterRate.Sum(t => UtilityHandler.ToDecimal(t.Cells["sale_price"].Value));//原价累计额
                                 decimal totalPreMoney= listMasterRate.Sum(t=>UtilityHandler.ToDecimal(t.Cells["sale_amt"].Value));
+                                if (totalPreMoney == 0 || listMasterRate.Any(t => UtilityHandler.ToDecimal(t.Cells["item_qty"].Value) == 0))
+                                    continue;
                                 decimal preMoney = 0;
                                 for (int i = 0; i < listMasterRate.Count; i++)
                                 {
