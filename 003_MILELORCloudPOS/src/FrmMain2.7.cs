@@ -301,6 +301,7 @@ namespace MILELOR.Cloud.POS
                 }
                 // AutoCloseFrmTime is in seconds. Example: 5 gives 5000 ms.
                 timerShow.Interval = setupSet.setupOpSet.AutoCloseFrmTime * 1000;
+                timerShow.Tick -= t_Tick;
                 timerShow.Tick += t_Tick;
                 timerShow.Start();
             }
