@@ -341,7 +341,8 @@ namespace MILELOR.Cloud.POS
             }
             // AutoCloseFrmTime is in seconds.
             timerShow.Interval = SysPara.Instance.setupOpSet.AutoCloseFrmTime * 1000;
-            // Each call attaches another handler.
+            // The handler is detached first so only one stays attached.
+            timerShow.Tick -= t_Tick;
             timerShow.Tick += t_Tick;
             timerShow.Start();
         }
