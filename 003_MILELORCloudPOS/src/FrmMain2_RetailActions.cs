@@ -557,6 +557,10 @@ namespace MILELOR.Cloud.POS
                     {
                         dgvSaleDetail.Rows[curRow].Cells["round_amt"].Value = price - curPrice;
                     }
+                    else
+                    {
+                        dgvSaleDetail.Rows[curRow].Cells["round_amt"].Value = decimal.Zero;
+                    }
 
                     price = curPrice;
                 }
@@ -586,6 +590,10 @@ namespace MILELOR.Cloud.POS
                     if (curAmt != amt)
                     {
                         dgvSaleDetail.Rows[curRow].Cells["round_amt"].Value = amt - curAmt;
+                    }
+                    else
+                    {
+                        dgvSaleDetail.Rows[curRow].Cells["round_amt"].Value = decimal.Zero;
                     }
 
                     amt = curAmt;
@@ -770,6 +778,10 @@ namespace MILELOR.Cloud.POS
                 if (curAmt != amt)
                 {
                     r.Cells["round_amt"].Value = amt - curAmt;
+                }
+                else
+                {
+                    r.Cells["round_amt"].Value = decimal.Zero;
                 }
 
                 amt = curAmt;
