@@ -235,9 +235,10 @@ namespace MILELOR.Cloud.POS
             }
             catch (Exception ex)
             {
-                // An exception stops the remaining promotions and skips StatisTotal. Changes
-                // already made to lines stay in place.
+                // An exception stops the remaining promotions. Changes already made to lines
+                // stay in place, and totals are recomputed to match them.
                 Log.Error(ex);
+                StatisTotal();
             }
         }
 
