@@ -228,8 +228,10 @@ namespace MILELOR.Cloud.POS
             }
             catch (Exception ex)
             {
-                // Errors are only logged, so a partly loaded order can stay on screen.
+                // Errors are logged, reported and the partly loaded order is cleared.
                 Log.Error(ex);
+                MessageBoxEx.Show("提取单加载失败：" + ex.Message);
+                ResetSale();
             }
         }
 
