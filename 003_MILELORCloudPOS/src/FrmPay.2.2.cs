@@ -185,7 +185,7 @@ namespace MILELOR.Cloud.POS
                         // When the non-integral pay lines cover the whole real amount, no payment
                         // earns points, so every line's vip_integral is cleared rather than
                         // scaled.
-                        if (paytotal == master.real_amt)
+                        if (paytotal == master.real_amt || saleRate >= 1)
                         {
                             posdetail.vip_integral=0;
                         }
@@ -341,7 +341,13 @@ namespace MILELOR.Cloud.POS
                 // The exchange-return sheet is saved before the main sale, using its own detail
                 // and pay lists.
                 if (cMaster != null && !string.IsNullOrEmpty(cMaster.sheet_no))
+                {
                     r = bizSale.Add(cMaster, ChangeDetail, cpays, null,isSync,null);
+                    if (!r.bResult)
+                    {
+                        return r;
+                    }
+                }
                 r = bizSale.Add(master, SaleDetail, pays, DetailPC,isSync,posPayMentList);
                 if (!r.bResult)
                 {
@@ -443,7 +449,7 @@ namespace MILELOR.Cloud.POS
                             CloseWait(frmwait);
                             break;
                         }
-                        if ((DateTime.Now - dt).Seconds > 5000)//超过打印时间
+                        if ((DateTime.Now - dt).TotalMilliseconds > 5000)//超过打印时间
                         {
                             try
                             {
@@ -576,7 +582,7 @@ namespace MILELOR.Cloud.POS
                 // line with the sheet number instead of printing.
                 if (result.bResult)
                 {
-                    lblMsg.Text = "保存数据成功";
+                    this.BeginInvoke(new ThreadStart(() => { lblMsg.Text = "保存数据成功"; }));
                     bool isSucceed = false;
                     if (img != null)
                     {
@@ -623,7 +629,7 @@ namespace MILELOR.Cloud.POS
                 string errMsg = string.Empty;
                 if (result.bResult)
                 {
-                    lblMsg.Text = "保存数据成功";
+                    this.BeginInvoke(new ThreadStart(() => { lblMsg.Text = "保存数据成功"; }));
                     bool isSucceed = false;
                     // A print count of zero or less is stored back as 1, so the special receipt
                     // always prints at least once.
