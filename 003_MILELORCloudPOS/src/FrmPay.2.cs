@@ -29,6 +29,7 @@ namespace MILELOR.Cloud.POS
         {
             Result saveResult = new Result();
             saveResult.bResult = false;
+            bool saleSaved = false;
             try
             {
                 if (string.IsNullOrWhiteSpace(SheetNo))
@@ -314,13 +315,21 @@ namespace MILELOR.Cloud.POS
                 // For an exchange, the "C" return sheet is written before the sale itself, using
                 // the same isSync decision.
                 if (cMaster != null && !string.IsNullOrEmpty(cMaster.sheet_no))
+                {
                     saveResult = bizSale.Add(cMaster, ChangeDetail, cpays, null, isSync, null);
+                    if (!saveResult.bResult)
+                    {
+                        ShowSaveSaleResult(saveResult);
+                        return saveResult;
+                    }
+                }
                 saveResult = bizSale.Add(master, SaleDetail, pays, DetailPC, isSync, lsPmInfo);
                 ShowSaveSaleResult(saveResult);
                 if (!saveResult.bResult)
                 {
                     return saveResult;
                 }
+                saleSaved = true;
 
                 string invoinceQrCode = "";
                 if (isNotWriteInvoice)
@@ -384,7 +393,7 @@ namespace MILELOR.Cloud.POS
                             return;
                         }
 
-                        if ((DateTime.Now - now).Seconds > 5000)
+                        if ((DateTime.Now - now).TotalMilliseconds > 5000)
                         {
                             try
                             {
@@ -426,9 +435,13 @@ namespace MILELOR.Cloud.POS
             }
             catch (Exception ex)
             {
-                // Exceptions are only logged. The caller gets whatever saveResult held last, which
-                // is false if the failure came before any save call returned.
+                // Exceptions are logged. A failure before the sale is saved is returned as false;
+                // after that the caller gets the saved result.
                 Log.Error(ex);
+                if (!saleSaved)
+                {
+                    saveResult = new Result() { bResult = false, errMsg = ex.Message };
+                }
             }
             return saveResult;
         }
