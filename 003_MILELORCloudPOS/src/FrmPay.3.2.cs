@@ -279,25 +279,27 @@ namespace MILELOR.Cloud.POS
                     return;
                 }
                 payWay = "400";
-                FrmPayScan fp = new FrmPayScan("", "");
-                fp.payWay = payWay = "400";
-                fp.sheetNo = SheetNo;
-                fp.Payable = this.payable;
-                fp.payAmt = payAmt;
-                fp.SaleDetail = this.SaleDetail;
-                if (fp.ShowDialog() == DialogResult.OK)
+                using (FrmPayScan fp = new FrmPayScan("", ""))
                 {
-                    this.tmpPayable = fp.payAmt;
-                    payId = fp.payId;
-                    Pay(false);
-                    // After Pay, the method and payment id reset to cash so the next payment
-                    // starts clean.
-                    payWay = "100"; payId = string.Empty;
-                }
-                else
-                {
-                    payWay = "100";//为了当扫描没有成功时可以切换其它方式
-                    isListen = true;
+                    fp.payWay = payWay = "400";
+                    fp.sheetNo = SheetNo;
+                    fp.Payable = this.payable;
+                    fp.payAmt = payAmt;
+                    fp.SaleDetail = this.SaleDetail;
+                    if (fp.ShowDialog() == DialogResult.OK)
+                    {
+                        this.tmpPayable = fp.payAmt;
+                        payId = fp.payId;
+                        Pay(false);
+                        // After Pay, the method and payment id reset to cash so the next payment
+                        // starts clean.
+                        payWay = "100"; payId = string.Empty;
+                    }
+                    else
+                    {
+                        payWay = "100";//为了当扫描没有成功时可以切换其它方式
+                        isListen = true;
+                    }
                 }
             }
             catch (Exception ex)
@@ -340,27 +342,29 @@ namespace MILELOR.Cloud.POS
                     return;
                 }
                 payWay = "500";
-                FrmPayScan fp = new FrmPayScan("", "");
-                fp.payWay = payWay = "500";
-                fp.sheetNo = SheetNo;
-                fp.Payable = this.payable;
-                fp.payAmt = payAmt;
-                fp.SaleDetail = this.SaleDetail;
-                if (fp.ShowDialog() == DialogResult.OK)
+                using (FrmPayScan fp = new FrmPayScan("", ""))
                 {
-                    // With tx_pay set to "1", the scan dialog may change the payment way, and its
-                    // value is used for this payment.
-                    if (UtilityHandler.ToStringEx(BizSystem.GetValue("tx_pay", false)) == "1")
-                        payWay = fp.payWay;
-                    this.tmpPayable = fp.payAmt;
-                    payId = fp.payId;
-                    Pay(false);
-                    payWay = "100"; payId = string.Empty;
-                }
-                else
-                {
-                    payWay = "100";
-                    isListen = true;
+                    fp.payWay = payWay = "500";
+                    fp.sheetNo = SheetNo;
+                    fp.Payable = this.payable;
+                    fp.payAmt = payAmt;
+                    fp.SaleDetail = this.SaleDetail;
+                    if (fp.ShowDialog() == DialogResult.OK)
+                    {
+                        // With tx_pay set to "1", the scan dialog may change the payment way, and its
+                        // value is used for this payment.
+                        if (UtilityHandler.ToStringEx(BizSystem.GetValue("tx_pay", false)) == "1")
+                            payWay = fp.payWay;
+                        this.tmpPayable = fp.payAmt;
+                        payId = fp.payId;
+                        Pay(false);
+                        payWay = "100"; payId = string.Empty;
+                    }
+                    else
+                    {
+                        payWay = "100";
+                        isListen = true;
+                    }
                 }
             }
             catch (Exception ex)
@@ -690,32 +694,34 @@ namespace MILELOR.Cloud.POS
                     return;
                 }
                 payWay = "200";
-                FrmPayScan fp = new FrmPayScan(vip_no, vip_pass);
-                fp.payWay = payWay = "200";
-                fp.sheetNo = SheetNo;
-                // The scan dialog receives the payment lines already made and the member cards
-                // already used on this order.
-                fp.payDetail = GetPayDetails();
-                fp.Payable = this.payable;
-                fp.payAmt = payAmt;
-                fp.sellWay = sellWay;
-                fp.HadPayVipInfo = GetPayVipInfo();
-                if (fp.ShowDialog() == DialogResult.OK)
+                using (FrmPayScan fp = new FrmPayScan(vip_no, vip_pass))
                 {
-                    this.tmpPayable = fp.payAmt;
-                    payId = fp.payId;
-                    // isSync is cleared after a member payment, and the member number is kept in
-                    // vip_no_history.
-                    this.isSync = false;
-                    cardNo = fp.vip_no;
-                    this.vip_no_history = fp.vip_no;
-                    Pay(false);
-                    payWay = "100"; cardNo = string.Empty;
-                }
-                else
-                {
-                    cardNo = string.Empty; payWay = "100";
-                    isListen = true;
+                    fp.payWay = payWay = "200";
+                    fp.sheetNo = SheetNo;
+                    // The scan dialog receives the payment lines already made and the member cards
+                    // already used on this order.
+                    fp.payDetail = GetPayDetails();
+                    fp.Payable = this.payable;
+                    fp.payAmt = payAmt;
+                    fp.sellWay = sellWay;
+                    fp.HadPayVipInfo = GetPayVipInfo();
+                    if (fp.ShowDialog() == DialogResult.OK)
+                    {
+                        this.tmpPayable = fp.payAmt;
+                        payId = fp.payId;
+                        // isSync is cleared after a member payment, and the member number is kept in
+                        // vip_no_history.
+                        this.isSync = false;
+                        cardNo = fp.vip_no;
+                        this.vip_no_history = fp.vip_no;
+                        Pay(false);
+                        payWay = "100"; cardNo = string.Empty;
+                    }
+                    else
+                    {
+                        cardNo = string.Empty; payWay = "100";
+                        isListen = true;
+                    }
                 }
             }
             catch (Exception ex)
@@ -791,24 +797,26 @@ namespace MILELOR.Cloud.POS
                     return;
                 }
                 payWay = "300";
-                FrmPayScan fp = new FrmPayScan(vip_no, "");
-                fp.payWay = payWay = "300";
-                fp.sheetNo = SheetNo;
-                fp.Payable = this.payable;
-                fp.payAmt = payAmt;
-                fp.sellWay = sellWay;
-                if (fp.ShowDialog() == DialogResult.OK)
+                using (FrmPayScan fp = new FrmPayScan(vip_no, ""))
                 {
-                    this.tmpPayable = fp.payAmt;
-                    // For bank cards the scan dialog's payId is stored as cardNo, not payId.
-                    cardNo = fp.payId;
-                    Pay(false);
-                    payWay = "100"; cardNo = string.Empty;
-                }
-                else
-                {
-                    payWay = "100";
-                    isListen = true;
+                    fp.payWay = payWay = "300";
+                    fp.sheetNo = SheetNo;
+                    fp.Payable = this.payable;
+                    fp.payAmt = payAmt;
+                    fp.sellWay = sellWay;
+                    if (fp.ShowDialog() == DialogResult.OK)
+                    {
+                        this.tmpPayable = fp.payAmt;
+                        // For bank cards the scan dialog's payId is stored as cardNo, not payId.
+                        cardNo = fp.payId;
+                        Pay(false);
+                        payWay = "100"; cardNo = string.Empty;
+                    }
+                    else
+                    {
+                        payWay = "100";
+                        isListen = true;
+                    }
                 }
             }
             catch (Exception ex)
