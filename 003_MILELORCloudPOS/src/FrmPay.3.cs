@@ -68,7 +68,12 @@ namespace MILELOR.Cloud.POS
 
                 BizSale bizSale = new BizSale();
                 var vPayInfo = bizSale.GetVPayInfo(SysPara.softid, OrgSheetNo);//获取原订单威支付支付信息
-                if (vPayInfo == null) return;
+                if (vPayInfo == null)
+                {
+                    MessageBoxEx.Show(this, "未查询到原订单" + ShowName + "支付信息，转为现金！");
+                    ResetPayWayId();
+                    return;
+                }
 
                 //如果是在线使用威支付，则调用api退款接口
                 if (SysPara.vpay_lib == "1")
