@@ -55,8 +55,8 @@ namespace MILELOR.Cloud.POS
                 decimal slAmt;
                 slAmt = UtilityHandler.ToDecimal(lblDais.Text);
                 // When the amount due label is empty or not positive, the whole payable is used
-                // instead.
-                if (slAmt <= 0) slAmt = payable;
+                // instead, except on a return whose amount due is already negative.
+                if (slAmt <= 0 && !(sellWay == SellWay.退货 && slAmt < 0)) slAmt = payable;
                 payWay = "502";
                 #region 威支付退货
 
@@ -158,6 +158,7 @@ namespace MILELOR.Cloud.POS
                         {
                             tmpPayable = ft.payAmt;
                             this.payId = ft.payId;
+                            ft.Dispose();
                             this.Pay();
                             // Once Pay() has recorded the line, payWay and payId are reset to cash
                             // so the next payment does not inherit them.
@@ -171,6 +172,7 @@ namespace MILELOR.Cloud.POS
 
                             isCheckPosReceiptTimes = false;
 
+                            ft.Dispose();
                             // Listening is turned back on and the thread pauses for a second
                             // before the cashier goes on in cash.
                             isListen = true;
@@ -526,6 +528,12 @@ namespace MILELOR.Cloud.POS
                                 #endregion
                             }
                         }
+                        else
+                        {
+                            MessageBoxEx.Show(title + "退款失败,转为现金！", "", false);
+                            payWay = "100";
+                            payId = string.Empty;
+                        }
 
                         #endregion
 
@@ -651,7 +659,7 @@ namespace MILELOR.Cloud.POS
                     // A voucher that is not in retlist is one the form produced itself, and it is
                     // added only when the form returned one. Otherwise the matching retlist entry
                     // is recorded as used.
-                    if (retlist.Find(t => t.card_id == tokenNo) == null)
+                    if (retlist?.Find(t => t.card_id == tokenNo) == null)
                     {
                         if (frm.token != null)
                         {
@@ -674,6 +682,7 @@ namespace MILELOR.Cloud.POS
                     tokenNo = string.Empty;
                     isListen = true;
                 }
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -757,6 +766,7 @@ namespace MILELOR.Cloud.POS
                     }
                     isListen = true;
                 }
+                frm.Dispose();
             }
             catch (Exception ex)
             {
