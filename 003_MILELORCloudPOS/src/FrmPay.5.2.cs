@@ -296,7 +296,7 @@ namespace MILELOR.Cloud.POS
                 {
                     string tmpHotKey = ((Bntex)ctrl).HotKey;
                     string tmpPayName = ((Bntex)ctrl).Name;
-                    if (tmpPayName == "103")
+                    if (tmpPayName == "103" && tmpHotKey.ToUpper() == hotKey.ToUpper())
                         btnNoNumToken_Click(null, null);
                     else
                     {
@@ -378,26 +378,28 @@ namespace MILELOR.Cloud.POS
                     MessageBoxEx.Show(this, "无券号礼券支付，付款金额必须大于零！", "", false); return;
                 }
                 payWay = "103";
-                FrmNoNumToken frmToken = new FrmNoNumToken();
-                frmToken.orderAmt = orderAmt;
-                if (frmToken.ShowDialog() == DialogResult.OK)
+                using (FrmNoNumToken frmToken = new FrmNoNumToken())
                 {
-                    // Only the amount the dialog reports as usable is paid, which may be less than
-                    // the order amount.
-                    this.tmpPayable = frmToken.chgAmt;
-                    isSync = false;
-                    // No token number is recorded for this type, so the face value and the type
-                    // code are kept in payId instead.
-                    this.payId = "礼券面值:" + frmToken.tokenValue.ToStringEx() + " 礼券类型编号:" + frmToken.cpType;
-                    this.Pay(false);
-                    payWay = "100";
-                    this.payId = string.Empty;
-                }
-                else
-                {
-                    payWay = "100";
-                    cardNo = string.Empty; tokenNo = string.Empty;
-                    isListen = true;
+                    frmToken.orderAmt = orderAmt;
+                    if (frmToken.ShowDialog() == DialogResult.OK)
+                    {
+                        // Only the amount the dialog reports as usable is paid, which may be less than
+                        // the order amount.
+                        this.tmpPayable = frmToken.chgAmt;
+                        isSync = false;
+                        // No token number is recorded for this type, so the face value and the type
+                        // code are kept in payId instead.
+                        this.payId = "礼券面值:" + frmToken.tokenValue.ToStringEx() + " 礼券类型编号:" + frmToken.cpType;
+                        this.Pay(false);
+                        payWay = "100";
+                        this.payId = string.Empty;
+                    }
+                    else
+                    {
+                        payWay = "100";
+                        cardNo = string.Empty; tokenNo = string.Empty;
+                        isListen = true;
+                    }
                 }
             }
             catch (Exception ex)
