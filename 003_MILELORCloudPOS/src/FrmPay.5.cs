@@ -125,18 +125,24 @@ namespace MILELOR.Cloud.POS
                 vsalesPara.aVPayKey = vpayKey;
                 PayResultNew vtResult = payController.VCouponVerifyORCancel(vsalesPara, payInfo.bwPayVer);
 
-                // The token, card number, sync flag and token list below are set before ret_code
-                // is checked, so they change even when the verification fails.
+                // The token, card number, sync flag and token list below are set only when the
+                // verification succeeds.
                 if (vtResult != null)
                 {
-                    tokenNo = vtResult.pay_code;
-                    // The gateway returns cents, so 1234 comes back as 12.34 yuan for the payable
-                    // amount.
-                    dTmpPayable = Convert.ToDecimal(vtResult.pay_amt) / 100;
-                    cardNo = tokenNo;
-                    isSync = false;
-                    //添加会员需要的信息
-                    checkTokenList.Add(retlist.Find(t => t.card_id == tokenNo));
+                    bool vtOk = (vtResult.ret_code == "1" && vtResult.pay_status == 11) || vtResult.ret_code == "2";
+                    if (vtOk)
+                    {
+                        tokenNo = vtResult.pay_code;
+                        // The gateway returns cents, so 1234 comes back as 12.34 yuan for the payable
+                        // amount.
+                        dTmpPayable = Convert.ToDecimal(vtResult.pay_amt) / 100;
+                        cardNo = tokenNo;
+                        isSync = false;
+                        //添加会员需要的信息
+                        var checkToken = retlist.Find(t => t.card_id == tokenNo);
+                        if (checkToken != null)
+                            checkTokenList.Add(checkToken);
+                    }
                     sPayId = "抖音券面值:" + dTmpPayable.ToStringEx();
                     string spayName = "抖音券核销";
                     // Only ret_code "1" with pay_status 11 records a vpay sheet row. Any other
