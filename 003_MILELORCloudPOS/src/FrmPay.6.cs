@@ -200,7 +200,7 @@ namespace MILELOR.Cloud.POS
                 vpayParam.payinfo = "抖音券核销收款:" + vpayAmt + "元";
                 vpayParam.disct_memo = "";
                 vpayParam.vip_no = vip_no;
-                vpayParam.vip_info = vipInfo == null && string.IsNullOrEmpty(vip_no) ? "" : "会员姓名:" + vipInfo.vip_name + "  会员卡号:" + vipInfo.vip_no;
+                vpayParam.vip_info = vipInfo == null ? "" : "会员姓名:" + vipInfo.vip_name + "  会员卡号:" + vipInfo.vip_no;
 
                 // The key is blanked only for the debug log. It must be restored before the call,
                 // or the request goes out with no key.
