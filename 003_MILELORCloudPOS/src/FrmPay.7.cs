@@ -653,7 +653,7 @@ namespace MILELOR.Cloud.POS
                 string[] arr = UtilityHandler.ToStringEx(eAmt).Split('.');
                 decimal dTNum = 0M;
                 if (arr.Length == 2 && UtilityHandler.ToIntEx(arr[1]) > 0)
-                    dTNum = UtilityHandler.ToDecimal("0." + UtilityHandler.ToIntEx(arr[1]).ToString());
+                    dTNum = UtilityHandler.ToDecimal("0." + arr[1]);
 
                 //暂存+返利 > 支付金额  启动 返利支付界面  2018.12.3 防止支付金额带角分的问题
                 if (setChange == "0" ||
