@@ -415,12 +415,12 @@ namespace MILELOR.Cloud.POS
 
                 string vPayChgAmt = BizSystem.GetValue(SysIds.posVipHasZCnotUp, false);
                 // xqchgAmt is the fractional part of the amount: for the text "12.35" the digits
-                // "35" are read as 35, giving 0.35. It stays 0 when there is no fraction.
+                // "35" follow "0.", giving 0.35. It stays 0 when there is no fraction.
                 String[] cleft = payMoney.ToStringEx().Split('.');
                 decimal xqchgAmt = 0;
                 if (cleft.Length == 2 && cleft[1].ToIntEx() > 0)
                 {
-                    xqchgAmt = ("0." + cleft[1].ToIntEx()).ToDecimal();
+                    xqchgAmt = ("0." + cleft[1]).ToDecimal();
                 }
 
                 // With setting "0" the held-change dialog always opens. With "1" it opens only
