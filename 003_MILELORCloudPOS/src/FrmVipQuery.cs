@@ -75,7 +75,7 @@ namespace MILELOR.Cloud.POS
         {
             try
             {
-                query = true;
+                query = false;
                 MILELOR.Cloud.POS.BLL.BizVipInfo bizvip = new MILELOR.Cloud.POS.BLL.BizVipInfo();
                 SechParam sche = new SechParam();
                 // The card/phone box takes precedence. The name box is used only when the
@@ -95,8 +95,11 @@ namespace MILELOR.Cloud.POS
                 // null list is reported as "no data" below.
                 listobj = MILELOR.Utility.JsonHelp.ToObject<List<vip_infoResult>>(MILELOR.Utility.UtilityHandler.ToStringEx(reslt.oResult));
                 // Re-enables the button that btnQuery_Click disabled before starting the threads.
-                btnQuery.Enabled = true;
-                ClerVipInfo();
+                this.Invoke(new ThreadStart(() =>
+                {
+                    btnQuery.Enabled = true;
+                    ClerVipInfo();
+                }));
                 if (reslt.bResult && listobj != null && listobj.Count > 0)
                 {
                     // QueryVip runs on a worker thread, so grid rows must be added through Invoke
@@ -115,11 +118,11 @@ namespace MILELOR.Cloud.POS
                             dgvViplist["colVipTel", dgvViplist.Rows.Count - 1].Value = obj.vip_tel;
                         }
 
+                        // Shows details for the row the grid has selected after filling, using the
+                        // card number in its colVipNo cell.
+                        string strvipno = MILELOR.Utility.UtilityHandler.ToStringEx(dgvViplist["colVipNo", dgvViplist.SelectedRows[0].Index].Value);
+                        SelecVipItem(strvipno);
                     }));
-                    // Shows details for the row the grid has selected after filling, using the
-                    // card number in its colVipNo cell.
-                    string strvipno = MILELOR.Utility.UtilityHandler.ToStringEx(dgvViplist["colVipNo", dgvViplist.SelectedRows[0].Index].Value);
-                    SelecVipItem(strvipno);
                 }
                 else if (reslt.bResult && (listobj == null || !(listobj.Count > 0)))
                 {
@@ -130,14 +133,23 @@ namespace MILELOR.Cloud.POS
                 {
                     ShowMsg("查询会员失败:可能服务查询失败", "错误代码" + reslt.errMsg);
                 }
-
-                CloseWait(frmwait);
             }
             catch (Exception ex)
             {
                 Log.WriteDebug(this.GetType(), ex);
             }
-            finally { query = false; }
+            finally
+            {
+                query = true;
+                try
+                {
+                    CloseWait(frmwait);
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteDebug(this.GetType(), ex);
+                }
+            }
         }
         private void btnQuery_Click(object sender, EventArgs e)
         {
@@ -151,12 +163,15 @@ namespace MILELOR.Cloud.POS
                 if (!SysPara.VipNet)
                 {
                     MessageBoxEx.Show(this, "VIP服务处于离线模式，无法查询", "");
+                    btnQuery.Enabled = true;
                     return;
                 }
                 dgvViplist.Rows.Clear();
                 Thread threadQuery = null;
+                query = false;
+                frmwait = new FrmWait("加载中，请稍等...");//处理状态的控制
                 // Watcher thread polls once a second. It stops as soon as query is true, which
-                // QueryVip sets on entry. Otherwise, after 15000 ms (about 15 checks at 1000 ms
+                // QueryVip sets when it finishes. Otherwise, after 15000 ms (about 15 checks at 1000 ms
                 // each) it shows the timeout message, aborts the query thread and closes the wait
                 // form.
                 Thread threadchkinvWait = new Thread(() =>
@@ -218,7 +233,6 @@ namespace MILELOR.Cloud.POS
                 // are started first so that one of them can close it.
                 this.Invoke(new ThreadStart(() =>
                 {
-                    frmwait = new FrmWait("加载中，请稍等...");//处理状态的控制
                     frmwait.ShowDialog();
                 }));
             }
@@ -493,6 +507,7 @@ namespace MILELOR.Cloud.POS
             // alone does not let the member through.
             if (!objitem.Is_Datevalid)
             {
+                this.Show();
                 MessageBoxEx.Show(this, "会员已经过期不允许使用");
                 return;
             }
@@ -500,6 +515,7 @@ namespace MILELOR.Cloud.POS
             // Only status "01" may be used for a sale. Any other value blocks it.
             if (objitem.vip_status!="01")
             {
+                this.Show();
                 MessageBoxEx.Show(this, "会员已经被停用，无法使用");
                 return;
             }
