@@ -707,6 +707,7 @@ namespace MILELOR.Cloud.POS.ShopMall
                     BaseResult baseResult = JsonHelp.ToObject<BaseResult>(result.SrvRequestResult);
                     if (baseResult?.bResult == true)
                     {
+                        bizRes.oResult = JsonHelp.ToObject<List<ZDVipInfo>>(baseResult.data);
                         bizRes.bResult = true;
                     }
                     else if (baseResult == null)
