@@ -836,7 +836,7 @@ namespace MILELOR.Food.Moble
             this.pnlMainPaint();
             try
             {
-                string[] strArray1 = ConfigurationManager.AppSettings["posSrv"].Split('/');
+                string[] strArray1 = ConfigurationManager.AppSettings["posSrv"]?.Split('/');
                 if (strArray1 != null && strArray1.Length > 3)
                 {
                     string[] strArray2 = strArray1[2].Split(':');
