@@ -140,11 +140,10 @@ namespace MILELOR.Food.Moble
         {
             try
             {
-                // If the "posSrv" key is missing, posService is null and Split throws. The catch
-                // at the end then only logs it, and everything after this line, including the ini
-                // values, is skipped.
+                // If the "posSrv" key is missing, the address fields stay empty and the ini values
+                // are still read.
                 string posService = ConfigurationManager.AppSettings["posSrv"];
-                string[] splitArr = posService.Split('/');
+                string[] splitArr = posService?.Split('/');
                 if (splitArr != null && splitArr.Length > 3)
                 {
                     string ipPort = posService.Split('/')[2];
@@ -218,9 +217,10 @@ namespace MILELOR.Food.Moble
             }
             catch (Exception ex)
             {
-                // Any failure in loading is only logged; the form still opens with whatever fields
+                // Any failure in loading is logged and shown; the form still opens with whatever fields
                 // were filled so far.
                 Log.WriteLog(GetType(), ex);
+                MessageBoxEx.Show("加载配置失败：" + ex.Message);
             }
         }
         //检查是否安装Adobe Acrobat Reader
@@ -229,10 +229,11 @@ namespace MILELOR.Food.Moble
             existFlag = false;
             // Assumes HKLM\Software always exists; only the Adobe key and its "Acrobat Reader"
             // subkey are checked.
-            RegistryKey systemKey = Registry.LocalMachine.OpenSubKey("Software").OpenSubKey("Adobe");
+            using (RegistryKey softwareKey = Registry.LocalMachine.OpenSubKey("Software"))
+            using (RegistryKey systemKey = softwareKey.OpenSubKey("Adobe"))
             if (systemKey != null)
             {
-                RegistryKey currentUser = systemKey.OpenSubKey("Acrobat Reader");
+                using (RegistryKey currentUser = systemKey.OpenSubKey("Acrobat Reader"))
                 if (currentUser != null)
                 {
                     existFlag = true;
@@ -625,7 +626,7 @@ namespace MILELOR.Food.Moble
                 new StringBuilder(Application.StartupPath), FsShowCmd: 1);
             // ShellExecute returns a value greater than 32 on success; 32 or less is an error
             // code.
-            if (n < 32)
+            if (n <= 32)
                 MessageBox.Show("WX启动失败");
             else
             {
@@ -739,12 +740,15 @@ namespace MILELOR.Food.Moble
             // opens on machines without the reader installed.
             if (ExistAxAcroPDFService())
             {
-                this.axAcroPDF1 = new AxAcroPDFLib.AxAcroPDF();
-                ((System.ComponentModel.ISupportInitialize)(this.axAcroPDF1)).BeginInit();
-                this.axAcroPDF1.Location = new System.Drawing.Point(0, 0);
-                this.axAcroPDF1.Dock = DockStyle.Fill;
-                this.pnlPDF.Controls.Add(this.axAcroPDF1);
-                ((System.ComponentModel.ISupportInitialize)(this.axAcroPDF1)).EndInit();
+                if (this.axAcroPDF1 == null)
+                {
+                    this.axAcroPDF1 = new AxAcroPDFLib.AxAcroPDF();
+                    ((System.ComponentModel.ISupportInitialize)(this.axAcroPDF1)).BeginInit();
+                    this.axAcroPDF1.Location = new System.Drawing.Point(0, 0);
+                    this.axAcroPDF1.Dock = DockStyle.Fill;
+                    this.pnlPDF.Controls.Add(this.axAcroPDF1);
+                    ((System.ComponentModel.ISupportInitialize)(this.axAcroPDF1)).EndInit();
+                }
 
                 var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "说明书-基站.pdf");
                 if (File.Exists(path))
@@ -885,7 +889,8 @@ namespace MILELOR.Food.Moble
                 ConfigurationManager.RefreshSection("appSettings");
 
                 // 保存当前设置
-                var oIni = new IniFile(Path.Combine(Environment.CurrentDirectory, "MILELOR.Food.ini"));
+                // Into the ini that Moble_Load read; when there is none yet, where it looks first.
+                var oIni = new IniFile(File.Exists(filePath) ? filePath : Path.Combine(file, "MILELOR.Food.ini"));
                 oIni.IniWriteValue("UserInfo", "SoftId", txtSoftId.Text.Trim());
                 oIni.IniWriteValue("UserInfo", "BranchNo", txtBranchNo.Text.Trim());
                 oIni.IniWriteValue("UserInfo", "OperId", txtOperId.Text.Trim());
