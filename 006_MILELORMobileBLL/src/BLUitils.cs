@@ -185,6 +185,8 @@ namespace MILELOR.Mobile.BLL
                 objRequest.KeepAlive = false;
 
                 HttpWebResponse objResponse = (HttpWebResponse)objRequest.GetResponse();
+                try
+                {
                 Stream objStream = objResponse.GetResponseStream();
                 if (objStream != null)
                 {
@@ -196,8 +198,12 @@ namespace MILELOR.Mobile.BLL
                     objStream.Close();
                     objStream.Dispose();
                 }
+                }
+                finally
+                {
                 objResponse.Close();
                 objResponse = null;
+                }
             }
             catch (Exception e)
             {
@@ -347,25 +353,27 @@ namespace MILELOR.Mobile.BLL
                 srvFrmCfgEx = null; 
             }
 
-            if (srvFrmCfgEx == null)
+            PosWebApiSrvConfig cfg = srvFrmCfgEx;
+            if (cfg == null)
             {
-                srvFrmCfgEx = MILELOR.Utility.Xml.Load<PosWebApiSrvConfig>(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "ConfigEx.xml");
-                if (srvFrmCfgEx != null)
+                cfg = MILELOR.Utility.Xml.Load<PosWebApiSrvConfig>(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "ConfigEx.xml");
+                if (cfg != null)
                 {
                     //解密
-                    if (!string.IsNullOrWhiteSpace(srvFrmCfgEx.DBUser))
+                    if (!string.IsNullOrWhiteSpace(cfg.DBUser))
                     {
-                        srvFrmCfgEx.DBUser = MILELOR.Utility.EncryptUtil.Decrypt(srvFrmCfgEx.DBUser);
+                        cfg.DBUser = MILELOR.Utility.EncryptUtil.Decrypt(cfg.DBUser);
                     }
                     //解密
-                    if (!string.IsNullOrWhiteSpace(srvFrmCfgEx.DBPwd))
+                    if (!string.IsNullOrWhiteSpace(cfg.DBPwd))
                     {
-                        srvFrmCfgEx.DBPwd = MILELOR.Utility.EncryptUtil.Decrypt(srvFrmCfgEx.DBPwd);
+                        cfg.DBPwd = MILELOR.Utility.EncryptUtil.Decrypt(cfg.DBPwd);
                     }
                 }
+                srvFrmCfgEx = cfg;
             }
 
-            return srvFrmCfgEx;
+            return cfg;
         }
 
         private static string _getRegURL = string.Empty;
