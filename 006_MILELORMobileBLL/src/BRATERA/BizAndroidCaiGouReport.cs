@@ -569,10 +569,10 @@ namespace MILELOR.Mobile.BLL.BRATERA
             string butSQL = "";
             bool isSQL = false;
             StringBuilder strSql = new StringBuilder();
-            string ascSql = " b.item_subno ";//升序的字段名
-            string ascSql1 = " item_subno  ";//用于最外层按大查回来的数据升序排列的字段名
-            string descSql = " b.item_subno desc ";//再升序的结果基础上在进行取小降序取值的字段名
-            string descSql1 = " item_subno desc ";//外层按大查的顶部分进行二次降序的字段名
+            string ascSql = " a.branch_no,b.item_subno ";//升序的字段名
+            string ascSql1 = " sort_branch_no,item_subno  ";//用于最外层按大查回来的数据升序排列的字段名
+            string descSql = " a.branch_no desc,b.item_subno desc ";//再升序的结果基础上在进行取小降序取值的字段名
+            string descSql1 = " sort_branch_no desc,item_subno desc ";//外层按大查的顶部分进行二次降序的字段名
             strSql.Append(AddSQL(param.pageIndex, param.page_count, ascSql, ascSql1, descSql, descSql1, out butSQL, out isSQL));
             if (isSQL)//分页开始记录大于总记录数（表GG）
             {
@@ -588,7 +588,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             strSqlSelect.Append(" sum(case when a.trans_no= 'E' then 1 else 0 End * a.in_qty) as e_in_qty,sum(case when a.trans_no= 'F' then -1 else 0 End * a.in_qty) as f_in_qty,");
             strSqlSelect.Append(" sum(case when a.trans_no= 'F' then -1 else 0 End * a.in_money) as f_in_money,sum(a.in_money/(1+isnull(b.item_in_tax,0))) as notax_money ");
             strSql.Append(strSqlSelect.ToStringEx());
-            strSql.Append(" ,left(a.branch_no,2) as branch_no,b.item_subno,b.item_no,b.item_barcode,b.item_name,b.item_subname,b.item_clsno,b.item_brand,b.item_brandname,");
+            strSql.Append(" ,left(a.branch_no,2) as branch_no,a.branch_no as sort_branch_no,b.item_subno,b.item_no,b.item_barcode,b.item_name,b.item_subname,b.item_clsno,b.item_brand,b.item_brandname,");
             strSql.Append(" b.item_unit_no,b.item_size,b.item_product_area,b.item_counter_code ");
             strSql.Append(" From view_cg_total a,view_item_info b ");
             StringBuilder strSqlWhere = new StringBuilder();
@@ -733,10 +733,10 @@ namespace MILELOR.Mobile.BLL.BRATERA
             string butSQL = "";
             bool isSQL = false;
             StringBuilder strSql = new StringBuilder();
-            string ascSql = " c.supcust_no,b.item_subno ";//升序的字段名
-            string ascSql1 = " supcust_no,item_subno  ";//用于最外层按大查回来的数据升序排列的字段名
-            string descSql = " c.supcust_no desc,b.item_subno desc ";//再升序的结果基础上在进行取小降序取值的字段名
-            string descSql1 = " supcust_no desc,item_subno desc ";//外层按大查的顶部分进行二次降序的字段名
+            string ascSql = " c.supcust_no,a.branch_no,b.item_subno ";//升序的字段名
+            string ascSql1 = " supcust_no,sort_branch_no,item_subno  ";//用于最外层按大查回来的数据升序排列的字段名
+            string descSql = " c.supcust_no desc,a.branch_no desc,b.item_subno desc ";//再升序的结果基础上在进行取小降序取值的字段名
+            string descSql1 = " supcust_no desc,sort_branch_no desc,item_subno desc ";//外层按大查的顶部分进行二次降序的字段名
             strSql.Append(AddSQL(param.pageIndex, param.page_count, ascSql, ascSql1, descSql, descSql1, out butSQL, out isSQL));
             if (isSQL)//分页开始记录大于总记录数（表GG）
             {
@@ -752,7 +752,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             strSqlSelect.Append(" sum(case when a.trans_no= 'E' then 1 else 0 End * a.in_qty) as e_in_qty,sum(case when a.trans_no= 'F' then -1 else 0 End * a.in_qty) as f_in_qty,");
             strSqlSelect.Append(" sum(case when a.trans_no= 'F' then -1 else 0 End * a.in_money) as f_in_money,sum(a.in_money/(1+isnull(b.item_in_tax,0))) as notax_money ");
             strSql.Append(strSqlSelect.ToStringEx());
-            strSql.Append(" ,left(a.branch_no,2) as branch_no,b.item_subno,b.item_no,b.item_barcode,b.item_name,b.item_subname,b.item_clsno,b.item_brand,b.item_brandname,b.item_unit_no,b.item_size,");
+            strSql.Append(" ,left(a.branch_no,2) as branch_no,a.branch_no as sort_branch_no,b.item_subno,b.item_no,b.item_barcode,b.item_name,b.item_subname,b.item_clsno,b.item_brand,b.item_brandname,b.item_unit_no,b.item_size,");
             strSql.Append(" b.item_product_area,b.item_counter_code,c.supcust_no,c.sup_name,c.region_no,c.sup_type,c.sup_man,c.sup_addr,c.zip,c.sup_email,c.sup_tel,c.sup_fax ");
             strSql.Append(" From view_cg_total a,view_item_info b,view_sup_info c ");
             StringBuilder strSqlWhere = new StringBuilder();
@@ -1140,9 +1140,9 @@ namespace MILELOR.Mobile.BLL.BRATERA
             bool isSQL = false;
             StringBuilder strSql = new StringBuilder();
             string ascSql = " convert(varchar,a.oper_date,112),a.branch_no,b.item_subno ";//升序的字段名
-            string ascSql1 = " oper_date,branch_no,item_subno  ";//用于最外层按大查回来的数据升序排列的字段名
+            string ascSql1 = " oper_date,sort_branch_no,item_subno  ";//用于最外层按大查回来的数据升序排列的字段名
             string descSql = " convert(varchar,a.oper_date,112) desc,a.branch_no desc,b.item_subno desc ";//再升序的结果基础上在进行取小降序取值的字段名
-            string descSql1 = " oper_date desc,branch_no desc,item_subno desc ";//外层按大查的顶部分进行二次降序的字段名
+            string descSql1 = " oper_date desc,sort_branch_no desc,item_subno desc ";//外层按大查的顶部分进行二次降序的字段名
             strSql.Append(AddSQL(param.pageIndex, param.page_count, ascSql, ascSql1, descSql, descSql1, out butSQL, out isSQL));
             if (isSQL)//分页开始记录大于总记录数（表GG）
             {
@@ -1158,7 +1158,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             strSqlSelect.Append(" sum(case when a.trans_no= 'E' then 1 else 0 End * a.in_qty) as e_in_qty,sum(case when a.trans_no= 'F' then -1 else 0 End * a.in_qty) as f_in_qty,");
             strSqlSelect.Append(" sum(case when a.trans_no= 'F' then -1 else 0 End * a.in_money) as f_in_money,sum(a.in_money/(1+isnull(b.item_in_tax,0))) as notax_money ");
             strSql.Append(strSqlSelect.ToStringEx());
-            strSql.Append(" ,left(a.branch_no,2) as branch_no,convert(varchar,a.oper_date,112) as oper_date,b.item_subno,b.item_no,b.item_barcode,b.item_name,b.item_subname,b.item_clsno,");
+            strSql.Append(" ,left(a.branch_no,2) as branch_no,a.branch_no as sort_branch_no,convert(varchar,a.oper_date,112) as oper_date,b.item_subno,b.item_no,b.item_barcode,b.item_name,b.item_subname,b.item_clsno,");
             strSql.Append(" b.item_brand,b.item_brandname,b.item_unit_no,b.item_size,b.item_product_area,b.item_counter_code ");
             strSql.Append(" From view_cg_total a,view_item_info b ");
             StringBuilder strSqlWhere = new StringBuilder();
@@ -1295,10 +1295,10 @@ namespace MILELOR.Mobile.BLL.BRATERA
             string butSQL = "";
             bool isSQL = false;
             StringBuilder strSql = new StringBuilder();
-            string ascSql = " c.supcust_no,convert(varchar,a.oper_date,112),b.item_subno ";//升序的字段名
-            string ascSql1 = " supcust_no,oper_date,item_subno  ";//用于最外层按大查回来的数据升序排列的字段名
-            string descSql = " c.supcust_no desc,convert(varchar,a.oper_date,112) desc,b.item_subno desc ";//再升序的结果基础上在进行取小降序取值的字段名
-            string descSql1 = " supcust_no desc,oper_date desc,item_subno desc ";//外层按大查的顶部分进行二次降序的字段名
+            string ascSql = " c.supcust_no,convert(varchar,a.oper_date,112),a.branch_no,b.item_subno ";//升序的字段名
+            string ascSql1 = " supcust_no,oper_date,sort_branch_no,item_subno  ";//用于最外层按大查回来的数据升序排列的字段名
+            string descSql = " c.supcust_no desc,convert(varchar,a.oper_date,112) desc,a.branch_no desc,b.item_subno desc ";//再升序的结果基础上在进行取小降序取值的字段名
+            string descSql1 = " supcust_no desc,oper_date desc,sort_branch_no desc,item_subno desc ";//外层按大查的顶部分进行二次降序的字段名
             strSql.Append(AddSQL(param.pageIndex, param.page_count, ascSql, ascSql1, descSql, descSql1, out butSQL, out isSQL));
             if (isSQL)//分页开始记录大于总记录数（表GG）
             {
@@ -1314,7 +1314,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             strSqlSelect.Append(" sum(case when a.trans_no= 'E' then 1 else 0 End * a.in_qty) as e_in_qty,sum(case when a.trans_no= 'F' then -1 else 0 End * a.in_qty) as f_in_qty,");
             strSqlSelect.Append(" sum(case when a.trans_no= 'F' then -1 else 0 End * a.in_money) as f_in_money,sum(a.in_money/(1+isnull(b.item_in_tax,0))) as notax_money ");
             strSql.Append(strSqlSelect.ToStringEx());
-            strSql.Append(" ,left(a.branch_no,2) as branch_no,convert(varchar,a.oper_date,112) as oper_date,b.item_subno,b.item_no,b.item_barcode,b.item_name,b.item_subname,b.item_clsno,b.item_brand,b.item_brandname,");
+            strSql.Append(" ,left(a.branch_no,2) as branch_no,a.branch_no as sort_branch_no,convert(varchar,a.oper_date,112) as oper_date,b.item_subno,b.item_no,b.item_barcode,b.item_name,b.item_subname,b.item_clsno,b.item_brand,b.item_brandname,");
             strSql.Append(" b.item_unit_no,b.item_size,b.item_product_area,b.item_counter_code,c.supcust_no,c.sup_name,c.region_no,c.sup_type,c.sup_man,c.sup_addr,c.zip,c.sup_email,c.sup_tel,c.sup_fax ");
             strSql.Append(" From view_cg_total a,view_item_info b,view_sup_info c ");
             StringBuilder strSqlWhere = new StringBuilder();
