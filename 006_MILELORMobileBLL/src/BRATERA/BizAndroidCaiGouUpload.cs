@@ -57,7 +57,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 string sheetNoMaster_01 = model.master.sheet_no;
                 // The outcome of ChkIsSheetNo replaces result. If it fails, its own message goes
                 // back to the caller. If it passes, bResult is reset to false further down only by
-                // the initial state, so it is set true again only after the commit.
+                // the reset below, so it is set true again only after the commit.
                 result = qtup.ChkIsSheetNo(null, sheetNoMaster_01, "co_t_order_main", Convert.ToDateTime(model.master.oper_date).ToString("yyyy-MM-dd HH:mm:ss"));
                 if (result.bResult == false)
                 {
@@ -66,6 +66,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 // The total is reset for each document so line sums are never carried over between
                 // documents.
                 total_amount = 0;
+                result.bResult = false;
 
                 #region "采购订货"
                 strSql = new StringBuilder();
@@ -293,6 +294,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                     return result;
                 }
                 total_amount = 0;
+                result.bResult = false;
                 #region "采购入库验收"
                 strSql = new StringBuilder();
                 strSql.Append("INSERT INTO ic_t_inout_store_master(");
@@ -553,6 +555,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                     return result;
                 }
                 total_amount = 0;
+                result.bResult = false;
                 #region "采购退货"
                 strSql = new StringBuilder();
                 strSql.Append("INSERT INTO ic_t_inout_store_master(");
