@@ -239,7 +239,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                         // "2000001".
                         if (is_first.Substring(0, 1) == barcode_fore)
                         {
-                            is_first = (UtilityHandler.ToStringEx(UtilityHandler.ToIntEx(is_first) + 1) + zero).Substring(0, item_ean);
+                            is_first = (UtilityHandler.ToStringEx(UtilityHandler.ToInt64Ex(is_first) + 1) + zero).Substring(0, item_ean);
                             Log.WriteDebug(typeof(BizAndroidGoods), "is_first第一次前缀:" + is_first);
                         }
                         else
@@ -247,7 +247,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                             // Otherwise the incremented number is left-padded with zeros. Its last
                             // item_ean-1 digits are kept behind barcode_fore, so the total length
                             // stays item_ean.
-                            var value = zero + UtilityHandler.ToStringEx(UtilityHandler.ToIntEx(is_first) + 1);
+                            var value = zero + UtilityHandler.ToStringEx(UtilityHandler.ToInt64Ex(is_first) + 1);
                             is_first = barcode_fore + value.Substring(value.Length - (item_ean - 1), item_ean - 1);
                             Log.WriteDebug(typeof(BizAndroidGoods), "is_first第一次非前缀:" + is_first);
                         }
