@@ -632,9 +632,9 @@ namespace MILELOR.Mobile.BLL.BRATERA
                     if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
                     {
                         DataTable dt = ds.Tables[0];
-                        // Requisition uses the second result column. decimal.Parse throws when
-                        // that value is empty or not a number.
-                        detail.in_price = decimal.Parse(dt.Rows[0][1].ToStringEx());
+                        // Requisition uses the second result column, read the same way as the
+                        // distribution-out price.
+                        detail.in_price = dt.Rows[0][1].ToDecimalEx();
                         // Example: in_price 5.50 × order_qnty 4 gives sub_amount 22.00.
                         detail.sub_amount = detail.in_price.ToDecimalEx() * detail.order_qnty.ToDecimalEx();
                         dOrderAmt += detail.sub_amount.ToDecimalEx();
