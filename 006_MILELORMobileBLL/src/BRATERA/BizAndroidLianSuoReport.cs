@@ -561,10 +561,10 @@ namespace MILELOR.Mobile.BLL.BRATERA
             string butsql = "";
             bool issql = false;
             StringBuilder mainSQL = new StringBuilder();
-            string ascsql = " c.branch_no,c.d_branch_no,left(b.item_clsno,convert(int,'2')) ";
-            string ascsql1 = " branch_no,d_branch_no,left(item_clsno,convert(int,'2'))  ";
-            string descsql = " c.branch_no desc,c.d_branch_no desc,left(b.item_clsno,convert(int,'2')) desc ";
-            string descsql1 = " branch_no desc,d_branch_no desc,left(item_clsno,convert(int,'2')) desc  ";
+            string ascsql = " c.branch_no,c.d_branch_no,d.item_clsno ";
+            string ascsql1 = " branch_no,d_branch_no,item_clsno  ";
+            string descsql = " c.branch_no desc,c.d_branch_no desc,d.item_clsno desc ";
+            string descsql1 = " branch_no desc,d_branch_no desc,item_clsno desc  ";
             mainSQL.Append(AddSQL(param.pageIndex,param.page_count, ascsql, ascsql1, descsql, descsql1, out butsql, out issql));
             if (issql == true)
             {
@@ -574,7 +574,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             }
             #endregion
             mainSQL.Append(" sum(a.inout_qty) as inout_qty,sum(case a.unit_factor when 0 then 0 else a.inout_qty * out_price / a.unit_factor end) as out_money, ");
-            mainSQL.Append(" c.branch_no,c.d_branch_no,left(b.item_clsno,convert(int,'2')) as item_clsno, d.item_clsname");
+            mainSQL.Append(" c.branch_no,c.d_branch_no,d.item_clsno as item_clsno, d.item_clsname");
             mainSQL.Append(" From ic_t_dist_inout_detail a,view_item_info b,ic_t_dist_inout_master c,view_item_clsno_info d ");
             StringBuilder sWhere = new StringBuilder();
             sWhere.Append(" where a.item_no = b.item_no and a.sheet_no = c.sheet_no AND c.trans_no = 'MI' And c.approve_flag = '1'   ");
@@ -631,7 +631,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 }
             }
             #endregion
-            sWhere.Append(" Group By c.branch_no,c.d_branch_no,left(b.item_clsno,convert(int,'2')),d.item_clsname ");
+            sWhere.Append(" Group By c.branch_no,c.d_branch_no,d.item_clsno,d.item_clsname ");
             mainSQL.Append(UtilityHandler.ToStringEx(sWhere));
             mainSQL.Append(butsql);
 
@@ -849,10 +849,10 @@ namespace MILELOR.Mobile.BLL.BRATERA
             string butsql = "";
             bool issql = false;
             StringBuilder mainSQL = new StringBuilder();
-            string ascsql = " c.branch_no,c.d_branch_no,left(b.item_clsno,convert(int,'2')) ";
-            string ascsql1 = "  branch_no,d_branch_no,left(item_clsno,convert(int,'2'))  ";
-            string descsql = " c.branch_no desc,c.d_branch_no desc,left(b.item_clsno,convert(int,'2')) desc ";
-            string descsql1 = " branch_no desc,d_branch_no desc,left(item_clsno,convert(int,'2'))  desc  ";
+            string ascsql = " c.branch_no,c.d_branch_no,d.item_clsno ";
+            string ascsql1 = "  branch_no,d_branch_no,item_clsno  ";
+            string descsql = " c.branch_no desc,c.d_branch_no desc,d.item_clsno desc ";
+            string descsql1 = " branch_no desc,d_branch_no desc,item_clsno  desc  ";
             mainSQL.Append(AddSQL(param.pageIndex,param.page_count, ascsql, ascsql1, descsql, descsql1, out butsql, out issql));
             if (issql == true)
             {
@@ -864,7 +864,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             mainSQL.Append(" sum(case a.unit_factor when 0 then 0 else a.inout_qty * a.out_price / a.unit_factor end) as out_money,");
             mainSQL.Append("sum(a.inout_qty) as inout_qty,sum(a.real_qty) as real_qty,sum(a.real_qty-a.inout_qty) as minus_qty, ");
             mainSQL.Append("sum((a.real_qty-a.inout_qty)*case a.unit_factor when 0 then 0 else a.out_price / a.unit_factor end) as minus_amt, ");
-            mainSQL.Append("c.branch_no, c.d_branch_no,left(b.item_clsno,convert(int,'2')) as item_clsno,d.item_clsname ");
+            mainSQL.Append("c.branch_no, c.d_branch_no,d.item_clsno as item_clsno,d.item_clsname ");
             mainSQL.Append(" From ic_t_dist_inout_detail a,view_item_info b,ic_t_dist_inout_master c,view_item_clsno_info d ");
             StringBuilder sWhere = new StringBuilder();
             sWhere.Append(" where a.item_no=b.item_no and a.sheet_no=c.sheet_no AND c.trans_no='MO' And c.approve_flag='1' ");
@@ -920,7 +920,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 }
             }
             #endregion
-            sWhere.Append(" Group By c.branch_no,c.d_branch_no,left(b.item_clsno,convert(int,'2')),d.item_clsname ");
+            sWhere.Append(" Group By c.branch_no,c.d_branch_no,d.item_clsno,d.item_clsname ");
             mainSQL.Append(UtilityHandler.ToStringEx(sWhere));
             mainSQL.Append(butsql);
 
@@ -1413,7 +1413,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             bool issql = false;
             StringBuilder mainSQL = new StringBuilder();
             string ascsql = " a.branch_no,a.sheet_no,c.item_subno ";
-            string ascsql1 = " branch_no,oper_date,sheet_no,item_subno  ";
+            string ascsql1 = " branch_no,sheet_no,item_subno  ";
             string descsql = " a.branch_no desc,a.sheet_no desc,c.item_subno desc ";
             string descsql1 = " branch_no desc,sheet_no desc,item_subno desc ";
             mainSQL.Append(AddSQL(param.pageIndex,param.page_count, ascsql, ascsql1, descsql, descsql1, out butsql, out issql));
