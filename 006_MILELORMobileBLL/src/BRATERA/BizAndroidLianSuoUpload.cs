@@ -58,6 +58,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 {
                     return result;
                 }
+                result.bResult = false;
                 #endregion
                 // The total is reset for each document so that line amounts from one sheet are
                 // never compared with another sheet's header.
@@ -257,6 +258,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 {
                     return result;
                 }
+                result.bResult = false;
                 #endregion
 
                 totalamount = 0;
@@ -340,7 +342,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
 					new SqlParameter("@org_time", SqlDbType.DateTime),
 					new SqlParameter("@real_qty", SqlDbType.Decimal,14),
 					new SqlParameter("@real_time", SqlDbType.DateTime),
-					new SqlParameter("@ok_qty", SqlDbType.DateTime),
+					new SqlParameter("@ok_qty", SqlDbType.Decimal,14),
 					new SqlParameter("@other1", SqlDbType.VarChar,60),
 					new SqlParameter("@voucher_no", SqlDbType.VarChar,20)};
                     parameters[0].Value = en.sheet_no;
@@ -418,6 +420,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 {
                     return result;
                 }
+                result.bResult = false;
                 #endregion
 
                 totalamount = 0;
@@ -576,6 +579,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 {
                     return result;
                 }
+                result.bResult = false;
                 #endregion
 
                 totalamount = 0;
@@ -750,6 +754,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 {
                     return result;
                 }
+                result.bResult = false;
                 #endregion
 
                 totalamount = 0;
