@@ -588,7 +588,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                                 SqlParameter[] integralParameters = {
                                     DbParam("@branch_no", pos_t_payflowParam.branch_no),
                                     DbParam("@oper_id", pos_t_payflowParam.oper_id),
-                                    DbParam("@sheet_no", sheetno),
+                                    DbParam("@sheet_no", qianTaiSaleParam.vipSale != null ? qianTaiSaleParam.vipSale.sheet_no : sheetno),
                                     DbParam("@vip_no", pos_t_payflowParam.vip_no),
                                     DbParam("@integral", -pos_t_payflowParam.give_pay),
                                     DbParam("@memo", "积分抵现增减积分：" + -pos_t_payflowParam.give_pay)
@@ -885,7 +885,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             int rows = DbHelperSQL.ExecuteSqlTran(cmdList);
             if (rows > 0)
             {
-                bool temp = false;
+                bool temp = true;
                 //交班--------------------
                 foreach (pos_t_deal_nowParam pos_t_deal_nowmodel in param)
                 {
@@ -897,7 +897,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
 
                         parameters[0].Value = pos_t_deal_nowmodel.deal_no;
                         parameters[1].Value = pos_t_deal_nowmodel.branch_no;
-                        temp = DbHelperSQL.RunProc("pr_pos_deal", parameters); //存储过程执行
+                        temp &= DbHelperSQL.RunProc("pr_pos_deal", parameters); //存储过程执行
 
                         Log.WriteDebug(typeof(BizAndroidShouYing), "交班：exec pr_pos_deal '" + pos_t_deal_nowmodel.deal_no + "','" + pos_t_deal_nowmodel.branch_no + "' ");
                     }
@@ -978,7 +978,8 @@ namespace MILELOR.Mobile.BLL.BRATERA
 
             if (DbHelperSQL.GetSingle(strSql.ToStringEx(), parameters).ToIntEx() > 0)
             {
-                start_time = DateTime.Parse(start_time).ToString("yyyy-MM-dd HH:mm:ss");
+                if (!String.IsNullOrWhiteSpace(start_time))
+                    start_time = DateTime.Parse(start_time).ToString("yyyy-MM-dd HH:mm:ss");
                 strSql = new StringBuilder();
                 strSql.Append(" select count(*) from pos_t_deal_now where deal_no=@deal_no  ");
                 strSql.Append(" and branch_no=@branch_no and coin_no=@coin_no  ");
@@ -1177,6 +1178,12 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 #endregion
             }
 
+            if (cmdList.Count <= 0)
+            {
+                result.errmessage = "上传成功！";
+                result.boolReturn = true;
+                return result;
+            }
             if (DbHelperSQL.ExecuteSqlTranByUp(cmdList).ToIntEx() > 0)
             {
                 result.errmessage = "上传成功！";
