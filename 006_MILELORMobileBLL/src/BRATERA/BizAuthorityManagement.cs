@@ -195,7 +195,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             }
             foreach (yd_sa_t_oper_grant grant in param.operGrantList)
             {
-                if (DbHelperSQL.GetCount("yd_sa_t_oper_grant", string.Format(" oper_type='{0}'", SqlText(grant.oper_type))) <= 0)//主键不存在，增加
+                if (DbHelperSQL.GetCount("yd_sa_t_oper_grant", string.Format(" oper_type='{0}' and only_id='{1}'", SqlText(grant.oper_type), SqlText(grant.only_id))) <= 0)//主键不存在，增加
                 {
                     StringBuilder strInsert = new StringBuilder();
                     strInsert.Append("INSERT INTO yd_sa_t_oper_grant (");
@@ -502,7 +502,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             rst.bResult = false;
             List<CommandInfo> infolist = new List<CommandInfo>();
             SqlParameter[] parameters = null;
-            if (param.softid != -5)
+            if (param.softid != -3)
             {
                 rst.errMsg = "企业ID为空或不合法，请上传企业ID!";
                 return rst;
