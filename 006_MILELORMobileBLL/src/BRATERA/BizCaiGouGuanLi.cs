@@ -975,13 +975,13 @@ namespace MILELOR.Mobile.BLL.BRATERA
                     //           ac_otherarg    采购组织 /1
                     //输出参数   an_org_prc
                     //           an_tax_rate
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
                         DataTable dt = ds.Tables[0];
 
                         // Column index 1 of the first row is taken as the price, so the
                         // procedure's first result set must keep that column order. If the table
-                        // has no rows, Rows[0] throws. If the value is empty or not numeric,
+                        // has no rows, the line is skipped. If the value is empty or not numeric,
                         // decimal.Parse throws, and the whole batch fails rather than this line
                         // alone.
                         detail.real_prc = decimal.Parse(UtilityHandler.ToStringEx( dt.Rows[0][1]));
@@ -1081,11 +1081,11 @@ namespace MILELOR.Mobile.BLL.BRATERA
                     //           ac_otherarg    采购组织 /1
                     //输出参数   an_org_prc
                     //           an_tax_rate
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
                         DataTable dt = ds.Tables[0];
-                        // Column 1 of the first row must hold the price. An empty result or a
-                        // non-numeric value throws and aborts the batch.
+                        // Column 1 of the first row must hold the price. An empty result skips the
+                        // line; a non-numeric value throws and aborts the batch.
                         detail.real_prc = decimal.Parse(UtilityHandler.ToStringEx(dt.Rows[0][1]));
                         detail.sub_amt = UtilityHandler.ToDecimalEx(detail.real_prc) * UtilityHandler.ToDecimalEx(detail.sub_qty);
                         everyMasterSubAmt += UtilityHandler.ToDecimalEx(detail.sub_amt);
@@ -1178,11 +1178,11 @@ namespace MILELOR.Mobile.BLL.BRATERA
                     //           ac_otherarg    采购组织 /1
                     //输出参数   an_org_prc
                     //           an_tax_rate
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
                         DataTable dt = ds.Tables[0];
-                        // Column 1 of the first row must hold the price. An empty result or a
-                        // non-numeric value throws and aborts the batch.
+                        // Column 1 of the first row must hold the price. An empty result skips the
+                        // line; a non-numeric value throws and aborts the batch.
                         detail.real_prc = decimal.Parse(UtilityHandler.ToStringEx(dt.Rows[0][1]));
                         detail.sub_amt = UtilityHandler.ToDecimalEx(detail.real_prc) * UtilityHandler.ToDecimalEx(detail.sub_qty);
                         everyMasterSubAmt += UtilityHandler.ToDecimalEx(detail.sub_amt);
