@@ -68,6 +68,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 {
                     return result;
                 }
+                result.bResult = false;
 
                 dec = 0;
 
