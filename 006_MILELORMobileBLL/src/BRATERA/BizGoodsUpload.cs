@@ -239,13 +239,13 @@ namespace MILELOR.Mobile.BLL.BRATERA
                         if (is_first.Substring(0, 1) == barcode_fore)
                         {
                             //以0开始，跳过0
-                            is_first = (UtilityHandler.ToStringEx(UtilityHandler.ToIntEx(is_first) + 1) + zero).Substring(0, item_ean);
+                            is_first = (UtilityHandler.ToStringEx(UtilityHandler.ToInt64Ex(is_first) + 1) + zero).Substring(0, item_ean);
                             Log.WriteDebug(typeof(BizGoodsUpload), "is_first第一次前缀:" + is_first);
                         }
                         else
                         {
                             //不以0开始，自动补足
-                            string tmpZero = zero + UtilityHandler.ToStringEx(UtilityHandler.ToIntEx(is_first) + 1);
+                            string tmpZero = zero + UtilityHandler.ToStringEx(UtilityHandler.ToInt64Ex(is_first) + 1);
                             is_first = barcode_fore + tmpZero.Substring(tmpZero.Length - (item_ean - 1), item_ean - 1);
                             Log.WriteDebug(typeof(BizGoodsUpload), "is_first第一次非前缀:" + is_first);
                         }
