@@ -56,7 +56,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 if (!string.IsNullOrWhiteSpace(vipInfo.vip_mobile))
                 {
                     strSqlw = new StringBuilder();
-                    strSqlw.AppendFormat(" ((vip_tel ='{0}'  and vip_tel is not null) or (vip_mobile='{0}'  and vip_tel is not null)) and card_status = '0' ", SqlText(vipInfo.vip_mobile));
+                    strSqlw.AppendFormat(" ((vip_tel ='{0}'  and vip_tel is not null) or (vip_mobile='{0}'  and vip_mobile is not null)) and card_status = '0' ", SqlText(vipInfo.vip_mobile));
                     if (UtilityHandler.ToIntEx(DbHelperSQL.GetCount("pos_t_vip_info", UtilityHandler.ToStringEx(strSqlw))) > 0)
                     {
                         result.errMsg = "手机号[" + vipInfo.vip_mobile + "]已存在于卡号[" + vipInfo.card_id + "]中";
@@ -540,6 +540,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 result.bResult = true;
                 ErrorCode err = ErrorCode._1000;
                 result.errMsg = UtilityHandler.ToStringEx((int)err);
+                result.sErrCode = UtilityHandler.ToStringEx((int)err);
             }
             else
             {
@@ -887,7 +888,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 var pwd = info.vip_pass;
                 Log.WriteDebug(typeof(BizHuiYuan), "验证会员密码: " + info.card_id);
                 if (!string.IsNullOrWhiteSpace(pwd))
-                    if (!param.vip_pwd.Equals(pwd))
+                    if (!pwd.Equals(param.vip_pwd))
                     {
                         result.bResult = false;
                         result.errMsg = "密码错误！";
