@@ -11,9 +11,9 @@ namespace MILELOR.Mobile.BLL.BRATERA
     public class BizKeHuDangAn : IKeHuDangAn
     {
         /// <summary>
-        /// Creates a customer record. The number comes from GetSupNo under flag "C", but the row is
-        /// inserted with param.supcust_flag as the caller sent it, so the two agree only if the
-        /// caller sends "C".
+        /// Creates a customer record. The number comes from GetSupNo under flag "C", and the row is
+        /// inserted with flag "C" as well, whatever param.supcust_flag holds, so the two always
+        /// agree.
         /// </summary>
         public override Result AddKuHuDangAn(bi_t_supcust_info param)
         {
@@ -106,7 +106,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             // The value index follows the parameter array order above, not the column list order
             // in the SQL text.
             array[0].Value = param.supcust_no;
-            array[1].Value = param.supcust_flag;
+            array[1].Value = "C";
             array[2].Value = param.sup_name;
             array[3].Value = param.region_no;
             array[4].Value = param.sup_type;
