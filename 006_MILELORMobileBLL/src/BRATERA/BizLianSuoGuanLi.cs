@@ -353,7 +353,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 return result;
             }
             StringBuilder strSql = new StringBuilder();
-            strSql.Append(" select aa.sheet_no,sheet_sort,aa.item_no,('S'+memo) as memo,aa.barcode,aa.unit_no,aa.unit_factor,inout_qty,in_price,out_price,item_sale_price,sub_amount,valid_date,other1,");
+            strSql.Append(" select aa.sheet_no,sheet_sort,aa.item_no,('S'+memo) as memo,aa.barcode,aa.unit_no,aa.unit_factor,inout_qty,in_price,out_price,sub_amount,valid_date,other1,");
             strSql.Append(" ISNULL(e.price,d.item_price) item_price,ISNULL(e.sale_price,d.item_sale_price) item_sale_price,d.item_subno,");
             strSql.Append(" order_freeqty,voucher_no,voucher_sheet_sort,approve_date,discount,cast(([in_price]*[inout_qty]) as numeric(18,4))  as org_amt ");
             strSql.Append(" from( ");
