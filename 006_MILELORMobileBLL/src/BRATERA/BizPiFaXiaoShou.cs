@@ -885,6 +885,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             SaleGiveItemResult item = null;
             if (param ==null ||  param.softid !=-3)
             {
+                result.bResult = false;
                 result.errMsg = "企业ID为空或不合法，请上传企业ID!";
                 return result;
             }
@@ -966,6 +967,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             SaleItemCreditamtResult item = null;
             if (param == null || param.softid != -3)
             {
+                result.bResult = false;
                 result.errMsg = "企业ID为空或不合法，请上传企业ID!";
                 return result;
             }
