@@ -490,6 +490,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 if (dealCount > 1)
                 {
                     //如果有2个当班数据，就结算，否则不需要结算。
+                    iResult2 = true;
                     foreach (Model.pos_deal deal in models.deals)
                     {
                         Model.pos_deal model = deal;
@@ -499,7 +500,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                         };
                         parameters2[0].Value = model.deal_no;
                         parameters2[1].Value = model.branch_no;
-                        iResult2 = DbHelperSQL.RunProc("pr_pos_deal", parameters2);
+                        iResult2 = DbHelperSQL.RunProc("pr_pos_deal", parameters2) && iResult2;
                         Log.WriteDebug(typeof(BizAndroidShouYing), "交班：exec pr_pos_deal '" + model.deal_no + "','" + model.branch_no + "' ");
                     }
                 }
