@@ -261,7 +261,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                         StringBuilder sb = new StringBuilder();
                         sb.Append(" select count(rowNum) as page_count,ISNULL(sum(stock_qty),0) as stock_qty,ISNULL(sum(stock_amt),0) as stock_amt, ");
                         sb.Append(" ISNULL(sum(item_sale_amt),0) as item_sale_amt,ISNULL(sum(minus_amt),0) as minus_amt from ( ");
-                        sb.Append(" select distinct 1 as rowNum,");
+                        sb.Append(" select distinct 1 as rowNum,a.item_no,d.branch_no,");
                         sb.Append(" b.stock_qty,b.stock_qty * b.cost_price as stock_amt,");
                         sb.Append("  b.stock_qty * case when (select sys_var_value from sys_t_system where sys_var_id = 'g_branch_no') = '00' and left(d.branch_no,2) <> '00' then isnull((select item_price from bi_t_item_price where price_type = 'S1' and item_no = a.item_no and branch_no = left(d.branch_no,2)),a.item_sale_price) else  a.item_sale_price end as item_sale_amt,");
                         sb.Append(" b.stock_qty * (case when (select sys_var_value from sys_t_system where sys_var_id = 'g_branch_no') = '00' and left(d.branch_no,2) <> '00' then isnull((select item_price from bi_t_item_price where price_type = 'S1' and item_no = a.item_no and branch_no = left(d.branch_no,2)),a.item_sale_price) else  a.item_sale_price end - b.cost_price) as minus_amt ");
