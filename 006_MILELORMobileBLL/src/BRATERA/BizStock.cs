@@ -432,7 +432,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 string objstr2 = string.Empty;//备用
 
                 StringBuilder strsql = new StringBuilder();
-                strsql.Append(" select a.flow_id, a.sheet_no, a.item_no, a.unit_no, a.unit_factor, a.in_qty, a.orgi_price, a.valid_price, a.valid_date,");
+                strsql.Append(" select a.flow_id, a.sheet_no, a.item_no, a.unit_no, a.unit_factor, a.in_qty, a.orgi_price, a.valid_price, a.sub_amount, a.valid_date,");
                 strsql.Append("  a.other1, a.other2, a.other3, a.num1, a.num2, a.num3, a.barcode, a.sheet_sort, b.item_subno, b.item_name,b.item_subname,");
                 strsql.Append("  b.item_clsno, b.item_brand, b.item_brandname, b.item_unit_no, b.item_size, b.item_product_area, b.item_price,b.item_base_price,");
                 strsql.Append("  b.item_sale_price, b.item_vip_price, b.item_other1, b.item_other2, b.item_other3, b.item_sup_no, b.item_counter_code,");
@@ -474,7 +474,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 model.softid = -3;
                 model.sheet_no = UtilityHandler.ToStringEx(dr["sheet_no"]);
                 model.sheet_sort = UtilityHandler.ToIntEx(dr["sheet_sort"]);
-                model.item_no = UtilityHandler.ToStringEx(dr["memo"]);
+                model.item_no = UtilityHandler.ToStringEx(dr["item_no"]);
                 model.item_subno = UtilityHandler.ToStringEx(dr["item_subno"]);
                 model.barcode = UtilityHandler.ToStringEx(dr["barcode"]);
                 model.item_name = UtilityHandler.ToStringEx(dr["item_name"]);
