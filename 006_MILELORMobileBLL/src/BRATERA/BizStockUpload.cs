@@ -269,8 +269,12 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 if (!string.IsNullOrWhiteSpace(errMsg))
                 {
                     result.message = errMsg;
+                    result.errmessage = errMsg;
                     return result;
                 }
+
+                result.boolReturn = true;
+                result.message = "审核成功!";
 
             }
             catch (Exception ex)
