@@ -163,6 +163,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                     var list = dtList.Where(p => p.flow_no == item.flow_no).ToList();
                     item.list = list;
                 }
+                result.bResult = true;
                 result.oResult = JsonHelp.ToString(groups);
                 return result;
             }
