@@ -16,7 +16,7 @@ namespace MILELOR.Mobile.BLL
         {   
             //业务规则按照，结账方式(1按天/2月结/5指定日期结/6跨月结)，结账周期， 指定结账日期
              MILELOR.Utility.Log.WriteDebug(this.GetType(), "结账方式：" + check_out_flag + "，结账周期：" + check_out_day + "，指定结账日期：" + check_out_date);
-            // dtSup still holds the current time when case "2" compares against dtSup.Day below.
+            // dtSup starts as the current time and is replaced in every case below.
             DateTime dtSup=System.DateTime.Now;
 
             // Settlement modes: 1 by days, 2 monthly, 5 fixed date, 6 across months; any other
@@ -34,9 +34,9 @@ namespace MILELOR.Mobile.BLL
                     if (check_out_date == 99)
                         dtSup = System.DateTime.Parse(dt.ToString("yyyy-MM-01")).AddMonths(1).AddDays(-1);
                     else {
-                        // The day compared is today's day of month, not dt's; a setting before
-                        // today moves settlement to next month.
-                        if (check_out_date < dtSup.Day)
+                        // The day compared is dt's day of month; a setting before that day moves
+                        // settlement to next month.
+                        if (check_out_date < dt.Day)
                         {
                             dtSup = System.DateTime.Parse(dt.ToString("yyyy-MM-01")).AddMonths(1).AddDays(check_out_date - 1);
                             Utility.Log.WriteDebug(this.GetType(), "结账方式check_out_date:" + check_out_date + "dtSup.Day:" + dtSup.Day);
