@@ -46,6 +46,10 @@ namespace MILELOR.Mobile.BLL.Command
                     }
                     reqParam.beginDate = reqParam.beginDate.Replace("-", "");
                 }
+                if (!string.IsNullOrEmpty(reqParam.endDate))
+                {
+                    reqParam.endDate = reqParam.endDate.Replace("-", "");
+                }
 
                 #endregion
 
