@@ -233,9 +233,9 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 wXRefundInf.coupon_refund_fee = UtilityHandler.ToStringEx(result_data.GetValue("coupon_refund_fee"));//代金券金额(单位为分)
             }
-            if (result_data.IsSet("coupon_refund_fee_n"))
+            if (result_data.IsSet("coupon_refund_fee_0"))
             {
-                wXRefundInf.coupon_refund_fee_0 = UtilityHandler.ToStringEx(result_data.GetValue("coupon_refund_fee_n"));//单个代金券支付金额
+                wXRefundInf.coupon_refund_fee_0 = UtilityHandler.ToStringEx(result_data.GetValue("coupon_refund_fee_0"));//单个代金券支付金额
             }
             if (result_data.IsSet("coupon_refund_count"))
             {
