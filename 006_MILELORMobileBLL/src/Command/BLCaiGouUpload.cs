@@ -74,7 +74,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.error_service.GetHashCode());
-                result.errMsg = errorEr.GetHashCode().ToString();
+                result.errMsg = ex.Message;
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -142,7 +142,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.error_service.GetHashCode());
-                result.errMsg = errorEr.GetHashCode().ToString();
+                result.errMsg = ex.Message;
                 result.sErrCodeMsg = ex.ToString();
             }
             finally
