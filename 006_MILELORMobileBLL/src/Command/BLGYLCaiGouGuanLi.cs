@@ -182,7 +182,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Utility.Log.WriteLog(typeof(BLPosInfo), ex);
                 res.sErrCode = Utility.UtilityHandler.ToStringEx(ErrorCode.unknownError);
-                res.errMsg = ((int)errorEr).ToString();
+                res.errMsg = "未知的异常错误";
                 res.sErrCodeMsg = ex.ToString();
             }
             finally
