@@ -39,10 +39,14 @@ namespace MILELOR.Mobile.BLL.Command
                 }
                 Log.WriteDebug(typeof(BLPosOrderInfo), "2、要货申请1:" + pdData.updata);
                 List<bnUpdata> Lbn = new List<bnUpdata>();
-                // If updata does not deserialize to a list, Lbn is null and the foreach throws.
-                // That exception lands in the catch below, which reports ErrorCode.Exception
-                // rather than a validation message.
+                // If updata does not deserialize to a list, the request is rejected with a
+                // validation message.
                 Lbn = MILELOR.Utility.JsonHelp.ToObject<List<bnUpdata>>(pdData.updata);
+                if (Lbn == null)
+                {
+                    dbResult.errMsg = "要货申请传入数据为空";
+                    return JsonHelp.ToString(dbResult);
+                }
 
                 // Every order in the batch is checked before any query runs. The first order with
                 // no target branch or no detail rows rejects the whole batch.
@@ -255,8 +259,8 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteDebug(typeof(BLPosOrderInfo), "2、配送出库价格1:" + pdData.updata);
                 List<moUpdata> LiuMo = new List<moUpdata>();
                 LiuMo = MILELOR.Utility.JsonHelp.ToObject<List<moUpdata>>(pdData.updata);
-                // Unlike the requisition path, an empty or undeserializable list is rejected here
-                // with a message instead of failing in the loop.
+                // Unlike the requisition path, an empty list is rejected here as well as an
+                // undeserializable one, with a message instead of failing in the loop.
                 if (LiuMo == null || LiuMo.Count <= 0)
                 {
                     dbResult.errMsg = "配送出库传入数据为空";
