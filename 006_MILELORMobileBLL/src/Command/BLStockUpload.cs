@@ -260,9 +260,9 @@ namespace MILELOR.Mobile.BLL.Command
                 }
                 foreach (pmUpdata pm in models)
                 {
-                    // master is read here without its own null check. The guard above covers only
+                    // master is checked for null here as well. The guard above covers only
                     // the first document.
-                    if (string.IsNullOrWhiteSpace(pm.master.sheet_no))
+                    if (pm.master == null || string.IsNullOrWhiteSpace(pm.master.sheet_no))
                     {
                         result.errMsg = "单号为空，请上传单号!";
                         return JsonHelp.ToString(result);
@@ -327,7 +327,7 @@ namespace MILELOR.Mobile.BLL.Command
                 }
                 foreach (tcUpdata tc in models)
                 {
-                    if (string.IsNullOrWhiteSpace(tc.master.sheet_no))
+                    if (tc.master == null || string.IsNullOrWhiteSpace(tc.master.sheet_no))
                     {
                         result.errMsg = "单号为空，请上传单号!";
                         return JsonHelp.ToString(result);
@@ -405,7 +405,7 @@ namespace MILELOR.Mobile.BLL.Command
                 foreach (kcUpdata km in models)
                 {
                     // Only the organization and the detail rows are needed to look up prices.
-                    if (string.IsNullOrWhiteSpace(km.master.branch_no))
+                    if (km.master == null || string.IsNullOrWhiteSpace(km.master.branch_no))
                     {
                         result.errMsg = "目标机构为空，请上传目标机构!";
                         return JsonHelp.ToString(result);
@@ -461,11 +461,11 @@ namespace MILELOR.Mobile.BLL.Command
                     mString = JsonHelp.ToString(result);
                     return mString;
                 }
-                // master is read without a null check for documents after the first. Each document
+                // master is checked for null for documents after the first as well. Each document
                 // needs a warehouse, a sheet number and at least one detail row.
                 foreach (QuickInventoryUpdata km in models)
                 {
-                    if (string.IsNullOrWhiteSpace(km.master.branch_no))
+                    if (km.master == null || string.IsNullOrWhiteSpace(km.master.branch_no))
                     {
                         result.errMsg = "仓库为空，请上传仓库!";
                         return JsonHelp.ToString(result);
