@@ -9,8 +9,7 @@ namespace MILELOR.Mobile.BLL.Command
     public class BLTransDistribution
     {
         /// <summary>
-        /// errorEr is never assigned in this class, so errMsg in the general catch blocks is always
-        /// the number of the enum's default value.
+        /// errorEr is never assigned in this class.
         /// </summary>
         private Model.ErrorCode errorEr;
 
@@ -45,7 +44,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Utility.Log.WriteLog(typeof(BLAndroidCuXiao), ex);
                 model.sErrCode = Utility.UtilityHandler.ToStringEx((int)Model.ErrorCode.A4004);
-                model.errMsg = ((int)errorEr).ToString();
+                model.errMsg = ex.Message;
                 model.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -85,7 +84,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Utility.Log.WriteLog(typeof(BLAndroidCuXiao), ex);
                 model.sErrCode = Utility.UtilityHandler.ToStringEx((int)Model.ErrorCode.A4004);
-                model.errMsg = ((int)errorEr).ToString();
+                model.errMsg = ex.Message;
                 model.sErrCodeMsg = ex.ToString();
             }
             finally
@@ -147,7 +146,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Utility.Log.WriteLog(typeof(BLAndroidCuXiao), ex);
                 model.sErrCode = Utility.UtilityHandler.ToStringEx((int)Model.ErrorCode.A4004);
-                model.errMsg = ((int)errorEr).ToString();
+                model.errMsg = ex.Message;
                 model.sErrCodeMsg = ex.ToString();
             }
             finally
