@@ -38,7 +38,7 @@ namespace MILELOR.Mobile.BLL.Command
                     throw new Exception("在获取某系统参数的值过程中发生异常：系统参数 为空!");
                 }
 
-                string sql = string.Format(@"SELECT IsNull(b.sys_value,a.sys_value) as sys_value from (select * from sys_system where softid = 0 and sys_id='{0}') a left join (select * from sys_system where softid = {1} and sys_id='{0}') b on a.sys_id = b.sys_id limit 0,1", SqlText(sys_id), softid);
+                string sql = string.Format(@"SELECT top 1 IsNull(b.sys_value,a.sys_value) as sys_value from (select * from sys_system where softid = 0 and sys_id='{0}') a left join (select * from sys_system where softid = {1} and sys_id='{0}') b on a.sys_id = b.sys_id", SqlText(sys_id), softid);
                 object obj = DbHelperSQL.GetSingle(sql);
                 if (obj == null)
                 {
@@ -67,7 +67,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 int? result = new int?(0);
 
-                result = UtilityHandler.ToInt(DbHelperSQL.GetSingle(string.Format("select IsNull(max_flow,0) as max_flow from sys_lastchg where softid={0} and table_id = '{1}' limit 0,1", softid, SqlText(table_id))), 0) + 1;
+                result = UtilityHandler.ToInt(DbHelperSQL.GetSingle(string.Format("select top 1 IsNull(max_flow,0) as max_flow from sys_lastchg where softid={0} and table_id = '{1}'", softid, SqlText(table_id))), 0) + 1;
 
                 return result;
 
