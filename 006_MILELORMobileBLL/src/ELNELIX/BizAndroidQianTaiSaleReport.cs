@@ -147,7 +147,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     stbAll.Append(" from pos_t_daysum_item a  left join view_item_price e on (e.branch_no = left(a.branch_no,2) and e.item_no = a.item_no ) ");
                     stbAll.Append(" left join view_item_sup_branch d on d.item_no = a.item_no and d.branch_no = left(a.branch_no,2),  view_item_info b,view_sup_info c ");
                     stbAll.Append(strCondition.ToStringEx());
-                    stbAll.AppendFormat(" group by b.item_subno )aa");
+                    stbAll.AppendFormat(" group by left(a.branch_no,2),b.item_no,b.item_subno,c.sup_type,a.color_no,a.cm_no )aa");
                     DataTable dtAll = MILELOR.DBUtility.DbHelperSQL.QueryTable(stbAll.ToString());
                     if (dtAll != null && dtAll.Rows != null && dtAll.Rows.Count > 0)
                     {
@@ -198,6 +198,11 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 List<string> ls_sql = new List<string>();
                 ls_sql.Add(sql);
                 int cr = DbHelperSQL.ExecuteSqlTranUnCommit(ls_sql, ref msg);
+                if (!string.IsNullOrEmpty(msg))
+                {
+                    result.errMsg = msg;
+                    return result;
+                }
                 strFlag = "1";
             }
 
