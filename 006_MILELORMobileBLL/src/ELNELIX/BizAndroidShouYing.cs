@@ -577,7 +577,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 is_cun = string.Empty;
                 if (up.company == "jrf")
                 {
-                    if (MILELOR.DBUtility.DbHelperSQL.GetCount("pos_t_vip_info", " [card_id]='" + SqlText(up.vipSale.vip_no) + "'") > 0)
+                    if (null == up.vipSale || MILELOR.DBUtility.DbHelperSQL.GetCount("pos_t_vip_info", " [card_id]='" + SqlText(up.vipSale.vip_no) + "'") > 0)
                     {
                         is_cun = "0";
                         //不做处理
@@ -918,6 +918,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     res.errMsg = "企业ID为空或不合法，请上传企业ID!";
                     return res;
                 }
+                sheetNo = null == up.vipSale ? string.Empty : up.vipSale.sheet_no;
                 foreach (MILELOR.Mobile.Model.pos_t_payflowParam payParam in up.pay)
                 {
                     if (up.is_vip == "1")
@@ -1118,7 +1119,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 result = DbHelperSQL.ExecuteSqlTran(sqlist);
                 if (result > 0)
                 {
-                    bool1 = false;
+                    bool1 = true;
                     foreach (pos_t_deal_nowParam upParam in param)
                     {
                         paramModel = upParam;
@@ -1130,7 +1131,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 			                };
                             parameters[0].Value = paramModel.deal_no;
                             parameters[1].Value = paramModel.branch_no;
-                            bool1 = DbHelperSQL.RunProc("pr_pos_deal", parameters);
+                            bool1 = DbHelperSQL.RunProc("pr_pos_deal", parameters) && bool1;
                             Log.WriteDebug(typeof(BizAndroidShouYing), "交班：exec pr_pos_deal '" + paramModel.deal_no + "','" + paramModel.branch_no + "' ");
                         }
                         catch (Exception ex)
@@ -1206,7 +1207,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
         private int ChkDealNo(string deal_no, string branch_no, string coin_no, string oper_id, string start_time)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append(" select oper_id,start_time,end_time from pos_t_deal_now where deal_no=@deal_no and branch_no=@branch_no and coin_no=@coin_no ");
+            strSql.Append(" select count(*) from pos_t_deal_now where deal_no=@deal_no and branch_no=@branch_no and coin_no=@coin_no ");
             SqlParameter[] parameters = new SqlParameter[]{
                     new SqlParameter("@deal_no",SqlDbType.VarChar,16),  
                     new SqlParameter("@branch_no",SqlDbType.VarChar,6),  
