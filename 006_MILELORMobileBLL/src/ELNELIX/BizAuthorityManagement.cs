@@ -198,7 +198,8 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             }
             foreach (yd_sa_t_oper_grant item in param.operGrantList)
             {
-                if (!(DbHelperSQL.GetCount("yd_sa_t_oper_grant"," oper_type='" + EscapeSql(item.oper_type) + "'") > 0))   //插入
+                if (!(DbHelperSQL.GetSingle("select count(1) from yd_sa_t_oper_grant where oper_type=@oper_type and only_id=@only_id",
+                    new SqlParameter("@oper_type", item.oper_type ?? string.Empty), new SqlParameter("@only_id", item.only_id ?? string.Empty)).ToIntEx() > 0))   //插入
                 {
                     //构造Sql语句
                     StringBuilder strSql = new StringBuilder();
