@@ -1395,7 +1395,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 if (md == null || md.item_subno == null)
                 {
                     result.errMsg = "商品ID:" + param.item_no + " 不存在!";
-                    errorEr = ErrorCode.ErrorCode2006; return result;
+                    errorEr = ErrorCode.ErrorCode2006; result.sErrCode = ((int)errorEr).ToString(); return result;
                 }
                 result.errMsg = "商品: " + md.item_name + "(" + md.item_subno + ")与当前货商未签订联营合同，不允许与此供应商有业务往来!";
                 errorEr = ErrorCode.ErrorCode2006; result.sErrCode = ((int)errorEr).ToString();
