@@ -70,6 +70,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                 #region 上传采购计划中主数据
 
+                res.bResult = false;
                 decimal sheetAmt = 0;
                 strSql = new StringBuilder();
                 strSql.Append("insert into cg_t_plan_master(");
@@ -576,7 +577,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                         #region 上传签名图片成功后, 修改COS中对应的小票签名的名称
 
-                        if (po.signature != null && !string.IsNullOrWhiteSpace(po.signature.picture))
+                        if (ret.boolReturn && po.signature != null && !string.IsNullOrWhiteSpace(po.signature.picture))
                         {
                             // Replaces res, so the picture outcome becomes the returned result.
                             res = lsup.UpPic(po.signature, ret.message, ret.message2);
@@ -939,7 +940,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                             #region 上传签名图片成功后, 修改COS中对应的小票签名的名称
 
-                            if (po.signature != null && !string.IsNullOrWhiteSpace(po.signature.picture))
+                            if (apiRe.boolReturn && po.signature != null && !string.IsNullOrWhiteSpace(po.signature.picture))
                             {
                                 res = lsup.UpPic(po.signature, apiRe.message, apiRe.message2);
                             }
@@ -1290,7 +1291,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                             #region 上传签名图片成功后, 修改COS中对应的小票签名的名称
 
-                            if (po.signature != null && !string.IsNullOrWhiteSpace(po.signature.picture))
+                            if (apiRe.boolReturn && po.signature != null && !string.IsNullOrWhiteSpace(po.signature.picture))
                             {
                                 res = lsup.UpPic(po.signature, apiRe.message, apiRe.message2);
                             }
@@ -1610,7 +1611,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                             #region 上传签名图片成功后, 修改COS中对应的小票签名的名称
 
-                            if (po.signature != null && !string.IsNullOrWhiteSpace(po.signature.picture))
+                            if (apiRe.boolReturn && po.signature != null && !string.IsNullOrWhiteSpace(po.signature.picture))
                             {
                                 res = lsup.UpPic(po.signature, apiRe.message, apiRe.message2);
                             }
@@ -1663,9 +1664,9 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 #endregion
 
                 #region 校验采购退货计划单单明细是否存在
-                // The older-route check counts th_t_plan_detail rows by in_qty > 0, a column the
-                // JA insert does not set.
-                if (DbHelperSQL.GetCount("th_t_plan_detail", string.Format(" sheet_no ='{0}' And IsNull(in_qty,0) > 0 ", EscapeSql(sheetNo))) <= 0)
+                // The older-route check counts th_t_plan_detail rows by th_qty > 0, the quantity
+                // column the JA insert sets.
+                if (DbHelperSQL.GetCount("th_t_plan_detail", string.Format(" sheet_no ='{0}' And IsNull(th_qty,0) > 0 ", EscapeSql(sheetNo))) <= 0)
                 {
                     ret.errmessage = "单据[" + sheetNo + "]明细不存在!";
                     return ret;
@@ -1955,7 +1956,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                             #region 上传签名图片成功后, 修改COS中对应的小票签名的名称
 
-                            if (po.signature != null && !string.IsNullOrWhiteSpace(po.signature.picture))
+                            if (apiRe.boolReturn && po.signature != null && !string.IsNullOrWhiteSpace(po.signature.picture))
                             {
                                 res = lsup.UpPic(po.signature, apiRe.message, apiRe.message2);
                             }
@@ -2283,7 +2284,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                             #region 上传签名图片成功后, 修改COS中对应的小票签名的名称
 
-                            if (po.signature != null && !string.IsNullOrWhiteSpace(po.signature.picture))
+                            if (apiRe.boolReturn && po.signature != null && !string.IsNullOrWhiteSpace(po.signature.picture))
                             {
                                 res = lsup.UpPic(po.signature, apiRe.message, apiRe.message2);
                             }
