@@ -234,6 +234,8 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             {
                 Log.WriteLog(typeof(BizCaiWu), "现金收入、支出、银行转帐查询主表错误：" + strSql.ToString());
                 Log.WriteLog(typeof(BizCaiWu), err);
+                res.errMsg = "现金收入、支出、银行转帐查询主表错误：" + err.Message;
+                return res;
             }
             if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
             {
