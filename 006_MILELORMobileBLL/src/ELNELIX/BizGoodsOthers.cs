@@ -67,7 +67,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     // exact-match query, or for a fuzzy query with exactly one hit. This avoids
                     // five extra queries per row on wide searches. For example, a fuzzy search
                     // with 40 hits would otherwise cost 160 more round trips.
-                    if (param.query == "0" || listIr.Count == 1)
+                    if (param.query != "1" || listIr.Count == 1)
                     {
                         List<itemInfoResult> listIrNew = new List<itemInfoResult>();
                         foreach (itemInfoResult item in listIr)
@@ -492,7 +492,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 }
                 if (!string.IsNullOrWhiteSpace(param.deal_man))
                 {
-                    strSql.AppendFormat(" and T1.sale_man='{0}'", EscapeSql(param.deal_man));
+                    strSql.AppendFormat(" and T1.deal_man='{0}'", EscapeSql(param.deal_man));
                 }
                 if (!string.IsNullOrWhiteSpace(param.oper_id))
                 {
