@@ -50,7 +50,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 if (!string.IsNullOrWhiteSpace(vipInfo.vip_mobile))
                 {
                     strSql = new StringBuilder();
-                    strSql.AppendFormat(" ((vip_tel ='{0}'  and vip_tel is not null) or (vip_mobile='{0}'  and vip_tel is not null)) and card_status = '0' ", SqlSafe(vipInfo.vip_mobile));
+                    strSql.AppendFormat(" ((vip_tel ='{0}'  and vip_tel is not null) or (vip_mobile='{0}'  and vip_mobile is not null)) and card_status = '0' ", SqlSafe(vipInfo.vip_mobile));
                     if (UtilityHandler.ToIntEx(DbHelperSQL.GetCount("pos_t_vip_info", UtilityHandler.ToStringEx(strSql))) > 0)
                     {
                         result.errMsg = "手机号[" + vipInfo.vip_mobile + "]已存在于卡号[" + vipInfo.card_id + "]中";
@@ -683,6 +683,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             {
                 result.bResult = true;
                 ErrorCode errcode = ErrorCode.成功;
+                result.sErrCode = UtilityHandler.ToStringEx((int)errcode);
                 result.errMsg = UtilityHandler.ToStringEx((int)errcode);
             }
             else
@@ -1351,6 +1352,10 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 spareCash = vips.spare_cash;
                 leastCash = vips.least_cash;
             }
+            else
+            {
+                return result;
+            }
             if (vips.valid_control == "1")
             {
 
@@ -2009,6 +2014,13 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             {
                 if (DbHelperSQL.GetCount("pos_t_vip_changeamt", "vip_no in( '" + SqlSafe(param.vip_no) + "') ") > 0)
                 {
+                    if (UtilityHandler.ToDecimalEx(DbHelperSQL.GetSingle("select spare_amt from pos_t_vip_changeamt where vip_no=@vip_no", new SqlParameter("@vip_no", param.vip_no))) < param.oper_amt)
+                    {
+                        result.bResult = false;
+                        result.errMsg = "零钱余额不足，不允许支付";
+                        result.sErrCode = UtilityHandler.ToStringEx(1017);
+                        return result;
+                    }
                     strSql = new StringBuilder();
                     strSql.Append("Update pos_t_vip_changeamt Set use_amt = use_amt + @amt ,");
                     strSql.Append("spare_amt = spare_amt - @amt  ");
