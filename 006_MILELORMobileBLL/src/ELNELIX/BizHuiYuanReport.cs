@@ -65,9 +65,10 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
             #region 重新组装语句
             StringBuilder sbfzzmExec = new StringBuilder();
-            // The procedure is run with the raw vip_no, not the card_id found above, so the flow
-            // rows are keyed by whatever the caller typed.
-            sbfzzmExec.AppendFormat("pr_vip_create_flow '{0}','{1}','{2}','{3}'", SqlEscape(param.vip_no), SqlEscape(param.beginDate), SqlEscape(param.endDate), "money"); 
+            string cardId = Convert.ToString(dtviptype.Rows[0]["card_id"]);
+            // The procedure is run with the card_id found above, so the flow rows are keyed by
+            // the member's card number whatever the caller typed.
+            sbfzzmExec.AppendFormat("pr_vip_create_flow '{0}','{1}','{2}','{3}'", SqlEscape(cardId), SqlEscape(param.beginDate), SqlEscape(param.endDate), "money"); 
 
             #endregion
 
@@ -98,8 +99,9 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                         StringBuilder sb11 = new StringBuilder();
                         sb11.Append(" where a.card_id = b.card_id ");
-                        sb11.AppendFormat(" And ( a.card_id = '{0}')  ", SqlEscape(param.vip_no));
-            sb11.AppendFormat(" And ( a.sheet_no = '{0}')  ", SqlEscape(param.sheet_no));
+                        sb11.AppendFormat(" And ( a.card_id = '{0}')  ", SqlEscape(cardId));
+            if (!string.IsNullOrWhiteSpace(param.sheet_no))
+                sb11.AppendFormat(" And ( a.sheet_no = '{0}')  ", SqlEscape(param.sheet_no));
             // The branch filter is a prefix match, so a branch_no of "01" also selects "011"; rows
             // with branch '*', null or empty branch always pass.
             sb11.AppendFormat(" And ( a.branch_no in (select branch_no from bi_t_branch_info where branch_no like '{0}%') or a.branch_no='*' " +
