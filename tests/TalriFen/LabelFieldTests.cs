@@ -12,6 +12,7 @@ namespace BackEnd.Tests.TalriFen
         [InlineData(5.5, 2.0, 1.5, 3.0, 5.5)]       // an explicit price wins
         [InlineData(-10, 2.0, 1.5, 3.0, 3.0)]       // else unit price times weight
         [InlineData(-10, -10, 1.5, 2.5, 25.0)]      // else unit-unit price per 100 scaled to 1000
+        [InlineData(-10, 2.0, -10, 3.0, 30.0)]      // a weight never set is no source
         [InlineData(-10, -10, 1.5, -10, 0.0)]       // else nothing to charge
         public void Price_takes_the_first_positive_source(double price, double unitPrice, double weight, double perUnitPrice, double expected)
         {
@@ -24,7 +25,7 @@ namespace BackEnd.Tests.TalriFen
         [Theory]
         [InlineData("@42Apple", 73, "^[73; \u001b|42fTApple")]
         [InlineData("Apple", 61, "^[61; Apple")]
-        [InlineData("@x1Bad", 27, "^[27; ")]
+        [InlineData("@x1Bad", 27, "^[27; @x1Bad")]
         [InlineData(null, 36, "^[36; ")]
         public void A_field_text_may_open_with_a_font_size_and_prints_behind_its_id(string text, int id, string expected)
         {
