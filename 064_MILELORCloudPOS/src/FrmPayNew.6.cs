@@ -129,7 +129,7 @@ namespace MILELOR.Cloud.POS
                 if (wls.Length == 2)
                 {
                     if (Utils.ToIntEx(wls[1]) > 0)
-                        precent = Utils.ToDecimal("0." + Utils.ToIntEx(wls[1]).ToString());
+                        precent = Utils.ToDecimal("0." + wls[1]);
                 }
 
 
