@@ -1036,11 +1036,12 @@ namespace MILELOR.Cloud.POS
                 if (SysPara.Trade == PosTrade.Food)
                 {
                     var posPayment = bizSale.GetPayMentListInfo(Utils.ToIntEx(master.softid), master.sheet_no, Utils.ToStringEx((int)sellWay));
-                    // The exchange return sheet is saved before the sale itself. The main sale's
-                    // result is the one checked afterwards.
+                    // The exchange return sheet is saved before the sale itself; the sale is saved
+                    // only when it was.
                     if (cMaster != null && !string.IsNullOrEmpty(cMaster.sheet_no))
                         result = bizSale.AddFarm(cMaster, ChangeDetail, ChangeDetail, posSpecDetail, cpays, poison, isSync, null, null); //换购退货
-                    result = bizSale.AddFarm(master, SaleDetail, posDeailDest, posSpecDetail, pays, poison, isSync, posPayment, zkBarcodes);
+                    if (cMaster == null || string.IsNullOrEmpty(cMaster.sheet_no) || result.bResult)
+                        result = bizSale.AddFarm(master, SaleDetail, posDeailDest, posSpecDetail, pays, poison, isSync, posPayment, zkBarcodes);
                 }
                 else
                 {
@@ -1048,7 +1049,8 @@ namespace MILELOR.Cloud.POS
                     if (cMaster != null && !string.IsNullOrEmpty(cMaster.sheet_no))
                         result = bizSale.Add(cMaster, ChangeDetail, cpays, null, isSync); //换购退货
                   
-                    result = bizSale.Add(master, SaleDetail, pays, null, isSync, posPayment, null, zkBarcodes);
+                    if (cMaster == null || string.IsNullOrEmpty(cMaster.sheet_no) || result.bResult)
+                        result = bizSale.Add(master, SaleDetail, pays, null, isSync, posPayment, null, zkBarcodes);
                 }
 
                 // If saving fails, any partner freeze is released in the background before
