@@ -316,12 +316,12 @@ namespace MILELOR.Cloud.POS
                 }
                 // The payment list is read before the sale is added and is passed to the add call.
                 var paylist = bizSale.GetPayMentListInfo(UtilityHandler.ToIntEx(this.master.softid), this.master.sheet_no, UtilityHandler.ToStringEx((int)this.sellWay, false));
-                // The result of the exchange-return save is overwritten by the main sale's save,
-                // so only the main sale decides success.
+                // The exchange-return sheet is saved first; the main sale is saved only when it was.
                 if (cMaster != null && !string.IsNullOrEmpty(cMaster.sheet_no))
                     result = bizSale.Add(cMaster, this.ChangeDetail, cpays, null, isSync, null);
                 
-                result = bizSale.Add(this.master, this.SaleDetail, this.pays, this.DetailPC, isSync, paylist);
+                if (cMaster == null || string.IsNullOrEmpty(cMaster.sheet_no) || result.bResult)
+                    result = bizSale.Add(this.master, this.SaleDetail, this.pays, this.DetailPC, isSync, paylist);
                 ShowSaveSaleResult(result);
                 if (!result.bResult)
                     return result;
@@ -385,10 +385,7 @@ namespace MILELOR.Cloud.POS
                         var ts = DateTime.Now - hs;
 
                         #region 考虑断网的情况
-                        // TimeSpan.Seconds is only the 0–59 seconds part, so it never exceeds 5000
-                        // and this timeout branch cannot run. The loop ends only when finish is
-                        // set.
-                        if (ts.Seconds > 5000)
+                        if (ts.TotalMilliseconds > 5000)
                         {
                             try
                             {
