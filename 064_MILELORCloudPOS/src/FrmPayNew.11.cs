@@ -118,18 +118,21 @@ namespace MILELOR.Cloud.POS
 
                 if (ret != null)
                 {
-                    tokenNo = ret.pay_code;
-                    // pay_amt comes back in fen. tmpPayable is set here before ret_code is
-                    // checked, so the caller gets it on every non-null reply, including failures.
+                    // pay_amt comes back in fen. The token, card and voucher list change only on a
+                    // verified reply.
                     tmpPayable = Convert.ToDecimal(ret.pay_amt) / 100;
-                    cardNo = tokenNo;
+                    if ((ret.ret_code == "1" && ret.pay_status == 11) || ret.ret_code == "2")
+                    {
+                        tokenNo = ret.pay_code;
+                        cardNo = tokenNo;
 
-                    #region 单条核销
-                    isSync = false;
-                    // The entry in retlist whose card_id matches the returned pay code is queued
-                    // before the outcome is known.
-                    this.checkTokenList.Add(retlist.Find(t => t.card_id == tokenNo));
-                    #endregion
+                        #region 单条核销
+                        isSync = false;
+                        var checkToken = retlist.Find(t => t.card_id == tokenNo);
+                        if (checkToken != null)
+                            this.checkTokenList.Add(checkToken);
+                        #endregion
+                    }
 
                     // payId keeps this face-value text on the failure paths. The success paths
                     // below overwrite it with the order number.
