@@ -179,11 +179,12 @@ namespace MILELOR.Cloud.POS
                 amt = Utility.Utils.ToDecimal(Utility.Utils.ToStringAmtEx(amt, 2));
                 // System settings "2" and "12" reprice the amount through GetPosdecimal. The
                 // difference is kept in round_amt. For example, 12.37 repriced to 12.30 stores
-                // 0.07. round_amt is only written when the two values differ.
+                // 0.07, and no difference stores 0.
                 if (rqty == "2" || rqty == "12")//重新计算商品金额
                 {
                     decimal t = BLL.BizPrice.GetPosdecimal(amt);
                     t = Utility.Utils.ToDecimal(Utility.Utils.ToStringAmtEx(t, 2));
+                    uItem.round_amt = 0;
                     if (t != amt)
                     {
                         uItem.round_amt = amt - t;
@@ -367,9 +368,7 @@ namespace MILELOR.Cloud.POS
                             itemQty += Math.Abs(userItem.item_qty);
                         }
 
-                        // For unit "B" in agent trade, the line's itemInfo colour and size are
-                        // compared with uItem's colorId and cmId.
-                        if (userItem.itemInfo.item_id == uItem.itemInfo.item_id && userItem.itemInfo.color_id == uItem.colorId && userItem.itemInfo.cm_id == uItem.cmId
+                        if (userItem.itemInfo.item_id == uItem.itemInfo.item_id && userItem.colorId == uItem.colorId && userItem.cmId == uItem.cmId
                             && userItem.unit_type == "B")
                         {
                             itemQty += Math.Abs(userItem.item_qty) * (userItem.itemInfo.unit_factor);
@@ -458,10 +457,10 @@ namespace MILELOR.Cloud.POS
 
                 string IsCheckStock = BLL.BizSystem.GetValue(SysIds.IsCheckStock);
 
-                // The quantity used for the minimum-price check is never below 1, so a line of 0.5
+                // The minimum-price check uses the new quantity, never below 1, so a line of 0.5
                 // is still checked against one unit's minimum. For example, lowsale_prc 5, unit
                 // "B", unit_factor 12 and qty 2 give a minimum of 120.
-                var xqty = uItem.item_qty < 1 ? 1 : uItem.item_qty;
+                var xqty = qty < 1 ? 1 : qty;
                 decimal minamt = 0;
                 if (uItem.unit_type=="A")
                    minamt = uItem.itemInfo.lowsale_prc * xqty;
