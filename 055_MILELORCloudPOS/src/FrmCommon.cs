@@ -155,10 +155,11 @@ namespace MILELOR.Cloud.POS
                 decimal saleAmt = uItem.sale_prc * uItem.item_qty;
 
                 // With RudPrice_2 the amount is rounded by GetPosdecimal and the difference goes
-                // to round_amt. round_amt is untouched when rounding changes nothing.
+                // to round_amt, which is 0 when rounding changes nothing.
                 if (isRudPrice == POSDEF.RudPrice_2)
                 {
                     decimal newSaleAmt = BizPrice.GetPosdecimal(saleAmt);
+                    uItem.round_amt = 0;
                     if (newSaleAmt != saleAmt)
                     {
                         uItem.round_amt = saleAmt - newSaleAmt;
@@ -211,16 +212,16 @@ namespace MILELOR.Cloud.POS
 
                 //低于多少折提示
                 decimal qty_1;
-                // The minimum amount is figured on the old quantity and at least one unit.
+                // The minimum amount is figured on the new quantity and at least one unit.
                 // Example: lowsale_prc 8 with qty 0.5 gives 8; unit B, factor 12, qty 2 gives
                 // 8*12*2 = 192.
-                if (uItem.item_qty < 1)
+                if (qty < 1)
                 {
                     qty_1 = 1;
                 }
                 else
                 {
-                    qty_1 = uItem.item_qty;
+                    qty_1 = qty;
                 }
                 decimal lowamt = default(decimal);
                 if (uItem.unit_type == POSDEF.UnitTypeA)
