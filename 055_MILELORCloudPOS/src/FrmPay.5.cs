@@ -346,10 +346,12 @@ namespace MILELOR.Cloud.POS
 
                     //再根据传入的单号查询原单支付记录信息(威支付)
                     pos_t_vpay_sheet vpayInfo = bizSale.GetVPayInfo(Model.SysPara.softid, this.OrgSheetNo);
-                    // With no stored wallet record for the original sheet, the method leaves
-                    // without a message or a refund.
+                    // With no stored wallet record for the original sheet, nothing is refunded and
+                    // the pay way goes back to cash.
                     if (vpayInfo == null)
                     {
+                        MessageBoxEx.Show(this, "未查询到原订单" + payTypeName + "支付信息，转为现金！", "", false);
+                        ResetPayWayId(false);
                         return;
                     }
                     else
