@@ -491,6 +491,12 @@ namespace MILELOR.Cloud.POS
                                 Thread.Sleep(500);
                             }
                         }
+                        else
+                        {
+                            MessageBoxEx.Show(payName + "退款失败,转为现金！");
+                            payWay = "100";
+                            payId = string.Empty;
+                        }
 
 
                     }
