@@ -1238,9 +1238,11 @@ namespace MILELOR.Cloud.POS
             }
             catch (Exception ex)
             {
-                // Exceptions are only logged. The caller gets whatever result was last assigned,
-                // which has bResult false unless a save had already succeeded.
+                // Exceptions are logged. Before the sale is saved the caller gets a failure; after
+                // it, the saved result.
                 Log.WriteLog(typeof(FrmPayNew), ex);
+                if (this.result == null)
+                    result = new Result() { bResult = false, errMsg = ex.Message };
             }
             return result;
 
