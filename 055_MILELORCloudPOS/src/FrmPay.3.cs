@@ -29,6 +29,7 @@ namespace MILELOR.Cloud.POS
         {
             Result result = new Result();
             result.bResult = false;
+            bool saleSaved = false;
             try
             {
                 if (this.TopMost)
@@ -325,6 +326,7 @@ namespace MILELOR.Cloud.POS
                 ShowSaveSaleResult(result);
                 if (!result.bResult)
                     return result;
+                saleSaved = true;
                 #region 判断打印情况
                 var printSet = base.setupSet.setupPrintSet;
                 var printer = printSet.PrinterName;
@@ -448,6 +450,8 @@ namespace MILELOR.Cloud.POS
             catch (Exception ex)
             {
                 Log.Error(ex);
+                if (!saleSaved)
+                    result = new Result() { bResult = false, errMsg = ex.Message };
             }
             return result;
         }
