@@ -290,7 +290,7 @@ namespace MILELOR.Cloud.POS
                     {
                         // When every payment is non-points, every line loses its points, including
                         // lines where the rate would not reach exactly 1.
-                        if (notIntegralAmt == master.real_amt)
+                        if (notIntegralAmt == master.real_amt || notIntegralRate >= 1)
                         {
                             detail.vip_integral = 0;
                         }
