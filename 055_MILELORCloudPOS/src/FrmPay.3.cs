@@ -167,7 +167,7 @@ namespace MILELOR.Cloud.POS
                     dealIntegral = nointegral / BizPrice.GetPosdecimal(integral);
                     foreach (var item in this.SaleDetail)
                     {
-                        if (nointegral == master.real_amt)
+                        if (nointegral == master.real_amt || dealIntegral >= 1)
                         {
                             item.vip_integral = 0;
                         }
