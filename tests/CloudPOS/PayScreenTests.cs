@@ -161,6 +161,52 @@ namespace BackEnd.Tests.CloudPOS
             Assert.Equal("300:-5.00:6222000011112222", Column(Select(DbOperate.Up, "select pay_way || ':' || printf('%.2f', pay_amt) || ':' || ifnull(trade_no,'') as p from pos_pay where sheet_no='" + sheetNo + "' order by sheet_sort"), "p"));
         }
 
+        /// <summary>
+        /// A member holding 0.10 of change (暂存) buys for 12.05; with 会员暂存 offered only for the cents
+        /// (posVipHasZCnotUp 1) the cashier presses R (pay way 202): 042 FrmChangePay opens offering the
+        /// 0.05 of cents.
+        /// </summary>
+        [Fact]
+        public void PayNew_HeldChangeForTheCents_OffersTheCents()
+        {
+            string sheetNo = Prepare();
+            Exec(DbOperate.Down, "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(7,'202','会员暂存','1',1)",
+                "insert into sys_system(softid,sys_id,sys_value) values(7,'posVipHasZCnotUp','1')");
+            var details = new List<pos_detail> { Line(sheetNo, 1, 12, 1, 12.05M) };
+            var vip = new vip_infoResult { vip_no = "V001", vip_name = "张三", vip_status = "01", chg_amt = 0.10M, is_spare = "0", vip_pass = string.Empty };
+            DialogResult shown = DialogResult.None;
+            string change = null, offered = null;
+            bool pressed = false;
+            DataCache.DelCache(SysIds.posVipHasZCnotUp);
+            try
+            {
+                RunPay(SellWay.Sale, details, null, sheetNo, null, ref shown, ref change, frm =>
+                {
+                    Form pay = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is FrmChangePay && f.Visible);
+                    if (pay == null && !pressed)
+                    {
+                        pressed = true;
+                        frm.BeginInvoke((Action)(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { new KeyEventArgs(Keys.R) })));
+                    }
+                    else if (pay != null)
+                    {
+                        offered = ((TextBox)typeof(FrmAmountInput).GetField("txtAmt", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pay)).Text;
+                        pay.Close();
+                    }
+                    else
+                    {
+                        frm.Close();
+                    }
+                }, vip);
+            }
+            finally
+            {
+                DataCache.DelCache(SysIds.posVipHasZCnotUp);
+            }
+
+            Assert.True("0.05" == offered, "the held-change pay offered " + (offered ?? "nothing") + "; messages: " + string.Join(" | ", messages));
+        }
+
         private string Prepare()
         {
             Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
@@ -197,7 +243,7 @@ namespace BackEnd.Tests.CloudPOS
         /// there types the tendered amount (none when null) and presses Enter, then takes the further steps (then), notes and closes each
         /// message box (a question asking to 确认 answered 是). An exchange's returned lines come with their amount.
         /// </summary>
-        private void RunPay(SellWay sellWay, List<pos_detail> details, List<pos_detail> returned, string sheetNo, string tendered, ref DialogResult shown, ref string change, Action<FrmPayNew> then = null)
+        private void RunPay(SellWay sellWay, List<pos_detail> details, List<pos_detail> returned, string sheetNo, string tendered, ref DialogResult shown, ref string change, Action<FrmPayNew> then = null, vip_infoResult vip = null)
         {
             string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
             string oldConfig = File.Exists(config) ? File.ReadAllText(config) : null;
@@ -210,7 +256,7 @@ namespace BackEnd.Tests.CloudPOS
             {
                 try
                 {
-                    using (FrmPayNew frm = new FrmPayNew(sellWay, null))
+                    using (FrmPayNew frm = new FrmPayNew(sellWay, vip))
                     {
                         frm.ItemDiscount += (disType, disrebate, itemControls, bakDis) => new FrmPayNew.DiscountItemInfo { details = details };
                         frm.SaleDetail = details;
