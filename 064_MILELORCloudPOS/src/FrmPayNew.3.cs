@@ -260,7 +260,7 @@ namespace MILELOR.Cloud.POS
         private decimal GetDaiShouAmt(bool isNotRound)
         {
             decimal dsAmt = Utils.ToDecimal(lblDais.Text);
-            if (dsAmt <= 0) dsAmt = payable;
+            if (dsAmt <= 0 && !(sellWay == SellWay.退货 && dsAmt < 0)) dsAmt = payable;
             dsAmt = isNotRound ? payable - payedAmt : dsAmt;
             return dsAmt;
         }
