@@ -25,8 +25,8 @@ namespace MILELOR.Cloud.POS
                 isListen = false;
                 decimal aPayAmt = UtilityHandler.ToDecimal(lblDais.Text);
                 // An empty, zero or negative label falls back to the full payable, so a blank
-                // entry means pay everything.
-                if(aPayAmt <= 0)aPayAmt = payable;
+                // entry means pay everything; a return keeps the refund still due.
+                if(aPayAmt <= 0 && !(sellWay == SellWay.退货 && aPayAmt < 0))aPayAmt = payable;
                 payWay = "502";
 
                 isPointRound = IsSheetRoundStart();
