@@ -520,7 +520,7 @@ namespace MILELOR.Cloud.POS
                     payId = "礼券面值:" + UtilityHandler.ToStringEx(frm.tokenValue);
                     // The chosen voucher is added to checkTokenList, from the candidate list when
                     // it is there, otherwise from the dialog's own token.
-                    if (retlist.Find(t => t.card_id == tokenNo) == null)
+                    if (retlist?.Find(t => t.card_id == tokenNo) == null)
                     {
                         if (frm.token != null)
                         {
