@@ -236,6 +236,7 @@ namespace MILELOR.Cloud.POS
                     this.payWay = "100";
                     this.SetpayWay(this.payWay);
                 }
+                frp.Dispose();
                 // Rounding is closed only when the paid total has caught up with the recorded paid
                 // amount.
                 if (isNotRound && paid == payedAmt)
@@ -319,6 +320,7 @@ namespace MILELOR.Cloud.POS
                     this.payWay = "100";
                     this.SetpayWay(this.payWay);
                 }
+                frp.Dispose();
                 if (isNotRound && paid == payedAmt)
                 {
                     this.IsSheetRoundEnd(false);
@@ -457,6 +459,7 @@ namespace MILELOR.Cloud.POS
                     this.cardNo = string.Empty;
                     this.tokenNo = string.Empty;
                 }
+                frp.Dispose();
                 if (isNotRound && paid == payedAmt)
                 {
                     this.IsSheetRoundEnd(false);
@@ -841,6 +844,7 @@ namespace MILELOR.Cloud.POS
                         btnCancel_Click(null, null);
                     }
                 }
+                frp.Dispose();
                 isFastVipPay = false;
                 if (isNotRound && paid == payedAmt)
                 {
