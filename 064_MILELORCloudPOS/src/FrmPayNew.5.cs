@@ -260,6 +260,7 @@ namespace MILELOR.Cloud.POS
                     payWay = 100.ToStringEx();
                     SetpayWay(payWay);
                 }
+                frmScan.Dispose();
                 // The sheet's rounding is closed only when rounding started and the paid total has
                 // reached the amount due.
                 if (isNotRound && this.paid == payedAmt)
@@ -576,6 +577,7 @@ namespace MILELOR.Cloud.POS
                     tokenNo = string.Empty;
                     SetpayWay(payWay);
                 }
+                frmScan.Dispose();
                 if (isNotRound && this.paid == payedAmt)
                 {
                     IsSheetRoundEnd(false);
@@ -886,6 +888,7 @@ namespace MILELOR.Cloud.POS
                     tokenNo = string.Empty;
                     SetpayWay(payWay);
                 }
+                frmNoNumToken.Dispose();
                 if (isNotRound && this.paid == payedAmt)
                 {
                     IsSheetRoundEnd(false);
