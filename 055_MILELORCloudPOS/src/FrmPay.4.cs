@@ -286,6 +286,7 @@ namespace MILELOR.Cloud.POS
                     payWay = "100";
                     isListen = true;
                 }
+                frm.Dispose();
                 // Sheet rounding ends only when paid equals payedAmt after this payment.
                 if (roundStart && paid == payedAmt)//整单优惠金额
                 {
@@ -346,6 +347,7 @@ namespace MILELOR.Cloud.POS
                     payWay = "100";
                     isListen = true;
                 }
+                frm.Dispose();
                 if (roundStart&&paid == payedAmt)//整单优惠金额
                 {
                     IsSheetRoundEnd(false);
@@ -682,6 +684,7 @@ namespace MILELOR.Cloud.POS
                     ResetPayWayCardNo();
                     isListen = true;
                 }
+                frm.Dispose();
                 if (roundStart && paid == payedAmt)//整单优惠金额
                 {
                     IsSheetRoundEnd(false);
@@ -771,6 +774,7 @@ namespace MILELOR.Cloud.POS
                     payWay = "100";
                     isListen = true;
                 }
+                frm.Dispose();
                 if (roundStart && paid == payedAmt)//整单优惠金额
                 {
                     IsSheetRoundEnd(false);
