@@ -127,6 +127,7 @@ namespace MILELOR.Cloud.POS
                     {              
                         DoPayFail("威支付支付失败,转为现金付款！");                        
                     }                   
+                    dlg.Dispose();
 
                 }
                 else
@@ -541,6 +542,7 @@ namespace MILELOR.Cloud.POS
                     tokenNo = string.Empty;
                     isListen = true;
                 }
+                frm.Dispose();
                 // Closes the rounding point once the amount paid equals payedAmt. The check runs
                 // after both OK and cancel.
                 if (isPointRound && paid == payedAmt)
