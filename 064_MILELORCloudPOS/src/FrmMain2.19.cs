@@ -281,10 +281,7 @@ namespace MILELOR.Cloud.POS
                             {
                                 decimal newPrice = BizPrice.GetPosdecimal(price);
                                 newPrice = Utils.ToDecimal(Utils.ToStringAmtEx(newPrice, 2));
-                                if (newPrice != price)
-                                {
-                                    dgvSaleDetail.Rows[item.RowIndex].Cells["round_amt"].Value = Utils.ToStringAmtEx(price - newPrice, 2);
-                                }
+                                dgvSaleDetail.Rows[item.RowIndex].Cells["round_amt"].Value = Utils.ToStringAmtEx(price - newPrice, 2);
                                 price = newPrice;
                             }
                             //更改价格
@@ -302,10 +299,7 @@ namespace MILELOR.Cloud.POS
                             {
                                 decimal newAmt2 = BizPrice.GetPosdecimal(newAmt);
                                 newAmt2 = Utils.ToDecimal(Utils.ToStringAmtEx(newAmt2, 2));
-                                if (newAmt2 != newAmt)
-                                {
-                                    dgvSaleDetail.Rows[item.RowIndex].Cells["round_amt"].Value = Utils.ToStringAmtEx(newAmt - newAmt2, 2);
-                                }
+                                dgvSaleDetail.Rows[item.RowIndex].Cells["round_amt"].Value = Utils.ToStringAmtEx(newAmt - newAmt2, 2);
                                 newAmt = newAmt2;
                             }
                             dgvSaleDetail.Rows[item.RowIndex].Cells["sale_amt"].Value = Utils.ToStringAmtN(Utils.ToStringAmtEx(newAmt, 2), SysPara.Instance.setupOpSet.IsAmtAddComma);
@@ -522,10 +516,7 @@ namespace MILELOR.Cloud.POS
                     {
                         decimal newPrice = BizPrice.GetPosdecimal(price);
                         newPrice = Utils.ToDecimal(Utils.ToStringAmtEx(newPrice, 2));
-                        if (newPrice != price)
-                        {
-                            dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["round_amt"].Value = Utils.ToStringAmtEx(price - newPrice, 2);
-                        }
+                        dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["round_amt"].Value = Utils.ToStringAmtEx(price - newPrice, 2);
                         price = newPrice;
                     }
                     //更改价格
@@ -541,10 +532,7 @@ namespace MILELOR.Cloud.POS
                     {
                         decimal newAmt2 = BizPrice.GetPosdecimal(newAmt);
                         newAmt2 = Utils.ToDecimal(Utils.ToStringAmtEx(newAmt2, 2));
-                        if (newAmt2 != newAmt)
-                        {
-                            dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["round_amt"].Value = Utils.ToStringAmtEx(newAmt - newAmt2, 2);
-                        }
+                        dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["round_amt"].Value = Utils.ToStringAmtEx(newAmt - newAmt2, 2);
                         newAmt = newAmt2;
                     }
                     dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["sale_amt"].Value = Utils.ToStringAmtN(Utils.ToStringAmtEx(newAmt, 2), SysPara.Instance.setupOpSet.IsAmtAddComma);
