@@ -237,12 +237,8 @@ namespace MILELOR.Cloud.POS
                         {
                             var sale_amt_mod = BizPrice.GetPosdecimal(sale_amt);
                             sale_amt_mod = Utils.ToDecimal(Utils.ToStringAmtEx(sale_amt_mod));
-                            // round_amt is replaced only when cash rounding actually changes the
-                            // amount. Otherwise the scaled value set above stays.
-                            if (sale_amt_mod != sale_amt)
-                            {
-                                dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["round_amt"].Value = Utils.ToStringAmtEx(sale_amt - sale_amt_mod);
-                            }
+                            // Cash rounding of the new amount replaces the scaled value set above.
+                            dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["round_amt"].Value = Utils.ToStringAmtEx(sale_amt - sale_amt_mod);
                             sale_amt = sale_amt_mod;
                         }
 
