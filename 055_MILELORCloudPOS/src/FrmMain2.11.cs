@@ -134,12 +134,7 @@ namespace MILELOR.Cloud.POS
                 if (isRound == "1")
                 {
                     var price2 = BizPrice.GetPosdecimal(price);
-                    if (price2 != price)
-                    {
-                        // The rounding amount is overwritten only when rounding changes the value.
-                        // Otherwise the previous figure stays in the cell.
-                        dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells[cs_round_amt].Value = price - price2;
-                    }
+                    dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells[cs_round_amt].Value = price - price2;
                     price = price2;
                 }
                 dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells[cs_sale_price].Value = BizCommon.FormatPrice(price);
@@ -162,10 +157,7 @@ namespace MILELOR.Cloud.POS
                 if (isRound == "2")
                 {
                     var saleAmt2 = BizPrice.GetPosdecimal(saleAmt);
-                    if (saleAmt2 != saleAmt)
-                    {
-                        dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells[cs_round_amt].Value = saleAmt - saleAmt2;
-                    }
+                    dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells[cs_round_amt].Value = saleAmt - saleAmt2;
                     saleAmt = saleAmt2;
                 }
 
@@ -365,10 +357,7 @@ namespace MILELOR.Cloud.POS
                 if (isRound == "2")
                 {
                     var saleAmt2 = BizPrice.GetPosdecimal(saleAmt);
-                    if (saleAmt2 != saleAmt)
-                    {
-                        gridViewRow.Cells[cs_round_amt].Value = saleAmt - saleAmt2;
-                    }
+                    gridViewRow.Cells[cs_round_amt].Value = saleAmt - saleAmt2;
                     saleAmt = saleAmt2;
                 }
                 gridViewRow.Cells[cs_sale_amt].Value = UtilityHandler.ToStringAmtEx(saleAmt);
