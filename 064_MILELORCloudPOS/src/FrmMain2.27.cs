@@ -404,6 +404,7 @@ namespace MILELOR.Cloud.POS
                 }
 
                 timerShow.Interval = SysPara.Instance.setupOpSet.AutoFormCloseTime * 1000;
+                timerShow.Tick -= new EventHandler(t_Tick);
                 timerShow.Tick += new EventHandler(t_Tick);
                 timerShow.Start();
             }
