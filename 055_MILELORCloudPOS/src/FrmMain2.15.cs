@@ -357,6 +357,7 @@ namespace MILELOR.Cloud.POS
                     lblReceivable.Text = "应退：" + payDisplay.Receivable.ToStringAmtEx(2);
                 }
                 timerShow.Interval = setupSet.setupOpSet.AutoCloseFrmTime * 1000;
+                timerShow.Tick -= new EventHandler(this.t_Tick);
                 timerShow.Tick += new EventHandler(this.t_Tick);
                 timerShow.Start();
             }
