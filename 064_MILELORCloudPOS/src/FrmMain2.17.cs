@@ -129,10 +129,11 @@ namespace MILELOR.Cloud.POS
                             this.Cursor = Cursors.Default;
                             break;
                         }
-                        // Deleting a line needs the "AN" permission. On refusal the method returns
-                        // without restoring the cursor.
+                        // Deleting a line needs the "AN" permission. On refusal the cursor is
+                        // restored and nothing is deleted.
                         if (!AuthOper.Authorized("AN"))
                         {
+                            this.Cursor = Cursors.Default;
                             return;
                         }
                         // The item is taken from the first selected row. Up and Down keep the
