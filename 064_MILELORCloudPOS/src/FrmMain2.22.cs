@@ -264,12 +264,12 @@ namespace MILELOR.Cloud.POS
                         continue;
                     }
                     bi_item bi_item = (bi_item)row.Cells["bi_item"].Value;
-                    // Authorization is asked for each row. A refusal leaves at once, and the later
-                    // rows are not processed.
+                    // Authorization is asked for each row. A refusal stops the loop, so the later
+                    // rows are not processed, and the totals are recomputed for the rows done.
                     bool result = AuthOper.Authorized("AE", sheetNo, bi_item.item_id.ToStringEx()); //赠送
                     if (!result)
                     {
-                        return;
+                        break;
                     }
                     // Prices are compared as formatted strings against the formatted zero. Any
                     // non-zero line is made a gift, and any zero line, including one priced zero
@@ -279,7 +279,7 @@ namespace MILELOR.Cloud.POS
                         if (bi_item.itemcs_flag == "1")
                         {
                             MessageBoxEx.Show(this, "零售特价打包不允许赠送！", "", false);
-                            return;
+                            break;
                         }
                         // The "[赠送]" prefix is the gift marker. The undo branch removes it from
                         // the memo again.
