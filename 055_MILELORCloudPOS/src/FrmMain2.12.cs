@@ -613,11 +613,11 @@ namespace MILELOR.Cloud.POS
                         #region 设为赠送
                         {
                             // Finding a special bundle stops the whole loop, so selected rows
-                            // after it are left unchanged.
+                            // after it are left unchanged; the totals are still recomputed.
                             if (gitm.itemcs_flag == "1")
                             {
                                 MessageBoxEx.Show(this, "零售特价打包不允许赠送！", "", false);
-                                return;
+                                break;
                             }
                             row.Cells[cs_item_name].Value = cs_give_desc + gitm.item_name;
                             row.Cells[cs_memo].Value = cs_give_desc + gitm.sale_memo;
