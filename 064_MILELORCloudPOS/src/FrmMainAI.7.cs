@@ -490,6 +490,7 @@ namespace MILELOR.Cloud.POS
                         var beforeBigSalePrc = ucpSaleItem.itemInfo.big_saleprc;
                         ucpSaleItem.sale_prc = item.sale_prc = item.sale_oldPrc = item.big_saleprc = ucpSaleItem.org_prc;
                         ucpSaleItem.sale_prc = BizPrice.GetSalePrice(item, sheetNo, param.unitType, vipType, false, 0, vipInfo, 0, false).Price.ToDecimal();
+                        _spr.Price = ucpSaleItem.sale_prc;
 
                         item.sale_prc = beforeSalePrc;
                         item.big_saleprc = beforeBigSalePrc;
