@@ -420,6 +420,7 @@ namespace MILELOR.Cloud.POS
                             decimal sale_oldPrc = item.big_saleprc = uc.org_prc;
                             item.sale_oldPrc = item.sale_prc = uc.sale_prc = sale_oldPrc;
                             uc.sale_prc = BizPrice.GetSalePrice(item, sheetNo, unitType, vipType, false, 0, vipInfo, 0, false).Price.ToDecimal();
+                            s.Price = uc.sale_prc;
                             item.sale_prc = sale_prc;
                             item.big_saleprc = big_saleprc;
                             BizPrice.ChangePrice(uc, uc.sale_prc, false);
