@@ -216,7 +216,7 @@ namespace MILELOR.Cloud.POS
                     if (itemcolorcm != null)
                     {
                         //点击和扫描使用参数
-                        itemInfo_FZ(uItem, bItemFlag, itemcolorcm, param.isClick, false, false);
+                        itemInfo_FZ(uItem, bItemFlag, itemcolorcm, param.isClick, false, param.IsAI);
                         // colorcm_bar is cleared after the line is added, so a bar left from a
                         // scan does not skip the picker on the next tap of the same item.
                         uItem.itemInfo.colorcm_bar = string.Empty;
