@@ -68,7 +68,7 @@ namespace MILELOR.Cloud.POS
                                             select Utils.ToDecimal(t.Cells["item_qty"].Value)).Sum();
                             // The promotion does not fire until the counted quantity reaches
                             // moreValue.
-                            if (iqty < itemGive.moreValue)
+                            if (iqty < itemGive.moreValue || itemGive.moreValue == 0)
                             {
                                 continue;
                             }
@@ -97,7 +97,7 @@ namespace MILELOR.Cloud.POS
                             // moreValue 3, give_amtqty 1 gives m 3, n 1 and cnt 3.
                             int m = Utils.ToIntEx(Math.Floor((iqty - subiqty) / itemGive.moreValue));
                             // Math.Floor on decimal % keeps n whole even when quantities are
-                            // fractional. moreValue of 0 throws here and is caught below.
+                            // fractional. A moreValue of 0 was skipped above.
                             int n = Utils.ToIntEx(Math.Floor((iqty - subiqty) % itemGive.moreValue));
                             decimal cnt = m * itemGive.give_amtqty;//送的货品数量
                             // When every counted unit is also the gift item, moreValue is 1 and
@@ -217,9 +217,10 @@ namespace MILELOR.Cloud.POS
                                             select t).OrderBy(t1 => Utils.ToDecimal(t1.Cells["sale_amt"].Value)).ToList();
                                 // Line amounts are rounded to 2 decimals before summing, so the
                                 // shares below add up against what the grid shows. A total of 0
-                                // throws on the divide and is caught.
+                                // skips the promotion.
                                 decimal totalsaleamt = (from t in rows
                                                         select Utils.ToDecimal(Utils.ToStringAmtEx(t.Cells["sale_amt"].Value, 2))).Sum();
+                                if (totalsaleamt == 0) continue;
                                 decimal allotal = 0M;
                                 for (int k = 0; k < rows.Count; ++k)
                                 {
@@ -267,7 +268,7 @@ namespace MILELOR.Cloud.POS
                                             select Utils.ToDecimal(t.Cells["item_qty"].Value)).Sum();
                             // The category promotion starts only once the category quantity
                             // reaches moreValue.
-                            if (iqty < itemGive.moreValue)
+                            if (iqty < itemGive.moreValue || itemGive.moreValue == 0)
                             {
                                 continue;
                             }
@@ -396,9 +397,10 @@ namespace MILELOR.Cloud.POS
                                 decimal totaltotalsaleamt = (from t in rows
                                                              select Utils.ToDecimal(t.Cells["sale_price"].Value)).Sum();
                                 // The rounded line amounts are the base for each row's share. A
-                                // zero sum throws and is caught.
+                                // zero sum skips the promotion.
                                 decimal totalsaleamt = (from t in rows
                                                         select Utils.ToDecimal(Utils.ToStringAmtEx(t.Cells["sale_amt"].Value, 2))).Sum();
+                                if (totalsaleamt == 0) continue;
                                 decimal allotal = 0M;
                                 for (int k = 0; k < rows.Count; ++k)
                                 {
@@ -439,7 +441,7 @@ namespace MILELOR.Cloud.POS
                                             select Utils.ToDecimal(t.Cells["item_qty"].Value)).Sum();
                             // The brand promotion starts only once the brand quantity reaches
                             // moreValue.
-                            if (iqty < itemGive.moreValue)
+                            if (iqty < itemGive.moreValue || itemGive.moreValue == 0)
                             {
                                 continue;
                             }
@@ -561,6 +563,7 @@ namespace MILELOR.Cloud.POS
                                                              select Utils.ToDecimal(t.Cells["sale_price"].Value)).Sum();
                                 decimal totalsaleamt = (from t in rows
                                                         select Utils.ToDecimal(Utils.ToStringAmtEx(t.Cells["sale_amt"].Value, 2))).Sum();
+                                if (totalsaleamt == 0) continue;
                                 decimal allotal = 0M;
                                 for (int k = 0; k < rows.Count; ++k)
                                 {
