@@ -64,7 +64,7 @@ namespace MILELOR.Cloud.POS
                                 && ((bi_item)t.Cells[cs_bi_item].Value).item_id == itemGive.item_id).Sum(t => UtilityHandler.ToDecimal(t.Cells[cs_item_qty].Value));
                         // The promotion needs at least moreValue qualifying units. With less, this
                         // promotion is skipped for the whole sale.
-                        if (totalQty < itemGive.moreValue)
+                        if (totalQty < itemGive.moreValue || itemGive.moreValue == 0)
                         {
                             continue;
                         }
@@ -160,6 +160,7 @@ namespace MILELOR.Cloud.POS
                             // totalAmt is the divisor for the spread below. It is read once,
                             // before any price changes.
                             decimal totalAmt = drhList.Sum(t => UtilityHandler.ToDecimal(t.Cells[cs_sale_amt].Value));
+                            if (totalAmt == 0) continue;
 
                             decimal discount = 0;
 
@@ -209,7 +210,7 @@ namespace MILELOR.Cloud.POS
                                 && (string.IsNullOrEmpty(UtilityHandler.ToStringEx(t.Cells[cs_spec_type].Value)) || UtilityHandler.ToStringEx(t.Cells[cs_spec_type].Value) == "AS" || UtilityHandler.ToStringEx(t.Cells[cs_spec_type].Value) == "20")
                                 && string.IsNullOrEmpty(UtilityHandler.ToStringEx(t.Cells["is_Give"].Value))
                                 && ((bi_item)t.Cells[cs_bi_item].Value).cls_no == itemGive.clsbrand_no).Sum(t => UtilityHandler.ToDecimal(t.Cells[cs_item_qty].Value));
-                        if (totalQty < itemGive.moreValue)
+                        if (totalQty < itemGive.moreValue || itemGive.moreValue == 0)
                         {
                             continue;
                         }
@@ -289,6 +290,7 @@ namespace MILELOR.Cloud.POS
 
 
                             decimal totalAmt = drhList.Sum(t => UtilityHandler.ToDecimal(t.Cells[cs_sale_amt].Value));
+                            if (totalAmt == 0) continue;
 
                             decimal discount = 0;
 
@@ -330,7 +332,7 @@ namespace MILELOR.Cloud.POS
                                 && ((bi_item)t.Cells[cs_bi_item].Value).brand_no == itemGive.clsbrand_no).Sum(t => UtilityHandler.ToDecimal(t.Cells[cs_item_qty].Value));
                         // Brand promotions need at least moreValue qualifying units carrying this
                         // brand_no.
-                        if (totalQty < itemGive.moreValue)
+                        if (totalQty < itemGive.moreValue || itemGive.moreValue == 0)
                         {
                             continue;
                         }
@@ -413,6 +415,7 @@ namespace MILELOR.Cloud.POS
                             // Amount-off over the brand rows. The total is read before any price
                             // change so each share uses the original amounts.
                             decimal totalAmt = drhList.Sum(t => UtilityHandler.ToDecimal(t.Cells[cs_sale_amt].Value));
+                            if (totalAmt == 0) continue;
 
                             decimal discount = 0;
 
