@@ -70,6 +70,36 @@ namespace BackEnd.Tests.CloudPOS
         }
 
         /// <summary>
+        /// Line amounts rounded to the dime (IsMoneyRudPriceAmt 2, moneyround 1): the water's price typed and Left, first
+        /// 2.47 (charged as 2.50), then 2.40, which needs no rounding; the sale keeps 2.40 and no rounding.
+        /// </summary>
+        [Fact]
+        public void MainStyle1_PriceChangedTwice_KeepsOnlyTheLastRounding()
+        {
+            string sheetNo = null;
+            Sale(PosTrade.Retail,
+                Do(() =>
+                {
+                    Exec(DbOperate.Down,
+                        "insert into sys_system(softid,sys_id,sys_value) values(7,'IsMoneyRudPriceAmt','2')",
+                        "insert into sys_system(softid,sys_id,sys_value) values(7,'moneyround','1')");
+                    BizLocalSystem.Refresh();
+                    // The rights of an operator who may also change prices.
+                    SysPara.sGrant = "A1,A9";
+                }),
+                Do(() => Enter("6900000000017")),
+                Wait(() => Lines() == 1),
+                Do(() => sheetNo = Field<Label>(Open<FrmMain2>(), "lblSheetNo").Text.Replace("-", "")),
+                Do(() => Key("2.47", Keys.Left)),
+                Wait(() => Field<DataGridView>(Open<FrmMain2>(), "dgvSaleDetail").Rows[0].Cells["sale_amt"].Value.ToString() == "2.50"),
+                Do(() => Key("2.40", Keys.Left)),
+                Wait(() => Field<DataGridView>(Open<FrmMain2>(), "dgvSaleDetail").Rows[0].Cells["sale_amt"].Value.ToString() == "2.40"),
+                Pay("10"));
+
+            Assert.Equal("2.40:0.00", Column(Select(DbOperate.Up, "select printf('%.2f', real_amt) || ':' || printf('%.2f', round_amt) as a from pos_detail where sheet_no='" + sheetNo + "'"), "a"));
+        }
+
+        /// <summary>
         /// The sale screen of a till of company 7 (branch 0022, its operator 1002 in an open shift, who may pay) in the
         /// trade, offline, with cash, a bottle of water and the apples sold by weight, and the scale-label settings; the
         /// steps taken on it.
@@ -155,9 +185,17 @@ namespace BackEnd.Tests.CloudPOS
         /// </summary>
         private static void Enter(string text)
         {
+            Key(text, Keys.Return);
+        }
+
+        /// <summary>
+        /// Types the text into the barcode box and presses the key there.
+        /// </summary>
+        private static void Key(string text, Keys key)
+        {
             Control box = Field<Control>(Open<FrmMain2>(), "txtBarcode");
             box.Text = text;
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(key) });
         }
 
         private static T Open<T>() where T : Form
