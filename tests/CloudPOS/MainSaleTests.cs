@@ -9,6 +9,7 @@ using BackEnd.Tests.CentralService;
 using MILELOR.Cloud.POS;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.ControlEx;
+using MILELOR.Cloud.POS.Device;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
 using MILELOR.DBUtility;
@@ -180,6 +181,45 @@ namespace BackEnd.Tests.CloudPOS
             }
 
             Assert.Equal("矿泉水:2.50,面包:7.50", lines);
+        }
+
+        /// <summary>
+        /// A weighed item without a price (loose sugar) scanned on the AI screen, with weighed items' prices keyed in and
+        /// a 容大AURORA-Y2 scale off the screen, on which 0.5 kg lies, during a store-wide 8折: the price keyed, 10.00,
+        /// sells at 8.00, and the weighing dialog's 0.5 kg comes to 4.00.
+        /// </summary>
+        [Fact]
+        public void FrmMainAI_KeyedPriceOfAWeighedItem_WeighsAtTheDiscountedPrice()
+        {
+            SetupSet setup = new SetupSet();
+            setup.SelScaleShow = new SelScaleSet { scalgeName = "容大AURORA-Y2", IsShowMain = false, SerialPort = "COM1", BaudRate = "9600" };
+            setup.setupOpSet = new SetupOpSet { IsAllowEditPrice_Weight = true };
+            string oldConfig = Prepare(setup, "");
+            Exec(DbOperate.Down,
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,14,'01','01','10004','6900000000031','散装糖','千克',0,0,'01','1','0','1','0')",
+                "insert into pos_allzk(softid,branch_no,zk_rate,is_integral,limit_type,limit_qty,start_date,end_date,start_time,end_time,week_str,month_str,display_flag) values(7,'0022',0.8,'1','0',0,'2000-01-01 00:00:00.000','2099-12-31 00:00:00.000','00:00:00','23:59:59','','','1')");
+            EBRongDa.Attached = 500;
+            FrmMainAI frm = null;
+            string line = null;
+            try
+            {
+                Run(() => frm = new FrmMainAI(),
+                    Wait(() => frm.Visible),
+                    Do(() => Scan(frm, "6900000000031")),
+                    Wait(() => Dialog("FrmItemEdit") != null),
+                    Do(() => Enter(Dialog("FrmItemEdit"), "txtValue", "10")),
+                    Wait(() => Dialog("FrmScaleItem") != null && Field<Control>(Dialog("FrmScaleItem"), "txtWeight").Text == "0.500"),
+                    Do(() => ControlClick.Click(Field<Control>(Dialog("FrmScaleItem"), "btnOk"))),
+                    Wait(() => FrmMainAI.listUserItem.Count == 1),
+                    Do(() => line = FrmMainAI.listUserItem.Select(u => u.item_qty.ToString("0.###") + "@" + u.sale_prc.ToString("0.00") + "=" + u.sale_amt.ToString("0.00")).First()));
+            }
+            finally
+            {
+                EBRongDa.Attached = null;
+                Restore(oldConfig);
+            }
+
+            Assert.Equal("0.5@8.00=4.00", line);
         }
 
         /// <summary>
