@@ -217,10 +217,10 @@ namespace MILELOR.Cloud.POS
                 // When isNoExit is false, a non-tier item stops here and no multi-quantity pricing
                 // runs.
                 if (!isNoExit) return;
-                // Only these item kinds are repriced by total quantity, and only for a real item
+                // All item kinds but these are repriced by total quantity, and only for a real item
                 // outside the FJ sell way. GetMoreNumPrice decides whether the summed quantity
                 // qualifies. If it does not, the call passes 0 so the lines are priced as singles.
-                if ((item.itemcs_flag == "1" || item.item_flag == "03" || (item.item_flag == "01" && item.sale_prc == 0)) && item.item_id != 0 && sellWay != SellWay.FJ)
+                if (!(item.itemcs_flag == "1" || item.item_flag == "03" || (item.item_flag == "01" && item.sale_prc == 0)) && item.item_id != 0 && sellWay != SellWay.FJ)
                 {
                     decimal itemQty = GetMoreQty(item);
                     var isMoreQty = BizPrice.GetMoreNumPrice(item, item.unit_type, itemQty);
