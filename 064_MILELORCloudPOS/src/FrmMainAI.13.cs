@@ -161,7 +161,7 @@ namespace MILELOR.Cloud.POS
                 // skipped here, because the caller has already set the price.
                 if (!isNoExit) return;
                 //按数量更改价格
-                if ((itemInfo.itemcs_flag == "1" || itemInfo.item_flag == "03" || (itemInfo.item_flag == "01" && itemInfo.sale_prc == 0) || itemInfo.item_id == 0) && sellWay != SellWay.Return)
+                if (!(itemInfo.itemcs_flag == "1" || itemInfo.item_flag == "03" || (itemInfo.item_flag == "01" && itemInfo.sale_prc == 0) || itemInfo.item_id == 0) && sellWay != SellWay.Return)
                 {
                     var itemQuantity = GetMoreQty(uItem);
                     // When no multi-buy rule applies at this quantity, the lines are repriced with
