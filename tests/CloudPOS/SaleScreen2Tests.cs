@@ -100,6 +100,26 @@ namespace BackEnd.Tests.CloudPOS
         }
 
         /// <summary>
+        /// The water at 2.00 each from two bottles (a multi-piece price, PE): scanned twice, both its lines sell at 2.00.
+        /// </summary>
+        [Fact]
+        public void MainStyle1_TwoBottles_SellAtTheMultiPiecePrice()
+        {
+            string lines = null;
+            Sale(PosTrade.Retail,
+                Do(() => Exec(DbOperate.Down, "insert into pos_specresult(softid,sheet_no,sheet_sort,sheet_type,branch_no,item_id,unit_type,prc_zk,prc_zkrate,is_integral,more_value,start_date,end_date,start_time,end_time,week_str,display_flag) values(7,'PE0001',1,'PE','*',11,'A','0',2,'1',2,'2000-01-01 00:00:00.000','2099-12-31 00:00:00.000','00:00:00','23:59:59','','1')")),
+                Do(() => Enter("6900000000017")),
+                Wait(() => Lines() == 1),
+                Do(() => Enter("6900000000017")),
+                Wait(() => Lines() == 2),
+                Do(() => lines = string.Join(",", Field<DataGridView>(Open<FrmMain2>(), "dgvSaleDetail").Rows.Cast<DataGridViewRow>().Where(r => r.Cells["bi_item"].Value != null)
+                    .Select(r => r.Cells["item_qty"].Value + "@" + r.Cells["sale_price"].Value + "=" + r.Cells["sale_amt"].Value))),
+                Pay("10"));
+
+            Assert.Equal("1.00@2.00=2.00,1.00@2.00=2.00", lines);
+        }
+
+        /// <summary>
         /// The sale screen of a till of company 7 (branch 0022, its operator 1002 in an open shift, who may pay) in the
         /// trade, offline, with cash, a bottle of water and the apples sold by weight, and the scale-label settings; the
         /// steps taken on it.
