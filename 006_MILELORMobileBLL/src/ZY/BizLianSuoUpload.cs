@@ -1294,7 +1294,7 @@ namespace MILELOR.Mobile.BLL.ZY{
 					new SqlParameter("@org_time", SqlDbType.DateTime),
 					new SqlParameter("@real_qty", SqlDbType.Decimal,14),
 					new SqlParameter("@real_time", SqlDbType.DateTime),
-					new SqlParameter("@ok_qty", SqlDbType.DateTime),
+					new SqlParameter("@ok_qty", SqlDbType.Decimal,14),
 					new SqlParameter("@real_prc", SqlDbType.Decimal,14),
 					new SqlParameter("@sub_amt", SqlDbType.Decimal,14),
 					new SqlParameter("@m_memo", SqlDbType.VarChar,60),
