@@ -564,7 +564,7 @@ namespace MILELOR.Mobile.BLL.ZY
                         {
                             //当subNo=200000001，截出值为:subNo=200000002
 
-                            is_first = (UtilityHandler.ToStringEx(UtilityHandler.ToIntEx(is_first) + 1) + zero).Substring(0, ean);
+                            is_first = (UtilityHandler.ToStringEx(UtilityHandler.ToInt64Ex(is_first) + 1) + zero).Substring(0, ean);
                             Log.WriteDebug(typeof(BizAndroidGoods), "is_first第一次前缀:" + is_first);
                         }
                         else
@@ -573,7 +573,7 @@ namespace MILELOR.Mobile.BLL.ZY
                             // is left-padded with zeros. Its last ean-1 digits are kept and
                             // barcode_fore is put in front. With a one-character prefix the result
                             // is ean characters long.
-                            string temp = zero + UtilityHandler.ToStringEx(UtilityHandler.ToIntEx(is_first) + 1);
+                            string temp = zero + UtilityHandler.ToStringEx(UtilityHandler.ToInt64Ex(is_first) + 1);
                             // The slice length of ean-1 assumes the prefix takes the remaining
                             // position. A prefix of a different length changes the total length of
                             // is_first.
