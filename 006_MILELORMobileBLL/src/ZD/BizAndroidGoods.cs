@@ -588,12 +588,12 @@ namespace MILELOR.Mobile.BLL.ZD
                         if (is_first.Substring(0, 1) == barcode_fore)
                         {
                             // +1后仍然截取item_ean
-                            is_first = (UtilityHandler.ToStringEx(UtilityHandler.ToIntEx(is_first) + 1) + flowtr).Substring(0, item_ean);
+                            is_first = (UtilityHandler.ToStringEx(UtilityHandler.ToInt64Ex(is_first) + 1) + flowtr).Substring(0, item_ean);
                             Log.WriteDebug(typeof(BizAndroidGoods), "is_first第一次前缀:" + is_first);
                         }
                         else
                         {
-                            string s2 = flowtr + UtilityHandler.ToStringEx(UtilityHandler.ToIntEx(is_first) + 1);
+                            string s2 = flowtr + UtilityHandler.ToStringEx(UtilityHandler.ToInt64Ex(is_first) + 1);
                             is_first = barcode_fore + s2.Substring(s2.Length - (item_ean - 1), item_ean - 1);
                             Log.WriteDebug(typeof(BizAndroidGoods), "is_first第一次非前缀:" + is_first);
                         }
