@@ -634,7 +634,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     if (returnCode != null && returnCode.Tables != null && returnCode.Tables.Count > 0)
                     {
                         dt = returnCode.Tables[0];
-                        detail.in_price = decimal.Parse(dt.Rows[0][1].ToStringEx());
+                        detail.in_price = dt.Rows[0][1].ToDecimalEx();
                         detail.sub_amount = detail.in_price.ToDecimalEx() * detail.order_qnty.ToDecimalEx();
                         num += detail.sub_amount.ToDecimalEx();
                     }
