@@ -54,6 +54,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 {
                     return result;
                 }
+                result.bResult = false;
                 tempTotalAmount = new decimal(0);
                 tempOperDate = DateTime.Now;
                 // The valid date is oper_date plus 14 days. For example, an oper_date of day 1 at
@@ -237,6 +238,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 {
                     return result;
                 }
+                result.bResult = false;
                 tempTotalAmount = new decimal(0);
                 _tempTime = DateTime.Now;
                 // The 14-day valid date falls back to the server clock when oper_date is absent.
@@ -403,6 +405,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 {
                     return result;
                 }
+                result.bResult = false;
                 tempTotalAmount = new decimal(0);
                 branch_no = item.master.branch_no;
                 d_branch_no = item.master.d_branch_no;
@@ -577,6 +580,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 {
                     return result;
                 }
+                result.bResult = false;
                 tempTotalAmount = new decimal(0);
                 //头表
                 sb = new StringBuilder();
@@ -755,6 +759,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 {
                     return result;
                 }
+                result.bResult = false;
                 tempTotalAmount = new decimal(0);
                 //头表
                 sb = new StringBuilder();
