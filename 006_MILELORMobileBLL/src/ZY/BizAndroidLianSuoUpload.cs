@@ -63,6 +63,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 {
                     return modelResult;
                 }
+                modelResult.bResult = false;
                 decimal summoney = 0;
                 DateTime validDate = DateTime.Now;
                 if (argModel.master.valid_date == null)
@@ -300,6 +301,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 {
                     return modelResult;
                 }
+                modelResult.bResult = false;
                 decimal summoney = 0;
                 DateTime validDate = DateTime.Now;
                 // The valid date is 14 days after oper_date when one is given, otherwise 14 days
@@ -504,6 +506,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 {
                     return modelResult;
                 }
+                modelResult.bResult = false;
                 decimal summoney = 0;
 
                 string branch = argModel.master.branch_no;
@@ -710,6 +713,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 {
                     return modelResult;
                 }
+                modelResult.bResult = false;
                 decimal summoney = 0;
 
 
@@ -917,6 +921,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 {
                     return modelResult;
                 }
+                modelResult.bResult = false;
                 decimal summoney = 0;
 
                 strSql = new StringBuilder();
