@@ -56,6 +56,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 {
                     return result;
                 }
+                result.bResult = false;
                 strSql = new StringBuilder();
                 strSql.Append("insert into cg_t_plan_master(");
                 strSql.Append("sheet_no,branch_no,deal_man,trans_no,oper_id,oper_Date,approve_flag,approve_man,other1,other3,num1,num2,num3,valid_day,create_branch)");
@@ -274,6 +275,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 {
                     return result;
                 }
+                result.bResult = false;
                 // The sum is reset for each document, so totals never carry over from one document
                 // to the next.
                 decimal _sumAmount = 0;//统计这张单据里面的 总计金额  根据每个明细的小记金额进行相加的
@@ -445,6 +447,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 {
                     return result;
                 }
+                result.bResult = false;
                 decimal _sumAmount = 0;//统计这张单据里面的 总计金额  根据每个明细的小记金额进行相加的
                 strSql = new StringBuilder();
                 strSql.Append("INSERT INTO ic_t_inout_store_master(");
@@ -629,6 +632,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 {
                     return result;
                 }
+                result.bResult = false;
                 decimal _sumAmount = 0;//统计这张单据里面的 总计金额  根据每个明细的小记金额进行相加的
                 strSql = new StringBuilder();
                 strSql.Append("INSERT INTO ic_t_inout_store_master(");
