@@ -47,6 +47,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 // unparsable oper_Date and nothing here catches it.
                 result = this.qtup.ChkIsSheetNo(null, item.master.sheet_no, "cg_t_plan_master", Convert.ToDateTime(item.master.oper_Date).ToString("yyyy-MM-dd HH:mm:ss"));
                 if (!result.bResult) return result;
+                result.bResult = false;
                 // dTotal is reset here but is never summed or compared for plan sheets, unlike the
                 // order, receipt and return paths.
                 dTotal = 0;
@@ -264,6 +265,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 // co_t_order_main. Convert.ToDateTime throws on an unparsable oper_date.
                 result = this.qtup.ChkIsSheetNo(null, item.master.sheet_no, "co_t_order_main", Convert.ToDateTime(item.master.oper_date).ToString("yyyy-MM-dd HH:mm:ss"));
                 if (!result.bResult) return result;
+                result.bResult = false;
                 dTotal = 0;
                 sb = new StringBuilder();
                 sb.Append("INSERT INTO co_t_order_main(");
@@ -477,6 +479,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 // ic_t_inout_store_master, the same table that purchase returns use.
                 result = this.qtup.ChkIsSheetNo(null, item.master.sheet_no, "ic_t_inout_store_master", Convert.ToDateTime(item.master.oper_date).ToString("yyyy-MM-dd HH:mm:ss"));
                 if (!result.bResult) return result;
+                result.bResult = false;
                 dTotal = 0;
                 sb = new StringBuilder();
                 sb.Append("INSERT INTO ic_t_inout_store_master(");
@@ -708,6 +711,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 // Returns check their sheet number against the same master table as receipts.
                 result = this.qtup.ChkIsSheetNo(null, item.master.sheet_no, "ic_t_inout_store_master", Convert.ToDateTime(item.master.oper_date).ToString("yyyy-MM-dd HH:mm:ss"));
                 if (!result.bResult) return result;
+                result.bResult = false;
                 dTotal = 0;
                 sb = new StringBuilder();
                 sb.Append("INSERT INTO ic_t_inout_store_master(");
