@@ -867,7 +867,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     Log.WriteDebug(typeof(BizCaiGouGuanLi), "4 参数 item_id " + de.item_id + "; detail.real_prc =" + de.real_prc + ",unit_factor=" + de.max_pack);
                     DataSet ds = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parameters, "table1");
 
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
 
                         DataTable dt = ds.Tables[0];
@@ -958,7 +958,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     Log.WriteDebug(typeof(BizCaiGouGuanLi), "4 参数 item_id " + de.item_id + "; detail.real_prc =" + de.real_prc + ",unit_factor=" + de.max_pack);
                     DataSet ds = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parameters, "table1");
 
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
 
                         DataTable dt = ds.Tables[0];
@@ -1049,7 +1049,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     Log.WriteDebug(typeof(BizCaiGouGuanLi), "4 参数 item_id " + de.item_id + "; detail.real_prc =" + de.real_prc + ",unit_factor=" + de.max_pack);
                     DataSet ds = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parameters, "table1");
 
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
 
                         DataTable dt = ds.Tables[0];
