@@ -837,12 +837,12 @@ namespace MILELOR.Mobile.BLL.ZY
                     Log.WriteDebug(typeof(BizCaiGouGuanLi), "4 参数 item_id " + modelDetai.item_id + "; detail.real_prc =" + modelDetai.real_prc + ",unit_factor=" + modelDetai.max_pack);
                     DataSet dd = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parameter, "table1");
 
-                    if (dd != null && dd.Tables != null && dd.Tables.Count > 0)
+                    if (dd != null && dd.Tables != null && dd.Tables.Count > 0 && dd.Tables[0].Rows.Count > 0)
                     {
                         DataTable tt = dd.Tables[0];
                         // This reads the second column of the first row of the first table
-                        // returned by Pr_GetTransPrice as the unit price. It assumes the procedure
-                        // returns at least one row. A null or non-numeric value makes
+                        // returned by Pr_GetTransPrice as the unit price. An empty table skips the
+                        // line. A null or non-numeric value makes
                         // decimal.Parse throw, so the whole upload call fails rather than
                         // returning a Result.
                         modelDetai.real_prc = decimal.Parse(UtilityHandler.ToStringEx(tt.Rows[0][1]));
@@ -931,7 +931,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     Log.WriteDebug(typeof(BizCaiGouGuanLi), "4 参数 item_id " + modelDetai.item_id + "; detail.real_prc =" + modelDetai.real_prc + ",unit_factor=" + modelDetai.max_pack);
                     DataSet dd = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parameter, "table1");
 
-                    if (dd != null && dd.Tables != null && dd.Tables.Count > 0)
+                    if (dd != null && dd.Tables != null && dd.Tables.Count > 0 && dd.Tables[0].Rows.Count > 0)
                     {
                         DataTable tt = dd.Tables[0];
                         // This reads the second column of the first row as the current price. At
@@ -1021,7 +1021,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     Log.WriteDebug(typeof(BizCaiGouGuanLi), "4 参数 item_id " + modelDetai.item_id + "; detail.real_prc =" + modelDetai.real_prc + ",unit_factor=" + modelDetai.max_pack);
                     DataSet dd = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parameter, "table1");
 
-                    if (dd != null && dd.Tables != null && dd.Tables.Count > 0)
+                    if (dd != null && dd.Tables != null && dd.Tables.Count > 0 && dd.Tables[0].Rows.Count > 0)
                     {
                         DataTable tt = dd.Tables[0];
                         // This reads the second column of the first row as the current price. At
