@@ -833,12 +833,12 @@ namespace MILELOR.Mobile.BLL.V10SY
                     // If the procedure returns no table, the uploaded price and sub_amt are kept,
                     // but that line is left out of sum_amt. The master total can then be lower
                     // than the sum of its lines.
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
                         DataTable dt1 = ds.Tables[0];
 
                         // The price is read from the second column of the first row. An empty
-                        // table throws here, and decimal.Parse uses the current culture.
+                        // table skips the line, and decimal.Parse uses the current culture.
                         detail.real_prc = decimal.Parse(dt1.Rows[0][1].ToStringEx());
                         // The line amount is the new price times the uploaded quantity, unrounded.
                         // For example, 3.5 × 4 = 14.0.
@@ -924,12 +924,12 @@ namespace MILELOR.Mobile.BLL.V10SY
 
                     // Lines left unpriced keep their uploaded values and do not count toward
                     // sheet_amt.
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
                         DataTable dt1 = ds.Tables[0];
 
                         // The price comes from column index 1 of the first row, and an empty
-                        // result table throws.
+                        // result table skips the line.
                         detail.real_prc = decimal.Parse(dt1.Rows[0][1].ToStringEx());
                         detail.sub_amt = detail.real_prc.ToDecimalEx() * detail.sub_qty.ToDecimalEx();
                         sum_amt += detail.sub_amt.ToDecimalEx();
@@ -1009,11 +1009,11 @@ namespace MILELOR.Mobile.BLL.V10SY
 
                     // When no table comes back, the line stays as uploaded and is excluded from
                     // the total.
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
                         DataTable dt1 = ds.Tables[0];
 
-                        // Reads the second column of the first row, and an empty table throws.
+                        // Reads the second column of the first row, and an empty table skips the line.
                         detail.real_prc = decimal.Parse(dt1.Rows[0][1].ToStringEx());
                         // For example, price 2.25 × quantity 8 = 18.00.
                         detail.sub_amt = detail.real_prc.ToDecimalEx() * detail.sub_qty.ToDecimalEx();
