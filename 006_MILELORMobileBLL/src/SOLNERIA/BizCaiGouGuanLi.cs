@@ -747,7 +747,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                     dsPrice = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parameters, "table1");
                     Log.WriteDebug(typeof(BizCaiGouGuanLi), "4 参数 item_id " + modelSon.item_id + "; detail.real_prc =" + modelSon.real_prc);
                     //重新调用进价存储过程
-                    if (dsPrice != null && dsPrice.Tables != null && dsPrice.Tables.Count > 0)
+                    if (dsPrice != null && dsPrice.Tables != null && dsPrice.Tables.Count > 0 && dsPrice.Tables[0].Rows.Count > 0)
                     {
                         dtPrice = dsPrice.Tables[0];
                         modelSon.real_prc = decimal.Parse(dtPrice.Rows[0][1].ToStringEx());//进货价
@@ -833,7 +833,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                     dsPrice = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parameters, "table1");
                     Log.WriteDebug(typeof(BizCaiGouGuanLi), "4 参数 item_id " + modelSon.item_id + "; detail.real_prc =" + modelSon.real_prc);
                     //重新调用进价存储过程
-                    if (dsPrice != null && dsPrice.Tables != null && dsPrice.Tables.Count > 0)
+                    if (dsPrice != null && dsPrice.Tables != null && dsPrice.Tables.Count > 0 && dsPrice.Tables[0].Rows.Count > 0)
                     {
                         dtPrice = dsPrice.Tables[0];
                          
@@ -919,7 +919,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                     dsPrice = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parameters, "table1");
                     Log.WriteDebug(typeof(BizCaiGouGuanLi), "4 参数 item_id " + modelSon.item_id + "; detail.real_prc =" + modelSon.real_prc);
                     //重新调用进价存储过程
-                    if (dsPrice != null && dsPrice.Tables != null && dsPrice.Tables.Count > 0)
+                    if (dsPrice != null && dsPrice.Tables != null && dsPrice.Tables.Count > 0 && dsPrice.Tables[0].Rows.Count > 0)
                     {
                         dtPrice = dsPrice.Tables[0];
                         modelSon.real_prc = decimal.Parse(dtPrice.Rows[0][1].ToStringEx());//进货价
