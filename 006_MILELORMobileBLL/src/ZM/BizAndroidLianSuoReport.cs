@@ -538,11 +538,11 @@ namespace MILELOR.Mobile.BLL.ZM
             }
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" select * from ( ");
-            // The row order and the item_clsno output use the first two characters of the category
-            // code, whatever cls_grade is.
-            strSql.Append(" select  ROW_NUMBER() Over(order by c.branch_no,c.d_branch_no,left(b.item_clsno,convert(int,'2'))) as rowNum, ");
+            // The row order and the item_clsno output use the category code of the cls_grade level
+            // that the class join picks.
+            strSql.Append(" select  ROW_NUMBER() Over(order by c.branch_no,c.d_branch_no,d.item_clsno) as rowNum, ");
             strSql.Append(" sum(a.inout_qty) as inout_qty,sum(a.sub_amount) as out_money,c.branch_no,c.d_branch_no,  ");
-            strSql.Append(" left(b.item_clsno,convert(int,'2')) as item_clsno, d.item_clsname  ");
+            strSql.Append(" d.item_clsno as item_clsno, d.item_clsname  ");
             strSql.Append(" From ic_t_dist_inout_detail a,view_item_info b,ic_t_dist_inout_master c,view_item_clsno_info d ");
 
             StringBuilder strWhere = new StringBuilder();
@@ -599,7 +599,7 @@ namespace MILELOR.Mobile.BLL.ZM
             }
 
             // Group By is appended through strWhere so the totals query sums the same groups.
-            strWhere.AppendFormat(" Group By c.branch_no,c.d_branch_no,left(b.item_clsno,convert(int,'2')),d.item_clsname ");
+            strWhere.AppendFormat(" Group By c.branch_no,c.d_branch_no,d.item_clsno,d.item_clsname ");
             strSql.Append(strWhere);
             strSql.AppendFormat("  )aa where rowNum between {0} and {1} ", (param.pageIndex - 1) * 20 + 1, param.pageIndex * 20);
             Log.WriteDebug(typeof(BizAndroidLianSuoReport), "连锁入库报表-按类别汇总报表：" + strSql.ToString());
@@ -616,7 +616,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     StringBuilder strSumSql = new StringBuilder();
                     strSumSql.Append(" select count(rowNum) as page_count,ISNULL(sum(inout_qty),0) as inout_qty,");
                     strSumSql.Append("ISNULL(sum(out_money),0) as out_money from ( ");
-                    strSumSql.Append("select  ROW_NUMBER() Over(order by c.branch_no,c.d_branch_no,left(b.item_clsno,convert(int,'2'))) as rowNum, ");
+                    strSumSql.Append("select  ROW_NUMBER() Over(order by c.branch_no,c.d_branch_no,d.item_clsno) as rowNum, ");
                     strSumSql.Append("sum(a.inout_qty) as inout_qty,sum(a.sub_amount) as out_money ");
                     strSumSql.Append(" From ic_t_dist_inout_detail a,view_item_info b,ic_t_dist_inout_master c,view_item_clsno_info d ");
                     strSumSql.Append(strWhere);
@@ -803,10 +803,10 @@ namespace MILELOR.Mobile.BLL.ZM
             }
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" select * from ( ");
-            strSql.Append(" select ROW_NUMBER() Over(order by c.branch_no,c.d_branch_no,left(b.item_clsno,convert(int,'2'))) as rowNum, ");
+            strSql.Append(" select ROW_NUMBER() Over(order by c.branch_no,c.d_branch_no,d.item_clsno) as rowNum, ");
             strSql.Append(" sum(a.inout_qty) as inout_qty,sum(a.sub_amount) as out_money,sum(a.real_qty) as real_qty,sum(a.real_qty-a.inout_qty) as minus_qty, ");
             strSql.Append(" sum((a.real_qty-a.inout_qty)*case a.unit_factor when 0 then 0 else a.out_price/a.unit_factor end) as minus_amt, c.branch_no,");
-            strSql.Append(" c.d_branch_no,left(b.item_clsno,convert(int,'2')) as item_clsno,d.item_clsname ");
+            strSql.Append(" c.d_branch_no,d.item_clsno as item_clsno,d.item_clsname ");
             strSql.Append(" From ic_t_dist_inout_detail a,view_item_info b,ic_t_dist_inout_master c,view_item_clsno_info d ");
 
             StringBuilder strWhere = new StringBuilder();
@@ -858,7 +858,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 }
             }
 
-            strWhere.AppendFormat(" Group By c.branch_no,c.d_branch_no,left(b.item_clsno,convert(int,'2')),d.item_clsname ");
+            strWhere.AppendFormat(" Group By c.branch_no,c.d_branch_no,d.item_clsno,d.item_clsname ");
             strSql.Append(strWhere);
             strSql.AppendFormat("  )aa where rowNum between {0} and {1} ", (param.pageIndex - 1) * 20 + 1, param.pageIndex * 20);
             Log.WriteDebug(typeof(BizAndroidLianSuoReport), "连锁报表-按类别汇总报表：" + strSql.ToString());
@@ -876,7 +876,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     StringBuilder strSumSql = new StringBuilder();
                     strSumSql.Append(" select count(rowNum) as page_count,ISNULL(sum(inout_qty),0) as inout_qty,ISNULL(sum(out_money),0) as out_money,");
                     strSumSql.Append(" ISNULL(sum(real_qty),0) as real_qty,ISNULL(sum(minus_qty),0) as minus_qty,ISNULL(sum(minus_amt),0) as minus_amt from ( ");
-                    strSumSql.Append("select  ROW_NUMBER() Over(order by c.branch_no,c.d_branch_no,left(b.item_clsno,convert(int,'2'))) as rowNum, ");
+                    strSumSql.Append("select  ROW_NUMBER() Over(order by c.branch_no,c.d_branch_no,d.item_clsno) as rowNum, ");
                     strSumSql.Append("sum(a.inout_qty) as inout_qty,sum(a.sub_amount) as out_money,sum(a.real_qty) as real_qty,sum(a.real_qty-a.inout_qty) as minus_qty, ");
                     strSumSql.Append(" sum((a.real_qty-a.inout_qty)*case a.unit_factor when 0 then 0 else a.out_price / a.unit_factor end) as minus_amt ");
                     strSumSql.Append(" From ic_t_dist_inout_detail a,view_item_info b,ic_t_dist_inout_master c,view_item_clsno_info d ");
