@@ -457,9 +457,9 @@ namespace MILELOR.Mobile.BLL.ZY
             StringBuilder sbModTmp = new StringBuilder();
             StringBuilder sbMod = new StringBuilder();
             sbMod.Append(" select * from ( ");
-            sbMod.Append(" select  ROW_NUMBER() Over(order by c.branch_no,c.d_branch_no,left(b.item_clsno,convert(int,'2'))) as rowNum, ");
+            sbMod.Append(" select  ROW_NUMBER() Over(order by c.branch_no,c.d_branch_no,d.item_clsno) as rowNum, ");
             sbMod.Append(" sum(a.inout_qty) as inout_qty,sum(a.sub_amount) as out_money,c.branch_no,c.d_branch_no,  ");
-            sbMod.Append(" left(b.item_clsno,convert(int,'2')) as item_clsno, d.item_clsname  ");
+            sbMod.Append(" d.item_clsno as item_clsno, d.item_clsname  ");
             sbMod.Append(" From ic_t_dist_inout_detail a,view_item_info b,ic_t_dist_inout_master c,view_item_clsno_info d ");
             sbModTmp.Append(" where a.item_no = b.item_no and a.sheet_no = c.sheet_no AND c.trans_no = 'MI' And c.approve_flag = '1' And c.del_flag <> '1' ");
             if (!string.IsNullOrWhiteSpace(param.branch_no))
@@ -509,7 +509,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     sbModTmp.AppendFormat(" And d.item_clsno in ( select item_clsno from bi_t_item_cls where item_clsno like '{0}%' and item_flag = '0' ) ", SafeSql(param.item_clsno));
                 }
             }
-            sbModTmp.AppendFormat(" Group By c.branch_no,c.d_branch_no,left(b.item_clsno,convert(int,'2')),d.item_clsname ");
+            sbModTmp.AppendFormat(" Group By c.branch_no,c.d_branch_no,d.item_clsno,d.item_clsname ");
             sbMod.Append(sbModTmp.ToStringEx());
             ///分页截取
             sbMod.AppendFormat("  )aa where rowNum between {0} and {1} ", (param.pageIndex - 1) * 20 + 1, param.pageIndex * 20);
@@ -527,7 +527,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     StringBuilder sbSum = new StringBuilder();
                     sbSum.Append(" select count(rowNum) as page_count,ISNULL(sum(inout_qty),0) as inout_qty,");
                     sbSum.Append("ISNULL(sum(out_money),0) as out_money from ( ");
-                    sbSum.Append("select  ROW_NUMBER() Over(order by c.branch_no,c.d_branch_no,left(b.item_clsno,convert(int,'2'))) as rowNum, ");
+                    sbSum.Append("select  ROW_NUMBER() Over(order by c.branch_no,c.d_branch_no,d.item_clsno) as rowNum, ");
                     sbSum.Append("sum(a.inout_qty) as inout_qty,sum(a.sub_amount) as out_money ");
                     sbSum.Append(" From ic_t_dist_inout_detail a,view_item_info b,ic_t_dist_inout_master c,view_item_clsno_info d ");
                     sbSum.Append(sbModTmp.ToStringEx());
@@ -693,10 +693,10 @@ namespace MILELOR.Mobile.BLL.ZY
             StringBuilder sbModTmp = new StringBuilder();
             StringBuilder sbMod = new StringBuilder();
             sbMod.Append(" select * from ( ");
-            sbMod.Append(" select  ROW_NUMBER() Over(order by c.branch_no,c.d_branch_no,left(b.item_clsno,convert(int,'2'))) as rowNum, ");
+            sbMod.Append(" select  ROW_NUMBER() Over(order by c.branch_no,c.d_branch_no,d.item_clsno) as rowNum, ");
             sbMod.Append(" sum(a.inout_qty) as inout_qty,sum(a.sub_amount) as out_money,sum(a.real_qty) as real_qty,sum(a.real_qty-a.inout_qty) as minus_qty, ");
             sbMod.Append(" sum((a.real_qty-a.inout_qty)*case a.unit_factor when 0 then 0 else a.out_price / a.unit_factor end) as minus_amt, c.branch_no,");
-            sbMod.Append(" c.d_branch_no,left(b.item_clsno,convert(int,'2')) as item_clsno,d.item_clsname  ");
+            sbMod.Append(" c.d_branch_no,d.item_clsno as item_clsno,d.item_clsname  ");
             sbMod.Append(" From ic_t_dist_inout_detail a,view_item_info b,ic_t_dist_inout_master c,view_item_clsno_info d ");
             sbModTmp.Append(" where a.item_no = b.item_no and a.sheet_no = c.sheet_no AND c.trans_no = 'MO' And c.approve_flag = '1' And c.del_flag <> '1' ");
             if (!string.IsNullOrWhiteSpace(param.branch_no))
@@ -747,7 +747,7 @@ namespace MILELOR.Mobile.BLL.ZY
 
                 }
             }
-            sbModTmp.AppendFormat(" Group By c.branch_no,c.d_branch_no,left(b.item_clsno,convert(int,'2')),d.item_clsname ");
+            sbModTmp.AppendFormat(" Group By c.branch_no,c.d_branch_no,d.item_clsno,d.item_clsname ");
             sbMod.Append(sbModTmp.ToStringEx());
             ///分页截取
             sbMod.AppendFormat("  )aa where rowNum between {0} and {1} ", (param.pageIndex - 1) * 20 + 1, param.pageIndex * 20);
@@ -765,7 +765,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     StringBuilder sbSum = new StringBuilder();
                     sbSum.Append(" select count(rowNum) as page_count,ISNULL(sum(inout_qty),0) as inout_qty,ISNULL(sum(out_money),0) as out_money,");
                     sbSum.Append(" ISNULL(sum(real_qty),0) as real_qty,ISNULL(sum(minus_qty),0) as minus_qty,ISNULL(sum(minus_amt),0) as minus_amt from ( ");
-                    sbSum.Append("select  ROW_NUMBER() Over(order by c.branch_no,c.d_branch_no,left(b.item_clsno,convert(int,'2'))) as rowNum, ");
+                    sbSum.Append("select  ROW_NUMBER() Over(order by c.branch_no,c.d_branch_no,d.item_clsno) as rowNum, ");
                     sbSum.Append("sum(a.inout_qty) as inout_qty,sum(a.sub_amount) as out_money,sum(a.real_qty) as real_qty,sum(a.real_qty-a.inout_qty) as minus_qty, ");
                     sbSum.Append(" sum((a.real_qty-a.inout_qty)*case a.unit_factor when 0 then 0 else a.out_price / a.unit_factor end) as minus_amt ");
                     sbSum.Append(" From ic_t_dist_inout_detail a,view_item_info b,ic_t_dist_inout_master c,view_item_clsno_info d ");
