@@ -1360,7 +1360,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             strSql.Append(" WHERE  ISNULL(T1.approve_flag,'0')='1'  ");
             if (!string.IsNullOrWhiteSpace(param.deal_man))
             {
-                strSql.AppendFormat(" and T1.sale_man='{0}'", SafeSql(param.deal_man));
+                strSql.AppendFormat(" and T1.deal_man='{0}'", SafeSql(param.deal_man));
             }
             if (!string.IsNullOrWhiteSpace(param.oper_id))
             {
