@@ -865,7 +865,7 @@ namespace MILELOR.Mobile.BLL.V6YY
 
             if (!string.IsNullOrWhiteSpace(param.deal_man))
             {
-                strSql.AppendFormat(" and T1.sale_man='{0}'", SafeSql(param.deal_man));
+                strSql.AppendFormat(" and T1.deal_man='{0}'", SafeSql(param.deal_man));
             }
 
 
