@@ -1142,8 +1142,7 @@ namespace MILELOR.Mobile.BLL.ZD
             sb.Append(" WHERE  ISNULL(T1.approve_flag,'0')='1'  ");
             if (!string.IsNullOrWhiteSpace(param.deal_man))
             {
-                // The deal_man parameter is matched against the sale_man column.
-                sb.AppendFormat(" and T1.sale_man='{0}'", SafeSql(param.deal_man));
+                sb.AppendFormat(" and T1.deal_man='{0}'", SafeSql(param.deal_man));
             }
             if (!string.IsNullOrWhiteSpace(param.oper_id))
             {
