@@ -1562,8 +1562,7 @@ namespace MILELOR.Mobile.BLL.ZM
 
             if (string.IsNullOrWhiteSpace(param.deal_man) == false)
             {
-                // The deal_man parameter filters on the sale_man column.
-                Sqlsb.Append(" and T1.sale_man='" + SqlText(param.deal_man) + "'");
+                Sqlsb.Append(" and T1.deal_man='" + SqlText(param.deal_man) + "'");
             }
 
             if (string.IsNullOrWhiteSpace(param.oper_id) == false)
