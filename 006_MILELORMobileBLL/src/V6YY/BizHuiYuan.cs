@@ -64,7 +64,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                     if (!string.IsNullOrWhiteSpace(vipInfo.vip_mobile))
                     {
                         selectParam = new StringBuilder();
-                        selectParam.AppendFormat(" ((vip_tel ='{0}'  and vip_tel is not null) or (vip_mobile='{0}'  and vip_tel is not null)) and card_status = '0' ", SqlQuote(vipInfo.vip_mobile));
+                        selectParam.AppendFormat(" ((vip_tel ='{0}'  and vip_tel is not null) or (vip_mobile='{0}'  and vip_mobile is not null)) and card_status = '0' ", SqlQuote(vipInfo.vip_mobile));
                         if (DbHelperSQL.GetCount("pos_t_vip_info", selectParam.ToStringEx()).ToIntEx() > 0)
                         {
                             result.errMsg = "手机号[" + vipInfo.vip_mobile + "]已存在于卡号[" + vipInfo.card_id + "]中";
