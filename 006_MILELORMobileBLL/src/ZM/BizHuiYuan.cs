@@ -47,7 +47,7 @@ namespace MILELOR.Mobile.BLL.ZM
 				if (!string.IsNullOrWhiteSpace(vipInfo.vip_mobile))
 				{
 					sqlstr = new StringBuilder();
-					sqlstr.AppendFormat(" ((vip_tel ='{0}'  and vip_tel is not null) or (vip_mobile='{0}'  and vip_tel is not null)) and card_status = '0' ", SqlSafe(vipInfo.vip_mobile));
+					sqlstr.AppendFormat(" ((vip_tel ='{0}'  and vip_tel is not null) or (vip_mobile='{0}'  and vip_mobile is not null)) and card_status = '0' ", SqlSafe(vipInfo.vip_mobile));
 					ExistNum = DbHelperSQL.GetCount("pos_t_vip_info", sqlstr.ToStringEx()).ToIntEx();
 					if (ExistNum > 0)
 					{
