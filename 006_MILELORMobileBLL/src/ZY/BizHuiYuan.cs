@@ -35,7 +35,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 if (!string.IsNullOrWhiteSpace(vipInfo.vip_mobile))
                 {
                     strSql = new StringBuilder();
-                    strSql.AppendFormat(" ((vip_tel ='{0}'  and vip_tel is not null) or (vip_mobile='{0}'  and vip_tel is not null)) and card_status = '0' ", EscapeSql(vipInfo.vip_mobile));
+                    strSql.AppendFormat(" ((vip_tel ='{0}'  and vip_tel is not null) or (vip_mobile='{0}'  and vip_mobile is not null)) and card_status = '0' ", EscapeSql(vipInfo.vip_mobile));
                     if (DbHelperSQL.GetCount("pos_t_vip_info", strSql.ToStringEx()).ToIntEx() > 0)
                     {
                         result.errMsg = "手机号[" + vipInfo.vip_mobile + "]已存在于卡号[" + vipInfo.card_id + "]中";
