@@ -1800,7 +1800,7 @@ namespace MILELOR.Mobile.BLL.ZD
         private int ChkDealNo(string deal_no, string branch_no, string coin_no, string oper_id, string start_time)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append(" select oper_id,start_time,end_time from pos_t_deal_now where deal_no=@deal_no and branch_no=@branch_no and coin_no=@coin_no ");
+            strSql.Append(" select count(*) from pos_t_deal_now where deal_no=@deal_no and branch_no=@branch_no and coin_no=@coin_no ");
             SqlParameter[] parameters = new SqlParameter[]{
 					new SqlParameter("@deal_no", SqlDbType.VarChar,16),
 					new SqlParameter("@branch_no", SqlDbType.VarChar,6),
