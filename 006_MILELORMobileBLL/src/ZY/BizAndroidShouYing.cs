@@ -1983,7 +1983,7 @@ namespace MILELOR.Mobile.BLL.ZY
         {
             //当班存在
             StringBuilder strSql = new StringBuilder();
-            strSql.Append(" select oper_id,start_time,end_time from pos_t_deal_now where deal_no=@deal_no and branch_no=@branch_no and coin_no=@coin_no ");
+            strSql.Append(" select count(*) from pos_t_deal_now where deal_no=@deal_no and branch_no=@branch_no and coin_no=@coin_no ");
             SqlParameter[] p1 = new SqlParameter[] { 
 					    new SqlParameter("@deal_no", SqlDbType.VarChar,16),
                         new SqlParameter("@branch_no", SqlDbType.VarChar,6),
