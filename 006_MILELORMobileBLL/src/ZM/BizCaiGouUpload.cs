@@ -1363,7 +1363,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     result.errmessage = "单据[" + sheetNo + "]已审核过!";
                     return result;
                 }
-                if (!(DbHelperSQL.GetCount("th_t_plan_detail", string.Format(" sheet_no ='{0}' And IsNull(in_qty,0) > 0 ", SqlSafe(sheetNo))) > 0))
+                if (!(DbHelperSQL.GetCount("th_t_plan_detail", string.Format(" sheet_no ='{0}' And IsNull(th_qty,0) > 0 ", SqlSafe(sheetNo))) > 0))
                 {
                     result.errmessage = "单据[" + sheetNo + "]明细不存在!";
                     return result;
