@@ -1384,7 +1384,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     return results;
                 }
                 //检查是否存在明细
-                if (DbHelperSQL.GetCount("th_t_plan_detail", string.Format(" sheet_no ='{0}' And IsNull(in_qty,0) > 0 ", SqlText(sheetNo))) <= 0)
+                if (DbHelperSQL.GetCount("th_t_plan_detail", string.Format(" sheet_no ='{0}' And IsNull(th_qty,0) > 0 ", SqlText(sheetNo))) <= 0)
                 {
                     results.errmessage = "单据[" + sheetNo + "]明细不存在!";
                     return results;
