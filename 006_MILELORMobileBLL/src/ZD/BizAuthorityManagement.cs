@@ -210,11 +210,8 @@ namespace MILELOR.Mobile.BLL.ZD
             // NotFoundError branch below.
             foreach (yd_sa_t_oper_grant item in param.operGrantList)
             {
-                // Existence is checked per oper_type only, but the update below matches on only_id
-                // and oper_type, so an item whose oper_type exists with a different only_id
-                // becomes an update that touches no row.
-                if (DbHelperSQL.GetCount("yd_sa_t_oper_grant",
-                                         string.Format(" oper_type='{0}'", SqlEscape(item.oper_type))) <= 0)
+                if (DbHelperSQL.GetSingle("select count(1) from yd_sa_t_oper_grant where oper_type=@oper_type and only_id=@only_id",
+                    new SqlParameter("@oper_type", item.oper_type ?? string.Empty), new SqlParameter("@only_id", item.only_id ?? string.Empty)).ToIntEx() <= 0)
                 {
                     StringBuilder strSql = new StringBuilder();
                     strSql.Append("INSERT INTO yd_sa_t_oper_grant (");
