@@ -187,7 +187,8 @@ namespace MILELOR.Mobile.BLL.ZM
             }
             foreach (var item in param.operGrantList)
             {
-                if (DbHelperSQL.GetCount("yd_sa_t_oper_grant", string.Format(" oper_type='{0}'", SqlValue(item.oper_type))) <= 0)
+                if (DbHelperSQL.GetSingle("select count(1) from yd_sa_t_oper_grant where oper_type=@oper_type and only_id=@only_id",
+                    new SqlParameter("@oper_type", item.oper_type ?? string.Empty), new SqlParameter("@only_id", item.only_id ?? string.Empty)).ToIntEx() <= 0)
                 {
                     StringBuilder strSql = new StringBuilder();
                     strSql.Append("INSERT INTO yd_sa_t_oper_grant (");
