@@ -191,7 +191,8 @@ namespace MILELOR.Mobile.BLL.ZY
             StringBuilder strSql;
             foreach (yd_sa_t_oper_grant operGrant in param.operGrantList)
             {
-                if (DbHelperSQL.GetCount("yd_sa_t_oper_grant", string.Format(" oper_type='{0}'", EscapeSql(operGrant.oper_type))) <= 0)//新增
+                if (DbHelperSQL.GetSingle("select count(1) from yd_sa_t_oper_grant where oper_type=@oper_type and only_id=@only_id",
+                    new SqlParameter("@oper_type", operGrant.oper_type ?? string.Empty), new SqlParameter("@only_id", operGrant.only_id ?? string.Empty)).ToIntEx() <= 0)//新增
                 {
                     strSql = new StringBuilder();
                     strSql.Append("INSERT INTO yd_sa_t_oper_grant (");
