@@ -199,7 +199,8 @@ namespace MILELOR.Mobile.BLL.V10SY
 
             foreach (yd_sa_t_oper_grant grant in param.operGrantList)
             {
-                if (!(DbHelperSQL.GetCount("yd_sa_t_oper_grant", string.Format(" oper_type='{0}'", EscapeSql(grant.oper_type))) > 0))
+                if (!(DbHelperSQL.GetSingle("select count(1) from yd_sa_t_oper_grant where oper_type=@oper_type and only_id=@only_id",
+                    new SqlParameter("@oper_type", grant.oper_type ?? string.Empty), new SqlParameter("@only_id", grant.only_id ?? string.Empty)).ToIntEx() > 0))
                 {
                     StringBuilder strUp = new StringBuilder();
                     strUp.Append("INSERT INTO yd_sa_t_oper_grant (");
