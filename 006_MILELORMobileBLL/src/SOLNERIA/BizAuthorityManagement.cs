@@ -203,10 +203,8 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
 
             foreach (yd_sa_t_oper_grant operGrant in param.operGrantList)
             {
-                // The branch is picked only by whether any grant row exists for this oper_type.
-                // The update below also requires only_id to match, so a row stored with a
-                // different only_id is left unchanged.
-                if (DbHelperSQL.GetCount("yd_sa_t_oper_grant", String.Format(" oper_type='{0}'", EscapeSql(operGrant.oper_type))) <= 0)
+                if (DbHelperSQL.GetSingle("select count(1) from yd_sa_t_oper_grant where oper_type=@oper_type and only_id=@only_id",
+                    new SqlParameter("@oper_type", operGrant.oper_type ?? string.Empty), new SqlParameter("@only_id", operGrant.only_id ?? string.Empty)).ToIntEx() <= 0)
                 {
                     StringBuilder strSql = new StringBuilder();
                     strSql.Append("INSERT INTO yd_sa_t_oper_grant (");
