@@ -2155,6 +2155,13 @@ namespace MILELOR.Mobile.BLL.ZD
                 //先判断零钱是否充验
                 if (DbHelperSQL.GetCount("pos_t_vip_changeamt", "vip_no in( '" + SafeSql(param.vip_no) + "') ") > 0)
                 {
+                    if (UtilityHandler.ToDecimalEx(DbHelperSQL.GetSingle("select spare_amt from pos_t_vip_changeamt where vip_no=@vip_no", new SqlParameter("@vip_no", param.vip_no))) < param.oper_amt)
+                    {
+                        result.bResult = false;
+                        result.errMsg = "零钱余额不足，不允许支付";
+                        result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.零钱余额不足);
+                        return result;
+                    }
                     strSql = new StringBuilder();
                     strSql.Append("Update pos_t_vip_changeamt Set use_amt = use_amt + @amt ,");
                     strSql.Append("spare_amt = spare_amt - @amt  ");
