@@ -1768,6 +1768,13 @@ namespace MILELOR.Mobile.BLL.ZM
 			{
 				if (DbHelperSQL.GetCount("pos_t_vip_changeamt", "vip_no in( '" + SqlSafe(param.vip_no) + "') ") > 0)
 				{
+					if (UtilityHandler.ToDecimalEx(DbHelperSQL.GetSingle("select spare_amt from pos_t_vip_changeamt where vip_no=@vip_no", new SqlParameter("@vip_no", param.vip_no))) < param.oper_amt)
+					{
+						result.bResult = false;
+						result.errMsg = "零钱余额不足，不允许支付";
+						result.sErrCode = "1017";
+						return result;
+					}
 					strSql = new StringBuilder();
 					strSql.Append("Update pos_t_vip_changeamt Set use_amt = use_amt + @amt ,");
 					strSql.Append("spare_amt = spare_amt - @amt  ");
