@@ -59,7 +59,8 @@ namespace MILELOR.Mobile.BLL.ZM
 
 
             stb = new StringBuilder();
-            stb.AppendFormat("pr_vip_create_flow '{0}','{1}','{2}','{3}'", SqlText(param.vip_no), SqlText(param.beginDate), SqlText(param.endDate), "money");
+            string card_id = dt.Rows[0]["card_id"].ToStringEx();
+            stb.AppendFormat("pr_vip_create_flow '{0}','{1}','{2}','{3}'", SqlText(card_id), SqlText(param.beginDate), SqlText(param.endDate), "money");
             Log.WriteDebug(typeof(ZD.BizAndroidCuXiao), "会员储值卡报表：" + stb.ToStringEx());
 
 
@@ -83,8 +84,9 @@ namespace MILELOR.Mobile.BLL.ZM
 
             var tempBuilder = new StringBuilder();
             tempBuilder.Append(" where a.card_id = b.card_id  ");
-            tempBuilder.AppendFormat(" And ( a.card_id = '{0}')   ", SqlText(param.vip_no));
-            tempBuilder.AppendFormat(" And ( a.sheet_no = '{0}')   ", SqlText(param.sheet_no));
+            tempBuilder.AppendFormat(" And ( a.card_id = '{0}')   ", SqlText(card_id));
+            if (!string.IsNullOrWhiteSpace(param.sheet_no))
+                tempBuilder.AppendFormat(" And ( a.sheet_no = '{0}')   ", SqlText(param.sheet_no));
             tempBuilder.AppendFormat(" And ( a.branch_no in (select branch_no from bi_t_branch_info where branch_no like '{0}%') or a.branch_no='*'  or isnull(a.branch_no,'') = '' )  ", SqlText(param.branch_no));
             stb.Append(tempBuilder.ToStringEx());
             Log.WriteDebug(typeof(BizHuiYuanReport), "会员储值卡报表：" + stb.ToStringEx());
