@@ -66,11 +66,12 @@ namespace MILELOR.Mobile.BLL.ZY
                 return ret;
             }
 
+            string cardId = UtilityHandler.ToStringEx(cardTable.Rows[0]["card_id"]);
             SbsqlText = new StringBuilder();
             // The stored procedure fills pos_t_vip_flow_tmp for this card and date range, and the
             // select below reads that table, so this call must run first.
             SbsqlText.AppendFormat("pr_vip_create_flow '{0}','{1}','{2}','{3}'"
-                                        , SqlText(param.vip_no), SqlText(param.beginDate), SqlText(param.endDate), "money");
+                                        , SqlText(cardId), SqlText(param.beginDate), SqlText(param.endDate), "money");
 
             Log.WriteDebug(typeof(BizAndroidCuXiao), "会员储值卡报表：" + UtilityHandler.ToStringEx(SbsqlText));
 
@@ -98,10 +99,9 @@ namespace MILELOR.Mobile.BLL.ZY
 
             StringBuilder Sbwhere = new StringBuilder();
             Sbwhere.Append(" where a.card_id = b.card_id  ");
-            Sbwhere.AppendFormat(" And ( a.card_id = '{0}')   ", SqlText(param.vip_no));
-            // Sheet number is an exact match here, so a null sheet_no gives an empty literal and
-            // only rows with that value match.
-            Sbwhere.AppendFormat(" And ( a.sheet_no = '{0}')   ", SqlText(param.sheet_no));
+            Sbwhere.AppendFormat(" And ( a.card_id = '{0}')   ", SqlText(cardId));
+            if (!string.IsNullOrWhiteSpace(param.sheet_no))
+                Sbwhere.AppendFormat(" And ( a.sheet_no = '{0}')   ", SqlText(param.sheet_no));
             // With an empty branch_no, like '%' matches every branch; rows with branch '*' or no
             // branch always pass.
             Sbwhere.AppendFormat(" And ( a.branch_no in (select branch_no from bi_t_branch_info where branch_no like '{0}%') or a.branch_no='*'  or isnull(a.branch_no,'') = '' )  ", SqlText(param.branch_no));
