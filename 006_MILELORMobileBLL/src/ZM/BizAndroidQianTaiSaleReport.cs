@@ -2372,9 +2372,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     // several rows per item would change the counts here but not on the page.
                     strSumSql.Append(" left join view_item_sup_branch d on d.item_no = a.item_no and d.branch_no = left(a.branch_no,2),  view_item_info b,view_sup_info c ");
                     strSumSql.Append(whereStrSql);
-                    // The totals group only by item_subno, while the page groups by branch and
-                    // many item fields. page_count therefore counts distinct item_subno values.
-                    strSumSql.AppendFormat(" group by b.item_subno )aa");
+                    strSumSql.AppendFormat(" group by left(a.branch_no,2),b.item_no,b.item_subno,c.sup_type )aa");
                     #endregion
 
                     DataTable dtcount = DbHelperSQL.QueryTable(strSumSql.ToString());
