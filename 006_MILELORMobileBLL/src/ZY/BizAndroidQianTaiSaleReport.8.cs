@@ -157,15 +157,13 @@ namespace MILELOR.Mobile.BLL.ZY
                     // makes every total 0 instead of NULL when nothing matches.
                     sbSum.Append(" select count(rowNum) as page_count,ISNULL(sum(give_qty),0) as give_qty,ISNULL(sum(ret_qty),0) as ret_qty,ISNULL(sum(ret_amt),0) as ret_amt,ISNULL(sum(ret_namt),0) as ret_namt, ");
                     sbSum.Append(" ISNULL(sum(sale_rqty),0) as sale_rqty,ISNULL(sum(sale_ramt),0) as sale_ramt,ISNULL(sum(sale_rnamt),0) as sale_rnamt,ISNULL(sum(tax_amt),0) as tax_amt  from (  ");
-                    // This inner query groups only by item_subno, so its rows are not one-to-one
-                    // with the rows of the paged query.
                     sbSum.Append(" select  ROW_NUMBER() Over(order by b.item_subno) as rowNum,");
                     sbSum.Append(" sum(a.give_qty) as give_qty,sum(a.ret_qty) as ret_qty,sum(a.ret_amt) as ret_amt,sum(a.ret_namt) as ret_namt, sum(a.sale_qty+a.ret_qty+a.give_qty) as sale_rqty,  ");
                     sbSum.Append(" sum(a.sale_amt+a.ret_amt) as sale_ramt ,SUM(a.sale_namt+a.ret_namt) as sale_rnamt,SUM(a.tax_amt) as tax_amt ");
                     sbSum.Append(" from pos_t_daysum_item a  left join view_item_price e on (e.branch_no = left(a.branch_no,2) and e.item_no = a.item_no ) ");
                     sbSum.Append(" left join view_item_sup_branch d on d.item_no = a.item_no and d.branch_no = left(a.branch_no,2),  view_item_info b,view_sup_info c ");
                     sbSum.Append(sbwhere.ToStringEx());
-                    sbSum.AppendFormat(" group by b.item_subno )aa", new object[0]);
+                    sbSum.AppendFormat(" group by left(a.branch_no,2),b.item_no,b.item_subno,d.sup_no,c.sup_type )aa", new object[0]);
                     DataTable _dt = DbHelperSQL.QueryTable(sbSum.ToString());
                     if (_dt != null && _dt.Rows != null && _dt.Rows.Count > 0)
                     {
