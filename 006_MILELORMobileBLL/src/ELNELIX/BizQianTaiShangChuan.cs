@@ -857,6 +857,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 bool bol = false;
                 if (cnt > 1)
                 {
+                    bol = true;
                     foreach (pos_deal model in models.deals)
                     {
                         deal = model;
@@ -866,7 +867,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                         };
                         parameters[0].Value = deal.deal_no;
                         parameters[1].Value = deal.branch_no;
-                        bol = DbHelperSQL.RunProc("pr_pos_deal", parameters);
+                        bol = DbHelperSQL.RunProc("pr_pos_deal", parameters) && bol;
                     }
                 }
                 else
