@@ -1560,7 +1560,7 @@ namespace MILELOR.Mobile.BLL.ZM
             int rownum = DbHelperSQL.ExecuteSqlTran(cmds);
             if (rownum > 0)
             {
-                bool djResult = false;
+                bool djResult = true;
                 foreach (pos_t_deal_nowParam p in param)
                 {
                     up = p;
@@ -1572,7 +1572,7 @@ namespace MILELOR.Mobile.BLL.ZM
                                          };
                         parameters[0].Value = up.deal_no;
                         parameters[1].Value = up.branch_no;
-                        djResult = DbHelperSQL.RunProc("pr_pos_deal", parameters);
+                        djResult = DbHelperSQL.RunProc("pr_pos_deal", parameters) && djResult;
                         Log.WriteDebug(typeof(BizAndroidShouYing), "交班：" + "exec pr_pos_deal '" + up.deal_no + "','" + up.branch_no + "' ");
                     }
                     catch (Exception ex)
