@@ -1898,7 +1898,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 res = DbHelperSQL.ExecuteSqlTran(detailSql);
                 if (res > 0)
                 {
-                    boo = false;
+                    boo = true;
 
                     foreach (pos_t_deal_nowParam m in param)
                     {
@@ -1914,7 +1914,7 @@ namespace MILELOR.Mobile.BLL.ZY
                             parameters[0].Value = model.deal_no;
                             parameters[1].Value = model.branch_no;
 
-                            boo = DbHelperSQL.RunProc("pr_pos_deal", parameters);
+                            boo = DbHelperSQL.RunProc("pr_pos_deal", parameters) && boo;
                             Log.WriteDebug(GetType(), "交班：exec pr_pos_deal '" + model.deal_no + "','" + model.branch_no + "' ");
                         }//交班日志
                         catch (Exception ex)
