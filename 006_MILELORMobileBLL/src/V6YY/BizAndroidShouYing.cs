@@ -666,7 +666,7 @@ namespace MILELOR.Mobile.BLL.V6YY
             var rs=DbHelperSQL.ExecuteSqlTran(lsOtr);
             if (rs>0)
             {
-                bool boolresult=false;
+                bool boolresult=true;
                 foreach (pos_t_deal_nowParam model in param)
                 {
                     try
@@ -677,7 +677,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                     };
                         parameters[0].Value = model.deal_no;
                         parameters[1].Value = model.branch_no;
-                        boolresult = DbHelperSQL.RunProc("pr_pos_deal", parameters);
+                        boolresult = DbHelperSQL.RunProc("pr_pos_deal", parameters) && boolresult;
                         Log.WriteDebug(typeof(BizAndroidShouYing), "交班：exec pr_pos_deal '" + model.deal_no + "','" + model.branch_no + "' ");
 
                     }
