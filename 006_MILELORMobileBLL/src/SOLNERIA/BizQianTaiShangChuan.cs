@@ -512,10 +512,9 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             if (flag > 0)
             {
                 bool procshouyin = false;
-                // With several shifts, procshouyin only reflects the last pr_pos_deal call, so an
-                // earlier failed call does not stop the approval step.
                 if (deal_i > 1)
                 {
+                    procshouyin = true;
                     foreach (MILELOR.Mobile.Model.pos_deal data in models.deals)
                     {
                         var deal = data;
@@ -527,7 +526,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                         parameters[0].Value = deal.deal_no;
                         parameters[1].Value = deal.branch_no;
 
-                        procshouyin = DbHelperSQL.RunProc("pr_pos_deal", parameters);
+                        procshouyin = DbHelperSQL.RunProc("pr_pos_deal", parameters) && procshouyin;
 
                     }
                 }
