@@ -532,6 +532,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                 bool runproc = false;
                 if (dealCnt > 1)
                 {
+                    runproc = true;
                     foreach (var item2 in models.deals)
                     {
                         var deal_item = item2;
@@ -543,7 +544,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                         };
                         parameters[0].Value = deal_item.deal_no;
                         parameters[1].Value = deal_item.branch_no;
-                        runproc = DbHelperSQL.RunProc("pr_pos_deal", parameters);
+                        runproc = DbHelperSQL.RunProc("pr_pos_deal", parameters) && runproc;
                         Log.WriteDebug(typeof(BizAndroidShouYing), "交班：exec pr_pos_deal '" + deal_item.deal_no + "','" + deal_item.branch_no + "' ");
                     }
                 }
