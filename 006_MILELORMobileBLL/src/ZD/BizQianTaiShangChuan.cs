@@ -943,11 +943,11 @@ namespace MILELOR.Mobile.BLL.ZD
             {
                 //调用存储过程，计算当班信息并发送到后台
                 bool ld_prr = false;
-                // With several shifts, pr_pos_deal runs once for each. Only the result of the last
-                // call decides ld_prr. With a single shift, it uses the number and branch kept
-                // from the insert loop.
+                // With several shifts, pr_pos_deal runs once for each, and every call must succeed.
+                // With a single shift, it uses the number and branch kept from the insert loop.
                 if (ldec_count > 1)
                 {
+                    ld_prr = true;
                     foreach (MILELOR.Mobile.Model.pos_deal deal in models.deals)
                     {
                         MILELOR.Mobile.Model.pos_deal dealhead = (MILELOR.Mobile.Model.pos_deal)deal;
@@ -956,7 +956,7 @@ namespace MILELOR.Mobile.BLL.ZD
                             new SqlParameter("@branch_no", SqlDbType.VarChar,6)};
                         parameter[0].Value = dealhead.deal_no;
                         parameter[1].Value = dealhead.branch_no;
-                        ld_prr = DbHelperSQL.RunProc("pr_pos_deal", parameter);
+                        ld_prr = DbHelperSQL.RunProc("pr_pos_deal", parameter) && ld_prr;
                     }
                 }
                 else
