@@ -1074,6 +1074,7 @@ AND a.sheet_no='{0}' ", SqlStr(sheetNo));
                 #region 更新交班数据，用于电脑在线查询和交班数据修改
                 if (nums > 1)
                 {
+                    rsp = true;
                     foreach (var nowModel in models.deals)
                     {
                         var pnowModel = nowModel;
@@ -1083,7 +1084,7 @@ AND a.sheet_no='{0}' ", SqlStr(sheetNo));
                                };
                         parameters[0].Value = pnowModel.deal_no;
                         parameters[1].Value = pnowModel.branch_no;
-                        rsp = DbHelperSQL.RunProc("pr_pos_deal", parameters);
+                        rsp = DbHelperSQL.RunProc("pr_pos_deal", parameters) && rsp;
                     }
                 }
                 else
