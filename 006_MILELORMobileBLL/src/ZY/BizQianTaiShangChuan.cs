@@ -1008,13 +1008,14 @@ namespace MILELOR.Mobile.BLL.ZY
                 bool retOP = false;
                 if (count > 1)
                 {
+                    retOP = true;
                     foreach (pos_deal dve in models.deals)
                     {
                         pos_deal model = dve;
                         parameters = new SqlParameter[] { new SqlParameter("@deal_no", SqlDbType.VarChar, 20), new SqlParameter("@branch_no", SqlDbType.VarChar, 6) };
                         parameters[0].Value = model.deal_no;
                         parameters[1].Value = model.branch_no;
-                        retOP = DbHelperSQL.RunProc("pr_pos_deal", parameters);
+                        retOP = DbHelperSQL.RunProc("pr_pos_deal", parameters) && retOP;
 
                     }
                 }
