@@ -64,7 +64,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 if (itemInfoResultList != null && itemInfoResultList.Count > 0)
                 {
                     //查询多个条件
-                    if (param.query == "0" || itemInfoResultList.Count == 1)
+                    if (param.query != "1" || itemInfoResultList.Count == 1)
                     {
                         List<itemInfoResult> listgoods = new List<itemInfoResult>();
                         foreach (var itemInfoResult in itemInfoResultList)
