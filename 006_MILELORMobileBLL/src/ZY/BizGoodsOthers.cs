@@ -63,7 +63,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 if (list != null && list.Count > 0)
                 {
 
-                    if (param.query == "0" || list.Count==1)
+                    if (param.query != "1" || list.Count==1)
                     {
                         var models = new List<itemInfoResult>();
                         // 如果返回一条记录则 读取该商品价格 以及最小计价单位
