@@ -303,6 +303,8 @@ namespace MILELOR.Mobile.BLL.ZM
             {
                 Log.WriteLog(typeof(BizCaiWu), "现金收入、支出、银行转帐查询主表错误：" + strSqlB.ToString());
                 Log.WriteLog(typeof(BizCaiWu), err);
+                result.errMsg = "现金收入、支出、银行转帐查询主表错误：" + err.Message;
+                return result;
             }
 
 
