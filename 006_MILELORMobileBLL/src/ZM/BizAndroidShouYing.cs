@@ -893,7 +893,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 string errMsg = string.Empty;
                 if (up.company == "jrf")
                 {
-                    bool flag = DbHelperSQL.GetCount("pos_t_vip_info", " [card_id]='" + SqlText(up.vipSale.vip_no) + "'") > 0;
+                    bool flag = null == up.vipSale || DbHelperSQL.GetCount("pos_t_vip_info", " [card_id]='" + SqlText(up.vipSale.vip_no) + "'") > 0;
                     if (flag) //已有会员不重复上传
                     {
                         errMsg = "0";
