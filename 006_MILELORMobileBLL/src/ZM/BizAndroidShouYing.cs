@@ -1267,6 +1267,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     r.errMsg = "企业ID为空或不合法，请上传企业ID!";
                     return r;
                 }
+                sheetno = null == up.vipSale ? string.Empty : up.vipSale.sheet_no;
 
                 #region 支付信息
                 foreach (pos_t_payflowParam pay in up.pay)
