@@ -400,6 +400,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                     resultResult.errMsg = "企业ID为空或不合法，请上传企业ID!";
                     return resultResult;
                 }
+                sheetno = null == up.vipSale ? string.Empty : up.vipSale.sheet_no;
                 foreach (var item in up.pay)
                 {
                     string snum = UtilityHandler.ToStringEx(item.card_no);
