@@ -45,6 +45,11 @@ namespace MILELOR.Mobile.BLL.ZD
                 List<string> listin = new List<string>();
                 listin.Add(query);
                 int ret = DbHelperSQL.ExecuteSqlTranUnCommit(listin, ref str);
+                if (!string.IsNullOrEmpty(str))
+                {
+                    _Result.errMsg = str;
+                    return _Result;
+                }
                 flag = "1";
             }
             StringBuilder where = new StringBuilder();
