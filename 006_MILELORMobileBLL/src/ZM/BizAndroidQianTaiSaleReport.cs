@@ -2446,6 +2446,11 @@ namespace MILELOR.Mobile.BLL.ZM
                 // strError. The read below uses tmp_pos_dwr_total_branch, which the procedure is
                 // expected to fill.
                 int ret = DbHelperSQL.ExecuteSqlTranUnCommit(prlist, ref strError);
+                if (!string.IsNullOrEmpty(strError))
+                {
+                    result.errMsg = strError;
+                    return result;
+                }
                 flag = "1";
             }
 
