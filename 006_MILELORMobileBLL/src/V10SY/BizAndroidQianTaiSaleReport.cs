@@ -210,9 +210,12 @@ namespace MILELOR.Mobile.BLL.V10SY
                 Log.WriteDebug("前台销售查询-按门店销售汇总:" + sql);
                 List<string> sqllist = new List<string>();
                 sqllist.Add(sql);
-                // The return value and errmsg are not checked, and flag becomes "1" even if the
-                // procedure call fails.
                 int i = DbHelperSQL.ExecuteSqlTranUnCommit(sqllist, ref errmsg);
+                if (!string.IsNullOrEmpty(errmsg))
+                {
+                    result.errMsg = errmsg;
+                    return result;
+                }
                 flag = "1";
             }
 
