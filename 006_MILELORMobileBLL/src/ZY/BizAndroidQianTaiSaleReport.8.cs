@@ -213,6 +213,11 @@ namespace MILELOR.Mobile.BLL.ZY
                 List<string> strSql = new List<string>();
                 strSql.Add(str);
                 int nResult = DbHelperSQL.ExecuteSqlTranUnCommit(strSql, ref err);
+                if (!string.IsNullOrEmpty(err))
+                {
+                    result.errMsg = err;
+                    return result;
+                }
                 // flag records which source was used. It is also echoed in every row as the column
                 // flag, '1' for the procedure table and '0' for direct aggregation.
                 flag = "1";
