@@ -1348,6 +1348,10 @@ namespace MILELOR.Mobile.BLL.ZD
                 leastAmt = res.least_cash;
 
             }
+            else
+            {
+                return result;
+            }
             if (res.valid_control == "1")
             {
                 if (!res.is_valid)
