@@ -1226,10 +1226,14 @@ namespace MILELOR.Mobile.BLL.ZM
 
 			decimal? spare_cash = new decimal(0), least_cash = new decimal(0);
 			pos_t_vip_info model = GetVipInfo(param.branch_no, param.vip_no);
-			if (result != null)
+			if (model != null)
 			{
 				spare_cash = model.spare_cash;
 				least_cash = model.least_cash;
+			}
+			else
+			{
+				return result;
 			}
 
 
