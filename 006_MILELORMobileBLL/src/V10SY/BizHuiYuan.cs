@@ -1080,6 +1080,10 @@ namespace MILELOR.Mobile.BLL.V10SY
                 spare_cash = vip.spare_cash;
                 least_cash = vip.least_cash;
             }
+            else
+            {
+                return resultreturn;
+            }
             //检查会员是否过期
             if (vip.valid_control == "1")   ///检查会员卡是否受有效期控制
             {
