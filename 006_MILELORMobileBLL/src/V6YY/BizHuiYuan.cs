@@ -741,10 +741,14 @@ namespace MILELOR.Mobile.BLL.V6YY
 
             //获取会员信息
             vipInfo = GetVipInfo(param.branch_no, param.vip_no);
-            if (result != null)
+            if (vipInfo != null)
             {
                 spare_cash = vipInfo.spare_cash;
                 least_cash = vipInfo.least_cash;
+            }
+            else
+            {
+                return result;
             }
 
             if (vipInfo.valid_control == "1" && !vipInfo.is_valid)
