@@ -648,10 +648,14 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             decimal? spare_cash = 0;//余额
             decimal? least_cash = 0;//保底金额
             pos_t_vip_info vipinfo = GetVipInfo(param.branch_no, param.vip_no);
-            if (r != null)
+            if (vipinfo != null)
             {
                 spare_cash = vipinfo.spare_cash;
                 least_cash = vipinfo.least_cash;
+            }
+            else
+            {
+                return r;
             }
             if (vipinfo.valid_control == "1")
             {
