@@ -508,10 +508,9 @@ namespace MILELOR.Mobile.BLL.ZD
                             }
                         }
 
-                        // Unlike JhAdd, the signature is attached after either approval path.
-                        // After the ApprovePo path it uses whatever message values that result
-                        // holds, and the UpPic result replaces rs.
-                        if (piHXUpdata.signature != null && !string.IsNullOrWhiteSpace(piHXUpdata.signature.picture))
+                        // Unlike JhAdd, the signature is attached after either approval path once it
+                        // succeeds, and the UpPic result replaces rs.
+                        if (result.boolReturn && piHXUpdata.signature != null && !string.IsNullOrWhiteSpace(piHXUpdata.signature.picture))
                         {
                             rs = lsup.UpPic(piHXUpdata.signature, result.message, result.message2);
                         }
@@ -825,7 +824,7 @@ namespace MILELOR.Mobile.BLL.ZD
                                 }
                             }
 
-                            if (piHXUpdata.signature != null && !string.IsNullOrWhiteSpace(piHXUpdata.signature.picture))
+                            if (result.boolReturn && piHXUpdata.signature != null && !string.IsNullOrWhiteSpace(piHXUpdata.signature.picture))
                             {
                                 rs = lsup.UpPic(piHXUpdata.signature, result.message, result.message2);
                             }
