@@ -535,7 +535,7 @@ namespace MILELOR.Mobile.BLL.ZM
 
                         }
                         // 如果有返回的签名
-                        if (model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
+                        if (retResult.boolReturn && model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                         {
                             result = lsup.UpPic(model.signature, retResult.message, retResult.message2);
                         }
@@ -803,7 +803,7 @@ namespace MILELOR.Mobile.BLL.ZM
                                 }
                             }
                             // 如果有返回的签名
-                            if (model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
+                            if (retResult.boolReturn && model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                             {
                                 result = lsup.UpPic(model.signature, retResult.message, retResult.message2);
                             }
