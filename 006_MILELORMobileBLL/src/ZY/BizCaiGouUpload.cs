@@ -455,9 +455,9 @@ namespace MILELOR.Mobile.BLL.ZY
                                 return result;
                             }
                         }
-                        // On the PO path, the signature is uploaded after either approval route,
-                        // not only after the generic one.
-                        if (model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
+                        // On the PO path, the signature is uploaded after either approval route once
+                        // it succeeds, not only after the generic one.
+                        if (returnResult.boolReturn && model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                         {
                             result = lsup.UpPic(model.signature, returnResult.message, returnResult.message2);
                         }
@@ -753,7 +753,7 @@ namespace MILELOR.Mobile.BLL.ZY
                                     return result;
                                 }
                             }
-                            if (m.signature != null && !string.IsNullOrWhiteSpace(m.signature.picture))
+                            if (returnResult.boolReturn && m.signature != null && !string.IsNullOrWhiteSpace(m.signature.picture))
                             {
                                 result = lsup.UpPic(m.signature, returnResult.message, returnResult.message2);
                             }
