@@ -35,13 +35,17 @@ namespace MILELOR.Cloud.POS
                 Font font = new Font("宋体", 23, FontStyle.Regular);
                 var width = e.Graphics.MeasureString(tips, font).Width;
                 var height = e.Graphics.MeasureString(tips, font).Height;
-                Pen bp = new Pen(new SolidBrush(Color.FromArgb(50, 50, 50)), 1);
+                SolidBrush brush = new SolidBrush(Color.FromArgb(50, 50, 50));
+                Pen bp = new Pen(brush, 1);
 
                 // The frame is drawn 2 pixels above the text and the same height, so it sits
                 // slightly higher than the string drawn below it; widths are floats from
                 // MeasureString, converted to int only for the Rectangle.
                 e.Graphics.DrawRectangle(bp, new Rectangle(((pnlSaleDetail.Width - width) / 2).ToIntEx(), (pnlSaleDetail.Height - height - 2).ToIntEx(), width.ToIntEx(), height.ToIntEx()));
-                e.Graphics.DrawString(tips, font, new SolidBrush(Color.FromArgb(50, 50, 50)), new PointF((pnlSaleDetail.Width - width) / 2, pnlSaleDetail.Height - height));//float型 
+                e.Graphics.DrawString(tips, font, brush, new PointF((pnlSaleDetail.Width - width) / 2, pnlSaleDetail.Height - height));//float型 
+                bp.Dispose();
+                brush.Dispose();
+                font.Dispose();
             }
             // When training mode and QR printing are both on, both banners are painted in the same
             // paint pass.
@@ -51,13 +55,17 @@ namespace MILELOR.Cloud.POS
                 Font font = new Font("宋体", 23, FontStyle.Regular);
                 var width = e.Graphics.MeasureString(tips, font).Width;
                 var height = e.Graphics.MeasureString(tips, font).Height;
-                Pen bp = new Pen(new SolidBrush(Color.FromArgb(50, 50, 50)), 1);
+                SolidBrush brush = new SolidBrush(Color.FromArgb(50, 50, 50));
+                Pen bp = new Pen(brush, 1);
 
                 // This banner is centred on panelLine2's size, not pnlSaleDetail's, even though it
                 // is painted in pnlSaleDetail's Paint event, so its position follows the other
                 // panel.
                 e.Graphics.DrawRectangle(bp, new Rectangle(((panelLine2.Width - width) / 2).ToIntEx(), (panelLine2.Height - height - 2).ToIntEx(), width.ToIntEx(), height.ToIntEx()));
-                e.Graphics.DrawString(tips, font, new SolidBrush(Color.FromArgb(50, 50, 50)), new PointF((panelLine2.Width - width) / 2, panelLine2.Height - height));//float型 
+                e.Graphics.DrawString(tips, font, brush, new PointF((panelLine2.Width - width) / 2, panelLine2.Height - height));//float型 
+                bp.Dispose();
+                brush.Dispose();
+                font.Dispose();
             }
         }
         #endregion
