@@ -282,7 +282,7 @@ namespace MILELOR.Cloud.POS
                         uItem.item_qty = uItem.item_qty.ToDecimal();
                         uItem.SpecSheet = itemGive.sheet_no;
                         uItem.SpecType = "B0";
-                        gQty += specitemqty;
+                        gQty = specitemqty;
                         givebiddenMoney += amt * uItem.item_qty;
                     }
                 }
