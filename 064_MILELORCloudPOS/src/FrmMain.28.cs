@@ -157,6 +157,7 @@ namespace MILELOR.Cloud.POS
 
             //看参数里，付款界面停留的时间（秒）
             timerShow.SetInterval(this, SysPara.Instance.setupOpSet.AutoFormCloseTime * 1000);
+            timerShow.Tick -= t_Tick;
             timerShow.Tick += t_Tick;
             timerShow.Start();
         }
@@ -212,10 +213,22 @@ namespace MILELOR.Cloud.POS
                             user.sUserId = SysPara.operId;
                             user.sUserPwd = SysPara.Pwd;
                             // LostNet is cleared before the login call. If LoginSvr throws, the
-                            // label stays at "正在登录..." and the method returns false.
+                            // label and LostNet are put back and the method returns false.
+                            string oldNetText = lblNet.Text;
+                            bool oldLostNet = SysPara.LostNet;
                             lblNet.SetText("正在登录...");
                             SysPara.LostNet = false;
-                            LoginUserResult info = service.LoginSvr(user);
+                            LoginUserResult info;
+                            try
+                            {
+                                info = service.LoginSvr(user);
+                            }
+                            catch
+                            {
+                                lblNet.SetText(oldNetText);
+                                SysPara.LostNet = oldLostNet;
+                                throw;
+                            }
 
                             if (info.bResult)
                             {
