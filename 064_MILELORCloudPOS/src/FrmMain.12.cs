@@ -411,12 +411,16 @@ namespace MILELOR.Cloud.POS
                             uItem.item_qty = qty;
                         }
                         ChangeQty( tmp, true);
+                    }
+                }
+                        // The edited line is checked once, after every line of the item is
+                        // repriced, so a later ChangeQty does not undo a revert.
                         if(sellWay != SellWay.ReturnSell 
                             &&  uItem.itemInfo.itemcs_flag != "1")
                         {
-                            // The minimum-price check treats quantities below 1 as 1. Example:
-                            // lowest price 10 and qty 0.5 give a limit of 10, not 5.
-                            decimal limitQty =uItem.item_qty < 1 ? 1 : uItem.item_qty;
+                            // The minimum is for the line's own quantity. Example: lowest price 10
+                            // and qty 0.5 give a limit of 5.
+                            decimal limitQty =uItem.item_qty;
                             
                             decimal limit = 0;
                             if (uItem.unit_type == "A")
@@ -453,7 +457,7 @@ namespace MILELOR.Cloud.POS
                                 }
                                 else if (lessinPrice == "1")
                                 {
-                                    continue;
+                                    // 允许低于进价销售
                                 }
                                 else if (lessinPrice == "2")
                                 {
@@ -467,8 +471,6 @@ namespace MILELOR.Cloud.POS
                                 }
                             }
                         }
-                    }
-                }
                 // Totals are recomputed after all lines are checked, so the display and terminal
                 // see the final amounts.
                 StatisTotal();
