@@ -19,8 +19,8 @@ namespace MILELOR.Cloud.POS
         /// Applies "buy moreValue, get give_amtqty" promotions from BizPrice.GetPosSpecGive to the
         /// basket, matched by product (flag "0"), category ("1") or brand ("2"). B0 rules mark gift
         /// lines free and spread their value over the qualifying lines; B1 rules lower line prices.
-        /// Any exception is only logged, so a failure part-way leaves the lines already changed as
-        /// they are.
+        /// Any exception is logged; a failure part-way leaves the lines already changed as they
+        /// are, and the totals are recomputed to match them.
         /// </summary>
         private void SpecOrderGive()
         {
@@ -390,6 +390,7 @@ namespace MILELOR.Cloud.POS
             catch (Exception ex)
             {
                 MILELOR.Utility.Log.WriteLog(typeof(FrmMain), ex.Message);
+                StatisTotal(true);
             }
         }
     }
