@@ -339,8 +339,11 @@ namespace MILELOR.Cloud.POS
             }
             catch (Exception ex)
             {
-                // Errors are only logged, so any lines loaded before the failure stay on the sale.
+                // Errors are logged and shown; the flag is cleared so that the caller resets
+                // the partly loaded order.
                 MILELOR.Utility.Log.WriteLog(typeof(FrmMain), ex);
+                MessageBoxEx.Show(this, "提货单加载失败:" + ex.Message);
+                isPickUpOrder = false;
             }
         }
 
