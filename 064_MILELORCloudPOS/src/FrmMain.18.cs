@@ -1011,8 +1011,8 @@ namespace MILELOR.Cloud.POS
                             // Editing a pickup turns it back into order mode under the original
                             // order number. A plain pickup keeps the original sheet number for
                             // settlement. The payments already made are carried over in both
-                            // cases. Cancelling resets the cart.
-                            if (frm.ShowDialog() == DialogResult.OK)
+                            // cases. Cancelling, or an order that failed to load, resets the cart.
+                            if (frm.ShowDialog() == DialogResult.OK && isPickUpOrder)
                             {
                                 if (frm.isEdit)
                                 {
