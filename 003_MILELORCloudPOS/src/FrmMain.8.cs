@@ -665,14 +665,14 @@ namespace MILELOR.Cloud.POS
                                     userPar.sIsfast = "0";
                                     userPar.sUserId = SysPara.operId;
                                     userPar.sUserPwd = SysPara.Pwd;
-                                    SetNetText("正在登录...");
+                                    lblNet.SetText("正在登录...");
                                     //登录系统
                                     LoginUserResult loginResult = posSysAction.LoginSvr(userPar);
                                     if (loginResult.bResult)//成功
                                     {
                                         SysPara.Net = true;
                                         SysPara.Key = loginResult.sKey;
-                                        SetNetText("联网");
+                                        lblNet.SetText("联网");
                                         // The refresh after login happens only when coming back
                                         // from Offline.
                                         if (oldNet == NetState.Offline)
@@ -681,7 +681,7 @@ namespace MILELOR.Cloud.POS
                                     }
                                     else//失败
                                     {
-                                        SetNetText("联网,未登录");
+                                        lblNet.SetText("联网,未登录");
                                         SysPara.Net = false;
                                         ShowHideBntConNet();
                                         oldNet = NetState.LinkNoLogin;
@@ -691,7 +691,7 @@ namespace MILELOR.Cloud.POS
                             else
                             {
                                 SysPara.Net = true;
-                                SetNetText("联网");
+                                lblNet.SetText("联网");
                                 // UpdateData runs only on the transition into Link, not on every
                                 // good check, so a refresh thread is started once per reconnect.
                                 if (oldNet != NetState.Link)
@@ -703,7 +703,7 @@ namespace MILELOR.Cloud.POS
                     else
                     {
                         SysPara.Net = false;
-                        SetNetText("断网");
+                        lblNet.SetText("断网");
                         if (oldNet == NetState.LinkNoLogin)
                             ShowHideBntConNet();
 
@@ -786,14 +786,6 @@ namespace MILELOR.Cloud.POS
             }
         }
 
-
-        private void SetNetText(string text)
-        {
-            if (lblNet.InvokeRequired)
-                lblNet.Invoke(new ThreadStart(() => lblNet.Text = text));
-            else
-                lblNet.Text = text;
-        }
 
         private void ShowHideBntConNet()
         {

@@ -666,13 +666,13 @@ namespace MILELOR.Cloud.POS
                                     loginuser.sIsfast = "0";
                                     loginuser.sUserId = SysPara.operId;
                                     loginuser.sUserPwd = SysPara.Pwd;
-                                    SetNetText("正在登录...");
+                                    lblNet.SetText("正在登录...");
                                     LoginUserResult rturnValue = bizoper.LoginSvr(loginuser);
                                     if (rturnValue.bResult)
                                     {
                                         SysPara.Net = true;
                                         SysPara.Key = rturnValue.sKey;
-                                        SetNetText("联网");
+                                        lblNet.SetText("联网");
 
                                         // Data is synced only when a login follows an actual loss
                                         // of connection, not on the first login.
@@ -682,7 +682,7 @@ namespace MILELOR.Cloud.POS
                                     }
                                     else
                                     {
-                                        SetNetText("联网,未登录");
+                                        lblNet.SetText("联网,未登录");
                                         SysPara.Net = false;
                                         ShowHideBntConNet();
                                         oldNet = NetState.NoLogin;
@@ -692,7 +692,7 @@ namespace MILELOR.Cloud.POS
                             else
                             {
                                 SysPara.Net = true;
-                                SetNetText("联网");
+                                lblNet.SetText("联网");
                                 // With a valid key, any return to Normal from another state
                                 // triggers a background sync.
                                 if (oldNet != NetState.Normal)
@@ -704,7 +704,7 @@ namespace MILELOR.Cloud.POS
                     else
                     {
                         SysPara.Net = false;
-                        SetNetText("断网");
+                        lblNet.SetText("断网");
                         // ShowHideBntConNet toggles the button. It is called when entering NoLogin
                         // and again when leaving NoLogin for Lost, so the manual-connect button is
                         // visible only in the NoLogin state.
@@ -779,12 +779,6 @@ namespace MILELOR.Cloud.POS
                 else bntConNet.Visible = false;
             }
                 ));
-        }
-
-        private void SetNetText(string text)
-        {
-            if (lblNet.InvokeRequired) lblNet.Invoke(new ThreadStart(() => lblNet.Text = text));
-            else lblNet.Text = text;
         }
         #endregion
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Text;
 using MILELOR.Mobile.Model;
 using MILELOR.Utility;
 using MILELOR.Mobile.Model.BaiDuModel;
@@ -65,20 +64,6 @@ namespace MILELOR.Mobile.BLL.Command
             return rst;
         }
 
-        private static string JsonEscape(string s)
-        {
-            if (s == null) return string.Empty;
-            StringBuilder sb = new StringBuilder(s.Length);
-            foreach (char c in s)
-            {
-                if (c == '"') sb.Append("\\\"");
-                else if (c == '\\') sb.Append("\\\\");
-                else if (c < 0x20) sb.AppendFormat("\\u{0:x4}", (int)c);
-                else sb.Append(c);
-            }
-            return sb.ToString();
-        }
-
         /// <summary>
         /// 推送单个用户或则所有用户
         /// </summary>
@@ -128,7 +113,7 @@ namespace MILELOR.Mobile.BLL.Command
                             string channelId = pushParam.channelId;
                             // PushMessageType is written unquoted, so it is valid JSON only
                             // because pushType is "1" in this branch.
-                            string message = "{\"title\":\"" + JsonEscape(pushParam.msgTitle) + "\",\"description\":\"" + JsonEscape(pushParam.msgText) + "\",\"custom_content\":{\"ClassName\":\"igs.android.healthsleep.MainActivity\",\"PushMessageType\":" + pushParam.pushType + "}}";
+                            string message = "{\"title\":" + JsonHelp.ToString(pushParam.msgTitle ?? "") + ",\"description\":" + JsonHelp.ToString(pushParam.msgText ?? "") + ",\"custom_content\":{\"ClassName\":\"igs.android.healthsleep.MainActivity\",\"PushMessageType\":" + pushParam.pushType + "}}";
                             // 1 is the notification type, matching the msg_type code in body.
                             uint msgType = 1;
 
