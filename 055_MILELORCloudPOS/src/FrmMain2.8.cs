@@ -249,17 +249,14 @@ namespace MILELOR.Cloud.POS
                         {
                             this.IsReMark(item);
                             this.AddFetchSaleItem(item, isIntegral);
-                            // The parked ticket is deleted after each unchecked item; when no item
-                            // needs a stock check, the ticket is deleted here and not by the later
-                            // branches.
-                            bizSale.Del(FetchSaleno);
+                            // When no item needs a stock check, the parked ticket is deleted after
+                            // the loop.
                         }
                     }
                     else
                     {
                         this.IsReMark(item);
                         this.AddFetchSaleItem(item, isIntegral);
-                        bizSale.Del(FetchSaleno);
                     }
                 }
                 if (listPosBiItem.Count > 0)
@@ -338,15 +335,18 @@ namespace MILELOR.Cloud.POS
                         }
                         if (listNoStock.Count > 0)
                         {
-                            FrmFetchNoStock frmFetchNoStock = new FrmFetchNoStock(listNoStock);
-                            frmFetchNoStock.AddItemMain += new Action<pos_bi_item>(this.AddItemBuy);
-                            DialogResult result = frmFetchNoStock.ShowDialog();
-                            // The parked ticket is deleted only if the shortage dialog is
-                            // confirmed; cancelling keeps it so it can be fetched again.
-                            if (result == DialogResult.OK)
+                            using (FrmFetchNoStock frmFetchNoStock = new FrmFetchNoStock(listNoStock))
                             {
+                                frmFetchNoStock.AddItemMain += new Action<pos_bi_item>(this.AddItemBuy);
+                                DialogResult result = frmFetchNoStock.ShowDialog();
+                                // Items already accepted stay on the sale either way, so the totals
+                                // are recounted; the parked ticket is deleted only if the shortage
+                                // dialog is confirmed, cancelling keeps it.
                                 this.AfterAddFetchSaleItem();
-                                bizSale.Del(FetchSaleno);
+                                if (result == DialogResult.OK)
+                                {
+                                    bizSale.Del(FetchSaleno);
+                                }
                             }
                         }
                         else
@@ -366,6 +366,7 @@ namespace MILELOR.Cloud.POS
                 else
                 {
                     this.AfterAddFetchSaleItem();
+                    bizSale.Del(FetchSaleno);
                 }
                 BizLog.AddLog(new pos_log()
                 {
@@ -404,8 +405,8 @@ namespace MILELOR.Cloud.POS
         }
 
         /// <summary>
-        /// Writes one restored item into grid row flowId - 1 and advances flowId. The row must
-        /// already exist; AfterAddFetchSaleItem adds rows afterwards. Any exception is logged and
+        /// Writes one restored item into grid row flowId - 1 and advances flowId. Rows are added
+        /// when that row does not exist yet; AfterAddFetchSaleItem adds rows afterwards. Any exception is logged and
         /// the row is left partly filled.
         /// </summary>
         private void AddFetchSaleItem(pos_bi_item itemInfo, bool is_Integral)
@@ -446,6 +447,10 @@ namespace MILELOR.Cloud.POS
                 }
                 
                 //显示到界面
+                if (flowId > dgvSaleDetail.Rows.Count)
+                {
+                    dgvSaleDetail.Rows.Add(5);
+                }
                 DataGridViewRow dgvRow = dgvSaleDetail.Rows[flowId - 1];
                 dgvRow.Cells[cs_flow_id].Value = flowId;
                 dgvRow.Cells[cs_barcode].Value = itemInfo.scan_barcode;
@@ -629,6 +634,7 @@ namespace MILELOR.Cloud.POS
             FrmLock f = new FrmLock();
             f.FrmLockClose = new Action(frmLockBack);
             f.ShowDialog();
+            f.Dispose();
         }
         private void frmLockBack()
         {
