@@ -442,13 +442,15 @@ namespace MILELOR.Cloud.POS
                     if (item.item_flag == "01" || item.item_flag == "03")
                     {
                         // For item_flag "01" or "03", IsMoreDiscount "0" discounts the current
-                        // price and "2" discounts the original price; any other setting leaves
-                        // newPrice at 0. Discount is a percentage, for example 85 on 20.00 gives
+                        // price and "2" discounts the original price; any other setting discounts
+                        // the current price. Discount is a percentage, for example 85 on 20.00 gives
                         // 17.00.
                         if (moreDiscount == "0")
                             newPrice = salePrice * (discount / 100m);
                         else if (moreDiscount == "2")
                             newPrice = orgPrice * (discount / 100m);
+                        else
+                            newPrice = salePrice * (discount / 100m);
                     }
                     else
                     {
