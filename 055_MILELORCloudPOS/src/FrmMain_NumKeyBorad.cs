@@ -64,9 +64,12 @@ namespace MILELOR.Cloud.POS
                 return;
             }
             isclear = false;
-            pnlPYM.Visible = keyboardPYM1.Visible = false;
-            this.keyboardPYM1.textBox1.Text = "";
-            this.btnPYM.Enabled = false;
+            Invoke(new ThreadStart(() =>
+            {
+                pnlPYM.Visible = keyboardPYM1.Visible = false;
+                this.keyboardPYM1.textBox1.Text = "";
+                this.btnPYM.Enabled = false;
+            }));
             // While suggestions are shown, recognition is not repeated; the goods must be lifted
             // off (which clears AIItem) before a new recognition runs.
             if (this.AIItem.Count > 0) return;
