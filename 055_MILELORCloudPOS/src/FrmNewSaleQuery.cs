@@ -112,6 +112,7 @@ namespace MILELOR.Cloud.POS
             if (cbkIsOnlineQuery.Checked && string.IsNullOrWhiteSpace(key))
             {
                 MessageBoxEx.Show(this, "在线查询单号不能为空！");
+                return;
             }
             // The day bounds make the date range inclusive of both whole days.
             var query_StartTime = dtStartTime.Value.ToString("yyyy-MM-dd") + " 00:00:00";
@@ -127,8 +128,8 @@ namespace MILELOR.Cloud.POS
             //查询条件用单号，无条件查询最近1000条
             if (!string.IsNullOrEmpty(txtQuery.Text.Trim())) param.sheet_no = txtQuery.Text;
             // 开始时间和结束时间
-            if (!string.IsNullOrEmpty(query_StartTime)) param.otherWhere = param.otherWhere + " and oper_date>='" + query_StartTime + " 00:00:00'";
-            if (!string.IsNullOrEmpty(query_EndTime)) param.otherWhere = param.otherWhere + " and oper_date<='" + query_EndTime + " 23:59:59'";
+            if (!string.IsNullOrEmpty(query_StartTime)) param.otherWhere = param.otherWhere + " and oper_date>='" + query_StartTime + "'";
+            if (!string.IsNullOrEmpty(query_EndTime)) param.otherWhere = param.otherWhere + " and oper_date<='" + query_EndTime + "'";
             //加载列表
             QueryMasterList(param, key);
             #endregion
@@ -285,6 +286,7 @@ namespace MILELOR.Cloud.POS
                     else
                     {
                         ret1.errMsg = "网络连接失败！";
+                        this.Invoke(new ThreadStart(() => MessageBoxEx.Show(this, ret1.errMsg)));
                     }
 
                 }
@@ -315,7 +317,7 @@ namespace MILELOR.Cloud.POS
                     btnPageQuery.pageCount = btnPageQuery.indexPage = 1;
                 }
 
-                if (listmaster.Count > 0)
+                if (listmaster != null && listmaster.Count > 0)
                 {
                     if (!string.IsNullOrEmpty(key))
                         master = listmaster.FirstOrDefault(t => t.sheet_no.Contains(key));
@@ -350,16 +352,19 @@ namespace MILELOR.Cloud.POS
                         }
                     }
                 }));
-                if (master != null && !string.IsNullOrEmpty(master.sheet_no))
+                dgvSaleMaster.Invoke(new ThreadStart(() =>
                 {
-                    ShowDgvData(master.sheet_no);
-                }
-                else
-                {
-                    dgvGoodsList.Rows.Clear();
-                    dgvPaylist.Rows.Clear();
-                    txtQuery.Text = "";
-                }
+                    if (master != null && !string.IsNullOrEmpty(master.sheet_no))
+                    {
+                        ShowDgvData(master.sheet_no);
+                    }
+                    else
+                    {
+                        dgvGoodsList.Rows.Clear();
+                        dgvPaylist.Rows.Clear();
+                        txtQuery.Text = "";
+                    }
+                }));
                 #endregion
             }
             catch (Exception ex)
@@ -405,6 +410,7 @@ namespace MILELOR.Cloud.POS
                     else
                     {
                         ret1.errMsg = "网络连接失败！";
+                        MessageBoxEx.Show(this, ret1.errMsg);
                     }
                 }
                 else
@@ -472,6 +478,7 @@ namespace MILELOR.Cloud.POS
                 else
                 {
                     ret.errMsg = "网络连接失败！";
+                    MessageBoxEx.Show(this, ret.errMsg);
                 }
             }
             else
@@ -597,12 +604,13 @@ namespace MILELOR.Cloud.POS
                         // A non-positive barcode print count is written back to the settings as 1.
                         setupSet.setupPrintSet.TDPrintNum = 1;
                     }
+                    bool saleFlag = flag;
                     for (int i = 0; i < setupSet.setupPrintSet.TDPrintNum; i++)
                     {
-                        // flag is overwritten by each barcode print, so the final message reflects
-                        // the last attempt. If neither printer is enabled, flag stays false and
-                        // the failure message shows.
-                        flag = bizPrint.TDPrintData(master, listdetail, listpospay, vip_info,ref strMsg);
+                        // flag is set by each barcode print together with the receipt result, so
+                        // the final message reflects the last attempt and the receipt. If neither
+                        // printer is enabled, flag stays false and the failure message shows.
+                        flag = bizPrint.TDPrintData(master, listdetail, listpospay, vip_info,ref strMsg) && (!isPrint || saleFlag);
                     }
                 }
                 if (!flag)
@@ -693,18 +701,18 @@ namespace MILELOR.Cloud.POS
                         otherWhere = "(sheet_type='11' or sheet_type='31')"
                     };
                     // 开始时间和结束时间
-                    if (!string.IsNullOrEmpty(query_StartTime)) param.otherWhere = param.otherWhere + " and oper_date>='" + query_StartTime + " 00:00:00'";
-                    if (!string.IsNullOrEmpty(query_EndTime)) param.otherWhere = param.otherWhere + " and oper_date<='" + query_EndTime + " 23:59:59'";
+                    if (!string.IsNullOrEmpty(query_StartTime)) param.otherWhere = param.otherWhere + " and oper_date>='" + query_StartTime + "'";
+                    if (!string.IsNullOrEmpty(query_EndTime)) param.otherWhere = param.otherWhere + " and oper_date<='" + query_EndTime + "'";
                     // The query runs on a background thread so the modal wait dialog below can
                     // show. QueryMasterList marshals the grid updates through Invoke and closes
                     // the dialog in its finally block. That close is what releases ShowDialog.
+                    frmWait = new MILELOR.Cloud.POS.ControlEx.FrmWait("加载中，请稍等...");
                     thread = new Thread(new ThreadStart(() =>
                     {
                         this.QueryMasterList(param);
                     }));
                     thread.IsBackground = true;
-                    thread.Start();
-                    frmWait = new MILELOR.Cloud.POS.ControlEx.FrmWait("加载中，请稍等...");
+                    frmWait.Shown += (s, ev) => thread.Start();
                     frmWait.ShowDialog();
                 }
                 else
@@ -801,6 +809,7 @@ namespace MILELOR.Cloud.POS
                     if (listdetail.Count > 0)
                     {
                         decimal integral = 0;
+                        vip_info = null;
                         if (SysPara.VipNet && !string.IsNullOrWhiteSpace(master.vip_no))
                         {
                             MILELOR.Cloud.POS.BLL.BizVipInfo info = new MILELOR.Cloud.POS.BLL.BizVipInfo();
