@@ -46,15 +46,14 @@ namespace MILELOR.Cloud.POS
         {
             refreshMasterHandle = new RefreshMasterHandle(standard.RefreshMaster);
             refreshDetailHandle = new RefreshDetailHandle(standard.RefreshDetail);
+            // The default range is yesterday to today.
+            dtBeginDate.Value = DateTime.Now.AddDays(-1);
             LoadOrderStatus();
 
             btnPageQuery.Query += btnPageQuery_Query;
             // The pager starts at page 1 of 1 until the first result sets the real count.
             btnPageQuery.indexPage = 1;
             btnPageQuery.pageSize = 1;
-
-            // The default range is yesterday to today.
-            dtBeginDate.Value = DateTime.Now.AddDays(-1);
 
         }
 
@@ -71,8 +70,8 @@ namespace MILELOR.Cloud.POS
                 cbxOrderStatus.SelectedIndexChanged += cbxOrderStatus_SelectedIndexChanged;
 
                 // Changing the index fires the handler attached above, which runs the first query.
-                // That happens before Load moves the begin date back a day, so the first query
-                // uses the picker's initial value.
+                // Load sets the begin date back a day before this runs, so the first query uses
+                // the default range.
                 cbxOrderStatus.SelectedIndex = 1;
             }
             catch (Exception exp)
@@ -121,8 +120,18 @@ namespace MILELOR.Cloud.POS
                 // bound.
                 new Task(() =>
                 {
-                    BindDgvMaster(refreshMasterHandle.Invoke(param));
-                    frmWait.CloseFrm();
+                    try
+                    {
+                        BindDgvMaster(refreshMasterHandle.Invoke(param));
+                    }
+                    catch (Exception exp)
+                    {
+                        Log.Error(exp);
+                    }
+                    finally
+                    {
+                        frmWait.CloseFrm();
+                    }
                 }).Start();
                 frmWait.ShowDialog();
 
@@ -144,9 +153,12 @@ namespace MILELOR.Cloud.POS
             // An empty or null page clears both grids and resets paging to page 1 of 1.
             if (result.appMasterLst == null || (result.appMasterLst != null && !result.appMasterLst.Any()))
             {
-                dgvMasterlist.Rows.Clear();
-                dgvGoodsList.Rows.Clear();
-                btnPageQuery.pageSize = btnPageQuery.indexPage = 1;
+                dgvMasterlist.Invoke(new ThreadStart(() =>
+                {
+                    dgvMasterlist.Rows.Clear();
+                    dgvGoodsList.Rows.Clear();
+                    btnPageQuery.pageSize = btnPageQuery.indexPage = 1;
+                }));
 
             }
             else
@@ -368,13 +380,12 @@ namespace MILELOR.Cloud.POS
                 if (!sucess)
                     return;
                 // The refresh re-runs dgvMasterlist_Click, which refills status, express and
-                // payment before the next test reads them. When express is "ET" and payment is not
-                // "PY", the else branch below can also run after this refresh.
+                // payment. Only one of the branches below runs.
                 if (express == "ET" && payment != "PY")
                 {
                     btnPageQuery_Query(1);
                 }
-                if (express == "ET" && payment == "PY")
+                else if (express == "ET" && payment == "PY")
                 {
                     btnPageQuery_Query(1);
                 }
