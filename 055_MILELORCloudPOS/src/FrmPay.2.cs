@@ -521,7 +521,7 @@ namespace MILELOR.Cloud.POS
                     return result;
                 }
                 else if ((paid + tmpPayable - payable >= 100 && sellWay == SellWay.Sell && !payWay.Equals("101")) ||
-                        (tmpPayable - paid - payable <= -100 && sellWay == SellWay.SalesReturn && !payWay.Equals("101")))
+                        (tmpPayable + paid - payable <= -100 && sellWay == SellWay.SalesReturn && !payWay.Equals("101")))
                 {
                     if (payset == "0")
                     {
