@@ -145,6 +145,13 @@ namespace MILELOR.Cloud.POS
                 vpayType = string.Empty;
                 Log.Error(ex);
             }
+            finally
+            {
+                if (isPointRound && paid == payedAmt)
+                {
+                    IsSheetRoundEnd(false);
+                }
+            }
         }
 
         private void DoVPay2(decimal daiShou, string aPayWay, string payDesc)
@@ -381,9 +388,9 @@ namespace MILELOR.Cloud.POS
                             if (wPayResult.bResult && (wPayResult.status == "20" || wPayResult.status == "21"))
                             {
                                 BizLog.AddLog(new pos_log() { oper_type = MILELOR.Utility.UtilityHandler.ToStringEx(OperType.HangUp), oper_txt = string.Format("{0}退款：交易单号{1},退款金额：{2}", payTypeName, vPayParam.orderNo, Math.Abs(daiShou)) });
-                                // The recorded amount is re-read from the label, not taken from
-                                // daiShou.
-                                tmpPayable = UtilityHandler.ToDecimal(lblDais.Text);
+                                // The recorded amount is daiShou, the same amount that was
+                                // refunded.
+                                tmpPayable = daiShou;
                                 payId = payTypeName + "部分退货";
                                 this.Pay(false);
                                 ResetPayWayId(false);
