@@ -556,6 +556,7 @@ namespace MILELOR.Cloud.POS
                     // The amount chosen in the dialog becomes tmpPayable for Pay. isSync=false is
                     // set before Pay runs.
                     tmpPayable = frmChangePay.chgAmt;
+                    frmChangePay.Dispose();
                     cardNo = vip_no;
                     isSync = false;
                     Pay(false);
@@ -576,6 +577,7 @@ namespace MILELOR.Cloud.POS
                 }
                 else
                 {
+                    frmChangePay.Dispose();
                     if (vipInfo != null && vipInfo.is_spare == "1" && ((vipInfo.spare_amt - vipInfo.least_amt) > 0 || sellWay == SellWay.退单))
                         if (BizCommon.GetPosPayWayIsUse("200"))
                             bntVipPay_Click(null, null);
@@ -629,6 +631,7 @@ namespace MILELOR.Cloud.POS
                 if (frmReturPay.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     tmpPayable = frmReturPay.retuAmt;
+                    frmReturPay.Dispose();
                     cardNo = vip_no;
                     isSync = false;
                     Pay(false);
@@ -653,6 +656,7 @@ namespace MILELOR.Cloud.POS
                 }
                 else
                 {
+                    frmReturPay.Dispose();
                     //取消是否继续支付
                     if (vipInfo != null && vipInfo.chg_amt > 0 && sellWay != SellWay.退单 && BizCommon.GetPosPayWayIsUse("202")) btnChangePay();
                     else
