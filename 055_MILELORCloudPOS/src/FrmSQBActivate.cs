@@ -91,19 +91,22 @@ namespace MILELOR.Cloud.POS
                 lblMsg0.Font = new Font("微软雅黑", 10.5F, FontStyle.Bold);
                 lblMsg0.ForeColor = Color.Black;
                 lblMsg0.Text = "是否确认激活";
+                lblMsg0.AutoSize = true;
 
                 Label lblMsg1 = new Label();
                 lblMsg1.Font = new Font("微软雅黑", 10.5F, FontStyle.Bold);
                 lblMsg1.ForeColor = Color.FromArgb(255, 152, 0);
                 lblMsg1.Text = this.status.store_name;
+                lblMsg1.AutoSize = true;
 
                 Label lblMsg2 = new Label();
                 lblMsg2.Font = new Font("微软雅黑", 10.5F, FontStyle.Bold);
                 lblMsg2.ForeColor = Color.Black;
                 lblMsg2.Text = "的收银机";
+                lblMsg2.AutoSize = true;
 
-                // Each new label has its default width here, so the centring uses that width and
-                // not the text's. For example, widths 100 + 100 + 100 = 300 on the 620-wide form
+                // Each new label is auto-sized to its text, so the centring uses the text's width.
+                // For example, widths 100 + 100 + 100 = 300 on the 620-wide form
                 // give left = (620 - 300) / 2 = 160.
                 int l = lblMsg0.Width + lblMsg1.Width + lblMsg2.Width;
                 int left = (this.Width - l) / 2;
