@@ -425,9 +425,11 @@ namespace MILELOR.Cloud.POS
                         vipResult = retVipLst[0];
                 }
 
-                // bRet only holds the result of the last print call. If printing is off or no
-                // printer is configured, it stays false and the failure message is shown.
+                // bRet holds the result of the last print call and bAllOk whether every call
+                // succeeded. If printing is off or no printer is configured, bRet stays false and
+                // the failure message is shown.
                 bool bRet = false;
+                bool bAllOk = true;
                 //打印
                 if (base.setupSet.setupPrintSet.IsPrint)
                 {
@@ -435,6 +437,7 @@ namespace MILELOR.Cloud.POS
                     {
                         bRet = this.bizSale.PrintData(master, listdetail, listpospay, vipResult, null, null
                                                 , ref msg, PrintType.Update);
+                        bAllOk &= bRet;
                     }
                     if (!string.IsNullOrWhiteSpace(base.setupSet.setupPrintSet.TDPrintName) && base.setupSet.setupPrintSet.IsTDPrint)
                     {
@@ -443,10 +446,13 @@ namespace MILELOR.Cloud.POS
                         if (base.setupSet.setupPrintSet.TDPrintNum <= 0)
                             base.setupSet.setupPrintSet.TDPrintNum = 1;
                         for (int i = 0; i < base.setupSet.setupPrintSet.TDPrintNum; i++)
+                        {
                             bRet = bizPrintTD.TDPrintData(master, listdetail, listpospay, vipResult, ref msg);
+                            bAllOk &= bRet;
+                        }
                     }
                 }
-                if (!bRet)
+                if (!bRet || !bAllOk)
                 {
                     if (string.IsNullOrWhiteSpace(msg))
                         MessageBoxEx.Show(this, "重打小票失败");
