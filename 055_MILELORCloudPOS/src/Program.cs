@@ -218,6 +218,7 @@ namespace MILELOR.Cloud.POS
                 process.StartInfo.Arguments = arg;
                 process.Start();
                 process.WaitForExit();
+                process.Dispose();
             }
             catch (Exception ex)
             {
