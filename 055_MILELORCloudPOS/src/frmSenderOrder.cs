@@ -277,6 +277,8 @@ namespace MILELOR.Cloud.POS
             catch (Exception exception)
             {
                 Log.Error(exception);
+                this.btnSenderOrder.Enabled = this.btnPay.Enabled = this.btnCash.Enabled = this.btnWxRefund.Enabled = this.btnUpRefund.Enabled = false;
+                MessageBoxEx.Show(this, exception.Message);
             }
         }
 
@@ -365,7 +367,7 @@ namespace MILELOR.Cloud.POS
                     // Stored-value payments (way C) must be covered by the member's spare balance.
                     // GetVipInfo returns a member with an empty vip_no when none matches.
                     var payAmt = UtilityHandler.ToDecimal(payList.Where(t => t.payment_way == "C").Sum(t => t.payment_amount));
-                    if (vipInfo.spare_amt < payAmt)
+                    if (ShowFrmMold != 2 && vipInfo.spare_amt < payAmt)
                     {
                         MessageBoxEx.Show(this, "会员可用余额不足本次付款,请确认！");
                         return;
@@ -753,7 +755,7 @@ namespace MILELOR.Cloud.POS
 
                     if (status1 && status2)
                     {
-                        this.LRealAmt.Text = this.LPayEx.Text;
+                        this.LRealAmt.Text = (UtilityHandler.ToDecimal(this.LRealAmt.Text) + UtilityHandler.ToDecimal(this.LPayEx.Text)).ToString("0.00");
                         this.LRealAmt.Update();
                         this.LPayEx.Text = "0.00";
                         this.LPayEx.Update();
@@ -815,9 +817,9 @@ namespace MILELOR.Cloud.POS
                 if (MessageBoxEx.Show(this, "退款提示\r\n\n当前退款总金额为：" + this.LPayEx.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                 {
                     List<wshop_t_payment> lstpPayments = new List<wshop_t_payment>();
-                    // Only ways whose label is not "0.00" are refunded here. WeChat is never
-                    // included.
-                    if (LCash.Text != @"0.00")
+                    // Only ways whose label is not "0.00" and not already fully refunded (red)
+                    // are refunded here. WeChat is never included.
+                    if (LCash.Text != @"0.00" && LCash.ForeColor != Color.Red)
                     {
                         List<wshop_t_payment> cashList = payList.Where(t => t.payment_way == "A" || t.payment_way == "B").ToList();
                         if (cashList.Any())
@@ -828,7 +830,7 @@ namespace MILELOR.Cloud.POS
                             }
                         }
                     }
-                    if (LCard.Text != @"0.00")
+                    if (LCard.Text != @"0.00" && LCard.ForeColor != Color.Red)
                     {
                         List<wshop_t_payment> cardList = payList.Where(t => t.payment_way == "C").ToList();
                         if (cardList.Any())
@@ -839,7 +841,7 @@ namespace MILELOR.Cloud.POS
                             }
                         }
                     }
-                    if (LLpk.Text != @"0.00")
+                    if (LLpk.Text != @"0.00" && LLpk.ForeColor != Color.Red)
                     {
                         List<wshop_t_payment> lpkList = payList.Where(t => t.payment_way == "E").ToList();
                         if (lpkList.Any())
