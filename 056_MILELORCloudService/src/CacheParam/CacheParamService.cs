@@ -52,8 +52,11 @@ namespace MILELOR.Cloud.Service.CacheParam
             {
                 // Every key that yields a non-empty value is recorded so that RefreshAllCache can
                 // reload it. Keys whose values are empty are never recorded.
-                if (!DickeyValuesLocal.ContainsKey(sysid))
-                    DickeyValuesLocal.Add(sysid, value);
+                lock (SyncObj)
+                {
+                    if (!DickeyValuesLocal.ContainsKey(sysid))
+                        DickeyValuesLocal.Add(sysid, value);
+                }
             }
             return value;
         }
@@ -73,7 +76,7 @@ namespace MILELOR.Cloud.Service.CacheParam
                 string ret = string.Empty;
                 try
                 {
-                    object value = LocalCache.Get(sysid, (sysID) =>
+                    object value = LocalCache.Get(bBranch ? sysid + "|0000" : sysid, (sysID) =>
                     {
                         //获取门店参数值
                         if (bBranch)
@@ -122,6 +125,7 @@ namespace MILELOR.Cloud.Service.CacheParam
         public static void RemoveCache(string key)
         {
             LocalCache.Remove(key);
+            LocalCache.Remove(key + "|0000");
         }
 
         /// <summary>
@@ -134,9 +138,12 @@ namespace MILELOR.Cloud.Service.CacheParam
             // bBranch it was first fetched with.
             RemoveAllCache();//清空缓存
             //加载所有被获取过的参数
-            foreach (var kv in DickeyValuesLocal)
+            lock (SyncObj)
             {
-                GetCacheValue(kv.Key);
+                foreach (var kv in DickeyValuesLocal)
+                {
+                    GetCacheValue(kv.Key);
+                }
             }
         }
 
