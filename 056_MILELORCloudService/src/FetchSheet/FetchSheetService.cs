@@ -116,8 +116,9 @@ namespace MILELOR.Cloud.Service.FetchSheet
                 }
                 return listFetch;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.WriteLog(typeof(FetchSheetService), ex);
                 return null;
             }
         }
