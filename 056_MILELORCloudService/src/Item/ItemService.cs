@@ -106,8 +106,8 @@ namespace MILELOR.Cloud.Service.Item
                 itemList[0].NAmt = Utils.ToDecimal(UtilityHandler.ToDecimalOfStr(itemWeightCode, scalageAmt));
                 itemList[0].NPrice = itemList[0].sale_prc;
                 // Amount mode derives quantity from amount ÷ sale price. For example, amount 15 at
-                // price 10 gives 1.5. A zero sale_prc throws DivideByZeroException.
-                itemList[0].NNum = itemList[0].NAmt / itemList[0].NPrice;
+                // price 10 gives 1.5. A zero sale_prc leaves the quantity at 0.
+                itemList[0].NNum = itemList[0].NPrice == 0 ? 0 : itemList[0].NAmt / itemList[0].NPrice;
             }
 
             // The "G" mark tags the item as produced from a scale barcode.
@@ -133,7 +133,7 @@ namespace MILELOR.Cloud.Service.Item
             //13位条码且以称重条码开头时才执行称重条码转换商品
             if ((SysPara.Trade == PosTrade.retail || SysPara.Trade == PosTrade.webRetailPos 
                 || SysPara.Trade == PosTrade.bwapi || SysPara.Trade == PosTrade.wxh5)
-                && code.Length == 13 && (code.StartsWith(elescalageStart) || code.StartsWith(elenumStart)))
+                && code != null && code.Length == 13 && (code.StartsWith(elescalageStart) || code.StartsWith(elenumStart)))
                 return true;
             // Trades outside the four listed, codes of any other length, or codes with a different
             // prefix are treated as ordinary barcodes.
