@@ -65,7 +65,7 @@ namespace MILELOR.Cloud.POS.Device
         public static extern short rf_disp_mode(IntPtr icdev, byte mode);
         [DllImport("hcrfBW230Y.dll")]
         public static extern short rf_settime(IntPtr icdev, byte[] time);
-        [DllImport("hcrfBW230Y.dll", EntryPoint = "rf_ctl_mode", CharSet = CharSet.Ansi)]
+        [DllImport("hcrfBW230Y.dll", EntryPoint = "rf_settimehex", CharSet = CharSet.Ansi)]
         public static extern short rf_settimehex(IntPtr icdev, string time);
         [DllImport("hcrfBW230Y.dll")]
         public static extern short rf_CtlBackLight(IntPtr icdev, byte cOpenFlag);
