@@ -70,7 +70,7 @@ namespace MILELOR.Cloud.POS.Device
         public static extern short rf_disp_mode(IntPtr icdev, byte mode);
         [DllImport("hcrf32.dll")]
         public static extern short rf_settime(IntPtr icdev, byte[] time);
-        [DllImport("hcrf32.dll", EntryPoint = "rf_ctl_mode", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+        [DllImport("hcrf32.dll", EntryPoint = "rf_settimehex", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
         public static extern short rf_settimehex(IntPtr icdev, string time);
         [DllImport("hcrf32.dll", EntryPoint = "rf_CtlBackLight", CharSet = CharSet.Auto, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
         public static extern short rf_CtlBackLight(IntPtr icdev, byte cOpenFlag);
