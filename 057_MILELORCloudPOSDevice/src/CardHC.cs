@@ -213,7 +213,7 @@ namespace MILELOR.Cloud.POS.Device
 	        Byte[] time
 	    );
 
-	    [DllImport ("hcrf32.dll", EntryPoint = "rf_ctl_mode", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	    [DllImport ("hcrf32.dll", EntryPoint = "rf_settimehex", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	    public static extern Int16 rf_settimehex (
 	        IntPtr icdev,
 	        string time
