@@ -248,10 +248,9 @@ namespace MILELOR.Cloud.POS.Device
                             {
                                 res.bResult = true;
                                 res.errMsg = "连接成功";
-                                string pwd = CardCheckPwd;
-                                // CardCheckPwd is parsed as hex here without the F padding the
-                                // other RF paths add. Its length decides how many key bytes are
-                                // loaded.
+                                string pwd = (CardCheckPwd + "FFFFFFFFFFFF").Substring(0, 12);
+                                // CardCheckPwd is padded with F to 12 hex characters, as the
+                                // other RF paths do, which gives a 6-byte key.
                                 byte[] key = MILELOR.Utility.StringOp.strToToHexByte(pwd);
                                 int mode = 0;
                                 // The same key is loaded into key slots for sectors 0 to 15 with
@@ -467,9 +466,10 @@ namespace MILELOR.Cloud.POS.Device
                             res.errMsg = "读取数据错误";
                             return res;
                         }
-                        // The 32-byte buffer is decoded whole. Bytes the reader did not fill stay
-                        // zero and end up as trailing NUL characters in the string.
-                        res.oResult = Encoding.UTF8.GetString(read);
+                        // The 32-byte buffer is decoded with the system code page that WriteData
+                        // encodes with. Bytes the reader did not fill stay zero and end up as
+                        // trailing NUL characters, which the callers' 16-character check counts on.
+                        res.oResult = Encoding.Default.GetString(read);
                         res.errMsg = "读取数据正确";
                         res.bResult = true;
                         rf_beep(icdev, 25);
@@ -577,8 +577,9 @@ namespace MILELOR.Cloud.POS.Device
                         st = csc_4442(icdev, 3, key);
                         if (st != 0)//st 为0 写入密码正确
                         {
-                            // n is the number of tries read before this failed attempt, so the
-                            // card may allow one fewer now.
+                            // The counter is read again so that n counts the tries left after
+                            // this failed attempt.
+                            rsct_4442(icdev, ref n);
                             res.errMsg = "初始密码错误！还可以写" + n + "次!";
                             return res;
                         }
@@ -678,9 +679,10 @@ namespace MILELOR.Cloud.POS.Device
                         }
                         #endregion
                         byte[] write = new byte[16];
-                        // This replaces the 16-byte buffer with the encoded data. rf_write writes
+                        // The encoded data is copied into the 16-byte buffer. rf_write writes
                         // a single 16-byte block, so data longer than that does not fit.
-                        write = System.Text.Encoding.Default.GetBytes(data);
+                        byte[] encoded = System.Text.Encoding.Default.GetBytes(data);
+                        Array.Copy(encoded, write, Math.Min(encoded.Length, write.Length));
                         st = rf_write(icdev, sec * 4 + 1, write);
                         if (st != 0)
                         {
