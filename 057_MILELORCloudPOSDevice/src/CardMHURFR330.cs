@@ -305,8 +305,8 @@ namespace MILELOR.Cloud.POS.Device
 
         /// <summary>
         /// WriteData writes the text to sector 0 and then locks the sector with the check password.
-        /// The text is encoded with Encoding.Default, and the encoded bytes are passed to rf_write
-        /// as they are.
+        /// The text is encoded with Encoding.Default into one 16-byte block, zero-padded or cut
+        /// to 16 bytes, as the readers take the first 16 characters.
         /// </summary>
         public MILELOR.Cloud.POS.Model.Result WriteData(string data)
         {
@@ -369,7 +369,8 @@ namespace MILELOR.Cloud.POS.Device
                             return result;
                         }
                         byte[] buffer = new byte[0x10];
-                        buffer = Encoding.Default.GetBytes(data);
+                        byte[] encoded = Encoding.Default.GetBytes(data);
+                        Array.Copy(encoded, buffer, Math.Min(encoded.Length, buffer.Length));
                         // The member data goes into block index * 4 + 1, which is block 1 of
                         // sector 0. It is written while the sector still opens with the all-F key,
                         // and the key is changed after the write succeeds.
@@ -522,10 +523,9 @@ namespace MILELOR.Cloud.POS.Device
                             result.errMsg = "读取数据错误";
                             return result;
                         }
-                        // The bytes are decoded as UTF-8 here, while WriteData encodes them with
-                        // Encoding.Default. Any trailing zero bytes in the buffer also end up in
-                        // oResult.
-                        result.oResult = Encoding.UTF8.GetString(databuff);
+                        // The bytes are decoded with Encoding.Default, the same encoding WriteData
+                        // uses. Any trailing zero bytes in the buffer also end up in oResult.
+                        result.oResult = Encoding.Default.GetString(databuff);
                         result.errMsg = "读取数据正确";
                         result.bResult = true;
                         // The beep is only reached after a successful read. The reader is then
