@@ -76,7 +76,8 @@ namespace MILELOR.Cloud.POS.Device
                         // wrapping come wholly from the caller. Mono's libgdiplus clips a layout box on a
                         // printer page short of the text it holds, so the box does not clip.
                         if (info.StringFormat != null) info.StringFormat.FormatFlags |= StringFormatFlags.NoClip;
-                        g.DrawString(info.Text, info.Font, new SolidBrush(info.Color), info.Rectangle, info.StringFormat);
+                        using (SolidBrush brush = new SolidBrush(info.Color))
+                            g.DrawString(info.Text, info.Font, brush, info.Rectangle, info.StringFormat);
                     }
                 }
             }
@@ -314,14 +315,14 @@ namespace MILELOR.Cloud.POS.Device
                 // 32 dashes make the divider line above the red-packet QR code.
                 ev.Graphics.DrawString(Utils.ToStringEx(tmpinfo, false), new Font("宋体", 9), Brushes.Black, 0, top);
 
-                top = ev.Graphics.MeasureString(Utils.ToStringEx(tmpinfo, false), new Font("宋体", 9)).Height;
+                top += ev.Graphics.MeasureString(Utils.ToStringEx(tmpinfo, false), new Font("宋体", 9)).Height;
 
                 int imgLeft = 0;
                 // The image is placed 50 units below the divider. The caption below is drawn at
                 // the same height, 5 units in from the image's left edge.
                 int imgTop = Convert.ToInt32(top)+50;
-                Bitmap bmp = new Bitmap(img);
-                ev.Graphics.DrawImage(bmp, imgLeft, imgTop);
+                using (Bitmap bmp = new Bitmap(img))
+                    ev.Graphics.DrawImage(bmp, imgLeft, imgTop);
 
                 StringBuilder tmpContent = new StringBuilder();
                 tmpContent.Append("请使用微信APP扫码并点击领取红包\n");
@@ -337,9 +338,8 @@ namespace MILELOR.Cloud.POS.Device
                 tmpinfo1.Append("3、微信找零/充值小票不记名，找零/充值二维码自动绑定第一个扫描的微信号，其他微信号再次扫描无效；\n");
                 tmpinfo1.Append("4、每个微信号单日可扫描找零/充值二维码次数为10次，超出限制当日无法再领取，扫描次数统计次日清零；\n");
                 tmpinfo1.Append("5、若有疑问，请致电客服400-000-0000咨询。\n\n\n");
-                // The notes start 5 units below the image top, which is the same position the
-                // image itself is drawn from.
-                ev.Graphics.DrawString(Utils.ToStringEx(tmpinfo1, false), new Font("宋体", 9), Brushes.Black, 0, imgTop + 5);
+                // The notes start 5 units below the bottom of the image.
+                ev.Graphics.DrawString(Utils.ToStringEx(tmpinfo1, false), new Font("宋体", 9), Brushes.Black, 0, imgTop + img.Height + 5);
             }
 
 
@@ -349,42 +349,43 @@ namespace MILELOR.Cloud.POS.Device
                 // negative left.
                 int imgLeft = (width - PrintImag.Width) / 2;
                 int imgTop = Convert.ToInt32(top) + 50;
-                Bitmap bmp = new Bitmap(PrintImag);
-                ev.Graphics.DrawImage(bmp, imgLeft, imgTop);
-                top += imgTop + 5;
+                using (Bitmap bmp = new Bitmap(PrintImag))
+                    ev.Graphics.DrawImage(bmp, imgLeft, imgTop);
+                top = imgTop + PrintImag.Height + 5;
             }
 
             if (PrintBarcode != null)
             {
                 int imgLeft = (width - PrintBarcode.Width) / 2;
                 int imgTop = Convert.ToInt32(top) + 50;
-                Bitmap bmp = new Bitmap(PrintBarcode);
-                ev.Graphics.DrawImage(bmp, imgLeft, imgTop);
-                top += imgTop + 5;
+                using (Bitmap bmp = new Bitmap(PrintBarcode))
+                    ev.Graphics.DrawImage(bmp, imgLeft, imgTop);
+                top = imgTop + PrintBarcode.Height + 5;
             }
 
             if (PrintQrCode != null)
             {
                 // The e-invoice QR code is centred. Its caption starts 10 units left of the image
-                // and 5 below the image top.
+                // and 5 below the image bottom.
                 int imgLeft = (width - PrintQrCode.Width) / 2;
                 int imgTop = Convert.ToInt32(top) + 50;
-                Bitmap bmp = new Bitmap(PrintQrCode);
-                ev.Graphics.DrawImage(bmp, imgLeft, imgTop);
-                top += imgTop + 5;
+                using (Bitmap bmp = new Bitmap(PrintQrCode))
+                    ev.Graphics.DrawImage(bmp, imgLeft, imgTop);
+                top = imgTop + PrintQrCode.Height + 5;
                 StringBuilder tmpContent = new StringBuilder();
                 tmpContent.Append("请用微信扫一扫开具电子发票\n");
-                ev.Graphics.DrawString(Utils.ToStringEx(tmpContent, false), new Font("宋体", 9), Brushes.Black, imgLeft - 10, imgTop + 5);
+                ev.Graphics.DrawString(Utils.ToStringEx(tmpContent, false), new Font("宋体", 9), Brushes.Black, imgLeft - 10, top);
             }
 
             // PrintLine sets how many feed lines are added at the end. Zero or a negative value
             // adds none. Each line is a dot in an 8-point font, and top moves down by the measured
             // height of each one.
+            using (Font feedFont = new Font("宋体", 8))
             for (int i = 0; i < SysPara.Instance.setupPrintSet.PrintLine; i++)
             {
                 string tmpfeed = ".\n";
-                ev.Graphics.DrawString(tmpfeed, new Font("宋体", 8), Brushes.Black, 0, top);
-                top += ev.Graphics.MeasureString(tmpfeed, new Font("宋体", 8)).Height;
+                ev.Graphics.DrawString(tmpfeed, feedFont, Brushes.Black, 0, top);
+                top += ev.Graphics.MeasureString(tmpfeed, feedFont).Height;
             }
         }
 
