@@ -63,14 +63,17 @@ namespace MILELOR.Cloud.POS.Device
                     else
                     {
                         result.bResult = false;
+                        result.errMsg = "下发失败";
                     }
                 }
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(EBACS_FB), ex);
+                result.bResult = false;
+                result.errMsg = "下发失败";
             }
-            // On an exception, the result is whatever was last assigned before it was thrown.
+            // On an exception, the result is marked as failed.
             return result;
 
         }
