@@ -46,8 +46,7 @@ namespace MILELOR.Cloud.POS.Device
         /// <returns>是否读取成功</returns>
         public static bool GetStandard(int s_port, int s_baudRate,ref bool bstate, ref decimal weight, ref string errMsg)
         {
-            // Only set by the weight read, so on the init-failure path it still holds 0 when
-            // logged.
+            // Only set by the weight read; the init-failure path logs the init return value.
             int result=0 ;
             bool state = false;
             try
@@ -79,7 +78,7 @@ namespace MILELOR.Cloud.POS.Device
                         case 1:   //获取成功
 
                             state = true;
-                            // A status other than 0, 31, 32 or 34 leaves bstate and errMsg
+                            // A status other than 0, 31, 32 or 34 clears bstate but leaves errMsg
                             // unchanged, so the call still returns true.
                             switch (iStatus)
                             {
@@ -112,6 +111,9 @@ namespace MILELOR.Cloud.POS.Device
                                     errMsg = "失败,重量数据无效";
                                     bstate = false;
                                     break;
+                                default:
+                                    bstate = false;
+                                    break;
                                     
 
                             };
@@ -138,7 +140,7 @@ namespace MILELOR.Cloud.POS.Device
                     errMsg = "打开串口失败,请确认!";
                     state = false;
 
-                    MILELOR.Utility.Log.WriteDebug("初始化串口失败，返回值为" + result.ToString() + "返回结果为：" + errMsg);
+                    MILELOR.Utility.Log.WriteDebug("初始化串口失败，返回值为" + initResult.ToString() + "返回结果为：" + errMsg);
                 }
             }
             catch (Exception e)
