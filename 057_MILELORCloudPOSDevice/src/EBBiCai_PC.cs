@@ -123,12 +123,12 @@ namespace MILELOR.Cloud.POS.Device
                         sb.Append(dec);
 
                         // Joins status and weight into text and splits it again; a culture whose
-                        // decimal separator is a comma would split the weight into extra pieces
-                        // and shift sRet[1].
+                        // decimal separator is a comma would split the weight into extra pieces,
+                        // so the weight is taken from the numeric value instead of sRet[1].
                         String[] sRet = sb.ToString().Split(',');
                         // Status 0 is treated as stable; every other status is unstable.
                         bstate = sRet[0] == "0" ? true : false;
-                        weight = sRet[1].ToDecimal();
+                        weight = Convert.ToDecimal(iWeight);
                         iRes = true;
                     }
                 }
