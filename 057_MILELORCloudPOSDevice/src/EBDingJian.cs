@@ -373,17 +373,23 @@ namespace  MILELOR.Cloud.POS.Device
                 long ConSta = PBusConnectEx(str_CFGFileName, str_FZKFileName, ip);
                 if (ConSta >= 0)
                 {
-                    result = PBusTransferPLUCluster(PC);
-                    if (result >= 0)
+                    try
                     {
-                        result = PBusTransferHotkey(HotkeyTable, 0);
+                        result = PBusTransferPLUCluster(PC);
                         if (result >= 0)
                         {
-                            result1.bResult = true;
-                            result1.errMsg = "发送成功";
-                            // Disconnect is reached only when both transfers succeed.
-                            long ConEx = PBusDisConnectEx(ip);
+                            result = PBusTransferHotkey(HotkeyTable, 0);
+                            if (result >= 0)
+                            {
+                                result1.bResult = true;
+                                result1.errMsg = "发送成功";
+                            }
                         }
+                    }
+                    finally
+                    {
+                        // Disconnect runs whenever the connect succeeded, whatever the transfers return.
+                        long ConEx = PBusDisConnectEx(ip);
                     }
                 }
             }
@@ -433,7 +439,7 @@ namespace  MILELOR.Cloud.POS.Device
                     name = obj.Item_name;
                     code = obj.Item_SubNo;
                     //电子秤只支持5位数代码，取后5位
-                    itembarcode = code.Substring(code.Length - 5, 5);
+                    itembarcode = code.Length > 5 ? code.Substring(code.Length - 5, 5) : code;
                     // The price is rounded to 2 decimals and scaled to whole cents: 12.345 gives
                     // 12.35, which gives 1235. The int cast truncates anything left over.
                     unitprice = Utils.ToStringEx((int)(((decimal?)obj.Item_Price).ToDecimalRound(2) * myrate));
@@ -545,7 +551,7 @@ namespace  MILELOR.Cloud.POS.Device
                     name = obj.Item_name;
                     code = obj.Item_SubNo;
                     //电子秤只支持5位数代码，取后5位
-                    itembarcode = code.Substring(code.Length - 5, 5);
+                    itembarcode = code.Length > 5 ? code.Substring(code.Length - 5, 5) : code;
                     unitprice = Utils.ToStringEx((int)(((decimal?)obj.Item_Price).ToDecimalRound(2) * myrate));
                     lablecode = obj.TypeCode;
                     labletype = obj.Lable_type;
