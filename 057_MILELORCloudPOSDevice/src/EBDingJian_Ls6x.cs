@@ -221,12 +221,10 @@ namespace MILELOR.Cloud.POS.Device
 
                     pluList.Add(sb.ToStringEx());
                 }
-                string filepath = "PLU.txt";
-                string keyfilepath = "hotKey.txt";
+                string filepath = System.IO.Path.Combine(Application.StartupPath, "PLU.txt");
+                string keyfilepath = System.IO.Path.Combine(Application.StartupPath, "hotKey.txt");
                 // In isNew mode the files go under the working directory's Aclas folder. Otherwise
-                // they are relative to the working directory and are later resolved against the
-                // startup path. The two paths differ if the working directory is not the startup
-                // directory.
+                // they go under the startup directory, and the same paths are sent.
                 if (isNew)
                 {
                     filepath = Environment.CurrentDirectory + @"\Aclas\PLU.txt";
@@ -317,8 +315,9 @@ namespace MILELOR.Cloud.POS.Device
                  // If the device query fails, the initial "下发失败" result is returned.
                  if (bRes)
                  {
-                     // The delegate is held in a local while WaitForTask blocks, so it stays alive
-                     // for the whole task.
+                     // The delegate is held in a local and kept alive until WaitForTask returns, so
+                     // it stays alive for the whole task.
+                     mess = string.Empty;
                      TASSDKOnProgressEvent event1 = new TASSDKOnProgressEvent(OnProgressEvent);
                      if (isNew)
                      {
@@ -328,8 +327,9 @@ namespace MILELOR.Cloud.POS.Device
                      {
                          AclasSDK_WaitForTask(AclasSDK_ExecTaskA(deviceInfo.Addr, deviceInfo.Port, deviceInfo.ProtocolType, ASSDK_ProcType_Down, type, exFile, event1, null));
                      }
-                     // mess is static and is never reset here. A "成功" left over from an earlier
-                     // call is still seen if no callback fires during this task.
+                     GC.KeepAlive(event1);
+                     // mess is static and is cleared before each task, so only callbacks from
+                     // this task decide the outcome.
                      if (mess.Contains("成功"))//执行成功
                      {
                          //先下发完PLU 再判断是否有hotKey文件 进行下发
@@ -337,6 +337,7 @@ namespace MILELOR.Cloud.POS.Device
                          if (!string.IsNullOrEmpty(keyFile))
                          {
                              type = Convert.ToUInt32(ASSDK_DataType_HotKey);
+                             mess = string.Empty;
                              TASSDKOnProgressEvent event2 = new TASSDKOnProgressEvent(OnProgressEvent);
                              if (isNew)
                              {
@@ -346,14 +347,14 @@ namespace MILELOR.Cloud.POS.Device
                              {
                                  AclasSDK_WaitForTask(AclasSDK_ExecTaskA(deviceInfo.Addr, deviceInfo.Port, deviceInfo.ProtocolType, ASSDK_ProcType_Down, type, keyFile, event2, null));
                              }
+                             GC.KeepAlive(event2);
                              if (mess.Contains("成功"))
                              {
                              }
                              else
                              {
-                                 // This path sets bResult to true while errMsg says failure.
-                                 // Callers that check only bResult will see success.
-                                 result.bResult = true;
+                                 // This path reports failure in both bResult and errMsg.
+                                 result.bResult = false;
                                  result.errMsg = "下发失败";
                                  return result;
                              }
@@ -419,8 +420,8 @@ namespace MILELOR.Cloud.POS.Device
                 }
                 else
                 {
-                    // An octet above 255 returns the partial sum built so far, not 0.
-                    return dwAddrPort;
+                    // An octet above 255 returns 0.
+                    return 0;
                 }
             }
             return dwAddrPort;
