@@ -62,15 +62,15 @@ namespace MILELOR.Cloud.POS.Device
                     barcode = obg.Item_SubNo;
                     // Only the last 5 characters of the item number are used as both code and
                     // barcode. For example, "2001234567" becomes "34567". Numbers shorter than 5
-                    // characters throw, which aborts the whole batch.
-                    barcode_2 = barcode.Substring(barcode.Length - 5, 5);
+                    // characters are used whole.
+                    barcode_2 = barcode.Length >= 5 ? barcode.Substring(barcode.Length - 5, 5) : barcode;
                     price = UtilityHandler.ToDecimalRound(obg.Item_Price, 2).ToStringEx();
                     flag = obg.Item_Flag;
                     typecode = obg.TypeCode;
                     lable_type = obg.Lable_type;
                     precode = obg.PRCode;
-                    // typemoney is computed but not written. The unit column receives ValDate,
-                    // assigned to lable_type below.
+                    // typemoney is the unit code written to the unit column. lable_type is
+                    // assigned ValDate below.
                     if (obg.Item_Flag == "01")//01称重
                     {
                         typemoney = "4";//传值
@@ -88,7 +88,7 @@ namespace MILELOR.Cloud.POS.Device
                     sb.Append(price + tableCode.ToString());//商品单价
                     sb.Append("0" + tableCode.ToString());//成本单价字段
                     sb.Append("4" + tableCode.ToString());//部门码
-                    sb.Append(lable_type + tableCode.ToString());//单位码：9
+                    sb.Append(typemoney + tableCode.ToString());//单位码：9
                     sb.Append("0" + tableCode.ToString());//生产日期
                     sb.Append("0" + tableCode.ToString());//保质期,表示有效期为0
                     sb.Append(precode + tableCode.ToString());//自定义条码首位数（防伪商品必填）
