@@ -85,8 +85,8 @@ namespace MILELOR.Cloud.POS.Device
                 }
                 else
                 {
-                    // On a nonzero return code errMsgs is left unchanged; the native errMsg is
-                    // only logged.
+                    // On a nonzero return code the native errMsg is passed back in errMsgs.
+                    errMsgs = errMsg.ToStringEx();
                     iRes = false;
                     bstate = false;
                 }
