@@ -46,9 +46,9 @@ namespace MILELOR.Cloud.POS.Device
             bool bResult = false;
             try
             {
-                // The default StringBuilder capacity is what the driver gets to write into. A
-                // longer reading than that capacity would overrun it.
-                StringBuilder buf = new StringBuilder();
+                // The StringBuilder capacity is what the driver gets to write into, so it is
+                // sized well above the length of a reading.
+                StringBuilder buf = new StringBuilder(1024);
                 int ret = read_standard(buf);
                 if (ret == 240)
                 {
@@ -139,7 +139,7 @@ namespace MILELOR.Cloud.POS.Device
             bool bResult = false;
             try
             {
-                StringBuilder buf = new StringBuilder();
+                StringBuilder buf = new StringBuilder(1024);
                 int ret = read_standard(buf);
                 if (ret == 240)
                 {
