@@ -56,8 +56,8 @@ namespace MILELOR.Cloud.POS.Device
         /// <returns></returns>
         public MILELOR.Cloud.POS.Model.Result NetTraData(string ip, string bPlusPort, List<EbObj> listobj, bool isDownKey = false)
         {
-            // The result starts out as a failure, and no path below sets bResult to true, so
-            // callers see success only through the absence of an exception message change.
+            // The result starts out as a failure and is marked as a success once the data has
+            // been sent to the scale.
             MILELOR.Cloud.POS.Model.Result result = new MILELOR.Cloud.POS.Model.Result();
             result.bResult = false;
             result.errMsg = "失败";
@@ -81,6 +81,8 @@ namespace MILELOR.Cloud.POS.Device
                     {
                         string cmdHothey = Send(string.Format(Commands.ADD_DWLSCP, hotkey));
                     }
+                    result.bResult = true;
+                    result.errMsg = string.Empty;
                 }
             }
             catch (Exception ex)
@@ -295,7 +297,7 @@ namespace MILELOR.Cloud.POS.Device
         {
             // The price is sent as "integer,decimals". For example, 12.5 gives "125,1", and 3.00
             // gives "300,2" because trailing zeros in the decimal are kept.
-            string strPriceFormat = "{0},{1}";
+            string strPriceFormat = "{0:0},{1}";
             int xs = XSWS(number);
             // XSWS is evaluated a second time here, with the same result as xs. Seven or more
             // decimal places fall to the default case, which sends the unscaled number.
