@@ -158,9 +158,9 @@ namespace MILELOR.Cloud.POS.Device
             Result ret = new Result();
             ret.bResult = false;
             ret.errMsg = "失败";
+            long n = -1;
             try
             {
-                long n = -1;
                 // These are the same two files as in ClearData, written with an explicit ".\"
                 // prefix.
                 string cfgpath = ".\\system.cfg";
@@ -262,6 +262,11 @@ namespace MILELOR.Cloud.POS.Device
                 ret.errMsg = "下发数据异常";
                 MILELOR.Utility.Log.WriteLog(typeof(EBRongDaLabel), ex);
             }
+            finally
+            {
+                if (n >= 0)
+                    rtscaleDisConnectEx(ip);
+            }
             return ret;
         }
 
@@ -294,11 +299,11 @@ namespace MILELOR.Cloud.POS.Device
             var hotkeyNumber = 84;
             int[] rHotKey = new int[hotkeyNumber];
             int hotIndex = 0;
-            for (int j = 0; j < listKey.Count; j++)
+            for (int j = 0; listKey.Count > 0; j++)
             {
                 hotIndex++;
-                rHotKey[j] = listKey[j].ToIntEx();
-                listKey.Remove(listKey[j]);
+                rHotKey[j] = listKey[0].ToIntEx();
+                listKey.RemoveAt(0);
                 if (hotIndex == hotkeyNumber)
                 {
                     break;
@@ -308,11 +313,11 @@ namespace MILELOR.Cloud.POS.Device
                 return false;
             hotIndex = 0;
 
-            for (int j = 0; j < listKey.Count; j++)
+            for (int j = 0; listKey.Count > 0; j++)
             {
                 hotIndex++;
-                rHotKey[j] = listKey[j].ToIntEx();
-                listKey.Remove(listKey[j]);
+                rHotKey[j] = listKey[0].ToIntEx();
+                listKey.RemoveAt(0);
                 if (hotIndex == hotkeyNumber)
                 {
                     break;
@@ -321,12 +326,13 @@ namespace MILELOR.Cloud.POS.Device
             if (rtscaleTransferHotkey(rHotKey, 1) != 0)
                 return false;
             hotIndex = 0;
+            Array.Clear(rHotKey, 0, rHotKey.Length);
 
-            for (int j = 0; j < listKey.Count; j++)
+            for (int j = 0; listKey.Count > 0; j++)
             {
                 hotIndex++;
-                rHotKey[j] = listKey[j].ToIntEx();
-                listKey.Remove(listKey[j]);
+                rHotKey[j] = listKey[0].ToIntEx();
+                listKey.RemoveAt(0);
                 if (hotIndex == hotkeyNumber)
                 {
                     break;
