@@ -161,6 +161,7 @@ namespace MILELOR.Cloud.POS.Device
                         listHotKey.Add("-1");
                     }
                     var linqnum = 0;
+                    bool pluFailed = false;
                     // Items are taken in groups of four. Within a group each item is appended to
                     // the same array, and the whole array built so far is sent with linqnum as the
                     // pack index.
@@ -220,6 +221,7 @@ namespace MILELOR.Cloud.POS.Device
                          {
                              Log.WriteLog(typeof(EBRongDaLabel), str);
                              ret.errMsg = "下发失败";
+                             pluFailed = true;
                          }
                          else linqnum++;
                         }
@@ -236,8 +238,11 @@ namespace MILELOR.Cloud.POS.Device
                         }
                         System.Diagnostics.Debug.WriteLine("下发热键");
                     }
-                    ret.bResult = true;
-                    ret.errMsg = "下发成功";
+                    if (!pluFailed)
+                    {
+                        ret.bResult = true;
+                        ret.errMsg = "下发成功";
+                    }
                 }
                 else
                 {
@@ -385,6 +390,7 @@ namespace MILELOR.Cloud.POS.Device
             if (rtscaleDownLoadHotkey(Connid, rHotKey, 1) != 0)
                 return false;
 
+            Array.Clear(rHotKey, 0, rHotKey.Length);
             for (int j = 0; j <=56-1; j++)
             {
                 rHotKey[j] = LinqHotKey(listKey, j+169);
