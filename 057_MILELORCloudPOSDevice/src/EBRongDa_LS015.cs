@@ -101,9 +101,8 @@ namespace MILELOR.Cloud.POS.Device
         /// <returns></returns>
         private bool SendHotKey(List<string> listKey)
         {
-            // This array is reused for all three faces and is not cleared between them. When a
-            // later face has fewer than 84 entries, its tail still holds values from the previous
-            // face.
+            // This array is reused for all three faces and is cleared before each later face, so
+            // unfilled slots are sent as zero.
             int[] hotKey = new int[84];
             int iIndex = 0;
 
@@ -132,6 +131,7 @@ namespace MILELOR.Cloud.POS.Device
 
             //第二面
             iIndex = 0;
+            Array.Clear(hotKey, 0, hotKey.Length);
             for (int i = 0; i < listKey.Count; i++)
             {
                 iIndex = iIndex + 1;
@@ -151,6 +151,7 @@ namespace MILELOR.Cloud.POS.Device
 
             //第三面
             iIndex = 0;
+            Array.Clear(hotKey, 0, hotKey.Length);
             for (int i = 0; i < listKey.Count; i++)
             {
                 iIndex = iIndex + 1;
