@@ -52,6 +52,7 @@ namespace MILELOR.Cloud.POS.Device
             ret.errMsg = "失败";
             int rr = 0;
             int rrKey = 0;
+            bool allSent = false;
             try
             {
                 PluFIle plufile;
@@ -70,6 +71,8 @@ namespace MILELOR.Cloud.POS.Device
                 string itemtypecode = "25";
                 if (sock > 0)
                 {
+                    try
+                    {
                     foreach (var it in listobj)
                     {
                         // The price in cents is padded to six digits. For example, 3.5 gives 350,
@@ -135,11 +138,16 @@ namespace MILELOR.Cloud.POS.Device
                             presetKey.KeySwitchNo = itemnumber;
                             presetKey.Status = 0;
                             rrKey = SendPresetKey(sock, ref presetKey);
-                            if (rr != 6)
+                            if (rrKey != 6)
                                 break;
                         }
                     }
-                    Disconnect(sock);
+                    allSent = true;
+                    }
+                    finally
+                    {
+                        Disconnect(sock);
+                    }
                 }
                 else
                 {
@@ -154,12 +162,16 @@ namespace MILELOR.Cloud.POS.Device
             }
             finally
             {
-                // The reported success depends only on rr from the last SendLabelPLU call, and it
-                // is set even after an exception.
-                if (rr == 6)
+                // Success is reported only when every record was sent and the last SendLabelPLU
+                // call, and the last SendPresetKey call when keys are sent, returned 6.
+                if (rr == 6 && allSent && (!isDownKey || rrKey == 6))
                 {
                     ret.bResult = true;
                     ret.errMsg = "下发成功";
+                }
+                else
+                {
+                    ret.bResult = false;
                 }
                 Log.WriteDebug("下发电子称:" + rr + " 下发快捷键:" + rrKey);
 
