@@ -32,20 +32,20 @@ namespace MILELOR.Cloud.POS.Device
         /// <returns></returns>
         public bool TestConnect(string ip, double port)
         {
-            // Any exception from the native call leaves this false, so a missing DLL looks the
-            // same as an unreachable scale.
+            // Any exception from the native call is logged and leaves this false, so to the caller
+            // a missing DLL looks the same as an unreachable scale.
             bool bResult = false;
             try
             {
-                // The port argument is ignored here; the probe always goes to port 7061, while
-                // TraData still sends to the caller's port.
-                double aa = scTestConnectAstra(ip, 7061);
+                // The probe goes to the same port that TraData sends to.
+                double aa = scTestConnectAstra(ip, port);
                 // The driver reports failure as a negative number, so zero and any positive value
                 // count as connected.
                 bResult = aa >= 0 ? true : false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.WriteLog(typeof(EBST_BC8000L1), ex);
             }
             return bResult;
         }
