@@ -65,8 +65,8 @@ namespace MILELOR.Cloud.POS.Device
             {
                 string name = string.Empty, barcode = string.Empty, price = string.Empty, plu = string.Empty, fixType = string.Empty, specType = string.Empty;
                 string shelfLifeUnit = string.Empty, specUnit = string.Empty;
-                // 224 is the hot-key count. The loop below fills 223 entries with "-1", one fewer
-                // than the 224 keys declared in BLSTransferHotkeyFile.
+                // 224 is the hot-key count. The loop below fills 224 entries with "-1", matching
+                // the 224 keys declared in BLSTransferHotkeyFile.
                 int shelfLife = 224;
                 // Fields are separated by tab characters.
                 char bt = (char)9;
@@ -75,7 +75,7 @@ namespace MILELOR.Cloud.POS.Device
                 // code.
                 int m = 1;
                 List<string> listhotKey = new List<string>();
-                for (int i = 1; i < shelfLife; i++)
+                for (int i = 0; i < shelfLife; i++)
                 {
                     listhotKey.Add(("-1"));
                 }
@@ -196,12 +196,13 @@ namespace MILELOR.Cloud.POS.Device
             Result re = new Result();
             re.bResult = false;
             re.errMsg = "失败";
+            bool connected = false;
             try
             {
                 item1.Name = "样品净菜";
                 item1.LFCode = 12345;
                 item1.Code = "1234500000";
-                // Every item writes to Hotkey[0], so only the last value, 4, is kept.
+                // Each item writes its own hot-key slot.
                 bb.Hotkey[0] = 1;
 
 
@@ -211,7 +212,7 @@ namespace MILELOR.Cloud.POS.Device
                 item2.Name = "样品净菜2";
                 item2.LFCode = 12346;
                 item2.Code = "1234600000";
-                bb.Hotkey[0] = 2;
+                bb.Hotkey[1] = 2;
 
                 item2.BarCode = 23;
 
@@ -219,7 +220,7 @@ namespace MILELOR.Cloud.POS.Device
                 item3.Name = "样品净菜3";
                 item3.LFCode = 12347;
                 item3.Code = "1234700000";
-                bb.Hotkey[0] = 3;
+                bb.Hotkey[2] = 3;
 
                 item3.BarCode = 24;
 
@@ -227,7 +228,7 @@ namespace MILELOR.Cloud.POS.Device
                 item4.Name = "样品净菜4";
                 item4.LFCode = 12348;
                 item4.Code = "1234800000";
-                bb.Hotkey[0] = 4;
+                bb.Hotkey[3] = 4;
 
                 item4.BarCode = 24;
 
@@ -245,6 +246,7 @@ namespace MILELOR.Cloud.POS.Device
 
                 // Success is judged by the result being zero or above.
                 long i = BLSConnectEx(ip);
+                connected = i >= 0;
 
                 if (i >= 0)
                 {
@@ -258,19 +260,17 @@ namespace MILELOR.Cloud.POS.Device
                     {
                         re.errMsg = "清除失败";
                     }
-                    // The sample products are sent even when the clear failed, and a later
-                    // successful send replaces the clear result.
+                    // The sample products are sent even when the clear failed; success is
+                    // reported only when the clear also succeeded.
                     a = BLSTransferPLUCluster(plu);
 
                     if (a >= 0)
                     {
                         a = BLSTransferHotkey(ref bb);
-                        if (a >= 0)
+                        if (a >= 0 && j >= 0)
                         {
                             re.bResult = true;
                             re.errMsg = "发送成功";
-                            // The scale is disconnected only on full success.
-                            BLSDisConnectEx(ip);
                         }
 
                     }
@@ -279,6 +279,14 @@ namespace MILELOR.Cloud.POS.Device
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(EBalance), ex);
+            }
+            finally
+            {
+                // The scale is disconnected whenever the connection was opened.
+                if (connected)
+                {
+                    BLSDisConnectEx(ip);
+                }
             }
             return re;
         }
