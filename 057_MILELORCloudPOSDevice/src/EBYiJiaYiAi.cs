@@ -405,6 +405,7 @@ namespace MILELOR.Cloud.POS.Device
             res.errMsg = "失败";
             try
             {
+                SDK_Initialize();
                 if (string.IsNullOrEmpty(ip))
                 {
                     res.errMsg = "IP不能为空";
@@ -420,6 +421,10 @@ namespace MILELOR.Cloud.POS.Device
             {
                 Log.WriteLog(typeof(EBRongDaLabel), ex);
                 res.errMsg = "清除失败";
+            }
+            finally
+            {
+                SDK_Finalize();
             }
             return res;
         }
