@@ -160,9 +160,9 @@ namespace MILELOR.Cloud.POS.Device
                 StringBuilder pstrWeight = new StringBuilder();
                 StringBuilder pstrTare = new StringBuilder();
 
-                //0成功， 1不稳定， 2溢出   -1端口异常， -2读取数据异常， -3数据异常
+                //0成功， 1溢出， 2 非零状态  -1端口异常， -2读取数据异常， -3数据异常
                 //读取电子秤重量
-                int rs = EB_GetWeight(pstrWeight, pstrTare);
+                int rs = EB_GetWeight2(pstrWeight, pstrTare);
                 if (rs == 0)
                 {
                     state = true;
@@ -195,7 +195,7 @@ namespace MILELOR.Cloud.POS.Device
                             errMsg = "数据异常";
                             break;
                         case 1:
-                            errMsg = "重量不稳定";
+                            errMsg = "重量溢出";
                             break;
                         case 2:
                             errMsg = "重量溢出或非零";
