@@ -155,9 +155,9 @@ namespace MILELOR.Cloud.POS.Device
             byte[] pCmd = new byte[30];
             int iRet = GetName(pCmd);
 
-            // The whole 30-byte buffer is decoded, so trailing NULs stay in the string; the native
-            // return code is ignored, and a failed call gives a string of NULs.
-            strName = System.Text.Encoding.Default.GetString(pCmd, 0, pCmd.Length);
+            // The whole 30-byte buffer is decoded and its trailing NULs removed; the native
+            // return code is ignored, and a failed call gives an empty string.
+            strName = System.Text.Encoding.Default.GetString(pCmd, 0, pCmd.Length).Replace("\0", "");
             return strName;
         }
 
@@ -165,11 +165,11 @@ namespace MILELOR.Cloud.POS.Device
         {
             string strName = "";
             // The ID number buffer is 36 bytes, and like the name it is returned with padding NULs
-            // left in.
+            // removed.
             byte[] pCmd = new byte[36];
             int iRet = GetIDNum(pCmd);
 
-            strName = System.Text.Encoding.Default.GetString(pCmd, 0, pCmd.Length);
+            strName = System.Text.Encoding.Default.GetString(pCmd, 0, pCmd.Length).Replace("\0", "");
             return strName;
         }
 
@@ -180,7 +180,7 @@ namespace MILELOR.Cloud.POS.Device
             byte[] pCmd = new byte[70];
             int iRet = GetAddr(pCmd);
 
-            strName = System.Text.Encoding.Default.GetString(pCmd, 0, pCmd.Length);
+            strName = System.Text.Encoding.Default.GetString(pCmd, 0, pCmd.Length).Replace("\0", "");
             return strName;
         }
 
@@ -190,7 +190,7 @@ namespace MILELOR.Cloud.POS.Device
             byte[] pCmd = new byte[120];
             int iRet = GetBmpPath(pCmd);
 
-            // Only the photo path has its NULs removed, so it can be used as a file path.
+            // The photo path has its NULs removed, so it can be used as a file path.
             strName = System.Text.Encoding.Default.GetString(pCmd, 0, pCmd.Length).Replace("\0", "");
             return strName;
         }
