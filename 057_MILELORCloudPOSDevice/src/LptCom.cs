@@ -52,6 +52,10 @@ namespace MILELOR.Cloud.POS.Device
             }
             // 0x40000000 asks for write access, share mode 0 gives this process sole use, and 3
             // opens only an existing port.
+            if (iHandle != -1 && iHandle != 0)
+            {
+                CloseHandle(iHandle);
+            }
             iHandle = CreateFile(port, 0x40000000, 0, 0, 3, 0, 0);
             if (iHandle != -1)
             {
@@ -93,9 +97,10 @@ namespace MILELOR.Cloud.POS.Device
         /// <returns></returns>
         public bool Close()
         {
-            // The handle is not reset after closing, so Write after Close still passes the -1
-            // check.
-            return (CloseHandle(iHandle));
+            // The handle is reset after closing, so Write after Close fails the -1 check.
+            bool closed = CloseHandle(iHandle);
+            iHandle = -1;
+            return closed;
         }
 
         //以下给并口发送二进制信号
@@ -152,9 +157,9 @@ namespace MILELOR.Cloud.POS.Device
             // The width is split into low and high bytes; for example 300 gives nL 44 and nH 1.
             OutCMD2[3] = (byte)(bm.Width % 256);//取宽度余数
             OutCMD2[4] = (byte)(bm.Width / 256);//取宽度除数
-            // The loop runs Height/24+1 bands; a height of 48 gives 3 bands, the last one blank,
-            // while rows past the height stay empty.
-            for (int h = 0; h < bm.Height / 24 + 1; h++)
+            // The loop runs Height/24 bands rounded up; a height of 48 gives 2 bands, while rows
+            // past the height stay empty.
+            for (int h = 0; h < (bm.Height + 23) / 24; h++)
             {
                 Write(OutCMD2);
                 for (int w = 0; w < bm.Width; w++)
@@ -185,6 +190,7 @@ namespace MILELOR.Cloud.POS.Device
                 Write(OutCMD3);
             }
 
+            bm.Dispose();
             return Write("\n\n");
 
         }
