@@ -321,12 +321,12 @@ namespace MILELOR.Cloud.POS.Device
                     DrawItem(ev.Graphics, smallPri, txt, printWidth, ref x, ref y);
                 }
 
-                txt = "当班从:" + Data.beginDate.ToStrForMat("yyyy-MM-dd hh:mm:ss");
+                txt = "当班从:" + Data.beginDate.ToStrForMat("yyyy-MM-dd HH:mm:ss");
                 DrawItem(ev.Graphics, smallPri, txt, printWidth, ref x, ref y);
                 // The "至" line is indented by the width of "当班" so that it lines up under the
                 // start time.
                 x = PrinterHelper.GetPx(ev.Graphics, "当班", ticketMiddle).ToIntEx() + 1;
-                txt = "至:" + Data.endDate.ToStrForMat("yyyy-MM-dd hh:mm:ss");
+                txt = "至:" + Data.endDate.ToStrForMat("yyyy-MM-dd HH:mm:ss");
                 DrawItem(ev.Graphics, smallPri, txt, printWidth, ref x, ref y);
 
                 txt = string.Format("开单张数:{0}", Data.orderSum);
