@@ -273,7 +273,7 @@ namespace MILELOR.Cloud.POS.Device
                         {
                             // Only the first 40 characters of a qualifying piece are passed on, so
                             // SetUpdateData can rely on fixed offsets.
-                            if (item.Length >= 40 && item.EndsWith("0D0A"))
+                            if (item.Length >= 40)
                             {
                                 txt = item.Substring(0, 40);
                                 break;
@@ -339,6 +339,7 @@ namespace MILELOR.Cloud.POS.Device
         /// <param name="txt"></param>
         private void SetUpdateData(string txt)
         {
+            bool halved = false;
             try
             {
                 var errMsg=string.Empty;
@@ -350,6 +351,12 @@ namespace MILELOR.Cloud.POS.Device
                 // unchanged.
                 if (!string.IsNullOrEmpty(txt) && txt != "0" && txt.Trim() != "")
                 {
+                    if (isDouWeight)
+                    {
+                        // Parsing works on the single weight. It is doubled again below.
+                        deckg = deckg / 2;
+                        halved = true;
+                    }
                     switch (scaleName.Trim())
                     {
                         case "TCS-15系列收银一体机":
@@ -559,13 +566,14 @@ namespace MILELOR.Cloud.POS.Device
                         case "大华-ACS-A":
                             lock (LockObj)
                             {
-                                // While a positive stable weight is held, every new frame is
-                                // ignored here. Only a zero reading clears bstate and lets parsing
-                                // resume.
-                                if (bstate && deckg > 0)
+                                // While a positive stable weight is held, an identical frame is
+                                // ignored here. A changed frame is parsed, and a zero reading
+                                // clears bstate.
+                                if (bstate && deckg > 0 && lastDeckgTxt == txt)
                                 {
                                     break;
                                 }
+                                lastDeckgTxt = txt;
 
                                 string[] strArry = txt.Trim().Replace("\n\r", ",").Split(',');
                                 //string[0]:重量
@@ -787,6 +795,7 @@ namespace MILELOR.Cloud.POS.Device
                         // Two-way weighing reports twice the parsed weight. This runs after every
                         // branch that breaks out of the switch, not only the ones that set deckg.
                         deckg = 2 * deckg;
+                        halved = false;
                     }
                   
                     scaleResult.deckg = deckg;
@@ -818,6 +827,7 @@ namespace MILELOR.Cloud.POS.Device
                 // Always cleared, even after an early return or an exception. Otherwise
                 // CloseScaleConn would spin forever.
                 listening = false;
+                if (halved) deckg = 2 * deckg;
             }
         }
         #endregion
@@ -1087,7 +1097,7 @@ namespace MILELOR.Cloud.POS.Device
                         // A failed read forces the unstable state. deckg keeps whatever the driver
                         // left in it.
                         bstate = false;
-                        scaleResult.errMsg = "无法获取电子秤重量！"+errMsg;
+                        errMsg = "无法获取电子秤重量！"+errMsg;
                     }
                     scaleResult.bstate = bstate;
                     scaleResult.deckg = deckg;
@@ -1340,6 +1350,7 @@ namespace MILELOR.Cloud.POS.Device
             switch (_scaleName)
             {
                 case "PBX-OS2系列":
+                case "顶尖-PBX-OS2系列":
                     int retcode = EBPBXOS2New.__udeTare();
                     if (retcode == 1)
                         msg = "去皮成功";
@@ -1353,6 +1364,7 @@ namespace MILELOR.Cloud.POS.Device
                         msg = "去皮成功";
                     break;
                 case "麟罗ACS-PC":
+                case "麟罗-ACS-PC":
                     if (serialPort != null && serialPort.IsOpen)
                     {                     
                         try
@@ -1410,6 +1422,7 @@ namespace MILELOR.Cloud.POS.Device
             switch (_scaleName)
             {
                 case "PBX-OS2系列":
+                case "顶尖-PBX-OS2系列":
                     int retcode = EBPBXOS2New.__uCleart();
                     if (retcode == 1)
                         msg = "置零成功";
@@ -1423,6 +1436,7 @@ namespace MILELOR.Cloud.POS.Device
                         msg = "置零成功";
                     break;
                 case "麟罗ACS-PC":
+                case "麟罗-ACS-PC":
                     if (serialPort != null && serialPort.IsOpen)
                     {
                         try
