@@ -37,6 +37,7 @@ namespace MILELOR.Cloud.POS.Device
             var rate = Utils.ToIntEx(SysPara.Instance.setupOpSet.XzbRate);// 通用设置.波特率;
             if (rate == 0) { rate = 115200; }
 
+            Dispose();
             ComPort = new SerialPort(portName, rate);
             // The read timeout is 18 seconds and the write timeout is 3 seconds.
             ComPort.ReadTimeout = 18000;
@@ -134,6 +135,7 @@ namespace MILELOR.Cloud.POS.Device
                     var strData = sbRec.ToString();
                     ParseResult(strData);
                 }
+                sp.ReceivedBytesThreshold = 1;
             }
         }
         /// <summary>
@@ -148,11 +150,11 @@ namespace MILELOR.Cloud.POS.Device
                 Status = XzbStatusEnum.Idle;
 
                 var strLen = strData.Length;
-                // Result frames must be at least 11 characters; the two digits at index 7 hold the
+                // Result frames must be at least 11 characters; the two digits at index 9 hold the
                 // result code. For "XZB00040200" the code is 0.
                 if (strLen < 11) return;
 
-                var payType = strData.Substring(7, 2);
+                var payType = strData.Substring(9, 2);
                 int resultValue = 0;
                 var res = int.TryParse(payType, out resultValue);
                 if (!res) return;
@@ -408,8 +410,8 @@ namespace MILELOR.Cloud.POS.Device
             try
             {
                 // Index 7 is the command byte after "XZB" and the 4-digit length: 01 means pay and
-                // 02 means cancel. The state is set before Write, so a failed write still leaves
-                // it waiting.
+                // 02 means cancel. The state is set only after Write succeeds.
+                ComPort.Write(cmd);
                 var strAction = cmd.Substring(7, 2);
                 if ("01" == strAction)
                 {
@@ -422,7 +424,6 @@ namespace MILELOR.Cloud.POS.Device
                     this.Status = XzbStatusEnum.WaitForCancel;
                 }
 
-                ComPort.Write(cmd);
                 return true;
             }
             catch (Exception ex)
