@@ -135,7 +135,7 @@ namespace MILELOR.Cloud.POS.Device
         /// </summary>
         public static void CloseConnect()
         {
-            if (!isEnabled) return;
+            if (!isEnabled && (XiaoZhiBaoPayDevice.serialPort == null || !XiaoZhiBaoPayDevice.serialPort.IsOpen)) return;
 
             if (XiaoZhiBaoPayDevice.serialPort != null && XiaoZhiBaoPayDevice.serialPort.IsOpen)
             {
@@ -166,6 +166,7 @@ namespace MILELOR.Cloud.POS.Device
             // means nothing was pending.
             StringBuilder sb = new StringBuilder();
             sb.Clear();
+            if (!serialPort.IsOpen) return string.Empty;
             if (serialPort.BytesToRead > 0)
             {
                 int len = serialPort.BytesToRead;
