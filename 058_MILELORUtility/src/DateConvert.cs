@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Xml;
 using System.Text;
+using System.Globalization;
 
 namespace MILELOR.Utility
 {
@@ -218,8 +219,8 @@ namespace MILELOR.Utility
 
                 if (!string.IsNullOrEmpty(strValue) && strValue != "0001-01-01 00:00:00")
                 {
-                    DateTime dt = DateTime.ParseExact(strValue, "yyyy-MM-dd HH:mm:ss", null);
-                    t = "'" + dt.ToString() + "'";
+                    DateTime dt = DateTime.ParseExact(strValue, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                    t = "'" + dt.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'";
                 }
                 else
                 {
