@@ -298,7 +298,7 @@ namespace MILELOR.Utility
                     {
                         ResultStr += "W";
                     }
-                    else if ((key >= 52980) && (key <= 53640))
+                    else if ((key >= 52980) && (key <= 53688))
                     {
                         ResultStr += "X";
                     }
