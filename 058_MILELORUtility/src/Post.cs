@@ -182,7 +182,8 @@ namespace MILELOR.Utility
             WebClient client = new WebClient();
             // With no "/" in the URL, LastIndexOf gives -1 and the whole URL becomes the file
             // name.
-            string filename = url.Substring(url.LastIndexOf("/") + 1);
+            string filename = url.Split('?')[0];
+            filename = filename.Substring(filename.LastIndexOf("/") + 1);
             try
             {
                 WebRequest request = WebRequest.Create(url);
@@ -194,14 +195,15 @@ namespace MILELOR.Utility
             try
             {
                 client.DownloadFile(url, filename);
-                FileStream Stream = new FileStream(filename, FileMode.Open, FileAccess.Read);
-                BinaryReader br = new BinaryReader(Stream);
-                byte[] a = br.ReadBytes((int)Stream.Length);
-                // OpenOrCreate does not truncate, so if savePath already holds a longer file, its
-                // old trailing bytes stay after the new content.
-                FileStream newStream = new FileStream(savePath, FileMode.OpenOrCreate, FileAccess.Write);
-                newStream.Write(a, 0, (int)Stream.Length);
-                newStream.Close();
+                using (FileStream Stream = new FileStream(filename, FileMode.Open, FileAccess.Read))
+                using (BinaryReader br = new BinaryReader(Stream))
+                {
+                    byte[] a = br.ReadBytes((int)Stream.Length);
+                    // Create truncates, so an existing longer file at savePath is fully replaced.
+                    FileStream newStream = new FileStream(savePath, FileMode.Create, FileAccess.Write);
+                    newStream.Write(a, 0, (int)Stream.Length);
+                    newStream.Close();
+                }
 
 
             }
@@ -230,16 +232,19 @@ namespace MILELOR.Utility
                 newStream.Write(paramBytes, 0, paramBytes.Length);
                 newStream.Close();
                 //读取返回信息
-                Stream stream = wbrequest.GetResponse().GetResponseStream();
-                // Only the first read of at most 200 bytes is checked, so "ok" appearing later in
-                // the reply is not seen.
-                byte[] bytes = new byte[200];
-                stream.Read(bytes, 0, bytes.Length);
-                // IndexOf must be greater than 0, so a reply that starts with "ok" counts as
-                // false. Unfilled bytes of the buffer decode as NUL characters and do not match.
-                if (Encoding.UTF8.GetString(bytes).IndexOf("ok") > 0)
+                using (WebResponse response = wbrequest.GetResponse())
+                using (Stream stream = response.GetResponseStream())
                 {
-                    IsUpdate = true;
+                    // Only the first read of at most 200 bytes is checked, so "ok" appearing later in
+                    // the reply is not seen.
+                    byte[] bytes = new byte[200];
+                    stream.Read(bytes, 0, bytes.Length);
+                    // A reply containing "ok" anywhere in the checked bytes counts as true.
+                    // Unfilled bytes of the buffer decode as NUL characters and do not match.
+                    if (Encoding.UTF8.GetString(bytes).IndexOf("ok") >= 0)
+                    {
+                        IsUpdate = true;
+                    }
                 }
             }
             catch (Exception ex)
