@@ -177,7 +177,7 @@ namespace MILELOR.Utility
                 case 0x004000: StatusMessage = "正在处理（Processing）"; break;
                 case 0x020000: StatusMessage = "墨粉不足（Toner Low）"; break;
                 case 0x100000: StatusMessage = "需要用户干预（User Intervention）"; break;//可能是缺纸或塞纸 
-                case 0x20000000: StatusMessage = "等待（Waiting）"; break;
+                case 0x002000: StatusMessage = "等待（Waiting）"; break;
                 case 0x010000: StatusMessage = "热机中（Warming Up）"; break;//打印机启动状态 
                 default: StatusMessage = "未知状态（Unknown Status）"; break;//未知状态 
             }
@@ -190,7 +190,8 @@ namespace MILELOR.Utility
             // reported as 127.
             int FirstJob = 0, NoJobs = 127;
             int cbNeeded, cJobsReturned;
-            OpenPrinter(printerName, out hPrinter, IntPtr.Zero);
+            if (!OpenPrinter(printerName, out hPrinter, IntPtr.Zero))
+                return -1;
             // First EnumJobs call with a zero buffer only returns the needed size in cbNeeded.
             EnumJobs(hPrinter, FirstJob, NoJobs, 1, IntPtr.Zero, 0,
               out cbNeeded, out cJobsReturned);
@@ -217,8 +218,8 @@ namespace MILELOR.Utility
         {
             int iStatusCodeValue = 0;
             #region 准备就绪状态      
-            var printServer = new LocalPrintServer();
-            PrintQueue pq = printServer.DefaultPrintQueue;//本地windows服务打印端口默认
+            using (var printServer = new LocalPrintServer())
+            using (PrintQueue pq = printServer.DefaultPrintQueue)//本地windows服务打印端口默认
 
 
             // Checks run in a fixed order and the first match wins, so a queue that is both
@@ -302,9 +303,9 @@ namespace MILELOR.Utility
         }
         public static int GetTaskNumber2()
         {
-            var printServer = new LocalPrintServer();
-            PrintQueue pq = printServer.DefaultPrintQueue;//本地windows服务打印端口默认
-            return pq.NumberOfJobs;
+            using (var printServer = new LocalPrintServer())
+            using (PrintQueue pq = printServer.DefaultPrintQueue)//本地windows服务打印端口默认
+                return pq.NumberOfJobs;
 
         }
         #endregion
@@ -343,16 +344,19 @@ namespace MILELOR.Utility
             try
             {
                 string sWMI = "SELECT * FROM Win32_Printer";
-                ManagementObjectSearcher query = new ManagementObjectSearcher(sWMI);
-                ManagementObjectCollection pObjectCol = query.Get();
+                using (ManagementObjectSearcher query = new ManagementObjectSearcher(sWMI))
+                using (ManagementObjectCollection pObjectCol = query.Get())
+                {
                 if (pObjectCol == null) return PrinterLst;
                 string sPrinterName = string.Empty;
                 foreach (ManagementObject pObject in pObjectCol)
+                using (pObject)
                 {
                     // ToStringEx is applied to the WMI Name property, so every printer the query
                     // finds adds one entry.
                     sPrinterName = pObject["Name"].ToStringEx(); //获取每个指定打印机的参数 
                     PrinterLst.Add(sPrinterName);
+                }
                 }
             }
             catch (Exception ex)
@@ -414,9 +418,9 @@ namespace MILELOR.Utility
             printerSettings.PrinterName = PrinterName;
             PageSettings pageSettings = new PageSettings(printerSettings);
             pageSettings.Margins = new Margins(0, 0, 0, 0);
-            // PrintableArea is in hundredths of an inch and is not divided by 100 here, and
+            // PrintableArea is in hundredths of an inch, so it is divided by 100 here;
             // GetMaxDPI can return -1, which makes the result negative.
-            return pageSettings.PrintableArea.Width * GetMaxDPI(PrinterName);
+            return pageSettings.PrintableArea.Width * GetMaxDPI(PrinterName) / 100;
         }
         public static float PageWidthF(string PrinterName)
         {
@@ -429,11 +433,12 @@ namespace MILELOR.Utility
             // The X resolution of the default page settings, which can be a negative mode value
             // rather than a dot count.
             int DPI = printerSettings.DefaultPageSettings.PrinterResolution.X * 1; //DPI
+                if (DPI <= 0) DPI = GetMaxDPI(PrinterName);
                 PageSettings pageSettings = new PageSettings(printerSettings);
                 pageSettings.Margins = new Margins(0, 0, 0, 0);
                 // PrintableArea.Width is in hundredths of an inch, so dividing by 100 gives inches
                 // and multiplying by DPI gives dots; for example 283 * 203 / 100 ≈ 574.5.
-                pagewidthpx = pageSettings.PrintableArea.Width * DPI / 100;
+                if (DPI > 0) pagewidthpx = pageSettings.PrintableArea.Width * DPI / 100;
                
             }
             catch (Exception ex)
@@ -491,9 +496,11 @@ namespace MILELOR.Utility
             float px = 0f;
             // GenericTypographic leaves out the padding that MeasureString normally adds, and
             // MeasureTrailingSpaces makes trailing spaces count toward the width.
-            StringFormat format = new StringFormat(StringFormat.GenericTypographic); //格式化字符串
-            format.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
-            px = g.MeasureString(text, font, 0, format).Width; //测量字符串在这个画布的显示宽度
+            using (StringFormat format = new StringFormat(StringFormat.GenericTypographic)) //格式化字符串
+            {
+                format.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
+                px = g.MeasureString(text, font, 0, format).Width; //测量字符串在这个画布的显示宽度
+            }
             return px;
         }
         public static float GetPy(this Graphics g, string text, Font font)
@@ -602,6 +609,7 @@ namespace MILELOR.Utility
                                 broadcast.Add(tempRow.Substring(0, tempRow.Length - 1));
                                 tempRow = c.ToString(); //加入集合后清空存储的可打印出来的字符串
                                 isfirst = false; //不是第一行
+                                if (tempRow2 == txt) broadcast.Add(tempRow);
                             }
                             else if (tempRow2 == txt)
                             {
