@@ -16,9 +16,9 @@ namespace MILELOR.Utility
         private static Regex RegCHZN = new Regex("[一-龥]");//中文
         public const string Int = @"^[0-9]*$"; //整数
         /// <summary>
-        /// Requires a leading minus sign; because of *, the string "-" alone also matches.
+        /// Requires a leading minus sign followed by at least one digit.
         /// </summary>
-        public const string Integer = @"^-[0-9]*$"; //负整数
+        public const string Integer = @"^-[0-9]+$"; //负整数
 		private const string Alpha = @"^[a-zA-Z]*$";
         private const string AlphaUpperCase = @"^[A-Z]*$";
         /// <summary>
@@ -86,12 +86,13 @@ namespace MILELOR.Utility
             // Splitting on '|' turns this into a plain substring list; it is not used as a regex.
             string[] strKeyWord = StrKeyWord.Split('|');
             string[] strRegex = StrRegex.Split('|');
+            string sText = Regex.Replace(_sWord, @"\s", " ");
 
             foreach (string _strWord in strKeyWord)
             {
-                // IndexOf here is culture-sensitive and case-sensitive, so "SELECT " in capitals
-                // does not match "select".
-                if (!(_sWord.IndexOf(" " + _strWord) < 0) || !(_sWord.IndexOf(_strWord + " ") < 0))
+                // IndexOf here is ordinal and case-insensitive, and any whitespace counts as a space,
+                // so "SELECT\t" in capitals matches "select".
+                if (!(sText.IndexOf(" " + _strWord, StringComparison.OrdinalIgnoreCase) < 0) || !(sText.IndexOf(_strWord + " ", StringComparison.OrdinalIgnoreCase) < 0))
                 {
                     bCheck = true;
                     break;

@@ -16,8 +16,8 @@ namespace BackEnd.Tests.Utility
             Assert.True(RegexUtilities.CheckKeyWord("a=b"));
             Assert.True(RegexUtilities.CheckKeyWord("it's"));
             Assert.False(RegexUtilities.CheckKeyWord("orange juice"));
-            // Case-sensitive: capitals are not flagged.
-            Assert.False(RegexUtilities.CheckKeyWord("SELECT x"));
+            // Case-insensitive: capitals are flagged too.
+            Assert.True(RegexUtilities.CheckKeyWord("SELECT x"));
         }
 
         [Fact]
