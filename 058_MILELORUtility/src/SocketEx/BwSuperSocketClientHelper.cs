@@ -50,6 +50,10 @@ namespace MILELOR.Utility.SocketEx
             {
                 IPAddress ipAddress = IPAddress.Parse(SocketAddress);
                 IPEndPoint endPoint = new IPEndPoint(ipAddress, Ports);
+                userInfo = new UserInfo();
+                userInfo.Softid = softid;
+                userInfo.BranchNo = branchNo;
+                userInfo.SourceInfo = source;
                 try
                 {
                     Socket.Connect(endPoint);//连接
@@ -62,15 +66,11 @@ namespace MILELOR.Utility.SocketEx
                 if (Socket.Connected)
                 {
                     Socket.BeginReceive(buffer, 0, buffer.Length, SocketFlags.None, new AsyncCallback(ReceiveMessage), Socket);//异步接收服务端消息                    
-                    userInfo = new UserInfo();
-                    userInfo.Softid = softid;
-                    userInfo.BranchNo = branchNo;
-                    userInfo.SourceInfo = source;
                     string message = Newtonsoft.Json.JsonConvert.SerializeObject(userInfo);
                     byte[] data = System.Text.Encoding.ASCII.GetBytes(message);
                     Socket.BeginSend(data, 0, data.Length, SocketFlags.None, null, null);
                 }
-                _thread = new Thread(new ThreadStart(CheckConnection));
+                _thread = new Thread(new ThreadStart(CheckConnection)) { IsBackground = true };
                 _thread.Start();
             }
             catch (Exception exp)
@@ -95,6 +95,7 @@ namespace MILELOR.Utility.SocketEx
                 {
                     try
                     {
+                        IsConnnect = false;
                         Log.WriteDebug("Socket重新连接:" + SocketAddress);
                         try
                         {
@@ -149,9 +150,14 @@ namespace MILELOR.Utility.SocketEx
             {
                 Socket socket = ar.AsyncState as Socket;
                 int num = socket.EndReceive(ar);
+                if (num == 0)
+                {
+                    socket.Close();
+                    return;
+                }
                 message = System.Text.Encoding.UTF8.GetString(buffer, 0, num);
                 MessageReceived?.Invoke(message);
-                Socket.BeginReceive(buffer, 0, buffer.Length, SocketFlags.None, new AsyncCallback(ReceiveMessage), Socket);//开始接收消息
+                socket.BeginReceive(buffer, 0, buffer.Length, SocketFlags.None, new AsyncCallback(ReceiveMessage), socket);//开始接收消息
             }
             catch (Exception exp)
             {
@@ -176,8 +182,15 @@ namespace MILELOR.Utility.SocketEx
                         }
                     }
                 }
-                Socket.Shutdown(SocketShutdown.Both);
-                Socket.Disconnect(false);
+                try
+                {
+                    Socket.Shutdown(SocketShutdown.Both);
+                    Socket.Disconnect(false);
+                }
+                catch (Exception exp)
+                {
+                    Log.WriteLog(this.GetType(), exp);
+                }
                 Socket.Close();//关闭客户端socket
                 Socket = null;
             }
