@@ -16,6 +16,7 @@ namespace MILELOR.Utility.SocketEx
         public int Ports = 9998;
         private static byte[] buffer = new byte[1024];
         public static List<SocketInfo> ClientSocketLst { get; set; }= new List<SocketInfo>();
+        private static readonly object ClientLock = new object();
         public event Action<string> MessageReceived;
         #endregion
 
@@ -38,8 +39,9 @@ namespace MILELOR.Utility.SocketEx
         }
         public BwSuperSocketServiceHelper(string port)
         {
-            if (!string.IsNullOrEmpty(port) && port.Trim() != "")
-                int.TryParse(port, out Ports);
+            int parsedPort;
+            if (!string.IsNullOrEmpty(port) && port.Trim() != "" && int.TryParse(port, out parsedPort))
+                Ports = parsedPort;
             Log.WriteDebug(string.Format("Socket端口号：{0}", Ports));
             try
             {
@@ -60,7 +62,8 @@ namespace MILELOR.Utility.SocketEx
                 Socket socket = ar.AsyncState as Socket;
                 Socket clientSocket = socket.EndAccept(ar);
                 IPEndPoint endPoint = (IPEndPoint)clientSocket.RemoteEndPoint;
-                clientSocket.BeginReceive(buffer, 0, buffer.Length, SocketFlags.None, new AsyncCallback(ReceiveMessage), clientSocket);//开始异步接收消息
+                byte[] clientBuffer = new byte[1024];
+                clientSocket.BeginReceive(clientBuffer, 0, clientBuffer.Length, SocketFlags.None, new AsyncCallback(ReceiveMessage), Tuple.Create(clientSocket, clientBuffer));//开始异步接收消息
                 socket.BeginAccept(new AsyncCallback(ClientAccept), socket);//开始下一个异步接收
             }
             catch (Exception exp)
@@ -75,15 +78,32 @@ namespace MILELOR.Utility.SocketEx
             string message = "";
             try
             {
-                Socket socket = ar.AsyncState as Socket;
+                Tuple<Socket, byte[]> state = (Tuple<Socket, byte[]>)ar.AsyncState;
+                Socket socket = state.Item1;
+                byte[] clientBuffer = state.Item2;
                 IPEndPoint endPoint = (IPEndPoint)socket.RemoteEndPoint;
                 num = socket.EndReceive(ar);
-                message = System.Text.Encoding.UTF8.GetString(buffer, 0, num);
+                if (num == 0)
+                {
+                    lock (ClientLock)
+                        ClientSocketLst.RemoveAll(p => p.Socket == socket);
+                    socket.Close();
+                    return;
+                }
+                message = System.Text.Encoding.UTF8.GetString(clientBuffer, 0, num);
                 string str = "OK";
                 if (!string.IsNullOrEmpty(message) && message!="")
                 {
-                    SocketMessage userInfo = Newtonsoft.Json.JsonConvert.DeserializeObject<SocketMessage>(message);
+                    SocketMessage userInfo = null;
+                    try
+                    {
+                        userInfo = Newtonsoft.Json.JsonConvert.DeserializeObject<SocketMessage>(message);
+                    }
+                    catch (Newtonsoft.Json.JsonException)
+                    {
+                    }
                     if(userInfo != null)
+                    lock (ClientLock)
                     {
                         SocketInfo socketInfo = ClientSocketLst.Find(p => p.Softid == userInfo.Softid && p.BranchNo == userInfo.BranchNo && p.SourceInfo == userInfo.SourceInfo);
                         if (socketInfo == null)
@@ -96,6 +116,7 @@ namespace MILELOR.Utility.SocketEx
                             IPEndPoint temp =(IPEndPoint) socketInfo.Socket.RemoteEndPoint;
                             if (!endPoint.Equals(temp)) //IP地址与储存的插座IP地址不相同。
                             {
+                                ClientSocketLst.Remove(socketInfo);
                                 socketInfo = new SocketInfo(userInfo, socket);
                                 ClientSocketLst.Add(socketInfo);//IP不同，重新添加
                             }
@@ -104,13 +125,22 @@ namespace MILELOR.Utility.SocketEx
                     if (message == "GetUserLst" || userInfo?.Message == "GetUserLst")
                     {
                         List<UserInfo> UserInfos = new List<UserInfo>();
-                        ClientSocketLst.ForEach(p => UserInfos.Add(new UserInfo { Softid = p.Softid, BranchNo = p.BranchNo, SourceInfo = p.SourceInfo }));
+                        lock (ClientLock)
+                            ClientSocketLst.ForEach(p => UserInfos.Add(new UserInfo { Softid = p.Softid, BranchNo = p.BranchNo, SourceInfo = p.SourceInfo }));
                         str = Newtonsoft.Json.JsonConvert.SerializeObject(UserInfos);
                     }
                 }
                 MessageReceived?.Invoke(string.Format("{0}:{1}", endPoint.Address, message));//输出数据
                 socket.Send(System.Text.Encoding.UTF8.GetBytes(str));//返回客户端信息
-                socket.BeginReceive(buffer, 0, buffer.Length, SocketFlags.None, new AsyncCallback(ReceiveMessage), socket);//开始接收消息
+                socket.BeginReceive(clientBuffer, 0, clientBuffer.Length, SocketFlags.None, new AsyncCallback(ReceiveMessage), state);//开始接收消息
+            }
+            catch (SocketException exp)
+            {
+                Log.WriteLog(this.GetType(), exp);
+                Socket failed = ((Tuple<Socket, byte[]>)ar.AsyncState).Item1;
+                lock (ClientLock)
+                    ClientSocketLst.RemoveAll(p => p.Socket == failed);
+                failed.Close();
             }
             catch (Exception exp)
             {
@@ -146,7 +176,13 @@ namespace MILELOR.Utility.SocketEx
                     sock.Socket.Dispose();
                 }
                 ClientSocketLst.Clear();
-                SocketServer.Shutdown(SocketShutdown.Both);
+                try
+                {
+                    SocketServer.Shutdown(SocketShutdown.Both);
+                }
+                catch (SocketException)
+                {
+                }
                 SocketServer.Close();//关闭服务器Socket
                 SocketServer.Dispose();
                 SocketServer = null;
@@ -165,7 +201,10 @@ namespace MILELOR.Utility.SocketEx
             List<SocketInfo> errList = new List<SocketInfo>();//错误的队列集合
             try
             {
-                foreach (SocketInfo socket in ClientSocketLst)
+                List<SocketInfo> targets;
+                lock (ClientLock)
+                    targets = ClientSocketLst.ToList();
+                foreach (SocketInfo socket in targets)
                 {
                     try
                     {
@@ -210,7 +249,8 @@ namespace MILELOR.Utility.SocketEx
                 {
                     for (int i = 0; i < errList.Count; i++)
                     {
-                        ClientSocketLst.Remove(errList[i]);
+                        lock (ClientLock)
+                            ClientSocketLst.Remove(errList[i]);
                     }
                 }
             }
