@@ -35,8 +35,8 @@ namespace MILELOR.Utility.SocketEx
         private byte[] buffer = new byte[1024]; 
 
         /// <summary>
-        /// Set true on the first successful connect and again by the check loop; nothing in the
-        /// shown code sets it back to false.
+        /// Set true on the first successful connect and again by the check loop, and back to false
+        /// by the check loop while the socket is not connected.
         /// </summary>
         public bool IsConnnect = false;
         public ClientHelper() { 
@@ -61,14 +61,20 @@ namespace MILELOR.Utility.SocketEx
                 //长度
                 int len = client.EndReceive(ar); 
 
+                // A zero-length read means the peer closed; closing the socket lets the check loop
+                // see it as disconnected and reconnect.
+                if (len == 0)
+                {
+                    client.Close();
+                    return;
+                }
+
                 //转为string ，然后拼接需要输入的内容
                 string msg = Encoding.UTF8.GetString(buffer, 0, len);
 
-                // A zero-length read (the peer closed) still raises MessageReceived with an empty
-                // string and re-arms the receive.
                 MessageReceived?.Invoke(msg ?? "");
                 //继续接收消息 异步接收消息
-                Socket.BeginReceive(buffer, 0, buffer.Length, SocketFlags.None, new AsyncCallback(ReceiveMessage), Socket);
+                client.BeginReceive(buffer, 0, buffer.Length, SocketFlags.None, new AsyncCallback(ReceiveMessage), client);
 
             }
             catch (Exception ex)
@@ -107,7 +113,7 @@ namespace MILELOR.Utility.SocketEx
 
                 // Started even when the first connect failed, since this loop is what retries the
                 // connection.
-                _thread = new Thread(CheckConnection);
+                _thread = new Thread(CheckConnection) { IsBackground = true };
                 _thread.Start();
 
             }
@@ -139,10 +145,14 @@ namespace MILELOR.Utility.SocketEx
                 }
 
 
-                // If Shutdown throws, for example because the socket was never connected, the
-                // later steps are skipped and Socket stays set.
-                Socket.Shutdown(SocketShutdown.Both);
-                Socket.Disconnect(false);
+                // Shutdown throws on a socket that is not connected; it is caught here so Close
+                // still runs and Socket is cleared.
+                try
+                {
+                    Socket.Shutdown(SocketShutdown.Both);
+                    Socket.Disconnect(false);
+                }
+                catch (Exception ex) { Log.WriteLog(GetType(), ex); }
                 Socket.Close();
                 Socket = null;
             }
@@ -183,6 +193,7 @@ namespace MILELOR.Utility.SocketEx
                 {
                     try
                     {
+                        IsConnnect = false;
                         Log.OperLog("Socket重新连接:" + SocketAddress);
                         try
                         {
