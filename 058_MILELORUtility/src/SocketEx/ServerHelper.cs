@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 
 namespace MILELOR.Utility.SocketEx
 {
@@ -15,8 +16,8 @@ namespace MILELOR.Utility.SocketEx
     {
         public Socket SocketServer;
         /// <summary>
-        /// Static and shared by every client and every instance, so reads that finish at the same
-        /// time can overwrite each other's bytes.
+        /// Static and shared by every client and every instance; each client's reads use their own
+        /// buffer of this size.
         /// </summary>
         private static byte[] buffer = new byte[1024];
         public int Ports = 7788;
@@ -54,10 +55,10 @@ namespace MILELOR.Utility.SocketEx
 
         public ServerHelper(string port)
         {
-            // If parsing fails, TryParse sets Ports to 0, and binding to port 0 lets the OS pick
-            // any free port.
-            if (!string.IsNullOrEmpty(port) && port.Trim() != "")
-                int.TryParse(port, out Ports);
+            // A port that does not parse keeps the default Ports.
+            int parsedPort;
+            if (!string.IsNullOrEmpty(port) && port.Trim() != "" && int.TryParse(port, out parsedPort))
+                Ports = parsedPort;
 
             ClientSocketLst = new List<Socket>();
             try
@@ -82,7 +83,7 @@ namespace MILELOR.Utility.SocketEx
         private void ClientAccept(IAsyncResult ar)
         {
             // Incremented before EndAccept, so an accept that fails still counts.
-            count++;
+            Interlocked.Increment(ref count);
             try
             {
                 //获得目标的Server Socket
@@ -91,18 +92,20 @@ namespace MILELOR.Utility.SocketEx
                 //通过Server Socket获得连接上的客户端Socket
                 Socket socket = clientSocket.EndAccept(ar);
 
+                // 异步等待下一个用户连接
+                clientSocket.BeginAccept(new AsyncCallback(ClientAccept), clientSocket);
+
                 var address = (IPEndPoint)socket.RemoteEndPoint;
 
                 //维护 客户端为主
-                ClientSocketLst.Add(socket);
+                lock (ClientSocketLst)
+                    ClientSocketLst.Add(socket);
 
                 Log.OperLog(string.Format("{0}已经连接，总连接数:{1}", address.Address, count));
 
                 //异步等待接收客户端发送过来的消息
-                socket.BeginReceive(buffer, 0, buffer.Length, SocketFlags.None, new AsyncCallback(ReceiveMessage), socket);
-
-                // 异步等待下一个用户连接
-                clientSocket.BeginAccept(new AsyncCallback(ClientAccept), clientSocket);
+                byte[] clientBuffer = new byte[buffer.Length];
+                socket.BeginReceive(clientBuffer, 0, clientBuffer.Length, SocketFlags.None, new AsyncCallback(ReceiveMessage), Tuple.Create(socket, clientBuffer));
             }
             catch (Exception ex)
             {
@@ -126,15 +129,25 @@ namespace MILELOR.Utility.SocketEx
                 int length = 0;
                 string msg = "";
                 //获得原始的服务器端Sokcet
-                Socket client = ar.AsyncState as Socket;
+                var state = ar.AsyncState as Tuple<Socket, byte[]>;
+                Socket client = state.Item1;
                 var address = (IPEndPoint)client.RemoteEndPoint;
                 //获得客户端的Socket
                 try
                 {
                     length = client.EndReceive(ar); //长度
+                    if (length == 0)
+                    {
+                        Interlocked.Decrement(ref count);
+                        lock (ClientSocketLst)
+                            ClientSocketLst.Remove(client);
+                        client.Close();
+                        Log.OperLog($"{address.Address}已经断开，总数：{count}");
+                        return;
+                    }
 
                     //转为string ，然后拼接需要输入的内容
-                    msg = Encoding.UTF8.GetString(buffer, 0, length);
+                    msg = Encoding.UTF8.GetString(state.Item2, 0, length);
 
                     MessageReceived?.Invoke($"{address.Address}:{msg}");
 
@@ -142,16 +155,19 @@ namespace MILELOR.Utility.SocketEx
                     // ends and count drops by one.
                     client.Send(Encoding.UTF8.GetBytes("OK"));
                     //接收下一个消息 异步接收消息
-                    client.BeginReceive(buffer, 0, buffer.Length, SocketFlags.None, new AsyncCallback(ReceiveMessage), client);
+                    client.BeginReceive(state.Item2, 0, state.Item2.Length, SocketFlags.None, new AsyncCallback(ReceiveMessage), state);
                 }
                 catch (Exception ex)
                 {
-                    count--;
+                    Interlocked.Decrement(ref count);
+                    lock (ClientSocketLst)
+                        ClientSocketLst.Remove(client);
+                    client.Close();
                     Log.WriteLog(GetType(), ex);
                     Log.OperLog($"{address.Address}已经断开，总数：{count}");
                 }
             }
-            catch (Exception ex) { count--; Log.WriteLog(GetType(), ex); }
+            catch (Exception ex) { Interlocked.Decrement(ref count); Log.WriteLog(GetType(), ex); }
         }
 
         /// <summary>
@@ -191,14 +207,17 @@ namespace MILELOR.Utility.SocketEx
                 IsStop = true;
                 // Closes every client before the listener; their pending receives then fail and
                 // hit the IsStop check.
-                foreach (Socket so in ClientSocketLst)
+                lock (ClientSocketLst)
                 {
-                    so.Close();
-                    so.Dispose();
+                    foreach (Socket so in ClientSocketLst)
+                    {
+                        so.Close();
+                        so.Dispose();
+                    }
+                    ClientSocketLst.Clear();
                 }
-                ClientSocketLst.Clear();
                 //                关闭连接          关闭socket
-                SocketServer.Shutdown(SocketShutdown.Both);
+                try { SocketServer.Shutdown(SocketShutdown.Both); } catch (SocketException) { }
                 SocketServer.Close();
                 SocketServer.Dispose();
                 SocketServer = null;
@@ -217,7 +236,10 @@ namespace MILELOR.Utility.SocketEx
             {
                 // The same text is sent to every client; a failure on one client is logged and the
                 // rest still get the message.
-                foreach (Socket so in ClientSocketLst)
+                Socket[] clients;
+                lock (ClientSocketLst)
+                    clients = ClientSocketLst.ToArray();
+                foreach (Socket so in clients)
                 {
                     try
                     {
