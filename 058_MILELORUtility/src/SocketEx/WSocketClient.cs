@@ -96,17 +96,17 @@ namespace MILELOR.Utility.SocketEx
                 IsRunning = true;
                 if (thread != null)
                 {
-                    // A thread that has finished cannot be started again; calling Start on one
-                    // that is stopped or sleeping throws, and the catch below turns that into a
-                    // false result.
-                    if (thread.ThreadState != System.Threading.ThreadState.Running)
+                    // A thread that has finished cannot be started again, so a new one is created
+                    // when the existing one is no longer alive.
+                    if (!thread.IsAlive)
                     {
+                        thread = new System.Threading.Thread(CheckConnection) { IsBackground = true };
                         thread.Start();
                     }
                 }
                 else
                 {
-                    thread = new System.Threading.Thread(CheckConnection);
+                    thread = new System.Threading.Thread(CheckConnection) { IsBackground = true };
                     thread.Start();
                 }
 
