@@ -14,8 +14,8 @@ namespace MILELOR.SrvProxy
     public class AliSrvProxy
     {
         /// <summary>
-        /// Overwritten each time InstanceSvr is read, so every access builds a fresh client, and
-        /// the locker below goes unused.
+        /// Built once by InstanceSvr and reused until it faults or closes; the locker below guards
+        /// its creation.
         /// </summary>
         private static ZalmeRia.ServiceClient _instanceSvr = null;
 
@@ -91,8 +91,7 @@ namespace MILELOR.SrvProxy
                 criteria = JsonHelp.ToString(param);
                 sw.Reset();
                 sw.Start();
-                // Each InstanceSvr read builds a new client, so this call and any retry each make
-                // their own connection.
+                // InstanceSvr reuses one client unless it has faulted or closed.
                 result = NetCall.Run(() => InstanceSvr.Request(action, criteria));
                 sw.Stop();
 
@@ -155,8 +154,9 @@ namespace MILELOR.SrvProxy
             }
             catch (System.Net.WebException ex)
             {
-                // When T is a reference type, result is still null here, so setting its fields
-                // throws from inside the catch.
+                // When T is a reference type, result may still be null here, so an instance is
+                // created before setting its fields.
+                if (result == null) result = Activator.CreateInstance<T>();
                 result.bResult = false;
                 result.errMsg = "网络异常";
                 Log.WriteLog(typeof(PosProxy), ex);
@@ -164,6 +164,7 @@ namespace MILELOR.SrvProxy
             }
             catch (Exception ex)
             {
+                if (result == null) result = Activator.CreateInstance<T>();
                 result.bResult = false;
                 result.errMsg = ex.Message;
                 Log.WriteLog(typeof(PosProxy), ex);
@@ -285,6 +286,12 @@ namespace MILELOR.SrvProxy
         {
             get           
             {                
+              lock (locker)
+              {
+               if (_instanceSvr != null && _instanceSvr.State != CommunicationState.Faulted && _instanceSvr.State != CommunicationState.Closed)
+                   return _instanceSvr;
+               if (_instanceSvr != null)
+                   _instanceSvr.Abort();
                String ServiceUrl = ConfigurationManager.AppSettings["aliSrv"];
                 // Interpreted as seconds by the TimeSpan calls below, giving 3000 s for each
                 // timeout.
@@ -314,6 +321,7 @@ namespace MILELOR.SrvProxy
                 }
 
                 return _instanceSvr;
+              }
             }
         }
 
