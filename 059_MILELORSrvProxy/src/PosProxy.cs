@@ -15,7 +15,7 @@ namespace MILELOR.SrvProxy
     public class PosProxy
     {
         /// <summary>
-        /// Created lazily by InstanceSvr and reused for every later call. If creation fails it
+        /// Created lazily by InstanceSvr and reused for later calls until its channel faults. If creation fails it
         /// stays null, so the next access tries again.
         /// </summary>
         private static PosService.PosSrvClient _instanceSvr = null;
@@ -77,7 +77,15 @@ namespace MILELOR.SrvProxy
                 // A new client is built for the given address on every call and is never stored,
                 // so testing a candidate URL leaves the shared InstanceSvr untouched.
                 PosService.PosSrvClient svrProxy = new PosService.PosSrvClient(basicHttpBinding, endpoint);
-                return svrProxy.Test("OK") == "OK" ? true : false;
+                try
+                {
+                    return svrProxy.Test("OK") == "OK" ? true : false;
+                }
+                finally
+                {
+                    try { svrProxy.Close(); }
+                    catch { svrProxy.Abort(); }
+                }
             }
             catch (Exception ex)
             {
@@ -314,9 +322,8 @@ namespace MILELOR.SrvProxy
         /// <returns></returns>
         public static T WebRequest<T>(pubQueryModel action, IParam param) where T : IResult
         {
-            // For a reference type T this is null. The failure branches below then throw
-            // NullReferenceException when they set fields, and the ping-failure branch returns
-            // null to the caller.
+            // For a reference type T this is null. The ping-failure branch and the catch blocks
+            // below create an instance before they set its fields.
             T result = default(T);
             String resultJson = string.Empty;
             string criteria = string.Empty;
@@ -359,8 +366,10 @@ namespace MILELOR.SrvProxy
                 }
                 else
                 {
-                    // Unlike the other methods, no error message is set here. The caller receives
-                    // default(T).
+                    // As in the other methods, an error message is set here.
+                    result = Activator.CreateInstance<T>();
+                    result.bResult = false;
+                    result.errMsg = "网络连接失败，请检查网络";
                     Log.WriteLog(typeof(PosProxy), "网络连接失败");
                     return result;
                 }
@@ -369,12 +378,14 @@ namespace MILELOR.SrvProxy
             }
             catch (System.Net.WebException ex)
             {
+                if (result == null) result = Activator.CreateInstance<T>();
                 result.bResult = false;
                 result.errMsg = "网络异常";
                 Log.WriteLog(typeof(PosProxy), ex);
             }
             catch (Exception ex)
             {
+                if (result == null) result = Activator.CreateInstance<T>();
                 result.bResult = false;
                 result.errMsg = ex.Message;
                 Log.WriteLog(typeof(PosProxy), ex);
@@ -626,12 +637,17 @@ namespace MILELOR.SrvProxy
         {
             get
             {
-                if (_instanceSvr == null)
+                if (_instanceSvr == null || _instanceSvr.State == CommunicationState.Faulted)
                 {
                     lock (locker)
                     {
-                        if (_instanceSvr == null)
+                        if (_instanceSvr == null || _instanceSvr.State == CommunicationState.Faulted)
                         {
+                            if (_instanceSvr != null)
+                            {
+                                _instanceSvr.Abort();
+                                _instanceSvr = null;
+                            }
                             #region 创建OMSSRV接口代理
                             // A missing "posSrv" setting makes EndpointAddress throw. The
                             // exception is logged and null is returned, and the caller then fails
