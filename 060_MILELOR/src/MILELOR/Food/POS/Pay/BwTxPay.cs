@@ -121,9 +121,9 @@ namespace MILELOR.Food.POS.Pay
                 result.bResult = false;
                 Log.WriteLog(typeof(BwTxPay), ex);
             }
-            // This runs on every path, including success and caught exceptions, so the raw content
-            // is always logged. That content can include the private key.
-            PayLog.Error("腾讯云支付-初始化参数(Initialization):", content);
+            // This runs on every path, including success and caught exceptions. Only the outcome
+            // is logged, since the raw content can include the private key.
+            PayLog.Error("腾讯云支付-初始化参数(Initialization):", result.bResult.ToString() + " " + result.msg);
             return result;        
         }
 
@@ -264,13 +264,11 @@ namespace MILELOR.Food.POS.Pay
                 }
                 else if (retNum == -2)
                 {  // 支付结果未知, 该接口内部已经调用Sleep3秒避免高频查询操作
-                    // For -2 (result unknown) the method waits 3 s and calls itself again. There
-                    // is no retry cap, so a payment that stays unknown blocks the calling thread
-                    // indefinitely and deepens the stack by one call each round.
+                    // For -2 (result unknown) the method waits 3 s and returns the unknown state,
+                    // so the caller can query again or cancel.
                     System.Threading.Thread.Sleep(3000);
-                    // The recursive result replaces this one, including retNum, so the final log
-                    // line shows the first retNum but the last msg.
-                    result = CloudPayQueryOrder(content);
+                    // retNum stays -2 so the caller can tell the result is still unknown.
+                    result.msg = "支付结果未知，请继续查单或撤单. " + str1;
                 }
                 else if (retNum == -3)
                 {  // SDK内部错误
@@ -387,10 +385,10 @@ namespace MILELOR.Food.POS.Pay
                 }
                 else if (retNum == -2)
                 {  // 支付结果未知, 该接口内部已经调用Sleep3秒避免高频查询操作
-                    // Same unbounded 3-second retry loop as CloudPayQueryOrder, here for an
-                    // unknown refund-query result.
+                    // Same 3-second wait as CloudPayQueryOrder; the unknown refund-query result
+                    // is returned so the caller can query again.
                     System.Threading.Thread.Sleep(3000);
-                    result = CloudPayQueryRefund(content);
+                    result.msg = "查询结果未知，请继续查询. " + str1;
                 }
                 else if (retNum == -3)
                 {  // SDK内部错误
