@@ -106,9 +106,13 @@ namespace MILELOR.Food.POS.Pay.CaiYang
                                                     case 0:
                                                         System.Threading.Thread.Sleep(2000);
                                                         break;
+                                                    case 1:
+                                                        pResult.status = true;
+                                                        pResult.trade_no = cyQueryCH.Deposit_code;
+                                                        pResult.msg = cyQueryCH.retMessage;
+                                                        return pResult;
                                                     case -2:
                                                     case -1:
-                                                    case 1:
                                                     case 2:
                                                     case 3:
                                                     case 4:
@@ -125,6 +129,7 @@ namespace MILELOR.Food.POS.Pay.CaiYang
                         }
                     }
                 }//end for
+                RefundOrder(payConfig);//超时未支付，撤单
             }
             catch (WebException err)
             {
@@ -181,18 +186,18 @@ namespace MILELOR.Food.POS.Pay.CaiYang
         }
         public CYRefundOrderResult RefundOrder(CYPayConfig payConfig)
         {
-            Dictionary<string, Newtonsoft.Json.Linq.JObject> d = new Dictionary<string, Newtonsoft.Json.Linq.JObject>();
+            Dictionary<string, object> d = new Dictionary<string, object>();
             Log.WriteDebug("RefundOrder" + JsonHelp.ToString<CYPayConfig>(CYPayConfig.WithoutAppKey(payConfig)));
             CYRefundOrderResult cy = new CYRefundOrderResult();
             try
             {
-                d["storeCode"] = Newtonsoft.Json.Linq.JObject.Parse(payConfig.storeCode);
-                d["macAddr"] = Newtonsoft.Json.Linq.JObject.Parse(payConfig.macAddr);
-                d["uuid"] = Newtonsoft.Json.Linq.JObject.Parse(payConfig.uid);
-                d["invokerSource"] = Newtonsoft.Json.Linq.JObject.Parse("program");
-                d["storeOrdNum"] = Newtonsoft.Json.Linq.JObject.Parse(payConfig.orderNo);
-                d["depositDate"]["value"] = Newtonsoft.Json.Linq.JObject.Parse(System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
-                d["cancelDate"] = Newtonsoft.Json.Linq.JObject.Parse(System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                d["storeCode"] = payConfig.storeCode;
+                d["macAddr"] = payConfig.macAddr;
+                d["uuid"] = payConfig.uid;
+                d["invokerSource"] = "program";
+                d["storeOrdNum"] = payConfig.orderNo;
+                d["depositDate"] = new Dictionary<string, object> { { "value", System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") } };
+                d["cancelDate"] = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 string json = DemoApiTools.ObjectToJson(d);
                 string returnJson = DemoApiTools.FuncCallResult(httpBaseUrl + "depoistCancel", json, payConfig.AppId, payConfig.AppKey);
                 cy = JsonConvert.DeserializeObject<CYRefundOrderResult>(returnJson);
