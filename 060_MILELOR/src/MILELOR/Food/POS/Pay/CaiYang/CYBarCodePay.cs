@@ -201,6 +201,10 @@ namespace MILELOR.Food.POS.Pay.CaiYang
                                     System.Threading.Thread.Sleep(2000);
                                     break;
                                 case "1":
+                                    pResult.status = true;
+                                    pResult.trade_no = msgCH.OrderNo;
+                                    pResult.msg = msgCH.OrderStateName;
+                                    return pResult;
                                 case "3":
                                 case "4":
                                     pResult.status = false;
