@@ -27,7 +27,7 @@ namespace MILELOR.Food.POS.Pay.CaiYang
                 if (submitResult.retCode == -9)
                 {
                     result.status = false;
-                    result.msg = submitResult.retMsg;
+                    result.msg = submitResult.retMessage;
                     return result;
                 }
                 DateTime now = DateTime.Now.AddMinutes(5);
@@ -45,7 +45,7 @@ namespace MILELOR.Food.POS.Pay.CaiYang
                     if (queryResult.retCode == -9)//网络异常
                     {
                         result.status = false;
-                        result.msg = submitResult.retMsg + "，" + queryResult.retMsg;
+                        result.msg = submitResult.retMsg + "，" + queryResult.retMessage;
                         return result;
                     }
                     else if (queryResult.retCode != 1)
@@ -73,7 +73,7 @@ namespace MILELOR.Food.POS.Pay.CaiYang
                             if (cancelResult.retCode == -9)
                             {
                                 result.status = false;
-                                result.msg = submitResult.retMsg + "，" + cancelResult.retMsg;
+                                result.msg = submitResult.retMsg + "，" + cancelResult.retMessage;
                                 return result;
                             }
                             DateTime nowCancel = DateTime.Now.AddMinutes(5);
@@ -92,7 +92,7 @@ namespace MILELOR.Food.POS.Pay.CaiYang
                                 if (queryResultCancel.retCode == -9)//网络异常
                                 {
                                     result.status = false;
-                                    result.msg = submitResult.retMsg + "，" + queryResultCancel.retMsg;
+                                    result.msg = submitResult.retMsg + "，" + queryResultCancel.retMessage;
                                     return result;
                                 }
                                 else if (queryResultCancel.retCode != 1)
