@@ -82,7 +82,9 @@ namespace MILELOR.Food.POS.Pay.CaiYang
             string strResponseJson = Func_HTTP_POST_Request(strPostUrl, strSubJson);
             //4. 应用本地解析响应的 HTTP RESULT,分析其中的字符串内容
             Dictionary<string, object> responseJson = JsonConvert.DeserializeObject<Dictionary<string, object>>(strResponseJson);
-            string strEncResponseText = responseJson["EncResponseText"]?.ToString() ?? "";
+            object encResponseObj;
+            responseJson.TryGetValue("EncResponseText", out encResponseObj);
+            string strEncResponseText = encResponseObj?.ToString() ?? "";
             Log.WriteDebug("EncResponseText: " + strEncResponseText);
             //5.本地解释 Base64编码的 3DES加密串
             string strResult = Func_3DES_Decrypt(strEncResponseText, AppKey);
@@ -100,20 +102,23 @@ namespace MILELOR.Food.POS.Pay.CaiYang
             Encoding utf8 = Encoding.UTF8;
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(postUrlAddr);
             request.Method = "POST";
-            Stream myRequestStream = request.GetRequestStream();
-            StreamWriter myStreamWriter = new StreamWriter(myRequestStream, utf8);
-            myStreamWriter.Write(postString);
-            myStreamWriter.Close();
+            using (Stream myRequestStream = request.GetRequestStream())
+            using (StreamWriter myStreamWriter = new StreamWriter(myRequestStream, utf8))
+            {
+                myStreamWriter.Write(postString);
+                myStreamWriter.Close();
+            }
 
-            HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+            using (Stream myResponseStream = response.GetResponseStream())
+            using (StreamReader myStreamReader = new StreamReader(myResponseStream, utf8))
+            {
+                string retString = myStreamReader.ReadToEnd();
+                myStreamReader.Close();
+                myResponseStream.Close();
 
-            Stream myResponseStream = response.GetResponseStream();
-            StreamReader myStreamReader = new StreamReader(myResponseStream, utf8);
-            string retString = myStreamReader.ReadToEnd();
-            myStreamReader.Close();
-            myResponseStream.Close();
-
-            return retString;
+                return retString;
+            }
         }
     }
 }
