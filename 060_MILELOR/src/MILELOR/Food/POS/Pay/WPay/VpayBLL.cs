@@ -47,7 +47,7 @@ namespace MILELOR.Food.POS.Pay.WPay
                     result = InitPay(param);
                     if (!result.bResult)
                     {
-                        result.msg = "初始化失败！";
+                        result.msg = "初始化失败！" + result.msg;
                         return result;
                     }
                 }
@@ -118,7 +118,7 @@ namespace MILELOR.Food.POS.Pay.WPay
                     result = InitPay(param);
                     if (!result.bResult)
                     {
-                        result.msg = "初始化失败！";
+                        result.msg = "初始化失败！" + result.msg;
                         return result;
                     }
                 }
@@ -192,7 +192,7 @@ namespace MILELOR.Food.POS.Pay.WPay
                     result = InitPay(param);
                     if (!result.bResult)
                     {
-                        result.msg = "初始化失败！";
+                        result.msg = "初始化失败！" + result.msg;
                         return result;
                     }
                 }
@@ -276,7 +276,7 @@ namespace MILELOR.Food.POS.Pay.WPay
                     result = InitPay(param);
                     if (!result.bResult)
                     {
-                        result.msg = "初始化失败！";
+                        result.msg = "初始化失败！" + result.msg;
                         return result;
                     }
                 }
