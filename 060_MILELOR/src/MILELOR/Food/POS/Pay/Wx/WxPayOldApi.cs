@@ -205,11 +205,11 @@ namespace MILELOR.Food.POS.Pay.Wx
                     result.msg = errMsg;
                 }
                 // Reached when the charge failed, the poll did not see SUCCESS, or return_code was
-                // not SUCCESS. The order is then cancelled, and status and msg now report the
-                // cancel call rather than the charge.
+                // not SUCCESS. The order is then cancelled, and msg now reports the cancel call
+                // rather than the charge, while status stays false.
                 if (!result.status)
                 {
-                    result.status = CancelOrder(param.out_trade_no, ref errMsg);
+                    CancelOrder(param.out_trade_no, ref errMsg);
                     result.msg = errMsg;
                 }
 
