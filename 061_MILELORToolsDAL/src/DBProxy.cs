@@ -18,36 +18,30 @@ namespace MILELOR.Tools.DAL
         {
             get
             {
-                if (up == null)
+                lock (lockup)
                 {
-                    lock (lockup)
+                    // Checked inside the lock so that threads that queued behind the
+                    // first creator reuse its helper instead of building a second one.
+                    if (up == null)
                     {
-                        // Checked again inside the lock so that threads that queued behind the
-                        // first creator reuse its helper instead of building a second one.
-                        if (up == null)
-                        {
-                            up = new DbHelperSQLite(DbOperate.up);
-                        }
-                    } 
+                        up = new DbHelperSQLite(DbOperate.up);
+                    }
+                    return up;
                 }
-                return up;
             }
         }
         public static DbHelperSQLite Down
         {
             get
             {
-                if (down == null)
+                lock (lockdown)
                 {
-                    lock (lockdown)
+                    if (down == null)
                     {
-                        if (down == null)
-                        {
-                            down = new DbHelperSQLite(DbOperate.down);
-                        }
+                        down = new DbHelperSQLite(DbOperate.down);
                     }
+                    return down;
                 }
-                return down;
             }
         }
 
@@ -56,17 +50,23 @@ namespace MILELOR.Tools.DAL
         /// </summary>
         public static void CloseDbAll()
         {
-            if (down!=null)
+            lock (lockdown)
             {
-                down.Close();
-                down.Dispose();
-                down = null;
+                if (down!=null)
+                {
+                    down.Close();
+                    down.Dispose();
+                    down = null;
+                }
             }
-            if (up != null)
+            lock (lockup)
             {
-                up.Close();
-                up.Dispose();
-                up = null;
+                if (up != null)
+                {
+                    up.Close();
+                    up.Dispose();
+                    up = null;
+                }
             }
             // Runs after both helpers are disposed, so pooled SQLite connections are released as
             // well.
