@@ -38,10 +38,10 @@ namespace MILELOR.Tools.DAL
             List<string> m_list = new List<string>();
             try
             {
-                string m_sql = string.Format("select branch_no  FROM bi_branch where softid={0} and branch_status='01' and branch_type='3' order by branch_no ", softid);
+                string m_sql = string.Format("select branch_no  FROM bi_branch where softid={0} and branch_status='01' and branch_type=@branch_type order by branch_no ", softid);
                 using (DbHelperSQLite m_Tool = new DbHelperSQLite())
                 {
-                    DataTable dtTmp = m_Tool.ExecuteDataTable(m_sql);
+                    DataTable dtTmp = m_Tool.ExecuteDataTable(m_sql, new SQLiteParameter("@branch_type", branch_type));
                     // If no rows match, the method returns an empty list, never null.
                     if (dtTmp != null && dtTmp.Rows != null && dtTmp.Rows.Count > 0)
                     {
