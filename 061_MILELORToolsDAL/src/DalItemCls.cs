@@ -41,17 +41,19 @@ namespace MILELOR.Tools.DAL
                  {
                      m_str.Append(" and cls_no<>'00'");
                  }
-                 if (is_branchdata) m_str.Append(" and  cls_no IN(select data_no from sys_branchdata)");
+                 if (is_branchdata) m_str.Append(" and  cls_no IN(select data_no from sys_branchdata where softid=@softid and branch_no=@branch_no)");
                // pageIndex is 1-based. For example, pageIndex 3 with pageSize 20 gives "limit
                // 40,20", which returns rows 41 to 60.
                m_str.AppendFormat(" order by cls_no asc limit  {0} ,{1}", (param.pageIndex - 1) * param.pageSize, param.pageSize);
                parm = new SQLiteParameter[]
               {
                    new SQLiteParameter("@softid",DbType.String,20),
-                   new SQLiteParameter("@parentNo",DbType.String,20) 
+                   new SQLiteParameter("@parentNo",DbType.String,20),
+                   new SQLiteParameter("@branch_no",DbType.String,20)
                };
                parm[0].Value = param.sortid;
                parm[1].Value = param.parentNo;
+               parm[2].Value = SysPara.BranchNo;
                dt = m_Tool.ExecuteDataTable(m_str.ToString(), parm);
            }
            return dt;
