@@ -102,13 +102,14 @@ namespace MILELOR.Tools.DAL
                      parameters[0].Value = softId;
                      parameters[1].Value = qrcode;
                      DataTable dt= helperSQLite.ExecuteDataTable(strSql.ToString(), parameters);
-                     // This query is parameterised. Any exception is logged, and the list returned
-                     // is empty or partly built.
+                     // This query is parameterised. Any exception is logged, and null is returned
+                     // so callers can tell a failure from no matching entries.
                      list = ToModel(dt);
                 }
                 catch (Exception ex)
                 {
                     Log.WriteLog(typeof(DalNZSour), ex);
+                    list = null;
                 }
             }
           
