@@ -371,8 +371,8 @@ namespace MILELOR.Tools.DAL
             {
                 throw ex;
             }
-            // result is never set after it is initialised, so this always returns false even when
-            // the insert succeeds. Failures surface as exceptions instead.
+            // result is set once the insert has committed. Failures surface as exceptions instead.
+            result = true;
             return result;
         }
         /// <summary>
@@ -416,8 +416,9 @@ namespace MILELOR.Tools.DAL
             }
             catch(Exception ex)
             {
-                // Errors are logged and not rethrown, so callers see no failure from CheckSheet.
+                // Errors are logged and rethrown, so callers see a failure from CheckSheet.
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
         }
         /// <summary>
@@ -466,8 +467,9 @@ namespace MILELOR.Tools.DAL
             }
             catch (Exception ex)
             {
-                // As in CheckSheet, a failed move is rolled back and only logged.
+                // As in CheckSheet, a failed move is rolled back, logged and rethrown.
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
         }
 
