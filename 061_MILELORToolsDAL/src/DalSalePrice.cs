@@ -178,7 +178,7 @@ namespace MILELOR.Tools.DAL
                             {
                                 //零售价
                                 //中包价格，如果没有定义，则计算
-                                if (item.big_vipprc <= 0)
+                                if (unitType != "A")
                                 {
                                     big_saleprc = item.big_saleprc;
                                     if (big_saleprc <= 0)
@@ -191,9 +191,9 @@ namespace MILELOR.Tools.DAL
                             salePriceRet.bResult = true;
                         }
                     }
-                    // Is_integral is set true whenever the query ran without an exception, even if
-                    // no member type was found.
-                    salePriceRet.Is_integral = true;
+                    // Is_integral follows the member type's flag, and is true when no member type
+                    // was found.
+                    salePriceRet.Is_integral = (tab != null && tab.Rows != null && tab.Rows.Count > 0) ? (tab.Rows[0]["Is_integral"].ToIntEx() == 1) : true;
                 }
             }
             catch (Exception ex)
@@ -295,7 +295,7 @@ namespace MILELOR.Tools.DAL
                     salePriceRet.SaleType = SaleType + pri_zk;
                     salePriceRet.Price = Price;
                     //计算中包特价
-                    if (unit_type == "B")
+                    if (unit_type == "B" && pri_zk == "0")
                     {
                         int factor = Getfactor(item.item_id.ToStringEx());
                         if (factor > 1)
@@ -638,10 +638,13 @@ namespace MILELOR.Tools.DAL
                             {
                                 curPrice = discount;
                             }
+                            else if (pri_zk == "3")
+                            {
+                                curPrice = (unType == "A" ? item.vip_prc * discount : item.big_vipprc * discount);
+                            }
                             else
                             {
-                                // Later rows always discount the retail price, including rows with
-                                // prc_zk "3", unlike row 0.
+                                // Later rows with any other prc_zk discount the retail price.
                                 curPrice = (unType == "A" ? item.sale_prc * discount : item.big_saleprc * discount);
                             }
                             if (curPrice < salePriceRet.Price && (curPrice != null && salePriceRet.Price != null))
