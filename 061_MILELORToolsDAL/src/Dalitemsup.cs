@@ -22,6 +22,8 @@ namespace MILELOR.Tools.DAL
         public List<bi_item_sup> GetItemSup(int softid, List<int> ids)
         {
             List<bi_item_sup> list = new List<bi_item_sup>();
+            if (ids == null || ids.Count == 0)
+                return list;
             StringBuilder sb = new StringBuilder();
             try
             {
@@ -31,8 +33,8 @@ namespace MILELOR.Tools.DAL
                 // sup_name then come back as empty strings.
                 sb.Append(" LEFT JOIN bi_sup bs on bi.softid=bs.softid and bi.sup_no=bs.sup_no ");
                 sb.Append(string.Format(" where bi.softid={0} ",softid));
-                // Ids are joined straight into the list, so with an empty list the statement
-                // fails; the error is logged and an empty list is returned.
+                // Ids are joined straight into the list; an empty list returns early above with
+                // an empty result.
                 sb.Append(" and bi.item_id in(" + string.Join(",", ids) + ") ");
                 using (DbHelperSQLite helper = new DbHelperSQLite(DbOperate.SA))
                 {
@@ -52,9 +54,9 @@ namespace MILELOR.Tools.DAL
             }
             catch (Exception ex)
             {
-                // Failures are logged and never thrown, so the caller cannot tell a failed query
-                // from items that were not found.
+                // Failures are logged and then thrown on to the caller.
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
             return list;
         }
