@@ -122,32 +122,33 @@ namespace MILELOR.IISMgr
             try
             {
                 msg = string.Empty;
-                // The existence check uses the combined path, while the process itself resolves
-                // FileName relative to WorkingDirectory.
+                // The existence check and the process both use the combined path.
                 if (File.Exists(Path.Combine(PathUrl, FileName)))
                 {
-                    Process proc = new Process();
-                    proc.StartInfo.WorkingDirectory = PathUrl;
-                    proc.StartInfo.FileName = FileName;
-                    proc.StartInfo.Arguments = "10";
-                    proc.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                    proc.StartInfo.RedirectStandardError = true;
-                    proc.StartInfo.RedirectStandardOutput = true;
-                    // UseShellExecute must be false for the output redirection set above to be
-                    // allowed.
-                    proc.StartInfo.UseShellExecute = false;
+                    using (Process proc = new Process())
+                    {
+                        proc.StartInfo.WorkingDirectory = PathUrl;
+                        proc.StartInfo.FileName = Path.Combine(PathUrl, FileName);
+                        proc.StartInfo.Arguments = "10";
+                        proc.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                        proc.StartInfo.RedirectStandardError = true;
+                        proc.StartInfo.RedirectStandardOutput = true;
+                        // UseShellExecute must be false for the output redirection set above to be
+                        // allowed.
+                        proc.StartInfo.UseShellExecute = false;
 
-                    proc.OutputDataReceived += OutputDataReceived1;
-                    proc.ErrorDataReceived += ErrorDataReceived1;
-                    // Handlers are attached before Start so no early line is missed; the Begin
-                    // calls must follow Start.
-                    proc.Start();
-                    proc.BeginOutputReadLine();
-                    proc.BeginErrorReadLine();
-                    proc.WaitForExit();
+                        proc.OutputDataReceived += OutputDataReceived1;
+                        proc.ErrorDataReceived += ErrorDataReceived1;
+                        // Handlers are attached before Start so no early line is missed; the Begin
+                        // calls must follow Start.
+                        proc.Start();
+                        proc.BeginOutputReadLine();
+                        proc.BeginErrorReadLine();
+                        proc.WaitForExit();
 
-                    proc.OutputDataReceived -= OutputDataReceived1;
-                    proc.ErrorDataReceived -= ErrorDataReceived1;
+                        proc.OutputDataReceived -= OutputDataReceived1;
+                        proc.ErrorDataReceived -= ErrorDataReceived1;
+                    }
                 }
                 else
                 {
