@@ -85,6 +85,7 @@ namespace MILELOR.Food.Srv.SrvBLL
                             var results = localResult.LstResult;
                             if (results != null && results.Count > 0)
                             {
+                                string operPw = null;
                                 foreach (var item in results)
                                 {
                                     res.bResult = true;
@@ -95,7 +96,7 @@ namespace MILELOR.Food.Srv.SrvBLL
                                     res.sGrantValue = item.sGrantValue;
                                     res.branch_addr = item.branch_addr;
                                     res.branch_name = item.branch_name;
-                                    res.oper_pw = item.oper_pw;
+                                    operPw = item.oper_pw;
                                     break;
                                 }
 
@@ -124,7 +125,7 @@ namespace MILELOR.Food.Srv.SrvBLL
                                 #endregion
 
                                 #region 验证密码
-                                if (uInfo.sUserPwd != res.oper_pw)
+                                if (uInfo.sUserPwd != operPw)
                                 {
                                     res.errMsg = "密码错误";
                                     res.bResult = false;
