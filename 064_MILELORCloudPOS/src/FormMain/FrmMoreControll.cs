@@ -254,11 +254,15 @@ namespace MILELOR.Cloud.POS.FormMain
                         FrmDealOff1 frmDealoff2 = new FrmDealOff1();
                         frmDealoff2.StartPosition = FormStartPosition.CenterScreen;
                         // A confirmed handover restarts the application. On any other result,
-                        // nothing further happens in this case.
+                        // the form is disposed and nothing further happens in this case.
                         if (frmDealoff2.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                         {
                             frmDealoff2.Dispose();
                             Application.Restart();
+                        }
+                        else
+                        {
+                            frmDealoff2.Dispose();
                         }
                         break;
                     case EnumChildrenFrm.打开钱箱:
@@ -362,6 +366,7 @@ namespace MILELOR.Cloud.POS.FormMain
                         frmVipQuery.StartPosition = FormStartPosition.CenterScreen;
                         frmVipQuery.GetVipNo += FrmVipQuery_GetVipNo;
                         frmVipQuery.ShowDialog();
+                        frmVipQuery.Dispose();
                         break;
                     case EnumChildrenFrm.会员储物柜服务:
                         if (string.IsNullOrWhiteSpace(SysPara.DealNo))
