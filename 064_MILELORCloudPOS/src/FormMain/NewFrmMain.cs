@@ -577,8 +577,10 @@ namespace MILELOR.Cloud.POS.FormMain
 
         private void lblUpdata_Click(object sender, EventArgs e)
         {
-            FrmUnUpData frm = new FrmUnUpData();
-            frm.ShowDialog();
+            using (FrmUnUpData frm = new FrmUnUpData())
+            {
+                frm.ShowDialog();
+            }
         }
         #region 打印
         private void lblPrint_Click(object sender, EventArgs e)
