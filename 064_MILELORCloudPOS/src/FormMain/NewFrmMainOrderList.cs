@@ -27,6 +27,7 @@ namespace MILELOR.Cloud.POS.FormMain
         private MILELOR.Cloud.POS.Pub.Controller.OrderController orderControl = new MILELOR.Cloud.POS.Pub.Controller.OrderController();
         public bool IsOne = true;
         private Timer timerShow = new Timer();
+        private ToolTip flowNoTip = new ToolTip();
         private FrmKeyboardCommon keyboard = null;
 
         public NewFrmMainOrderList(FormMainControll _formMainControll)
@@ -200,10 +201,14 @@ namespace MILELOR.Cloud.POS.FormMain
                                 ToolsDgv.JumpRowIndex(add, dgvListItem);
                             }
                         }
-                        // KeyValue 107 and 109 are the numeric keypad Add and Subtract keys. They
-                        // step the quantity of the current item by one whatever modifier is held.
-                        switch (e.KeyValue)
+                        // 107 and 109 are the numeric keypad Add and Subtract keys, 187 (with Shift)
+                        // and 189 the main keyboard's plus and minus. They step the quantity of the
+                        // current item by one. The key code is read without modifier bits, which
+                        // Mono's KeyValue keeps.
+                        switch ((int)e.KeyCode)
                         {
+                            case 187: if (e.Shift) ChangeQtyPrice(e); break;
+                            case 189: ChangeQtyPrice(e); break;
                             case 107: ChangeQtyPrice(e); break;
                             case 109: ChangeQtyPrice(e); break;
                         }
@@ -560,6 +565,7 @@ namespace MILELOR.Cloud.POS.FormMain
 
             // After 5000 ms t_Tick hides the payment summary and stops the timer.
             timerShow.Interval = 5000;
+            timerShow.Tick -= t_Tick;
             timerShow.Tick += t_Tick;
             timerShow.Start();
         }
@@ -740,7 +746,7 @@ namespace MILELOR.Cloud.POS.FormMain
 
         private void lblLastOrderNo_MouseEnter(object sender, EventArgs e)
         {
-            ToolTip p = new ToolTip();
+            ToolTip p = flowNoTip;
             p.ShowAlways = true;
             p.SetToolTip(lblFlowNo, "双击可复制单号！");
         }
@@ -972,9 +978,11 @@ namespace MILELOR.Cloud.POS.FormMain
                 // file always exists when the setup dialog opens.
                 if (!File.Exists("GridStyle.cfg"))
                     SaveGridStyle();
-                FrmMainColSetup frm = new FrmMainColSetup();
-                frm.StartPosition = FormStartPosition.CenterScreen;
-                frm.ShowDialog();
+                using (FrmMainColSetup frm = new FrmMainColSetup())
+                {
+                    frm.StartPosition = FormStartPosition.CenterScreen;
+                    frm.ShowDialog();
+                }
             }
             catch (Exception ex)
             {
@@ -1075,11 +1083,11 @@ namespace MILELOR.Cloud.POS.FormMain
 
         private void t_Tick(object sender, EventArgs e)
         {
-            // The timer is stopped only when it finds the panel still visible.
+            // The timer is stopped on its first tick, whether or not the panel is still visible.
+            timerShow.Stop();
             if (panlPayDisplay.Visible == true)
             {
                 panlPayDisplay.Visible = false;
-                timerShow.Stop();
             }
         }
     }
