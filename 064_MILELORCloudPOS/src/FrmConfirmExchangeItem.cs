@@ -211,6 +211,18 @@ namespace MILELOR.Cloud.POS
                     return;
                 }
 
+                if (objVipInfo == null || objVipInfo.vip_no != master.vip_no)
+                {
+                    SechParam vipParam = new SechParam();
+                    vipParam.querType = "vip_no";
+                    vipParam.querValue = master.vip_no;
+                    QueryVipInfo(vipParam);
+                    if (objVipInfo == null || objVipInfo.vip_no != master.vip_no)
+                    {
+                        return;
+                    }
+                }
+
                 FrmVipPwd frm = new FrmVipPwd(vipPwd);
 
                 if (!DialogResult.OK.Equals(frm.ShowDialog()))
@@ -244,7 +256,7 @@ namespace MILELOR.Cloud.POS
                         in_qty = Utils.ToIntEx(item.Cells["sub_qty"].Value),
                         item_id = Utils.ToIntEx(item.Cells["item_id"].Value),
                         item_name = Utils.ToStringEx(item.Cells["item_name"].Value, false),
-                        item_size = item.Cells["item_size"].Value.ToString(),
+                        item_size = Utils.ToStringEx(item.Cells["item_size"].Value, false),
                         item_subno = Utils.ToStringEx(item.Cells["item_subno"].Value, false),
                         max_pack = 0,
                         max_qty = 0,
@@ -268,6 +280,8 @@ namespace MILELOR.Cloud.POS
                 frmWait = new FrmWait("加载中，请稍等...");
                 Task task = new Task(new Action(() =>
                     {
+                      try
+                      {
                         string json = JsonHelp.ToString(param);
                         string requestJson = IOEDString.Request(json, SysPara.Key.Substring(0, 8));
                         string md5 = HashEncode.GetMD5(requestJson);
@@ -293,6 +307,15 @@ namespace MILELOR.Cloud.POS
                                 MessageBoxEx.Show(this, "礼品兑换失败，失败原因:" + reslut.errMsg);
                             }
                         }
+                      }
+                      catch (Exception ex)
+                      {
+                          MILELOR.Utility.Log.WriteLog(typeof(FrmSoreExchange), ex);
+                      }
+                      finally
+                      {
+                          CloseWait();
+                      }
                     }));
                 task.Start();
                 frmWait.ShowDialog();
@@ -309,6 +332,8 @@ namespace MILELOR.Cloud.POS
         /// <param name="param"></param>
         private void QueryVipInfo(SechParam sechparam)
         {
+            objVipInfo = null;
+            vipPwd = string.Empty;
             try
             {
                 if (SysPara.LostNet)
@@ -358,7 +383,7 @@ namespace MILELOR.Cloud.POS
                             }));
                         }
 
-                        vipPwd = objVipInfo.vip_pass;
+                        vipPwd = objVipInfo?.vip_pass ?? string.Empty;
                         #endregion
                     }
                     else
@@ -435,9 +460,10 @@ namespace MILELOR.Cloud.POS
                 if (result.bResult)
                 {
                     result = JsonHelp.ToObject<Result>(Utils.ToStringEx(result.oResult, false));
-                    pos_exchangemasterResult object1 = JsonHelp.ToObject<pos_exchangemasterResult>(Utils.ToStringEx(result.oResult, false));
+                    List<pos_exchangemasterResult> object1 = JsonHelp.ToObject<List<pos_exchangemasterResult>>(Utils.ToStringEx(result.oResult, false));
 
-                    vipMaster.Add(object1);
+                    if (object1 != null)
+                        vipMaster.AddRange(object1);
                     listmaster = vipMaster;
                     iResult = 1;
 
@@ -487,6 +513,8 @@ namespace MILELOR.Cloud.POS
                     master = listmaster.FirstOrDefault();
                 }
                 //显示第一条明细
+                this.Invoke(new ThreadStart(() =>
+                {
                 if (master != null && !string.IsNullOrEmpty(master.sheet_no))
                 {
                     ShowDgvData(master.sheet_no);
@@ -497,6 +525,7 @@ namespace MILELOR.Cloud.POS
                         dgvGoodsList.Rows.Clear();
                     txtQuery.Text = "";
                 }
+                }));
 
             }
             catch (Exception ex)
@@ -631,10 +660,7 @@ namespace MILELOR.Cloud.POS
                         endTime = end_time,
                     };
 
-                    QueryMasterList(param);
-
-
-
+                    frmWait = new FrmWait("加载中，请稍等...");
                     thread = new Thread(new ThreadStart(() =>
                     {
 
@@ -642,7 +668,6 @@ namespace MILELOR.Cloud.POS
                     }));
                     thread.IsBackground = true;
                     thread.Start();
-                    frmWait = new FrmWait("加载中，请稍等...");
                     frmWait.ShowDialog();
                 }
                 else
