@@ -94,10 +94,6 @@ namespace MILELOR.Cloud.POS
                         th.SetApartmentState(ApartmentState.STA);
                         th.Start();
                     }
-                    else
-                    {
-                        QueryQRStatus();
-                    }
                 }
                 else
                 {
@@ -212,25 +208,43 @@ namespace MILELOR.Cloud.POS
                         }
                         else if (qrStatus.status == 3)//3.已成功激活    
                         {
-                            // Polling stops before Login. Login then runs on the polling thread,
-                            // and its UI steps go through Invoke or ShowMsg.
+                            // Polling stops before Login. Login then runs on the UI thread
+                            // through Invoke.
                             isContinue = false;
-                            Login(qrStatus);
+                            if (this.InvokeRequired)
+                                this.Invoke(new ThreadStart(() => { Login(qrStatus); }));
+                            else
+                                Login(qrStatus);
                         }
                         else if (qrStatus.status == 6)//6.激活失败
                         {
                             isContinue = false;
-                            MessageBoxEx.Show("激活失败！");
-                            this.DialogResult = DialogResult.Cancel;
-                            this.Close();
+                            if (this.InvokeRequired)
+                            {
+                                this.Invoke(new ThreadStart(() =>
+                                {
+                                    MessageBoxEx.Show("激活失败！");
+                                    this.DialogResult = DialogResult.Cancel;
+                                    this.Close();
+                                }));
+                            }
+                            else
+                            {
+                                MessageBoxEx.Show("激活失败！");
+                                this.DialogResult = DialogResult.Cancel;
+                                this.Close();
+                            }
 
                         }
                         else if (qrStatus.status == 5)//5：二维码已失效
                         {
                             // For an expired code, InitData(true) fetches a new QR and sets
-                            // isContinue back to true. It then polls on this same thread.
+                            // isContinue back to true. The loop on this thread then keeps polling.
                             isContinue = false;
-                            InitData(true);
+                            if (this.InvokeRequired)
+                                this.Invoke(new ThreadStart(() => { InitData(true); }));
+                            else
+                                InitData(true);
                           
                         }
                     }
@@ -241,7 +255,8 @@ namespace MILELOR.Cloud.POS
             }
             catch (Exception ex)
             {
-             
+                Log.WriteLog(typeof(FrmLoginSQB), ex);
+                ShowMsg(ex.Message);
             }
             
       
@@ -579,7 +594,7 @@ namespace MILELOR.Cloud.POS
                                 MILELOR.Cloud.POS.Pub.FrmSelJH selFrm = new MILELOR.Cloud.POS.Pub.FrmSelJH();
                                 selFrm.TopMost = true;
                                 if (selFrm.ShowDialog() != DialogResult.OK)
-                                    isClose = selFrm.isClose;
+                                    isClose = true;
                             }));
                             
                         }
@@ -969,12 +984,16 @@ namespace MILELOR.Cloud.POS
             barcodeWriter.Options.Margin = 0;
             BitMatrix matrix = barcodeWriter.Encode(msg);
             System.Drawing.Bitmap bitmap = barcodeWriter.Write(matrix);
+            System.Drawing.Image oldImage = pnlQRCode.BackgroundImage;
             pnlQRCode.BackgroundImage = bitmap;
+            if (oldImage != null)
+                oldImage.Dispose();
             return bitmap;
         }
 
         private void pnlClose_Click(object sender, EventArgs e)
         {
+            isContinue = false;
             this.DialogResult = DialogResult.Cancel;
             this.Close();
         }
@@ -986,6 +1005,7 @@ namespace MILELOR.Cloud.POS
         {
             if (e.KeyCode == Keys.Escape)
             {
+                isContinue = false;
                 this.DialogResult = DialogResult.Cancel;
                 this.Close();
             }
