@@ -641,15 +641,18 @@ namespace MILELOR.Cloud.POS
                     }
                     else
                     {
-                        FrmItemEdit frm = new FrmItemEdit(OperType.ModifyPrice, item, param.unitType);
-                        frm.Location = new Point(pnlItemDetail.Location.X + pnlItemDetail.Width / 2,
-                            pnlItemDetail.Location.Y + pnlItemDetail.Height / 2 - frm.Height / 2);
-                        frm.StartPosition = FormStartPosition.Manual;
-                        if (frm.ShowDialog() != DialogResult.Yes)
+                        decimal fPrice;
+                        using (FrmItemEdit frm = new FrmItemEdit(OperType.ModifyPrice, item, param.unitType))
                         {
-                            return;
+                            frm.Location = new Point(pnlItemDetail.Location.X + pnlItemDetail.Width / 2,
+                                pnlItemDetail.Location.Y + pnlItemDetail.Height / 2 - frm.Height / 2);
+                            frm.StartPosition = FormStartPosition.Manual;
+                            if (frm.ShowDialog() != DialogResult.Yes)
+                            {
+                                return;
+                            }
+                            fPrice = frm.Result;
                         }
-                        decimal fPrice = frm.Result;
                         decimal lowPrc = 0;
                         if (param.unitType == "A")
                             lowPrc = item.lowsale_prc;
@@ -774,7 +777,7 @@ namespace MILELOR.Cloud.POS
                                 s.sale_prc = allSaleRet.Price.ToDecimal();
                                 s.round_amt = allSaleRet.roundAmt.ToStringAmtEx(2).ToDecimal();
                                 s.SpecSheet = allSaleRet.SaleSheet_no;
-                                s.SpecType = allSaleRet.SaleMsg;
+                                s.SpecType = allSaleRet.SaleType;
                                 s.is_integral = allSaleRet.Is_integral ? "1" : "0";
                                 s.itemInfo.is_integral = allSaleRet.Is_integral ? "1" : "0";
                             }
@@ -824,12 +827,11 @@ namespace MILELOR.Cloud.POS
                 StatisTotal(true);
                 ShowDisplay.ShowDisplayImg(item.item_id.ToStringEx());
                 // Restricted drugs are counted once for the scanned item on a drug sale. A pack
-                // item shown only as its main line also counts each restricted part, whatever the
-                // sell way.
+                // item shown only as its main line also counts each restricted part on such a sale.
                 string poisonFlag = GetPoisonFlag(item.poison_flag);
                 if (sellWay == SellWay.Drug && SysPara.Trade == PosTrade.Drug && poisonFlag != "0")
                     poisonQty++;
-                if (SysPara.Trade == PosTrade.Drug && item.IsTJDBOnlyShowMain)
+                if (sellWay == SellWay.Drug && SysPara.Trade == PosTrade.Drug && item.IsTJDBOnlyShowMain)
                 {
                     List<bi_item> listItem = bizPackDetail.GetPackDetailModels(item.item_id.ToIntEx());
                     if (listItem?.Count > 0)
