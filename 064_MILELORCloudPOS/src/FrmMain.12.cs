@@ -268,7 +268,7 @@ namespace MILELOR.Cloud.POS
                 if (sellWay == SellWay.sell && SysPara.Trade == PosTrade.Medical && poisonFlag != "0")
                     poisonQty++;
 
-                if (SysPara.Trade == PosTrade.Medical && item.IsTJDBOnlyShowMain)
+                if (sellWay == SellWay.sell && SysPara.Trade == PosTrade.Medical && item.IsTJDBOnlyShowMain)
                 {
                     var models = bizPackDetail.GetPackDetailModels(item.item_id.ToIntEx());
                     if (models?.Count > 0)
@@ -389,7 +389,7 @@ namespace MILELOR.Cloud.POS
                         {
                             uItem.SpecType = "";
                             uItem.sale_prc = uItem.itemInfo.sale_prc;
-                            uItem.sale_amt = tmpQty * uItem.sale_prc;
+                            uItem.sale_amt = uItem.item_qty * uItem.sale_prc;
                             return;
                         }
                     }
