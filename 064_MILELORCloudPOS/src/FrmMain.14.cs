@@ -255,8 +255,12 @@ namespace MILELOR.Cloud.POS
                             {
                                 // round_amt keeps the difference removed by POS rounding, so the
                                 // line amount plus round_amt still equals the two-decimal tier
-                                // total; it is set only when the rounded value differs.
+                                // total; it is cleared when the rounded value matches.
                                 dr.round_amt = tmp - dTmp;
+                            }
+                            else
+                            {
+                                dr.round_amt = 0;
                             }
                             tmp = dTmp;
                         }
@@ -417,7 +421,7 @@ namespace MILELOR.Cloud.POS
                             {
                                 dr.sale_prc = Utils.ToDecimal(retInfo.Price);
                                 dr.sale_amt = dr.sale_prc * qty;
-                                dr.SpecType = retInfo.SaleMsg;
+                                dr.SpecType = retInfo.SaleType;
                                 dr.SpecSheet = retInfo.SaleSheet_no;
                                 dr.is_integral = retInfo.Is_integral ? "1" : "0";
                             }
