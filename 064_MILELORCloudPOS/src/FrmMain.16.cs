@@ -738,7 +738,7 @@ namespace MILELOR.Cloud.POS
                                         item.Update();
 
                                     }
-                                    else if (item.sale_amt - newAmt < stmpAmt)
+                                    else if (item.sale_amt - newAmt <= stmpAmt)
                                     {
                                         if (item.sale_amt - newAmt >= 0)
                                         {
