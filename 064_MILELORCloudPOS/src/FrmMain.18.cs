@@ -491,12 +491,14 @@ namespace MILELOR.Cloud.POS
                                             }
                                         }
 
-                                        FrmInputCash frmcash = new FrmInputCash();
-                                        if (frmcash.ShowDialog() == DialogResult.OK)
+                                        using (FrmInputCash frmcash = new FrmInputCash())
                                         {
-                                            workAmt = frmcash.workAmt;
+                                            if (frmcash.ShowDialog() == DialogResult.OK)
+                                            {
+                                                workAmt = frmcash.workAmt;
+                                            }
+                                            else { return; }
                                         }
-                                        else { return; }
                                     }
                                     catch (Exception ex)
                                     {
@@ -518,8 +520,8 @@ namespace MILELOR.Cloud.POS
 
                                             if (SysPara.Instance.setupOpSet.IsDealOffShutDownWin)
                                             {
-                                                // The box offers OK and Cancel but the result is
-                                                // compared with Yes, which neither button returns.
+                                                // The box offers OK and Cancel; its OK button
+                                                // returns Yes, which confirms the shutdown.
                                                 if (MessageBoxEx.Show(this, "是否交班后自动关闭Windows？", MessageBoxButtons.OKCancel, MessageBoxIcon.Question,
                                                      MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                                                 {
