@@ -460,6 +460,7 @@ namespace MILELOR.Cloud.POS
                             }
                             item.sale_memo = sale_memo;
                         }
+                        listUserItem.Add(item); ReflashDataGridView();
                     }
                     else
                     {
@@ -634,6 +635,7 @@ namespace MILELOR.Cloud.POS
             var frmlock = new FrmLock();
             frmlock.FrmLockClose = frmLockBack;
             frmlock.ShowDialog();
+            frmlock.Dispose();
         }
         void frmLockBack()
         {
@@ -705,6 +707,7 @@ namespace MILELOR.Cloud.POS
                                 SaveFatchSheet(frm.sheet_no);
                             }
                         }
+                        frm.Dispose();
                     }
                     else
                     {
