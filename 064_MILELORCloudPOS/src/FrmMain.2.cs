@@ -155,16 +155,16 @@ namespace MILELOR.Cloud.POS
                             SelectItemUp("next");
                             break;
                         case "Tab":
-                            if (penItemCls.Focus())
+                            if (penItemCls.ContainsFocus)
                             {
                                 pnlItemDetail.Select();
                                 pnlItemDetail.Focus();
                             }
-                            if (pnlItemDetail.Focus())
+                            else if (pnlItemDetail.ContainsFocus)
                             {
                                 pnlSaleDetail.Focus();
                             }
-                            if (pnlSaleDetail.Focus())
+                            else
                             {
                                 penItemCls.Focus();
                             }
@@ -433,7 +433,7 @@ namespace MILELOR.Cloud.POS
                                                             CloseWait(frmwait);
                                                             return;
                                                         }
-                                                        if ((DateTime.Now - startTime).Seconds > 60)
+                                                        if ((DateTime.Now - startTime).TotalSeconds > 60)
                                                         {
                                                             try
                                                             {
@@ -632,9 +632,11 @@ namespace MILELOR.Cloud.POS
                     MessageBoxEx.Show(this, "查询会员失败,可能服务器查询失败！", "错误代码:" + r.errMsg, false);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is ThreadAbortException))
             {
-                throw ex;
+                Log.WriteLog(this.GetType(), ex);
+                CloseWait(frmwait);
+                MessageBoxEx.Show(this, ex.Message);
             }
         }
         /// <summary>
