@@ -540,8 +540,8 @@ namespace MILELOR.Cloud.POS
                         fetchToSaleCount++;
                     }));
 
-                    //第一次循环即删除挂单数据
-                    if (fetchToSaleCount == 2)
+                    //全部物品直接加入后即删除挂单数据
+                    if (fetchToSaleCount == fetchGoodsCount + 1)
                     {
                         if (isLocal)
                         {
