@@ -404,6 +404,8 @@ namespace MILELOR.Cloud.POS
                                                 if (ue.IsScanAmt || ue.isEighteen || ue.itemInfo.master_id > 0)
                                                 {
                                                     FlowLog.Log(FlowLogEnum.asdf35);
+                                                    MessageBoxEx.Show(this, "商品不允许折扣！");
+                                                    return;
                                                 }
                                                 //判断类别是否一致，数量是否为1
                                                 //参与计算折扣额
@@ -454,7 +456,12 @@ namespace MILELOR.Cloud.POS
                                                             return;
                                                         }
                                                     }
-                                                    catch { }
+                                                    catch (Exception ex)
+                                                    {
+                                                        MILELOR.Utility.Log.WriteLog(typeof(FrmMain), ex);
+                                                        MessageBoxEx.Show(this, "折扣码处理失败！");
+                                                        return;
+                                                    }
                                                 }
                                                 else if (ue.item_qty != 1)
                                                 {
@@ -471,8 +478,11 @@ namespace MILELOR.Cloud.POS
                                     }
                                 }
                             }
-                            catch
+                            catch (Exception ex)
                             {
+                                MILELOR.Utility.Log.WriteLog(typeof(FrmMain), ex);
+                                MessageBoxEx.Show(this, "折扣码处理失败！");
+                                return;
                             }
                         }
                     }
