@@ -74,6 +74,9 @@ namespace MILELOR.Cloud.POS
             // the line is already discounted, which the IsMoreDiscount rule checks.
             decimal p = uItemDemo.org_prc;
             decimal s = uItemDemo.sale_prc;
+            var oldSpecType = uItemDemo.SpecType;
+            var oldSpecialType = uItemDemo.SpecialType;
+            var oldEditPrice = uItemDemo.EditPrice;
             using (FrmDiscount frm = new FrmDiscount())
             {
                 isListen = false;
@@ -285,9 +288,12 @@ namespace MILELOR.Cloud.POS
                 //判断最低售价
                 if (price < lowprice && lowprice > 0)
                 {
-                    // Unlike the cost check, this rejection does not reset SpecType, so a type 31
-                    // set above stays on the line.
+                    // This rejection puts SpecType, SpecialType and EditPrice back to their values
+                    // from before the discount was entered.
                     MessageBoxEx.Show(this, "不能低于最低售价");
+                    uItemDemo.SpecType = oldSpecType;
+                    uItemDemo.SpecialType = oldSpecialType;
+                    uItemDemo.EditPrice = oldEditPrice;
                     return;
                 }
                 //记录日志
