@@ -121,19 +121,18 @@ namespace MILELOR.Cloud.POS
                         picIsPrint_Click(sender, e);
                         break;
                     case Keys.Tab:
-                        // Focus() returns whether focus was taken, so each test also moves focus;
-                        // the three checks run in sequence and can cycle through all panels in one
-                        // press.
-                        if (this.penItemCls.Focus())
+                        // Each test checks where focus currently is and moves it one panel on; the
+                        // checks are exclusive, so one press moves focus once.
+                        if (this.penItemCls.ContainsFocus)
                         {
                             pnlItemDetail.Select();
                             pnlItemDetail.Focus();
                         }
-                        if (pnlItemDetail.Focus())
+                        else if (pnlItemDetail.ContainsFocus)
                         {
                             pnlSaleDetail.Focus();
                         }
-                        if (pnlSaleDetail.Focus())
+                        else
                         {
                             this.penItemCls.Focus();
                         }
