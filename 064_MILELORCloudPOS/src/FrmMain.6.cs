@@ -139,7 +139,7 @@ namespace MILELOR.Cloud.POS
                 // tap completely.
                 if (SysPara.Instance.setupOpSet.IsClickItemChooseUnit && vNum != "" && vscanBarCode == "" && sellWay == SellWay.X) //表示扫的是货号，并且点击非包装商品,如果没有扫描条码
                 {
-                    FrmChooseUnit frm = new FrmChooseUnit(uItem.itemInfo, uItem.unit_type);
+                    using (FrmChooseUnit frm = new FrmChooseUnit(uItem.itemInfo, uItem.unit_type))
                     if (frm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
                         uItem.unit_type = frm.unit_type;
@@ -359,7 +359,8 @@ namespace MILELOR.Cloud.POS
                             {
                                 if (MessageBoxEx.Show(this, string.Format("当前商品库存数量为{0},是否继续销售？", qty), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                                 {
-                                    var editItem = new FrmItemEdit(OperType.计重, qty);
+                                    using (var editItem = new FrmItemEdit(OperType.计重, qty))
+                                    {
                                     editItem.TopMost = true;
                                     editItem.StartPosition = FormStartPosition.CenterScreen;
                                     if (editItem.ShowDialog() == DialogResult.Yes)
@@ -387,6 +388,7 @@ namespace MILELOR.Cloud.POS
                                         {
                                             MessageBoxEx.Show(this, "输入有误，无法销售");
                                         }
+                                    }
                                     }
                                 }
                             }
