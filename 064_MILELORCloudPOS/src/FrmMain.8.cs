@@ -466,9 +466,11 @@ namespace MILELOR.Cloud.POS
                         frm.StartPosition = FormStartPosition.Manual;
                         if (frm.ShowDialog() != DialogResult.Yes)
                         {
+                            frm.Dispose();
                             return;
                         }
                         decimal p = frm.Result;
+                        frm.Dispose();
                         decimal deal_low = 0;
                         if (param.unitType == "A")
                         {
@@ -515,6 +517,7 @@ namespace MILELOR.Cloud.POS
                         DialogResult DR = frmScale.ShowDialog();
                         if (DR != DialogResult.OK)
                         {
+                            frmScale.Dispose();
                             return;
                         }
                         //大华电子称ACS-A 需要判断 是否具备连续称重
@@ -547,6 +550,7 @@ namespace MILELOR.Cloud.POS
                             }
                             else //这些值为 1的时候 称多次 可能不符合业务逻辑   
                             {
+                                frmScale.Dispose();
                                 return;
                             }
 
@@ -586,6 +590,7 @@ namespace MILELOR.Cloud.POS
                             dr.sale_prc = frmScale.dprice;
                             BizLog.AddLog(new pos_log { oper_type = Utils.ToStringEx((int)LogType.电子秤改价), item_id = item.item_id, sheet_no = sheetNo, oper_txt = "改价为：" + frmScale.dprice + " ，原价：" + salePriceRet.Price });
                         }
+                        frmScale.Dispose();
                         #endregion
                         #endregion
                     }
@@ -735,9 +740,11 @@ namespace MILELOR.Cloud.POS
                     frm.StartPosition = FormStartPosition.Manual;
                     if (frm.ShowDialog() != DialogResult.Yes)
                     {
+                        frm.Dispose();
                         return;
                     }
                     decimal p = frm.Result;
+                    frm.Dispose();
                     decimal deal_low = 0;
                     if (param.unitType == "A") deal_low = item.lowsale_prc;
                     else if (param.unitType == "B") deal_low = item.lowsale_prc * item.unit_factor;
@@ -886,7 +893,7 @@ namespace MILELOR.Cloud.POS
                                 pane_temp.sale_prc = Utils.ToDecimal(priceRet.Price);
                                 pane_temp.round_amt = Utils.ToDecimal(Utils.ToStringAmtEx(priceRet.roundAmt, 2));
                                 pane_temp.SpecSheet = priceRet.SaleSheet_no;
-                                pane_temp.SpecType = priceRet.SaleMsg;
+                                pane_temp.SpecType = priceRet.SaleType;
                                 pane_temp.is_integral = priceRet.Is_integral ? "1" : "0";
                                 pane_temp.itemInfo.is_integral = priceRet.Is_integral ? "1" : "0";
                             }
@@ -953,7 +960,7 @@ namespace MILELOR.Cloud.POS
                 if (sellWay == SellWay.CashierSales && SysPara.Trade == PosTrade.Pharmacy && strPoisonFlag != "0")
                     poisonQty++;
 
-                if (SysPara.Trade == PosTrade.Pharmacy && item.IsTJDBOnlyShowMain)
+                if (sellWay == SellWay.CashierSales && SysPara.Trade == PosTrade.Pharmacy && item.IsTJDBOnlyShowMain)
                 {
                     List<bi_item> packDetailList = bizPackDetail.GetPackDetailModels(Utils.ToIntEx(item.item_id));
                     if (packDetailList?.Count > 0)
