@@ -193,7 +193,7 @@ namespace MILELOR.Cloud.POS.Pay.WPay
                     result = InitPay(param);
                     if (!result.bResult)
                     {
-                        result.msg = "初始化失败！";
+                        result.msg = "初始化失败！" + result.msg;
                         return result;
                     }
                 }
@@ -277,7 +277,7 @@ namespace MILELOR.Cloud.POS.Pay.WPay
                     result = InitPay(param);
                     if (!result.bResult)
                     {
-                        result.msg = "初始化失败！";
+                        result.msg = "初始化失败！" + result.msg;
                         return result;
                     }
                 }
