@@ -141,9 +141,9 @@ namespace MILELOR.Cloud.POS.Pay.TxPay
                 result.bResult = false;
                 Log.WriteLog(typeof(BwTxPay), ex);
             }
-            // This runs on success and on failure alike, and logs the configuration that was
-            // passed in.
-            PayLog.Error("腾讯云支付-初始化参数(Initialization):", content);
+            // This runs on success and on failure alike. Only the outcome is logged, since the
+            // configuration passed in can include the private key.
+            PayLog.Error("腾讯云支付-初始化参数(Initialization):", result.bResult.ToString() + " " + result.msg);
             return result;
         }
 
@@ -273,8 +273,6 @@ namespace MILELOR.Cloud.POS.Pay.TxPay
                 StringBuilder order = new StringBuilder(1024);
                 int length = 1024;
                 str = cloud_pay_query_order(content, order, length);
-                // On a -2 retry, this value is replaced by whatever the recursive call returns.
-                // The outer retNum therefore reflects the last attempt.
                 result.retNum = str;
                 string msg = string.Empty;
                 if (str != 0)
@@ -296,11 +294,10 @@ namespace MILELOR.Cloud.POS.Pay.TxPay
                 }
                 else if (str == -2)
                 {
-                    // -2 means the result is still pending. The method waits 3 seconds and calls
-                    // itself again, and keeps doing so while the SDK returns -2. Each round adds a
-                    // stack frame and another 3 seconds before the caller gets an answer.
+                    // -2 means the result is still pending. The method waits 3 seconds and returns
+                    // the pending state (retNum stays -2), so the caller can query again or cancel.
                     System.Threading.Thread.Sleep(3000);
-                    result = CloudPayQueryOrder(content);
+                    result.msg = "支付结果未知，请继续查单或撤单. " + msg;
                 }
                 else if (str == -3)
                 {
@@ -335,8 +332,6 @@ namespace MILELOR.Cloud.POS.Pay.TxPay
                 result.bResult = false;
                 Log.WriteLog(typeof(BwTxPay), ex);
             }
-            // str holds this call's code. After a retry, the nested calls have already written
-            // their own log lines, so one query can produce several entries.
             PayLog.Error("腾讯云支付-查询支付参数(CloudPayQueryOrder):", content + result.msg + "返回结果:"+str.ToString());
 
             return result;
@@ -425,11 +420,10 @@ namespace MILELOR.Cloud.POS.Pay.TxPay
                 }
                 else if (str == -2)
                 {
-                    // A pending refund query is retried every 3 seconds for as long as the SDK
-                    // keeps returning -2. This has the same stack and wait cost as
-                    // CloudPayQueryOrder.
+                    // A pending refund query waits 3 seconds, as CloudPayQueryOrder does, and is
+                    // returned so the caller can query again.
                     System.Threading.Thread.Sleep(3000);
-                    result = CloudPayQueryRefund(content);
+                    result.msg = "查询结果未知，请继续查询. " + eva;
                 }
                 else if (str == -3)
                 {
