@@ -170,10 +170,10 @@ namespace MILELOR.Cloud.POS.Pay.TxPay
 	                )
              );
             #endregion
-                string sData = json.ToString();    
+                string sData = json.ToString().Replace("?", "\\u003f");    
                 byte[] bytes = Encoding.UTF8.GetBytes(sData);
-                // The UTF-8 bytes are reinterpreted as GB2312 and "?" becomes a double quote. Any
-                // question mark in item names or other text is altered too.
+                // The UTF-8 bytes are reinterpreted as GB2312 and "?" becomes a double quote. A
+                // question mark in item names or other text was escaped above, so it stays one.
                 string sData1 = Encoding.GetEncoding("gb2312").GetString(bytes);
                 sData1 = sData1.Replace("?", "\"");
                 // 80 KB buffer for the pay response. Capacity and length must match.
