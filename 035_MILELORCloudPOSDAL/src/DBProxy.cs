@@ -13,31 +13,28 @@ namespace MILELOR.Cloud.POS.DAL
         {
             get
             {
-                // The null check is done outside the lock and is not repeated inside it. Two
-                // threads that arrive together can each create an instance, and the last one
-                // assigned wins.
-                if (up == null)
+                lock (lockup)
                 {
-                    lock (lockup)
+                    if (up == null)
                     {
                         up = new DbHelperSQLite(DbOperate.Edit);
                     }
+                    return up;
                 }
-                return up;
             }
         }
         public static DbHelperSQLite Down
         {
             get
             {
-                if (down == null)
+                lock (lockdown)
                 {
-                    lock (lockdown)
+                    if (down == null)
                     {
                         down = new DbHelperSQLite(DbOperate.Query);
                     }
+                    return down;
                 }
-                return down;
             }
         }
 
@@ -50,15 +47,21 @@ namespace MILELOR.Cloud.POS.DAL
         {
             // Both helpers are set back to null after closing, so the next access to Up or Down
             // builds a new one.
-            if (down != null)
+            lock (lockdown)
             {
-                down.Close();
-                down = null;
+                if (down != null)
+                {
+                    down.Close();
+                    down = null;
+                }
             }
-            if (up != null)
+            lock (lockup)
             {
-                up.Close();
-                up = null;
+                if (up != null)
+                {
+                    up.Close();
+                    up = null;
+                }
             }
             //清除数据库连接池
             System.Data.SQLite.SQLiteConnection.ClearAllPools();
