@@ -18,20 +18,16 @@ namespace MILELOR.Cloud.POS.Transfer.DAL
         {
             get
             {
-                // Once the helper exists, reads skip the lock.
-                if (up == null)
+                lock (lockup)
                 {
-                    lock (lockup)
+                    // Checked inside the lock, because another thread may have created the
+                    // helper, or CloseDbAll cleared it, while this one waited.
+                    if (up == null)
                     {
-                        // Check again inside the lock, because another thread may have created the
-                        // helper while this one waited.
-                        if (up == null)
-                        {
-                            up = new DbHelperSQLite(DbOperate.Up);
-                        }
+                        up = new DbHelperSQLite(DbOperate.Up);
                     }
+                    return up;
                 }
-                return up;
             }
         }
 
@@ -42,35 +38,38 @@ namespace MILELOR.Cloud.POS.Transfer.DAL
         {
             get
             {
-                if (down == null)
+                lock (lockdown)
                 {
-                    lock (lockdown)
+                    if (down == null)
                     {
-                        if (down == null)
-                        {
-                            down = new DbHelperSQLite(DbOperate.Down);
-                        }
+                        down = new DbHelperSQLite(DbOperate.Down);
                     }
+                    return down;
                 }
-                return down;
             }
         }
 
         public static void CloseDbAll()
         {
-            if (down != null)
+            lock (lockdown)
             {
-                down.Close();
-                down.Dispose();
-                // Setting the field to null means the next read of Down builds a new helper
-                // instead of returning a disposed one.
-                down = null;
+                if (down != null)
+                {
+                    down.Close();
+                    down.Dispose();
+                    // Setting the field to null means the next read of Down builds a new helper
+                    // instead of returning a disposed one.
+                    down = null;
+                }
             }
-            if (up != null)
+            lock (lockup)
             {
-                up.Close();
-                up.Dispose();
-                up = null;
+                if (up != null)
+                {
+                    up.Close();
+                    up.Dispose();
+                    up = null;
+                }
             }
             // Clear the pools only after both helpers are disposed, so that pooled SQLite
             // connections do not keep the database files open after this call.
