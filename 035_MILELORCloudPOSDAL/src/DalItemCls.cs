@@ -188,15 +188,15 @@ namespace MILELOR.Cloud.POS.DAL
                 strSql.Append("select count(*) clsnum FROM bi_item");
                 strSql.Append(" where softid=@softid and cls_no=@parentNo");
                 if (Model.SysPara.Instance.setupOpSet.NotShowCls) strSql.Append(" and cls_no<>'00'");
-                // This subquery has no branch condition, so any cls_no listed in sys_branchdata
-                // for any branch passes.
-                if (isBranch) strSql.Append(" and  cls_no IN(select data_no from sys_branchdata)");
+                if (isBranch) strSql.Append(" and  cls_no IN(select data_no from sys_branchdata where branch_no=@branch_no and branch_no<>'0000')");
                 parameters = new SQLiteParameter[]{
                         new SQLiteParameter("@softid",DbType.String,20),
-                         new SQLiteParameter("@parentNo",DbType.String,20)
+                         new SQLiteParameter("@parentNo",DbType.String,20),
+                         new SQLiteParameter("@branch_no",DbType.String,20)
                     };
                 parameters[0].Value = param.sortid;
                 parameters[1].Value = param.parentNo;
+                parameters[2].Value = SysPara.BranchNo.Substring(0, 4);
 
                 object objCount = db.GetSingle(strSql.ToString(), parameters);
                 if (objCount != null)
