@@ -138,6 +138,7 @@ namespace MILELOR.Cloud.POS.DAL
                 catch (Exception ex)
                 {
                     Log.WriteLog(typeof(DalNZSour), ex);
+                    nZSources = null;
                 }
             }
             
