@@ -92,11 +92,12 @@ namespace MILELOR.Cloud.POS.DAL
                     ret.SaleType = specSaleType + prc_zk;
                     ret.Price = withOutPrice;
 
-                    if (unit_type == "B")
+                    if (unit_type == "B" && prc_zk == "0")
                     {
-                        // A unit_type of "B" means the row priced the big pack. The price is
-                        // divided back to one small unit, e.g. 12 over a factor of 6 gives 2. A
-                        // factor of 0 or 1 leaves the price as it is.
+                        // A unit_type of "B" with a fixed price means the row priced the big pack.
+                        // The price is divided back to one small unit, e.g. 12 over a factor of 6
+                        // gives 2. A factor of 0 or 1 leaves the price as it is. A rate already
+                        // priced one small unit above.
                         int factor = Getfactor(Utils.ToStringEx(item.item_id));
                         if (factor > 1)
                         {
@@ -435,12 +436,11 @@ namespace MILELOR.Cloud.POS.DAL
 
                                 // When no member price above zero was found, small units fall back
                                 // to sale_prc. Big packs fall back in order to big_saleprc, then
-                                // vip_prc × unit_factor, then sale_prc × unit_factor, and this
-                                // chain runs only when big_vipprc is 0 or less.
+                                // vip_prc × unit_factor, then sale_prc × unit_factor.
                                 if (ret.Price <= 0)
                                 {
                                     decimal price = 0;
-                                    if (item.big_vipprc <= 0)
+                                    if (unitType != "A")
                                     {
                                         price = item.big_saleprc;
                                         if (price <= 0)
@@ -754,7 +754,7 @@ namespace MILELOR.Cloud.POS.DAL
                                 if (ret.Price <= 0)
                                 {
                                     decimal price = 0;
-                                    if (item.big_vipprc <= 0)
+                                    if (unitType != "A")
                                     {
                                         price = item.big_saleprc;
                                         if (price <= 0)
@@ -1066,7 +1066,7 @@ namespace MILELOR.Cloud.POS.DAL
                                 if (ret.Price <= 0)
                                 {
                                     decimal price = 0;
-                                    if (item.big_vipprc <= 0)
+                                    if (unitType != "A")
                                     {
                                         price = item.big_saleprc;
                                         if (price <= 0)
