@@ -73,5 +73,24 @@ namespace BackEnd.Tests.ToolsDAL
             Assert.Equal(found, ret.bResult);
             Assert.Equal((decimal?)expected, ret.Price);
         }
+
+        /// <summary>
+        /// A pack row with a discount rate (prc_zk other than 0) already prices one unit at the
+        /// rate; only a fixed pack price is divided by the pack factor.
+        /// </summary>
+        [Fact]
+        public void GetSaleDetail_PackRowWithARatePricesOneUnitAtTheRate()
+        {
+            Exec(DbOperate.Down,
+                "create table pos_salespec_detail(softid int, sheet_no varchar(20), item_id int, prc_zk varchar(1), prc_zkrate decimal(16,4), unit_type varchar(1))",
+                "create table bi_item(softid int, item_id int, unit_factor decimal(16,4))",
+                "insert into pos_salespec_detail values(1,'PS1',8,'1',0.8,'B')",
+                "insert into bi_item values(1,8,6)");
+
+            SalePriceRet ret = new DalSalePrice().GetSaleDetail(1, "PS1", new bi_item { item_id = 8, sale_prc = 2.5m }, SalePrice.Special);
+
+            Assert.True(ret.bResult);
+            Assert.Equal(2.0m, ret.Price);
+        }
     }
 }
