@@ -121,11 +121,8 @@ namespace MILELOR.Food.POS.Device
         [DllImport("hcrf32.dll")]
         public static extern short rf_settime(IntPtr icdev, byte[] time);
 
-        /// <summary>
-        /// This binds the native rf_ctl_mode entry point under another name, so calling it runs
-        /// rf_ctl_mode with the string marshalled as ANSI.
-        /// </summary>
-        [DllImport("hcrf32.dll", EntryPoint = "rf_ctl_mode", CharSet = CharSet.Ansi, SetLastError = true)]
+        //rf_settimehex
+        [DllImport("hcrf32.dll", EntryPoint = "rf_settimehex", CharSet = CharSet.Ansi, SetLastError = true)]
         public static extern short rf_settimehex(IntPtr icdev, string time);
 
         //rf_CtlBackLight
