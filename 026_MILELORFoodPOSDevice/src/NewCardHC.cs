@@ -71,7 +71,7 @@ namespace MILELOR.Food.POS.Device
         public static extern short rf_disp_mode(IntPtr icdev, byte mode);
         [DllImport("Newhcrf32.dll")]
         public static extern short rf_settime(IntPtr icdev, byte[] time);
-        [DllImport("Newhcrf32.dll", EntryPoint = "rf_ctl_mode", SetLastError = true, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi)]
+        [DllImport("Newhcrf32.dll", EntryPoint = "rf_settimehex", SetLastError = true, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi)]
         public static extern short rf_settimehex(IntPtr icdev, String time);
         [DllImport("Newhcrf32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Auto)]
         public static extern short rf_CtlBackLight(IntPtr icdev, byte cOpenFlag);
