@@ -259,9 +259,9 @@ namespace MILELOR.Food.POS.Device
                             {
                                 result.bResult = true;
                                 result.errMsg = "连接成功";
-                                string keyPwd = CardCheckPwd;
-                                // The card password is turned from hex text into key bytes. For
-                                // example, "FFFFFFFFFFFF" becomes six 0xFF bytes.
+                                string keyPwd = (CardCheckPwd + "FFFFFFFFFFFF").Substring(0, 12);
+                                // The card password is padded with F to 12 hex characters, as the
+                                // other RF paths do, and turned into 6 key bytes.
                                 byte[] keyHexPwd = StringOp.strToToHexByte(keyPwd);
                                 int mode = 0;
                                 // The same key is loaded into mode-0 key slots for sectors 0
@@ -477,10 +477,9 @@ namespace MILELOR.Food.POS.Device
                             return result;
                         }
 
-                        // The text is decoded as UTF-8, but WriteData encodes it with
-                        // Encoding.Default, so non-ASCII text only comes back intact when both
-                        // encodings agree. Unused bytes come back as NUL characters.
-                        result.oResult = Encoding.UTF8.GetString(readdata);
+                        // The text is decoded with Encoding.Default, as WriteData encodes it.
+                        // Unused bytes come back as NUL characters.
+                        result.oResult = Encoding.Default.GetString(readdata);
                         result.errMsg = "读取数据正确";
                         result.bResult = true;
                         rf_beep(icdev, 25);
@@ -573,6 +572,7 @@ namespace MILELOR.Food.POS.Device
 
                         if (st != 0)
                         {
+                            rsct_4442(icdev, ref r);
                             result.errMsg = string.Format("初始密码错误！还可以写{0}次!", r);
                             return result;
                         }
