@@ -554,9 +554,8 @@ namespace MILELOR.Food.POS.Device
 
                     names = item.Item_name;
                     itemSubNo = item.Item_SubNo;
-                    // Keeps the last five characters of Item_SubNo. A SubNo shorter than five
-                    // throws, which aborts the whole upload into the catch.
-                    itemCode = itemSubNo.Substring(itemSubNo.Length - 5, 5);
+                    // Keeps the last five characters of Item_SubNo. A shorter SubNo is used whole.
+                    itemCode = itemSubNo.Length > 5 ? itemSubNo.Substring(itemSubNo.Length - 5, 5) : itemSubNo;
                     itemPrice = ((int)(Utils.ToDecimalRound(item.Item_Price, 2) * balpriceRatio).Value).ToStringEx();
                     itemTypecode = item.TypeCode;
                     itemLableType = item.Lable_type;
@@ -674,9 +673,9 @@ namespace MILELOR.Food.POS.Device
 
                     names = item.Item_name;
                     itemSubNo = item.Item_SubNo;
-                    // This has the same five-character rule as TraData: a SubNo shorter than five
-                    // throws and fails the whole export.
-                    itemCode = itemSubNo.Substring(itemSubNo.Length - 5, 5);
+                    // This has the same five-character rule as TraData: a shorter SubNo is used
+                    // whole.
+                    itemCode = itemSubNo.Length > 5 ? itemSubNo.Substring(itemSubNo.Length - 5, 5) : itemSubNo;
                     itemPrice = ((int)(Utils.ToDecimalRound(item.Item_Price, 2) * balpriceRatio).Value).ToStringEx();
                     itemTypecode = item.TypeCode;
                     itemLableType = item.Lable_type;
