@@ -49,7 +49,7 @@ namespace MILELOR.Cloud.POS.Device
             bool status = false;
             try
             {
-                StringBuilder revStr = new StringBuilder();
+                StringBuilder revStr = new StringBuilder(1024);
                 ret = read_standard(revStr);
                 // -2 and -1 are the only named failures; any other code besides 0xF0 falls through
                 // to the generic failure text.
