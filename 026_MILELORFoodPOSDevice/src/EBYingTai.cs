@@ -59,9 +59,7 @@ namespace MILELOR.Food.POS.Device
             bool b = false;
             try
             {
-                StringBuilder buf = new StringBuilder();
-                // The buffer is created without a set capacity, so the driver writes into the
-                // default capacity.
+                StringBuilder buf = new StringBuilder(1024);
                 sRet = EBYingTai.read_standard(buf);//读取电子秤的值
 
                 switch (sRet)
