@@ -113,5 +113,16 @@ namespace BackEnd.Tests.CloudDevice
                 "2,ABCDEFGHIJ,76543,76543,1,500,9,22,1,1,0,0,5,0,0,0,0,0,0",
             }, File.ReadAllLines(file, Encoding.Default));
         }
+
+        [Fact]
+        public void Digi_WritesAShortCodeWhole()
+        {
+            string file = Path.Combine(dir, "digi.csv");
+            List<EbObj> items = Items();
+            items[0].Item_SubNo = "123";
+            Assert.True(new EBDingJian().ExportData(file, items).bResult);
+
+            Assert.StartsWith("1,苹果,123,123,3,1235,", File.ReadAllLines(file, Encoding.Default)[0]);
+        }
     }
 }
