@@ -483,18 +483,23 @@ namespace MILELOR.Food.POS.Device
 
                 if (model >= 0)
                 {
-                    long sendModel = PBusTransferPLUCluster(PLUCluster);
-                    if (sendModel >= 0)
+                    try
                     {
-                        sendModel = PBusTransferHotkey(Hotkeytable, 0);
+                        long sendModel = PBusTransferPLUCluster(PLUCluster);
                         if (sendModel >= 0)
                         {
-                            result.bResult = true;
-                            result.errMsg = "发送成功";
-                            // The disconnect runs only when both transfers succeed. On any failure
-                            // the connection is left open.
-                            long disModel = PBusDisConnectEx(ip);
+                            sendModel = PBusTransferHotkey(Hotkeytable, 0);
+                            if (sendModel >= 0)
+                            {
+                                result.bResult = true;
+                                result.errMsg = "发送成功";
+                            }
                         }
+                    }
+                    finally
+                    {
+                        // Disconnect runs whenever the connect succeeded, whatever the transfers return.
+                        long disModel = PBusDisConnectEx(ip);
                     }
                 }
             }
