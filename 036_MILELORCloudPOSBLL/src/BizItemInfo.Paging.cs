@@ -161,15 +161,15 @@ namespace MILELOR.Cloud.POS.BLL
         /// <summary>
         /// The one item a search found: a price above 0 becomes its EditPrice and a quantity above 0
         /// its item_qty (a 13-digit amount label, codeType "amt", gives the amount over the item's
-        /// price); on an 18-digit scale label (isEighteen) qty_eighteen is the quantity and
-        /// saleAmtQty the unit price, which the sale line takes as the item's price.
+        /// price, 0 for an item priced 0); on an 18-digit scale label (isEighteen) qty_eighteen is
+        /// the quantity and saleAmtQty the unit price, which the sale line takes as the item's price.
         /// </summary>
         private static void SetFound(bi_item item, decimal price, decimal? saleAmtQty, string codeType, bool isEighteen, decimal? qty_eighteen)
         {
             if (price > 0) item.EditPrice = price;
             if (isEighteen && saleAmtQty.GetValueOrDefault() > 0) item.sale_prc = saleAmtQty.GetValueOrDefault();
             decimal qty = (isEighteen ? qty_eighteen : saleAmtQty).GetValueOrDefault();
-            if (qty > 0) item.item_qty = codeType == "amt" && !isEighteen ? qty / item.sale_prc : qty;
+            if (qty > 0) item.item_qty = codeType == "amt" && !isEighteen ? (item.sale_prc == 0 ? 0 : qty / item.sale_prc) : qty;
             item.isEighteen = isEighteen;
         }
 
