@@ -28,7 +28,8 @@ namespace BackEnd.Tests.CloudService
                 "create table bi_itembar(softid int, item_id int, item_barcode varchar(20))",
                 "create table bi_pic(softid int, item_id int, pic_sort int, pic_path varchar(100))",
                 "insert into bi_item values(1,1,'12345','apple','111','','PG','0101',0,'01','1','01',10)",
-                "insert into bi_item values(1,2,'54321','egg','222','','JD','0101',0,'01','1','02',10)");
+                "insert into bi_item values(1,2,'54321','egg','222','','JD','0101',0,'01','1','02',10)",
+                "insert into bi_item values(1,3,'67890','melon','333','','XG','0101',0,'01','1','01',0)");
         }
 
         /// <summary>
@@ -53,6 +54,20 @@ namespace BackEnd.Tests.CloudService
             Assert.Equal(decimal.Parse(num), item.NNum);
             Assert.Equal(price, item.NPrice);
             Assert.Equal("G", item.pub_flag3);
+        }
+
+        /// <summary>
+        /// An amount code for an item priced 0 still gives the item, at quantity 0.
+        /// </summary>
+        [Fact]
+        public void AmountCodeOfZeroPricedItemGivesTheItem()
+        {
+            cache["elebarCodeType"] = "02";
+            cache["elescalageAmt"] = "2";
+
+            bi_item item = Assert.Single(new ItemService().Select_Item_Info(new ItemQueryParam { Contition = "2267890015004" }));
+            Assert.Equal(15m, item.NAmt);
+            Assert.Equal(0m, item.NNum);
         }
 
         /// <summary>
