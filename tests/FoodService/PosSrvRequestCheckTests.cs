@@ -1,5 +1,6 @@
 using MILELOR.Food.Model;
 using MILELOR.Food.POSSrv;
+using BackEnd.Tests.FoodPOS;
 using MILELOR.Utility;
 using Xunit;
 
@@ -41,6 +42,33 @@ namespace BackEnd.Tests.FoodService
             else
             {
                 Assert.Equal(expected, result);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The app login (action login) against an operator on the Food POS server's database: the
+    /// password is checked, and the answer does not carry the stored password.
+    /// </summary>
+    [Collection("Food POS server")]
+    public class PosSrvLoginTests
+    {
+        [Fact]
+        public void Login_ChecksThePasswordAndDoesNotSendTheStoredOne()
+        {
+            string stored = HashEncode.GetMD5("63pw");
+            ScreenSteps.Sql("insert ignore into bi_branch(softid,branch_no,branch_name,branch_status) values(@p0,@p1,@p2,'01')", 1, "0001", "总店");
+            ScreenSteps.Sql("insert into sys_role(softid,role_id,role_name,pos_grant,pos_grant_val) values(@p0,@p1,@p2,'','')", 1, 631, "点菜");
+            ScreenSteps.Sql("insert into sys_oper(softid,oper_id,oper_name,role_id,oper_pw,oper_status,branch_no) values(@p0,@p1,@p2,@p3,@p4,'01',@p5)",
+                1, "6301", "点菜员", 631, stored, "0001");
+
+            foreach (string pw in new[] { "wrong", stored })
+            {
+                string json = IOEDString.Request(JsonHelp.ToString(new LoginUserParam { iSoftid = 1, sUserId = "6301", sUserPwd = pw, sBranch_no = "0001" }), "<JSON_DECRYPT_KEY>");
+                string result = new PosSrv().IOSAndroidRequest(json, HashEncode.GetMD5(json), null, "login");
+
+                Assert.Equal(pw == stored, JsonHelp.ToObject<LoginUserResult>(result).bResult);
+                Assert.DoesNotContain(stored, result);
             }
         }
     }
