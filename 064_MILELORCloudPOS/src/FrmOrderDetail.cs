@@ -71,6 +71,7 @@ namespace MILELOR.Cloud.POS
             //记录明细表委托
             refreshDetailHandle = new RefreshDetailHandle(standard.RefreshDetail);
 
+            this.dtBeginDate.Value = DateTime.Now.AddDays(-1);
             LoadOrderStatus();  //加载订单状态
 
             //事件绑定
@@ -78,7 +79,6 @@ namespace MILELOR.Cloud.POS
 
             this.btnPageQuery.indexPage = 1;
             this.btnPageQuery.pageSize = 1;
-            this.dtBeginDate.Value = DateTime.Now.AddDays(-1);
         }
 
         /// <summary>
@@ -193,9 +193,12 @@ namespace MILELOR.Cloud.POS
             // An empty or missing list clears both grids and resets the pager to page 1 of 1.
             if (result.appMasterLst == null || (result.appMasterLst != null && !result.appMasterLst.Any()))
             {
-                this.dgvMasterlist.Rows.Clear();
-                this.dgvGoodsList.Rows.Clear();
-                this.btnPageQuery.pageSize = this.btnPageQuery.indexPage = 1;
+                this.dgvMasterlist.Invoke(new System.Threading.ThreadStart(delegate()
+                {
+                    this.dgvMasterlist.Rows.Clear();
+                    this.dgvGoodsList.Rows.Clear();
+                    this.btnPageQuery.pageSize = this.btnPageQuery.indexPage = 1;
+                }));
             }
             else
             {
@@ -440,15 +443,14 @@ namespace MILELOR.Cloud.POS
                         wshop_t_order master = this.masters[this.dgvMasterlist.CurrentCell.RowIndex];
                         if (this.standard.SetOrderStatus(master.order_no, "1", StatusMold.IsPos, ""))
                         {
-                            // These two checks are independent. ET with a non-PY payment refreshes
-                            // the list and then still reaches the ship prompt below; only ET with
-                            // PY skips it. Any refresh re-runs the row click, which overwrites
-                            // status, express and payment from the new current row.
+                            // Only one of the branches below runs: ET refreshes the list, any other
+                            // express asks whether to ship. Any refresh re-runs the row click, which
+                            // overwrites status, express and payment from the new current row.
                             if (express == "ET" && payment != "PY")
                             {
                                 this.btnPageQuery_Query(1);
                             }
-                            if (express == "ET" && payment == "PY")
+                            else if (express == "ET" && payment == "PY")
                             {
                                 this.btnPageQuery_Query(1);
                             }
