@@ -547,7 +547,7 @@ namespace MILELOR.Cloud.POS
                 }
                 //根据找零规则控制找零
                 if (((paid + tmpPayable - payable) >= refundMoeny && sellWay == MILELOR.Cloud.POS.Model.SellWay.销售 && (!payWay.Equals("101"))) ||
-                    (((tmpPayable - paid - payable) <= -refundMoeny) && sellWay == MILELOR.Cloud.POS.Model.SellWay.退货)&&(!payWay.Equals("101")))
+                    (((tmpPayable + paid - payable) <= -refundMoeny) && sellWay == MILELOR.Cloud.POS.Model.SellWay.退货)&&(!payWay.Equals("101")))
                 {
                     // Rule "0" blocks change at or above the limit. Rule "1" allows it silently.
                     // Rule "2" warns. Any other value returns the default.
