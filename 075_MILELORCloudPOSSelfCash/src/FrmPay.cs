@@ -962,7 +962,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                     if ((paid + tmpPayable - payable >= 100
                         && sellWay == SellWay.Sale &&
                         !payWay.Equals("101")) ||
-                        ((tmpPayable - paid - payable) <= -100 && sellWay == SellWay.ReturnSale && !payWay.Equals("101")))
+                        ((tmpPayable + paid - payable) <= -100 && sellWay == SellWay.ReturnSale && !payWay.Equals("101")))
                     {
                         if (refundMoeny == "0")
                         {
