@@ -890,7 +890,7 @@ namespace MILELOR.Cloud.POS.Pub
                         CloseWait(frmwait);
                         break;
                     }
-                    if ((DateTime.Now - dtNow).Seconds > 5000)
+                    if ((DateTime.Now - dtNow).TotalMilliseconds > 5000)
                     {
                         try
                         {
