@@ -898,10 +898,7 @@ namespace MILELOR.Food.POS
                                  this.CloseWait(frmwait);
                                  break;
                              }
-                             // TimeSpan.Seconds is only the 0-59 seconds part, so this test
-                             // against 5000 never passes and the loop leaves only once finish is
-                             // set.
-                             if ((DateTime.Now - dtm).Seconds > 5000)
+                             if ((DateTime.Now - dtm).TotalMilliseconds > 5000)
                              {
                                  try
                                  {
