@@ -1789,7 +1789,7 @@ namespace MILELOR.Food.POS
                                 break;
                             }
 
-                            if ((DateTime.Now - dt).Seconds > 5000)
+                            if ((DateTime.Now - dt).TotalMilliseconds > 5000)
                             {
                                 try
                                 {
