@@ -110,9 +110,7 @@ namespace MILELOR.Cloud.POS
                             oper_date = System.DateTime.Now,
                             oper_txt = ShowName + "退款：交易单号" + vpParam.orderNo + ",退款金额：" + Math.Abs(daiShou),
                         });
-                        // The online branch takes the amount from the displayed due label, while
-                        // the offline branch uses daiShou.
-                        tmpPayable = UtilityHandler.ToDecimal(lblDais.Text);
+                        tmpPayable = daiShou;
                         payId = ShowName + "部分退货";
                         // Pay() reads payWay, tmpPayable and payId, so they must be set before the
                         // call. Resetting afterwards makes the next entry default to "100".
