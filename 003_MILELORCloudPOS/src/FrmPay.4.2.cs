@@ -442,7 +442,7 @@ namespace MILELOR.Cloud.POS
                                     });
                                     #endregion
                                     //保存支付信息
-                                    tmpPayable = UtilityHandler.ToDecimal(lblDais.Text);
+                                    tmpPayable = daiShou;
                                     // payId carries a text marker rather than a gateway id while
                                     // Pay() records the refund line.
                                     payId = title + "部分退货";
