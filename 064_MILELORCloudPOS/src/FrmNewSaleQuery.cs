@@ -149,6 +149,7 @@ namespace MILELOR.Cloud.POS
             if (cbkIsOnlineQuery.Checked && string.IsNullOrWhiteSpace(key))
             {
                 MessageBoxEx.Show(this, "在线查询单号不能为空！", "", false);
+                return;
             }
             // The start and end dates cover whole days, from 00:00:00 to 23:59:59.
             string startTime = dtStartTime.Value.ToString("yyyy-MM-dd") + " 00:00:00";
@@ -164,9 +165,9 @@ namespace MILELOR.Cloud.POS
             // Only sale ("11") and return ("31") sheets are listed.
             param.otherWhere = " (sheet_type='11' or sheet_type='31')";
             if (!string.IsNullOrEmpty(startTime))
-                param.otherWhere += " and oper_date>='" + startTime + " 00:00:00'";
+                param.otherWhere += " and oper_date>='" + startTime + "'";
             if (!string.IsNullOrEmpty(endTime))
-                param.otherWhere += " and oper_date<='" + endTime + " 23:59:59'";
+                param.otherWhere += " and oper_date<='" + endTime + "'";
             //是否只显示自己开的单
             if (MILELOR.Cloud.POS.Model.SysPara.NotDealChangYYY) param.otherWhere += " and oper_id='" + SysPara.operId + "' ";
             // The key is passed so the matching sheet is selected after loading.
@@ -398,31 +399,34 @@ namespace MILELOR.Cloud.POS
                     else
                         master = listmaster.FirstOrDefault();
                 }
-                if (this.master != null && !string.IsNullOrEmpty(master.sheet_no))
+                dgvSaleMaster.Invoke(new ThreadStart(() =>
                 {
-                    if (!string.IsNullOrEmpty(this.master.pos_memo) && this.master.pos_memo != "")
+                    if (this.master != null && !string.IsNullOrEmpty(master.sheet_no))
                     {
-                        // The whole-sheet memo is cut to 18 characters for the label.
-                        if (this.master.pos_memo.Length < 18)
-                            lblPosMemo.Text = "整单备注：" + this.master.pos_memo ;
+                        if (!string.IsNullOrEmpty(this.master.pos_memo) && this.master.pos_memo != "")
+                        {
+                            // The whole-sheet memo is cut to 18 characters for the label.
+                            if (this.master.pos_memo.Length < 18)
+                                lblPosMemo.Text = "整单备注：" + this.master.pos_memo ;
+                            else
+                                lblPosMemo.Text = "整单备注：" + this.master.pos_memo.Substring(0, 18);
+                        }
                         else
-                            lblPosMemo.Text = "整单备注：" + this.master.pos_memo.Substring(0, 18);
+                        {
+                            lblPosMemo.Text = "";
+                        }
+                        ShowDgvData(this.master.sheet_no);
                     }
                     else
                     {
-                        lblPosMemo.Text = "";
+                        if (dgvGoodsList.Rows != null || dgvGoodsList.Rows.Count > 0)
+                            dgvGoodsList.Rows.Clear();
+                        if (dgvPaylist.Rows != null || dgvPaylist.Rows.Count > 0)
+                            dgvPaylist.Rows.Clear();
+                        // When no sheet is selected, the search box is cleared.
+                        this.txtQuery.Text = "";
                     }
-                    ShowDgvData(this.master.sheet_no);
-                }
-                else
-                {
-                    if (dgvGoodsList.Rows != null || dgvGoodsList.Rows.Count > 0)
-                        dgvGoodsList.Rows.Clear();
-                    if (dgvPaylist.Rows != null || dgvPaylist.Rows.Count > 0)
-                        dgvPaylist.Rows.Clear();
-                    // When no sheet is selected, the search box is cleared.
-                    this.txtQuery.Text = "";
-                }
+                }));
             }
             catch (Exception e)
             {
@@ -503,6 +507,7 @@ namespace MILELOR.Cloud.POS
                     {
                         // Here list stays null and the goods grid stays empty.
                         result.errMsg = "网络连接失败！";
+                        MessageBoxEx.Show(this, result.errMsg, "", false);
                     }
                 }
                 else
@@ -607,6 +612,7 @@ namespace MILELOR.Cloud.POS
                 else
                 {
                     result.errMsg = "网络连接失败！";
+                    MessageBoxEx.Show(this, result.errMsg, "", false);
                 }
             }
             else
@@ -904,8 +910,9 @@ namespace MILELOR.Cloud.POS
                     // A TD print count below 1 is written back to the settings as 1.
                     if (SysPara.Instance.setupPrintSet.TDPrintNum <= 0) SysPara.Instance.setupPrintSet.TDPrintNum = 1;
 
+                    bool isSaleOK = isPrintOK;
                     for (int i = 0; i < SysPara.Instance.setupPrintSet.TDPrintNum; i++)
-                        isPrintOK = bpd.TDPrintData(this.master, this.listdetail, this.listpospay, vipInfo, ref returnPayContent);
+                        isPrintOK = bpd.TDPrintData(this.master, this.listdetail, this.listpospay, vipInfo, ref returnPayContent) && (!isNormal || isSaleOK);
                 }
 
                 // With neither printer enabled, isPrintOK stays false and the failure message is
@@ -1027,9 +1034,9 @@ namespace MILELOR.Cloud.POS
                     param.pageSize = btnPageQuery.pageSize;
                     param.otherWhere = "(sheet_type='11' or sheet_type='31')";
                     if (!string.IsNullOrEmpty(startTime))
-                        param.otherWhere += " and oper_date>='" + startTime + " 00:00:00'";
+                        param.otherWhere += " and oper_date>='" + startTime + "'";
                     if (!string.IsNullOrEmpty(endTime))
-                        param.otherWhere += " and oper_date<='" + endTime + " 23:59:59'";
+                        param.otherWhere += " and oper_date<='" + endTime + "'";
                     // The query runs on a background thread while the modal wait dialog blocks the
                     // UI. QueryMasterList closes the dialog in its finally.
                     thread = new Thread(new ThreadStart(() =>
@@ -1040,8 +1047,8 @@ namespace MILELOR.Cloud.POS
                     }));
                     // 设置线程为后台模式
                     thread.IsBackground = true;
-                    thread.Start();
                     frmWait = new FrmWait("加载中，请稍等...");
+                    frmWait.Shown += (s, ev) => thread.Start();
                     frmWait.ShowDialog();
                 }
                 else
