@@ -182,6 +182,7 @@ namespace MILELOR.Cloud.POS
                 proc.Start();
                 // Blocks only this background task, not the UI thread.
                 proc.WaitForExit();
+                proc.Dispose();
             }
             catch (Exception ex)
             {
