@@ -200,6 +200,7 @@ namespace MILELOR.Cloud.POS.Helper
                 p.StartInfo.Arguments = param;
                 p.Start();
                 p.WaitForExit();
+                p.Dispose();
             }
             catch (Exception ex)
             {
