@@ -325,10 +325,13 @@ namespace MILELOR.Cloud.POS
                 frm.AddItemMain += AddItemBuy;
                 var result = frm.ShowDialog();
                 if (result != DialogResult.OK)
+                {
+                    AfterAddFetchSaleItem();
                     return;
+                }
             }
             // The held order is deleted only after the shortage dialog returns OK. On cancel it is
-            // kept.
+            // kept; the items already accepted are counted either way.
             bizSale.Del(fetchSaleNo);
             AfterAddFetchSaleItem();
         }
