@@ -876,8 +876,9 @@ namespace MILELOR.Cloud.POS
                     DeleteFile(path, Model.SysPara.Instance.setupOpSet.DelLogFileDay);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Utility.Log.WriteLog(typeof(FrmCommon), ex);
             }
 
         }
@@ -891,12 +892,14 @@ namespace MILELOR.Cloud.POS
         private void DeleteFile(string fileDirectory, int saveDay)
         {
             DateTime now = DateTime.Now;
+            if (!Directory.Exists(fileDirectory))
+                return;
             DirectoryInfo dicInfo = new DirectoryInfo(fileDirectory);
             DirectoryInfo[] dics = dicInfo.GetDirectories();
             if (dics != null && dics.Length > 0)
             {
                 FileAttributes fa = File.GetAttributes(fileDirectory);
-                if (fa == FileAttributes.Directory)
+                if ((fa & FileAttributes.Directory) == FileAttributes.Directory)
                 {
                     foreach (DirectoryInfo dic in dics)
                     {
