@@ -900,7 +900,7 @@ namespace MILELOR.Cloud.POS
 
                                 prUserItem.round_amt = Utils.ToDecimal(Utils.ToStringAmtEx(priceRet1.roundAmt, 2));
                                 prUserItem.SpecSheet = priceRet1.SaleSheet_no; //促销sheetno
-                                prUserItem.SpecType = priceRet1.SaleMsg; //促销类型
+                                prUserItem.SpecType = priceRet1.SaleType; //促销类型
                                 prUserItem.is_integral = priceRet1.Is_integral ? "1" : "0"; //促销积分为0
                                 prUserItem.itemInfo.is_integral = priceRet1.Is_integral ? "1" : "0"; //促销积分为0
                             }
