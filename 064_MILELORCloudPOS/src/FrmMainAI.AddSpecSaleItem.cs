@@ -764,7 +764,7 @@ namespace MILELOR.Cloud.POS
                                     citem.sale_prc = mprice.Price.ToDecimal();
                                     citem.round_amt = Utils.ToDecimal(Utils.ToStringAmtEx(mprice.roundAmt, 2));
                                     citem.SpecSheet = mprice.SaleSheet_no;
-                                    citem.SpecType = mprice.SaleMsg;
+                                    citem.SpecType = mprice.SaleType;
                                     citem.is_integral = mprice.Is_integral ? "1" : "0";
                                     citem.itemInfo.is_integral = mprice.Is_integral ? "1" : "0";
                                 }
