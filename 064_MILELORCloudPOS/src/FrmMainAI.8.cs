@@ -804,7 +804,7 @@ namespace MILELOR.Cloud.POS
                                 userItem.sale_prc = salePriceRet.Price.ToDecimal();
                                 userItem.round_amt = salePriceRet.roundAmt.ToStringAmtEx(2).ToDecimal();
                                 userItem.SpecSheet = salePriceRet.SaleSheet_no;
-                                userItem.SpecType = salePriceRet.SaleMsg;
+                                userItem.SpecType = salePriceRet.SaleType;
                                 userItem.is_integral = salePriceRet.Is_integral ? "1" : "0"; //积分标识
                                 userItem.itemInfo.is_integral = salePriceRet.Is_integral ? "1" : "0"; //积分标识
                             }
