@@ -778,7 +778,7 @@ namespace MILELOR.Cloud.POS
                                 u.sale_prc = Utils.ToDecimal(moreprice.Price);
                                 u.round_amt = Utils.ToDecimal(Utils.ToStringAmtEx(moreprice.roundAmt));
                                 u.SpecSheet = moreprice.SaleSheet_no;
-                                u.SpecType = moreprice.SaleMsg;
+                                u.SpecType = moreprice.SaleType;
                                 u.is_integral = moreprice.Is_integral ? "1" : "0";
                                 u.itemInfo.is_integral = moreprice.Is_integral ? "1" : "0";
                             }
