@@ -860,7 +860,7 @@ namespace MILELOR.Cloud.POS
                                 ucpItem.sale_prc = sPrice.Price.ToDecimal();
                                 ucpItem.round_amt = sPrice.roundAmt.ToStringAmtEx().ToDecimal();
                                 ucpItem.SpecSheet = sPrice.SaleSheet_no;
-                                ucpItem.SpecType = sPrice.SaleMsg;
+                                ucpItem.SpecType = sPrice.SaleType;
                                 ucpItem.is_integral = sPrice.Is_integral == true ? "1" : "0";
                                 ucpItem.itemInfo.is_integral = sPrice.Is_integral == true ? "1" : "0";
                             }
