@@ -276,7 +276,7 @@ namespace MILELOR.Cloud.POS
                             {
                                 dr.sale_prc = Utils.ToDecimal(priceId.Price);
                                 dr.sale_amt = dr.sale_prc * qty;
-                                dr.SpecType = priceId.SaleMsg;
+                                dr.SpecType = priceId.SaleType;
                                 dr.SpecSheet = priceId.SaleSheet_no;
                                 dr.is_integral = priceId.Is_integral ? "1" : "0";
                             }
