@@ -735,7 +735,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                                 itemtemp.sale_prc = Utils.ToDecimal(moreSelePrice.Price);
                                 itemtemp.round_amt = Utils.ToDecimal(Utils.ToStringAmtEx(moreSelePrice.roundAmt, 2));
                                 itemtemp.SpecSheet = moreSelePrice.SaleSheet_no;
-                                itemtemp.SpecType = moreSelePrice.SaleMsg;
+                                itemtemp.SpecType = moreSelePrice.SaleType;
                                 itemtemp.is_integral = moreSelePrice.Is_integral ? "1" : "0";
                                 itemtemp.itemInfo.is_integral = moreSelePrice.Is_integral ? "1" : "0";
                             }
