@@ -689,7 +689,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                                 userItem.round_amt = morePrice.roundAmt.ToStringAmtEx(2).ToDecimal();//抹零金额
 
                                 userItem.SpecSheet = morePrice.SaleSheet_no;
-                                userItem.SpecType = morePrice.SaleMsg;
+                                userItem.SpecType = morePrice.SaleType;
                                 userItem.is_integral = morePrice.Is_integral ? "1" : "0";
 
                                 userItem.itemInfo.is_integral = morePrice.Is_integral ? "1" : "0";
