@@ -528,7 +528,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                             {
                                 item.sale_prc = Utils.ToDecimal(priceRet.Price);
                                 item.sale_amt = item.sale_prc * qty;
-                                item.SpecType = priceRet.SaleMsg;
+                                item.SpecType = priceRet.SaleType;
                                 item.SpecSheet = priceRet.SaleSheet_no;
                                 item.is_integral = priceRet.Is_integral ? "1" : "0";
                             }
