@@ -537,7 +537,7 @@ namespace MILELOR.Cloud.POS
             ctrlTemp.sale_prc = moreNumPrc;
             ctrlTemp.round_amt = morePriceRet.roundAmt;
             ctrlTemp.SpecSheet = morePriceRet.SaleSheet_no;
-            ctrlTemp.SpecType = morePriceRet.SaleMsg;
+            ctrlTemp.SpecType = morePriceRet.SaleType;
             ctrlTemp.is_integral = morePriceRet.Is_integral ? "1" : "0";
             ctrlTemp.itemInfo.is_integral = morePriceRet.Is_integral ? "1" : "0";
         }
