@@ -567,7 +567,7 @@ namespace MILELOR.Cloud.POS.JS
                                     it.sale_prc = Utils.ToDecimal(spr1.Price);
                                     it.round_amt = spr1.roundAmt;
                                     it.SpecSheet = spr1.SaleSheet_no;
-                                    it.SpecType = spr1.SaleMsg;
+                                    it.SpecType = spr1.SaleType;
                                     it.is_integral = spr1.Is_integral;
                                     it.itemInfo.is_integral = spr1.Is_integral ? "1" : "0";
                                 }
