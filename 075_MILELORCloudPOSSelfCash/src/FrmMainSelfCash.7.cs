@@ -814,7 +814,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                                 dr.Cells["sale_price"].Value = BizCommon.FormatPrice(itemAmt);
                                 dr.Cells["sale_amt"].Value = (itemAmt * item_qty).ToString("0.00");
                                 dr.Cells["discount_info"].Value = BizCommon.GetSpectype(salePriceRet.SaleType);
-                                dr.Cells["SpecType"].Value = salePriceRet.SaleMsg;
+                                dr.Cells["SpecType"].Value = salePriceRet.SaleType;
                                 dr.Cells["SpecSheet"].Value = salePriceRet.SaleSheet_no;
                                 item.is_integral = salePriceRet.Is_integral ? "1" : "0";
                             }
