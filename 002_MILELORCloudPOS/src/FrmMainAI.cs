@@ -895,14 +895,14 @@ namespace MILELOR.Cloud.POS
                             {
                                 #region 按会员价销售
                                 // The amount is recomputed from the tier price times the line's
-                                // own quantity and rounded to 2 places. SpecType takes the SaleMsg
-                                // description rather than a code.
+                                // own quantity and rounded to 2 places. SpecType takes the sale type
+                                // code.
                                 item2.sale_amt = (salePrice.Price.ToDecimal() * item2.item_qty).ToStringAmtEx(2).ToDecimal();
                                 item2.sale_prc = salePrice.Price.ToDecimal();
 
                                 item2.round_amt = (salePrice.roundAmt.ToStringAmtEx(2)).ToDecimal();
                                 item2.SpecSheet = salePrice.SaleSheet_no;
-                                item2.SpecType = salePrice.SaleMsg;//销售方式描述
+                                item2.SpecType = salePrice.SaleType;
                                 item2.is_integral = salePrice.Is_integral ? "1" : "0";
                                 item2.itemInfo.is_integral = salePrice.Is_integral ? "1" : "0";
                                 #endregion
