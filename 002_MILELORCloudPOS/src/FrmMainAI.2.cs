@@ -977,7 +977,7 @@ namespace MILELOR.Cloud.POS
                                 userItem.sale_prc = ret.Price.ToDecimal();
                                 userItem.round_amt = ret.roundAmt.ToStringAmtEx(2).ToDecimal();
                                 userItem.SpecSheet = ret.SaleSheet_no;
-                                userItem.SpecType = ret.SaleMsg;
+                                userItem.SpecType = ret.SaleType;
                                 userItem.is_integral = ret.Is_integral ? "1" : "0";
                                 userItem.itemInfo.is_integral = ret.Is_integral ? "1" : "0";
                             }
