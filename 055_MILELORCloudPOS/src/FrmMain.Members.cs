@@ -2103,7 +2103,7 @@ UserItem uItem = GetCheckedSaleItem();
                                     integralRate = _item.integral_rate;
                                 Log.WriteLog(typeof(FrmMain), "积分率为小数," + integralRate.ToString());
                             }
-                            integralvalue = UtilityHandler.ToDecimalRound(uitem.sale_amt / integralRate, 2).Value;
+                            integralvalue = integralRate <= 0 ? 0 : UtilityHandler.ToDecimalRound(uitem.sale_amt / integralRate, 2).Value;
                             integralvalue = Math.Abs(integralRate <= 0 ? 0 : integralvalue);
                             string strLog = string.Format("商品名称：{2},商品货号：{0}，积分：{1}", uitem.itemInfo.item_subno, integralvalue, uitem.itemInfo.item_name);
                             loglist.Add(new pos_log() { oper_type = Utils.ToStringEx((int)Pub.OperType.积分编辑, false), item_id = uitem.itemInfo.item_id, sheet_no = sheetNo, oper_txt = strLog });
@@ -4144,7 +4144,7 @@ UserItem uItem = GetCheckedSaleItem();
                             {
                                 dr.sale_prc = Utils.ToDecimal(retInfo.Price);
                                 dr.sale_amt = dr.sale_prc * qty;
-                                dr.SpecType = retInfo.SaleMsg;
+                                dr.SpecType = retInfo.SaleType;
                                 dr.SpecSheet = retInfo.SaleSheet_no;
                                 dr.is_integral = retInfo.Is_integral ? "1" : "0";
                             }
