@@ -1563,18 +1563,17 @@ UserItem uItem = GetCheckedSaleItem();
                             var itemprice = BizPrice.GetInPrice(item.itemInfo.item_id);
                             // A unit type other than "A" or "B" keeps a cost of zero, so the
                             // below-cost check can never trigger for that line.
-                            if (item.itemInfo.unit_type == "A")
+                            if (item.unit_type == "A")
                             {
                                 itemInprice = BizCommon.GetInPriceOfBranch("A", item.itemInfo.item_id, itemprice.in_prc);
                             }
-                            else if (item.itemInfo.unit_type == "B")
+                            else if (item.unit_type == "B")
                             {
                                 itemInprice = BizCommon.GetInPriceOfBranch("B", item.itemInfo.item_id, itemprice.big_inprc);
                             }
 
-                            // The first line whose cost blocks or questions the price stops the
-                            // loop. Later lines are not checked, and only that one message is
-                            // shown.
+                            // The first line whose cost blocks the price stops the loop. A
+                            // question is only recorded, and later lines are still checked.
                             if (result < itemInprice)
                             {
                                 // The lessinPrice setting decides what happens below cost. Empty
@@ -1596,7 +1595,6 @@ UserItem uItem = GetCheckedSaleItem();
                                     // line.
                                     msgInfos = "低于进价销售,是否继续?";
                                     passReady = false;
-                                    break;
                                 }
                             }
 
@@ -1683,7 +1681,8 @@ UserItem uItem = GetCheckedSaleItem();
                             // nothing to copy.
                             if (!string.IsNullOrWhiteSpace(Pub.AuthOper.AuthOperId))
                             {
-                                temp.power_id = Pub.AuthOper.AuthOperId;
+                                if (temp != null)
+                                    temp.power_id = Pub.AuthOper.AuthOperId;
                                 Pub.AuthOper.AuthOperId = string.Empty;
                             }
 
@@ -1768,7 +1767,7 @@ UserItem uItem = GetCheckedSaleItem();
                         itemInprice = BizCommon.GetInPriceOfBranch("B", chgItem.item_id, itemprice.big_inprc);
                     }
                     // The cost here comes from the line's own unit type. The multi-line path reads
-                    // the unit type from itemInfo instead.
+                    // the unit type from the line as well.
                     if (result < itemInprice)
                     {
                         string sSysValue = BizSystem.GetValue(SysIds.lessinPrice);
@@ -1833,7 +1832,8 @@ UserItem uItem = GetCheckedSaleItem();
                 }
                 if (!string.IsNullOrWhiteSpace(Pub.AuthOper.AuthOperId))
                 {
-                    temp.power_id = Pub.AuthOper.AuthOperId;
+                    if (temp != null)
+                        temp.power_id = Pub.AuthOper.AuthOperId;
                     Pub.AuthOper.AuthOperId = string.Empty;
                 }
 
