@@ -94,7 +94,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                         {
                             uItem.SpecType = "";
                             uItem.sale_prc = uItem.itemInfo.sale_prc;
-                            uItem.sale_amt = tmpQty * uItem.sale_prc;
+                            uItem.sale_amt = uItem.item_qty * uItem.sale_prc;
                             return;
                         }
                     }
