@@ -100,6 +100,37 @@ namespace BackEnd.Tests.CloudPOS
         }
 
         /// <summary>
+        /// On the order list (style 3) the main keyboard's minus key steps the line's quantity down, as the keypad's
+        /// does: keypad plus makes it 2, the minus key 1 again.
+        /// </summary>
+        [Fact]
+        public void Style3_MainKeyboardMinus_StepsTheQuantityDown()
+        {
+            string config = Prepare(3);
+            try
+            {
+                Run(() => new NewFrmMain(), main =>
+                {
+                    Form list = null;
+                    return new Delegate[]
+                    {
+                        Wait(() => main.Visible && (list = Find<NewFrmMainOrderList>(main)) != null && list.Visible),
+                        Do(() => Type(Field<TextBox>(list, "txtUser"), Barcode)),
+                        Wait(() => ShoppingCatController.GetItemControlsCount == 1),
+                        Do(() => KeyDown(list, Keys.Add)),
+                        Wait(() => ShoppingCatController.GetOrderItem().Num == 2),
+                        Do(() => KeyDown(list, Keys.OemMinus)),
+                        Wait(() => ShoppingCatController.GetOrderItem().Num == 1)
+                    };
+                });
+            }
+            finally
+            {
+                Restore(config);
+            }
+        }
+
+        /// <summary>
         /// With no shift open (as after 交班 and the restart), the first item scanned opens 当班
         /// (FrmDealNow) before it goes in the cart, as style 0 does; the sale is saved in the shift
         /// opened there.
