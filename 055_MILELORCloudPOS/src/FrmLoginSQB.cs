@@ -70,8 +70,8 @@ namespace MILELOR.Cloud.POS
                     qrId = qr[1];
                     GeneratorQR(qr[0]);
                     // The first call comes from Load, so it starts a background STA thread and the
-                    // form stays responsive. A refresh after expiry already runs on that thread,
-                    // so it polls inline instead of starting a second poller.
+                    // form stays responsive. A refresh after expiry comes from that thread's loop,
+                    // which goes on polling, so no second poller starts.
                     if (!isExpire)
                     {
                         Thread thread = new Thread(() =>
@@ -81,10 +81,6 @@ namespace MILELOR.Cloud.POS
                         thread.IsBackground = true;
                         thread.SetApartmentState(ApartmentState.STA);
                         thread.Start();
-                    }
-                    else
-                    {
-                        QueryQRStatus();
                     }
                 }
                 else
@@ -182,24 +178,30 @@ namespace MILELOR.Cloud.POS
                         }
                         else if (qrstatus.status == 3)
                         {
-                            // Here Login runs on the polling thread, not the UI thread. That is
-                            // why ShowMsg and the shift dialog check InvokeRequired.
+                            // Polling stops before Login. Login then runs on the UI thread
+                            // through Invoke.
                             isContinue = false;
-                            Login(qrstatus);
+                            if (this.InvokeRequired)
+                                this.Invoke(new ThreadStart(() => { Login(qrstatus); }));
+                            else
+                                Login(qrstatus);
                         }
                         else if (qrstatus.status == 6)
                         {
                             isContinue = false;
-                            MessageBoxEx.Show("激活失败！", "");
-                            DialogResult = DialogResult.Cancel;
-                            Close();
+                            this.Invoke(new ThreadStart(() =>
+                            {
+                                MessageBoxEx.Show("激活失败！", "");
+                                DialogResult = DialogResult.Cancel;
+                                Close();
+                            }));
                         }
                         else if (qrstatus.status == 5)
                         {
                             isContinue = false;
-                            // This nests a new polling loop on the same thread. When it returns,
-                            // isContinue is already false, so this loop ends too.
-                            InitData(true);
+                            // InitData(true) fetches a new QR on the UI thread and sets isContinue
+                            // back to true; this loop then keeps polling.
+                            this.Invoke(new ThreadStart(() => { InitData(true); }));
                         }
                     }
                     Thread.Sleep(500);
@@ -208,6 +210,7 @@ namespace MILELOR.Cloud.POS
             catch (Exception ex)
             {
                 Log.Error(ex);
+                ShowMsg(ex.Message);
             }
         }
 
@@ -569,6 +572,7 @@ namespace MILELOR.Cloud.POS
             // focus. It closes with Cancel, the same as pnlClose.
             if (e.KeyCode == Keys.Escape)
             {
+                isContinue = false;
                 DialogResult = DialogResult.Cancel;
                 Close();
             }
@@ -754,12 +758,16 @@ namespace MILELOR.Cloud.POS
             ZXing.Common.BitMatrix bitMatrix = barcodeWriter.Encode(msg);
 
             Bitmap qrImage = barcodeWriter.Write(bitMatrix);
+            Image oldImage = this.pnlQRCode.BackgroundImage;
             this.pnlQRCode.BackgroundImage = qrImage;
+            if (oldImage != null)
+                oldImage.Dispose();
             return qrImage;
         }
 
         private void pnlClose_Click(object sender, EventArgs e)
         {
+            isContinue = false;
             DialogResult = DialogResult.Cancel;
             Close();
         }
