@@ -874,9 +874,11 @@ namespace MILELOR.Cloud.POS
                     MessageBoxEx.Show(this, "查询会员失败,可能服务器查询失败！", "错误代码:" + rs.errMsg);
                 }
             }
-            catch (Exception excepiton)
+            catch (Exception excepiton) when (!(excepiton is ThreadAbortException))
             {
-                throw excepiton;
+                MILELOR.Utility.Log.WriteLog(this.GetType(), excepiton);
+                CloseWait(frmwait);
+                MessageBoxEx.Show(this, excepiton.Message);
             }
         }
 
