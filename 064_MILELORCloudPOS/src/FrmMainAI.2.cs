@@ -812,9 +812,11 @@ namespace MILELOR.Cloud.POS
                     MessageBoxEx.Show(this, "查询会员失败,可能服务器查询失败！", "错误代码:" + result.errMsg);
                 }
             }
-            catch (Exception e)
+            catch (Exception e) when (!(e is ThreadAbortException))
             {
-                throw e;
+                Log.WriteLog(this.GetType(), e);
+                CloseWait(frmwait);
+                MessageBoxEx.Show(this, e.Message);
             }
         }
         /// <summary>
