@@ -662,9 +662,11 @@ namespace MILELOR.Cloud.POS
                     return;
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is ThreadAbortException))
             {
-                throw ex;
+                Log.WriteLog(this.GetType(), ex);
+                CloseWait(frmwait);
+                MessageBoxEx.Show(this, ex.Message);
             }
         }
 
