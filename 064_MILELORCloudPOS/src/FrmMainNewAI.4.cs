@@ -151,18 +151,18 @@ namespace MILELOR.Cloud.POS
                             pictprint_Click(sender, e);
                             break;
                         case "Tab":
-                            // Control.Focus returns true only when focus was actually set, so each
-                            // successful step moves focus to the next panel in the cycle.
-                            if (userItemCls1.penItemCls.Focus())
+                            // Each test checks where focus currently is and moves it one panel on; the
+                            // checks are exclusive, so one press moves focus once.
+                            if (userItemCls1.penItemCls.ContainsFocus)
                             {
                                 pnlItemDetail.Select();
                                 pnlItemDetail.Focus();
                             }
-                            if (pnlItemDetail.Focus())
+                            else if (pnlItemDetail.ContainsFocus)
                             {
                                 SaleCard.pnlSaleDetail.Focus();
                             }
-                            if (SaleCard.pnlSaleDetail.Focus())
+                            else
                             {
                                 this.userItemCls1.penItemCls.Focus();
                             }
@@ -505,16 +505,16 @@ namespace MILELOR.Cloud.POS
                         pictprint_Click(sender, e);
                         break;
                     case Keys.Tab:
-                        if (userItemCls1.penItemCls.Focus())
+                        if (userItemCls1.penItemCls.ContainsFocus)
                         {
                             pnlItemDetail.Select();
                             pnlItemDetail.Focus();
                         }
-                        if (pnlItemDetail.Focus())
+                        else if (pnlItemDetail.ContainsFocus)
                         {
                             SaleCard.pnlSaleDetail.Focus();
                         }
-                        if (SaleCard.pnlSaleDetail.Focus())
+                        else
                         {
                             this.userItemCls1.penItemCls.Focus();
                         }
