@@ -155,20 +155,19 @@ namespace MILELOR.Cloud.POS
                             pictprint_Click(sender, e);
                             break;
                         case "Tab": //快捷切换浏览框  
-                            // Focus() returns true when focus was taken, so the three checks run
-                            // one after another and each one can move focus again within the same
-                            // press. The final focus depends on which of these calls succeed.
-                            if (userItemCls1.penItemCls.Focus())
+                            // Each test checks where focus currently is and moves it one panel on; the
+                            // checks are exclusive, so one press moves focus once.
+                            if (userItemCls1.penItemCls.ContainsFocus)
                             {
                                 pnlItemDetail.Select();
                                 pnlItemDetail.Focus();
                               
                             }
-                            if (pnlItemDetail.Focus())
+                            else if (pnlItemDetail.ContainsFocus)
                             {
                                 SaleCard.pnlSaleDetail.Focus();
                             }
-                            if (SaleCard.pnlSaleDetail.Focus())
+                            else
                             {
                                 userItemCls1.penItemCls.Focus();
                             }
@@ -784,17 +783,17 @@ namespace MILELOR.Cloud.POS
                     //快捷切换浏览框
                     case Keys.Tab:
                         {
-                            if (userItemCls1.penItemCls.Focus())
+                            if (userItemCls1.penItemCls.ContainsFocus)
                             {
                                 pnlItemDetail.Select();
                                 pnlItemDetail.Focus();
 
                             }
-                            if (pnlItemDetail.Focus())
+                            else if (pnlItemDetail.ContainsFocus)
                             {
                                 SaleCard.pnlSaleDetail.Focus();
                             }
-                            if (SaleCard.pnlSaleDetail.Focus())
+                            else
                             {
                                 userItemCls1.penItemCls.Focus();
                             }
