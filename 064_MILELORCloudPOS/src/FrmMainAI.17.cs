@@ -514,8 +514,8 @@ namespace MILELOR.Cloud.POS
                         }
                         var priceResult = BizPrice.GetZKPrice(SysPara.softid, sheetNo, item.itemInfo, VipType, item.unit_type, item.is_integral == "1" ? true : false, item.sale_prc);
                         // Single-item discounts of sale type "31" are exempt from the discount
-                        // code. When that type comes back, the copied line is not added back to
-                        // listUserItem.
+                        // code: such a line keeps its price. Either way the copied line is added
+                        // back to listUserItem.
                         if (priceResult.bResult && priceResult.SaleType != "31") //专柜专供单品折扣不计算折扣码
                         {
                             item.sale_prc = Utils.ToDecimal(priceResult.Price);
@@ -533,6 +533,8 @@ namespace MILELOR.Cloud.POS
                             }
                             item.sale_memo = demo;
                         }
+                        listUserItem.Add(item);
+                        ReflashDataGridView();
                     }
                     else
                     {
