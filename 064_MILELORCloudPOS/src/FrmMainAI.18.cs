@@ -306,8 +306,8 @@ namespace MILELOR.Cloud.POS
                             fetchToSaleCount++;
                         }));
 
-                        //收取小票后从数据库删除相应的小票记录
-                        if (fetchToSaleCount == 2)
+                        //全部物品直接加入后从数据库删除相应的小票记录
+                        if (fetchToSaleCount == fetchGoodsCount + 1)
                         {
                             // Local holds are deleted together with their discount-code records.
                             // Remote holds go through DelSale instead.
