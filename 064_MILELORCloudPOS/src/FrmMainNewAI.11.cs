@@ -152,10 +152,10 @@ namespace MILELOR.Cloud.POS
                         fetchToSaleCount++;
                     }));
 
-                    // The parked sale is deleted once, right after the first line that needs no
-                    // stock check has been added. Local parked sales use Del and server parked
-                    // sales use DelSale.
-                    if (fetchToSaleCount == 2)
+                    // The parked sale is deleted once every line has been added straight away
+                    // (no line waits for a stock check). Local parked sales use Del and server
+                    // parked sales use DelSale.
+                    if (fetchToSaleCount == fetchGoodsCount + 1)
                     {
                         if (isLocal)
                             bizsale.Del(FetchSaleno);
