@@ -611,10 +611,10 @@ namespace MILELOR.Cloud.POS
                         fetchToSaleCount++;
                     }));
 
-                    // The held sale is deleted as soon as the first item has been added, so a
-                    // later failure cannot leave the same sale recallable twice. Local holds use
-                    // Del and server holds use DelSale.
-                    if (fetchToSaleCount == 2)//第一条加入成功后即删除取单
+                    // The held sale is deleted once every item has been added straight away (no
+                    // item waits for a stock check). Local holds use Del and server holds use
+                    // DelSale.
+                    if (fetchToSaleCount == fetchGoodsCount + 1)//全部加入成功后即删除取单
                     {
                         if (isLocal)
                             bizsale.Del(FetchSaleno);
