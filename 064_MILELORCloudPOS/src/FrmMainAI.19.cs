@@ -685,6 +685,9 @@ namespace MILELOR.Cloud.POS
             }
             decimal item_org_prc = uItemDemo.org_prc;
             decimal sale_prc = uItemDemo.sale_prc;
+            var oldSpecType = uItemDemo.SpecType;
+            var oldSpecialType = uItemDemo.SpecialType;
+            var oldEditPrice = uItemDemo.EditPrice;
 
             string isMoreDiscount = BizSystem.GetValue(SysIds.IsMoreDiscount, false);
 
@@ -862,9 +865,12 @@ namespace MILELOR.Cloud.POS
                 if (item_sale_prc < dclowsale_prc && dclowsale_prc > 0)
                 {
 
-                    // This rejection returns without clearing SpecType, unlike the cost check
-                    // above.
+                    // This rejection puts SpecType, SpecialType and EditPrice back to their values
+                    // from before the discount was entered.
                     MessageBoxEx.Show("不能低于最低售价");
+                    uItemDemo.SpecType = oldSpecType;
+                    uItemDemo.SpecialType = oldSpecialType;
+                    uItemDemo.EditPrice = oldEditPrice;
                     return;
                 }
                 if (!isdisCancel)
