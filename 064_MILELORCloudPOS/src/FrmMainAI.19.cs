@@ -159,6 +159,8 @@ namespace MILELOR.Cloud.POS
                                                 if (uitem.IsScanAmt || uitem.isEighteen || uitem.itemInfo.master_id > 0)
                                                 {
                                                     FlowLog.Log(FlowLogEnum.小计批发禁止出现折扣情况, "");
+                                                    MessageBoxEx.Show(this, "商品不允许折扣！");
+                                                    return;
                                                 }
                                                 else if (uitem.item_qty == 1)
                                                 {
@@ -211,8 +213,11 @@ namespace MILELOR.Cloud.POS
                                                         }
                                                     }
                                                        
-                                                    catch
+                                                    catch (Exception ex)
                                                     {
+                                                        Log.WriteLog(typeof(FrmMainAI), ex);
+                                                        MessageBoxEx.Show(this, "折扣码处理失败！");
+                                                        return;
                                                     }
 
                                                 }
@@ -235,8 +240,11 @@ namespace MILELOR.Cloud.POS
                             }
 
 
-                            catch(Exception)
+                            catch(Exception ex)
                             {
+                                Log.WriteLog(typeof(FrmMainAI), ex);
+                                MessageBoxEx.Show(this, "折扣码处理失败！");
+                                return;
                             }
 
                         }
