@@ -251,7 +251,7 @@ namespace MILELOR.Cloud.POS
                                 item.sale_prc = priceRet.Price.ToDecimal();
                                 item.sale_amt = item.sale_prc * itemQty2;
                                 //这个重量促销，如果让A数量改过一次，就必须能在重新录入的时候恢复正价。
-                                item.SpecType = priceRet.SaleMsg;
+                                item.SpecType = priceRet.SaleType;
                                 item.SpecSheet = priceRet.SaleSheet_no;
                             }
                         }
