@@ -443,7 +443,7 @@ namespace MILELOR.Cloud.POS
                     {
                         lItem.sale_prc = saleP.Price.ToDecimal();
                         lItem.sale_amt = lItem.sale_prc * tmpQty;
-                        lItem.SpecType = saleP.SaleMsg;
+                        lItem.SpecType = saleP.SaleType;
                         lItem.SpecSheet = saleP.SaleSheet_no;
 
                     }
