@@ -993,7 +993,7 @@ namespace MILELOR.Cloud.POS
                     poisonQty++;
 
                 //强制处理捆绑商品的管制药品统计，由于写死需求很容易出错
-                if (SysPara.Trade == PosTrade.WestMedicine && item.IsTJDBOnlyShowMain)
+                if (sellWay == SellWay.VipExchangeSell && SysPara.Trade == PosTrade.WestMedicine && item.IsTJDBOnlyShowMain)
                 {
                     List<bi_item> biItemTmp = bizPackDetail.GetPackDetailModels(Utils.ToIntEx(item.item_id));
                     if (biItemTmp?.Count > 0)
