@@ -303,8 +303,10 @@ namespace MILELOR.Cloud.POS
 
         private void lblUpdata_Click(object sender, EventArgs e)
         {
-            FrmUnUpData frmUpData = new FrmUnUpData();
-            frmUpData.ShowDialog();
+            using (FrmUnUpData frmUpData = new FrmUnUpData())
+            {
+                frmUpData.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -439,9 +441,10 @@ namespace MILELOR.Cloud.POS
                     }
 
                     Result result = bizSaleOrder.Select(new PosOrderParam() { branchNo = SysPara.BranchNo, beginDate = XCXLastTime, getAll_flag = "1" });
-                    // The time mark moves forward right after the query, even if the query failed.
-                    // The next tick therefore asks only for orders since this call.
-                    XCXLastTime = DateTimeEx.GetNowLongDate;
+                    // The time mark moves forward only after a successful query.
+                    // The next tick therefore asks only for orders since the last successful call.
+                    if (result.bResult)
+                        XCXLastTime = DateTimeEx.GetNowLongDate;
                     if (result.bResult && result.oResult != null)
                     {
                        selectPosMasterOrderResult ORDERDESTAILS = JsonHelp.ToObject<selectPosMasterOrderResult>(result.oResult.ToStringEx());
@@ -689,17 +692,17 @@ namespace MILELOR.Cloud.POS
             string itemid = "";
             bool IsMoreThanOne = false;
             UserItem si = GetSaleDetailCheckedItem(out IsMoreThanOne);
-            // Batch edits are refused only in clothing mode with IsBatChangePri on. The checks
-            // below look only at the first checked line, although the loop acts on every checked
-            // line.
+            // Batch edits are refused only in clothing mode with IsBatChangePri on. The discount
+            // code check looks at every checked line; the authorization uses the first one.
             if (IsMoreThanOne && SysPara.Trade == PosTrade.Clothing && SysPara.Instance.setupOpSet.IsBatChangePri)
             {
                 MessageBoxEx.Show(this, "不支持批量修改数量");
                 return;
             }
-            if (si != null && si.zk_barcode.ToStringEx(true) != "")
+            UserItem zkItem = GetSaleDetailCheckedItems().FirstOrDefault(x => x.zk_barcode.ToStringEx(true) != "");
+            if (zkItem != null)
             {
-                MessageBoxEx.Show(this, "已使用折扣码【" + si.zk_barcode + "】的商品不能赠送");
+                MessageBoxEx.Show(this, "已使用折扣码【" + zkItem.zk_barcode + "】的商品不能赠送");
                 return;
             }
             if (si != null)
@@ -889,7 +892,7 @@ namespace MILELOR.Cloud.POS
                                 {
                                     var prc = userItem.org_prc;
                                     userItem.sale_prc = prc;
-                                    userItem.sale_amt = itemInfo.item_qty * prc;
+                                    userItem.sale_amt = userItem.item_qty * prc;
                                     userItem.IsItemGive = false;
                                 }
                                 userItem.power_id = string.Empty;
