@@ -195,7 +195,6 @@ namespace MILELOR.Cloud.POS
                     {
                         item.item_name = itemDtl.item_name;
                     }
-                    item.item_name = itemDtl.item_name;
                     item.item_barcode = details.input_bar;
                     item.unit_no = details.unit_no;
                     item.vip_prc = details.vip_prc;
