@@ -19,8 +19,8 @@ namespace MILELOR.Cloud.POS
         /// Applies "buy moreValue, get give_amtqty" promotions from BizPrice.GetPosSpecGive to the
         /// basket, matched by product (flag "0"), category ("1") or brand ("2"). B0 rules mark gift
         /// lines free and spread their value over the qualifying lines; B1 rules lower line prices.
-        /// Any exception is logged; a failure part-way leaves the lines already changed as they
-        /// are, and the totals are recomputed to match them.
+        /// Any exception is logged; a failure part-way puts the lines back from the snapshot taken
+        /// at the start, and the totals are recomputed to match them.
         /// </summary>
         private void SpecOrderGive()
         {
@@ -390,6 +390,13 @@ namespace MILELOR.Cloud.POS
             catch (Exception ex)
             {
                 MILELOR.Utility.Log.WriteLog(typeof(FrmMain), ex.Message);
+                if (tmpUserItemList != null && tmpUserItemList.Count == listUserItem.Count)
+                {
+                    for (int i = 0; i < listUserItem.Count; i++)
+                    {
+                        CopyControlValue(listUserItem[i], tmpUserItemList[i]);
+                    }
+                }
                 StatisTotal(true);
             }
         }
