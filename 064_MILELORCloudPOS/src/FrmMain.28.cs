@@ -487,12 +487,13 @@ namespace MILELOR.Cloud.POS
 
 
                                                     // Scan-amount lines, isEighteen lines and lines with
-                                                    // master_id above zero only log here. Nothing is
-                                                    // applied and the code text falls through to the
-                                                    // item and payment handling below.
+                                                    // master_id above zero take no discount code: the
+                                                    // code is refused with a message.
                                                     if (uitem.IsScanAmt == true || uitem.isEighteen || uitem.itemInfo.master_id > 0)
                                                     {
                                                         FlowLog.Log(FlowLogEnum.IsMyOrderex, "");
+                                                        MessageBoxEx.Show(this, "商品不允许折扣！", "", false);
+                                                        return;
                                                     }
                                                     else
                                                     {
@@ -543,7 +544,12 @@ namespace MILELOR.Cloud.POS
                                                                     return;
                                                                 }
                                                             }
-                                                            catch { }
+                                                            catch (Exception ex)
+                                                            {
+                                                                Log.WriteLog(typeof(FrmMain), ex);
+                                                                MessageBoxEx.Show(this, "折扣码计算失败：" + ex.Message, "", false);
+                                                                return;
+                                                            }
                                                         }
                                                         else if (uitem.item_qty != 1m)
                                                         {
@@ -563,8 +569,11 @@ namespace MILELOR.Cloud.POS
 
                                     }
                                 }
-                                catch
+                                catch (Exception ex)
                                 {
+                                    Log.WriteLog(typeof(FrmMain), ex);
+                                    MessageBoxEx.Show(this, "折扣码处理失败：" + ex.Message, "", false);
+                                    return;
                                 }
                             }
                         }
