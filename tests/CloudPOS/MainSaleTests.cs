@@ -112,6 +112,39 @@ namespace BackEnd.Tests.CloudPOS
         }
 
         /// <summary>
+        /// A line discount below the item's lowest sale price (最低售价) is refused, and the line sells as it was:
+        /// not saved as a discounted line (spec_type 31).
+        /// </summary>
+        [Fact]
+        public void FrmMain_DiscountBelowTheLowestPrice_IsRefused_AndTheLineSellsUndiscounted()
+        {
+            string oldConfig = Prepare(new SetupSet(), "AA,A1");
+            Exec(DbOperate.Down, "update bi_item set lowsale_prc=7 where softid=7 and item_id=12");
+            FrmMain frm = null;
+            try
+            {
+                Run(() => frm = new FrmMain(),
+                    Wait(() => frm.Visible),
+                    Do(() => Scan(frm, "6900000000024")),
+                    Wait(() => FrmMain.listUserItem.Count == 1),
+                    Do(() => { ControlClick.Click(Line("面包")); Call(frm, "btnDiscount_Click"); }),
+                    Wait(() => Dialog("FrmDiscount") != null),
+                    Do(() => Enter(Dialog("FrmDiscount"), "txtDis", "80")),
+                    Wait(() => messages.Any(m => m.Contains("不能低于最低售价"))),
+                    Do(() => Call(frm, "btnPay_Click")),
+                    Wait(() => Dialog("FrmPayNew") != null),
+                    Do(() => KeyDown(Dialog("FrmPayNew"), Keys.Enter)),
+                    Wait(() => Dialog("FrmPayNew") == null && FrmMain.listUserItem.Count == 0));
+            }
+            finally
+            {
+                Restore(oldConfig);
+            }
+
+            Assert.Equal("7.5:", Column(Select(DbOperate.Up, "select cast(d.real_amt as text) || ':' || ifnull(d.spec_type,'') as d from pos_detail d join pos_master m on m.sheet_no=d.sheet_no where m.sheet_type='11'"), "d"));
+        }
+
+        /// <summary>
         /// Receipts on with no print mode (PrintType None, the printer list's first queue as the 套打 printer: what
         /// 参数设置 saves at a new till): nothing prints, and each pay's print wait closes once shown, with no error
         /// (under Mono it was closed and disposed before its ShowDialog ran, which then failed); the sale screen stays
