@@ -116,9 +116,8 @@ namespace MILELOR.Food.POS.Device
                 StringBuilder sb;
                 int index = 1;
                 List<string> list = new List<string>();
-                // The loop starts at 1, so the list holds 223 entries, each "-1" until a hotkey is
-                // assigned.
-                for (int i = 1; i < statekeylegth; i++) //快捷键设置
+                // The list holds 224 entries, each "-1" until a hotkey is assigned.
+                for (int i = 0; i < statekeylegth; i++) //快捷键设置
                 {
                     list.Add("-1");
                 }
@@ -225,7 +224,7 @@ namespace MILELOR.Food.POS.Device
             Plu.Name = "示例净菜";
             Plu.LFCode = 12345;
             Plu.Code = "1234500000";
-            // Each of these assignments writes hotkey slot 0, so only the last value, 4, is kept.
+            // Each item writes its own hotkey slot.
             hotTable.Hotkey[0] = 1;
             Plu.BarCode = 22;
 
@@ -233,7 +232,7 @@ namespace MILELOR.Food.POS.Device
             Plu0.Name = "示例净菜2";
             Plu0.LFCode = 12346;
             Plu0.Code = "1234600000";
-            hotTable.Hotkey[0] = 2;
+            hotTable.Hotkey[1] = 2;
             Plu0.BarCode = 23;
 
 
@@ -241,7 +240,7 @@ namespace MILELOR.Food.POS.Device
             Plu1.Name = "示例净菜3";
             Plu1.LFCode = 12347;
             Plu1.Code = "1234700000";
-            hotTable.Hotkey[0] = 3;
+            hotTable.Hotkey[2] = 3;
             Plu1.BarCode = 24;
 
 
@@ -250,7 +249,7 @@ namespace MILELOR.Food.POS.Device
             Plu2.Name = "示例净菜4";
             Plu2.LFCode = 12348;
             Plu2.Code = "1234800000";
-            hotTable.Hotkey[0] = 4;
+            hotTable.Hotkey[3] = 4;
             Plu2.BarCode = 24;
 
             PPLUCluster PCluster = new PPLUCluster();
@@ -266,14 +265,16 @@ namespace MILELOR.Food.POS.Device
             endPLU[3] = Plu2;
 
             BizResult res = new BizResult { bResult = false, errMsg = "失败" };
+            bool connected = false;
             try
             {
                 //=================连接秤==============	
                 iResult = BLSConnectEx(ip);
+                connected = iResult >= 0;
                 if (iResult >= 0)
                 {
-                    // A failed clear only sets the message; the transfer still runs and a later
-                    // success overwrites it.
+                    // A failed clear only sets the message; the transfer still runs, and success
+                    // is reported only when the clear also succeeded.
                     int result = BLSClearPLUData();
 
                     if (result >= 0)
@@ -293,13 +294,10 @@ namespace MILELOR.Food.POS.Device
                     if (iResult >= 0)
                     {
                         iResult = BLSTransferHotkey(ref hotTable);
-                        if (iResult >= 0)
+                        if (iResult >= 0 && result >= 0)
                         {
                             res.bResult = true;
                             res.errMsg = "发送成功";
-
-                            // The connection is closed only when both transfers succeed.
-                            BLSDisConnectEx(ip);
                         }
                     }
                 }
@@ -307,6 +305,14 @@ namespace MILELOR.Food.POS.Device
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(EBalance), ex);
+            }
+            finally
+            {
+                // The scale is disconnected whenever the connection was opened.
+                if (connected)
+                {
+                    BLSDisConnectEx(ip);
+                }
             }
 
             return res;
