@@ -39,6 +39,10 @@ namespace MILELOR.Food.POS.Device
             {
                 throw new Exception("请选择打印机类型！");
             }
+            if (iHandle != -1 && iHandle != 0)
+            {
+                CloseHandle(iHandle);
+            }
             iHandle = CreateFile(port, 0x40000000, 0, 0, 3, 0, 0);
             return iHandle != -1;
         }
@@ -66,7 +70,9 @@ namespace MILELOR.Food.POS.Device
         /// </summary>
         public bool Close()
         {
-            return CloseHandle(iHandle);
+            bool closed = CloseHandle(iHandle);
+            iHandle = -1;
+            return closed;
         }
     }
 }
