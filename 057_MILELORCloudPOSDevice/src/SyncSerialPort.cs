@@ -84,7 +84,7 @@ namespace MILELOR.Cloud.POS.Device
             Send("\n");
             Send(new byte[] { 0x1b, 0x33, 0x00 });
             byte[] head = new byte[] { 0x1b, 0x2A, 33, (byte)(bm.Width % 256), (byte)(bm.Width / 256) };
-            for (int h = 0; h < bm.Height / 24 + 1; h++)
+            for (int h = 0; h < (bm.Height + 23) / 24; h++)
             {
                 Send(head);
                 for (int w = 0; w < bm.Width; w++)
