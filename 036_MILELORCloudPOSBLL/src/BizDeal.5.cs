@@ -203,7 +203,7 @@ namespace MILELOR.Cloud.POS.BLL
                 lineheight = 0;
                 // The format uses hh, a 12-hour clock with no AM/PM marker, so morning and evening
                 // times print the same, e.g. 2:05 PM prints as 02:05:00.
-                str = "当班从:" + UtilityHandler.ToStrForMat(data.beginDate, "yyyy-MM-dd hh:mm:ss");
+                str = "当班从:" + UtilityHandler.ToStrForMat(data.beginDate, "yyyy-MM-dd HH:mm:ss");
                 printItems.AddRange(DrawItem(graph, ptm, str, pagewidth, pagewidth, ref lineheight, ref leftWidth));
 
                 ptm = new NewPrintTmplate();
@@ -219,7 +219,7 @@ namespace MILELOR.Cloud.POS.BLL
                 // Indents "至:" by the measured width of "当班" plus one pixel so the end time lines
                 // up under the start time, e.g. a 60 px label gives a 61 px offset.
                 lineheight = PrinterHelper.GetPx(graph, str, fntText)+1;
-                str = "至:" + UtilityHandler.ToStrForMat(data.endDate, "yyyy-MM-dd hh:mm:ss");
+                str = "至:" + UtilityHandler.ToStrForMat(data.endDate, "yyyy-MM-dd HH:mm:ss");
                 printItems.AddRange(DrawItem(graph, ptm, str, pagewidth, pagewidth, ref lineheight, ref leftWidth));
                 
 
