@@ -187,8 +187,8 @@ namespace MILELOR.Cloud.POS.BLL
                 // The "hh" pattern is a 12-hour clock without an AM/PM marker, so 13:05 and 01:05
                 // print alike, assuming ToStrForMat passes the pattern through to DateTime
                 // formatting.
-                sb.AppendFormat("当班从:{0}\n", beginDate.ToStrForMat("yyyy-MM-dd hh:mm:ss"));
-                sb.AppendFormat("    至:{0}\n", endDate.ToStrForMat("yyyy-MM-dd hh:mm:ss"));
+                sb.AppendFormat("当班从:{0}\n", beginDate.ToStrForMat("yyyy-MM-dd HH:mm:ss"));
+                sb.AppendFormat("    至:{0}\n", endDate.ToStrForMat("yyyy-MM-dd HH:mm:ss"));
                 sb.AppendFormat("开单张数:{0}\n", orderSum);
                 sb.AppendFormat("销售总数量:{0}\n", GetSaleSumTotal(dealno));
                 //判断钱箱是否为空
