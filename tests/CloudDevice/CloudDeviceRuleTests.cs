@@ -41,6 +41,42 @@ namespace BackEnd.Tests.CloudDevice
             Assert.Equal(stable, scale.bstate);
             Assert.Equal(scale.deckg, weight);
         }
+
+        private static void Feed(PricingScaleBase scale, string frame)
+        {
+            typeof(PricingScaleBase).GetMethod("SetUpdateData", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(scale, new object[] { frame });
+        }
+
+        [Fact]
+        public void DaHua_NewWeightAfterAStableOne_IsRead()
+        {
+            PricingScaleBase scale = new PricingScaleBase();
+            scale.InitScale("大华-ACS-A", "COM99", "9600");
+            Feed(scale, "1500");
+            Feed(scale, "1500");
+            Assert.True(scale.bstate);
+
+            Feed(scale, "2000");
+
+            Assert.Equal(2.0m, scale.deckg);
+            Assert.False(scale.bstate);
+        }
+
+        [Fact]
+        public void TwoWayWeighing_UnstableFrame_KeepsTheDoubledWeight()
+        {
+            PricingScaleBase scale = new PricingScaleBase();
+            scale.InitScale("寺冈DS-782", "COM99", "9600", true);
+            Feed(scale, "10ABCDE3030312E3235");
+            Assert.Equal(2.50m, scale.deckg);
+
+            // Status "0": unstable, the frame leaves the weight as it was.
+            Feed(scale, "00ABCDE3030312E3235");
+
+            Assert.Equal(2.50m, scale.deckg);
+            Assert.False(scale.bstate);
+        }
     }
 
     /// <summary>
