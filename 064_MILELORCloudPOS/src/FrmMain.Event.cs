@@ -581,6 +581,8 @@ namespace MILELOR.Cloud.POS
                     }
                     else
                         item = null;
+
+                    frm.Dispose();
                 }
                 else
                 {
