@@ -345,14 +345,16 @@ namespace MILELOR.Cloud.POS
                     // nothing, but isSearch has already been set to true at this point.
                     if (Items.Count > 1)
                     {
-                        FrmSaleSelItem FrmItem = new FrmSaleSelItem(Items);
-                        if (FrmItem.ShowDialog() == DialogResult.OK)
+                        using (FrmSaleSelItem FrmItem = new FrmSaleSelItem(Items))
                         {
-                            rowid = FrmItem.iSelItemId;
-                        }
-                        else
-                        {
-                            return;
+                            if (FrmItem.ShowDialog() == DialogResult.OK)
+                            {
+                                rowid = FrmItem.iSelItemId;
+                            }
+                            else
+                            {
+                                return;
+                            }
                         }
                     }
                     bi_item item = Items[rowid];
@@ -494,13 +496,15 @@ namespace MILELOR.Cloud.POS
                                 // added at once.
                                 if (SysPara.Net)// 离线不能添加商品
                                 {
-                                    FrmNewItemInfo frm = new FrmNewItemInfo(bi_Itemparam.sechkey);
-                                    frm.TopMost = true;
-                                    frm.StartPosition = FormStartPosition.CenterScreen;
-                                    if (frm.ShowDialog() == DialogResult.OK)
+                                    using (FrmNewItemInfo frm = new FrmNewItemInfo(bi_Itemparam.sechkey))
                                     {
-                                        SechItem(bi_Itemparam, 0, false, false, true);
+                                        frm.TopMost = true;
+                                        frm.StartPosition = FormStartPosition.CenterScreen;
+                                        if (frm.ShowDialog() == DialogResult.OK)
+                                        {
+                                            SechItem(bi_Itemparam, 0, false, false, true);
 
+                                        }
                                     }
                                 }
                                 else
