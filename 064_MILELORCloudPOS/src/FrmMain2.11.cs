@@ -102,8 +102,11 @@ namespace MILELOR.Cloud.POS {
 								{
 									string tempmanname = frm.saleManName;
 									lblSaleMan.Text = tempmanname.Length > 6 ? tempmanname.Substring(0, 6) + "..." : tempmanname;
-									dgvSaleDetail.Rows[dgvSaleDetail.CurrentCell.RowIndex].Cells["sale_man"].Value = frm.saleMan; //保存营业员编号
-									dgvSaleDetail.Rows[dgvSaleDetail.CurrentCell.RowIndex].Cells["sale_manname"].Value = frm.saleManName;   //保存营业员名
+									if (dgvSaleDetail.CurrentCell != null)
+									{
+										dgvSaleDetail.Rows[dgvSaleDetail.CurrentCell.RowIndex].Cells["sale_man"].Value = frm.saleMan; //保存营业员编号
+										dgvSaleDetail.Rows[dgvSaleDetail.CurrentCell.RowIndex].Cells["sale_manname"].Value = frm.saleManName;   //保存营业员名
+									}
 									// Only in this branch does the clerk also become the sale-wide
 									// saleMan. That value is later passed to FrmChangeGoods.
 									saleMan = frm.saleMan;
@@ -225,6 +228,7 @@ namespace MILELOR.Cloud.POS {
 									picIsPrint.BackgroundImage = ResourcesEx.Properties.Resources.noprintNew;
 								// A fresh lock object is created on every pass, and it is started
 								// only when the main window is set to stay on top.
+								if (_winlock != null) _winlock.Stop();
 								_winlock = new CraneofficeWinLock();
 								_winlock.form = this;
 								if (setupSet.setupOpSet.IsMainTopMost)
@@ -497,16 +501,18 @@ namespace MILELOR.Cloud.POS {
 												MessageBoxEx.Show(this, "打开钱箱失败，失败原因：" + cashBoxMessage);
 											}
 										}
-										FrmInputCash frm = new FrmInputCash();
-										if (frm.ShowDialog() == DialogResult.OK)
+										using (FrmInputCash frm = new FrmInputCash())
 										{
-											moneyThis = frm.workAmt;
-										}
-										else
-										{
-											// Cancelling the cash count cancels the whole
-											// handover.
-											return;
+											if (frm.ShowDialog() == DialogResult.OK)
+											{
+												moneyThis = frm.workAmt;
+											}
+											else
+											{
+												// Cancelling the cash count cancels the whole
+												// handover.
+												return;
+											}
 										}
 									}
 									catch (Exception ex)
@@ -636,7 +642,7 @@ namespace MILELOR.Cloud.POS {
 						if (SysPara.Trade == PosTrade.左右眼科)
 							UtilityHandler.OpenWebMgr(SysPara.zhySvrUrl);
 						//DBaby配置后台
-						if (SysPara.Trade == PosTrade.brilaNix)
+						else if (SysPara.Trade == PosTrade.brilaNix)
 							UtilityHandler.OpenWebMgr(SysPara.ixtaRioSvrUrl);
 						else
 							UtilityHandler.OpenWebMgr(SysPara.webSvrUrl);
