@@ -164,6 +164,7 @@ namespace MILELOR.Cloud.POS
             var frm = new FrmLock();
             frm.FrmLockClose = frmLockBack;
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         void frmLockBack()
