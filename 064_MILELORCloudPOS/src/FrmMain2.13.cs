@@ -144,9 +144,9 @@ namespace MILELOR.Cloud.POS
                         isFetchSaleComplete = i == itemCount;
                         AddFetchSaleItem(item, isIntegral, pos_memo, false, isFetchSaleComplete);
                         i++;
-                        // The held sale is deleted right after the first line is added directly.
+                        // The held sale is deleted once every held line has been added directly.
                         // The isLocal flag decides which store it is removed from.
-                        if (i == 2)
+                        if (i == itemCount + 1)
                         {
                             if (isLocal)
                                 bizsale.Del(FetchSaleno);
@@ -231,6 +231,7 @@ namespace MILELOR.Cloud.POS
                             // as a stock-checked line that completes the fetch.
                             frmFetch.AddItemMain += item => AddItemBuy(item, true, true);
                             DialogResult dr = frmFetch.ShowDialog();
+                            frmFetch.Dispose();
                             // The held sale is deleted only when the dialog returns OK. Any other
                             // result leaves it stored.
                             if (dr == DialogResult.OK)
