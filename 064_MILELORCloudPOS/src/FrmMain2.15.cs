@@ -169,9 +169,10 @@ namespace MILELOR.Cloud.POS
                 {
                     org_price = Utils.ToDecimal(r.Cells["org_price"].Value);
                     sale_price = Utils.ToDecimal(r.Cells["sale_price"].Value);
-                    // Shows the price as a percent of the original; a zero original price would
-                    // throw here.
-                    r.Cells["discount"].Value = BizCommon.TrimZero(BizCommon.FormatPrice(sale_price / org_price * 100)) + "%";
+                    // Shows the price as a percent of the original; a zero original price leaves
+                    // the cell as it is.
+                    if (org_price != 0)
+                        r.Cells["discount"].Value = BizCommon.TrimZero(BizCommon.FormatPrice(sale_price / org_price * 100)) + "%";
                 }
             }
             /*
@@ -257,7 +258,7 @@ namespace MILELOR.Cloud.POS
                         //更新最原始的总折扣金额
                         if (totalDisPrice < 0)
                         {
-                            foreach (KeyValuePair<int, decimal> values in lstSaleAmt)
+                            foreach (KeyValuePair<int, decimal> values in lstSaleAmt.ToList())
                             {
                                 if ((values.Value + totalDisPrice) >= 0)
                                 {
@@ -295,7 +296,7 @@ namespace MILELOR.Cloud.POS
                                         dgvSaleDetail.Rows[values.Key].Cells["sale_amt"].Value = (old_index_rowBack - valSysPrice - nPrice);//部分打到当前- 应收 
                                         nPrice = 0;//归集给从最后一条记录
                                     }
-                                    else if (((old_index_rowBack - valSysPrice) < nPrice))
+                                    else if (((old_index_rowBack - valSysPrice) <= nPrice))
                                     {
                                         if ((old_index_rowBack - valSysPrice) >= 0)
                                         {
@@ -473,7 +474,8 @@ namespace MILELOR.Cloud.POS
                     {
                         org_price = Utils.ToDecimal(r.Cells["org_price"].Value);
                         sale_price = Utils.ToDecimal(r.Cells["sale_price"].Value);
-                        r.Cells["discount"].Value = BizCommon.TrimZero(BizCommon.FormatPrice(sale_price / org_price * 100)) + "%";
+                        if (org_price != 0)
+                            r.Cells["discount"].Value = BizCommon.TrimZero(BizCommon.FormatPrice(sale_price / org_price * 100)) + "%";
                     }
                 }
                 StatisTotal(true, false, true);
@@ -620,9 +622,8 @@ namespace MILELOR.Cloud.POS
                         if (oldNet == NetState.ReckonLice) ShowHideBntConNet();
                         oldNet = NetState.DisReckonLice;
                     }
-                    // This label is set without going through Invoke, unlike the network label
-                    // above.
-                    lblUpdata.Text = Utils.ToStringEx(bizSale.GetNotUpload(), false);
+                    // This label is set through Invoke, like the network label above.
+                    SetLabelTxt(lblUpdata, Utils.ToStringEx(bizSale.GetNotUpload(), false));
                 }
                 catch (Exception ex)
                 {
