@@ -61,6 +61,11 @@ namespace MILELOR.Cloud.POS
                     ctrl = true;
                     alt = true;
                 }
+                else if (e.Modifiers == (Keys.Control | Keys.Shift))
+                {
+                    ctrl = true;
+                    shift = true;
+                }
 
                 // This test is not chained to the one above. For Ctrl+Alt or Ctrl+Alt+Shift, the
                 // else branch below also runs. It reads Control.ModifierKeys, which never equals a
@@ -839,6 +844,7 @@ namespace MILELOR.Cloud.POS
                                         vipInfo = lstv[frm1.selListIndex];
                                         this.frm_GetVipNo(vipInfo);
                                     }
+                                    frm1.Dispose();
                                 }));
                             }
                             else
@@ -856,6 +862,7 @@ namespace MILELOR.Cloud.POS
                                     vipInfo = lstv[frm1.selListIndex];
                                     this.frm_GetVipNo(vipInfo);
                                 }
+                                frm1.Dispose();
                             }
 
                         }
