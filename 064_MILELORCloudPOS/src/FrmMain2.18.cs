@@ -410,6 +410,11 @@ namespace MILELOR.Cloud.POS
 
             // A row already priced through a discount code cannot take a per-item discount. The
             // same rule blocks price overrides in ChgFrmPrice.
+            if (this.dgvSaleDetail.SelectedRows.Count == 0)
+            {
+                MessageBoxEx.Show(this, "没有选择需要折扣的商品", "");
+                return;
+            }
             string zkBarcode = Utils.ToStringEx(this.dgvSaleDetail.SelectedRows[0].Cells["zk_barcode"].Value);
             if (Utils.ToStringEx(zkBarcode, true) != "")
             {
@@ -657,8 +662,8 @@ namespace MILELOR.Cloud.POS
                         this.dgvSaleDetail.Rows[this.dgvSaleDetail.CurrentRow.Index].Cells["SpecType"].Value = specType;
                         this.dgvSaleDetail.Rows[this.dgvSaleDetail.CurrentRow.Index].Cells["discount_info"].Value = BizCommon.GetSpectype(specType);
 
-                        this.dgvSaleDetail.Rows[this.dgvSaleDetail.CurrentRow.Index].Cells[ColumnName.EditPrice].Value = saleprice;
-                        this.dgvSaleDetail.Rows[this.dgvSaleDetail.CurrentRow.Index].Cells[ColumnName.SpecialType].Value = "31";
+                        this.dgvSaleDetail.Rows[this.dgvSaleDetail.CurrentRow.Index].Cells[ColumnName.EditPrice].Value = fd.isdisCancel ? 0m : saleprice;
+                        this.dgvSaleDetail.Rows[this.dgvSaleDetail.CurrentRow.Index].Cells[ColumnName.SpecialType].Value = fd.isdisCancel ? "" : "31";
 
                         //零售比例
                         if (SysPara.Trade == PosTrade.Retail && oldPrice != 0)
