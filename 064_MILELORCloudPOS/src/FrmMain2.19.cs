@@ -209,11 +209,10 @@ namespace MILELOR.Cloud.POS
                                     else if (lessinPrice == "2")
                                     {
                                         // The confirmation is shown only after the loop, and the
-                                        // break means later rows skip the minimum-price and return
-                                        // checks once one row is below cost.
+                                        // remaining rows still go through the minimum-price and
+                                        // return checks.
                                         msg2 = "低于进价销售,是否继续?";
                                         hasError = true;
-                                        break;
                                     }
                                 }
                                 //判断是否低于最低售价
@@ -271,11 +270,13 @@ namespace MILELOR.Cloud.POS
                         // The price is cut to two decimals before rounding, so both the rounding
                         // and the round_amt difference are based on that value.
                         price = Utils.ToDecimal(Utils.ToStringAmtEx(price, 2));
-                        // The price variable is reassigned inside this loop. When per-price
-                        // rounding is on, each later row rounds the result already rounded for the
-                        // row before.
+                        decimal inputPrice = price;
+                        string authOperId = AuthOper.AuthOperId;
+                        // Each row starts from the same entered price, so per-price rounding and
+                        // round_amt are worked out for every row.
                         foreach (KeyBroadMoreItemChgPri item in lsInPri)
                         {
+                            price = inputPrice;
                             //单价取整
                             if (IsMoneyRudPriceAmt == "1" || IsMoneyRudPriceAmt == "11")
                             {
@@ -306,13 +307,11 @@ namespace MILELOR.Cloud.POS
                             //重新计算折扣
                             if (SysPara.Trade == PosTrade.TRADE_LOGIN || SysPara.Trade == PosTrade.TRADE_SALES)
                             {
-                                // An org_price of 0 throws DivideByZeroException at this point.
-                                // The row keeps its new price and amount, and the total refresh is
-                                // skipped.
                                 decimal itemOrgPrice = Utils.ToDecimal(dgvSaleDetail.Rows[item.RowIndex].Cells["org_price"].Value);
                                 // The discount is shown as the new price over the original price,
-                                // for example 8 / 10 × 100 = "80%".
-                                dgvSaleDetail.Rows[item.RowIndex].Cells["discount"].Value = BizCommon.TrimZero(BizCommon.FormatPrice(price / itemOrgPrice * 100)) + "%";
+                                // for example 8 / 10 × 100 = "80%"; an org_price of 0 leaves it.
+                                if (itemOrgPrice != 0)
+                                    dgvSaleDetail.Rows[item.RowIndex].Cells["discount"].Value = BizCommon.TrimZero(BizCommon.FormatPrice(price / itemOrgPrice * 100)) + "%";
                             }
                             dgvSaleDetail.Rows[item.RowIndex].Selected = true;
                             // Code "30" marks the row as manually repriced in SpecType,
@@ -322,12 +321,11 @@ namespace MILELOR.Cloud.POS
                             dgvSaleDetail.Rows[item.RowIndex].Cells["EditPrice"].Value = BizCommon.FormatPrice(price);
                             dgvSaleDetail.Rows[item.RowIndex].Cells["SpecialType"].Value = "30";
                             dgvSaleDetail.Rows[item.RowIndex].Cells["discount_info"].Value = BizCommon.GetSpectype("30");
-                            // The approving operator's id is consumed by the first row that
-                            // reaches this point and then cleared, so later rows in the same batch
-                            // get no power_id.
-                            if (!string.IsNullOrWhiteSpace(AuthOper.AuthOperId))
+                            // The approving operator's id, read before the loop, is recorded on
+                            // every row of the batch, and the shared id is then cleared.
+                            if (!string.IsNullOrWhiteSpace(authOperId))
                             {
-                                dgvSaleDetail.Rows[item.RowIndex].Cells["power_id"].Value = AuthOper.AuthOperId;
+                                dgvSaleDetail.Rows[item.RowIndex].Cells["power_id"].Value = authOperId;
                                 AuthOper.AuthOperId = string.Empty;
                             }
                             // One log entry is written per row, carrying the final price after
@@ -539,10 +537,10 @@ namespace MILELOR.Cloud.POS
                     //重新计算折扣
                     if (SysPara.Trade == PosTrade.TRADE_LOGIN || SysPara.Trade == PosTrade.TRADE_SALES)
                     {
-                        // If org_price is 0, the division below throws and the total refresh is
-                        // skipped.
+                        // If org_price is 0, the discount is left as it is.
                         decimal itemOrgPrice = Utils.ToDecimal(dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["org_price"].Value);
-                        dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["discount"].Value = BizCommon.TrimZero(BizCommon.FormatPrice(price / itemOrgPrice * 100)) + "%";
+                        if (itemOrgPrice != 0)
+                            dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["discount"].Value = BizCommon.TrimZero(BizCommon.FormatPrice(price / itemOrgPrice * 100)) + "%";
                     }
                     dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Selected = true;
                     dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["SpecType"].Value = "30";
