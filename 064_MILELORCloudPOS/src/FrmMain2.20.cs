@@ -220,7 +220,7 @@ namespace MILELOR.Cloud.POS
                         // would divide by zero, so the old value is kept then. old_qty here is in
                         // base units when unit_type is "B".
                         if (old_qty != 0)
-                            dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["round_amt"].Value = Utils.ToStringAmtEx(oldRoundAmt / old_qty * qnty);
+                            dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["round_amt"].Value = Utils.ToStringAmtEx(oldRoundAmt / old_qty * qnty * (item.unit_type == "B" ? item.unit_factor : 1));
 
                         string IsDouPrice = BizSystem.GetValue(Model.SysIds.eleIsDouPrice);
 
