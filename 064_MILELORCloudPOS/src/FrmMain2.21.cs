@@ -386,8 +386,8 @@ namespace MILELOR.Cloud.POS
             // resize and reorder events it fires from writing the layout file back half-applied.
             if (!isSaveGridStyle) return;
             DataGridViewStyleEx dg = new DataGridViewStyleEx();
-            // Row 0 is read directly, so this expects at least one row in the grid.
-            dg.RowHeight = dgvSaleDetail.Rows[0].Height;
+            // Row 0 gives the height; with no rows the row template height is used.
+            dg.RowHeight = dgvSaleDetail.Rows.Count > 0 ? dgvSaleDetail.Rows[0].Height : dgvSaleDetail.RowTemplate.Height;
 
             dg.DataGridViewColumns = new List<DataGridViewColumnEx>();
             for (int i = 0; i < dgvSaleDetail.Columns.Count; i++)
@@ -571,9 +571,10 @@ namespace MILELOR.Cloud.POS
                     }
 
                     Result result = bizSaleOrder.Select(new PosOrderParam { branchNo = SysPara.BranchNo, beginDate = XCXLastTime, getAll_flag = "1" });
-                    // The last-poll time moves forward even when the query fails, so orders from a
-                    // failed interval are not asked for again.
-                    XCXLastTime = DateTimeEx.GetNowLongDate;
+                    // The last-poll time moves forward only when the query succeeds, to the time
+                    // taken before the query, so orders from a failed interval are asked for again.
+                    if (result.bResult)
+                        XCXLastTime = dtNow.ToString("yyyy-MM-dd HH:mm:ss");
                     if (result.bResult && result.oResult != null)
                     {
                         selectPosMasterOrderResult orderR = JsonHelp.ToObject<selectPosMasterOrderResult>(result.oResult.ToStringEx());
