@@ -91,7 +91,7 @@ namespace MILELOR.Cloud.POS
                     dgvSaleDetail.Rows[flowId - 1].Cells["item_unit"].Value = itemnew.unit_no;
 
                     if ((SysPara.Trade == PosTrade.服装 || SysPara.Trade == PosTrade.超市) && itemnew.org_prc != 0)
-                        dgvSaleDetail.Rows[flowId - 1].Cells["discount"].Value = BizCommon.TrimZero(BizCommon.FormatPrice(itemnew.sale_prc / itemnew.org_prc * 100)) + "%";
+                        dgvSaleDetail.Rows[flowId - 1].Cells["discount"].Value = BizCommon.TrimZero(BizCommon.FormatPrice(d.real_prc.ToDecimal() / itemnew.org_prc * 100)) + "%";
 
                     dgvSaleDetail.Rows[flowId - 1].Cells["sale_price"].Value = BizCommon.FormatPrice(d.real_prc.ToDecimal()).ToStringAmtN(SysPara.Instance.setupOpSet.IsAmtAddComma);
                     // The line amount is made negative in the same way as the quantity. The unit
@@ -312,7 +312,12 @@ namespace MILELOR.Cloud.POS
                 }
 
             }
-            catch (Exception ex) { Log.WriteLog(typeof(FrmMain2), ex); }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(FrmMain2), ex);
+                MessageBoxEx.Show(ex.Message, "", false);
+                this.ResetSale(0);
+            }
         }
         #endregion
 
