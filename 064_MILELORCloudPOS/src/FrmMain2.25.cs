@@ -352,7 +352,8 @@ namespace MILELOR.Cloud.POS
                 // the source. For example, sale price 80 and original price 100 give 80 / 100 *
                 // 100 = 80, shown as "80%" once trailing zeros are trimmed. The prices are read
                 // back from cells that may have been formatted by ToStringAmtN.
-                dgvSaleDetail.Rows[row].Cells["discount"].Value = MILELOR.Cloud.POS.BLL.BizCommon.TrimZero(MILELOR.Cloud.POS.BLL.BizCommon.FormatPrice((price / org_prc) * 100)) + "%";
+                if (org_prc != 0)
+                    dgvSaleDetail.Rows[row].Cells["discount"].Value = MILELOR.Cloud.POS.BLL.BizCommon.TrimZero(MILELOR.Cloud.POS.BLL.BizCommon.FormatPrice((price / org_prc) * 100)) + "%";
             }
         }
     }
