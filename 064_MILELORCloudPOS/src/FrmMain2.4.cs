@@ -223,7 +223,8 @@ namespace MILELOR.Cloud.POS
                     // unit_factor, e.g. 2.00 × 6 = 12.00. A zero minimum means there is no limit.
                     if (( is_goodweigh || SysPara.Instance.setupOpSet.IsAllowEditPrice_Weight ) && itemInfo.sale_prc == 0)
                     {
-                        FrmItemEdit frmEdit = new FrmItemEdit(OperType.曾加, itemInfo, unitType);
+                        using (FrmItemEdit frmEdit = new FrmItemEdit(OperType.曾加, itemInfo, unitType))
+                        {
                         frmEdit.Location = new System.Drawing.Point(this.Width / 2 - frmEdit.Width / 2, this.Height / 2 - frmEdit.Height / 2);
                         frmEdit.StartPosition = FormStartPosition.Manual;
                         if (frmEdit.ShowDialog() == DialogResult.Yes)
@@ -252,10 +253,12 @@ namespace MILELOR.Cloud.POS
                         }
                         else
                             return;
+                        }
                     }
                     // Cancelling the scale dialog cancels the add. On OK, the weighed amount and
                     // weight replace wsalePrc and item_qty, and addNum takes the weight.
-                    FrmScaleItem frmScaleItem = new FrmScaleItem(itemInfo, salePriceRet.Price.Value, fstAmt);
+                    using (FrmScaleItem frmScaleItem = new FrmScaleItem(itemInfo, salePriceRet.Price.Value, fstAmt))
+                    {
                     DialogResult dr = frmScaleItem.ShowDialog();
                     if (dr == DialogResult.OK)
                     {
@@ -290,6 +293,7 @@ namespace MILELOR.Cloud.POS
                     {
                         return;
                     }
+                    }
                 }
                 // Lines with item_flag "01" or "02" are passed on with isPriceRud false.
                 if (itemInfo.item_flag == "01" || itemInfo.item_flag == "02")
@@ -306,7 +310,8 @@ namespace MILELOR.Cloud.POS
                 {
                     // Items with item_flag "03" always require a price to be entered, with the
                     // same minimum-price rule as above. Cancelling drops the add.
-                    FrmItemEdit frmEdit = new FrmItemEdit(OperType.曾加, itemInfo, unitType);
+                    using (FrmItemEdit frmEdit = new FrmItemEdit(OperType.曾加, itemInfo, unitType))
+                    {
                     frmEdit.Location = new System.Drawing.Point(this.Width / 2 - frmEdit.Width / 2, this.Height / 2 - frmEdit.Height / 2);
                     frmEdit.StartPosition = FormStartPosition.Manual;
                     if (frmEdit.ShowDialog() == DialogResult.Yes)
@@ -332,6 +337,7 @@ namespace MILELOR.Cloud.POS
                     }
                     else
                         return;
+                    }
                 }
 
                 // Colour/size items get the price checks here rather than above. At store checkout
