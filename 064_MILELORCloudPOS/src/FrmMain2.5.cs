@@ -279,7 +279,8 @@ namespace MILELOR.Cloud.POS
                                && itemInfo.itemcs_flag != CommonSer.YES)//生鲜计价
                 {
                     //生鲜商品
-                    FrmScaleItem frm = new FrmScaleItem(itemInfo, salePriceRet.Price.Value, tempcs);
+                    using (FrmScaleItem frm = new FrmScaleItem(itemInfo, salePriceRet.Price.Value, tempcs))
+                    {
                     DialogResult res = frm.ShowDialog();
 
                     if (res == DialogResult.OK)
@@ -342,6 +343,7 @@ namespace MILELOR.Cloud.POS
                         //计价器称重取消
                         return;
                     }
+                    }
                 }
 
                 //2019年6月6日修改 称类商品都加入称重数组
@@ -379,7 +381,8 @@ namespace MILELOR.Cloud.POS
                     }
                     else
                     {
-                        FrmItemEdit frm = new FrmItemEdit(OperType.Z, itemInfo, unitType);
+                        using (FrmItemEdit frm = new FrmItemEdit(OperType.Z, itemInfo, unitType))
+                        {
                         frm.Location = new System.Drawing.Point(this.Width / 2 - frm.Width / 2, this.Height / 2 - frm.Height / 2);
                         frm.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
                         if (frm.ShowDialog() == DialogResult.Yes)
@@ -410,6 +413,7 @@ namespace MILELOR.Cloud.POS
                         else
                         {
                             return;
+                        }
                         }
                     }
                 }
