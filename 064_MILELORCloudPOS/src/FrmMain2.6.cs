@@ -107,15 +107,14 @@ namespace MILELOR.Cloud.POS
                         dgvSaleDetail["round_amt", existsRow].Value = Utils.ToDecimal(Utils.ToStringAmtEx(salePriceRet.roundAmt, 2)) * Utils.ToDecimal(Utils.ToStringAmtEx(dgvSaleDetail["item_qty", existsRow].Value, 2));
                         dgvSaleDetail["scanshop", existsRow].Value = false;
 
-                        // These memo fields are written to the line at flowId - 1, not to
-                        // existsRow, even though this branch changes existsRow.
-                        dgvSaleDetail.Rows[flowId - 1].Cells["item_memo"].Value = itemInfo.item_memo;
-                        dgvSaleDetail.Rows[flowId - 1].Cells["str_memo1"].Value = itemInfo.str_memo1;
-                        dgvSaleDetail.Rows[flowId - 1].Cells["str_memo2"].Value = itemInfo.str_memo2;
-                        dgvSaleDetail.Rows[flowId - 1].Cells["str_memo3"].Value = itemInfo.str_memo3;
-                        dgvSaleDetail.Rows[flowId - 1].Cells["num_memo1"].Value = itemInfo.num_memo1;
-                        dgvSaleDetail.Rows[flowId - 1].Cells["num_memo2"].Value = itemInfo.num_memo2;
-                        dgvSaleDetail.Rows[flowId - 1].Cells["num_memo3"].Value = itemInfo.num_memo3;
+                        // These memo fields are written to the merged line at existsRow.
+                        dgvSaleDetail["item_memo", existsRow].Value = itemInfo.item_memo;
+                        dgvSaleDetail["str_memo1", existsRow].Value = itemInfo.str_memo1;
+                        dgvSaleDetail["str_memo2", existsRow].Value = itemInfo.str_memo2;
+                        dgvSaleDetail["str_memo3", existsRow].Value = itemInfo.str_memo3;
+                        dgvSaleDetail["num_memo1", existsRow].Value = itemInfo.num_memo1;
+                        dgvSaleDetail["num_memo2", existsRow].Value = itemInfo.num_memo2;
+                        dgvSaleDetail["num_memo3", existsRow].Value = itemInfo.num_memo3;
                         dgvSaleDetail["isEighteen", existsRow].Value = itemInfo.isEighteen;
                         dgvSaleDetail["valid_days", existsRow].Value = itemInfo.valid_days;
                         dgvSaleDetail["pack_qty", existsRow].Value = GetPackQty(Utils.ToDecimal(dgvSaleDetail["item_qty", existsRow].Value), itemInfo, Utils.ToStringEx(dgvSaleDetail["unit_type", existsRow].Value));
@@ -132,9 +131,9 @@ namespace MILELOR.Cloud.POS
                             // The price is worked out for each unit, so each unit can fall into
                             // its own tier. For example, with a tier of 9.00 from the 3rd unit and
                             // a base price of 10.00, 4 units cost 10+10+9+9 = 38.00, shown as an
-                            // average of 9.50. A fractional quantity only prices its whole units,
+                            // average of 9.50. A fractional last unit is priced in proportion,
                             // and a quantity of 0 would divide by zero below.
-                            for (int i = 1; i <= item_qty; i++)
+                            for (int i = 1; i < item_qty + 1; i++)
                             {
                                 decimal price = itemInfo.sale_prc;
 
@@ -160,27 +159,28 @@ namespace MILELOR.Cloud.POS
                                     price = salePriceRet.Price.Value;
                                 }
 
-                                totalSalePrie += price;
+                                totalSalePrie += price * Math.Min(1m, item_qty - (i - 1));
 
                             }
 
                             dgvSaleDetail["sale_price", existsRow].Value = Utils.ToStringAmtN(BizCommon.FormatPrice(totalSalePrie / item_qty), SysPara.Instance.setupOpSet.IsAmtAddComma);
-                            dgvSaleDetail["sale_amt", existsRow].Value = Utils.ToStringAmtN(totalSalePrie.ToString("0.00"), SysPara.Instance.setupOpSet.IsAmtAddComma);
+                            dgvSaleDetail["sale_amt", existsRow].Value = Utils.ToStringAmtN((sellWay == SellWay.POS_SalesReturn ? -totalSalePrie : totalSalePrie).ToString("0.00"), SysPara.Instance.setupOpSet.IsAmtAddComma);
 
                             // Settings "2" and "12" turn on amount rounding. Here it works on the
-                            // sale_amt parameter, not on the line total just computed, and any
-                            // difference goes to the row at flowId - 1.
+                            // line total just computed, and any difference goes to the merged
+                            // line at existsRow.
                             if ((IsMoneyRudPriceAmt == "2" || IsMoneyRudPriceAmt == "12"))
                             {
                                 bool IsSplitRound = false;
-                                decimal currsalamt = BizPrice.GetPosdecimal(sale_amt);
+                                decimal currsalamt = BizPrice.GetPosdecimal(totalSalePrie);
 
-                                if (currsalamt != sale_amt)
+                                if (currsalamt != totalSalePrie)
                                 {
-                                    dgvSaleDetail.Rows[flowId - 1].Cells["round_amt"].Value = Utils.ToStringAmtEx(sale_amt - currsalamt, 2);
+                                    dgvSaleDetail["round_amt", existsRow].Value = Utils.ToStringAmtEx(totalSalePrie - currsalamt, 2);
                                     IsSplitRound = true;
                                 }
                                 sale_amt = currsalamt;
+                                dgvSaleDetail["sale_amt", existsRow].Value = Utils.ToStringAmtN((sellWay == SellWay.POS_SalesReturn ? -currsalamt : currsalamt).ToString("0.00"), SysPara.Instance.setupOpSet.IsAmtAddComma);
 
                                 if (IsSplitRound && moneyround != "0")//应收舍零计算 售价原因
                                 {
@@ -210,9 +210,9 @@ namespace MILELOR.Cloud.POS
                         try
                         {
                             // The live stock is only fetched for normal sales when the network is
-                            // up. This merge path runs when stock_flag is not "1"; the new-line
-                            // path below uses the opposite test.
-                            if (sellWay != SellWay.POS_SalesReturn && sellWay != SellWay.POS_ReturnGoods && itemInfo.item_id != 0 && itemInfo.cs_flag != "05" && itemInfo.stock_flag != "1" && SysPara.Net)
+                            // up. This merge path runs when stock_flag is "1", the same test as
+                            // the new-line path below.
+                            if (sellWay != SellWay.POS_SalesReturn && sellWay != SellWay.POS_ReturnGoods && itemInfo.item_id != 0 && itemInfo.cs_flag != "05" && itemInfo.stock_flag == "1" && SysPara.Net)
                             {
                                 //查询库存
                                 string iditem = Utils.ToStringEx(itemInfo.item_id);
@@ -264,7 +264,8 @@ namespace MILELOR.Cloud.POS
 
 
                         // The spoken feedback runs on a worker task so text-to-speech does not
-                        // block the till. It reads the grid from that thread.
+                        // block the till. The line's price is read from the grid before it starts.
+                        string speakPrc = Utils.ToStringAmtEx(dgvSaleDetail["sale_price", existsRow].Value, 2);
                         Task.Factory.StartNew(() =>
                         {
                             string str = "查询成功";
@@ -276,7 +277,7 @@ namespace MILELOR.Cloud.POS
                                 // The placeholders $itemName$ and $itemPrc$ in the configured
                                 // phrase are replaced with the item name and the line's current
                                 // price.
-                                str = strNew.Replace("$itemName$", itemInfo.item_name).Replace("$itemPrc$", Utils.ToStringAmtEx(dgvSaleDetail["sale_price", existsRow].Value, 2)); ;
+                                str = strNew.Replace("$itemName$", itemInfo.item_name).Replace("$itemPrc$", speakPrc); ;
 
 
                             }
@@ -326,13 +327,13 @@ namespace MILELOR.Cloud.POS
                     // the stock check.
                     qty = ExistsSaleQty(itemInfo);
                     // For weighed items with a weight other than 1, both weights are rounded to 4
-                    // places. The existing basket quantity is added into addQty, so the check
-                    // below counts it twice, through qty and through addQty.
+                    // places. addQty is the weight of this scan, and the check below adds the
+                    // existing basket quantity through qty.
                     if (itemInfo.item_flag == "01" && itemInfo.item_qty != 1)//称重商品
                     {
                         itemInfo.item_qty = Math.Round(itemInfo.item_qty, 4);
                         addNum = Math.Round(addNum, 4);
-                        addQty = ExistsSaleQty(itemInfo) + itemInfo.item_qty;
+                        addQty = itemInfo.item_qty;
                     }
 
                     // The sequence number of this packet is one more than the item's count from

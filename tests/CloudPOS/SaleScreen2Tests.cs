@@ -120,6 +120,41 @@ namespace BackEnd.Tests.CloudPOS
         }
 
         /// <summary>
+        /// The water with a tier price of 2.44 for the second bottle (pos_speclevel) and a repeat scan adding to its line
+        /// (ScanItemAdd 1): its quantity set to 0.5 (typed, Right) and the water scanned again, the line's 1.5 sells its
+        /// first bottle at 2.50 and the half of the second at 2.44, 3.72.
+        /// </summary>
+        [Fact]
+        public void MainStyle1_TieredWaterHalfThenScanned_PricesTheHalfBottle()
+        {
+            string lines = null;
+            Sale(PosTrade.Retail,
+                Do(() =>
+                {
+                    Exec(DbOperate.Down,
+                        "insert into sys_system(softid,sys_id,sys_value) values(7,'ScanItemAdd','1')",
+                        "insert into pos_speclevel(softid,sheet_no,start_date,end_date,start_time,end_time,week_str,display_flag) values(7,'SL0001','2000-01-01 00:00:00.000','2099-12-31 00:00:00.000','00:00:00','23:59:59','','1')",
+                        "insert into pos_speclevel_branch(softid,sheet_no,branch_jg) values(7,'SL0001','*')",
+                        "insert into pos_speclevel_qty(softid,sheet_no,sale_qty,zkprc_type,zk_prc) values(7,'SL0001',2,'2',2.44)",
+                        "insert into pos_speclevel_iteminfo(softid,sheet_no,item_id) values(7,'SL0001',11)");
+                    BizLocalSystem.Refresh();
+                    // The rights of an operator who may also change quantities.
+                    SysPara.sGrant = "A1,A0";
+                }),
+                Do(() => Enter("6900000000017")),
+                Wait(() => Lines() == 1),
+                Do(() => Key("0.5", Keys.Right)),
+                Wait(() => Utils.ToDecimal(Field<DataGridView>(Open<FrmMain2>(), "dgvSaleDetail").Rows[0].Cells["item_qty"].Value) == 0.5m),
+                Do(() => Enter("6900000000017")),
+                Wait(() => Utils.ToDecimal(Field<DataGridView>(Open<FrmMain2>(), "dgvSaleDetail").Rows[0].Cells["item_qty"].Value) == 1.5m),
+                Do(() => lines = string.Join(",", Field<DataGridView>(Open<FrmMain2>(), "dgvSaleDetail").Rows.Cast<DataGridViewRow>().Where(r => r.Cells["bi_item"].Value != null)
+                    .Select(r => Utils.ToDecimal(r.Cells["item_qty"].Value).ToString("0.0") + "=" + Money(r.Cells["sale_amt"].Value.ToString())))),
+                Pay("10"));
+
+            Assert.Equal("1.5=3.72", lines);
+        }
+
+        /// <summary>
         /// The sale screen of a till of company 7 (branch 0022, its operator 1002 in an open shift, who may pay) in the
         /// trade, offline, with cash, a bottle of water and the apples sold by weight, and the scale-label settings; the
         /// steps taken on it.
