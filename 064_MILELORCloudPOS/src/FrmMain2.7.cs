@@ -81,7 +81,7 @@ namespace MILELOR.Cloud.POS
                             // against the promotion tiers. Quantities are taken as absolute
                             // values, so a negative return row is priced like a sale row. A zero
                             // quantity skips the loop.
-                            for (int i = 1; i <= itemNum; i++)
+                            for (int i = 1; i < itemNum + 1; i++)
                             {
                                 decimal price = itemInfo.sale_prc;
                                 if (!string.IsNullOrWhiteSpace(vipType) && string.IsNullOrWhiteSpace(salePriceRet.SaleType))
@@ -106,13 +106,13 @@ namespace MILELOR.Cloud.POS
                                 {
                                     price = salePriceRet.Price.Value;
                                 }
-                                salePrice += price;
+                                salePrice += price * Math.Min(1m, itemNum - (i - 1));
                             }
                             // The tiered loop prices each unit separately, so the row shows the
                             // average unit price. For example, units priced 100, 90 and 80 sum to
                             // 270, and 270 / 3 gives a shown price of 90.
                             dgvSaleDetail["sale_price", index].Value = BizCommon.FormatPrice(salePrice / itemNum);
-                            sale_amt = Utils.ToDecimal(Utils.ToStringAmtEx(sale_amt, 2));
+                            sale_amt = Utils.ToDecimal(Utils.ToStringAmtEx(salePrice, 2));
                             // Modes "2" and "12" round the amount through GetPosdecimal. The
                             // difference is kept in round_amt. When moneyround is not "0", the
                             // line is tagged as a rounding sale type ("20").
@@ -132,10 +132,11 @@ namespace MILELOR.Cloud.POS
                                     salePriceRet.SaleType = "20";
                                 }
                             }
-                            // The row amount is the sum of the per-unit tier prices. It is not
-                            // recomputed as quantity times the averaged price, so no rounding from
-                            // the average enters the total.
-                            dgvSaleDetail["sale_amt", index].Value = BizCommon.FormatPrice(salePrice);
+                            // The row amount is the sum of the per-unit tier prices, after any
+                            // rounding above. It is not recomputed as quantity times the averaged
+                            // price, so no rounding from the average enters the total. Return rows
+                            // store it negated.
+                            dgvSaleDetail["sale_amt", index].Value = BizCommon.FormatPrice(sellWay == SellWay.CZ ? -sale_amt : sale_amt);
                             dgvSaleDetail.Rows[index].Cells["discount_info"].Value = BizCommon.GetSpectype(salePriceRet.SaleType);
                             decimal org_price = Utils.ToDecimal(dgvSaleDetail.Rows[index].Cells["org_price"].Value);
                             decimal sale_price = Utils.ToDecimal(dgvSaleDetail["sale_price", index].Value);
@@ -347,6 +348,7 @@ namespace MILELOR.Cloud.POS
                                  dgvSaleDetail.Rows[flowId - 1].Cells["unit_type"].Value)
                              );
                         // flowId moves to the next free row only after the row is fully written.
+                        index = flowId - 1;
                         flowId++;
                     }
                     #endregion
