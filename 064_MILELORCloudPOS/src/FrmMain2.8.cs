@@ -127,7 +127,7 @@ namespace MILELOR.Cloud.POS
                 dgvSaleDetail.Rows[index].Cells["zk_salePrc"].Value = BizCommon.FormatPrice(bi.sale_prc);
                 // Rate shown is the final price as a percentage of the list price, e.g. 80 / 100 *
                 // 100 gives "80%" after trailing zeros are trimmed.
-                dgvSaleDetail.Rows[index].Cells["discount"].Value = BizCommon.TrimZero(BizCommon.FormatPrice(m_price / bi.sale_prc * 100)) + "%";
+                dgvSaleDetail.Rows[index].Cells["discount"].Value = bi.sale_prc == 0 ? string.Empty : BizCommon.TrimZero(BizCommon.FormatPrice(m_price / bi.sale_prc * 100)) + "%";
                 #endregion
                 dgvSaleDetail.Rows[index].Cells["EditPrice"].Value = m_price;
                 dgvSaleDetail.Rows[index].Cells["item_memo"].Value = "使用折扣码:" + zkm.zk_barcode;
@@ -206,7 +206,7 @@ namespace MILELOR.Cloud.POS
                 {
                     DJVideo dJVideo = new DJVideo();
 
-                    String strHeader = String.Format("商品,货号({0}),单品折扣:{1} 折", bi.item_subno, zkm.zk_barcode);
+                    String strHeader = String.Format("商品,货号({0}),单品折扣:{1} 折", bi.item_subno, bi.sale_prc == 0 ? string.Empty : BizCommon.TrimZero(BizCommon.FormatPrice(m_price / bi.sale_prc * 10)));
                     strHeader = dJVideo.PaddingCenter(strHeader, 40);
                     List<string> strs = new List<string>();
                     strs.Add(strHeader);
