@@ -206,7 +206,7 @@ namespace MILELOR.Cloud.POS
                                                                     // The shown discount is the new price as a percent
                                                                     // of the original price. For example, 80 / 100 * 100
                                                                     // gives "80%".
-                                                                    dgvSaleDetail.SelectedRows[0].Cells["discount"].Value = BizCommon.TrimZero(BizCommon.FormatPrice(price / orgPrice * 100)) + "%";
+                                                                    dgvSaleDetail.SelectedRows[0].Cells["discount"].Value = orgPrice == 0 ? string.Empty : BizCommon.TrimZero(BizCommon.FormatPrice(price / orgPrice * 100)) + "%";
                                                                     dgvSaleDetail.SelectedRows[0].Cells["SpecType"].Value = "31";
                                                                     dgvSaleDetail.SelectedRows[0].Cells["discount_info"].Value = BizCommon.GetSpectype("31");
                                                                     dgvSaleDetail.SelectedRows[0].Cells["EditPrice"].Value = price;
@@ -214,10 +214,10 @@ namespace MILELOR.Cloud.POS
                                                                     var memo = Utils.ToStringEx(dgvSaleDetail.SelectedRows[0].Cells["item_memo"].Value);
                                                                     if (memo != "" && memo.Contains("使用折扣码"))
                                                                     {
-                                                                        // This drops the earlier discount-code note (24
+                                                                        // This drops the earlier discount-code note (up to 24
                                                                         // characters from the marker onward) so the memo
                                                                         // carries only the latest code.
-                                                                        var mstr = memo.Substring(memo.IndexOf("使用折扣码"), 24);
+                                                                        var mstr = memo.Substring(memo.IndexOf("使用折扣码"), Math.Min(24, memo.Length - memo.IndexOf("使用折扣码")));
                                                                         memo = memo.Replace(mstr, "");
                                                                     }
                                                                     dgvSaleDetail.SelectedRows[0].Cells["item_memo"].Value = string.IsNullOrEmpty(memo) ? "使用折扣码:" + result.Single.zk_barcode : memo + "使用折扣码:" + result.Single.zk_barcode;
@@ -237,7 +237,7 @@ namespace MILELOR.Cloud.POS
                                                                     if (SysPara.Instance.setupVideoSet.IsVideo)
                                                                     {
                                                                         var dj = new DJVideo();
-                                                                        var itemspcall = string.Format("商品,货号({0}),单品折扣:{1} 折", cursel.item_subno, result.Single.zk_barcode);
+                                                                        var itemspcall = string.Format("商品,货号({0}),单品折扣:{1} 折", cursel.item_subno, BizCommon.TrimZero(BizCommon.FormatPrice(result.Single.prc_zkrate * 10)));
                                                                         itemspcall = dj.PaddingCenter(itemspcall, 40);
                                                                         var llist = new List<string>();
                                                                         llist.Add(itemspcall);
@@ -259,7 +259,7 @@ namespace MILELOR.Cloud.POS
                                                                     {
                                                                         dgvSaleDetail.SelectedRows[0].Cells["sale_price"].Value = specprice;
                                                                         dgvSaleDetail.SelectedRows[0].Cells["sale_amt"].Value = specprice * Qty;
-                                                                        dgvSaleDetail.SelectedRows[0].Cells["discount"].Value = BizCommon.TrimZero(BizCommon.FormatPrice(specprice / orgPrice * 100)) + "%";
+                                                                        dgvSaleDetail.SelectedRows[0].Cells["discount"].Value = orgPrice == 0 ? string.Empty : BizCommon.TrimZero(BizCommon.FormatPrice(specprice / orgPrice * 100)) + "%";
                                                                         dgvSaleDetail.SelectedRows[0].Cells["SpecType"].Value = "31";
                                                                         dgvSaleDetail.SelectedRows[0].Cells["discount_info"].Value = BizCommon.GetSpectype("31");
                                                                         dgvSaleDetail.SelectedRows[0].Cells["EditPrice"].Value = specprice;
@@ -267,7 +267,7 @@ namespace MILELOR.Cloud.POS
                                                                         var memo = Utils.ToStringEx(dgvSaleDetail.SelectedRows[0].Cells["item_memo"].Value);
                                                                         if (memo != "" && memo.Contains("使用折扣码"))
                                                                         {
-                                                                            var mstr = memo.Substring(memo.IndexOf("使用折扣码"), 24);
+                                                                            var mstr = memo.Substring(memo.IndexOf("使用折扣码"), Math.Min(24, memo.Length - memo.IndexOf("使用折扣码")));
                                                                             memo = memo.Replace(mstr, "");
                                                                         }
                                                                         dgvSaleDetail.SelectedRows[0].Cells["item_memo"].Value = string.IsNullOrEmpty(memo) ? "使用折扣码:" + result.Single.zk_barcode : memo + "使用折扣码:" + result.Single.zk_barcode;
@@ -287,7 +287,7 @@ namespace MILELOR.Cloud.POS
                                                                         if (SysPara.Instance.setupVideoSet.IsVideo)
                                                                         {
                                                                             var dj = new DJVideo();
-                                                                            var itemspcall = string.Format("商品,货号({0}),单品折扣:{1} 折", cursel.item_subno, result.Single.zk_barcode);
+                                                                            var itemspcall = string.Format("商品,货号({0}),单品折扣:{1} 折", cursel.item_subno, BizCommon.TrimZero(BizCommon.FormatPrice(result.Single.prc_zkrate * 10)));
                                                                             itemspcall = dj.PaddingCenter(itemspcall, 40);
                                                                             var llist = new List<string>();
                                                                             llist.Add(itemspcall);
@@ -304,7 +304,7 @@ namespace MILELOR.Cloud.POS
                                                                     {
                                                                         dgvSaleDetail.SelectedRows[0].Cells["sale_price"].Value = result.Single.prc_zkrate;
                                                                         dgvSaleDetail.SelectedRows[0].Cells["sale_amt"].Value = result.Single.prc_zkrate * Qty;
-                                                                        dgvSaleDetail.SelectedRows[0].Cells["discount"].Value = BizCommon.TrimZero(BizCommon.FormatPrice(result.Single.prc_zkrate / orgPrice * 100)) + "%";
+                                                                        dgvSaleDetail.SelectedRows[0].Cells["discount"].Value = orgPrice == 0 ? string.Empty : BizCommon.TrimZero(BizCommon.FormatPrice(result.Single.prc_zkrate / orgPrice * 100)) + "%";
                                                                         dgvSaleDetail.SelectedRows[0].Cells["SpecType"].Value = "31";
                                                                         dgvSaleDetail.SelectedRows[0].Cells["discount_info"].Value = BizCommon.GetSpectype("31");
                                                                         dgvSaleDetail.SelectedRows[0].Cells["EditPrice"].Value = result.Single.prc_zkrate;
@@ -312,7 +312,7 @@ namespace MILELOR.Cloud.POS
                                                                         var memo = Utils.ToStringEx(dgvSaleDetail.SelectedRows[0].Cells["item_memo"].Value);
                                                                         if (memo != "" && memo.Contains("使用折扣码"))
                                                                         {
-                                                                            var mstr = memo.Substring(memo.IndexOf("使用折扣码"), 24);
+                                                                            var mstr = memo.Substring(memo.IndexOf("使用折扣码"), Math.Min(24, memo.Length - memo.IndexOf("使用折扣码")));
                                                                             memo = memo.Replace(mstr, "");
                                                                         }
                                                                         dgvSaleDetail.SelectedRows[0].Cells["item_memo"].Value = string.IsNullOrEmpty(memo) ? "使用折扣码:" + result.Single.zk_barcode : memo + "使用折扣码:" + result.Single.zk_barcode;
@@ -341,8 +341,12 @@ namespace MILELOR.Cloud.POS
                                                             return;
                                                         }
                                                     }
-                                                    catch
+                                                    catch (Exception ex)
                                                     {
+                                                        Log.WriteLog(GetType(), ex);
+                                                        MessageBoxEx.Show(this, "折扣码使用失败！");
+                                                        txtBarcode.Text = "";
+                                                        return;
                                                     }
                                                 }
                                             }
