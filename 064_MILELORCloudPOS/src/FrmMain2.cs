@@ -253,7 +253,7 @@ namespace MILELOR.Cloud.POS
             if (!GetLastInputInfo(ref vLastInputInfo))
                 return 0;
             else
-                return System.Environment.TickCount - (long)vLastInputInfo.dwTime;
+                return (long)unchecked((uint)System.Environment.TickCount - (uint)vLastInputInfo.dwTime);
         }
 
         private void SetTray()
@@ -459,6 +459,7 @@ namespace MILELOR.Cloud.POS
                 lblNet.Location = new Point(label15Lo, lblNet.Location.Y - 4);
                 int lblNetLo = lblNet.Location.X + (int)(lblNet.Width) + 10;
                 likLblOpenMgr.Location = new Point(lblNetLo, likLblOpenMgr.Location.Y - 4);
+                g.Dispose();
             }
 
             if (SysPara.Instance.setupOpSet.IsSetNumFor1)
