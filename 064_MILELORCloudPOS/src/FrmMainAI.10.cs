@@ -297,7 +297,7 @@ namespace MILELOR.Cloud.POS
                     priceInfo.Price = item.sale_prc;
                     if (item.itemcs_flag == "1")//综合码的取零售价，不能乘数量
                     {
-                        saleAmt = priceInfo.Price.Value;
+                        saleAmt = -Math.Abs(priceInfo.Price.Value);
                     }
                     else
                     {
@@ -373,7 +373,8 @@ namespace MILELOR.Cloud.POS
                 {
                     if (!SysPara.Instance.SelScaleShow.IsShowMain)
                     {
-                        FrmScaleItem frm = new FrmScaleItem(item, priceInfo.Price.Value, oldkg);
+                        using (FrmScaleItem frm = new FrmScaleItem(item, priceInfo.Price.Value, oldkg))
+                        {
                         DialogResult dr = frm.ShowDialog();
                         if (dr == DialogResult.OK)
                         {
@@ -481,6 +482,7 @@ namespace MILELOR.Cloud.POS
                         else
                         {
                             return;
+                        }
                         }
                     }
                     else
@@ -640,7 +642,8 @@ namespace MILELOR.Cloud.POS
                     {
                         // Flag "03" items get their price from this dialog. It is still held to
                         // the minimum price.
-                        FrmItemEdit frmItemEdit3 = new FrmItemEdit(OperType.Quantity, item, param.unitType);
+                        using (FrmItemEdit frmItemEdit3 = new FrmItemEdit(OperType.Quantity, item, param.unitType))
+                        {
                         frmItemEdit3.Location = new Point(pnlItemDetail.Location.X + pnlItemDetail.Width / 2, pnlItemDetail.Location.Y + pnlItemDetail.Height / 2 - frmItemEdit3.Height / 2);
                         frmItemEdit3.StartPosition = FormStartPosition.Manual;
                         if (frmItemEdit3.ShowDialog() == DialogResult.Yes)
@@ -684,6 +687,7 @@ namespace MILELOR.Cloud.POS
                         else
                         {
                             return;
+                        }
                         }
                     }
                 }
