@@ -351,11 +351,13 @@ namespace MILELOR.Cloud.POS
                     {
                         // The permission check is given the new price as a percent of list price,
                         // e.g. 8.00 / 10.00 gives 80; on refusal the line goes back to list price.
-                        if (!AuthOper.Authorized("A9", (uItem.sale_prc / uItem.itemInfo.sale_prc) * 100, this.sheetNo, uItemItemId))
+                        if (!AuthOper.Authorized("A9", (uItem.sale_prc / GetUnitListPrice(uItem)) * 100, this.sheetNo, uItemItemId))
                         {
                             uItem.SpecType = "";
-                            uItem.sale_prc = uItem.itemInfo.sale_prc;
+                            uItem.sale_prc = GetUnitListPrice(uItem);
                             uItem.sale_amt = uItem.item_qty * uItem.sale_prc;
+                            StatisTotal();
+                            frmItemChangeQty.Dispose();
                             return;
                         }
                     }
@@ -394,8 +396,8 @@ namespace MILELOR.Cloud.POS
                             {
                                 MessageBoxEx.Show(this, "不能低于最低售价");
                                 uItem.SpecType = "";
-                                uItem.sale_prc = uItem.itemInfo.sale_prc;
-                                uItem.sale_amt = Qty * uItem.sale_prc;
+                                uItem.sale_prc = GetUnitListPrice(uItem);
+                                uItem.sale_amt = uItem.item_qty * uItem.sale_prc;
                             }
                             //计算进价是否高于售价
                             decimal in_prc = uItem.itemInfo.in_prc;
@@ -412,8 +414,8 @@ namespace MILELOR.Cloud.POS
                                 {
                                     MessageBoxEx.Show(this, "不能低于进价");
                                     uItem.SpecType = "";
-                                    uItem.sale_prc = uItem.itemInfo.sale_prc;
-                                    uItem.sale_amt = Qty * uItem.sale_prc;
+                                    uItem.sale_prc = GetUnitListPrice(uItem);
+                                    uItem.sale_amt = uItem.item_qty * uItem.sale_prc;
                                 }
                                 else
                                 {
@@ -428,8 +430,8 @@ namespace MILELOR.Cloud.POS
                                         if (MessageBoxEx.Show(this, "低于进价销售,是否继续?", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.No)
                                         {
                                             uItem.SpecType = "";
-                                            uItem.sale_prc = uItem.itemInfo.sale_prc;
-                                            uItem.sale_amt = Qty * uItem.sale_prc;
+                                            uItem.sale_prc = GetUnitListPrice(uItem);
+                                            uItem.sale_amt = uItem.item_qty * uItem.sale_prc;
                                         }
                                     }
                                 }
@@ -440,6 +442,14 @@ namespace MILELOR.Cloud.POS
                 StatisTotal();
                 SetItemMsg(uItem.itemInfo, uItem.unit_type, uItem.sale_prc);
             }
+            frmItemChangeQty.Dispose();
+        }
+
+        private decimal GetUnitListPrice(UserItem uItem)
+        {
+            if (uItem.unit_type == "B")
+                return uItem.itemInfo.big_saleprc > 0 ? uItem.itemInfo.big_saleprc : uItem.itemInfo.sale_prc * uItem.itemInfo.unit_factor;
+            return uItem.itemInfo.sale_prc;
         }
 
         private void SetItemMsg(bi_item item, string unitType, decimal salePrc)
@@ -526,9 +536,9 @@ namespace MILELOR.Cloud.POS
                 }
                 saleQty += (item2.item_qty);
 
-                // "01" items not flagged "01" for itemcs count one piece per line; others count by
+                // "01" items not flagged "1" for itemcs count one piece per line; others count by
                 // absolute quantity.
-                if (item2.itemInfo.item_flag == "01" && item2.itemInfo.itemcs_flag != "01")
+                if (item2.itemInfo.item_flag == "01" && item2.itemInfo.itemcs_flag != "1")
                 {
                     totalItemCount++;
                 }
