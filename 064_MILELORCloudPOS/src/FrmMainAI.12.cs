@@ -123,10 +123,13 @@ namespace MILELOR.Cloud.POS
                     return;
 
                 var poisonFlag = GetPoisonFlag(uCtrl.itemInfo.poison_flag);
-                if (sellWay == SellWay.RetailSale && SysPara.Trade == PosTrade.Retail && poisonFlag != "0")
-                    poisonQty = poisonQty + (qty - uCtrl.item_qty);
-                FrmCommon.ChangQty(uCtrl, qty, sellWay);
-                ChangeQty(uCtrl);
+                decimal diffQty = qty - uCtrl.item_qty;
+                if (FrmCommon.ChangQty(uCtrl, qty, sellWay))
+                {
+                    if (sellWay == SellWay.RetailSale && SysPara.Trade == PosTrade.Retail && poisonFlag != "0")
+                        poisonQty = poisonQty + diffQty;
+                    ChangeQty(uCtrl);
+                }
             }
 
             BizLog.AddLog(new pos_log() { oper_type = ((int)LogType.ChangeQty).ToStringEx(), sheet_no = sheetNo, item_id = uCtrl.itemInfo.item_id, oper_txt = string.Format("修改数量为：{0}", qty) });
@@ -573,10 +576,10 @@ namespace MILELOR.Cloud.POS
                         // Retail trade with a non-"0" poison flag. Every add, change and delete
                         // must apply the same filter, or the running count drifts from the lines
                         // on screen.
-                        var poisonFlag = GetPoisonFlag(uContrl.itemInfo.poison_flag);
+                        var poisonFlag = GetPoisonFlag(ctrl.itemInfo.poison_flag);
                         if (sellWay == SellWay.RetailSale && SysPara.Trade == PosTrade.Retail && poisonFlag != "0")
                         {
-                            poisonQty = poisonQty - uContrl.item_qty;
+                            poisonQty = poisonQty - ctrl.item_qty;
                         }
                     }
                 }
