@@ -439,7 +439,7 @@ namespace MILELOR.Cloud.POS
 
             if (!string.IsNullOrWhiteSpace(AuthOper.AuthOperId))
             {
-                ui.power_id = AuthOper.AuthOperId;
+                if (ui != null) ui.power_id = AuthOper.AuthOperId;
                 // The stored authorizer id is used once and then cleared, so the next operation
                 // has to authorize again.
                 AuthOper.AuthOperId = string.Empty;//缓存清除
