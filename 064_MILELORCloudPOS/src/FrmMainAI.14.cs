@@ -666,10 +666,9 @@ namespace MILELOR.Cloud.POS
                                 decimal i_discountAmt = discountAmt[j];
                                 if (q_disAmt2 > 0)
                                 {
-                                    // When a line's remaining amount exactly equals q_disAmt2,
-                                    // neither branch runs. That line keeps its full amount and
-                                    // gets no memo.
-                                    if (item.sale_amt - i_discountAmt > q_disAmt2)
+                                    // When a line's remaining amount is at least q_disAmt2,
+                                    // the whole remainder is taken from that line.
+                                    if (item.sale_amt - i_discountAmt >= q_disAmt2)
                                     {
                                         GetMemo(item, q_disAmt, i_discountAmt + q_disAmt2);
                                         item.sale_amt = item.sale_amt - i_discountAmt - q_disAmt2;
