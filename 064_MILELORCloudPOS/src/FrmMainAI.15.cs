@@ -443,6 +443,7 @@ namespace MILELOR.Cloud.POS
             catch (System.Exception ex)
             {
                 Log.WriteLog(typeof(FrmMainAI), ex);
+                throw;
             }
             return details;
         }
