@@ -205,19 +205,18 @@ namespace MILELOR.Cloud.POS
                             }
                         case "Tab":
                             {
-                                // Control.Focus returns whether focus was taken, so each test also
-                                // moves focus. Because all three blocks run in turn, focus
-                                // normally ends on penItemCls, not on the next panel.
-                                if (this.penItemCls.Focus())
+                                // Focus moves from the panel that currently holds it to the next
+                                // one in the cycle; otherwise it goes to penItemCls.
+                                if (this.penItemCls.ContainsFocus)
                                 {
                                     this.pnlItemDetail.Select();
                                     this.pnlItemDetail.Focus();
                                 }
-                                if (this.pnlItemDetail.Focus())
+                                else if (this.pnlItemDetail.ContainsFocus)
                                 {
                                     this.pnlSaleDetail.Focus();
                                 }
-                                if (this.pnlSaleDetail.Focus())
+                                else
                                 {
                                     this.penItemCls.Focus();
                                 }
