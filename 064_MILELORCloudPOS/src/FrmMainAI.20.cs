@@ -803,7 +803,7 @@ namespace MILELOR.Cloud.POS
         {
             // An empty dialog result clears the remark. The log and the monitor message are
             // written even when the remark is empty.
-            FrmRemark frmRemark = new FrmRemark(strReMark);
+            using (FrmRemark frmRemark = new FrmRemark(strReMark))
             if (frmRemark.ShowDialog() == DialogResult.OK)
             {
                 if (string.IsNullOrEmpty(frmRemark.strReMark))
@@ -875,7 +875,7 @@ namespace MILELOR.Cloud.POS
         /// <param name="e">事件参数</param>
         private void lblUpdata_Click(object sender, EventArgs e)
         {
-            FrmUnUpData frmUnUpData = new FrmUnUpData();
+            using (FrmUnUpData frmUnUpData = new FrmUnUpData())
             frmUnUpData.ShowDialog();
         }
 
@@ -996,14 +996,15 @@ namespace MILELOR.Cloud.POS
                 try
                 {
                     // The first poll looks back one day. Every later poll starts at the time of
-                    // the previous query, even when that query failed.
+                    // the previous successful query.
                     if (string.IsNullOrWhiteSpace(this.XCXLastTime)) this.XCXLastTime = DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss");
+                    var queryTime = DateTimeEx.GetNowLongDate;
                     var rt = bizSaleOrder.Select(new PosOrderParam { branchNo = SysPara.BranchNo, beginDate = this.XCXLastTime, getAll_flag = "1" });
-                    // XCXLastTime is moved forward before the result is checked. Orders from a
-                    // failed query window are not requested again.
-                    this.XCXLastTime = DateTimeEx.GetNowLongDate;
+                    // XCXLastTime is moved forward only after a successful query, to the time the
+                    // query started.
                     if (rt.bResult && rt.oResult != null)
                     {
+                        this.XCXLastTime = queryTime;
                         var orderMaster = MILELOR.Utility.JsonHelp.ToObject<selectPosMasterOrderResult>(rt.oResult.ToStringEx());
                         if (orderMaster != null && orderMaster.pos_orderDetailList.Count > 0)
                         {
