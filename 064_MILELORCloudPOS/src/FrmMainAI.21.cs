@@ -157,10 +157,10 @@ namespace MILELOR.Cloud.POS
                         {
                             if (tempItem.itemInfo.itemcs_flag == "1")
                             {
-                                // The loop returns here, so lines checked before this one stay
-                                // marked as gifts while later ones are untouched; StatisTotal is
-                                // skipped as well.
+                                // Lines already changed earlier in this loop stay gifts, and are
+                                // added into the total before returning.
                                 MessageBoxEx.Show(this, "零售特价打包不允许赠送！", "", false);
+                                StatisTotal(true);
                                 return;
                             }
 
@@ -355,23 +355,29 @@ namespace MILELOR.Cloud.POS
             if (SysPara.IsExercisePay)
             {
                 string text = "练习收银";
-                Font fon = new Font("宋体", 23);
-                float wid = e.Graphics.MeasureString(text, fon).Width;
-                float hei = e.Graphics.MeasureString(text, fon).Height;
-                Pen pen = new Pen(new SolidBrush(Color.FromArgb(50, 50, 50)), 1);
-                e.Graphics.DrawRectangle(pen, new Rectangle(Utils.ToIntEx((pnlSaleDetail.Width - wid) / 2), Utils.ToIntEx(pnlSaleDetail.Height - hei - 2), Utils.ToIntEx(wid), Utils.ToIntEx(hei)));
-                e.Graphics.DrawString(text, fon, new SolidBrush(Color.FromArgb(50, 50, 50)), new PointF((pnlSaleDetail.Width - wid) / 2, pnlSaleDetail.Height - hei));
+                using (Font fon = new Font("宋体", 23))
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(50, 50, 50)))
+                using (Pen pen = new Pen(brush, 1))
+                {
+                    float wid = e.Graphics.MeasureString(text, fon).Width;
+                    float hei = e.Graphics.MeasureString(text, fon).Height;
+                    e.Graphics.DrawRectangle(pen, new Rectangle(Utils.ToIntEx((pnlSaleDetail.Width - wid) / 2), Utils.ToIntEx(pnlSaleDetail.Height - hei - 2), Utils.ToIntEx(wid), Utils.ToIntEx(hei)));
+                    e.Graphics.DrawString(text, fon, brush, new PointF((pnlSaleDetail.Width - wid) / 2, pnlSaleDetail.Height - hei));
+                }
             }
             if (isPrintInvoinceQrCode)
             {
                 string text = "打印发票二维码";
-                Font fon = new Font("宋体", 23);
-                float wid = e.Graphics.MeasureString(text, fon).Width;
-                float hei = e.Graphics.MeasureString(text, fon).Height;
-                Pen pen = new Pen(new SolidBrush(Color.FromArgb(50, 50, 50)), 1);
-                // The position uses panelLine2's size but is drawn on pnlSaleDetail's surface.
-                e.Graphics.DrawRectangle(pen, new Rectangle(Utils.ToIntEx((panelLine2.Width - wid) / 2), Utils.ToIntEx(panelLine2.Height - hei - 2), Utils.ToIntEx(wid), Utils.ToIntEx(hei)));
-                e.Graphics.DrawString(text, fon, new SolidBrush(Color.FromArgb(50, 50, 50)), new PointF((panelLine2.Width - wid) / 2, panelLine2.Height - hei));
+                using (Font fon = new Font("宋体", 23))
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(50, 50, 50)))
+                using (Pen pen = new Pen(brush, 1))
+                {
+                    float wid = e.Graphics.MeasureString(text, fon).Width;
+                    float hei = e.Graphics.MeasureString(text, fon).Height;
+                    // The position uses panelLine2's size but is drawn on pnlSaleDetail's surface.
+                    e.Graphics.DrawRectangle(pen, new Rectangle(Utils.ToIntEx((panelLine2.Width - wid) / 2), Utils.ToIntEx(panelLine2.Height - hei - 2), Utils.ToIntEx(wid), Utils.ToIntEx(hei)));
+                    e.Graphics.DrawString(text, fon, brush, new PointF((panelLine2.Width - wid) / 2, panelLine2.Height - hei));
+                }
             }
         }
 
