@@ -221,8 +221,10 @@ namespace MILELOR.Cloud.POS
             }
             catch (Exception ex)
             {
-                // Any exception is only logged; lines added before the failure stay in the cart.
+                // Any exception is logged and the sale is reset, so no partial order stays in the cart.
                 Log.WriteLog(typeof(FrmMainAI), ex);
+                MessageBoxEx.Show("预单加载失败", "");
+                ResetSale(0);
             }
         }
 
@@ -328,7 +330,9 @@ namespace MILELOR.Cloud.POS
             }
             catch (Exception er)
             {
-                Log.WriteDebug(typeof(FrmMainAI), er);
+                Log.WriteLog(typeof(FrmMainAI), er);
+                StatisTotal(true);
+                MessageBoxEx.Show("赠品规则应用失败", "");
             }
         }
 
