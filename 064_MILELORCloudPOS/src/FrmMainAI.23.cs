@@ -132,10 +132,14 @@ namespace MILELOR.Cloud.POS
 									where t.itemInfo.item_id == current2.item_id
 									select t).OrderBy((UserItem t) => t.sale_amt).ToList<UserItem>();
 									// The base total is rounded to 2 places so each line's share
-									// is in proportion to its rounded amount. A total of 0 would
-									// make the division below throw, which the catch then logs.
+									// is in proportion to its rounded amount. A total of 0, or a
+									// line with a quantity of 0, skips the rule before any line changes.
 									decimal num8 = list4.Sum((UserItem t) => t.sale_amt);
 									num8 = Utils.ToDecimal(Utils.ToStringAmtEx(num8, 2));
+									if (num8 == 0m || list4.Any((UserItem t) => t.item_qty == 0m))
+									{
+										continue;
+									}
 									decimal d2 = 0m;
 									for (int i = 0; i < list4.Count; i++)
 									{
@@ -150,8 +154,8 @@ namespace MILELOR.Cloud.POS
 										{
 											num9 = num8 - d2 - current2.give_amtqty * (num5 / current2.moreValue);
 										}
-										// The new amount is turned back into a unit price, so
-										// lines with a quantity of 0 would throw here.
+										// The new amount is turned back into a unit price; lines
+										// with a quantity of 0 never reach here.
 										decimal price = num9 / list4[i].item_qty;
 										BizPrice.ChangePrice(list4[i], price, false, null);
 										list4[i].SpecType = "B1";
@@ -229,6 +233,10 @@ namespace MILELOR.Cloud.POS
 									select t).OrderBy((UserItem t) => t.sale_amt).ToList<UserItem>();
 									decimal num18 = list7.Sum((UserItem t) => t.sale_amt);
 									num18 = Utils.ToDecimal(Utils.ToStringAmtEx(num18, 2));
+									if (num18 == 0m || list7.Any((UserItem t) => t.item_qty == 0m))
+									{
+										continue;
+									}
 									decimal d4 = 0m;
 									for (int j = 0; j < list7.Count; j++)
 									{
@@ -310,6 +318,10 @@ namespace MILELOR.Cloud.POS
 									select t).OrderBy((UserItem t) => t.sale_amt).ToList<UserItem>();
 									decimal num28 = list10.Sum((UserItem t) => t.sale_amt);
 									num28 = Utils.ToDecimal(Utils.ToStringAmtEx(num28, 2));
+									if (num28 == 0m || list10.Any((UserItem t) => t.item_qty == 0m))
+									{
+										continue;
+									}
 									decimal d6 = 0m;
 									for (int k = 0; k < list10.Count; k++)
 									{
