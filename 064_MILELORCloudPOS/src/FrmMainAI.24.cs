@@ -254,7 +254,7 @@ namespace MILELOR.Cloud.POS
                         oldUI.item_qty = Utils.ToDecimal(oldUI.item_qty);
                         oldUI.SpecSheet = itemGive.sheet_no;
                         oldUI.SpecType = "B0";
-                        operateNum += tempQty;
+                        operateNum = tempQty;
                         itemTempAmt += canChangePrice * oldUI.item_qty;
                     }
                 }
@@ -545,7 +545,7 @@ namespace MILELOR.Cloud.POS
             try
             {
                 // The count query can run on the background loop and from other callers at once.
-                // The lock keeps one query at a time, and the UI is only touched through Invoke
+                // The lock keeps one query at a time, and the UI is only touched through BeginInvoke
                 // when called off the UI thread.
                 lock (obj)
                 {
@@ -567,7 +567,7 @@ namespace MILELOR.Cloud.POS
                     {
                         if (InvokeRequired)
                         {
-                            Invoke(new ThreadStart(delegate
+                            BeginInvoke(new ThreadStart(delegate
                             {
                                 pnlOrder.Visible = true;
                                 lblOrder.Text = countMsg;
@@ -583,7 +583,7 @@ namespace MILELOR.Cloud.POS
                     {
                         if (InvokeRequired)
                         {
-                            Invoke(new ThreadStart(delegate
+                            BeginInvoke(new ThreadStart(delegate
                             {
                                 pnlOrder.Visible = false;
                             }));
