@@ -140,6 +140,7 @@ namespace MILELOR.Cloud.POS
 			}
 			// The setting is in seconds, e.g. 5 → 5000 ms.
 			timerShow.Interval = SysPara.Instance.setupOpSet.AutoFormCloseTime * 1000;
+			timerShow.Tick -= new EventHandler(t_Tick);
 			timerShow.Tick += new EventHandler(t_Tick);
 			timerShow.Start();
 		}
@@ -169,6 +170,8 @@ namespace MILELOR.Cloud.POS
 				SysPara.Net = false;
 				return true;
 			}
+			string oldNetText = lblNet.Text;
+			bool oldLostNet = SysPara.LostNet;
 			try
 			{
 				bool result = RunTimeout.RunTaskWithTimeout(TestBussNet, SysPara.LostNetTimeout);
@@ -224,6 +227,11 @@ namespace MILELOR.Cloud.POS
 			catch (Exception objExp)
 			{
 				Log.WriteLog(typeof(FrmMainAI), objExp);
+				if (lblNet.Text == "正在登录...")
+				{
+					lblNet.Text = oldNetText;
+					SysPara.LostNet = oldLostNet;
+				}
 				return false;
 			}
 		}
@@ -490,7 +498,7 @@ namespace MILELOR.Cloud.POS
 			Font font = new Font("微软雅黑", 23f);
 			float width = e.Graphics.MeasureString(text, font).Width;
 			float height = e.Graphics.MeasureString(text, font).Height;
-			Pen pen = new Pen(new SolidBrush(Color.FromArgb(50, 50, 50)), 1f);
+			Pen pen = new Pen(Color.FromArgb(50, 50, 50), 1f);
 			e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 			// Rotation is about the text's centred origin, so the watermark is drawn diagonally
 			// across the middle of the panel.
@@ -500,7 +508,13 @@ namespace MILELOR.Cloud.POS
 			StringFormat stringFormat = new StringFormat();
 			stringFormat.Alignment = StringAlignment.Center;
 			stringFormat.LineAlignment = StringAlignment.Center;
-			e.Graphics.DrawString(text, font, new SolidBrush(Color.LightGray), pnlAIItemDetail.ClientRectangle, stringFormat);
+			using (SolidBrush brush = new SolidBrush(Color.LightGray))
+			{
+				e.Graphics.DrawString(text, font, brush, pnlAIItemDetail.ClientRectangle, stringFormat);
+			}
+			font.Dispose();
+			pen.Dispose();
+			stringFormat.Dispose();
 		}
 
 		private void ntfMenu_Click(object sender, EventArgs e)
