@@ -60,7 +60,7 @@ namespace MILELOR.Cloud.POS
                     WindowsAPI.GetWindowThreadProcessId(currentWindow, ref id);
                     // GetProcessById throws if the process is gone or the id is still -1. The
                     // empty catch below swallows that.
-                    Process p = Process.GetProcessById(id);
+                    using (Process p = Process.GetProcessById(id))
                     if (p != null)
                     {
                         string title = WindowsAPI.GetWindowTitle(currentWindow);
@@ -575,7 +575,7 @@ namespace MILELOR.Cloud.POS
                 if (searchItems != null && searchItems.Count >= 2)
                 {
                     int index = 0;
-                    FrmSaleSelItem frm = new FrmSaleSelItem(searchItems);
+                    using (FrmSaleSelItem frm = new FrmSaleSelItem(searchItems))
                     if (frm.ShowDialog() == DialogResult.OK)
                     {
                         index = frm.iSelItemId;
