@@ -273,8 +273,8 @@ namespace MILELOR.Cloud.POS
             indexPage = 1;
             // When the query is unchanged, isChangeQuerParam returns true and the rebind is
             // skipped. indexPage is still reset to 1.
-            if (isChangeQuerParam(new bi_itemparam() { pageIndex = this.indexPage, itemCls = ((BtnState)sender).Tag.TryStr() })) return;
-            itemParam = new bi_itemparam() { pageIndex = this.indexPage, itemCls = ((BtnState)sender).Tag.TryStr() };
+            if (isChangeQuerParam(new bi_itemparam() { pageIndex = this.indexPage, itemCls = ((BtnState)sender).Tag.TryStr(), queryType = queryType })) return;
+            itemParam = new bi_itemparam() { pageIndex = this.indexPage, itemCls = ((BtnState)sender).Tag.TryStr(), queryType = queryType };
             itemInfo.BindItemData(pnlItemDetail, itemParam);
             scanBarcode = string.Empty;
         }
