@@ -280,7 +280,7 @@ namespace MILELOR.Cloud.POS
                     for (int i = 1; i <= allQty; i++)
                     {
                         //计算特殊优惠
-                        nextPrice = item.sale_prc;
+                        nextPrice = exists_Item.unit_type == "B" ? sPrice.Price.ToDecimal() : item.sale_prc;
                         // A member without an active promotion type starts each unit from the
                         // member price.
                         if (!string.IsNullOrWhiteSpace(vipType) && string.IsNullOrWhiteSpace(sPrice.SaleType))
@@ -340,6 +340,10 @@ namespace MILELOR.Cloud.POS
                     if (samt != AddPrice)
                     {
                         exists_Item.round_amt = AddPrice - samt;
+                    }
+                    else
+                    {
+                        exists_Item.round_amt = 0;
                     }
                     AddPrice = samt;
                 }
@@ -525,6 +529,10 @@ namespace MILELOR.Cloud.POS
                     if (samt != exists_Item.sale_amt)
                     {
                         exists_Item.round_amt = exists_Item.sale_amt - samt;
+                    }
+                    else
+                    {
+                        exists_Item.round_amt = 0;
                     }
                     exists_Item.sale_amt = samt;
                 }

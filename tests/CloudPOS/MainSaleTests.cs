@@ -14,6 +14,7 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.DalneNiaApiModel;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
+using MILELOR.Utility.BWSimpleCache;
 using Xunit;
 using WinTimer = System.Windows.Forms.Timer;
 
@@ -253,6 +254,49 @@ namespace BackEnd.Tests.CloudPOS
             }
 
             Assert.Equal("0.5@8.00=4.00", line);
+        }
+
+        /// <summary>
+        /// The water at 2.55 scanned twice on the AI screen, a scan adding to its line (ScanItemAdd), with amounts
+        /// rounded down to the jiao (IsMoneyRudPriceAmt 2, moneyround 3): the first scan's 2.55 sells at 2.50, 0.05
+        /// rounded off; the line of two, 5.10, needs no rounding and keeps none.
+        /// </summary>
+        [Fact]
+        public void FrmMainAI_ItemScannedAgain_KeepsNoEarlierRounding()
+        {
+            string[] keys = { SysIds.ScanItemAdd, SysIds.IsMoneyRudPriceAmt, "moneyround" };
+            string oldConfig = Prepare(new SetupSet(), "");
+            foreach (string key in keys) DataCache.DelCache(key);
+            Exec(DbOperate.Down,
+                "insert into sys_system(softid,sys_id,sys_value) values(7,'ScanItemAdd','1')",
+                "insert into sys_system(softid,sys_id,sys_value) values(7,'IsMoneyRudPriceAmt','2')",
+                "insert into sys_system(softid,sys_id,sys_value) values(7,'moneyround','3')",
+                "update bi_item set sale_prc=2.55,vip_prc=2.55 where softid=7 and item_id=11");
+            FrmMainAI frm = null;
+            string first = null, line = null;
+            try
+            {
+                Run(() => frm = new FrmMainAI(),
+                    Wait(() => frm.Visible),
+                    Do(() => Scan(frm, "6900000000017")),
+                    Wait(() => FrmMainAI.listUserItem.Count == 1),
+                    Do(() => { first = Rounded(FrmMainAI.listUserItem[0]); Scan(frm, "6900000000017"); }),
+                    Wait(() => FrmMainAI.listUserItem[0].item_qty == 2),
+                    Do(() => line = Rounded(FrmMainAI.listUserItem[0])));
+            }
+            finally
+            {
+                foreach (string key in keys) DataCache.DelCache(key);
+                Restore(oldConfig);
+            }
+
+            Assert.Equal("1=2.50-0.05", first);
+            Assert.Equal("2=5.10-0.00", line);
+        }
+
+        private static string Rounded(UserItem u)
+        {
+            return u.item_qty.ToString("0.###") + "=" + u.sale_amt.ToString("0.00") + "-" + u.round_amt.ToString("0.00");
         }
 
         /// <summary>
