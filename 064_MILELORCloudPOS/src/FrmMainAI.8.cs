@@ -391,7 +391,8 @@ namespace MILELOR.Cloud.POS
                     // Cancelling or going below the minimum aborts the add.
                     if ((isControlReLoadWeight || SysPara.Instance.setupOpSet.IsAllowEditPrice_Weight) && item.sale_prc == 0)
                     {
-                        FrmItemEdit itemEditFrm = new FrmItemEdit(OperType.NonWeightZero, item, unitType);
+                        using (FrmItemEdit itemEditFrm = new FrmItemEdit(OperType.NonWeightZero, item, unitType))
+                        {
 
                         itemEditFrm.Location = new Point(pnlItemDetail.Location.X + pnlItemDetail.Width / 2, pnlItemDetail.Location.Y + pnlItemDetail.Height / 2 - itemEditFrm.Height / 2);
                         itemEditFrm.StartPosition = FormStartPosition.Manual;
@@ -425,12 +426,14 @@ namespace MILELOR.Cloud.POS
                             item.big_saleprc = big_saleprc;
                             BizPrice.ChangePrice(uc, uc.sale_prc, false);
                         }
+                        }
                     }
                     // Without the main-screen weight panel, a separate scale dialog supplies the
                     // weight, the amount and possibly a changed price.
                     if (!SysPara.Instance.SelScaleShow.IsShowMain)
                     {
-                        FrmScaleItem scaleitem = new FrmScaleItem(item, s.Price.Value, oldkg);
+                        using (FrmScaleItem scaleitem = new FrmScaleItem(item, s.Price.Value, oldkg))
+                        {
                         DialogResult result = scaleitem.ShowDialog();
                         if (result == DialogResult.OK)
                         {
@@ -509,6 +512,7 @@ namespace MILELOR.Cloud.POS
                         else
                         {
                             return;
+                        }
                         }
                     }
                     else
@@ -649,7 +653,8 @@ namespace MILELOR.Cloud.POS
                     {
                         // Flag "03" items always require a price entry. The minimum-price check is
                         // applied to the entered value before the member price is looked up.
-                        FrmItemEdit itemEditFrm = new FrmItemEdit(OperType.NonWeightZero, item, unitType);
+                        using (FrmItemEdit itemEditFrm = new FrmItemEdit(OperType.NonWeightZero, item, unitType))
+                        {
 
                         itemEditFrm.Location = new Point(pnlItemLst.Location.X + pnlItemLst.Width / 2, pnlItemLst.Location.Y + pnlItemLst.Height / 2 - itemEditFrm.Height / 2);
                         itemEditFrm.StartPosition = FormStartPosition.Manual;
@@ -680,6 +685,7 @@ namespace MILELOR.Cloud.POS
                             // item.item_qty.
                             saleamt = uc.sale_prc * uc.item_qty;
                             BizPrice.ChangePrice(uc, uc.sale_prc, false);
+                        }
                         }
                     }
                 }
