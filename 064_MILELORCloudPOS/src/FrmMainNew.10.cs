@@ -207,9 +207,8 @@ namespace MILELOR.Cloud.POS
                     continue;
                 }
                 // When the "1" setting is on and a line is already below its original price,
-                // disType is reset to None for the rest of the loop. Every later line is then
-                // treated as None, not just this one. A fixed-amount reduction is exempt from this
-                // check.
+                // that line is skipped and keeps its price. A fixed-amount reduction is exempt
+                // from this check.
                 if (disType != DisType.CancelDis && disType != DisType.None)
                 {
                     if (sale_prc < org_prc)
@@ -217,7 +216,6 @@ namespace MILELOR.Cloud.POS
                         //（系统配置）商品不参与折扣按钮
                         if (notChgDisStyle == "1" && disType != DisType.YHAmt)
                         {
-                            disType = DisType.None;
                             continue;
                         }
                     }
@@ -377,10 +375,9 @@ namespace MILELOR.Cloud.POS
                                 decimal itemdisc = newamt[index];
                                 if (cuo > 0)
                                 {
-                                    // A line whose remaining amount exactly equals cuo matches
-                                    // neither branch. It is left untouched, and no memo is written
-                                    // for it.
-                                    if (p.sale_amt - itemdisc > cuo)
+                                    // A line whose remaining amount exactly equals cuo takes the
+                                    // whole remainder and ends at zero.
+                                    if (p.sale_amt - itemdisc >= cuo)
                                     {
                                         GetMemo(p, disc, itemdisc + cuo);
                                         p.sale_amt = p.sale_amt - itemdisc - cuo;
@@ -817,7 +814,7 @@ namespace MILELOR.Cloud.POS
                                     Log.WriteLog(typeof(FrmMainNew), "积分率为小数," + integral_rate);
                                 }
                                 // Example: an amount of 100 at rate 10 earns 10.00 points.
-                                integral = UtilityHandler.ToDecimalRound(item1.sale_amt / integral_rate, 2).Value;
+                                integral = integral_rate <= 0 ? 0 : UtilityHandler.ToDecimalRound(item1.sale_amt / integral_rate, 2).Value;
                                 integral = Math.Abs(integral_rate <= 0 ? 0 : integral);
                                 string oper_text = string.Format("商品名称：{2},商品货号：{0}，积分：{1}", item1.itemInfo.item_subno, integral, item1.itemInfo.item_name);
 

@@ -12,6 +12,7 @@ using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pub.DrawControl;
 using MILELOR.DBUtility;
 using MILELOR.Utility;
+using MILELOR.Utility.BWSimpleCache;
 using Xunit;
 using WinTimer = System.Windows.Forms.Timer;
 
@@ -89,6 +90,62 @@ namespace BackEnd.Tests.CloudPOS
             Assert.Equal(ScaleLabels.Sold, lines);
         }
 
+        /// <summary>
+        /// 整单折扣 90 on the pay screen with 商品不参与折扣 (IsMoreDiscount "1"): the line already discounted (the
+        /// water at 8折) keeps its price, and the lines before and after it on the card both take the 90%.
+        /// </summary>
+        [Fact]
+        public void FrmMainNew_OrderDiscount_SkipsOnlyTheDiscountedLine()
+        {
+            // Pay (A1), line discounts (AA) and order discounts (A7).
+            string oldConfig = MainSaleTests.Prepare(StyleFour, "A1,AA,A7");
+            Exec(DbOperate.Down,
+                "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,13,'01','00','10003','6900000000031','牛奶','盒',5,5,'01','1','0','1','0')",
+                "insert into sys_system(softid,sys_id,sys_value) values(7,'IsMoreDiscount','1')");
+            DataCache.DelCache(SysIds.IsMoreDiscount);
+            FrmMainNew frm = null;
+            try
+            {
+                Run(Wait(() => (frm = Application.OpenForms.OfType<FrmMainNew>().FirstOrDefault(f => f.Visible)) != null),
+                    Do(() => Scan(frm, "6900000000024")),
+                    Wait(() => Card(frm).listUserItem.Count == 1),
+                    Do(() => Scan(frm, "6900000000017")),
+                    Wait(() => Card(frm).listUserItem.Count == 2),
+                    Do(() => Call(frm, "btnDiscount_Click")),
+                    Wait(() => Dialog("FrmDiscount") != null),
+                    Do(() => Enter(Dialog("FrmDiscount"), "txtDis", "80")),
+                    Wait(() => Card(frm).TotalAmt == 9.5M),
+                    Do(() => Scan(frm, "6900000000031")),
+                    Wait(() => Card(frm).listUserItem.Count == 3),
+                    Do(() => Call(frm, "bntPay_Click")),
+                    Wait(() => Dialog("FrmPayNew") != null),
+                    Do(() => Call(Dialog("FrmPayNew"), "btnDiscount_Click")),
+                    Wait(() => Dialog("FrmDisAll") != null),
+                    Do(() =>
+                    {
+                        Form dis = Dialog("FrmDisAll");
+                        Field<Control>(dis, "txtPirce").Text = "90";
+                        KeyDown(dis, Keys.Enter);
+                    }),
+                    Wait(() => Dialog("FrmDisAll") == null),
+                    Do(() =>
+                    {
+                        Form pay = Dialog("FrmPayNew");
+                        Field<UserAmt>(pay, "uPayAmt").sale_amt = "20";
+                        KeyDown(pay, Keys.Enter);
+                    }),
+                    Wait(() => Dialog("FrmPayNew") == null && Card(frm).listUserItem.Count == 0));
+            }
+            finally
+            {
+                MainSaleTests.Restore(oldConfig);
+                DataCache.DelCache(SysIds.IsMoreDiscount);
+            }
+
+            // The water at 8折 (2.00) as it was, the bread and the milk at 90%.
+            Assert.Equal("11:2,12:6.75,13:4.5", Column(Select(DbOperate.Up, "select d.item_id || ':' || cast(d.real_amt as text) as d from pos_detail d join pos_master m on m.sheet_no=d.sheet_no where m.sheet_type='11' order by d.item_id"), "d"));
+        }
+
         private static SetupSet StyleFour
         {
             get { return new SetupSet() { setupOpSet = new SetupOpSet() { PosMainStyle = 4 } }; }
@@ -113,6 +170,13 @@ namespace BackEnd.Tests.CloudPOS
             Control box = Field<Control>(frm, "txtBarcode");
             box.Text = barcode;
             KeyDown(box, Keys.Return);
+        }
+
+        private static void Enter(Form dialog, string box, string text)
+        {
+            Control txt = Field<Control>(dialog, box);
+            txt.Text = text;
+            KeyDown(txt, Keys.Return);
         }
 
         private static void KeyDown(Control control, Keys key)
