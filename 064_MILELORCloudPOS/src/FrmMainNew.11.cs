@@ -218,6 +218,7 @@ namespace MILELOR.Cloud.POS
             catch (Exception ex)
             {
                 Log.WriteDebug(typeof(FrmMainNew), (Object)ex);
+                MessageBoxEx.Show(this, ex.Message);
 
             }
         }
@@ -546,7 +547,7 @@ namespace MILELOR.Cloud.POS
                                 string temp = string.Format("{0}{1}{2}{3}", year, month, flowNoDay, notdo);
                                 if (!bizSale.Exists(temp))
                                 {
-                                    sheetNo = temp;
+                                    SaleCard.sheetNo = sheetNo = temp;
                                     sLongSheetNo = string.Format("{0}{1}-{2}-{3}", year, month, flowNoDay, notdo);
                                     break;
                                 }
