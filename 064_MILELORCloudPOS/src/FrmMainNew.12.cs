@@ -41,14 +41,16 @@ namespace MILELOR.Cloud.POS
                         Result result;
 
                         // The first poll after start-up looks back one day. The stamp then moves
-                        // to the current time whether or not the query succeeds, so each time
-                        // window is asked for only once.
+                        // to the current time only when the query succeeds, so a failed window
+                        // is asked for again.
                         if (string.IsNullOrWhiteSpace(XCXLastTime))
                             XCXLastTime = DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss");
+                        string sNowTime = DateTimeEx.GetNowLongDate;
                         result = bizSaleOrder.Select(new PosOrderParam { branchNo = SysPara.BranchNo, beginDate = XCXLastTime, getAll_flag = "1" });
-                        // The stamp is taken after Select returns, so the next poll starts from
-                        // the end of this call.
-                        XCXLastTime = DateTimeEx.GetNowLongDate;
+                        // The stamp is taken before Select is called, so the next poll starts from
+                        // the start of this call.
+                        if (result != null && result.bResult)
+                            XCXLastTime = sNowTime;
                         //保存当前获取时间
                         if (result.bResult && result.oResult != null)
                         {
