@@ -507,8 +507,10 @@ namespace MILELOR.Cloud.POS
 					this.ShowMoreFrm(childrenFrm);
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				Log.WriteLog(base.GetType(), ex);
+				this.ShowMsgEx(ex.Message);
 			}
 		}
 		private void SaveSaleCount()
@@ -662,10 +664,12 @@ namespace MILELOR.Cloud.POS
 				// installed version exists in the current directory.
 				if (File.Exists("upInfo" + text + ".html"))
 				{
-					FrmUpMsg frmUpMsg = new FrmUpMsg(text);
-					if (!frmUpMsg.IsDisposed)
+					using (FrmUpMsg frmUpMsg = new FrmUpMsg(text))
 					{
-						frmUpMsg.ShowDialog();
+						if (!frmUpMsg.IsDisposed)
+						{
+							frmUpMsg.ShowDialog();
+						}
 					}
 				}
 			}
