@@ -514,8 +514,13 @@ namespace MILELOR.Cloud.POS
             else
             {
                 this.txtVipNo = "";
+                this.vipNo = "";
+                this.vipType = "";
+                this.isIntegral = false;
                 this.VipName = "";
+                this.uSaleCardHead1.vipIntegral = 0;
                 this.vipIntegral = 0;
+                this.uSaleCardHead1.vipMoeny = 0;
                 this.vipMoeny = 0;
             }
         }
