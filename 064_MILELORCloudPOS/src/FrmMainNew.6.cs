@@ -475,14 +475,16 @@ namespace MILELOR.Cloud.POS
                                                 MessageBoxEx.Show(this, "打开钱箱失败，失败原因：" + error);
                                             }
                                         }
-                                        FrmInputCash frm = new FrmInputCash();
-                                        if (frm.ShowDialog() == DialogResult.OK)
+                                        using (FrmInputCash frm = new FrmInputCash())
                                         {
-                                            workAmt = frm.workAmt;
-                                        }
-                                        else
-                                        {
-                                            return;
+                                            if (frm.ShowDialog() == DialogResult.OK)
+                                            {
+                                                workAmt = frm.workAmt;
+                                            }
+                                            else
+                                            {
+                                                return;
+                                            }
                                         }
                                     }catch(Exception exp)
                                     {
@@ -502,8 +504,8 @@ namespace MILELOR.Cloud.POS
                                             isShowDialog = false;
                                             if (SysPara.Instance.setupOpSet.IsDealOffShutDownWin)
                                             {
-                                                // The dialog offers OK/Cancel buttons, but the
-                                                // result is compared with Yes.
+                                                // The dialog offers OK/Cancel buttons; MessageBoxEx
+                                                // reports its OK button as Yes.
                                                 if (MessageBoxEx.Show(this, "是否交班后自动关闭Windows？", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                                                 {
                                                     // "-s -t 0" asks Windows to shut down at once. The
