@@ -381,14 +381,19 @@ namespace MILELOR.Cloud.POS
                             }));
                         }
                     }
-                    // The wait form is closed from the worker task. If prcSetVipQty throws, this
-                    // line is never reached.
-                    frmwait.Close();
                 });
 
-                // The task is started before ShowDialog because ShowDialog blocks; the task closes
-                // the dialog when it finishes.
-                task.Start();
+                // The task is started once the dialog is shown, because ShowDialog blocks; when the
+                // task ends, whether or not it throws, the dialog is closed on the UI thread.
+                frmwait.Shown += (s, e) =>
+                {
+                    task.ContinueWith(t =>
+                    {
+                        if (t.Exception != null) Log.WriteLog(typeof(FrmMain), t.Exception.GetBaseException().Message);
+                        this.Invoke(new Action(() => frmwait.Close()));
+                    });
+                    task.Start();
+                };
                 frmwait.ShowDialog();
             }
             catch (Exception ex)
