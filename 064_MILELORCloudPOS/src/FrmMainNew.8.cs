@@ -132,8 +132,10 @@ namespace MILELOR.Cloud.POS
                     {
                         // In exercise mode with one item per sheet, all input goes to the price
                         // dialog and normal lookup is skipped.
-                        FrmSelectItemPrice frmSelectItemPrice = new FrmSelectItemPrice(sheetNo, txtBarcode.Text);
-                        frmSelectItemPrice.ShowDialog();
+                        using (FrmSelectItemPrice frmSelectItemPrice = new FrmSelectItemPrice(sheetNo, txtBarcode.Text))
+                        {
+                            frmSelectItemPrice.ShowDialog();
+                        }
                         txtBarcode.Text = string.Empty;
                         return;
                     }
@@ -586,17 +588,19 @@ namespace MILELOR.Cloud.POS
                     isSearch = true;
 
                     int id = 0;
-                    FrmSaleSelItem selItem = new FrmSaleSelItem(items);
-                    selItem.StartPosition = FormStartPosition.CenterScreen;
-                    if (selItem.ShowDialog() == DialogResult.OK)
+                    using (FrmSaleSelItem selItem = new FrmSaleSelItem(items))
                     {
-                        id = selItem.iSelItemId;
-                    }
-                    else
-                    {
-                        br.B = true;
-                        br.bResult = true;
-                        return br;
+                        selItem.StartPosition = FormStartPosition.CenterScreen;
+                        if (selItem.ShowDialog() == DialogResult.OK)
+                        {
+                            id = selItem.iSelItemId;
+                        }
+                        else
+                        {
+                            br.B = true;
+                            br.bResult = true;
+                            return br;
+                        }
                     }
 
                     // The chosen index refers to items. When the panel holds fewer controls, for
@@ -750,27 +754,29 @@ namespace MILELOR.Cloud.POS
                                 if (SysPara.Net)
                                 {
                                     //SHOW新商品信
-                                    FrmNewItemInfo frmNewItemInfo = new FrmNewItemInfo(param.bi_Itemparam.sechkey);
-                                    Point pp = this.PointToScreen(btnMore.Location);
-                                    // Location is calculated, but StartPosition CenterScreen is
-                                    // set afterwards.
-                                    pp.X += 434;
-                                    pp.Y -= frmNewItemInfo.Height / 2;
-                                    frmNewItemInfo.Location = pp;
-                                    frmNewItemInfo.TopMost = true;
-                                    frmNewItemInfo.StartPosition = FormStartPosition.CenterScreen;
-                                    if (frmNewItemInfo.ShowDialog() == DialogResult.OK)
+                                    using (FrmNewItemInfo frmNewItemInfo = new FrmNewItemInfo(param.bi_Itemparam.sechkey))
                                     {
-                                        userItemCls1.BindMainClsInfo();
-                                        LoadItemCls();
-                                        // After the item is saved, the same key is searched again
-                                        // so the new item is added. The category lists are
-                                        // refreshed first.
-                                        br = SechItem(new SechItemParam() { bi_Itemparam = param.bi_Itemparam });
-                                    }
-                                    else
-                                    {
-                                        LoadItemCls();
+                                        Point pp = this.PointToScreen(btnMore.Location);
+                                        // Location is calculated, but StartPosition CenterScreen is
+                                        // set afterwards.
+                                        pp.X += 434;
+                                        pp.Y -= frmNewItemInfo.Height / 2;
+                                        frmNewItemInfo.Location = pp;
+                                        frmNewItemInfo.TopMost = true;
+                                        frmNewItemInfo.StartPosition = FormStartPosition.CenterScreen;
+                                        if (frmNewItemInfo.ShowDialog() == DialogResult.OK)
+                                        {
+                                            userItemCls1.BindMainClsInfo();
+                                            LoadItemCls();
+                                            // After the item is saved, the same key is searched again
+                                            // so the new item is added. The category lists are
+                                            // refreshed first.
+                                            br = SechItem(new SechItemParam() { bi_Itemparam = param.bi_Itemparam });
+                                        }
+                                        else
+                                        {
+                                            LoadItemCls();
+                                        }
                                     }
                                 }
                                 else
