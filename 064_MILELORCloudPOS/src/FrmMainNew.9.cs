@@ -647,12 +647,13 @@ namespace MILELOR.Cloud.POS
                                     {
                                         // The points exchange form opens only if the lookup of the
                                         // member's points returns at least one gift. If the member
-                                        // search returns nothing, the list stays empty and
-                                        // vipInfo[0] throws. The catch then logs it, and the sale
-                                        // is not reset.
+                                        // search returns nothing, the list stays empty and the
+                                        // points lookup is skipped.
                                         vipInfo = JsonHelp.ToObject<List<vip_infoResult>>(Utils.ToStringEx(seachRes.oResult));
                                     }
 
+                                    if (vipInfo != null && vipInfo.Count > 0)
+                                    {
                                     pos_gift pos_gits = new pos_gift();
                                     pos_gits.softid = SysPara.softid;
                                     pos_gits.num = vipInfo[0].vip_integral;
@@ -680,6 +681,7 @@ namespace MILELOR.Cloud.POS
                                                 }
                                             }
                                         }
+                                    }
                                     }
                                 }
                             }
@@ -717,6 +719,7 @@ namespace MILELOR.Cloud.POS
             }
             finally
             {
+                isClearNfc = false;
                 // Runs even when checkout stops early, so the main form regains top-most and focus
                 // after any dialog.
                 if (SysPara.Instance.setupOpSet.IsMainTopMost)
