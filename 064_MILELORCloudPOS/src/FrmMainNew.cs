@@ -279,7 +279,7 @@ namespace MILELOR.Cloud.POS
         /// <summary>
         /// Returns the milliseconds since the last keyboard or mouse input, or 0 if the call fails,
         /// which reads as "just active". Environment.TickCount wraps about every 24.9 days and then
-        /// turns negative, which can make this value negative.
+        /// turns negative, so the difference is taken as an unsigned 32-bit value.
         /// </summary>
         public long getIdleTick()
         {
@@ -288,7 +288,7 @@ namespace MILELOR.Cloud.POS
             // fails.
             vLastInputInfo.cbSize = Marshal.SizeOf(vLastInputInfo);
             if (!GetLastInputInfo(ref vLastInputInfo)) return 0;
-            else return Environment.TickCount - (long)vLastInputInfo.dwTime;
+            else return unchecked((uint)Environment.TickCount - vLastInputInfo.dwTime);
         }
 
         /// <summary>
