@@ -348,13 +348,14 @@ namespace MILELOR.Cloud.POS
                     }
                 }
                 // Point logs are written only once the whole loop has finished. An exception on
-                // any line skips them all and returns only the lines already built.
+                // any line skips them all and returns an empty list.
                 BizLog.AddLogs(logsList);
             }
             catch (Exception ex)
             {
-                // Errors are only logged, so callers must treat a short or empty list as possible.
+                // Errors are only logged, so callers must treat an empty list as possible.
                 Log.WriteLog(typeof(FrmMainNewAI), ex);
+                lstSale.Clear();
             }
             return lstSale;
         }
@@ -593,7 +594,7 @@ namespace MILELOR.Cloud.POS
                     string posInFetchInputNo = BizSystem.GetValue(SysIds.posInFetchInputNo);
                     if (posInFetchInputNo == "1")
                     {
-                        FrmFatchSheetNo from = new FrmFatchSheetNo();
+                        using (FrmFatchSheetNo from = new FrmFatchSheetNo())
                         if (from.ShowDialog() == DialogResult.OK)
                         {
                             if (!string.IsNullOrEmpty(from.sheet_no))
