@@ -155,7 +155,8 @@ namespace MILELOR.Cloud.POS
             Font png_font = new Font("微软雅黑", 23);
             float wordWidth = e.Graphics.MeasureString(png_text, png_font).Width;
             float wordHeight = e.Graphics.MeasureString(png_text, png_font).Height;
-            Pen pen = new Pen(new SolidBrush(Color.FromArgb(50, 50, 50)), 1);
+            SolidBrush penBrush = new SolidBrush(Color.FromArgb(50, 50, 50));
+            Pen pen = new Pen(penBrush, 1);
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 
             // Translate, rotate by -45 degrees (counter-clockwise on screen), translate back: this
@@ -166,7 +167,13 @@ namespace MILELOR.Cloud.POS
             StringFormat pngStringFormat = new StringFormat();
             pngStringFormat.Alignment = StringAlignment.Center;
             pngStringFormat.LineAlignment = StringAlignment.Center;
-            e.Graphics.DrawString(png_text, png_font, new SolidBrush(Color.LightGray), pnlAIItemDetail.ClientRectangle, pngStringFormat);
+            SolidBrush textBrush = new SolidBrush(Color.LightGray);
+            e.Graphics.DrawString(png_text, png_font, textBrush, pnlAIItemDetail.ClientRectangle, pngStringFormat);
+            textBrush.Dispose();
+            pngStringFormat.Dispose();
+            pen.Dispose();
+            penBrush.Dispose();
+            png_font.Dispose();
         }
 
         #endregion AI识别区
