@@ -41,6 +41,7 @@ namespace MILELOR.Cloud.POS
             // Readings at or below the threshold count as an empty scale. Only after more than
             // three such readings in a row are the add counters reset, so a brief dip while goods
             // are moved does not let the same item be added twice.
+            if (deckg > MinAIWeightK) isStateZore = 0;
             if (deckg <= MinAIWeightK)
             {
                 if (isStateZore > 3)
@@ -134,8 +135,19 @@ namespace MILELOR.Cloud.POS
                 // Any real weight hides the pinyin-lookup panel and empties its text. Because both
                 // handlers return early while that panel is visible, it has to be hidden here or
                 // recognition would stay blocked.
-                pnlPYM.Visible = keyboardPYM1.Visible = false;
-                keyboardPYM1.textBox1.Text = "";
+                if (this.InvokeRequired)
+                {
+                    this.Invoke(new ThreadStart(() =>
+                    {
+                        pnlPYM.Visible = keyboardPYM1.Visible = false;
+                        keyboardPYM1.textBox1.Text = "";
+                    }));
+                }
+                else
+                {
+                    pnlPYM.Visible = keyboardPYM1.Visible = false;
+                    keyboardPYM1.textBox1.Text = "";
+                }
                 // Once there are candidates, more weight changes do not start a new recognition
                 // and do not reset isZore; only taking the goods off the scale clears AIItem.
                 if (AIItem.Count > 0)
@@ -158,8 +170,19 @@ namespace MILELOR.Cloud.POS
         /// </summary>
         public void AI()
         {
-            pnlPYM.Visible = keyboardPYM1.Visible = false;
-            keyboardPYM1.textBox1.Text = "";
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new ThreadStart(() =>
+                {
+                    pnlPYM.Visible = keyboardPYM1.Visible = false;
+                    keyboardPYM1.textBox1.Text = "";
+                }));
+            }
+            else
+            {
+                pnlPYM.Visible = keyboardPYM1.Visible = false;
+                keyboardPYM1.textBox1.Text = "";
+            }
             AIItem.Clear();
             Log.WriteDebug("AI商品识别启动");
             var sb = new StringBuilder(1024);
@@ -656,7 +679,7 @@ namespace MILELOR.Cloud.POS
                     {
                         if (this.InvokeRequired)
                         {
-                            this.Invoke(new ThreadStart(() =>
+                            this.BeginInvoke(new ThreadStart(() =>
                             {
                                 pnlOrder.Visible = true;
                                 lblOrder.Text = countString;
@@ -672,7 +695,7 @@ namespace MILELOR.Cloud.POS
                     {
                         if (this.InvokeRequired)
                         {
-                            this.Invoke(new ThreadStart(() =>
+                            this.BeginInvoke(new ThreadStart(() =>
                             {
                                 pnlOrder.Visible = false;
                             }));
