@@ -187,6 +187,11 @@ namespace MILELOR.Cloud.POS
 
         private void ShowNetState(bool isLink = true)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke((Action)(() => ShowNetState(isLink)));
+                return;
+            }
             if (isLink)
             {
                 this.picNet.BackgroundImage = MILELOR.Cloud.POS.ResourcesEx.Properties.Resources.信号;
@@ -197,7 +202,7 @@ namespace MILELOR.Cloud.POS
                 this.picNet.BackgroundImage = MILELOR.Cloud.POS.ResourcesEx.Properties.Resources.断开信号;
                 this.picNet.Tag = "断网";
             }
-            this.picChangeWin.Update();
+            this.picNet.Update();
         }
 
         private bool TestBussNet()
