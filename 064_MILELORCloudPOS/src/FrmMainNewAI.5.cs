@@ -173,10 +173,13 @@ namespace MILELOR.Cloud.POS
                         break;
                 }
                 // Writes back the setupSet that setQueryType loaded, so setQueryType must run
-                // first, or setupOpSet may be missing.
+                // first.
                 if (setupSet != null)
                 {
-                    // Stored as the enum's text, while setQueryType compares against "Like".
+                    if (setupSet.setupOpSet == null)
+                        setupSet.setupOpSet = new SetupOpSet();
+                    // Stored as the enum's text; ToStringEx gives fuzzy as "Like", which
+                    // setQueryType compares against.
                     setupSet.setupOpSet.queryType = queryType.ToStringEx();
                     Xml.SaveConfig<SetupSet>(setupSet, "", "Config.xml");
                 }
