@@ -809,17 +809,20 @@ namespace MILELOR.Cloud.POS
                     case ChildrenFrm.PanDian:
 
                         // The stocktake and label forms get the soft id, operator, branch, trade
-                        // and key directly. They are not disposed here.
+                        // and key directly. They are disposed once closed.
                         FrmCheckNew wfrm = new FrmCheckNew(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
                         wfrm.ShowDialog();
+                        wfrm.Dispose();
                         break;
                     case ChildrenFrm.Barcode:
                         FrmPrintBarCodeNew wfrm1 = new FrmPrintBarCodeNew(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
                         wfrm1.ShowDialog();
+                        wfrm1.Dispose();
                         break;
                     case ChildrenFrm.LabelCode:
                         FrmPrintLabNew FrmPrintLab = new FrmPrintLabNew(SysPara.softid, SysPara.operId, SysPara.BranchNo, SysPara.Trade.ToStringEx(), SysPara.Key);
                         FrmPrintLab.ShowDialog();
+                        FrmPrintLab.Dispose();
                         break;
                     case ChildrenFrm.Weight:
                         //新版评论功能
