@@ -203,7 +203,7 @@ namespace MILELOR.Cloud.POS
                             re.Single.scanSource = 1;
                             return re;
                         }
-                        saleAmtQty = Utils.ToDecimal(Utils.ToStringAmtEx(saleqty1 / saleqty, scalageAmt));                      
+                        saleAmtQty = saleqty == 0 ? 0 : Utils.ToDecimal(Utils.ToStringAmtEx(saleqty1 / saleqty, scalageAmt));                      
                         codetype = "amt";
                     }
                     else if (bartype == "98")
@@ -422,9 +422,11 @@ namespace MILELOR.Cloud.POS
                     if (frm.ShowDialog() == DialogResult.OK)
                     {
                         searchId = frm.iSelItemId;
+                        frm.Dispose();
                     }
                     else
                     {
+                        frm.Dispose();
                         return;
                     }
 
