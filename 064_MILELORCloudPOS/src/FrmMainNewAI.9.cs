@@ -387,6 +387,7 @@ namespace MILELOR.Cloud.POS
             }
             finally
             {
+                isInDiscount = false;
                 if (SysPara.Instance.setupOpSet.IsMainTopMost)
                     this.TopMost = true;
                 SetActivate();
@@ -699,7 +700,7 @@ namespace MILELOR.Cloud.POS
                                 decimal share = shares[index];
                                 if (rest > decimal.Zero)
                                 {
-                                    if (item.sale_amt - share > rest)
+                                    if (item.sale_amt - share >= rest)
                                     {
                                         GetMemo(item, yhAmt, share + rest);
                                         item.sale_amt = item.sale_amt - share - rest;
