@@ -818,11 +818,11 @@ namespace MILELOR.Cloud.POS
                 bool isbuyout = BizConfig.AllowOpen("BuyOutbound");
                 bool isdayPrint = BizConfig.AllowOpen("DayPrint");
 
-                if (isbuyin | isbuyin)
+                if (isbuyout && !isbuyin)
                 {
                     btnVipInfoDalneNia.Location = BuyInbound.Location;
                 }
-                else if (!isbuyin && !isbuyin)
+                else if (!isbuyin && !isbuyout)
                 {
                     btnVipInfoDalneNia.Location = BuyOutbound.Location;
                 }
