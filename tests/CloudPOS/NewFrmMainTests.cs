@@ -299,6 +299,30 @@ namespace BackEnd.Tests.CloudPOS
             }
         }
 
+        /// <summary>更多 → 单据退货's key (M) with no shift open is refused as its button is: no return screen opens.</summary>
+        [Fact]
+        public void Style2_MoreSheetReturnKey_WithNoShiftOpen_IsRefused()
+        {
+            string config = Prepare(2, false);
+            try
+            {
+                Run(() => new NewFrmMain(), main => new[]
+                {
+                    Wait(() => main.Visible && main.Opacity == 1),
+                    Do(() => StaticDelegate._showMoreFrm(EnumChildrenFrm.更多)),
+                    Wait(() => Open<FrmNewMore>() != null),
+                    Do(() => KeyDown(Open<FrmNewMore>(), Keys.M)),
+                    Wait(() => messages.Contains("还未当班，不能按单退货！") || Open<FrmReturnGoods>() != null)
+                });
+            }
+            finally
+            {
+                Restore(config);
+            }
+
+            Assert.Contains("还未当班，不能按单退货！", messages);
+        }
+
         /// <summary>
         /// The More menu's 退货 (FrmMoreControll) turns a sale with an empty cart into a return: the
         /// cart (042 ShoppingCatController) takes it as its return mode and the lines then scanned

@@ -74,8 +74,8 @@ namespace MILELOR.Cloud.POS.FrmOpertion
         }
 
         /// <summary>
-        /// Hotkeys set the choice directly, without the Enabled, open-shift or practice-mode checks
-        /// that the button handlers make.
+        /// Hotkeys set the choice directly, without the Enabled checks that the button handlers
+        /// make. M and "/" repeat the buttons' open-shift or practice-mode refusal.
         /// </summary>
         private void FrmMore_KeyDown(object sender, KeyEventArgs e)
         {
@@ -123,6 +123,11 @@ namespace MILELOR.Cloud.POS.FrmOpertion
                         this.childrenfrm = EnumChildrenFrm.ReturnGoods;
                         break;
                     case Keys.M:
+                        if (String.IsNullOrWhiteSpace(SysPara.DealNo))
+                        {
+                            MessageBoxEx.Show(this, "还未当班，不能按单退货！", "", false);
+                            return;
+                        }
                         this.childrenfrm = EnumChildrenFrm.RetGoods;
                         break;
                     case Keys.T:
@@ -199,6 +204,11 @@ namespace MILELOR.Cloud.POS.FrmOpertion
                     // price change alike.
                     case Keys.Divide:
                     case Keys.OemQuestion:
+                        if (SysPara.IsExercisePay)
+                        {
+                            MessageBoxEx.Show(this, "练习模式，不允许操作！", "", false);
+                            return;
+                        }
                         this.childrenfrm = EnumChildrenFrm.Price;
                         break;
                     // D1 and D2 are the top-row digits. Keypad digits have no case and fall to the
@@ -215,7 +225,7 @@ namespace MILELOR.Cloud.POS.FrmOpertion
                     default:
                         break;
                 }
-                // Every key that reaches the switch closes the dialog with OK. A key with no case
+                // Every key that leaves the switch by break closes the dialog with OK. A key with no case
                 // leaves childrenfrm at its current value, which is CloseFrm unless set earlier.
                 DialogResult_OK();
             }
@@ -491,7 +501,7 @@ namespace MILELOR.Cloud.POS.FrmOpertion
         private void btnPrice_Click(object sender, EventArgs e)
         {
             // Price changes are refused in practice mode, and the dialog stays open. The "/"
-            // hotkey does not make this check.
+            // hotkey makes the same check.
             if (SysPara.IsExercisePay)
             {
                 MessageBoxEx.Show(this, "练习模式，不允许操作！", "", false);
