@@ -527,7 +527,7 @@ namespace MILELOR.Cloud.POS
                     return;
                 }
                 // Two dialogs in turn: first pick a rule, then confirm the points to use.
-                // Cancelling either one skips Pay() and writes no log.
+                // Cancelling either one skips Pay(), logs the cancel and listens again.
                 using (FrmVIpIntegralAmtRule frmVrule = new FrmVIpIntegralAmtRule(rs.Lst))
                 {
                     if ((UIHelper.FormShowDialog(frmVrule) == DialogResult.OK))
@@ -558,7 +558,17 @@ namespace MILELOR.Cloud.POS
                                 log.oper_txt = string.Format("购买商品，积分抵现，卡号:{0},扣{1},积分抵现：{2}，规则:{3}", cardNo, ret.integral, ret.amt,ret.ruleId);
                                 BizLog.AddLog(log);
                             }
+                            else
+                            {
+                                CancelPayLogs(payWay);
+                                isListen = true;
+                            }
                         }
+                    }
+                    else
+                    {
+                        CancelPayLogs(payWay);
+                        isListen = true;
                     }
                 }
 
@@ -787,7 +797,7 @@ namespace MILELOR.Cloud.POS
                     this.tmpPayable = frmvip.payAmt;
                     payId = frmvip.payId;
                     this.isSync = false;
-                    frmvip.TopMost = true;
+                    this.TopMost = true;
                     cardNo = frmvip.vip_no;
                     vip_no_history = frmvip.vip_no;
                     vipin_id = frmvip.vipin_id;
@@ -904,15 +914,16 @@ namespace MILELOR.Cloud.POS
                 if (tmpAmt <= 0)
                     tmpAmt = payable;
 
+                bool sheetRoundIsStart = IsSheetRoundStart();
+
+                tmpAmt = GetDaiShouAmt(sheetRoundIsStart);
+
                 if (tmpAmt <= 0 && sellWay != SellWay.refund)
                 {
                     ResetPayWayId();
                     MessageBoxEx.Show(this, "银行卡，付款金额必须大于零！");
                     return;
                 }
-                bool sheetRoundIsStart = IsSheetRoundStart();
-
-                tmpAmt = GetDaiShouAmt(sheetRoundIsStart);
 
                 UIHelper.SetText(lblDais, tmpAmt.ToStringEx());
 
