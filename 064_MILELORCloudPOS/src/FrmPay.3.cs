@@ -511,8 +511,8 @@ namespace MILELOR.Cloud.POS
 				isCash = false;
 				foreach (DataGridViewRow row in this.dgvPayDetail.Rows)
 				{
-					// This compares the amount column to "100", not the pay way column.
-					if (row.Cells["colPayAmt"].Value.ToStringEx(true) == "100")
+					// A cash line is one whose pay way is "100".
+					if (this.IsExitsPay("100"))
 					{
 						isCash = true;
 					}
