@@ -60,7 +60,7 @@ namespace MILELOR.Cloud.POS
                 decimal cur_payable = Utils.ToDecimal(lblDais.Text);
                 // A blank or zero label falls back to the full payable, so a sheet with nothing
                 // collected yet is checked against its whole amount.
-                if (cur_payable <= 0) cur_payable = payable;
+                if (cur_payable == 0) cur_payable = payable;
 
                 #region 退货单会员欠款必须要有原订单号，并进行检查校验  2020-02-28
                 // Returns that carry an original order number get extra checks; all other sheets
@@ -610,7 +610,7 @@ namespace MILELOR.Cloud.POS
                             if (BizCommon.GetPosPayWayIsUse("200") && isUse == "1")
                             {
                                 var result = vipInfo.spare_amt - vipInfo.least_amt;
-                                if (result >= 0)
+                                if (result > 0)
                                 {
                                     decimal alPay = 0;
                                     if (payable <= Utils.ToDecimal(vipInfo.spare_amt) - vipInfo.least_amt)
