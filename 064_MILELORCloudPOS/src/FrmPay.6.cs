@@ -432,7 +432,7 @@ namespace MILELOR.Cloud.POS
                 param.vip_no = this.vip_no;
                 // The member text is built when either a member object or a member number is
                 // present.
-                param.vip_info = (vipInfo == null && string.IsNullOrEmpty(this.vip_no)) ? "" : "会员姓名:" + vipInfo.vip_name + "  会员卡号:" + vipInfo.vip_no;
+                param.vip_info = (vipInfo == null && string.IsNullOrEmpty(this.vip_no)) ? "" : "会员姓名:" + vipInfo?.vip_name + "  会员卡号:" + (vipInfo?.vip_no ?? this.vip_no);
                 MILELOR.Cloud.POS.Model.pos_t_vpay_sheet vPayInfo;
                 string sendContext = JsonHelp.ToString(param);
 
