@@ -242,12 +242,10 @@ namespace MILELOR.Cloud.POS
                     if(!SysPara.Instance.setupFoodSet.IsPrintZoreLab)//如果不打印零标签
                     {
                         // With zero-labels disabled, lines scanned with input_bar "000000" get no
-                        // label. If nothing is left, the method returns before the receipt is
-                        // printed as well.
+                        // label. If nothing is left, no label is printed.
                         lstSaleDetail=SaleDetail.FindAll(p => p.input_bar != "000000");
-                        if (lstSaleDetail.Count == 0) return;//全部都没有相关商品则不打印直接返回
                     }
-                    if (!BizPrintBarcode.Print(lstSaleDetail, null, ref msg))
+                    if (lstSaleDetail?.Count != 0 && !BizPrintBarcode.Print(lstSaleDetail, null, ref msg))//全部都没有相关商品则不打印标签
                     {
                         MessageBoxEx.Show(this, "打印标签失败，失败原因：" + msg, "", false);
                     }
