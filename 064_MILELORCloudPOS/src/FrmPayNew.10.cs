@@ -260,13 +260,13 @@ namespace MILELOR.Cloud.POS
                             {
 
                                 var retAmt = vipInfo.spare_amt - vipInfo.least_amt;
-                                if (retAmt >= 0)
+                                if (retAmt > 0)
                                 {
                                     decimal tmp = 0;
-                                    // If the full balance covers payable, the whole payable is
+                                    // If the usable balance covers payable, the whole payable is
                                     // charged. Otherwise the usable part is charged. For example,
                                     // payable 50, spare_amt 30 and least_amt 5 charge 25.
-                                    if (this.payable <= Utils.ToDecimal(vipInfo.spare_amt))
+                                    if (this.payable <= Utils.ToDecimal(vipInfo.spare_amt) - vipInfo.least_amt)
                                     {
                                         tmp = this.payable;
                                     }
