@@ -217,7 +217,7 @@ namespace MILELOR.Cloud.POS
                     }
                     else if (ret.ret_code == "3")
                     {
-                        result.bResult = true;
+                        result.bResult = false;
                         result.errMsg = "收银员人工确认失败";
                         pos_log log = new pos_log();
                         log.oper_type = Utils.ToStringEx((int)OperType.OIThirdPay);
