@@ -717,7 +717,8 @@ namespace MILELOR.Cloud.POS
                     });
 
                 }
-                // Log entries are always collected. They go to the video overlay only when video
+                BizLog.AddLogs(poslog);
+                // Log entries are always written. They go to the video overlay only when video
                 // is enabled.
                 if (SysPara.Instance.setupVideoSet.IsVideo)
                 {
