@@ -365,7 +365,7 @@ namespace MILELOR.Cloud.POS
                 {
                     // The stopwatch is stopped only on success, so the timing is logged only for
                     // successful queries.
-                    tList = JsonHelp.ToObject<List<vip_tokenResult>>(Utils.ToStringEx(ret.oResult));
+                    tList = JsonHelp.ToObject<List<vip_tokenResult>>(Utils.ToStringEx(ret.oResult)) ?? new List<vip_tokenResult>();
                     sw.Stop();
                     Log.Debug("运行时间:" + sw.Elapsed.TotalMilliseconds.ToString());
                 }
