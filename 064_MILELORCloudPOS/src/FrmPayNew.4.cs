@@ -459,10 +459,9 @@ namespace MILELOR.Cloud.POS
                                     vpay = lstVpay != null ? lstVpay.FirstOrDefault() : null;
                                 }
                             }
-                            catch
+                            catch (Exception ex)
                             {
-
-
+                                Log.WriteLog(typeof(FrmPayNew), ex);
                             }
                         }
                         if (vpay != null)
@@ -585,7 +584,7 @@ namespace MILELOR.Cloud.POS
                 }
                 else if (retCode == "3")
                 {
-                    res.bResult = true;
+                    res.bResult = false;
                     res.errMsg = "收银员人工确认失败";
                     log.oper_txt = "收银员人工确认失败：" + postStr;
                     MILELOR.Cloud.POS.BLL.BizLog.AddLog(log);
