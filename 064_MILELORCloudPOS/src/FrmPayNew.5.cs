@@ -353,7 +353,7 @@ namespace MILELOR.Cloud.POS
                     payWay = 100.ToStringEx();
                     payId = string.Empty;
                     this.SetpayWay(payWay);
-
+                    isOnCLickXZB = false;
                     return;
                 }
                 bool isNotRound = IsSheetRoundStart();
@@ -404,7 +404,8 @@ namespace MILELOR.Cloud.POS
                         else if (msg.StartsWith("XZB000401") && i > 5)
                         {
                             isOnCLickXZB = false;
-                            throw new Exception("校园卡付款超时");
+                            MessageBoxEx.Show("校园卡付款超时");
+                            break;
                         }
                         System.Threading.Thread.Sleep(100);
 
@@ -549,7 +550,7 @@ namespace MILELOR.Cloud.POS
                     this.isSync = false;
                     // A voucher not in the checked list is recorded from the form's own token, if
                     // the form returns one. Otherwise the matching checked entry is recorded.
-                    if (retlist.Find(t => t.card_id == tokenNo) == null)
+                    if (retlist == null || retlist.Find(t => t.card_id == tokenNo) == null)
                     {
                         if (frmScan.token != null)
                         {
@@ -642,7 +643,7 @@ namespace MILELOR.Cloud.POS
                     }
                 }
                 decimal daiShouamt = Utils.ToDecimal(lblDais.Text);
-                if (daiShouamt <= 0) daiShouamt = payable;
+                if (daiShouamt <= 0 && !(this.sellWay == SellWay.pay && daiShouamt < 0)) daiShouamt = payable;
                 // This branch is for a return against an original sheet. Whether the original was
                 // paid with member credit (102) decides which checks apply.
                 if (this.sellWay == SellWay.pay && (Utils.ToStringEx(this.OrgSheetNo,true)!="")//退货使用会员欠款支付，只能全额冲抵退货小票
@@ -941,6 +942,8 @@ namespace MILELOR.Cloud.POS
                     this.Pay(false);
                     payWay = 100.ToStringEx();
                     payId = string.Empty;
+                    this.cardNo = string.Empty;
+                    tokenNo = string.Empty;
                     this.SetpayWay(104.ToStringEx());
                 }
                 else
