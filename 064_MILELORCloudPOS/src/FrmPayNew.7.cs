@@ -34,12 +34,12 @@ namespace MILELOR.Cloud.POS
 
                     if (isExists(info.PayType, info.CardNo, paytype))
                     {
-                        // Compares the form's payWay and cardNo fields with each row. Only the
+                        // Compares the payment's PayType and CardNo with each row. Only the
                         // first matching row is increased.
                         foreach (DataGridViewRow row in dgvPayDetail.Rows)
                         {
-                            if (payWay == Utils.ToStringEx(row.Cells["colpaywayid"].Value, false)
-                                && cardNo == Utils.ToStringEx(row.Cells["colcard"].Value, false))
+                            if (info.PayType == Utils.ToStringEx(row.Cells["colpaywayid"].Value, false)
+                                && info.CardNo == Utils.ToStringEx(row.Cells["colcard"].Value, false))
                             {
                                 // The paid amount is added to colPayAmt, and disAmt and payAmt are
                                 // set to the same total. For example, an existing 50.00 plus 20.00
