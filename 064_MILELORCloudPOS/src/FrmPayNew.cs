@@ -429,16 +429,15 @@ namespace MILELOR.Cloud.POS
                             decimal payAnt = GetPayAnt();
                             decimal tmpRRoundedPayable = BizPrice.GetPosdecimal(payable);
 
-                            // With paybefore, payable gets the amount taken off added back;
-                            // otherwise it stays rounded. The amount due shown always adds
-                            // roundAmt back.
+                            // payable gets the amount taken off added back, with or without
+                            // paybefore. The amount due shown always adds roundAmt back.
                             if (paybefore)
                             {
                                 payable = tmpRRoundedPayable + roundAmt;
                             }
                             else
                             {
-                                payable = tmpRRoundedPayable;
+                                payable = tmpRRoundedPayable + roundAmt;
                             }
 
                             // decimal.ToString has no fixed format here, unlike the "0.00" strings
