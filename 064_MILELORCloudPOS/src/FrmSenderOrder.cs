@@ -723,7 +723,7 @@ namespace MILELOR.Cloud.POS
                     //如果订单未发货，减免储值卡金额
                     if (express == "EF")
                     {
-                        var listCash = payModelLst.Where(t => t.pay_type == "200").ToList();
+                        var listCash = payModelLst.Where(t => t.pay_way == "200").ToList();
                         foreach (var itemCash in listCash)
                         {
                             itemCash.pay_amt = 0;
@@ -908,7 +908,7 @@ namespace MILELOR.Cloud.POS
                 bool up = bizOrder.UpdataOrderPay(paymentAdd);
                 // The order is marked paid only together with a successful payment write. Both
                 // must succeed before the form treats it as paid.
-                bool pd = bizOrder.SetOrderStatus(sheetNo, "1", StatusMold.paymentMold, "");
+                bool pd = up && bizOrder.SetOrderStatus(sheetNo, "1", StatusMold.paymentMold, "");
 
                 if (up && pd)
                 {
@@ -1112,11 +1112,13 @@ namespace MILELOR.Cloud.POS
                 Log.WriteDebug("微信退款--result:" + JsonHelp.ToString(result));
                 if(result.status)
                 {
+                    PayResult refundResult = result;
                     result = payApi.payApi.RefundQuery(param);
                     Log.WriteDebug("查询微信退款--result:" + JsonHelp.ToString(result));
                     if(!result.status)
                     {
                         MessageBoxEx.Show(this, "退款成功，但查询退款失败\r\n\n"+result.msg, "", false);
+                        result = refundResult;
                     }
                 }
                 else//退款不成功则判断 是否是因为‘订单已退款’ 而执行的退款不成功，
@@ -1176,6 +1178,7 @@ namespace MILELOR.Cloud.POS
             catch (Exception ex)
             {
                 Log.WriteDebug("微信支付失败：" + ex.Message);
+                MessageBoxEx.Show(this, "微信退款操作异常:" + ex.Message, "", false);
             }
         }
 
