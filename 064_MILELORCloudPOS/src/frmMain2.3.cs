@@ -117,7 +117,7 @@ namespace MILELOR.Cloud.POS
                                     green = posTheme.KeyBoard.Tools.ForeColor.green;
                                     blue = posTheme.KeyBoard.Tools.ForeColor.blue;
                                     //功能按钮文字颜色
-                                    foreach (BtnImage b in pnlTitle2.Controls.OfType<BtnImage>())
+                                    foreach (BtnImage b in pnlButton.Controls.OfType<BtnImage>())
                                     {
                                         b.FontColor = Color.FromArgb(alpha, red, green, blue);
                                     }
@@ -129,7 +129,7 @@ namespace MILELOR.Cloud.POS
                                     green = posTheme.KeyBoard.Tools.GotColor.green;
                                     blue = posTheme.KeyBoard.Tools.GotColor.blue;
                                     //功能按钮选中颜色
-                                    foreach (BtnImage b in pnlTitle2.Controls.OfType<BtnImage>())
+                                    foreach (BtnImage b in pnlButton.Controls.OfType<BtnImage>())
                                     {
                                         b.GotColor = Color.FromArgb(alpha, red, green, blue);
                                     }
