@@ -115,13 +115,15 @@ namespace MILELOR.Food.Transfer.DAL
             // INSERT INTO runs at once in its own transaction through AddTabColumn, and a failure
             // there is ignored. An upgrade that re-adds an existing column or re-inserts a row
             // therefore does not stop the rest. All other pieces are collected and run afterwards
-            // in one transaction. For example, "alter table a add x int;create table b(id int)"
-            // runs the alter alone, then the create. The text after the final ';' is also
+            // in one transaction; a piece that failed alone runs once more after them, for one
+            // that needs a table they create. For example, "create table b(id int);alter table b add x int"
+            // runs the alter (which fails), the create, then the alter again. The text after the final ';' is also
             // collected, even when it is empty.
             bool result = false;
             try
             {
                 List<string> ls = new List<string>();
+                List<string> lsAlter = new List<string>();
                 string[] arr = sql.Split(';');
                 for (int i = 0; i < arr.Length; i++)
                 {
@@ -131,7 +133,7 @@ namespace MILELOR.Food.Transfer.DAL
                     {
                         List<string> lslter = new List<string>();
                         lslter.Add(arr[i]);
-                        AddTabColumn(lslter);
+                        if (!AddTabColumn(lslter)) lsAlter.Add(arr[i]);
                     }
                     else
                     {
@@ -139,8 +141,20 @@ namespace MILELOR.Food.Transfer.DAL
                     }
                 }
                 // Only the failure of this shared batch makes the method return false.
-                DBHelperMySQL.ExecuteSqlTran(ls);
-                result = true;
+                try
+                {
+                    DBHelperMySQL.ExecuteSqlTran(ls);
+                    result = true;
+                }
+                finally
+                {
+                    for (int j = 0; j < lsAlter.Count; j++)
+                    {
+                        List<string> lslter = new List<string>();
+                        lslter.Add(lsAlter[j]);
+                        AddTabColumn(lslter);
+                    }
+                }
             }
             catch (Exception ex)
             {

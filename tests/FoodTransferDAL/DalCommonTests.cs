@@ -6,20 +6,23 @@ namespace BackEnd.Tests.FoodTransferDAL
     [Collection("MySQL")]
     public class DalCommonTests : FoodTransferDbTest
     {
-        public DalCommonTests() : base("t_sync", "t_sync_key")
+        public DalCommonTests() : base("t_sync", "t_sync_key", "t_sync_old")
         {
             Exec("create table t_sync(id int, c1 int)", "insert into t_sync values(1, 0)");
         }
 
         /// <summary>
         /// In an upgrade script the ALTER TABLE and INSERT INTO pieces run alone, and their failure
-        /// (a column or row already there) doesn't stop the rest; a failure among the other pieces
-        /// rolls them all back and reports false.
+        /// (a column or row already there) doesn't stop the rest, and one that failed runs again after
+        /// the rest (a table the script creates); a failure among the other pieces rolls them all back
+        /// and reports false.
         /// </summary>
         [Theory]
         [InlineData("alter table t_sync add c1 int;update t_sync set c1=5", true, "5")]
         [InlineData("insert into t_missing values(1);update t_sync set c1=5;", true, "5")]
         [InlineData("update t_sync set c1=5;delete from t_missing", false, "0")]
+        [InlineData("alter table t_sync rename to t_sync_old;create table t_sync(id int, c1 int);insert into t_sync values(1, 5)", true, "5")]
+        [InlineData("alter table t_sync add c2 int;update t_sync set c1=5 where c2 is null", true, "5")]
         public void UpDateDBSql_RunsAlterAndInsertAloneAndTheRestInOneTransaction(string script, bool ok, string c1)
         {
             Assert.Equal(ok, DalCommon.UpDateDBSql(script));
