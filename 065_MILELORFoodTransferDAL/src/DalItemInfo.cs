@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Data;
+using System.Globalization;
 using MySql.Data.MySqlClient;
 using MILELOR.DBUtility;
 using MILELOR.Food.Model.SrvModel;
@@ -169,31 +170,31 @@ namespace MILELOR.Food.Transfer.DAL
                         switch (type)
                         {
                             case "AI":
-                                strSql.AppendFormat("set in_prc ={0}", distprc.item_prc);
+                                strSql.AppendFormat(CultureInfo.InvariantCulture, "set in_prc ={0}", distprc.item_prc);
                                 break;
                             case "AS":
-                                strSql.AppendFormat("set sale_prc ={0}", distprc.item_prc);
+                                strSql.AppendFormat(CultureInfo.InvariantCulture, "set sale_prc ={0}", distprc.item_prc);
                                 break;
                             case "AV":
-                                strSql.AppendFormat("set vipdesk_prc ={0}", distprc.item_prc);
+                                strSql.AppendFormat(CultureInfo.InvariantCulture, "set vipdesk_prc ={0}", distprc.item_prc);
                                 break;
                             case "AH":
-                                strSql.AppendFormat("set house_prc ={0}", distprc.item_prc);
+                                strSql.AppendFormat(CultureInfo.InvariantCulture, "set house_prc ={0}", distprc.item_prc);
                                 break;
                             case "AO":
-                                strSql.AppendFormat("set viphouse_prc ={0}", distprc.item_prc);
+                                strSql.AppendFormat(CultureInfo.InvariantCulture, "set viphouse_prc ={0}", distprc.item_prc);
                                 break;
                             case "BI":
-                                strSql.AppendFormat("set big_inprc ={0}", distprc.item_prc);
+                                strSql.AppendFormat(CultureInfo.InvariantCulture, "set big_inprc ={0}", distprc.item_prc);
                                 break;
                             case "BS":
-                                strSql.AppendFormat("set big_saleprc ={0}", distprc.item_prc);
+                                strSql.AppendFormat(CultureInfo.InvariantCulture, "set big_saleprc ={0}", distprc.item_prc);
                                 break;
                             case "BV":
-                                strSql.AppendFormat("set big_vipprc ={0}", distprc.item_prc);
+                                strSql.AppendFormat(CultureInfo.InvariantCulture, "set big_vipprc ={0}", distprc.item_prc);
                                 break;
                             case "AT":
-                                strSql.AppendFormat("set togo_prc ={0}", distprc.item_prc);
+                                strSql.AppendFormat(CultureInfo.InvariantCulture, "set togo_prc ={0}", distprc.item_prc);
                                 break;
                         }
                         strSql.AppendFormat(" where softid={0} and item_id={1}", softid, distprc.item_id);
