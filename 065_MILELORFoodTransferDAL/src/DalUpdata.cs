@@ -132,6 +132,10 @@ namespace MILELOR.Food.Transfer.DAL
                     sqlLst.Add(string.Format(@"delete from pos_detail where sheet_no in({0}) ", sheetNo));
                     #endregion
                     #region pay
+                    //1 删除 bak
+                    strSql = new StringBuilder();
+                    strSql.AppendFormat(@"delete from  pos_pay_bak where sheet_no in (select * from (select b.sheet_no from  pos_pay a join pos_pay_bak b on a.sheet_no=b.sheet_no)a)");
+                    sqlLst.Add(strSql.ToString());
                     //2 从业务移到bak表
                     strSql = new StringBuilder();
                     strSql.Append(@" insert into pos_pay_bak(softid ,sheet_no,sheet_sort,oper_date,pay_type,pay_way,card_no,pay_amt,pay_memo,trade_no,refund_flag,oper_id )");
@@ -263,8 +267,8 @@ namespace MILELOR.Food.Transfer.DAL
                 default:
                     break;
             }
-            // A failure is only written to the log. The caller gets no exception or result, so it
-            // cannot tell whether the rows were moved.
+            // A failure is written to the log and then passed on to the caller, so it can tell
+            // that the rows were not moved.
             try
             {
                 DBHelperMySQL.ExecuteSqlTran(sqlLst);
@@ -272,6 +276,7 @@ namespace MILELOR.Food.Transfer.DAL
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(DalUpdata), ex);
+                throw;
             }
         }
 
@@ -418,11 +423,10 @@ namespace MILELOR.Food.Transfer.DAL
                 }
                 if (dr.Table.Columns.Contains("dr_no"))
                 {
-                    // A table number containing "_" loses its last two characters, for example
-                    // "A12_1" becomes "A12". This assumes the suffix after the underscore is a
-                    // single character.
+                    // A table number containing "_" loses its last underscore and everything after
+                    // it, for example "A12_1" becomes "A12".
                     string tmpDr = dr["dr_no"].ToString();
-                    if (tmpDr.Contains("_")) tmpDr = tmpDr.Remove(tmpDr.Length - 2);                     
+                    if (tmpDr.Contains("_")) tmpDr = tmpDr.Substring(0, tmpDr.LastIndexOf('_'));                     
                     model.dr_no = tmpDr;
                 }
                 if (dr.Table.Columns.Contains("cust_name"))

@@ -30,5 +30,15 @@ namespace BackEnd.Tests.FoodTransferDAL
             Assert.Equal("12", Column("select flow_id from pos_log"));
             Assert.Equal("1:120,11:121", Column("select concat(flow_id,':',up_id) from pos_log_bak order by up_id"));
         }
+
+        /// <summary>
+        /// A move that fails (here an empty key list) reaches the upload, which would otherwise take
+        /// the batch for moved and send the same rows again for good.
+        /// </summary>
+        [Fact]
+        public void CopyTobak_PassesAFailedMoveOn()
+        {
+            Assert.ThrowsAny<System.Exception>(() => new DalUpdata().CopyTobak(UpInfo.log, 1, ""));
+        }
     }
 }
