@@ -128,5 +128,28 @@ namespace BackEnd.Tests.FoodDishServing
             Assert.Equal(38002, Assert.Single(order.LstResult).item_id);
             Assert.Single(ScreenSteps.Query("select item_id from pos_detail where sheet_no = @p0", sheetNo).Rows);
         }
+
+        /// <summary>
+        /// 038's 参数设置 saves a printer left blank as an empty value; it reads back empty, and the
+        /// settings after it keep their own values.
+        /// </summary>
+        [Fact]
+        public void A_setting_saved_empty_reads_back_empty()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "cfg_" + Guid.NewGuid().ToString("N") + ".ini");
+            try
+            {
+                Common.SaveToConfigure(file, "cmbPrintList", "");
+                Common.SaveToConfigure(file, "branchNo", "0001");
+
+                Dictionary<string, string> cfg = Common.GetToConfigure(file);
+                Assert.Equal("", cfg["cmbPrintList"]);
+                Assert.Equal("0001", cfg["branchNo"]);
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
     }
 }

@@ -56,8 +56,8 @@ namespace MILELOR.Food.DesignatedDishes.BLL
         {
             try
             {
-                // An empty path or key does nothing. An empty value is written, but GetToConfigure
-                // can't pair it, so that entry is lost on the next read.
+                // An empty path or key does nothing. An empty value is written and read back as an
+                // empty string.
                 if (string.IsNullOrEmpty(Url) || string.IsNullOrEmpty(key))
                 {
                     return;
@@ -108,20 +108,13 @@ namespace MILELOR.Food.DesignatedDishes.BLL
                 string value = string.Empty;
                 while ((line = sr.ReadLine()) != null)
                 {
-                    if (!string.IsNullOrEmpty(line))
+                    if (string.IsNullOrEmpty(key))
                     {
-                        if (string.IsNullOrEmpty(key))
-                        {
-                            key = line;
-                        }
-                        else if (string.IsNullOrEmpty(value))
-                        {
-                            value = line;
-                        }
+                        key = line;
                     }
-
-                    if (!string.IsNullOrEmpty(key) && !string.IsNullOrEmpty(value))
+                    else
                     {
+                        value = line;
                         if (!dic.ContainsKey(key))
                         {
                             dic.Add(key, value);
@@ -129,6 +122,11 @@ namespace MILELOR.Food.DesignatedDishes.BLL
                         key = string.Empty;
                         value = string.Empty;
                     }
+                }
+                // An empty value saved last leaves its key as the file's last line.
+                if (!string.IsNullOrEmpty(key) && !dic.ContainsKey(key))
+                {
+                    dic.Add(key, value);
                 }
                 sr.Close();
                 return dic;
@@ -403,10 +401,12 @@ namespace MILELOR.Food.DesignatedDishes.BLL
             BizResult result = new BizResult();
             string sResult = string.Empty;
             string sPostParam = string.Empty;
+            PosSrvClient svr = null;
             try
             {
                 sPostParam = JsonHelp.ToString(param);
-                sResult = InstanceSvr.Request(action, sPostParam);
+                svr = InstanceSvr;
+                sResult = svr.Request(action, sPostParam);
                 if (!string.IsNullOrWhiteSpace(sResult))
                     result = JsonHelp.ToObject<BizResult>(sResult);
             }
@@ -421,6 +421,20 @@ namespace MILELOR.Food.DesignatedDishes.BLL
                 result.bResult = false;
                 result.errMsg = ex.Message;
                 Log.WriteLog(typeof(PosProxy), ex);
+            }
+            finally
+            {
+                if (svr != null)
+                {
+                    try
+                    {
+                        svr.Close();
+                    }
+                    catch
+                    {
+                        svr.Abort();
+                    }
+                }
             }
             return result;
         }
