@@ -85,9 +85,9 @@ namespace MILELOR.Food.POS.Service.WMVIP
                 decimal consumeMoney = 0;
                 foreach (pos_detail item in param.details)
                 {
-                    // Absolute values are summed, so returned or negative lines add to the points
-                    // base rather than reduce it.
-                    consumeMoney += Math.Abs(item.real_amt.ToDecimal());
+                    // Signed values are summed, so returned or negative lines reduce the points
+                    // base.
+                    consumeMoney += item.real_amt.ToDecimal();
                 }
                 //消费金额为零不计积分
                 if (consumeMoney <= 0)
