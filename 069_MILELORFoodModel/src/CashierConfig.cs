@@ -83,15 +83,15 @@ namespace MILELOR.Food.Model
         /// <param name="sKey">桌台状态</param>
         public Color GetBakColor(string sKey)
         {
-            // While the field is null, reading deskBackColors fills in the defaults first. If no
-            // entry matches sKey, FirstOrDefault returns null and reading .value throws.
+            // While the field is null or empty, reading deskBackColors fills in the defaults first. If no
+            // entry matches sKey, FirstOrDefault returns null and FromHtml(null) gives Color.Empty.
             if (this._deskBackColors == null)
             {
-                return System.Drawing.ColorTranslator.FromHtml(deskBackColors.Where(p => p.key == sKey).FirstOrDefault().value);
+                return System.Drawing.ColorTranslator.FromHtml(deskBackColors.Where(p => p.key == sKey).FirstOrDefault()?.value);
             }
             else
             {
-                return System.Drawing.ColorTranslator.FromHtml(_deskBackColors.Where(p => p.key == sKey).FirstOrDefault().value);
+                return System.Drawing.ColorTranslator.FromHtml(deskBackColors.Where(p => p.key == sKey).FirstOrDefault()?.value);
             }
         }
 
