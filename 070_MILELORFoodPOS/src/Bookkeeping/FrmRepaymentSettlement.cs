@@ -430,7 +430,7 @@ namespace MILELOR.Food.POS.Bookkeeping
                 {
                     num += detail.sheet_amt;
                     num2 += detail.pay_amt;
-                    this.dgvCmpyList.Rows.Add(new object[] { detail.sheet_no, this.bookkeeping.master.oper_date, detail.cmpy_man, this.bookkeeping.master.oper_id, detail.sheet_amt, detail.pay_amt });
+                    this.dgvCmpyList.Rows.Add(new object[] { detail.voucher_no, this.bookkeeping.master.oper_date, detail.cmpy_man, this.bookkeeping.master.oper_id, detail.sheet_amt, detail.pay_amt });
                 }
                 this.lblAmt.Text = Utils.ToStringEx(num);
                 this.lblRepaymentAmt.Text = Utils.ToStringEx(num2);
@@ -443,7 +443,7 @@ namespace MILELOR.Food.POS.Bookkeeping
         private void dgvCmpyList_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             this.dgvCmpyList.EndEdit();
-            if (e.ColumnIndex >= 0)
+            if ((e.RowIndex >= 0) && (e.ColumnIndex >= 0))
             {
                 string idSheet = Utils.ToStringEx(this.dgvCmpyList.Rows[e.RowIndex].Cells["sheet_no"].Value);
                 if (!string.IsNullOrEmpty(idSheet))
@@ -451,6 +451,7 @@ namespace MILELOR.Food.POS.Bookkeeping
                     FrmSalesBusiness business = new FrmSalesBusiness();
                     business.sheet_no= idSheet;
                     business.ShowDialog();
+                    business.Dispose();
                 }
             }
         }
@@ -514,7 +515,7 @@ namespace MILELOR.Food.POS.Bookkeeping
                     {
                         foreach (rp_cmpyacc_tot_detail detail in list)
                         {
-                            this.dgvSettleDetail.Rows.Add(new object[] { detail.voucher_no, detail.sheet_no, detail.sheet_amt, detail.pay_amt, detail.cmpy_man });
+                            this.dgvSettleDetail.Rows.Add(new object[] { detail.sheet_no, detail.voucher_no, detail.sheet_amt, detail.pay_amt, detail.cmpy_man });
                         }
                     }
                 }
