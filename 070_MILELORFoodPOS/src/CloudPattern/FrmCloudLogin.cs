@@ -189,13 +189,15 @@ namespace MILELOR.Food.POS.CloudPattern
                 MILELOR.Utility.Log.WriteDebug("开始登录...");
                 ShowMsg("开始登录...", true);
                 string sMsg = string.Empty;   //返回异常码
+                string softIdText = string.Empty, userText = string.Empty, pwdText = string.Empty;
+                RunOnUi(() => { softIdText = txtsoftId.Text; userText = txtUser.Text; pwdText = txtPwd.Text; });
                 LoginUserParam login = new LoginUserParam();
-                login.sUserPwd = txtPwd.Text;
+                login.sUserPwd = pwdText;
                 login.sIsfast = "0";
-                login.sUserId = txtUser.Text.Trim();
+                login.sUserId = userText.Trim();
                 // Parse throws on a non-numeric or empty company ID. The outer catch shows that
                 // error as a login exception.
-                login.iSoftid = int.Parse(txtsoftId.Text.Trim());
+                login.iSoftid = int.Parse(softIdText.Trim());
 
                 BizSysOper bizsys = new BizSysOper();
                 LoginUserResult uResult = bizsys.Login(login);
@@ -225,12 +227,12 @@ namespace MILELOR.Food.POS.CloudPattern
                     String value = MILELOR.Food.POS.BLL.BizSystem.GetValue(SysParam.softId, Utils.ToStringEx((int)MILELOR.Food.Model.SystemId.lastBranch));
                     if (!string.IsNullOrWhiteSpace(value))
                     {
-                        // If this till already has a branch saved, only an operator whose branch
-                        // number matches it may log in. A till with no saved branch (the first
+                        // If this till already has a branch saved, only a login whose branch
+                        // number, as set above, matches it may go on. A till with no saved branch (the first
                         // login) skips this check.
-                        if (uResult.sBranch_no != value)
+                        if (SysParam.BranchNo != value)
                         {
-                            MessageBoxEx.Show(this, string.Format("收银员属于{0}机构操作员，不允许登录到[{1}]机构销售!", uResult.sBranch_no, value));
+                            RunOnUi(() => MessageBoxEx.Show(this, string.Format("收银员属于{0}机构操作员，不允许登录到[{1}]机构销售!", uResult.sBranch_no, value)));
                             return;
                         }
                     }
@@ -295,7 +297,7 @@ namespace MILELOR.Food.POS.CloudPattern
                     pos_log log = new pos_log();
                     log.softid = SysParam.softId;
                     log.oper_type = Utils.ToStringEx((int)MILELOR.Food.Model.Operator.UserLogon);
-                    log.oper_txt = "云端用户登录" + txtUser.Text + "；版本号：" + strVer + "；编译时间：" + dt.ToString();
+                    log.oper_txt = "云端用户登录" + userText + "；版本号：" + strVer + "；编译时间：" + dt.ToString();
                     MILELOR.Food.POS.BLL.BizLog.AddOperLog(log);
 
                     ShowMsg("正在验证机构总站点数...", true);
@@ -305,13 +307,13 @@ namespace MILELOR.Food.POS.CloudPattern
                     // success is only shown as a notice.
                     if (!jgResult.bResult)
                     {
-                        MessageBoxEx.Show(this, jgResult.errMsg);
+                        RunOnUi(() => MessageBoxEx.Show(this, jgResult.errMsg));
                         ShowMsg("登录失败！" + jgResult.errMsg);
                         return;
                     }
                     if (!string.IsNullOrWhiteSpace(Utils.ToStringEx(jgResult.oResult)))
                     {
-                        MessageBoxEx.Show(this, Utils.ToStringEx(jgResult.oResult));
+                        RunOnUi(() => MessageBoxEx.Show(this, Utils.ToStringEx(jgResult.oResult)));
                     }
                     ShowMsg("正在获取机号...", true);
                     // The order is branch station limit, then terminal number, then terminal
@@ -319,15 +321,15 @@ namespace MILELOR.Food.POS.CloudPattern
                     // step before, so they cannot be reordered.
                     if (!GetLocalJh())
                     {
-                        picWait.Visible = false;
-                        MessageBoxEx.Show(this, "未设置机号，请设置好机号再试！");
+                        RunOnUi(() => picWait.Visible = false);
+                        RunOnUi(() => MessageBoxEx.Show(this, "未设置机号，请设置好机号再试！"));
                         ShowMsg("登录失败！未设置机号");
                         return;
                     }
                     ShowMsg("正在验证机号是否有效...", true);
                     if (!IsValidJh())
                     {
-                        MessageBoxEx.Show(this, "机号验证无效，无法登录！");
+                        RunOnUi(() => MessageBoxEx.Show(this, "机号验证无效，无法登录！"));
                         ShowMsg("登录失败！机号验证无效");
                         return;
                     }
@@ -336,12 +338,12 @@ namespace MILELOR.Food.POS.CloudPattern
                     // FrmSelJH with OK.
                     if (!CheckJh())
                     {
-                        MessageBoxEx.Show(this, string.Format("[{0}]机号被占用/解除绑定，请重新分配机号", SysParam.Jh));
+                        RunOnUi(() => MessageBoxEx.Show(this, string.Format("[{0}]机号被占用/解除绑定，请重新分配机号", SysParam.Jh)));
                         FrmSelJH fjh = new FrmSelJH();
                         if (fjh.ShowDialog() != DialogResult.OK)
                         {
-                            picWait.Visible = false;
-                            MessageBoxEx.Show(this, "请重新分配机号！");
+                            RunOnUi(() => picWait.Visible = false);
+                            RunOnUi(() => MessageBoxEx.Show(this, "请重新分配机号！"));
                             ShowMsg("登录失败！机号未解除绑定或被占用");
                             return;
                         }
@@ -360,7 +362,14 @@ namespace MILELOR.Food.POS.CloudPattern
                         // Save writes the soft ID under softid 0, because Loading reads it back
                         // before any soft ID is known. The last branch, the terminal and the
                         // operator are saved under the logged-in soft ID.
-                        Save(); //保存配置.
+                        try
+                        {
+                            Save(); //保存配置.
+                        }
+                        catch (Exception ex)
+                        {
+                            Log.WriteLog(typeof(FrmCloudLogin), ex);
+                        }
                     }).Start();
 
                     //插入系统日志
@@ -369,7 +378,7 @@ namespace MILELOR.Food.POS.CloudPattern
                         softid = SysParam.softId,
                         jh_no = SysParam.Jh,
                         oper_type = Utils.ToStringEx((int)Operator.UserLogon),
-                        oper_txt = "用户登录" + txtUser.Text + " 操作系统：" + HardwareEx.Get_OSVersion()
+                        oper_txt = "用户登录" + userText + " 操作系统：" + HardwareEx.Get_OSVersion()
                     });
 
                     //十天执行一次去日志和历史查询数据
@@ -508,7 +517,7 @@ namespace MILELOR.Food.POS.CloudPattern
             // login still goes on.
             if (!clearResut.bResult)
             {
-                MILELOR.Food.ControlEx.MessageBoxEx.Show(this, "微盟会员初始化失败：" + clearResut.sErrMsg);
+                RunOnUi(() => MILELOR.Food.ControlEx.MessageBoxEx.Show(this, "微盟会员初始化失败：" + clearResut.sErrMsg));
                 Log.WriteLog(typeof(FrmLogin), "微盟会员初始化失败：" + clearResut.sErrMsg);
             }
         }
@@ -541,7 +550,7 @@ namespace MILELOR.Food.POS.CloudPattern
                 // number.
                 if (string.IsNullOrWhiteSpace(SysParam.Jh))
                 {
-                    MessageBoxEx.Show(this,"本地机号为空，请给前台分配机号！");
+                    RunOnUi(() => MessageBoxEx.Show(this,"本地机号为空，请给前台分配机号！"));
                     FrmSelJH fjh = new FrmSelJH();
                     fjh.ShowDialog();
                 }
@@ -679,6 +688,14 @@ namespace MILELOR.Food.POS.CloudPattern
             }
             catch (Exception ex) { Log.WriteLog(this.GetType(), ex); }
         }
+
+        private void RunOnUi(Action action)
+        {
+            if (this.InvokeRequired)
+                this.Invoke(action);
+            else
+                action();
+        }
         #region 重写button keydown事件
         /// <summary>
         /// SOFTID回车
@@ -709,7 +726,7 @@ namespace MILELOR.Food.POS.CloudPattern
         {
             if (e.KeyCode == Keys.Return)
                 btnLogin_Click(sender, e);
-            else if (e.KeyCode == Keys.Cancel)
+            else if (e.KeyCode == Keys.Escape)
                 btnClose2_Click(sender, e);
         }
         #endregion
