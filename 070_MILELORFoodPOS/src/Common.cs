@@ -27,15 +27,19 @@ namespace MILELOR.Food.POS
                 string contens = string.Empty;
                 // The whole file is rewritten from the parsed pairs. Existing keys keep their
                 // order, a matching key gets the new value, and a new key is added at the end.
+                // An empty value leaves the key out, as the reader skips blank value lines.
                 var SettingContents = GetToConfigure(Url);
                 foreach (var item in SettingContents)
                 {
                     if (item.Key == key)
-                        contens += "\r\n" + item.Key + "\r\n" + value;
+                    {
+                        if (!string.IsNullOrEmpty(value))
+                            contens += "\r\n" + item.Key + "\r\n" + value;
+                    }
                     else
                         contens += "\r\n" + item.Key + "\r\n" + item.Value;
                 }
-                if (!SettingContents.ContainsKey(key))
+                if (!SettingContents.ContainsKey(key) && !string.IsNullOrEmpty(value))
                 {
                     contens += "\r\n" + key + "\r\n" + value;
                 }
