@@ -193,6 +193,9 @@ namespace MILELOR.Food.POS
             lblVip_integral.Text = string.Empty;
             lblPayment_money.Text = string.Empty;
             picWXQRCode.Image = null;
+            picZFBQRCode.Image = null;
+            lblWX.Visible = false;
+            lblZFB.Visible = false;
             uCtrlShoppingCart.LoadingSaleDetail(null, null, null, null, false);
         }
         #endregion
@@ -395,7 +398,9 @@ namespace MILELOR.Food.POS
                         var s = QRCode(WXQCcodeUrl, 6);
                         if (s != null)
                         {
+                            var old = this.picWXQRCode.Image;
                             this.picWXQRCode.Image = s;
+                            if (old != null) old.Dispose();
                             this.lblWX.Visible = true;
                         }
                     }
@@ -404,7 +409,9 @@ namespace MILELOR.Food.POS
                         var s = QRCode(ZFBQCcodeUrl, 6);
                         if (s != null)
                         {
+                            var old = this.picZFBQRCode.Image;
                             this.picZFBQRCode.Image = s;
+                            if (old != null) old.Dispose();
                             this.lblZFB.Visible = true;
                         }
                     }
