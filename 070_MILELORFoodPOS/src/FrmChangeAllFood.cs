@@ -146,17 +146,28 @@ namespace MILELOR.Food.POS
                 {
                     panel.Invoke(new ThreadStart(() =>
                     {
-                        panel.Controls.Clear();
+                        ClearControls(panel);
                     }));
                 }
                 else
                 {
-                    panel.Controls.Clear();
+                    ClearControls(panel);
                 }
             }
             catch (Exception ex)
             {
                 MILELOR.Utility.Log.WriteLog(this.GetType(), ex);
+            }
+        }
+        private void ClearControls(PanelEx panel)
+        {
+            Control[] removed = panel.Controls.Cast<Control>().ToArray();
+            panel.Controls.Clear();
+            foreach (Control control in removed)
+            {
+                Font font = control is BtnState ? control.Font : null;
+                control.Dispose();
+                font?.Dispose();
             }
         }
         private void Add(PanelEx panel, BtnState button)
@@ -289,7 +300,10 @@ namespace MILELOR.Food.POS
                 bigClsPageIndex = 1;
             }
             else
+            {
                 this.BindBigItemCls(bigClsPageIndex, this.iclsPageSize, ref bigClsNo, resultHideen);
+                RebindAfterBigClsPage();
+            }
         }
 
         private void btnBigClsNext_Click(object sender, EventArgs e)
@@ -301,7 +315,19 @@ namespace MILELOR.Food.POS
                 bigClsPageIndex -= 1;
             }
             else
+            {
                 this.BindBigItemCls(bigClsPageIndex, this.iclsPageSize, ref bigClsNo, resultHideen);
+                RebindAfterBigClsPage();
+            }
+        }
+
+        private void RebindAfterBigClsPage()
+        {
+            clsPageIndex = 1;
+            clsNo = "";
+            pageIndex = 1;
+            this.BindItemCls(clsPageIndex, this.iclsPageSize, bigClsNo, resultHideen);
+            this.BindItemInfo(this.bigClsNo, string.Empty, 1, GetCls_falg(), false, prcType);
         }
 
         private void BtnBigCls_Click(object sender, EventArgs e)
@@ -309,6 +335,7 @@ namespace MILELOR.Food.POS
             // A new top-level class always starts its sub-class row at page 1, and the previously
             // selected sub-class is cleared.
             clsPageIndex = 1;
+            pageIndex = 1;
             bigClsNo = ((BtnState)sender).Tag.ToStringEx();
             clsNo = "";
             this.BindItemCls(clsPageIndex, this.iclsPageSize, bigClsNo, resultHideen);
@@ -408,6 +435,7 @@ namespace MILELOR.Food.POS
         private void BtnCls_Click(object sender, EventArgs e)
         {
             clsNo = ((BtnState)sender).Tag.ToStringEx();
+            pageIndex = 1;
             this.BindItemInfo(this.clsNo, string.Empty, 1, GetCls_falg(), false,prcType);
         }
         /// <summary>
@@ -642,6 +670,7 @@ namespace MILELOR.Food.POS
             }
             else
             {
+                pageIndex = 1;
                 BindItemInfo(string.Empty, key, 1, GetCls_falg(), false);
             }
            
@@ -765,9 +794,9 @@ namespace MILELOR.Food.POS
         {
             if (sender != null)
             {
-                UserItemFood item = sender as UserItemFood;
-                // The status check runs only when the sender is a dish tile. Any dish whose status
-                // is not "01" is refused, and its tile is unchecked.
+                UserItemFood item = sender as UserItemFood ?? CheckedFood;
+                // The status check runs on the sender when it is a dish tile, otherwise on the
+                // selected tile. Any dish whose status is not "01" is refused, and its tile is unchecked.
                 if (item!=null&&item.itemInfo?.item_status != "01")
                 {
                     MILELOR.Food.ControlEx.MessageBoxEx.Show("【" + item.itemInfo?.item_name + "】已停用或已只销，无法换此菜");
@@ -816,7 +845,7 @@ namespace MILELOR.Food.POS
             // change.
             if (pageIndex <= 0)
                 pageIndex = 1;
-            BindItemInfo(this.bigClsNo, string.Empty, pageIndex, GetCls_falg(), false, null);
+            BindCurrentPage();
 
         }
         int height = 0;
@@ -834,7 +863,15 @@ namespace MILELOR.Food.POS
                 MessageBoxEx.Show("当前已经是最大页！");
             }
             else
-                BindItemInfo(this.bigClsNo, string.Empty, pageIndex, GetCls_falg(), false, null);
+                BindCurrentPage();
+        }
+        private void BindCurrentPage()
+        {
+            string key = string.IsNullOrEmpty(txtCode.Text) ? "" : txtCode.Text.Trim();
+            if (key != "")
+                BindItemInfo(string.Empty, key, pageIndex, GetCls_falg(), false, null);
+            else
+                BindItemInfo(string.IsNullOrEmpty(this.clsNo) ? this.bigClsNo : this.clsNo, string.Empty, pageIndex, GetCls_falg(), false, null);
         }
         static int pageSize = 1;
     }
