@@ -134,7 +134,7 @@ namespace MILELOR.Food.POS
             iDeskType = 1;
             this.nav_tag = (((BtnState)sender).Tag).ToString();
             // Switching area always shows page 1 and hides table info. It does not reset
-            // iDeskPageIndex, so later table paging ignores nav_tag and binds with an empty area.
+            // iDeskPageIndex; later table paging binds the page it goes to in this area (nav_tag).
             this.bizDesk.BindDeskRoom(this.pnlDesk, posQueryType, deskNo, false, ((BtnState)sender).Tag.ToString(), 1);
         }
         /// <summary>
@@ -144,8 +144,8 @@ namespace MILELOR.Food.POS
         private void bizDesk_DeskPageChg(int obj)
         {
             this.iDeskPageIndex = obj;
-            // Passes string.Empty as the area, not nav_tag, so paging shows tables from all areas.
-            this.bizDesk.BindDeskRoom(this.pnlDesk, posQueryType, deskNo, isShowDeskInfo, string.Empty, this.iDeskPageIndex);
+            // Passes nav_tag as the area, so paging keeps the selected area.
+            this.bizDesk.BindDeskRoom(this.pnlDesk, posQueryType, deskNo, isShowDeskInfo, this.nav_tag, this.iDeskPageIndex);
         }
 
         private void btnCancel_Click(object sender, System.EventArgs e)
@@ -194,12 +194,20 @@ namespace MILELOR.Food.POS
                     if (MessageBoxEx.ShowQuestion("确定要把桌台 [" + deskroomStatusParam.dr_name + "] 更换到桌台 [" + resultParam.dr_name + "] 吗？") == DialogResult.OK)
                     {
                         _deskroomParam = deskroomStatusParam;
+                        var oldMaindrNo = _deskroomParam.maindr_no;
+                        var oldDrNo = _deskroomParam.dr_no;
+                        var oldDrName = _deskroomParam.dr_name;
+                        var oldDrMemo = _deskroomParam.dr_memo;
+                        var oldSignTime = _deskroomParam.Mastermainsign_time;
+                        var oldDrLock = _deskroomParam.dr_lock;
+                        var oldChangeMemo = _deskroomParam.change_memo;
+                        var oldBizType = _deskroomParam.bizType;
                         _deskroomParam.change_memo = string.Format("原台[{0}]更换到[{1}]", deskroomStatusParam.dr_name, resultParam.dr_name);
                         _deskroomParam.softid = SysParam.softId;
                         // Mutates the caller's deskroomStatusParam in place, because
-                        // _deskroomParam is the same object. After this block the caller's object
-                        // holds the target table's dr_no and name, and the old table number
-                        // survives only in maindr_no.
+                        // _deskroomParam is the same object. After a successful move the caller's
+                        // object holds the target table's dr_no and name, and the old table number
+                        // survives only in maindr_no. On failure the old values are put back.
                         _deskroomParam.Man = SysParam.operId;
                         // This must run before dr_no is overwritten on the next line. Otherwise
                         // maindr_no would receive the target table number and the source table
@@ -214,8 +222,8 @@ namespace MILELOR.Food.POS
 
                         _deskroomParam.bizType = MILELOR.Food.Model.BizType.ChangeDesk;
 
-                        // Runs only after the user confirms. On failure the dialog stays open, but
-                        // deskroomStatusParam has already been rewritten above.
+                        // Runs only after the user confirms. On failure the dialog stays open and
+                        // deskroomStatusParam gets its previous values back.
                         _result = PosProxy.WebRequest(pubQueryModel.Changedesk, _deskroomParam);
 
                         if (_result.bResult)
@@ -229,6 +237,14 @@ namespace MILELOR.Food.POS
                         }
                         else
                         {
+                            _deskroomParam.maindr_no = oldMaindrNo;
+                            _deskroomParam.dr_no = oldDrNo;
+                            _deskroomParam.dr_name = oldDrName;
+                            _deskroomParam.dr_memo = oldDrMemo;
+                            _deskroomParam.Mastermainsign_time = oldSignTime;
+                            _deskroomParam.dr_lock = oldDrLock;
+                            _deskroomParam.change_memo = oldChangeMemo;
+                            _deskroomParam.bizType = oldBizType;
                             MessageBoxEx.Show("换台失败，错误原因：" + _result.errMsg);
                         }
                     }
