@@ -23,6 +23,9 @@ namespace MILELOR.Food.POS
         [DllImport("imm32.dll")]
         public static extern IntPtr ImmGetContext(IntPtr hwnd);
 
+        [DllImport("imm32.dll")]
+        private static extern bool ImmReleaseContext(IntPtr hwnd, IntPtr hIMC);
+
         /// <summary>
         /// 获取输入法编辑器的状态。
         /// </summary>
@@ -89,6 +92,7 @@ namespace MILELOR.Food.POS
                     ImmSimulateKotKey(Handle, IME_CHOTKEY_SHAPE_TOGGLE);//切换半角
                 }
             }
+            ImmReleaseContext(Handle, ipHIme);
         }
 
         public string ItemName { get; set; }
