@@ -604,11 +604,12 @@ namespace MILELOR.Food.POS
                     txtbarcode.Text = "";
                     return;
                 }
-                // m_vipInfo is overwritten only on a successful lookup. A failed lookup leaves the
-                // previous member and its debt summary in place.
+                // m_vipInfo is overwritten only on a successful lookup. A failed lookup clears the
+                // previous member and its debt summary.
                 if (vip_info != null)
                 {
                     m_vipInfo = vip_info;
+                    m_totParam = null;
                     PageQueryResult<rp_vipdebt_totParam> vipDebt_tot = bizVipDebt.GetVipDebt_tot(SysParam.softId, m_vipInfo.vip_no);//获取会员欠款信息
                     if (vipDebt_tot.LstResult != null && vipDebt_tot.bResult)
                     {
@@ -628,6 +629,11 @@ namespace MILELOR.Food.POS
                     }
                     else
                         RefreshVip_Info(m_vipInfo, null);
+                }
+                else
+                {
+                    m_vipInfo = null;
+                    m_totParam = null;
                 }
             }
             catch (Exception ex)
