@@ -97,9 +97,7 @@ namespace MILELOR.Food.POS
                 sr.Close();
             }
             linkLabel1.Text = url;
-            thread = new Thread(() => { RegButton(); });
-            thread.IsBackground = true;
-            thread.Start();
+            RegButton();
 
         }
 
@@ -149,8 +147,9 @@ namespace MILELOR.Food.POS
             }
             catch (Exception ex)
             {
-                // Failures are only logged; no message is shown.
+                // Failures are logged and reported to the user.
                 Log.WriteLog(this.GetType(), ex);
+                MessageBoxEx.Show("服务连接失败");
             }
         }
 
