@@ -102,14 +102,19 @@ namespace MILELOR.Food.POS
                         }
 
                         BizResult br = th.DealOn(Utils.ToDecimal(txtMoney.Text), strDealNo);
-                        // If DealOn fails, the dialog stays open with no message, and each further
+                        // If DealOn fails, the dialog stays open with a message, and each further
                         // Enter fetches a new number.
                         if (br.bResult)
                         {
                             // The stored number is taken from DealOn's result, not from strDealNo.
                             SysParam.DealNo = Utils.ToStringEx(br.oResult);
                             MessageBoxEx.Show("当班成功");
+                            this.DialogResult = DialogResult.OK;
                             this.Close();
+                        }
+                        else
+                        {
+                            MessageBoxEx.Show("当班失败");
                         }
                     }
                     break;
@@ -163,6 +168,11 @@ namespace MILELOR.Food.POS
                 if (Utils.ToDecimal(txtMoney.Text) < 0) 
                 {
                     MessageBoxEx.Show("交班借零金额不能小于0");
+                    return;
+                }
+                if (Utils.ToDecimal(txtMoney.Text) > 100000000)
+                {
+                    MessageBoxEx.Show("当班金额过大，请重新输入");
                     return;
                 }
                 if (string.IsNullOrWhiteSpace(txtMoney.Text))
