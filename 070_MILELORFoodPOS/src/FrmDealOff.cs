@@ -76,6 +76,7 @@ namespace MILELOR.Food.POS
             cbxItem.Checked = IsItem;
             cbxCls.Checked = IsItemCls;
             cbxBigCls.Checked = IsItemBigCls;
+            chkshowunit.Checked = posConfig.setupOpSet.IsShowUnit;
             // The system flags count as set only when their value is exactly "1".
             if (BizSystem.GetValue("IsNotPrintDealAmt", false) == "1")
                 isNotPrintAmt = true;
@@ -193,7 +194,7 @@ namespace MILELOR.Food.POS
                 if (result.disAmt != 0)
                 {
                     strDealInfo.AppendLine("========================");
-                    strDealInfo.AppendFormat("折让金额:{0}", BizCommon.FormatPrice(result.disAmt));
+                    strDealInfo.AppendLine(string.Format("折让金额:{0}", BizCommon.FormatPrice(result.disAmt)));
                 }
                 if (result.dealPayLst!= null)
                 {
@@ -369,6 +370,8 @@ namespace MILELOR.Food.POS
             if (MessageBoxEx.ShowQuestion("是否确定交班？") == DialogResult.OK)
             {
                 string errMsg = string.Empty;
+                bool workAmtAdded = false;
+                bool dealDone = false;
                 try
                 {  
                     //加账现金控制
@@ -377,6 +380,7 @@ namespace MILELOR.Food.POS
                         if (result.dealPayLst.Find(x=>x.payWay=="100")!=null)
                         {
                             result.dealPayLst.Find(x => x.payWay == "100").payAmt += result.workAmt;
+                            workAmtAdded = true;
                         }
                     }
                     if (deal_item != null && deal_item.Count > 0)
@@ -385,6 +389,7 @@ namespace MILELOR.Food.POS
                     BizResult br = bizDeal.DealOff(result);
                     if (br.bResult)
                     {
+                        dealDone = true;
                         BizLog.AddOperLog(new pos_log() { oper_type = ((int)OperTypes.DealOff).ToStringEx(), oper_txt = "交班单号为:" + SysParam.DealNo });
                         if (chkPrint.Checked)
                         {
@@ -476,14 +481,27 @@ namespace MILELOR.Food.POS
                     else
                     {
                         BizLog.AddOperLog(new pos_log() { oper_type = ((int)OperTypes.DealOff).ToStringEx(), oper_txt = "交班失败交班单号为:" + SysParam.DealNo });
+                        if (workAmtAdded)
+                            result.dealPayLst.Find(x => x.payWay == "100").payAmt -= result.workAmt;
                         MessageBoxEx.Show(this, "交班失败:" + br.errMsg);
                     }
                 }
                 catch (Exception ex)
                 {
-                    // Any exception is only logged. The form stays open with result possibly
-                    // already altered at line 335.
+                    // Any exception is logged and shown. If the server already accepted the
+                    // close, the application exits; otherwise the cash addition is undone.
                     Log.WriteLog(this.GetType(), ex);
+                    if (dealDone)
+                    {
+                        MessageBoxEx.Show(this, "交班成功！");
+                        Application.Exit();
+                    }
+                    else
+                    {
+                        if (workAmtAdded)
+                            result.dealPayLst.Find(x => x.payWay == "100").payAmt -= result.workAmt;
+                        MessageBoxEx.Show(this, "交班失败:" + ex.Message);
+                    }
                 }
             }
         }
@@ -656,6 +674,8 @@ namespace MILELOR.Food.POS
             // Only the summary text is rebuilt. The class and item grids keep their rows.
             // dealPayData starts from a fresh copy of the pay list, so amounts are not added
             // twice.
+            if (result == null)
+                return;
             rtxtDealDetail.Text = "";
             strDealInfo = new StringBuilder();
             strDealInfo.AppendLine();
