@@ -74,15 +74,9 @@ namespace MILELOR.Food.POS
                 if (((this.dgvDealList != null) && (this.dgvDealList.Rows.Count > 0)) && (this.dgvDealList.CurrentRow != null))
                 {
                     string str = string.Empty;
-                    // Both settings are read on every print and only ever switch the flags on.
-                    if (BizSystem.GetValue("IsNotPrintDealAmt", false) == "1")
-                    {
-                        this.isNotPrintAmt = true;
-                    }
-                    if (BizSystem.GetValue("ISUpAmt", false) == "1")
-                    {
-                        this.isUpAmt = true;
-                    }
+                    // Both settings are read on every print and set the flags to match.
+                    this.isNotPrintAmt = BizSystem.GetValue("IsNotPrintDealAmt", false) == "1";
+                    this.isUpAmt = BizSystem.GetValue("ISUpAmt", false) == "1";
                     List<dealNowOfCls> dealLst = new List<dealNowOfCls>();
                     List<dealNowOfItem> dealItemLst = new List<dealNowOfItem>();
                     bool isItemCls = PosConfig.PosInstance.setupOpSet.IsItemCls;
@@ -141,6 +135,10 @@ namespace MILELOR.Food.POS
             catch (Exception exception)
             {
                 Log.WriteDebug(typeof(FrmDealOffList), exception);
+                if (!PosConfig.PosInstance.PrintSetup.PrintType.ToString().Equals(PrintMode.Other.ToString()))
+                {
+                    MessageBoxEx.Show(this, "交班打印失败");
+                }
             }
         }
 
@@ -171,10 +169,14 @@ namespace MILELOR.Food.POS
                         {
                             this.result = dealOff.Result;
                         }
+                        else
+                        {
+                            this.result = null;
+                        }
                         // The hidden pos_deal column holds the list row's object. Its handover
                         // number, dates and work amount are copied onto result, which is what
                         // btnPrint_Click prints.
-                        if (tag != null)
+                        if ((tag != null) && (this.result != null))
                         {
                             this.result.dealNo = str;
                             this.result.dealBegin = tag.start_date;
