@@ -61,10 +61,25 @@ namespace MILELOR.Food.POS.FrmDelivery
             }
             catch (Exception ex)
             {
-                // A failed query is only recorded in the local result, so the grid keeps the rows
-                // it showed before.
+                // A failed query is logged and shown to the user; the grid keeps the rows it
+                // showed before.
                 result.bResult = false;
                 result.errMsg = ex.Message;
+                MILELOR.Utility.Log.WriteLog(this.GetType(), ex);
+                // A query that ends after the form has closed has no one to tell.
+                if (this.IsDisposed || !this.IsHandleCreated)
+                    return;
+                if (dgvDetail.InvokeRequired)
+                {
+                    dgvDetail.Invoke(new ThreadStart(() =>
+                    {
+                        MessageBoxEx.Show(ex.Message);
+                    }));
+                }
+                else
+                {
+                    MessageBoxEx.Show(ex.Message);
+                }
             }
         }
 
