@@ -40,6 +40,14 @@ namespace MILELOR.Food.POS.FrmDelivery
         /// 当前对话框
         /// </summary>
         private Form boradForm = null;
+        /// <summary>
+        /// 选中记录时的电话
+        /// </summary>
+        private string pickedPhone = null;
+        /// <summary>
+        /// 电话查询序号
+        /// </summary>
+        private int telQuerySeq = 0;
         #endregion
 
         #region 事件
@@ -166,6 +174,7 @@ namespace MILELOR.Food.POS.FrmDelivery
             PosSaleParam param = new PosSaleParam();
             string oEmployee = string.Empty;
             string strDocType = string.Empty;
+            int seq = System.Threading.Interlocked.Increment(ref telQuerySeq);
 
             try
             {
@@ -175,7 +184,7 @@ namespace MILELOR.Food.POS.FrmDelivery
                 param.posWmtel.iPageSize = (Row * Col) - 1;
                 param.bizType = BizType.Query;
 
-                param.posWmtel.cust_tel = this.txtPhone.Text.ToString();
+                param.posWmtel.cust_tel = (string)this.Invoke(new Func<string>(() => this.txtPhone.Text.ToString()));
 
                 result = MILELOR.SrvProxy.PosProxy.WebRequestQuery<pos_wmtel>(pubQueryModel.Wmtel_Tel, param);
                 List<pos_wsparam> lstwsparam = new List<pos_wsparam>();
@@ -197,7 +206,13 @@ namespace MILELOR.Food.POS.FrmDelivery
                 }
                 // The page size passed to the grid comes from the server's reply, not from the
                 // request.
-                bizItem.DeliveryBindItemInfo(panelInfo, lstwsparam, result.iPageSize, Convert.ToInt32(index), Row, Col);
+                this.BeginInvoke(new Action(() =>
+                {
+                    if (seq == telQuerySeq)
+                    {
+                        bizItem.DeliveryBindItemInfo(panelInfo, lstwsparam, result.iPageSize, Convert.ToInt32(index), Row, Col);
+                    }
+                }));
 
             }
             catch (Exception ex)
@@ -355,6 +370,7 @@ namespace MILELOR.Food.POS.FrmDelivery
                         // Tag holds the saved record's flow_id. A non-null Tag is how Update_Wmtel
                         // and buttonEx1_Click know that an existing customer was chosen.
                         txtPhone.Tag = user.DeliveryParam.flow_id;
+                        pickedPhone = txtPhone.Text;
                         // A phone match overwrites the name and address with the saved values,
                         // whatever was typed there before.
                         txtName.Text = user.DeliveryParam.DeliveryName;
@@ -510,6 +526,7 @@ namespace MILELOR.Food.POS.FrmDelivery
                 result = MILELOR.SrvProxy.PosProxy.WebRequest(pubQueryModel.Wmtel_Tel, param);
                 if (result != null && result.bResult)
                 {
+                    pickedPhone = this.txtPhone.Text;
                     MessageBoxEx.Show("修改成功！");
                     return;
                 }
@@ -535,8 +552,8 @@ namespace MILELOR.Food.POS.FrmDelivery
                 MessageBoxEx.Show("请至少输入电话！");
                 return;
             }
-            //判断是否有TAG，也就是是否选中了已有记录；有就直接使用，没有就添加
-            if (txtPhone.Tag != null)
+            //判断是否有TAG且电话未改，也就是是否选中了已有记录；有就直接使用，没有就添加
+            if (txtPhone.Tag != null && txtPhone.Text == pickedPhone)
             {
                 WmtelInfo.cust_addr = this.txtAddr.Text.Trim();
                 WmtelInfo.cust_name = txtName.Text.Trim();
