@@ -384,12 +384,14 @@ namespace MILELOR.Cloud.POS
                         // The authorization check gets the new price as a percentage of the list
                         // price, for example 8 / 10 × 100 = 80. If it is refused, the list price
                         // is restored and the method returns.
-                        bool isAuth = AuthOper.Authorized("A9", uItem.sale_prc / uItem.itemInfo.sale_prc * 100, sheetNo, item_id);
+                        bool isAuth = AuthOper.Authorized("A9", uItem.sale_prc / GetUnitListPrice(uItem) * 100, sheetNo, item_id);
                         if (!isAuth)
                         {
                             uItem.SpecType = "";
-                            uItem.sale_prc = uItem.itemInfo.sale_prc;
+                            uItem.sale_prc = GetUnitListPrice(uItem);
                             uItem.sale_amt = uItem.item_qty * uItem.sale_prc;
+                            StatisTotal();
+                            fm.Dispose();
                             return;
                         }
                     }
@@ -432,7 +434,7 @@ namespace MILELOR.Cloud.POS
                             {
                                 MessageBoxEx.Show(this, "不能低于最低售价", "");
                                 uItem.SpecType = "";
-                                uItem.sale_prc = uItem.itemInfo.sale_prc;
+                                uItem.sale_prc = GetUnitListPrice(uItem);
                                 uItem.sale_amt = (limitQty)*uItem.sale_prc;
                             }
                             // The cost price follows the unit type, using the big-unit cost for
@@ -452,7 +454,7 @@ namespace MILELOR.Cloud.POS
                                 {
                                     MessageBoxEx.Show(this, "不能低于进价", "");
                                     uItem.SpecType = "";
-                                    uItem.sale_prc = uItem.itemInfo.sale_prc;
+                                    uItem.sale_prc = GetUnitListPrice(uItem);
                                     uItem.sale_amt = (limitQty) * uItem.sale_prc;
                                 }
                                 else if (lessinPrice == "1")
@@ -465,7 +467,7 @@ namespace MILELOR.Cloud.POS
                                     MessageBoxDefaultButton.Button1) == DialogResult.No)
                                     {
                                         uItem.SpecType = "";
-                                        uItem.sale_prc = uItem.itemInfo.sale_prc;
+                                        uItem.sale_prc = GetUnitListPrice(uItem);
                                         uItem.sale_amt = (limitQty) * uItem.sale_prc;
                                     }
                                 }
@@ -477,6 +479,13 @@ namespace MILELOR.Cloud.POS
                 SetItemMsg(uItem.itemInfo, uItem.unit_type, uItem.sale_prc);
                 Spec();
             }
+            fm.Dispose();
+        }
+        private decimal GetUnitListPrice(UserItem uItem)
+        {
+            if (uItem.unit_type == "B")
+                return uItem.itemInfo.big_saleprc > 0 ? uItem.itemInfo.big_saleprc : uItem.itemInfo.sale_prc * uItem.itemInfo.unit_factor;
+            return uItem.itemInfo.sale_prc;
         }
         void SetItemMsg(bi_item item, string unitType, decimal salePrc)
         {
@@ -534,7 +543,7 @@ namespace MILELOR.Cloud.POS
                 qty +=  tmp.item_qty;
                 //盘点毛衣每款算一件
                 if (tmp.itemInfo.item_flag == "01"
-                    && tmp.itemInfo.itemcs_flag != "01")
+                    && tmp.itemInfo.itemcs_flag != "1")
                 {
                     priceDb++;
                 }
