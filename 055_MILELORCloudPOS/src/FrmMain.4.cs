@@ -571,14 +571,15 @@ namespace MILELOR.Cloud.POS
                     {
                         // The authorization gets the new price as a percent of the catalogue
                         // price. For example, 8.00 against 10.00 gives 80.
-                        bool authorized = AuthOper.Authorized("A9", uItem.sale_prc / uItem.itemInfo.sale_prc * 100, sheetNo, itemCode);
+                        bool authorized = AuthOper.Authorized("A9", uItem.sale_prc / GetUnitListPrice(uItem) * 100, sheetNo, itemCode);
                         if (!authorized)
                         {
                             // If authorization is refused, the line goes back to catalogue price
-                            // with no promotion, and totals are not recomputed.
+                            // with no promotion.
                             uItem.SpecType = "";
-                            uItem.sale_prc = uItem.itemInfo.sale_prc;
+                            uItem.sale_prc = GetUnitListPrice(uItem);
                             uItem.sale_amt = uItem.item_qty * uItem.sale_prc;
+                            StatisTotal();
                             return;
                         }
                     }
@@ -619,10 +620,8 @@ namespace MILELOR.Cloud.POS
                             {
                                 MessageBoxEx.Show("不能低于最低售价");
                                 uItem.SpecType = "";
-                                uItem.sale_prc = uItem.itemInfo.sale_prc;
-                                // The reset amount uses saleQty, so it may differ from quantity ×
-                                // price for quantities below 1.
-                                uItem.sale_amt = saleQty * uItem.sale_prc;
+                                uItem.sale_prc = GetUnitListPrice(uItem);
+                                uItem.sale_amt = uItem.item_qty * uItem.sale_prc;
                             }
 
                             //进价
@@ -642,8 +641,8 @@ namespace MILELOR.Cloud.POS
                                 {
                                     MessageBoxEx.Show("不能低于进价");
                                     uItem.SpecType = "";
-                                    uItem.sale_prc = uItem.itemInfo.sale_prc;
-                                    uItem.sale_amt = saleQty * uItem.sale_prc;
+                                    uItem.sale_prc = GetUnitListPrice(uItem);
+                                    uItem.sale_amt = uItem.item_qty * uItem.sale_prc;
                                 }
                                 else if (notAllowed == "1")
                                 {
@@ -658,8 +657,8 @@ namespace MILELOR.Cloud.POS
                                    DialogResult.No)
                                     {
                                         uItem.SpecType = "";
-                                        uItem.sale_prc = uItem.itemInfo.sale_prc;
-                                        uItem.sale_amt = saleQty * uItem.sale_prc;
+                                        uItem.sale_prc = GetUnitListPrice(uItem);
+                                        uItem.sale_amt = uItem.item_qty * uItem.sale_prc;
                                     }
                                 }
                             }
@@ -669,6 +668,13 @@ namespace MILELOR.Cloud.POS
                 StatisTotal();
                 SetItemMsg(uItem.itemInfo, uItem.unit_type, uItem.sale_prc);
             }
+        }
+
+        private decimal GetUnitListPrice(UserItem uItem)
+        {
+            if (uItem.unit_type == "B")
+                return uItem.itemInfo.big_saleprc > 0 ? uItem.itemInfo.big_saleprc : uItem.itemInfo.sale_prc * uItem.itemInfo.unit_factor;
+            return uItem.itemInfo.sale_prc;
         }
 
         private void SetItemMsg(bi_item item, string unitType, decimal salePrc)
@@ -712,7 +718,7 @@ namespace MILELOR.Cloud.POS
                 dTotal += Convert.ToDecimal(tmp.sale_amt.ToString("0.00"));
                 tqty += tmp.item_qty;
                 // Weighed lines count as one piece each. Other lines count by absolute quantity.
-                if (tmp.itemInfo.item_flag == "01" && tmp.itemInfo.itemcs_flag != "01")
+                if (tmp.itemInfo.item_flag == "01" && tmp.itemInfo.itemcs_flag != "1")
                 {
                     jscount += 1;
                 }
