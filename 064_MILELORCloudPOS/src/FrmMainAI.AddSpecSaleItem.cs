@@ -369,7 +369,8 @@ namespace MILELOR.Cloud.POS
                         if (!SysPara.Instance.SelScaleShow.IsShowMain)
                         {
                             //称重显示框
-                            FrmScaleItem frmScaleItem = new FrmScaleItem(item, price.Price.Value, oldkg);
+                            using (FrmScaleItem frmScaleItem = new FrmScaleItem(item, price.Price.Value, oldkg))
+                            {
                             DialogResult dialog = frmScaleItem.ShowDialog();
                             if (dialog == DialogResult.OK)
                             {
@@ -477,6 +478,7 @@ namespace MILELOR.Cloud.POS
                             else
                             {
                                 return;
+                            }
                             }
                         }
                         else
@@ -618,7 +620,8 @@ namespace MILELOR.Cloud.POS
                         }
                         else
                         {
-                            FrmItemEdit frmItem = new FrmItemEdit(OperType.更改价格, item, unitType);
+                            using (FrmItemEdit frmItem = new FrmItemEdit(OperType.更改价格, item, unitType))
+                            {
                             frmItem.Location = new Point(pnlItemDetail.Location.X + (pnlItemDetail.Width / 2), pnlItemDetail.Location.Y + (pnlItemDetail.Height / 2) - frmItem.Height / 2);
                             frmItem.StartPosition = FormStartPosition.Manual;
                             if (frmItem.ShowDialog() != DialogResult.Yes)
@@ -653,6 +656,7 @@ namespace MILELOR.Cloud.POS
                             scanItem.sale_oldPrc = newPrc;
                             amt = paenEx.sale_prc * paenEx.item_qty;
                             BizPrice.ChangePrice(paenEx, paenEx.sale_prc, false);
+                            }
                         }
                     }
 
