@@ -466,7 +466,7 @@ namespace MILELOR.Cloud.POS
                     WindowsAPI.GetWindowThreadProcessId(handl, ref pid);
                     // GetProcessById throws when pid stays -1 or the process has gone; the empty
                     // catch below swallows that along with every other failure.
-                    Process p = Process.GetProcessById(pid);
+                    using (Process p = Process.GetProcessById(pid))
                     if (p != null)
                     {
                         string title = WindowsAPI.GetWindowTitle(handl);
