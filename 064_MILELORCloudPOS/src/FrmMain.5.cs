@@ -42,7 +42,7 @@ namespace MILELOR.Cloud.POS
             
             // itemParam is assigned only after the panel is found, so a missing panel leaves the
             // previous query in place.
-            itemParam = new bi_itemparam() { pageIndex = indexPage, itemCls = UtilityHandler.TryStr((sender as BtnState).Tag) };
+            itemParam = new bi_itemparam() { pageIndex = indexPage, itemCls = UtilityHandler.TryStr((sender as BtnState).Tag), queryType = this.queryType };
             
             itemInfo.BindItemDataNew(itemClsControl, itemParam, 0, 0, "", false, false, false, false, false, 0, false);
 
