@@ -600,7 +600,7 @@ namespace MILELOR.Cloud.POS
                 bi_item item = (bi_item)dgvSaleDetail.Rows[i].Cells[cs_bi_item].Value;
                 if (item != null)
                 {
-                    if (item.item_flag == "01" && item.itemcs_flag != "01")
+                    if (item.item_flag == "01" && item.itemcs_flag != "1")
                     {
                         // Item flag "01" rows count as one piece each, whatever their quantity.
                         jsQty += 1;
