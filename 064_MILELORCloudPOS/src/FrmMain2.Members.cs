@@ -393,8 +393,8 @@ namespace MILELOR.Cloud.POS
                 bi_item item = (bi_item)dgvSaleDetail.Rows[i].Cells[ColumnName.bi_item].Value;
                 if (item != null)
                 {
-                    // Item flag "01" rows count as one piece each, whatever their quantity.
-                    if (item.item_flag == "01" && item.itemcs_flag != "01")
+                    // Item flag "01" rows that are not a pack count as one piece each, whatever their quantity.
+                    if (item.item_flag == "01" && item.itemcs_flag != "1")
                         jsQty += 1;
                     else
                         jsQty += Math.Abs(itemQty);
