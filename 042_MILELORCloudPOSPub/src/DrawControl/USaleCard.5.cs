@@ -658,9 +658,9 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                     dTotal += Convert.ToDecimal(t.sale_amt.ToString("0.00"));
                 }
                 decTotalQty += t.item_qty;
-                // A weighed line counts as one piece whatever its weight. Other lines count the
-                // absolute value of their quantity.
-                if (t.itemInfo.item_flag == "01" && t.itemInfo.itemcs_flag != "01")
+                // A weighed line that is not a pack counts as one piece whatever its weight. Other
+                // lines count the absolute value of their quantity.
+                if (t.itemInfo.item_flag == "01" && t.itemInfo.itemcs_flag != "1")
                 {
                     decTotalJS += 1;
                 }
