@@ -428,7 +428,7 @@ namespace MILELOR.Cloud.POS.SelfCash
 
                     // A weighed item (flag "01") that is not a pack counts as one piece. Other
                     // lines add the absolute quantity.
-                    if (item.item_flag == "01" && item.itemcs_flag != "01")
+                    if (item.item_flag == "01" && item.itemcs_flag != "1")
                     {
                         pieceQty++;
                     }
