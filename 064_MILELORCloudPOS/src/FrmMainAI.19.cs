@@ -588,15 +588,14 @@ namespace MILELOR.Cloud.POS
         /// <param name="e">按键事件条件</param>
         private void txtBarcode_KeyUp(object sender, KeyEventArgs e)
         {
-            // The && chain binds before the trailing ||, so OemMinus always clears the box;
-            // otherwise the box is cleared unless the key is '/', the OEM backslash, numpad '+',
-            // Shift+'=' or numpad '-'. These are the keys that are left in the text on key up.
+            // The box is cleared on key up only when the key is '/', the OEM backslash, numpad '+',
+            // Shift+'=', numpad '-' or OemMinus. Other keys are left in the text.
             if (
-                e.KeyCode != Keys.OemQuestion
-                && e.KeyCode != Keys.OemBackslash
-                && e.KeyCode != Keys.Add
-                && (!(Control.ModifierKeys == Keys.Shift && e.KeyCode == Keys.Oemplus))
-                && e.KeyCode != Keys.Subtract
+                e.KeyCode == Keys.OemQuestion
+                || e.KeyCode == Keys.OemBackslash
+                || e.KeyCode == Keys.Add
+                || (Control.ModifierKeys == Keys.Shift && e.KeyCode == Keys.Oemplus)
+                || e.KeyCode == Keys.Subtract
                 || e.KeyCode == Keys.OemMinus
                 )
                 txtBarcode.Text = "";

@@ -218,6 +218,33 @@ namespace BackEnd.Tests.CloudPOS
         }
 
         /// <summary>
+        /// A barcode typed into the AI screen's barcode box key by key (as a keyboard or a scanner sends it), then
+        /// Enter: the item is found and sold.
+        /// </summary>
+        [Fact]
+        public void FrmMainAI_TypedBarcode_SellsItsItem()
+        {
+            string oldConfig = Prepare(new SetupSet(), "");
+            FrmMainAI frm = null;
+            string lines = null;
+            try
+            {
+                Run(() => frm = new FrmMainAI(),
+                    Wait(() => frm.Visible),
+                    Do(() => Type(Field<Control>(frm, "txtBarcode"), "6900000000017")),
+                    Do(() => KeyDown(Field<Control>(frm, "txtBarcode"), Keys.Return)),
+                    Wait(() => FrmMainAI.listUserItem.Count == 1),
+                    Do(() => lines = string.Join(",", FrmMainAI.listUserItem.Select(u => u.itemInfo.item_name + ":" + u.sale_amt))));
+            }
+            finally
+            {
+                Restore(oldConfig);
+            }
+
+            Assert.Equal("矿泉水:2.50", lines);
+        }
+
+        /// <summary>
         /// A weighed item without a price (loose sugar) scanned on the AI screen, with weighed items' prices keyed in and
         /// a 容大AURORA-Y2 scale off the screen, on which 0.5 kg lies, during a store-wide 8折: the price keyed, 10.00,
         /// sells at 8.00, and the weighing dialog's 0.5 kg comes to 4.00.
@@ -633,6 +660,21 @@ namespace BackEnd.Tests.CloudPOS
             Control box = Field<Control>(frm, "txtBarcode");
             box.Text = barcode;
             KeyDown(box, Keys.Return);
+        }
+
+        /// <summary>
+        /// Each digit reaches the box as a key press does: key down, its character, key up.
+        /// </summary>
+        private static void Type(Control box, string digits)
+        {
+            MethodInfo wndProc = box.GetType().GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (char c in digits)
+            {
+                IntPtr key = (IntPtr)(Keys.D0 + (c - '0'));
+                wndProc.Invoke(box, new object[] { Message.Create(box.Handle, 0x0100, key, IntPtr.Zero) });
+                wndProc.Invoke(box, new object[] { Message.Create(box.Handle, 0x0102, (IntPtr)c, IntPtr.Zero) });
+                wndProc.Invoke(box, new object[] { Message.Create(box.Handle, 0x0101, key, IntPtr.Zero) });
+            }
         }
 
         private static void Enter(Form dialog, string box, string text)
