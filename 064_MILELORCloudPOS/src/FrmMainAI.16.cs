@@ -942,7 +942,7 @@ namespace MILELOR.Cloud.POS
                         {
                             frm.TopMost = true;
                             frm.AddOrderItem += AddOrderItem;
-                            if (frm.ShowDialog() == DialogResult.OK)
+                            if (frm.ShowDialog() == DialogResult.OK && isPickUpOrder)
                             {
                                 // When the dialog chose to edit an existing order, the ticket
                                 // becomes that order, under its sheet number, instead of a pickup.
@@ -962,8 +962,8 @@ namespace MILELOR.Cloud.POS
                             }
                             else
                             {
-                                // A cancelled pickup clears whatever the dialog added, and the
-                                // ticket is reset.
+                                // A cancelled pickup, or an order that failed to load, clears
+                                // whatever the dialog added, and the ticket is reset.
                                 ResetSale(0);
                             }
                         }
