@@ -2429,9 +2429,10 @@ UserItem uItem = GetCheckedSaleItem();
                         {
                             if (userItem.itemInfo.itemcs_flag == "1")
                             {
-                                // Returning here leaves lines already changed earlier in this loop
-                                // as gifts, and skips StatisTotal for them.
+                                // Lines already changed earlier in this loop stay gifts, and are
+                                // added into the total before returning.
                                 MessageBoxEx.Show(this, "零售特价打包不允许赠送！");
+                                StatisTotal();
                                 return;
                             }
                             userItem.sale_prc = decimal.Zero;
