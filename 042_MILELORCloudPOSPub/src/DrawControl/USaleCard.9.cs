@@ -420,10 +420,11 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                     if (line.sale_prc != 0 && line.sale_amt != 0)
                     {
                         // A bundle line stops the whole loop. Lines already given before it stay
-                        // given, and StatisTotal is skipped.
+                        // given, and are added into the total before returning.
                         if (line.itemInfo.itemcs_flag == "1")
                         {
                             MessageBoxEx.Show(this.Frm, "零售特价打包不允许赠送！", "", false);
+                            StatisTotal(true);
                             return;
                         }
                         line.sale_prc = 0;
