@@ -540,6 +540,7 @@ namespace MILELOR.Cloud.POS.Food
                 // For example, a setting of 5 gives a 5000 ms timer, after which t_Tick hides the
                 // panel.
                 timerShow.Interval = SysPara.Instance.setupOpSet.AutoCloseFrmTime * 1000;
+                timerShow.Tick -= t_Tick;
                 timerShow.Tick += t_Tick;
                 timerShow.Start();
             }
