@@ -210,6 +210,7 @@ namespace MILELOR.Cloud.POS.Food
                 }
                 // A setting of 5 gives 5000 ms.
                 timerShow.Interval = SysPara.Instance.setupOpSet.AutoCloseFrmTime * 1000;
+                timerShow.Tick -= new EventHandler(t_Tick);
                 timerShow.Tick += new EventHandler(t_Tick);
                 timerShow.Start();
             }
