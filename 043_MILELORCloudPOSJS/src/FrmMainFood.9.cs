@@ -274,9 +274,8 @@ namespace MILELOR.Cloud.POS.JS
 
                 // The setting is in seconds, so 5 gives a 5000 ms interval.
                 timerShow.Interval = SysPara.Instance.setupOpSet.AutoCloseFrmTime * 1000;
-                // Each call adds t_Tick to the timer once more, so after several payments the
-                // handler is attached several times; the Visible check in t_Tick makes the repeat
-                // calls do nothing.
+                // t_Tick is taken off before it is added, so it stays attached once.
+                timerShow.Tick -= new EventHandler(t_Tick);
                 timerShow.Tick += new EventHandler(t_Tick);
                 timerShow.Start();
             }
