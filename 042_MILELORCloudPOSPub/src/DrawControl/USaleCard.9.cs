@@ -230,8 +230,8 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 }
                 // AutoFormCloseTime is in seconds; Timer.Interval takes milliseconds.
                 timerShow.Interval = SysPara.Instance.setupOpSet.AutoFormCloseTime * 1000;
-                // A new Tick handler is attached on every call, so after several payments t_Tick
-                // runs once per attachment on each tick.
+                // t_Tick is taken off before it is added, so it stays attached once.
+                timerShow.Tick -= new EventHandler(t_Tick);
                 timerShow.Tick += new EventHandler(t_Tick);
                 timerShow.Start();
             }
