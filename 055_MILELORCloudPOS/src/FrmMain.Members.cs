@@ -5464,6 +5464,7 @@ UserItem uItem = GetCheckedSaleItem();
 
             //看参数里，付款界面停留的时间（秒）
             timerShow.SetInterval(this, SysPara.Instance.setupOpSet.AutoFormCloseTime * 1000);
+            timerShow.Tick -= t_Tick;
             timerShow.Tick += t_Tick;
             timerShow.Start();
         }
