@@ -3451,7 +3451,7 @@ UserItem uItem = GetCheckedSaleItem();
                         uItem.item_qty = uItem.item_qty.ToDecimal();
                         uItem.SpecSheet = itemGive.sheet_no;
                         uItem.SpecType = "B0";
-                        gQty += specitemqty;
+                        gQty = specitemqty;
                         givebiddenMoney += amt * uItem.item_qty;
                     }
                 }
