@@ -373,7 +373,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                         item.item_qty = ((decimal)(item.item_qty));
                         item.SpecSheet = itemGive.sheet_no;
                         item.SpecType = "B0";
-                        conversionQty += currItemQty;
+                        conversionQty = currItemQty;
                         surplusPrc += siglDis * ((decimal)(item.item_qty));
                     }
                 }
