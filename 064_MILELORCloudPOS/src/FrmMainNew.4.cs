@@ -623,6 +623,7 @@ namespace MILELOR.Cloud.POS
                                         vipInfo = vipInfolist[f1.selListIndex];
                                         frm_GetVipNo(vipInfo);
                                     }
+                                    f1.Dispose();
                                 }));
                             }
                             else
@@ -641,6 +642,7 @@ namespace MILELOR.Cloud.POS
                                     vipInfo = vipInfolist[f1.selListIndex];
                                     frm_GetVipNo(vipInfo);
                                 }
+                                f1.Dispose();
                             }
                         }
                     }
