@@ -340,7 +340,7 @@ namespace MILELOR.Cloud.POS
 
             //   得到系统启动到现在所经过的毫秒数
 
-            return Environment.TickCount - vLastInputInfo.dwTime;
+            return unchecked((uint)Environment.TickCount - vLastInputInfo.dwTime);
 
 
         }
