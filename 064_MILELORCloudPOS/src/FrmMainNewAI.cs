@@ -213,7 +213,7 @@ namespace MILELOR.Cloud.POS
             // fails.
             vLastInputInfo.cbSize = Marshal.SizeOf(vLastInputInfo);
             if (!GetLastInputInfo(ref vLastInputInfo)) return 0;
-            else return Environment.TickCount - (long) vLastInputInfo.dwTime;
+            else return unchecked((uint)Environment.TickCount - vLastInputInfo.dwTime);
         }
         private void FrmMainNew_FormClosing(object sender, FormClosingEventArgs e)
         {
