@@ -57,11 +57,10 @@ namespace MILELOR.Cloud.POS.Food
             // check never fires on a failed query.
             if (!GetLastInputInfo(ref vLastInputInfo)) return 0;
 
-            // Environment.TickCount and dwTime are both milliseconds since system start.
-            // Subtracting in long keeps the result positive while TickCount stays below
-            // int.MaxValue. After about 24.9 days of uptime TickCount goes negative and the
-            // difference is no longer the idle time.
-            return Environment.TickCount - (long)vLastInputInfo.dwTime;
+            // Environment.TickCount and dwTime are both milliseconds since system start. After
+            // about 24.9 days of uptime TickCount goes negative, so the difference is taken as an
+            // unsigned 32-bit value.
+            return unchecked((uint)Environment.TickCount - vLastInputInfo.dwTime);
         }
 
         #endregion
