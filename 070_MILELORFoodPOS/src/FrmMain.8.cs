@@ -21,7 +21,7 @@ namespace MILELOR.Food.POS
             LASTINPUTINFO vLastInputInfo = new LASTINPUTINFO();
             vLastInputInfo.cbSize = Marshal.SizeOf(vLastInputInfo);
             if (!GetLastInputInfo(ref vLastInputInfo)) return 0;
-            return Environment.TickCount - (long)vLastInputInfo.dwTime;
+            return unchecked((uint)Environment.TickCount - vLastInputInfo.dwTime);
         }
 
         /// <summary>
