@@ -45,7 +45,7 @@ namespace MILELOR.Cloud.POS.JS
             // dwTime is a tick count from the same clock as Environment.TickCount, so the
             // difference is the number of milliseconds since the last keyboard or mouse input. For
             // example, 905000 - 900000 gives 5000, which is 5 seconds idle.
-            return Environment.TickCount - (long)vLastInputInfo.dwTime; 
+            return unchecked((uint)Environment.TickCount - vLastInputInfo.dwTime); 
         }
         private FrmDisplay frmdisplay = null;
         private BizItemCls itemCls = null;
