@@ -54,7 +54,7 @@ namespace MILELOR.Cloud.POS.JS
             if (!GetLastInputInfo(ref vLastInputInfo))
                 return 0;
             else
-                return (Environment.TickCount - (long)vLastInputInfo.dwTime);
+                return unchecked((uint)Environment.TickCount - vLastInputInfo.dwTime);
         }
         #endregion
 
