@@ -278,7 +278,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             // which callers cannot tell apart from "just used"; so does Mono, which has no
             // GetLastInputInfo (its exception would end the sale screen from the timer tick).
             try { if (!GetLastInputInfo(ref vLastInputInfo)) return 0; } catch (TypeLoadException) { return 0; }
-            return Environment.TickCount - (long)vLastInputInfo.dwTime;
+            return unchecked((uint)Environment.TickCount - vLastInputInfo.dwTime);
         }
 
         /// <summary>
