@@ -429,7 +429,7 @@ namespace MILELOR.Cloud.POS.Food
                                                         rate = model.integral_rate;
                                                     Log.WriteLog(typeof(FrmMainFood), "积分率为小数," + rate);
                                                 }
-                                                integral_qty = UtilityHandler.ToDecimalRound(((UserItemFood)control).sale_prc * ((UserItemFood)control).item_qty / rate, 2).Value;
+                                                integral_qty = rate <= 0 ? 0 : UtilityHandler.ToDecimalRound(((UserItemFood)control).sale_prc * ((UserItemFood)control).item_qty / rate, 2).Value;
                                                 integral_qty = Math.Abs(rate <= 0 ? 0 : integral_qty);
                                                 string logTxt = string.Format("商品ID：{0}，积分：{1}", ((UserItemFood)control).itemInfo.item_id, integral_qty);
                                                 BizLog.AddLog(new pos_log { oper_type = Utils.ToStringEx((int)LogType.VipInfo), oper_txt = logTxt });
@@ -456,7 +456,7 @@ namespace MILELOR.Cloud.POS.Food
                                         // Points are price times quantity divided by rate, rounded
                                         // to 2 places and made positive: 30.00 × 2 / 10 = 6.00.
                                         // The sign is applied afterwards from the sale way.
-                                        integral_qty = UtilityHandler.ToDecimalRound(((UserItemFood)control).sale_prc * ((UserItemFood)control).item_qty / rate, 2).Value;
+                                        integral_qty = rate <= 0 ? 0 : UtilityHandler.ToDecimalRound(((UserItemFood)control).sale_prc * ((UserItemFood)control).item_qty / rate, 2).Value;
                                         integral_qty = Math.Abs(rate <= 0 ? 0 : integral_qty);
                                         string logTxt = string.Format("商品ID：{0}，积分：{1}", ((UserItemFood)control).itemInfo.item_id, integral_qty);
                                         BizLog.AddLog(new pos_log { oper_type = Utils.ToStringEx((int)LogType.VipInfo), oper_txt = logTxt });
