@@ -440,11 +440,12 @@ namespace MILELOR.Cloud.POS
                         XCXLastTime = DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss");//第一次取时取前一天的数据
                     }
 
+                    string sNowTime = DateTimeEx.GetNowLongDate;
                     Result result = bizSaleOrder.Select(new PosOrderParam() { branchNo = SysPara.BranchNo, beginDate = XCXLastTime, getAll_flag = "1" });
-                    // The time mark moves forward only after a successful query.
-                    // The next tick therefore asks only for orders since the last successful call.
+                    // The time mark moves forward only after a successful query, to the time the
+                    // query started, so an order made while it ran is asked for again.
                     if (result.bResult)
-                        XCXLastTime = DateTimeEx.GetNowLongDate;
+                        XCXLastTime = sNowTime;
                     if (result.bResult && result.oResult != null)
                     {
                        selectPosMasterOrderResult ORDERDESTAILS = JsonHelp.ToObject<selectPosMasterOrderResult>(result.oResult.ToStringEx());
