@@ -341,6 +341,7 @@ namespace MILELOR.Cloud.POS
                                         // goes into the cart.
                                         SechItem_bak(sechkey);
                                     }
+                                    frmNewItemInfo.Dispose();
                                 }
                                 else
                                 {
@@ -627,6 +628,7 @@ namespace MILELOR.Cloud.POS
                                     bi_Itemparam.sechkey = sechKey;
                                     SechItem(bi_Itemparam);
                                 }
+                                frmNewItemInfo.Dispose();
                             }
                             else
                             {
