@@ -738,6 +738,7 @@ namespace MILELOR.Cloud.POS.JS
                                     {
                                         LoadItemCls();
                                     }
+                                    frmNewItemInfo.Dispose();
                                 }
                                 else
                                 {
