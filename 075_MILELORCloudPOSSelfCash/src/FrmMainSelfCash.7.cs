@@ -361,9 +361,11 @@ namespace MILELOR.Cloud.POS.SelfCash
                                 frmNewItemInfo.StartPosition = FormStartPosition.CenterScreen;
                                 if (frmNewItemInfo.ShowDialog() == DialogResult.OK)
                                 {
+                                    frmNewItemInfo.Dispose();
                                     SechItem(bi_Itemparam);
                                     return;
                                 }
+                                frmNewItemInfo.Dispose();
                             }
                             else
                                 MessageBoxEx.Show(this, "断网模式下无法新建商品", "", false);
