@@ -867,6 +867,7 @@ namespace MILELOR.Cloud.POS
 
                 #endregion
             }
+            fd.Dispose();
         }
         /// <summary>
         /// 增加商品备注
@@ -911,6 +912,7 @@ namespace MILELOR.Cloud.POS
 
                             #endregion
                         }
+                        fd.Dispose();
 
                         break;
                     }
@@ -995,6 +997,7 @@ namespace MILELOR.Cloud.POS
             // nothing reloads.
             FrmReLogin frmReLogin = new FrmReLogin();
             DialogResult result = frmReLogin.ShowDialog();
+            frmReLogin.Dispose();
             if (result == DialogResult.OK)
             {
                 // The header is refreshed because the store and branch names may come from the
