@@ -581,7 +581,7 @@ namespace MILELOR.Cloud.POS
                     if (!string.IsNullOrWhiteSpace(showMsg))
                     {
                         UIHelper.SetControlVisible(pnlOrder, true, false);
-                        UIHelper.SetText(lblOrder, showMsg);
+                        if (lblOrder.InvokeRequired) lblOrder.BeginInvoke(new Action(() => lblOrder.Text = showMsg)); else lblOrder.Text = showMsg;
                     }
                     else
                     {
