@@ -195,6 +195,7 @@ namespace MILELOR.Cloud.POS
             {
                 this.dgvMasterlist.Invoke(new System.Threading.ThreadStart(delegate()
                 {
+                    masters = null;
                     this.dgvMasterlist.Rows.Clear();
                     this.dgvGoodsList.Rows.Clear();
                     this.btnPageQuery.pageSize = this.btnPageQuery.indexPage = 1;
@@ -207,7 +208,7 @@ namespace MILELOR.Cloud.POS
                 this.dgvMasterlist.Invoke(new System.Threading.ThreadStart(delegate()
                 {
                     // masters is kept in the same order the rows are added, so a grid row index is
-                    // also the index into masters. The action handlers depend on that.
+                    // also the index into masters. The action handlers match orders by order number.
                     masters = result.appMasterLst;
                     this.BindDgvMasterData(result.appMasterLst);
                 }));
@@ -436,11 +437,11 @@ namespace MILELOR.Cloud.POS
             {
                 try
                 {
-                    // Needs a loaded page and a selected cell. The row index is used directly as
-                    // the index into masters.
+                    // Needs a loaded page and a selected cell. The order is found in masters by
+                    // the order number of the current row.
                     if (this.masters != null && this.dgvMasterlist.CurrentCell != null && this.dgvMasterlist.CurrentCell.RowIndex >= 0)
                     {
-                        wshop_t_order master = this.masters[this.dgvMasterlist.CurrentCell.RowIndex];
+                        wshop_t_order master = this.GetCurrentMaster();
                         if (this.standard.SetOrderStatus(master.order_no, "1", StatusMold.IsPos, ""))
                         {
                             // Only one of the branches below runs: ET refreshes the list, any other
@@ -494,7 +495,7 @@ namespace MILELOR.Cloud.POS
                 DialogResult result = MessageBoxEx.Show(this, "当前订单已发货，是否更改订单状态为[完成]？", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2, false);
                 if (result == DialogResult.Yes)
                 {
-                    wshop_t_order master = this.masters[this.dgvMasterlist.CurrentCell.RowIndex];
+                    wshop_t_order master = this.GetCurrentMaster();
                     if (this.standard.SetOrderStatus(master.order_no, "2", StatusMold.IsPos, ""))
                     {
                         this.btnPageQuery_Query(1);
@@ -507,7 +508,7 @@ namespace MILELOR.Cloud.POS
                 {
                     // ShowFrmMold 1 opens the dialog for shipping. The list is refreshed only when
                     // it returns OK.
-                    FrmSenderOrder frm = new FrmSenderOrder(this.masters[this.dgvMasterlist.CurrentCell.RowIndex]);
+                    FrmSenderOrder frm = new FrmSenderOrder(this.GetCurrentMaster());
                     frm.status = status;
                     frm.express = express;
                     frm.payment = payment;
@@ -527,7 +528,7 @@ namespace MILELOR.Cloud.POS
         /// <param name="e">参数</param>
         private void btnReturnGds_Click(object sender, EventArgs e)
         {
-            wshop_t_order order = this.masters[this.dgvMasterlist.CurrentCell.RowIndex];
+            wshop_t_order order = this.GetCurrentMaster();
             if (order != null)
             {
                 if (status == "F")
@@ -629,6 +630,15 @@ namespace MILELOR.Cloud.POS
                 MessageBoxEx.Show(this, "练习模式，不允许操作！", "", false);
                 return;
             }
+        }
+
+        /// <summary>
+        /// 按当前行订单号获取主表数据
+        /// </summary>
+        private wshop_t_order GetCurrentMaster()
+        {
+            string orderNo = Utils.ToStringEx(this.dgvMasterlist.Rows[this.dgvMasterlist.CurrentCell.RowIndex].Cells["order_no"].Value);
+            return this.masters.FirstOrDefault(t => t.order_no == orderNo);
         }
 
         #region Release Designer generated code

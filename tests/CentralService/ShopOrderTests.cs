@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -102,6 +103,58 @@ namespace BackEnd.Tests.CentralService
 
             Assert.Contains("当前订单发货成功！", steps.Messages);
             Assert.Equal("2/1", Column(CentralServer.Query("select order_status || '/' || express_status as s from wshop_t_order where softid=9501"), "s"));
+        }
+
+        /// <summary>
+        /// 商城订单's list of two orders sorted by a click on its 订单号 header: 发货 opens the order of the current row.
+        /// </summary>
+        [Fact]
+        public void ShopOrder_SortedByHeader_SendOpensTheCurrentRowsOrder()
+        {
+            CentralServer.Sql("insert or replace into wshop_t_order(softid,order_no,branch_no,nickname,add_time,payable_amount,real_amount,order_amount,express_fee,payment_status,deliverytype,receive_man)"
+                + " values(9501,'W002','0001','小李',datetime('now','localtime'),5,5,5,0,'1','3','赵六')");
+            string current = null, opened = null;
+            ScreenSteps steps = new ScreenSteps { MessageText = f => f is FrmMessage3 ? ((FrmMessage3)f).msg : null };
+            Func<DataGridView> grid = () => Field<DataGridView>(Open("FrmOrderDetail"), "dgvMasterlist");
+            Func<int, string> orderNo = row => Convert.ToString(grid().Rows[row].Cells["order_no"].Value);
+            // A click on the header: ascending first, descending at the second click.
+            // A left click on the header, through the grid's own mouse handling: ascending first, descending at the second click.
+            Action headerClick = () =>
+            {
+                Rectangle header = grid().GetCellDisplayRectangle(grid().Columns["order_no"].Index, -1, false);
+                ControlClick.Mouse(grid(), new Point(header.X + header.Width / 2, header.Y + header.Height / 2));
+            };
+            steps.Wait("both orders listed", () => Open("FrmOrderDetail") != null && grid().Rows.Count == 2)
+                .Do("订单号 header", () =>
+                {
+                    current = orderNo(0);
+                    headerClick();
+                    if (orderNo(0) == current)
+                        headerClick();
+                })
+                .Do("发货", () =>
+                {
+                    Assert.NotEqual(current, orderNo(0));
+                    current = Convert.ToString(grid().CurrentRow.Cells["order_no"].Value);
+                    Click(Open("FrmOrderDetail"), "bntSend_Click");
+                })
+                .Wait("发货 opened", () => Open("FrmSenderOrder") != null)
+                .Do("its order", () =>
+                {
+                    opened = Field<wshop_t_order>(Open("FrmSenderOrder"), "appMaster").order_no;
+                    Open("FrmSenderOrder").Close();
+                });
+
+            try
+            {
+                steps.Run(() => new FrmOrderDetail(), 90);
+            }
+            finally
+            {
+                CentralServer.Sql("delete from wshop_t_order where softid=9501 and order_no='W002'");
+            }
+
+            Assert.Equal(current, opened);
         }
     }
 }
