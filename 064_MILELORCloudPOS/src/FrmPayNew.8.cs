@@ -763,6 +763,15 @@ namespace MILELOR.Cloud.POS
                     {
                         result.bResult = false;
                         result.errMsg = "【我店】会员订单同步失败：" + obj.msg;
+                        if (cd_amt > 0)
+                        {
+                            bizDalneNiaApi.Revoke(new RevokeRequest()
+                            {
+                                saleNo = master.sheet_no,
+                                cashNo = SysPara.Jh,
+                                userId = vipInfoDalneNia.userId
+                            });
+                        }
                         return result;
                     }
                 }
@@ -823,6 +832,15 @@ namespace MILELOR.Cloud.POS
                             {
                                 Log.WriteLog(this.GetType(), softName + "会员[" + _paycardno + "]扣款失败，" + ex.Message);
                                 result.errMsg = softName + "会员[" + _paycardno + "]扣款失败，" + ex.Message;
+                                if (vipInfoDalneNia != null && cd_amt > 0)
+                                {
+                                    bizDalneNiaApi.Revoke(new RevokeRequest()
+                                    {
+                                        saleNo = master.sheet_no,
+                                        cashNo = SysPara.Jh,
+                                        userId = vipInfoDalneNia.userId
+                                    });
+                                }
                                 result.bResult = false;
                                 return result;
                             }
@@ -916,6 +934,15 @@ namespace MILELOR.Cloud.POS
                     {
                         Log.WriteLog(this.GetType(), "上传销售到" + softName + "失败，" + ex.Message);
                         result.errMsg = "上传销售到" + softName + "失败，" + ex.Message;
+                        if (vipInfoDalneNia != null && cd_amt > 0)
+                        {
+                            bizDalneNiaApi.Revoke(new RevokeRequest()
+                            {
+                                saleNo = master.sheet_no,
+                                cashNo = SysPara.Jh,
+                                userId = vipInfoDalneNia.userId
+                            });
+                        }
                         result.bResult = false;
                         return result;
                     }
@@ -1173,7 +1200,7 @@ namespace MILELOR.Cloud.POS
                 }
                 // pay is the last row built from the payment grid. Rounding rows are never
                 // assigned to it.
-                if (pay.pay_way == "502")
+                if (pay != null && pay.pay_way == "502")
                 {
                     //当是V付通电子小票的时候是打印友邦小票的时候那么只要关闭界面即可
                     if (!SysPara.Instance.setupPrintPageSet.IsPrintBWPay && isVPayUseElectronTickt)
