@@ -155,6 +155,7 @@ namespace MILELOR.Cloud.POS
             {
                 dgvMasterlist.Invoke(new ThreadStart(() =>
                 {
+                    masters = null;
                     dgvMasterlist.Rows.Clear();
                     dgvGoodsList.Rows.Clear();
                     btnPageQuery.pageSize = btnPageQuery.indexPage = 1;
@@ -167,8 +168,7 @@ namespace MILELOR.Cloud.POS
                 // the UI thread.
                 dgvMasterlist.Invoke(new ThreadStart(() =>
                 {
-                    // Action handlers index masters by grid row index, so masters and the grid
-                    // rows must be filled together and in the same order.
+                    // Action handlers find the order in masters by the current row's order number.
                     masters = result.appMasterLst;
                     BindDgvMasterData(result.appMasterLst);
 
@@ -372,7 +372,7 @@ namespace MILELOR.Cloud.POS
                 if (masters == null || dgvMasterlist.CurrentCell == null || dgvMasterlist.CurrentCell.RowIndex < 0)
                     return;
                 //接单修改订单状态
-                wshop_t_order masterResult = masters[dgvMasterlist.CurrentCell.RowIndex];
+                wshop_t_order masterResult = GetCurrentMaster();
                 // Accepting writes order status "1". Nothing below runs unless the call reports
                 // success.
                 bool sucess = standard.SetOrderStatus(masterResult.order_no, "1", StatusMold.OrderStatus, "");
@@ -418,7 +418,7 @@ namespace MILELOR.Cloud.POS
                 //修改订单为完成状态
                 if (MessageBoxEx.Show(this, "当前订单已发货，是否更改订单状态为[完成]？", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2, false) != DialogResult.Yes)
                     return;
-                wshop_t_order masterResult = masters[dgvMasterlist.CurrentCell.RowIndex];
+                wshop_t_order masterResult = GetCurrentMaster();
                 if (standard.SetOrderStatus(masterResult.order_no, "2", StatusMold.OrderStatus, ""))
                 {
                     btnPageQuery_Query(1);
@@ -428,7 +428,7 @@ namespace MILELOR.Cloud.POS
             {
                 if (masters == null)
                     return;
-                FrmSenderOrder frm = new FrmSenderOrder(masters[dgvMasterlist.CurrentCell.RowIndex]);
+                FrmSenderOrder frm = new FrmSenderOrder(GetCurrentMaster());
                 frm.status = status;
                 frm.express = express;
                 frm.payment = payment;
@@ -441,7 +441,7 @@ namespace MILELOR.Cloud.POS
         }
         private void btnReturnGds_Click(object sender, EventArgs e)
         {
-            var mastersprint = masters[dgvMasterlist.CurrentCell.RowIndex];
+            var mastersprint = GetCurrentMaster();
             if (mastersprint == null)
                 return;
             if (status == "F")//只有退款申请的订单可以进行退款申请
@@ -489,6 +489,15 @@ namespace MILELOR.Cloud.POS
                 frm.ShowDialog();
 
             }
+        }
+
+        /// <summary>
+        /// 按当前行订单号获取主表数据
+        /// </summary>
+        private wshop_t_order GetCurrentMaster()
+        {
+            string orderNo = dgvMasterlist.Rows[dgvMasterlist.CurrentCell.RowIndex].Cells["order_no"].Value.ToStringEx();
+            return masters.FirstOrDefault(t => t.order_no == orderNo);
         }
 
         #region 输入文本框快捷键
