@@ -129,10 +129,7 @@ namespace MILELOR.Cloud.POS.Food
                     }
                     else if (vpayResult.ret_code == "3")//人工确认失败
                     {
-                        // A manual confirmation of failure still returns bResult true but leaves
-                        // tmpPayable and payId untouched, so callers must read errMsg or
-                        // tmpPayable, not bResult alone, to tell it from a real payment.
-                        result.bResult = true;
+                        result.bResult = false;
                         result.errMsg = "收银员人工确认失败";
                         pos_log log = new pos_log { oper_type = Utils.ToStringEx((int)LogType.VPay), sheet_no = this.sheetNo, jh_no = SysPara.Jh, oper_id = SysPara.operId, oper_date = System.DateTime.Now, oper_txt = "收银员人工确认失败：交易单号：" + vpayResult.order_no + ",付款码：" + vpayResult.pay_code + ",支付金额：" + vpayAmt };
                         BizLog.AddLog(log);
