@@ -409,7 +409,7 @@ namespace MILELOR.Cloud.POS.JS
                     }
                     else if (vr.ret_code == "3")    //人工确认失败
                     {
-                        result.bResult = true;
+                        result.bResult = false;
                         result.errMsg = "收银员人工确认失败";
                         pos_log log = new pos_log();//插入付款操作记录
                         log.oper_type = ((int)OperFlag.威支付).ToString();
