@@ -279,10 +279,7 @@ namespace MILELOR.Cloud.POS
                     }
                     else if (newPayResult.ret_code == "3")
                     {
-                        // A manual failure still returns bResult true, but carries the failure
-                        // message. dTmpPayable and sPayId keep whatever values the caller passed
-                        // in.
-                        result2.bResult = true;
+                        result2.bResult = false;
                         result2.errMsg = "收银员人工确认失败";
                         MILELOR.Cloud.POS.Model.pos_log log4 = new MILELOR.Cloud.POS.Model.pos_log
                         {
