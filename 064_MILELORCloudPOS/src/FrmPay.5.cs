@@ -542,7 +542,7 @@ namespace MILELOR.Cloud.POS
                 }
                 else if (ret_code == "3")//收银员输入oid并获得不同结果
                 {
-                    res.bResult = true;
+                    res.bResult = false;
                     res.errMsg = "收银员人工确认失败";
                     log.oper_txt = "收银员人工确认失败：" + info;
                     BizLog.AddLog(log);
