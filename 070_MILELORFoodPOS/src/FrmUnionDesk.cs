@@ -82,7 +82,7 @@ namespace MILELOR.Food.POS
         private void bizDesk_DeskPageChg(int obj)
         {
             iDeskPageIndex = obj;
-            bizDesk.BindDeskRoom(pnlDesk, PosQueryType.decidesk, deskNo, false, string.Empty, iDeskPageIndex, "5");
+            bizDesk.BindDeskRoom(pnlDesk, PosQueryType.decidesk, deskNo, false, nav_tag, iDeskPageIndex, "5");
         }
 
         private void bizNavDesk_PageSize(int obj)
