@@ -181,12 +181,12 @@ namespace MILELOR.Food.POS
         }
 
         /// <summary>
-        /// Paging the table panel rebinds it with an empty category filter.
+        /// Paging the table panel rebinds it with the category picked last (nav_tag).
         /// </summary>
         private void bizDesk_DeskPageChg(int obj)
         {
             this.iDeskPageIndex = obj;
-            this.bizDesk.BindDeskRoom1(this.pnlDesk, PosQueryType.ByDrNo, this.MaindeskInfo.dr_no, false, string.Empty, this.iDeskPageIndex);
+            this.bizDesk.BindDeskRoom1(this.pnlDesk, PosQueryType.ByDrNo, this.MaindeskInfo.dr_no, false, this.nav_tag, this.iDeskPageIndex);
         }
 
         protected override void Dispose(bool disposing)
