@@ -438,7 +438,14 @@ namespace MILELOR.Food.POS
                     new Thread(() =>
                     {
                         BizSystem.GetAllValue();
-                        Save();
+                        try
+                        {
+                            Save();
+                        }
+                        catch (Exception ex)
+                        {
+                            Log.WriteLog(this.GetType(), ex);
+                        }
                     }).Start();
                     LocalConfig.Refresh();//刷新信息
 
@@ -951,7 +958,7 @@ namespace MILELOR.Food.POS
         {
             if (e.KeyCode == Keys.Return)
                 btnLogin_Click(sender, e);
-            else if (e.KeyCode == Keys.Cancel)
+            else if (e.KeyCode == Keys.Escape)
                 btnClose2_Click(sender, e);
         }
         #endregion
