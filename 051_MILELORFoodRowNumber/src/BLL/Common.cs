@@ -74,8 +74,8 @@ namespace MILELOR.Food.RowNumber.BLL
                 string tempKey = string.Empty;
                 foreach (string strLine in File.ReadAllLines(Url, Encoding.Default))
                 {
-                    if (string.IsNullOrEmpty(strLine))
-                        continue;
+                    // A blank line before a key (the file starts with one) is passed over; after
+                    // a key it is that key's empty value.
                     if (string.IsNullOrEmpty(tempKey))
                     {
                         tempKey = strLine;
@@ -86,6 +86,11 @@ namespace MILELOR.Food.RowNumber.BLL
                         values.Add(tempKey, strLine);
                     }
                     tempKey = string.Empty;
+                }
+                // An empty value saved last leaves its key as the file's last line.
+                if (!string.IsNullOrEmpty(tempKey) && !values.ContainsKey(tempKey))
+                {
+                    values.Add(tempKey, string.Empty);
                 }
             }
             catch (Exception ex)
