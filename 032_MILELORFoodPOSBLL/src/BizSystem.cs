@@ -555,10 +555,12 @@ namespace MILELOR.Food.POS.BLL
             BizResult result = new BizResult();
             string json = string.Empty;
             string jsonParam = string.Empty;
+            PosSrvClient svr = null;
             try
             {
                 jsonParam = JsonHelp.ToString(param);
-                json = InstanceSvr.Request(action, jsonParam);
+                svr = InstanceSvr;
+                json = svr.Request(action, jsonParam);
                 if (!string.IsNullOrWhiteSpace(json))
                     result = JsonHelp.ToObject<BizResult>(json);
             }
@@ -573,6 +575,20 @@ namespace MILELOR.Food.POS.BLL
                 result.bResult = false;
                 result.errMsg = ex.Message;
                 Log.WriteLog(typeof(PosProxy), ex);
+            }
+            finally
+            {
+                if (svr != null)
+                {
+                    try
+                    {
+                        svr.Close();
+                    }
+                    catch
+                    {
+                        svr.Abort();
+                    }
+                }
             }
             return result;
         }
