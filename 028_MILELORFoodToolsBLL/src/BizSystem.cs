@@ -188,10 +188,12 @@ namespace MILELOR.Food.Tools.BLL
             BizResult result = new BizResult();
             string sResult = string.Empty;
             string json = string.Empty;
+            PosSrvClient svr = null;
             try
             {
                 json = JsonHelp.ToString<IParam>(param);
-                sResult = InstanceSvr.Request(action, json);
+                svr = InstanceSvr;
+                sResult = svr.Request(action, json);
                 if (!string.IsNullOrWhiteSpace(sResult))
                     result = sResult.ToObject<BizResult>();
             }
@@ -206,6 +208,20 @@ namespace MILELOR.Food.Tools.BLL
                 result.bResult = false;
                 result.errMsg = Ex.Message;
                 Log.WriteLog(typeof(PosProxy), Ex);
+            }
+            finally
+            {
+                if (svr != null)
+                {
+                    try
+                    {
+                        svr.Close();
+                    }
+                    catch
+                    {
+                        svr.Abort();
+                    }
+                }
             }
             return result;
         }
