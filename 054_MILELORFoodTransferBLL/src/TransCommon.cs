@@ -743,10 +743,12 @@ namespace MILELOR.Food.Transfer.BLL
             BizResult payResult = new BizResult();
             string strRst = string.Empty;
             string strjson = string.Empty;
+            PosSrvClient svr = null;
             try
             {
                 strjson = JsonHelp.ToString(param);
-                strRst = InstanceSvr.Request(action, strjson);
+                svr = InstanceSvr;
+                strRst = svr.Request(action, strjson);
                 if (!string.IsNullOrWhiteSpace(strRst))
                     payResult = JsonHelp.ToObject<BizResult>(strRst);
             }
@@ -761,6 +763,20 @@ namespace MILELOR.Food.Transfer.BLL
                 payResult.bResult = false;
                 payResult.errMsg = ex.Message;
                 Log.WriteLog(typeof(PosProxy), ex);
+            }
+            finally
+            {
+                if (svr != null)
+                {
+                    try
+                    {
+                        svr.Close();
+                    }
+                    catch
+                    {
+                        svr.Abort();
+                    }
+                }
             }
             return payResult;
         }
