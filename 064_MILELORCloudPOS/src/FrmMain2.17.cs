@@ -46,8 +46,8 @@ namespace MILELOR.Cloud.POS
                         break;
                     #endregion
                     case Keys.F1:
-                        FrmHelper frmHelper= new FrmHelper();
-                        frmHelper.ShowDialog();
+                        using (FrmHelper frmHelper= new FrmHelper())
+                            frmHelper.ShowDialog();
                         break;
                     case Keys.F2:
                         QtyFrmAddSub();
@@ -428,7 +428,7 @@ namespace MILELOR.Cloud.POS
             {
 
                 strReMark = Utils.ToStringEx(dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["memo"].Value);
-                FrmRemark f = new FrmRemark(strReMark);
+                using (FrmRemark f = new FrmRemark(strReMark))
                 if (f.ShowDialog() == DialogResult.OK)
                 {
 
@@ -482,7 +482,7 @@ namespace MILELOR.Cloud.POS
             else
             {
                 strItemReMark = Utils.ToStringEx(dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["item_demo"].Value);
-                FrmRemark f = new FrmRemark(strItemReMark);
+                using (FrmRemark f = new FrmRemark(strItemReMark))
                 if (f.ShowDialog() == DialogResult.OK)
                 {
                     if (string.IsNullOrEmpty(f.strReMark))
@@ -537,7 +537,7 @@ namespace MILELOR.Cloud.POS
                     int flowid = Utils.ToIntEx(dgvSaleDetail.Rows[dgvSaleDetail.CurrentCell.RowIndex].Cells["flow_id"].Value);
                     int row1 = 0;
                     List<DataGridViewRow> lstDgvRow = new List<DataGridViewRow>();
-                    foreach (DataGridViewRow itemRow in dgvSaleDetail.Rows)
+                    foreach (DataGridViewRow itemRow in dgvSaleDetail.Rows.Cast<DataGridViewRow>().ToList())
                     {
                         if (itemRow == null)
                         {
@@ -567,8 +567,8 @@ namespace MILELOR.Cloud.POS
                                 // The wList entry keyed by this row's flow_id is dropped only when
                                 // isCW is true.
                                 if (wList.Keys.Contains(key) && isCW) wList.Remove(key);
-                                // Matched rows are only collected here. Removing them inside the
-                                // foreach would change the Rows collection being enumerated.
+                                // Matched rows are only collected here and removed after the
+                                // loop.
                                 lstDgvRow.Add(itemRow);
                                 // One log entry and one video message are written per matched row.
                                 // They all carry the selected item's id and barcode, so a
@@ -595,7 +595,7 @@ namespace MILELOR.Cloud.POS
                         else
                         {
                             // A row with no bi_item but a flow_id is removed immediately, inside
-                            // the enumeration of dgvSaleDetail.Rows.
+                            // the enumeration of a copy of dgvSaleDetail.Rows.
                             if (itemRow.Cells["flow_id"].Value != null)
                             {
                                 int key = Utils.ToIntEx(itemRow.Cells["flow_id"].Value);
@@ -636,14 +636,14 @@ namespace MILELOR.Cloud.POS
                         }
                         // Put the cursor on the row that now sits where the first removed line
                         // was, as computed from flowid and row1.
-                        dgvSaleDetail.CurrentCell = dgvSaleDetail.Rows[flowid - row1 - 1].Cells[0];
+                        dgvSaleDetail.CurrentCell = dgvSaleDetail.Rows[Math.Max(flowid - row1 - 1, 0)].Cells[0];
                     }
                 }
                 else
                 {
-                    // A normal line, or a null item. item_info is read here before its null check
-                    // below, so a null item reaches this line first.
-                    string poisonFlag = item_info.poison_flag;
+                    // A normal line, or a null item. A null item counts as having no poison
+                    // flag.
+                    string poisonFlag = item_info == null ? null : item_info.poison_flag;
                     poisonFlag = string.IsNullOrEmpty(poisonFlag) ? "0" : poisonFlag.Trim();
                     if (poisonFlag == "") poisonFlag = "0";
                     if (sellWay == SellWay.Retail && SysPara.Trade == PosTrade.Retrieve && poisonFlag != "0")
