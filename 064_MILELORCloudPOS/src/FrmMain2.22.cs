@@ -379,7 +379,7 @@ namespace MILELOR.Cloud.POS
 
 
                                     //控制进价不能销售
-                                    if (bi_item.in_prc > dRes)
+                                    if (bi_item.in_prc * dsale_prc > dRes)
                                     {
                                         string lessinPrice = BizSystem.GetValue(SysIds.lessinPrice);
                                         if (string.IsNullOrEmpty(lessinPrice) || lessinPrice == "0")
