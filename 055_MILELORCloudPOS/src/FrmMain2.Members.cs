@@ -355,7 +355,7 @@ namespace MILELOR.Cloud.POS
                                     dgv.Cells["item_qty"].Value = BizCommon.FormatQty(totalqty - Gqty);
                                     dgv.Cells["sale_amt"].Value = BizCommon.FormatPrice((totalqty - Gqty) * Utils.ToDecimal(dgv.Cells["sale_price"].Value));
                                     dgvSaleDetail.Update();
-                                    itemQty = itemQty + curQty;
+                                    itemQty = curQty;
                                     // itemQty has already been raised above, so this added amount
                                     // uses the new itemQty and not the split quantity priced on
                                     // the line above.
@@ -376,7 +376,7 @@ namespace MILELOR.Cloud.POS
                                     dgv.Cells["SpecType"].Value = "B0";
                                     dgv.Cells["item_name"].Value = "[赠送]" + itemGift.item_name;
                                     dgv.Cells["discount_info"].Value = BizCommon.GetSpectype("B0");
-                                    itemQty = itemQty + curQty;
+                                    itemQty = curQty;
                                     totalAmt = totalAmt + sale_price * Utils.ToDecimal(dgv.Cells["item_qty"].Value);
                                 }
                             }
