@@ -281,9 +281,9 @@ namespace MILELOR.Cloud.POS
             if (!isSaveGridStyle) return;
             DataGridViewStyleEx dgvStyle = new DataGridViewStyleEx();
 
-            // The first row's height is used as the row height for the whole grid, so the grid
-            // must hold at least one row at this point.
-            dgvStyle.RowHeight = dgvSaleDetail.Rows[0].Height;
+            // The first row's height is used as the row height for the whole grid; with no rows
+            // the row template height is used.
+            dgvStyle.RowHeight = dgvSaleDetail.Rows.Count > 0 ? dgvSaleDetail.Rows[0].Height : dgvSaleDetail.RowTemplate.Height;
 
             dgvStyle.DataGridViewColumns = new List<DataGridViewColumnEx>();
             // These internal columns are left out of the saved layout, so the column setup never
