@@ -701,6 +701,11 @@ namespace MILELOR.Cloud.POS
                     isCtrl = true;
                     isAlt = true;
                 }
+                else if ((e.Modifiers == (Keys.Control | Keys.Shift)))
+                {
+                    isCtrl = true;
+                    isShift = true;
+                }
                 if ((e.Modifiers == (Keys.Shift | Keys.Alt)))
                 {
                     isAlt = true;
