@@ -625,7 +625,7 @@ namespace MILELOR.Cloud.POS
             {
                 bool altKey = false, ctrl = false, shift = false;
 
-                // Only these three combinations set more than one flag. Any other state sets at
+                // Only these four combinations set more than one flag. Any other state sets at
                 // most one flag, and only when Control.ModifierKeys holds exactly that one key.
                 if (e.Modifiers == (Keys.Shift | Keys.Control | Keys.Alt))
                 {
@@ -637,6 +637,11 @@ namespace MILELOR.Cloud.POS
                 {
                     ctrl = true;
                     altKey = true;
+                }
+                else if (e.Modifiers == (Keys.Control | Keys.Shift))
+                {
+                    ctrl = true;
+                    shift = true;
                 }
                 else if (e.Modifiers == (Keys.Shift | Keys.Alt))
                 {
