@@ -529,6 +529,11 @@ namespace MILELOR.Cloud.POS
                     ctrl = true;
                     alt = true;
                 }
+                else if (e.Modifiers == (Keys.Control | Keys.Shift))
+                {
+                    ctrl = true;
+                    shift = true;
+                }
                 if (e.Modifiers == (Keys.Shift | Keys.Alt))
                 {
                     alt = true;
