@@ -342,10 +342,10 @@ namespace MILELOR.Cloud.POS.Food
                             if (uItem.itemInfo.itemcs_flag == "1" && item.detailcs != null) AddFetchSaleDetailItem(uItem, item.detailcs, isIntegral, string.Empty);
                         }
                     }));
-                    // The held record is deleted once for every line restored right away, not once
-                    // per recall.
-                    bizsale.Del(FetchSaleno);
                 }
+                // With no line left for the stock check, the held record is deleted here.
+                if (listItemSingle.Count == 0)
+                    bizsale.Del(FetchSaleno);
 
                 if (listItemSingle.Count > 0)
                 {
@@ -417,7 +417,7 @@ namespace MILELOR.Cloud.POS.Food
                     else
                     {
                         // If the stock query fails, the stock-tracked lines are not restored, and
-                        // the held record is kept unless other lines already deleted it.
+                        // the held record is kept.
                         MessageBoxEx.Show(this, ret.errMsg);
                     }
                 }
