@@ -226,8 +226,9 @@ namespace MILELOR.Cloud.POS.JS
                         }
                     }
                     ));
-                    bizsale.Del(FetchSaleno);//数据插入正常后，删除数据
                 }
+                if (listStockRt.Count == 0)
+                    bizsale.Del(FetchSaleno);//数据插入正常后，删除数据
                 if (listStockRt.Count > 0)
                 {
                     StringBuilder strItemId = new StringBuilder();
