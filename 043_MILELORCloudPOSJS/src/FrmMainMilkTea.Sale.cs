@@ -392,11 +392,11 @@ namespace MILELOR.Cloud.POS.JS
                                     AddFetchSaleDetailItem(itemFoodTemp, item.detailcs, isIntegral, string.Empty);
                             }
                         }));
-                        // The held order is deleted once for every item that skips the stock
-                        // check, so with several such items the same delete runs repeatedly.
-                        bizsale.Del(FetchSaleno);
                     }
                 }
+                // With no item left for the stock check, the held order is deleted here.
+                if (needStockList.Count == 0)
+                    bizsale.Del(FetchSaleno);
                 if (needStockList.Count > 0)
                 {
                     StringBuilder str = new StringBuilder();
