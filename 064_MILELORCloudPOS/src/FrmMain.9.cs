@@ -468,13 +468,17 @@ namespace MILELOR.Cloud.POS
                         UIHelper.SetLocation(fre, pnlItemDetail.Location.X + pnlItemDetail.Width / 2, pnlItemDetail.Location.Y + pnlItemDetail.Height / 2 - fre.Height / 2);
                         fre.StartPosition = FormStartPosition.Manual;
 
-                        if (fre.ShowDialog() != DialogResult.Yes)
+                        decimal val;
+                        using (fre)
                         {
+                            if (fre.ShowDialog() != DialogResult.Yes)
+                            {
 
-                            return;
+                                return;
+                            }
+
+                            val = fre.Result;
                         }
-
-                        decimal val = fre.Result;
 
                         decimal lowsale_prc = 0;
                         //检查低于最低价的
@@ -511,7 +515,8 @@ namespace MILELOR.Cloud.POS
                     if (!SysPara.Instance.SelScaleShow.IsShowMain)
                     {
 
-                        FrmScaleItem _Fm_scaleItem = new FrmScaleItem(item, priceRet.Price.Value, oldkg);
+                        using (FrmScaleItem _Fm_scaleItem = new FrmScaleItem(item, priceRet.Price.Value, oldkg))
+                        {
                         DialogResult dh = _Fm_scaleItem.ShowDialog();
                         if (dh != DialogResult.OK)
                             return;
@@ -602,6 +607,7 @@ namespace MILELOR.Cloud.POS
                                 sheet_no = sheetNo,
                                 oper_txt = "改价为：" + _Fm_scaleItem.dprice + " ，原价：" + priceRet.Price.Value
                             });
+                        }
                         }
                     }
                     else
@@ -732,13 +738,17 @@ namespace MILELOR.Cloud.POS
                     fre.Location = new Point(pnlItemDetail.Location.X + pnlItemDetail.Width / 2, pnlItemDetail.Location.Y + pnlItemDetail.Height / 2 - fre.Height / 2);
                     fre.StartPosition = FormStartPosition.Manual;
 
-                    if (fre.ShowDialog() != DialogResult.Yes)
+                    decimal val;
+                    using (fre)
                     {
+                        if (fre.ShowDialog() != DialogResult.Yes)
+                        {
 
-                        return;
+                            return;
+                        }
+
+                        val = fre.Result;
                     }
-
-                    decimal val = fre.Result;
 
                     decimal minPrice = 0;
                     //检查低于最低价的
