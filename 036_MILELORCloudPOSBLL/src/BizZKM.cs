@@ -206,7 +206,7 @@ namespace MILELOR.Cloud.POS.BLL
                         {
                             FlowLog.Log(FlowLogEnum.业务_折扣码计算折扣_发送视频开始1, "");
                             DJVideo video = new DJVideo();
-                            var msg = string.Format("商品,货号({0}),单品折扣:{1} 折", userItem.itemInfo.item_subno, zkm.zk_barcode);
+                            var msg = string.Format("商品,货号({0}),单品折扣:{1} 折", userItem.itemInfo.item_subno, BizCommon.TrimZero(BizCommon.FormatPrice(zkm.prc_zkrate * 10)));
                             msg = video.PaddingCenter(msg, 40);//签格式化
                             List<string> list = new List<string>();
                             list.Add(msg);
@@ -264,7 +264,7 @@ namespace MILELOR.Cloud.POS.BLL
                             if (SysPara.Instance.setupVideoSet.IsVideo)
                             {
                                 DJVideo video = new DJVideo();
-                                var msg = string.Format("商品,货号({0}),单品折扣:{1} 折", userItem.itemInfo.item_subno, zkm.zk_barcode);
+                                var msg = string.Format("商品,货号({0}),单品折扣:{1} 折", userItem.itemInfo.item_subno, BizCommon.TrimZero(BizCommon.FormatPrice(zkm.prc_zkrate * 10)));
                                 msg = video.PaddingCenter(msg, 40);//签格式化
                                 List<string> list = new List<string>();
                                 list.Add(msg);
@@ -367,7 +367,7 @@ namespace MILELOR.Cloud.POS.BLL
                         if (SysPara.Instance.setupVideoSet.IsVideo)
                         {
                             DJVideo video = new DJVideo();
-                            var msg = string.Format("商品,货号({0}),单品折扣:{1} 折", userItem.itemInfo.item_subno, zkm.zk_barcode);
+                            var msg = string.Format("商品,货号({0}),单品折扣:{1} 折", userItem.itemInfo.item_subno, BizCommon.TrimZero(BizCommon.FormatPrice(zkm.prc_zkrate * 10)));
                             msg = video.PaddingCenter(msg, 40);//签格式化
                             List<string> list = new List<string>();
                             list.Add(msg);
@@ -419,7 +419,7 @@ namespace MILELOR.Cloud.POS.BLL
                             if (SysPara.Instance.setupVideoSet.IsVideo)
                             {
                                 DJVideo video = new DJVideo();
-                                var msg = string.Format("商品,货号({0}),单品折扣:{1} 折", userItem.itemInfo.item_subno, zkm.zk_barcode);
+                                var msg = string.Format("商品,货号({0}),单品折扣:{1} 折", userItem.itemInfo.item_subno, BizCommon.TrimZero(BizCommon.FormatPrice(zkm.prc_zkrate * 10)));
                                 msg = video.PaddingCenter(msg, 40);//签格式化
                                 List<string> list = new List<string>();
                                 list.Add(msg);
