@@ -94,10 +94,10 @@ namespace MILELOR.Cloud.POS
                             decimal qtynum = Math.Abs(MILELOR.Utility.UtilityHandler.ToDecimal(dgvSaleDetail[cs_item_qty, iRow].Value));
                             // Prices each unit separately by its position in the tier list, then
                             // averages them. For example, with qty 3 and unit prices 10, 10 and 8,
-                            // the total is 28 and the row price is 9.33. The loop counts whole
-                            // units only, so a fractional remainder is not priced. A quantity of
-                            // zero would divide by zero below; the outer catch only logs that.
-                            for (int j = 1; j <= qtynum; j++)
+                            // the total is 28 and the row price is 9.33. A fractional last unit is
+                            // priced in proportion. A quantity of zero would divide by zero below;
+                            // the outer catch only logs that.
+                            for (int j = 1; j < qtynum + 1; j++)
                             {
                                 decimal salePrice = itemInfo.sale_prc;
                                 // A member price is used as the tier base only when no promotion
@@ -119,7 +119,7 @@ namespace MILELOR.Cloud.POS
                                 {
                                     salePrice = salePriceRet.Price.Value;
                                 }
-                                price += salePrice;
+                                price += salePrice * Math.Min(1m, qtynum - (j - 1));
                             }
                             dgvSaleDetail[cs_sale_price, iRow].Value = BizCommon.FormatPrice(price / qtynum);
                             dgvSaleDetail[cs_sale_amt, iRow].Value = BizCommon.FormatPrice(price);
@@ -129,17 +129,15 @@ namespace MILELOR.Cloud.POS
                             if (IsMoneyRound == "2")
                             {
                                 bool flag = false;
-                                decimal flaot_sale_amt = MILELOR.Cloud.POS.BLL.BizPrice.GetPosdecimal(sale_amt);
-                                if (flaot_sale_amt != sale_amt)
+                                decimal flaot_sale_amt = MILELOR.Cloud.POS.BLL.BizPrice.GetPosdecimal(price);
+                                if (flaot_sale_amt != price)
                                 {
-                                    // This writes to row flowId - 1, not to iRow. It also uses the
-                                    // sale_amt parameter instead of the tiered total just written,
-                                    // so the merged row's amount cell is not changed by this
-                                    // rounding.
-                                    dgvSaleDetail.Rows[flowId - 1].Cells[cs_round_amt].Value = sale_amt - flaot_sale_amt;
+                                    // The tiered total just written is rounded on the merged row.
+                                    dgvSaleDetail[cs_round_amt, iRow].Value = price - flaot_sale_amt;
                                     flag = true;
                                 }
                                 sale_amt = flaot_sale_amt;
+                                dgvSaleDetail[cs_sale_amt, iRow].Value = BizCommon.FormatPrice(flaot_sale_amt);
                                 if (flag && moneyround != "0")
                                 {
                                     salePriceRet.SaleType = "20";
@@ -187,7 +185,7 @@ namespace MILELOR.Cloud.POS
                         // stock check and the row agree.
                         itemInfo.item_qty = (int)(itemInfo.item_qty * 10000) / 10000m;
                         addNum = (int)(addNum * 10000) / 10000m;
-                        qty = ExistsSaleQty(itemInfo) + itemInfo.item_qty;
+                        qty = itemInfo.item_qty;
                     }
 
                     // The tier position for the new row is the count already on the sale plus one,
