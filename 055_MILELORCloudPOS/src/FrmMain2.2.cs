@@ -177,7 +177,8 @@ namespace MILELOR.Cloud.POS
                     //判断数量是否为大于0
                     if ((isAllowEditPriceToWeigh == true || setupSet.setupOpSet.IsAllowEditPrice_Weight) && itemInfo.sale_prc == 0)
                     {
-                        FrmItemEdit frm = new FrmItemEdit(OperType.修改金额, itemInfo, unitType);
+                        using (FrmItemEdit frm = new FrmItemEdit(OperType.修改金额, itemInfo, unitType))
+                        {
 
                         frm.Location = new Point(base.Width / 2 - frm.Width / 2, base.Height / 2 - frm.Height / 2);
                         frm.StartPosition = FormStartPosition.Manual;
@@ -191,10 +192,12 @@ namespace MILELOR.Cloud.POS
                         itemInfo.big_saleprc = itemInfo.sale_oldPrc = itemInfo.sale_prc = itemInfo.org_prc;
                         price = BizPrice.GetSalePrice(itemInfo, unitType, this.vipType, false, 0, this.vipInfo).Price.ToDecimal();
 
+                        }
                     }
 
 
-                    FrmScaleItem frmScaleItem = new FrmScaleItem(itemInfo, salePriceRet.Price.Value, elephantWeight);
+                    using (FrmScaleItem frmScaleItem = new FrmScaleItem(itemInfo, salePriceRet.Price.Value, elephantWeight))
+                    {
                     DialogResult res = frmScaleItem.ShowDialog();
 
 
@@ -212,6 +215,7 @@ namespace MILELOR.Cloud.POS
 
                     addNum = itemInfo.item_qty;
 
+                    }
                 }
 
                 //需求：2.0面不去称条码非重量条码标价 在pos前台显示标价是标签上价格 没有标签价去手动输入价格 --start
@@ -221,7 +225,8 @@ namespace MILELOR.Cloud.POS
                 }
                 else if (itemInfo.item_flag == "03" && itemInfo.itemcs_flag != "1") // 厂商特例: 退货输入退货金额
                 {
-                    FrmItemEdit frm = new FrmItemEdit(OperType.修改金额, itemInfo, unitType);// 输入价格
+                    using (FrmItemEdit frm = new FrmItemEdit(OperType.修改金额, itemInfo, unitType))// 输入价格
+                    {
                     frm.Location = new Point(base.Width / 2 - frm.Width / 2, base.Height / 2 - frm.Height / 2);
                     frm.StartPosition = FormStartPosition.Manual;
                     if (!(frm.ShowDialog() == DialogResult.Yes))
@@ -236,6 +241,7 @@ namespace MILELOR.Cloud.POS
                     price = BizPrice.GetSalePrice(itemInfo, unitType, this.vipType, false, 0, this.vipInfo).Price.ToDecimal();
 
                     saleAmt = price * itemInfo.item_qty;
+                    }
                 }
                 //需求：2.0面不去称条码非重量条码标价 在pos前台显示标价是标签上价格 没有标签价去手动输入价格 --end
 
@@ -489,7 +495,8 @@ namespace MILELOR.Cloud.POS
                 decimal price = salePriceRet.Price.Value;
                 if (isScalage && (itemInfo.item_flag == "01" || itemInfo.item_flag == "05") && (scalage != "无电子秤_none" && itemInfo.unit_type == "A") && itemInfo.itemcs_flag != "1")//称重条码并且不是厂商特例退货
                 {
-                    FrmScaleItem frmScaleItem = new FrmScaleItem(itemInfo, salePriceRet.Price.Value, elephantWeight);
+                    using (FrmScaleItem frmScaleItem = new FrmScaleItem(itemInfo, salePriceRet.Price.Value, elephantWeight))
+                    {
                     DialogResult res = frmScaleItem.ShowDialog();
                     if (res == DialogResult.OK)
                     {
@@ -531,6 +538,7 @@ namespace MILELOR.Cloud.POS
                     {
                         return;
                     }
+                    }
                 }
                 if (needConWeight)
                 {
@@ -553,7 +561,8 @@ namespace MILELOR.Cloud.POS
                     }
                     else
                     {
-                        FrmItemEdit frm = new FrmItemEdit(OperType.修改金额, itemInfo, unitType);// 输入价格
+                        using (FrmItemEdit frm = new FrmItemEdit(OperType.修改金额, itemInfo, unitType))// 输入价格
+                        {
                         frm.Location = new Point(base.Width / 2 - frm.Width / 2, base.Height / 2 - frm.Height / 2);
                         frm.StartPosition = FormStartPosition.Manual;
                         if (frm.ShowDialog() == DialogResult.Yes)
@@ -570,6 +579,7 @@ namespace MILELOR.Cloud.POS
                         else
                         {
                             return;
+                        }
                         }
                     }
                 }
