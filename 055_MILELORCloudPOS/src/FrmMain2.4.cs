@@ -559,7 +559,8 @@ namespace MILELOR.Cloud.POS
                     if (items.Count > 1)
                     {
                         //打开选择销售商品的窗体
-                        FrmSaleSelItem fassi = new FrmSaleSelItem(items);
+                        using (FrmSaleSelItem fassi = new FrmSaleSelItem(items))
+                        {
                         DialogResult dr = fassi.ShowDialog();
                         if (dr == DialogResult.OK)
                         {
@@ -568,6 +569,7 @@ namespace MILELOR.Cloud.POS
                         else
                         {
                             return;
+                        }
                         }
                     }
 
