@@ -200,7 +200,8 @@ namespace MILELOR.Cloud.POS
                     if (item.Count > 1)
                     {
                         //多于1条记录，选择屏幕显示商品选择
-                        FrmSaleSelItem fItem = new FrmSaleSelItem(item);
+                        using (FrmSaleSelItem fItem = new FrmSaleSelItem(item))
+                        {
                         if (fItem.ShowDialog() == DialogResult.OK)
                         {
                             seltid = fItem.iSelItemId;
@@ -208,6 +209,7 @@ namespace MILELOR.Cloud.POS
                         else
                         {
                             return;
+                        }
                         }
                     }
                     #region 特殊商品判断处理
