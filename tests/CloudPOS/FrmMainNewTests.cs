@@ -113,7 +113,7 @@ namespace BackEnd.Tests.CloudPOS
                     Wait(() => Card(frm).listUserItem.Count == 2),
                     Do(() => Call(frm, "btnDiscount_Click")),
                     Wait(() => Dialog("FrmDiscount") != null),
-                    Do(() => Enter(Dialog("FrmDiscount"), "txtDis", "80")),
+                    Do(() => LoadingScreen.Enter(Field<Control>(Dialog("FrmDiscount"), "txtDis"), "80")),
                     Wait(() => Card(frm).TotalAmt == 9.5M),
                     Do(() => Scan(frm, "6900000000031")),
                     Wait(() => Card(frm).listUserItem.Count == 3),
@@ -170,13 +170,6 @@ namespace BackEnd.Tests.CloudPOS
             Control box = Field<Control>(frm, "txtBarcode");
             box.Text = barcode;
             KeyDown(box, Keys.Return);
-        }
-
-        private static void Enter(Form dialog, string box, string text)
-        {
-            Control txt = Field<Control>(dialog, box);
-            txt.Text = text;
-            KeyDown(txt, Keys.Return);
         }
 
         private static void KeyDown(Control control, Keys key)
