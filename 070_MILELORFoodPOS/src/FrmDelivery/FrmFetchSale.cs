@@ -165,7 +165,8 @@ namespace MILELOR.Food.POS.FrmDelivery
             try
             {
                 // The result is kept in fields because the resume and taste handlers read posSale
-                // later; a failed lookup leaves the previous order's data in place.
+                // later; a failed lookup leaves posSale empty.
+                posSale = new PosSaleParam();
                 posSaleInfo = bizSale.GetSale(SysParam.softId, sheetNo);
 
                 if (posSaleInfo.bResult)
@@ -330,11 +331,11 @@ namespace MILELOR.Food.POS.FrmDelivery
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            // GetFetch runs on a pool thread, not the UI thread, so every grid and control access
-            // inside it happens off the UI thread; nothing in it marshals back through Invoke.
+            // GetFetch is marshalled back to the UI thread through Invoke, so every grid and
+            // control access inside it happens on the UI thread.
             Task initTask = new Task(() =>
             {
-                GetFetch();
+                this.Invoke(new Action(GetFetch));
             });
             initTask.Start();
         }
