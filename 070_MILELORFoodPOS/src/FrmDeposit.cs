@@ -150,8 +150,8 @@ namespace MILELOR.Food.POS
         public void Query()
         {
             System.Threading.Thread work = null;
-            // A background thread lets a refresh started here not hold up the UI. Binding goes
-            // back to the UI thread through Invoke.
+            // A background thread lets Query return at once. RefreshData goes back to the UI
+            // thread through Invoke.
             work = new System.Threading.Thread(RefreshData);
             work.IsBackground = true;
             work.Start();
@@ -159,6 +159,11 @@ namespace MILELOR.Food.POS
 
         private void RefreshData()
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new System.Threading.ThreadStart(RefreshData));
+                return;
+            }
 
             try
             {
@@ -182,9 +187,9 @@ namespace MILELOR.Food.POS
                     // reading cells of a half-bound page. It is hooked again once the page is
                     // bound.
                     dataGridView.SelectionChanged -= new EventHandler(dataGridView_SelectionChanged);
-                    // This passes 0, not the field PageIndex, so Skip gets (0 - 1) * 10 = -10.
-                    // Skip treats a negative count as 0, so the first page is shown.
-                    BindDataToControl(0);
+                    // A refresh goes back to the first page, so the field PageIndex is reset too.
+                    PageIndex = 1;
+                    BindDataToControl(PageIndex);
 
                     dataGridView.SelectionChanged += new EventHandler(dataGridView_SelectionChanged);
                 }
@@ -664,8 +669,9 @@ namespace MILELOR.Food.POS
                             trade_no = posDepositVpay.pay_sheet_no,
                         };
 
-                        // The return entry is saved after RefundVpay whatever that call returns.
-                        RefundVpay(posPay, pay);
+                        // The return entry is saved only when RefundVpay succeeds.
+                        if (!RefundVpay(posPay, pay))
+                            return;
 
                         pos_deposit posDepositReturn = new pos_deposit
                         {
@@ -784,6 +790,7 @@ namespace MILELOR.Food.POS
                     {
                         var s2 = "三方支付(" + s1 + ")退款：" + amt + "\r\n三方支付退款成功！";
                         Log.WriteDebug("单号：" + Pay.sheet_no + " " + s2);
+                        return true;
                     }
                 }
 
@@ -888,7 +895,7 @@ namespace MILELOR.Food.POS
                 vPayModl.tpc_no = posVPay.other1.Replace("三方支付通道编号：", "");
                 vPayModl.Type = 1;//0微信 1支付宝 2银联
                 vPayModl.pay_no = posVPay.platorderno;
-                vPayModl.refund_amt = Utils.ToDecimal(posVPay.pay_amt); ;
+                vPayModl.refund_amt = amt;
                 var result = vPayController.VPayFormRefund(vPayModl);
                 // Any result code other than "1" is turned into an exception, so the message box
                 // and log below cover both failures and exceptions.
