@@ -173,13 +173,14 @@ namespace MILELOR.Food.POS
 
                 if (fd.DialogResult == System.Windows.Forms.DialogResult.OK)
                 {
+                    string oldDrName = this.txtDrName.Text;
                     this.txtDrName.Text = string.Empty;
                     if (fd.list != null && fd.list.Count > 0)
                     {
                         // The detail list is replaced only when the picker returns OK with at
                         // least one desk. Cancelling, or confirming an empty pick, keeps the
                         // previous desks.
-                        m_lstDeskDetail = new List<Model.DeskBooking.bi_cmpy_masterParam>();
+                        List<Model.DeskBooking.bi_cmpy_masterParam> lstNewDetail = new List<Model.DeskBooking.bi_cmpy_masterParam>();
                         for (int i = 0; i < fd.list.Count; i++)
                         {
                             MILELOR.Food.Model.bi_deskroom_statusParam deskmodel = fd.list[i];
@@ -205,10 +206,9 @@ namespace MILELOR.Food.POS
                                     ts.TotalMinutes > 0)
                                 {
                                     MessageBoxEx.Show(this, "该桌台：" + deskmodel.dr_no + "\n在预定时间内已被占用，请重新选择桌台！");
-                                    txtDrName.Text = string.Empty;
-                                    // Returning here leaves m_lstDeskDetail as the new list filled
-                                    // only up to the refused desk. The desk name box is cleared so
-                                    // no partial selection is shown.
+                                    txtDrName.Text = oldDrName;
+                                    // Returning here keeps the previous desks in m_lstDeskDetail,
+                                    // and the desk name box shows them again.
                                     return;
                                 }
                             }
@@ -230,8 +230,9 @@ namespace MILELOR.Food.POS
                             // number. For a new booking, m_Desk_Master is null and sheet_no stays
                             // unset.
                             if (m_Desk_Master != null) bookDeskDetail.sheet_no = m_Desk_Master.sheet_no;
-                            if (m_lstDeskDetail != null) m_lstDeskDetail.Add(bookDeskDetail);
+                            lstNewDetail.Add(bookDeskDetail);
                         }
+                        m_lstDeskDetail = lstNewDetail;
                         this.txtDrName.Text = this.txtDrName.Text.TrimStart();
                         this.txtDrName.Text = this.txtDrName.Text.TrimStart('、');
                     }
@@ -280,7 +281,7 @@ namespace MILELOR.Food.POS
                 MessageBoxEx.Show(this, "请输入正确的联系电话！");
                 return;
             }
-            else if (string.IsNullOrWhiteSpace(this.txtPeopleNums.Text) || !Regex.IsMatch(Convert.ToString(this.txtPeopleNums.Text), "^[1-9]\\d*|0$"))
+            else if (string.IsNullOrWhiteSpace(this.txtPeopleNums.Text) || !Regex.IsMatch(Convert.ToString(this.txtPeopleNums.Text), "^([1-9]\\d*|0)$"))
             {
                 MessageBoxEx.Show(this, "请输入正确的人数！");
                 return;
@@ -384,7 +385,7 @@ namespace MILELOR.Food.POS
                 MessageBoxEx.Show(this, "请输入正确的联系电话！");
                 return false;
             }
-            else if (string.IsNullOrWhiteSpace(this.txtPeopleNums.Text) || !Regex.IsMatch(Convert.ToString(this.txtPeopleNums.Text), "^[1-9]\\d*|0$"))
+            else if (string.IsNullOrWhiteSpace(this.txtPeopleNums.Text) || !Regex.IsMatch(Convert.ToString(this.txtPeopleNums.Text), "^([1-9]\\d*|0)$"))
             {
                 MessageBoxEx.Show(this, "请输入正确的人数！");
                 return false;
@@ -552,6 +553,7 @@ namespace MILELOR.Food.POS
             param.book_mobile = this.txtQueryMoblie.Text.Trim();
             if (m_lstQueryMaster != null) m_lstQueryMaster.Clear();
             m_lstQueryMaster = GetListMasterData(param);
+            MasterPageIndex = 1;
             if (m_lstQueryMaster == null || !(m_lstQueryMaster.Count > 0))
             {
                 // An empty result is stored as null, and the grid is cleared.
@@ -1180,11 +1182,11 @@ namespace MILELOR.Food.POS
             try
             {
                 int hourValue = int.Parse(hour);
-                // Hours from 0 to 24 inclusive pass this check. Clearing the box re-raises
+                // Hours from 0 to 23 inclusive pass this check. Clearing the box re-raises
                 // TextChanged, which then returns early on the empty text.
-                if (hourValue > 24 || hourValue < 0)
+                if (hourValue > 23 || hourValue < 0)
                 {
-                    MILELOR.Food.ControlEx.MessageBoxEx.Show(this, "请输入时范围：0-24！");
+                    MILELOR.Food.ControlEx.MessageBoxEx.Show(this, "请输入时范围：0-23！");
                     this.txtHour.Text = string.Empty;
                     this.txtHour.Focus();
                     return;
@@ -1194,7 +1196,7 @@ namespace MILELOR.Food.POS
             {
                 this.txtHour.Text = string.Empty;
                 this.txtHour.Focus();
-                MILELOR.Food.ControlEx.MessageBoxEx.Show(this, "请输入时范围：0-24！");
+                MILELOR.Food.ControlEx.MessageBoxEx.Show(this, "请输入时范围：0-23！");
             }
 
         }
@@ -1210,11 +1212,11 @@ namespace MILELOR.Food.POS
             try
             {
                 int minValue = int.Parse(min);
-                // Minutes from 0 to 60 inclusive pass this check. Text that cannot be parsed is
+                // Minutes from 0 to 59 inclusive pass this check. Text that cannot be parsed is
                 // cleared the same way as an out-of-range value.
-                if (minValue > 60 || minValue < 0)
+                if (minValue > 59 || minValue < 0)
                 {
-                    MILELOR.Food.ControlEx.MessageBoxEx.Show(this, "请输入分范围：0-60！");
+                    MILELOR.Food.ControlEx.MessageBoxEx.Show(this, "请输入分范围：0-59！");
                     this.txtMin.Text = string.Empty;
                     this.txtMin.Focus();
                     return;
@@ -1224,7 +1226,7 @@ namespace MILELOR.Food.POS
             {
                 this.txtMin.Text = string.Empty;
                 this.txtMin.Focus();
-                MILELOR.Food.ControlEx.MessageBoxEx.Show(this, "请输入分范围：0-60！");
+                MILELOR.Food.ControlEx.MessageBoxEx.Show(this, "请输入分范围：0-59！");
             }
         }
 
@@ -1535,9 +1537,9 @@ namespace MILELOR.Food.POS
                 }
                 MILELOR.Food.ControlEx.MessageBoxEx.Show(Utils.ToStringEx(sb));
             }
-            // The method returns true whatever the individual outcomes. Desks that failed are only
+            // The method returns true when at least one desk opened. Desks that failed are only
             // reported in the message above.
-            return true;
+            return lstDesk.Count > 0;
         }
         /// <summary>
         /// 设置默认押金信息
@@ -1806,6 +1808,18 @@ namespace MILELOR.Food.POS
 
         #region 定金付款
         /// <summary>
+        /// 验证当前录入的桌台时间是否冲突
+        /// </summary>
+        private bool CheckInputDeskConflict()
+        {
+            bi_bookingdesk_masterParam checkParam = new bi_bookingdesk_masterParam();
+            checkParam.arrive_date = Convert.ToDateTime(DateTimeArrive.Value.ToString("yyyy-MM-dd") + " " + this.txtHour.Text + ":" + this.txtMin.Text);
+            checkParam.Lstbookdetail = m_lstDeskDetail;
+            if (m_Desk_Master == null) checkParam.sheet_no = "99999999"; else checkParam.sheet_no = m_Desk_Master.sheet_no;
+            return CheckDeskTimeConflict(checkParam);
+        }
+
+        /// <summary>
         /// 威支付收取定金
         /// </summary>
         /// <param name="sender"></param>
@@ -1819,6 +1833,8 @@ namespace MILELOR.Food.POS
                 if (!authorized)
                     return;
                 if (!VerifyInput())
+                    return;
+                if (CheckInputDeskConflict())
                     return;
                 // Card and mobile payment need a deposit above zero. A zero deposit can still be
                 // saved through the plain Save button.
@@ -1875,6 +1891,8 @@ namespace MILELOR.Food.POS
                 if (!authorized)
                     return;
                 if (!VerifyInput())
+                    return;
+                if (CheckInputDeskConflict())
                     return;
                 decimal earnestAmt = Utils.ToDecimal(this.txtEarnest_amt.Text);
                 if (earnestAmt <= 0)
@@ -1934,6 +1952,11 @@ namespace MILELOR.Food.POS
             if (statusName != "正常")
             {
                 MessageBoxEx.Show("当前预订桌台为" + statusName + "状态，无法预订菜品！");
+                return;
+            }
+            if (m_LstQueryDetail == null || m_LstQueryDetail.Count == 0)
+            {
+                MessageBoxEx.Show("当前预订没有桌台记录，无法预订菜品！");
                 return;
             }
             string SheetNo = Convert.ToString(dgvBookDesk.SelectedRows[0].Cells["sheet_no"].Value);
