@@ -65,6 +65,11 @@ namespace MILELOR.Food.POS
                         MessageBoxEx.Show("人数不能小于或等于0");
                         return;
                     }
+                    else if (Utils.ToIntEx(this.txtNumber.Text.Trim()) != txtNumber.Text.ToDecimal())
+                    {
+                        MessageBoxEx.Show("人数必须为整数");
+                        return;
+                    }
                     else if (string.IsNullOrWhiteSpace(txtNumber.Text))
                     {
                         MessageBoxEx.Show("请输入人数");
