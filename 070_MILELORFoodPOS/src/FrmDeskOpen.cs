@@ -167,6 +167,11 @@ namespace MILELOR.Food.POS
                     MessageBoxEx.Show("人数输入有误，请重新输入！");
                     return;
                 }
+                if (Utils.ToIntEx(this.txtMan.Text) != Utils.ToDecimal(this.txtMan.Text))
+                {
+                    MessageBoxEx.Show("人数必须为整数");
+                    return;
+                }
                 if (deskType != null)
                 {
                     // A configured minimum is enforced only when at least one limit is set. maxNum
@@ -292,25 +297,28 @@ namespace MILELOR.Food.POS
                         oper_txt = logText
                     });
                     resultDesk = bizDesk.GetDeskInfo(this.deskInfo.dr_no);
-                    // desk_qty counts the main table plus every entry of dr_nos. For example,
+                    // desk_qty counts the main table plus every other entry of dr_nos. For example,
                     // three banquet tables give 4.
                     int count = 1;
                     if (dr_nos != null && dr_nos.Count > 0)
                     {
-                        count = count + dr_nos.Count;
+                        count = count + dr_nos.FindAll(d => d != dr_no).Count;
                     }
                     this.deskInfo.desk_qty = count;
                     this.deskInfo.sheet_no = this.sheetNo;
                     this.deskInfo.dr_no = dr_no;
+                    // The caller reads the opened table from this callback, so a failed lookup
+                    // hands back the table as opened here.
+                    if (resultDesk == null)
+                        resultDesk = this.deskInfo;
                     resultDesk.desk_qty = count;
-                    if (resultDesk != null)
-                        EventResultDeskRoom(resultDesk);
+                    EventResultDeskRoom(resultDesk);
                     this.DialogResult = System.Windows.Forms.DialogResult.OK;
                     this.Close();
                 }
                 else
                 {
-                    MessageBoxEx.Show("开台失败:" + r.errMsg);
+                    MessageBoxEx.Show("开台失败:" + (r != null ? r.errMsg : string.Empty));
                     this.Close();
                     return;
                 }
@@ -346,7 +354,7 @@ namespace MILELOR.Food.POS
                     }
                     else
                     {
-                        MessageBoxEx.Show("取消就餐，失败原因：" + r.errMsg);
+                        MessageBoxEx.Show("取消就餐，失败原因：" + (r != null ? r.errMsg : string.Empty));
                     }
                 }
             }
