@@ -82,8 +82,9 @@ namespace MILELOR.Food.POS
         /// </summary>
         private void BindDisRate()
         {
-            // A handler is added on every call, and this method runs on Load and on every press of
-            // btnProportion.
+            // The handler is removed before it is added, because this method runs on Load and on
+            // every press of btnProportion.
+            bizDis.MenuMouseDownClick -= new Action<object, MouseEventArgs>(bizMenu_MouseDownClick);
             bizDis.MenuMouseDownClick += new Action<object, MouseEventArgs>(bizMenu_MouseDownClick);
             bizDis.InitDiscount(pnlDisRate);  //初始化菜单面板
             bizDis.BindDisRate(pnlDisRate);   //填充菜单到菜单树面板
@@ -115,6 +116,7 @@ namespace MILELOR.Food.POS
                 // The presets are rebound only when the settings dialog returns OK.
                 if (f.DialogResult == DialogResult.OK)
                     RefreshDiscount();
+                f.Dispose();
             }
             catch (Exception er)
             {
@@ -177,7 +179,7 @@ namespace MILELOR.Food.POS
         private void trmNum_Tick(object sender, EventArgs e)
         {
             // Runs every 500 ms so that typing on the keypad always reaches txtDisMoney.
-            if (!txtDisMoney.Focus())
+            if (!txtDisMoney.Focused)
             {
                 txtDisMoney.Focus();
                 txtDisMoney.SelectAll();
