@@ -48,8 +48,11 @@ namespace MILELOR.Food.POS
                       SendPro(40);
                       DownPosData();
                       SendPro(100);
-                      this.DialogResult = DialogResult.Yes;
-                      this.Close();
+                      this.Invoke(new ThreadStart(delegate
+                      {
+                          this.DialogResult = DialogResult.Yes;
+                          this.Close();
+                      }));
                   });
                 TA.Start();
             }
