@@ -107,7 +107,7 @@ namespace MILELOR.Food.POS
                             // Tastes add nothing when the line quantity is 0.
                             if (tmp.item_qty > 0)
                             {
-                                var org_add = Utils.ToDecimal(tasteDetail.FirstOrDefault(p => p.taste_no == taste.taste_no).add_range);
+                                var org_add = tasteModel != null ? Utils.ToDecimal(tasteModel.add_range) : Utils.ToDecimal(taste.org_range);
                                 // A per-portion taste on a child is multiplied by head quantity
                                 // times the child's item_qty. On its own line it is multiplied by
                                 // the line quantity. A one-off taste is added once.
@@ -1128,8 +1128,11 @@ namespace MILELOR.Food.POS
                 // exactly to the entered price. Example: lines totalling 80.03 against an entered
                 // 80.00 give jian = 0.03, and the first line's real_amt and org_amt each drop by
                 // 0.03.
-                details[0].real_amt = (details[0].real_amt - jian);
-                details[0].org_amt = (details[0].org_amt - jian);
+                if (details.Count > 0)
+                {
+                    details[0].real_amt = (details[0].real_amt - jian);
+                    details[0].org_amt = (details[0].org_amt - jian);
+                }
 
                 master.softid = SysParam.softId;
                 master.sheet_no = deskInfo.sheet_no;
