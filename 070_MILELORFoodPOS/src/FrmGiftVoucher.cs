@@ -390,6 +390,9 @@ namespace MILELOR.Food.POS
                     // issues nothing.
                     if (lstdata.Count > 1)
                     {
+                        startTime = DateTime.MaxValue;
+                        this.Invoke(new ThreadStart(() =>
+                        {
                         FrmVipSelect vipselect = new FrmVipSelect(lstdata);
                         Point p = this.Location;//先取得父窗口的位置
                         p.X += this.Width / 2 - vipselect.Width / 2;//取得父窗口的宽度 - 这个以打开的子窗体的宽度再除以2就等于了子窗体按比例剧中
@@ -406,6 +409,12 @@ namespace MILELOR.Food.POS
                             MessageBoxEx.Show(this, "没有选择会员");
                             return;
                         }
+                        }));
+                        startTime = DateTime.Now;
+                        if (vip_info == null)
+                        {
+                            return;
+                        }
                     }
                     else
                     {
@@ -413,6 +422,8 @@ namespace MILELOR.Food.POS
                     }
                     vip_trading_stamp = new vip_trading_stampParam();
                     vip_trading_stamp.vip_no = vip_info.vip_no;//会员卡号
+                    this.Invoke(new ThreadStart(() =>
+                    {
                     for (int i = 0; i < dataGridViewEx.Rows.Count; i++)
                     {
                         if (Convert.ToBoolean(dataGridViewEx.Rows[i].Cells[0].Value))
@@ -423,6 +434,7 @@ namespace MILELOR.Food.POS
                             vip_trading_stamp.card_id += "'" + (dataGridViewEx.Rows[i].Cells["card_id"].Value == null ? "" : dataGridViewEx.Rows[i].Cells["card_id"].Value.ToString()) + "',";
                         }
                     }
+                    }));
                     // Drops the trailing comma. card_id is only non-null here if at least one row
                     // is ticked, which butIssue_Click checks before the lookup starts.
                     vip_trading_stamp.card_id = vip_trading_stamp.card_id.Substring(0, vip_trading_stamp.card_id.Length - 1);
@@ -439,7 +451,7 @@ namespace MILELOR.Food.POS
                     // leave the list.
                     btnRefresh_Click(null, null);
                 }
-                else if (lstdata == null || lstdata.Count == 0)
+                else if (lstdata != null && lstdata.Count == 0)
                 {
                     MessageBoxEx.Show(this, "没有此会员信息");
 
@@ -452,6 +464,10 @@ namespace MILELOR.Food.POS
             catch (Exception ex)
             {
                 Log.WriteLog(GetType(), ex);
+                if (!(ex is ThreadAbortException))
+                {
+                    MessageBoxEx.Show(this, "会员礼券发行失败，失败原因：" + ex.Message);
+                }
             }
             finally
             {
