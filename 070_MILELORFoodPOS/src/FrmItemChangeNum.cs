@@ -24,9 +24,11 @@ namespace MILELOR.Food.POS
         private void panelEx1_Paint(object sender, PaintEventArgs e)
         {
             Graphics g = e.Graphics;
-            Pen arcPen = new Pen(Color.FromArgb(234, 234, 234));
-            // Draws the header's bottom divider, one pixel above the edge of the 45-high panel.
-            g.DrawLine(arcPen, new Point(0, 44), new Point(300, 44));
+            using (Pen arcPen = new Pen(Color.FromArgb(234, 234, 234)))
+            {
+                // Draws the header's bottom divider, one pixel above the edge of the 45-high panel.
+                g.DrawLine(arcPen, new Point(0, 44), new Point(300, 44));
+            }
         }
         private void panelEx1_MouseDown(object sender, MouseEventArgs e)
         {
@@ -52,7 +54,7 @@ namespace MILELOR.Food.POS
             }
             else
             {
-                this.txtnum.Text = (Convert.ToInt32(this.txtnum.Text) + 1).ToString();
+                this.txtnum.Text = (Utility.Utils.TryDecimal(this.txtnum.Text) + 1).ToString();
             }
         }
 
@@ -70,9 +72,9 @@ namespace MILELOR.Food.POS
             else
             {
                 // Stops at 0 rather than 1, and the OK button refuses 0.
-                if (Convert.ToInt32(this.txtnum.Text) - 1 < 0)
+                if (Utility.Utils.TryDecimal(this.txtnum.Text) - 1 < 0)
                     return;
-                this.txtnum.Text = (Convert.ToInt32(this.txtnum.Text) - 1).ToString();
+                this.txtnum.Text = (Utility.Utils.TryDecimal(this.txtnum.Text) - 1).ToString();
             }
         }
 
