@@ -2,7 +2,6 @@ namespace MILELOR.Food.POS
 {
     partial class FrmItemEdit
     {
-        private System.Windows.Forms.Label lblTitle;
         private MILELOR.Food.ControlEx.TextBoxEx txtPirce;
         private System.Windows.Forms.Panel panel1;
         private MILELOR.Food.ControlEx.PanelEx pnlNumKey;
