@@ -16,6 +16,7 @@ namespace MILELOR.Food.POS
         private Form keyFrom;
         int pageIndex = 1;
         string clsNo = string.Empty;
+        string sechKey = string.Empty;
         Thread thread = null;
         FrmWait frmWait = null;
 
@@ -144,6 +145,7 @@ namespace MILELOR.Food.POS
                 // The node's Name holds the class number. It is kept in clsNo so the paging
                 // buttons repeat the same category filter.
                 clsNo = treeView.SelectedNode.Name;
+                sechKey = string.Empty;
                 bi_itemParam param = new bi_itemParam();
                 param.cls_no = clsNo;
                 param.softid = SysParam.softId;
@@ -156,11 +158,12 @@ namespace MILELOR.Food.POS
                     this.ShowItemInfo(param);
                 });
                 thread.IsBackground = true;
-                thread.Start();
                 // The wait dialog is modal, so it blocks here until the worker calls CloseWait.
-                // The worker is started first so its result can arrive while the dialog is up.
+                // The worker starts once the dialog is shown, so CloseWait finds this dialog.
                 frmWait = new FrmWait("");
+                frmWait.Shown += (s, ev) => thread.Start();
                 frmWait.ShowDialog();
+                frmWait.Dispose();
             }
             catch (Exception ex)
             {
@@ -245,7 +248,7 @@ namespace MILELOR.Food.POS
                         }
                     }
                 }));
-                bntNextPage.Enabled = true;
+                bntNextPage.Invoke(new ThreadStart(() => { bntNextPage.Enabled = true; }));
                 // A short page (fewer rows than the requested page size) is taken to be the last
                 // page, so "next" is switched off. An exact multiple still leaves "next" on, and
                 // one more click shows an empty grid.
@@ -334,9 +337,10 @@ namespace MILELOR.Food.POS
                 {
                     pageIndex = 1;
                     bi_itemParam param = new bi_itemParam();
-                    // The search key is sent as item_name only. It is not copied into clsNo, so
-                    // the paging buttons afterwards query by the last selected category, not by
-                    // this keyword.
+                    // The search key is sent as item_name only. It is kept in sechKey and clsNo is
+                    // cleared, so the paging buttons afterwards repeat this keyword search.
+                    clsNo = string.Empty;
+                    sechKey = txtSechKey.Text;
                     if (txtSechKey.Text.Length > 0)
                     {
                         param.item_name = txtSechKey.Text;
@@ -350,9 +354,10 @@ namespace MILELOR.Food.POS
                         this.ShowItemInfo(param);
                     });
                     thread.IsBackground = true;
-                    thread.Start();
                     frmWait = new FrmWait("");
+                    frmWait.Shown += (s, ev) => thread.Start();
                     frmWait.ShowDialog();
+                    frmWait.Dispose();
                 }
                 else
                 {
@@ -381,6 +386,7 @@ namespace MILELOR.Food.POS
                 bntNextPage.Enabled = true;
                 bi_itemParam param = new bi_itemParam();
                 param.cls_no = clsNo;
+                if (sechKey.Length > 0) param.item_name = sechKey;
                 param.softid = SysParam.softId;
                 param.iPageIndex = pageIndex;
                 param.iPageSize = pageSize;
@@ -392,9 +398,10 @@ namespace MILELOR.Food.POS
                     this.ShowItemInfo(param);
                 });
                 thread.IsBackground = true;
-                thread.Start();
                 frmWait = new FrmWait("");
+                frmWait.Shown += (s, ev) => thread.Start();
                 frmWait.ShowDialog();
+                frmWait.Dispose();
             }
             catch (Exception ex)
             {
@@ -415,6 +422,7 @@ namespace MILELOR.Food.POS
                 }
                 bi_itemParam param = new bi_itemParam();
                 param.cls_no = clsNo;
+                if (sechKey.Length > 0) param.item_name = sechKey;
                 param.softid = SysParam.softId;
                 param.iPageIndex = pageIndex;
                 param.iPageSize = pageSize;
@@ -425,9 +433,10 @@ namespace MILELOR.Food.POS
                     this.ShowItemInfo(param);
                 });
                 thread.IsBackground = true;
-                thread.Start();
                 frmWait = new FrmWait("");
+                frmWait.Shown += (s, ev) => thread.Start();
                 frmWait.ShowDialog();
+                frmWait.Dispose();
             }
             catch (Exception ex)
             {
