@@ -258,7 +258,7 @@ namespace MILELOR.Food.POS
                             // A cashier may only sell at the branch this till last logged into. A
                             // mismatch stops the login before any data download or database
                             // change.
-                            if (loginresult.sBranch_no != branchno1)
+                            if (SysParam.BranchNo != branchno1)
                             {
                                 Log.WriteDebug("收银员属于" + loginresult.sBranch_no + "机构操作员，不允许登录到[" + branchno1 + "]机构销售!");
                                 MessageBoxEx.Show(this, string.Format("收银员属于{0}机构操作员，不允许登录到[{1}]机构销售!", loginresult.sBranch_no, branchno1));
@@ -370,7 +370,7 @@ namespace MILELOR.Food.POS
                         //云端，从缓存获取机号为空，则当作机号未分配
                         if (!GetAliLocalJh())
                         {
-                            picWait.Visible = false;
+                            this.Invoke(new MethodInvoker(() => picWait.Visible = false));
                             MessageBoxEx.Show(this, "未设置机号，请设置好机号再试！");
                             ShowMsg("登录失败！未设置机号", false);
                             return;
@@ -380,7 +380,7 @@ namespace MILELOR.Food.POS
                     {
                         if (!GetLocalJh())
                         {
-                            picWait.Visible = false;
+                            this.Invoke(new MethodInvoker(() => picWait.Visible = false));
                             MessageBoxEx.Show(this, "未设置机号，请设置好机号再试！如果是刚绑定机号，请下载数据后重试！");
                             ShowMsg("登录失败！未设置机号", false);
                             return;
@@ -404,7 +404,7 @@ namespace MILELOR.Food.POS
                         FrmSelJH fjh = new FrmSelJH();
                         if (fjh.ShowDialog() != DialogResult.OK)
                         {
-                            picWait.Visible = false;
+                            this.Invoke(new MethodInvoker(() => picWait.Visible = false));
                             MessageBoxEx.Show(this, "请重新分配机号！");
                             ShowMsg("登录失败！机号未解除绑定或被占用", false);
                             return;
@@ -1091,7 +1091,7 @@ namespace MILELOR.Food.POS
                 // An empty host or a softid of zero or less comes from unset branch values.
                 if (BWCloudUnitiy.Host == "" || BWCloudUnitiy.Softid <= 0)
                 {
-                    StaticModel.IsBWCloudVIPVisible = true;
+                    StaticModel.IsBWCloudVIPVisible = false;
                 }
                 else
                 {
