@@ -463,7 +463,7 @@ namespace MILELOR.Food.POS
                                         nowTime = Convert.ToDateTime(bizSale.GetDate());
                                         // Overtime is measured from the desk open time to the
                                         // server time from bizSale.GetDate(), not the local clock.
-                                        // A parse failure in either lands in the empty catch below
+                                        // A parse failure in either is logged by the catch below
                                         // and leaves overmoney_amt as it was.
                                         TimeSpan interval = nowTime - Convert.ToDateTime(this.posSale.deskStatus.open_time);
                                         double minutes = interval.TotalMinutes;
@@ -487,7 +487,7 @@ namespace MILELOR.Food.POS
                                         }
                                         // This reads overmoney_amt.Value even when the branch
                                         // above did not run. A null overmoney_amt or cover_amt
-                                        // throws here and is swallowed by the empty catch, so the
+                                        // throws here and is logged by the catch below, so the
                                         // fee stays unchanged.
                                         decimal overAmt = this.posSale.saleDesk.overmoney_amt.Value + result.Result.cover_amt.Value;
                                         if (result.Result.use_setMeal_flag == "1")
@@ -512,8 +512,9 @@ namespace MILELOR.Food.POS
 
 
                                     }
-                                    catch (Exception)
+                                    catch (Exception ex)
                                     {
+                                        Log.WriteLog(this.GetType(), ex);
 
                                     }
 
@@ -653,8 +654,9 @@ namespace MILELOR.Food.POS
                                             ovrPay = 0;
                                         this.posSale.saleDesk.overmoney_amt = ovrPay;
                                     }
-                                    catch (Exception)
+                                    catch (Exception ex)
                                     {
+                                        Log.WriteLog(this.GetType(), ex);
 
                                     }
 
