@@ -492,10 +492,12 @@ namespace MILELOR.Food.POS
                         List<MILELOR.Food.Model.bi_itemParam> lstitem = new List<bi_itemParam>();
                         foreach (UserItemFood uif in itemInfos)
                         {
-                            // Each child's cart quantity is scaled by the desk count. The sold-out
-                            // check uses each child's item_qty.
+                            // Each child's cart quantity is scaled by the desk count, and the
+                            // sold-out check uses that scaled quantity.
                             uif.item_qty = uif.itemInfo.item_qty * deskCount;
-                            lstitem.Add(uif.itemInfo);
+                            bi_itemParam chkInfo = Utils.CopyValue(uif.itemInfo);
+                            chkInfo.item_qty = uif.item_qty;
+                            lstitem.Add(chkInfo);
                         }
                         if (!CheckItemNothing(lstitem))
                         {
@@ -537,7 +539,7 @@ namespace MILELOR.Food.POS
                             sale_sub.post_flag = "0";
                             sale_sub.item_size = uif.itemInfo.item_size;
 
-                            saleItem.tmpItemName = "";
+                            sale_sub.tmpItemName = "";
                             // Children with an extra charge get add_pri "1".
                             if (uif.sale_prc > 0)
                             {
@@ -562,7 +564,9 @@ namespace MILELOR.Food.POS
                         List<MILELOR.Food.Model.bi_itemParam> lstitem = new List<bi_itemParam>();
                         foreach (UserItemFood uif in itemInfos)
                         {
-                            lstitem.Add(uif.itemInfo);
+                            bi_itemParam chkInfo = Utils.CopyValue(uif.itemInfo);
+                            chkInfo.item_qty = uif.itemInfo.item_qty * deskCount;
+                            lstitem.Add(chkInfo);
                         }
                         if (!CheckItemNothing(lstitem))
                         {
@@ -602,7 +606,7 @@ namespace MILELOR.Food.POS
                             sale_sub.saleMemo = "";
                             sale_sub.tmpItemFlag = "";
 
-                            saleItem.tmpItemName = "";
+                            sale_sub.tmpItemName = "";
                             if (uif.sale_prc > 0)
                             {
                                 uif.itemInfo.add_pri = "1";
@@ -630,7 +634,7 @@ namespace MILELOR.Food.POS
                     BizLog.AddOperDetailLog(new MILELOR.Food.Model.pos_log()
                     {
                         oper_type = Utils.ToStringEx(52),
-                        sheet_no = deskInfo.sheet_no,
+                        sheet_no = deskInfo != null ? deskInfo.sheet_no : sheetNo,
                         item_id = saleItem.item.item_id,
                         oper_txt = "点菜：" + saleItem.item.item_name
                     });
