@@ -202,7 +202,7 @@ namespace MILELOR.Food.POS
 
 
                     //本次新增的账单明细
-                    List<pos_detail> addDetail = posSale.details.FindAll(x => x.isNew == true);
+                    List<pos_detail> addDetail = posSale.details?.FindAll(x => x.isNew == true);
                     // This counts only lines flagged isNew. If a save adds no new lines, no
                     // operation log is written.
                     if (addDetail != null && addDetail.Count() > 0)
@@ -298,18 +298,29 @@ namespace MILELOR.Food.POS
 
                                         Thread.Sleep(2000);
 
-                                        string msg = string.Format("落单并厨打完成，是否返回登录界面？");
-                                        DialogResult dia = MessageBoxEx.ShowQuestion(msg);
-                                        if (dia == DialogResult.OK)
+                                        try
                                         {
-                                            // The message loop is ended, the application exits and
-                                            // a new instance starts. The current process is then
-                                            // killed so that nothing left running can keep it
-                                            // open.
-                                            Application.ExitThread();
-                                            Application.Exit();
-                                            Application.Restart();
-                                            Process.GetCurrentProcess().Kill();
+                                            this.Invoke((MethodInvoker)(() =>
+                                            {
+                                                string msg = string.Format("落单并厨打完成，是否返回登录界面？");
+                                                DialogResult dia = MessageBoxEx.ShowQuestion(msg);
+                                                if (dia == DialogResult.OK)
+                                                {
+                                                    // The message loop is ended, the application exits and
+                                                    // a new instance starts. The current process is then
+                                                    // killed so that nothing left running can keep it
+                                                    // open.
+                                                    Application.ExitThread();
+                                                    Application.Exit();
+                                                    Application.Restart();
+                                                    Process.GetCurrentProcess().Kill();
+                                                }
+                                            }));
+                                        }
+                                        catch (Exception ex)
+                                        {
+                                            // The main form may have closed while the slips printed.
+                                            Log.WriteLog(typeof(FrmMain), ex);
                                         }
 
                                         return;
@@ -588,6 +599,7 @@ namespace MILELOR.Food.POS
             FrmSalesBusiness frmSalesBusiness = new FrmSalesBusiness();
 
             frmSalesBusiness.ShowDialog();
+            frmSalesBusiness.Dispose();
 
 
         }
@@ -656,6 +668,8 @@ namespace MILELOR.Food.POS
 
 
             }
+
+            frm.Dispose();
 
             // Local settings are reloaded whatever the dialog returned, because the manager menu
             // may have changed them.
