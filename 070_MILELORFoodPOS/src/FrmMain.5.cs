@@ -411,7 +411,7 @@ namespace MILELOR.Food.POS
                                         // The memo holds entries like "key,value;" split at the
                                         // last comma. An entry without a comma, or a repeated key,
                                         // throws and ends the recall with the error message.
-                                        string[] arrMemo = memo.Split(new char[] { ';' });
+                                        string[] arrMemo = memo.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                                         remarks = new Dictionary<string, string>();
                                         strReMark = string.Empty;
                                         foreach (string str in arrMemo)
@@ -428,10 +428,12 @@ namespace MILELOR.Food.POS
 
                             }
                         }));
-                        // This runs once for each item added, inside the loop.
-                        bizSale.DelFetch(FetchSaleno);
                     }
                 }
+                // This runs once, after every item has been handled, and keeps the hold when every
+                // item was set aside for the stock check.
+                if (lstCheckStock.Count < listItem.Count)
+                    bizSale.DelFetch(FetchSaleno);
 
                 BizLog.AddOperLog(new pos_log
                 {
@@ -573,9 +575,9 @@ namespace MILELOR.Food.POS
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(FrmMain), ex);
+                return false;
             }
-            // This returns true even when an exception was logged, so callers cannot tell that an
-            // item failed.
+            // The catch above returns false, so callers can tell that an item failed.
             return true;
         }
 
