@@ -54,9 +54,8 @@ namespace MILELOR.Food.POS
             try
             {
                 // isDeskfinish works as a re-entry guard: a tick that arrives while an earlier
-                // desk print is still running returns at once. The flag is reset only on the
-                // normal path, so an exception after it is cleared leaves it false and later ticks
-                // skip desk printing.
+                // desk print is still running returns at once. The flag is reset on the normal
+                // path and in the catch block, so an exception does not stop later desk printing.
                 if (!isDeskfinish) return;
                 isDeskfinish = false;
 
@@ -84,6 +83,7 @@ namespace MILELOR.Food.POS
             }
             catch (Exception ex)
             {
+                isDeskfinish = true;
                 Log.WriteLog(this.GetType(), ex);
             }
         }
@@ -92,9 +92,8 @@ namespace MILELOR.Food.POS
         {
             try
             {
-                // isfinish guards the KC poll the same way isDeskfinish guards the desk poll. An
-                // exception leaves it false, which stops later KC printing until the flag is
-                // reset.
+                // isfinish guards the KC poll the same way isDeskfinish guards the desk poll. The
+                // catch block resets it, so an exception does not stop later KC printing.
                 if (!isfinish) return;
                 isfinish = false;
 
@@ -128,6 +127,7 @@ namespace MILELOR.Food.POS
             }
             catch (Exception ex)
             {
+                isfinish = true;
                 Log.WriteLog(this.GetType(), ex);
             }
 
@@ -327,8 +327,8 @@ namespace MILELOR.Food.POS
                 {
                     ReaderEditorResult disResult = new ReaderEditorResult();
                     disResult = BWReaderEditor.BWDis_pose();
-                    // When disposal or the second tag config fails, no message is shown and the
-                    // reader stays uninitialised.
+                    // When disposal or the second tag config fails, an error message is shown and
+                    // the reader stays uninitialised.
                     if (disResult.bResult)
                     {
                         resultV = BWReaderEditor.BWInitRFIDTagConfig();
@@ -343,7 +343,11 @@ namespace MILELOR.Food.POS
                             else
                                 MessageBoxEx.Show("易盘初始化失败，请检测硬件连接情况\n\r 错误： " + resultV.msg);
                         }
+                        else
+                            MessageBoxEx.Show("易盘初始化失败，请检测硬件连接情况\n\r 错误： " + resultV.msg);
                     }
+                    else
+                        MessageBoxEx.Show("易盘初始化失败，请检测硬件连接情况\n\r 错误： " + disResult.msg);
                 }
 
 
