@@ -83,6 +83,7 @@ namespace MILELOR.Food.POS
             frmset.SetDownMenu += new Action<sys_menuCodeParam>(frm_SetDownMenu);
             frmset.UpdateMenu += new Action<sys_menuCodeParam>(frmset_UpdateMenu);
             frmset.ShowDialog();
+            frmset.Dispose();
         }
 
         /// <summary>
@@ -220,7 +221,9 @@ namespace MILELOR.Food.POS
                         // After OK, the fields below are read from this.deskInfo, not the deskInfo
                         // parameter. They rely on frm_EventResultDeskRoom having replaced
                         // this.deskInfo with the newly opened desk while the dialog was up.
-                        if (frmDeskOpen.ShowDialog() == DialogResult.OK) {
+                        DialogResult openResult = frmDeskOpen.ShowDialog();
+                        frmDeskOpen.Dispose();
+                        if (openResult == DialogResult.OK) {
                             string GetPosMenuType = BizSystem.GetValue("GetPosMenuType", false);
                             string salearea_no = deskInfo.salearea_no;
                             if (string.IsNullOrEmpty(salearea_no)) {
