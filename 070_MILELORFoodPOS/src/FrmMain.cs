@@ -31,16 +31,15 @@ namespace MILELOR.Food.POS
             {
                 try
                 {
-                    if (IsOrderLock(true))
+                    if (!IsOrderLock(true))
                     {
-                        return;
+                        // Both save flags are set before SaveOrder, which reads them.
+                        this.IsUpdateSave = this.IsSave = true;
+
+                        if (CheckIsPay()) return;
+
+                        SaveOrder(true, false);
                     }
-                    // Both save flags are set before SaveOrder, which reads them.
-                    this.IsUpdateSave = this.IsSave = true;
-
-                    if (CheckIsPay()) return;
-
-                    SaveOrder(true, false);
                 }
                 catch (Exception ex)
                 {
@@ -626,6 +625,7 @@ namespace MILELOR.Food.POS
                             uCtrlDesk.BindDeskRoom(deskInfo.dr_no);
                             SetDeskInfo(deskInfo);
                             btnPay_Click_1(sender, e);
+                            return;
                         }
                         else
                         {
