@@ -165,11 +165,12 @@ namespace MILELOR.Food.POS
             {
                 MessageBoxEx.Show("请先选择主桌台搭台！"); return;
             }
-            // The test is on dr_name, but dr_no is also cut at its first underscore; if dr_no has
-            // none, IndexOf returns -1 and Substring throws. Example: "A1_2" becomes "A1".
+            // The test is on dr_name, but dr_no is also cut at its first underscore when it has
+            // one. Example: "A1_2" becomes "A1".
             if (deskInfo.dr_name.IndexOf('_') > -1)
             {
-                deskInfo.dr_no = deskInfo.dr_no.Substring(0, deskInfo.dr_no.IndexOf('_'));
+                if (deskInfo.dr_no.IndexOf('_') > -1)
+                    deskInfo.dr_no = deskInfo.dr_no.Substring(0, deskInfo.dr_no.IndexOf('_'));
                 deskInfo.dr_name = deskInfo.dr_name.Substring(0, deskInfo.dr_name.IndexOf('_'));
             }
             using (FrmJoinDesk frm = new FrmJoinDesk(deskInfo))
