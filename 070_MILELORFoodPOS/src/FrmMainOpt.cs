@@ -62,7 +62,7 @@ namespace MILELOR.Food.POS
         public FrmMainOpt(string sheetNo, Panel pnlSaleDetail)
         {
             this.pnlSaleDetail = pnlSaleDetail;
-
+            this.sheetNo = sheetNo;
         }
 
         public FrmMainOpt(UCtrlShoppingCart uCtrlShoppingCart, Panel pnlSaleDetail)
@@ -135,10 +135,12 @@ namespace MILELOR.Food.POS
                         if (MessageBoxEx.ShowQuestion("是否取消赠送？") != DialogResult.OK)
                             continue;
 
-                        // When one unit was given, the sold quantity becomes 1 again, but give_qty
-                        // is left as it is.
+                        // When one unit was given, it moves back from given to sold.
                         if (food.give_qty == 1)
-                            food.item_qty = food.give_qty;
+                        {
+                            food.item_qty += food.give_qty;
+                            food.give_qty = 0;
+                        }
                         else
                         {
                             FrmNumKeys f = new FrmNumKeys(OperType.GiveQnty, null, "", food.give_qty);
@@ -262,8 +264,8 @@ namespace MILELOR.Food.POS
 
                     //删除商品
                     primaryId = item.PrimaryId;
-                    // Set lines are never deleted by this loop. A primary line is neither hidden
-                    // nor logged, and a detail line aborts the operation with a message.
+                    // A primary set line removes the whole set through DelItem(primaryId), and a
+                    // detail line aborts the operation with a message.
                     if (!string.IsNullOrWhiteSpace(primaryId))
                     {
                         if (!item.itemInfo.isPrimary)
@@ -271,6 +273,10 @@ namespace MILELOR.Food.POS
                             MessageBoxEx.Show("套菜明细不能单独删除！");
                             primaryId = string.Empty;
                             return false;
+                        }
+                        else
+                        {
+                            DelItem(primaryId);
                         }
                     }
                     else
@@ -493,8 +499,8 @@ namespace MILELOR.Food.POS
                 }
 
                 // For sets, the stock check covers every detail as one batch. Each entry carries
-                // the difference between the new parent quantity and the detail's current
-                // quantity.
+                // the difference between the detail's new quantity (parent quantity times its
+                // per-set quantity) and the detail's current quantity.
                 if (item.itemInfo.isPrimary && (item.itemInfo.itemcs_flag == "1" || item.itemInfo.many_flag == "1"))
                 {
                     List<bi_itemParam> STCItem = new List<bi_itemParam>();
@@ -511,7 +517,7 @@ namespace MILELOR.Food.POS
                                     {
                                         item_id = ((UserItemFood)cc).itemInfo.item_id,
                                         item_name = ((UserItemFood)cc).itemInfo.item_name,
-                                        item_qty = qnty - ((UserItemFood)cc).item_qty
+                                        item_qty = qnty * ((UserItemFood)cc).itemInfo.item_qty - ((UserItemFood)cc).item_qty
                                     });
                                 }
                             }
@@ -862,6 +868,7 @@ namespace MILELOR.Food.POS
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(FrmMainOpt), ex);
+                IsSuccess = false;
             }
             return IsSuccess;
         }
@@ -1463,17 +1470,18 @@ namespace MILELOR.Food.POS
                     }
                     
                     decimal qty = 0;
-                    // The quantities always come from the first selected line, whichever line the
-                    // loop is on. The gift dialog opens once for each selected line.
-                    int give_flag = uFoodLst[0].give_flag;   //状态
+                    // The quantities come from the line the loop is on, and the event handler acts
+                    // on that line. The gift dialog opens once for each selected line.
+                    this.uFoodLst = new List<UserItemFood> { item };
+                    int give_flag = item.give_flag;   //状态
                     if (give_flag == 0)
                     {
-                        qty = uFoodLst[0].item_qty - uFoodLst[0].ret_totalqty;
+                        qty = item.item_qty - item.ret_totalqty;
                     }
 
                     // This is the quantity still available, which is ordered minus returned. The
                     // first value is 0 unless the line is not yet a gift.
-                    decimal qty1 = Utils.ToDecimal(uFoodLst[0].item_qty) - uFoodLst[0].ret_totalqty;//已退单没有退上的数量
+                    decimal qty1 = Utils.ToDecimal(item.item_qty) - item.ret_totalqty;//已退单没有退上的数量
                     FrmReturnCause returnCause = new FrmReturnCause(qty, qty1, give_flag, "6");//已退除已赠送的数量
                     returnCause.AuthUserId = authUserId;
                     returnCause.saleGiveEvent += frm_saleGiveEvent;
@@ -1576,7 +1584,7 @@ namespace MILELOR.Food.POS
                     });
                 }
                 uFoodLst[0].GiveMemo = giveCause;
-                uFoodLst[0].sell_way = "C";
+                uFoodLst[0].sell_way = qnty > 0 ? "C" : "A";
 
 
                 
@@ -1695,12 +1703,12 @@ namespace MILELOR.Food.POS
         {
             try
             {
+                Find = false;
                 string authUserId = string.Empty;
                 bool isAuth = AuthOper.Authorized(roleTag, ref authUserId);
                 if (!isAuth)
                 {
-                    // Find stays false until a return event has run, and it is not reset between
-                    // calls on the same instance.
+                    // Find is reset on each call and stays false until a return event has run.
                     return Find;
                 }
                 this.sheetNo = sheetNo;
@@ -1720,21 +1728,23 @@ namespace MILELOR.Food.POS
 
                     // The quantity that can be returned leaves out both returned and given units.
                     // When everything was given, the user is told and no dialog opens.
-                    qnty = uFoodLst[0].item_qty - uFoodLst[0].ret_totalqty - uFoodLst[0].give_qty;
+                    qnty = item.item_qty - item.ret_totalqty - item.give_qty;
                     if (qnty > 0)
                     {
+                        this.uFoodLst = new List<UserItemFood> { item };
                         FrmReturnCause returnCause = new FrmReturnCause(qnty, "7");
                         returnCause.AuthUserId = authUserId;
                         returnCause.saleRetEvent += frm_saleRetEvent;
                         returnCause.ShowDialog();
                     }
-                    else if (uFoodLst[0].item_qty == uFoodLst[0].give_qty)
+                    else if (item.item_qty == item.give_qty)
                         MessageBoxEx.Show("已赠送的菜品不能退");
                 }
                 return Find;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.WriteLog(this.GetType(), ex);
                 return Find;
             }
         }
