@@ -114,8 +114,8 @@ namespace MILELOR.Food.POS
                 if (isClick && item.item_flag == "01" && scalgeName != "无电子秤_none")
                 {
                     // priceret.Price is only set for standalone or head lines; a weighed set-meal
-                    // child would reach here with no price.
-                    FrmScaleItem scaleItem = new FrmScaleItem(item, priceret.Price.Value);
+                    // child falls back to the passed price.
+                    FrmScaleItem scaleItem = new FrmScaleItem(item, priceret.Price ?? sale_prc);
                     DialogResult dRet = scaleItem.ShowDialog();
                     if (dRet == DialogResult.OK)
                     {
@@ -180,12 +180,11 @@ namespace MILELOR.Food.POS
                 // 判断是否在非界面线程里面调用
                 if (pnlSaleDetail.InvokeRequired)
                 {
-                    // Controls must be added on the UI thread. Only this path calls BringToFront;
-                    // the direct path relies on the later ordering and the Top dock.
+                    // Controls must be added on the UI thread. Neither path brings the new row to
+                    // the front, so both rely on the later ordering and the Top dock.
                     pnlSaleDetail.Invoke(new ThreadStart(delegate()
                     {
                         pnlSaleDetail.Controls.Add(paenEx);
-                        paenEx.BringToFront();
                     }));
                 }
                 else
@@ -202,9 +201,9 @@ namespace MILELOR.Food.POS
             }
             catch (Exception ex)
             {
-                // Exceptions are logged and swallowed, so the method still returns true even if
-                // the line was never added.
+                // Exceptions are logged and the method returns false.
                 Log.WriteLog(typeof(FrmSale), ex);
+                return false;
             }
             return true;
         }
@@ -230,9 +229,8 @@ namespace MILELOR.Food.POS
                         UserItemFood itemfood = (UserItemFood)ctrl;
                         if (itemfood.itemInfo.itemcs_flag == "0" || (itemfood.itemInfo.itemcs_flag == "1" && itemfood.itemInfo.isPrimary))
                         {
-                            // Math.Abs makes returned or negative lines add to the total rather
-                            // than subtract.
-                            totalAmt += Math.Abs(itemfood.item_qty * itemfood.sale_prc);
+                            // Returned or negative lines subtract from the total.
+                            totalAmt += itemfood.item_qty * itemfood.sale_prc;
                             totalQty += itemfood.item_qty;
                         }
                         // 套餐子项加价
@@ -261,8 +259,7 @@ namespace MILELOR.Food.POS
                 {
                     totalAmt = BizPrice.GetPosdecimal(totalAmt);
                 }
-                // The event gets the amount before the negative clamp; because of Math.Abs the sum
-                // is never below zero anyway.
+                // The event gets the amount before the negative clamp.
                 totalMdfAmt = totalAmt;
                 if (totalAmt < 0) totalAmt = 0;
 
@@ -426,10 +423,10 @@ namespace MILELOR.Food.POS
                     foreach (pos_detailcs cs in info.posDetails)
                     {
                         item = bizItem.GetItemInfo(cs.child_id.ToIntEx(), "");
-                        // Children take the parent line's price, size, unit and quantities, but
-                        // their tastes are looked up by child_id used as a sheet_sort.
+                        // Children take the parent line's price, size, unit and quantities; their
+                        // tastes are stored under the child's own item and child_sort.
                         AddSaleItem(pnlSaleDetail, item, info.real_prc.ToDecimal(), info.item_size, sheetNo, vipType, info.unit_type,
-                    SellWay.HandPos, info.ret_qty.ToString("0.00").ToDecimal(), info.give_qty.ToString("0.00").ToDecimal(), false, PrimaryId, false, info.sheet_sort, GetSaleTastes(posSale.posTastes, cs.child_id.ToIntEx()));
+                    SellWay.HandPos, info.ret_qty.ToString("0.00").ToDecimal(), info.give_qty.ToString("0.00").ToDecimal(), false, PrimaryId, false, info.sheet_sort, GetSaleTastes(posSale.posTastes?.Where(t => t.item_id == cs.child_id).ToList(), cs.child_sort));
                     }
                 }
                 PrimaryId = string.Empty;
