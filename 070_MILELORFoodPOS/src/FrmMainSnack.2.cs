@@ -784,9 +784,8 @@ namespace MILELOR.Food.POS
                             saleCsInfo.tmpItemFlag = "";
                             saleCsInfo.post_flag = "0";
                             saleCsInfo.item_size = userFood.itemInfo.item_size;
-                            // This clears the parent's temporary name, not the child's, on every
-                            // loop pass.
-                            saleInfo.tmpItemName = "";
+                            // This clears the child's temporary name on every loop pass.
+                            saleCsInfo.tmpItemName = "";
                             if (userFood.sale_prc > 0)
                             {
                                 userFood.itemInfo.add_pri = "1";
@@ -839,7 +838,7 @@ namespace MILELOR.Food.POS
                             saleCsInfo.disMemo = "";
                             saleCsInfo.giveMemo = "";
                             saleCsInfo.tmpItemFlag = "";
-                            saleInfo.tmpItemName = "";
+                            saleCsInfo.tmpItemName = "";
                             if (userFood.sale_prc > 0)
                             {
                                 userFood.itemInfo.add_pri = "1";
@@ -869,7 +868,7 @@ namespace MILELOR.Food.POS
                     BizLog.AddOperDetailLog(new pos_log()
                     {
                         oper_type = Utils.ToStringEx((int)OperDetail.PointItem),
-                        sheet_no = deskInfo.sheet_no,
+                        sheet_no = deskInfo != null ? deskInfo.sheet_no : sheetNo,
                         item_id = saleInfo.item.item_id,
                         oper_txt = "点菜：" + saleInfo.item.item_name
                     });
