@@ -173,6 +173,7 @@ namespace MILELOR.Food.POS
             }
             catch (Exception exp)
             {
+                MessageBoxEx.Show("券计算错误： " + exp.Message);
             }
         }
         /// <summary>
@@ -247,6 +248,7 @@ namespace MILELOR.Food.POS
             }
             catch (Exception exp)
             {
+                MessageBoxEx.Show("券计算错误： " + exp.Message);
             }
         }
         #endregion
