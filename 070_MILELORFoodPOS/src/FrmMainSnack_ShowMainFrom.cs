@@ -59,9 +59,8 @@ namespace MILELOR.Food.POS
                             MessageBoxEx.Show("已排除积分兑换的品项");
                         }
 
-                        // The delete runs before the stock checks below. If a stock check fails,
-                        // the method returns after the items are already deleted, and the cart
-                        // refresh and the log entry are skipped.
+                        // The delete runs before the stock checks below. A failed stock check
+                        // does not stop the cart refresh and the log entry.
                         frmItemOpt.DelAllItem(uFoodLst, roleTag);
                         List<bi_itemParam> lst = new List<bi_itemParam>();
                         foreach (UserItemFood saleitem in uFoodLst)
@@ -80,14 +79,14 @@ namespace MILELOR.Food.POS
                             }
                             else
                             {
-                                // This returns from the whole method, not just the case, so the
-                                // cart is not refreshed for this delete.
-                                if (!this.CheckItemNothing(saleitem.itemInfo, -saleitem.item_qty)) return;
+                                // A failed check here does not stop the cart refresh for this
+                                // delete.
+                                this.CheckItemNothing(saleitem.itemInfo, -saleitem.item_qty);
                             }
                         }
                         if (lst.Count > 0)
                         {
-                            if (!this.CheckItemNothing(lst)) return;
+                            this.CheckItemNothing(lst);
                         }
                         uCtrlShoppingCart.RefreshSaleLst(uFoodLst, saleIndexPage);
                         uCtrlShoppingCart.SelectItem();
@@ -659,7 +658,7 @@ namespace MILELOR.Food.POS
                     // When a shared network printer is set up and the drawer is wired to it, the
                     // drawer is opened by sending a print job. Otherwise the direct cashbox device
                     // is used.
-                    if (PosConfig.PosInstance.PrintSetup.PrintType == PrintMode.IP公共打印机)
+                    if (PosConfig.PosInstance.PrintSetup.PrintType == PrintMode.IP公共打印机 && PosConfig.PosInstance.MoneyBox.IsConPrinter)
                     {
                         if (PosConfig.PosInstance.MoneyBox.IsConPrinter)
                         {
