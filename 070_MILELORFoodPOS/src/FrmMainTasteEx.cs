@@ -56,6 +56,7 @@ namespace MILELOR.Food.POS
                     // raises the result while it is open.
                     frm.ResultTasteInfo += trlTaste_ResultTasteInfo;
                     frm.ShowDialog();
+                    frm.Dispose();
                 }
             }
             catch (System.Exception ex)
