@@ -1000,6 +1000,7 @@ namespace MILELOR.Food.POS
                     if (CheckIsPay()) return;
                     // The refresh steps below run whether the split succeeded or failed, so the
                     // screen always shows the stored state of the desk.
+                    frmItemDesk.sheet_no = string.Empty;
                     BizResult rr3 = bizDesk.SplitDesk(deskInfo);
                     if (rr3.bResult)
                     {
@@ -1007,15 +1008,14 @@ namespace MILELOR.Food.POS
                     }
                     else
                         MessageBoxEx.Show("拆桌台出错:" + rr3.errMsg);
-                    // Uses sheet_no and desk left on frmItemDesk by the last desk dialog.
-                    // Splitting does not set them here.
+                    // sheet_no on frmItemDesk is cleared before splitting, and the desk is
+                    // reloaded from storage.
                     if (!string.IsNullOrWhiteSpace(frmItemDesk.sheet_no))
                     {
                         sheetNo = frmItemDesk.sheet_no;
                         lblOpenTime.Text = Convert.ToDateTime(deskInfo.open_time).ToString("开台时间:MM月dd日HH:mm");
                     }
-                    if (frmItemDesk.desk != null)
-                        deskInfo = frmItemDesk.desk;
+                    deskInfo = bizDesk.GetDeskInfo(deskInfo.dr_no);
                     uCtrlDesk.BindDeskRoom(deskInfo.dr_no);
                     SetDeskInfo(deskInfo);
                     uCtrlShoppingCart.LoadingSaleDetail(sheetNo, deskInfo, vipInfo, zdvipInfo, false);
@@ -1523,6 +1523,7 @@ namespace MILELOR.Food.POS
                     catch (Exception ex)
                     {
                         Log.WriteLog(this.GetType(), ex);
+                        MessageBoxEx.Show("外送下单失败：" + ex.Message);
                     }
                     break;
                 #endregion
