@@ -548,7 +548,7 @@ namespace MILELOR.Food.POS
                         Log.WriteDebug(PosConfig.PosInstance.SelScaleShow.scalgeName + "接收数据：" + txt);
                         string[] arrtxt = txt.Trim().Replace(" ", ",").Replace("\n\r", ",").Split(',');
                         if (arrtxt == null) return;
-                        if (arrtxt.Length < 1 || (arrtxt[0].Length < 4 && arrtxt[0].Equals("000")) || arrtxt[0].Length < 1)
+                        if (arrtxt.Length < 1 || (arrtxt[0].Length < 4 || arrtxt[0].Equals("000")) || arrtxt[0].Length < 1)
                         {
                             System.Threading.Thread.Sleep(100);
                             return;
@@ -1060,6 +1060,7 @@ namespace MILELOR.Food.POS
         {
             try
             {
+                this.isContinue = false;
                 if (this.serialPort != null)
                 {
                     Log.WriteDebug("触发关闭窗口事件");
