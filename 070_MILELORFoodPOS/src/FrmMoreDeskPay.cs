@@ -1405,9 +1405,9 @@ namespace MILELOR.Food.POS
                     return;
                 }
 
-                // The cash amount comes from the typed value. If it is below the total, Pay fills
-                // the gap per table with cash rows.
-                thisPayAmt = Utils.TryDecimal(txtPay.Text);
+                // Cash pays nothing up front, so Pay records each table's unpaid balance as cash
+                // rows.
+                thisPayAmt = decimal.Zero;
                 Pay(checkedDesks);
             }
             catch (Exception ex)
@@ -1492,10 +1492,10 @@ namespace MILELOR.Food.POS
                             // with two pay rows present, the cash row gets sheet_sort 3.
                             int sheet_sort = desk.posSaleParam.posPays.Count + 1;
                             decimal hasPayAmt = desk.posSaleParam.posPays.Select(p => p.pay_amt.Value).Sum();
-                            // Cash covers only the part of the table amount not yet recorded.
-                            // Example: Amt 120 with 100 already paid adds a cash row of 20. A
+                            // Cash covers only the part of the sale amount not yet recorded.
+                            // Example: real_amt 120 with 100 already paid adds a cash row of 20. A
                             // table already fully covered gets no row.
-                            if (desk.Amt > hasPayAmt)
+                            if (desk.posSaleParam.master.real_amt.Value > hasPayAmt)
                             {
                                 desk.posSaleParam.posPays.Add(new pos_pay
                                 {
@@ -1505,7 +1505,7 @@ namespace MILELOR.Food.POS
                                     oper_date = DateTime.Now,
                                     pay_type = "01",
                                     pay_way = "100",
-                                    pay_amt = desk.Amt - hasPayAmt,
+                                    pay_amt = desk.posSaleParam.master.real_amt.Value - hasPayAmt,
                                     refund_flag = "0"
                                 });
                             }
@@ -1708,14 +1708,14 @@ namespace MILELOR.Food.POS
                             Log.WriteLog(this.GetType(), rt.errMsg);
                         }
                         #endregion
+                    }
 
-                        // In bar mode the method returns here, so there is no printing and the
-                        // cash drawer is not opened.
-                        if (PosConfig.PosInstance.itemSetup.isBar)
-                        {
-                            //吧台模式不打印、不开钱箱
-                            return result;
-                        }
+                    // In bar mode the method returns here, so there is no printing and the
+                    // cash drawer is not opened.
+                    if (PosConfig.PosInstance.itemSetup.isBar)
+                    {
+                        //吧台模式不打印、不开钱箱
+                        return result;
                     }
 
 
@@ -1878,7 +1878,7 @@ namespace MILELOR.Food.POS
             string errMsg = string.Empty;
             try
             {
-                if (PosConfig.PosInstance.PrintSetup.PrintType == PrintMode.IpPayPrint)
+                if (PosConfig.PosInstance.PrintSetup.PrintType == PrintMode.IpPayPrint && PosConfig.PosInstance.MoneyBox.IsConPrinter)
                 {
                     if (PosConfig.PosInstance.MoneyBox.IsConPrinter)
                     {
