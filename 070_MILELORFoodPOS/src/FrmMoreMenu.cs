@@ -167,6 +167,8 @@ namespace MILELOR.Food.POS
             {
                 //定时器停止
                 _doubleclicktimer.Stop();
+                try
+                {
                 if (_isdoubleclick)
                 {
                     // A double click runs nothing for any key. It only clears the pending state so
@@ -182,7 +184,7 @@ namespace MILELOR.Food.POS
                     if (ee.Button == MouseButtons.Right)
                     {
                         // Enum.Parse throws on a menuKey that is not a ShowWindow name. This
-                        // handler has no try/catch, so that would escape the timer tick.
+                        // handler logs that, and the click state is still reset.
                         if (((ShowWindow)Enum.Parse(typeof(ShowWindow), userMenu.menuKey)) == ShowWindow.MoreMenu)
                         {
                         }
@@ -209,6 +211,7 @@ namespace MILELOR.Food.POS
                             // run while the timer is stopped and the click state is still pending.
                             // That state is reset after ShowDialog returns.
                             frm.ShowDialog();
+                            frm.Dispose();
                         }
                     }
                     else
@@ -252,6 +255,11 @@ namespace MILELOR.Food.POS
                             }
                         }
                     }
+                }
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteLog(typeof(FrmMoreMenu), ex);
                 }
 
                 //双击和计数时间归零
