@@ -161,11 +161,11 @@ namespace MILELOR.Food.POS
                     break;
             }
 
-            // The first entry goes in without an operator; later ones append operator and value,
-            // e.g. "12", then "12+3.5", then "12+3.5-2".
+            // The first entry goes in without an operator, or with "-" when subtracted; later ones
+            // append operator and value, e.g. "12", then "12+3.5", then "12+3.5-2".
             if (string.IsNullOrEmpty(txtOperation.Text))
             {
-                txtOperation.Text = txtNumValue.Text.Trim();
+                txtOperation.Text = (Operation == "-" ? "-" : "") + txtNumValue.Text.Trim();
             }
             else
             {
