@@ -204,13 +204,13 @@ namespace MILELOR.Food.POS
                     {
                         int index = dgvPayInfos.Rows.Add();
                         dgvPayInfos.Rows[index].Cells["colFlow"].Value = GetFlowId();
-                        dgvPayInfos.Rows[index].Cells["colPayWay"].Value = payWay;
-                        dgvPayInfos.Rows[index].Cells["colPayWayName"].Value = BizCommon.GetPos_PayWayName(payWay); ;
+                        dgvPayInfos.Rows[index].Cells["colPayWay"].Value = pay.pay_way;
+                        dgvPayInfos.Rows[index].Cells["colPayWayName"].Value = BizCommon.GetPos_PayWayName(pay.pay_way); ;
                         dgvPayInfos.Rows[index].Cells["colPayAmt"].Value = Utils.ToDecimal(pay.pay_amt).ToString("0.00");
-                        dgvPayInfos.Rows[index].Cells["colCardNo"].Value = VipNo;
-                        dgvPayInfos.Rows[index].Cells["colTransNo"].Value = transNo;
+                        dgvPayInfos.Rows[index].Cells["colCardNo"].Value = pay.card_no;
+                        dgvPayInfos.Rows[index].Cells["colTransNo"].Value = pay.trade_no;
                         dgvPayInfos.Rows[index].Cells["colPayType"].Value = pay.pay_type;
-                        dgvPayInfos.Rows[index].Cells["colIsNew"].Value = "1";
+                        dgvPayInfos.Rows[index].Cells["colIsNew"].Value = "0";
 
                         dgvPayInfos.CurrentCell = dgvPayInfos.Rows[index].Cells["colPayAmt"];
                         //统计实付金额
@@ -362,7 +362,7 @@ namespace MILELOR.Food.POS
                 if (tmpPayable > 100000)
                 {
                     DialogResult result = MessageBoxEx.ShowQuestion("金额过大是否继续?");
-                    if (result == DialogResult.No)
+                    if (result != DialogResult.OK)
                     {
                         return;
                     }
@@ -404,7 +404,7 @@ namespace MILELOR.Food.POS
                     if (!string.IsNullOrEmpty(Utils.ToStringEx(r.oResult)))
                     {
                         DialogResult result = MessageBoxEx.ShowQuestion(Utils.ToStringEx(r.oResult));
-                        if (result == DialogResult.No)
+                        if (result != DialogResult.OK)
                         {
                             return;
                         }
@@ -477,7 +477,7 @@ namespace MILELOR.Food.POS
                 return r;
             }
             //找零不能大于等于100.单位收银需要提醒
-            else if (paid + tmpPayable - payable >= 100 && sellWay == SellWay.SigleBill
+            else if (tmpPayable - payable >= 100 && sellWay == SellWay.SigleBill
                 || tmpPayable - paid - payable <= -100 && sellWay == SellWay.pickUp)
             {
                 // refundMoeny "0" blocks, "1" allows silently, and "2" asks. Any other value keeps
@@ -549,6 +549,7 @@ namespace MILELOR.Food.POS
         /// <returns></returns>
         private BizResult SaveSale()
         {
+            string oldPayStatus = saleParam.master.pay_status;
             saleParam.master.org_amt = orgSaleAmt;
             saleParam.master.pay_amt = saleAmt;
             saleParam.master.real_amt = saleAmt;
@@ -580,7 +581,18 @@ namespace MILELOR.Food.POS
                 pays.trade_no = Utils.ToStringEx(dr.Cells["colTransNo"].Value);
                 saleParam.posPays.Add(pays);
             }
-            r = bizSale.SavePay(saleParam);
+            try
+            {
+                r = bizSale.SavePay(saleParam);
+            }
+            finally
+            {
+                if (r == null || !r.bResult)
+                {
+                    saleParam.master.pay_status = oldPayStatus;
+                    lblPayableAmt.Text = payable.ToString("0.00");
+                }
+            }
 
 
             return r;
