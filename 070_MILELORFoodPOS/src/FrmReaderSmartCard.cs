@@ -180,11 +180,11 @@ namespace MILELOR.Food.POS
 
                 });
                 thread.IsBackground = true;
-                thread.Start();
                 // ShowDialog blocks here until the worker thread's ShowItemInfo reaches its
                 // finally block and calls CloseWait. It does so even when the list is empty, so
                 // the wait form always closes.
                 frmWait = new FrmWait("");
+                frmWait.Shown += (s1, e1) => thread.Start();
                 frmWait.ShowDialog();
 
                 // The selected dish is cleared because the old selection may not be on the new
@@ -209,6 +209,9 @@ namespace MILELOR.Food.POS
             {
                 if (listBiitem == null || listBiitem.Count <= 0)
                 {
+                    PageCount = 0;
+                    PageNumberShow();
+                    dgvItemlist.Invoke(new ThreadStart(() => dgvItemlist.Rows.Clear()));
                     return;
                 }
                 // The page count rounds up. For example, 31 dishes at 15 per page give 3 pages.
@@ -291,8 +294,8 @@ namespace MILELOR.Food.POS
 
                 });
                 thread.IsBackground = true;
-                thread.Start();
                 frmWait = new FrmWait("");
+                frmWait.Shown += (s1, e1) => thread.Start();
                 frmWait.ShowDialog();
 
                 SetReaderItem(null);
@@ -585,7 +588,11 @@ namespace MILELOR.Food.POS
                         string sdataNumber = sdata.Substring(sdata.Length - 2, 2);//返回当前输出字符串中从 0 开始的指定位置开始、并具有指定长度的子字符串。
                         string item_id = sdata.Substring(0, 6);
 
-                        Itemid = Convert.ToInt32(item_id);
+                        int qty;
+                        if (!int.TryParse(item_id, out Itemid) || !int.TryParse(sdataNumber, out qty))
+                        {
+                            continue;
+                        }
                         if (m_listAllitem != null && m_listAllitem.Count > 0)
                         {
                             // Only the first catalogue entry with this id is used. Ids of zero or
@@ -604,7 +611,7 @@ namespace MILELOR.Food.POS
                                 {
                                     // The quantity from the card is stored on the shared catalogue
                                     // object, so it stays there until a later read overwrites it.
-                                    setparam.item_qty = Convert.ToInt32(sdataNumber);
+                                    setparam.item_qty = qty;
 
                                     Lssalel.Add(setparam);
                                 }
@@ -634,6 +641,9 @@ namespace MILELOR.Food.POS
             else
             {
                 dgvReadDetail.DataSource = null;
+                Readertimer1.Enabled = false;
+                Readertimer1.Stop();
+                btnTimerRead.ButtonText = "开始读卡";
                 MessageBoxEx.Show("读取易盘卡片错误： " + restult.msg);
             }
         }
