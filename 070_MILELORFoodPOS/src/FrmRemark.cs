@@ -183,7 +183,10 @@ namespace MILELOR.Food.POS
 
                 // Every call rebuilds all buttons from remarks, so the order of buttons follows
                 // the dictionary order.
+                List<ButtonEx> oldButtons = pnlAddInfo.Controls.OfType<ButtonEx>().ToList();
                 pnlAddInfo.Controls.Clear();
+                foreach (ButtonEx oldButton in oldButtons)
+                    DisposeButton(oldButton);
                 foreach (var re in remarks)
                 {
                     ButtonEx btn_TypeInfo = new ButtonEx();
@@ -212,6 +215,14 @@ namespace MILELOR.Food.POS
             }
         }
 
+        private void DisposeButton(ButtonEx btn)
+        {
+            var btnFont = btn.ForeFont;
+            btn.Dispose();
+            if (btnFont != null)
+                btnFont.Dispose();
+        }
+
 
         public void bizTaste_EscTaste(object sender, EventArgs e)
         {
@@ -235,6 +246,8 @@ namespace MILELOR.Food.POS
                         AddTaste(tasteParam);
                     }
                 }
+                ButtonEx escButton = (ButtonEx)sender;
+                this.BeginInvoke(new Action(() => DisposeButton(escButton)));
             }
             catch (Exception ex)
             {
@@ -256,7 +269,10 @@ namespace MILELOR.Food.POS
                 // chosen.
                 ResultRemark(remarks);
             }
+            List<ButtonEx> shownButtons = pnlAddInfo.Controls.OfType<ButtonEx>().ToList();
             pnlAddInfo.Controls.Clear();
+            foreach (ButtonEx shownButton in shownButtons)
+                DisposeButton(shownButton);
             this.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.Close();
         }
