@@ -147,6 +147,7 @@ namespace MILELOR.Food.POS
                     }
                 }
             }
+            frm.Dispose();
         }
 
         private void btnOk_Click(object sender, EventArgs e)
