@@ -61,7 +61,7 @@ namespace MILELOR.Food.POS
             else
             {
                 lblMsg.Visible = false;
-                string code_value = Utils.ToStringEx(dgvReturnCause.SelectedRows[0].Cells["col_code_value"].Value);
+                string code_value = dgvReturnCause.SelectedRows.Count > 0 ? Utils.ToStringEx(dgvReturnCause.SelectedRows[0].Cells["col_code_value"].Value) : string.Empty;
                 decimal num = Utils.ToDecimal(this.txtNum.Text);
                 // A code type other than "7" or "6" raises no event and only closes the form.
                 if (codeType == "7")
@@ -256,16 +256,16 @@ namespace MILELOR.Food.POS
 
         /// <summary>
         /// For code type "6" any edit is put back to qty, or to giveQty while the cancel box is
-        /// shown, so the gift quantity cannot be changed from the keypad. Resetting Text raises
+        /// checked, so the gift quantity cannot be changed from the keypad. Resetting Text raises
         /// this handler again, but the second pass matches and stops.
         /// </summary>
         private void txtNum_TextChanged(object sender, EventArgs e)
         {
-            if (codeType == "6" && this.txtNum.Text != Utils.ToStringEx(qty) && !this.chkCancle.Visible)
+            if (codeType == "6" && this.txtNum.Text != Utils.ToStringEx(qty) && !this.chkCancle.Checked)
             {
                 this.txtNum.Text = Utils.ToStringEx(qty);
             }
-            else if (codeType == "6" && this.txtNum.Text != Utils.ToStringEx(giveQty) && this.chkCancle.Visible)
+            else if (codeType == "6" && this.txtNum.Text != Utils.ToStringEx(giveQty) && this.chkCancle.Checked)
             {
                 this.txtNum.Text = Utils.ToStringEx(giveQty);
             }
