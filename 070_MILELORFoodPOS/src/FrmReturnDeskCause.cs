@@ -41,11 +41,10 @@ namespace MILELOR.Food.POS
             // callers must subscribe before showing it.
             if (saleRetDeskEvent != null)
             {
-                if (dgvReturnCause != null && dgvReturnCause.Rows.Count > 0)
+                if (dgvReturnCause != null && dgvReturnCause.Rows.Count > 0 && dgvReturnCause.SelectedRows.Count > 0)
                 {
-                    // Always reads the first selected row. Rows.Count > 0 does not guarantee a
-                    // selection, so SelectedRows[0] can throw. Only code_value is passed back,
-                    // through the event.
+                    // Always reads the first selected row, which the check above ensures
+                    // exists. Only code_value is passed back, through the event.
                     saleRetDeskEvent(Utils.ToStringEx(dgvReturnCause.SelectedRows[0].Cells["col_code_value"].Value));
                     this.DialogResult = DialogResult.OK;
                 }
