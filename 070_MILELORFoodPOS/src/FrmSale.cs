@@ -123,11 +123,19 @@ namespace MILELOR.Food.POS
         private void FrmSale_Load(object sender, EventArgs e)
         {
             // The wait form is shown modally, so this handler blocks until Loading calls CloseWait
-            // from the worker thread. If Loading never reaches CloseWait, the dialog stays open.
+            // from the worker thread. A throw in Loading is logged and also closes the dialog.
             frm = new FrmWait("");
             Thread thr = new Thread(new ThreadStart(() =>
         {
-            Loading();
+            try
+            {
+                Loading();
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(FrmSale), ex);
+                CloseWait();
+            }
         }));
             thr.IsBackground = true;
             thr.Start();
@@ -206,7 +214,7 @@ namespace MILELOR.Food.POS
                 }
                 // ret_qty and give_qty pass through a two-decimal string, so they are rounded to 2
                 // places (1.005 becomes "1.01" or "1.00" depending on the formatting rounding).
-                AddSaleItem(itemInfo, Utils.ToDecimal(infoDeskDetail.real_prc), infoDeskDetail.unit_type, sellWay, Utils.ToDecimal(infoDeskDetail.ret_qty.ToString("0.00")), Utils.ToDecimal(infoDeskDetail.give_qty.ToString("0.00")), false, primary_guid, infoDeskDetail.isNew,infoDeskDetail.sheet_sort, GetSaleTastes(posSale.posTastes, infoDeskDetail.sheet_sort));
+                AddSaleItem(itemInfo, Utils.ToDecimal(infoDeskDetail.real_prc), infoDeskDetail.unit_type, sellWay, Utils.ToDecimal(infoDeskDetail.ret_qty.ToString("0.00")), Utils.ToDecimal(infoDeskDetail.give_qty.ToString("0.00")), false, primary_guid, infoDeskDetail.isNew,infoDeskDetail.sheet_sort, GetSaleTastes(posSale.posTastes, infoDeskDetail.sheet_sort, Utils.ToIntEx(infoDeskDetail.item_id)));
                 // The action buttons end up reflecting the status of the last row loaded.
                 this.SetSaleStatus(itemInfo.sale_status);
                 if (infoDeskDetail.posDetails != null)
@@ -215,9 +223,9 @@ namespace MILELOR.Food.POS
                     {
                         itemInfo = bizItem.GetItemInfo(Utils.ToIntEx(infoDetailCs.child_id), "");
                         // Child rows take the parent row's price, unit, return and give
-                        // quantities, and sheet_sort. Their tastes are looked up by child_id, not
-                        // by sheet_sort.
-                        AddSaleItem(itemInfo, Utils.ToDecimal(infoDeskDetail.real_prc), infoDeskDetail.unit_type, sellWay, Utils.ToDecimal(infoDeskDetail.ret_qty.ToString("0.00")), Utils.ToDecimal(infoDeskDetail.give_qty.ToString("0.00")), false, primary_guid, false, infoDeskDetail.sheet_sort, GetSaleTastes(posSale.posTastes, Utils.ToIntEx(infoDetailCs.child_id)));
+                        // quantities, and sheet_sort. Their tastes are those saved under the
+                        // child's own child_sort and child_id.
+                        AddSaleItem(itemInfo, Utils.ToDecimal(infoDeskDetail.real_prc), infoDeskDetail.unit_type, sellWay, Utils.ToDecimal(infoDeskDetail.ret_qty.ToString("0.00")), Utils.ToDecimal(infoDeskDetail.give_qty.ToString("0.00")), false, primary_guid, false, infoDeskDetail.sheet_sort, GetSaleTastes(posSale.posTastes, infoDetailCs.child_sort, infoDetailCs.child_id));
                     }
                 }
                 primary_guid = string.Empty;
@@ -229,16 +237,17 @@ namespace MILELOR.Food.POS
         /// </summary>
         /// <param name="tastes"></param>
         /// <param name="sheet_sort"></param>
+        /// <param name="item_id"></param>
         /// <returns></returns>
-        private List<bi_tasteParam> GetSaleTastes(List<pos_detailtaste> tastes, int sheet_sort)
+        private List<bi_tasteParam> GetSaleTastes(List<pos_detailtaste> tastes, int sheet_sort, int item_id)
         {
             List<bi_tasteParam> lisiTaste = new List<bi_tasteParam>();
             // A null input returns null, not an empty list. Callers must treat both as "no
             // tastes".
             if (tastes == null) return null;
-            // Tastes belong to a line through sheet_sort only. Two lines sharing a sort value
-            // would share tastes.
-            IEnumerable<pos_detailtaste> saleTastes = tastes.Where(p => p.sheet_sort == sheet_sort);
+            // Tastes are tied to a line by sheet_sort and item_id together. A component's
+            // tastes use its child_sort as the sort.
+            IEnumerable<pos_detailtaste> saleTastes = tastes.Where(p => p.sheet_sort == sheet_sort && p.item_id == item_id);
             foreach (var saleTaste in saleTastes)
             {
                 bi_tasteParam Taste = new bi_tasteParam();
@@ -274,7 +283,7 @@ namespace MILELOR.Food.POS
             MILELOR.Food.Model.bi_itemParam item = ((UserItem)sender).itemInfo;
             // Menu clicks add a new, unsent line with Order -1. OderbySort later gives it the next
             // free sort number.
-            AddSaleItem(item, ((UserItem)sender).sale_prc, item.unit_type, sellWay, 0, 0, false, string.Empty, true, -1);
+            AddSaleItem(item, ((UserItem)sender).sale_prc, item.unit_type, sellWay, 0, 0, true, string.Empty, true, -1);
             StatisTotal();
         }
 
@@ -767,8 +776,17 @@ namespace MILELOR.Food.POS
                 master.service_amt = 0;// 服务费 
                 master.oper_txt = DateTimeEx.GetNowDate;
                 master.service_man = string.Empty;
-                // Uses whatever sheetNo holds when saving, which is empty if GetSaleSheetNo has
-                // not finished yet.
+                // A sheetNo still empty at save time, because GetSaleSheetNo failed or has not
+                // finished, is fetched here first.
+                if (string.IsNullOrWhiteSpace(sheetNo))
+                {
+                    pos_sheetnoResult resultSheetNo = BizCommon.GetSheetNo();
+                    // Still none: SaveOrder's catch shows the reason and nothing is saved.
+                    if (string.IsNullOrWhiteSpace(resultSheetNo.sheetNo))
+                        throw new Exception(resultSheetNo.errMsg);
+                    sheetNo = resultSheetNo.sheetNo;
+                    Utils.SetText(lblSheetNo, sheetNo);
+                }
                 master.sheet_no = sheetNo;
                 master.sheet_type = "11";
                 master.softid = SysParam.softId;
@@ -1112,7 +1130,7 @@ namespace MILELOR.Food.POS
                         {
                             // Only the last checked line is kept in bi_item. Components cannot be
                             // edited alone.
-                            if (!(((UserItemFood)uc).itemInfo.isPrimary))
+                            if (!(((UserItemFood)uc).itemInfo.isPrimary) && !string.IsNullOrWhiteSpace(((UserItemFood)uc).PrimaryId))
                             {
                                 MessageBoxEx.Show(this, "套菜明细不能单独修改数量！");
                                 return;
@@ -1154,7 +1172,7 @@ namespace MILELOR.Food.POS
                     {
                         // The first pass refuses the whole change if any checked line is a
                         // component, before any quantity changes.
-                        if (!(((UserItemFood)uc).itemInfo.isPrimary))
+                        if (!(((UserItemFood)uc).itemInfo.isPrimary) && !string.IsNullOrWhiteSpace(((UserItemFood)uc).PrimaryId))
                         {
                             MessageBoxEx.Show(this, "套菜明细不能单独修改数量！");
                             return;
@@ -1390,7 +1408,7 @@ namespace MILELOR.Food.POS
                                     //单品改价大于1万提示
                                     if (numFrm.Result > 10000)
                                     {
-                                        if (MessageBoxEx.ShowQuestion("修改销售价格大于1万是否继续？") == DialogResult.No)
+                                        if (MessageBoxEx.ShowQuestion("修改销售价格大于1万是否继续？") != DialogResult.OK)
                                         {
                                             return;
                                         }
@@ -1486,7 +1504,10 @@ namespace MILELOR.Food.POS
                                     // moves from give_qty back to item_qty, and cancelling the
                                     // keypad stops here.
                                     if (((UserItemFood)uc).give_qty == 1)
-                                        ((UserItemFood)uc).item_qty = ((UserItemFood)uc).give_qty;
+                                    {
+                                        ((UserItemFood)uc).item_qty += ((UserItemFood)uc).give_qty;
+                                        ((UserItemFood)uc).give_qty = 0;
+                                    }
                                     else
                                     {
                                         using (FrmNumKeys frm = new FrmNumKeys(OperType.GiveQnty, null,"",((UserItemFood)uc).give_qty))
@@ -1777,8 +1798,8 @@ namespace MILELOR.Food.POS
                 switch (e.KeyCode)
                 {
                     case Keys.Escape:
-                        // Escape closes without the unlock done in btnCancel_Click.
-                        this.Close();
+                        // Escape takes the same exit path as btnCancel_Click, including the unlock.
+                        btnCancel_Click(sender, e);
                         break;
                     case Keys.F1:
                         break;
