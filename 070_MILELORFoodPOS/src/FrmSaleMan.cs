@@ -112,6 +112,8 @@ namespace MILELOR.Food.POS
 
                 // Clearing first lets a search from the text box replace the button grid instead
                 // of adding to it.
+                for (int i = panelOper.Controls.Count - 1; i >= 0; i--)
+                    panelOper.Controls[i].Dispose();
                 panelOper.Controls.Clear();
                 ButtonEx btn = null;
                 if (listSaleMan != null && listSaleMan.Count > 0)
@@ -193,7 +195,8 @@ namespace MILELOR.Food.POS
                         if (post != null) post.sale_man = saleMan;
                         // Set-meal lines (flag "1" or "2") pass the salesperson to every food
                         // entry sharing the same sort, so each part of the set follows its parent
-                        // line.
+                        // line. Built without the food entries, only the grid and list change.
+                        if (listFood == null) continue;
                         if (strItemcs == "1" || strItemcs == "2")//套菜
                         {
                             List<UserItemFood> listFd = listFood.FindAll(x => x.Sort == strSheet_sort);
