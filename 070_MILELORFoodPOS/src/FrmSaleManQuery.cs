@@ -84,6 +84,8 @@ namespace MILELOR.Food.POS
                 btn_count = btn_count > 0 ? btn_count : 3;
                 // Clearing first keeps a refresh or a new search from stacking buttons on the old
                 // ones.
+                for (int i = this.panelOper.Controls.Count - 1; i >= 0; i--)
+                    this.panelOper.Controls[i].Dispose();
                 this.panelOper.Controls.Clear();//清除控件
 
                 ButtonEx newButton = null;
