@@ -30,8 +30,8 @@ namespace MILELOR.Food.POS
         //每页显示单据
         int iPage = 50;
         /// <summary>
-        /// The page index is 1-based and is sent as iPageIndex. A filter or date change does not
-        /// reset it.
+        /// The page index is 1-based and is sent as iPageIndex. A filter or date change resets it
+        /// to 1.
         /// </summary>
         int iIndex = 1;
         /// <summary>
@@ -72,6 +72,7 @@ namespace MILELOR.Food.POS
         private void btnToday_Click(object sender, EventArgs e)
         {
             lblDate.Text = DateTimeEx.GetNowDate2;
+            iIndex = 1;
             GetSaleLst();
         }
 
@@ -96,6 +97,7 @@ namespace MILELOR.Food.POS
             if (frmDate.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 lblDate.Text = frmDate.sDateTime;
+                iIndex = 1;
                 GetSaleLst();
             }
         }
@@ -130,17 +132,24 @@ namespace MILELOR.Food.POS
                 GetSaleDetail(sheetNo);
             });
             thread.IsBackground = true;
-            thread.Start();
             // ShowDialog blocks here until GetSaleDetail's finally block calls CloseWait. Any path
             // that skips GetSaleDetail leaves this dialog open.
             frmWait = new FrmWait("");
+            // The thread starts once the dialog is shown, so CloseWait always reaches this dialog.
+            frmWait.Shown += (s, ev) => thread.Start();
             frmWait.ShowDialog();
         }
 
         private void CloseWait()
         {
             if (frmWait == null) return;
-            frmWait.CloseFrm();
+            RunOnUi(() => { frmWait.CloseFrm(); });
+        }
+
+        private void RunOnUi(Action action)
+        {
+            if (InvokeRequired) Invoke(action);
+            else action();
         }
 
         //查询销售单主单
@@ -184,7 +193,7 @@ namespace MILELOR.Food.POS
                     // give 0, so it is raised to 1 to keep the "1/1" label and the paging bounds
                     // valid.
                     if (sumCount == 0) { sumCount = 1; }
-                    label1.Text = iIndex.ToString() + "/" + sumCount.ToString();
+                    RunOnUi(() => { label1.Text = iIndex.ToString() + "/" + sumCount.ToString(); });
 
                     //绑定表体显示
                     if (dgvSaleMaster.InvokeRequired) dgvSaleMaster.Invoke(new ThreadStart(() => { BindSaleMasterGrid(operResult.LstResult); }));
@@ -196,7 +205,7 @@ namespace MILELOR.Food.POS
                 }
                 else
                 {
-                    dgvSaleMaster.Rows.Clear();
+                    RunOnUi(() => { dgvSaleMaster.Rows.Clear(); });
                 }
             }
             catch (Exception ex)
@@ -284,9 +293,9 @@ namespace MILELOR.Food.POS
                     }
                     else
                     {
-                        // This runs on the background thread and sets the labels directly, without
+                        // This can run on the background thread, so the labels are cleared through
                         // Invoke.
-                        lblPayStatus.Text = lblDeskNo.Text = lblSheetNo.Text = lblSaleMan.Text = lblOperDate.Text = "";
+                        RunOnUi(() => { lblPayStatus.Text = lblDeskNo.Text = lblSheetNo.Text = lblSaleMan.Text = lblOperDate.Text = ""; });
                     }
                     //绑定表体显示
                     if (posSaleInfo.Result.details != null)
@@ -298,7 +307,7 @@ namespace MILELOR.Food.POS
                         else BindSaleDetailGrid(posSaleInfo.Result.details);
                         // Called directly so the taste grid follows the first selected dish after
                         // a rebind, even if no SelectionChanged event fires.
-                        dgvSaleDetail_SelectionChanged(null, null);
+                        RunOnUi(() => { dgvSaleDetail_SelectionChanged(null, null); });
                     }
                     //绑定付款表体
                     if (posSaleInfo.Result.posPays != null)
@@ -431,8 +440,8 @@ namespace MILELOR.Food.POS
         private void ClearDetail()
         {
             string sheetNo = string.Empty;
-            // Creates the FrmWait instance that CloseWait closes. GetSaleLst replaces it right
-            // after starting the thread.
+            // Creates the FrmWait instance that CloseWait closes. GetSaleLst replaces it before
+            // starting the thread.
             frmWait = new FrmWait("");
             if (dgvSaleMaster.Rows.Count > 0)
             {
@@ -533,6 +542,10 @@ namespace MILELOR.Food.POS
                 }
                 if (string.IsNullOrWhiteSpace(sheetNo))
                     return;
+                GetSaleDetail(sheetNo);
+                if (posSaleInfo == null || posSaleInfo.Result == null || posSaleInfo.Result.master == null
+                    || posSaleInfo.Result.master.sheet_no != sheetNo)
+                    return;
                 // The checks run in this order: already reversed ("41"), refund bill ("21"), then
                 // not settled. Only a settled ("02") ordinary bill reaches the reversal.
                 if (posSaleInfo.Result.master.sheet_type == "41")
@@ -588,6 +601,8 @@ namespace MILELOR.Food.POS
                     if (rt.bResult)
                     {
                         //反向付款
+                        bool refundFailed = false;
+                        string refundMsg = string.Empty;
                         foreach (var item in posSaleInfo.Result.posPays)
                         {
                             // Pay way "103" is always refunded. "100" is refunded only when the
@@ -610,18 +625,23 @@ namespace MILELOR.Food.POS
                                 paramFlow.pay_way = item.pay_way;
                                 //退还会员余额
                                 var retFlow = bizVipFlow.VipBackPay(paramFlow);
-                                // A failed refund is only logged. The loop goes on, and the user
-                                // still sees the success message.
+                                // A failed refund is logged and the loop goes on. The user is
+                                // told which refunds failed.
                                 if (!retFlow.bResult)
                                 {
                                     Log.WriteLog(GetType(), retFlow.errMsg);
+                                    refundFailed = true;
+                                    refundMsg += item.card_no + "：" + retFlow.errMsg + " ";
                                 }
                             }
                         }
                         // Passes the desk state returned by BackAccount to whoever subscribed. It
                         // is raised only when param is not null.
                         if (param != null) EventResultDeskInfo(param);
-                        MessageBoxEx.Show("反结账成功");
+                        if (refundFailed)
+                            MessageBoxEx.Show("反结账成功，但会员余额退还失败，" + refundMsg);
+                        else
+                            MessageBoxEx.Show("反结账成功");
                         // Reloads the list so the reversed bill shows its new state.
                         GetSaleLst();
                     }
@@ -645,6 +665,7 @@ namespace MILELOR.Food.POS
         /// </summary>
         private void txtSheetNo_KeyUp(object sender, KeyEventArgs e)
         {
+            iIndex = 1;
             GetSaleLst();
         }
 
@@ -761,11 +782,13 @@ namespace MILELOR.Food.POS
         /// </summary>
         private void chkNoPay_CheckedChanged(object sender, EventArgs e)
         {
+            iIndex = 1;
             GetSaleLst();
         }
 
         private void chkPay_CheckedChanged(object sender, EventArgs e)
         {
+            iIndex = 1;
             GetSaleLst();
         }
     }
