@@ -35,6 +35,8 @@ namespace MILELOR.Food.POS
                 // logged here.
                 thread = new Thread(new ThreadStart(()=>
                 {
+                try
+                {
                 bizIteminfo = new BizItem();
                 TreeNode root;
                 MILELOR.Food.POS.BLL.BizCls BizClsinfo = new MILELOR.Food.POS.BLL.BizCls();
@@ -79,8 +81,13 @@ namespace MILELOR.Food.POS
                     }
                     AddRoot(treeView, root);
                 }
-                // This sets a control from the worker thread without Invoke, unlike AddRoot.
-                txtPageSize.Text = "20";
+                // This sets a control through Invoke, like AddRoot.
+                txtPageSize.Invoke(new ThreadStart(() => txtPageSize.Text = "20"));
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteLog(typeof(FrmSelItemInfo), ex);
+                }
                 }));
                 thread.Start();
             }
@@ -189,6 +196,7 @@ namespace MILELOR.Food.POS
 
                 // A short page is taken as the last page and turns Next off; a page that is
                 // exactly full leaves it on, so one more click can give an empty page.
+                bntNextPage.Enabled = true;
                 if (newiteminfolist.Count < param.iPageSize)
                 {
                     bntNextPage.Enabled = false;
@@ -277,9 +285,9 @@ namespace MILELOR.Food.POS
                 return;
             }
             bntNextPage.Enabled = true;
-            // Paging builds its query without item_name, so moving from a search result to another
-            // page drops the search filter.
+            // Paging keeps the current search text as the item_name filter.
             bi_itemParam param = new bi_itemParam();
+            param.item_name = txtSechKey.Text.Trim();
             param.item_flag = "'01','02'";
             param.cls_no = clsNo;
             param.softid = SysParam.softId;
@@ -312,6 +320,7 @@ namespace MILELOR.Food.POS
                 return;
             }
             bi_itemParam param = new bi_itemParam();
+            param.item_name = txtSechKey.Text.Trim();
             param.item_flag = "'01','02'";
             param.cls_no = clsNo;
             param.softid = SysParam.softId;
