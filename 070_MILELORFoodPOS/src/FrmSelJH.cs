@@ -234,6 +234,9 @@ namespace MILELOR.Food.POS
                 // Exceptions are logged and swallowed here, and the caller then receives the
                 // default result with bResult false and the "获取失败" message.
                 Log.WriteLog(typeof(BizSysJh), ex);
+                oRet = new BizResult();
+                oRet.bResult = false;
+                oRet.errMsg = "获取失败";
             }
             
             return oRet;
