@@ -239,7 +239,8 @@ namespace MILELOR.Food.POS
         private void btnOk_Click(object sender, EventArgs e)
         {
             retuResult = GetVipRetu();
-            // A null result means a check failed and a message was shown; the dialog stays open.
+            // A null result means no row is selected, or a check failed and a message was shown;
+            // the dialog stays open.
             if (retuResult != null) this.DialogResult = DialogResult.OK;
         }
 
@@ -247,8 +248,8 @@ namespace MILELOR.Food.POS
         {
             //会员积分返利
             vip_retuParam vipRetu = new vip_retuParam();
-            // With no selected row this returns an empty, non-null object, so btnOk_Click still
-            // sets DialogResult.OK and the caller gets blank fields.
+            // With no selected row this returns null, so btnOk_Click leaves the dialog open.
+            if (dataGridViewEx == null || dataGridViewEx.SelectedRows.Count == 0) return null;
             if (dataGridViewEx != null && dataGridViewEx.SelectedRows.Count > 0)
             {
                 string rebateType = Utils.ToStringEx(dataGridViewEx["colRebateType", dataGridViewEx.SelectedRows[0].Index].Value);          //返利类型
