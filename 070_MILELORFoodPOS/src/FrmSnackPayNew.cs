@@ -350,8 +350,8 @@ namespace MILELOR.Food.POS
 
             int maxFlow = 0;
 
-            // An empty grid always yields 1 and leaves count untouched.
-            if (this.dgvPayInfos.Rows.Count == 0) return flowID;
+            // An empty grid continues from count, so the first id is 1 and later ones keep rising.
+            if (this.dgvPayInfos.Rows.Count == 0) return count = count + 1;
 
             foreach (DataGridViewRow row in this.dgvPayInfos.Rows)
             {
@@ -599,13 +599,14 @@ namespace MILELOR.Food.POS
                     // The grid line takes the amount reported by the scan dialog.
                     pay.pay_amt = frmPayQRCode.payAmt;//真实支付金额
                     pay.trade_no = frmPayQRCode.payId;
+                    frmPayQRCode.Dispose();
                     pay.pay_type = "01";
                     pay.oper_date = DateTime.Now;
                     pay.sheet_sort = GetFlowId();
                     AddGridView(pay);
 
-                    // The paid total adds the entered amount.
-                    ysAmt += nTotalMoney;
+                    // The paid total adds the amount actually paid, as recorded on the grid line.
+                    ysAmt += pay.pay_amt.Value;
                     this.lblWaitPayAmt.Text = this.txtPay.Text = Utils.TryMath(accountAmt - ysAmt);
                     this.lblPaidAmt.Text = Utils.TryMath(ysAmt);
                     Pay();
@@ -616,6 +617,7 @@ namespace MILELOR.Food.POS
                 }
                 else
                 {
+                    frmPayQRCode.Dispose();
                     payWay = "100";
                 }
 
