@@ -105,15 +105,16 @@ namespace MILELOR.Food.POS
                 jxc_stockParam obji = new jxc_stockParam();
                 obji.branch_no = branchNo;
                 obji.softid = SysParam.softId;
-                obji.item_name = this.txtBarcode.Text;
+                obji.item_name = barcode;
                 aThread.IsBackground = true;
-                aThread.Start(obji);
 
-                // ShowDialog blocks until CloseWait runs from the worker, so frmwait must be
-                // assigned before the worker reaches its finally block; if the worker finishes
-                // first it sees the old or null reference and this dialog stays open.
+                // ShowDialog blocks until CloseWait runs from the worker; the worker starts only
+                // once the dialog is shown, so frmwait is already assigned when its finally block
+                // runs.
                 frmwait = new FrmWait("");
+                frmwait.Shown += (s, ev) => aThread.Start(obji);
                 frmwait.ShowDialog();
+                frmwait.Dispose();
 
 
             }
