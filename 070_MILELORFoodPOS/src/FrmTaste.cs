@@ -82,6 +82,7 @@ namespace MILELOR.Food.POS
             FrmTasteAdd f = new FrmTasteAdd();
             f.ResultTaste += new Action<bi_tasteParam>(trlTaste_ResultTaste);
             f.ShowDialog();
+            f.Dispose();
 
         }
 
@@ -128,17 +129,23 @@ namespace MILELOR.Food.POS
         }
 
         /// <summary>
-        /// This and the type handler reset to page 1, but paging and these buttons always use the
-        /// general list even when a dish id was given.
+        /// This and the type handler reset to page 1; paging and these buttons use the dish's own
+        /// list when a dish id was given.
         /// </summary>
         private void btnZuofa_Click(object sender, EventArgs e)
         {
-            biz.Select(pnlTasteDetail, SysParam.softId, taste_type, 1);
+            if (item_id > 0)
+                bizItem.Select(pnlTasteDetail, SysParam.softId, item_id, 1, taste_type);
+            else
+                biz.Select(pnlTasteDetail, SysParam.softId, taste_type, 1);
         }
 
         private void bizTaste_TastePage(int obj)
         {
-            biz.Select(pnlTasteDetail, SysParam.softId, taste_type, obj);
+            if (item_id > 0)
+                bizItem.Select(pnlTasteDetail, SysParam.softId, item_id, obj, taste_type);
+            else
+                biz.Select(pnlTasteDetail, SysParam.softId, taste_type, obj);
         }
         /// <summary>
         /// 口味、做法选中事件
@@ -189,7 +196,15 @@ namespace MILELOR.Food.POS
                 decimal? tprice = 0.0m;
                 // All chips are rebuilt from TasteInfo on every add, so panel order always matches
                 // list order.
+                var oldChips = pnlAddTasteInfo.Controls.Cast<Control>().ToList();
                 pnlAddTasteInfo.Controls.Clear();
+                foreach (var old in oldChips)
+                {
+                    ButtonEx oldBtn = old as ButtonEx;
+                    Font oldFont = oldBtn != null ? oldBtn.ForeFont : null;
+                    old.Dispose();
+                    if (oldFont != null) oldFont.Dispose();
+                }
                 foreach (var ptaste in TasteInfo)
                 {
                     ButtonEx ex = new ButtonEx();
@@ -260,7 +275,10 @@ namespace MILELOR.Food.POS
 
         private void btnKouwei_Click(object sender, EventArgs e)
         {
-            biz.Select(pnlTasteDetail, SysParam.softId, taste_type, 1);
+            if (item_id > 0)
+                bizItem.Select(pnlTasteDetail, SysParam.softId, item_id, 1, taste_type);
+            else
+                biz.Select(pnlTasteDetail, SysParam.softId, taste_type, 1);
         }
 
         private void FrmTaste_KeyDown(object sender, KeyEventArgs e)
