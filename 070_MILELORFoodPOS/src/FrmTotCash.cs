@@ -26,6 +26,7 @@ namespace MILELOR.Food.POS
         private readonly BizDeal bizDeal = new BizDeal();
         private readonly BizExport bizExport = new BizExport();
         private readonly BizPrint bizPrint = new BizPrint();
+        private readonly object loadLock = new object();
         /// <summary>
         /// Cashier name mapped to (column key → formatted total). Rebuilt by each query and read
         /// later by printing.
@@ -104,33 +105,46 @@ namespace MILELOR.Food.POS
         /// </summary>
         private void LoadData()
         {
+            lock (loadLock)
             try
             {
-                payInfoDic = new Dictionary<string, string>();
+                var payInfoDic = new Dictionary<string, string>();
                 payInfoDic.Clear();
-                Lst = new List<RptTotCashResult>();
+                var Lst = new List<RptTotCashResult>();
                 Lst.Clear();
-                Data = new Dictionary<string, Dictionary<string, string>>();
+                var Data = new Dictionary<string, Dictionary<string, string>>();
                 Data.Clear();
                 ClearDG();
-                // These starting values are always overwritten by GetDate.
-                string StartDate = dateOperTimeEnd.Value.ToString("yyyy-MM-dd") + " 00:00:00";
-                string EndDate = dateOperTimestart.Value.ToString("yyyy-MM-dd") + " 23:59:59";
-                GetDate(ref StartDate, ref EndDate, true);
+                string StartDate = null;
+                string EndDate = null;
+                string DealNo = null;
+                bool OnLine = false;
+                this.Invoke(new ThreadStart(delegate
+                {
+                    this.payInfoDic = new Dictionary<string, string>();
+                    this.Lst = new List<RptTotCashResult>();
+                    this.Data = new Dictionary<string, Dictionary<string, string>>();
+                    // These starting values are always overwritten by GetDate.
+                    StartDate = dateOperTimeEnd.Value.ToString("yyyy-MM-dd") + " 00:00:00";
+                    EndDate = dateOperTimestart.Value.ToString("yyyy-MM-dd") + " 23:59:59";
+                    GetDate(ref StartDate, ref EndDate, true);
+                    DealNo = txtDealNo.Text;
+                    OnLine = chkOnLine.Checked;
+                }));
                 #region 获取付款信息
                 // The first fetch passes the checkbox state; when it is ticked, uploaded payments
                 // are then added by a second fetch. A failed second fetch is skipped silently, and
                 // only the payments already read are shown.
-                PageQueryResult<RptTotCashResult> qr = bizTotCash.GetPosPay(StartDate, EndDate, txtDealNo.Text, DataState.None, chkOnLine.Checked);
+                PageQueryResult<RptTotCashResult> qr = bizTotCash.GetPosPay(StartDate, EndDate, DealNo, DataState.None, OnLine);
                 if (!qr.bResult)
                 {
                     MessageBoxEx.Show(qr.errMsg);
                     return;
                 }
                 Lst.AddRange(qr.LstResult);
-                if (chkOnLine.Checked)
+                if (OnLine)
                 {
-                    qr = bizTotCash.GetPosPay(StartDate, EndDate, txtDealNo.Text, DataState.Upload, false);
+                    qr = bizTotCash.GetPosPay(StartDate, EndDate, DealNo, DataState.Upload, false);
                     if (qr.bResult)
                     {
                         Lst.AddRange(qr.LstResult);
@@ -144,16 +158,15 @@ namespace MILELOR.Food.POS
                 foreach (var item in Lst.GroupBy(p => p.oper_name))
                 {
                     Data_Tmp = new Dictionary<string, string>();
-                    foreach (var item_pay_name in item.GroupBy(p => p.pay_name))
+                    foreach (var item_pay_name in item.GroupBy(p => p.pay_way))
                     {
                         // The key is built from pay_way, for example "DG_01_F". The header comes
-                        // from the first pay_name seen for that pay_way. Within one cashier, each
-                        // pay_name must map to a different pay_way, because Add throws on a
-                        // repeated key.
+                        // from the first pay_name seen for that pay_way. Within one cashier,
+                        // payments with the same pay_way are summed together.
                         string keyName = "DG_" + item_pay_name.FirstOrDefault().pay_way + "_F";
                         if (!payInfoDic.ContainsKey(keyName))
                         {
-                            payInfoDic.Add(keyName, item_pay_name.Key);
+                            payInfoDic.Add(keyName, item_pay_name.FirstOrDefault().pay_name);
                         }
                         // The sum is formatted to text here, so the grid, the export and the
                         // printout all show the same string.
@@ -164,11 +177,23 @@ namespace MILELOR.Food.POS
                 //初始化列表
                 DGInit(payInfoDic);
                 LoadDataDG(Data);
+                this.Invoke(new ThreadStart(delegate
+                {
+                    this.payInfoDic = payInfoDic;
+                    this.Lst = Lst;
+                    this.Data = Data;
+                }));
             }
             catch (Exception ee)
             {
                 MILELOR.Utility.Log.WriteLog(this.GetType(), ee);
-                MessageBoxEx.Show(this, "数据查询失败,错误原因：" + ee.Message);
+                // A query that ends after the form has closed has no one to tell.
+                if (this.IsDisposed || !this.IsHandleCreated)
+                    return;
+                this.Invoke(new ThreadStart(delegate
+                {
+                    MessageBoxEx.Show(this, "数据查询失败,错误原因：" + ee.Message);
+                }));
             }
         }
         private void LoadDataDG(Dictionary<string, Dictionary<string, string>> param)
@@ -388,7 +413,6 @@ namespace MILELOR.Food.POS
                 GetDate(ref start, ref end, false);
                 #region 打印收银汇总
                 string errMsg = string.Empty;
-                Graphics graphics = Graphics.FromHwnd(this.Handle);
                 //打印小票
                 bool bResult = bizPrint.PrintTotCash(Data, payInfoDic, start, end, txtDealNo.Text, ref errMsg);
                 if (!bResult)
