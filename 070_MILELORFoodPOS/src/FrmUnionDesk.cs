@@ -126,6 +126,11 @@ namespace MILELOR.Food.POS
                 deskInfo.maindr_no = deskNo;
                 deskInfo.mainsheet_no = sheetNo;
                 o_SelectDesk = GetSelDeskInfo();
+                if (o_SelectDesk == null)
+                {
+                    MessageBoxEx.Show("请选择要合并的桌台!");
+                    return;
+                }
 
                 //当目的桌台不是宴席桌时，如果是宴席桌
                 if (o_SelectDesk.main_flag == "2" || o_SelectDesk.main_flag == "3")
