@@ -141,6 +141,7 @@ namespace MILELOR.Food.POS
                 value.bResult = false;
                 value.errMsg = ex.Message;
                 Log.WriteLog(typeof(FrmUnionDesk), ex);
+                MessageBoxEx.Show("合并桌台出错:" + ex.Message);
             }
         }
 
