@@ -17,16 +17,21 @@ namespace MILELOR.Food.POS
 
         private void btnMinus_Click(object sender, EventArgs e)
         {
-            // Matching the trimmed text stops the count stepping from one down to zero.
-            if (txtCount.Text.Trim().Equals("1"))
+            // Parsing the text stops the count stepping below one.
+            int count;
+            if (!int.TryParse(txtCount.Text, out count) || count <= 1)
                 return;
 
-            txtCount.Text = (Convert.ToInt32(txtCount.Text) - 1).ToString();
+            txtCount.Text = (count - 1).ToString();
         }
 
         private void btnAdd_Click(object sender, EventArgs e)
         {
-            txtCount.Text = (Convert.ToInt32(txtCount.Text) + 1).ToString();
+            int count;
+            if (!int.TryParse(txtCount.Text, out count))
+                return;
+
+            txtCount.Text = (count + 1).ToString();
         }
 
         private void buttonEx2_Click(object sender, EventArgs e)
