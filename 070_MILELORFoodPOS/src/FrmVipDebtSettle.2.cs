@@ -48,13 +48,14 @@ namespace MILELOR.Food.POS
         {
             string strVipNoOld = this.txtVipNo.Text; //会员查询的返回的会员编码
             SettleVipinfoParam = GetVip_InfoParam(vip_no); //根据会员编码查询会员信息
-            // Settlement state is reset only when the returned number differs from the text box.
+            // Settlement state is reset when the returned number differs from the text box or from
+            // the member of the loaded settlement sheet.
             // Re-querying the same member keeps the loaded settlement sheet and its edit or
             // approve context.
-            if (strVipNoOld != vip_no) //当会员查询的返回的会员编码和文本框中的会员编码不相同的时候
+            if (strVipNoOld != vip_no || (m_vip_settle_master != null && m_vip_settle_master.vip_no != vip_no)) //当会员查询的返回的会员编码和文本框中的会员编码不相同的时候
             {
                 this.txtVipNo.Text = vip_no; //设置会员编码
-                this.lbxVipName.Text = SettleVipinfoParam.vip_name; //设置会员名称
+                this.lbxVipName.Text = SettleVipinfoParam == null ? "空" : SettleVipinfoParam.vip_name; //设置会员名称
                 // Clearing the master puts btnDebtQuery_Click back on the new-settlement path for
                 // the newly chosen member.
                 m_vip_settle_master = null; //当会员编码发生变化的时候会员结算单主档清空
@@ -144,6 +145,7 @@ namespace MILELOR.Food.POS
             }
 
             //查询病绑定数据视图
+            PageIndex = 1;
             BindVipDebtData(PageIndex);
         }
 
@@ -543,9 +545,9 @@ namespace MILELOR.Food.POS
             }
             catch (Exception ex)
             {
-                // Exceptions are logged and reported as null, so callers cannot tell a failed
-                // lookup from a member who does not exist.
+                // Exceptions are logged, shown to the user and reported as null.
                 Log.WriteDebug(typeof(FrmVipDebtSettle), ex);
+                MessageBoxEx.Show(this, "查询会员信息失败！\n\t " + ex.Message);
                 return null;
             }
 
@@ -576,8 +578,8 @@ namespace MILELOR.Food.POS
                 List<rp_vip_settle_masterParam> rp_vip_settle_masterl = bizVipSettle.Getvip_settle_masterParam(rp_vip_settle_masterParam).LstResult;
                 if (rp_vip_settle_masterl == null || rp_vip_settle_masterl.Count <= 0)
                 {
-                    // An exception also returns null. The caller then treats that as "no pending
-                    // settlement" and lets the new settlement proceed.
+                    // An empty result means no pending settlement, so the caller lets the new
+                    // settlement proceed.
                     return null;
                 }
                 else
@@ -586,7 +588,8 @@ namespace MILELOR.Food.POS
             catch (Exception ex)
             {
                 Log.WriteDebug(typeof(FrmVipDebtSettle), ex);
-                return null;
+                MessageBoxEx.Show(this, "查询未审核结算记录失败！\n\t " + ex.Message);
+                throw;
             }
 
 
