@@ -105,7 +105,12 @@ namespace MILELOR.Food.POS
                 string sheet_no = Convert.ToString(this.dgvVipDebtDetail.SelectedRows[0].Cells["sheet_no"].Value);
                 bool bChecked = (Boolean)this.dgvVipDebtDetail.SelectedRows[0].Cells["Checked"].Value;
                 decimal debt_amt = Convert.ToDecimal(dgvVipDebtDetail.SelectedRows[0].Cells["debt_amt"].Value);
-                decimal pay_amt = Convert.ToDecimal(dgvVipDebtDetail.SelectedRows[0].Cells["pay_amt"].Value);
+                decimal pay_amt;
+                if (!decimal.TryParse(Convert.ToString(dgvVipDebtDetail.SelectedRows[0].Cells["pay_amt"].Value), out pay_amt))
+                {
+                    MessageBoxEx.Show(this, "输入金额：" + Convert.ToString(dgvVipDebtDetail.SelectedRows[0].Cells["pay_amt"].Value) + "格式不对，请重新输入！");
+                    return;
+                }
                 decimal freesettle_amt = Convert.ToDecimal(dgvVipDebtDetail.SelectedRows[0].Cells["settlefree_amt"].Value);
                 // Only the converted decimals are checked, so a negative value fails here. The
                 // pattern allows at most two decimal places.
@@ -135,8 +140,12 @@ namespace MILELOR.Food.POS
                 // Rebinds the current page so the grid shows the values just stored.
                 myInvoke inv = new myInvoke(BindVipDebtData);
                 inv(PageIndex);
+                txtActualPaySum.TextChanged -= txtActualPaySum_TextChanged;
+                txtfreePaySum.TextChanged -= txtfreePaySum_TextChanged;
                 txtActualPaySum.Text = Convert.ToString(m_LstDebt.Sum(x => x.pay_amt));
                 txtfreePaySum.Text = Convert.ToString(m_LstDebt.Sum(x => x.settlefree_amt));
+                txtActualPaySum.TextChanged += txtActualPaySum_TextChanged;
+                txtfreePaySum.TextChanged += txtfreePaySum_TextChanged;
             }
 
 
