@@ -356,8 +356,12 @@ namespace MILELOR.Food.POS
                 // filled by RefreshEditSettleData or the debt query, and a null list here would
                 // throw on Sum.
                 List<rp_vipdebtParam> LstDebt = m_LstDebt;
-                decimal VipDebtfreePaySum = Convert.ToDecimal(txtfreePaySum.Text.Trim());
-                decimal VipDebtActualPaySum = Convert.ToDecimal(txtActualPaySum.Text.Trim());
+                decimal VipDebtfreePaySum, VipDebtActualPaySum;
+                if (!decimal.TryParse(txtfreePaySum.Text.Trim(), out VipDebtfreePaySum) || !decimal.TryParse(txtActualPaySum.Text.Trim(), out VipDebtActualPaySum))
+                {
+                    MessageBoxEx.Show(this, "保存失败！金额格式不正确！");
+                    return;
+                }
 
                 // Waived and paid totals come from the debt rows, not the text boxes, so the
                 // stored master always matches its detail lines.
@@ -435,7 +439,7 @@ namespace MILELOR.Food.POS
                     modelsele.vip_no = item_settle_master.vip_no;
                     modelsele.approve_flag = "0";
                     modelsele.sheet_no = getsheetno;
-                    var LstSettleMaster = GetListVipSettleMaster(item_settle_master);
+                    var LstSettleMaster = GetListVipSettleMaster(modelsele);
                     if (LstSettleMaster != null && LstSettleMaster.Count > 0)
                     {
                         m_vip_settle_master = LstSettleMaster[0];
@@ -575,7 +579,8 @@ namespace MILELOR.Food.POS
             modeldebt.settlesheet_no = settlemasterparam.sheet_no;
             modeldebt.vip_no = settlemasterparam.vip_no;
             m_LstDebt = GetEditListVipDebt(modeldebt);
-            BindVipDebtData(1);
+            PageIndex = 1;
+            BindVipDebtData(PageIndex);
         }
 
         private void btnCheck_Click(object sender, EventArgs e)
