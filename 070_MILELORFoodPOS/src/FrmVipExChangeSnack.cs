@@ -360,10 +360,19 @@ namespace MILELOR.Food.POS
                         {                            
                             MessageBoxEx.Show("已还原会员积分！" + SaveResult1.errMsg);
                         }
+                        else
+                        {
+                            MessageBoxEx.Show("还原会员积分失败！" + SaveResult1.errMsg);
+                        }
                         // This runs whether or not the credit succeeded. It hides the zero-priced
                         // lines this exchange added and releases their sold-out stock.
                         RemoveuCtrl_Addbi_item(Lstbi_item);              
                     }
+                }
+                else
+                {
+                    MessageBoxEx.Show("扣减会员积分失败！" + SaveResult.errMsg);
+                    RemoveuCtrl_Addbi_item(Lstbi_item);
                 }
         }
 
@@ -412,6 +421,7 @@ namespace MILELOR.Food.POS
                                 {
                                     return;
                                 }
+                                lstupdate.Clear();
                             }
                             
                         }
@@ -1097,11 +1107,11 @@ namespace MILELOR.Food.POS
                             posSaleItem1.giveMemo = "";
                             strsaleMemo = string.Format("积分：-{0}", itemInfo.Integral);
 
-                            posSaleItem.saleMemo = strsaleMemo;
+                            posSaleItem1.saleMemo = strsaleMemo;
                             posSaleItem1.tmpItemFlag = "";
                             posSaleItem1.post_flag = "0";
                             posSaleItem1.item_size = itemFood.itemInfo.item_size;
-                            posSaleItem.tmpItemName = "";
+                            posSaleItem1.tmpItemName = "";
 
                             if (itemFood.sale_prc > 0)
                             {
@@ -1175,9 +1185,9 @@ namespace MILELOR.Food.POS
                             posSaleItem1.giveMemo = "";
                             strsaleMemo = string.Format("积分：-{0}", itemInfo.Integral);
 
-                            posSaleItem.saleMemo = strsaleMemo;
+                            posSaleItem1.saleMemo = strsaleMemo;
                             posSaleItem1.tmpItemFlag = "";
-                            posSaleItem.tmpItemName = "";
+                            posSaleItem1.tmpItemName = "";
                             if (itemFood.sale_prc > 0)
                             {
                                 itemFood.itemInfo.add_pri = "1";
@@ -1450,6 +1460,10 @@ namespace MILELOR.Food.POS
             ClearControlData();
             string deskSheetNo = m_DeskInfo.sheet_no;
             if (string.IsNullOrWhiteSpace(deskSheetNo)) return;
+            // The member passed in is loaded again so the balance is current. A member that can
+            // no longer be found is treated as no member.
+            if (m_VipinfoParam != null)
+                m_VipinfoParam = GetVip_InfoParam(m_VipinfoParam.vip_no);
             if (m_VipinfoParam == null)
             {
                 txtVipNo.Text = string.Empty;
@@ -1462,9 +1476,6 @@ namespace MILELOR.Food.POS
             else
             {
 
-                // The member passed in is loaded again so the balance is current. A null result
-                // here is not handled before its fields are read.
-                m_VipinfoParam = GetVip_InfoParam(m_VipinfoParam.vip_no);
                 txtVipNo.Text = m_VipinfoParam.vip_no;
                 lblVipName.Text = m_VipinfoParam.vip_name;
                 lblIntegralSum.Text = m_VipinfoParam.vip_integral.ToStringEx();
@@ -1505,6 +1516,8 @@ namespace MILELOR.Food.POS
         {
             if (m_VipinfoParam == null)
             {
+                m_Lstpos_gift = null;
+                dgvExChangePosGift.DataSource = null;
                 MessageBoxEx.Show("请查询会员再继续操作！");
                 return;
             }
@@ -1530,15 +1543,16 @@ namespace MILELOR.Food.POS
                             // The wait dialog is closed before binding. BindVipPosGiftData
                             // marshals onto the UI thread with Invoke.
                             CloseWait();
+                            PageIndex = 1;
                             BindVipPosGiftData(1);
                         
                      
                     }
                     catch (Exception ex)
                     {
-                        // A failure here is only logged. CloseWait may not have run, so the wait
-                        // dialog can stay open.
+                        // A failure here is logged and the wait dialog is closed.
                         Log.WriteLog(GetType(), ex);
+                        CloseWait();
                     }
                 }));
 
