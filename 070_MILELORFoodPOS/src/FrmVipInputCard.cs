@@ -105,10 +105,12 @@ namespace MILELOR.Food.POS
             {
                 Task task = new Task(() =>
                 {
-                    // MakeCard runs on the worker thread here, while the new-card path marshals it
-                    // back with Invoke; it shows dialogs and closes the form, which WinForms
-                    // expects on the UI thread.
-                    MakeCard(newcardno);
+                    // MakeCard is marshalled back with Invoke, as on the new-card path; it shows
+                    // dialogs and closes the form, which WinForms expects on the UI thread.
+                    this.Invoke(new System.Threading.ThreadStart(delegate
+                    {
+                        MakeCard(newcardno);
+                    }));
                 });
                 task.Start();
             }
