@@ -65,9 +65,9 @@ namespace MILELOR.Food.POS
             if (dr == DialogResult.OK)
             {
                 // A null selection keeps the scheme already on screen.
-                this.vipRetuParam = frmSelectVipRebate.retuResult;
-                if (this.vipRetuParam != null)
+                if (frmSelectVipRebate.retuResult != null)
                 {
+                    this.vipRetuParam = frmSelectVipRebate.retuResult;
                     this.ShowVipRetu();
                 }
             }
@@ -230,7 +230,7 @@ namespace MILELOR.Food.POS
                 var integral = Convert.ToDecimal(this.txtIntegral.Text);
                 // The checks read their limits back from the labels that ShowVipRetu filled, so it
                 // must run before saving. Text that isn't a number throws here, and the catch
-                // below only logs it.
+                // below logs it and shows the message.
                 var cash = Convert.ToDecimal(this.lblMaxCash.Text);
                 var max_integral = Convert.ToDecimal(lblStartIntegral.Text);
                 var maxIntg = Convert.ToDecimal(lblMaxIntegral.Text);
@@ -262,10 +262,6 @@ namespace MILELOR.Food.POS
                     {                        
                         // Rebate = points × rate. For example, 200 points at 0.5 gives 100.
                         var retuAmt = MILELOR.Utility.Utils.ToDecimal(integral * vipRetuParam.retu_rate);
-                        // The confirmation and the insert run on a separate task, so SaveToSvr
-                        // returns before the operator answers. Exceptions thrown inside the task
-                        // do not reach the catch below.
-                        new System.Threading.Tasks.Task(() =>
                         {
                             var biz = new BizVipFlow();
                             //弹框提醒
@@ -308,7 +304,7 @@ namespace MILELOR.Food.POS
                                     MessageBoxEx.Show(this, result.errMsg);
                                 }
                             }
-                        }).Start();
+                        }
                     }
                 }
                 else
@@ -320,6 +316,7 @@ namespace MILELOR.Food.POS
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                MessageBoxEx.Show(this, ex.Message);
             }
         }
 
