@@ -32,8 +32,8 @@ namespace MILELOR.Food.POS
 		{
 			// The first load runs the same path as the refresh button: back to page 1, query the
 			// server, then bind.
-			this.lblRefresh_Click(null, null);
 			this.dataGridView1.AutoGenerateColumns = false;
+			this.lblRefresh_Click(null, null);
 			this.m_sheet_no = null;
 		}
 
@@ -193,6 +193,7 @@ namespace MILELOR.Food.POS
 			bi_deskroom_statusParam bi_deskroom_statusParam = new bi_deskroom_statusParam();
 			try
 			{
+				this.m_lstRoomStatus = null;
 				bi_deskroom_statusParam.softid = SysParam.softId;
 				// Index and size of -1 ask for every row in one request; paging is done locally,
 				// seven rows at a time.
@@ -206,17 +207,15 @@ namespace MILELOR.Food.POS
 					List<bi_deskroom_statusParam> lstResult = pageQueryResult.LstResult;
 					if (lstResult != null && lstResult.Count > 0)
 					{
-						// The list is replaced only when the server returns rows. An empty or
-						// failed result keeps the previous list, so a refresh can still show
-						// tables from the earlier query.
+						// The list was cleared before the query, so an empty or failed result
+						// leaves no tables to show.
 						this.m_lstRoomStatus = lstResult.FindAll((bi_deskroom_statusParam x) => x.desk_status != "" || x.desk_status != string.Empty);
 					}
 				}
 			}
 			catch (Exception ex)
 			{
-				// Errors are logged and not shown; the grid then binds whatever list was already
-				// held.
+				// Errors are logged and not shown; the grid then shows no rows.
 				Log.WriteLog(base.GetType(), ex);
 			}
 		}
@@ -493,6 +492,7 @@ namespace MILELOR.Food.POS
 			this.sheet_no.Width = 250;
 			dataGridViewCellStyle3.Alignment = DataGridViewContentAlignment.MiddleCenter;
 			this.dr_name.DefaultCellStyle = dataGridViewCellStyle3;
+			this.dr_name.DataPropertyName = "dr_no";
 			this.dr_name.HeaderText = "桌台号";
 			this.dr_name.Name = "dr_name";
 			this.dr_name.ReadOnly = true;
