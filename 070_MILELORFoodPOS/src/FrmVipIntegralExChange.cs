@@ -319,6 +319,10 @@ namespace MILELOR.Food.POS
                             {
                                 MILELOR.Food.ControlEx.MessageBoxEx.Show("已还原会员积分！" + result1.errMsg);
                             }
+                            else
+                            {
+                                MILELOR.Food.ControlEx.MessageBoxEx.Show("还原会员积分失败！" + result1.errMsg);
+                            }
                             // The gift dishes already added to the cart are taken out again, so
                             // the order does not keep zero-price dishes whose points were
                             // refunded.
@@ -361,11 +365,22 @@ namespace MILELOR.Food.POS
                     {
                         MILELOR.Food.ControlEx.MessageBoxEx.Show("已还原会员积分！" + result2.errMsg);
                     }
+                    else
+                    {
+                        MILELOR.Food.ControlEx.MessageBoxEx.Show("还原会员积分失败！" + result2.errMsg);
+                    }
 
                     //删除添加的数据-菜品
                     RemoveuCtrl_Addbi_item(Lstbi_item);
                 }
 
+            }
+            else
+            {
+                MILELOR.Food.ControlEx.MessageBoxEx.Show("扣减会员积分失败！" + result.errMsg);
+
+                //删除添加的数据-菜品
+                RemoveuCtrl_Addbi_item(Lstbi_item);
             }
 
         }
@@ -411,6 +426,7 @@ namespace MILELOR.Food.POS
                                 {
                                     return;
                                 }
+                                list.Clear();
                             }
                             #endregion
                         }
@@ -661,6 +677,7 @@ namespace MILELOR.Food.POS
                 #region 视图列 -dgvItems
                 List<pos_giftParam> dataSurce = (List<pos_giftParam>)dgvExChangePosGift.DataSource;
                 if (null == dataSurce) { return; }
+                if (null == m_VipinfoParam) { MessageBoxEx.Show("请查询会员再继续操作！"); return; }
                 string strColName = dgvExChangePosGift.Columns[e.ColumnIndex].Name;
                 if (strColName != "Operation")
                 {
@@ -1420,11 +1437,11 @@ namespace MILELOR.Food.POS
                             param.disMemo = "";
                             param.giveMemo = "";
                             msgsale_memo = string.Format("积分：-{0}", itemInfo.Integral);
-                            Itemparam.saleMemo = msgsale_memo;
+                            param.saleMemo = msgsale_memo;
                             param.tmpItemFlag = "";
                             param.post_flag = "0";
                             param.item_size = item.itemInfo.item_size;
-                            Itemparam.tmpItemName = "";
+                            param.tmpItemName = "";
                             // A child with its own price above 0 is flagged with add_pri "1", but
                             // salePrc stays at the zero price passed in.
                             if (item.sale_prc > 0.00M)
@@ -1490,9 +1507,9 @@ namespace MILELOR.Food.POS
                             param.disMemo = "";
                             param.giveMemo = "";
                             msgsale_memo = string.Format("积分：-{0}", itemInfo.Integral);
-                            Itemparam.saleMemo = msgsale_memo;
+                            param.saleMemo = msgsale_memo;
                             param.tmpItemFlag = "";
-                            Itemparam.tmpItemName = "";
+                            param.tmpItemName = "";
                             if (item.sale_prc > 0.00M)
                             {
                                 item.itemInfo.add_pri = "1";
@@ -2117,6 +2134,7 @@ namespace MILELOR.Food.POS
                         CloseWait();
                         // Binding happens after the wait dialog closes and always shows page 1.
                         // BindVipPosGiftData marshals to the UI thread itself.
+                        this.PageIndex = 1;
                         BindVipPosGiftData(1);
 
 
@@ -2124,6 +2142,7 @@ namespace MILELOR.Food.POS
                     catch (Exception ex)
                     {
                         Log.WriteLog(this.GetType(), ex);
+                        CloseWait();
                     }
 
                 }));
