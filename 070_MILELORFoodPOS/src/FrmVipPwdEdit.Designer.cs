@@ -192,7 +192,7 @@ namespace MILELOR.Food.POS
             this.Controls.Add(this.txtNewPwd);
             this.Name = "FrmVipPwdEdit";
             this.Text = "会员密码";
-            this.Click += new System.EventHandler(this.FrmEditPwd_Load);
+            this.Load += new System.EventHandler(this.FrmEditPwd_Load);
             this.Controls.SetChildIndex(this.pnlTitle, 0);
             this.Controls.SetChildIndex(this.txtNewPwd, 0);
             this.Controls.SetChildIndex(this.textBoxEx18, 0);
