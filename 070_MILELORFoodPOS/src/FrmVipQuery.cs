@@ -67,6 +67,7 @@ namespace MILELOR.Food.POS
                 }
                 dgvViplist.Rows.Clear();
                 Thread threadQuery = null;
+                query = false;
 
                 Thread jishiqi = new Thread(new ThreadStart(() =>
                 {
@@ -75,9 +76,9 @@ namespace MILELOR.Food.POS
                     {
                         if (query)
                         {
-                            // query is set at the top of QueryVip, so this watchdog usually stops
-                            // within about a second of the worker starting. The 15-second branch
-                            // only covers a worker that never reaches that line.
+                            // query is set when QueryVip finishes, so this watchdog stops once the
+                            // worker is done. The 15-second branch covers a worker that has not
+                            // finished by then.
                             CloseWait(frmwait);
                             break;
                         }
@@ -168,7 +169,6 @@ namespace MILELOR.Food.POS
                 // The argument must be a boxed bool. Any other type throws here, the catch logs
                 // it, and finally still closes the wait box.
                 bool Find = (bool)obj;
-                query = true;
                 BizVipInfo bll = new BizVipInfo();
                 vip_infoParam sechParam = new vip_infoParam();
 
@@ -221,15 +221,21 @@ namespace MILELOR.Food.POS
                 if (list != null && list.Count > 0)
                 {
                     //查询会员信息返回（直接刷卡）
-                    if (Find && EventResultVipInfo != null)
+                    if (Find && EventResultVipInfo != null && list[0].is_valid)
                     {
-                        // On a card read only the first match is passed back. The validity check
-                        // done by a double-click is not applied on this path.
-                        if (IsMobile) EventResultVipInfo(list[0].vip_mobile);
-                        else EventResultVipInfo(list[0].vip_no);
-                        // This runs on the worker thread, not the UI thread, and execution carries
-                        // on into the grid fill below even after the close.
-                        this.Close();
+                        // On a card read only the first match is passed back, and only while it
+                        // is valid. An expired member is shown in the grid instead.
+                        this.Invoke(new ThreadStart(() =>
+                        {
+                            if (IsMobile) EventResultVipInfo(list[0].vip_mobile);
+                            else EventResultVipInfo(list[0].vip_no);
+                            // The wait box is closed here and the form closes once the dialog
+                            // loop has ended, so nothing below runs on a closing form.
+                            CloseWait(frmwait);
+                            frmwait = null;
+                            this.BeginInvoke(new ThreadStart(() => { this.Close(); }));
+                        }));
+                        return;
                     }
 
                     dgvViplist.Invoke(new ThreadStart(() =>
@@ -250,10 +256,8 @@ namespace MILELOR.Food.POS
                         SelecVipItem(strvipno);
                     }));
                 }
-                else if (list == null || list.Count <= 0)
+                else if (list != null && list.Count <= 0)
                 {
-                    // Because the first branch covers every non-empty list, this branch handles
-                    // every other case and the failure branch below never runs.
                     MessageBoxEx.Show(this, "查询无数据");
                 }
                 else
