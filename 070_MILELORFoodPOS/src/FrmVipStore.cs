@@ -40,9 +40,8 @@ namespace MILELOR.Food.POS
             // money can be deducted.
             vip_store = Convert.ToDecimal(vipInfo.spare_amt) + Convert.ToDecimal(vipInfo.totalgive_amt);
             lblAmt.Text = (Convert.ToDecimal(vipInfo.spare_amt) + Convert.ToDecimal(vipInfo.totalgive_amt)).ToString("0.00");
-            // least_amt is read through .Value, so a member without a guaranteed minimum throws
-            // here.
-            lblLeastAmt.Text = vipInfo.least_amt.Value.ToString("0.00");
+            // A member without a guaranteed minimum is shown with a minimum of 0.
+            lblLeastAmt.Text = vipInfo.least_amt.GetValueOrDefault().ToString("0.00");
             bi_payinfoParam param = new bi_payinfoParam();
             param.softid = SysParam.softId;
             param.is_All = true;
@@ -131,7 +130,7 @@ namespace MILELOR.Food.POS
                 flow.sheet_no = SysParam.DealNo;
                 // The flow's pay way comes from the combo box's value, not from the payWay
                 // argument.
-                flow.pay_way = cmbPayType.SelectedValue.ToStringEx();
+                flow.pay_way = (string)Invoke(new Func<string>(() => cmbPayType.SelectedValue.ToStringEx()));
               
                 // The stored text records the combined change of top-up and bonus. For a deduction
                 // this sum is negative.
@@ -144,7 +143,8 @@ namespace MILELOR.Food.POS
             }
             catch (Exception ex)
             {
-                Utility.Log.WriteLog(typeof(FrmVipIntegral), ex); ;
+                Utility.Log.WriteLog(typeof(FrmVipStore), ex); ;
+                Invoke(new Action(() => MessageBoxEx.Show(this, "储值记录保存失败：" + ex.Message)));
             }
             // The new balance is worked out locally from vipAmt, the balance shown when the button
             // was pressed. It is not reread after the insert. For example, a balance of 200 with a
@@ -159,8 +159,8 @@ namespace MILELOR.Food.POS
         private void NetResut(BizResult ret, decimal fullAmt, decimal giveAmt, decimal spareAmt, string payWay)
         {
             // OpStore runs on a Task thread, so printing, messages and closing are marshalled back
-            // to the UI thread. When the insert threw an exception, ret stays null, nothing is
-            // shown and the dialog stays open.
+            // to the UI thread. When the insert threw an exception, ret stays null, OpStore has
+            // already shown the error and the dialog stays open.
             if (ret != null)
                 Invoke(new System.Threading.ThreadStart(() =>
                 {
@@ -348,10 +348,10 @@ namespace MILELOR.Food.POS
                 txtStore.SelectAll();
                 return;
             }
-            // The bonus lookup runs on a Task so the form does not wait on it.
+            // The bonus lookup is queued from a Task and runs on the UI thread.
             Task task = new Task(new Action(() =>
            {
-               GetPrice();
+               Invoke(new Action(GetPrice));
            }));
             task.Start();
         }
