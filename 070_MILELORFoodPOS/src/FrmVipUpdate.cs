@@ -79,7 +79,7 @@ namespace MILELOR.Food.POS
                 // The balance shown is the stored amount plus the given amount. For example spare
                 // 100 and given 20 display as "120.00".
                 lblmoeny.Text =(Convert.ToDecimal(vipinfo.spare_amt) + Convert.ToDecimal(vipinfo.totalgive_amt)).ToString("0.00");
-                lblLeastAmt.Text = vipinfo.least_amt.Value.ToString("0.00");
+                lblLeastAmt.Text = vipinfo.least_amt.GetValueOrDefault().ToString("0.00");
                 // Any value other than "0", including null or empty, turns the switch on.
                 ChkIsIntegral.Checked = Utils.ToStringEx(vipinfo.is_integral) == "0" ? false : true;
                 ChkIsSpare.Checked = Utils.ToStringEx(vipinfo.is_spare) == "0" ? false : true;
@@ -164,7 +164,8 @@ namespace MILELOR.Food.POS
                 this.cmbVipType.DropDownStyle = ComboBoxStyle.DropDownList;
                 // The first type is selected by default. In edit mode Load then replaces it with
                 // the member's own type.
-                this.cmbVipType.SelectedIndex = 0;
+                if (viptypes.Count > 0)
+                    this.cmbVipType.SelectedIndex = 0;
             }
         }
 
@@ -276,6 +277,10 @@ namespace MILELOR.Food.POS
                         MessageBoxEx.Show("会员信息修改成功");
                         this.DialogResult = DialogResult.OK;
                         this.Close();
+                    }
+                    else
+                    {
+                        MessageBoxEx.Show(result.errMsg);
                     }
                 }
                 else
@@ -491,8 +496,10 @@ namespace MILELOR.Food.POS
             // The password dialog opens only for a member that already has a number, so it does
             // nothing while adding.
             if (vipinfo == null || string.IsNullOrWhiteSpace(vipinfo.vip_no)) return;
-            FrmVipPwdEdit frm = new FrmVipPwdEdit(txtVipNo.Text);
-            frm.ShowDialog();
+            using (FrmVipPwdEdit frm = new FrmVipPwdEdit(txtVipNo.Text))
+            {
+                frm.ShowDialog();
+            }
         }
 
         private void label3_DoubleClick(object sender, EventArgs e)
