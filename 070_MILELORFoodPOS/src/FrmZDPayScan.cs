@@ -96,6 +96,7 @@ namespace MILELOR.Food.POS
                             if (aZDVipInfoList == null || aZDVipInfoList.Count <= 0)
                             {
                                 bizLastingData.LoadZDAllVIPInfo();
+                                aZDVipInfoList = MILELOR.Food.Model.LastingData.AllZDVIPINFO;
                             }
                             if (aZDVipInfoList != null)
                             {
@@ -104,6 +105,7 @@ namespace MILELOR.Food.POS
                                 System.Drawing.Font f = txtCard.Font;
                                 Graphics g = Graphics.FromHwnd(this.Handle);
                                 float h = g.MeasureString("-", f).Width;
+                                g.Dispose();
                                 int onerowmax = txtCard.Width / h.ToIntEx();//文本框一行最大个数    
                                 foreach (ZDVipInfo vipmodel in aZDVipInfoList)
                                 {
@@ -352,6 +354,7 @@ namespace MILELOR.Food.POS
                     this.lblTip.Text = "会员付款不能大于10万";
                     return;
                 }
+                finish = false;
                 Thread threadQuery = null;
                 Thread threadTimeOut = new Thread(
                     new ThreadStart(() =>
@@ -368,7 +371,7 @@ namespace MILELOR.Food.POS
                             {
                                 try
                                 {
-                                    this.lblTip.Text = "查询会员信息超时,请检查网络状况";
+                                    this.ShowlblTip("查询会员信息超时,请检查网络状况");
                                     if (threadQuery != null)
                                     {
                                         try
@@ -462,8 +465,7 @@ namespace MILELOR.Food.POS
                                         else
                                         {
                                             vip_no = vipInfo.card_id;
-                                            this.DialogResult = DialogResult.OK;
-                                            this.Close();
+                                            this.CloseOK();
                                         }
                                     }
                                 }
@@ -490,8 +492,7 @@ namespace MILELOR.Food.POS
                                     else
                                     {
                                         vip_no = vipInfo.card_id;
-                                        this.DialogResult = DialogResult.OK;
-                                        this.Close();
+                                        this.CloseOK();
                                     }
                                 }
                             }
@@ -501,7 +502,7 @@ namespace MILELOR.Food.POS
                             }
                         }));
                         threadQuery.IsBackground = true;
-                        threadQuery.Start();
+                        frmwait.Shown += (s, ev) => threadQuery.Start();
                         if (frmwait != null)
                         {
                             frmwait.ShowDialog();
@@ -570,8 +571,7 @@ namespace MILELOR.Food.POS
                                         else
                                         {
                                             vip_no = bwCloudvipInfo.vip_no;
-                                            this.DialogResult = DialogResult.OK;
-                                            this.Close();
+                                            this.CloseOK();
                                         }
                                     }
                                 }
@@ -598,8 +598,7 @@ namespace MILELOR.Food.POS
                                     else
                                     {
                                         vip_no = bwCloudvipInfo.vip_no;
-                                        this.DialogResult = DialogResult.OK;
-                                        this.Close();
+                                        this.CloseOK();
                                     }
                                 }
                             }
@@ -609,7 +608,7 @@ namespace MILELOR.Food.POS
                             }
                         }));
                         threadQuery.IsBackground = true;
-                        threadQuery.Start();
+                        frmwait.Shown += (s, ev) => threadQuery.Start();
                         if (frmwait != null)
                         {
                             frmwait.ShowDialog();
@@ -656,6 +655,24 @@ namespace MILELOR.Food.POS
             }
 
             return string.Empty;
+        }
+        /// <summary>
+        /// 线程里以OK关闭本窗体
+        /// </summary>
+        private void CloseOK()
+        {
+            try
+            {
+                this.Invoke(new ThreadStart(() =>
+                {
+                    this.DialogResult = DialogResult.OK;
+                    this.Close();
+                }));
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(this.GetType(), ex);
+            }
         }
         /// <summary>
         /// 线程里关闭等待窗体
