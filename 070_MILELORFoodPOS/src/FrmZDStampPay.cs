@@ -46,6 +46,7 @@ namespace MILELOR.Food.POS
         /// confirm.
         /// </summary>
         public Dictionary<string, decimal> yydic = new Dictionary<string, decimal>();
+        private readonly object stampLock = new object();
         private System.ComponentModel.IContainer components = null;
 
         public FrmZDStampPay(decimal Order_prc,Dictionary<string, decimal> Diction)
@@ -113,8 +114,11 @@ namespace MILELOR.Food.POS
                                 if (stampInfo.lq_attr != "0")
                                 {
                                     MessageBoxEx.Show("仅支持现金券");
-                                    this.txtInput.Text = "";
-                                    this.txtInput.Focus();
+                                    dataGridViewEx.Invoke(new ThreadStart(() =>
+                                    {
+                                        this.txtInput.Text = "";
+                                        this.txtInput.Focus();
+                                    }));
                                     return;
                                 }
 
@@ -126,11 +130,16 @@ namespace MILELOR.Food.POS
                                     // The dictionary is keyed by voucher number, so the same
                                     // voucher can never be listed twice; Add would otherwise throw
                                     // on the duplicate key.
+                                    lock (stampLock)
+                                    {
                                     if (yydic.ContainsKey(stampInfo.lq_no) == true)
                                     {
                                         MessageBoxEx.Show("不能重复录入此券");
-                                        this.txtInput.Text = "";
-                                        this.txtInput.Focus();
+                                        dataGridViewEx.Invoke(new ThreadStart(() =>
+                                        {
+                                            this.txtInput.Text = "";
+                                            this.txtInput.Focus();
+                                        }));
                                         return;
                                     }
                                     // Minimum spend is judged against what is left after vouchers
@@ -140,8 +149,11 @@ namespace MILELOR.Food.POS
                                     if (prc + stampInfo.low_amt > Order_prc)
                                     {
                                         MessageBoxEx.Show("此礼券未达到使用礼券的门槛金额：" + stampInfo.low_amt);
-                                        this.txtInput.Text = "";
-                                        this.txtInput.Focus();
+                                        dataGridViewEx.Invoke(new ThreadStart(() =>
+                                        {
+                                            this.txtInput.Text = "";
+                                            this.txtInput.Focus();
+                                        }));
                                         return;
                                     }
                                     // Rows are added on the UI thread; the grid cannot be touched
@@ -153,7 +165,12 @@ namespace MILELOR.Food.POS
                                     // The row and the dictionary entry are added together so the
                                     // grid total in OptPrc and the dictionary sum stay in step.
                                     yydic.Add(stampInfo.lq_no, stampInfo.lq_value);
-                                    this.txtPic.Text = yydic.Sum(p => p.Value).ToStringAmtEx();
+                                    }
+                                    OptPrc();
+                                    dataGridViewEx.Invoke(new ThreadStart(() =>
+                                    {
+                                        this.txtPic.Text = yydic.Sum(p => p.Value).ToStringAmtEx();
+                                    }));
                                 }
                                 else if (stampInfo.lq_status == "3")
                                 {
@@ -192,8 +209,11 @@ namespace MILELOR.Food.POS
                 }
                 // Reached after every branch that does not return, so the box is cleared for the
                 // next scan whether the voucher was accepted or not.
-                this.txtInput.Text = "";
-                this.txtInput.Focus();
+                dataGridViewEx.Invoke(new ThreadStart(() =>
+                {
+                    this.txtInput.Text = "";
+                    this.txtInput.Focus();
+                }));
             }
             catch (Exception rx)
             {
