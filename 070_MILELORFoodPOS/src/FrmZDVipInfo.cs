@@ -72,6 +72,7 @@ namespace MILELOR.Food.POS
                     if (lstCardVipInfo == null || lstCardVipInfo.Count <= 0)
                     {
                         bizLastingData.LoadZDAllVIPInfo();
+                        lstCardVipInfo = LastingData.AllZDVIPINFO;
                     }
                     if (lstCardVipInfo != null)
                     {
@@ -81,6 +82,7 @@ namespace MILELOR.Food.POS
                         Font font = txtInput.Font;
                         Graphics g = Graphics.FromHwnd(Handle);
                         float splitChar = g.MeasureString("-", font).Width;
+                        g.Dispose();
                         // delMaxNum is how many "-" characters fit across txtInput. For example, a
                         // 235 px box with a 7 px dash gives 33.
                         int delMaxNum = txtInput.Width / (splitChar.ToIntEx());
@@ -313,8 +315,8 @@ namespace MILELOR.Food.POS
         }
 
         /// <summary>
-        /// Runs on the query thread. A single result binds directly, while several results open
-        /// FrmZDVipSelect on the UI thread.
+        /// Runs on the query thread. A single result is bound, and several results open
+        /// FrmZDVipSelect, on the UI thread.
         /// </summary>
         private void GetVipInfo(string key)
         {
@@ -326,7 +328,10 @@ namespace MILELOR.Food.POS
                     if (lstVipInfo.Count == 1)
                     {
                         vipInfo = lstVipInfo[0];
-                        BindVipInfo(vipInfo);
+                        this.Invoke(new ThreadStart(delegate
+                        {
+                            BindVipInfo(vipInfo);
+                        }));
                     }
                     else if (lstVipInfo.Count > 1)
                     {
@@ -355,6 +360,11 @@ namespace MILELOR.Food.POS
                                     startTime = System.DateTime.Now;
                                     frmSelvipNo = null;
                                 }
+                                else
+                                {
+                                    startTime = System.DateTime.Now;
+                                    frmSelvipNo = null;
+                                }
                             }));
                         }
                         else
@@ -374,6 +384,11 @@ namespace MILELOR.Food.POS
                                 startTime = System.DateTime.Now;
                                 frmSelvipNo = null;
                             }
+                            else
+                            {
+                                startTime = System.DateTime.Now;
+                                frmSelvipNo = null;
+                            }
                         }
                     }
                     else
@@ -387,8 +402,12 @@ namespace MILELOR.Food.POS
                 else if (lstVipInfo == null || lstVipInfo.Count == 0)
                 {
                     //无会员信息
-                    MessageBoxEx.Show(this,"没有此会员信息");
-                    BindVipInfo(null);
+                    vipInfo = null;
+                    this.Invoke(new ThreadStart(delegate
+                    {
+                        MessageBoxEx.Show(this,"没有此会员信息");
+                        BindVipInfo(null);
+                    }));
                 }
                 else
                 {
@@ -428,6 +447,8 @@ namespace MILELOR.Food.POS
                     txtVipTel.Text = "";
                     txtVipIntegral.Text = "0.00";
                     txtVipSpareamt.Text = "0.00";
+                    txtVipStatus.Text = "";
+                    txtVipLeastamt.Text = "0.00";
                 }
                 else
                 {
