@@ -243,6 +243,8 @@ namespace MILELOR.Food.POS.Helper
             {
                 throw new Exception("仅支持TextBox和ComboBox控件");
             }
+            if (Target != null)
+                Unbind();
             Target = c;
             Action = action;
             Control parent = Parent;
@@ -373,13 +375,19 @@ namespace MILELOR.Food.POS.Helper
 
         private void ListBox_DrawItem(object sender, DrawItemEventArgs e)
         {
-            e.Graphics.FillRectangle(new SolidBrush(e.BackColor), e.Bounds);
+            using (SolidBrush backBrush = new SolidBrush(e.BackColor))
+            {
+                e.Graphics.FillRectangle(backBrush, e.Bounds);
+            }
             if (e.Index >= 0 && Items.Count > 0)
             {
-                StringFormat sf = new StringFormat();
-                sf.LineAlignment = StringAlignment.Center;
-                string text = ((ListBox)sender).Items[e.Index].ToString();
-                e.Graphics.DrawString(text, e.Font, new SolidBrush(e.ForeColor), e.Bounds, sf);
+                using (StringFormat sf = new StringFormat())
+                using (SolidBrush foreBrush = new SolidBrush(e.ForeColor))
+                {
+                    sf.LineAlignment = StringAlignment.Center;
+                    string text = ((ListBox)sender).Items[e.Index].ToString();
+                    e.Graphics.DrawString(text, e.Font, foreBrush, e.Bounds, sf);
+                }
             }
 
             e.DrawFocusRectangle();
