@@ -39,9 +39,9 @@ namespace MILELOR.Food.POS
 
         private void btnexOk_Click(object sender, EventArgs e)
         {
-            // A row must exist before Rows.Count > 0 passes; SelectedRows[0] then relies on
-            // MultiSelect = false and FullRowSelect keeping exactly one row selected.
-            if(dgvDepositCause != null && dgvDepositCause.Rows.Count > 0)
+            // A row must exist and be selected; with MultiSelect = false and FullRowSelect,
+            // SelectedRows[0] is then the one selected row.
+            if(dgvDepositCause != null && dgvDepositCause.Rows.Count > 0 && dgvDepositCause.SelectedRows.Count > 0)
             {
                 // Listeners get the reason text (code_value) before the selection properties are
                 // set, so a handler reading select_Code or select_Code_value here still sees the
