@@ -391,6 +391,7 @@ namespace MILELOR.Food.POS
             frmManageMore.RetVipInfo += new Action<vip_infoParam>(frm_RetVipInfo);
             frmManageMore.RetZDVipInfo += new Action<ZDVipInfo>(frm_RetZDVipInfo);
             frmManageMore.ShowDialog();
+            frmManageMore.Dispose();
         }
         /// <summary>
         /// 查询
@@ -409,6 +410,7 @@ namespace MILELOR.Food.POS
 
             FrmSalesBusiness frmSalesBusiness = new FrmSalesBusiness();
             frmSalesBusiness.ShowDialog();
+            frmSalesBusiness.Dispose();
         }
         /// <summary>
         /// 隐藏/显示键盘
