@@ -61,9 +61,6 @@ namespace MILELOR.Food.POS
             this.Close();
         }
 
-        /// <summary>
-        /// The designer wires this handler to the form's Click event.
-        /// </summary>
         private void FrmEditPwd_Load(object sender, EventArgs e)
         {
             txtOldPwd.Focus();
