@@ -635,7 +635,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                 else if (SheetPay.pay_way == "5") payWay = "翼支付";
                 else if (SheetPay.pay_way == "6") payWay = "云闪付";
 
-                // Payments that went through a third-party channel are refunded there first. A
+                // Payments that went through a third-party channel are refunded there alone. A
                 // failure there stops this method before the gateway call.
                 if (SheetPay.other1 != null && SheetPay.other1.Contains("三方支付通道编号："))
                 {
@@ -645,6 +645,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                     }
                     string str = "三方支付(" + payWay + ")退款：" + amt.ToString() + "\r\n三方支付退款成功！";
                     Log.WriteDebug("单号：" + Pay.sheet_no + " " + str);
+                    return true;
                 }
                 
 
@@ -809,6 +810,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                             lastAmt = lastAmt - refamount;
                             currAmt = lastAmt;
                         }
+                        continue;
                     }
                     
 
