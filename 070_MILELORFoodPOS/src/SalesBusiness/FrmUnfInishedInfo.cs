@@ -103,7 +103,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                                 {
                                     // The current time comes from bizSale.GetDate() rather than
                                     // the local clock. If that call or any of the conversions
-                                    // throws, the empty catch leaves overmoney_amt unchanged and
+                                    // throws, the catch logs it, leaves overmoney_amt unchanged and
                                     // the bill is drawn without an overtime charge.
                                     date = Convert.ToDateTime(bizSale.GetDate());
                                     TimeSpan ts = date - Convert.ToDateTime(possale.deskStatus.open_time);
@@ -117,9 +117,9 @@ namespace MILELOR.Food.POS.SalesBusiness
                                         overmoney_amt = Utils.ToDecimal(outTimeAmt) * Utils.ToDecimal(deskRoomTypeParam.overmoney);
                                     }
                                 }
-                                catch (Exception)
+                                catch (Exception ex)
                                 {
-
+                                    Log.WriteLog(this.GetType(), ex);
                                 }
 
                             }
