@@ -769,7 +769,7 @@ namespace MILELOR.Food.POS.Storage
                     }
                 }));
                 threadQuery.IsBackground = true;
-                threadQuery.Start();
+                frmwait.Shown += (s, ev) => threadQuery.Start();
                 // This blocks the UI until CloseWait closes the dialog, either from the save
                 // thread or on timeout.
                 frmwait.ShowDialog();
