@@ -26,8 +26,10 @@ namespace MILELOR.Food.POS.Storage
         private void panelEx1_Paint(object sender, PaintEventArgs e)
         {
             Graphics g = e.Graphics;
-            Pen p = new Pen(Color.FromArgb(234, 234, 234));
-            g.DrawLine(p, new Point(0, 44), new Point(300, 44));
+            using (Pen p = new Pen(Color.FromArgb(234, 234, 234)))
+            {
+                g.DrawLine(p, new Point(0, 44), new Point(300, 44));
+            }
         }
         [DllImport("user32.dll")]
         public static extern bool ReleaseCapture();
@@ -50,7 +52,7 @@ namespace MILELOR.Food.POS.Storage
 
         private void labelEx4_Click(object sender, EventArgs e)
         {
-            txtnum.Text = (Convert.ToInt32(txtnum.Text) + 1).ToString();
+            txtnum.Text = (txtnum.Text.TryDecimal() + 1).ToString();
         }
 
         private void buttonEx1_Click(object sender, EventArgs e)
@@ -62,13 +64,13 @@ namespace MILELOR.Food.POS.Storage
         private void labelEx5_Click(object sender, EventArgs e)
         {
             // Decrement stops at zero; increment has no cap until confirmation.
-            if (Convert.ToInt32(txtnum.Text) - 1 < 0)
+            if (txtnum.Text.TryDecimal() - 1 < 0)
             {
                 
             }
             else
             {
-                txtnum.Text = (Convert.ToInt32(txtnum.Text) - 1).ToString();
+                txtnum.Text = (txtnum.Text.TryDecimal() - 1).ToString();
             }
         }
 
