@@ -118,7 +118,7 @@ namespace MILELOR.Food.POS.Storage
             frmwait = new FrmWait("");
             threadQuery = new Thread(RefreshData);
             threadQuery.IsBackground = true;
-            threadQuery.Start();
+            frmwait.Shown += (s, ev) => threadQuery.Start();
             // ShowDialog blocks here but keeps pumping messages, so the query thread's Invoke
             // calls can still run on the UI thread.
             frmwait.ShowDialog();
