@@ -741,9 +741,9 @@ namespace MILELOR.Food.POS
             string info = string.Empty;
             try
             {
-                // With a network printer, the drawer opens only through the printer, and only when
-                // it is wired to the printer. If it is not, nothing happens in that mode.
-                if (PosConfig.PosInstance.PrintSetup.PrintType == PrintMode.ENetPrinter)
+                // With a network printer, a drawer wired to the printer opens through the printer.
+                // A drawer on its own port is opened by Cashbox.Open.
+                if (PosConfig.PosInstance.PrintSetup.PrintType == PrintMode.ENetPrinter && PosConfig.PosInstance.MoneyBox.IsConPrinter)
                 {
                     if (PosConfig.PosInstance.MoneyBox.IsConPrinter)
                     {
