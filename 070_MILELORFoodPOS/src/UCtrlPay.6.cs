@@ -228,7 +228,7 @@ namespace MILELOR.Food.POS
                     else if (vpayResult.pay_way == "6")
                         str = "云闪付";
                     // A payment made through a third-party channel carries its channel number in
-                    // other1 behind this label. Such rows are first refunded through that channel,
+                    // other1 behind this label. Such rows are refunded through that channel alone,
                     // and a row whose refund fails is skipped.
                     if (vpayResult.other1 != null && vpayResult.other1.Contains("三方支付通道编号："))
                     {
@@ -255,6 +255,7 @@ namespace MILELOR.Food.POS
                                 writeAmt = writeAmt - backamt;
                                 currAmt = writeAmt;
                             }
+                            continue;
                         }
 
                     }
@@ -429,8 +430,8 @@ namespace MILELOR.Food.POS
                 sMsg.AppendLine("备注：\t\t退押金");
                 Log.WritePayLog(sMsg.ToString());
                 // The channel number is the text of other1 with the label removed. refund_amt is
-                // taken from the stored sheet's pay_amt, not from amt.
-                var antResult = bll.VPayFormRefund(new VPayModl { order_no = posVPay.order_no, tpc_no = posVPay.other1.Replace("三方支付通道编号：", ""), Type = 1, pay_no = posVPay.platorderno, refund_amt = Utils.ToDecimal(posVPay.pay_amt) });
+                // the amount asked for, amt.
+                var antResult = bll.VPayFormRefund(new VPayModl { order_no = posVPay.order_no, tpc_no = posVPay.other1.Replace("三方支付通道编号：", ""), Type = 1, pay_no = posVPay.platorderno, refund_amt = amt });
                 // Only ret_code "1" counts as success. Any other code is thrown so that the catch
                 // below logs ret_info and returns false.
                 if (antResult.ret_code == "1") return true;
