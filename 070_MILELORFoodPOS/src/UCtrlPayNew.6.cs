@@ -148,10 +148,10 @@ namespace MILELOR.Food.POS
             string errorinfo = string.Empty;
             try
             {
-                // In IP print mode the drawer is only opened when it is wired through the printer.
-                // A "打开钱箱" text job is then queued on a background thread, and its result is not
-                // checked here.
-                if (PosConfig.PosInstance.PrintSetup.PrintType == PrintMode.IpPrint)
+                // In IP print mode a drawer wired through the printer is opened by a "打开钱箱" text
+                // job queued on a background thread, and its result is not checked here. A drawer
+                // on its own port is opened by Cashbox.Open.
+                if (PosConfig.PosInstance.PrintSetup.PrintType == PrintMode.IpPrint && PosConfig.PosInstance.MoneyBox.IsConPrinter)
                 {
                     if (PosConfig.PosInstance.MoneyBox.IsConPrinter)
                     {
