@@ -581,7 +581,7 @@ namespace MILELOR.Food.POS
                 else if (SheetPay.pay_way == "5") payWay = "翼支付";
                 else if (SheetPay.pay_way == "6") payWay = "云闪付";
 
-                // Payments that went through a third-party channel are refunded there first. A
+                // Payments that went through a third-party channel are refunded there alone. A
                 // failure there stops this method before the gateway call.
                 if (SheetPay.other1 != null && SheetPay.other1.Contains("三方支付通道编号："))
                 {
@@ -591,6 +591,7 @@ namespace MILELOR.Food.POS
                     }
                     string str = "三方支付(" + payWay + ")退款：" + amt.ToString() + "\r\n三方支付退款成功！";
                     Log.WriteDebug("单号：" + Pay.sheet_no + " " + str);
+                    return true;
                 }
                 
 
@@ -755,6 +756,7 @@ namespace MILELOR.Food.POS
                             lastAmt = lastAmt - refamount;
                             currAmt = lastAmt;
                         }
+                        continue;
                     }
                     
 
