@@ -1130,10 +1130,9 @@ namespace MILELOR.Food.POS
             string error = string.Empty;
             try
             {
-                // In Epson LAN mode the drawer is opened only by a print job sent to a drawer
-                // wired to the printer, and this method then returns. Cashbox.Open is never called
-                // in that mode.
-                if (PosConfig.PosInstance.PrintSetup.PrintType == PrintMode.爱普生局域网)
+                // In Epson LAN mode a drawer wired to the printer is opened by a print job, and
+                // this method then returns. A drawer on its own port is opened by Cashbox.Open.
+                if (PosConfig.PosInstance.PrintSetup.PrintType == PrintMode.爱普生局域网 && PosConfig.PosInstance.MoneyBox.IsConPrinter)
                 {
                     if (PosConfig.PosInstance.MoneyBox.IsConPrinter)
                     {
