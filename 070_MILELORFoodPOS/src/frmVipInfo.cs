@@ -111,6 +111,7 @@ namespace MILELOR.Food.POS
                     Font font = txtInput.Font;
                     Graphics g = Graphics.FromHwnd(Handle);
                     var stringSize = g.MeasureString("-", font);
+                    g.Dispose();
                     // Number of '-' glyphs that fit across the input box. For example, a 286-pixel
                     // box with a 7-pixel dash gives 40.
                     var textBoxMaxLength = txtInput.Width / Utils.ToIntEx(stringSize.Width); //获得每行可容纳字符串的长度。
@@ -454,7 +455,10 @@ namespace MILELOR.Food.POS
                         {
                             //绑定信息
                             vipInfo = list[0];
-                            BindVipInfo(vipInfo);
+                            this.Invoke(new ThreadStart(() =>
+                            {
+                                BindVipInfo(vipInfo);
+                            }));
                         }
                         else if (list.Count > 1)
                         {
@@ -476,9 +480,9 @@ namespace MILELOR.Food.POS
                                         // passed to FrmVipSelect.
                                         vipInfo = list[frmSelvipNo.selListIndex];
                                         BindVipInfo(vipInfo);
-                                        startTime = DateTime.Now;
-                                        frmSelvipNo = null;
                                     }
+                                    startTime = DateTime.Now;
+                                    frmSelvipNo = null;
                                 }));
                             else
                             {
@@ -491,21 +495,29 @@ namespace MILELOR.Food.POS
                                 {
                                     vipInfo = list[frmSelvipNo.selListIndex];
                                     BindVipInfo(vipInfo);
-                                    startTime = DateTime.Now;
-                                    frmSelvipNo = null;
                                 }
+                                startTime = DateTime.Now;
+                                frmSelvipNo = null;
                             }
                         }
                     }
-                    else if (list == null || list.Count == 0)
+                    else if (list != null && list.Count == 0)
                     {
-                        MessageBoxEx.Show(this, "没有此会员信息");
-                        BindVipInfo(null);
+                        vipInfo = null;
+                        this.Invoke(new ThreadStart(() =>
+                        {
+                            MessageBoxEx.Show(this, "没有此会员信息");
+                            BindVipInfo(null);
+                        }));
                     }
                     else
                     {
-                        MessageBoxEx.Show(this, "查询会员失败,可能服务器查询失败！");
-                        BindVipInfo(null);
+                        vipInfo = null;
+                        this.Invoke(new ThreadStart(() =>
+                        {
+                            MessageBoxEx.Show(this, "查询会员失败,可能服务器查询失败！");
+                            BindVipInfo(null);
+                        }));
                     }
                 }
                 catch (Exception ex) { Log.WriteLog(this.GetType(), ex); }
@@ -548,6 +560,8 @@ namespace MILELOR.Food.POS
                     cmbVipType.Text = "";
                     txtVipSpareamt.Text = "0.00";
                     txtVipEnddate.Text = "";
+                    txtVipStatus.Text = "";
+                    txtVipLeastamt.Text = "0.00";
                 }
                 else
                 {
@@ -588,7 +602,7 @@ namespace MILELOR.Food.POS
                     // Only is_valid decides whether "normal" or "expired" is shown; the end date
                     // is not checked here.
                     txtVipStatus.Text = obj.is_valid ? "正常" : "过期";
-                    txtVipLeastamt.Text =  string.Format("{0:0.00}", obj.least_amt.Value);                    
+                    txtVipLeastamt.Text =  string.Format("{0:0.00}", obj.least_amt.GetValueOrDefault());                    
                 }
             }
             catch (Exception ex) { Log.WriteLog(typeof(FrmVipInfo), ex); }
