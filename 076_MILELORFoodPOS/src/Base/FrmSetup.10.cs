@@ -656,7 +656,7 @@ namespace MILELOR.Food.POS.Base
                 }));
 
                 threadQuery.IsBackground = true;
-                threadQuery.Start();
+                frmWait.Shown += (s, ev) => threadQuery.Start();
 
                 frmWait.ShowDialog();
             }
@@ -767,7 +767,7 @@ namespace MILELOR.Food.POS.Base
                 }));
 
                 threadQuery.IsBackground = true;
-                threadQuery.Start();
+                frmWait.Shown += (s, ev) => threadQuery.Start();
 
                 frmWait.ShowDialog();
             }
