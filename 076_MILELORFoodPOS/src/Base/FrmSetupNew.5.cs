@@ -608,10 +608,9 @@ namespace MILELOR.Food.POS.Base
                 SaveMoenyBox();
                 Xml.SaveConfig(posConfig, "", "Config.xml");
                 string errormsg = string.Empty;
-                // Network printing opens the drawer through the printer on a background thread and
-                // shows no result; if the drawer is not wired to the printer, nothing happens at
-                // all.
-                if (PosConfig.PosInstance.PrintSetup.PrintType == PrintMode.Net)
+                // Network printing opens a drawer wired to the printer through the printer on a
+                // background thread and shows no result; a drawer on its own port is tested below.
+                if (PosConfig.PosInstance.PrintSetup.PrintType == PrintMode.Net && PosConfig.PosInstance.MoneyBox.IsConPrinter)
                 {
                     if (PosConfig.PosInstance.MoneyBox.IsConPrinter)
                     {
@@ -629,8 +628,8 @@ namespace MILELOR.Food.POS.Base
                 }
                 else
                 {
-                    // All other print modes open the drawer directly, and errormsg carries the
-                    // reason when it fails.
+                    // Otherwise the drawer is opened directly, and errormsg carries the reason
+                    // when it fails.
                     if (Cashbox.Open(ref errormsg))
                     {
                         MessageBoxEx.Show(this, "打开钱箱成功");
