@@ -301,7 +301,7 @@ namespace MILELOR.Food.POS.Base
                 }));
 
                 threadQuery.IsBackground = true;
-                threadQuery.Start();
+                frmWait.Shown += (s, ev) => threadQuery.Start();
 
                 frmWait.ShowDialog();
             }
@@ -413,7 +413,7 @@ namespace MILELOR.Food.POS.Base
                 }));
 
                 threadQuery.IsBackground = true;
-                threadQuery.Start();
+                frmWait.Shown += (s, ev) => threadQuery.Start();
 
                 frmWait.ShowDialog();
             }
