@@ -888,6 +888,7 @@ namespace MILELOR.Food.POS
         {
             try
             {
+                isContinue = false;
                 if (serialPort != null)
                 {
                     Log.WriteDebug("触发关闭窗口事件");
