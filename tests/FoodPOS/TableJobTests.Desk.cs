@@ -74,6 +74,42 @@ namespace BackEnd.Tests.FoodPOS
             Assert.Equal(50m, saved[1].ToDecimal());
         }
 
+        /// <summary>
+        /// 预定台 → 查询 → 普通开台 of a booking whose only table is already open at another till: no table opens, so the
+        /// open is reported as failed and the booking stays normal, to be opened later.
+        /// </summary>
+        [Fact]
+        public void A_booking_whose_table_is_taken_stays_normal()
+        {
+            ScreenSteps.Sql("insert into bi_deskroom(softid,branch_jg,dr_no,dr_name,salearea_no,drtype_no,dr_sort,dr_status) values(1,'0001','A797','A797','A7','T7',1,'01')");
+            ScreenSteps.Sql("insert into bi_deskroom_status(softid,branch_jg,dr_no,desk_status,sheet_no,open_time,dr_lock) values(1,'0001','A797','BC','X797',now(),'1')");
+            ScreenSteps.Sql("insert into bi_bookingdesk_master(softid,branch_jg,oper_id,sheet_no,sheet_date,book_name,book_mobile,number,earnest_amt,arrive_date,reserve_min,book_status,pay_way) " +
+                "values(1,'0001','1001','YD797',now() - interval 1 hour,@p0,'13800000797',4,0,now() + interval 1 hour,30,'0','100')", "李四");
+            ScreenSteps.Sql("insert into bi_bookingdesk_detail(softid,branch_jg,sheet_no,dr_no,dr_name,drtype_no) values(1,'0001','YD797','A797','A797','T7')");
+            Form booking = null;
+            System.Func<DataGridViewRow> listed = () => ScreenSteps.Field<DataGridView>(booking, "dgvBookDesk").Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (string)r.Cells["sheet_no"].Value == "YD797");
+            ScreenSteps run = Bar(new ScreenSteps(), "DeskBooking")
+                .Wait("the booking screen", () => (booking = ScreenSteps.Open("FrmDeskBooking")) != null)
+                .Do("查询 by the guest's name", () =>
+                {
+                    ControlClick.Click(ScreenSteps.Field<Control>(booking, "btnTabQuery"));
+                    ScreenSteps.Field<Control>(booking, "txtQueryName").Text = "李四";
+                    ControlClick.Click(ScreenSteps.Field<Control>(booking, "btnQuery"));
+                })
+                .Wait("the booking listed alone", () => listed() != null && ScreenSteps.Field<DataGridView>(booking, "dgvBookDesk").Rows.Count == 1)
+                .Do("普通开台", () =>
+                {
+                    listed().Selected = true;
+                    ControlClick.Click(ScreenSteps.Field<Control>(booking, "btnUsuslly"));
+                });
+            run.Wait("the answer", () => run.Messages.Count > 1);
+            run.Run(() => main = new FrmMain());
+            ScreenSteps.Sql("delete from bi_deskroom_status where softid=1 and dr_no='A797'");
+
+            Assert.Equal(new[] { "是否进行普通开台模式！", "开台失败！ " }, run.Messages);
+            Assert.Equal("0", ScreenSteps.Query("select book_status from bi_bookingdesk_master where softid=1 and sheet_no='YD797'").Rows[0][0]);
+        }
+
         /// <summary>并桌: a second opened table is joined to the first, whose bill then holds the dishes of both.</summary>
         [Fact]
         public void A_second_table_is_joined_to_the_first()

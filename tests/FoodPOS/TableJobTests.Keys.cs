@@ -29,7 +29,7 @@ namespace BackEnd.Tests.FoodPOS
             if (keyed)
                 return;
             keyed = true;
-            foreach (string desk in new[] { "A731", "A732", "A733", "A734", "A735", "A736" })
+            foreach (string desk in new[] { "A731", "A732", "A733", "A734", "A735", "A736", "A737" })
                 ScreenSteps.Sql("insert into bi_deskroom(softid,branch_jg,dr_no,dr_name,salearea_no,drtype_no,dr_sort,dr_status) values(1,'0001',@p0,@p0,'A7','T7',1,'01')", desk);
             ScreenSteps.Sql("insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,print_flag,weigh_flag) " +
                 "values(1,7719,'77','00','7719','DISH7719','KG',40,40,'01','1','0','1','1','1')");
@@ -142,6 +142,35 @@ namespace BackEnd.Tests.FoodPOS
 
             Assert.Equal(new[] { "数量必须大于0！" }, run.Messages);
             Assert.Equal(50.00m, amount);
+        }
+
+        /// <summary>
+        /// 送 gives the dish chosen (no gift reasons set up, as on a fresh till), and 送 again on the given dish offers
+        /// to cancel the gift of it: 确定 puts the dish back at its price.
+        /// </summary>
+        [Fact]
+        public void Give_gives_the_dish_and_give_again_cancels_the_gift()
+        {
+            EnterKeyTables();
+            Func<Form> gift = () => ScreenSteps.Open("FrmReturnCause");
+            string offered = null;
+            decimal given = -1, cancelled = -1;
+            ScreenSteps run = Bar(OpenAndChoose("A737", 7711).Wait("the dish on the order", () => Lines(7711).Count == 1), "Give")
+                .Wait("the gift dialog", () => gift() != null)
+                .Do("确定", () => ControlClick.Click(ScreenSteps.Field<Control>(gift(), "btnexOk")))
+                .Wait("the dish given", () => gift() == null && Lines(7711)[0].give_flag == 1)
+                .Do("the amount", () => given = Lines(7711)[0].sale_amt);
+            run = Bar(run, "Give")
+                .Wait("the dialog to cancel the gift", () => gift() != null)
+                .Do("确定", () => { offered = ScreenSteps.Field<Control>(gift(), "txtNum").Text; ControlClick.Click(ScreenSteps.Field<Control>(gift(), "btnexOk")); })
+                .Wait("the gift cancelled", () => gift() == null && Lines(7711)[0].give_flag == 0)
+                .Do("the amount", () => cancelled = Lines(7711)[0].sale_amt);
+            run.Run(() => main = new FrmMain());
+
+            Assert.Empty(run.Messages);
+            Assert.Equal(0m, given);
+            Assert.Equal(1m, offered.ToDecimal());
+            Assert.Equal(28m, cancelled);
         }
 
         /// <summary>

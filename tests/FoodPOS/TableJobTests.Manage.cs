@@ -273,5 +273,24 @@ namespace BackEnd.Tests.FoodPOS
             Assert.Equal("07", section.CookRoom.cb_no);
             Assert.Equal(waiting, section.order_qty);
         }
+
+        /// <summary>易盘菜品: a search that finds no dish closes its wait box and lists none (no dish shown before stays to be picked).</summary>
+        [Fact]
+        public void The_card_dish_search_without_a_match_ends()
+        {
+            EnterManagedTables();
+            Form reader = null;
+            ScreenSteps run = Manage(new ScreenSteps(), "btnRfidManage")
+                .Wait("the card dish screen", () => (reader = ScreenSteps.Open("FrmReaderSmartCard")) != null)
+                .Do("search a dish there is none of", () =>
+                {
+                    ScreenSteps.Field<Control>(reader, "txtSechKey").Text = "无此菜";
+                    ControlClick.Click(ScreenSteps.Field<Control>(reader, "btnSech"));
+                })
+                .Wait("the search ended", () => ScreenSteps.Open("FrmWait") == null && ScreenSteps.Open("FrmReaderSmartCard") != null);
+            run.Run(() => main = new FrmMain());
+
+            Assert.Equal(0, ScreenSteps.Field<DataGridView>(reader, "dgvItemlist").Rows.Count);
+        }
     }
 }

@@ -198,6 +198,28 @@ namespace BackEnd.Tests.FoodPOS
             Assert.Equal(new[] { "打开钱箱成功!" }, run.Messages);
         }
 
+        /// <summary>
+        /// The 网口打印机 with the drawer on its own port (钱箱连接打印机 off, 钱箱端口 COM99, which this machine lacks): 开钱箱
+        /// opens the drawer on that port, which here answers that it failed.
+        /// </summary>
+        [Fact]
+        public void The_snack_screen_s_drawer_key_opens_a_drawer_on_its_own_port_with_the_network_printer()
+        {
+            PosConfig.PosInstance.deskSetup.posTrade = SysParam.Trade = PosTrade.快餐;
+            PosConfig.PosInstance.PrintSetup.PrintType = PrintMode.IPPrint;
+            PosConfig.PosInstance.MoneyBox.IsConPrinter = false;
+            PosConfig.PosInstance.MoneyBox.MoneyBoxPort = "COM99";
+            Func<UserMenu> drawer = () => ScreenSteps.All(Snack("pnlMenu")).OfType<UserMenu>().FirstOrDefault(m => m.Visible && m.menuKey == "Cashbox");
+            ScreenSteps run = null;
+            run = new ScreenSteps()
+                .Wait("the bar's 开钱箱", () => drawer() != null)
+                .Do("开钱箱", () => ClickAt(snack, drawer()))
+                .Wait("the port's answer", () => run.Messages.Count > 0);
+            run.Run(() => snack = new FrmMainSnack());
+
+            Assert.StartsWith("打开钱箱失败", Assert.Single(run.Messages));
+        }
+
         /// <summary>The menu bar's 更多 (the key BizSysMenu puts last on every bar) opens FrmMainSnack's 更多菜单, the more menu.</summary>
         [Fact]
         public void The_snack_screen_s_more_key_opens_the_more_menu()

@@ -301,5 +301,28 @@ namespace BackEnd.Tests.FoodPOS
             Assert.Contains("DISH7711", printedText());
             Assert.Contains("DISH7712", printedText());
         }
+
+        /// <summary>The pay screen's 积分兑换 → 关联销售单 lists an open table's bill with its table number, in the screen's own columns.</summary>
+        [Fact]
+        public void The_points_exchange_lists_an_open_table_by_its_number()
+        {
+            ScreenSteps.Sql("insert into bi_deskroom(softid,branch_jg,dr_no,dr_name,salearea_no,drtype_no,dr_sort,dr_status) values(1,'0001','A757','A757','A7','T7',1,'01')");
+            string sheetNo = null;
+            DataGridView tables = null;
+            DataGridViewRow row = null;
+            ScreenSteps run = OpenAndOrder("A757", 7711, false, () => sheetNo = Desk("A757")["sheet_no"].ToString())
+                .Do("结账", () => ControlClick.Click(Main("btnPay")))
+                .Wait("the pay screen", () => Main("uCtrlPay").Visible);
+            run = Bar(run, "IntegralExChange")
+                .Wait("积分兑换", () => ScreenSteps.Open("FrmVipIntegralExChange") != null)
+                .Do("关联销售单", () => Press("FrmVipIntegralExChange", "btnConnectSale"))
+                .Wait("the table's bill", () => ScreenSteps.Open("FrmVipIntegralConSale") != null &&
+                    (row = (tables = ScreenSteps.Field<DataGridView>(ScreenSteps.Open("FrmVipIntegralConSale"), "dataGridView1")).Rows.Cast<DataGridViewRow>()
+                        .FirstOrDefault(r => sheetNo.Equals(r.Cells["sheet_no"].Value))) != null);
+            run.Run(() => main = new FrmMain());
+
+            Assert.Equal("A757", row.Cells["dr_name"].Value);
+            Assert.Equal(5, tables.Columns.Count);
+        }
     }
 }
