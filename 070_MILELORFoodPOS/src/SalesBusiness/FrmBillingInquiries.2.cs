@@ -20,6 +20,8 @@ namespace MILELOR.Food.POS.SalesBusiness
             // The whole preview is painted inside one try block whose catch swallows every
             // exception. A failure partway through leaves the rows drawn up to that point, and
             // panPrints.Height is not updated on that pass.
+            StringFormat size = null;
+            Font font = null;
             try
             {
                 // y is the running top edge of the next row in panel pixels. Every row adds the
@@ -39,7 +41,7 @@ namespace MILELOR.Food.POS.SalesBusiness
 
                 // One StringFormat, top-left aligned, is shared by every DrawString call below.
                 // Changing its alignment moves all rows at once.
-                StringFormat size = new StringFormat();
+                size = new StringFormat();
                 size.LineAlignment = StringAlignment.Near;
                 size.Alignment = StringAlignment.Near;
                 
@@ -47,7 +49,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                 // The same 12-point font is used for every row and every column offset. The column
                 // positions computed later depend on it, so changing the size or face moves all
                 // the columns.
-                Font font = new Font("微软雅黑", Convert.ToSingle(12), FontStyle.Regular);
+                font = new Font("微软雅黑", Convert.ToSingle(12), FontStyle.Regular);
                 SizeF len = new SizeF(ov.MeasureString(str, font));
                 // The title is centred in an assumed 270-pixel width. For example, a
                 // 120-pixel-wide title starts at x = (270 - 120) / 2 = 75. The rectangle is 10
@@ -55,7 +57,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                 // glyph.
                 Rectangle rect = new Rectangle((270 - Convert.ToInt32(len.Width)) / 2, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
                
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
 
                 y += 10;
@@ -74,30 +76,30 @@ namespace MILELOR.Food.POS.SalesBusiness
                 // beyond the text height.
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
                 str = "机号：" + this.possale.master.jh_no;
                 len = new SizeF(ov.MeasureString(str, font));
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
                 str = "市别：" + this.possale.master.sect_name;
                 len = new SizeF(ov.MeasureString(str, font));
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
                 str = "桌台：" + this.possale.master.dr_name;
                 len = new SizeF(ov.MeasureString(str, font));
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
                 str = "单号：" + this.possale.master.sheet_no;
                 len = new SizeF(ov.MeasureString(str, font));
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
                 // The tablet-number row is added only in the bar trade mode, and only when a
                 // number is present. Otherwise no vertical space is used.
@@ -109,7 +111,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                         len = new SizeF(ov.MeasureString(str, font));
                         y += Utils.ToIntEx(len.Height);
                         rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
                     }
                 }
                 // Convert.ToDateTime turns a null desk_date into DateTime.MinValue rather than
@@ -118,20 +120,20 @@ namespace MILELOR.Food.POS.SalesBusiness
                 len = new SizeF(ov.MeasureString(str, font));
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
 
                 str = "结账时间：" + Convert.ToDateTime(this.possale.master.settle_date).ToString("MM-dd HH:mm:ss");
                 len = new SizeF(ov.MeasureString(str, font));
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
                 str = "品名";
                 len = new SizeF(ov.MeasureString(str, font));
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
 
                 str = "数量";
@@ -142,19 +144,19 @@ namespace MILELOR.Food.POS.SalesBusiness
                 // header text widths set the whole table layout.
                 shum = 15 + Utils.ToIntEx(len.Width);
                 rect = new Rectangle(shum, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
                 str = "实价";
                 len = new SizeF(ov.MeasureString(str, font));
                 jiag = 30 + Utils.ToIntEx(len.Width) * 2;
                 rect = new Rectangle(jiag, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
                 str = "小计";
                 len = new SizeF(ov.MeasureString(str, font));
                 xiaoj = 55 + Utils.ToIntEx(len.Width) * 3;
                 rect = new Rectangle(xiaoj, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
                 // The dash run is wider than the panel on purpose. It is drawn from x = 0 and
                 // clipped, so it spans the full width whatever that width is.
@@ -162,7 +164,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                 len = new SizeF(ov.MeasureString(str, font));
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(0, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
 
 
@@ -226,7 +228,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                         len = new SizeF(ov.MeasureString(str, font));
                         y += Utils.ToIntEx(len.Height);
                         rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
                         // A dish takes two text lines: the name on one, then quantity, price and
                         // subtotal on the next.
                         y += Utils.ToIntEx(len.Height);
@@ -234,17 +236,17 @@ namespace MILELOR.Food.POS.SalesBusiness
                         str = "1";
                         len = new SizeF(ov.MeasureString(str, font));
                         rect = new Rectangle(shum, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
 
                         str = "0";
                         len = new SizeF(ov.MeasureString(str, font));
                         rect = new Rectangle(jiag, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
 
                         str = cjje.ToString("0.00");
                         len = new SizeF(ov.MeasureString(str, font));
                         rect = new Rectangle(xiaoj, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
 
                         // The flag is cleared after the first row, so the summary appears only
                         // once per paint.
@@ -257,7 +259,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                         len = new SizeF(ov.MeasureString(str, font));
                         y += Utils.ToIntEx(len.Height);
                         rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
                         y += Utils.ToIntEx(len.Height);
 
                         // Banquet dishes show their quantity but print 0 for price and subtotal.
@@ -265,17 +267,17 @@ namespace MILELOR.Food.POS.SalesBusiness
                         str = Utils.ToStringEx(item.sub_qty);
                         len = new SizeF(ov.MeasureString(str, font));
                         rect = new Rectangle(shum, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
 
                         str = "0";
                         len = new SizeF(ov.MeasureString(str, font));
                         rect = new Rectangle(jiag, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
 
                         str = "0";
                         len = new SizeF(ov.MeasureString(str, font));
                         rect = new Rectangle(xiaoj, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
 
                         zdsmxh += 1;
                     }
@@ -296,23 +298,23 @@ namespace MILELOR.Food.POS.SalesBusiness
                         len = new SizeF(ov.MeasureString(str, font));
                         y += Utils.ToIntEx(len.Height);
                         rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
                         y += Utils.ToIntEx(len.Height);
 
                         str = Utils.ToStringEx(item.sub_qty);
                         len = new SizeF(ov.MeasureString(str, font));
                         rect = new Rectangle(shum, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
 
                         str = Utils.ToStringEx(item.real_prc);
                         len = new SizeF(ov.MeasureString(str, font));
                         rect = new Rectangle(jiag, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
 
                         str = Utils.ToStringEx(item.real_amt);
                         len = new SizeF(ov.MeasureString(str, font));
                         rect = new Rectangle(xiaoj, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
 
 
                         //菜品口味
@@ -355,7 +357,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                             len = new SizeF(ov.MeasureString(str, font));
                             y += Utils.ToIntEx(len.Height);
                             rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                            ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                            ov.DrawString(str, font, Brushes.Black, rect, size);
                         }
 
                         // The sequence number advances only after the parent's tastes are drawn,
@@ -368,7 +370,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                             len = new SizeF(ov.MeasureString(str, font));
                             y += Utils.ToIntEx(len.Height);
                             rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                            ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                            ov.DrawString(str, font, Brushes.Black, rect, size);
                             y += Utils.ToIntEx(len.Height);
 
                             // A part's quantity is the parent quantity times the part's per-set
@@ -376,11 +378,10 @@ namespace MILELOR.Food.POS.SalesBusiness
                             str = Utils.ToStringEx(item.sub_qty * itemcs.cs_qty);
                             len = new SizeF(ov.MeasureString(str, font));
                             rect = new Rectangle(shum, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                            ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                            ov.DrawString(str, font, Brushes.Black, rect, size);
 
-                            // add_range must be non-null here, or .Value throws and the catch
-                            // stops the rest of the preview.
-                            decimal price = itemcs.add_range.Value;
+                            // A null add_range is taken as 0, as in the subtotal below.
+                            decimal price = Utils.ToDecimal(itemcs.add_range);
                             // With ShowcsPri on, a zero-priced part of a flagged set shows the
                             // catalogue sale price instead. That price is for display only; the
                             // subtotal on this row still uses add_range.
@@ -393,7 +394,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                             str = Utils.ToStringEx(price);
                             len = new SizeF(ov.MeasureString(str, font));
                             rect = new Rectangle(jiag, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                            ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                            ov.DrawString(str, font, Brushes.Black, rect, size);
 
                             // The subtotal is add_range × parent quantity. When either value is
                             // null it shows 0.
@@ -401,7 +402,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                             str = Utils.ToStringEx(add_amt);
                             len = new SizeF(ov.MeasureString(str, font));
                             rect = new Rectangle(xiaoj, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                            ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                            ov.DrawString(str, font, Brushes.Black, rect, size);
 
                             // Part tastes are matched by the child's id and child_sort, but by the
                             // parent's sheet_no.
@@ -437,7 +438,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                                 len = new SizeF(ov.MeasureString(str, font));
                                 y += Utils.ToIntEx(len.Height);
                                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                                ov.DrawString(str, font, Brushes.Black, rect, size);
                             }
                         }
 
@@ -457,20 +458,20 @@ namespace MILELOR.Food.POS.SalesBusiness
                         len = new SizeF(ov.MeasureString(str, font));
                         y += Utils.ToIntEx(len.Height);
                         rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
                         y += Utils.ToIntEx(len.Height);
 
                         str = Utils.ToStringEx(item.sub_qty);
                         len = new SizeF(ov.MeasureString(str, font));
                         rect = new Rectangle(shum, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
 
                         // Points-redemption rows show the points deducted in the price column and
                         // draw no subtotal.
                         str = "扣减积分：" + Utils.ToStringEx(item.vip_integral);
                         len = new SizeF(ov.MeasureString(str, font));
                         rect = new Rectangle(jiag, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
 
                         List<pos_detailtaste> taste = this.possale.posTastes.FindAll(x => x.item_id == item.item_id && x.sheet_no == item.sheet_no && x.sheet_sort == item.sheet_sort);
                         foreach (pos_detailtaste jiadx in taste)
@@ -489,7 +490,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                             len = new SizeF(ov.MeasureString(str, font));
                             y += Utils.ToIntEx(len.Height);
                             rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                            ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                            ov.DrawString(str, font, Brushes.Black, rect, size);
                         }
 
                         zdsmxh++;
@@ -500,24 +501,24 @@ namespace MILELOR.Food.POS.SalesBusiness
                             len = new SizeF(ov.MeasureString(str, font));
                             y += Utils.ToIntEx(len.Height);
                             rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                            ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                            ov.DrawString(str, font, Brushes.Black, rect, size);
                             y += Utils.ToIntEx(len.Height);
 
                             str = Utils.ToStringEx(item.sub_qty * itemcs.cs_qty);
                             len = new SizeF(ov.MeasureString(str, font));
                             rect = new Rectangle(shum, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                            ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                            ov.DrawString(str, font, Brushes.Black, rect, size);
 
                             str = Utils.ToStringEx(itemcs.add_range);
                             len = new SizeF(ov.MeasureString(str, font));
                             rect = new Rectangle(jiag, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                            ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                            ov.DrawString(str, font, Brushes.Black, rect, size);
 
                             decimal add_amt = (itemcs.add_range * item.sub_qty).HasValue ? Utils.ToDecimal(itemcs.add_range * item.sub_qty) : 0;
                             str = Utils.ToStringEx(add_amt);
                             len = new SizeF(ov.MeasureString(str, font));
                             rect = new Rectangle(xiaoj, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                            ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                            ov.DrawString(str, font, Brushes.Black, rect, size);
 
                             List<pos_detailtaste> taste2 = this.possale.posTastes.FindAll(x => x.item_id == itemcs.child_id && x.sheet_no == item.sheet_no && x.sheet_sort == itemcs.child_sort);
                             foreach (pos_detailtaste jiadx in taste2)
@@ -531,7 +532,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                                 len = new SizeF(ov.MeasureString(str, font));
                                 y += Utils.ToIntEx(len.Height);
                                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                                ov.DrawString(str, font, Brushes.Black, rect, size);
                             }
                         }
 
@@ -547,7 +548,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                 len = new SizeF(ov.MeasureString(str, font));
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(0, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
                 
 
@@ -555,33 +556,33 @@ namespace MILELOR.Food.POS.SalesBusiness
                 len = new SizeF(ov.MeasureString(str, font));
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
 
                 str = "服务费： " + this.possale.saleDesk.service_amt;
                 len = new SizeF(ov.MeasureString(str, font));
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
                 str = "茶位费： " + this.possale.saleDesk.cover_amt;
                 len = new SizeF(ov.MeasureString(str, font));
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
                 str = "最低消费： " + this.possale.saleDesk.mincons_amt;
                 len = new SizeF(ov.MeasureString(str, font));
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
 
                 str = "超时费： " + this.possale.saleDesk.overmoney_amt;
                 len = new SizeF(ov.MeasureString(str, font));
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
 
                 // Any positive zs_amt is added back to the original total shown. The same amount
@@ -590,7 +591,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                 len = new SizeF(ov.MeasureString(str, font));
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
                
 
@@ -602,7 +603,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                     len = new SizeF(ov.MeasureString(str, font));
                     y += Utils.ToIntEx(len.Height);
                     rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                    ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                    ov.DrawString(str, font, Brushes.Black, rect, size);
                 }
                 else if (this.possale.master.depositamt != 0)
                 {
@@ -610,7 +611,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                     len = new SizeF(ov.MeasureString(str, font));
                     y += Utils.ToIntEx(len.Height);
                     rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                    ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                    ov.DrawString(str, font, Brushes.Black, rect, size);
                 }
                 else if(this.possale.master.olddepositamt != 0)
                 {
@@ -618,7 +619,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                     len = new SizeF(ov.MeasureString(str, font));
                     y += Utils.ToIntEx(len.Height);
                     rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                    ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                    ov.DrawString(str, font, Brushes.Black, rect, size);
                 }
                 
                 // The discount total is original amount + depositamt (+ zs_amt when positive) −
@@ -628,7 +629,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                 len = new SizeF(ov.MeasureString(str, font));
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
 
                 // discount is treated as a fraction and printed in tenths. For example, 0.85 × 10
@@ -641,7 +642,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                     len = new SizeF(ov.MeasureString(str, font));
                     y += Utils.ToIntEx(len.Height);
                     rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                    ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                    ov.DrawString(str, font, Brushes.Black, rect, size);
                 }
 
 
@@ -655,19 +656,19 @@ namespace MILELOR.Food.POS.SalesBusiness
                 len = new SizeF(ov.MeasureString(str, font));
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
                 str = "--------------------------------------------------------------------------------------";
                 len = new SizeF(ov.MeasureString(str, font));
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(0, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
                 str = "支付明细： ";
                 len = new SizeF(ov.MeasureString(str, font));
                 y += Utils.ToIntEx(len.Height);
                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                ov.DrawString(str, font, Brushes.Black, rect, size);
 
                 foreach (pos_pay item in this.possale.posPays)
                 {
@@ -682,7 +683,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                             len = new SizeF(ov.MeasureString(str, font));
                             y += Utils.ToIntEx(len.Height);
                             rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                            ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                            ov.DrawString(str, font, Brushes.Black, rect, size);
                         }
                         else if (item.pay_type == "02")
                         {
@@ -690,7 +691,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                             len = new SizeF(ov.MeasureString(str, font));
                             y += Utils.ToIntEx(len.Height);
                             rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                            ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                            ov.DrawString(str, font, Brushes.Black, rect, size);
                         }
                         else if (item.pay_type == "03")
                         {
@@ -698,7 +699,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                             len = new SizeF(ov.MeasureString(str, font));
                             y += Utils.ToIntEx(len.Height);
                             rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                            ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                            ov.DrawString(str, font, Brushes.Black, rect, size);
                         }
                         else if (item.pay_type == "04")
                         {
@@ -706,7 +707,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                             len = new SizeF(ov.MeasureString(str, font));
                             y += Utils.ToIntEx(len.Height);
                             rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                            ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                            ov.DrawString(str, font, Brushes.Black, rect, size);
                         }
                         else if (item.pay_type == "05")
                         {
@@ -714,7 +715,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                             len = new SizeF(ov.MeasureString(str, font));
                             y += Utils.ToIntEx(len.Height);
                             rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                            ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                            ov.DrawString(str, font, Brushes.Black, rect, size);
                         }
                         else if (item.pay_type == "06")
                         {
@@ -724,7 +725,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                                 len = new SizeF(ov.MeasureString(str, font));
                                 y += Utils.ToIntEx(len.Height);
                                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                                ov.DrawString(str, font, Brushes.Black, rect, size);
                             }
                         }
                         else if (item.pay_type == "07")
@@ -735,7 +736,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                                 len = new SizeF(ov.MeasureString(str, font));
                                 y += Utils.ToIntEx(len.Height);
                                 rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                                ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                                ov.DrawString(str, font, Brushes.Black, rect, size);
                             }
                         }
                     }
@@ -747,7 +748,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                         len = new SizeF(ov.MeasureString(str, font));
                         y += Utils.ToIntEx(len.Height);
                         rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
                     }
                 }
 
@@ -774,13 +775,13 @@ namespace MILELOR.Food.POS.SalesBusiness
                                     len = new SizeF(ov.MeasureString(str, font));
                                     y += Utils.ToIntEx(len.Height);
                                     rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                                    ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                                    ov.DrawString(str, font, Brushes.Black, rect, size);
 
                                     str = "会员名字： " + itemvip.vip_name;
                                     len = new SizeF(ov.MeasureString(str, font));
                                     y += Utils.ToIntEx(len.Height);
                                     rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                                    ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                                    ov.DrawString(str, font, Brushes.Black, rect, size);
                                     // This balance is spare_amt + totalgive_amt. The member block
                                     // below uses give_amt instead.
                                     decimal youyu = Convert.ToDecimal(itemvip.spare_amt) + Convert.ToDecimal(itemvip.totalgive_amt);
@@ -788,7 +789,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                                     len = new SizeF(ov.MeasureString(str, font));
                                     y += Utils.ToIntEx(len.Height);
                                     rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                                    ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                                    ov.DrawString(str, font, Brushes.Black, rect, size);
                                 }
                             }
                         }
@@ -811,7 +812,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                         len = new SizeF(ov.MeasureString(str, font));
                         y += Utils.ToIntEx(len.Height);
                         rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
 
 
                         //计算积分
@@ -834,7 +835,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                         len = new SizeF(ov.MeasureString(str, font));
                         y += Utils.ToIntEx(len.Height);
                         rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
 
                         // Sheet type "11" shows 0 points spent. Any other type shows the earned
                         // figure negated.
@@ -850,26 +851,26 @@ namespace MILELOR.Food.POS.SalesBusiness
                         len = new SizeF(ov.MeasureString(str, font));
                         y += Utils.ToIntEx(len.Height);
                         rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
                         //计算余额
                         str = "累计消费： " + tmpvipinfolist[0].vip_totamt;
                         len = new SizeF(ov.MeasureString(str, font));
                         y += Utils.ToIntEx(len.Height);
                         rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
 
                         str = "累计积分： " + ((Utils.ToStringEx(tmpvipinfolist[0].vip_integral) == "") ? "0" : Utils.ToStrForMat(tmpvipinfolist[0].vip_integral, "0.00"));
                         len = new SizeF(ov.MeasureString(str, font));
                         y += Utils.ToIntEx(len.Height);
                         rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
 
                         yuey = Convert.ToDecimal(tmpvipinfolist[0].spare_amt) + Convert.ToDecimal(tmpvipinfolist[0].give_amt);
                         str = "余额： " + ((Utils.ToStringEx(yuey) == "") ? "0" : Utils.ToStrForMat(yuey, "0.00"));
                         len = new SizeF(ov.MeasureString(str, font));
                         y += Utils.ToIntEx(len.Height);
                         rect = new Rectangle(zhuoh, y, Convert.ToInt32(len.Width) + 10, Convert.ToInt32(len.Height));
-                        ov.DrawString(str, font, new SolidBrush(Color.Black), rect, size);
+                        ov.DrawString(str, font, Brushes.Black, rect, size);
                     }
 
                 }
@@ -882,6 +883,11 @@ namespace MILELOR.Food.POS.SalesBusiness
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                if (font != null) font.Dispose();
+                if (size != null) size.Dispose();
             }
 
         }
