@@ -186,10 +186,14 @@ namespace MILELOR.Food.POS.SalesBusiness
             if (!string.IsNullOrEmpty(sheet_no) && sheet_no != "合计")
             {
                 BizResult result = bizsale.O2O_Cook(SysParam.softId, sheet_no);
-                // A message is shown only on success, and its text comes from errMsg.
+                // A message is shown on success, with its text from errMsg, and also on failure.
                 if (result != null && result.bResult)
                 {
                     MessageBoxEx.Show(result.errMsg);
+                }
+                else
+                {
+                    MessageBoxEx.Show("强制完成失败！" + (result != null ? result.errMsg : ""));
                 }
             }
         }
@@ -235,6 +239,11 @@ namespace MILELOR.Food.POS.SalesBusiness
                     code_value = ""
                 };
                 BizResult br = biz.Insert(newmodel);
+                result = br != null && br.bResult;
+                if (!result)
+                {
+                    throw new Exception("错误：" + (br != null ? br.errMsg : ""));
+                }
             }
             catch (Exception ex)
             {
@@ -280,6 +289,11 @@ namespace MILELOR.Food.POS.SalesBusiness
                 else
                 {
                     result = true;
+                }
+                if (br != null && !br.bResult)
+                {
+                    MessageBoxEx.Show("错误：" + br.errMsg);
+                    return false;
                 }
                 if (possale.master.olddepositamt != 0)
                 {
@@ -673,7 +687,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                 // Dispatches each chosen channel key to its refund routine. Keys 107, 108 and 109
                 // are accepted but do nothing. oldamt is a local passed by ref, so whatever one
                 // channel uses of the earlier deposit is no longer owed by the channels handled
-                // after it. Exceptions are logged and not rethrown.
+                // after it. Exceptions are logged and rethrown.
                 foreach (KeyValuePair<int, decimal> r in param)
                 {
                     switch (r.Key)
@@ -704,10 +718,12 @@ namespace MILELOR.Food.POS.SalesBusiness
                             break;
                     }
                 }
+                result = true;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
             return result;
         }
@@ -779,6 +795,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
 
         }
@@ -833,6 +850,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
         }
         /// <summary>
@@ -885,6 +903,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
         }
 
@@ -937,6 +956,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
         }
         #endregion
