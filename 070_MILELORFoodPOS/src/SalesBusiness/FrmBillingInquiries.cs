@@ -99,7 +99,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             // second type also shows the reversal button, now labelled "退单".
             if (SysParam.Trade == PosTrade.SmallCity_TORMENEX)
             {
-                btnReDepositAmt.Visible = true;
+                btnReDepositAmt.Visible = false;
                 // The label-print button is moved onto the deposit-return button's place for this
                 // shop type.
                 btnLabelPrint.Location = btnReDepositAmt.Location;
