@@ -28,6 +28,7 @@ namespace MILELOR.Food.POS.SalesBusiness
         private PosSaleParam possale = null;
         private String strName = "反结账";
         private Thread th = null;
+        private static readonly Font ReceiptFont = new Font("微软雅黑", 12, FontStyle.Regular);
 
         public FrmCounterCheckout(int width, int height)
         {
@@ -87,11 +88,11 @@ namespace MILELOR.Food.POS.SalesBusiness
                 drawFormat.Alignment = StringAlignment.Near;//水平对齐
 
                 string DrawString = strName + "明细";
-                Font drawFont = new Font("微软雅黑", 12, FontStyle.Regular);
+                Font drawFont = ReceiptFont;
                 SizeF DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 // Centres the title inside the 270-pixel width of panPrints.
                 Rectangle drawRect = new Rectangle((270 - Convert.ToInt32(DrawSize.Width)) / 2, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                 height = height + 10;
                 int x = 5;
@@ -103,52 +104,52 @@ namespace MILELOR.Food.POS.SalesBusiness
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                 drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                 DrawString = "机号：" + possale.master.jh_no;
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                 drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                 DrawString = "市别：" + possale.master.sect_name;
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                 drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                 DrawString = "桌台：" + possale.master.dr_name;
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                 drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
 
                 DrawString = "单号：" + possale.master.sheet_no;
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                 drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
 
                 DrawString = "开台时间：" + Convert.ToDateTime(possale.saleDesk.desk_date).ToString("MM-dd HH:mm:ss");
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                 drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
 
                 DrawString = "结账时间：" + Convert.ToDateTime(possale.master.settle_date).ToString("MM-dd HH:mm:ss");
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                 drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                 DrawString = "品名";
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                 drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                 DrawString = "数量";
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
@@ -158,26 +159,26 @@ namespace MILELOR.Food.POS.SalesBusiness
                 // the headers.
                 y = 15 + MILELOR.Utility.Utils.ToIntEx(DrawSize.Width);
                 drawRect = new Rectangle(y, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                 DrawString = "实价";
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 z = 30 + MILELOR.Utility.Utils.ToIntEx(DrawSize.Width) * 2;
                 drawRect = new Rectangle(z, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                 DrawString = "小计";
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 q = 55 + MILELOR.Utility.Utils.ToIntEx(DrawSize.Width) * 3;
                 drawRect = new Rectangle(q, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
 
                 DrawString = "--------------------------------------------------------------------------------------";
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                 drawRect = new Rectangle(0, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                 int p = 1;
                 foreach (var item in possale.details)
@@ -199,7 +200,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                     DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                     height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                     drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                    g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                    g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                     // Quantity, price and amount go on a second line below the name, sharing one y
                     // value.
@@ -208,17 +209,17 @@ namespace MILELOR.Food.POS.SalesBusiness
                     DrawString = MILELOR.Utility.Utils.ToStringEx(item.sub_qty);
                     DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                     drawRect = new Rectangle(y, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                    g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                    g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                     DrawString = MILELOR.Utility.Utils.ToStringEx(item.real_prc);
                     DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                     drawRect = new Rectangle(z, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                    g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                    g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                     DrawString = MILELOR.Utility.Utils.ToStringEx(item.real_amt);
                     DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                     drawRect = new Rectangle(q, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                    g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                    g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                     // Tastes are matched to the item by item_id, sheet_no and sheet_sort together,
                     // so the same dish ordered twice keeps its tastes apart.
@@ -234,7 +235,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                         DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                         height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                         drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                        g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                        g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
                     }
 
                     p++;
@@ -244,7 +245,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                         DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                         height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                         drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                        g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                        g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                         height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
 
@@ -253,9 +254,9 @@ namespace MILELOR.Food.POS.SalesBusiness
                         DrawString = MILELOR.Utility.Utils.ToStringEx(item.sub_qty * itemcs.cs_qty);
                         DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                         drawRect = new Rectangle(y, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                        g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                        g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
-                        var add_range = itemcs.add_range.Value; //增减口味上加价
+                        var add_range = MILELOR.Utility.Utils.ToDecimal(itemcs.add_range); //增减口味上加价
                         // When ShowcsPri is on, the parent has is_itemcs "1" and the child carries
                         // no add-on price, the child's sale price from the cached food list is
                         // shown instead. If the child is not in that list, 0 stays.
@@ -270,7 +271,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                         DrawString = MILELOR.Utility.Utils.ToStringEx(add_range);   //实价
                         DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                         drawRect = new Rectangle(z, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                        g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                        g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                         // The subtotal uses the stored add_range, not the price substituted above.
                         // A null add_range or sub_qty makes the product null, and the result is
@@ -279,7 +280,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                         DrawString = MILELOR.Utility.Utils.ToStringEx(amt);
                         DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                         drawRect = new Rectangle(q, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                        g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                        g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                         // Child tastes are matched by the child's id and its child_sort against
                         // the parent's sheet_no.
@@ -295,7 +296,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                             DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                             height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                             drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                            g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                            g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
                         }
                     }
                 }
@@ -309,19 +310,19 @@ namespace MILELOR.Food.POS.SalesBusiness
                         DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                         height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                         drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                        g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                        g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                         height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
 
                         DrawString = MILELOR.Utility.Utils.ToStringEx(item.sub_qty);
                         DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                         drawRect = new Rectangle(y, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                        g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                        g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                         DrawString = "扣减积分：" + MILELOR.Utility.Utils.ToStringEx(item.vip_integral);
                         DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                         drawRect = new Rectangle(z, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                        g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                        g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                         List<pos_detailtaste> taste = possale.posTastes.FindAll(p1 => p1.item_id == item.item_id && p1.sheet_no == item.sheet_no && p1.sheet_sort == item.sheet_sort);
                         foreach (var taste1 in taste)
@@ -337,7 +338,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                             DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                             height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                             drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                            g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                            g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
                         }
 
                         p++;
@@ -347,26 +348,26 @@ namespace MILELOR.Food.POS.SalesBusiness
                             DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                             height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                             drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                            g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                            g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                             height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
 
                             DrawString = MILELOR.Utility.Utils.ToStringEx(item.sub_qty * itemcs.cs_qty);
                             DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                             drawRect = new Rectangle(y, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                            g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                            g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                             DrawString = MILELOR.Utility.Utils.ToStringEx(itemcs.add_range);   //实价
                             DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                             drawRect = new Rectangle(z, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                            g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                            g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                             // Here each null factor is treated as 0 separately before multiplying.
                             decimal amt = (itemcs.add_range ?? 0) * (item.sub_qty ?? 0);
                             DrawString = MILELOR.Utility.Utils.ToStringEx(amt);
                             DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                             drawRect = new Rectangle(q, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                            g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                            g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                             taste = possale.posTastes.FindAll(p7 => p7.item_id == itemcs.child_id && p7.sheet_no == item.sheet_no && p7.sheet_sort == itemcs.child_sort);
                             foreach (var taste1 in taste)
@@ -382,7 +383,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                                 drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
                             }
                         }
                     }
@@ -394,19 +395,19 @@ namespace MILELOR.Food.POS.SalesBusiness
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                 drawRect = new Rectangle(0, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                 DrawString = "客人数： " + possale.saleDesk.man_nums.ToString();
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                 drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                 DrawString = "服务费： " + possale.saleDesk.service_amt;
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                 drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                 // The overtime fee line appears only when the fee is non-null and non-zero. The
                 // other fee lines always appear.
@@ -416,26 +417,26 @@ namespace MILELOR.Food.POS.SalesBusiness
                     DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                     height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                     drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                    g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                    g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
                 }
 
                 DrawString = "茶位费： " + possale.saleDesk.cover_amt;
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                 drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                 DrawString = "最低消费： " + possale.saleDesk.mincons_amt;
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                 drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                 DrawString = "原价总金额： " + possale.master.org_amt;
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                 drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                 // The discount total is derived as original amount minus receivable. For example,
                 // 120 − 96 = 24.
@@ -443,7 +444,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                 drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                 if (possale.master != null && possale.master.discount > 0)
                 {
@@ -455,7 +456,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                     DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                     height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                     drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                    g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                    g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
                 }
 
 
@@ -463,19 +464,19 @@ namespace MILELOR.Food.POS.SalesBusiness
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                 drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                 DrawString = "--------------------------------------------------------------------------------------";
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                 drawRect = new Rectangle(0, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                 DrawString = "支付明细： ";
                 DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                 height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                 drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
 
                 foreach (var item in possale.posPays)
@@ -493,7 +494,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                             DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                             height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                             drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                            g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                            g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                         }
                         else if (item.pay_type == "02") //免单
@@ -503,7 +504,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                             DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                             height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                             drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                            g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                            g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
                         }
                         else if (item.pay_type == "03") //定金
                         {
@@ -512,7 +513,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                             DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                             height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                             drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                            g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                            g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
                         }
                         else if (item.pay_type == "04") //抹零
                         {
@@ -521,7 +522,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                             DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                             height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                             drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                            g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                            g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
                         }
                     }
                 }
@@ -541,7 +542,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                         DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                         height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                         drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                        g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                        g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
 
                         decimal gz = 0;
@@ -561,7 +562,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                         DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                         height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                         drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                        g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                        g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                         // For sheet_type "11", consumed points show as 0. Otherwise they show as
                         // the negated earned points. For example, earned 30 shows consumed −30.
@@ -578,19 +579,19 @@ namespace MILELOR.Food.POS.SalesBusiness
                         DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                         height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                         drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                        g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                        g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                         DrawString = "累计消费： " + listvip[0].vip_totamt;
                         DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                         height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                         drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                        g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                        g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                         DrawString = "累计积分： " + (MILELOR.Utility.Utils.ToStringEx(listvip[0].vip_integral) == "" ? "0" : MILELOR.Utility.Utils.ToStrForMat(listvip[0].vip_integral, "0.00"));
                         DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                         height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                         drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                        g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                        g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
 
                         // The balance shown is the stored amount plus the gifted amount. For
                         // example, 100 + 20 = 120.
@@ -599,13 +600,14 @@ namespace MILELOR.Food.POS.SalesBusiness
                         DrawSize = new System.Drawing.SizeF(g.MeasureString(DrawString, drawFont));
                         height = height + MILELOR.Utility.Utils.ToIntEx(DrawSize.Height);
                         drawRect = new Rectangle(x, height, Convert.ToInt32(DrawSize.Width) + 10, Convert.ToInt32(DrawSize.Height));
-                        g.DrawString(DrawString, drawFont, new SolidBrush(Color.Black), drawRect, drawFormat);
+                        g.DrawString(DrawString, drawFont, Brushes.Black, drawRect, drawFormat);
                     }
                 }
 
                 // The panel grows to the drawn height plus a margin, so the AutoScroll parent can
                 // scroll to the last line.
                 panPrints.Height = height + 50;
+                drawFormat.Dispose();
             }
             catch (Exception)
             {
@@ -769,11 +771,17 @@ namespace MILELOR.Food.POS.SalesBusiness
                 PageQueryResult<PosSaleAll> res = bizsale.GetSale(Convert.ToDateTime(dateOperTime.Value.ToString("yyyy-MM-dd")));
                 if (res.bResult && res.Result != null)
                 {
-                    sale = res.Result;
-                    // The old detail is dropped so the receipt does not show an order that may not
-                    // be in the new list.
-                    possale = null;
-                    Band(MILELOR.Utility.Utils.ToIntEx(PageIndex));
+                    Thread current = Thread.CurrentThread;
+                    this.Invoke(new ThreadStart(delegate ()
+                    {
+                        // A query replaced by a newer one leaves the list to the newer query.
+                        if (current != th) return;
+                        sale = res.Result;
+                        // The old detail is dropped so the receipt does not show an order that may not
+                        // be in the new list.
+                        possale = null;
+                        Band(MILELOR.Utility.Utils.ToIntEx(PageIndex));
+                    }));
                 
                 }
                 else
@@ -802,9 +810,9 @@ namespace MILELOR.Food.POS.SalesBusiness
                 // delegate directly.
                 this.Invoke(new ThreadStart(delegate ()
                 {
-                    // When the day returns no masters, the grid, the page label and the detail
-                    // panel are left as they were.
-                    if (sale != null && sale.Listmaster != null && sale.Listmaster.Count > 0)
+                    // When the day returns no masters, the grid is emptied and the page label shows
+                    // 0/0.
+                    if (sale != null && sale.Listmaster != null)
                     {
                         List<pos_master> master;
 
