@@ -172,22 +172,50 @@ namespace MILELOR.Food.POS.SalesBusiness
                 reportModelAll.bizType = BizType.HR_SA_SALE;//必须 
                 // The placeholder text means no receipt filter. It must match the text set in
                 // txtSheet_no_Leave and the designer.
-                reportModelAll.sheet_no = ((Control)this.txtSheet_no).Text == "单号" ? "" : this.txtSheet_no.Text.Trim();
+                string sheetText = null;
+                DateTime operTime = DateTime.Now;
+                this.Invoke(new ThreadStart(() =>
+                {
+                    sheetText = ((Control)this.txtSheet_no).Text;
+                    operTime = this.dateOperTime.Value;
+                }));
+                reportModelAll.sheet_no = sheetText == "单号" ? "" : sheetText.Trim();
                 // The time of day is dropped, so the query starts at midnight of the chosen date.
-                reportModelAll.Query_dateStart = Convert.ToDateTime(this.dateOperTime.Value.ToString("yyyy-MM-dd"));
+                reportModelAll.Query_dateStart = Convert.ToDateTime(operTime.ToString("yyyy-MM-dd"));
                 reportModelAll.QueryEnum = ReportQueryEnum.DTLSALESALE;//表示查询 
                 ReportModelAll info = bizReport.GetReportModelAll(reportModelAll);
+                Thread current = Thread.CurrentThread;
                 // A null result, a missing list, or an empty list all lead to the "empty result"
-                // message, and the previously bound rows are left on screen.
+                // message, and the previously bound rows are cleared.
                 if (info != null && info.LstReportReturnDetail != null && info.LstReportReturnDetail.Count > 0)
                 {
-                    this.m_LstReturnDetail = this.GetCountData(info.LstReportReturnDetail);
-                    BindData(0);
+                    List<ReportReturnDetail> countData = this.GetCountData(info.LstReportReturnDetail);
+                    this.Invoke(new ThreadStart(() =>
+                    {
+                        if (threadQuery == current)
+                        {
+                            this.m_LstReturnDetail = countData;
+                            BindData(0);
+                        }
+                    }));
                 }
                 else
                 {
-                    MessageBoxEx.Show(this, "数据查询为空！");
+                    this.Invoke(new ThreadStart(() =>
+                    {
+                        if (threadQuery == current)
+                        {
+                            this.m_LstReturnDetail = new List<ReportReturnDetail>();
+                            PageCount = 0;
+                            PageNumberShow();
+                            BindData(0);
+                            MessageBoxEx.Show(this, "数据查询为空！");
+                        }
+                    }));
                 }
+            }
+            catch (ThreadAbortException)
+            {
             }
             catch (Exception ex)
             {
@@ -263,8 +291,8 @@ namespace MILELOR.Food.POS.SalesBusiness
 
         private void BindData(int PageIndex)
         {
-            // BindData is called from the query thread, so the grid is updated through Invoke on
-            // the UI thread.
+            // The grid is updated through Invoke on the UI thread, where BindData is called from
+            // the query's own Invoke and from the paging buttons.
             this.Invoke(new ThreadStart(() =>
             {
                 if (m_LstReturnDetail != null && m_LstReturnDetail.Count > 0)
