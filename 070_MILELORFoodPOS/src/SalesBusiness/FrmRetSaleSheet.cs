@@ -175,8 +175,8 @@ namespace MILELOR.Food.POS.SalesBusiness
         }
 
         /// <summary>
-        /// Runs on the background thread from GetSaleList; controls are read directly but grid
-        /// binding goes through Invoke in BindDataReturnSheet.
+        /// Runs on the background thread from GetSaleList; controls are read and the grid is
+        /// bound through Invoke on the UI thread.
         /// </summary>
         private void RefreshData()
         {
@@ -185,28 +185,54 @@ namespace MILELOR.Food.POS.SalesBusiness
                 #region   数据查询
                 ReportModelAll modelAll = new ReportModelAll();
                 modelAll.bizType = BizType.退货销售详细;
+                string sheetText = null;
+                DateTime operTime = DateTime.Now;
+                this.Invoke(new ThreadStart(() =>
+                {
+                    sheetText = txtSheet_no.Text;
+                    operTime = dateOperTime.Value;
+                }));
                 // "单号" is the placeholder text put in by the Leave handler, so it must be treated
                 // as an empty filter here and in the filter methods.
-                modelAll.sheet_no = txtSheet_no.Text == "单号" ? "" : txtSheet_no.Text.Trim();
+                modelAll.sheet_no = sheetText == "单号" ? "" : sheetText.Trim();
                 // Formatting to a date string and parsing back drops the time of day, so the query
                 // starts at midnight of the chosen day.
-                modelAll.Query_dateStart = Convert.ToDateTime(dateOperTime.Value.ToString("yyyy-MM-dd"));
+                modelAll.Query_dateStart = Convert.ToDateTime(operTime.ToString("yyyy-MM-dd"));
                 modelAll.QueryEnum = ReportQueryEnum.Pos_Master_Detail;
                 ReportModelAll modelResult = bizReport.GetReportModelAll(modelAll);
+                Thread current = Thread.CurrentThread;
                 if (modelResult != null && modelResult.LstReportReturnSheet != null && modelResult.LstReportReturnSheet.Count > 0)
                 {
-                    m_LstReturnSheet = GetFilterDataListSheet(modelResult.LstReportReturnSheet);
-                    // Passing 0 makes Skip start at -PageSize, which LINQ treats as 0, so the
-                    // first page is shown; PageIndex was already reset to 1 by every caller.
-                    BindDataReturnSheet(0);
+                    this.Invoke(new ThreadStart(
+                        () =>
+                        {
+                            // A query replaced by a newer one leaves the list to the newer query.
+                            if (current != threadQuery) return;
+                            m_LstReturnSheet = GetFilterDataListSheet(modelResult.LstReportReturnSheet);
+                            // Passing 0 makes Skip start at -PageSize, which LINQ treats as 0, so the
+                            // first page is shown; PageIndex was already reset to 1 by every caller.
+                            BindDataReturnSheet(0);
+                        }));
                 }
                 else
                 {
-                    // On an empty result the previous list and grid are left as they were.
-                    MessageBoxEx.Show(this, "数据查询为空！");
+                    this.Invoke(new ThreadStart(
+                        () =>
+                        {
+                            if (current != threadQuery) return;
+                            // On an empty result the previous list, grid and page count are cleared.
+                            m_LstReturnSheet = new List<ReportReturnSheet>();
+                            PageCount = 0;
+                            PageNumberShow();
+                            BindDataReturnSheet(0);
+                            MessageBoxEx.Show(this, "数据查询为空！");
+                        }));
                 }
                 #endregion
 
+            }
+            catch (ThreadAbortException)
+            {
             }
             catch (Exception ex)
             {
@@ -318,9 +344,9 @@ namespace MILELOR.Food.POS.SalesBusiness
                 }
                 if (!(string.IsNullOrEmpty(txtSheet_no.Text)) && txtSheet_no.Text != "单号")
                 {
-                    // The sheet filter is a case-sensitive substring match on the untrimmed text,
-                    // while the query itself uses the trimmed text.
-                    listresult = listresult.FindAll(x => (x.sheet_no.Contains(txtSheet_no.Text)));
+                    // The sheet filter is a case-sensitive substring match on the trimmed text,
+                    // as the query itself uses.
+                    listresult = listresult.FindAll(x => (x.sheet_no.Contains(txtSheet_no.Text.Trim())));
                 }
                 if (listresult != null && listresult.Count > 0)
                 {
@@ -380,8 +406,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             this.labelEx3.Invoke(new ThreadStart(
                 () =>
                 {
-                    // Both binding methods only call this with a non-empty list, so PageCount is
-                    // at least 1 whenever it is shown.
+                    // An empty query result sets PageCount to 0, which is shown as 0/0.
                     if (PageCount == 0)
                     {
                         labelEx3.Text = 0.ToString() + "/" + PageCount.ToString();
@@ -410,8 +435,8 @@ namespace MILELOR.Food.POS.SalesBusiness
         private void ButNextPage_Click(object sender, EventArgs e)
         {
             this.PageIndex++;
-            // PageCount keeps its initial value of 1 until a list is bound, so Next on an empty
-            // screen stops at 1.
+            // PageCount is 1 until a list is bound and 0 after an empty result, so Next on an
+            // empty screen only shows the message.
             if (PageIndex > PageCount)
             {
                 this.PageIndex = PageCount;
