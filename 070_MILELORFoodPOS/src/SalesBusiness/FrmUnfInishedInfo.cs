@@ -195,7 +195,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                 // actual width.
                 Rectangle rec1 = new Rectangle((270 - Convert.ToInt32(drawSize.Width)) / 2, y, Convert.ToInt32(drawSize.Width) + 10,
                     Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
                 y = y + 10;
                 int x = 5;
                 int x1 = 5;
@@ -205,43 +205,43 @@ namespace MILELOR.Food.POS.SalesBusiness
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                 y += Utils.ToIntEx(drawSize.Height);
                 rec1 = new Rectangle(x, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 strTxt = "机号：" + possale.master.jh_no;
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                 y += Utils.ToIntEx(drawSize.Height);
                 rec1 = new Rectangle(x, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 strTxt = "市别：" + possale.master.sect_name;
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                 y += Utils.ToIntEx(drawSize.Height);
                 rec1 = new Rectangle(x, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 strTxt = "桌台：" + possale.master.dr_name;
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                 y += Utils.ToIntEx(drawSize.Height);
                 rec1 = new Rectangle(x, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 strTxt = "单号：" + possale.master.sheet_no;
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                 y += Utils.ToIntEx(drawSize.Height);
                 rec1 = new Rectangle(x, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 strTxt = "开台时间：" + Convert.ToDateTime(possale.deskStatus.open_time).ToString("MM-dd HH:mm:ss");
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                 y += Utils.ToIntEx(drawSize.Height);
                 rec1 = new Rectangle(x, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 strTxt = "品名";
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                 y += Utils.ToIntEx(drawSize.Height);
                 rec1 = new Rectangle(x, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 strTxt = "数量";
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
@@ -250,25 +250,25 @@ namespace MILELOR.Food.POS.SalesBusiness
                 // metrics the machine has.
                 x1 = 15 + Utils.ToIntEx(drawSize.Width);
                 rec1 = new Rectangle(x1, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 strTxt = "实价";
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                 x2 = 30 + Utils.ToIntEx(drawSize.Width) * 2;
                 rec1 = new Rectangle(x2, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 strTxt = "小计";
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                 x3 = 55 + Utils.ToIntEx(drawSize.Width) * 3;
                 rec1 = new Rectangle(x3, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 strTxt = "--------------------------------------------------------------------------------------";
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                 y += Utils.ToIntEx(drawSize.Height);
                 rec1 = new Rectangle(0, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 int id = 1;
 
@@ -280,23 +280,23 @@ namespace MILELOR.Food.POS.SalesBusiness
                     drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                     y += Utils.ToIntEx(drawSize.Height);
                     rec1 = new Rectangle(x, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                    g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                    g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                     y += Utils.ToIntEx(drawSize.Height);
                     strTxt = Utils.ToStringEx(item.sub_qty);
                     drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                     rec1 = new Rectangle(x1, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                    g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                    g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                     strTxt = Utils.ToStringEx(item.real_prc);
                     drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                     rec1 = new Rectangle(x2, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                    g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                    g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                     strTxt = Utils.ToStringEx(item.real_amt);
                     drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                     rec1 = new Rectangle(x3, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                    g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                    g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                     // Tastes are tied to a dish by item_id, sheet_no and sheet_sort. Matching on
                     // sheet_sort keeps the same dish ordered twice from showing each other's
@@ -315,7 +315,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                         drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                         y += Utils.ToIntEx(drawSize.Height);
                         rec1 = new Rectangle(x, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                        g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                        g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
                     }
                     // id numbers only the top-level dishes, so set-meal parts and taste lines
                     // don't advance it.
@@ -331,18 +331,18 @@ namespace MILELOR.Food.POS.SalesBusiness
                         drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                         y += Utils.ToIntEx(drawSize.Height);
                         rec1 = new Rectangle(x, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                        g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                        g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                         y += Utils.ToIntEx(drawSize.Height);
                         strTxt = Utils.ToStringEx(item.sub_qty * itemcs.cs_qty);
                         drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                         rec1 = new Rectangle(x1, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                        g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                        g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                         strTxt = Utils.ToStringEx(itemcs.add_range);
                         drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                         rec1 = new Rectangle(x2, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                        g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                        g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                         // The null check guards against a nullable product, so a missing add_range
                         // or sub_qty prints 0 instead of blank.
@@ -352,7 +352,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                         strTxt = Utils.ToStringEx(smail);
                         drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                         rec1 = new Rectangle(x3, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                        g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                        g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                         // A part's tastes are matched by the part's child_id and child_sort under
                         // the parent's sheet_no. This line prints taste_name, whereas dish-level
@@ -375,7 +375,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                             y += Utils.ToIntEx(drawSize.Height);
                             rec1 = new Rectangle(x, y, Convert.ToInt32(drawSize.Width) + 10,
                                 Convert.ToInt32(drawSize.Height));
-                            g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                            g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
                         }
 
                     }
@@ -384,31 +384,31 @@ namespace MILELOR.Food.POS.SalesBusiness
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                 y += Utils.ToIntEx(drawSize.Height);
                 rec1 = new Rectangle(0, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 strTxt = "客人数： " + possale.deskStatus.man_nums.ToString();
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                 y += Utils.ToIntEx(drawSize.Height);
                 rec1 = new Rectangle(x, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 strTxt = "服务费： " + Utils.TryMath(service_amt);
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                 y += Utils.ToIntEx(drawSize.Height);
                 rec1 = new Rectangle(x, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 strTxt = "茶位费： " + Utils.TryMath(cover_amt);
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                 y += Utils.ToIntEx(drawSize.Height);
                 rec1 = new Rectangle(x, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 strTxt = "最低消费： " + Utils.TryMath(mincons_amt);
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                 y += Utils.ToIntEx(drawSize.Height);
                 rec1 = new Rectangle(x, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 // The overtime line appears only when use_flag is "1". The amount due still adds
                 // overmoney_amt either way.
@@ -418,14 +418,14 @@ namespace MILELOR.Food.POS.SalesBusiness
                     drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                     y += Utils.ToIntEx(drawSize.Height);
                     rec1 = new Rectangle(x, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                    g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                    g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
                 }
 
                 strTxt = "原价总金额： " + possale.master.org_amt;
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                 y += Utils.ToIntEx(drawSize.Height);
                 rec1 = new Rectangle(x, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 // The discount is the original total minus the real amount, for dishes only.
                 // Service and the other charges are not part of it.
@@ -433,7 +433,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                 y += Utils.ToIntEx(drawSize.Height);
                 rec1 = new Rectangle(x, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 // Amount due = dishes (real_amt) + minimum-spend shortfall + cover + service +
                 // overtime. It is worked out during painting, and the print button reads the
@@ -453,17 +453,19 @@ namespace MILELOR.Food.POS.SalesBusiness
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                 y += Utils.ToIntEx(drawSize.Height);
                 rec1 = new Rectangle(x, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 strTxt = "--------------------------------------------------------------------------------------";
                 drawSize = new SizeF(g.MeasureString(strTxt, txtfont));
                 y += Utils.ToIntEx(drawSize.Height);
                 rec1 = new Rectangle(0, y, Convert.ToInt32(drawSize.Width) + 10, Convert.ToInt32(drawSize.Height));
-                g.DrawString(strTxt, txtfont, new SolidBrush(Color.Black), rec1, drawFormat);
+                g.DrawString(strTxt, txtfont, Brushes.Black, rec1, drawFormat);
 
                 // The extra 50 pixels leave room below the last rule so it isn't cut off when
                 // scrolled to the bottom.
                 panPrints.Height = y + 50;
+                txtfont.Dispose();
+                drawFormat.Dispose();
             }
             catch (Exception)
             {
@@ -527,6 +529,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                 possale.saleDesk.overmoney_amt = overmoney_amt;
                 possale.saleDesk.desk_date = possale.deskStatus.open_time;
                 possale.saleDesk.man_nums = possale.deskStatus.man_nums;
+                var orgRealAmt = possale.master.real_amt;
                 possale.master.real_amt = accountAmt;
 
                 string printType = MILELOR.Food.Model.PosConfig.PosInstance.PrintSetup.PrintType.ToString();
@@ -543,19 +546,24 @@ namespace MILELOR.Food.POS.SalesBusiness
 
                     MILELOR.Food.POS.BLL.BizSale tmpBizSale = new MILELOR.Food.POS.BLL.BizSale();
                     // Reloading from the database restores real_amt to the stored dish total. If
-                    // the reload fails, possale keeps the overwritten amount due, and a repaint
-                    // would add the charges on top of it again.
+                    // the reload fails, real_amt is set back to the dish total once the print
+                    // thread has finished with it.
                     var tmpResult = tmpBizSale.GetSale(MILELOR.Food.Model.SysParam.softId, possale.master.sheet_no);
                     if (tmpResult != null && tmpResult.bResult && tmpResult.Result != null)
                     {
                         possale = tmpResult.Result;
                     }
+                    else
+                    {
+                        thread.Join();
+                        possale.master.real_amt = orgRealAmt;
+                    }
                 }
                 else
                 {
                         // Driver printers print synchronously. The sale is reloaded only on
-                        // success, so after a failed print possale still holds the overwritten
-                        // real_amt.
+                        // success, and real_amt is set back to the dish total whenever it
+                        // is not reloaded.
                         if (bizPrint.PrintData(possale, null, null, ref ErrorInfo, PrintType.PreplayTheBill))
                         {
                             MILELOR.Food.ControlEx.MessageBoxEx.Show("打印成功！");
@@ -565,9 +573,14 @@ namespace MILELOR.Food.POS.SalesBusiness
                             {
                                 possale = tmpResult.Result;
                             }
+                            else
+                            {
+                                possale.master.real_amt = orgRealAmt;
+                            }
                         }
                         else
                         {
+                            possale.master.real_amt = orgRealAmt;
                             MILELOR.Food.ControlEx.MessageBoxEx.Show("打印失败，原因：" + ErrorInfo);
                         }
                 }
