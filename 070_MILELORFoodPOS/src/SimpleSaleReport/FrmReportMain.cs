@@ -190,6 +190,7 @@ namespace MILELOR.Food.POS.SimpleSaleReport
                     lblCountSaleDetail.ForeColor = lblSmallClass.ForeColor = lblMainClass.ForeColor = lbxSaleSUmmary.ForeColor = lbxSaleTimeSummary.ForeColor = Color.Black;
                     //显示选项1.时段客流
                     FrmTimeCustomer.Visible = true;
+                    FrmSaleTimeSummary.Visible = false;
                     FrmSaleMainClass.Visible = false;
                     FrmSaleSmallClass.Visible = false;
                     FrmSaleCountDetail.Visible = false;
@@ -203,6 +204,7 @@ namespace MILELOR.Food.POS.SimpleSaleReport
                     lblCountSaleDetail.ForeColor = lblSmallClass.ForeColor = lblTime.ForeColor = lbxSaleSUmmary.ForeColor = lbxSaleTimeSummary.ForeColor = Color.Black;
                     //显示选项2.大类销售
                     FrmSaleMainClass.Visible = true;
+                    FrmSaleTimeSummary.Visible = false;
                     FrmTimeCustomer.Visible = false;
                     FrmSaleSmallClass.Visible = false;
                     FrmSaleCountDetail.Visible = false;
@@ -215,6 +217,7 @@ namespace MILELOR.Food.POS.SimpleSaleReport
                     lblCountSaleDetail.ForeColor = lblMainClass.ForeColor = lblTime.ForeColor = lbxSaleSUmmary.ForeColor = lbxSaleTimeSummary.ForeColor = Color.Black;
                     //显示选项3.小类销售
                     FrmSaleSmallClass.Visible = true;
+                    FrmSaleTimeSummary.Visible = false;
                     FrmTimeCustomer.Visible = false;
                     FrmSaleCountDetail.Visible = false;
                     FrmSaleMainClass.Visible = false;
@@ -227,6 +230,7 @@ namespace MILELOR.Food.POS.SimpleSaleReport
                     lblMainClass.ForeColor = lblSmallClass.ForeColor = lblTime.ForeColor = lbxSaleSUmmary.ForeColor = lbxSaleTimeSummary.ForeColor = Color.Black;
                     //显示选项4.出品销售
                     FrmSaleCountDetail.Visible = true;
+                    FrmSaleTimeSummary.Visible = false;
                     FrmTimeCustomer.Visible = false;
                     FrmSaleMainClass.Visible = false;
                     FrmSaleSmallClass.Visible = false;
@@ -239,6 +243,7 @@ namespace MILELOR.Food.POS.SimpleSaleReport
                     lblMainClass.ForeColor = lblSmallClass.ForeColor = lblTime.ForeColor = lblCountSaleDetail.ForeColor = lbxSaleTimeSummary.ForeColor = Color.Black;
                     //显示选项5.销售汇总
                     FrmSaleSummary.Visible = true;
+                    FrmSaleTimeSummary.Visible = false;
                     FrmSaleCountDetail.Visible = false;
                     FrmTimeCustomer.Visible = false;
                     FrmSaleMainClass.Visible = false;
