@@ -31,6 +31,7 @@ namespace MILELOR.Food.POS.SimpleSaleReport
         public int PageIndex = 1;//请求页面
         private int PageCount = 1;//总页数
         private int PageSize = 10;//每页请求的记录数
+        Thread threadQuery = null;
         /// <summary>
         /// 构造方法
         /// </summary>
@@ -49,10 +50,9 @@ namespace MILELOR.Food.POS.SimpleSaleReport
         /// </summary>
         public void GetSaleList()
         {
-            Thread thread = null;
-            thread = new Thread(RefreshData);
-            thread.IsBackground = true;
-            thread.Start();
+            threadQuery = new Thread(RefreshData);
+            threadQuery.IsBackground = true;
+            threadQuery.Start();
         }
 
         /// <summary>
@@ -79,9 +79,17 @@ namespace MILELOR.Food.POS.SimpleSaleReport
                     {
                         // The unfiltered result is kept so the combo handlers can re-filter it
                         // without another query.
-                        LstFilterDetail = GetCountData(LstReport.ReportSaleSummary);
-                        this.m_LstCountDetail = FilterCountDetail(LstFilterDetail);
-                        BindData(0);
+                        List<ReportSaleDetail> countData = GetCountData(LstReport.ReportSaleSummary);
+                        List<ReportSaleDetail> filterData = FilterCountDetail(countData);
+                        Thread current = Thread.CurrentThread;
+                        this.Invoke(new ThreadStart(() =>
+                        {
+                            // A query replaced by a newer one leaves the rows to the newer query.
+                            if (current != threadQuery) return;
+                            LstFilterDetail = countData;
+                            this.m_LstCountDetail = filterData;
+                            BindData(0);
+                        }));
                     }
                 }
                 else
@@ -115,9 +123,16 @@ namespace MILELOR.Food.POS.SimpleSaleReport
             }
             List<ReportSaleDetail> m_LstCountDetail = LstFilterDetailTemp;
 
-            string MainCls_No = Convert.ToString(cmbMainClass.SelectedValue);
-            string StatisticsKey = Convert.ToString(cmbStatistics.SelectedValue);
-            string SmallValue = Convert.ToString(cmbSmallClass.SelectedValue);
+            string MainCls_No = null;
+            string StatisticsKey = null;
+            string SmallValue = null;
+            // The combo boxes are read on the UI thread because this may run on a background thread.
+            this.Invoke(new ThreadStart(() =>
+            {
+                MainCls_No = Convert.ToString(cmbMainClass.SelectedValue);
+                StatisticsKey = Convert.ToString(cmbStatistics.SelectedValue);
+                SmallValue = Convert.ToString(cmbSmallClass.SelectedValue);
+            }));
 
             ////普通菜品  套菜
             if (!string.IsNullOrWhiteSpace(StatisticsKey))
@@ -158,9 +173,10 @@ namespace MILELOR.Food.POS.SimpleSaleReport
             if (m_LstCountDetail != null && m_LstCountDetail.Count > 0)
             {
                 // When no type or category filter applies, this list is the same instance as
-                // LstFilterDetail, so an earlier totals row would still be in it. Removing every
-                // row named "合计" with no sheet_no keeps exactly one totals row after each
-                // re-filter.
+                // LstFilterDetail, so it is copied first and the cached rows are never changed.
+                // Removing every row named "合计" with no sheet_no keeps exactly one totals row
+                // after each re-filter.
+                m_LstCountDetail = new List<ReportSaleDetail>(m_LstCountDetail);
                 m_LstCountDetail.RemoveAll(x => x.item_name == "合计" && x.sheet_no == null);
                 ReportSaleDetail saleDetailSum = new ReportSaleDetail();
                 saleDetailSum.item_name = "合计";
@@ -650,7 +666,6 @@ namespace MILELOR.Food.POS.SimpleSaleReport
                 StatisticsKey = string.IsNullOrEmpty(StatisticsKey) ? "99" : StatisticsKey.Trim();
                 if (StatisticsKey == "") StatisticsKey = "99";
                 ReportSaleSummary.StatisticsName = dic[StatisticsKey]; //统计方式
-                ReportSaleSummary.StatisticsName = Convert.ToString(cmbStatistics.SelectedText); //统计方式
                 bi_clsParam clsBig = (bi_clsParam)cmbMainClass.SelectedItem;
                 if (clsBig != null)
                     ReportSaleSummary.MainClass = Convert.ToString(clsBig.cls_name);
@@ -665,6 +680,7 @@ namespace MILELOR.Food.POS.SimpleSaleReport
             {
 
                 Log.WriteLog(this.GetType(), Utils.ToStringEx(ex));
+                MessageBoxEx.Show(this, "打印失败,错误原因：" + ex.Message);
             }
         }
 
