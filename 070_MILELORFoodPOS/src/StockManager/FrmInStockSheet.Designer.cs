@@ -2049,6 +2049,7 @@ namespace MILELOR.Food.POS.StockManager
             // 
             // voucher_no
             // 
+            this.voucher_no.DataPropertyName = "voucher_no";
             this.voucher_no.HeaderText = "订货单号";
             this.voucher_no.Name = "voucher_no";
             this.voucher_no.ReadOnly = true;
@@ -2056,7 +2057,7 @@ namespace MILELOR.Food.POS.StockManager
             // 
             // ret_flag
             // 
-            this.ret_flag.DataPropertyName = "voucher_no";
+            this.ret_flag.DataPropertyName = "ret_flag";
             this.ret_flag.HeaderText = "退货状态";
             this.ret_flag.Name = "ret_flag";
             this.ret_flag.ReadOnly = true;
