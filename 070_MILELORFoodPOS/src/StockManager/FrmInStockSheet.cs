@@ -172,6 +172,8 @@ namespace MILELOR.Food.POS.StockManager
                     else if (m_pi_master != null && m_pi_master.approve_flag != "1")
                     {
                         btnAdd.Enabled = btnEdit.Enabled = btnSave.Enabled = btnView.Enabled = true;
+                        btnAddItem.Enabled = true;
+                        btnDelItem.Enabled = true;
 
                     }
                     break;
@@ -523,6 +525,12 @@ namespace MILELOR.Food.POS.StockManager
                 MessageBoxEx.Show(this, "单据已经审核，不可增加入库！");
                 return;
             }
+            decimal parsedQty;
+            if (!decimal.TryParse(txtQty.Text, out parsedQty))
+            {
+                MessageBoxEx.Show(this, "请输入正确的数量");
+                return;
+            }
             decimal subqty = 0;
             string unitno = Convert.ToString(cmbunit_no.SelectedValue);
             if (unitno == "maxunit_no")
@@ -599,7 +607,7 @@ namespace MILELOR.Food.POS.StockManager
                     MessageBoxEx.Show(this, "请选中要删除的入库物料！");
                     return;
                 }
-                if (dgvPiDetail.SelectedRows == null)
+                if (dgvPiDetail.SelectedRows == null || dgvPiDetail.SelectedRows.Count == 0)
                 {
                     MessageBoxEx.Show(this, "请选中要删除的入库物料！");
                     return;
@@ -633,6 +641,10 @@ namespace MILELOR.Food.POS.StockManager
             if (m_Detail != null && m_Detail.Count > 0)
             {
                 lbx_Amt.Text = Convert.ToString(m_Detail.Sum(x => x.sub_amt));
+            }
+            else
+            {
+                lbx_Amt.Text = "0.00";
             }
         }
 
@@ -758,7 +770,7 @@ namespace MILELOR.Food.POS.StockManager
 
         private void butPreviousPage_Click(object sender, EventArgs e)
         {
-            if (m_Detail == null || m_Detail.Count < 0) return;
+            if (m_Detail == null || m_Detail.Count <= 0) return;
             this.PageIndex--;
             // The index is clamped at 1 and the grid is not rebound, so the current page stays on
             // screen.
@@ -773,7 +785,7 @@ namespace MILELOR.Food.POS.StockManager
 
         private void ButNextPage_Click(object sender, EventArgs e)
         {
-            if (m_Detail == null || m_Detail.Count < 0) return;
+            if (m_Detail == null || m_Detail.Count <= 0) return;
             this.PageIndex++;
             // The index is clamped at the last page and the grid is left as it is.
             if (this.PageIndex > this.PageCount)
@@ -801,6 +813,7 @@ namespace MILELOR.Food.POS.StockManager
                         // 17 lines at PageSize 8 give Ceiling(17 / 8.0) = Ceiling(2.125) = 3
                         // pages. It is only recomputed when the list has rows.
                         PageCount = Convert.ToInt32(Math.Ceiling(m_Detail.Count / Convert.ToDouble(PageSize)));
+                        if (pageIndex > PageCount) pageIndex = PageIndex = PageCount;
                         PageNumberShow();
                         // Rows are ordered by sheet_sort before paging, so a page always shows
                         // consecutive line numbers. For example, page 2 at PageSize 8 skips 8 rows
@@ -1025,10 +1038,10 @@ namespace MILELOR.Food.POS.StockManager
             {
                 dgvMaster.DataSource = m_lstMaster;//加载源数据
                 dgvMaster.Refresh(); 
-                // After a query the first receipt becomes the current one and its lines are loaded
-                // into the lower grid straight away.
-                m_pi_master = m_lstMaster[0];
-                m_QueryDetail = GetListDetailDate(m_pi_master);
+                // After a query the first receipt's lines are loaded into the lower grid straight
+                // away, from page 1. The receipt on the entry tab stays the current one.
+                m_QueryDetail = GetListDetailDate(m_lstMaster[0]);
+                PageIndexQ = 1;
                 BindQueryGridView(PageIndexQ);
             }
             else
@@ -1099,7 +1112,7 @@ namespace MILELOR.Food.POS.StockManager
 
         private void btnDetailLastPage_Click(object sender, EventArgs e)
         {
-            if (m_Detail == null || m_Detail.Count < 0) return;
+            if (m_QueryDetail == null || m_QueryDetail.Count <= 0) return;
             this.PageIndexQ--;
             if (this.PageIndexQ < 1)
             {
@@ -1112,7 +1125,7 @@ namespace MILELOR.Food.POS.StockManager
 
         private void btnDetailNextPage_Click(object sender, EventArgs e)
         {
-            if (m_Detail == null || m_Detail.Count < 0) return;
+            if (m_QueryDetail == null || m_QueryDetail.Count <= 0) return;
             this.PageIndexQ++;
             if (this.PageIndexQ > this.PageCountQ)
             {
