@@ -94,7 +94,9 @@ namespace MILELOR.Food.POS.StockManager
         {
             // The key is read before the Invoke branch, and the same key drives both branches. Any
             // key outside "0" to "2" leaves the tree unchanged.
-            string Key = Convert.ToString(cmbCls.SelectedValue);
+            string Key = cmbCls.InvokeRequired
+                ? Convert.ToString(cmbCls.Invoke(new Func<object>(() => cmbCls.SelectedValue)))
+                : Convert.ToString(cmbCls.SelectedValue);
             // This is true when the method is reached from the Load or combo worker threads.
             // Clearing and adding TreeView nodes must then happen inside Invoke.
             if (treeView.InvokeRequired)
@@ -320,9 +322,10 @@ namespace MILELOR.Food.POS.StockManager
                     th.IsBackground = true;
                     th.Start();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    Log.WriteLog(typeof(FrmItemInfo), ex);
+                    MessageBoxEx.Show(this, "数据查询失败,错误原因：" + ex.Message);
                 }
             }
             finally
@@ -579,7 +582,7 @@ namespace MILELOR.Food.POS.StockManager
                     MessageBoxEx.Show(this, "请选中商品物料！");
                     return;
                 }
-                if (this.dgvItemlist.SelectedRows == null)
+                if (this.dgvItemlist.SelectedRows == null || this.dgvItemlist.SelectedRows.Count == 0)
                 {
                     MessageBoxEx.Show(this, "请选中商品物料！");
                     return;
