@@ -43,6 +43,8 @@ namespace MILELOR.Food.POS.StockManager
             else
             {
                 dgvSupInfo.DataSource = null;
+                PageCount = 0;
+                PageNumberShow();
             }
 
         }
@@ -70,9 +72,9 @@ namespace MILELOR.Food.POS.StockManager
                 }
                 ));
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBoxEx.Show(ex.Message);
             }
         }
 
@@ -117,7 +119,7 @@ namespace MILELOR.Food.POS.StockManager
 
         private void butPreviousPage_Click(object sender, EventArgs e)
         {
-            if (m_LstbiSup == null || m_LstbiSup.Count < 0)
+            if (m_LstbiSup == null || m_LstbiSup.Count <= 0)
                 return;
             PageIndex = PageIndex - 1;
             if (PageIndex < 1)
@@ -131,7 +133,7 @@ namespace MILELOR.Food.POS.StockManager
 
         private void ButNextPage_Click(object sender, EventArgs e)
         {
-            if (m_LstbiSup == null || m_LstbiSup.Count < 0)
+            if (m_LstbiSup == null || m_LstbiSup.Count <= 0)
                 return;
             PageIndex = PageIndex + 1;
             // Paging past the last page is clamped back to PageCount before the message is shown,
@@ -155,7 +157,7 @@ namespace MILELOR.Food.POS.StockManager
                 MessageBoxEx.Show("请选择供应商！");
                 return;
             }
-            if (dgvSupInfo.SelectedRows == null)
+            if (dgvSupInfo.SelectedRows == null || dgvSupInfo.SelectedRows.Count == 0)
             {
                 MessageBoxEx.Show("请选择供应商！");
                 return;
@@ -185,7 +187,7 @@ namespace MILELOR.Food.POS.StockManager
         {
             if (dgvSupInfo.CurrentRow == null)
                 return;
-            if (dgvSupInfo.SelectedRows == null)
+            if (dgvSupInfo.SelectedRows == null || dgvSupInfo.SelectedRows.Count == 0)
                 return;
             var sup_no = Convert.ToString(dgvSupInfo.SelectedRows[0].Cells["sup_no"].Value);
             if (m_LstbiSup != null && m_LstbiSup.Count > 0)
