@@ -394,7 +394,7 @@ namespace MILELOR.Food.POS.Storage
                     }
                     else
                     {
-                        MILELOR.Food.ControlEx.MessageBoxEx.Show(this, "订单数据查询失败,错误原因：" + data.errMsg);
+                        MILELOR.Food.ControlEx.MessageBoxEx.Show(this, "订单数据查询失败,错误原因：" + data?.errMsg);
                     }
                 }));
             }
@@ -626,13 +626,13 @@ namespace MILELOR.Food.POS.Storage
                         item_id = bi_ItemParam.item_id,
                         sheet_no = PosSale.master.sheet_no,
                         oper_type = "0",
-                        qty = dataGridView1.Rows[i].Cells["num"].Value.ToIntEx(),
+                        qty = dataGridView1.Rows[i].Cells["num"].Value.ToDecimal(),
                         memo = this.txtmemo.Text.Trim(),
                         operid = SysParam.operId,
                         item_name = bi_ItemParam.item_name,
                         sheet_qty = sheet_qty,
                     });
-                    stritem += "ID：" + bi_ItemParam.item_id + " 名称:" + bi_ItemParam.item_name + " 数量:" + dataGridView1.Rows[i].Cells["num"].Value.ToIntEx() + " ";
+                    stritem += "ID：" + bi_ItemParam.item_id + " 名称:" + bi_ItemParam.item_name + " 数量:" + dataGridView1.Rows[i].Cells["num"].Value.ToDecimal() + " ";
                 }
 
 
@@ -773,6 +773,7 @@ namespace MILELOR.Food.POS.Storage
                 // This blocks the UI until CloseWait closes the dialog, either from the save
                 // thread or on timeout.
                 frmwait.ShowDialog();
+                frmwait.Dispose();
 
             }
             catch (Exception ex)
