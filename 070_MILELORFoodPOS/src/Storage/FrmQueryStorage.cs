@@ -122,6 +122,7 @@ namespace MILELOR.Food.POS.Storage
             // ShowDialog blocks here but keeps pumping messages, so the query thread's Invoke
             // calls can still run on the UI thread.
             frmwait.ShowDialog();
+            frmwait.Dispose();
         }
 
         private void RefreshData(object obj)
@@ -131,7 +132,7 @@ namespace MILELOR.Food.POS.Storage
                 string vip_no = string.Empty;
                 string vip_pwd = string.Empty;
                 // Text boxes are read inside Invoke because they belong to the UI thread. If no
-                // member is found, vip_no and vip_pwd keep their empty values.
+                // member is found, vip_no stays empty and the storage query is not run.
                 this.Invoke(new ThreadStart(() =>
                     {
                         vip_infoParam vip_info = GetVip_InfoParam(txtVip_no.Text.Trim());
@@ -144,6 +145,7 @@ namespace MILELOR.Food.POS.Storage
                         vip_pwd = txtVip_Pwd.Text.Trim();
                     }
                     ));
+                if (string.IsNullOrEmpty(vip_no)) return;
                 PageQueryResult<pos_storage_detail> result = bizstorage.GetStorageInfo(vip_no, vip_pwd);
                 Band(result);
             }
@@ -200,7 +202,7 @@ namespace MILELOR.Food.POS.Storage
                         }
                     }
                     else
-                        MessageBoxEx.Show(this, "数据查询失败! 错误原因：" + result.errMsg);
+                        MessageBoxEx.Show(this, "数据查询失败! 错误原因：" + (result == null ? string.Empty : result.errMsg));
                 }));
             }
             catch (Exception ex)
