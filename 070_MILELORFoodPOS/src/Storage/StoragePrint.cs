@@ -197,8 +197,8 @@ namespace MILELOR.Food.POS.Storage
 
                 printLst.Add(new PrintText() { text = "会员编号：" + storageDetail.vip_no, isCenter = false, isBig = IsBig });
 
-                // vipParam is dereferenced without a null check here, unlike the deposit receipt.
-                string name = vipParam.vip_name == null ? " " : vipParam.vip_name;
+                // A null vipParam or vip_name prints a single space, as on the deposit receipt.
+                string name = (vipParam == null || vipParam.vip_name == null) ? " " : vipParam.vip_name;
                 printLst.Add(new PrintText() { text = "会员名称：" + name, isCenter = false, isBig = IsBig });
 
                 printLst.Add(new PrintText() { text = "-------------------------------", isCenter = false, isBig = IsBig });
