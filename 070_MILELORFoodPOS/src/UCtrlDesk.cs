@@ -27,6 +27,11 @@ namespace MILELOR.Food.POS
         /// new one.
         /// </summary>
         private volatile List<string> drNos = new List<string>();
+
+        /// <summary>
+        /// Bumped on each desk click, so only the latest sale lookup updates the discount label.
+        /// </summary>
+        private int saleLookupVersion;
         #endregion
 
         #region 构造函数
@@ -76,6 +81,9 @@ namespace MILELOR.Food.POS
             //线程轮询开台
             StartTask();
             ctrDeskStatus.StartTask();
+            // Lets other screens push discount text into the status bar through the shared static
+            // delegate.
+            StaticDelegate._Discount += new StaticDelegate.Discount(SetDiscount);
             //每次进入桌台时 先刷新一次
             if (drNos == null || drNos.Count == 0)
                 return;
@@ -83,13 +91,20 @@ namespace MILELOR.Food.POS
                 bizDesk.DoRefreshDesk(pnlDesk, drNos, false);
 
 
-            // Lets other screens push discount text into the status bar through the shared static
-            // delegate.
-            StaticDelegate._Discount += new StaticDelegate.Discount(SetDiscount);
         }
         void SetDiscount(string str)
         {
             ctrDeskStatus.SetDisCount(str);
+        }
+        private void ShowSaleDiscount(int ver, string text)
+        {
+            if (IsDisposed || !IsHandleCreated)
+                return;
+            BeginInvoke(new Action(() =>
+            {
+                if (ver == saleLookupVersion)
+                    ctrDeskStatus.SetDisCount(text);
+            }));
         }
         private void bizDesk_DeskTypePageSize(int iPageSize)
         {
@@ -173,6 +188,7 @@ namespace MILELOR.Food.POS
                         // Clears the previous table's discount first, so a stale value is not
                         // shown while the sale is fetched.
                         ctrDeskStatus.SetDisCount("");
+                        int lookupVer = ++saleLookupVersion;
                      
                      // The sale lookup runs off the UI thread, so the click event below is raised
                      // without waiting for it.
@@ -187,7 +203,7 @@ namespace MILELOR.Food.POS
 
                           if (!dis.HasValue)
                           {
-                              ctrDeskStatus.SetDisCount("");
+                              ShowSaleDiscount(lookupVer, "");
                           }
                           else
                           {
@@ -195,12 +211,12 @@ namespace MILELOR.Food.POS
                               {
                                   // The stored discount is a fraction and the label shows it in
                                   // tenths. For example, 0.85 × 10 shows "8.5折".
-                                  ctrDeskStatus.SetDisCount(string.Format("整单折扣:{0}折", dis.Value * 10));
+                                  ShowSaleDiscount(lookupVer, string.Format("整单折扣:{0}折", dis.Value * 10));
                               }
                               else
                               {
                                  
-                                  ctrDeskStatus.SetDisCount("");
+                                  ShowSaleDiscount(lookupVer, "");
 
                               }
                           }
@@ -380,9 +396,9 @@ namespace MILELOR.Food.POS
         /// </summary>
         private void GetDeskLst()
         {
-            // A fresh list is assigned instead of clearing the existing one, because the polling
-            // task may be iterating it.
-            drNos = new List<string>();
+            // A fresh list is filled and assigned only when complete, instead of clearing the
+            // existing one, because the polling task may be iterating it.
+            List<string> lst = new List<string>();
             try
             {
                 foreach (Control c in pnlDesk.Controls)
@@ -390,7 +406,7 @@ namespace MILELOR.Food.POS
                     if (c is UserItem)
                     {
                         if ((c as UserItem).DeskInfo != null)
-                            drNos.Add((c as UserItem).DeskInfo.dr_no);
+                            lst.Add((c as UserItem).DeskInfo.dr_no);
                     }
                 }
             }
@@ -398,6 +414,7 @@ namespace MILELOR.Food.POS
             {
                 Utility.Log.WriteLog(typeof(UCtrlDesk), er);
             }
+            drNos = lst;
 
         }
         public void StartTask()
@@ -524,7 +541,7 @@ namespace MILELOR.Food.POS
                     {
                         // Sets both people_nums and man_nums on the first tile whose dr_no
                         // matches, then stops.
-                        if ((c as UserItem).DeskInfo.dr_no == dr_no)
+                        if ((c as UserItem).DeskInfo != null && (c as UserItem).DeskInfo.dr_no == dr_no)
                         {
                             (c as UserItem).DeskInfo.people_nums = number;
                             (c as UserItem).DeskInfo.man_nums = number;
