@@ -66,10 +66,11 @@ namespace MILELOR.Food.POS
                     lblDeskVoid.Visible = lblNone.Visible = lblDeskOpen.Visible = lblOpen.Visible = lblDeskSale.Visible = lblSale.Visible = lblDeskPrint.Visible = lblPay.Visible = false;
                 }
                 // Checked after the trade test, so PrepPay shows the early-bill caption even for
-                // trades that hid the counts, while lblPay stays hidden.
+                // trades that hid the counts; its count lblPay shows for the other trades.
                 if (PosConfig.PosInstance.itemSetup.PrepPay)
                 {
                     lblDeskPrint.Visible = true;
+                    lblPay.Visible = SysParam.Trade != PosTrade.pos休闲洗浴 && SysParam.Trade != PosTrade.pos足浴按摩;
                 }
             }
             catch (Exception ex)
