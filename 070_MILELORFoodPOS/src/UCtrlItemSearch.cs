@@ -113,9 +113,8 @@ namespace MILELOR.Food.POS
                 }));
             else
                 DataBind(itemInfos, sKey);
-            // itemInfos is used here without a null check, so a null list from GetItemList is not
-            // handled.
-            if ( !(itemInfos.Count > 0) )
+            // A null list from GetItemList is treated the same as an empty one.
+            if ( itemInfos == null || !(itemInfos.Count > 0) )
             {
                 MessageBoxEx.Show("没有找到商品");
                 // An empty search reports back to the caller as a cancel, with a null item and
