@@ -477,7 +477,7 @@ namespace MILELOR.Food.POS
                     MessageBoxEx.Show("付款方式错误，请重试！");
                     return;
                 }
-                if (isExists(p.PayType, p.CardNo))
+                if (isExists(payWay, p.CardNo))
                 {
                     foreach (DataGridViewRow dr in dgvPayInfos.Rows)
                     {
