@@ -573,16 +573,24 @@ namespace MILELOR.Food.POS
             try
             {
                 // A pay status of 01 means the bill has already been settled at the table. The
-                // status is set to 01 before SavePay runs, and it stays 01 even if the save fails.
+                // status is set to 01 before SavePay runs, and it is put back if the save fails.
                 if (saleParam.master == null || saleParam.master.pay_status == "01")
                 {
                     MessageBoxEx.Show("此桌台已埋单！");
                 }
                 else
                 {
+                    string oldPayStatus = saleParam.master.pay_status;
                     saleParam.master.pay_status = "01";
 
-                    result = bizSale.SavePay(saleParam);
+                    try
+                    {
+                        result = bizSale.SavePay(saleParam);
+                    }
+                    finally
+                    {
+                        if (result == null || !result.bResult) saleParam.master.pay_status = oldPayStatus;
+                    }
                     if (result.bResult)
                     {
                         if (this.EventFootTheBillResult != null)
