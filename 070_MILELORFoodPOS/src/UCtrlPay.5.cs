@@ -450,6 +450,7 @@ namespace MILELOR.Food.POS
                             amt = waitpayAmt;
                         }
                         flag = true;
+                        waitpayAmt = 0;
                     }
                     else
                     {
@@ -532,6 +533,7 @@ namespace MILELOR.Food.POS
                             amt = waitpayAmt;
                         }
                         flag = true;
+                        waitpayAmt = 0;
                     }
                     else
                     {
@@ -811,6 +813,7 @@ namespace MILELOR.Food.POS
                         poslog.oper_txt = string.Format("即付款模式结算完成，应收：{0}，实收：{1}，找零：{2}{3}", lblAccountAmt.Text, Pdial.pay, Pdial.zhaol, packageZL);
                         BizLog.AddOperLog(poslog);
                         Pdial.ShowDialog();
+                        Pdial.Dispose();
                         if (EventPayFinishResult != null) EventPayFinishResult(saleParam.master.dr_no);
                         string SeledShowDevice = string.IsNullOrEmpty(MILELOR.Food.Model.PosConfig.PosInstance.MoneyBox.SeledShowDevice) ? "" : MILELOR.Food.Model.PosConfig.PosInstance.MoneyBox.SeledShowDevice;
                         if (SeledShowDevice.Trim() != "" && SeledShowDevice.ToLower().Trim() != "none")
