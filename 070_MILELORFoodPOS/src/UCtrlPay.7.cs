@@ -44,9 +44,11 @@ namespace MILELOR.Food.POS
                 }
                 else
                 {
-                    // If the paid-deposit lookup fails, it is only logged. The check is then
-                    // skipped and the deposit can still be set.
+                    // If the paid-deposit lookup fails, it is logged and shown, and the deposit
+                    // is not set.
                     Log.WriteLog(GetType(), result.errMsg);
+                    MessageBoxEx.Show(result.errMsg);
+                    return;
                 }
                 BizPosDepositTmp tmp = new BizPosDepositTmp();
                 FrmNumKeys frm = new FrmNumKeys(OperType.Buffet, null, "", decimal.Zero);
@@ -80,6 +82,7 @@ namespace MILELOR.Food.POS
                         MessageBoxEx.Show(biz.errMsg);
                     }
                 }
+                frm.Dispose();
             }
             catch (Exception ex)
             {
