@@ -453,6 +453,8 @@ namespace MILELOR.Food.POS
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(UCtrlPay), ex);
+                MessageBoxEx.Show("结账数据加载出现异常：" + ex.Message);
+                throw;
             }
 
         }
