@@ -263,12 +263,12 @@ namespace MILELOR.Food.POS
                 }
 
                 // Existing rows are matched on the payWay and cardNo fields, not on the values in
-                // payInfo. Amounts are added to the first matching row.
-                if (this.isExists(payInfo.PayType, payInfo.CardNo))
+                // payInfo. Amounts are added to the first matching row not yet saved.
+                if (this.isExists(payWay, payInfo.CardNo))
                 {
                     foreach (DataGridViewRow dr in this.dgvPayInfos.Rows)
                     {
-                        if (payWay == dr.Cells["colPayWay"].Value.ToStringEx() && cardNo == dr.Cells["colCardNo"].Value.ToStringEx())
+                        if (payWay == dr.Cells["colPayWay"].Value.ToStringEx() && cardNo == dr.Cells["colCardNo"].Value.ToStringEx() && dr.Cells["colIsNew"].Value.ToStringEx() == "1")
                         {
                             dr.Cells["colPayAmt"].Value = dr.Cells["colPayAmt"].Value.ToDecimal() + payInfo.Paid;
                             break;
@@ -326,11 +326,11 @@ namespace MILELOR.Food.POS
             foreach (DataGridViewRow dr in this.dgvPayInfos.Rows)
             {
 
-                // Only method "103" rows with the same card are reported as existing. Every other
-                // method adds a new row.
+                // Only unsaved method "103" rows with the same card are reported as existing. Every
+                // other method adds a new row.
                 if (payWay == "103")
                 {
-                    if (payWay == dr.Cells["colPayWay"].Value.ToStringEx() && cardNo == dr.Cells["colCardNo"].Value.ToStringEx())
+                    if (payWay == dr.Cells["colPayWay"].Value.ToStringEx() && cardNo == dr.Cells["colCardNo"].Value.ToStringEx() && dr.Cells["colIsNew"].Value.ToStringEx() == "1")
                     {
                         bresult = true;
                     }
