@@ -538,15 +538,24 @@ namespace MILELOR.Food.POS
             try
             {
                 // Guards against settling twice: status "01" means already paid. Status is set
-                // before SavePay and is not reset if the save fails.
+                // before SavePay and is put back if the save fails.
                 if (saleParam.master == null|| saleParam.master.pay_status == "01")
                 {
                     MessageBoxEx.Show("此桌台已埋单！");
                 }
                 else
                 {
+                    var prevStatus = saleParam.master.pay_status;
                     saleParam.master.pay_status = "01";
-                    result = bizSale.SavePay(saleParam);
+                    try
+                    {
+                        result = bizSale.SavePay(saleParam);
+                    }
+                    finally
+                    {
+                        if (result == null || !result.bResult)
+                            saleParam.master.pay_status = prevStatus;
+                    }
                     if (result.bResult)
                     {
                         if (EventFootTheBillResult != null)
