@@ -378,8 +378,8 @@ namespace MILELOR.Food.POS
         /// </summary>
         bool IsExitsPay(string payway)
         {
-            // Every grid row is checked whatever its colIsNew state, so a cancelled row with the
-            // same pay way still counts as present.
+            // Every grid row is checked whatever its colIsNew state, so a payment saved earlier
+            // on this sale (colIsNew "3") with the same pay way still counts as present.
             bool flag = false;
             if (dgvPayInfos.Rows.Count > 0)
             {
@@ -466,11 +466,10 @@ namespace MILELOR.Food.POS
                             param.oper_date = MILELOR.Utility.DateTimeEx.GetNowLongDate;
                             param.pay_way = Utils.ToStringEx(payResult.pay_type);
                             param.other1 = payResult.tpc_no;
-                            MILELOR.Food.POS.BLL.Vpay.BizVpay Bizvpay = new MILELOR.Food.POS.BLL.Vpay.BizVpay();
-                            Bizvpay.InsertVpay_sheet(param);
-
                             result.bResult = true;
                             result.errMsg = str + "成功";
+                            MILELOR.Food.POS.BLL.Vpay.BizVpay Bizvpay = new MILELOR.Food.POS.BLL.Vpay.BizVpay();
+                            Bizvpay.InsertVpay_sheet(param);
                         }
                         else
                         {
@@ -539,8 +538,10 @@ namespace MILELOR.Food.POS
             }
             catch (Exception ex)
             {
-                // Only the message is logged. The default failure result is returned.
+                // The message is logged and shown to the cashier. The result keeps the state
+                // reached before the exception.
                 Log.WriteLog(typeof(UCtrlPayNew), ex.Message);
+                MessageBoxEx.Show(str + "出现异常：" + ex.Message);
             }
             return result;
         }
@@ -582,13 +583,13 @@ namespace MILELOR.Food.POS
 
                 payWay = "106";
 
-                // VPay charges the label amount, not payprice. When the label is zero, the charge
-                // and thisPayAmt can therefore differ.
+                // VPay charges the label amount, not payprice, so thisPayAmt is taken from the
+                // label as well.
                 if (VPay(0, string.Empty))
                 {
-                    // The recorded amount is payprice as computed above, because VPay does not
-                    // return an amount.
-                    thisPayAmt = payprice;
+                    // The recorded amount is the label amount that VPay charged, because VPay
+                    // does not return an amount.
+                    thisPayAmt = Utils.ToDecimal(lblWaitPayAmt.Text);
                     if (PosConfig.PosInstance.itemSetup.isBar)
                     {
                         BarPay();
@@ -756,7 +757,7 @@ namespace MILELOR.Food.POS
 
                 if (VPay(1, string.Empty))
                 {
-                    thisPayAmt = payprice;
+                    thisPayAmt = Utils.ToDecimal(lblWaitPayAmt.Text);
                     if (PosConfig.PosInstance.itemSetup.isBar)
                     {
                         BarPay();
