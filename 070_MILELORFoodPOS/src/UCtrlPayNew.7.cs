@@ -864,6 +864,7 @@ namespace MILELOR.Food.POS
                                 payAmt = dAmt;
                             }
                             isQT = true;
+                            dAmt = 0;
                         }
                         else
                         {
