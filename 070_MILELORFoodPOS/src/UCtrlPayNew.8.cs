@@ -54,6 +54,7 @@ namespace MILELOR.Food.POS
                     if (remainAmt - deductAmt <= 0)
                     {
                         deductAmt = isUsedUp ? 0 : remainAmt;
+                        remainAmt = 0;
                         isUsedUp = true;
                     }
                     else
@@ -140,6 +141,7 @@ namespace MILELOR.Food.POS
                     if (remainAmt - deductAmt <= 0)
                     {
                         deductAmt = isUsedUp ? 0 : remainAmt;
+                        remainAmt = 0;
                         isUsedUp = true;
                     }
                     else
@@ -513,6 +515,7 @@ namespace MILELOR.Food.POS
                 if (saleParam.posPays != null && deposit_amt > 0)
                 {
                     bool bFlag = false;
+                    bool refunded = true;
                     if (saleParam.posPays.Count > 1)
                     {
                         // Several payments with the same pay way still count as a single way. Only
@@ -529,6 +532,7 @@ namespace MILELOR.Food.POS
                         {
                             FrmBackMorePay frm = new FrmBackMorePay(saleParam.posPays, deposit_amt, true);
                             frm.ShowDialog();
+                            refunded = frm.DialogResult == DialogResult.OK;
                             if (frm.DialogResult == DialogResult.OK)
                             {
                                 MoreBack(saleParam.posPays, frm.Value, ref deposit_sort, 0);
@@ -547,6 +551,7 @@ namespace MILELOR.Food.POS
                         {
                             FrmBackMorePay frm = new FrmBackMorePay(saleParam.posPays, deposit_amt, false);
                             frm.ShowDialog();
+                            refunded = frm.DialogResult == DialogResult.OK;
                             if (frm.DialogResult == DialogResult.OK)
                             {
                                 MoreBack(saleParam.posPays, frm.Value, ref deposit_sort, 0);
@@ -561,12 +566,17 @@ namespace MILELOR.Food.POS
                     }
 
                     // The master's paid amount is reduced by the whole deposit. This happens
-                    // whether or not the dialog was confirmed.
-                    this.saleParam.master.pay_amt = this.saleParam.master.pay_amt.Value - deposit_amt;
+                    // only when the refund went ahead.
+                    if (refunded) this.saleParam.master.pay_amt = this.saleParam.master.pay_amt.Value - deposit_amt;
                     result = true;
                 }
             }
-            catch (Exception err) { Log.WriteLog(this.GetType(), err); }
+            catch (Exception err)
+            {
+                Log.WriteLog(this.GetType(), err);
+                MessageBoxEx.Show(err.Message);
+                result = false;
+            }
             return result;
         }
         #region 多金额退款
@@ -621,6 +631,7 @@ namespace MILELOR.Food.POS
             catch (Exception err)
             {
                 Log.WriteLog(this.GetType(), err);
+                throw;
             }
             return result;
         }
