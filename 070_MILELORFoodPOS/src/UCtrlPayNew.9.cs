@@ -46,10 +46,9 @@ namespace MILELOR.Food.POS
                         vipNo = Pay.card_no.Split(':').LastOrDefault();
                     }
                     Result rtlt = BWCloudUnitiy.VipRefund(vipNo, hand_amt, hand_amt, Pay.sheet_no);
-                    // A failed refund with a non-empty member number is logged and the loop moves
-                    // on to the next payment, so the shortfall can still be covered by later
-                    // payments.
-                    if (!rtlt.bResult && !string.IsNullOrEmpty(vipNo))
+                    // A failed refund is logged and the loop moves on to the next payment, so the
+                    // shortfall can still be covered by later payments.
+                    if (!rtlt.bResult)
                     {
                         Log.WritePayLog("单号：" + Pay.sheet_no + ",威云会员【" + vipNo + "】退款失败，原因：" + rtlt.errMsg);
                         Log.WriteLog(this.GetType(), rtlt.errMsg);
@@ -141,12 +140,13 @@ namespace MILELOR.Food.POS
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
         }
 
         /// <summary>
-        /// Writes a return row of type "20" whose deposit_amt is the negative of amt. The returned
-        /// flag is never set to true, so callers cannot rely on it to detect success.
+        /// Writes a return row of type "20" whose deposit_amt is the negative of amt. A failed
+        /// insert throws; the returned flag is never set to true, so callers cannot rely on it.
         /// </summary>
         bool BackDeposit(string pay_sheet_no, int sheet_sort, string pay_way, decimal amt, string model)
         {
@@ -171,6 +171,8 @@ namespace MILELOR.Food.POS
                     code_value = ""
                 };
                 var result = deposit.Insert(currenntPay_deposits);
+                if (!result.bResult)
+                    throw new Exception(result.errMsg);
             }
             catch (Exception ex)
             {
