@@ -695,7 +695,7 @@ namespace MILELOR.Food.POS
             {
                 if (control is MILELOR.Food.ControlEx.UserPayWay)
                 {
-                    if (Index >= ((iPageIndex - 1) * pageNum) + 1 && Index <= iPageIndex * 3)
+                    if (Index >= ((iPageIndex - 1) * pageNum) + 1 && Index <= iPageIndex * pageNum)
                     {
                         control.Visible = true;
                         ((MILELOR.Food.ControlEx.UserPayWay)control).KeyCode = "Alt+" + num.ToString();
@@ -728,6 +728,11 @@ namespace MILELOR.Food.POS
             int Index = 1;
             int num = 3;
             int value = 1;
+            int pageNum = 3;
+            if (pnlSelfPay.Height / pageNum <= 40)
+            {
+                pageNum = 2;
+            }
             if (pnlSelfPay.Controls.Count < 3)
             {
                 num = pnlSelfPay.Controls.Count;
@@ -749,7 +754,7 @@ namespace MILELOR.Food.POS
             {
                 if (control is MILELOR.Food.ControlEx.UserPayWay)
                 {
-                    if (Index >= ((iPageIndex - 1) * 3) + 1 && Index <= iPageIndex * 3)
+                    if (Index >= ((iPageIndex - 1) * pageNum) + 1 && Index <= iPageIndex * pageNum)
                     {
                         // Only a card on the current page whose countdown number equals the
                         // pressed digit is clicked. Cards on other pages only adjust num.
