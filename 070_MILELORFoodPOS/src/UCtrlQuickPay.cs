@@ -629,8 +629,8 @@ namespace MILELOR.Food.POS
     private void Pay()
     {
 
-      // paid is reset so that validate measures only the current tmpPayable against payAmt.
-      this.paid = 0M;
+      // paid holds the earlier lines so that validate measures tmpPayable against what is still owed.
+      this.paid = m_LstPay.Sum(p => p.pay_amt.Value) - tmpPayable;
 
       //验证信息
       Result result = this.validate();
@@ -1061,7 +1061,7 @@ namespace MILELOR.Food.POS
         }
       }
       // The deposit is passed separately from the amount due, because payAmt already includes it.
-      FrmSnackPayNew frm = new FrmSnackPayNew(payAmt - depositAmt, depositAmt, sheetNo, mlAmt, free, spec_amtfree, GiftPay, dicGiftVoucherPay, dicGiftVoucherPayNoNum);
+      FrmSnackPayNew frm = new FrmSnackPayNew(payAmt - depositAmt - m_LstPay.Sum(p => p.pay_amt.Value), depositAmt, sheetNo, mlAmt, free, spec_amtfree, GiftPay, dicGiftVoucherPay, dicGiftVoucherPayNoNum);
 
       if(frm.ShowDialog()==DialogResult.OK)
       {
@@ -1281,7 +1281,7 @@ namespace MILELOR.Food.POS
       try
       {
 
-        decimal sub = payAmt;
+        decimal sub = payAmt - m_LstPay.Sum(p => p.pay_amt.Value);
         string isZero = BizSystem.GetValue("IsMoneyZero", false);
         if (isZero == "0")
         {
@@ -1314,13 +1314,31 @@ namespace MILELOR.Food.POS
         frm.payWay = payWay = "103";
         frm.sheetNo = sheetNo;
         frm.payDetail = new List<PayInfo>();
-        frm.Payable = payAmt;
+        frm.Payable = sub;
         frm.payAmt = sub;
         if (frm.ShowDialog() == DialogResult.OK)
         {
           this.tmpPayable = frm.payAmt;
           this.isSync = false;
           this.cardNo = frm.vip_no;
+          m_LstPay.Add(new pos_pay()
+          {
+            softid = SysParam.softId,
+            sheet_no = sheetNo,
+            trade_no = transNo,
+            pay_amt = tmpPayable,
+            sheet_sort = m_LstPay.Count + 1,
+            oper_date = System.DateTime.Now,
+            pay_type = "01",
+            card_no = this.cardNo,
+            pay_way = "111",
+            isNew = true,
+            oper_id = SysParam.operId
+          });
+          if (PayInfo != null)
+          {
+            PayInfo(m_LstPay);
+          }//触发下个控件
           this.Pay();
           payWay = "100";
           cardNo = string.Empty;
