@@ -78,14 +78,14 @@ namespace MILELOR.Food.POS.Storage
         {
 
            
-            if (txtnum.Text.Trim().ToIntEx() < 0)
+            if (txtnum.Text.Trim().TryDecimal() < 0)
             {
                 MessageBoxEx.Show("数量不能为负数！");
                 return;
             }
            
             // Both modes share the same limit, num.
-            if (txtnum.Text.Trim().ToIntEx() > num)
+            if (txtnum.Text.Trim().TryDecimal() > num)
             {
                 if (find)
                 {
@@ -99,10 +99,10 @@ namespace MILELOR.Food.POS.Storage
 
                 return;
             }
-            // Only collection demands at least 1; storage accepts 0.
+            // Only collection demands more than 0; storage accepts 0.
             if (find)
             {
-                if (!(txtnum.Text.Trim().ToIntEx() > 0))
+                if (!(txtnum.Text.Trim().TryDecimal() > 0))
                 {//是否大于0
                     MessageBoxEx.Show("取货数量不能小于1！");
                     return;
