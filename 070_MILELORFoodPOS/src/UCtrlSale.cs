@@ -272,7 +272,8 @@ namespace MILELOR.Food.POS
                 ms = new System.IO.MemoryStream(bytes);
                 Bitmap a = new Bitmap(ms);
         
-                image = a;
+                image = new Bitmap(a);
+                a.Dispose();
             }
             catch (Exception ex)
             {
@@ -282,8 +283,8 @@ namespace MILELOR.Food.POS
             {
                 if (ms != null)
                 {
-                    // The bitmap is built on this stream, and GDI+ needs the stream to stay open
-                    // for the life of the Bitmap, so closing it here can break later drawing.
+                    // The returned image is a copy that no longer depends on this stream, so the
+                    // stream can be closed here.
                     ms.Close();
                     ms.Dispose();
                     ms = null;
@@ -620,16 +621,15 @@ namespace MILELOR.Food.POS
                     {
                         payway = pos_pays.FirstOrDefault().pay_way;
                     }
-                    // The deposit row is written before the sale is saved, so it stays in place
-                    // even if SaveSale fails afterwards. It records the first payment's pay_way,
-                    // or "100" when there are no payments.
-                    if (depditAmt > 0) SetDepditAmt(saleParam.master.sheet_no, payway, depditAmt);
 
                     //保存账单和支付
                     BizResult valiResult = SaveSale(pos_pays, depditAmt);
                     //如果支付成功
                     if (valiResult.bResult)
                     {
+                        // The deposit row is written only after the sale is saved. It records the
+                        // first payment's pay_way, or "100" when there are no payments.
+                        if (depditAmt > 0) SetDepditAmt(saleParam.master.sheet_no, payway, depditAmt);
                         //储值金额支付清零
                         if (MILELOR.Food.Model.Static.StaticDelegate._DepditAmtAction != null)
                         {
@@ -689,6 +689,7 @@ namespace MILELOR.Food.POS
                         BizLog.AddOperLog(log);
                         #endregion
                         frmDisplay.ShowDialog();
+                        frmDisplay.Dispose();
 
                         //储值金额支付清零
                         if (MILELOR.Food.Model.Static.StaticDelegate._DepditAmtAction != null)
@@ -919,6 +920,7 @@ namespace MILELOR.Food.POS
                              Thread.Sleep(1000);
                          }
                      });
+                    cthd.IsBackground = true;
                     cthd.Start();
 
                     //用于打印以及钱箱打开的线程
@@ -931,6 +933,7 @@ namespace MILELOR.Food.POS
                     // ShowDialog blocks here until CloseWait closes frmwait, so SaveSale returns
                     // to QuickPayClick only after the print thread has finished.
                     frmwait.ShowDialog();
+                    frmwait.Dispose();
                 }
             }
             catch (Exception ex)
