@@ -34,9 +34,9 @@ namespace MILELOR.Food.POS
             }
             if (saleParam == null || saleParam.master == null) { return true; }
             // The negative deposit entry is written before any money moves. If it cannot be
-            // written, no refund is attempted and the method still returns true.
+            // written, no refund is attempted and the method returns false.
             bool wErr = Writedeposit(saleParam.master.softid, saleParam.master.sheet_no, saleParam.master.dr_no, amt);
-            if (!wErr) { return true; }
+            if (!wErr) { return false; }
             bool resutl = false;
             try
             {
@@ -310,7 +310,7 @@ namespace MILELOR.Food.POS
                         msg += "\r\n" + "威支付退款成功！";
                         Log.WriteLog(typeof(UCtrlPay), msg);
                         MessageBoxEx.Show(msg);
-                        WritePosPay(Pay, writeAmt);
+                        WritePosPay(Pay, backamt);
                         if (writeAmt - backamt == 0)
                         {
                             currAmt = 0;
@@ -325,7 +325,7 @@ namespace MILELOR.Food.POS
                     else if (!result1.bResult && result1.status == "22" && result1.msg.Contains("余额不足"))
                     {
                         Log.WriteLog(typeof(UCtrlPay), "威支付退款余额不足，或退款成功 " + result1.msg);
-                        bool cc = WritePosPay(Pay, amt);
+                        bool cc = WritePosPay(Pay, backamt);
                         if (writeAmt - backamt == 0)
                         {
                             currAmt = 0;
