@@ -274,14 +274,13 @@ namespace MILELOR.Food.POS
                 {
                     cardNo = posPay.card_no.Split(':').LastOrDefault();
                 }
-                // The amount sent and logged is the payment's own pay_amt; the amt parameter is
-                // not read.
-                Result res = BWCloudUnitiy.VipRefund(cardNo, posPay.pay_amt.Value, posPay.pay_amt.Value, posPay.sheet_no);
+                // The amount sent and logged is the amt parameter.
+                Result res = BWCloudUnitiy.VipRefund(cardNo, amt, amt, posPay.sheet_no);
                 isSucess = res.bResult;
                 if (res.bResult)
                 {
                   
-                    Log.WritePayLog(string.Format("单号：{0},威云会员【{1}】退款：{2}", posPay.sheet_no, cardNo, posPay.pay_amt));
+                    Log.WritePayLog(string.Format("单号：{0},威云会员【{1}】退款：{2}", posPay.sheet_no, cardNo, amt));
                 }
                 else
                 {
@@ -301,18 +300,15 @@ namespace MILELOR.Food.POS
 
             try
             {
-                // The first amount passed to the service is the sale total when saleParam.master is
-                // set, otherwise this payment's amount. The second amount is always this payment's
-                // pay_amt.
-                decimal payamt = posPay.pay_amt.Value;
-                if (saleParam.master != null) payamt = saleParam.master.pay_amt.Value;
+                // The refund amount (amt) and this payment's pay_amt are passed, as in the list
+                // overload.
                 string cardNo = posPay.card_no;
                 if (cardNo.IndexOf(":") != -1)
                 {
                     cardNo = posPay.card_no.Split(':').LastOrDefault();
                 }
                 // Only success or failure is recorded. No write-back row is made by this overload.
-                BizResult bizResult = MILELOR.Food.Model.ShopMall.ZDUnitiy.GetVipRetSheet(cardNo, posPay.sheet_no, payamt, posPay.pay_amt.Value, 0, "");
+                BizResult bizResult = MILELOR.Food.Model.ShopMall.ZDUnitiy.GetVipRetSheet(cardNo, posPay.sheet_no, amt, posPay.pay_amt.Value, 0, "");
                 if (!bizResult.bResult)
                 {
                     Log.WriteLog(this.GetType(), "智鼎会员：" + cardNo + "退款失败，原因：" + bizResult.errMsg);
