@@ -799,7 +799,7 @@ namespace MILELOR.Food.POS
                     {
                         if (item is MILELOR.Food.ControlEx.UserItem)
                         {
-                            if (((MILELOR.Food.ControlEx.UserItem)item).DeskInfo.dr_no == m_DeskInfo.dr_no)
+                            if (((MILELOR.Food.ControlEx.UserItem)item).DeskInfo != null && ((MILELOR.Food.ControlEx.UserItem)item).DeskInfo.dr_no == m_DeskInfo.dr_no)
                             {
                                 uCtrlDesk.VipIntegralDeskClick(item, null);
                                 isOpenSearch = true;
