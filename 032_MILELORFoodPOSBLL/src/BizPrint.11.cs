@@ -186,7 +186,7 @@ namespace MILELOR.Food.POS.BLL
                     {
                         printList[i].text += "\n";
                     }
-                    Printer.Print(printList, null, ref sErrorMsg, null, null, null, temp_len);
+                    if (!Printer.Print(printList, null, ref sErrorMsg, null, null, null, temp_len)) throw new Exception(sErrorMsg);
                 }
                 else if (PosConfig.PosInstance.PrintSetup.PrintType.Equals(PrintMode.Network_Pub))
                 {
@@ -199,13 +199,14 @@ namespace MILELOR.Food.POS.BLL
                 }
                 else
                 {
-                    Printer.Print(printList, null, ref sErrorMsg);
+                    if (!Printer.Print(printList, null, ref sErrorMsg)) throw new Exception(sErrorMsg);
                 }
                 #endregion
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizSale), ex);
+                throw;
             }
         }
 
