@@ -163,6 +163,23 @@ namespace BackEnd.Tests.FoodPOS
             Assert.All(changedOn, thread => Assert.Same(screen, thread));
         }
 
+        /// <summary>
+        /// 参数设置's 备餐 (PrepPay) on, in the restaurant trade: the tables' status bar shows 预结 with its count beside it.
+        /// </summary>
+        [Fact]
+        public void With_prep_pay_on_the_status_bar_shows_the_pre_bill_count()
+        {
+            PosConfig.PosInstance.itemSetup.PrepPay = true;
+            System.Func<string, Control> status = name => ScreenSteps.Field<Control>(ScreenSteps.Field<Control>(Main("uCtrlDesk"), "ctrDeskStatus"), name);
+            bool countShown = false;
+            ScreenSteps run = new ScreenSteps()
+                .Wait("预结 on the status bar", () => status("lblDeskPrint").Visible)
+                .Do("its count", () => countShown = status("lblPay").Visible);
+            run.Run(() => main = new FrmMain());
+
+            Assert.True(countShown);
+        }
+
         private static UserItem JoinTile(string drNo)
         {
             return ScreenSteps.All(ScreenSteps.Field<Control>(ScreenSteps.Open("FrmUnionDesk"), "pnlDesk")).OfType<UserItem>().FirstOrDefault(t => t.DeskInfo != null && t.DeskInfo.dr_no == drNo);
