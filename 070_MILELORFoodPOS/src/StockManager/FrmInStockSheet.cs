@@ -525,8 +525,7 @@ namespace MILELOR.Food.POS.StockManager
                 MessageBoxEx.Show(this, "单据已经审核，不可增加入库！");
                 return;
             }
-            decimal parsedQty;
-            if (!decimal.TryParse(txtQty.Text, out parsedQty))
+            if (!decimal.TryParse(txtQty.Text, out _))
             {
                 MessageBoxEx.Show(this, "请输入正确的数量");
                 return;
