@@ -628,6 +628,7 @@ namespace MILELOR.Food.POS
             {
                 MessageBoxEx.Show("发生错误：" + ex.ToStringEx());
                 Log.WriteLog(typeof(UCtrlShoppingCart), ex);
+                return false;
             }
             return true;
         }
@@ -1012,7 +1013,7 @@ namespace MILELOR.Food.POS
                     paramLst[i].itemcs_flag = "1"; //子菜品重新赋值
                     paramLst[i].child_id = paramLst[i].item_id;
                     PosSaleItemParam p = new PosSaleItemParam();
-                    p.item = itemFood.itemInfo;
+                    p.item = paramLst[i];
                     p.salePrc = itemFood.sale_prc;
                     p.sheetNo = itemFood.SpecSheet;
                     p.vipType = SysParam.vip_type;
@@ -1021,7 +1022,7 @@ namespace MILELOR.Food.POS
                     p.retQty = 0;
                     p.giveQty = 0;
                     p.isClick = false ;
-                    p.sPrimaryId = string.Empty;
+                    p.sPrimaryId = primaryId;
                     p.isNew = true;
                     // A sort of -1 takes the next display number.
                     p.sheetSort = -1;
@@ -1669,7 +1670,7 @@ namespace MILELOR.Food.POS
                                 (tmp.itemInfo.itemcs_flag == "0" && string.IsNullOrWhiteSpace(tmp.PrimaryId))
                                 || (tmp.itemInfo.many_flag == "1" && tmp.itemInfo.isPrimary))
                         {
-                            if (pr.Result.details != null)
+                            if (pr?.Result?.details != null)
                             {
                                 // The old amount is found by matching the stored sheet_sort
                                 // against the row's Sort.
@@ -2122,11 +2123,11 @@ namespace MILELOR.Food.POS
 
                         if (posSale.master == null)
                         {
-                            p.sheetNo = itemcs.sheet_no;
+                            p2.sheetNo = itemcs.sheet_no;
                         }
                         else
                         {
-                            p.sheetNo = posSale.master.sheet_no;
+                            p2.sheetNo = posSale.master.sheet_no;
                         }
                         p2.vipType = SysParam.vip_type;
                         p2.unitType = detail.unit_type;
@@ -2649,15 +2650,15 @@ namespace MILELOR.Food.POS
         {
             List<UserItemFood> tmpUser = new List<UserItemFood>();
             bi_itemParam item = null;
-            for (var i = 0; i < this.Controls.Count; i++)
+            for (var i = 0; i < saleLst.Count; i++)
             {
-                if (!this.Controls[i].Visible)
+                if (!saleLst[i].Visible)
                 {
-                    break;
+                    continue;
                 }
-                if (this.Controls[i] is UserItemFood)
+                if (saleLst[i] is UserItemFood)
                 {
-                    UserItemFood ctrlMain = this.Controls[i] as UserItemFood;
+                    UserItemFood ctrlMain = saleLst[i] as UserItemFood;
                     if (!ctrlMain.isNew) continue;
                     item = new bi_itemParam();
                     // The item is copied so that later changes to the original row's item do not
@@ -3021,8 +3022,7 @@ namespace MILELOR.Food.POS
 
             int j1 = 0;
             // Each list row goes into the first still-hidden row control, which keeps the visible
-            // controls a contiguous prefix of Controls. GetNoSaveSaleDetail relies on this when it
-            // stops at the first hidden control.
+            // controls a contiguous prefix of Controls.
             for (int j = okflow; j < cnt; j++)
             {
                 for (int i = 0; i < iRow; i++)
