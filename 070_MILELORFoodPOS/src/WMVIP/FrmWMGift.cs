@@ -21,27 +21,38 @@ namespace MILELOR.Food.POS.WMVIP
         #region 事件
         private void butSure_Click(object sender, EventArgs e)
         {
+            if (lblMsg.Visible)
+                return;
             if (string.IsNullOrEmpty(txtGiftNo.Text.Trim()))
             {
                 MessageBoxEx.Show("请输入礼券号！");
                 return;
             }
             lblMsg.Visible = true;
+            var giftNo = txtGiftNo.Text.Trim();
             Task task = new Task(() =>
            {
-               var ret = WMVipClient.GiftWriteOff(txtGiftNo.Text.Trim(), Model.SysParam.operId);
+               try
+               {
+               var ret = WMVipClient.GiftWriteOff(giftNo, Model.SysParam.operId);
                // Hidden before any message box so the form can close once the result is shown;
                // controls must be touched through Invoke from this worker thread.
                lblMsg.Invoke(new System.Threading.ThreadStart(() => { lblMsg.Visible = false; }));
                if (!ret.bResult)
                {
-                   MessageBoxEx.Show(this, "礼券核销失败：" + ret.sErrMsg + "！");
+                   Invoke(new System.Threading.ThreadStart(() => { MessageBoxEx.Show(this, "礼券核销失败：" + ret.sErrMsg + "！"); }));
                    return;
                }
-               MessageBoxEx.Show(this, "礼券核销成功！");
+               Invoke(new System.Threading.ThreadStart(() => { MessageBoxEx.Show(this, "礼券核销成功！"); }));
                // Closes the dialog only after a successful redemption; on failure it stays open
                // for another code.
                btnCloseGitFrm_Click(null, null);
+               }
+               catch (Exception ex)
+               {
+                   lblMsg.Invoke(new System.Threading.ThreadStart(() => { lblMsg.Visible = false; }));
+                   Invoke(new System.Threading.ThreadStart(() => { MessageBoxEx.Show(this, "礼券核销失败：" + ex.Message + "！"); }));
+               }
            });
             task.Start();
 
