@@ -260,7 +260,7 @@ namespace MILELOR.Food.POS
                 }
                 //权限控制
                 string msg = string.Empty;
-                bool isOk = AuthOper.Authorized(Utils.ToStringEx(btnVPay.Tag), ref msg);
+                bool isOk = AuthOper.Authorized(Utils.ToStringEx(butSFZFPay.Tag), ref msg);
                 if (!isOk)
                 {
                     return;
@@ -354,7 +354,8 @@ namespace MILELOR.Food.POS
                     return;
                 }
                 this.payWay = "105";//支付宝
-                FrmPayScan frm = new FrmPayScan(string.Empty, string.Empty);
+                using (FrmPayScan frm = new FrmPayScan(string.Empty, string.Empty))
+                {
                 payWay = frm.payWay = "105";
                 frm.sheetNo = sheetNo;
                 // Payable is the full account amount, while payAmt is what this payment covers.
@@ -381,6 +382,7 @@ namespace MILELOR.Food.POS
                 {
                     payWay = "100";
                     transNo = cardNo = string.Empty;
+                }
                 }
             }
             catch (Exception ex)
@@ -434,7 +436,8 @@ namespace MILELOR.Food.POS
                     return;
                 }
                 this.payWay = "104";//微信支付
-                FrmPayScan frm = new FrmPayScan(string.Empty, string.Empty);
+                using (FrmPayScan frm = new FrmPayScan(string.Empty, string.Empty))
+                {
                 frm.payWay = payWay = "104";
                 frm.sheetNo = sheetNo;
                 frm.Payable = this.accountAmt;
@@ -463,6 +466,7 @@ namespace MILELOR.Food.POS
                 {
                     payWay = "100";
                     transNo = cardNo = string.Empty;
+                }
                 }
             }
             catch (Exception ex)
@@ -522,7 +526,8 @@ namespace MILELOR.Food.POS
                 cardNo = SysParam.vip_no;
                 this.payWay = "103";//会员支付
                 //会员密码改造跳到新面面判断
-                FrmPayScan frm = new FrmPayScan(cardNo, vip_pass);
+                using (FrmPayScan frm = new FrmPayScan(cardNo, vip_pass))
+                {
                 frm.payWay = payWay = "103";
                 frm.sheetNo = sheetNo;
                 // The existing payment rows go to the form, with deleted rows left out, so that it
@@ -552,6 +557,7 @@ namespace MILELOR.Food.POS
                 {
                     transNo = cardNo = string.Empty;
                     payWay = "100";
+                }
                 }
             }
             catch (Exception ex)
@@ -608,7 +614,8 @@ namespace MILELOR.Food.POS
                     return;
                 }
                 //将挂账金额带到挂账窗口
-                FrmCmpyVipDebt frm = new FrmCmpyVipDebt(vipInfo);
+                using (FrmCmpyVipDebt frm = new FrmCmpyVipDebt(vipInfo))
+                {
                 frm.payAmt = Utils.ToDecimal(txtPay.Text);  //传入挂账金额
                 frm.sheetNo = sheetNo;
                 frm.Payable = tempPayAmt; //传入结账金额
@@ -649,11 +656,14 @@ namespace MILELOR.Food.POS
                     payWay = "100";
                     transNo = cardNo = string.Empty;
                 }
+                }
             }
             catch (Exception ex)
             {
-                // Unlike the other buttons, an exception here shows no message and leaves transNo
-                // and cardNo unchanged.
+                // As with the other buttons, an exception here shows a message and clears transNo
+                // and cardNo.
+                MessageBoxEx.Show("单位挂账付款出现异常，转为现金付款！");
+                transNo = cardNo = string.Empty;
                 payWay = "100";
                 Log.WriteLog(this.GetType(), ex);
             }
@@ -696,7 +706,8 @@ namespace MILELOR.Food.POS
                 }
 
                 this.payWay = "101";//银行卡
-                FrmPayScan frm = new FrmPayScan(cardNo, string.Empty);
+                using (FrmPayScan frm = new FrmPayScan(cardNo, string.Empty))
+                {
                 payWay = frm.payWay = "101";
                 frm.sheetNo = sheetNo;
                 frm.Payable = this.accountAmt;
@@ -722,6 +733,7 @@ namespace MILELOR.Food.POS
                 {
                     payWay = "100";
                     transNo = cardNo = string.Empty;
+                }
                 }
             }
             catch (Exception ex)
