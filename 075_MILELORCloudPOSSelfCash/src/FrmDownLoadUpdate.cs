@@ -68,7 +68,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             }
             else
             {
-                // StartProcess does nothing if this file is absent.
+                // StartProcess shows a message and shows this form again if this file is absent.
                 StartProcess("BwUpDate.exe", ver, vname, vLocalVer);
             }
         }
@@ -113,16 +113,20 @@ namespace MILELOR.Cloud.POS.SelfCash
 
                 string ss = SysPara.svrAddr;
                 // srvUpdateFile is used when set, otherwise srvUpdate. Arguments split on spaces,
-                // for example "2.1,2.0 name address", so a space inside name shifts the later
-                // arguments.
+                // for example "2.1,2.0 name address", so name is quoted to keep its spaces.
                 if (!string.IsNullOrEmpty(SysPara.srvUpdateFile) && SysPara.srvUpdateFile != "")
                 {
-                    Info.Arguments = ver + "," + localVer + " " + name + " " + SysPara.srvUpdateFile;
+                    Info.Arguments = ver + "," + localVer + " \"" + name + "\" " + SysPara.srvUpdateFile;
                 }
                 else
-                    Info.Arguments = ver + "," + localVer + " " + name + " " + SysPara.srvUpdate;
+                    Info.Arguments = ver + "," + localVer + " \"" + name + "\" " + SysPara.srvUpdate;
                 Info.FileName = fileName;
                 Process.Start(Info);
+            }
+            else
+            {
+                MessageBoxEx.Show("缺少升级文件，请重新下载安装！", "");
+                this.Show();
             }
         }
         #endregion
@@ -160,7 +164,7 @@ namespace MILELOR.Cloud.POS.SelfCash
 
         /// <summary>
         /// F5 and F8 match the hotkeys shown on the buttons. Exceptions from either handler are
-        /// swallowed.
+        /// logged and the form is shown again.
         /// </summary>
         private void FrmDownLoadUpdate_KeyDown(object sender, KeyEventArgs e)
         {
@@ -176,8 +180,10 @@ namespace MILELOR.Cloud.POS.SelfCash
                         break;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Log.WriteLog(typeof(FrmDownLoadUpdate), ex);
+                this.Show();
             }
         }
 
