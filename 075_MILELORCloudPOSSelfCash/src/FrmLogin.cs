@@ -645,7 +645,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                             {
                                 FrmSelJH frmselJH = new FrmSelJH();
                                 if (!(frmselJH.ShowDialog() == DialogResult.OK))
-                                    isClose = frmselJH.isClose;
+                                    isClose = true;
                             }));
                         }
                         else
@@ -718,6 +718,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                                         frmMain.ShowPosMsg(VBankResults.Instance.BindBranchMsg);//无人值守 分配门店操作 
                                         frmMain.TopLevel = true;
                                         frmMain.ShowDialog();
+                                        frmMain.Dispose();
                                     }
                                     else
                                     {
@@ -725,6 +726,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                                         LoadVPay(frmMain.Handle);//初始聚合支付 
                                         frmMain.TopLevel = true;
                                         frmMain.ShowDialog();
+                                        frmMain.Dispose();
                                     }
                                     break;
 
