@@ -230,10 +230,11 @@ namespace MILELOR.Cloud.POS.SelfCash {
                                 if (frm.objVipInfo.spare_amt == 0 && !setupSet.setupOpSet.SpareZeroIsInputPwd) {
 
                                 } else {
-                                    FrmVipPwd pwdFrm = new FrmVipPwd(frm.objVipInfo.vip_pass);
-                                    if (DialogResult.OK != pwdFrm.ShowDialog()) {
-                                        this.Show();
-                                        return;
+                                    using (FrmVipPwd pwdFrm = new FrmVipPwd(frm.objVipInfo.vip_pass)) {
+                                        if (DialogResult.OK != pwdFrm.ShowDialog()) {
+                                            this.Show();
+                                            return;
+                                        }
                                     }
                                 }
                             }
@@ -309,7 +310,10 @@ namespace MILELOR.Cloud.POS.SelfCash {
                         base.Show();
                     }
                 }
-            } catch (Exception) {
+            } catch (Exception ex) {
+                txtBarcode.Text = string.Empty;
+                base.Show();
+                Log.Error("扫码打开销售窗体出错。", ex);
             }
         }
     }
