@@ -203,13 +203,15 @@ namespace MILELOR.Cloud.POS.SelfCash
                                 }
                                 else
                                 {
-                                    FrmVipPwd FrmVipPwd = new FrmVipPwd(FrmNumInputVIP.objVipInfo.vip_pass);
-                                    // A cancelled password returns without any login log or sale
-                                    // form.
-                                    if (DialogResult.OK != FrmVipPwd.ShowDialog())
+                                    using (FrmVipPwd FrmVipPwd = new FrmVipPwd(FrmNumInputVIP.objVipInfo.vip_pass))
                                     {
-                                        this.Show();
-                                        return;
+                                        // A cancelled password returns without any login log or sale
+                                        // form.
+                                        if (DialogResult.OK != FrmVipPwd.ShowDialog())
+                                        {
+                                            this.Show();
+                                            return;
+                                        }
                                     }
                                 }
                             }
@@ -299,8 +301,10 @@ namespace MILELOR.Cloud.POS.SelfCash
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.WriteLog(typeof(FrmMain2), ex);
+                this.Show();
             }
         }
 
