@@ -101,10 +101,10 @@ namespace MILELOR.Cloud.POS.SelfCash
 
                         item.power_id = powerId;
                         item.item_demo = demo;
-                        // scanWeight is true only when the scanshop cell reads "1", and it is set
-                        // only for the IsSelf and Bjwt trades.
+                        // scanWeight is true when the scanshop cell holds true (or "1"), and it is
+                        // set only for the IsSelf and Bjwt trades.
                         if (SysPara.Trade == PosTrade.IsSelf || SysPara.Trade == PosTrade.Bjwt)
-                            item.scanWeight = Utils.ToStringEx(dgvSaleDetail.Rows[i].Cells["scanshop"].Value) == "1";
+                            item.scanWeight = Utils.ToBoolEx(dgvSaleDetail.Rows[i].Cells["scanshop"].Value);
                         tmpUserItem.Add(item);
                     }
                 }
@@ -435,7 +435,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                                     item.Cells["SpecType"].Value = "B0";
                                     item.Cells["item_name"].Value = "[赠送]" + obj.item_name;
                                     item.Cells["discount_info"].Value = BizCommon.GetSpectype("B0");
-                                    qty += totalQty2;
+                                    qty = totalQty2;
                                     gTotal += (price * Utils.ToDecimal(item.Cells["item_qty"].Value));
                                 }
                             }
