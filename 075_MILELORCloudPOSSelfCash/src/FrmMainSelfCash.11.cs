@@ -540,6 +540,10 @@ namespace MILELOR.Cloud.POS.SelfCash
             catch (Exception er)
             {
                 Log.WriteLog(typeof(FrmShoppingToken), er.Message);
+                tokenValue = 0;
+                chgAmt = 0;
+                tokenNo = string.Empty;
+                MessageBoxEx.Show("礼券查询失败:" + er.Message);
             }
         }
         /// <summary>
@@ -625,7 +629,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                         }
                         // The minimum spend is checked against the real amount of the matching
                         // lines only, not the whole order.
-                        decimal sum1 = Utils.ToDecimal(cpList.Sum(t => t.real_amt));
+                        decimal sum1 = Utils.ToDecimal(cpList.Distinct().Sum(t => t.real_amt));
                         if (token.low_amt > 0 && token.low_amt > sum1)
                         {
                             MessageBoxEx.Show("满足条件商品的总金额小于礼券的最低消费额,不予使用!");
