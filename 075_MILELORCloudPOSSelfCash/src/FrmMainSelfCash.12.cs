@@ -147,9 +147,11 @@ namespace MILELOR.Cloud.POS.SelfCash
                                     }
                                     catch (Exception ex)
                                     {
-                                        // An error here is only logged. The handover then
-                                        // continues with workCash still at zero.
+                                        // An error here is logged, shown and ends the handover, as
+                                        // a cancelled cash count does.
                                         Log.WriteLog(GetType(), ex);
+                                        MessageBoxEx.Show(this, ex.Message, "", false);
+                                        return;
                                     }
                                 }
                                 #endregion
@@ -249,6 +251,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             }
             finally
             {
+                frm.Dispose();
             }
         }
 
