@@ -386,7 +386,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                                         }
                                         else
                                         {
-                                            FrmVipPwd form = new FrmVipPwd(inputvip.objVipInfo.vip_pass);
+                                            using (FrmVipPwd form = new FrmVipPwd(inputvip.objVipInfo.vip_pass))
                                             if (DialogResult.OK != form.ShowDialog())
                                             {
                                                 this.Show();
