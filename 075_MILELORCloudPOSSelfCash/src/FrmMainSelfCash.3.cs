@@ -444,8 +444,12 @@ namespace MILELOR.Cloud.POS.SelfCash
             // 按钮顶部偏移
             int iTop = 60;
             // Old buttons are cleared before the new ones are added, so repeated calls never stack
-            // duplicate bag buttons. Clear only removes the buttons from the panel; it does not
-            // dispose them.
+            // duplicate bag buttons. They are disposed first, since Clear only removes the buttons
+            // from the panel.
+            for (int k = pnlBags.Controls.Count - 1; k >= 0; k--)
+            {
+                pnlBags.Controls[k].Dispose();
+            }
             pnlBags.Controls.Clear();
             // 查询条件
             itemParam = new bi_itemparam() { pageIndex = 1, queryType = queryType, isBags = true };
@@ -471,6 +475,8 @@ namespace MILELOR.Cloud.POS.SelfCash
             // 加入界面
             foreach (bi_item bi in lstBags)
             {
+                // lstPointEx holds exactly iRow * iCols positions; bags beyond that are not shown.
+                if (i >= lstPointEx.Count) { break; }
                 Bntex button = new Bntex();
                 button.Width = iWeight;
                 button.Height = iHeight;
@@ -487,10 +493,8 @@ namespace MILELOR.Cloud.POS.SelfCash
                 button.Click += new System.EventHandler(this.button_Click);
                 button.ButtonGotColor = Color.FromArgb(10, 140, 220);
                 button.ButtonLostColor = Color.FromArgb(35, 173, 245);
-                // lstPointEx holds exactly iRow * iCols positions. If more bags come back than the
-                // grid can hold, this index runs past the end of the list and throws
-                // ArgumentOutOfRangeException. The indexing therefore assumes the bag count never
-                // exceeds the number of grid cells.
+                // The loop stops before i reaches the end of lstPointEx, so this index stays
+                // within the list.
                 button.Location = new Point(lstPointEx[i].x, iTop + lstPointEx[i].y);
                 this.pnlBags.Controls.Add(button);
 
