@@ -60,11 +60,12 @@ namespace MILELOR.Cloud.POS.SelfCash
                     if (FrmCommon.CheckItemQtyFZ(this, itemInfo, exist_sale_qty + qty, sellWay))
                     {
                         dgvSaleDetail["item_qty", SaleDetaiIndex].Value = BizCommon.FormatQty(row_qty + qtyPay);
-                        // With itemcs_flag "1" the row amount grows by one unit price on each
-                        // scan, not by quantity times price. For every other item it is worked out
+                        // With itemcs_flag "1" the row amount moves by one unit price on each
+                        // scan (down on a return), not by quantity times price, as its new row is
+                        // priced. For every other item it is worked out
                         // again from the new quantity.
                         if (itemInfo.itemcs_flag == "1")
-                            dgvSaleDetail["sale_amt", SaleDetaiIndex].Value = BizCommon.FormatPrice(Utils.ToDecimal(dgvSaleDetail["sale_price", SaleDetaiIndex].Value) + Utils.ToDecimal(dgvSaleDetail["sale_amt", SaleDetaiIndex].Value));
+                            dgvSaleDetail["sale_amt", SaleDetaiIndex].Value = BizCommon.FormatPrice(Utils.ToDecimal(dgvSaleDetail["sale_price", SaleDetaiIndex].Value) * Math.Sign(qtyPay) + Utils.ToDecimal(dgvSaleDetail["sale_amt", SaleDetaiIndex].Value));
                         else
                             dgvSaleDetail["sale_amt", SaleDetaiIndex].Value = BizCommon.FormatPrice(Utils.ToDecimal(dgvSaleDetail["item_qty", SaleDetaiIndex].Value) * Utils.ToDecimal(dgvSaleDetail["sale_price", SaleDetaiIndex].Value));
                         
@@ -79,10 +80,10 @@ namespace MILELOR.Cloud.POS.SelfCash
                             decimal toQty = Math.Abs(Utils.ToDecimal(dgvSaleDetail["item_qty", SaleDetaiIndex].Value));
                             // Walks every unit from 1 up to the row's total quantity so each unit
                             // gets the special price of its own tier; the sum is the row amount. A
-                            // fractional quantity only counts its whole units, so 2.5 visits units
-                            // 1 and 2. A zero quantity skips the loop and the division below by
-                            // toQty would throw, which the outer catch only logs.
-                            for (int i = 1; i <= toQty; i++)
+                            // fractional remainder is priced at the tier of the next unit, so 2.5
+                            // visits units 1, 2 and half of 3. A zero quantity skips the loop and
+                            // keeps the shown unit price.
+                            for (int i = 1; i < toQty + 1; i++)
                             {
                                 price = itemInfo.sale_prc;
                                 if (!string.IsNullOrWhiteSpace(vipType) && string.IsNullOrWhiteSpace(salePriceRet.SaleType))
@@ -103,11 +104,12 @@ namespace MILELOR.Cloud.POS.SelfCash
                                 {
                                     price = salePriceRet.Price.Value;
                                 }
-                                spec_amt += price;
+                                spec_amt += price * Math.Min(1m, toQty - i + 1);
                             }
                             // The shown unit price is the average over all units. For example,
                             // units priced 10, 10 and 7 give 27 / 3 = 9.00.
-                            dgvSaleDetail["sale_price", SaleDetaiIndex].Value = BizCommon.FormatPrice(spec_amt / toQty);
+                            if (toQty != 0)
+                                dgvSaleDetail["sale_price", SaleDetaiIndex].Value = BizCommon.FormatPrice(spec_amt / toQty);
 
                             // When IsMoneyRudPriceAmt is "2" the amount is cut to what
                             // GetPosdecimal returns and the cut part goes into round_amt. A
@@ -116,22 +118,22 @@ namespace MILELOR.Cloud.POS.SelfCash
                             if(moneyround == "2")
                             {
                                 bool isChangeSpecType = false;
-                                decimal decimalSaleAmt = BizPrice.GetPosdecimal(sale_amt);
-                                if (decimalSaleAmt != sale_amt)
+                                decimal decimalSaleAmt = BizPrice.GetPosdecimal(spec_amt);
+                                if (decimalSaleAmt != spec_amt)
                                 {
-                                    dgvSaleDetail.Rows[SaleDetaiIndex].Cells["round_amt"].Value = sale_amt - decimalSaleAmt;
+                                    dgvSaleDetail.Rows[SaleDetaiIndex].Cells["round_amt"].Value = spec_amt - decimalSaleAmt;
                                     isChangeSpecType = true;
                                 }
-                                sale_amt = decimalSaleAmt;
+                                spec_amt = decimalSaleAmt;
 
                                 if (isChangeSpecType&&PrivatePoint!="0")
                                 {
                                     salePriceRet.SaleType = "20";
                                 }
                             }
-                            // The row amount is the unrounded sum of the tier prices. The rounding
-                            // result above only changes round_amt and the sale type.
-                            dgvSaleDetail["sale_amt", SaleDetaiIndex].Value = BizCommon.FormatPrice(spec_amt);
+                            // The row amount is the sum of the tier prices, after the rounding
+                            // above when it applies, negative on a return row.
+                            dgvSaleDetail["sale_amt", SaleDetaiIndex].Value = BizCommon.FormatPrice(Utils.ToDecimal(dgvSaleDetail["item_qty", SaleDetaiIndex].Value) < 0 ? -spec_amt : spec_amt);
 
                             dgvSaleDetail.Rows[SaleDetaiIndex].Cells["discount_info"].Value = BizCommon.GetSpectype(salePriceRet.SaleType);
                             decimal org_price, sale_info;
