@@ -234,7 +234,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                 {
                     pageIndex = 1,
                     sechkey = bi_Itemparam.sechkey,
-                    queryType = this.queryType,
+                    queryType = queryType,
                     scan_source = scan_source,
                 };
 
