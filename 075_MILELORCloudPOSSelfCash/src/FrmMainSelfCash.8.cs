@@ -305,7 +305,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             if (localNum == saleAmt * integralRate)
             {
                 //计算积分之后的积分再次计算，，否则没小数的四舍五入之后积分对不上
-                GetVipIntegral(saleAmt, integralRate);
+                localNum = Math.Abs(UtilityHandler.ToDecimalRound(localNum, 2).Value);
             }
             return localNum;
         }
@@ -720,6 +720,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                 #region 处理小数
                 string IsMoneyRudPriceAmt = BizSystem.GetValue("IsMoneyRudPriceAmt", false);//单价四舍五入 1-单价 2-金额
                 string moneyround = BizSystem.GetValue("moneyround", false);//获取数据库单价保留的小数点
+                dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["round_amt"].Value = 0m;
                 // IsMoneyRudPriceAmt "1" rounds the unit price and "2" rounds the line amount.
                 // Whatever rounding removes is kept in round_amt so totals can be reconciled.
                 if (IsMoneyRudPriceAmt == "1")//单价四舍五入 1-单价 2-金额
@@ -763,7 +764,8 @@ namespace MILELOR.Cloud.POS.SelfCash
                     decimal Amt = MILELOR.Utility.Utils.ToDecimal(dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["org_price"].Value);
                     // The discount is the new price as a percentage of the original price, so 8 on
                     // an original of 10 shows 80%.
-                    dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["discount"].Value = MILELOR.Cloud.POS.BLL.BizCommon.TrimZero(MILELOR.Cloud.POS.BLL.BizCommon.FormatPrice((price / Amt) * 100)) + "%";
+                    if (Amt != 0)
+                        dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["discount"].Value = MILELOR.Cloud.POS.BLL.BizCommon.TrimZero(MILELOR.Cloud.POS.BLL.BizCommon.FormatPrice((price / Amt) * 100)) + "%";
                 }
                 dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Selected = true;
                 // Spec type 30 marks a changed price. Under ItemIntegral "1" or "3" this excludes
