@@ -144,7 +144,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                         // The rounding amount is scaled with the quantity, e.g. 0.03 on 3 units
                         // becomes 0.06 on 6. The zero guard stops a division by zero on an empty
                         // line.
-                        if (oriQnty != 0) dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["round_amt"].Value = (round / oriQnty) * qnty;
+                        if (oriQnty != 0) dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells["round_amt"].Value = (round / oriQnty) * (item.unit_type == "B" ? qnty * item.unit_factor : qnty);
                         ///计算金额是否需要保留2位小数//
                         string dou = BizSystem.GetValue("eleIsDouPrice", false);
 
@@ -262,7 +262,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                                     int id = Utils.ToIntEx(row.Cells["flow_id"].Value);
                                     if (wList.Keys.Contains(id) && isCW)
                                         wList.Remove(id);
-                                    dgvSaleDetail.Rows.Remove(row);
+                                    del.Add(row);
                                 }
                             }
                         }
@@ -304,7 +304,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                 {
                     int flow_id = Utils.ToIntEx(dgvSaleDetail.Rows[dgvSaleDetail.CurrentCell.RowIndex].Cells["flow_id"].Value);
 
-                    if (wList.Keys.Contains(flow_id))
+                    if (wList.Keys.Contains(flow_id) && isCW)
                         wList.Remove(flow_id);
                     bool isExistsLast = false;
 
