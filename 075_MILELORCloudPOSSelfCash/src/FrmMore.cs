@@ -270,6 +270,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                 // A new wait form for each reprint replaces the one made when the field was set
                 // up. Its text names the last enabled action in the order drawer, receipt, label.
                 // For example, with drawer and receipt on and labels off it reads "正在打印小票...".
+                if (frmwait != null) frmwait.Dispose();
                 frmwait = new FrmWait("正在" + printInfo + "...");
 
                 // Watchdog thread: it checks finish once a second and gives up after 300 seconds.
@@ -325,6 +326,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                 this.thdPrint.IsBackground = true;
                 this.thdPrint.Start();
                 frmwait.ShowDialog();
+                frmwait.Dispose();
             }
             catch (Exception ex)
             {
@@ -447,7 +449,7 @@ namespace MILELOR.Cloud.POS.SelfCash
         /// <returns></returns>
         private vip_infoResult GetVipInfo(string vip_no)
         {
-            vip_infoResult vip = new vip_infoResult();
+            vip_infoResult vip = null;
 
             SechParam param = new SechParam();
             param.querType = "vip_no";
