@@ -110,9 +110,14 @@ namespace MILELOR.Cloud.POS.SelfCash
             if (text == "确定")
             {
                 //判断卡号
+                if (this.txtVipNo.Text == "" || RegexUtilities.IsHasCHZN(this.txtVipNo.Text))
+                {
+                    GetVipInfo();
+                    return;
+                }
                 GetVipInfo();
-                // OK is returned even when GetVipInfo stopped early (empty input, Chinese
-                // characters, offline) or found nothing. Callers must read objVipInfo and
+                // Empty input or Chinese characters keep the dialog open. Otherwise OK is returned
+                // even when GetVipInfo stopped early (offline) or found nothing. Callers must read objVipInfo and
                 // objVipTypeInfo, which may be null or still hold the values passed to the
                 // constructor.
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;
@@ -164,6 +169,11 @@ namespace MILELOR.Cloud.POS.SelfCash
             if (e.KeyCode == Keys.Return)
             {
                 //判断卡号
+                if (this.txtVipNo.Text == "" || RegexUtilities.IsHasCHZN(this.txtVipNo.Text))
+                {
+                    GetVipInfo();
+                    return;
+                }
                 GetVipInfo();
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;
                 this.Close();
