@@ -476,6 +476,7 @@ namespace MILELOR.Cloud.POS.SelfCash
             this.Cursor = Cursors.WaitCursor;
             Random rd = new Random();
             param = new PayParam();
+            finish = false;
             try
             {
                 this.payAmt = payAmt.ToDecimal();
@@ -600,7 +601,10 @@ namespace MILELOR.Cloud.POS.SelfCash
                                     {
                                         errMMsg = cpayReuslt.msg;
                                         cStatus = "12";
-                                        lblMsg.Text = "支付失败，失败原因：" + cpayReuslt.msg;
+                                        Invoke(new ThreadStart(() =>
+                                        {
+                                            lblMsg.Text = "支付失败，失败原因：" + errMMsg;
+                                        }));
                                         Log.WriteLog(typeof(FrmPayScan), "支付失败，失败原因：" + cpayReuslt.msg + " 付款码：" + txtbarcodeStr);
                                     }
                                     else
@@ -615,15 +619,21 @@ namespace MILELOR.Cloud.POS.SelfCash
                                             oper_txt = "腾讯云(" + tip + ")付款：交易号：" + cpay.out_trad_no_key + cpay.orderNo + ",付款码：" + txtbarcodeStr + ",支付金额：" + payAmt
                                         });
 
-                                        DialogResult = DialogResult.OK;
-                                        Close();
+                                        Invoke(new ThreadStart(() =>
+                                        {
+                                            DialogResult = DialogResult.OK;
+                                            Close();
+                                        }));
                                     }
                                 }
                                 else
                                 {
                                     errMMsg = cpayReuslt.msg;
                                     cStatus = "12";
-                                    lblMsg.Text = "支付失败，失败原因：" + cpayReuslt.msg;
+                                    Invoke(new ThreadStart(() =>
+                                    {
+                                        lblMsg.Text = "支付失败，失败原因：" + errMMsg;
+                                    }));
                                     Log.WriteLog(typeof(FrmPayScan), "支付失败，失败原因：" + cpayReuslt.msg + " 付款码：" + txtbarcodeStr);
                                 }
 
@@ -821,7 +831,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                                                         }
                                                         else
                                                         {
-                                                            MessageBoxEx.Show(this, changeRet.errMsg, "");
+                                                            MessageBoxEx.Show(this, changeRet != null ? changeRet.errMsg : "转入储值失败！", "");
                                                         }
                                                     }
                                                 }
@@ -998,7 +1008,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                                         {
                                             if ((payRate > 0m && payRate < 1))
                                             {
-                                                if (HadPayVipInfo.Contains(txtbarcode.Text))
+                                                if (HadPayVipInfo.Contains(barcode))
                                                 {
                                                     MessageBoxEx.Show(this, "当前会员已通过【付款比例】支付成功。", "");
                                                     payAmt = 0;
@@ -1159,6 +1169,13 @@ namespace MILELOR.Cloud.POS.SelfCash
                         {
                             frmwait.ShowDialog();
                         }
+                        if (!string.IsNullOrWhiteSpace(errVMsg))
+                        {
+                            lblMsg.Visible = true;
+                            lblMsg.ForeColor = Color.FromArgb(255, 128, 0);
+                            lblMsg.Text = "支付失败：" + errVMsg;
+                            Log.WriteLog(typeof(FrmPayScan), "威支付失败，失败原因：" + errVMsg);
+                        }
                         break;
                     #endregion
                 }
@@ -1307,7 +1324,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                             return result = false;
                         }
 
-                        decimal totalAmt = pos_Details.Sum(t => t.real_amt).ToDecimal();
+                        decimal totalAmt = pos_Details.Distinct().Sum(t => t.real_amt).ToDecimal();
                         if (token.low_amt > 0 && token.low_amt > totalAmt)
                         {
                             MessageBoxEx.Show("满足条件商品的总金额小于礼券的最低消费额,不予使用!", "");
@@ -1471,7 +1488,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                         }
                         else if (!string.IsNullOrWhiteSpace(Utils.ToStringAmtEx(payAmt, 2)) && vip.spare_amt > al)
                         {
-                            vipMoeny = al;
+                            payAmt = al;
                             lblMsg.Text = string.Format("应付金额为：" + this.Payable + "\r\n会员【付款比例】的付款金额为：" + payAmt);
                             lblMsg.ForeColor = Color.FromArgb(255, 128, 0);
                         }
