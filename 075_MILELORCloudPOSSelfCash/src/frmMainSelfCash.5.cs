@@ -53,8 +53,8 @@ namespace MILELOR.Cloud.POS.SelfCash
 
                     decimal qty = addNum;
                     // Items with itemcs_flag "1" add their own item_qty instead of the scanned
-                    // amount. The amount below is also grown by one sale_price rather than
-                    // recomputed.
+                    // amount. The amount below moves by one sale_price (down on a return), as
+                    // a new row of it is priced, rather than being recomputed.
                     if (itemInfo.itemcs_flag == "1") qty = itemInfo.item_qty;
 
                     if (this.sellWay == SellWay.ReturnGoods)
@@ -73,7 +73,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                             dgvSaleDetail["item_qty", rowIndex].Value = BizCommon.FormatQty(saleQty + qty);
 
                         if (itemInfo.itemcs_flag == "1")
-                            dgvSaleDetail["sale_amt", rowIndex].Value = (Utils.ToDecimal(dgvSaleDetail["sale_price", rowIndex].Value) + Utils.ToDecimal(dgvSaleDetail["sale_amt", rowIndex].Value)).ToString("0.00");
+                            dgvSaleDetail["sale_amt", rowIndex].Value = (Utils.ToDecimal(dgvSaleDetail["sale_price", rowIndex].Value) * Math.Sign(qty) + Utils.ToDecimal(dgvSaleDetail["sale_amt", rowIndex].Value)).ToString("0.00");
                         else
                             dgvSaleDetail["sale_amt", rowIndex].Value = (Utils.ToDecimal(dgvSaleDetail["item_qty", rowIndex].Value) * Utils.ToDecimal(dgvSaleDetail["sale_price", rowIndex].Value)).ToString("0.00");
                         // The per-unit rounding amount is scaled by the new row quantity. Example:
@@ -87,13 +87,12 @@ namespace MILELOR.Cloud.POS.SelfCash
                         {
                             decimal specAmt = 0;
                             // Each unit is priced by its position i, because tier prices can
-                            // depend on how many have been bought. A fractional quantity stops at
-                            // the last whole unit, so 2.5 prices units 1 and 2 only. Division by
-                            // _hykQty follows, so a zero quantity here would throw and end up in
-                            // the catch.
+                            // depend on how many have been bought. A fractional remainder is priced
+                            // at the next position, weighted by its fraction. A zero quantity
+                            // skips the loop and keeps the shown price.
                             decimal _hykQty = Math.Abs(Utils.ToDecimal(dgvSaleDetail["item_qty", rowIndex].Value));
 
-                            for (int i = 1; i <= _hykQty; i++)
+                            for (int i = 1; i < _hykQty + 1; i++)
                             {
                                 decimal salePrice = itemInfo.sale_prc;
                                 if (!string.IsNullOrWhiteSpace(vipType) && string.IsNullOrWhiteSpace(salePriceRet.SaleType))
@@ -115,26 +114,27 @@ namespace MILELOR.Cloud.POS.SelfCash
                                 {
                                     salePrice = salePriceRet.Price.Value;
                                 }
-                                specAmt += salePrice;
+                                specAmt += salePrice * Math.Min(1m, _hykQty - (i - 1));
                             }
 
                             // The row price is the average of the per-unit prices. Example: units
                             // priced 10 and 8 give a price of 9.00 and an amount of 18.00.
-                            dgvSaleDetail["sale_price", rowIndex].Value = BizCommon.FormatPrice(specAmt / _hykQty);
-                            dgvSaleDetail["sale_amt", rowIndex].Value = specAmt.ToString("0.00");
-                            // Cash rounding here works on the sale_amt parameter and writes to row
-                            // flowId - 1, not to rowIndex. The amount computed above for the
-                            // merged row is not re-rounded.
+                            if (_hykQty != 0)
+                                dgvSaleDetail["sale_price", rowIndex].Value = BizCommon.FormatPrice(specAmt / _hykQty);
+                            dgvSaleDetail["sale_amt", rowIndex].Value = (Utils.ToDecimal(dgvSaleDetail["item_qty", rowIndex].Value) < 0 ? -specAmt : specAmt).ToString("0.00");
+                            // Cash rounding here works on the merged row's amount and writes the
+                            // difference to that row.
                             if (moneyprice == "2")
                             {
                                 bool isPrice = false;
-                                decimal money = BizPrice.GetPosdecimal(sale_amt);
-                                if (money != sale_amt)
+                                decimal mergedAmt = Utils.ToDecimal(dgvSaleDetail["sale_amt", rowIndex].Value);
+                                decimal money = BizPrice.GetPosdecimal(mergedAmt);
+                                if (money != mergedAmt)
                                 {
-                                    dgvSaleDetail.Rows[flowId - 1].Cells["round_amt"].Value = sale_amt - money;
+                                    dgvSaleDetail["round_amt", rowIndex].Value = mergedAmt - money;
                                     isPrice = true;
                                 }
-                                sale_amt = money;
+                                dgvSaleDetail["sale_amt", rowIndex].Value = money.ToString("0.00");
                                 if (isPrice && moneyround != "0")
                                 {
                                     salePriceRet.SaleType = "20";
@@ -170,11 +170,11 @@ namespace MILELOR.Cloud.POS.SelfCash
                     if (itemInfo.item_flag == "01" && itemInfo.item_qty != 1)
                     {
                         // Weighed goods are cut, not rounded, to 4 decimals after a 4-place round.
-                        // Example: 1.23456 becomes 1.2346. hykQty then becomes the total already
-                        // sold plus this weight.
+                        // Example: 1.23456 becomes 1.2346. hykQty then becomes this weight, and
+                        // saleQty covers what is already sold.
                         itemInfo.item_qty = (int)(Math.Round(itemInfo.item_qty, 4) * 10000) / 10000m;
                         addNum = (int)(Math.Round(addNum, 4) * 10000) / 10000m;
-                        hykQty = ExistsSaleQty(itemInfo) + itemInfo.item_qty;
+                        hykQty = itemInfo.item_qty;
                     }
                     // salePriceIndex is the position of this unit among those already sold, which
                     // gives the tier level for the new row.
@@ -338,7 +338,8 @@ namespace MILELOR.Cloud.POS.SelfCash
                                 if (dl == DialogResult.Yes)
                                 {
                                     // 输入数量
-                                    FrmItemEdit numFrm = new FrmItemEdit(OperType.Qty, stockQty);
+                                    using (FrmItemEdit numFrm = new FrmItemEdit(OperType.Qty, stockQty))
+                                    {
                                     numFrm.TopMost = true;
                                     numFrm.StartPosition = FormStartPosition.CenterScreen;
                                     if (numFrm.ShowDialog() == DialogResult.Yes)
@@ -445,6 +446,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                                         {
                                             MessageBoxEx.Show("输入有误，无法销售");
                                         }
+                                    }
                                     }
                                 }
                             }
