@@ -92,6 +92,7 @@ namespace MILELOR.Food.POS
                     AuthUserId = frmAuthOper.AuthUserId;
                     authFlag = true;
                 }
+                frmAuthOper.Dispose();
             }
             return authFlag;
         }
@@ -105,13 +106,13 @@ namespace MILELOR.Food.POS
         {
             sys_menuCodeParam model = new sys_menuCodeParam();
             model.code_key = roleTag;
-            // Both branches test the same value, so menu_type is set to "01" only for 快餐, and the
-            // else-if is never reached.
+            // menu_type is "01" for 快餐 and "02" for Restaurant, as BizSysMenu gives the till's menu; any
+            // other trade leaves it unset, so the menu rows of every type are searched.
             if (SysParam.Trade == PosTrade.快餐)
             {
                 model.menu_type = "01";
             }
-            else if (SysParam.Trade == PosTrade.快餐)
+            else if (SysParam.Trade == PosTrade.Restaurant)
             {
                 model.menu_type = "02";
             }
@@ -170,10 +171,9 @@ namespace MILELOR.Food.POS
             // without asking.
             if (!string.IsNullOrWhiteSpace(SysParam.sGrantValue) && SysParam.sGrantValue.ToLower().IndexOf(roleTag.ToLower()) >= 0 && disRate > 0)
             {
-                // Cuts sGrantValue from the first case-insensitive match of roleTag to the end, so
-                // only the first occurrence counts. A tag that is also a prefix of another tag
-                // matches whichever comes first.
-                string controlStr = SysParam.sGrantValue.Substring(SysParam.sGrantValue.ToLower().IndexOf(roleTag.ToLower()), SysParam.sGrantValue.Length - SysParam.sGrantValue.ToLower().IndexOf(roleTag.ToLower()));
+                // Cuts sGrantValue from the rule whose tag equals roleTag (case-insensitive) to the
+                // end. If no rule has exactly that tag, the first occurrence of roleTag is used.
+                string controlStr = SysParam.sGrantValue.Substring(FindRuleIndex(SysParam.sGrantValue, roleTag));
                 // The matching rule is read as "<tag>:<rate>|...;": the text after the first ':'
                 // up to the first '|' is the lowest allowed rate. Example: "C2:80|x;C3:90" with
                 // roleTag "C2" gives 80. A rule with no ':' makes the split return one item, and
@@ -200,6 +200,7 @@ namespace MILELOR.Food.POS
                     {
                         authFlag = true;
                     }
+                    frmAuthOper.Dispose();
                 }
                 else
                 {
@@ -235,7 +236,7 @@ namespace MILELOR.Food.POS
             // btnLogin_Click depends on this.
             if (!string.IsNullOrWhiteSpace(SysParam.sGrantValue) && SysParam.sGrantValue.ToLower().IndexOf(roleTag.ToLower()) >= 0)
             {
-                string controlStr = SysParam.sGrantValue.Substring(SysParam.sGrantValue.ToLower().IndexOf(roleTag.ToLower()), SysParam.sGrantValue.Length - SysParam.sGrantValue.ToLower().IndexOf(roleTag.ToLower()));
+                string controlStr = SysParam.sGrantValue.Substring(FindRuleIndex(SysParam.sGrantValue, roleTag));
                 decimal rate = Utility.Utils.ToDecimal(controlStr.Split(new char[] { ';', '；' })[0].Split(new char[] { ':', '：' })[1].Split('|')[0]);
                 if (disRate < rate)
                 {
@@ -283,6 +284,25 @@ namespace MILELOR.Food.POS
                 }
             }
             return codeValue;
+        }
+
+        private static int FindRuleIndex(string grantValue, string roleTag)
+        {
+            string lower = grantValue.ToLower();
+            string tag = roleTag.ToLower();
+            int idx = lower.IndexOf(tag);
+            while (idx >= 0 && idx < lower.Length)
+            {
+                int end = idx + tag.Length;
+                bool startOk = idx == 0 || lower[idx - 1] == ';' || lower[idx - 1] == '；';
+                bool endOk = end < lower.Length && (lower[end] == ':' || lower[end] == '：');
+                if (startOk && endOk)
+                {
+                    return idx;
+                }
+                idx = lower.IndexOf(tag, idx + 1);
+            }
+            return lower.IndexOf(tag);
         }
     }
 }
