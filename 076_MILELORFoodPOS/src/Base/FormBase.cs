@@ -106,6 +106,7 @@ namespace MILELOR.Food.POS.Base
             // Width-2 and Height-2 keep the right and bottom edges inside the client area, and the
             // 2-pixel form padding keeps docked children from covering it.
             e.Graphics.DrawRectangle(rectPen, 0, 0, this.Width - 2, this.Height - 2);
+            rectPen.Dispose();
             base.OnPaint(e);
         }
 
