@@ -71,7 +71,7 @@ namespace MILELOR.Food.POS.Base
                 {
                     // The archive is unpacked into the startup folder and is expected to recreate
                     // TDPrint; without it an empty folder is created instead.
-                    if (File.Exists("TDPrint.zip"))
+                    if (File.Exists(Path.Combine(Application.StartupPath, "TDPrint.zip")))
                     {
                         this.ZipMold();
                     }
@@ -182,6 +182,8 @@ namespace MILELOR.Food.POS.Base
                 if (!Directory.Exists(modelDirName))
                     Directory.CreateDirectory(modelDirName);
                 string oldModelName = Path.Combine(modelDirName, baseModel);
+                foreach (string path in Directory.GetFiles(modelDirName))
+                    if (Path.GetFileNameWithoutExtension(path) == baseModel) oldModelName = path;
                 if (!File.Exists(oldModelName))
                 {
                     MessageBoxEx.Show("基础模板;【" + baseModel + "】不存在,新建失败");
@@ -204,8 +206,9 @@ namespace MILELOR.Food.POS.Base
             }
             catch (Exception ex)
             {
-                // Any IO failure is only logged and the dialog stays open without a message.
+                // Any IO failure is logged and shown, and the dialog stays open.
                 Log.WriteLog(this.GetType(), ex);
+                MessageBoxEx.Show("新建模板失败：" + ex.Message);
             }
         }
     }
