@@ -109,6 +109,10 @@ namespace MILELOR.Food.POS.Base
             }
 
             BizPayInfoTmp bll = new BizPayInfoTmp();
+            string oldKey = PayInfo.hot_key;
+            bool oldAlt = PayInfo.isalt;
+            bool oldCtrl = PayInfo.isctrl;
+            bool oldShift = PayInfo.isshift;
             try
             {
                 // The combo is a drop-down list, so Text is always one of the keys in KeyLst.
@@ -127,10 +131,22 @@ namespace MILELOR.Food.POS.Base
                     DialogResult = System.Windows.Forms.DialogResult.OK;
                     this.Close();
                 }
+                else
+                {
+                    PayInfo.hot_key = oldKey;
+                    PayInfo.isalt = oldAlt;
+                    PayInfo.isctrl = oldCtrl;
+                    PayInfo.isshift = oldShift;
+                    MessageBoxEx.Show("设置快捷键失败");
+                }
 
             }
             catch (Exception ex)
             {
+                PayInfo.hot_key = oldKey;
+                PayInfo.isalt = oldAlt;
+                PayInfo.isctrl = oldCtrl;
+                PayInfo.isshift = oldShift;
                 MILELOR.Utility.Log.WriteLog(this.GetType(), ex);
                 MessageBoxEx.Show(ex.Message);
             }
