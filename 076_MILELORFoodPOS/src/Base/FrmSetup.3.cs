@@ -451,6 +451,8 @@ namespace MILELOR.Food.POS.Base
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                this.cmbBarcodeModel.SelectedValueChanged -= new EventHandler(cmbBarcodeModel_SelectedValueChanged);
+                this.cmbBarcodeModel.SelectedValueChanged += new EventHandler(cmbBarcodeModel_SelectedValueChanged);
             }
         }
 
@@ -627,8 +629,10 @@ namespace MILELOR.Food.POS.Base
                     MILELOR.Food.ControlEx.MessageBoxEx.Show("预览模版文件出错！" + ret.msg.ToString());
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.WriteLog(this.GetType(), ex);
+                MILELOR.Food.ControlEx.MessageBoxEx.Show("预览模版文件出错！" + ex.Message);
             }
             finally
             {
@@ -647,6 +651,7 @@ namespace MILELOR.Food.POS.Base
                 // uses the folder beside the running executable, and the two can differ when the
                 // working directory is not the program folder.
                 string floder = "PrintMold";
+                bool addDefault = false;
                 if (!Directory.Exists(floder))
                 {
                     // When the folder is missing but the archive exists, the templates are
@@ -660,6 +665,7 @@ namespace MILELOR.Food.POS.Base
                         MessageBox.Show("没有找到模板，请先设计好模板！");
                         Directory.CreateDirectory(floder);
                         cmbBarcodeModel.Items.Add("默认模板");
+                        addDefault = true;
                     }
                 }
                 if (Directory.Exists(floder))
@@ -680,6 +686,10 @@ namespace MILELOR.Food.POS.Base
                         string[] str = fileName.Split('\\');
                         string name = Utils.ToStringEx(str[str.Length - 1]).Split('.')[0];
                         cmbBarcodeModel.Items.Add(name);
+                    }
+                    if (addDefault && cmbBarcodeModel.Items.Count == 0)
+                    {
+                        cmbBarcodeModel.Items.Add("默认模板");
                     }
                     if (cmbBarcodeModel.Items.Count > 0)
                     {
