@@ -35,22 +35,24 @@ namespace MILELOR.Food.POS.Base
 
             //小字体
             Font smallFont = new Font("宋体", 11);
+            Font titleFont = new Font("宋体", 14);
+            Font serifFont = new Font(FontFamily.GenericSerif, 14);
 
             text = "示例餐厅";
-            size = g.MeasureString(text, new Font("宋体", 14));
+            size = g.MeasureString(text, titleFont);
             //居中
             x = (picPrint.Width - size.Width) / 2;
             y += size.Height;
-            g.DrawString(text, new Font(FontFamily.GenericSerif, 14),
+            g.DrawString(text, serifFont,
                     Brushes.Black, new PointF(x, y));
 
 
             text = SysParam.branch_name;
-            size = g.MeasureString(text, new Font("宋体", 12));
+            size = g.MeasureString(text, serifFont);
             //居中
             x = (picPrint.Width - size.Width) / 2;
             y += size.Height + 5;
-            g.DrawString(text, new Font(FontFamily.GenericSerif, 14),
+            g.DrawString(text, serifFont,
                     Brushes.Black, new PointF(x, y));
 
 
@@ -279,6 +281,10 @@ namespace MILELOR.Food.POS.Base
             y = y + dy;
             dy = size.Height + spacingHeight;
             g.DrawString(text, smallFont, Brushes.Black, new PointF(x, y));
+
+            smallFont.Dispose();
+            titleFont.Dispose();
+            serifFont.Dispose();
         }
         #endregion
 
@@ -884,6 +890,11 @@ namespace MILELOR.Food.POS.Base
         {
             // Offers the parallel-port printer list. The chosen value comes back through
             // SelPrintpPort into txtPostName.
+            if (seloption == null)
+            {
+                MessageBoxEx.Show("配置文件不存在！");
+                return;
+            }
             FrmSelOption frm = new FrmSelOption(seloption.Printer_parallelport);
             frm.BackSelValue += new Action<string>(SelPrintpPort);
             frm.ShowDialog();
@@ -963,8 +974,9 @@ namespace MILELOR.Food.POS.Base
                     cmbPrintName.Items.Clear(); //初始化清空
                     break;
                 case MILELOR.Food.Model.PrintMode.Spring:
-                    // Items are added without clearing first, so each press of the driver button
-                    // adds the full list again.
+                    // The list is cleared first, so each press of the driver button shows the
+                    // installed printers once.
+                    cmbPrintName.Items.Clear();
                     List<string> printNameList = GetPrintNameList();//当前系统的打印机
                     if (printNameList != null && printNameList.Count > 0)
                     {
@@ -1055,7 +1067,7 @@ namespace MILELOR.Food.POS.Base
             }
             catch (Exception ex)
             {
-
+                Log.WriteLog(typeof(FrmSetup), ex);
             }
             finally
             {
