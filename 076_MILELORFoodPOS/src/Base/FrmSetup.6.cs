@@ -184,13 +184,15 @@ namespace MILELOR.Food.POS.Base
                         MessageBoxEx.Show("系统内置的付款方式无法设置快捷键");
                     else
                     {
-                        FrmSetHotKey frmSetHotKey = new FrmSetHotKey(objInfo);
-                        frmSetHotKey.ShowInTaskbar = false;
-                        if (frmSetHotKey.ShowDialog() == DialogResult.OK)
+                        using (FrmSetHotKey frmSetHotKey = new FrmSetHotKey(objInfo))
                         {
-                            // The payment types are reloaded only when the dialog returns OK. If
-                            // the dialog is cancelled, nothing is reloaded.
-                            LoadPayType();
+                            frmSetHotKey.ShowInTaskbar = false;
+                            if (frmSetHotKey.ShowDialog() == DialogResult.OK)
+                            {
+                                // The payment types are reloaded only when the dialog returns OK. If
+                                // the dialog is cancelled, nothing is reloaded.
+                                LoadPayType();
+                            }
                         }
                     }
                 }
