@@ -447,8 +447,8 @@ namespace MILELOR.Food.POS.Base {
         /// 保存系统本地数据
         /// </summary>
         private bool SaveSysLocalValue() {
-            // The result is true whenever UpdateLocalSystem returns without throwing. It does not
-            // reflect whether any value changed.
+            // The result is true once UpdateLocalSystem reports the options stored. A failure is
+            // thrown on to btnSave_Click, which shows it and saves nothing else.
             bool result = false;
             try {
                 List<sys_localsystemParam> lstParam = new List<sys_localsystemParam>();
@@ -497,10 +497,13 @@ namespace MILELOR.Food.POS.Base {
 
                 // All options are sent in one update call, keyed by softid and sys_id. Each id
                 // should appear once, so LoadSysLocalValue finds one value per option.
-                BizSystem.UpdateLocalSystem(new sys_localsystemParam { ListUpdate = lstParam });
+                BizResult updated = BizSystem.UpdateLocalSystem(new sys_localsystemParam { ListUpdate = lstParam });
+                if (!updated.bResult)
+                    throw new Exception(updated.errMsg);
                 result = true;
             } catch (Exception ex) {
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
 
             return result;
