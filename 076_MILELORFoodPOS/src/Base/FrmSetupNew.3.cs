@@ -197,7 +197,7 @@ namespace MILELOR.Food.POS.Base
 			{
 				posConfig.itemSetup.isBar = false;
 			}
-			if (pnlSystemSet1.btnIsPosMenu.Checked)
+			if (pnlSystemSet1.btnIsPosMenu.Checked && menulist != null && this.pnlSystemSet1.cmbSelMenu.SelectedIndex >= 0)
 			{
 				// When the POS menu option is on, branch_jg comes from the menulist entry at the
 				// combo's selected index, so this relies on the combo still being bound to
