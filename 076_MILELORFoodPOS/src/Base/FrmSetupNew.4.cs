@@ -19,8 +19,12 @@ namespace MILELOR.Food.POS.Base
         #region 保存加载设置
         private void SavePrintStyle()
         {
-            posConfig.PrintStyle.SheetNoCutNum = Convert.ToInt32(this.pnlPrintStyle1.txtSheetNoCut.Text);
-            posConfig.PrintStyle.ItemCutNum = Convert.ToInt32(this.pnlPrintStyle1.txtItemCut.Text);
+            int sheetNoCut;
+            if (int.TryParse(this.pnlPrintStyle1.txtSheetNoCut.Text, out sheetNoCut))
+                posConfig.PrintStyle.SheetNoCutNum = sheetNoCut;
+            int itemCut;
+            if (int.TryParse(this.pnlPrintStyle1.txtItemCut.Text, out itemCut))
+                posConfig.PrintStyle.ItemCutNum = itemCut;
             posConfig.PrintStyle.DeskCodePath = this.pnlPrintStyle1.txtDeskCodePath.Text;//桌台二维码打印模板
             posConfig.PrintStyle.CodePath = this.pnlPrintStyle1.txtCodePath.Text;//结账二维码打印模板
 
@@ -169,7 +173,7 @@ namespace MILELOR.Food.POS.Base
 
         private void cmbBaudRate_TextChanged(object sender, EventArgs e)
         {
-            posConfig.SelScaleShow.StateFlag = pnlElebalance1.cmbFlag.Text;
+            posConfig.SelScaleShow.BaudRate = pnlElebalance1.cmbBaudRate.Text;
         }
 
         /// <summary>
@@ -273,6 +277,8 @@ namespace MILELOR.Food.POS.Base
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                pnlBarcodePrint1.cmbBarcodeModel.SelectedValueChanged -= new EventHandler(cmbBarcodeModel_SelectedValueChanged);
+                pnlBarcodePrint1.cmbBarcodeModel.SelectedValueChanged += new EventHandler(cmbBarcodeModel_SelectedValueChanged);
             }
         }
 
@@ -371,6 +377,7 @@ namespace MILELOR.Food.POS.Base
                     List<string> printers = GetPrintNameList();
                     if (printers != null && printers.Count > 0)
                     {
+                        this.pnlBarcodePrint1.cmbPrintName.Items.Clear();
                         foreach (string m in printers)
                             this.pnlBarcodePrint1.cmbPrintName.Items.Add(m);
                         this.pnlBarcodePrint1.cmbPrintName.Text = posConfig.LabelSet.LabelPrinterName;
@@ -424,7 +431,9 @@ namespace MILELOR.Food.POS.Base
                         if (per.bResult == true && per.msg.Length > 0)
                         {
                             var bitmap = Base64StringToImage(Convert.ToString(per.msg));//base64转换bitmap
+                            var oldImage = pnlBarcodePrint1.LabelpictureBox.Image;
                             pnlBarcodePrint1.LabelpictureBox.Image = bitmap;
+                            if (oldImage != null) oldImage.Dispose();
                             pnlBarcodePrint1.LabelpictureBox.Height = bitmap.Height;
                             pnlBarcodePrint1.LabelpictureBox.Width = bitmap.Width;
                             pnlBarcodePrint1.LabelpictureBox.SizeMode = PictureBoxSizeMode.AutoSize;//设置picturebox为自动适应
@@ -441,8 +450,9 @@ namespace MILELOR.Food.POS.Base
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.WriteLog(this.GetType(), ex);
             }
             finally
             {
@@ -456,7 +466,11 @@ namespace MILELOR.Food.POS.Base
             {
                 byte[] bytes = Convert.FromBase64String(StrBase64);
                 MemoryStream memStream = new MemoryStream(bytes);
-                Bitmap bmp = new Bitmap(memStream);
+                Bitmap bmp;
+                using (Bitmap tmp = new Bitmap(memStream))
+                {
+                    bmp = new Bitmap(tmp);
+                }
                 memStream.Close();
 
                 return bmp;
@@ -498,8 +512,9 @@ namespace MILELOR.Food.POS.Base
                     MessageBoxEx.Show("预览模版文件出错！" + per.msg.ToString());
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.WriteLog(this.GetType(), ex);
             }
             finally
             {
@@ -538,8 +553,9 @@ namespace MILELOR.Food.POS.Base
                     MessageBoxEx.Show("设计模版文件出错！" + per.msg.ToString());
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.WriteLog(this.GetType(), ex);
             }
             finally
             {
@@ -634,6 +650,8 @@ namespace MILELOR.Food.POS.Base
             {
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
+                    try
+                    {
                     var result = new BizPayInfoTmp().GetAllPay();
                     if (((IResult)result).bResult)
                     {
@@ -662,6 +680,11 @@ namespace MILELOR.Food.POS.Base
                         var tempParam2 = param?.Where(p => p.display_flag == true).OrderBy(p => p.item_sort);
                         ShowLstView(tempParam2);
 
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        MILELOR.Utility.Log.WriteLog(this.GetType(), ex);
                     }
                 });
             }
