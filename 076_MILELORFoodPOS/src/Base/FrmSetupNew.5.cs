@@ -272,6 +272,30 @@ namespace MILELOR.Food.POS.Base
         }
 
         /// <summary>
+        /// 去掉不可见的付款方式
+        /// </summary>
+        /// <param name="pqr"></param>
+        private void RemoveInvisiblePayWays(PageQueryResult<bi_payinfotmpParam> pqr)
+        {
+            if (!StaticModel.IsZDVisible)
+            {
+                var model = pqr.LstResult?.Find(p => p.pay_way == "111");
+                if (model != null)
+                {
+                    pqr.LstResult.Remove(model);
+                }
+            }
+            if (!StaticModel.IsBWCloudVIPVisible)
+            {
+                var model = pqr.LstResult?.Find(p => p.pay_way == "112");
+                if (model != null)
+                {
+                    pqr.LstResult.Remove(model);
+                }
+            }
+        }
+
+        /// <summary>
         /// 全部移除
         /// </summary>
         /// <param name="sender"></param>
@@ -281,11 +305,12 @@ namespace MILELOR.Food.POS.Base
             var bLL = new BizPayInfoTmp();
             try
             {
-                // The call with no argument applies to all pay ways. Unlike SetHidden, this path
-                // and the ones below do not filter out "111" and "112".
+                // The call with no argument applies to all pay ways. Like SetHidden, this path
+                // and the ones below filter out "111" and "112".
                 PageQueryResult<bi_payinfotmpParam> pqr = bLL.SetHiddenAndReurn();
                 if (pqr.bResult)
                 {
+                    RemoveInvisiblePayWays(pqr);
                     var everyOne = pqr.LstResult?.Where(p => p.display_flag == false).OrderBy(p => p.item_sort);
                     ShowLstAll(everyOne);
                     var lstItems = pqr.LstResult?.Where(p => p.display_flag).OrderBy(p => p.item_sort);
@@ -333,6 +358,7 @@ namespace MILELOR.Food.POS.Base
                 PageQueryResult<bi_payinfotmpParam> pqr = bLL.SetDisplayAndReurn();
                 if (pqr.bResult)
                 {
+                    RemoveInvisiblePayWays(pqr);
                     var everyOne = pqr.LstResult?.Where(p => p.display_flag == false).OrderBy(p => p.item_sort);
                     ShowLstAll(everyOne);
                     var lstItems = pqr.LstResult?.Where(p => p.display_flag).OrderBy(p => p.item_sort);
@@ -363,6 +389,7 @@ namespace MILELOR.Food.POS.Base
                     PageQueryResult<bi_payinfotmpParam> pqr = bLL.MoveUpAndReurn(item.Name);
                     if (pqr.bResult)
                     {
+                        RemoveInvisiblePayWays(pqr);
                         var everyOne = pqr.LstResult?.Where(p => p.display_flag == false).OrderBy(p => p.item_sort);
                         ShowLstAll(everyOne);
                         var lstItems = pqr.LstResult?.Where(p => p.display_flag).OrderBy(p => p.item_sort);
@@ -392,6 +419,7 @@ namespace MILELOR.Food.POS.Base
                     PageQueryResult<bi_payinfotmpParam> pqr = bLL.MoveDownAndReurn(item.Name);
                     if (pqr.bResult)
                     {
+                        RemoveInvisiblePayWays(pqr);
                         var everyOne = pqr.LstResult?.Where(p => p.display_flag == false).OrderBy(p => p.item_sort);
                         ShowLstAll(everyOne);
                         var lstItems = pqr.LstResult?.Where(p => p.display_flag).OrderBy(p => p.item_sort);
@@ -418,6 +446,7 @@ namespace MILELOR.Food.POS.Base
                 PageQueryResult<bi_payinfotmpParam> pqr = bLL.RestoreDefaultAndReurn();
                 if (pqr.bResult)
                 {
+                    RemoveInvisiblePayWays(pqr);
                     var everyOne = pqr.LstResult?.Where(p => p.display_flag == false).OrderBy(p => p.item_sort);
                     ShowLstAll(everyOne);
                     var lstItems = pqr.LstResult?.Where(p => p.display_flag).OrderBy(p => p.item_sort);
@@ -487,6 +516,7 @@ namespace MILELOR.Food.POS.Base
                 // display as it was.
                 LoadPayType();
             }
+            frm.Dispose();
         }
         #endregion
 
@@ -497,6 +527,11 @@ namespace MILELOR.Food.POS.Base
         }
         private void txtPostName_Click(object sender, EventArgs e)
         {
+            if (seloption == null)
+            {
+                MessageBoxEx.Show("配置文件不存在！");
+                return;
+            }
             FrmSelOption frm = new FrmSelOption(seloption.Printer_parallelport);
             frm.BackSelValue += SelPrintpPort;
             frm.ShowDialog();
