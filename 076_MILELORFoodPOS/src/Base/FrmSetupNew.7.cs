@@ -38,6 +38,11 @@ namespace MILELOR.Food.POS.Base
 
                 //配置文件写入数据库
                 bool WriteFlag = WriteParameterToDbFile(); 
+                if (!WriteFlag)
+                {
+                    MessageBoxEx.ShowWarning("保存失败");
+                    return;
+                }
                 
                 MessageBoxEx.ShowOK("保存成功");
             }
