@@ -548,8 +548,10 @@ namespace MILELOR.Food.POS.Base
         /// </summary>
         private void btnDesignBarcodePrint_Click(object sender, EventArgs e)
         {
-            FrmPrintbarCode frmPrint = new FrmPrintbarCode();
-            frmPrint.ShowDialog();
+            using (FrmPrintbarCode frmPrint = new FrmPrintbarCode())
+            {
+                frmPrint.ShowDialog();
+            }
         }
 
         private void btnElebalance_Click(object sender, EventArgs e)
@@ -586,8 +588,10 @@ namespace MILELOR.Food.POS.Base
         /// </summary>
         private void btnSetItemCls_Click(object sender, EventArgs e)
         {
-            FrmSetItemCls frm = new FrmSetItemCls();
-            frm.ShowDialog();
+            using (FrmSetItemCls frm = new FrmSetItemCls())
+            {
+                frm.ShowDialog();
+            }
         }
 
         private void btnPayTypeSet_Click(object sender, EventArgs e)
