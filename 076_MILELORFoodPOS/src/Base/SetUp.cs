@@ -34,7 +34,7 @@ namespace MILELOR.Food.POS.Base
             {
                 BWTTS_Init();
                 string aLang = string.Empty;
-                StringBuilder sb = new StringBuilder();
+                StringBuilder sb = new StringBuilder(4096);
                 BWTTS_GetSysVoices(sb);
                 string str = sb.ToString();
                 // The voice list comes back separated by CRLF; turning line breaks into commas
@@ -74,10 +74,10 @@ namespace MILELOR.Food.POS.Base
                             {
                                 Thread.Sleep(800);
                                 // Inserting a comma after the third character puts a pause in the
-                                // spoken text. This throws when the text is shorter than three
-                                // characters, and the catch below then ends the announcer for
-                                // good.
-                                string aText = Utils.ToStringEx(listTemp[j]).Insert(3, ",");
+                                // spoken text. Text shorter than three characters is spoken as is.
+                                string aText = Utils.ToStringEx(listTemp[j]);
+                                if (aText.Length >= 3)
+                                    aText = aText.Insert(3, ",");
                                 BWTTS_Speek(aText, aLang, 0, 100, 0);
                             }
                             // Remove drops the first equal entry, so a number queued twice is
