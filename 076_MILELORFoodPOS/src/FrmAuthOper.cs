@@ -91,8 +91,9 @@ namespace MILELOR.Food.POS
             }
             catch (Exception ex)
             {
-                // Exceptions are only logged. The dialog stays open with no message shown.
+                // Exceptions are logged. The dialog stays open and shows the error message.
                 MILELOR.Utility.Log.WriteLog(typeof(FrmAuthOper), ex);
+                lblmsg.Text = ex.Message;
             }
         }
 
