@@ -24,11 +24,15 @@ namespace MILELOR.Food.Printer.BLL
                 PrintConfig config = PrintConfig.PrintInstance;
                 if (config != null)
                 {
+                    fontBig.Dispose();
+                    fontMid.Dispose();
+                    fontSmall.Dispose();
                     fontBig = new System.Drawing.Font(config.fontBigName, config.fontBigSize, (System.Drawing.FontStyle)Enum.Parse(typeof(System.Drawing.FontStyle), config.fontBigStyle));
                     fontMid = new System.Drawing.Font(config.fontMidName, config.fontMidSize, (System.Drawing.FontStyle)Enum.Parse(typeof(System.Drawing.FontStyle), config.fontMidStyle));
                     fontSmall = new System.Drawing.Font(config.fontSmallName, config.fontSmallSize, (System.Drawing.FontStyle)Enum.Parse(typeof(System.Drawing.FontStyle), config.fontSmallStyle));
                 }
 
+                font.Dispose();
                 switch (fontSize)
                 {
                     case "小号字体":
@@ -44,6 +48,9 @@ namespace MILELOR.Food.Printer.BLL
                         font = fontSmall;
                         break;
                 }
+                if (fontBig != font) fontBig.Dispose();
+                if (fontMid != font) fontMid.Dispose();
+                if (fontSmall != font) fontSmall.Dispose();
             }
             catch (Exception ex)
             {
@@ -295,10 +302,12 @@ namespace MILELOR.Food.Printer.BLL
             BizResult bizResult = new BizResult();
             string result = string.Empty;
             string strParam = string.Empty;
+            MILELOR.SrvProxy.PosService.PosSrvClient svr = null;
             try
             {
                 strParam = JsonHelp.ToString(param);
-                result = InstanceSvr.Request(action, strParam);
+                svr = InstanceSvr;
+                result = svr.Request(action, strParam);
 
                 if (!string.IsNullOrWhiteSpace(result)) bizResult = JsonHelp.ToObject<BizResult>(result);
             }
@@ -313,6 +322,14 @@ namespace MILELOR.Food.Printer.BLL
                 bizResult.bResult = false;
                 bizResult.errMsg = ex.Message;
                 Log.WriteLog(typeof(PosProxy), ex);
+            }
+            finally
+            {
+                if (svr != null)
+                {
+                    try { svr.Close(); }
+                    catch { svr.Abort(); }
+                }
             }
 
             return bizResult;
@@ -337,10 +354,10 @@ namespace MILELOR.Food.Printer.BLL
                 try
                 {
                     var bindingH = new System.ServiceModel.BasicHttpBinding();
-                    bindingH.ReceiveTimeout = new TimeSpan(0, 0, iTimeOut);
-                    bindingH.OpenTimeout = new TimeSpan(0, 0, iTimeOut);
-                    bindingH.SendTimeout = new TimeSpan(0, 0, iTimeOut);
-                    bindingH.CloseTimeout = new TimeSpan(0, 0, iTimeOut);
+                    bindingH.ReceiveTimeout = TimeSpan.FromMilliseconds(iTimeOut);
+                    bindingH.OpenTimeout = TimeSpan.FromMilliseconds(iTimeOut);
+                    bindingH.SendTimeout = TimeSpan.FromMilliseconds(iTimeOut);
+                    bindingH.CloseTimeout = TimeSpan.FromMilliseconds(iTimeOut);
                     bindingH.MaxReceivedMessageSize = 256548536;
 
                     System.Xml.XmlDictionaryReaderQuotas quotas = new System.Xml.XmlDictionaryReaderQuotas();
