@@ -789,11 +789,12 @@ namespace MILELOR.Food.Printer.BLL
                     }
 
                     // print Qty & Price
+                    PosPrintDetail qntyDetail = GetPostPrintDetail(posPrint.printDetails, "qnty");
                     posPrintDetail = GetPostPrintDetail(posPrint.printDetails, "unit");
                     if (posPrintDetail.isPrint)
                     {
                         foodQtyStr += unit;
-                        foodQtyStrWidth = g.MeasureString(foodQtyStr, GetFont(posPrintDetail.fontSize)).Width;
+                        foodQtyStrWidth = g.MeasureString(foodQtyStr, GetFont(qntyDetail.fontSize)).Width;
                     }
                     posPrintDetail = GetPostPrintDetail(posPrint.printDetails, "price");
                     PosPrintDetail orgPriceDetail2 = GetPostPrintDetail(posPrint.printDetails, "orgprice");
@@ -808,24 +809,24 @@ namespace MILELOR.Food.Printer.BLL
                             print_text_width = 0;
                             y = y3;
                         }
-                        g.DrawString(foodQtyStr, GetFont(posPrintDetail.fontSize), Brushes.Black, print_text_dx - foodQtyStrWidth - footQtyStrWidth, y);
-                        print_text_width += g.MeasureString(foodQtyStr, GetFont(posPrintDetail.fontSize)).Width;
+                        g.DrawString(foodQtyStr, GetFont(qntyDetail.fontSize), Brushes.Black, print_text_dx - foodQtyStrWidth - footQtyStrWidth, y);
+                        print_text_width += g.MeasureString(foodQtyStr, GetFont(qntyDetail.fontSize)).Width;
                         g.DrawString(priceStr, GetFont(posPrintDetail.fontSize), Brushes.Black, print_text_dx - priceWidth, y);
                         y += g.MeasureString(priceStr, GetFont(posPrintDetail.fontSize)).Height;
                     }
                     else if (orgPriceDetail2.isPrint)
                     {
-                        string originalPrice = CutQty(price, posPrintDetail.round, 8);
-                        float originalPriceWidth = g.MeasureString(originalPrice, GetFont(posPrintDetail.fontSize)).Width;
+                        string originalPrice = CutQty(price, orgPriceDetail2.round, 8);
+                        float originalPriceWidth = g.MeasureString(originalPrice, GetFont(orgPriceDetail2.fontSize)).Width;
                         if (print_text_width + foodQtyStrWidth + footQtyStrWidth > print_text_dx)
                         {
                             print_text_width = 0;
                             y = y3;
                         }
-                        g.DrawString(foodQtyStr, GetFont(posPrintDetail.fontSize), Brushes.Black, print_text_dx - foodQtyStrWidth - footQtyStrWidth, y);
-                        print_text_width = print_text_width + g.MeasureString(foodQtyStr, GetFont(posPrintDetail.fontSize)).Width;
-                        g.DrawString(originalPrice, GetFont(posPrintDetail.fontSize), Brushes.Black, print_text_dx - originalPriceWidth, y);
-                        y += g.MeasureString(originalPrice, GetFont(posPrintDetail.fontSize)).Height;
+                        g.DrawString(foodQtyStr, GetFont(qntyDetail.fontSize), Brushes.Black, print_text_dx - foodQtyStrWidth - footQtyStrWidth, y);
+                        print_text_width = print_text_width + g.MeasureString(foodQtyStr, GetFont(qntyDetail.fontSize)).Width;
+                        g.DrawString(originalPrice, GetFont(orgPriceDetail2.fontSize), Brushes.Black, print_text_dx - originalPriceWidth, y);
+                        y += g.MeasureString(originalPrice, GetFont(orgPriceDetail2.fontSize)).Height;
                     }
                     else
                     {
@@ -1881,9 +1882,9 @@ namespace MILELOR.Food.Printer.BLL
 
                     // These strings set the value offsets. Their spacing must stay consistent with
                     // txt2 above for values to sit under their headers.
-                    float len1 = g.MeasureString("品名        ", GetFont(), 0, format).Width;
+                    float len1 = g.MeasureString("品名         ", GetFont(), 0, format).Width;
                     float len2 = g.MeasureString("数量   ", GetFont(), 0, format).Width;
-                    float len3 = g.MeasureString("原价   ", GetFont(), 0, format).Width;
+                    float len3 = g.MeasureString("原价  ", GetFont(), 0, format).Width;
                     float len4 = g.MeasureString("实价   ", GetFont(), 0, format).Width;
 
                     if (txt2.Contains("品名"))
@@ -2103,7 +2104,9 @@ namespace MILELOR.Food.Printer.BLL
                         // The image is offset 20px below the current line and 35px from the left.
                         g.DrawImage(image, new Point(35, (int)y + 20));
                         y += 80;
+                        image.Dispose();
                     }
+                    font.Dispose();
                 }
                 else
                 {
@@ -2134,7 +2137,7 @@ namespace MILELOR.Food.Printer.BLL
                         if (charNum - overNum > 0)
                         {
                             string text = Print.GetSubString(printStr, charNum - overNum);
-                            string s = printStr.Replace(text, "");
+                            string s = printStr.Substring(text.Length);
                             g.DrawString(text, GetFont(printDetail.fontSize), Brushes.Black, x, y);
                             x = 0;
                             y += g.MeasureString(text, GetFont(printDetail.fontSize)).Height;
