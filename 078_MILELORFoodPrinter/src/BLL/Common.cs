@@ -53,21 +53,25 @@ namespace MILELOR.Food.Printer.BLL
                 {
                     //判定是否是要更改的选项
                     if (d.Key == key)
+                    {
                         //更改相应选项
-                        strTemp = strTemp + "\r\n" + d.Key + "\r\n" + value;
+                        if (!string.IsNullOrEmpty(value))
+                            strTemp = strTemp + "\r\n" + d.Key + "\r\n" + value;
+                    }
                     else
                         //将原来选项写入
                         strTemp = strTemp + "\r\n" + d.Key + "\r\n" + d.Value;
                 }
                 //检测是否已存在此选项如果没有则添加
-                if (!dic.ContainsKey(key))
+                if (!dic.ContainsKey(key) && !string.IsNullOrEmpty(value))
                 {
                     // Writes a new key at the end. Existing keys keep the order the dictionary
                     // gives them.
                     strTemp = strTemp + "\r\n" + key + "\r\n" + value;
                 }
                 //同新文档
-                FileStream fs = new FileStream(Url, FileMode.Create);
+                using (FileStream fs = new FileStream(Url, FileMode.Create))
+                {
                 //取到新文档的字节数组
                 byte[] byteInfo = Encoding.Default.GetBytes(strTemp);
                 //将改变写入文档
@@ -75,6 +79,7 @@ namespace MILELOR.Food.Printer.BLL
                 fs.Flush();
                 //关闭
                 fs.Close();
+                }
             }
             catch (Exception ex)
             {
@@ -98,7 +103,8 @@ namespace MILELOR.Food.Printer.BLL
                 }
                 Dictionary<string, string> Values = new Dictionary<string, string>();
                 //将配置文件打开
-                StreamReader st = new StreamReader(Url, Encoding.Default);
+                using (StreamReader st = new StreamReader(Url, Encoding.Default))
+                {
                 string strLine = string.Empty;
                 //读出的临时key和value
                 string tempKey = string.Empty;
@@ -132,6 +138,7 @@ namespace MILELOR.Food.Printer.BLL
                 }
                 st.Close();
                 return Values;
+                }
             }
             catch (Exception ex)
             {
@@ -306,7 +313,16 @@ namespace MILELOR.Food.Printer.BLL
             try
             {
                 strData = JsonHelp.ToString(param);
-                webResult = InstanceSvr.Request(action, strData);
+                var svr = InstanceSvr;
+                try
+                {
+                    webResult = svr.Request(action, strData);
+                }
+                finally
+                {
+                    if (svr != null)
+                        svr.Abort();
+                }
                 if (!string.IsNullOrWhiteSpace(webResult))
                     bizrs = JsonHelp.ToObject<BizResult>(webResult);
             }
@@ -328,18 +344,15 @@ namespace MILELOR.Food.Printer.BLL
         static MILELOR.SrvProxy.PosService.PosSrvClient _instanceSvr;
 
         /// <summary>
-        /// Each get builds a new client for the current url. If construction throws, the previously
-        /// built client is returned, or null on the first failure, which leads to an exception that
-        /// WebRequest catches.
+        /// Each get builds a new client for the current url. If construction throws, null is
+        /// returned, which leads to an exception that WebRequest catches.
         /// </summary>
         static MILELOR.SrvProxy.PosService.PosSrvClient InstanceSvr
         {
             get
             {
                 string strSvrUri = url;
-                // TimeSpan(0,0,3000) means 3000 seconds, not milliseconds, which is about 50
-                // minutes per timeout.
-                int iOutTime = 3000;
+                int iOutTime = 3;
                 try
                 {
                     System.ServiceModel.BasicHttpBinding bind = new System.ServiceModel.BasicHttpBinding();
@@ -358,6 +371,7 @@ namespace MILELOR.Food.Printer.BLL
                 }
                 catch (Exception ex)
                 {
+                    _instanceSvr = null;
                     Log.WriteLog(typeof(PosProxy), ex);
                 }
                 return _instanceSvr;
