@@ -72,7 +72,7 @@ namespace MILELOR.Food.Printer
                 }
                 else
                 {
-                    result.errMsg = listDistOper.errMsg;
+                    result.errMsg = listDistOper != null ? listDistOper.errMsg : result.errMsg;
                     result.bResult = false;
                     result.sErrCode = Utils.ToStringEx(2003);
                     Log.WriteDebug(typeof(BizSysOperNew), listDistOper);
