@@ -101,11 +101,11 @@ namespace MILELOR.Cloud.POS.Pay.WPay
                                 return result;
                             }
 
-                            // The date is built with "hh", which is a 12-hour clock with no AM/PM
-                            // marker. Any failure here is only logged, so a paid result is still
+                            // The date is built with "HH", which is a 24-hour clock.
+                            // Any failure here is only logged, so a paid result is still
                             // returned.
                             wp = new BwPay().VpayVoice(1, param.orderNo, result.platOrderNo, 0,
-                                Utils.ToIntEx(result.payType), param.amount, Utils.ToIntEx(result.status), DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss"));
+                                Utils.ToIntEx(result.payType), param.amount, Utils.ToIntEx(result.status), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                         }
                         catch (Exception ex)
                         {
@@ -139,7 +139,7 @@ namespace MILELOR.Cloud.POS.Pay.WPay
                                 // This announcement passes the first charge's platform order
                                 // number and pay type together with the status from the query.
                                 wp = new BwPay().VpayVoice(1, param.orderNo, result.platOrderNo, 0,
-                                    Utils.ToIntEx(result.payType), param.amount, Utils.ToIntEx(rs.status), DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss"));
+                                    Utils.ToIntEx(result.payType), param.amount, Utils.ToIntEx(rs.status), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                             }
                             catch (Exception ex)
                             {
