@@ -52,6 +52,7 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
         private static string abcp_init_subMsg = string.Empty;
         private static string abcp_init_result = string.Empty;
         private static List<string> abcp_init_log = new List<string>();
+        private static readonly object abcp_init_log_lock = new object();
 
         /// <summary>
         /// OnFinish sets this and InitializeABCP polls it. It is reset before every abcp_init call.
@@ -300,6 +301,13 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
                 // Blocks until the SDK's finish callback has run, whenever abcp_init returns 0.
                 var initResult = InitializeABCP(SysPara.appid, SysPara.nfcVerson, param1, out errMsg);
                 SysPara.TapToConnectInited = initResult.bResult;
+                if (!initResult.bResult)
+                {
+                    log.Add("碰一碰服务初始化失败:" + initResult.errMsg);
+                    result.errMsg = "碰一碰服务初始化失败:" + initResult.errMsg;
+                    result.bResult = false;
+                    return result;
+                }
                 log.Add($"碰一碰服务初始化成功");
 
                 result.errMsg = $"碰一碰服务初始化成功";
@@ -402,11 +410,12 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
                         }
                         catch (Exception ex)
                         {
-                            logs.Add($"BpaaSCashierTrigger执行异常:{ex.Message}");
-                            bizResult.bResult = false;
-                            bizResult.errMsg = $"BpaaSCashierTrigger执行异常:{ex.Message}";
+                            MILELOR.Utility.Log.WritePayLog($"BpaaSCashierTrigger执行异常:{ex.Message}");
+                            var errResult = new BizNFCResult();
+                            errResult.bResult = false;
+                            errResult.errMsg = $"BpaaSCashierTrigger执行异常:{ex.Message}";
+                            return errResult;
                         }
-                        return bizResult;
                     });
                 // 添加异常处理和资源释放
                 task.ContinueWith(t =>
@@ -500,7 +509,7 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
 
                 if (result.Success)
                 {
-                    bizResult.bResult = false;
+                    bizResult.bResult = true;
                     bizResult.errMsg = $"扫码后调用碰一碰服务成功";
                     return bizResult;
                 }
@@ -560,6 +569,7 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
                 abcp_init_subMsg = string.Empty;
                 abcp_init_result = string.Empty;
                 abcp_init_success = false;
+                SysPara.TapToAbcpInitStatus = false;
                 abcp_init_log = new List<string>();
 
                 abcp_init_log.Clear();
@@ -584,7 +594,7 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
                 {
                     logs.Add($"[INFO]【{DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss FFFFFFF")}】  abcp_init 调用成功，等待异步回调...");
                     // 等待回调完成
-                    while (!abcp_init_success)
+                    while (!Volatile.Read(ref abcp_init_success))
                     {
                         Thread.Sleep(100); // 每隔100毫秒检查一次，提高检查灵敏度 
                     }
@@ -609,7 +619,10 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
                     bizResult.result = abcp_init_result;
                     bizResult.sub_code = abcp_init_sub_code;
                     bizResult.sub_msg = abcp_init_subMsg;
-                    logs.AddRange(abcp_init_log);
+                    lock (abcp_init_log_lock)
+                    {
+                        logs.AddRange(abcp_init_log);
+                    }
                 }
             }
             catch (DllNotFoundException)
@@ -647,7 +660,10 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
         {
             // Progress lines are only collected here. InitializeABCP writes them out after the
             // finish callback.
-            abcp_init_log.Add($"[abcp_init_OnFinish 执行中] code: {code}, sub_code: {sub_code}, string: {IntPtrToString(sub_msg)} result:{result}");
+            lock (abcp_init_log_lock)
+            {
+                abcp_init_log.Add($"[abcp_init_OnFinish 执行中] code: {code}, sub_code: {sub_code}, string: {IntPtrToString(sub_msg)} result:{result}");
+            }
         }
 
         /// <summary>
@@ -661,27 +677,30 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
         private static void OnFinish(IntPtr p_arg, int code, string sub_code, IntPtr sub_msg, string result)
         {
             // 将回调函数的返回值赋给全局静态变量 
-            abcp_init_success = true;
             var msg = IntPtrToString(sub_msg);
-            abcp_init_log.Add($"[abcp_init_OnFinish 执行完成] code: {code}, subCode: {sub_code}, subMsg: {msg}, result: {result}");
-            // Both 0 and 1000 count as success. Any other code leaves TapToAbcpInitStatus as it
-            // was.
-            if (code == 0 || code == 1000)
+            lock (abcp_init_log_lock)
             {
-                abcp_init_log.Add("[abcp_init_OnFinish][SUCCESS] ABCP 初始化成功！");
-                SysPara.TapToAbcpInitStatus = true;
+                abcp_init_log.Add($"[abcp_init_OnFinish 执行完成] code: {code}, subCode: {sub_code}, subMsg: {msg}, result: {result}");
+                // Both 0 and 1000 count as success. Any other code leaves TapToAbcpInitStatus false,
+                // as InitializeABCP set it before the call.
+                if (code == 0 || code == 1000)
+                {
+                    abcp_init_log.Add("[abcp_init_OnFinish][SUCCESS] ABCP 初始化成功！");
+                    SysPara.TapToAbcpInitStatus = true;
+                }
+                else
+                {
+                    abcp_init_log.Add($"[abcp_init_FAILURE] ABCP 初始化失败！错误码: {sub_code}, 错误信息: {msg}");
+                }
             }
-            else
-            {
-                abcp_init_log.Add($"[abcp_init_FAILURE] ABCP 初始化失败！错误码: {sub_code}, 错误信息: {msg}");
-            }
+            Volatile.Write(ref abcp_init_success, true);
         }
 
 
         /// <summary>
         /// abcp_start_service returns nothing. The outcome goes to OnFinishStartService, which
-        /// raises NFC_OnServiceFinished. The returned ServiceResult is built from the static fields
-        /// reset at the top of this method.
+        /// raises NFC_OnServiceFinished. This waits up to timeoutMs for that callback and returns
+        /// its result.
         /// </summary>
         public ServiceResult StartServiceAndWait(string appId, string serviceCode, string jsonParam, int timeoutMs = 30000)
         {
@@ -703,6 +722,10 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
 
                 // Allocated before the native call so both delegates, and this instance, stay
                 // reachable until the callbacks arrive.
+                if (_gchProcessAbcpStart.IsAllocated)
+                    _gchProcessAbcpStart.Free();
+                if (_gchFinishAbcpStart.IsAllocated)
+                    _gchFinishAbcpStart.Free();
                 _gchProcessAbcpStart = GCHandle.Alloc(_processAbcpStartCallback);
                 _gchFinishAbcpStart = GCHandle.Alloc(_finishAbcpStartCallback);
 
@@ -712,6 +735,12 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
                 abcp_start_service(IntPtr.Zero, appId, serviceCode, jsonParam, _processAbcpStartCallback, _finishAbcpStartCallback);
 
                 logs.Add($"[StartServiceAndWait 触发] 已发起服务调用: {serviceCode}，等待结果...");
+
+                if (!_serviceCompletedEvent.WaitOne(timeoutMs))
+                {
+                    logs.Add($"[StartServiceAndWait 超时] {timeoutMs}毫秒内未收到服务结果");
+                    return new ServiceResult(false, "TIMEOUT", "等待服务结果超时", "");
+                }
 
                 return new ServiceResult(
                     _serviceSuccess,
@@ -758,6 +787,12 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
             // 最终完成回调：捕获全流程结果
             string subMsg = IntPtrToString(sub_msg);
             MILELOR.Utility.Log.WritePayLog($"[OnProcessStartService 执行完成]  code: {code}, sub_code: {sub_code}, subMsg: {subMsg} result:{result}");
+
+            _serviceSuccess = code == 0;
+            _serviceSubCode = sub_code;
+            _serviceSubMsg = subMsg;
+            _serviceResult = result;
+            _serviceCompletedEvent?.Set();
 
             //返回支付结果获取
             this.NFC_OnServiceFinished?.Invoke(code, sub_code, subMsg, result);
