@@ -328,7 +328,7 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
             get
             {
                 if (listAmt == null)
-                    listAmt = new System.Collections.Concurrent.ConcurrentStack<NfcAmtItem>();
+                    System.Threading.Interlocked.CompareExchange(ref listAmt, new System.Collections.Concurrent.ConcurrentStack<NfcAmtItem>(), null);
                 return listAmt;
             }
             set
@@ -346,23 +346,20 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
             // Nothing is queued unless the switch is known to be on, so GetEnabled or Pay must
             // have set isEnabled to "1" first.
             if (isEnabled == "" || isEnabled != "1") return;
-            // Pushing runs on a pool task so the checkout thread never waits. A null item list
-            // becomes an empty list.
-            System.Threading.Tasks.Task.Factory.StartNew(() =>
+            // Pushing runs on the calling thread so totals land on the stack in the order they
+            // were set. A null item list becomes an empty list.
+            try
             {
-                try
-                {
-                    NfcAmtItem model = new NfcAmtItem();
-                    model.SheetNo = sheetNo;
-                    model.TotalAmt = aTotalAmt;
-                    model.SaleDetail = saleDetail == null ? new List<Model.pos_detail>() : saleDetail;
-                    ListAmt.Push(model);
-                }
-                catch (Exception ex)
-                {
-                    MILELOR.Utility.Log.WriteLog(this.GetType(), ex);
-                }
-            });
+                NfcAmtItem model = new NfcAmtItem();
+                model.SheetNo = sheetNo;
+                model.TotalAmt = aTotalAmt;
+                model.SaleDetail = saleDetail == null ? new List<Model.pos_detail>() : saleDetail;
+                ListAmt.Push(model);
+            }
+            catch (Exception ex)
+            {
+                MILELOR.Utility.Log.WriteLog(this.GetType(), ex);
+            }
         }
 
         /// <summary>
@@ -443,13 +440,13 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
                             bool isPoped = ListAmt.TryPop(out model);
                             if (isPoped)
                             {
+                                // Clear drops the older amounts still queued. An amount pushed
+                                // while Pay is running stays for the next pass.
+                                ListAmt.Clear();
                                 if (model != null)
                                 {
                                     Pay(model);
                                 }
-                                // Clear drops the older amounts still queued. An amount pushed
-                                // while Pay was running is dropped as well.
-                                ListAmt.Clear();
                             }
                         }
                     }
