@@ -264,7 +264,7 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
             get
             {
                 if (listAmt == null)
-                    listAmt = new System.Collections.Concurrent.ConcurrentStack<NfcAmtItem>();
+                    System.Threading.Interlocked.CompareExchange(ref listAmt, new System.Collections.Concurrent.ConcurrentStack<NfcAmtItem>(), null);
                 return listAmt;
             }
             set
@@ -279,22 +279,19 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
         /// <param name="aTotalAmt"></param>
         public void SetAmt(decimal aTotalAmt, List<Model.pos_detail> saleDetail)
         {
-            // Pushing runs on a pool task so the checkout thread never waits. A null item list
-            // becomes an empty list.
-            System.Threading.Tasks.Task.Factory.StartNew(() =>
+            // Pushing runs on the calling thread so totals land on the stack in the order they
+            // were set. A null item list becomes an empty list.
+            try
             {
-                try
-                {
-                    NfcAmtItem model = new NfcAmtItem();
-                    model.TotalAmt = aTotalAmt;
-                    model.SaleDetail = saleDetail == null ? new List<Model.pos_detail>() : saleDetail;
-                    ListAmt.Push(model);
-                }
-                catch (Exception ex)
-                {
-                    MILELOR.Utility.Log.WriteLog(this.GetType(), ex);
-                }
-            });
+                NfcAmtItem model = new NfcAmtItem();
+                model.TotalAmt = aTotalAmt;
+                model.SaleDetail = saleDetail == null ? new List<Model.pos_detail>() : saleDetail;
+                ListAmt.Push(model);
+            }
+            catch (Exception ex)
+            {
+                MILELOR.Utility.Log.WriteLog(this.GetType(), ex);
+            }
         }
 
         /// <summary>
@@ -372,14 +369,13 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
                             bool isPoped = ListAmt.TryPop(out model);
                             if (isPoped)
                             {
+                                // Clear drops the older amounts still queued. An amount pushed
+                                // while Pay is running stays queued and is sent on the next pass.
+                                ListAmt.Clear();
                                 if (model != null)
                                 {
                                     Pay(model);
                                 }
-                                // Clear drops the older amounts still queued. An amount pushed
-                                // while Pay was running is dropped as well, so it will not be
-                                // sent.
-                                ListAmt.Clear();
                             }
                         }
                     }
