@@ -34,7 +34,7 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
         [DllImport("bpaas_api.dll", EntryPoint = "_abcp_init_without_callback_stdcall@16", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
         public static extern int _abcp_init_without_callback_stdcall(int p_arg, [MarshalAs(UnmanagedType.LPStr)] ref string app_id, [MarshalAs(UnmanagedType.LPStr)] ref string app_version, [MarshalAs(UnmanagedType.LPStr)] ref string json_param);
 
-        [DllImport("bpaas_api.dll", EntryPoint = "_abcp_start_service_without_callback_stdcall@16@16", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+        [DllImport("bpaas_api.dll", EntryPoint = "_abcp_start_service_without_callback_stdcall@16", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
         public static extern int _abcp_start_service_without_callback_stdcall(int p_arg, [MarshalAs(UnmanagedType.LPStr)] ref string app_id, [MarshalAs(UnmanagedType.LPStr)] ref string service_code, [MarshalAs(UnmanagedType.LPStr)] ref string json_param);
         #endregion
 
@@ -417,9 +417,9 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
                 vPayInitRequest.vpay_key = vpayKey;
                 var md5Code = string.Empty; 
                 var dataStr=string.Empty;
-                // The out arguments fill md5Code and dataStr in that order. The log lines below
+                // The out arguments fill dataStr and md5Code in that order. The log lines below
                 // print dataStr first, then md5Code.
-                pRespond _pRespond = VPayInit(CurProc.Handle, vPayInitRequest,out md5Code ,out dataStr);
+                pRespond _pRespond = VPayInit(CurProc.Handle, vPayInitRequest,out dataStr ,out md5Code);
                 log.AppendLine("传到接口的参数：");
                 log.AppendLine(dataStr);
                 log.AppendLine(" ");
@@ -692,6 +692,7 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
                     {
                         log.AppendLine(" ");
                         log.AppendLine("人脸准备失败，" + aIFaceResult.ret_info);
+                        _isFaceInit = false;
                         R.ret_code = "-1";
                         R.ret_info = aIFaceResult.ret_info;
                         return R;
@@ -905,6 +906,7 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
                         R.ret_code = "-1";
                         R.ret_info = aIFaceResult.ret_info;
                         log.AppendLine("人脸准备失败:"+ aIFaceResult.ret_info);
+                        _isFaceInit = false;
                         log.AppendLine(" ");
                         log.AppendLine("******************************");
                         return R;
@@ -1133,7 +1135,7 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
                 }
                 if (!_isInit)
                 {
-                    // 'log' collects init lines here, but this method never writes it out.
+                    // 'log' collects init lines here, and the finally block writes it out.
                     string errmsg = string.Empty;
 
                     log.AppendLine("开始安全支付初始化");
@@ -1233,6 +1235,11 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
                 };
                 Log.WriteLog(typeof(VPayController), errWords+"失败：" + ex.Message);
                 return R;
+            }
+            finally
+            {
+                if (log.Length > 0)
+                    Log.WritePayLog(log.ToString());
             }
         }
 
@@ -1658,6 +1665,12 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
             StringBuilder log = new StringBuilder();
             try
             {
+                if (string.IsNullOrWhiteSpace(SysPara.OrgBWVPayNo) ||
+                    Utils.ToStringEx(SysPara.OrgBWVPayNo) != param.aVPayId)
+                {
+                    _isInit = false;
+                    SysPara.OrgBWVPayNo = param.aVPayId;
+                }
                 if (!_isInit)
                 {
                     string errmsg = string.Empty;
@@ -1780,6 +1793,12 @@ namespace MILELOR.Cloud.POS.Pay.WPayNew
             string errWords = param.Type == 0 ? "支付" : "退款";
             try
             {
+                if (string.IsNullOrWhiteSpace(SysPara.OrgBWVPayNo) ||
+                    Utils.ToStringEx(SysPara.OrgBWVPayNo) != param.aVPayId)
+                {
+                    _isInit = false;
+                    SysPara.OrgBWVPayNo = param.aVPayId;
+                }
                 if (!_isInit)
                 {
                     string errmsg = string.Empty;
