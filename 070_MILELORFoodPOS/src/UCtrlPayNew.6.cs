@@ -733,7 +733,7 @@ namespace MILELOR.Food.POS
                     return;
                 }
                 string msg = string.Empty;
-                bool authidbool = AuthOper.Authorized(Utils.ToStringEx(btnVPay.Tag), ref msg);
+                bool authidbool = AuthOper.Authorized(Utils.ToStringEx(butSFZFPay.Tag), ref msg);
                 if (!authidbool)
                 {
                     return;
@@ -823,7 +823,8 @@ namespace MILELOR.Food.POS
                 }
 
                 payWay = "105";
-                FrmPayScan frmPayScan = new FrmPayScan("", "");
+                using (FrmPayScan frmPayScan = new FrmPayScan("", ""))
+                {
                 payWay = frmPayScan.payWay = "105";
                 frmPayScan.sheetNo = sheetNo;
                 // Payable is the whole bill amount, while payAmt is the part being charged now.
@@ -849,6 +850,7 @@ namespace MILELOR.Food.POS
                 {
                     payWay = "100";
                     cardNo = transNo = string.Empty;
+                }
                 }
             }
             catch (Exception ex)
@@ -897,7 +899,8 @@ namespace MILELOR.Food.POS
                 }
 
                 payWay = "104";
-                FrmPayScan frmPayScan = new FrmPayScan("", "");
+                using (FrmPayScan frmPayScan = new FrmPayScan("", ""))
+                {
                 payWay = frmPayScan.payWay = "104";
                 frmPayScan.sheetNo = sheetNo;
                 frmPayScan.Payable = accountAmt;
@@ -927,6 +930,7 @@ namespace MILELOR.Food.POS
                 {
                     payWay = "100";
                     cardNo = transNo = string.Empty;
+                }
                 }
             }
             catch (Exception ex)
@@ -992,7 +996,8 @@ namespace MILELOR.Food.POS
                 }
 
                 payWay = "103";
-                FrmPayScan frmPayScan = new FrmPayScan(cardNo, vip_pass);
+                using (FrmPayScan frmPayScan = new FrmPayScan(cardNo, vip_pass))
+                {
                 payWay = frmPayScan.payWay = "103";
                 frmPayScan.sheetNo = sheetNo;
                 // The member form receives only the non-cancelled payments already in the grid.
@@ -1023,6 +1028,7 @@ namespace MILELOR.Food.POS
                 {
                     cardNo = transNo = string.Empty;
                     payWay = "100";
+                }
                 }
             }
             catch (Exception ex)
