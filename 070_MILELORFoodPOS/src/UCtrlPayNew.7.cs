@@ -69,7 +69,8 @@ namespace MILELOR.Food.POS
                     return;
                 }
 
-                FrmCmpyVipDebt frm = new FrmCmpyVipDebt(vipInfo, null);
+                using (FrmCmpyVipDebt frm = new FrmCmpyVipDebt(vipInfo, null))
+                {
 
                 frm.payAmt = Utils.ToDecimal(txtPay.Text);
                 frm.sheetNo = sheetNo;
@@ -109,9 +110,12 @@ namespace MILELOR.Food.POS
                 {
                     payWay = "100"; cardNo = transNo = string.Empty;
                 }
+                }
             }
             catch (Exception ex)
             {
+                MessageBoxEx.Show("单位挂账付款出现异常，转为现金付款！");
+                cardNo = transNo = string.Empty;
                 payWay = "100";
                 Log.WriteLog(this.GetType(), ex);
             }
@@ -155,7 +159,8 @@ namespace MILELOR.Food.POS
                 payWay = "101";
                 // Payable gets the bill total and payAmt the amount due; the inline assignment
                 // also sets the panel's payWay to "101".
-                FrmPayScan frmPayBank = new FrmPayScan(cardNo, "") { sheetNo = sheetNo, Payable = accountAmt, payAmt = Payable, payWay = payWay = "101" };
+                using (FrmPayScan frmPayBank = new FrmPayScan(cardNo, "") { sheetNo = sheetNo, Payable = accountAmt, payAmt = Payable, payWay = payWay = "101" })
+                {
                 if (frmPayBank.ShowDialog() == DialogResult.OK)
                 {
                     thisPayAmt = frmPayBank.payAmt;
@@ -173,6 +178,7 @@ namespace MILELOR.Food.POS
                 else
                 {
                     payWay = "100"; cardNo = transNo = string.Empty;
+                }
                 }
             }
             catch (Exception ex)
