@@ -1410,8 +1410,7 @@ namespace MILELOR.Food.POS
         }
 
         string empl = string.Empty;
-        // Permission is checked against lblVPay's Tag.
-        var result = AuthOper.Authorized(lblVPay.Tag.ToStringEx(), ref empl);
+        var result = AuthOper.Authorized(butSFZFPay.Tag.ToStringEx(), ref empl);
         if (!result) return;
         decimal paysub = payAmt - m_LstPay.Sum(p => p.pay_amt.Value);
         if (IsCanMorePay())
