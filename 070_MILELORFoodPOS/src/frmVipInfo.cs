@@ -328,6 +328,7 @@ namespace MILELOR.Food.POS
                     txtInput.Focus();
                     return;
                 }
+                finish = false;
                 Thread threadQuery = null;
                 Thread thd = new Thread(new ThreadStart(() =>
                 {
@@ -395,6 +396,7 @@ namespace MILELOR.Food.POS
         {
             try
             {
+                this.sechparam = sechparam;
                 List<vip_infoParam> list;
                 try
                 {
@@ -527,10 +529,11 @@ namespace MILELOR.Food.POS
             {
                 // Hides any open autocomplete drop-down so it does not cover the result.
                 if (MILELOR.Food.POS.BLL.LocalConfig.IsVipAutoFinsh)
-                {
-                    autoCompleteBox1.Complete();
-                    autoCompleteBox1.Hidden();
-                }
+                    this.Invoke(new ThreadStart(() =>
+                    {
+                        autoCompleteBox1.Complete();
+                        autoCompleteBox1.Hidden();
+                    }));
                 // Always runs, including after an exception, so the wait dialog closes and the
                 // timeout watcher exits.
                 finish = true;
@@ -565,10 +568,10 @@ namespace MILELOR.Food.POS
                 }
                 else
                 {
-                    // A member who has a card id is rejected here unless the input matches that
-                    // card id, the landline or the mobile number. Such a member cannot be selected
-                    // by typing the member number.
-                    if (!string.IsNullOrWhiteSpace(obj.vipin_id) &&
+                    // After a typed lookup, a member who has a card id is rejected here unless the
+                    // input matches that card id, the landline or the mobile number. Such a member
+                    // cannot be selected by typing the member number.
+                    if (!string.IsNullOrWhiteSpace(obj.vipin_id) && sechparam.querType == "query" &&
                         txtInput.Text.Trim() != obj.vipin_id && txtInput.Text.Trim() != obj.vip_tel && txtInput.Text.Trim() != obj.vip_mobile)
                     {
                         txtInput.Text = "";
@@ -618,8 +621,9 @@ namespace MILELOR.Food.POS
                     autoCompleteBox1.Complete();
                     autoCompleteBox1.Hidden();
                 }
-                // The first Enter looks up the member. A second Enter on unchanged text selects
-                // that member for the sale. Changed text starts a new lookup.
+                // The first Enter looks up the member. A second Enter on unchanged text, or on the
+                // number the lookup showed, selects that member for the sale. Changed text starts a
+                // new lookup.
                 if (vipInfo == null || string.IsNullOrWhiteSpace(vipInfo.vip_no))
                 {
                     tmpvip = txtInput.Text.Trim();
@@ -627,7 +631,7 @@ namespace MILELOR.Food.POS
                 }
                 else
                 {
-                    if (tmpvip == txtInput.Text.Trim())
+                    if (tmpvip == txtInput.Text.Trim() || txtInput.Text.Trim() == (!string.IsNullOrWhiteSpace(vipInfo.vipin_id) ? vipInfo.vipin_id : vipInfo.vip_no))
                         btnOk_Click(null, null);
                     else
                     {
@@ -1093,7 +1097,8 @@ namespace MILELOR.Food.POS
                             // Cards written for another softId are refused.
                             if (RSoftId == SysParam.softId.ToStringEx())
                             {
-                                frmWait = new FrmWait("");
+                                if (frmWait == null || !frmWait.Visible)
+                                    frmWait = new FrmWait("");
                                 vip_infoParam sechparam = new vip_infoParam();
                                 sechparam.querType = "vipin_id";
                                 sechparam.querValue = RVipinId;
@@ -1127,6 +1132,8 @@ namespace MILELOR.Food.POS
 
         private void btnReadCard_Click(object sender, EventArgs e)
         {
+            if (thdFind != null && thdFind.IsAlive)
+                thdFind.Abort();
             LoadCard();
         }
 
