@@ -499,8 +499,9 @@ namespace MILELOR.Food.POS
                 }
                 else
                 {
-                    // tmpvip holds the input that produced the current vipInfo.
-                    if (tmpvip == txtInput.Text.Trim())
+                    // tmpvip holds the input that produced the current vipInfo; the card number
+                    // the lookup showed confirms too.
+                    if (tmpvip == txtInput.Text.Trim() || txtInput.Text.Trim() == vipInfo.card_id)
                         btnOk_Click(null, null);
                     else
                     {
