@@ -217,6 +217,7 @@ namespace MILELOR.Cloud.POS.Pub
                         sechparam.querType = queryType;
                         sechparam.querValue = cardNo;
                         sechparam.softid = Utils.ToIntEx(vesionStr);
+                        finish = false;
                         Thread threadQuery1 = null;
                         // Watchdog for the query. Once a second it checks finish, which
                         // QueryVipInfo sets in its finally block. On finish, or after about 15
@@ -416,7 +417,7 @@ namespace MILELOR.Cloud.POS.Pub
                             // This form is hidden while the password dialog is up. It is shown
                             // again only on cancel. On success it goes on and closes with OK.
                             this.Hide();
-                            FrmVipPwd form = new FrmVipPwd(vipPwd);
+                            using (FrmVipPwd form = new FrmVipPwd(vipPwd))
                             if (form.ShowDialog() != DialogResult.OK)
                             {
                                 this.Show();
