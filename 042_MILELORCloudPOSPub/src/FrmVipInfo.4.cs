@@ -50,6 +50,7 @@ namespace MILELOR.Cloud.POS.Pub
                 }
                 //会员档必须自动生成句柄后才允许查询
                 if (!this.IsHandleCreated) return;
+                finish = false;
                 // The watchdog captures this variable and reads it later. It stays null until the
                 // query thread is created inside the Invoke below, so every Abort call is guarded
                 // by a null check.
