@@ -448,6 +448,7 @@ namespace MILELOR.Cloud.POS.Pub
                                     return;
                                 }
 
+                                finish = false;
                                 Thread threadQuery = null;
                                 // This watchdog checks once a second. When finish is set it aborts
                                 // the query thread and closes the wait form. After 60 seconds
