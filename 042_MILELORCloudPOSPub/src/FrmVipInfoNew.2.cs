@@ -201,6 +201,7 @@ namespace MILELOR.Cloud.POS.Pub
                                 sechparam.querType = querType;
                                 sechparam.querValue = vipin_id;
                                 sechparam.softid = softid.ToIntEx();
+                                finish = false;
                                 Thread threadQuery1 = null;
                                 // This watchdog polls once a second. When finish is set it aborts
                                 // the query thread and closes the wait dialog. After more than 15
@@ -399,7 +400,7 @@ namespace MILELOR.Cloud.POS.Pub
                             // The form hides itself while the password dialog is open and shows
                             // itself again only if the password is cancelled.
                             Hide();//当父窗口不隐藏会触发主窗口重绘(导致刷新图片缓存)
-                            FrmVipPwd setform = new FrmVipPwd(vipPwd);
+                            using (FrmVipPwd setform = new FrmVipPwd(vipPwd))
                             if (DialogResult.OK != setform.ShowDialog())
                             {
                                 Show();
