@@ -600,6 +600,7 @@ namespace MILELOR.Cloud.POS.Pub
                     {
                         return;
                     }
+                    finish = false;
                     Thread threadQuery = null;
                     //超时处理//纪录开始时间
                     Thread threadTimeout = new Thread(delegate()
