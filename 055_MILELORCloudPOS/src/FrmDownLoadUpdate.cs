@@ -119,18 +119,23 @@ namespace MILELOR.Cloud.POS
         {
             string dir = CurProc.AppDir;
 
-            // If the updater is missing this returns with no message.
-            if (!File.Exists(Path.Combine(dir, fileName))) return;
+            // If the updater is missing this says so and shows this form again.
+            if (!File.Exists(Path.Combine(dir, fileName)))
+            {
+                MessageBoxEx.Show("缺少升级文件，请重新下载安装！", "", false);
+                this.Show();
+                return;
+            }
 
             ProcessStartInfo pstart = new ProcessStartInfo();
             pstart.WorkingDirectory = dir;
             // Arguments are "new,local name server", e.g. "2.1,2.0 X srv". The two versions are
-            // joined by a comma and the fields by spaces. The update-file server is preferred when
-            // set.
+            // joined by a comma and the fields by spaces; name is quoted to keep its spaces. The
+            // update-file server is preferred when set.
             if (!string.IsNullOrEmpty(SysPara.srvUpdateFile) && SysPara.srvUpdateFile != "")
-                pstart.Arguments = sVer + "," + localVer + " " + name + " " + SysPara.srvUpdateFile;
+                pstart.Arguments = sVer + "," + localVer + " \"" + name + "\" " + SysPara.srvUpdateFile;
             else
-                pstart.Arguments = sVer + "," + localVer + " " + name + " " + SysPara.srvUpdate;
+                pstart.Arguments = sVer + "," + localVer + " \"" + name + "\" " + SysPara.srvUpdate;
             pstart.FileName = fileName;
             // Not awaited, unlike CallUpdate.
             Process.Start(pstart);
@@ -158,6 +163,7 @@ namespace MILELOR.Cloud.POS
             catch (Exception ex)
             {
                 Log.Error(ex);
+                this.Show();
             }
         }
 
