@@ -495,7 +495,7 @@ namespace MILELOR.Cloud.POS
             if (vipcheck == "1"&&vip!="")
             {
                 this.Hide();
-                FrmVipPwd checkmode = new FrmVipPwd(vip);
+                using (FrmVipPwd checkmode = new FrmVipPwd(vip))
                 if (System.Windows.Forms.DialogResult.OK != checkmode.ShowDialog())
                 {
                     this.Show();
