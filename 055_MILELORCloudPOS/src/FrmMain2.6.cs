@@ -349,14 +349,6 @@ namespace MILELOR.Cloud.POS
             decimal current = Math.Abs(UtilityHandler.ToDecimalRound(UtilityHandler.ToDecimal(saleAmt) / integralRate, 2).Value);
 
             if (current < 0) current = 0;
-            decimal mulValue = 0;
-            mulValue = current;
-
-            // The value returned by this repeat call is not used. The current result is returned
-            // whether or not the call is made.
-            if (mulValue == saleAmt * integralRate)
-                GetVipIntegral(saleAmt, integralRate);
-
             return current;
         }
         private string GetSell_way(decimal salePrice)
