@@ -45,10 +45,8 @@ namespace MILELOR.Food.POS.Base.Setup
             {
                 if (!Directory.Exists(TDPath))
                 {
-                    // This check uses a relative path, so it is resolved against the current
-                    // working directory. ZipMold, by contrast, unpacks the archive from the
-                    // startup folder.
-                    if (File.Exists("TDPrint.zip"))
+                    // The archive is looked for in the startup folder, from which ZipMold unpacks it.
+                    if (File.Exists(Path.Combine(appPath, "TDPrint.zip")))
                         ZipMold();
                     else
                     {
