@@ -246,7 +246,7 @@ namespace MILELOR.Food.RowNumber
             {
                 BWTTS_Init();
                 string nameStr = string.Empty;
-                StringBuilder pVoices = new StringBuilder();
+                StringBuilder pVoices = new StringBuilder(4096);
                 BWTTS_GetSysVoices(pVoices);
                 // The voice names come back separated by CRLF, which is changed to commas so that
                 // one Split covers both separators. Only the voice named exactly "VW Lily" is
