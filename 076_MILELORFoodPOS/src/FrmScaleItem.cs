@@ -142,9 +142,9 @@ namespace MILELOR.Food.POS
                         IntYingTai();
                         break;
                     default:
+                        IntComEB();
                         break;
                 }
-                IntComEB();
             }
             catch (Exception ex)
             {
@@ -631,7 +631,7 @@ namespace MILELOR.Food.POS
                         break;
                     case "麟罗ACS-PC":
                         string[] arr = txt.Split(',');
-                        if (arr.Length < 2)
+                        if (arr.Length < 3)
                             return;
                         if (arr[0] == "ST")  //ST  US
                         {
@@ -644,14 +644,13 @@ namespace MILELOR.Food.POS
                             bstate = false;
                         }
                         // The weight is the third comma-separated field. The "+" sign and the "KG"
-                        // unit are stripped before parsing, and any index error is caught and
-                        // logged below.
+                        // unit are stripped before parsing.
                         string txtKg = arr[2].Replace("+", "");
                         deckg = Utils.ToDecimal(txtKg.Replace("KG", ""));
                         break;
                     case "力度一体机":
                         string[] arr1 = txt.Split(',');
-                        if (arr1.Length < 2)
+                        if (arr1.Length < 3)
                             return;
                         string flag = PosConfig.PosInstance.SelScaleShow.StateFlag;
                         // Stability is decided by the configured StateFlag appearing anywhere in
