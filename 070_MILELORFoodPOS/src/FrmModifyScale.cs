@@ -476,7 +476,7 @@ namespace MILELOR.Food.POS
                     case "麟罗ACS-PC":
                         //麟罗001 ,8.800,8.825,8.800,8.800 KG 52 . 20171214 测试返回 ST,GS,+   2.975KG
                         string[] arr = txt.Split(',');
-                        if (arr.Length < 2)
+                        if (arr.Length < 3)
                         {
                             return;
                         }
@@ -498,7 +498,7 @@ namespace MILELOR.Food.POS
                     case "力度一体机":
                         //"001  0.315KG  0.00元    "
                         string[] lstlen = txt.Split(',');
-                        if (lstlen.Length < 2)
+                        if (lstlen.Length < 3)
                         {
                             return;
                         }
