@@ -209,6 +209,7 @@ namespace MILELOR.Food.POS.Base
             try
             {
 
+                finish = false;
                 Thread threadQuery = null;
                 Thread threadTimeOut = new Thread(new ThreadStart(() =>
                 {
@@ -304,6 +305,7 @@ namespace MILELOR.Food.POS.Base
                 frmWait.Shown += (s, ev) => threadQuery.Start();
 
                 frmWait.ShowDialog();
+                frmWait.Dispose();
             }
             catch (Exception ex)
             {
@@ -320,6 +322,7 @@ namespace MILELOR.Food.POS.Base
         {
             try
             {
+                finish = false;
                 Thread threadQuery = null;
                 Thread threadTimeOut = new Thread(new ThreadStart(() =>
                 {
@@ -397,7 +400,7 @@ namespace MILELOR.Food.POS.Base
                             }
                             else
                             {
-                                MessageBoxEx.Show("本地配置文件下载失败，失败原因：" + result.errMsg);
+                                MessageBoxEx.Show("本地配置文件下载失败，失败原因：" + (result != null ? result.errMsg : string.Empty));
                             }
                         }
                         catch (Exception ex)
@@ -416,6 +419,7 @@ namespace MILELOR.Food.POS.Base
                 frmWait.Shown += (s, ev) => threadQuery.Start();
 
                 frmWait.ShowDialog();
+                frmWait.Dispose();
             }
             catch (Exception ex)
             {
