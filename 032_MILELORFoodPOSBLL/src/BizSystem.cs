@@ -602,7 +602,7 @@ namespace MILELOR.Food.POS.BLL
 
                 #region 生成实例
                 string url = BizSystem.url;
-                int time_out = 3000;
+                int time_out = 3;
                 try
                 {
                     BasicHttpBinding http = new BasicHttpBinding();
