@@ -230,7 +230,7 @@ namespace MILELOR.Food.Tools.BLL
             get
             {
                 string addr = url;
-                int timeout = 3000;
+                int timeout = 3;
                 try
                 {
                     System.ServiceModel.BasicHttpBinding bind = new System.ServiceModel.BasicHttpBinding();
