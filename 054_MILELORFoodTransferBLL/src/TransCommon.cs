@@ -790,11 +790,10 @@ namespace MILELOR.Food.Transfer.BLL
             get
             {
                 string svrAddr = url;
-                int iWaiteTime = 3000;
+                int iWaiteTime = 3;
                 try
                 {
                     BasicHttpBinding binding = new BasicHttpBinding();
-                    // TimeSpan(0,0,3000) is 3000 seconds, that is 50 minutes, for each phase.
                     binding.ReceiveTimeout = new TimeSpan(0, 0, iWaiteTime);
                     binding.OpenTimeout = new TimeSpan(0, 0, iWaiteTime);
                     binding.SendTimeout = new TimeSpan(0, 0, iWaiteTime);
