@@ -23,11 +23,15 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                 PrintConfig config = PrintConfig.PrintInstance;
                 if (config != null)
                 {
+                    fontBig.Dispose();
+                    fontMid.Dispose();
+                    fontSmall.Dispose();
                     fontBig = new System.Drawing.Font(config.fontBigName, config.fontBigSize, (System.Drawing.FontStyle)Enum.Parse(typeof(System.Drawing.FontStyle), config.fontBigStyle));
                     fontMid = new System.Drawing.Font(config.fontMidName, config.fontMidSize, (System.Drawing.FontStyle)Enum.Parse(typeof(System.Drawing.FontStyle), config.fontMidStyle));
                     fontSmall = new System.Drawing.Font(config.fontSmallName, config.fontSmallSize, (System.Drawing.FontStyle)Enum.Parse(typeof(System.Drawing.FontStyle), config.fontSmallStyle));
                 }
 
+                font.Dispose();
                 switch (fontSize)
                 {
                     case "小号字体":
@@ -43,6 +47,9 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                         font = fontSmall;
                         break;
                 }
+                if (fontBig != font) fontBig.Dispose();
+                if (fontMid != font) fontMid.Dispose();
+                if (fontSmall != font) fontSmall.Dispose();
             }
             catch (Exception ex)
             {
