@@ -39,6 +39,9 @@ namespace MILELOR.Printer.BLL
             Config config = BizCommand.GetCfgInstance;
             if (config != null)
             {
+                fb.Dispose();
+                fm.Dispose();
+                fs.Dispose();
                 fb = new Font(config.fontBigName, config.fontBigSize, (FontStyle)Enum.Parse(typeof(FontStyle), config.fontBigStyle));
                 fm = new Font(config.fontMidName, config.fontMidSize, (FontStyle)Enum.Parse(typeof(FontStyle), config.fontMidStyle));
                 fs = new Font(config.fontSmallName, config.fontSmallSize, (FontStyle)Enum.Parse(typeof(FontStyle), config.fontSmallStyle));
@@ -58,6 +61,9 @@ namespace MILELOR.Printer.BLL
                     f = fs;
                     break;
             }
+            if (fb != f) fb.Dispose();
+            if (fm != f) fm.Dispose();
+            if (fs != f) fs.Dispose();
             return f;
         }
 
