@@ -191,7 +191,7 @@ namespace MILELOR.Printer.Device
         {
             Font font = null;
             // These defaults are only used when no settings object exists. All three fonts are
-            // created on every call, but only one is returned.
+            // created on every call; the two not returned are disposed.
             Font fontBig = new Font("宋体", 15f, FontStyle.Regular);
             Font fontMid = new Font("宋体", 12f, FontStyle.Regular);
             Font fontSmall = new Font("宋体", 9f, FontStyle.Regular);
@@ -199,6 +199,9 @@ namespace MILELOR.Printer.Device
             var tempCfg = BizCommand.GetCfgInstance;
             if (tempCfg != null) 
             {
+                fontBig.Dispose();
+                fontMid.Dispose();
+                fontSmall.Dispose();
                 // Enum.Parse throws on a style name that is not a FontStyle member, and new Font
                 // throws on a size of zero or below, so a bad setting makes this method fail
                 // instead of falling back to the defaults.
@@ -222,6 +225,9 @@ namespace MILELOR.Printer.Device
                     font = fontSmall;
                     break;
             }
+            if (fontBig != font) fontBig.Dispose();
+            if (fontMid != font) fontMid.Dispose();
+            if (fontSmall != font) fontSmall.Dispose();
 
             return font;
         }
