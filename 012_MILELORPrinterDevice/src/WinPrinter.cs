@@ -2861,8 +2861,7 @@ namespace MILELOR.Printer.Device
         private Font GetFont(string fontSize = "小号字体")
         {
             CommonPrinter common = new CommonPrinter();
-            // This is the fallback font, returned as-is whenever common.GetFont fails.
-            Font font = new System.Drawing.Font("宋体", 9, FontStyle.Regular);
+            Font font = null;
             try
             {
                 font = common.GetFont(fontSize);
@@ -2870,6 +2869,8 @@ namespace MILELOR.Printer.Device
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                // This is the fallback font, returned whenever common.GetFont fails.
+                font = new System.Drawing.Font("宋体", 9, FontStyle.Regular);
             }
             return font;
         }
