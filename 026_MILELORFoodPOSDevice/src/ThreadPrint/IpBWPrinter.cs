@@ -1055,7 +1055,7 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                 nOrgx = 0;
                 pr = GetPRow(str1, nOrgx, lineFeed, nWidthTimes, nHeightTimes);
                 pRows.Add(pr);
-                string str2 = PrintText.Replace(str1, "");
+                string str2 = PrintText.Substring(str1.Length);
                 nOrgx = 0;
                 pr = GetPRow(str2, nOrgx, lineFeed, nWidthTimes, nHeightTimes);
                 pRows.Add(pr);
@@ -2097,9 +2097,8 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                 pr = GetPRow(str1, s_fontSize, lineFeed, x, y, 0);
                 pRows.Add(pr);
                 y += g.MeasureString(str1, GetFont(s_fontSize)).Height;
-                // As in GetPrintTag, Replace drops every copy of str1, and at most two rows are
-                // produced even when the text needs more.
-                string str2 = printText.Replace(str1, "");
+                // As in GetPrintTag, at most two rows are produced even when the text needs more.
+                string str2 = printText.Substring(str1.Length);
                 pr = GetPRow(str2, s_fontSize, lineFeed, x, y, 0);
                 pRows.Add(pr);
                 y += g.MeasureString(str2, GetFont(s_fontSize)).Height;
