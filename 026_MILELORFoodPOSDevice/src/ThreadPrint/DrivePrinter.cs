@@ -1451,7 +1451,7 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                 prow = GetPRow(substrTastename, fontSize, lineFeed, x, y);
                 pRows.Add(prow);
                 y = y + g.MeasureString(substrTastename, GetFont(fontSize)).Height;
-                string surplustrTastename = printText.Replace(substrTastename, "");
+                string surplustrTastename = printText.Substring(substrTastename.Length);
                 prow = GetPRow(surplustrTastename, fontSize, lineFeed, x, y);
                 pRows.Add(prow);
                 y = y + g.MeasureString(surplustrTastename, GetFont(fontSize)).Height;
