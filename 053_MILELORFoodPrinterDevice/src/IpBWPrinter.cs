@@ -934,7 +934,7 @@ namespace MILELOR.Food.Printer.Device
                 nOrgx = 0;
                 pRow = GetPRow(printText1, nOrgx, lineFeed, nWidthTimes, nHeightTimes);
                 pRows.Add(pRow);
-                string printText2 = printText.Replace(printText1, "");
+                string printText2 = printText.Substring(printText1.Length);
                 nOrgx = 0;
                 pRow = GetPRow(printText2, nOrgx, lineFeed, nWidthTimes, nHeightTimes);
                 pRows.Add(pRow);
@@ -1281,10 +1281,8 @@ namespace MILELOR.Food.Printer.Device
                                 string printText1 = Print.GetSubString(printText, printStrLen);
                                 pRow = GetPRow(printText1, 0, true, nWidthTimes, nHeightTimes);
                                 pRows.Add(pRow);
-                                // The second part is what is left after removing the first part.
-                                // Any repeat of that first part further on in the text is removed
-                                // as well.
-                                string printText2 = printText.Replace(printText1, "");
+                                // The second part is what is left after the first part.
+                                string printText2 = printText.Substring(printText1.Length);
                                 pRow = GetPRow(printText2, 0, true, nWidthTimes, nHeightTimes);
                                 pRows.Add(pRow);
 
@@ -1380,7 +1378,7 @@ namespace MILELOR.Food.Printer.Device
                                 string printText1 = Print.GetSubString(printText, printStrLen);
                                 pRow = GetPRow(printText1, 0, true, nWidthTimes, nHeightTimes);
                                 pRows.Add(pRow);
-                                string printText2 = printText.Replace(printText1, "");
+                                string printText2 = printText.Substring(printText1.Length);
                                 pRow = GetPRow(printText2, 0, true, nWidthTimes, nHeightTimes);
                                 pRows.Add(pRow);
 
