@@ -2081,7 +2081,9 @@ namespace MILELOR.Food.Printer.Device
                                     // Each barcode image reserves 80 units of height for the feed
                                     // lines that follow.
                                     y += 80;
+                                    barCodeImage.Dispose();
                                 }
+                                barFont.Dispose();
                                 #endregion
                             }
                         }
