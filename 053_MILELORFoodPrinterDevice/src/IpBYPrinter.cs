@@ -1744,6 +1744,8 @@ namespace MILELOR.Food.Printer.Device
                             System.Drawing.Font f = new System.Drawing.Font("verdana", 10);
 
                             byte[] pTemp = MILELOR.Food.Printer.BLL.BizPrintContent.GetBarcode(60, 170, 27, row.BarCodeNum, out im, f);
+                            if (im != null) im.Dispose();
+                            f.Dispose();
                         }
                     }
 
