@@ -1037,7 +1037,7 @@ namespace MILELOR.Cloud.POS.Pub
                     vpay.qRCode = txtBarcode.Text;
                     vpay.operId = SysPara.operId;
                     vpay.operName = SysPara.operName;
-                    vpay.operDate = DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss");
+                    vpay.operDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     //添加操作日志！
                     pos_log li = new pos_log();
                     li.oper_type = ((int)OperType.PayAgain).ToStringEx();
