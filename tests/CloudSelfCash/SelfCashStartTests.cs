@@ -66,6 +66,27 @@ namespace BackEnd.Tests.CloudSelfCash
         }
 
         /// <summary>
+        /// A member whose type lets the card pay half the total (pay_rate 0.5, in the till's vip_typeinfo), with part
+        /// payments allowed (posReceiptTimes 1): the stored-value pay takes 8.75 of the 17.50 and leaves the rest on the
+        /// pay screen.
+        /// </summary>
+        [Fact]
+        public void LoadingScreen_OnlineLogin_MemberTypeWithPayRate_CardPaysThatShare()
+        {
+            OnlineCompany();
+            CentralServer.Sql("insert or replace into vip_info(softid,vip_no,vip_pass,viptype_no,vip_name,vip_mobile,vip_status,start_date,end_date,is_integral,is_spare,spare_amt) values(7,'V001','" + HashEncode.DePwd("888888") + "','01','张三','13800000001','01','2024-01-01','2099-12-31','0','1',50)");
+            LocalData();
+            Exec(DbOperate.Down,
+                "insert into bi_payinfo(softid,pay_way,pay_name,is_integral,display_flag,is_system) values(7,'200','储值卡','1','1','1')",
+                "insert into vip_typeinfo(softid,viptype_no,viptype_name,discount,is_integral,pay_rate,is_spare) values(7,'01','会员',1,'0',0.5,'1')",
+                "insert into sys_system(softid,sys_id,sys_value) values(7,'posReceiptTimes','1')");
+            string paid = null;
+            Run(new SetupSet(), till => paid = till.OnlineMemberPay(CentralServer.Url));
+
+            Assert.Equal(8.75m, Convert.ToDecimal(paid));
+        }
+
+        /// <summary>
         /// 交班 online, from the sale screen's 更多: the replacement holds a prepaid order the till took in the open shift
         /// (a 30.00 cash deposit), which the hand-over's totals take in (实销金额); confirmed, the shift closes, its slip
         /// prints on the receipt printer and the shift goes up to the store.
@@ -93,6 +114,24 @@ namespace BackEnd.Tests.CloudSelfCash
             // Closed and uploaded, the shift leaves the till's database for the store.
             Assert.Equal("0022:1002", Column(CentralServer.Query("select branch_no || ':' || oper_id as deal from pos_deal where softid=7 and deal_no='D0001' and end_date is not null"), "deal"));
             Assert.Equal("0", Column(Select(DbOperate.Up, "select count(*) as n from pos_deal"), "n"));
+        }
+
+        /// <summary>
+        /// Online, with the stock check on (IsCheckStock 1) and 1.2 kg of 苹果 in the branch's store: its 0.5 kg label scanned
+        /// twice makes two lines, as the 1.0 kg they hold is in stock.
+        /// </summary>
+        [Fact]
+        public void LoadingScreen_OnlineLogin_WeighedLabelTwiceWithinStock_BothLinesSold()
+        {
+            OnlineCompany();
+            CentralServer.Sql("insert or replace into jxc_stock(softid,branch_no,item_id,stock_qty) values(7,'002201',12,1.2)");
+            LocalData();
+            Exec(DbOperate.Down, "insert into sys_system(softid,sys_id,sys_value) values(7,'IsCheckStock','1')", "update bi_item set stock_flag='1' where item_id=12");
+            int rows = 0;
+            string[] messages = Run(new SetupSet(), till => rows = till.LabelTwice(CentralServer.Url));
+
+            Assert.Equal(2, rows);
+            Assert.DoesNotContain(messages, m => m.Contains("库存"));
         }
 
         /// <summary>
@@ -182,8 +221,32 @@ namespace BackEnd.Tests.CloudSelfCash
         public void OnlineMemberSale(string url)
         {
             Online(url);
-            Form scan = null;
             Run(
+                MemberAtScanPay(),
+                Do(() => ControlClick.Click(Field<Control>(Open<FrmPayScan>(), "btnPay"))),
+                Wait(() => Open<MILELOR.Cloud.POS.SelfCash.FrmPay>() == null && Open<FrmMainSelfCash>() == null && Open<FrmMain>() != null));
+        }
+
+        /// <summary>
+        /// The member's stored-value pay, with the Service and VipService settings naming the central service at url; the
+        /// amount of the pay line the pay screen then holds (null when the sale closed, paid in full).
+        /// </summary>
+        public string OnlineMemberPay(string url)
+        {
+            Online(url);
+            string paid = null;
+            Run(
+                MemberAtScanPay(),
+                Do(() => ControlClick.Click(Field<Control>(Open<FrmPayScan>(), "btnPay"))),
+                Wait(() => Open<FrmPayScan>() == null && (Open<MILELOR.Cloud.POS.SelfCash.FrmPay>() == null || PayLines().Rows.Count > 0)),
+                Do(() => paid = Open<MILELOR.Cloud.POS.SelfCash.FrmPay>() == null ? null : Convert.ToString(PayLines().Rows[0].Cells["colPayAmt"].Value)));
+            return paid;
+        }
+
+        /// <summary>The member V001 logs in at the welcome screen, scans the two items and chooses 储值卡 on the pay screen.</summary>
+        private static Delegate[] MemberAtScanPay()
+        {
+            return Steps(
                 Login<FrmLogin>(),
                 Wait(() => Open<FrmMain>() != null),
                 Do(() => ControlClick.Click(Field<Control>(Open<FrmMain>(), "btnVip"))),
@@ -197,9 +260,12 @@ namespace BackEnd.Tests.CloudSelfCash
                 Do(() => ControlClick.Click(Field<Control>(Open<FrmMainSelfCash>(), "btnPay"))),
                 Wait(() => Open<MILELOR.Cloud.POS.SelfCash.FrmPay>() != null),
                 Do(() => ControlClick.Click(Field<Control>(Open<MILELOR.Cloud.POS.SelfCash.FrmPay>(), "pnlPayType").Controls["btnVipPay"])),
-                Wait(() => (scan = Open<FrmPayScan>()) != null),
-                Do(() => ControlClick.Click(Field<Control>(scan, "btnPay"))),
-                Wait(() => Open<MILELOR.Cloud.POS.SelfCash.FrmPay>() == null && Open<FrmMainSelfCash>() == null && Open<FrmMain>() != null));
+                Wait(() => Open<FrmPayScan>() != null));
+        }
+
+        private static DataGridView PayLines()
+        {
+            return Field<DataGridView>(Open<MILELOR.Cloud.POS.SelfCash.FrmPay>(), "dgvPayDetail");
         }
 
         /// <summary>
@@ -224,6 +290,24 @@ namespace BackEnd.Tests.CloudSelfCash
                 Yes("是否确定交班？"),
                 Wait(() => Open<MILELOR.Cloud.POS.Pub.FrmNewDealOff>() == null));
             return totals;
+        }
+
+        /// <summary>The online login and 苹果's 0.5 kg label scanned twice; the lines the sale screen then holds.</summary>
+        public int LabelTwice(string url)
+        {
+            Online(url);
+            int rows = 0, shown = 0;
+            Run(
+                Login<FrmLogin>(),
+                Wait(() => Open<FrmMain>() != null),
+                Do(() => ControlClick.Click(Field<Control>(Open<FrmMain>(), "btnNotVip"))),
+                Wait(() => Open<FrmMainSelfCash>() != null),
+                Do(() => Scan("2231415015007")),
+                Wait(() => Rows() == 1),
+                Do(() => { shown = messages.Count; Scan("2231415015007"); }),
+                Wait(() => Rows() == 2 || messages.Count > shown),
+                Do(() => rows = Rows()));
+            return rows;
         }
 
         private static void Online(string url)

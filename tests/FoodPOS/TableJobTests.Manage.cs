@@ -184,6 +184,35 @@ namespace BackEnd.Tests.FoodPOS
             Assert.Equal("receipt", saved.PrinterName);
         }
 
+        /// <summary>
+        /// 参数设置 saved with the print style's cut lengths left empty and 启用POS菜单 on while the server has no menu: the
+        /// settings are saved, the lengths as they were, instead of the save failing.
+        /// </summary>
+        [Fact]
+        public void Settings_save_with_the_cut_lengths_empty_and_the_POS_menu_on_without_a_menu()
+        {
+            PosConfig.PosInstance.PrintStyle.ItemCutNum = 9;
+            PosConfig.PosInstance.itemSetup.IsPosMenu = false;
+            Form setup = null;
+            PosConfig saved = null;
+            Saving(() =>
+            {
+                ScreenSteps run = new ScreenSteps()
+                    .Do("empty the cut lengths, POS menu on and 保存", () =>
+                    {
+                        object style = ScreenSteps.Field<object>(setup, "pnlPrintStyle1");
+                        ScreenSteps.Field<Control>(style, "txtSheetNoCut").Text = "";
+                        ScreenSteps.Field<Control>(style, "txtItemCut").Text = "";
+                        ControlClick.Click(ScreenSteps.Field<Control>(ScreenSteps.Field<object>(setup, "pnlSystemSet1"), "btnIsPosMenu"));
+                        ControlClick.Click(ScreenSteps.Field<Control>(setup, "btnSave"));
+                    });
+                run.Run(() => setup = new MILELOR.Food.POS.Base.FrmSetupNew());
+                Assert.Contains(run.Messages, m => m.Contains("保存成功"));
+                saved = Xml.LoadCoinfig<PosConfig>("Config.xml");
+            });
+            Assert.Equal(9, saved.PrintStyle.ItemCutNum);
+        }
+
         /// <summary>收银汇总 lists each cashier's takings of the day by pay way, the two bills just paid among them.</summary>
         [Fact]
         public void The_cash_summary_lists_the_bills_paid()
