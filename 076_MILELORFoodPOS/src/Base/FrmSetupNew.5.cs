@@ -156,26 +156,9 @@ namespace MILELOR.Food.POS.Base
                     PageQueryResult<bi_payinfotmpParam> pqr = bLL.SetHiddenAndReurn(item.Name);
                     if (pqr.bResult)
                     {
-                        // Pay way "111" is dropped from both lists while IsZDVisible is false, so
-                        // it never shows in either list.
-                        if (!StaticModel.IsZDVisible)
-                        {
-                            var model = pqr.LstResult?.Find(p => p.pay_way == "111");
-                            if (model != null)
-                            {
-                                pqr.LstResult.Remove(model);
-                            }
-                        }
-                        // Pay way "112" is removed in the same way while IsBWCloudVIPVisible is
-                        // false.
-                        if (!StaticModel.IsBWCloudVIPVisible)
-                        {
-                            var model = pqr.LstResult?.Find(p => p.pay_way == "112");
-                            if (model != null)
-                            {
-                                pqr.LstResult.Remove(model);
-                            }
-                        }
+                        // Pay ways "111" and "112" are dropped from both lists while they are not
+                        // visible, so they never show in either list.
+                        RemoveInvisiblePayWays(pqr);
                         // The returned list holds every pay way, and display_flag splits it: false
                         // goes to the available list, true to the shortcut list, each ordered by
                         // item_sort.
@@ -242,22 +225,7 @@ namespace MILELOR.Food.POS.Base
                     PageQueryResult<bi_payinfotmpParam> pqr = bLL.SetDisplayAndReurn(item.Name);
                     if (pqr.bResult)
                     {
-                        if (!StaticModel.IsZDVisible)
-                        {
-                            var model = pqr.LstResult?.Find(p => p.pay_way == "111");
-                            if (model != null)
-                            {
-                                pqr.LstResult.Remove(model);
-                            }
-                        }
-                        if (!StaticModel.IsBWCloudVIPVisible)
-                        {
-                            var model = pqr.LstResult?.Find(p => p.pay_way == "112");
-                            if (model != null)
-                            {
-                                pqr.LstResult.Remove(model);
-                            }
-                        }
+                        RemoveInvisiblePayWays(pqr);
                         var everyOne = pqr.LstResult?.Where(p => p.display_flag == false).OrderBy(p => p.item_sort);
                         ShowLstAll(everyOne);
                         var lstItems = pqr.LstResult?.Where(p => p.display_flag).OrderBy(p => p.item_sort);
