@@ -419,7 +419,8 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                         new SqlParameter("@approve_flag",SqlDbType.VarChar,1),
                         new SqlParameter("@m_memo",SqlDbType.VarChar,60),
                         new SqlParameter("@create_branch",SqlDbType.VarChar,15),
-                        new SqlParameter("@send_date",SqlDbType.DateTime)};
+                        new SqlParameter("@send_date",SqlDbType.DateTime),
+                        new SqlParameter("@voucher_no",SqlDbType.VarChar,20)};
                 sqlParams[0].Value = item.master.sheet_no;
                 sqlParams[1].Value = branchNo;
                 sqlParams[2].Value = dBranchNo;
@@ -434,6 +435,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 // The tenth parameter is bound by name. The SQL text above names no @send_date, so
                 // only the parameters that appear in the text supply column values.
                 sqlParams[9].Value = validDate;
+                sqlParams[10].Value = item.master.voucher_no;
                 listStr.Add(new CommandInfo(strSql.ToString(), sqlParams));
                 MILELOR.Utility.Log.WriteDebug(this.GetType(), "[tz_t_master表]新增 参数：sheet_no " + sqlParams[0].Value + ",branch_no " + sqlParams[1].Value + " ；SQL语句：" + strSql.ToString());
 
@@ -471,7 +473,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                             new SqlParameter("@org_time",SqlDbType.DateTime), 
                             new SqlParameter("@real_qty",SqlDbType.Decimal,14), 
                             new SqlParameter("@real_time",SqlDbType.DateTime), 
-                            new SqlParameter("@ok_qty",SqlDbType.DateTime), 
+                            new SqlParameter("@ok_qty",SqlDbType.Decimal,14), 
                             new SqlParameter("@real_prc",SqlDbType.Decimal,14), 
                             new SqlParameter("@sub_amt",SqlDbType.Decimal,14), 
                             new SqlParameter("@m_memo",SqlDbType.VarChar,60),
@@ -653,7 +655,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                         new SqlParameter("@discount",SqlDbType.Decimal,8),
                         new SqlParameter("@total_amount",SqlDbType.Decimal,8),
                         new SqlParameter("@startpick_flag",SqlDbType.VarChar,1),
-                        new SqlParameter("@create_branch",SqlDbType.VarChar,2)};
+                        new SqlParameter("@create_branch",SqlDbType.VarChar,6)};
                 sqlParams[0].Value = item.master.sheet_no;
                 sqlParams[1].Value = branchNo;
                 sqlParams[2].Value = dBranchNo;
@@ -841,10 +843,10 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     return result;
                 }
 
-                // The two tables are listed with no join condition. A positive count needs at
-                // least one master row with a null or '0' flag and at least one detail row for
+                // The two tables are joined on sheet_no. A positive count needs this sheet's
+                // master row to have a null or '0' flag and at least one detail row for
                 // this sheet.
-                if (DbHelperSQL.GetCount(" ic_t_dist_inout_master a,ic_t_dist_inout_detail b ", string.Format(" isnull(a.approve_flag,'0')='0' AND b.sheet_no ='{0}' ", SqlText(sheetNo))) <= 0)
+                if (DbHelperSQL.GetCount(" ic_t_dist_inout_master a,ic_t_dist_inout_detail b ", string.Format(" isnull(a.approve_flag,'0')='0' AND a.sheet_no = b.sheet_no AND b.sheet_no ='{0}' ", SqlText(sheetNo))) <= 0)
                 {
                     result.errmessage = "单据[" + sheetNo + "]已审核过!";
                     return result;
@@ -2070,7 +2072,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     return result;
                 }
 
-                if (DbHelperSQL.GetCount(" ic_t_dist_inout_master a,ic_t_dist_inout_detail b ", string.Format(" isnull(a.approve_flag,'0')='0' AND b.sheet_no ='{0}' ", SqlText(sheetNo))) <= 0)
+                if (DbHelperSQL.GetCount(" ic_t_dist_inout_master a,ic_t_dist_inout_detail b ", string.Format(" isnull(a.approve_flag,'0')='0' AND a.sheet_no = b.sheet_no AND b.sheet_no ='{0}' ", SqlText(sheetNo))) <= 0)
                 {
                     result.errmessage = "单据[" + sheetNo + "]已审核过!";
                     return result;
@@ -2160,10 +2162,8 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                         new SqlParameter("@create_branch",SqlDbType.VarChar,6)
                     };
                 sqlParams[0].Value = item.master.sheet_no;
-                // Parameter 1 is @sup_no and receives branch_no. Parameter 2 is @branch_no and
-                // receives sup_no. Keep this mapping in mind when changing either line.
-                sqlParams[1].Value = branchNo;
-                sqlParams[2].Value = dBranchNo;
+                sqlParams[1].Value = dBranchNo;
+                sqlParams[2].Value = branchNo;
                 sqlParams[3].Value = item.master.order_man;
                 sqlParams[4].Value = item.master.oper_id;
                 sqlParams[5].Value = item.master.valid_date;
@@ -2335,7 +2335,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     return result;
                 }
 
-                if (DbHelperSQL.GetCount(" co_t_order_main a,co_t_order_child b ", string.Format(" isnull(a.approve_flag,'0')='0' AND b.sheet_no ='{0}' ", SqlText(sheetNo))) <= 0)
+                if (DbHelperSQL.GetCount(" co_t_order_main a,co_t_order_child b ", string.Format(" isnull(a.approve_flag,'0')='0' AND a.sheet_no = b.sheet_no AND b.sheet_no ='{0}' ", SqlText(sheetNo))) <= 0)
                 {
                     result.errmessage = "单据[" + sheetNo + "]已审核过!";
                     return result;
