@@ -85,10 +85,9 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "4 参数 item_id " + mm.item_id + " ； detail.org_prc =" + mm.org_prc + "; detail.real_prc =" + mm.real_prc);
 
-                    // When the procedure returns no table, the line keeps the prices the device
-                    // sent and adds nothing to the sheet total. Only row 0 is read, so a table
-                    // with no rows throws.
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    // When the procedure returns no table or no rows, the line keeps the prices
+                    // the device sent and adds nothing to the sheet total. Only row 0 is read.
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
                         var dt = ds.Tables[0];
                         mm.org_prc = UtilityHandler.ToDecimalEx(dt.Rows[0][0]);
@@ -190,7 +189,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "exec Pr_GetTransPrice 'so','" + branchNO + "','" + model.master.cust_no + "','" + mm.item_id + "'," + _maxPack + "," + mm.zk_rate + ",'/1'");
 
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
                         var dt = ds.Tables[0];
                         mm.org_prc = UtilityHandler.ToDecimalEx(dt.Rows[0][0]);
@@ -279,7 +278,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "4 参数 item_id " + mm.item_id + "; detail.real_prc =" + mm.real_prc);
 
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
                         var dt = ds.Tables[0];
                         mm.org_prc = UtilityHandler.ToDecimalEx(dt.Rows[0][0]);
@@ -975,7 +974,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     DataSet sDs = DbHelperSQL.RunProcedure("pr_sale_give_move", parameters, "table1", out sResult);
 
                     // A non-empty message from the procedure marks the result failed, but the loop
-                    // goes on. A later item that yields gifts sets bResult back to true.
+                    // goes on. A later item that yields gifts does not clear that failure.
                     if (string.IsNullOrWhiteSpace(sResult))
                     {
                         if (sDs != null && sDs.Tables != null && sDs.Tables.Count > 0)
@@ -1018,12 +1017,16 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 if (plist != null && plist.Count > 0)
                 {
                     result.oResult = JsonHelp.ToString<List<SaleGiveItemResult>>(plist);
-                    result.bResult = true;
-                    result.errMsg = "获取完成";
+                    if (result.bResult)
+                    {
+                        result.bResult = true;
+                        result.errMsg = "获取完成";
+                    }
                 }
             }
             else
             {
+                result.bResult = false;
                 result.errMsg = "企业ID为空或不合法，请上传企业ID!";
             }
             return result;
