@@ -289,9 +289,13 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                         if (item.signature != null && !string.IsNullOrWhiteSpace(item.signature.picture))
                         {
 
-                            // The result from UpPic replaces the whole method result, including
-                            // the upload success message and any approveErr set earlier.
-                            result = lsup.UpPic(item.signature, returnRe.message, returnRe.message2);
+                            // A failed picture upload is added to approveErr and leaves the upload
+                            // result as it is.
+                            Model.Result picRes = lsup.UpPic(item.signature, returnRe.message, returnRe.message2);
+                            if (picRes != null && !picRes.bResult)
+                            {
+                                result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
+                            }
                         }
 
                     }
@@ -613,7 +617,11 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                             }
                             if (item.signature != null && !string.IsNullOrWhiteSpace(item.signature.picture))
                             {
-                                result = lsup.UpPic(item.signature, returnRe.message, returnRe.message2);
+                                Model.Result picRes = lsup.UpPic(item.signature, returnRe.message, returnRe.message2);
+                                if (picRes != null && !picRes.bResult)
+                                {
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
+                                }
                             }
 
                         }
@@ -670,10 +678,10 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     return judgeResult;
                 }
 
-                // Unlike ApproveSs and ApproveRi, the sale approval passes branchNo to
-                // CheckAllOrder. cmBranch is accepted but not used here.
+                // Like ApproveSs and ApproveRi, the sale approval passes cmBranch to
+                // CheckAllOrder. branchNo is only logged.
                 judgeResult = qtup.CheckAllOrder("SO", sheetNo, "sm_t_salesheet",
-                        branchNo, operId, "批发销售单", null);
+                        cmBranch, operId, "批发销售单", null);
             }
             catch (Exception ix)
             {
@@ -896,7 +904,11 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                             if (item.signature != null && !string.IsNullOrWhiteSpace(item.signature.picture))
                             {
 
-                                result = lsup.UpPic(item.signature, returnRe.message, returnRe.message2);
+                                Model.Result picRes = lsup.UpPic(item.signature, returnRe.message, returnRe.message2);
+                                if (picRes != null && !picRes.bResult)
+                                {
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
+                                }
                             }
 
                         }
