@@ -74,7 +74,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                         DataSet ds22 = DbHelperSQL.RunProcedure("pr_pos_getsepc_2014", parameters, "table1");
                         string strErrestar = "exec pr_pos_getsepc_2014 '" + branchNo + "','" + model.item_id + "','" + model.vipno + "'";
                         Log.WriteDebug(typeof(BizPosOrderInfo), strErrestar);
-                        if (ds22 != null && ds22.Tables != null && ds22.Tables.Count > 0)
+                        if (ds22 != null && ds22.Tables != null && ds22.Tables.Count > 0 && ds22.Tables[0].Rows.Count > 0)
                         {
                             DataTable tgetSpec = ds22.Tables[0];
                             model.sale_prc = UtilityHandler.ToDecimalEx(tgetSpec.Rows[0][5]);
@@ -97,7 +97,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 DataSet dsErr = DbHelperSQL.RunProcedure("pr_pos_getsepc_2014", parameters, "table1");
                 string strErrestar = "exec pr_pos_getsepc_2014 '" + branchNo + "','" + model.item_id + "','" + model.vipno + "'";
                 Log.WriteDebug(typeof(BizPosOrderInfo), strErrestar);
-                if (dsErr != null && dsErr.Tables != null && dsErr.Tables.Count > 0)
+                if (dsErr != null && dsErr.Tables != null && dsErr.Tables.Count > 0 && dsErr.Tables[0].Rows.Count > 0)
                 {
                     DataTable tgetSpec = dsErr.Tables[0];
                     model.sale_prc = UtilityHandler.ToDecimalEx(tgetSpec.Rows[0][5]);
@@ -1164,7 +1164,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     //待发货审核
                     case "ZP":
                         order_type = "ic_t_dist_inout_master";
-                        order_type = "ic_t_dist_inout_detail";
+                        order_type_child = "ic_t_dist_inout_detail";
                         sign_value = "直配单";
                         or_char = "ZP";
                         break;
@@ -1172,7 +1172,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     //配送入库
                     case "MI":
                         order_type = "ic_t_dist_inout_master";
-                        order_type = "ic_t_dist_inout_detail";
+                        order_type_child = "ic_t_dist_inout_detail";
                         sign_value = "配送入库";
                         or_char = "MI";
                         break;
@@ -1180,7 +1180,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     //连锁配送出库
                     case "MO":
                         order_type = "ic_t_dist_inout_master";
-                        order_type = "ic_t_dist_inout_detail";
+                        order_type_child = "ic_t_dist_inout_detail";
                         sign_value = "连锁配送出库";
                         or_char = "MO";
                         break;
@@ -1188,7 +1188,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     //连锁发货通知
                     case "FH":
                         order_type = "tz_t_master";
-                        order_type = "tz_t_detail";
+                        order_type_child = "tz_t_detail";
                         sign_value = "连锁发货通知";
                         or_char = "FH";
                         break;
@@ -1196,7 +1196,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     //退仓申请单
                     case "BT":
                         order_type = "co_t_order_main";
-                        order_type = "co_t_order_child";
+                        order_type_child = "co_t_order_child";
                         sign_value = "退仓申请单";
                         or_char = "FH";
                         break;
@@ -1204,7 +1204,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     //退仓单
                     case "TQ":
                         order_type = "ic_t_dist_inout_master";
-                        order_type = "ic_t_dist_inout_detail";
+                        order_type_child = "ic_t_dist_inout_detail";
                         sign_value = "退仓单";
                         or_char = "TQ";
                         break;
@@ -1213,7 +1213,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     case "JH":
                     case "JT":
                         order_type = "cg_t_plan_master";
-                        order_type = "cg_t_plan_detail";
+                        order_type_child = "cg_t_plan_detail";
                         sign_value = "采购计划单";
                         or_char = param.type.ToUpper();
                         break;
@@ -1221,7 +1221,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     //采购订货
                     case "PO":
                         order_type = "co_t_order_main";
-                        order_type = "co_t_order_child";
+                        order_type_child = "co_t_order_child";
                         sign_value = "采购订货";
                         or_char = "P";
                         break;
@@ -1229,7 +1229,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     //采购入库验收
                     case "PI":
                         order_type = "ic_t_inout_store_master";
-                        order_type = "ic_t_inout_store_detail";
+                        order_type_child = "ic_t_inout_store_detail";
                         sign_value = "采购入库验收";
                         or_char = "A";
                         break;
@@ -1237,7 +1237,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     //采购退货
                     case "RO":
                         order_type = "ic_t_inout_store_master";
-                        order_type = "ic_t_inout_store_detail";
+                        order_type_child = "ic_t_inout_store_detail";
                         sign_value = "采购退货";
                         or_char = "F";
                         break;
@@ -1245,7 +1245,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     //采购退货计划 --连锁企业管理软件（商品退库）
                     case "JA":
                         order_type = "th_t_plan_master";
-                        order_type = "th_t_plan_detail";
+                        order_type_child = "th_t_plan_detail";
                         sign_value = "采购退货计划单";
                         or_char = "";
                         break;
@@ -1253,7 +1253,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     //DM期制作单   --连锁企业管理软件（DM期制作）
                     case "DZ":
                         order_type = "pm_t_dmspec_master";
-                        order_type = "pm_t_dmspec_detail";
+                        order_type_child = "pm_t_dmspec_detail";
                         sign_value = "DM期制作单";
                         or_char = "";
                         break;
@@ -1261,7 +1261,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     //购销特价补差单
                     case "GP":
                         order_type = "ic_t_supspec_master";
-                        order_type = "ic_t_supspec_detail";
+                        order_type_child = "ic_t_supspec_detail";
                         trace_type = "pm_t_sheet_branch";
                         sign_value = "购销特价补差单";
                         or_char = "";
@@ -1270,7 +1270,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     //低价商品处理单
                     case "LP":
                         order_type = "ic_t_supspec_master";
-                        order_type = "ic_t_supspec_detail";
+                        order_type_child = "ic_t_supspec_detail";
                         trace_type = "pm_t_sheet_branch";
                         sign_value = "购销特价补差单";
                         or_char = "";
@@ -1279,7 +1279,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     //批发订货
                     case "SS":
                         order_type = "co_t_order_main";
-                        order_type = "co_t_order_child";
+                        order_type_child = "co_t_order_child";
                         trace_type = "sys_t_print_job";
                         sign_value = "批发订货";
                         or_char = "S";
@@ -1288,7 +1288,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     //批发销售
                     case "SO":
                         order_type = "sm_t_salesheet";
-                        order_type = "sm_t_salesheet_detail";
+                        order_type_child = "sm_t_salesheet_detail";
                         trace_type = "sys_t_print_job";
                         sign_value = "批发销售";
                         break;
@@ -1296,7 +1296,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     //批发退货
                     case "RI":
                         order_type = "ic_t_inout_store_master";
-                        order_type = "ic_t_inout_store_detail";
+                        order_type_child = "ic_t_inout_store_detail";
                         trace_type = "sys_t_print_job";
                         sign_value = "批发退货";
                         or_char = "D";
@@ -1305,7 +1305,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     //商品盘点单
                     case "PC":
                         order_type = "ic_t_check_init";
-                        order_type = "ic_t_check_finish";
+                        order_type_child = "ic_t_check_finish";
                         sign_value = "快速盘点单";
                         or_char = string.Empty;
                         break;
@@ -1313,7 +1313,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     //商品品态调整单
                     case "TI":
                         order_type = "pm_t_flow_main";
-                        order_type = "pm_t_price_flow_detial";
+                        order_type_child = "pm_t_price_flow_detial";
                         sign_value = "商品品态调整单";
                         or_char = string.Empty;
                         break;
@@ -1321,26 +1321,26 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     //其他出入库单
                     case "OO":
                         order_type = "ic_t_inout_store_master";
-                        order_type = "ic_t_inout_store_detail";
+                        order_type_child = "ic_t_inout_store_detail";
                         sign_value = "其他出入库单";
                         or_char = string.Empty;
                         break;
                     //平价调拨单
                     case "IG":
                         order_type = "ic_t_inout_store_master";
-                        order_type = "ic_t_inout_store_detail";
+                        order_type_child = "ic_t_inout_store_detail";
                         sign_value = "平价调拨单";
                         or_char = "G2";
                         break;
                     case "IO":
                         order_type = "ic_t_inout_store_master";
-                        order_type = "ic_t_inout_store_detail";
+                        order_type_child = "ic_t_inout_store_detail";
                         sign_value = "异价调拨单";
                         or_char = "G";
                         break;
                     case "PM":
                         order_type = "pm_t_flow_main";
-                        order_type = "pm_t_price_flow_detial";
+                        order_type_child = "pm_t_price_flow_detial";
                         trace_type = "pm_t_sheet_branch";
                         sign_value = "综合调价单";
                         or_char = string.Empty;
