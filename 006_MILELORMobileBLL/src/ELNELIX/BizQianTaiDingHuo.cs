@@ -577,7 +577,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 return result;
             }
 
-            int count = DbHelperSQL.GetCount("pos_t_retflow", string.Format(" ret_flowno='{0}',", SqlValue(param.sheetNo)));
+            int count = DbHelperSQL.GetCount("pos_t_retflow", string.Format(" ret_flowno='{0}'", SqlValue(param.sheetNo)));
             if (count <= 0)
             {
                 result.oResult = "0";
