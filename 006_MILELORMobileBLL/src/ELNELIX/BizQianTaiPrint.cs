@@ -283,11 +283,17 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             parameters[1].Value = models.sheet_no;
             sqllist.Add(new CommandInfo(strSql.ToString(), parameters));
             Log.WriteDebug(typeof(BizPiFaXiaoShouUpload), "[sys_t_print_job表]修改 参数：sheet_no " + models.sheet_no);
-            // The return value is ignored, so success is reported even when no sys_t_print_job row
-            // matches sheet_no.
-            DbHelperSQL.ExecuteSqlTranByUp(sqllist);
-            result.errMsg = "设置成功！";
-            result.bResult = true;
+            // A positive return means the update applied. Zero or a non-numeric result reports
+            // failure.
+            if (UtilityHandler.ToIntEx(DbHelperSQL.ExecuteSqlTranByUp(sqllist)) > 0)
+            {
+                result.errMsg = "设置成功！";
+                result.bResult = true;
+            }
+            else
+            {
+                result.errMsg = "设置失败！";
+            }
             #endregion
 
             return result;
