@@ -99,6 +99,11 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 // Runs before the report query, because the query reads jxc_t_sup_daysum_tmp,
                 // which holds the refreshed figures.
                 rcount = DbHelperSQL.ExecuteSqlTranUnCommit(SQLStringList, 50, ref errorMsg);
+                if (!string.IsNullOrEmpty(errorMsg))
+                {
+                    rr.errMsg = errorMsg;
+                    return rr;
+                }
                 executeflag = "1"; //执行成功
             }
             else
