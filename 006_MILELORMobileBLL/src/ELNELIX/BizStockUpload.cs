@@ -397,7 +397,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 parameters[4].Value = model.master.inout_amount;
                 parameters[5].Value = model.master.coin_no;
                 parameters[6].Value = model.master.pay_date;
-                parameters[7].Value = model.master.approve_flag;
+                parameters[7].Value = "0";
                 parameters[8].Value = model.master.oper_date;
                 parameters[9].Value = model.master.oper_id;
                 // display_flag is always "1" and sale_no always "A" for uploaded transfer sheets.
@@ -536,9 +536,11 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                             // result's message and message2 identify the target.
                             if (model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                             {
-                                // The whole result is replaced by UpPic's result, which can
-                                // overwrite the earlier success message and flag.
-                                res = lsup.UpPic(model.signature, save.message, save.message2);
+                                // A failed picture upload is reported through approveErr and
+                                // leaves the upload result as it is.
+                                Result picRes = lsup.UpPic(model.signature, save.message, save.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    res.approveErr = picRes.errMsg;
                             }
                         }
                         else
@@ -662,7 +664,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 parameters[4].Value = 0;
                 parameters[5].Value = model.master.coin_no;
                 parameters[6].Value = model.master.pay_date;
-                parameters[7].Value = model.master.approve_flag;
+                parameters[7].Value = "0";
                 parameters[8].Value = model.master.oper_date;
                 parameters[9].Value = model.master.oper_id;
                 parameters[10].Value = "1";
@@ -786,7 +788,9 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                             }
                             if (model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                             {
-                                res = lsup.UpPic(model.signature, save.message, save.message2);
+                                Result picRes = lsup.UpPic(model.signature, save.message, save.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    res.approveErr = picRes.errMsg;
                             }
                         }
                         else
@@ -1037,7 +1041,9 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                             }
                             if (model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                             {
-                                res = lsup.UpPic(model.signature, save.message, save.message2);
+                                Result picRes = lsup.UpPic(model.signature, save.message, save.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    res.approveErr = picRes.errMsg;
                             }
                         }
                         else
@@ -1151,7 +1157,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                         // Column 1 of the first row is taken as the price. A missing result table
                         // leaves the line's price as uploaded, and the line is left out of the
                         // sheet total.
-                        if (result != null && result.Tables != null && result.Tables.Count > 0)
+                        if (result != null && result.Tables != null && result.Tables.Count > 0 && result.Tables[0].Rows.Count > 0)
                         {
                             DataTable dt = result.Tables[0];
                             deatil.valid_price = UtilityHandler.ToDecimalEx(dt.Rows[0][1]);
@@ -1345,7 +1351,9 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                             }
                             if (model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                             {
-                                res = lsup.UpPic(model.signature, save.message, save.message2);
+                                Result picRes = lsup.UpPic(model.signature, save.message, save.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    res.approveErr = picRes.errMsg;
                             }
                         }
                         else
