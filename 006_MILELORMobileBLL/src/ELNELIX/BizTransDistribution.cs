@@ -234,7 +234,11 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             string errmsg = string.Empty;
             DataSet ds = DbHelperSQL.RunProcedure("xcx_dwt_pr_get_scltransitemlist", parameters, "table1", out errmsg);
             string exec_errmsg = string.Empty;
-            if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+            if (!string.IsNullOrWhiteSpace(errmsg))
+            {
+                throw new Exception(errmsg);
+            }
+            else if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
             {
                 dt = ds.Tables[0];
             }
