@@ -98,11 +98,11 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 if (!string.IsNullOrWhiteSpace(UtilityHandler.ToStringEx(dt.Rows[0]["oper_pw"])))
                 {
                     string pwd = UtilityHandler.ToStringEx(dt.Rows[0]["oper_pw"]);
-                    if (!param.sUserPwd.ToUpper().Equals(pwd))
+                    if (!(param.sUserPwd ?? "").ToUpper().Equals(pwd))
                     {
                         string ec = EncryptUtil.EncPassword(pwd);
                         string de = HashEncode.DePwd(ec);
-                        if (!param.sUserPwd.Equals(de))
+                        if (!(param.sUserPwd ?? "").Equals(de))
                         {
                             return new LoginUserResult() { bResult = false, tradeVer = "1", errMsg = "密码错误！" };
                         }
