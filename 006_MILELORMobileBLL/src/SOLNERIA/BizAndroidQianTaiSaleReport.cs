@@ -124,6 +124,11 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             string desc_sql = " left(a.branch_no,2) desc  ";
             string desc_sql1 = " branch_no desc  ";
             sbHistorySql.Append(AddSQL(param.pageIndex, param.page_count, asc_sql, asc_sql1, desc_sql, desc_sql1, out bu_sql, out isSQL));
+            if (isSQL)
+            {
+                result.bResult = true;
+                return result;
+            }
             var sbQuery = new System.Text.StringBuilder();
             sbQuery.Append("  left(a.branch_no,2) as branch_no,b.branch_name as branch_name,sum(a.sale_qty) as sale_qty,sum(a.sale_amount) as sale_amount,0.0 as sour_namt, ");
             sbQuery.Append("sum(a.sale_ramount) as sale_amt,0.0 as sale_namt,sum(a.give_qty) as give_qty,sum(a.give_amount) as give_amount,sum(a.ret_qty) as ret_qty,sum(a.ret_amount) as ret_amt,sum(a.ret_ramount) as ret_namt,  ");
