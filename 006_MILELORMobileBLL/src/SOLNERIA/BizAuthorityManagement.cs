@@ -510,9 +510,9 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             result.bResult = false;
             List<CommandInfo> list_updateSql = new List<CommandInfo>();
             SqlParameter[] sqlParams = null;
-            // This method compares softid with -5, not the value used by the other methods in this
+            // This method compares softid with the same value used by the other methods in this
             // class.
-            if (param.softid != -5)
+            if (param.softid != -31)
             {
                 result.errMsg = "企业ID为空或不合法，请上传企业ID!";
                 return result;
