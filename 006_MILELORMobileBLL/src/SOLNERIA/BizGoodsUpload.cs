@@ -283,13 +283,13 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                         //3.0.7.16 bug[163637]
                         if (is_first.Substring(0, 1) == barcode_fore)
                         {
-                            is_first = UtilityHandler.ToStringEx(UtilityHandler.ToIntEx(is_first) + 1) + zero;
+                            is_first = UtilityHandler.ToStringEx(UtilityHandler.ToInt64Ex(is_first) + 1) + zero;
                             is_first = is_first.Substring(0, item_ean);
                             Log.WriteDebug(typeof(BizGoodsUpload), "is_first第一次前缀:" + is_first);
                         }
                         else
                         {
-                            string temp = zero + UtilityHandler.ToStringEx(UtilityHandler.ToIntEx(is_first) + 1);
+                            string temp = zero + UtilityHandler.ToStringEx(UtilityHandler.ToInt64Ex(is_first) + 1);
                             is_first = barcode_fore + temp.Substring(temp.Length - (item_ean - 1), item_ean - 1);
                             Log.WriteDebug(typeof(BizGoodsUpload), "is_first第一次非前缀:" + is_first);
                         }
@@ -415,7 +415,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                 return res;
             }
             //2015-8-24增加判断备注!='PK' 主要是对组合单重复编码不用做限制
-            else if (DbHelperSQL.GetCount("bi_t_item_info", string.Format(" item_subno='{0}' ", SqlText(param.item_subno))) > 0)
+            else if (DbHelperSQL.GetCount("bi_t_item_info", string.Format(" item_subno='{0}' and Left(item_no,2) <> 'PK' ", SqlText(param.item_subno))) > 0)
             {
                 res.approveErr = "2";//用来判断为重复编码
                 return res;
@@ -1069,7 +1069,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             }
             Log.WriteDebug(typeof(BizGoodsUpload), "颜色：" + color_no + "， 数量：" + bi_item_colorList.Count);
             SqlParameter[] parameters = {
-					new SqlParameter("@color_no", SqlDbType.VarChar,6),
+					new SqlParameter("@color_no", SqlDbType.VarChar),
 					new SqlParameter("@cnt", SqlDbType.VarChar,13)             };
             parameters[0].Value = color_no;
             parameters[1].Value = bi_item_colorList.Count;
@@ -1111,7 +1111,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
 					new SqlParameter("@grp_no", SqlDbType.VarChar,3),
 					new SqlParameter("@color_no", SqlDbType.VarChar,6),
 					new SqlParameter("@grp_name", SqlDbType.VarChar,60),
-					new SqlParameter("@other1", SqlDbType.Decimal,60),
+					new SqlParameter("@other1", SqlDbType.VarChar,60),
 					new SqlParameter("@other3", SqlDbType.VarChar,60)};
                     parameters[0].Value = colorGrp;
                     parameters[1].Value = item;
@@ -1133,6 +1133,12 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                 {
                     resultModel.errMsg = "新增颜色组失败！";
                 }
+            }
+            else
+            {
+                resultModel.errMsg = "获取颜色组成功！";
+                resultModel.bResult = true;
+                resultModel.oResult = colorGrp;
             }
 
             return resultModel;
