@@ -395,7 +395,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                 StringBuilder strSql = new StringBuilder();
                 // Item codes in MO, MI and ZP detail are returned with an 'S' prefix. The fallback
                 // in the model conversion adds the same prefix, so every item_id has it.
-                strSql.Append(" select aa.sheet_no,sheet_sort,aa.item_no,('S'+memo) as memo,aa.barcode,aa.unit_no,aa.unit_factor,inout_qty,in_price,out_price,item_sale_price,sub_amount,valid_date,other1,");
+                strSql.Append(" select aa.sheet_no,sheet_sort,aa.item_no,('S'+memo) as memo,aa.barcode,aa.unit_no,aa.unit_factor,inout_qty,in_price,out_price,sub_amount,valid_date,other1,");
                 strSql.Append(" ISNULL(e.price,d.item_price) item_price,ISNULL(e.sale_price,d.item_sale_price) item_sale_price,d.item_subno, ");
                 // This outer org_amt overrides the inner one in name only. It multiplies in_price
                 // by the already converted inout_qty, so both give the same figure.
@@ -505,9 +505,9 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             {
                 string sql = string.Empty;
                 StringBuilder strSql = new StringBuilder();
-                // This query emits softid as -7, and that column is mapped straight into the
-                // result list, unlike the -31 set by the other conversions.
-                strSql.Append(" SELECT -7 as softid,T1.approve_date,T1.valid_date,T1.approve_flag,T1.oper_date,T1.sheet_no,T1.oper_id,t1.voucher_no, ");
+                // This query emits softid as -31, and that column is mapped straight into the
+                // result list, matching the -31 set by the other conversions.
+                strSql.Append(" SELECT -31 as softid,T1.approve_date,T1.valid_date,T1.approve_flag,T1.oper_date,T1.sheet_no,T1.oper_id,t1.voucher_no, ");
                 strSql.Append(" t1.deal_man,T1.d_branch_no,T1.total_amount,T1.branch_no,T1.approve_man,T1.other1 ");
                 strSql.Append(" FROM ic_t_dist_inout_master T1   WHERE  T1.trans_no = 'MI' ");
                 if (!string.IsNullOrWhiteSpace(param.approve_flag))
@@ -581,7 +581,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             {
                 string sql = string.Empty;
                 StringBuilder strSql = new StringBuilder();
-                strSql.Append(" select aa.sheet_no,sheet_sort,aa.item_no,('S'+memo) as memo,aa.barcode,aa.unit_no,aa.unit_factor,inout_qty,in_price,out_price,item_sale_price,sub_amount,valid_date,other1,");
+                strSql.Append(" select aa.sheet_no,sheet_sort,aa.item_no,('S'+memo) as memo,aa.barcode,aa.unit_no,aa.unit_factor,inout_qty,in_price,out_price,sub_amount,valid_date,other1,");
                 strSql.Append(" ISNULL(e.price,d.item_price) item_price,ISNULL(e.sale_price,d.item_sale_price) item_sale_price,d.item_subno, ");
                 strSql.Append(" order_freeqty,voucher_no,approve_date,discount, cast(([in_price]*[inout_qty]) as numeric(18,4))  as org_amt,aa.cm_no,aa.color_no ");
                 strSql.Append(" from( ");
