@@ -477,7 +477,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                 }
                 // A null approve_flag counts as 0, meaning not approved.
                 if (DbHelperSQL.GetCount(" ic_t_dist_inout_master a,ic_t_dist_inout_detail b "
-                    , string.Format(" isnull(a.approve_flag,'0')='0' AND b.sheet_no ='{0}' ", SqlEscape(sheetNo))) <= 0)
+                    , string.Format(" a.sheet_no = b.sheet_no AND isnull(a.approve_flag,'0')='0' AND b.sheet_no ='{0}' ", SqlEscape(sheetNo))) <= 0)
                 {
                     SaveReturnResult.errmessage = "单据[" + sheetNo + "]已审核过!";
                     return SaveReturnResult;
