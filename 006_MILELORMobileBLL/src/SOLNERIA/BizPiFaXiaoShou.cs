@@ -101,12 +101,12 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                     parms[6].Value = "/1";
                     DataSet ds = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parms, "table1");
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "4 参数 item_id " + detail.item_id + " ； detail.org_prc =" + detail.org_prc + "; detail.real_prc =" + detail.real_prc);
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
                         DataTable dt = ds.Tables[0];
                         // Only the first row of the first table is read: column 0 becomes org_prc
-                        // and column 1 becomes real_prc. An empty table throws here, and a
-                        // non-numeric value makes decimal.Parse throw.
+                        // and column 1 becomes real_prc. A non-numeric value makes decimal.Parse
+                        // throw.
                         detail.org_prc = decimal.Parse(UtilityHandler.ToStringEx(dt.Rows[0][0]));
                         detail.real_prc = decimal.Parse(UtilityHandler.ToStringEx(dt.Rows[0][1]));
                         // The line amount is recomputed from the server price, so the client's
@@ -114,8 +114,8 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                         // sub_amt 50.00.
                         detail.sub_amt = UtilityHandler.ToDecimalEx(detail.real_prc) * UtilityHandler.ToDecimalEx(detail.sub_qty);
                         // The sheet total only adds lines that got a price result. A line with no
-                        // result tables keeps its uploaded prices and amounts, but it adds nothing
-                        // to sheetAmt.
+                        // result table or no result row keeps its uploaded prices and amounts, but
+                        // it adds nothing to sheetAmt.
                         sheetAmt = sheetAmt + UtilityHandler.ToDecimalEx(detail.sub_amt);//计算金额
                     }
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "5 参数 item_id " + detail.item_id + " ； detail.org_prc =" + detail.org_prc + "; detail.real_prc =" + detail.real_prc);
@@ -192,7 +192,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                     parms[6].Value = "/1";
                     DataSet ds = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parms, "table1");
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "4 参数 item_id " + detail.item_id + " ； detail.org_prc =" + detail.org_prc + "; detail.real_prc =" + detail.real_prc);
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
                         DataTable dt = ds.Tables[0];
                         detail.org_prc = decimal.Parse(UtilityHandler.ToStringEx(dt.Rows[0][0]));
@@ -269,7 +269,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                     parms[6].Value = "/1";
                     DataSet ds = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parms, "table1");
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "4 参数 item_id " + detail.item_id + "; detail.real_prc =" + detail.real_prc);
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
                         DataTable dt = ds.Tables[0];
                         detail.org_prc = decimal.Parse(UtilityHandler.ToStringEx(dt.Rows[0][0]));//原价
@@ -987,19 +987,23 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                         result.errMsg = msg;
                     }
                 }
-                // If any item produced gifts, bResult is set back to true and errMsg is replaced.
-                // Errors from other items are then not reported. If nothing was found, the result
-                // has no oResult but can still be true.
+                // If any item produced gifts, they are returned. bResult and errMsg are set to
+                // success only when no item failed. If nothing was found, the result has no
+                // oResult but can still be true.
                 if (saleGiveItemResults !=null && saleGiveItemResults.Count > 0)
                 {
                     result.oResult = JsonHelp.ToString(saleGiveItemResults);
-                    result.bResult = true;
-                    result.errMsg = "获取完成";
+                    if (result.bResult)
+                    {
+                        result.bResult = true;
+                        result.errMsg = "获取完成";
+                    }
                 }
                 return result;
             }
             else
             {
+                result.bResult = false;
                 result.errMsg = "企业ID为空或不合法，请上传企业ID!";
             }
             return result;
@@ -1064,6 +1068,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             }
             else
             {
+                result.bResult = false;
                 result.errMsg = "企业ID为空或不合法，请上传企业ID!";
             }
             return result;
