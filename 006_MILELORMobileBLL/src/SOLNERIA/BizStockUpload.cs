@@ -204,7 +204,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
         public SaveReturnResult ApprovePm(string branchNo, string sheetNo, string operId)
         {
             // Starts as a failure. The guard checks below return early with the reason in
-            // message2.
+            // message2 and errmessage.
             SaveReturnResult result = new SaveReturnResult();
             result.boolReturn = false;
             result.message = "单据审核失败！";
@@ -217,6 +217,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                 if (DbHelperSQL.GetCount("pm_t_flow_main", string.Format(" sheet_no='{0}'", EscapeSql(sheetNo))) <= 0)
                 {
                     result.message2 = "要审核的单据[" + sheetNo + "]不存在!";
+                    result.errmessage = result.message2;
                     return result;
                 }
 
@@ -224,12 +225,14 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                 if (DbHelperSQL.GetCount("pm_t_flow_main", string.Format(" sheet_no='{0}' and IsNull(approve_flag,'') != '1'", EscapeSql(sheetNo))) <= 0)
                 {
                     result.message2 = "单据[" + sheetNo + "]已审核过!";
+                    result.errmessage = result.message2;
                     return result;
                 }
                 // 检查是否存在明细
                 if (DbHelperSQL.GetCount("pm_t_price_flow_detial", string.Format(" sheet_no='{0}' ", EscapeSql(sheetNo))) <= 0)
                 {
                     result.message2 = "单据[" + sheetNo + "]明细不存在!";
+                    result.errmessage = result.message2;
                     return result;
                 }
 
@@ -251,6 +254,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                 if (!string.IsNullOrWhiteSpace(message))
                 {
                     result.message = message;
+                    result.errmessage = message;
                     return result;
                 }
 
@@ -259,6 +263,9 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                 // Marks the master and detail rows as approved only after the price procedure has
                 // reported no error.
                 bizQtsc.CheckAllOrder(sheetNo, operId, "综合调价单");
+
+                result.boolReturn = true;
+                result.message = "审核成功!";
             }
             catch (Exception ex)
             {
@@ -336,9 +343,9 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                 parameters[4].Value = model.master.inout_amount;
                 parameters[5].Value = model.master.coin_no;
                 parameters[6].Value = model.master.pay_date;
-                // The device's approve_flag is stored as sent. If it is "1", ApproveIo later
-                // treats the sheet as already approved.
-                parameters[7].Value = model.master.approve_flag;
+                // Transfer sheets are always stored unapproved; approval happens only through
+                // ApproveIo after the insert commits.
+                parameters[7].Value = "0";
                 parameters[8].Value = model.master.oper_date;
                 parameters[9].Value = model.master.oper_id;
                 // display_flag is always "1" and sale_no always "A" for uploaded transfers.
@@ -849,12 +856,11 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
 
                     DataSet tableName = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parameters, "table1");
                     Log.WriteDebug(typeof(BizCaiGouGuanLi), "4 参数 item_id " + detail.item_no + "; detail.real_prc =" + detail.valid_price);
-                    if (tableName != null && tableName.Tables != null && tableName.Tables.Count > 0)
+                    if (tableName != null && tableName.Tables != null && tableName.Tables.Count > 0 && tableName.Tables[0].Rows.Count > 0)
                     {
                         DataTable dtp = tableName.Tables[0];
 
-                        // Reads the second column of the first row as the price. The procedure
-                        // must return at least one row when it returns a table.
+                        // Reads the second column of the first row as the price.
                         detail.valid_price = dtp.Rows[0][1].ToDecimalEx();
 
                         // The line amount is price times quantity. For example, 3.50 * 6 gives
