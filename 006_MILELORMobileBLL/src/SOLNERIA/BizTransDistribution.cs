@@ -266,6 +266,10 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             Log.WriteDebug(this.GetType(), "  exec xcx_dwt_pr_get_scltransitemlist '" + json_parm + "' ");
             string error = string.Empty;
             var ds = DbHelperSQL.RunProcedure("xcx_dwt_pr_get_scltransitemlist", spars, "table1", ref error);
+            if (!string.IsNullOrWhiteSpace(error))
+            {
+                throw new Exception(error);
+            }
             // When the procedure returns no tables, an empty DataTable is returned instead of
             // null.
             if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
