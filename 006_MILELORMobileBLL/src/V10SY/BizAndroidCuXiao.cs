@@ -97,9 +97,8 @@ namespace MILELOR.Mobile.BLL.V10SY
             {
                 foreach (DataTable dtInfo in ds.Tables)
                 {
-                    // Rows[0] requires every table to have at least one row; an empty table throws
-                    // here.
-                    string resultInfo = UtilityHandler.ToStringEx(dtInfo.Rows[0][0]);
+                    // An empty table yields an empty tag and is skipped.
+                    string resultInfo = dtInfo.Rows.Count > 0 ? UtilityHandler.ToStringEx(dtInfo.Rows[0][0]) : string.Empty;
                     Log.WriteDebug(typeof(BizAndroidCuXiao),"获取促销结果2:"+resultInfo);
                     if (resultInfo == "MN")//满减
                     {
@@ -145,8 +144,8 @@ namespace MILELOR.Mobile.BLL.V10SY
                         }
                         catch (Exception ex)
                         {
-                            // A bad "msg" or "sale" table is only logged. Rows read before the
-                            // failure stay in the result and the call still reports success.
+                            // A bad "msg" table is only logged; a bad "sale" table ends the call
+                            // with bResult false.
                             strErr = ("第一个参数错误：" + resultInfo + " " + ex.Message);
                             Log.WriteDebug(typeof(BizAndroidCuXiao), strErr);
                             Log.WriteLog(typeof(BizAndroidCuXiao), ex);
@@ -184,6 +183,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                             strErr = ("第一个参数错误：" + resultInfo + " " + ex.Message);
                             Log.WriteDebug(typeof(BizAndroidCuXiao), strErr);
                             Log.WriteLog(typeof(BizAndroidCuXiao), ex);
+                            return ret;
                         }
                     }
                 }
@@ -193,7 +193,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                 // With a single table, anything that is not "MN" or "msg" is read as sale rows
                 // with no try block, unlike the multi-table branch.
                 DataTable dtInfo = ds.Tables[0]; 
-                string resultInfo = UtilityHandler.ToStringEx(dtInfo.Rows[0][0]);
+                string resultInfo = dtInfo.Rows.Count > 0 ? UtilityHandler.ToStringEx(dtInfo.Rows[0][0]) : string.Empty;
                 Log.WriteDebug(typeof(BizAndroidCuXiao), "获取促销结果3:" + resultInfo);
                 if (resultInfo == "MN")//满减
                 {
