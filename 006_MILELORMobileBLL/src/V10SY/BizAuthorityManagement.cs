@@ -552,7 +552,7 @@ namespace MILELOR.Mobile.BLL.V10SY
             objResult.bResult = false;
             List<CommandInfo> cmdTranList = new List<CommandInfo>();
             SqlParameter[] parameters = null;
-            if (param.softid != -5)
+            if (param.softid != -2)
             {
                 objResult.errMsg = "企业ID为空或不合法，请上传企业ID!";
                 return objResult;
