@@ -52,11 +52,13 @@ namespace MILELOR.Mobile.BLL.V10SY
                 result = qtup.ChkIsSheetNo(null, item.master.sheet_no, "cg_t_plan_master",
                      Convert.ToDateTime(item.master.oper_Date).ToString("yyyy-MM-dd HH:mm:ss"));
                 // The helper's result replaces the whole result object. When this check passes,
-                // the bResult it set is what a later early return will report.
+                // the flag is reset so a later early return reports failure.
                 if (!result.bResult)
                 {
                     return result;
                 }
+
+                result.bResult = false;
 
                 #region cg_t_plan_master 采购计划单主表
                 {
