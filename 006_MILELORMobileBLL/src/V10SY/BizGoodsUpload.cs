@@ -272,9 +272,7 @@ namespace MILELOR.Mobile.BLL.V10SY
             }
 
 
-            // This check covers every row, including codes beginning with "PK", so any existing
-            // sub number rejects the new product.
-            sql = string.Format(" item_subno='{0}' ", SqlText(item_subno));
+            sql = string.Format(" item_subno='{0}' and Left(item_no,2) <> 'PK'", SqlText(item_subno));
             if (DbHelperSQL.GetCount("bi_t_item_info", sql) > 0)
             {
                 null2.approveErr = "2";
@@ -606,7 +604,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                             // The base begins with the prefix, so it is incremented as a whole
                             // number and re-cut to length. For example, "2000000" becomes
                             // "2000001".
-                            string strNo = (((is_first.ToIntEx() + 1).ToStringEx()) + empty).Substring(0, item_ean);
+                            string strNo = (((is_first.ToInt64Ex() + 1).ToStringEx()) + empty).Substring(0, item_ean);
 
                             is_first = strNo;
                             Log.WriteDebug(typeof(BizGoodsUpload), "is_first第一次前缀:" + is_first);
@@ -866,8 +864,9 @@ namespace MILELOR.Mobile.BLL.V10SY
                 if (DbHelperSQL.Exists(stringBuilder.ToString()))
                 {
                     stringBuilder = new System.Text.StringBuilder();
-                    stringBuilder.AppendFormat("update sys_t_image set other='{0}'  ", pic_path);
-                    stringBuilder.AppendFormat(" where flow_id={0}  and model_id='S' and image_id='{1}' ", param2.flow_id, param2.image_id);
+                    stringBuilder.AppendFormat("update sys_t_image set other='{0}'  ", SqlText(pic_path));
+                    stringBuilder.AppendFormat(" where flow_id={0}  and model_id='S' and image_id='{1}' ", param2.flow_id, SqlText(param2.image_id));
+                    sqls.Add(new CommandInfo(stringBuilder.ToString(), new SqlParameter[] { }));
                     Log.WriteDebug(typeof(BizGoodsUpload), "客户单据交易单图片上传strSql2:" + stringBuilder.ToString());
                 }
                 else
@@ -891,7 +890,7 @@ namespace MILELOR.Mobile.BLL.V10SY
 					        new SqlParameter("@local_date", SqlDbType.DateTime)
                          };
 
-                    cmdParms[0].Value = "I";
+                    cmdParms[0].Value = "S";
                     cmdParms[1].Value = param2.image_id;
                     cmdParms[2].Value = objbyte;
                     cmdParms[3].Value = pic_path;
