@@ -101,10 +101,10 @@ namespace MILELOR.Mobile.BLL.V10SY
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "exec Pr_GetTransPrice 'so','" + branchNo + "','" + model.master.cust_no + "','" + detailModel.item_id + "'," + max_pack + "," + detailModel.zk_rate + ",'/1'");
 
 
-                    // If the procedure returns no table, the line keeps the prices and sub_amt the
-                    // client uploaded, but that line is not added to sheetAmt. sheet_amt can then
-                    // be lower than the sum of the returned lines.
-                    if (ds1 != null && ds1.Tables != null && ds1.Tables.Count > 0)
+                    // If the procedure returns no table or no row, the line keeps the prices and
+                    // sub_amt the client uploaded, but that line is not added to sheetAmt.
+                    // sheet_amt can then be lower than the sum of the returned lines.
+                    if (ds1 != null && ds1.Tables != null && ds1.Tables.Count > 0 && ds1.Tables[0].Rows.Count > 0)
                     {
                         DataTable ds1DT = ds1.Tables[0];
                         // Column 0 of the first row is taken as the original price and column 1 as
@@ -201,7 +201,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "4 参数 item_id " + detailModel.item_id + " ； detail.org_prc =" + detailModel.org_prc + "; detail.real_prc =" + detailModel.real_prc);
                     // When no price table comes back, the uploaded line values stay but are left
                     // out of sheetAmt.
-                    if (ds1 != null && ds1.Tables != null && ds1.Tables.Count > 0)
+                    if (ds1 != null && ds1.Tables != null && ds1.Tables.Count > 0 && ds1.Tables[0].Rows.Count > 0)
                     {
                         DataTable ds1DT = ds1.Tables[0];
                         detailModel.org_prc = Decimal.Parse(UtilityHandler.ToStringEx(ds1DT.Rows[0][0]));
@@ -295,7 +295,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "4 参数 item_id " + detailModel.item_id + "; detail.real_prc =" + detailModel.real_prc);
                     // A line without a price table keeps its uploaded values and is not counted in
                     // sheetAmt.
-                    if (ds1 != null && ds1.Tables != null && ds1.Tables.Count > 0)
+                    if (ds1 != null && ds1.Tables != null && ds1.Tables.Count > 0 && ds1.Tables[0].Rows.Count > 0)
                     {
                         DataTable ds1DT = ds1.Tables[0];
                         detailModel.org_prc = Decimal.Parse(UtilityHandler.ToStringEx(ds1DT.Rows[0][0]));
@@ -1132,17 +1132,21 @@ namespace MILELOR.Mobile.BLL.V10SY
                     }
                 }
 
-                // If at least one item produced gifts, bResult is set back to true and errMsg
-                // replaced, even after an earlier item failed.
+                // If at least one item produced gifts, they are returned. bResult and errMsg are
+                // set to success only when no item failed.
                 if (saleGiveItem != null && saleGiveItem.Count > 0)
                 {
                     response.oResult = JsonHelp.ToString(saleGiveItem);
-                    response.bResult = true;
-                    response.errMsg = "获取完成";
+                    if (response.bResult)
+                    {
+                        response.bResult = true;
+                        response.errMsg = "获取完成";
+                    }
                 }
             }
             else
             {
+                response.bResult = false;
                 response.errMsg = "企业ID为空或不合法，请上传企业ID!";
             }
 
