@@ -5,6 +5,7 @@ using MILELOR.Utility;
 using System.Data;
 using System.Data.SqlClient;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 namespace MILELOR.Mobile.BLL.V10SY
@@ -84,7 +85,12 @@ namespace MILELOR.Mobile.BLL.V10SY
                 paras[3].Value = model.master.oper_id;
 
                 // The header validity date is taken from the first detail line, so a document with
-                // no detail lines throws here instead of being rejected with a message.
+                // no detail lines is rejected with a message here.
+                if (model.detail == null || !model.detail.Any())
+                {
+                    result.errMsg = "批发订货单号[" + model.master.sheet_no + "]明细不存在!";
+                    return result;
+                }
                 paras[4].Value = model.detail[0].valid_date;
                 paras[5].Value = model.master.oper_date;
                 paras[6].Value = model.master.sheet_amt;
