@@ -54,7 +54,8 @@ namespace MILELOR.Mobile.BLL.V10SY
                                                        param, "table1");
             if (resultds != null
                 && resultds.Tables != null
-                && resultds.Tables.Count > 0)
+                && resultds.Tables.Count > 0
+                && resultds.Tables[0].Rows.Count > 0)
             {
                 DataTable dt = resultds.Tables[0];
                 model.sale_prc = UtilityHandler.ToDecimalEx(dt.Rows[0][5]); 
