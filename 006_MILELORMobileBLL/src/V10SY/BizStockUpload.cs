@@ -363,7 +363,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                 parameters[4].Value = data.master.inout_amount;
                 parameters[5].Value = data.master.coin_no;
                 parameters[6].Value = data.master.pay_date;
-                parameters[7].Value = data.master.approve_flag;
+                parameters[7].Value = "0";
                 parameters[8].Value = data.master.oper_date;
                 parameters[9].Value = data.master.oper_id;
                 // display_flag is always "1" and sale_no always "A" for uploaded sheets.
@@ -788,9 +788,9 @@ namespace MILELOR.Mobile.BLL.V10SY
                     parameters[6].Value = "/1";
                     DataSet ds = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parameters, "table1");
                     Log.WriteDebug(typeof(BizCaiGouGuanLi), "4 参数 item_id " + detail.item_no + "; detail.real_prc =" + detail.valid_price);
-                    // When the procedure returns no table, the line keeps its uploaded price and
-                    // adds nothing to the total. A table with no rows throws on Rows[0].
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    // When the procedure returns no table or no row, the line keeps its uploaded
+                    // price and adds nothing to the total.
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
                         DataTable l_DetailRes = ds.Tables[0];
                         // The price is read from the second column of the first row.
