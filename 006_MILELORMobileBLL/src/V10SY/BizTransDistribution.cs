@@ -70,8 +70,8 @@ namespace MILELOR.Mobile.BLL.V10SY
                     {
                         // The tool counts as running when its last heartbeat is under 10 minutes
                         // old: a live_time of 09:55 is running at 10:04 but not at 10:06. An empty
-                        // live_time leaves Value null, and reading it throws.
-                        if (startModel.live_time.Value.AddMinutes(10) > DateTime.Now)
+                        // live_time leaves Value null and counts as not running.
+                        if (startModel.live_time.HasValue && startModel.live_time.Value.AddMinutes(10) > DateTime.Now)
                         {
                             model.is_start = 1;//称工具有运行是:1,否:0,
                         }
@@ -253,6 +253,10 @@ namespace MILELOR.Mobile.BLL.V10SY
             Log.WriteDebug(GetType(), "  exec xcx_dwt_pr_get_scltransitemlist '" + json_parm + "' ");
             string error = string.Empty;
             System.Data.DataSet dataSet = DbHelperSQL.RunProcedure("xcx_dwt_pr_get_scltransitemlist", parameters, "table1", ref error);
+            if (!string.IsNullOrWhiteSpace(error))
+            {
+                throw new Exception(error);
+            }
             string data_xml = string.Empty;
             if (dataSet != null && dataSet.Tables != null && dataSet.Tables.Count > 0)
             {
