@@ -71,11 +71,11 @@ using System.Text;
                 if (!string.IsNullOrWhiteSpace(UtilityHandler.ToStringEx(dt.Rows[0]["oper_pw"])))
                 {
                     string s = UtilityHandler.ToStringEx(dt.Rows[0]["oper_pw"]);
-                    if (!param.sUserPwd.ToUpper().Equals(s.ToUpper()))
+                    if (!(param.sUserPwd ?? "").ToUpper().Equals(s.ToUpper()))
                     {
                         string ec = EncryptUtil.EncPassword(s);
                         string de = HashEncode.GetMD5(ec);
-                        if (!param.sUserPwd.Equals(de))
+                        if (!(param.sUserPwd ?? "").Equals(de))
                         {
                             return new LoginUserResult() { bResult = false, tradeVer = "1", errMsg = "密码错误！" }; 
                         }
@@ -234,11 +234,13 @@ using System.Text;
             catch (SqlException ex)
             {
                 Log.WriteLog(typeof(BizUserInfo), ex);
+                throw;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizUserInfo), ex);
                 Log.WriteDebug(typeof(BizUserInfo));
+                throw;
             }
             return list;
         }
