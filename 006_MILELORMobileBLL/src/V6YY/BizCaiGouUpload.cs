@@ -57,6 +57,8 @@ namespace MILELOR.Mobile.BLL.V6YY
                 }
                 #endregion
 
+                jr.bResult = false;
+
                 //单据的合计金额
                 decimal sumTotalAmt = 0;
 
@@ -366,7 +368,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                 parameters[8].Value = mDept;
                 parameters[9].Value = "0";
                 parameters[10].Value = item.master.m_memo;
-                parameters[11].Value = item.master.valid_date;
+                parameters[11].Value = item.master.voucher_no;
                 cmdlist.Add(new CommandInfo(strSql.ToString(), parameters));
                 Log.WriteDebug(typeof(BizCaiGouUpload), "[co_t_order_main表]新增 参数：softid " + parameters[0].Value + ",sheet_no " + parameters[1].Value + ",branch_no " + parameters[2].Value + " ；SQL语句：" + strSql.ToString());
                 #endregion
