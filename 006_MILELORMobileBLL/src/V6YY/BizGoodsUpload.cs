@@ -224,7 +224,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                     {
                         if (is_first.Substring(0, 1) == barcode_fore)
                         {
-                            is_first = (UtilityHandler.ToStringEx(UtilityHandler.ToIntEx(is_first) + 1) + Nnozero).Substring(0, item_ean);
+                            is_first = (UtilityHandler.ToStringEx(UtilityHandler.ToInt64Ex(is_first) + 1) + Nnozero).Substring(0, item_ean);
                             Log.WriteDebug(typeof(BizGoodsUpload), "is_first第一次前缀:" + is_first);
                         }
                         else
@@ -327,7 +327,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                 result.approveErr = "2";
                 return result;
             }
-            if (DbHelperSQL.GetCount("bi_t_item_info", string.Format(" item_subno='{0}' ", SqlText(param.item_subno))) > 0)
+            if (DbHelperSQL.GetCount("bi_t_item_info", string.Format(" item_subno='{0}' and Left(item_no,2) <> 'PK'", SqlText(param.item_subno))) > 0)
             {
                 result.approveErr = "2";
                 return result;
@@ -750,7 +750,8 @@ namespace MILELOR.Mobile.BLL.V6YY
                 if (DbHelperSQL.Exists(strSql.ToString()))
                 {
                     strSql = new StringBuilder();
-                    strSql.AppendFormat("update sys_t_image set other='{0}'  ", SqlText(filePath));
+                    pic_md5 = FileHandler.GetFileMD5(filePath);
+                    strSql.AppendFormat("update sys_t_image set other='{0}', pic_md5=@pic_md5, update_time=getdate()  ", SqlText(filePath));
                     if (string.IsNullOrWhiteSpace(item.model_id))
                         strSql.AppendFormat(" where flow_id={0} and model_id='I' and image_id='{1}' "
                                             , item.flow_id, SqlText(item.image_id));
@@ -758,7 +759,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                         strSql.AppendFormat(" where flow_id={0} and model_id='{1}' and image_id='{2}' "
                                             , item.flow_id, SqlText(item.model_id), SqlText(item.image_id));
                     Log.WriteDebug(typeof(BizGoodsUpload), "上传图片strSql2:" + strSql.ToString());
-                    DbHelperSQL.ExecuteSql(UtilityHandler.ToStringEx(strSql));
+                    DbHelperSQL.ExecuteSql(UtilityHandler.ToStringEx(strSql), new SqlParameter("@pic_md5", pic_md5));
                 }
                 else
                 {
