@@ -87,8 +87,14 @@ namespace MILELOR.Mobile.BLL.V6YY
             if (dataSet != null && dataSet.Tables != null && dataSet.Tables.Count > 0)
             {
                 var goodsPriceTalbe = dataSet.Tables[0];
+                decimal salePrc;
+                if (goodsPriceTalbe.Rows.Count == 0 || !decimal.TryParse(goodsPriceTalbe.Rows[0][0].ToStringEx(), out salePrc))
+                {
+                    retResult.errMsg = "前台销售 商品ID:" + model.item_id + " 价格查询失败!";
+                    return retResult;
+                }
                 //实价优惠价
-                model.sale_prc = decimal.Parse(goodsPriceTalbe.Rows[0][0].ToStringEx());    //pos_t_oper_detail 表 real_prc
+                model.sale_prc = salePrc;    //pos_t_oper_detail 表 real_prc
                 model.spec_type = goodsPriceTalbe.Rows[0][3].ToStringEx();              //pos_t_oper_detail 表 spec_type
             }
 
