@@ -243,6 +243,11 @@ namespace MILELOR.Mobile.BLL.V6YY
             Result model = new Result();
             model.bResult = false;
             model.errMsg = "数据查询失败";
+            if (param == null || param.softid != -32)
+            {
+                model.errMsg = "企业ID为空或不合法，请上传企业ID!";
+                return model;
+            }
             if (string.IsNullOrWhiteSpace(param.branch_no))
             {
                 model.errMsg = "仓库不能为空!";
@@ -252,11 +257,6 @@ namespace MILELOR.Mobile.BLL.V6YY
             if (string.IsNullOrWhiteSpace(param.item_no))
             {
                 model.errMsg = "商品不能为空!";
-                return model;
-            }
-            if (param == null || param.softid != -32)
-            {
-                model.errMsg = "企业ID为空或不合法，请上传企业ID!";
                 return model;
             }
 
@@ -397,7 +397,7 @@ namespace MILELOR.Mobile.BLL.V6YY
             strSql.Append(" SELECT a.trans_no, a.sheet_no, a.db_no, a.total_amount, a.inout_amount, a.approve_flag, a.oper_date,   ");
             strSql.Append("  a.oper_id, a.branch_no, a.d_branch_no, a.other1, a.other2, a.other3,a.display_flag, a.coin_no,    ");
             strSql.Append("  a.deal_man, a.approve_man, a.approve_date, a.num1, a.num2, a.num3, a.tax_amount, a.discount,   ");
-            strSql.Append("  a.pay_way, a.pay_date, a.old_no, a.voucher_no, a.presheet_no, a.ystype_no, a.approveed_id, a.app_flag   ");
+            strSql.Append("  a.pay_way, a.pay_date, a.old_no, a.voucher_no, a.presheet_no, a.ystype_no, a.approveed_id, a.app_flag, a.cm_branch, a.invoice_flag   ");
             strSql.Append(" FROM ic_t_inout_store_master  a ");
             strSql.Append(" WHERE trans_no ='G' ");
             {
@@ -420,7 +420,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                 }
                 if (!string.IsNullOrWhiteSpace(param.d_branchNo))
                 {
-                    strSql.AppendFormat(" and a.d_branchNo like '{0}%'", SafeSql(param.d_branchNo));
+                    strSql.AppendFormat(" and a.d_branch_no like '{0}%'", SafeSql(param.d_branchNo));
                 }
                 if (!string.IsNullOrWhiteSpace(param.deal_man))
                 {
@@ -521,7 +521,7 @@ namespace MILELOR.Mobile.BLL.V6YY
             }
             string strSqlall = string.Empty;
             StringBuilder strSql = new StringBuilder();
-            strSql.Append(" select a.flow_id, a.sheet_no, a.item_no, a.unit_no, a.unit_factor, a.in_qty, a.orgi_price, a.valid_price, a.valid_date,");
+            strSql.Append(" select a.flow_id, a.sheet_no, a.item_no, a.unit_no, a.unit_factor, a.in_qty, a.orgi_price, a.valid_price, a.sub_amount, a.valid_date,");
             strSql.Append("  a.other1, a.other2, a.other3, a.num1, a.num2, a.num3, a.barcode, a.sheet_sort, b.item_subno, b.item_name,b.item_subname,");
             strSql.Append("  b.item_clsno, b.item_brand, b.item_brandname, b.item_unit_no, b.item_size, b.item_product_area, b.item_price,b.item_base_price,");
             strSql.Append("  b.item_sale_price, b.item_vip_price, b.item_other1, b.item_other2, b.item_other3, b.item_sup_no, b.item_counter_code,");
@@ -559,7 +559,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                 mg.softid = -3;
                 mg.sheet_no = dr["sheet_no"].ToStringEx();
                 mg.sheet_sort = dr["sheet_sort"].ToIntEx();
-                mg.item_no = dr["memo"].ToStringEx();
+                mg.item_no = dr["item_no"].ToStringEx();
                 mg.item_subno = dr["item_subno"].ToStringEx();
                 mg.barcode = dr["barcode"].ToStringEx();
                 mg.item_name = dr["item_name"].ToStringEx();
@@ -1172,7 +1172,7 @@ namespace MILELOR.Mobile.BLL.V6YY
             StringBuilder strSql = new StringBuilder();
             string ascSql = " g.branch_no,a.item_subno ";
             string ascSql1 = " branch_no,item_subno  ";
-            string descSql =  " g.branch_no,a.item_subno desc ";
+            string descSql =  " g.branch_no desc,a.item_subno desc ";
             string descSql1 =  " branch_no desc,item_subno desc ";
             strSql.Append(AddSQL(param.pageIndex, param.page_count, ascSql, ascSql1, descSql, descSql1, out butSQL, out isSQL));
             if (isSQL)
@@ -1392,7 +1392,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                     StringBuilder strSelNum = new StringBuilder();
                     strSelNum.Append(" select count(rowNum) as page_count,ISNULL(sum(stock_qty),0) as stock_qty,ISNULL(sum(stock_amt),0) as stock_amt, ");
                     strSelNum.Append(" ISNULL(sum(item_sale_amt),0) as item_sale_amt,ISNULL(sum(minus_amt),0) as minus_amt from ( ");
-                    strSelNum.Append(" select distinct 1 as rowNum,");
+                    strSelNum.Append(" select distinct 1 as rowNum,a.item_no,d.branch_no,");
                     strSelNum.Append(" b.stock_qty,b.stock_qty * b.cost_price as stock_amt,");
                     strSelNum.Append("  b.stock_qty * case when (select sys_var_value from sys_t_system where sys_var_id = 'g_branch_no') = '00' and left(d.branch_no,2) <> '00' then isnull((select item_price from bi_t_item_price where price_type = 'S1' and item_no = a.item_no and branch_no = left(d.branch_no,2)),a.item_sale_price) else  a.item_sale_price end as item_sale_amt,");
                     strSelNum.Append(" b.stock_qty * (case when (select sys_var_value from sys_t_system where sys_var_id = 'g_branch_no') = '00' and left(d.branch_no,2) <> '00' then isnull((select item_price from bi_t_item_price where price_type = 'S1' and item_no = a.item_no and branch_no = left(d.branch_no,2)),a.item_sale_price) else  a.item_sale_price end - b.cost_price) as minus_amt ");
@@ -1546,7 +1546,7 @@ namespace MILELOR.Mobile.BLL.V6YY
             }
 
             StringBuilder strSql = new StringBuilder();
-            strSql.Append(" select a.item_no, c.stock_qty as r_pos_stock_qty, ");
+            strSql.Append(" select a.item_no, c.batch_no, c.stock_qty as r_pos_stock_qty, ");
             strSql.Append(" c.stock_qty - (c.pf_order_qty+c.pf_out_qty+c.cg_out_qty+c.oo_out_qty+c.db_out_qty+c.split_out_qty+c.pos_out_qty ");
             strSql.Append(" +c.cs_out_qty + c.zp_out_qty + c.mo_out_qty ) + c.pi_in_qty as r_stock_qty  ");
             strSql.Append(" from view_item_info a   ");
@@ -1637,7 +1637,7 @@ namespace MILELOR.Mobile.BLL.V6YY
             StringBuilder strSql = new StringBuilder();
             string ascSql = " b.branch_no,c.supcust_no,a.item_subno ";
             string ascSql1 = " branch_no,supcust_no,item_subno  ";
-            string descSql = " b.branch_no,c.supcust_no,a.item_subno desc ";
+            string descSql = " b.branch_no desc,c.supcust_no desc,a.item_subno desc ";
             string descSql1 =  " branch_no desc,supcust_no desc,item_subno desc ";
             strSql.Append(AddSQL(param.pageIndex, param.page_count, ascSql, ascSql1, descSql, descSql1, out butSQL, out isSQL));
             if (isSQL)
