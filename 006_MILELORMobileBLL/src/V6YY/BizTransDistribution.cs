@@ -252,6 +252,10 @@ namespace MILELOR.Mobile.BLL.V6YY
             Log.WriteDebug(GetType(), "  exec xcx_dwt_pr_get_scltransitemlist '" + json_parm + "' ");
             string errMsg = string.Empty;
             DataSet ds = DbHelperSQL.RunProcedure("xcx_dwt_pr_get_scltransitemlist", parameters, "table1", out errMsg);
+            if (!string.IsNullOrWhiteSpace(errMsg))
+            {
+                throw new Exception(errMsg);
+            }
             string sErrCode = string.Empty;
 
             if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
