@@ -51,12 +51,20 @@ namespace MILELOR.Mobile.BLL
                 string strDir = System.Environment.CurrentDirectory; 
                  //将工作目录转换安装程序的路径
                 System.Environment.CurrentDirectory = strDir + @"\BWMobileService";   
-                System.Diagnostics.Process p = new System.Diagnostics.Process();
-                p.StartInfo.UseShellExecute = false;
-                p.StartInfo.FileName = "Install.bat";
-                p.StartInfo.CreateNoWindow = true;
-                p.Start();
-                System.Environment.CurrentDirectory = strDir;
+                try
+                {
+                    using (System.Diagnostics.Process p = new System.Diagnostics.Process())
+                    {
+                        p.StartInfo.UseShellExecute = false;
+                        p.StartInfo.FileName = "Install.bat";
+                        p.StartInfo.CreateNoWindow = true;
+                        p.Start();
+                    }
+                }
+                finally
+                {
+                    System.Environment.CurrentDirectory = strDir;
+                }
             }
             catch (Exception e)
             {
@@ -74,12 +82,20 @@ namespace MILELOR.Mobile.BLL
                 string strDir = System.Environment.CurrentDirectory;
                 //将工作目录转换安装程序的路径
                 System.Environment.CurrentDirectory = strDir + @"\BWMobileService";   
-                System.Diagnostics.Process p = new System.Diagnostics.Process();
-                p.StartInfo.UseShellExecute = false;
-                p.StartInfo.FileName = "Uninstall.bat";
-                p.StartInfo.CreateNoWindow = true;
-                p.Start();
-                System.Environment.CurrentDirectory = strDir;
+                try
+                {
+                    using (System.Diagnostics.Process p = new System.Diagnostics.Process())
+                    {
+                        p.StartInfo.UseShellExecute = false;
+                        p.StartInfo.FileName = "Uninstall.bat";
+                        p.StartInfo.CreateNoWindow = true;
+                        p.Start();
+                    }
+                }
+                finally
+                {
+                    System.Environment.CurrentDirectory = strDir;
+                }
             }
             catch (Exception e)
             {
@@ -95,8 +111,11 @@ namespace MILELOR.Mobile.BLL
             try
             {
                 ServiceController service = new ServiceController("WinService");          
-                //开启服务
-                service.Start();
+                using (service)
+                {
+                    //开启服务
+                    service.Start();
+                }
             }
             catch (Exception e)
             {
@@ -113,9 +132,12 @@ namespace MILELOR.Mobile.BLL
             {
                 //创建ServiceController实例,为了关闭和查看运行状态
                 ServiceController service = new ServiceController("WinService");
-                //关闭服务
-                if (service.CanStop)
-                    service.Stop();
+                using (service)
+                {
+                    //关闭服务
+                    if (service.CanStop)
+                        service.Stop();
+                }
             }
             catch (Exception e)
             {
@@ -132,14 +154,17 @@ namespace MILELOR.Mobile.BLL
             {
                 //创建ServiceController实例
                 ServiceController service = new ServiceController("WinService");
-                if (service.CanPauseAndContinue)
+                using (service)
                 {
-                    //如果是启动状态
-                    if (service.Status == ServiceControllerStatus.Running)
-                        service.Pause();//暂停
-                    //如果是暂停状态
-                    else if (service.Status == ServiceControllerStatus.Paused)
-                        service.Continue();//继续
+                    if (service.CanPauseAndContinue)
+                    {
+                        //如果是启动状态
+                        if (service.Status == ServiceControllerStatus.Running)
+                            service.Pause();//暂停
+                        //如果是暂停状态
+                        else if (service.Status == ServiceControllerStatus.Paused)
+                            service.Continue();//继续
+                    }
                 }
             }
             catch (Exception e)
@@ -156,7 +181,8 @@ namespace MILELOR.Mobile.BLL
             try
             {
                 ServiceController service = new ServiceController("WinService");
-                Result = service.Status.ToString();
+                using (service)
+                    Result = service.Status.ToString();
             }
             catch (Exception e)
             {
