@@ -341,7 +341,7 @@ namespace MILELOR.Mobile.BLL.ZD
 
 
 
-            paras[0].Value = EncryptUtil.EncPassword(param.ip);
+            paras[0].Value = param.ip;
             paras[1].Value = param.comp_name;
             paras[2].Value = param.softpath;
             paras[3].Value = param.branch_no;
@@ -763,6 +763,10 @@ namespace MILELOR.Mobile.BLL.ZD
                             {
                                 byPic = (byte[])pic["picture"];
                             }
+                            else
+                            {
+                                continue;
+                            }
 
                             MemoryStream ms = new MemoryStream(byPic);
                             FileStream fs = new FileStream(tPath1, FileMode.Create, FileAccess.ReadWrite);
@@ -831,6 +835,10 @@ namespace MILELOR.Mobile.BLL.ZD
             {
 
                 System.Drawing.Image image = System.Drawing.Image.FromFile(originalImagePath);
+                System.Drawing.Image bitmap = null;
+                System.Drawing.Graphics g = null;
+                try
+                {
 
                 //重新设置压缩参数
                 int towidth = width;
@@ -854,10 +862,10 @@ namespace MILELOR.Mobile.BLL.ZD
                 }
 
                 //新建一个bmp图片
-                System.Drawing.Image bitmap = new System.Drawing.Bitmap(towidth, toheight, image.PixelFormat);
+                bitmap = new System.Drawing.Bitmap(towidth, toheight, (image.PixelFormat & PixelFormat.Indexed) != 0 ? PixelFormat.Format32bppArgb : image.PixelFormat);
 
                 //新建一个画板
-                System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap);
+                g = System.Drawing.Graphics.FromImage(bitmap);
 
                 //设置高质量插值法
                 if (flag2 == "1")
@@ -879,9 +887,6 @@ namespace MILELOR.Mobile.BLL.ZD
                 g.DrawImage(image, new System.Drawing.Rectangle(0, 0, towidth, toheight), new System.Drawing.Rectangle(x, y, ow, oh), System.Drawing.GraphicsUnit.Pixel);
 
 
-                try
-                {
-
                     //按原图片格式保存缩略图
                     string fileExtension = Path.GetExtension(originalImagePath).ToLower();
                     switch (fileExtension)
@@ -889,12 +894,13 @@ namespace MILELOR.Mobile.BLL.ZD
                         case ".gif":
                             bitmap.Save(thumbnailPath, System.Drawing.Imaging.ImageFormat.Gif); break;
                         case ".jpg":
+                        case ".jpeg":
+                        default:
                             bitmap.Save(thumbnailPath, System.Drawing.Imaging.ImageFormat.Jpeg); break;
                         case ".bmp":
                             bitmap.Save(thumbnailPath, System.Drawing.Imaging.ImageFormat.Bmp); break;
                         case ".png":
                             bitmap.Save(thumbnailPath, System.Drawing.Imaging.ImageFormat.Png); break;
-                        default: break;
                     }
                     re2 = true;
 
@@ -908,8 +914,8 @@ namespace MILELOR.Mobile.BLL.ZD
                 {
                     //释放资源
                     image.Dispose();
-                    bitmap.Dispose();
-                    g.Dispose();
+                    if (bitmap != null) bitmap.Dispose();
+                    if (g != null) g.Dispose();
                 }
                 return re2;
             }
