@@ -105,7 +105,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 {
                     DataTable dt = (DataTable)item;
 
-                    sResult = UtilityHandler.ToStringEx(dt.Rows[0][0]);
+                    sResult = dt.Rows.Count > 0 ? UtilityHandler.ToStringEx(dt.Rows[0][0]) : string.Empty;
                     Log.WriteDebug(typeof(BizAndroidCuXiao), "获取促销结果2:" + sResult);
                     if (sResult == "MN")
                     {
@@ -180,6 +180,7 @@ namespace MILELOR.Mobile.BLL.ZD
                         {
                             Log.WriteDebug(typeof(BizAndroidCuXiao), "第一个参数错误：" + sResult + " " + e.Message);
                             Log.WriteLog(typeof(BizAndroidCuXiao), e);
+                            return resultEty;
                         }
                         finally
                         {
@@ -192,7 +193,7 @@ namespace MILELOR.Mobile.BLL.ZD
             else
             {
                 DataTable dt2 = ds.Tables[0];
-                sResult = UtilityHandler.ToStringEx(dt2.Rows[0][0]);
+                sResult = dt2.Rows.Count > 0 ? UtilityHandler.ToStringEx(dt2.Rows[0][0]) : string.Empty;
                 Log.WriteDebug(typeof(BizAndroidCuXiao), "获取促销结果3:" + sResult);
                 if (sResult == "MN")
                 {
@@ -286,8 +287,8 @@ namespace MILELOR.Mobile.BLL.ZD
                     new SqlParameter("@branch_no", SqlDbType.VarChar, 6),
                     new SqlParameter("@android_log", SqlDbType.VarChar, 1)};
 
-            sp[0].Value = param.branch_no;
-            sp[1].Value = param.flow_no;
+            sp[0].Value = param.flow_no;
+            sp[1].Value = param.branch_no;
             sp[2].Value = param.android_log == "1" ? "1" : "0";
 
             string strErrInfo = string.Empty;
@@ -342,7 +343,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 least_cash = ty.least_cash;
             }
 
-            if (ty.valid_control == "1")
+            if (ty != null && ty.valid_control == "1")
             {
 
                 if (!ty.is_valid)
@@ -386,7 +387,7 @@ namespace MILELOR.Mobile.BLL.ZD
             sp[5].Value = param.add_memo;
             sp[6].Value = param.sale_man;
             sp[7].Value = UtilityHandler.ToStringEx(param.pay_way);
-            sp[8].Value = string.IsNullOrWhiteSpace(param.flow_no) ? "" : param.flow_no;
+            sp[8].Value = string.IsNullOrWhiteSpace(param.proj_no) ? "" : param.proj_no;
 
             string strErrInfo = string.Empty;
             DataSet ds = DbHelperSQL.RunProcedure("pr_vippos_FullAmt_saleman", sp, "table1", out strErrInfo);
