@@ -61,6 +61,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 if (!rs.bResult)
                     return rs;
                 #endregion
+                rs.bResult = false;
 
                 strSql = new StringBuilder();
                 strSql.Append("insert into cg_t_plan_master(");
