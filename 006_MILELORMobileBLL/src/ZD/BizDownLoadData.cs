@@ -217,12 +217,13 @@ namespace MILELOR.Mobile.BLL.ZD
                 return ret;
             }
             // last_version copies max_version_int so the device receives the same value under both
-            // names. When downType is "3" the select has no max_version_int column, so this loop
-            // throws.
+            // names. When downType is "3" the select has no max_version_int column, so last_version
+            // is left empty.
             dt.Columns.Add("last_version", typeof(Int64));
             foreach (DataRow r in dt.Rows)
             {
-                r["last_version"] = r["max_version_int"];
+                if (dt.Columns.Contains("max_version_int"))
+                    r["last_version"] = r["max_version_int"];
             }
             ret.oResult = JsonHelp.ToJson(dt);
             #endregion
