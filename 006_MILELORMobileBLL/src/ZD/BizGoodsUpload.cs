@@ -255,7 +255,7 @@ namespace MILELOR.Mobile.BLL.ZD
                         new SqlParameter("@color_no", SqlDbType.VarChar, 50),
                         new SqlParameter("@cm_no", SqlDbType.VarChar, 50)
                     };
-                    parameters[0].Value = param.item_no;
+                    parameters[0].Value = item_no;
                     parameters[1].Value = item.barcode;
                     parameters[2].Value = item.color_no;
                     parameters[3].Value = item.cm_no;
@@ -358,7 +358,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 result.approveErr = "2";
                 return result;
             }
-            chkDBCount = DbHelperSQL.GetCount("bi_t_item_info", string.Format(" item_subno='{0}' ", SqlValue(item_subno)));
+            chkDBCount = DbHelperSQL.GetCount("bi_t_item_info", string.Format(" item_subno='{0}' and Left(item_no,2) <> 'PK'", SqlValue(item_subno)));
             if (chkDBCount > 0)
             {
                 result.errMsg = "商品货号[" + item_subno + "]已存在!请再提交一次!";
@@ -772,7 +772,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     {
                         if (is_first.Substring(0, 1) == barH)
                         {
-                            is_first = (UtilityHandler.ToStringEx(UtilityHandler.ToIntEx(is_first) + 1) + appendZero).Substring(0, ai_len);
+                            is_first = (UtilityHandler.ToStringEx(UtilityHandler.ToInt64Ex(is_first) + 1) + appendZero).Substring(0, ai_len);
                             Log.WriteDebug(typeof(BizGoodsUpload), "is_first第一次前缀:" + is_first);
                         }
                         else
@@ -838,8 +838,8 @@ namespace MILELOR.Mobile.BLL.ZD
 
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from bi_t_item_barcode   ");
-            strSql.AppendFormat("where color_no='{0}' ", SqlValue(param.item_no));
-            strSql.AppendFormat(" and item_no='{0}' ", SqlValue(param.barcode));
+            strSql.AppendFormat("where item_no='{0}' ", SqlValue(param.item_no));
+            strSql.AppendFormat(" and barcode='{0}' ", SqlValue(param.barcode));
 
             Log.WriteDebug(typeof(BizGoodsUpload), "删除商品颜色 SQL语句：" + strSql.ToString());
             bool iResult = DbHelperSQL.ExecuteSql(strSql.ToString()) > 0;
@@ -956,14 +956,15 @@ namespace MILELOR.Mobile.BLL.ZD
                 if (DbHelperSQL.Exists(strSql.ToString()))
                 {
                     strSql = new StringBuilder();
-                    strSql.AppendFormat("update sys_t_image set other='{0}'  ", SqlValue(filename));
+                    md5 = FileHandler.GetFileMD5(filename);
+                    strSql.AppendFormat("update sys_t_image set other='{0}', pic_md5=@pic_md5  ", SqlValue(filename));
                     if (string.IsNullOrWhiteSpace(item.model_id))
                         strSql.AppendFormat(" where flow_id={0} and model_id='I' and image_id='{1}' ", item.flow_id, SqlValue(item.image_id));
                     else
                         strSql.AppendFormat(" where flow_id={0} and model_id='{1}' and image_id='{2}' ", item.flow_id, SqlValue(item.model_id), SqlValue(item.image_id));
 
                     Log.WriteDebug(typeof(BizGoodsUpload), "上传图片strSql2:" + strSql.ToString());
-                    DbHelperSQL.ExecuteSql(strSql.ToString());
+                    DbHelperSQL.ExecuteSql(strSql.ToString(), new SqlParameter("@pic_md5", md5));
 
 
                 }
@@ -1088,7 +1089,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 {
                     strSql = new StringBuilder();
                     strSql.AppendFormat("update sys_t_image set other='{0}'  ", SqlValue(filename));
-                    strSql.AppendFormat(" where flow_id={0}  and image_id='{1}' ", item.flow_id, SqlValue(item.image_id));
+                    strSql.AppendFormat(" where flow_id={0} and model_id='S' and image_id='{1}' ", item.flow_id, SqlValue(item.image_id));
                     Log.WriteDebug(typeof(BizGoodsUpload), "客户单据交易单图片上传strSql2:" + strSql.ToString());
                     DbHelperSQL.ExecuteSql(strSql.ToString());
                 }
