@@ -170,10 +170,9 @@ namespace MILELOR.Mobile.BLL.ZD
                 if (scc == "1")
                 {
                     // item_nos must be non-null in modes 1 and 2 or Replace throws. Entries are
-                    // not trimmed here, so " 002" in the input stays unmatched while SqlInList
-                    // queries "002".
+                    // trimmed here, so " 002" in the input matches "002" as queried by SqlInList.
                     string sccItem = param.item_nos.Replace("'", "");
-                    List<string> itemNoList = sccItem.Split(',').ToList();
+                    List<string> itemNoList = sccItem.Split(',').Select(s => s.Trim()).ToList();
                     sb = new StringBuilder();
                     sb.Append(" select aa.item_no  from  ");
                     sb.AppendFormat(" rp_pact a,bi_t_item_info aa,rp_pactitem b left join ic_t_branch_stock bb on b.item_no = bb.item_no and bb.branch_no = '{0}'  ", SqlValue(param.branch_no));
@@ -208,7 +207,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 {
                     // Mode 2 checks the supplier-item table instead of contracts.
                     string sccItem = param.item_nos.Replace("'", "");
-                    List<string> itemNoList = sccItem.Split(',').ToList();
+                    List<string> itemNoList = sccItem.Split(',').Select(s => s.Trim()).ToList();
                     sb = new StringBuilder();
                     sb.AppendFormat("  Select item_no From bi_t_sup_item Where sup_id = '{0}'  And branch_jg = '{1}' And  item_no in({2})   ", SqlValue(param.sup_no), SqlValue(param.branch_no.Substring(0, 2)), SqlInList(param.item_nos));
                     DataTable dt = DbHelperSQL.QueryTable(sb.ToString());
@@ -236,21 +235,21 @@ namespace MILELOR.Mobile.BLL.ZD
             sb = new StringBuilder();
             if (scc == "3")
             {
-                // top 1 means at most one row is examined for display_flag 3.
-                sb.Append(" select top 1 aa.item_no,aa.display_flag from  ");
+                // Every matching row is examined for display_flag 3.
+                sb.Append(" select aa.item_no,aa.display_flag from  ");
                 sb.AppendFormat(" rp_pact a,bi_t_item_info aa,rp_pactitem b left join ic_t_branch_stock bb on b.item_no = bb.item_no and bb.branch_no = '{0}'  ", SqlValue(param.branch_no));
                 sb.AppendFormat(" where a.sup_no='{0}'  and a.branch_jg='{1}'  and a.pact_no=b.pact_no  and pact_status in('1')  and b.end_date>getdate()   and b.start_date<getdate() ", SqlValue(param.sup_no), SqlValue(param.branch_no.Substring(0, 2)));
                 sb.Append(" and aa.item_no=b.item_no  ");
             }
             else if (scc == "4")
             {
-                sb.AppendFormat(" select top 1 aa.item_no,aa.display_flag from  ");
+                sb.AppendFormat(" select aa.item_no,aa.display_flag from  ");
                 sb.AppendFormat(" bi_t_item_info aa  left join ic_t_branch_stock bb on aa.item_no = bb.item_no and bb.branch_no = '{0}' ,view_item_sup_branch b ", SqlValue(param.branch_no));
                 sb.AppendFormat(" where aa.item_no=b.item_no and b.branch_no = '{1}' and (b.sup_no='{0}' Or Exists(Select 1 From bi_t_sup_item Where item_no = aa.item_no And branch_jg = '{1}' And sup_id = '{0}' ))  ", SqlValue(param.sup_no), SqlValue(param.branch_no.Substring(0, 2)));
             }
             else
             {
-                sb.AppendFormat(" select top 1 aa.item_no,aa.display_flag from  ");
+                sb.AppendFormat(" select aa.item_no,aa.display_flag from  ");
                 sb.AppendFormat(" bi_t_item_info aa  left join ic_t_branch_stock bb on aa.item_no = bb.item_no and bb.branch_no = '{0}' ,view_item_sup_branch b ", SqlValue(param.branch_no));
                 // This branch filters the view by the two-character branch prefix, not the full
                 // branch_no.
@@ -312,7 +311,7 @@ namespace MILELOR.Mobile.BLL.ZD
             if (scc == "2")
             {
                 string sccItem = param.item_nos.Replace("'", "");
-                List<string> itemNoList = sccItem.Split(',').ToList();
+                List<string> itemNoList = sccItem.Split(',').Select(s => s.Trim()).ToList();
                 sb = new StringBuilder();
                 sb.AppendFormat("  Select item_no From bi_t_sup_item Where sup_id = '{0}'  And branch_jg = '{1}' And  item_no in({2})   ", SqlValue(param.sup_no), SqlValue(param.branch_no.Substring(0, 2)), SqlInList(param.item_nos));
                 DataTable dt = DbHelperSQL.QueryTable(sb.ToString());
