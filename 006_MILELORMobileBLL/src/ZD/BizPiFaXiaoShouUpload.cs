@@ -218,7 +218,11 @@ namespace MILELOR.Mobile.BLL.ZD
                         //如果有图片信息的时候上传图片信息
                         if (a.signature != null && !string.IsNullOrWhiteSpace(a.signature.picture))
                         {
-                            result = lsup.UpPic(a.signature, that.message, that.message2);
+                            Result picRes = lsup.UpPic(a.signature, that.message, that.message2);
+                            if (picRes != null && !picRes.bResult)
+                            {
+                                result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
+                            }
                         }
                     }
                 }
@@ -532,7 +536,11 @@ namespace MILELOR.Mobile.BLL.ZD
                             //如果有图片信息的时候上传图片信息
                             if (a.signature != null && !string.IsNullOrWhiteSpace(a.signature.picture))
                             {
-                                result = lsup.UpPic(a.signature, that.message, that.message2);
+                                Result picRes = lsup.UpPic(a.signature, that.message, that.message2);
+                                if (picRes != null && !picRes.bResult)
+                                {
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
+                                }
                             }
                         }
                         else
@@ -819,7 +827,11 @@ namespace MILELOR.Mobile.BLL.ZD
                             //如果有图片信息的时候上传图片信息
                             if (a.signature != null && !string.IsNullOrWhiteSpace(a.signature.picture))
                             {
-                                result = lsup.UpPic(a.signature, that.message, that.message2);
+                                Result picRes = lsup.UpPic(a.signature, that.message, that.message2);
+                                if (picRes != null && !picRes.bResult)
+                                {
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
+                                }
                             }
                         }
                         else
