@@ -188,6 +188,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     {
                         foreach (DataTable dtbl in dset.Tables)
                         {
+                            if (dtbl.Rows.Count == 0) continue;
                             string tabName = UtilityHandler.ToStringEx(dtbl.Rows[0][0]);
                             if (tabName != "会员信息")
                             {
@@ -198,7 +199,7 @@ namespace MILELOR.Mobile.BLL.ZD
                             }
                         }
                     }
-                    else
+                    else if (dset.Tables[0].Rows.Count > 0)
                     {
                         DataTable dtbl = dset.Tables[0];
                         model.sale_prc = UtilityHandler.ToDecimalEx(dtbl.Rows[0][3]);
@@ -1106,9 +1107,9 @@ namespace MILELOR.Mobile.BLL.ZD
                 model.qianTaiSel3 = models[0];
             }
 
-            // This fills the 7-day slot, but the start is eight days back, so the window spans
-            // nine calendar days including today.
-            param.beginDate = System.DateTime.Now.AddDays(-8).Date.ToString("yyyy-MM-dd") + " 00:00:00.000";
+            // This fills the 7-day slot. The start is midnight seven days ago, following the
+            // other windows.
+            param.beginDate = System.DateTime.Now.AddDays(-7).Date.ToString("yyyy-MM-dd") + " 00:00:00.000";
             modelWhere = new StringBuilder();
             modelWhere.AppendFormat(" (a.sale_date >= '{0}') ", param.beginDate);
             modelWhere.AppendFormat("And (a.sale_date <= '{0}') ", param.endDate);
