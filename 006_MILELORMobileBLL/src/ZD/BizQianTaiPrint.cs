@@ -266,10 +266,16 @@ namespace MILELOR.Mobile.BLL.ZD
             Log.WriteDebug(typeof(BizPiFaXiaoShouUpload), "[sys_t_print_job表]修改 参数：sheet_no " + models.sheet_no );
 
 
-            DbHelperSQL.ExecuteSqlTranByUp(listCmd);
-
-            _Result.errMsg = "设置成功！";
-            _Result.bResult = true;
+            int ret = DbHelperSQL.ExecuteSqlTranByUp(listCmd);
+            if (UtilityHandler.ToIntEx(ret) > 0)
+            {
+                _Result.errMsg = "设置成功！";
+                _Result.bResult = true;
+            }
+            else
+            {
+                _Result.errMsg = "设置失败！";
+            }
             return _Result;
         }
 
