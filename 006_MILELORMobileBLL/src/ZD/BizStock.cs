@@ -231,7 +231,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 if (list1 != null && list1.Count > 0)
                 {
                     sb = new StringBuilder();
-                    sb.Append(" select c.item_no, ");
+                    sb.Append(" select c.item_no,c.branch_no, ");
                     // Available quantity = stock minus all pending or outgoing quantities, plus
                     // pi_in_qty. For example, stock 100, outgoing total 30 and pi_in 5 give 75.
                     sb.Append(" c.stock_qty - (c.pf_order_qty+c.pf_out_qty+c.cg_out_qty+c.oo_out_qty+c.db_out_qty+c.split_out_qty+c.pos_out_qty ");
@@ -270,11 +270,11 @@ namespace MILELOR.Mobile.BLL.ZD
                         for (int i = 0; i < dt1.Rows.Count; i++)
                         {
                             drow = dt1.Rows[i];
-                            // Rows are matched on item number only, not on branch. Every page row
-                            // for that item takes the value of each matching dynamic row in turn.
+                            // Rows are matched on item number and branch. Each page row takes the
+                            // value of the dynamic row for its own branch.
                             foreach (jxc_stockResult r in list1)
                             {
-                                if (r.item_id == drow["item_no"].ToStringEx())
+                                if (r.item_id == drow["item_no"].ToStringEx() && r.branch_no == drow["branch_no"].ToStringEx())
                                 {
                                     r.r_stock_qty = drow["r_stock_qty"].ToDecimalEx();
                                 }
@@ -445,9 +445,8 @@ namespace MILELOR.Mobile.BLL.ZD
                 {
                     if (param.branch_type == "1")
                     {
-                        // This filter uses a.branch_no, which comes from view_item_info, not from
-                        // the stock view.
-                        sbWhere.AppendFormat(" and  left(a.branch_no,2) like'{0}%'", SafeSql(param.branch_no));
+                        // This filter uses b.branch_no, which comes from the stock view.
+                        sbWhere.AppendFormat(" and  left(b.branch_no,2) like'{0}%'", SafeSql(param.branch_no));
                     }
                     else
                     {
@@ -546,7 +545,7 @@ namespace MILELOR.Mobile.BLL.ZD
             // c_in_qty is the total in_qty over the sheet's detail rows. It is null when the sheet
             // has no details.
             sb.Append(" (select sum(in_qty) from ic_t_inout_store_detail where sheet_no = a.sheet_no ) as c_in_qty, ");
-            sb.Append(" a.other1, a.other2, a.other3,a.deal_man,a.old_no, a.cm_branch,a.approve_man,a.approve_date, ");
+            sb.Append(" a.other1, a.other2, a.other3,a.deal_man,a.old_no, a.cm_branch,a.approve_man,a.approve_date,a.sale_no,a.supcust_no, ");
             sb.Append(" a.num1, a.num2, a.num3, a.approveed_id,a.del_flag,a.del_operid,a.del_date, ");
             sb.Append(" dbo.fn_get_sheet_status(a.sheet_no,a.approve_flag,a.del_flag) as sheet_status  ");
             sb.Append(" FROM ic_t_inout_store_master  a ");
@@ -652,7 +651,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 _retModel.cm_branch = row["cm_branch"].ToStringEx();
                 _retModel.deal_man = row["deal_man"].ToStringEx();
                 _retModel.approve_man = row["approve_man"].ToStringEx();
-                // The sale_no and supcust_no columns are read here but not selected by
+                // The sale_no and supcust_no columns are read here and selected by
                 // SelectKcdbMaster.
                 _retModel.sale_no = row["sale_no"].ToStringEx();
                 _retModel.approveed_id = row["approveed_id"].ToStringEx();
@@ -746,10 +745,10 @@ namespace MILELOR.Mobile.BLL.ZD
                 _retModel.valid_price = row["valid_price"].ToDecimalEx();
                 _retModel.sub_amount = row["sub_amount"].ToDecimalEx();
                 _retModel.other1 = row["other1"].ToStringEx();
-                // The begin_date column is read here but not selected by SelectKcdbDetail.
-                if (row["begin_date"] != null && row["begin_date"].ToStringEx() != string.Empty)
+                // SelectKcdbDetail selects the line's birth_date, which gives begin_date.
+                if (row["birth_date"] != null && row["birth_date"].ToStringEx() != string.Empty)
                 {
-                    _retModel.begin_date = DateTime.Parse(row["begin_date"].ToStringEx());
+                    _retModel.begin_date = DateTime.Parse(row["birth_date"].ToStringEx());
                 }
                 if (row["valid_date"] != null && row["valid_date"].ToStringEx() != string.Empty)
                 {
