@@ -344,7 +344,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 parameters[4].Value = ic.master.inout_amount;
                 parameters[5].Value = ic.master.coin_no;
                 parameters[6].Value = ic.master.pay_date;
-                parameters[7].Value = ic.master.approve_flag;
+                parameters[7].Value = "0";
                 parameters[8].Value = ic.master.oper_date;
                 parameters[9].Value = ic.master.oper_id;
                 parameters[10].Value = "1";
@@ -451,7 +451,9 @@ namespace MILELOR.Mobile.BLL.ZD
                             //签收5月7日新增
                             if (ic.signature != null && !string.IsNullOrWhiteSpace(ic.signature.picture))
                             {
-                                result = lsup.UpPic(ic.signature, ss.message, ss.message2);
+                                Result pic = lsup.UpPic(ic.signature, ss.message, ss.message2);
+                                if (!pic.bResult)
+                                    result.approveErr = pic.errMsg;
                             }
                         }
                         else
@@ -575,7 +577,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 parameters[4].Value = 0;
                 parameters[5].Value = ic.master.coin_no;
                 parameters[6].Value = ic.master.pay_date;
-                parameters[7].Value = ic.master.approve_flag;
+                parameters[7].Value = "0";
                 parameters[8].Value = ic.master.oper_date;
                 parameters[9].Value = ic.master.oper_id;
                 parameters[10].Value = "1";
@@ -684,7 +686,9 @@ namespace MILELOR.Mobile.BLL.ZD
                             ///签收 5.7新增
                             if (ic.signature != null && !string.IsNullOrWhiteSpace(ic.signature.picture))
                             {
-                                result = lsup.UpPic(ic.signature, ss.message, ss.message2);
+                                Result pic = lsup.UpPic(ic.signature, ss.message, ss.message2);
+                                if (!pic.bResult)
+                                    result.approveErr = pic.errMsg;
                             }
 
 
@@ -920,7 +924,9 @@ namespace MILELOR.Mobile.BLL.ZD
                             ///签收 5.7新增
                             if (ic.signature != null && !string.IsNullOrWhiteSpace(ic.signature.picture))
                             {
-                                result = lsup.UpPic(ic.signature, ss.message, ss.message2);
+                                Result pic = lsup.UpPic(ic.signature, ss.message, ss.message2);
+                                if (!pic.bResult)
+                                    result.approveErr = pic.errMsg;
                             }
 
 
@@ -1036,7 +1042,7 @@ namespace MILELOR.Mobile.BLL.ZD
 
 
                     Log.WriteDebug(typeof(BizStockUpload), "4 参数 item_id " + n.item_no + "; detail.real_prc =" + n.valid_price);
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
                         DataTable table = ds.Tables[0];
                         n.valid_price = table.Rows[0][1].ToDecimalEx();
