@@ -863,7 +863,7 @@ namespace MILELOR.Mobile.BLL.ZM
             }
             if (!string.IsNullOrWhiteSpace(param.sale_no))
             {
-                strWhere.AppendFormat(@" And (b.sale_no in ('{0}')) ", SafeSql(param.sale_no));
+                strWhere.AppendFormat(@" And (a.sale_no in ('{0}')) ", SafeSql(param.sale_no));
             }
             if (!string.IsNullOrWhiteSpace(param.item_brandname))
             {
