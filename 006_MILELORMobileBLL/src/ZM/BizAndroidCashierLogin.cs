@@ -602,6 +602,10 @@ namespace MILELOR.Mobile.BLL.ZM
                             {
                                 pBuf = (Byte[])row1["picture"];
                             }
+                            else
+                            {
+                                continue;
+                            }
                             MemoryStream ms = new MemoryStream(pBuf);
                             FileStream fs = new FileStream(PicPath, FileMode.Create, FileAccess.ReadWrite);
                             ms.WriteTo(fs);
@@ -645,6 +649,10 @@ namespace MILELOR.Mobile.BLL.ZM
                 return GenerateHighThumbnail(originalImagePath, thumbnailPath, width, height);
             }
             System.Drawing.Image originalImage = System.Drawing.Image.FromFile(originalImagePath);
+            System.Drawing.Image bitmap = null;
+            System.Drawing.Graphics g = null;
+            try
+            {
             int towidth = width;
             int toheight = height;
 
@@ -664,8 +672,8 @@ namespace MILELOR.Mobile.BLL.ZM
             {
                 stratarea = "1";
             }
-            System.Drawing.Image bitmap = new System.Drawing.Bitmap(towidth, toheight, originalImage.PixelFormat);
-            System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap);
+            bitmap = new System.Drawing.Bitmap(towidth, toheight, (originalImage.PixelFormat & PixelFormat.Indexed) != 0 ? PixelFormat.Format32bppArgb : originalImage.PixelFormat);
+            g = System.Drawing.Graphics.FromImage(bitmap);
             if (stratarea == "1")
             {
                 g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
@@ -683,8 +691,6 @@ namespace MILELOR.Mobile.BLL.ZM
                 new Rectangle(0, 0, towidth, toheight),
                 new Rectangle(x, y, ow, oh),
                 GraphicsUnit.Pixel);
-            try
-            {
                 //判断图片格式并保存
                 string imgStyle = Path.GetExtension(originalImagePath).ToLower();
                 switch (imgStyle)
@@ -693,6 +699,8 @@ namespace MILELOR.Mobile.BLL.ZM
                         bitmap.Save(thumbnailPath, System.Drawing.Imaging.ImageFormat.Gif);
                         break;
                     case ".jpg":
+                    case ".jpeg":
+                    default:
                         bitmap.Save(thumbnailPath, System.Drawing.Imaging.ImageFormat.Jpeg);
                         break;
                     case ".bmp":
@@ -712,8 +720,8 @@ namespace MILELOR.Mobile.BLL.ZM
             finally
             {
                 originalImage.Dispose();
-                bitmap.Dispose();
-                g.Dispose();
+                if (bitmap != null) bitmap.Dispose();
+                if (g != null) g.Dispose();
             }
             return istrue;
         }
