@@ -59,9 +59,9 @@ namespace MILELOR.Mobile.BLL.ZM
                 // An empty display_flag is stored as "2". The field comment in UpdateItemInfo
                 // marks "2" as disabled.
                 param.display_flag = string.IsNullOrEmpty(param.display_flag) ? "2" : param.display_flag;
-                // A caller-supplied item_no is kept on param, while the INSERT below always uses
-                // the generated item_no.
-                param.item_no = string.IsNullOrWhiteSpace(param.item_no) ? item_no : param.item_no;
+                // The generated item_no overwrites whatever item_no the caller sent, so the unit
+                // update and the log below name the row the INSERT writes.
+                param.item_no = item_no;
 
                 #region 商品档案新增
 
@@ -556,6 +556,8 @@ namespace MILELOR.Mobile.BLL.ZM
                     // starts one above the bare prefix.
                     if (!indx)
                     {
+                        long seed;
+                        long.TryParse(is_first, out seed);
                         if (is_first.Substring(0, 1) == fore_lable)
                         {
                             // The prefix branch treats the leading digits as a number, adds one,
@@ -563,7 +565,7 @@ namespace MILELOR.Mobile.BLL.ZM
                             // and fore_lable "2", "2000000" becomes "2000001". Only a
                             // single-character fore_lable can ever equal the one-character
                             // substring.
-                            is_first = (UtilityHandler.ToStringEx(is_first.ToIntEx() + 1) + X).Substring(0, bar_le);
+                            is_first = ((seed + 1).ToString() + X).Substring(0, bar_le);
                             Log.WriteDebug(typeof(BizAndroidGoods), "is_first第一次前缀:" + is_first);
                         }
                         else
@@ -572,7 +574,7 @@ namespace MILELOR.Mobile.BLL.ZM
                             // zeros and its last bar_le-1 digits are kept, then fore_lable is put
                             // in front. For example, with bar_le 7, fore_lable "2" and is_first
                             // "0000000", this gives "2" + "000001" = "2000001".
-                            var aaa = X + UtilityHandler.ToStringEx(is_first.ToIntEx() + 1);
+                            var aaa = X + (seed + 1).ToString();
                             is_first = fore_lable + aaa.Substring(aaa.Length - (bar_le - 1), bar_le - 1);
                             Log.WriteDebug(typeof(BizAndroidGoods), "is_first第一次非前缀:" + is_first);
                         }
@@ -660,7 +662,7 @@ namespace MILELOR.Mobile.BLL.ZM
 
                 // The unit row is added only when this item/unit pair is missing, so resubmitting
                 // the same pack does not fail on a duplicate unit.
-                if (!(DbHelperSQL.GetCount("bi_t_item_unit", "item_no='" + SqlText(item_no) + "' and unit='" + SqlText(param.unit_no) + "'") > 0))
+                if (!(DbHelperSQL.GetCount("bi_t_item_unit", "item_no='" + SqlText(param.item_no) + "' and unit='" + SqlText(param.unit_no) + "'") > 0))
                 {
                     strSql = new StringBuilder();
                     strSql.Append("insert into bi_t_item_unit(");
@@ -1201,7 +1203,7 @@ namespace MILELOR.Mobile.BLL.ZM
             {
                 strSql = new StringBuilder();
                 strSql.Append("select count(1) from sys_t_image");
-                strSql.AppendFormat(" where pic_id={0} and model_id='I' and image_id='{1}' ", item.flow_id, SqlText(item.image_id));
+                strSql.AppendFormat(" where flow_id={0} and model_id='I' and image_id='{1}' ", item.flow_id, SqlText(item.image_id));
                 Log.WriteDebug(typeof(BizAndroidGoods), "上传图片strSql:" + strSql.ToString());
                 // An image with the same flow_id and image_id is skipped, so a device that resends
                 // the same upload does not create duplicates.
@@ -1294,8 +1296,6 @@ namespace MILELOR.Mobile.BLL.ZM
                 result.bResult = true;
                 result.errMsg = "已存在商品图片！";
             }
-            //反正是异步上传的，所以不管上传成功失败返回都一样要返回上传成功
-            result.bResult = true;
             return result;
 
 
