@@ -113,7 +113,7 @@ namespace MILELOR.Mobile.BLL.ZM
                         parameters[0].Value = model2.enter_batch;
                         parameters[1].Value = model2.flow_id;                                                
                         parameters[2].Value = item.item_subno;
-                        parameters[3].Value = UtilityHandler.ToIntEx(model2.item_qty) * model2.unit_factor;
+                        parameters[3].Value = UtilityHandler.ToDecimalEx(model2.item_qty) * model2.unit_factor;
 
                         cmdList.Add(new DBUtility.CommandInfo(strSql.ToString(), parameters));
                     }
