@@ -48,11 +48,11 @@ namespace MILELOR.Mobile.BLL.ZM
             {
                 param.beginDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 00:00:00.000";
             }
-            // A missing end date defaults to 23:59:59.900 today. The bound below is inclusive
+            // A missing end date defaults to 23:59:59.997 today. The bound below is inclusive
             // (<=), so the whole day is covered at the precision SQL Server keeps for datetime.
             if (string.IsNullOrWhiteSpace(param.endDate))
             {
-                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.900";
+                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.997";
             }
 
             StringBuilder strSql = new StringBuilder();
@@ -229,7 +229,7 @@ namespace MILELOR.Mobile.BLL.ZM
             }
             if (string.IsNullOrWhiteSpace(param.endDate))
             {
-                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.900";
+                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.997";
             }
 
             StringBuilder strSql = new StringBuilder();
@@ -393,7 +393,7 @@ namespace MILELOR.Mobile.BLL.ZM
             }
             if (string.IsNullOrWhiteSpace(param.endDate))
             {
-                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.900";
+                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.997";
             }
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" select * from ( ");
@@ -474,7 +474,7 @@ namespace MILELOR.Mobile.BLL.ZM
             // The Group By is part of strWhere on purpose. The totals query on page 1 then sums
             // the grouped rows, so page_count is the number of groups.
             strWhere.AppendFormat(" Group By b.item_subno,b.item_no,b.item_name,b.item_subname,b.item_clsno,b.item_brand,b.item_brandname,b.item_unit_no,b.item_size, ");
-            strWhere.AppendFormat(" b.item_product_area, b.item_sup_no,b.item_barcode,c.branch_no,c.d_branch_no,a.chest_no ");
+            strWhere.AppendFormat(" b.item_product_area, b.item_sup_no,b.item_barcode,c.branch_no,c.d_branch_no,a.chest_no,a.tax ");
             strSql.Append(strWhere);
             strSql.AppendFormat("  )aa where rowNum between {0} and {1} ", (param.pageIndex - 1) * 20 + 1, param.pageIndex * 20);
             Log.WriteDebug(typeof(BizAndroidLianSuoReport), "连锁入库报表-按商品总报表：" + strSql.ToString());
@@ -534,7 +534,7 @@ namespace MILELOR.Mobile.BLL.ZM
             }
             if (string.IsNullOrWhiteSpace(param.endDate))
             {
-                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.900";
+                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.997";
             }
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" select * from ( ");
@@ -660,7 +660,7 @@ namespace MILELOR.Mobile.BLL.ZM
             }
             if (string.IsNullOrWhiteSpace(param.endDate))
             {
-                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.900";
+                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.997";
             }
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" select * from ( ");
@@ -737,7 +737,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 }
             }
             strWhere.AppendFormat(" Group By b.item_subno,b.item_no,b.item_name,b.item_subname,b.item_clsno,b.item_brand,b.item_brandname,b.item_unit_no,b.item_size, ");
-            strWhere.AppendFormat(" b.item_product_area, b.item_sup_no,b.item_barcode,c.branch_no,c.d_branch_no,a.chest_no ");
+            strWhere.AppendFormat(" b.item_product_area, b.item_sup_no,b.item_barcode,c.branch_no,c.d_branch_no,a.chest_no,a.tax ");
             strSql.Append(strWhere);
             strSql.AppendFormat("  )aa where rowNum between {0} and {1} ", (param.pageIndex - 1) * 20 + 1, param.pageIndex * 20);
             Log.WriteDebug(typeof(BizAndroidLianSuoReport), "连锁出库报表-按商品总报表：" + strSql.ToString());
@@ -799,7 +799,7 @@ namespace MILELOR.Mobile.BLL.ZM
             }
             if (string.IsNullOrWhiteSpace(param.endDate))
             {
-                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.900";
+                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.997";
             }
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" select * from ( ");
@@ -918,7 +918,7 @@ namespace MILELOR.Mobile.BLL.ZM
             }
             if (string.IsNullOrWhiteSpace(param.endDate))
             {
-                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.900";
+                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.997";
             }
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" select * from ( ");
@@ -1077,7 +1077,7 @@ namespace MILELOR.Mobile.BLL.ZM
             }
             if (string.IsNullOrWhiteSpace(param.endDate))
             {
-                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.900";
+                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.997";
             }
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" select * from ( ");
@@ -1161,7 +1161,7 @@ namespace MILELOR.Mobile.BLL.ZM
             }
             if (string.IsNullOrWhiteSpace(param.endDate))
             {
-                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.900";
+                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.997";
             }
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" select * from ( ");
@@ -1307,7 +1307,7 @@ namespace MILELOR.Mobile.BLL.ZM
             }
             if (string.IsNullOrWhiteSpace(param.endDate))
             {
-                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.900";
+                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.997";
             }
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" select * from ( ");
@@ -1446,7 +1446,7 @@ namespace MILELOR.Mobile.BLL.ZM
             }
             if (string.IsNullOrWhiteSpace(param.endDate))
             {
-                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.900";
+                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.997";
             }
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" select * from ( ");
@@ -1607,7 +1607,7 @@ namespace MILELOR.Mobile.BLL.ZM
             }
             if (string.IsNullOrWhiteSpace(param.endDate))
             {
-                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.900";
+                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.997";
             }
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" select * from ( ");
@@ -1754,7 +1754,7 @@ namespace MILELOR.Mobile.BLL.ZM
             }
             if (string.IsNullOrWhiteSpace(param.endDate))
             {
-                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.900";
+                param.endDate = DateTime.Now.Date.ToString("yyyy-MM-dd") + " 23:59:59.997";
             }
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" select * from ( ");
