@@ -93,11 +93,11 @@ namespace MILELOR.Mobile.BLL.V6YY
                         strSql.Append(" oper_date,birth_date ,valid_date");
                         strSql.Append(" )");
                         strSql.Append("values (");
-                        strSql.AppendFormat("{0},'{1}','{2}','{3}',{4},{5},", item.flow_id, sheetno, item.branch_no, goodsInfo.item_no, item.source_price, item.sale_price);
-                        strSql.AppendFormat("{0},{1},{2},'{3}',", Math.Abs(UtilityHandler.ToDecimalEx(item.sale_qnty)), Math.Abs(UtilityHandler.ToDecimalEx(item.sale_money)), item.cost_price, item.batch_no);
-                        strSql.AppendFormat("'{0}','{1}','{2}','{3}','{4}',", item.sell_way, item.oper_id, item.sale_man, item.counter_no, "0");
-                        strSql.AppendFormat("'{0}','{1}','{2}','{3}',", item.other1, goodsInfo.item_subno, string.IsNullOrWhiteSpace(item.special_type) ? "00" : item.special_type, item.jh);
-                        strSql.AppendFormat("'{0}','{1}',{2},{3},'{4}','{5}',", item.work_group, item.vip_no, 0, 0, item.deal_no, item.old_flowno);
+                        strSql.AppendFormat("{0},'{1}','{2}','{3}',{4},{5},", item.flow_id, SqlText(sheetno), SqlText(item.branch_no), SqlText(goodsInfo.item_no), item.source_price, item.sale_price);
+                        strSql.AppendFormat("{0},{1},{2},'{3}',", Math.Abs(UtilityHandler.ToDecimalEx(item.sale_qnty)), Math.Abs(UtilityHandler.ToDecimalEx(item.sale_money)), item.cost_price, SqlText(item.batch_no));
+                        strSql.AppendFormat("'{0}','{1}','{2}','{3}','{4}',", SqlText(item.sell_way), SqlText(item.oper_id), SqlText(item.sale_man), SqlText(item.counter_no), "0");
+                        strSql.AppendFormat("'{0}','{1}','{2}','{3}',", SqlText(item.other1), SqlText(goodsInfo.item_subno), string.IsNullOrWhiteSpace(item.special_type) ? "00" : SqlText(item.special_type), SqlText(item.jh));
+                        strSql.AppendFormat("'{0}','{1}',{2},{3},'{4}','{5}',", SqlText(item.work_group), SqlText(item.vip_no), 0, 0, SqlText(item.deal_no), SqlText(item.old_flowno));
                         strSql.AppendFormat("'{0}',", Convert.ToDateTime(item.oper_date).ToString("yyyy-MM-dd HH:mm:ss"));
                         strSql.AppendFormat("'{0}',", (item.birth_date.HasValue) ? Convert.ToDateTime(item.birth_date).ToString("yyyy-MM-dd HH:mm:ss") : "");
                         strSql.AppendFormat("'{0}')", (item.valid_date.HasValue) ? Convert.ToDateTime(item.valid_date).ToString("yyyy-MM-dd HH:mm:ss") : "");
@@ -119,13 +119,13 @@ namespace MILELOR.Mobile.BLL.V6YY
                         strSql.Append("oper_date,oper_id,memo,voucher_no,jh,approve_flag,work_group,max_change,");
                         strSql.Append("old_amount,deal_no,old_flowno,visa_no)");
                         strSql.Append("values(");
-                        strSql.AppendFormat("{0},'{1}',{2},'{3}',", item.flow_id, sheetno, item.sale_amount, item.branch_no);
-                        strSql.AppendFormat("'{0}','{1}',", item.pay_way, item.sell_way);
-                        strSql.AppendFormat("'{0}','{1}','{2}',{3},", snum, item.vip_no, item.coin_no, 1);
+                        strSql.AppendFormat("{0},'{1}',{2},'{3}',", item.flow_id, SqlText(sheetno), item.sale_amount, SqlText(item.branch_no));
+                        strSql.AppendFormat("'{0}','{1}',", SqlText(item.pay_way), SqlText(item.sell_way));
+                        strSql.AppendFormat("'{0}','{1}','{2}',{3},", SqlText(snum), SqlText(item.vip_no), SqlText(item.coin_no), 1);
                         strSql.AppendFormat("{0},", item.pay_amount);
-                        strSql.AppendFormat("'{0}','{1}',", Convert.ToDateTime(item.oper_date).ToString("yyyy-MM-dd HH:mm:ss"), item.oper_id);
-                        strSql.AppendFormat("'{0}','{1}','{2}','{3}','{4}',{5},", item.memo, "", item.jh, "0", item.work_group, 0);
-                        strSql.AppendFormat("{0},'{1}','{2}','{3}')", item.old_amount,item.deal_no, item.old_flowno, item.visa_no);
+                        strSql.AppendFormat("'{0}','{1}',", Convert.ToDateTime(item.oper_date).ToString("yyyy-MM-dd HH:mm:ss"), SqlText(item.oper_id));
+                        strSql.AppendFormat("'{0}','{1}','{2}','{3}','{4}',{5},", SqlText(item.memo), "", SqlText(item.jh), "0", SqlText(item.work_group), 0);
+                        strSql.AppendFormat("{0},'{1}','{2}','{3}')", item.old_amount,SqlText(item.deal_no), SqlText(item.old_flowno), SqlText(item.visa_no));
                         Log.WriteDebug(typeof(BizAndroidShouYing), "支付信息=" + UtilityHandler.ToStringEx(strSql));
                         sqllist.Add(UtilityHandler.ToStringEx(strSql));
 
@@ -135,7 +135,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                             if (item.pay_way.ToLower() == "m")
                             {
                                 strSql = new StringBuilder();
-                                strSql.AppendFormat("exec pr_vippos_IntegralAddDec '{0}','{1}','{2}','{3}',{4},{5},'{6}'", item.branch_no, item.oper_id, sheetno, item.vip_no, -item.give_pay, "0", "积分抵现增减积分：" + -item.give_pay);
+                                strSql.AppendFormat("exec pr_vippos_IntegralAddDec '{0}','{1}','{2}','{3}',{4},{5},'{6}'", SqlText(item.branch_no), SqlText(item.oper_id), SqlText(sheetno), SqlText(item.vip_no), -item.give_pay, "0", "积分抵现增减积分：" + -item.give_pay);
                                 Log.WriteDebug(GetType(), "积分抵扣:" + strSql.ToString());
                                 sqllist.Add(strSql.ToString());
                             }
@@ -151,9 +151,9 @@ namespace MILELOR.Mobile.BLL.V6YY
                             strSql.Append("insert into pos_t_retflow(");
                             strSql.Append("flow_no,oper_date,oper_id,ret_flowno)");
                             strSql.Append("values(");
-                            strSql.AppendFormat("'{0}',", item.flow_no);
+                            strSql.AppendFormat("'{0}',", SqlText(item.flow_no));
                             strSql.AppendFormat("'{0}',", item.oper_date.HasValue ? Convert.ToDateTime(item.oper_date).ToString("yyyy-MM-dd HH:mm:ss") : "");
-                            strSql.AppendFormat("'{0}','{1}')", item.oper_id, item.ret_flowno);
+                            strSql.AppendFormat("'{0}','{1}')", SqlText(item.oper_id), SqlText(item.ret_flowno));
                             Log.WriteDebug(typeof(BizAndroidShouYing), "按单退货、退货单对应关系表=" + UtilityHandler.ToStringEx(strSql));
                             sqllist.Add(UtilityHandler.ToStringEx(strSql));
                         }
@@ -200,8 +200,8 @@ namespace MILELOR.Mobile.BLL.V6YY
                                 strSql.Append("insert into pos_t_vpay_sheet(");
                                 strSql.Append("flow_no,order_no,PlatOrderNo,other1,status_flag,pay_amt,pay_way,oper_date)");
                                 strSql.Append("values(");
-                                strSql.AppendFormat("'{0}','{1}','{2}','{3}',", item.flow_no, item.order_no, other1, other2);
-                                strSql.AppendFormat("'{0}',{1},'{2}',", other3, item.pay_amount, pay_way);
+                                strSql.AppendFormat("'{0}','{1}','{2}','{3}',", SqlText(item.flow_no), SqlText(item.order_no), SqlText(other1), SqlText(other2));
+                                strSql.AppendFormat("'{0}',{1},'{2}',", SqlText(other3), item.pay_amount, pay_way);
                                 strSql.AppendFormat("'{0}')", (item.oper_date.HasValue) ? Convert.ToDateTime(item.oper_date).ToString("yyyy-MM-dd HH:mm:ss") : "");
                                 Log.WriteDebug(typeof(BizAndroidShouYing), "第三方支付=" + UtilityHandler.ToStringEx(strSql));
                                 sqllist.Add(UtilityHandler.ToStringEx(strSql));
@@ -222,11 +222,11 @@ namespace MILELOR.Mobile.BLL.V6YY
                                 strSql.Append("flow_no,order_no,sell_way,pay_type,pay_way,pay_amount,other1,other2,other3,other4,other5,");
                                 strSql.Append("oper_type,jh,oper_id,branch_jg,oper_date,pay_from)");
                                 strSql.Append("values(");
-                                strSql.AppendFormat("'{0}','{1}',{2},'{3}',", item.flow_no, item.order_no, item.sell_way, item.pay_type);
-                                strSql.AppendFormat("'{0}',{1},", item.pay_way, item.pay_amount);
-                                strSql.AppendFormat("'{0}','{1}','{2}','{3}','{4}',", other1, other2, other3, other4, other5);
-                                strSql.AppendFormat("'{0}','{1}','{2}','{3}',", item.oper_type, item.jh, item.oper_id, item.branch_jg);
-                                strSql.AppendFormat("'{0}','{1}')", (item.oper_date.HasValue) ? Convert.ToDateTime(item.oper_date).ToString("yyyy-MM-dd HH:mm:ss") : "", item.pay_from);
+                                strSql.AppendFormat("'{0}','{1}',{2},'{3}',", SqlText(item.flow_no), SqlText(item.order_no), item.sell_way, SqlText(item.pay_type));
+                                strSql.AppendFormat("'{0}',{1},", SqlText(item.pay_way), item.pay_amount);
+                                strSql.AppendFormat("'{0}','{1}','{2}','{3}','{4}',", SqlText(other1), SqlText(other2), SqlText(other3), SqlText(other4), SqlText(other5));
+                                strSql.AppendFormat("'{0}','{1}','{2}','{3}',", SqlText(item.oper_type), SqlText(item.jh), SqlText(item.oper_id), SqlText(item.branch_jg));
+                                strSql.AppendFormat("'{0}','{1}')", (item.oper_date.HasValue) ? Convert.ToDateTime(item.oper_date).ToString("yyyy-MM-dd HH:mm:ss") : "", SqlText(item.pay_from));
                                 Log.WriteDebug(typeof(BizQianTaiShangChuan), "第三方支付=" + UtilityHandler.ToStringEx(strSql));
                                 sqllist.Add(UtilityHandler.ToStringEx(strSql));
                             }
@@ -244,7 +244,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                         vipno = up.vipSale.vip_no;
                         sell_way = up.vipSale.sell_way;
                         strSql = new StringBuilder();
-                        strSql.AppendFormat("exec pr_pos_vip_integral '{0}','{1}','{2}'", up.vipSale.sheet_no, up.vipSale.vip_no, up.vipSale.sell_way);
+                        strSql.AppendFormat("exec pr_pos_vip_integral '{0}','{1}','{2}'", SqlText(up.vipSale.sheet_no), SqlText(up.vipSale.vip_no), SqlText(up.vipSale.sell_way));
                         sqllist.Add(strSql.ToString());
                         Log.WriteDebug(typeof(BizAndroidShouYing), "上传积分=" + strSql.ToString());
                         //整单退货赠送金额
@@ -262,15 +262,15 @@ namespace MILELOR.Mobile.BLL.V6YY
                                     if (up.vipSale.sell_way == "B")
                                     {
                                         strSql = new StringBuilder();
-                                        strSql.AppendFormat("exec pr_vippos_RetSheet '{0}','{1}','{2}',", item.branch_no, item.user, item.sheet_no);
-                                        strSql.AppendFormat("'{0}',{1},{2},{3},'{4}'", item.vip_no, item.sheet_amt, item.sheet_amt, 0, "移动端付款；" + item.memo);
+                                        strSql.AppendFormat("exec pr_vippos_RetSheet '{0}','{1}','{2}',", SqlText(item.branch_no), SqlText(item.user), SqlText(item.sheet_no));
+                                        strSql.AppendFormat("'{0}',{1},{2},{3},'{4}'", SqlText(item.vip_no), item.sheet_amt, item.sheet_amt, 0, SqlText("移动端付款；" + item.memo));
                                         sqllist.Add(strSql.ToString());
                                     }
                                     else
                                     {
                                         strSql = new StringBuilder();
-                                        strSql.AppendFormat("exec pr_vippos_SaleSpare '{0}','{1}','{2}',", item.branch_no, item.user, item.sheet_no);
-                                        strSql.AppendFormat("'{0}',{1},'{2}','{3}'", item.vip_no, item.sheet_amt, "移动端付款；" + item.memo, item.sale_date);
+                                        strSql.AppendFormat("exec pr_vippos_SaleSpare '{0}','{1}','{2}',", SqlText(item.branch_no), SqlText(item.user), SqlText(item.sheet_no));
+                                        strSql.AppendFormat("'{0}',{1},'{2}','{3}'", SqlText(item.vip_no), item.sheet_amt, SqlText("移动端付款；" + item.memo), SqlText(item.sale_date));
                                         sqllist.Add(strSql.ToString());
                                     }
                                     Log.WriteDebug(typeof(BizAndroidShouYing), "上传会员消费金额=" + strSql.ToString());
@@ -283,7 +283,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                     if (up.retflow == null || up.retflow.Count <= 0)
                     {
                         strSql = new StringBuilder();
-                        strSql.AppendFormat("exec pr_update_sale '{0}','{1}'",up.detail[0].branch_no, up.detail[0].flow_no);
+                        strSql.AppendFormat("exec pr_update_sale '{0}','{1}'",SqlText(up.detail[0].branch_no), SqlText(up.detail[0].flow_no));
                         sqllist.Add(strSql.ToString());
                         Log.WriteDebug(typeof(BizAndroidShouYing), "处理限量=" + strSql.ToString());
                     }
@@ -299,11 +299,11 @@ namespace MILELOR.Mobile.BLL.V6YY
                     strSql = new StringBuilder();
                     if (sell_way == "B")
                     {
-                        strSql.AppendFormat("select oper_money from pos_t_vip_flow where card_id = '{0}' and sheet_no = '{1}' and oper_type = 'IB'", vipno, sheetno);
+                        strSql.AppendFormat("select oper_money from pos_t_vip_flow where card_id = '{0}' and sheet_no = '{1}' and oper_type = 'IB'", SqlText(vipno), SqlText(sheetno));
                     }
                     else
                     {
-                        strSql.AppendFormat("select oper_money from pos_t_vip_flow where card_id =  '{0}' and sheet_no =  '{1}' and oper_type = 'IA'", vipno, sheetno);
+                        strSql.AppendFormat("select oper_money from pos_t_vip_flow where card_id =  '{0}' and sheet_no =  '{1}' and oper_type = 'IA'", SqlText(vipno), SqlText(sheetno));
                     }
                     Log.WriteDebug(typeof(BizAndroidShouYing), "销售单据积分=" + strSql.ToString());
                     decimal totalamt = UtilityHandler.ToDecimalEx(DbHelperSQL.GetSingle(strSql.ToString()));
@@ -320,6 +320,11 @@ namespace MILELOR.Mobile.BLL.V6YY
             if(resultpost != null && resultpost.Count > 0)
             resultResult.key = JsonHelp.ToString(resultpost);
             return resultResult;
+        }
+
+        private static string SqlText(object value)
+        {
+            return UtilityHandler.ToStringEx(value).Replace("'", "''");
         }
 
         public int ChkSheetNo(string sheetno, decimal sale_money, decimal sale_qty, string oper_date)
@@ -383,7 +388,7 @@ namespace MILELOR.Mobile.BLL.V6YY
             string isNewVip = string.Empty;
             if (models[0].company == "jrf")
             {
-                if (DbHelperSQL.GetCount("pos_t_vip_info", " [card_id]='" + models[0].vipSale.vip_no + "'") > 0)
+                if (DbHelperSQL.GetCount("pos_t_vip_info", " [card_id]='" + SqlText(models[0].vipSale.vip_no) + "'") > 0)
                 {
                     isNewVip = "0";
                 }
@@ -414,7 +419,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                             if (isNewVip != "1")
                             {
                                 strSql = new StringBuilder();
-                                strSql.AppendFormat("exec pr_vippos_IntegralAddDec '{0}','{1}','{2}','{3}',{4},{5},'{6}'", item.branch_no, item.oper_id, sheetno, item.vip_no, -item.give_pay, "0", "积分抵现增减积分：" + -item.give_pay);
+                                strSql.AppendFormat("exec pr_vippos_IntegralAddDec '{0}','{1}','{2}','{3}',{4},{5},'{6}'", SqlText(item.branch_no), SqlText(item.oper_id), SqlText(sheetno), SqlText(item.vip_no), -item.give_pay, "0", "积分抵现增减积分：" + -item.give_pay);
                                 Log.WriteDebug(GetType(), "积分抵扣:" + strSql.ToString());
                                 sqllist.Add(strSql.ToString());
                             }
@@ -436,7 +441,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                         vipno = up.vipSale.vip_no;
                         sell_way = up.vipSale.sell_way;
                         strSql = new StringBuilder();
-                        strSql.AppendFormat("exec pr_pos_vip_integral '{0}','{1}','{2}'", up.vipSale.sheet_no, up.vipSale.vip_no, up.vipSale.sell_way);
+                        strSql.AppendFormat("exec pr_pos_vip_integral '{0}','{1}','{2}'", SqlText(up.vipSale.sheet_no), SqlText(up.vipSale.vip_no), SqlText(up.vipSale.sell_way));
                         sqllist.Add(strSql.ToString());
                         Log.WriteDebug(typeof(BizAndroidShouYing), "上传积分=" + strSql.ToString());
                         //整单退货赠送金额
@@ -454,15 +459,15 @@ namespace MILELOR.Mobile.BLL.V6YY
                                     if (up.vipSale.sell_way == "B")
                                     {
                                         strSql = new StringBuilder();
-                                        strSql.AppendFormat("exec pr_vippos_retsheet '{0}','{1}','{2}',", item.branch_no, item.user, item.sheet_no);
-                                        strSql.AppendFormat("'{0}',{1},{2},{3},'{4}'", item.vip_no, item.sheet_amt, item.sheet_amt, 0, "移动端付款；" + item.memo);
+                                        strSql.AppendFormat("exec pr_vippos_retsheet '{0}','{1}','{2}',", SqlText(item.branch_no), SqlText(item.user), SqlText(item.sheet_no));
+                                        strSql.AppendFormat("'{0}',{1},{2},{3},'{4}'", SqlText(item.vip_no), item.sheet_amt, item.sheet_amt, 0, SqlText("移动端付款；" + item.memo));
                                         sqllist.Add(strSql.ToString());
                                     }
                                     else
                                     {
                                         strSql = new StringBuilder();
-                                        strSql.AppendFormat("exec pr_vippos_SaleSpare '{0}','{1}','{2}',", item.branch_no, item.user, item.sheet_no);
-                                        strSql.AppendFormat("'{0}',{1},'{2}','{3}'", item.vip_no, item.sheet_amt, "移动端付款；" + item.memo, item.sale_date);
+                                        strSql.AppendFormat("exec pr_vippos_SaleSpare '{0}','{1}','{2}',", SqlText(item.branch_no), SqlText(item.user), SqlText(item.sheet_no));
+                                        strSql.AppendFormat("'{0}',{1},'{2}','{3}'", SqlText(item.vip_no), item.sheet_amt, SqlText("移动端付款；" + item.memo), SqlText(item.sale_date));
                                         sqllist.Add(strSql.ToString());
                                     }
                                     Log.WriteDebug(typeof(BizAndroidShouYing), "上传会员消费金额=" + strSql.ToString());
@@ -484,11 +489,11 @@ namespace MILELOR.Mobile.BLL.V6YY
                         strSql = new StringBuilder();
                         if (sell_way == "B")
                         {
-                            strSql.AppendFormat("select oper_money from pos_t_vip_flow where card_id = '{0}' and sheet_no = '{1}' and oper_type = 'IB'", vipno, sheetno);
+                            strSql.AppendFormat("select oper_money from pos_t_vip_flow where card_id = '{0}' and sheet_no = '{1}' and oper_type = 'IB'", SqlText(vipno), SqlText(sheetno));
                         }
                         else
                         {
-                            strSql.AppendFormat("select oper_money from pos_t_vip_flow where card_id =  '{0}' and sheet_no =  '{1}' and oper_type = 'IA'", vipno, sheetno);
+                            strSql.AppendFormat("select oper_money from pos_t_vip_flow where card_id =  '{0}' and sheet_no =  '{1}' and oper_type = 'IA'", SqlText(vipno), SqlText(sheetno));
                         }
                         Log.WriteDebug(typeof(BizAndroidShouYing), "销售单据积分=" + strSql.ToString());
                         decimal totalamt = UtilityHandler.ToDecimalEx(DbHelperSQL.GetSingle(strSql.ToString()));
@@ -695,7 +700,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                     foreach (pos_t_deal_nowParam model in param)
                     {                       
                         strSql = new StringBuilder();
-                        strSql.Append("update pos_t_deal_now set approve_flag='1' where deal_no='" + model.deal_no + "' and branch_no='" + model.branch_no + "' ");
+                        strSql.Append("update pos_t_deal_now set approve_flag='1' where deal_no='" + SqlText(model.deal_no) + "' and branch_no='" + SqlText(model.branch_no) + "' ");
                         sqllist.Add(strSql.ToString());
                     }
 
@@ -740,7 +745,7 @@ namespace MILELOR.Mobile.BLL.V6YY
         {
             StringBuilder strSql = new StringBuilder();
 
-            strSql.Append(" select oper_id,start_time from pos_t_deal_now where deal_no=@deal_no and branch_no=@branch_no and coin_no=@coin_no ");
+            strSql.Append(" select count(*) from pos_t_deal_now where deal_no=@deal_no and branch_no=@branch_no and coin_no=@coin_no ");
               
             SqlParameter[] parameters = new SqlParameter[]{
                 new SqlParameter("@deal_no",SqlDbType.VarChar,16),   
@@ -753,8 +758,8 @@ namespace MILELOR.Mobile.BLL.V6YY
             if (UtilityHandler.ToIntEx(DbHelperSQL.GetSingle(UtilityHandler.ToStringEx(strSql), parameters)) > 0)
             {
                 strSql = new StringBuilder();
-                strSql.AppendFormat(" select oper_id,start_time from pos_t_deal_now where deal_no='{0}'  ", deal_no);
-                strSql.AppendFormat(" and branch_no='{0}' and coin_no='{1}'  ", branch_no, coin_no);
+                strSql.AppendFormat(" select oper_id,start_time from pos_t_deal_now where deal_no='{0}'  ", SqlText(deal_no));
+                strSql.AppendFormat(" and branch_no='{0}' and coin_no='{1}'  ", SqlText(branch_no), SqlText(coin_no));
                 DataTable dt = DbHelperSQL.QueryTable(UtilityHandler.ToStringEx(strSql));
                 if (dt != null && dt.Rows!=null && dt.Rows.Count > 0)
                 {
@@ -766,7 +771,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                         oldoper_id = UtilityHandler.ToStringEx(item["oper_id"]);
                         Log.WriteDebug(typeof(BizAndroidShouYing), oldstart_time + " * " + start_time + " ; " + oldoper_id + " * " + oper_id);
                         oldstart_time = DateTime.Parse(oldstart_time).ToString("yyyy-MM-dd HH:mm:ss");
-                        start_time =DateTime.Parse(start_time).ToString("yyyy-MM-dd HH:mm:ss");
+                        start_time = string.IsNullOrWhiteSpace(start_time) ? start_time : DateTime.Parse(start_time).ToString("yyyy-MM-dd HH:mm:ss");
                         Log.WriteDebug(typeof(BizAndroidShouYing), oldstart_time + " ; " + start_time);
                         if (start_time == oldstart_time && oldoper_id == oper_id)
                         {
@@ -804,7 +809,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                     return result;
                 }
 
-                if (DbHelperSQL.GetCount("pos_t_saleorder_master", "  flow_no='" + p.master.flow_no + "'") > 0)
+                if (DbHelperSQL.GetCount("pos_t_saleorder_master", "  flow_no='" + SqlText(p.master.flow_no) + "'") > 0)
                 {
                     //检查单号是否重复
                     continue;
@@ -1041,34 +1046,34 @@ namespace MILELOR.Mobile.BLL.V6YY
             Log.WriteDebug(string.Format("审核盘点单录入 branchNo：{0}，sheetNo{1}", branchNo, sheetNo));
             try
             {
-                if (DbHelperSQL.GetCount("ic_t_inout_store_master", string.Format(" sheet_no='{0}'", sheetNo)) <= 0)
+                if (DbHelperSQL.GetCount("ic_t_inout_store_master", string.Format(" sheet_no='{0}'", SqlText(sheetNo))) <= 0)
                 {
                     result.errmessage = "要审核的单据[" + sheetNo + "]不存在!";
                     return result;
                 }
 
-                int ret = DbHelperSQL.GetCount("ic_t_inout_store_master", string.Format("sheet_no='{0}' and IsNull(approve_flag,'') != '1'", sheetNo));
+                int ret = DbHelperSQL.GetCount("ic_t_inout_store_master", string.Format("sheet_no='{0}' and IsNull(approve_flag,'') != '1'", SqlText(sheetNo)));
                 if (ret <= 0)
                 {
                     result.errmessage = "单据[" + sheetNo + "]已审核过!";
                     return result;
                 }
 
-                if (DbHelperSQL.GetCount("ic_t_inout_store_detail", string.Format(" sheet_no='{0}' And IsNull(in_qty,0)> 0 ", sheetNo)) <= 0)
+                if (DbHelperSQL.GetCount("ic_t_inout_store_detail", string.Format(" sheet_no='{0}' And IsNull(in_qty,0)> 0 ", SqlText(sheetNo))) <= 0)
                 {
                     result.errmessage = "单据[" + sheetNo + "]明细不存在!";
                     return result;
                 }
 
                 StringBuilder strSql = new StringBuilder();
-                strSql.AppendFormat("update b SET b.sub_amount=b.valid_price *b.in_qty FROM ic_t_inout_store_master a,ic_t_inout_store_detail b WHERE a.sheet_no =b.sheet_no and abs(b.sub_amount - b.valid_price *b.in_qty) > 0.05 AND isnull(a.approve_flag,'') <> '1' AND a.sheet_no ='{0}' ", sheetNo);
+                strSql.AppendFormat("update b SET b.sub_amount=b.valid_price *b.in_qty FROM ic_t_inout_store_master a,ic_t_inout_store_detail b WHERE a.sheet_no =b.sheet_no and abs(b.sub_amount - b.valid_price *b.in_qty) > 0.05 AND isnull(a.approve_flag,'') <> '1' AND a.sheet_no ='{0}' ", SqlText(sheetNo));
                 string countStr1 = strSql.ToString();
 
                 StringBuilder strSql234 = new StringBuilder();
-                strSql234.AppendFormat("update a SET a.inout_amount=(SELECT sum(b.sub_amount) FROM ic_t_inout_store_detail b WHERE b.sheet_no =a.sheet_no),a.total_amount =(SELECT sum(b.sub_amount) FROM ic_t_inout_store_detail b WHERE b.sheet_no =a.sheet_no) FROM ic_t_inout_store_master a WHERE isnull(a.approve_flag,'') <> '1' AND a.sheet_no ='{0}' ", sheetNo);
+                strSql234.AppendFormat("update a SET a.inout_amount=(SELECT sum(b.sub_amount) FROM ic_t_inout_store_detail b WHERE b.sheet_no =a.sheet_no),a.total_amount =(SELECT sum(b.sub_amount) FROM ic_t_inout_store_detail b WHERE b.sheet_no =a.sheet_no) FROM ic_t_inout_store_master a WHERE isnull(a.approve_flag,'') <> '1' AND a.sheet_no ='{0}' ", SqlText(sheetNo));
                 string countStr2 = strSql234.ToString();
 
-                string countStr3 = string.Format("update ic_t_inout_store_master set approve_flag = '1',approve_date=getdate(),cm_branch='{0}' where sheet_no= '{1}' and IsNull(approve_flag,'') != '1'", branchNo,sheetNo);
+                string countStr3 = string.Format("update ic_t_inout_store_master set approve_flag = '1',approve_date=getdate(),cm_branch='{0}' where sheet_no= '{1}' and IsNull(approve_flag,'') != '1'", SqlText(branchNo), SqlText(sheetNo));
 
                 List<string> sqlList = new List<string>()
                 {
