@@ -15,6 +15,11 @@ namespace MILELOR.Mobile.BLL.ZD
     {
         ErrorCode errorEr;
 
+        private static string SqlText(object value)
+        {
+            return value == null ? null : value.ToString().Replace("'", "''");
+        }
+
         /// <summary>
         /// 1  查询销售商品调价
         /// </summary>
@@ -597,7 +602,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 string curOtherVip = string.Empty;
                 if (param.company == "renmezo")
                 {
-                    if (param.vipSale == null || string.IsNullOrWhiteSpace(param.vipSale.vip_no) || DbHelperSQL.GetCount("pos_t_vip_info", " [card_id]='" + param.vipSale.vip_no + "'") > 0)
+                    if (param.vipSale == null || string.IsNullOrWhiteSpace(param.vipSale.vip_no) || DbHelperSQL.GetCount("pos_t_vip_info", " [card_id]='" + SqlText(param.vipSale.vip_no) + "'") > 0)
                     {
                         curOtherVip = "0";//不是其他店铺的会员
                     }
@@ -659,18 +664,18 @@ namespace MILELOR.Mobile.BLL.ZD
                     strSql.Append("free_amount,memo,voucher_no,upload_date)");
                     strSql.Append(" values (");
                     strSql.AppendFormat("'{0}','{1}','{2}','{3}','{4}','{5}',",
-                            param.saleflowMaster.flow_no,
+                            SqlText(param.saleflowMaster.flow_no),
                             param.saleflowMaster.oper_date.ToString("yyyy-MM-dd HH:mm:ss"),
-                            param.saleflowMaster.branch_no,
-                            param.saleflowMaster.oper_id,
-                            param.saleflowMaster.order_from,
-                            param.saleflowMaster.deal_no);
+                            SqlText(param.saleflowMaster.branch_no),
+                            SqlText(param.saleflowMaster.oper_id),
+                            SqlText(param.saleflowMaster.order_from),
+                            SqlText(param.saleflowMaster.deal_no));
                     strSql.AppendFormat("'{0}','{1}','{2}','{3}','{4}',{5},",
-                           param.saleflowMaster.approve_flag,
-                           param.saleflowMaster.vip_no,
-                           param.saleflowMaster.work_group,
-                           param.saleflowMaster.jh,
-                           param.saleflowMaster.sell_way,
+                           SqlText(param.saleflowMaster.approve_flag),
+                           SqlText(param.saleflowMaster.vip_no),
+                           SqlText(param.saleflowMaster.work_group),
+                           SqlText(param.saleflowMaster.jh),
+                           SqlText(param.saleflowMaster.sell_way),
                            param.saleflowMaster.sale_amount);
 
                     strSql.AppendFormat("{0},{1},{2},{3},'{4}',",
@@ -681,8 +686,8 @@ namespace MILELOR.Mobile.BLL.ZD
                            param.saleflowMaster.pay_amount);
                     strSql.AppendFormat("{0},'{1}','{2}',getdate())",
                           param.saleflowMaster.free_amount,
-                          param.saleflowMaster.memo,
-                          param.saleflowMaster.voucher_no);
+                          SqlText(param.saleflowMaster.memo),
+                          SqlText(param.saleflowMaster.voucher_no));
                     Log.WriteDebug(typeof(BizAndroidShouYing), "销售单头表 =" + UtilityHandler.ToStringEx(strSql));
                     sqllist.Add(strSql.ToString());
                 }
@@ -714,9 +719,9 @@ namespace MILELOR.Mobile.BLL.ZD
                     strSql.Append("values (");
                     strSql.AppendFormat("{0},'{1}','{2}','{3}',{4},{5},",
                         item.flow_id,
-                        sheetno,
-                        item.branch_no,
-                        item1.item_no,
+                        SqlText(sheetno),
+                        SqlText(item.branch_no),
+                        SqlText(item1.item_no),
                         item.source_price,
                         item.sale_price);
                     strSql.AppendFormat("{0},{1},{2},",
@@ -724,32 +729,32 @@ namespace MILELOR.Mobile.BLL.ZD
                        Math.Abs(UtilityHandler.ToDecimalEx(item.sale_money)),
                        item.cost_price);
                     strSql.AppendFormat("'{0}','{1}','{2}','{3}','{4}',",
-                        item.sell_way,
-                        item.oper_id,
-                        item.sale_man,
-                        item.counter_no,
+                        SqlText(item.sell_way),
+                        SqlText(item.oper_id),
+                        SqlText(item.sale_man),
+                        SqlText(item.counter_no),
                         "0");
                     strSql.AppendFormat("'{0}','{1}','{2}','{3}',",
-                        item.other1,
-                        item.item_subno,
-                        string.IsNullOrWhiteSpace(item.special_type) ? "00" : item.special_type,
-                        item.jh);
+                        SqlText(item.other1),
+                        SqlText(item.item_subno),
+                        SqlText(string.IsNullOrWhiteSpace(item.special_type) ? "00" : item.special_type),
+                        SqlText(item.jh));
                     strSql.AppendFormat("'{0}',{1},'{2}',{3},{4},'{5}','{6}','{7}',",
-                        item.work_group,
+                        SqlText(item.work_group),
                         1,
-                        item.vip_no,
+                        SqlText(item.vip_no),
                         0,
                         0,
-                        item.deal_no,
+                        SqlText(item.deal_no),
                         "",
                         operDate2
                         );
                     strSql.AppendFormat("'{0}','{1}','{2}','{3}','{4}',{5},{6},{7},{8},{9},{10},{11},",
                         "0",
                         "0",
-                        item.color_no,
-                        item.cm_no,
-                        string.IsNullOrWhiteSpace(item.cl_flag) ? "0" : item.cl_flag,
+                        SqlText(item.color_no),
+                        SqlText(item.cm_no),
+                        SqlText(string.IsNullOrWhiteSpace(item.cl_flag) ? "0" : item.cl_flag),
                         0,
                         0,
                         0,
@@ -758,10 +763,10 @@ namespace MILELOR.Mobile.BLL.ZD
                         0,
                         0);
                     strSql.AppendFormat("'{0}','{1}','{2}','{3}')",
-                        item.branch_no.Substring(0, item.branch_no.Length - 2),
-                        UtilityHandler.ToStringEx(item.memo4),
-                        item.spec_sheet,
-                        item.pub_flag3);
+                        SqlText(item.branch_no.Substring(0, item.branch_no.Length - 2)),
+                        SqlText(UtilityHandler.ToStringEx(item.memo4)),
+                        SqlText(item.spec_sheet),
+                        SqlText(item.pub_flag3));
                     Log.WriteDebug(typeof(BizAndroidShouYing), "销售流水明细 =" + UtilityHandler.ToStringEx(strSql));
                     sqllist.Add(strSql.ToString());
                 }
@@ -785,9 +790,9 @@ namespace MILELOR.Mobile.BLL.ZD
                         strSql.Append("values (");
                         strSql.AppendFormat("{0},'{1}','{2}','{3}',{4},{5},",
                             item.flow_id,
-                            sheetno,
-                            item.branch_no,
-                            item.item_no,
+                            SqlText(sheetno),
+                            SqlText(item.branch_no),
+                            SqlText(item.item_no),
                             item.source_price,
                             item.sale_price);
                         strSql.AppendFormat("{0},{1},{2},",
@@ -795,23 +800,23 @@ namespace MILELOR.Mobile.BLL.ZD
                            Math.Abs(UtilityHandler.ToDecimalEx(item.sale_money)),
                            item.cost_price);
                         strSql.AppendFormat("'{0}','{1}','{2}','{3}','{4}',",
-                            item.sell_way,
-                            item.oper_id,
-                            item.sale_man,
-                            item.counter_no,
+                            SqlText(item.sell_way),
+                            SqlText(item.oper_id),
+                            SqlText(item.sale_man),
+                            SqlText(item.counter_no),
                             "0");
                         strSql.AppendFormat("'{0}','{1}','{2}','{3}',",
-                            item.other1,
-                            item.item_subno,
-                            string.IsNullOrWhiteSpace(item.special_type) ? "00" : item.special_type,
-                            item.jh);
+                            SqlText(item.other1),
+                            SqlText(item.item_subno),
+                            SqlText(string.IsNullOrWhiteSpace(item.special_type) ? "00" : item.special_type),
+                            SqlText(item.jh));
                         strSql.AppendFormat("'{0}',{1},'{2}',{3},{4},'{5}','{6}','{7}',",
-                            item.work_group,
+                            SqlText(item.work_group),
                             1,
-                            item.vip_no,
+                            SqlText(item.vip_no),
                             0,
                             0,
-                            item.deal_no,
+                            SqlText(item.deal_no),
                             "",
                             operDate2
 
@@ -819,9 +824,9 @@ namespace MILELOR.Mobile.BLL.ZD
                         strSql.AppendFormat("'{0}','{1}','{2}','{3}','{4}',{5},{6},{7},{8},{9},{10},{11},",
                             "0",
                             "0",
-                            item.color_no,
-                            item.cm_no,
-                            string.IsNullOrWhiteSpace(item.cl_flag) ? "0" : item.cl_flag,
+                            SqlText(item.color_no),
+                            SqlText(item.cm_no),
+                            SqlText(string.IsNullOrWhiteSpace(item.cl_flag) ? "0" : item.cl_flag),
                             0,
                             0,
                             0,
@@ -830,10 +835,10 @@ namespace MILELOR.Mobile.BLL.ZD
                             0,
                             0);
                         strSql.AppendFormat("'{0}','{1}','{2}','{3}')",
-                            item.branch_no.Substring(0, item.branch_no.Length - 2),
-                            UtilityHandler.ToStringEx(item.memo4),
-                            item.spec_sheet,
-                            item.pub_flag3);
+                            SqlText(item.branch_no.Substring(0, item.branch_no.Length - 2)),
+                            SqlText(UtilityHandler.ToStringEx(item.memo4)),
+                            SqlText(item.spec_sheet),
+                            SqlText(item.pub_flag3));
                         Log.WriteDebug(typeof(BizAndroidShouYing), "销售流水明细 =" + UtilityHandler.ToStringEx(strSql));
                         sqllist.Add(strSql.ToString());
                     }
@@ -863,38 +868,38 @@ namespace MILELOR.Mobile.BLL.ZD
                     strSql.Append("values(");
                     strSql.AppendFormat("{0},'{1}',{2},'{3}',",
                         item.flow_id,
-                        sheetno,
+                        SqlText(sheetno),
                         item.sale_amount,
-                        item.branch_no);
+                        SqlText(item.branch_no));
                     strSql.AppendFormat("'{0}','{1}',",
-                        item.pay_way,
-                        item.sell_way);
+                        SqlText(item.pay_way),
+                        SqlText(item.sell_way));
                     strSql.AppendFormat("'{0}','{1}','{2}',{3},",
-                        cardno,
-                        item.vip_no,
-                        item.coin_no,
+                        SqlText(cardno),
+                        SqlText(item.vip_no),
+                        SqlText(item.coin_no),
                         !item.coin_rate.HasValue ? 1 : item.coin_rate);
                     strSql.AppendFormat("{0},",
                         item.pay_amount);
                     strSql.AppendFormat("'{0}','{1}',",
                         Convert.ToDateTime(item.oper_date).ToString("yyyy-MM-dd HH:mm:ss"),
-                        item.oper_id);
+                        SqlText(item.oper_id));
                     strSql.AppendFormat("'{0}','{1}','{2}','{3}','{4}',{5},",
-                        memo,
+                        SqlText(memo),
                         "",
-                        item.jh,
+                        SqlText(item.jh),
                         "0",
-                        item.work_group,
+                        SqlText(item.work_group),
                         0);
                     strSql.AppendFormat("{0},'{1}','{2}','{3}',",
                         item.old_amount,
-                        item.deal_no,
-                        item.old_flowno,
-                        item.visa_no);
+                        SqlText(item.deal_no),
+                        SqlText(item.old_flowno),
+                        SqlText(item.visa_no));
                     strSql.AppendFormat("{0},'{1}','{2}',{3},{4})",
                         0,
                         "0",
-                        item.branch_no.Substring(0, item.branch_no.Length - 2),
+                        SqlText(item.branch_no.Substring(0, item.branch_no.Length - 2)),
                         0,
                         UtilityHandler.ToDecimalEx(item.give_pay));
                     Log.WriteDebug(typeof(BizAndroidShouYing), "支付信息=" + UtilityHandler.ToStringEx(strSql));
@@ -908,7 +913,7 @@ namespace MILELOR.Mobile.BLL.ZD
                             if (curOtherVip != "1")
                             {
                                 strSql = new StringBuilder();
-                                strSql.AppendFormat(@"exec pr_vippos_IntegralAddDec '{0}','{1}','{2}','{3}',{4},{5},'{6}'", item.branch_no, item.oper_id, sheetno, item.vip_no, -item.give_pay, 0, "积分抵现增减积分：" + -item.give_pay);
+                                strSql.AppendFormat(@"exec pr_vippos_IntegralAddDec '{0}','{1}','{2}','{3}',{4},{5},'{6}'", SqlText(item.branch_no), SqlText(item.oper_id), SqlText(sheetno), SqlText(item.vip_no), -item.give_pay, 0, "积分抵现增减积分：" + -item.give_pay);
                                 Log.WriteDebug(GetType(), "积分抵扣:" + strSql.ToString());
                                 sqllist.Add(strSql.ToString());
                             }
@@ -926,13 +931,13 @@ namespace MILELOR.Mobile.BLL.ZD
                         strSql.Append("flow_no,oper_date,oper_id,ret_flowno)");
                         strSql.Append("values(");
                         strSql.AppendFormat("'{0}',",
-                            item.flow_no);
+                            SqlText(item.flow_no));
                         strSql.AppendFormat("'{0}',",
                             item.oper_date.HasValue ? Convert.ToDateTime(item.oper_date).ToString("yyyy-MM-dd HH:mm:ss") : "",
                              item.oper_id);
                         strSql.AppendFormat("'{0}','{1}')",
-                            item.oper_id,
-                            item.ret_flowno);
+                            SqlText(item.oper_id),
+                            SqlText(item.ret_flowno));
                         Log.WriteDebug(typeof(BizAndroidShouYing), "按单退货、退货单对应关系表=" + UtilityHandler.ToStringEx(strSql));
                         sqllist.Add(UtilityHandler.ToStringEx(strSql));
 
@@ -956,24 +961,24 @@ namespace MILELOR.Mobile.BLL.ZD
                         strSql.Append("oper_type,jh,oper_id,branch_jg,oper_date,pay_from)");
                         strSql.Append("values(");
                         strSql.AppendFormat("'{0}','{1}',{2},'{3}',",
-                            item.flow_no,
-                            item.order_no,
+                            SqlText(item.flow_no),
+                            SqlText(item.order_no),
                             item.sell_way,
-                            item.pay_type);
+                            SqlText(item.pay_type));
                         strSql.AppendFormat("'{0}',{1},",
-                            item.pay_way,
+                            SqlText(item.pay_way),
                             item.pay_amount);
                         strSql.AppendFormat("'{0}','{1}','{2}','{3}','{4}',",
-                            other1,
-                            other2,
-                            other3,
-                            other4,
-                            other5);
+                            SqlText(other1),
+                            SqlText(other2),
+                            SqlText(other3),
+                            SqlText(other4),
+                            SqlText(other5));
                         strSql.AppendFormat("'{0}','{1}','{2}','{3}',",
-                            item.oper_type,
-                            item.jh,
-                            item.oper_id,
-                            item.branch_jg);
+                            SqlText(item.oper_type),
+                            SqlText(item.jh),
+                            SqlText(item.oper_id),
+                            SqlText(item.branch_jg));
                         strSql.AppendFormat("'{0}','1')",
                             item.oper_date.HasValue ? Convert.ToDateTime(item.oper_date).ToString("yyyy-MM-dd HH:mm:ss") : "");
                         Log.WriteDebug(typeof(BizAndroidShouYing), "第三方支付=" + UtilityHandler.ToStringEx(strSql));
@@ -983,7 +988,7 @@ namespace MILELOR.Mobile.BLL.ZD
                         {
                             //自动添加第三方支付
                             strSql = new StringBuilder();
-                            strSql.AppendFormat("exec pr_auto_add_bwpay '{0}','{1}'", item.pay_type, item.pay_type_name);
+                            strSql.AppendFormat("exec pr_auto_add_bwpay '{0}','{1}'", SqlText(item.pay_type), SqlText(item.pay_type_name));
                             sqllist.Add(strSql.ToString());
                         }
                     }
@@ -1005,7 +1010,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     if (curOtherVip != "1")
                     {
                         strSql = new StringBuilder();
-                        strSql.AppendFormat("exec pr_pos_vip_integral '{0}','{1}','{2}'", param.vipSale.sheet_no, param.vipSale.vip_no, param.vipSale.sell_way);
+                        strSql.AppendFormat("exec pr_pos_vip_integral '{0}','{1}','{2}'", SqlText(param.vipSale.sheet_no), SqlText(param.vipSale.vip_no), SqlText(param.vipSale.sell_way));
                         sqllist.Add(strSql.ToString());
                         Log.WriteDebug(typeof(BizAndroidShouYing), "上传积分=" + strSql.ToString());
 
@@ -1024,15 +1029,15 @@ namespace MILELOR.Mobile.BLL.ZD
                                     if (param.vipSale.sell_way == "B")
                                     {
                                         strSql = new StringBuilder();
-                                        strSql.AppendFormat(@"exec pr_vippos_retsheet '{0}','{1}','{2}',", item.branch_no, item.user, item.sheet_no);
-                                        strSql.AppendFormat(@"'{0}',{1},{2},{3},'{4}'", item.vip_no, item.sheet_amt, item.sheet_amt, 00, "移动端付款；" + item.memo);
+                                        strSql.AppendFormat(@"exec pr_vippos_retsheet '{0}','{1}','{2}',", SqlText(item.branch_no), SqlText(item.user), SqlText(item.sheet_no));
+                                        strSql.AppendFormat(@"'{0}',{1},{2},{3},'{4}'", SqlText(item.vip_no), item.sheet_amt, item.sheet_amt, 00, SqlText("移动端付款；" + item.memo));
                                         sqllist.Add(strSql.ToString());
                                     }
                                     else
                                     {
                                         strSql = new StringBuilder();
-                                        strSql.AppendFormat(@"exec pr_vippos_SaleSpare '{0}','{1}','{2}',", item.branch_no, item.user, item.sheet_no);
-                                        strSql.AppendFormat("'{0}',{1},'{2}','{3}'", item.vip_no, item.sheet_amt, "移动端付款；" + item.memo, item.sale_date);
+                                        strSql.AppendFormat(@"exec pr_vippos_SaleSpare '{0}','{1}','{2}',", SqlText(item.branch_no), SqlText(item.user), SqlText(item.sheet_no));
+                                        strSql.AppendFormat("'{0}',{1},'{2}','{3}'", SqlText(item.vip_no), item.sheet_amt, SqlText("移动端付款；" + item.memo), SqlText(item.sale_date));
                                         sqllist.Add(strSql.ToString());
                                     }
                                     Log.WriteDebug(typeof(BizAndroidShouYing), "上传会员消费金额=" + strSql.ToString());
@@ -1062,7 +1067,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 {
                     //处理限量
                     strSql = new StringBuilder();
-                    strSql.AppendFormat("exec pr_update_sale '{0}','{1}','0'", param.detail[0].branch_no, param.detail[0].flow_no);
+                    strSql.AppendFormat("exec pr_update_sale '{0}','{1}','0'", SqlText(param.detail[0].branch_no), SqlText(param.detail[0].flow_no));
                     sqllist.Add(strSql.ToString());
                     Log.WriteDebug(typeof(BizAndroidShouYing), "处理限量=" + strSql.ToString());
                 }
@@ -1103,11 +1108,11 @@ namespace MILELOR.Mobile.BLL.ZD
                             strSql = new StringBuilder();
                             if (sell_way == "B")
                             {
-                                strSql.AppendFormat("select oper_money from pos_t_vip_flow where card_id = '{0}' and sheet_no = '{1}' and oper_type = 'IB'", cardId, sheetObj);
+                                strSql.AppendFormat("select oper_money from pos_t_vip_flow where card_id = '{0}' and sheet_no = '{1}' and oper_type = 'IB'", SqlText(cardId), SqlText(sheetObj));
                             }
                             else
                             {
-                                strSql.AppendFormat("select oper_money from pos_t_vip_flow where card_id =  '{0}' and sheet_no =  '{1}' and oper_type = 'IA'", cardId, sheetObj);
+                                strSql.AppendFormat("select oper_money from pos_t_vip_flow where card_id =  '{0}' and sheet_no =  '{1}' and oper_type = 'IA'", SqlText(cardId), SqlText(sheetObj));
                             }
                             Log.WriteDebug(typeof(BizAndroidShouYing), "销售单据积分=" + strSql.ToString());
                             decimal ddd = UtilityHandler.ToDecimalEx(DbHelperSQL.GetSingle(strSql.ToString()));
@@ -1278,7 +1283,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     }
 
                     Log.WriteDebug(typeof(BizAndroidCuXiao), " AB post ," + rereUP);
-                    if (rereUP == "0")
+                    if (!resultSp1.bResult && rereUP != "0")
                     {
                         List<string> sqllist = new List<string>();
                         strSql = new StringBuilder();
@@ -1481,7 +1486,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     }
 
                     Log.WriteDebug(typeof(BizAndroidCuXiao), " AB post ," + rereUP);
-                    if (rereUP == "0")
+                    if (!resultSp1.bResult && rereUP != "0")
                     {
                         List<string> sqllist = new List<string>();
                         strSql = new StringBuilder();
@@ -1593,7 +1598,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     cardId = param.vipSale.vip_no;
                     sell_way = param.vipSale.sell_way;
                     strSql = new StringBuilder();
-                    strSql.AppendFormat(@"exec pr_vippos_SaleSheet '{0}','{1}','{2}','{3}',{4},{5},'{6}','{7}'", param.vipSale.branch_no, param.vipSale.user, sheetObj, param.vipSale.vip_no, param.vipSale.sheet_amt, param.vipSale.vip_integral, "海星消费加减积分：" + param.vipSale.vip_integral, param.vipSale.sale_date);
+                    strSql.AppendFormat(@"exec pr_vippos_SaleSheet '{0}','{1}','{2}','{3}',{4},{5},'{6}','{7}'", SqlText(param.vipSale.branch_no), SqlText(param.vipSale.user), SqlText(sheetObj), SqlText(param.vipSale.vip_no), param.vipSale.sheet_amt, param.vipSale.vip_integral, "海星消费加减积分：" + param.vipSale.vip_integral, SqlText(param.vipSale.sale_date));
                     sqllist.Add(strSql.ToString());
 
                     Log.WriteLog(typeof(BizAndroidShouYing), "上传前台会员销售流水数据-消费加减积分=" + strSql.ToString());
@@ -1609,11 +1614,11 @@ namespace MILELOR.Mobile.BLL.ZD
                     strSql = new StringBuilder();
                     if (sell_way == "B")
                     {
-                        strSql.AppendFormat("select oper_money from pos_t_vip_flow where card_id = '{0}' and sheet_no = '{1}' and oper_type = 'IB'", cardId, sheetObj);
+                        strSql.AppendFormat("select oper_money from pos_t_vip_flow where card_id = '{0}' and sheet_no = '{1}' and oper_type = 'IB'", SqlText(cardId), SqlText(sheetObj));
                     }
                     else
                     {
-                        strSql.AppendFormat("select oper_money from pos_t_vip_flow where card_id =  '{0}' and sheet_no =  '{1}' and oper_type = 'IA'", cardId, sheetObj);
+                        strSql.AppendFormat("select oper_money from pos_t_vip_flow where card_id =  '{0}' and sheet_no =  '{1}' and oper_type = 'IA'", SqlText(cardId), SqlText(sheetObj));
                     }
                     Log.WriteDebug(typeof(BizAndroidShouYing), "上传前台会员销售单据积分=" + strSql.ToString());
                     decimal ddd = UtilityHandler.ToDecimalEx(DbHelperSQL.GetSingle(strSql.ToString()));
@@ -1722,7 +1727,7 @@ namespace MILELOR.Mobile.BLL.ZD
             int line = DbHelperSQL.ExecuteSqlTran(sqllist);
             if (line > 0)
             {
-                bool isSuccess = false;
+                bool isSuccess = true;
                 foreach (pos_t_deal_nowParam item in param)
                 {
                     pos_t_deal_nowParam model = item;
@@ -1735,7 +1740,7 @@ namespace MILELOR.Mobile.BLL.ZD
                                     };
                         parameters[0].Value = model.deal_no;
                         parameters[1].Value = model.branch_no;
-                        isSuccess =MILELOR.DBUtility.DbHelperSQL.RunProc("pr_pos_deal",parameters);
+                        isSuccess =MILELOR.DBUtility.DbHelperSQL.RunProc("pr_pos_deal",parameters) && isSuccess;
                         Log.WriteDebug(typeof(BizAndroidShouYing), "交班：exec pr_pos_deal '" + model.deal_no + "','" + model.branch_no + "' ");
                     }
                     catch (Exception ex)
@@ -1751,7 +1756,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     {
                         pos_t_deal_nowParam model = item;
                         strSql = new StringBuilder();
-                        strSql.Append("update pos_t_deal_now set approve_flag='1' where deal_no='" + model.deal_no + "' and branch_no='" + model.branch_no + "' ");
+                        strSql.Append("update pos_t_deal_now set approve_flag='1' where deal_no='" + SqlText(model.deal_no) + "' and branch_no='" + SqlText(model.branch_no) + "' ");
                         sqllist2.Add(strSql.ToString());
                     }
                     if (sqllist2.Count > 0)
@@ -1812,8 +1817,8 @@ namespace MILELOR.Mobile.BLL.ZD
             if (count > 0)
             {
                 strSql = new StringBuilder();
-                strSql.AppendFormat(" select oper_id,start_time from pos_t_deal_now where deal_no='{0}'  ", deal_no);
-                strSql.AppendFormat(" and branch_no='{0}' and coin_no='{1}'  ", branch_no, coin_no);
+                strSql.AppendFormat(" select oper_id,start_time from pos_t_deal_now where deal_no='{0}'  ", SqlText(deal_no));
+                strSql.AppendFormat(" and branch_no='{0}' and coin_no='{1}'  ", SqlText(branch_no), SqlText(coin_no));
                 DataTable dt = MILELOR.DBUtility.DbHelperSQL.QueryTable(UtilityHandler.ToStringEx(strSql));
                 if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
                 {
@@ -1825,7 +1830,7 @@ namespace MILELOR.Mobile.BLL.ZD
                         oper_id1 = UtilityHandler.ToStringEx(dr["oper_id"]);
                         Log.WriteDebug(typeof(BizAndroidShouYing), start_time1 + " * " + start_time + " ; " + oper_id1 + " * " + oper_id);
                         start_time1 = DateTime.Parse(start_time1).ToString("yyyy-MM-dd HH:mm:ss");
-                        start_time = DateTime.Parse(start_time).ToString("yyyy-MM-dd HH:mm:ss");
+                        start_time = string.IsNullOrWhiteSpace(start_time) ? start_time : DateTime.Parse(start_time).ToString("yyyy-MM-dd HH:mm:ss");
                         Log.WriteDebug(typeof(BizAndroidShouYing), start_time1 + " ; " + start_time);
                         if (start_time == start_time1 && oper_id1 == oper_id)
                         {
@@ -1928,33 +1933,33 @@ namespace MILELOR.Mobile.BLL.ZD
             Log.WriteDebug(string.Format("审核盘点单录入 branchNo：{0}，sheetNo{1}", branchNo, sheetNo));
             try
             {
-                if (!(MILELOR.DBUtility.DbHelperSQL.GetCount("ic_t_inout_store_master", string.Format(" sheet_no='{0}'", sheetNo)) > 0))
+                if (!(MILELOR.DBUtility.DbHelperSQL.GetCount("ic_t_inout_store_master", string.Format(" sheet_no='{0}'", SqlText(sheetNo))) > 0))
                 {
                     result.errmessage = "要审核的单据[" + sheetNo + "]不存在!";
                     return result;
                 }
-                if (!(MILELOR.DBUtility.DbHelperSQL.GetCount("ic_t_inout_store_master", string.Format("sheet_no='{0}' and IsNull(approve_flag,'') != '1'", sheetNo)) > 0))
+                if (!(MILELOR.DBUtility.DbHelperSQL.GetCount("ic_t_inout_store_master", string.Format("sheet_no='{0}' and IsNull(approve_flag,'') != '1'", SqlText(sheetNo))) > 0))
                 {
                     result.errmessage = "单据[" + sheetNo + "]已审核过!";
                     return result;
                 }
-                if (!(MILELOR.DBUtility.DbHelperSQL.GetCount("ic_t_inout_store_detail", string.Format(" sheet_no='{0}' And IsNull(in_qty,0)> 0 ", sheetNo)) > 0))
+                if (!(MILELOR.DBUtility.DbHelperSQL.GetCount("ic_t_inout_store_detail", string.Format(" sheet_no='{0}' And IsNull(in_qty,0)> 0 ", SqlText(sheetNo))) > 0))
                 {
                     result.errmessage = "单据[" + sheetNo + "]明细不存在!";
                     return result;
                 }
 
                 StringBuilder strSql_AmtDetail = new StringBuilder();
-                strSql_AmtDetail.AppendFormat("update b SET b.sub_amount=b.valid_price*b.in_qty FROM ic_t_inout_store_master a,ic_t_inout_store_detail b WHERE a.sheet_no=b.sheet_no and abs(b.sub_amount- b.valid_price*b.in_qty) > 0.05 AND isnull(a.approve_flag,'')<> '1' AND a.sheet_no ='{0}' ", sheetNo);
+                strSql_AmtDetail.AppendFormat("update b SET b.sub_amount=b.valid_price*b.in_qty FROM ic_t_inout_store_master a,ic_t_inout_store_detail b WHERE a.sheet_no=b.sheet_no and abs(b.sub_amount- b.valid_price*b.in_qty) > 0.05 AND isnull(a.approve_flag,'')<> '1' AND a.sheet_no ='{0}' ", SqlText(sheetNo));
 
                 string str_strSql_AmtDetail = strSql_AmtDetail.ToString();
 
                 StringBuilder strSql_AmtMaster = new StringBuilder();
-                strSql_AmtMaster.AppendFormat("update a SET a.inout_amount=(SELECT sum(b.sub_amount) FROM ic_t_inout_store_detail b WHERE b.sheet_no=a.sheet_no),a.total_amount=(SELECT sum(b.sub_amount) FROM ic_t_inout_store_detail b WHERE b.sheet_no =a.sheet_no) FROM ic_t_inout_store_master a WHERE isnull(a.approve_flag,'') <> '1' AND a.sheet_no ='{0}' ", sheetNo);
+                strSql_AmtMaster.AppendFormat("update a SET a.inout_amount=(SELECT sum(b.sub_amount) FROM ic_t_inout_store_detail b WHERE b.sheet_no=a.sheet_no),a.total_amount=(SELECT sum(b.sub_amount) FROM ic_t_inout_store_detail b WHERE b.sheet_no =a.sheet_no) FROM ic_t_inout_store_master a WHERE isnull(a.approve_flag,'') <> '1' AND a.sheet_no ='{0}' ", SqlText(sheetNo));
 
                 string str_strSql_AmtMaster = strSql_AmtMaster.ToString();
 
-                string strSql = string.Format("update ic_t_inout_store_master set approve_flag = '1',approve_date=getdate(),cm_branch='{0}' where sheet_no='{1}' and IsNull(approve_flag,'')!= '1'", branchNo, sheetNo);
+                string strSql = string.Format("update ic_t_inout_store_master set approve_flag = '1',approve_date=getdate(),cm_branch='{0}' where sheet_no='{1}' and IsNull(approve_flag,'')!= '1'", SqlText(branchNo), SqlText(sheetNo));
 
                 List<string> sqllist = new List<string> { str_strSql_AmtDetail, str_strSql_AmtMaster, strSql };
 
@@ -1996,7 +2001,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     return result;
                 }
                 Log.WriteDebug(typeof(BizAndroidShouYing), "[pos_t_saleorder_master表] 企业ID：" + item.master.softid + ",单号：" + item.master.flow_no);
-                if (MILELOR.DBUtility.DbHelperSQL.GetCount("pos_t_saleorder_master", "  flow_no='" + item.master.flow_no + "'") > 0)
+                if (MILELOR.DBUtility.DbHelperSQL.GetCount("pos_t_saleorder_master", "  flow_no='" + SqlText(item.master.flow_no) + "'") > 0)
                 {
                     continue;
                 }
@@ -2381,9 +2386,9 @@ namespace MILELOR.Mobile.BLL.ZD
                 strSql.Append("values (");
                 strSql.AppendFormat("{0},'{1}','{2}','{3}',{4},{5},",
                     item.flow_id,
-                    sheetno,
-                    item.branch_no,
-                    item.item_no,
+                    SqlText(sheetno),
+                    SqlText(item.branch_no),
+                    SqlText(item.item_no),
                     item.source_price,
                     item.sale_price);
                 strSql.AppendFormat("{0},{1},{2},",
@@ -2391,31 +2396,31 @@ namespace MILELOR.Mobile.BLL.ZD
                    Math.Abs(UtilityHandler.ToDecimalEx(item.sale_money)),
                    item.cost_price);
                 strSql.AppendFormat("'{0}','{1}','{2}','{3}','{4}',",
-                    item.sell_way,
-                    item.oper_id,
-                    item.sale_man,
-                    item.counter_no,
+                    SqlText(item.sell_way),
+                    SqlText(item.oper_id),
+                    SqlText(item.sale_man),
+                    SqlText(item.counter_no),
                     "0");
                 strSql.AppendFormat("'{0}','{1}','{2}','{3}',",
-                    item.other1,
-                    item1.item_subno,
-                    string.IsNullOrWhiteSpace(item.special_type) ? "00" : item.special_type,
-                    item.jh);
+                    SqlText(item.other1),
+                    SqlText(item1.item_subno),
+                    SqlText(string.IsNullOrWhiteSpace(item.special_type) ? "00" : item.special_type),
+                    SqlText(item.jh));
                 strSql.AppendFormat("'{0}',{1},'{2}',{3},{4},'{5}','{6}','{7}',",
-                    item.work_group,
+                    SqlText(item.work_group),
                     1,
-                    item.vip_no,
+                    SqlText(item.vip_no),
                     0,
                     0,
-                    item.deal_no,
-                    item.old_flowno,
+                    SqlText(item.deal_no),
+                    SqlText(item.old_flowno),
                     item.oper_date.HasValue ? Convert.ToDateTime(item.oper_date).ToString("yyyy-MM-dd HH:mm:ss") : ""
                     );
                 strSql.AppendFormat("'{0}','{1}','{2}','{3}','{4}',{5},{6},{7},{8},{9},{10},{11},",
                     "0",
                     "0",
-                    item.color_no,
-                    item.cm_no,
+                    SqlText(item.color_no),
+                    SqlText(item.cm_no),
                     "0",
                     0,
                     0,
@@ -2425,9 +2430,9 @@ namespace MILELOR.Mobile.BLL.ZD
                     0,
                     0);
                 strSql.AppendFormat("'{0}','{1}','{2}')",
-                    item.branch_no.Substring(0, item.branch_no.Length - 2),
-                    UtilityHandler.ToStringEx(item.memo4),
-                    item.spec_sheet);
+                    SqlText(item.branch_no.Substring(0, item.branch_no.Length - 2)),
+                    SqlText(UtilityHandler.ToStringEx(item.memo4)),
+                    SqlText(item.spec_sheet));
                 Log.WriteDebug(typeof(BizAndroidShouYing), "销售流水明细 =" + UtilityHandler.ToStringEx(strSql));
                 sqllist.Add(strSql.ToString());
             }
@@ -2472,12 +2477,12 @@ namespace MILELOR.Mobile.BLL.ZD
             }
 
             sheetno = up.detail[0].flow_no;
-            int line = DbHelperSQL.GetCount("pos_t_saleflow_gj", " flow_no='" + sheetno + "'");
+            int line = DbHelperSQL.GetCount("pos_t_saleflow_gj", " flow_no='" + SqlText(sheetno) + "'");
             //先清空已有的单据 在新增
             if (line > 0)
             {
                 strSql = new StringBuilder();
-                strSql.AppendFormat("delete from pos_t_saleflow_gj where flow_no='{0}'", sheetno);
+                strSql.AppendFormat("delete from pos_t_saleflow_gj where flow_no='{0}'", SqlText(sheetno));
                 sqllist.Add(strSql.ToString());
             }
             string operDate = string.Empty;
@@ -2504,9 +2509,9 @@ namespace MILELOR.Mobile.BLL.ZD
                 strSql.Append("values (");
                 strSql.AppendFormat("{0},'{1}','{2}','{3}',{4},{5},",
                     item.flow_id,
-                    sheetno,
-                    item.branch_no,
-                    item.item_no,
+                    SqlText(sheetno),
+                    SqlText(item.branch_no),
+                    SqlText(item.item_no),
                     item.source_price,
                     item.sale_price);
                 strSql.AppendFormat("{0},{1},{2},",
@@ -2514,31 +2519,31 @@ namespace MILELOR.Mobile.BLL.ZD
                    Math.Abs(UtilityHandler.ToDecimalEx(item.sale_money)),
                    item.cost_price);
                 strSql.AppendFormat("'{0}','{1}','{2}','{3}','{4}',",
-                    item.sell_way,
-                    item.oper_id,
-                    item.sale_man,
-                    item.counter_no,
+                    SqlText(item.sell_way),
+                    SqlText(item.oper_id),
+                    SqlText(item.sale_man),
+                    SqlText(item.counter_no),
                     "0");
                 strSql.AppendFormat("'{0}','{1}','{2}','{3}',",
-                    item.other1,
-                    item1.item_subno,
-                    string.IsNullOrWhiteSpace(item.special_type) ? "00" : item.special_type,
-                    item.jh);
+                    SqlText(item.other1),
+                    SqlText(item1.item_subno),
+                    SqlText(string.IsNullOrWhiteSpace(item.special_type) ? "00" : item.special_type),
+                    SqlText(item.jh));
                 strSql.AppendFormat("'{0}',{1},'{2}',{3},{4},'{5}','{6}','{7}',",
-                    item.work_group,
+                    SqlText(item.work_group),
                     1,
-                    item.vip_no,
+                    SqlText(item.vip_no),
                     0,
                     0,
-                    item.deal_no,
-                    item.old_flowno,
+                    SqlText(item.deal_no),
+                    SqlText(item.old_flowno),
                     item.oper_date.HasValue ? Convert.ToDateTime(item.oper_date).ToString("yyyy-MM-dd HH:mm:ss") : ""
                     );
                 strSql.AppendFormat("'{0}','{1}','{2}','{3}','{4}',{5},{6},{7},{8},{9},{10},{11},",
                     "0",
                     "0",
-                    item.color_no,
-                    item.cm_no,
+                    SqlText(item.color_no),
+                    SqlText(item.cm_no),
                     "0",
                     0,
                     0,
@@ -2548,9 +2553,9 @@ namespace MILELOR.Mobile.BLL.ZD
                     0,
                     0);
                 strSql.AppendFormat("'{0}','{1}','{2}')",
-                    item.branch_no.Substring(0, item.branch_no.Length - 2),
-                    UtilityHandler.ToStringEx(item.memo4),
-                    item.spec_sheet);
+                    SqlText(item.branch_no.Substring(0, item.branch_no.Length - 2)),
+                    SqlText(UtilityHandler.ToStringEx(item.memo4)),
+                    SqlText(item.spec_sheet));
                 Log.WriteDebug(typeof(BizAndroidShouYing), "挂单销售流水明细 =" + UtilityHandler.ToStringEx(strSql));
                 sqllist.Add(strSql.ToString());
             }
