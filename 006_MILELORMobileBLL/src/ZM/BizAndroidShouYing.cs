@@ -1634,7 +1634,7 @@ namespace MILELOR.Mobile.BLL.ZM
         private int ChkDealNo(string deal_no,string branch_no,string coin_no,string oper_id,string start_time)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append(" select oper_id,start_time from pos_t_deal_now where deal_no=@deal_no and branch_no=@branch_no and coin_no=@coin_no ");
+            strSql.Append(" select count(*) from pos_t_deal_now where deal_no=@deal_no and branch_no=@branch_no and coin_no=@coin_no ");
             SqlParameter[] parameters = {
                                           new SqlParameter("@deal_no", SqlDbType.VarChar,16),
                                           new SqlParameter("@branch_no", SqlDbType.VarChar,6),
@@ -1659,7 +1659,7 @@ namespace MILELOR.Mobile.BLL.ZM
                         s_operId = UtilityHandler.ToStringEx(dr["oper_id"]);
                         Log.WriteDebug(typeof(BizAndroidShouYing), s_time + " * " + start_time + " ; " + s_operId + " * " + oper_id);
                         s_time = DateTime.Parse(s_time).ToString("yyyy-MM-dd HH:mm:ss");
-                        start_time = DateTime.Parse(start_time).ToString("yyyy-MM-dd HH:mm:ss");
+                        start_time = string.IsNullOrWhiteSpace(start_time) ? start_time : DateTime.Parse(start_time).ToString("yyyy-MM-dd HH:mm:ss");
                         Log.WriteDebug(typeof(BizAndroidShouYing), s_time + " ; " + start_time);
                         if (start_time == s_time && s_operId == oper_id)
                         {
