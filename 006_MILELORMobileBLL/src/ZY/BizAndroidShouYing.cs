@@ -1436,7 +1436,7 @@ namespace MILELOR.Mobile.BLL.ZY
                         integral = UtilityHandler.ToDecimalEx(res.oResult);
                     }
                     Log.WriteDebug(typeof(BizAndroidCuXiao), " AB post ," + isPost);
-                    if (isPost == "0")
+                    if (!res.bResult && isPost != "0")
                     {
                         List<string> details = new List<string>();
                         strSql = new StringBuilder();
@@ -1572,7 +1572,7 @@ namespace MILELOR.Mobile.BLL.ZY
                         integral = UtilityHandler.ToDecimalEx(res.oResult);
                     }
                     Log.WriteDebug(typeof(BizAndroidCuXiao), " AB post ," + isPost);
-                    if (isPost == "0")
+                    if (!res.bResult && isPost != "0")
                     {
                         List<string> details = new List<string>();
                         strSql = new StringBuilder();
@@ -2008,7 +2008,7 @@ namespace MILELOR.Mobile.BLL.ZY
                         Log.WriteDebug(GetType(), tableStartTime + " * " + start_time + " ; " + tableOperId + " * " + oper_id);
 
                         tableStartTime = DateTime.Parse(tableStartTime).ToString("yyyy-MM-dd HH:mm:ss");
-                        start_time = DateTime.Parse(start_time).ToString("yyyy-MM-dd HH:mm:ss");
+                        start_time = string.IsNullOrWhiteSpace(start_time) ? start_time : DateTime.Parse(start_time).ToString("yyyy-MM-dd HH:mm:ss");
                         Log.WriteDebug(GetType(), tableStartTime + " ; " + start_time);
                         if (start_time == tableStartTime && tableOperId == oper_id)
                         {
