@@ -924,7 +924,7 @@ namespace MILELOR.Mobile.BLL.ZM
             if (!string.IsNullOrWhiteSpace(param.is_query) && param.is_query == "1")  //刷新时，需要判断
             {
                 StringBuilder strdate = new StringBuilder();
-                strdate.Append(" select exec_sql from sys_t_exec_prc  Where prc_name ='pr_pos_payflow_daysum_item'  ");
+                strdate.Append(" select top 1 exec_sql from sys_t_exec_prc  Where table_name =';tmp_t_pos_pay_total;' order by oper_date desc ");
                 string strdatesql = DbHelperSQL.GetSingle(strdate.ToStringEx()).ToStringEx();
                 // A match needs byte-identical text, so any change to the format string forces a
                 // rerun. Example: a different end date or branch makes the texts differ.
@@ -1048,7 +1048,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     strSumSql.Append(" ISNULL(sum(ub_amt),0) as ub_amt,ISNULL(sum(uc_amt),0) as uc_amt,ISNULL(sum(tp_amt),0) as tp_amt ,");
                     strSumSql.Append(" ISNULL(sum(vd_amt),0) as vd_amt,ISNULL(sum(vc_amt),0) as vc_amt,ISNULL(sum(wx_amt),0) as wx_amt from ( ");
                     strSumSql.Append(selctSql);
-                    strSumSql.Append("FROM tmp_t_pos_pay_total a,bi_t_item_info b");
+                    strSumSql.Append(" FROM tmp_t_pos_pay_total a,bi_t_item_info b");
                     strSumSql.Append(whereStrSql);
                     strSumSql.AppendFormat(" )aa");
                     #endregion
@@ -1127,7 +1127,7 @@ namespace MILELOR.Mobile.BLL.ZM
             if (!string.IsNullOrWhiteSpace(param.is_query) && param.is_query == "1")  //刷新时，需要判断
             {
                 StringBuilder strdate = new StringBuilder();
-                strdate.Append(" select exec_sql from sys_t_exec_prc Where prc_name ='pr_pos_payflow_daysum_cashier'  ");
+                strdate.Append(" select top 1 exec_sql from sys_t_exec_prc Where table_name =';tmp_t_pos_pay_total;' order by oper_date desc ");
                 string strdatesql = DbHelperSQL.GetSingle(strdate.ToStringEx()).ToStringEx();
                 isLatest = strdatesql == sqlStr.ToStringEx();
             }
@@ -1309,7 +1309,7 @@ namespace MILELOR.Mobile.BLL.ZM
             if (!string.IsNullOrWhiteSpace(param.is_query) && param.is_query == "1")  //刷新时，需要判断
             {
                 StringBuilder strdate = new StringBuilder();
-                strdate.Append(" select exec_sql from sys_t_exec_prc Where prc_name ='pr_pos_payflow_daysum_cashier'  ");
+                strdate.Append(" select top 1 exec_sql from sys_t_exec_prc Where table_name =';tmp_t_pos_pay_total;' order by oper_date desc ");
                 string strdatesql = DbHelperSQL.GetSingle(strdate.ToStringEx()).ToStringEx();
                 isLatest = strdatesql == sqlStr.ToStringEx();
             }
@@ -1392,7 +1392,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     strSumSql.Append(" ISNULL(sum(other_amt),0) as other_amt,ISNULL(sum(ua_amt),0) as ua_amt,ISNULL(sum(ub_amt),0) as ub_amt, ");
                     strSumSql.Append(" ISNULL(sum(uc_amt),0) as uc_amt,ISNULL(sum(tp_amt),0) as tp_amt ,ISNULL(sum(vd_amt),0) as vd_amt,");
                     strSumSql.Append(" ISNULL(sum(vc_amt),0) as vc_amt,ISNULL(sum(wx_amt),0) as wx_amt,ISNULL(sum(udefine_amt),0) as udefine_amt  from ( ");
-                    strSumSql.Append("select ROW_NUMBER() Over(order by a.branch_no,a.oper_id) as rowNum,");
+                    strSumSql.Append("select ROW_NUMBER() Over(order by a.branch_no,a.jh) as rowNum,");
                     strSumSql.Append(" c.sheet_qty,c.sale_amt,c.sale_ret_amt,c.sale_amt-c.sale_ret_amt as rsale_amt,");
                     strSumSql.Append(" sum(case pay_way when 'A' then a.pay_amt else 0 end) as xj_amt,sum(case pay_way when 'B' then a.pay_amt else 0 end) as zp_amt, ");
                     strSumSql.Append(" sum(case pay_way when 'C' then a.pay_amt else 0 end) as visa_amt,sum(case pay_way when 'D' then a.pay_amt else 0 end) as vip_amt,");
@@ -1627,7 +1627,7 @@ namespace MILELOR.Mobile.BLL.ZM
             // unchanged. Only the payment columns are summed.
             whereStrSql.Append(" GROUP by a.deal_no,a.branch_no,a.app_type,a.coin_no,a.jh,a.work_group,a.oper_id,a.start_time,a.end_time,a.coin_rate, ");
             whereStrSql.Append("a.up_amt,a.flow_num,a.approve_flag,a.cm_branch,a.rsale_amt,a.ret_amt,a.ml_amt,a.yl_amt,a.sr_amt,a.zc_amt,a.db_amt, ");
-            whereStrSql.Append("a.vip_owe_amt,a.return_amt,a.dj_sale_amt,a.dj_this_amt,a.dj_this_th_amt ");
+            whereStrSql.Append("a.vip_owe_amt,a.return_amt,a.dj_sale_amt,a.dj_this_amt,a.dj_this_th_amt,c.oper_name ");
             strSql.Append(whereStrSql);
             strSql.AppendFormat(" )aa where rowNum between {0} and {1} ", (param.pageIndex - 1) * 20 + 1, param.pageIndex * 20);
 
@@ -1742,7 +1742,7 @@ namespace MILELOR.Mobile.BLL.ZM
             if (!string.IsNullOrWhiteSpace(param.is_query) && param.is_query == "1")  //刷新时，需要判断
             {
                 StringBuilder strdate = new StringBuilder();
-                strdate.Append(" select exec_sql from sys_t_exec_prc Where prc_name ='pr_pos_payflow_daysum_cashier'  ");
+                strdate.Append(" select top 1 exec_sql from sys_t_exec_prc Where table_name =';tmp_t_pos_pay_total;' order by oper_date desc ");
                 string strdatesql = DbHelperSQL.GetSingle(strdate.ToStringEx()).ToStringEx();
                 isLatest = strdatesql == sqlStr.ToStringEx();
             }
@@ -1913,7 +1913,7 @@ namespace MILELOR.Mobile.BLL.ZM
             if (!string.IsNullOrWhiteSpace(param.is_query) && param.is_query == "1")  //刷新时，需要判断
             {
                 StringBuilder strdate = new StringBuilder();
-                strdate.Append(" select exec_sql from sys_t_exec_prc  Where prc_name ='pr_pos_payflow_daysum_item'  ");
+                strdate.Append(" select top 1 exec_sql from sys_t_exec_prc  Where table_name =';tmp_t_pos_pay_total;' order by oper_date desc ");
                 string strdatesql = DbHelperSQL.GetSingle(strdate.ToStringEx()).ToStringEx();
                 isLatest = strdatesql == sqlStr.ToStringEx();
             }
@@ -1940,7 +1940,7 @@ namespace MILELOR.Mobile.BLL.ZM
             sqlStr = new StringBuilder();
             sqlStr.Append(" select * from ( ");
             StringBuilder selctSql = new StringBuilder();
-            selctSql.Append("select ROW_NUMBER() Over(order by a.branch_no,a.counter_no,a.oper_date,a.coin_no ) as rowNum,");
+            selctSql.Append("select ROW_NUMBER() Over(order by a.branch_no,a.counter_no,a.coin_no ) as rowNum,");
             // Unlike the daily version, these counts come from the per-branch subquery d. Every
             // row of a branch therefore carries the same branch-wide counts.
             selctSql.Append(" sum(case pay_way when 'A' then a.pay_amt else 0 end) as xj_amt, isnull(d.xj_qty,0) as xj_qty,");
@@ -2013,7 +2013,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     strSumSql.Append(" ISNULL(sum(ub_amt),0) as ub_amt,ISNULL(sum(uc_amt),0) as uc_amt,ISNULL(sum(tp_amt),0) as tp_amt ,");
                     strSumSql.Append(" ISNULL(sum(vd_amt),0) as vd_amt,ISNULL(sum(vc_amt),0) as vc_amt,ISNULL(sum(wx_amt),0) as wx_amt from ( ");
                     strSumSql.Append(selctSql);
-                    strSumSql.Append("FROM tmp_t_pos_pay_total a,bi_t_item_info b,");
+                    strSumSql.Append(" FROM tmp_t_pos_pay_total a,bi_t_item_info b,");
                     strSumSql.Append(" (select branch_no,sum(xj_qty) as xj_qty,sum(visa_qty) as visa_qty ,sum(visa1_qty) as visa1_qty  from ");
                     strSumSql.Append(" (select distinct branch_no,oper_date,case when pay_way = 'A' then  sheet_qty else 0 end as xj_qty, case when pay_way = 'C' and jh = '0' then sheet_qty else 0 end as visa_qty ,");
                     strSumSql.Append("  case when pay_way = 'C' and jh <> '0' then sheet_qty else 0 end as visa1_qty  from tmp_t_pos_pay_total) c  ");
@@ -2089,7 +2089,7 @@ namespace MILELOR.Mobile.BLL.ZM
             if (!string.IsNullOrWhiteSpace(param.is_query) && param.is_query == "1")  //刷新时，需要判断
             {
                 StringBuilder strdate = new StringBuilder();
-                strdate.Append(" select exec_sql from sys_t_exec_prc Where prc_name ='pr_pos_payflow_daysum_cashier'  ");
+                strdate.Append(" select top 1 exec_sql from sys_t_exec_prc Where table_name =';tmp_t_pos_pay_total;' order by oper_date desc ");
                 string strdatesql = DbHelperSQL.GetSingle(strdate.ToStringEx()).ToStringEx();
                 isLatest = strdatesql == sqlStr.ToStringEx();
             }
@@ -2172,7 +2172,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     strSumSql.Append(" ISNULL(sum(other_amt),0) as other_amt,ISNULL(sum(ua_amt),0) as ua_amt,ISNULL(sum(ub_amt),0) as ub_amt, ");
                     strSumSql.Append(" ISNULL(sum(uc_amt),0) as uc_amt,ISNULL(sum(tp_amt),0) as tp_amt ,ISNULL(sum(vd_amt),0) as vd_amt,");
                     strSumSql.Append(" ISNULL(sum(vc_amt),0) as vc_amt,ISNULL(sum(wx_amt),0) as wx_amt,ISNULL(sum(udefine_amt),0) as udefine_amt  from ( ");
-                    strSumSql.Append("select ROW_NUMBER() Over(order by a.branch_no,a.oper_id) as rowNum,");
+                    strSumSql.Append("select ROW_NUMBER() Over(order by a.branch_no,a.jh) as rowNum,");
                     strSumSql.Append(" c.sheet_qty,c.sale_amt,c.sale_ret_amt,c.sale_amt-c.sale_ret_amt as rsale_amt,");
                     strSumSql.Append(" sum(case pay_way when 'A' then a.pay_amt else 0 end) as xj_amt,sum(case pay_way when 'B' then a.pay_amt else 0 end) as zp_amt, ");
                     strSumSql.Append(" sum(case pay_way when 'C' then a.pay_amt else 0 end) as visa_amt,sum(case pay_way when 'D' then a.pay_amt else 0 end) as vip_amt,");
