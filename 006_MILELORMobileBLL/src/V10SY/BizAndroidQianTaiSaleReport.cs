@@ -238,7 +238,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                 // Stores are grouped by the first two characters of branch_no, so every sub-branch
                 // sharing that prefix is summed into one row. The v_sale columns are always 0 on
                 // this path.
-                sqlstr.Append(" select  ROW_NUMBER() Over(order by left(a.branch_no,2)) as rowNum,left(a.branch_no,2) as branch_no,b.branch_name as branch_name,sum(a.sale_qty) as sale_qty,sum(a.sour_amt) as sale_amount, ");
+                sqlstr.Append(" select  ROW_NUMBER() Over(order by left(a.branch_no,2)) as rowNum,left(a.branch_no,2) as branch_no,max(b.branch_name) as branch_name,sum(a.sale_qty) as sale_qty,sum(a.sour_amt) as sale_amount, ");
                 sqlstr.Append("sum(a.sour_namt) as sour_namt,sum(a.sale_amt) as sale_amt,sum(a.sale_namt) as sale_namt,sum(a.give_qty) as give_qty,sum(a.ret_qty) as ret_qty,sum(a.ret_amt) as ret_amt,sum(a.ret_namt) as ret_namt,  ");
                 // sale_rqty adds the sale, return and gift quantities. For example, 10, 2 and 1
                 // give 13. sale_ramt and sale_rnamt add the sale and return amounts.
