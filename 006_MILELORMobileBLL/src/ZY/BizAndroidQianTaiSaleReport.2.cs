@@ -292,7 +292,7 @@ namespace MILELOR.Mobile.BLL.ZY
             if (!string.IsNullOrWhiteSpace(param.is_query) && param.is_query == "1")
             {
                 StringBuilder sql_exec_his = new StringBuilder();
-                sql_exec_his.Append(" select exec_sql from sys_t_exec_prc  Where prc_name ='pr_pos_payflow_daysum_item'  ");
+                sql_exec_his.Append(" select top 1 exec_sql from sys_t_exec_prc  Where table_name =';tmp_t_pos_pay_total;' order by oper_date desc ");
                 string sql_exec_sql = DbHelperSQL.GetSingle(sql_exec_his.ToStringEx()).ToStringEx();
                 if (sql_exec_sql == sbPrc.ToStringEx())
                 {
