@@ -174,7 +174,7 @@ namespace MILELOR.Mobile.BLL.ZY
             {
                 //先判断上次统计的参数是否一致 如果一致 就可以不重新统计
                 StringBuilder wheresum = new StringBuilder();
-                wheresum.Append(" select exec_sql from sys_t_exec_prc Where prc_name ='pr_pos_payflow_daysum_cashier'  ");
+                wheresum.Append(" select top 1 exec_sql from sys_t_exec_prc Where table_name =';tmp_t_pos_pay_total;' order by oper_date desc ");
                 string exec_sql = UtilityHandler.ToStringEx(DbHelperSQL.GetSingle(UtilityHandler.ToStringEx(wheresum)));
                 if (exec_sql == UtilityHandler.ToStringEx(strprc))
                 {
