@@ -65,7 +65,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 }
                 sbCom.Append(" GROUP by a.deal_no,a.branch_no,a.app_type,a.coin_no,a.jh,a.work_group,a.oper_id,a.start_time,a.end_time,a.coin_rate, ");
                 sbCom.Append("a.up_amt,a.flow_num,a.approve_flag,a.cm_branch,a.rsale_amt,a.ret_amt,a.ml_amt,a.yl_amt,a.sr_amt,a.zc_amt,a.db_amt, ");
-                sbCom.Append("a.vip_owe_amt,a.return_amt,a.dj_sale_amt,a.dj_this_amt,a.dj_this_th_amt ");
+                sbCom.Append("a.vip_owe_amt,a.return_amt,a.dj_sale_amt,a.dj_this_amt,a.dj_this_th_amt,c.oper_name ");
                 sb.Append(sbCom.ToStringEx());
                 sb.AppendFormat(" )aa where rowNum between {0} and {1} ", (param.pageIndex - 1) * 20 + 1, param.pageIndex * 20);
                 Log.WriteDebug(typeof(BizAndroidQianTaiSaleReport), "前台收银交班报表2:" + sb.ToStringEx());
@@ -158,7 +158,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 if (!string.IsNullOrWhiteSpace(param.is_query) && param.is_query == "1")
                 {
                     StringBuilder sbOld = new StringBuilder();
-                    sbOld.Append(" select exec_sql from sys_t_exec_prc Where prc_name ='pr_pos_payflow_daysum_cashier'  ");
+                    sbOld.Append(" select top 1 exec_sql from sys_t_exec_prc Where table_name =';tmp_t_pos_pay_total;' order by oper_date desc ");
                     string old_exec_sql = DbHelperSQL.GetSingle(sbOld.ToStringEx()).ToStringEx();
                     if (old_exec_sql == sbExecPrc.ToStringEx())
                     {
