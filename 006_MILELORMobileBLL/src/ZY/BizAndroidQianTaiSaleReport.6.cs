@@ -64,7 +64,7 @@ namespace MILELOR.Mobile.BLL.ZY
             {
                 //获取最新的pr_pos_payflow_daysum_item存储过程,要查询的参数跟执行存储过程对比，样式是不是相同
                 StringBuilder seleTxtByOldPro = new StringBuilder();
-                seleTxtByOldPro.Append(" select exec_sql from sys_t_exec_prc  Where prc_name ='pr_pos_payflow_daysum_item'  ");
+                seleTxtByOldPro.Append(" select top 1 exec_sql from sys_t_exec_prc  Where table_name =';tmp_t_pos_pay_total;' order by oper_date desc ");
                 string exec_sql = (DbHelperSQL.GetSingle(seleTxtByOldPro.ToStringEx())).ToStringEx();
 
                 // The cached text is compared exactly, so the same dates and branch written
