@@ -65,7 +65,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 {
                     //判断上次执行存储过程是否与这次是同样语句
                     StringBuilder sbQ = new StringBuilder();
-                    sbQ.Append(" select exec_sql from sys_t_exec_prc Where prc_name ='pr_pos_payflow_daysum_cashier'  ");
+                    sbQ.Append(" select top 1 exec_sql from sys_t_exec_prc Where table_name =';tmp_t_pos_pay_total;' order by oper_date desc ");
                     string exec_sql = UtilityHandler.ToStringEx(DbHelperSQL.GetSingle(UtilityHandler.ToStringEx(sbQ)));
                     if (exec_sql == UtilityHandler.ToStringEx(strSql))
                     {
