@@ -300,6 +300,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
             }
 
+            strBuilder = new StringBuilder();
             strBuilder.Append(" select * from ( select ");
             StringBuilder order = new StringBuilder();
             if (param.order_qty == "1" || param.order_qty == "2")
@@ -442,7 +443,21 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 ((param.pageIndex - 1) * 20 + 1), param.pageIndex * 20);
             Log.WriteDebug(typeof(BizAndroidQianTaiSaleReport), "前台销售汇总-按商品库存汇总1:" + strBuilder.ToString());
 
-            DataTable dt = DbHelperSQL.QueryTable(strBuilder.ToString());
+            DataTable dt = null;
+            if (strList.Count > 0)
+            {
+                string error = string.Empty;
+                DbHelperSQL.ExecuteSqlTranByQuery(strList, strBuilder.ToString(), ref error, out dt);
+                if (!string.IsNullOrEmpty(error))
+                {
+                    result.errMsg = error;
+                    return result;
+                }
+            }
+            else
+            {
+                dt = DbHelperSQL.QueryTable(strBuilder.ToString());
+            }
             if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
             {
                 List<jxc_stockResult> list = GetStockQtyList(dt);
@@ -552,7 +567,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             strSql.Append(" SELECT a.trans_no,a.sheet_no,a.db_no,a.branch_no,a.d_branch_no,a.voucher_no,a.total_amount,a.inout_amount,");
             strSql.Append(" a.coin_no,a.pay_way, a.tax_amount, a.discount,a.pay_date,a.approve_flag,a.oper_date,a.oper_id,a.display_flag,");
             strSql.Append(" (select sum(in_qty) from ic_t_inout_store_detail where sheet_no = a.sheet_no ) as c_in_qty, ");
-            strSql.Append(" a.other1, a.other2, a.other3,a.deal_man,a.old_no, a.cm_branch,a.approve_man,a.approve_date, ");
+            strSql.Append(" a.other1, a.other2, a.other3,a.deal_man,a.old_no, a.cm_branch,a.approve_man,a.approve_date,a.sale_no,a.supcust_no, ");
             strSql.Append(" a.num1, a.num2, a.num3, a.approveed_id,a.del_flag,a.del_operid,a.del_date, ");
             strSql.Append(" dbo.fn_get_sheet_status(a.sheet_no,a.approve_flag,a.del_flag) as sheet_status  ");
             strSql.Append(" FROM ic_t_inout_store_master  a ");
@@ -575,7 +590,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             }
             if (!string.IsNullOrWhiteSpace(param.d_branchNo))
             {
-                strSql.AppendFormat(" and a.d_branchNo like '{0}%'", SafeSql(param.d_branchNo));
+                strSql.AppendFormat(" and a.d_branch_no like '{0}%'", SafeSql(param.d_branchNo));
             }
             if (!string.IsNullOrWhiteSpace(param.deal_man))
             {
@@ -712,7 +727,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                         SafeSql(UtilityHandler.ToStringEx(row["item_no"])),
                         UtilityHandler.ToDecimalEx(row["unit_factor"]));
                     sqlBuilder.AppendFormat(" '{0}', '{1}'); ",
-                        UtilityHandler.ToIntEx(row["color_no"]),
+                        SafeSql(UtilityHandler.ToStringEx(row["color_no"])),
                         SafeSql(UtilityHandler.ToStringEx(row["cm_no"])));
                     items.Add(UtilityHandler.ToStringEx(sqlBuilder));
                     i = i + 1;
@@ -735,8 +750,8 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 strSql.Append(" bw_stock_qty_d=(SELECT sum(stock_qty) FROM ic_v_branch_stock WHERE branch_no LIKE b.d_branch_no+'%' AND item_no =a.item_no AND cm_no = a.cm_no AND color_no = a.color_no)  ");
                 strSql.Append(" FROM ic_t_inout_store_detail b  ");
                 strSql.Append(" left join #tmp_item_stock d on b.item_no=d.item_no and b.sheet_sort =d.row_id and b.color_no=d.color_no and b.cm_no=d.cm_no ");
-                strSql.Append(" left join ic_t_inout_store_master b on (a.sheet_no = b.sheet_no), ");
-                strSql.Append(" , view_item_info c ");
+                strSql.Append(" left join ic_t_inout_store_master a on (a.sheet_no = b.sheet_no), ");
+                strSql.Append("  view_item_info c ");
                 strSql.AppendFormat(" WHERE  b.item_no = c.item_no  and b.sheet_no='{0}' ", SafeSql(param.sheetNo));
                 strSql.Append("  ORDER BY b.sheet_sort ");
                 DataTable dt1 = null;
@@ -790,9 +805,9 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 model.other1 = UtilityHandler.ToStringEx(row["other1"]);
                 model.color_no = UtilityHandler.ToStringEx(row["color_no"]);
                 model.cm_no = UtilityHandler.ToStringEx(row["cm_no"]);
-                if (row["begin_date"] != null && UtilityHandler.ToStringEx(row["begin_date"]) != "")
+                if (row["birth_date"] != null && UtilityHandler.ToStringEx(row["birth_date"]) != "")
                 {
-                    model.begin_date = DateTime.Parse(UtilityHandler.ToStringEx(row["begin_date"]));
+                    model.begin_date = DateTime.Parse(UtilityHandler.ToStringEx(row["birth_date"]));
                 }
                 if (row["valid_date"] != null && UtilityHandler.ToStringEx(row["valid_date"]) != "")
                 {
@@ -852,7 +867,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             }
             if (!string.IsNullOrWhiteSpace(param.d_branchNo))
             {
-                strSql.AppendFormat(" and T1.d_branchNo like '{0}%'", SafeSql(param.d_branchNo));
+                strSql.AppendFormat(" and T1.d_branch_no like '{0}%'", SafeSql(param.d_branchNo));
             }
             if (!string.IsNullOrWhiteSpace(param.deal_man))
             {
@@ -1001,7 +1016,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                         SafeSql(UtilityHandler.ToStringEx(row["item_no"])),
                         UtilityHandler.ToDecimalEx(row["unit_factor"]));
                     sqlBuilder.AppendFormat(" '{0}', '{1}'); ",
-                        UtilityHandler.ToIntEx(row["color_no"]),
+                        SafeSql(UtilityHandler.ToStringEx(row["color_no"])),
                         SafeSql(UtilityHandler.ToStringEx(row["cm_no"])));
                     items.Add(UtilityHandler.ToStringEx(sqlBuilder));
                     i = i + 1;
@@ -2124,7 +2139,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 {
                     if (param.branch_type == "1")
                     {
-                        strWhere.AppendFormat(" and  left(a.branch_no,2) like'{0}%'", SafeSql(param.branch_no));
+                        strWhere.AppendFormat(" and  left(b.branch_no,2) like'{0}%'", SafeSql(param.branch_no));
                     }
                     else
                     {
@@ -2236,7 +2251,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             strSql.Append(" SELECT sheet_no, price_type, oper_date, memo, oper_id, branch_no, other1,  ");
             strSql.Append(" deal_man, approve_man, approve_date,  approve_flag, approveed_id, ");
             strSql.Append(" dbo.fn_get_spec_branch( sheet_no) as branch_no_jg,dbo.fn_get_sheet_status( sheet_no, approve_flag,'') as sheet_status, ");
-            strSql.Append(" case when (select max(isnull(prn_times,0)) from sys_t_sheet_change with (nolock) where sheet_no = sheet_no ) > 0 then '已打印' else '' end as print_flag  ");
+            strSql.Append(" case when (select max(isnull(prn_times,0)) from sys_t_sheet_change with (nolock) where sys_t_sheet_change.sheet_no = pm_t_flow_main.sheet_no ) > 0 then '已打印' else '' end as print_flag  ");
             strSql.Append(" FROM pm_t_flow_main  ");
             strSql.Append(" WHERE  price_type ='B' ");
             if (!string.IsNullOrWhiteSpace(param.approve_flag))
@@ -2328,7 +2343,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" select top 100 a.branch_no,a.item_no,a.sup_no,a.pact_no ,a.trans_key,d.trans_no,d.trans_name,a.sheet_no,a.sheet_sort,a.in_qty, ");
             strSql.Append(" a.detail_sort,a.factory_date,a.valid_date,'0' as choose_flag,case when d.trans_type = 'PI_IN' then isnull(b.in_qty,0) else 0 end as 'out_qty',  ");
-            strSql.Append(" isnull(b.in_qty,0) as stock_qty,c.color_no,c.cm_no,a.cost_prc   ");
+            strSql.Append(" isnull(b.in_qty,0) as stock_qty,c.color_no,c.cm_no,a.cost_prc,a.in_qty as qty,a.oper_date   ");
             strSql.Append(" from jxc_t_indata a left outer join jxc_t_indata_no b on b.inflow_id = a.flow_id,jxc_t_itemkey c,jxc_t_trans d ");
             strSql.Append(" WHERE  a.item_key = c.item_key and a.trans_key = d.trans_key   and a.is_ch = '0' ");
             strSql.Append(" and d.trans_type in ('INIT_IN','PI_IN','IO_IN','ZP_IN','MI_IN','OO_IN','PD_IN') and a.in_qty > 0 ");
