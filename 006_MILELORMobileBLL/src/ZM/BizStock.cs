@@ -485,6 +485,7 @@ namespace MILELOR.Mobile.BLL.ZM
             #endregion
 
             #region 主程序
+            sb = new StringBuilder();
             sb.Append(" select * from ( select ");
 
             StringBuilder obj2 = new StringBuilder();
@@ -602,7 +603,21 @@ namespace MILELOR.Mobile.BLL.ZM
 
             // This log entry is written under BizAndroidQianTaiSaleReport, not BizStock.
             Log.WriteDebug(typeof(BizAndroidQianTaiSaleReport), "前台销售汇总-按商品库存汇总1:" + sb.ToString());
-            DataTable dt = DbHelperSQL.QueryTable(sb.ToString());
+            DataTable dt = null;
+            if (sqlList.Count > 0)
+            {
+                string errorInfo = string.Empty;
+                DbHelperSQL.ExecuteSqlTranByQuery(sqlList, sb.ToStringEx(), ref errorInfo, out dt);
+                if (!string.IsNullOrEmpty(errorInfo))
+                {
+                    result.errMsg = errorInfo;
+                    return result;
+                }
+            }
+            else
+            {
+                dt = DbHelperSQL.QueryTable(sb.ToString());
+            }
             if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
             {
                 List<jxc_stockResult> dts = GetStockQtyList(dt);
@@ -662,7 +677,7 @@ namespace MILELOR.Mobile.BLL.ZM
             Sqlsb.Append(" SELECT a.trans_no,a.sheet_no,a.db_no,a.branch_no,a.d_branch_no,a.voucher_no,a.total_amount,a.inout_amount,");
             Sqlsb.Append(" a.coin_no,a.pay_way, a.tax_amount, a.discount,a.pay_date,a.approve_flag,a.oper_date,a.oper_id,a.display_flag,");
             Sqlsb.Append(" (select sum(in_qty) from ic_t_inout_store_detail where sheet_no = a.sheet_no ) as c_in_qty, ");
-            Sqlsb.Append(" a.other1, a.other2, a.other3,a.deal_man,a.old_no, a.cm_branch,a.approve_man,a.approve_date, ");
+            Sqlsb.Append(" a.other1, a.other2, a.other3,a.deal_man,a.old_no, a.cm_branch,a.approve_man,a.approve_date,a.sale_no,a.supcust_no, ");
             Sqlsb.Append(" a.num1, a.num2, a.num3, a.approveed_id,a.del_flag,a.del_operid,a.del_date, ");
             Sqlsb.Append(" dbo.fn_get_sheet_status(a.sheet_no,a.approve_flag,a.del_flag) as sheet_status  ");
             Sqlsb.Append(" FROM ic_t_inout_store_master  a ");
@@ -692,7 +707,7 @@ namespace MILELOR.Mobile.BLL.ZM
 
             if (string.IsNullOrWhiteSpace(param.d_branchNo) == false)
             {
-                Sqlsb.Append(" and a.d_branchNo like '" + SqlText(param.d_branchNo) + "%'");
+                Sqlsb.Append(" and a.d_branch_no like '" + SqlText(param.d_branchNo) + "%'");
             }
 
             if (string.IsNullOrWhiteSpace(param.deal_man) == false)
@@ -932,10 +947,10 @@ namespace MILELOR.Mobile.BLL.ZM
                 model.valid_price = row["valid_price"].ToDecimalEx();
                 model.sub_amount = row["sub_amount"].ToDecimalEx();
                 model.other1 = row["other1"].ToStringEx();
-                // begin_date is read here, so the source table must expose a begin_date column.
-                if (row["begin_date"] != null && row["begin_date"].ToStringEx() != "")
+                // Both queries of SelectKcdbDetail select the line's birth_date as its begin date.
+                if (row["birth_date"] != null && row["birth_date"].ToStringEx() != "")
                 {
-                    model.begin_date = DateTime.Parse(row["begin_date"].ToStringEx());
+                    model.begin_date = DateTime.Parse(row["birth_date"].ToStringEx());
                 }
                 if (row["valid_date"] != null && row["valid_date"].ToStringEx() != "")
                 {
@@ -1004,7 +1019,7 @@ namespace MILELOR.Mobile.BLL.ZM
 
             if (string.IsNullOrWhiteSpace(param.d_branchNo) == false)
             {
-                Sqlsb.Append(" and T1.d_branchNo like '" + SqlText(param.d_branchNo) + "%'");
+                Sqlsb.Append(" and T1.d_branch_no like '" + SqlText(param.d_branchNo) + "%'");
             }
 
             if (string.IsNullOrWhiteSpace(param.deal_man) == false)
@@ -2362,7 +2377,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 }
                 else if (param.branch_type == "1")
                 {
-                    whereB.AppendFormat(" and  left(a.branch_no,2) like'{0}%'", SqlText(param.branch_no));
+                    whereB.AppendFormat(" and  left(b.branch_no,2) like'{0}%'", SqlText(param.branch_no));
 
                 }
                 else
@@ -2462,7 +2477,7 @@ namespace MILELOR.Mobile.BLL.ZM
             StringBuilder Sqlsb = new StringBuilder();
             Sqlsb.Append(" SELECT sheet_no, price_type, oper_date, memo, oper_id, branch_no, other1,   deal_man, approve_man, approve_date,  approve_flag, approveed_id, ");
             Sqlsb.Append(" dbo.fn_get_spec_branch( sheet_no) as branch_no_jg,dbo.fn_get_sheet_status( sheet_no, approve_flag,'') as sheet_status, ");
-            Sqlsb.Append(" case when (select max(isnull(prn_times,0)) from sys_t_sheet_change with (nolock) where sheet_no = sheet_no ) > 0 then '已打印' else '' end as print_flag  ");
+            Sqlsb.Append(" case when (select max(isnull(prn_times,0)) from sys_t_sheet_change with (nolock) where sys_t_sheet_change.sheet_no = pm_t_flow_main.sheet_no ) > 0 then '已打印' else '' end as print_flag  ");
             Sqlsb.Append(" FROM pm_t_flow_main  ");
             // Price type 'B' selects cost change sheets from the shared price-flow table.
             Sqlsb.Append(" WHERE  price_type ='B' ");
@@ -2575,7 +2590,7 @@ namespace MILELOR.Mobile.BLL.ZM
             // out_qty carries the remaining quantity only for PI_IN receipts and is 0 for the
             // other types. choose_flag always starts as '0'.
             Sqlsb.Append(" a.detail_sort,a.factory_date,a.valid_date,'0' as choose_flag,case when d.trans_type = 'PI_IN' then isnull(b.in_qty,0) else 0 end as 'out_qty',  ");
-            Sqlsb.Append(" isnull(b.in_qty,0) as stock_qty,c.color_no,c.cm_no,a.cost_prc   ");
+            Sqlsb.Append(" isnull(b.in_qty,0) as stock_qty,c.color_no,c.cm_no,a.cost_prc,a.in_qty as qty,a.oper_date   ");
             Sqlsb.Append(" from jxc_t_indata a left outer join jxc_t_indata_no b on b.inflow_id = a.flow_id,jxc_t_itemkey c,jxc_t_trans d ");
             Sqlsb.Append(" WHERE  a.item_key = c.item_key and a.trans_key = d.trans_key   and a.is_ch = '0' ");
             Sqlsb.Append(" and d.trans_type in ('INIT_IN','PI_IN','IO_IN','ZP_IN','MI_IN','OO_IN','PD_IN') and a.in_qty > 0 ");
