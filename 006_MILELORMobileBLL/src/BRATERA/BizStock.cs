@@ -772,7 +772,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 }
                 if (!string.IsNullOrWhiteSpace(param.deal_man))
                 {
-                    strsql.AppendFormat(" and T1.sale_man='{0}'", SqlText(param.deal_man));
+                    strsql.AppendFormat(" and T1.deal_man='{0}'", SqlText(param.deal_man));
                 }
                 if (!string.IsNullOrWhiteSpace(param.oper_id))
                 {
