@@ -88,6 +88,11 @@ namespace MILELOR.Mobile.BLL.ZM
                 // jxc_t_sup_daysum_tmp, and this call is what refreshes those figures for the
                 // requested range and branch.
                 var execTran = DbHelperSQL.ExecuteSqlTranUnCommit(task, 50, ref errmsg);
+                if (!string.IsNullOrEmpty(errmsg))
+                {
+                    result.errMsg = errmsg;
+                    return result;
+                }
                 isRunOk = "1";
             }
             else
