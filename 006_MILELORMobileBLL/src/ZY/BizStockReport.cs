@@ -49,6 +49,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 // order is kept: the query sees whatever the procedure leaves there for the given
                 // dates, branch and search key.
                 DbHelperSQL.ExecuteSqlTranUnCommit(strExecList, 50, ref strSql);
+                if (!string.IsNullOrEmpty(strSql)) { result.errMsg = strSql; return result; }
             }
             else
             {
