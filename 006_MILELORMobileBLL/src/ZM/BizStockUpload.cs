@@ -407,7 +407,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 parameters[4].Value = model.master.inout_amount;
                 parameters[5].Value = model.master.coin_no;
                 parameters[6].Value = model.master.pay_date;
-                parameters[7].Value = model.master.approve_flag;
+                parameters[7].Value = "0";
                 parameters[8].Value = model.master.oper_date;
                 parameters[9].Value = model.master.oper_id;
                 // display_flag "1" and sale_no "A" are fixed for every transfer master, and db_no
@@ -543,11 +543,11 @@ namespace MILELOR.Mobile.BLL.ZM
                             // approval.
                             if (model.signature != null && !String.IsNullOrWhiteSpace(model.signature.picture))
                             {
-                                // retModel is replaced by the result of UpPic. The success text
-                                // and bResult set after the commit are then whatever UpPic
-                                // returns, and any approveErr set earlier in the loop is dropped
-                                // with the old object.
-                                retModel= lsup.UpPic(model.signature, returnResultIO.message, returnResultIO.message2);
+                                // A failed picture upload is reported through approveErr and
+                                // leaves the upload result as it is.
+                                Result picRes = lsup.UpPic(model.signature, returnResultIO.message, returnResultIO.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    retModel.approveErr = picRes.errMsg;
                            }
                         }
                         else
@@ -632,7 +632,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 parameters[4].Value = 0;
                 parameters[5].Value = model.master.coin_no;
                 parameters[6].Value = model.master.pay_date;
-                parameters[7].Value = model.master.approve_flag;
+                parameters[7].Value = "0";
                 parameters[8].Value = model.master.oper_date;
                 parameters[9].Value = model.master.oper_id;
                 parameters[10].Value = "1";
@@ -751,8 +751,11 @@ namespace MILELOR.Mobile.BLL.ZM
                             }
                             if (model.signature != null && !String.IsNullOrWhiteSpace(model.signature.picture))
                             {
-                                // Replaces retModel with the signature upload result.
-                                retModel= lsup.UpPic(model.signature, returnResultIG.message, returnResultIG.message2);
+                                // A failed picture upload is reported through approveErr and
+                                // leaves the upload result as it is.
+                                Result picRes = lsup.UpPic(model.signature, returnResultIG.message, returnResultIG.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    retModel.approveErr = picRes.errMsg;
                             }
                         }
                         else
@@ -1001,8 +1004,11 @@ namespace MILELOR.Mobile.BLL.ZM
 
                             if (model.signature != null && !String.IsNullOrWhiteSpace(model.signature.picture))
                             {
-                                // Replaces retModel with the signature upload result.
-                                retModel= lsup.UpPic(model.signature, returnResult.message, returnResult.message2);
+                                // A failed picture upload is reported through approveErr and
+                                // leaves the upload result as it is.
+                                Result picRes = lsup.UpPic(model.signature, returnResult.message, returnResult.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    retModel.approveErr = picRes.errMsg;
                             }
                         }
                         else
@@ -1073,13 +1079,12 @@ namespace MILELOR.Mobile.BLL.ZM
                     // Logs the price sent by the device before the procedure's price replaces it.
                     MILELOR.Utility.Log.WriteDebug(typeof(BizCaiGouGuanLi), "4 参数 item_id " + detail.item_no + "; detail.real_prc =" + detail.valid_price);
 
-                    if (dsRetail != null && dsRetail.Tables != null && dsRetail.Tables.Count > 0)
+                    if (dsRetail != null && dsRetail.Tables != null && dsRetail.Tables.Count > 0 && dsRetail.Tables[0].Rows.Count > 0)
                     {
                         DataTable dtRetail = dsRetail.Tables[0];
                         // The price is read from the second column of the first row of the
-                        // procedure's first table. A table with no rows throws here. Example: a
-                        // price of 2.50 with in_qty 4 gives sub_amount 10.00, and that adds 10.00
-                        // to inout_amount.
+                        // procedure's first table. Example: a price of 2.50 with in_qty 4 gives sub_amount
+                        // 10.00, and that adds 10.00 to inout_amount.
                         detail.valid_price = UtilityHandler.ToDecimalEx(dtRetail.Rows[0][1]);
                         detail.sub_amount = UtilityHandler.ToDecimalEx(detail.valid_price) * UtilityHandler.ToDecimalEx(detail.in_qty);
                         inout_amount = inout_amount + UtilityHandler.ToDecimalEx(detail.sub_amount);
@@ -1273,8 +1278,11 @@ namespace MILELOR.Mobile.BLL.ZM
 
                             if (model.signature != null && !String.IsNullOrWhiteSpace(model.signature.picture))
                             {
-                                // The signature overwrites retModel, as in the transfer uploads.
-                                retModel= lsup.UpPic(model.signature, returnResultTC.message, returnResultTC.message2);
+                                // A failed picture upload is reported through approveErr and
+                                // leaves the upload result as it is.
+                                Result picRes = lsup.UpPic(model.signature, returnResultTC.message, returnResultTC.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    retModel.approveErr = picRes.errMsg;
                             }
                         }
                         else
@@ -1588,8 +1596,11 @@ namespace MILELOR.Mobile.BLL.ZM
 
                                 if (model.signature != null && !String.IsNullOrWhiteSpace(model.signature.picture))
                                 {
-                                    // Replaces retModel with the signature upload result.
-                                    retModel = lsup.UpPic(model.signature, returnResult.message, returnResult.message2);
+                                    // A failed picture upload is reported through approveErr and
+                                    // leaves the upload result as it is.
+                                    Result picRes = lsup.UpPic(model.signature, returnResult.message, returnResult.message2);
+                                    if (picRes != null && !picRes.bResult)
+                                        retModel.approveErr = picRes.errMsg;
                                 }
                             }
                             else
