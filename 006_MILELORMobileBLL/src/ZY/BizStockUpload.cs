@@ -16,8 +16,8 @@ namespace MILELOR.Mobile.BLL.ZY
     public class BizStockUpload : IStockUpload
     {
         /// <summary>
-        /// Its UpPic result replaces the whole upload result when a signature picture is sent, so
-        /// it is the last thing each approval loop writes.
+        /// Its UpPic stores a signature picture; a failed one is reported through the upload
+        /// result's approveErr.
         /// </summary>
         private BizPosOrderInfo lsup = new BizPosOrderInfo(); //流水
         /// <summary>
@@ -415,7 +415,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 parameters[4].Value = cb.master.inout_amount;
                 parameters[5].Value = cb.master.coin_no;
                 parameters[6].Value = cb.master.pay_date;
-                parameters[7].Value = cb.master.approve_flag;
+                parameters[7].Value = "0";
                 parameters[8].Value = cb.master.oper_date;
                 parameters[9].Value = cb.master.oper_id;
                 // display_flag is forced to "1" and sale_no to "A" for every uploaded transfer.
@@ -546,9 +546,11 @@ namespace MILELOR.Mobile.BLL.ZY
                             // if the approval failed.
                             if (cb.signature != null && !string.IsNullOrWhiteSpace(cb.signature.picture))
                             {
-                                // UpPic's result replaces the upload result, including bResult,
-                                // errMsg and any approveErr set earlier.
-                                result = lsup.UpPic(cb.signature, srr.message, srr.message2);
+                                // A failed picture upload is reported through approveErr and
+                                // leaves the upload result as it is.
+                                Result picRes = lsup.UpPic(cb.signature, srr.message, srr.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = picRes.errMsg;
                             } 
                         }
                         else
@@ -672,7 +674,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 parameters[4].Value = 0;
                 parameters[5].Value = cb.master.coin_no;
                 parameters[6].Value = cb.master.pay_date;
-                parameters[7].Value = cb.master.approve_flag;
+                parameters[7].Value = "0";
                 parameters[8].Value = cb.master.oper_date;
                 parameters[9].Value = cb.master.oper_id;
                 parameters[10].Value = "1";
@@ -788,7 +790,9 @@ namespace MILELOR.Mobile.BLL.ZY
                             }
                             if (cb.signature != null && !string.IsNullOrWhiteSpace(cb.signature.picture))
                             {
-                                result = lsup.UpPic(cb.signature, srr.message, srr.message2);
+                                Result picRes = lsup.UpPic(cb.signature, srr.message, srr.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = picRes.errMsg;
                             } 
                         }
                         else
@@ -1035,7 +1039,9 @@ namespace MILELOR.Mobile.BLL.ZY
                             }
                             if (cb.signature != null && !string.IsNullOrWhiteSpace(cb.signature.picture))
                             {
-                                result = lsup.UpPic(cb.signature, srr.message, srr.message2);
+                                Result picRes = lsup.UpPic(cb.signature, srr.message, srr.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = picRes.errMsg;
                             } 
                         }
                         else
@@ -1143,9 +1149,9 @@ namespace MILELOR.Mobile.BLL.ZY
                     sqlParams[6].Value = "/1";
                     DataSet dsData = DbHelperSQL.RunProcedure("Pr_GetTransPrice", sqlParams, "table1");
                     Log.WriteDebug(typeof(BizCaiGouGuanLi), "4 参数 item_id " + detail.item_no + "; detail.real_prc =" + detail.valid_price);
-                    // If the procedure returns no table, the line keeps the prices it was sent
-                    // with and adds nothing to the total.
-                    if (dsData != null && dsData.Tables != null && dsData.Tables.Count > 0)
+                    // If the procedure returns no table or no row, the line keeps the prices it
+                    // was sent with and adds nothing to the total.
+                    if (dsData != null && dsData.Tables != null && dsData.Tables.Count > 0 && dsData.Tables[0].Rows.Count > 0)
                     {
                         DataTable dt = dsData.Tables[0];
                         // The second column of the first returned row is the price used.
@@ -1344,7 +1350,9 @@ namespace MILELOR.Mobile.BLL.ZY
                             }
                             if (tc.signature != null && !string.IsNullOrWhiteSpace(tc.signature.picture))
                             {
-                                result = lsup.UpPic(tc.signature, srr.message, srr.message2);
+                                Result picRes = lsup.UpPic(tc.signature, srr.message, srr.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = picRes.errMsg;
                             } 
                         }
                         else
@@ -1620,7 +1628,9 @@ namespace MILELOR.Mobile.BLL.ZY
                                 }
                                 if (param.signature != null && !string.IsNullOrWhiteSpace(param.signature.picture))
                                 { 
-                                    result = lsup.UpPic(param.signature, srr.message, srr.message2);
+                                    Result picRes = lsup.UpPic(param.signature, srr.message, srr.message2);
+                                    if (picRes != null && !picRes.bResult)
+                                        result.approveErr = picRes.errMsg;
                                 } 
                             }
                             else
