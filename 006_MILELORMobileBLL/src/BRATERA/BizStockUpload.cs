@@ -233,6 +233,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 if (count <= 0)
                 {
                     result.message2 = "要审核的单据[" + sheetNo + "]不存在!";
+                    result.errmessage = result.message2;
                     return result;
                 }
 
@@ -241,6 +242,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 if (count <= 0)
                 {
                     result.message2 = "单据[" + sheetNo + "]已审核过!";
+                    result.errmessage = result.message2;
                     return result;
                 }
 
@@ -250,6 +252,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 if (count <= 0)
                 {
                     result.message2 = "单据[" + sheetNo + "]明细不存在!";
+                    result.errmessage = result.message2;
                     return result;
                 }
 
@@ -362,7 +365,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 parameters[4].Value = p.master.inout_amount;
                 parameters[5].Value = p.master.coin_no;
                 parameters[6].Value = p.master.pay_date;
-                parameters[7].Value = p.master.approve_flag;
+                parameters[7].Value = "0";
 
                 parameters[8].Value = p.master.oper_date;
                 parameters[9].Value = p.master.oper_id;
@@ -877,9 +880,9 @@ namespace MILELOR.Mobile.BLL.BRATERA
 
                     DataSet ds = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parameters, "table1");
                     Log.WriteDebug(typeof(BizCaiGouGuanLi), "4 参数 item_id " + d.item_no + "; detail.real_prc =" + d.valid_price);
-                    // When the procedure returns no table, the line keeps its uploaded price and
-                    // adds nothing to the total.
-                    if (ds!=null && ds.Tables != null && ds.Tables.Count>0 )
+                    // When the procedure returns no table or no row, the line keeps its uploaded
+                    // price and adds nothing to the total.
+                    if (ds!=null && ds.Tables != null && ds.Tables.Count>0 && ds.Tables[0].Rows.Count>0 )
                     {
                         DataTable dt = ds.Tables[0];
                         // The price is read from the second column of the first returned row.
