@@ -259,6 +259,10 @@ namespace MILELOR.Mobile.BLL.BRATERA
             Log.WriteDebug(GetType(), @"  exec xcx_dwt_pr_get_scltransitemlist '" + json_parm + "' ");
             string errMsg = string.Empty;
             DataSet ds = DbHelperSQL.RunProcedure("xcx_dwt_pr_get_scltransitemlist", parameters, "table1", ref errMsg);
+            if (!string.IsNullOrWhiteSpace(errMsg))
+            {
+                throw new Exception(errMsg);
+            }
             if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
             {
                 dt = ds.Tables[0];
