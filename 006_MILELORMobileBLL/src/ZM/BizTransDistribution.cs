@@ -74,7 +74,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     if (m_item != null)
                     {
                         ///10分钟启动时间
-                        if (m_item.live_time.Value.AddMinutes(10) > DateTime.Now)
+                        if (m_item.live_time.HasValue && m_item.live_time.Value.AddMinutes(10) > DateTime.Now)
                         {
                             m_response.is_start = 1;
                         }
@@ -257,8 +257,11 @@ namespace MILELOR.Mobile.BLL.ZM
 
             string strErr = string.Empty;
             DataSet ds = DbHelperSQL.RunProcedure("xcx_dwt_pr_get_scltransitemlist", dpc, "table1", ref strErr);
-            // currenttimes is not used here; procedure errors go to strErr, which this method does
-            // not check, so callers cannot tell an error from an empty result.
+            if (!string.IsNullOrWhiteSpace(strErr))
+            {
+                throw new Exception(strErr);
+            }
+            // currenttimes is not used here.
             string currenttimes = string.Empty;
             if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
             {
