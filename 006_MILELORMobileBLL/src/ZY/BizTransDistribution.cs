@@ -60,7 +60,7 @@ namespace MILELOR.Mobile.BLL.ZY
                         {
                             startdata = new CheckSclAppTransStartRespModel();
                             // If the row exists but live_time is empty, startdata is non-null with
-                            // live_time unset. The .Value read below then throws.
+                            // live_time unset, which counts as not running.
                             if (drw["live_time"] != null && UtilityHandler.ToStringEx(drw["live_time"]) != "")
                             {
                                 startdata.live_time = DateTime.Parse(UtilityHandler.ToStringEx(drw["live_time"]));
@@ -72,7 +72,7 @@ namespace MILELOR.Mobile.BLL.ZY
                         // A heartbeat counts as running only if it is under 10 minutes old. For
                         // example, a last live time of 09:55 still counts at 10:04 but not at
                         // 10:06.
-                        if (startdata.live_time.Value.AddMinutes(10) > DateTime.Now)//10分钟无登陆则自动判断智百威商品智能下发服务未启动
+                        if (startdata.live_time.HasValue && startdata.live_time.Value.AddMinutes(10) > DateTime.Now)//10分钟无登陆则自动判断智百威商品智能下发服务未启动
                         {
                             resultData.is_start = 1;
                         }
@@ -261,9 +261,11 @@ namespace MILELOR.Mobile.BLL.ZY
             Log.WriteDebug(this.GetType(), "  exec xcx_dwt_pr_get_scltransitemlist '" + json_parm + "' ");
             //执行
             string errstr = string.Empty;
-            // errstr is not checked, so a procedure failure or a missing result yields an empty
-            // DataTable.
             DataSet ds_ok = DbHelperSQL.RunProcedure("xcx_dwt_pr_get_scltransitemlist", p_parm, "table1", ref errstr);
+            if (!string.IsNullOrWhiteSpace(errstr))
+            {
+                throw new Exception(errstr);
+            }
             //判断
             if (ds_ok != null && ds_ok.Tables != null && ds_ok.Tables.Count > 0)
             {
