@@ -241,11 +241,12 @@ namespace MILELOR.Mobile.BLL.ZY
                 return ret;
             }
             // last_version copies max_version_int for every row; downType "3" selects no
-            // max_version_int, so this read fails for that type.
+            // max_version_int, so last_version is left empty for that type.
             curData.Columns.Add("last_version", typeof(long));
             foreach (DataRow tabRow in curData.Rows)
             {
-                tabRow["last_version"] = tabRow["max_version_int"];
+                if (curData.Columns.Contains("max_version_int"))
+                    tabRow["last_version"] = tabRow["max_version_int"];
             }
             ret.oResult = MILELOR.Utility.JsonHelp.ToJson(curData) ;
             ret.bResult = true;
