@@ -66,6 +66,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 {
                     return result;
                 }
+                result.bResult = false;
 
                 #region 单头
 
