@@ -47,6 +47,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 {
                     return result;
                 }
+                result.bResult = false;
 
                 //实际总金额
                 decimal _sheetAmt = 0;
