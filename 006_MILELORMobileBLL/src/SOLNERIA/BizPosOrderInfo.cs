@@ -109,9 +109,15 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                 if (ds2 != null && ds2.Tables != null && ds2.Tables.Count > 0)
                 {
                     DataTable dt = ds2.Tables[0];
-                    // Expects at least one row in the first table: column 0 is read as the sale
-                    // price and column 3 as the spec type. The price text must parse as a decimal.
-                    model.sale_prc = decimal.Parse(UtilityHandler.ToStringEx(dt.Rows[0][0]));
+                    // Column 0 is read as the sale price and column 3 as the spec type. No row or
+                    // a price that is not a number answers as a failed price lookup.
+                    decimal salePrc;
+                    if (dt.Rows.Count == 0 || !decimal.TryParse(UtilityHandler.ToStringEx(dt.Rows[0][0]), out salePrc))
+                    {
+                        result.errMsg = "前台销售 商品ID:" + model.item_id + " 价格查询失败!";
+                        return result;
+                    }
+                    model.sale_prc = salePrc;
                     model.spec_type = UtilityHandler.ToStringEx(dt.Rows[0][3]);
                 }
 
