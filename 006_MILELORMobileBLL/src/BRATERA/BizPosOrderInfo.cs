@@ -119,9 +119,14 @@ namespace MILELOR.Mobile.BLL.BRATERA
             if (dTemp_price != null && dTemp_price.Tables != null && dTemp_price.Tables.Count > 0)
             {
                 DataTable dt_price = dTemp_price.Tables[0];
-                // Assumes at least one row and a parseable number in the first column; an empty
-                // table or a non-numeric value throws here.
-                model.sale_prc = decimal.Parse(dt_price.Rows[0][0].ToStringEx());
+                // No row, or a first column that is not a number, answers as a failed price lookup.
+                decimal salePrc;
+                if (dt_price.Rows.Count == 0 || !decimal.TryParse(dt_price.Rows[0][0].ToStringEx(), out salePrc))
+                {
+                    result.errMsg = "前台销售 商品ID:" + model.item_id + " 价格查询失败!";
+                    return result;
+                }
+                model.sale_prc = salePrc;
                 model.spec_type = dt_price.Rows[0][3].ToStringEx();
             }
             // When no table comes back, sale_prc and spec_type keep whatever the caller sent, and
