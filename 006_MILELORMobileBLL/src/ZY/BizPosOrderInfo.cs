@@ -165,6 +165,7 @@ namespace MILELOR.Mobile.BLL.ZY
                         foreach (DataTable da in ds1.Tables)
                         {
                             DataTable dt = da;
+                            if (dt.Rows.Count == 0) continue;
                             string str = UtilityHandler.ToStringEx(dt.Rows[0][0]);
                             if (str != "会员信息")
                             {
@@ -179,7 +180,7 @@ namespace MILELOR.Mobile.BLL.ZY
                             }
                         }
                     }
-                    else
+                    else if (ds1.Tables[0].Rows.Count > 0)
                     {
                         DataTable dt = ds1.Tables[0];
                         //商品单价
