@@ -342,7 +342,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 result.approveErr = "2";
                 return result;
             }
-            if (DbHelperSQL.GetCount("bi_t_item_info", string.Format(" item_subno='{0}' ", SqlText(param.item_subno))) > 0)
+            if (DbHelperSQL.GetCount("bi_t_item_info", string.Format(" item_subno='{0}' and Left(item_no,2) <> 'PK'", SqlText(param.item_subno))) > 0)
             {
                 result.approveErr = "2";
                 return result;
@@ -719,13 +719,14 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 {
                     //修改
                     strSql = new StringBuilder();
-                    strSql.AppendFormat("update sys_t_image set other='{0}'  ", SqlText(Path));
+                    Md5 = FileHandler.GetFileMD5(Path);
+                    strSql.AppendFormat("update sys_t_image set other='{0}', pic_md5=@pic_md5, update_time=getdate()  ", SqlText(Path));
                     if (string.IsNullOrWhiteSpace(image.model_id))
                         strSql.AppendFormat(" where flow_id={0} and model_id='I' and image_id='{1}' ", image.flow_id, SqlText(image.image_id));
                     else
                         strSql.AppendFormat(" where flow_id={0} and model_id='{1}' and image_id='{2}' ", image.flow_id, SqlText(image.model_id), SqlText(image.image_id));
                     Log.WriteDebug(typeof(BizGoodsUpload), "上传图片strSql2:" + strSql.ToString());
-                    DbHelperSQL.ExecuteSql(UtilityHandler.ToStringEx(strSql));
+                    DbHelperSQL.ExecuteSql(UtilityHandler.ToStringEx(strSql), new SqlParameter("@pic_md5", Md5));
                 }
                 else
                 {
