@@ -284,7 +284,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 					new SqlParameter("@barcode",SqlDbType.VarChar,25),
 					new SqlParameter("@color_no",SqlDbType.VarChar,50),
 					new SqlParameter("@cm_no",SqlDbType.VarChar,50)};
-                    parameters[0].Value = param.item_no;
+                    parameters[0].Value = is_first;
                     parameters[1].Value = barcodeinfo.barcode;
                     parameters[2].Value = barcodeinfo.color_no;
                     parameters[3].Value = barcodeinfo.cm_no;
@@ -369,7 +369,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 result.approveErr = "2";
                 return result;
             }
-            if (DbHelperSQL.GetCount("bi_t_item_info", string.Format(" item_subno='{0}' ", SqlValue(item_subno))) > 0)
+            if (DbHelperSQL.GetCount("bi_t_item_info", string.Format(" item_subno='{0}' and Left(item_no,2) <> 'PK'", SqlValue(item_subno))) > 0)
             {
                 result.approveErr = "2";
                 return result;
@@ -865,7 +865,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     {
                         if (is_first.Substring(0, 1) == barcode_fore)
                         {
-                            is_first = (UtilityHandler.ToStringEx(UtilityHandler.ToIntEx(is_first) + 1) + addStr).Substring(0, i_item_ean);
+                            is_first = (UtilityHandler.ToStringEx(UtilityHandler.ToInt64Ex(is_first) + 1) + addStr).Substring(0, i_item_ean);
                             MILELOR.Utility.Log.WriteDebug(typeof(BizGoodsUpload), "is_first第一次前缀:" + is_first);
                         }
                         else
