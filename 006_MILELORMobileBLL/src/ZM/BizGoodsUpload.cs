@@ -266,7 +266,7 @@ namespace MILELOR.Mobile.BLL.ZM
 					new SqlParameter("@barcode", SqlDbType.VarChar,25),
 					new SqlParameter("@color_no", SqlDbType.VarChar,50),
 					new SqlParameter("@cm_no", SqlDbType.VarChar,50)};
-                    parameters[0].Value = param.item_no;
+                    parameters[0].Value = newItemNo;
                     parameters[1].Value = itemBarcodeVal.barcode;
                     parameters[2].Value = itemBarcodeVal.color_no;
                     parameters[3].Value = itemBarcodeVal.cm_no;
@@ -365,7 +365,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 return result;
             }
 
-            if (DbHelperSQL.GetCount("bi_t_item_info", string.Format(" item_subno='{0}' ", SqlEscape(item_subno))) > 0)
+            if (DbHelperSQL.GetCount("bi_t_item_info", string.Format(" item_subno='{0}' and Left(item_no,2) <> 'PK'", SqlEscape(item_subno))) > 0)
             {
                 result.errMsg = "商品货号[" + item_subno + "]已存在!请再提交一次!";
                 result.approveErr = "2";
@@ -824,7 +824,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     {
                         if (is_first.Substring(0, 1) == barcode_fore)//前缀等于当前的前缀取下一位
                         {
-                            is_first = (UtilityHandler.ToStringEx(UtilityHandler.ToIntEx(is_first)+1) + temp1).Substring(0, item_ean);
+                            is_first = (UtilityHandler.ToStringEx(UtilityHandler.ToInt64Ex(is_first)+1) + temp1).Substring(0, item_ean);
                             Log.WriteDebug(typeof(BizGoodsUpload), "is_first第一次前缀:" + is_first);
                         }
                         else//否则替换第一位
