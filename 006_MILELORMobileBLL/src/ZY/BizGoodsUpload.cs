@@ -57,9 +57,8 @@ namespace MILELOR.Mobile.BLL.ZY
             {
                 return Result;
             }
-            // The caller's item_no is kept when it is given. The bi_t_item_info insert still
-            // writes the generated item_no, but the auxiliary barcode rows below are keyed by
-            // param.item_no. The two match only when the caller sent no item_no.
+            // The caller's item_no is kept in param when it is given. The bi_t_item_info insert
+            // and the auxiliary barcode rows below use the generated item_no.
             param.item_no = string.IsNullOrWhiteSpace(param.item_no) ? item_no : param.item_no;
             // display_flag defaults to "2" when it is null or empty.
             param.display_flag = string.IsNullOrEmpty(param.display_flag) ? "2" : param.display_flag;
@@ -261,7 +260,7 @@ namespace MILELOR.Mobile.BLL.ZY
 										new SqlParameter("@barcode", SqlDbType.VarChar,25),
 										new SqlParameter("@color_no", SqlDbType.VarChar,50),
 										new SqlParameter("@cm_no", SqlDbType.VarChar,50)};
-                   parameters[0].Value = param.item_no;
+                   parameters[0].Value = item_no;
                    parameters[1].Value = distInfo.barcode;
                    parameters[2].Value = distInfo.color_no;
                    parameters[3].Value = distInfo.cm_no;
@@ -362,7 +361,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 r.approveErr = "2";
                 return r;
             }
-            if (DbHelperSQL.GetCount("bi_t_item_info", string.Format(" item_subno='{0}' ", SqlEscape(item_subno))) > 0)
+            if (DbHelperSQL.GetCount("bi_t_item_info", string.Format(" item_subno='{0}' and Left(item_no,2) <> 'PK'", SqlEscape(item_subno))) > 0)
             {
                 r.errMsg = "商品货号[" + item_subno + "]已存在!请再提交一次!";
                 r.approveErr = "2";
@@ -835,7 +834,7 @@ namespace MILELOR.Mobile.BLL.ZY
                         // is_first becomes "6000001".
                         if (is_first.Substring(0, 1) == barcode_fore)
                         {
-                            is_first = (Utility.UtilityHandler.ToIntEx(is_first) + 1) + long_s;
+                            is_first = (Utility.UtilityHandler.ToInt64Ex(is_first) + 1) + long_s;
                             is_first = is_first.Substring(0, item_ean);
                             Log.WriteDebug(typeof(BizGoodsUpload), "is_first第一次前缀:" + is_first);
                         }
@@ -1021,13 +1020,14 @@ namespace MILELOR.Mobile.BLL.ZY
                 if (DbHelperSQL.Exists(strSql.ToString()))
                 {
                     strSql = new StringBuilder();
-                    strSql.AppendFormat("update sys_t_image set other='{0}'  ", SqlEscape(pic_file_name));
+                    md5 = FileHandler.GetFileMD5(pic_file_name);
+                    strSql.AppendFormat("update sys_t_image set other='{0}', pic_md5=@pic_md5  ", SqlEscape(pic_file_name));
                     if (string.IsNullOrWhiteSpace(item.model_id))
                         strSql.AppendFormat(" where flow_id={0} and model_id='I' and image_id='{1}' ", item.flow_id, SqlEscape(item.image_id));
                     else
                         strSql.AppendFormat(" where flow_id={0} and model_id='{1}' and image_id='{2}' ", item.flow_id, SqlEscape(item.model_id), SqlEscape(item.image_id));
                     Log.WriteDebug(typeof(BizGoodsUpload), "上传图片strSql2:" + strSql.ToString());
-                    DbHelperSQL.ExecuteSql(strSql.ToString().ToStringEx());
+                    DbHelperSQL.ExecuteSql(strSql.ToString().ToStringEx(), new SqlParameter("@pic_md5", md5));
 
                 }
                 else
