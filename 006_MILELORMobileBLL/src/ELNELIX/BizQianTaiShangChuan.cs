@@ -68,6 +68,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 else
                 {
                     result.errmessage = errMsg;
+                    return result;
                 }
 
                 //添加操作日志
@@ -249,14 +250,20 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 }
 
                 string errMsg2 = string.Empty;
+                string sheetNoSql = (sheetNo ?? string.Empty).Replace("'", "''");
                 //检查出库库存
                 if (sheetId == "IO" || sheetId == "IG")
                 {
                     List<string> stockSqlList = new List<string>();
                     StringBuilder strStock = new StringBuilder();
-                    strStock.Append("exec pr_sheet_check_stock '" + sheetId + "','" + sheetNo + "','" + branch + "','out'");
+                    strStock.Append("exec pr_sheet_check_stock '" + sheetId + "','" + sheetNoSql + "','" + (branch ?? string.Empty).Replace("'", "''") + "','out'");
                     stockSqlList.Add(strStock.ToString());
                     ret = DbHelperSQL.ExecuteSqlTran(stockSqlList, ref errMsg2);
+                    if (!string.IsNullOrWhiteSpace(errMsg2))
+                    {
+                        result.errmessage = errMsg2;
+                        return result;
+                    }
                 }
 
                 string sheet_type = "A";
@@ -309,27 +316,27 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 if (sheetId == "OO")
                 {
                     StringBuilder strDetail = new StringBuilder();
-                    strDetail.AppendFormat("update  b SET b.sub_amount= (b.valid_price*b.in_qty) FROM ic_t_inout_store_master a ,ic_t_inout_store_detail b WHERE a.sheet_no =b.sheet_no and abs(b.sub_amount - b.valid_price *b.in_qty) > 0.05 AND isnull(a.approve_flag,'') <> '1' AND a.sheet_no ='{0}' ", sheetNo);
+                    strDetail.AppendFormat("update  b SET b.sub_amount= (b.valid_price*b.in_qty) FROM ic_t_inout_store_master a ,ic_t_inout_store_detail b WHERE a.sheet_no =b.sheet_no and abs(b.sub_amount - b.valid_price *b.in_qty) > 0.05 AND isnull(a.approve_flag,'') <> '1' AND a.sheet_no ='{0}' ", sheetNoSql);
                     sbSqlList.Add(strDetail.ToString());
                     StringBuilder strMaster = new StringBuilder();
-                    strMaster.AppendFormat("update a SET a.inout_amount=( SELECT sum(b.sub_amount) FROM ic_t_inout_store_detail b WHERE b.sheet_no =a.sheet_no),a.total_amount =( SELECT sum(b.sub_amount) FROM ic_t_inout_store_detail b WHERE b.sheet_no =a.sheet_no) FROM ic_t_inout_store_master a WHERE isnull(a.approve_flag, '') <> '1' AND a.sheet_no='{0}' ", sheetNo);
+                    strMaster.AppendFormat("update a SET a.inout_amount=( SELECT sum(b.sub_amount) FROM ic_t_inout_store_detail b WHERE b.sheet_no =a.sheet_no),a.total_amount =( SELECT sum(b.sub_amount) FROM ic_t_inout_store_detail b WHERE b.sheet_no =a.sheet_no) FROM ic_t_inout_store_master a WHERE isnull(a.approve_flag, '') <> '1' AND a.sheet_no='{0}' ", sheetNoSql);
                     sbSqlList.Add(strMaster.ToString());
                 }
 
                 StringBuilder cmd = new StringBuilder();
                 if (sheetId == "TM")
                 {
-                    cmd.AppendFormat("update {0} set approve_flag='1',approve_date=getdate(),approve_man='1001' where sheet_no='{1}' ", dataTableName, sheetNo);
+                    cmd.AppendFormat("update {0} set approve_flag='1',approve_date=getdate(),approve_man='1001' where sheet_no='{1}' ", dataTableName, sheetNoSql);
                 }
                 else
-                    cmd.AppendFormat("update {0} set approve_flag='3',approve_date=getdate(),approve_man='1001' where sheet_no='{1}' ", dataTableName, sheetNo);
+                    cmd.AppendFormat("update {0} set approve_flag='3',approve_date=getdate(),approve_man='1001' where sheet_no='{1}' ", dataTableName, sheetNoSql);
                 Log.WriteDebug(typeof(BizQianTaiShangChuan), "审核修改主表:" + cmd);
                 sbSqlList.Add(cmd.ToString());
 
                 if (sheet_type == "ZP")
                 {
                     cmd = new StringBuilder();
-                    cmd.AppendFormat("update ic_t_dist_inout_detail set approve_date = b.oper_date from ic_t_dist_inout_detail a,ic_t_dist_inout_master b where a.sheet_no = b.sheet_no and a.sheet_no='{0}' ", sheetNo);
+                    cmd.AppendFormat("update ic_t_dist_inout_detail set approve_date = b.oper_date from ic_t_dist_inout_detail a,ic_t_dist_inout_master b where a.sheet_no = b.sheet_no and a.sheet_no='{0}' ", sheetNoSql);
                     Log.WriteDebug(typeof(BizQianTaiShangChuan), "审核修改明细:" + UtilityHandler.ToStringEx(cmd));
                     sbSqlList.Add(cmd.ToString());
                 }
@@ -337,7 +344,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 //审核
                 Log.WriteDebug("exec pr_sheet_appr '" + sheet_type + "','" + sheetNo + "',2,'" + dataTableName + "'");
                 StringBuilder strsqlzsheet2 = new StringBuilder();
-                strsqlzsheet2.Append("exec pr_sheet_appr '" + sheet_type + "','" + sheetNo + "',2,'00'");
+                strsqlzsheet2.Append("exec pr_sheet_appr '" + (sheet_type ?? string.Empty).Replace("'", "''") + "','" + sheetNoSql + "',2,'00'");
                 sbSqlList.Add(strsqlzsheet2.ToString());
 
                 errMsg2 = string.Empty;
@@ -889,7 +896,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     {
                         deal = model;
                         strSql = new StringBuilder();
-                        strSql.Append("update pos_t_deal_now set approve_flag='1' where deal_no='" + deal.deal_no + "' and branch_no='" + deal.branch_no + "' ");
+                        strSql.Append("update pos_t_deal_now set approve_flag='1' where deal_no='" + (deal.deal_no ?? string.Empty).Replace("'", "''") + "' and branch_no='" + (deal.branch_no ?? string.Empty).Replace("'", "''") + "' ");
                         comsqls.Add(strSql.ToString());
                     }
                     if (comsqls.Count > 0)
