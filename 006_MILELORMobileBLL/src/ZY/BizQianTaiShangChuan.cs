@@ -287,25 +287,25 @@ namespace MILELOR.Mobile.BLL.ZY
                 }
 
                 List<string> sqlList = new List<string>();
-
+                string sheetNoSql = (sheetNo ?? string.Empty).Replace("'", "''");
 
                 if (sheetId == "OO")
                 {
                     string strInSql = string.Empty;
                     strInSql = string.Format(@"update  b SET b.sub_amount= (b.valid_price*b.in_qty)
 						FROM ic_t_inout_store_master a ,ic_t_inout_store_detail b
-						WHERE a.sheet_no =b.sheet_no and abs(b.sub_amount - b.valid_price *b.in_qty) > 0.05 AND isnull(a.approve_flag,'') <> '1' AND a.sheet_no ='{0}' ", sheetNo);
+						WHERE a.sheet_no =b.sheet_no and abs(b.sub_amount - b.valid_price *b.in_qty) > 0.05 AND isnull(a.approve_flag,'') <> '1' AND a.sheet_no ='{0}' ", sheetNoSql);
                     sqlList.Add(strInSql);
                     strInSql = string.Format(@"update a SET a.inout_amount=(
 						SELECT sum(b.sub_amount) FROM ic_t_inout_store_detail b WHERE b.sheet_no =a.sheet_no),a.total_amount =
 						(SELECT sum(b.sub_amount) FROM ic_t_inout_store_detail b WHERE b.sheet_no =a.sheet_no)
-						FROM ic_t_inout_store_master a WHERE  isnull(a.approve_flag, '') <> '1' AND a.sheet_no='{0}' ", sheetNo);
+						FROM ic_t_inout_store_master a WHERE  isnull(a.approve_flag, '') <> '1' AND a.sheet_no='{0}' ", sheetNoSql);
                     sqlList.Add(strInSql);
                 }
 
                 StringBuilder strIns = new StringBuilder();
                 strIns.AppendFormat(@"update {0} set approve_flag=approve_flag,approve_date=getdate(),approve_man='1001'
-                                                where sheet_no='{1}' ", dataTableName, sheetNo);
+                                                where sheet_no='{1}' ", dataTableName, sheetNoSql);
                 Log.WriteDebug(typeof(BizQianTaiShangChuan), "审核修改主表:" + UtilityHandler.ToStringEx(strIns));
                 sqlList.Add(strIns.ToString());
 
@@ -314,7 +314,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 {
                     strIns = new StringBuilder();
                     strIns.AppendFormat(@"update ic_t_dist_inout_detail set approve_date = b.oper_date from ic_t_dist_inout_detail a,ic_t_dist_inout_master b
-                                                        where a.sheet_no = b.sheet_no and a.sheet_no='{0}' ", sheetNo);
+                                                        where a.sheet_no = b.sheet_no and a.sheet_no='{0}' ", sheetNoSql);
                     Log.WriteDebug(typeof(BizQianTaiShangChuan), "审核修改明细:" + UtilityHandler.ToStringEx(strIns));
                     sqlList.Add(strIns.ToString());
                 }
@@ -323,7 +323,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 if (sheetId == "ZK")
                 {
                     string strInSql = string.Empty;
-                    strInSql = string.Format(@"update  sys_t_sheet_change SET approve_flag='1' WHERE  sheet_no ='{0}' ", sheetNo);
+                    strInSql = string.Format(@"update  sys_t_sheet_change SET approve_flag='1' WHERE  sheet_no ='{0}' ", sheetNoSql);
                     sqlList.Add(strInSql);
                 }
 
@@ -331,7 +331,7 @@ namespace MILELOR.Mobile.BLL.ZY
 
                 Log.WriteDebug("exec pr_sheet_appr '" + _branchNo + "','" + sheetNo + "'");
                 StringBuilder sbPrSqlInsert = new StringBuilder();
-                sbPrSqlInsert.Append("exec pr_sheet_appr '" + _branchNo + "','" + sheetNo + "'");
+                sbPrSqlInsert.Append("exec pr_sheet_appr '" + (_branchNo ?? string.Empty).Replace("'", "''") + "','" + sheetNoSql + "'");
                 sqlList.Add(sbPrSqlInsert.ToString());
 
                 string exception = string.Empty;
@@ -1034,7 +1034,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     {
                         pos_deal model = dve;
                         strInSql = new StringBuilder();
-                        strInSql.Append("update pos_t_deal_now set approve_flag='1' where deal_no='" + model.deal_no + "' and branch_no='" + model.branch_no + "' ");
+                        strInSql.Append("update pos_t_deal_now set approve_flag='1' where deal_no='" + (model.deal_no ?? string.Empty).Replace("'", "''") + "' and branch_no='" + (model.branch_no ?? string.Empty).Replace("'", "''") + "' ");
                         sqlUpdList.Add(strInSql.ToString());
                     }
                     if (sqlUpdList.Count > 0)
