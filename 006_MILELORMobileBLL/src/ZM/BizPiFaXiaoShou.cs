@@ -85,7 +85,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     DataSet ds = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parameters, "table1");
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "4 参数 item_id " + detail.item_id + " ； detail.org_prc =" + detail.org_prc + "; detail.real_prc =" + detail.real_prc);
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "exec Pr_GetTransPrice 'so','" + branch_no + "','" + model.master.cust_no + "','" + detail.item_id + "'," + unit_factor + "," + detail.zk_rate + ",'/1'");
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
                         DataTable dt = ds.Tables[0];
 
@@ -398,7 +398,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     DataSet ds = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parameters, "table1");
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "4 参数 item_id " + detail.item_id + "; detail.real_prc =" + detail.real_prc);
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "exec Pr_GetTransPrice 'ss','" + branch_no + "','" + model.master.cust_no + "','" + detail.item_id + "'," + unit_factor + "," + detail.zk_rate + ",'/1'");
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
                         DataTable dt = ds.Tables[0];
                         detail.org_prc = UtilityHandler.ToDecimalEx(dt.Rows[0][0]);
@@ -688,7 +688,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     DataSet ds = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parameters, "table1");
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "4 参数 item_id " + detail.item_id + " ； detail.org_prc =" + detail.org_prc + "; detail.real_prc =" + detail.real_prc);
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "exec Pr_GetTransPrice 'ri','" + branch_no + "','" + model.master.cust_no + "','" + detail.item_id + "'," + unit_factor + "," + detail.zk_rate + ",'/1'");
-                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
+                    if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                     {
                         DataTable dt = ds.Tables[0];
 
@@ -988,12 +988,16 @@ namespace MILELOR.Mobile.BLL.ZM
                 if (yihuilist != null && yihuilist.Count > 0)
                 {
                     result.oResult = JsonHelp.ToString(yihuilist);
-                    result.bResult = true;
-                    result.errMsg = "获取完成";
+                    if (result.bResult)
+                    {
+                        result.bResult = true;
+                        result.errMsg = "获取完成";
+                    }
                 }
             }
             else
             {
+                result.bResult = false;
                 result.errMsg = "企业ID为空或不合法，请上传企业ID!";
             }
             return result;
