@@ -76,7 +76,7 @@ namespace MILELOR.Mobile.BLL.ZY
 
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "exec Pr_GetTransPrice 'ri','" + branch_no + "','"
                         + model.master.cust_no + "','" + detail.item_id + "'," + Unit_Factor + "," + detail.zk_rate + ",'/1'"); //日志
-                    if (resultDS != null && resultDS.Tables != null && resultDS.Tables.Count > 0)
+                    if (resultDS != null && resultDS.Tables != null && resultDS.Tables.Count > 0 && resultDS.Tables[0].Rows.Count > 0)
                     {
                         var table = resultDS.Tables[0];
                         detail.org_prc =  table.Rows[0][0].ToDecimalEx();
@@ -158,7 +158,7 @@ namespace MILELOR.Mobile.BLL.ZY
 
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "exec Pr_GetTransPrice 'so','" + branch_no + "','"
                        + model.master.cust_no + "','" + detail.item_id + "'," + Unit_Factor + "," + detail.zk_rate + ",'/1'"); //日志
-                    if (resultDS != null && resultDS.Tables != null && resultDS.Tables.Count > 0)
+                    if (resultDS != null && resultDS.Tables != null && resultDS.Tables.Count > 0 && resultDS.Tables[0].Rows.Count > 0)
                     {
                         var table = resultDS.Tables[0];
                         detail.org_prc = table.Rows[0][0].ToDecimalEx();
@@ -239,7 +239,7 @@ namespace MILELOR.Mobile.BLL.ZY
                       + model.master.cust_no + "','" + detail.item_id + "'," + Unit_Factor + "," + detail.zk_rate + ",'/1'"); //日志
                     DataSet resultDS = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parameters, "table1");
 
-                    if (resultDS != null && resultDS.Tables != null && resultDS.Tables.Count > 0)
+                    if (resultDS != null && resultDS.Tables != null && resultDS.Tables.Count > 0 && resultDS.Tables[0].Rows.Count > 0)
                     {
                         var table = resultDS.Tables[0];
                         detail.org_prc = table.Rows[0][0].ToDecimalEx();
@@ -903,6 +903,7 @@ namespace MILELOR.Mobile.BLL.ZY
             StringBuilder sb = new StringBuilder();
             if (param == null || param.softid != -7)
             {
+                result.bResult = false;
                 result.errMsg = "企业ID为空或不合法，请上传企业ID!";
                 return result;
             }
@@ -971,8 +972,11 @@ namespace MILELOR.Mobile.BLL.ZY
             if (tresult != null && tresult.Count > 0)
             {
                 result.oResult = JsonHelp.ToString(tresult);
-                result.bResult = true;
-                result.errMsg = "获取完成";
+                if (result.bResult)
+                {
+                    result.bResult = true;
+                    result.errMsg = "获取完成";
+                }
 
             }
 
