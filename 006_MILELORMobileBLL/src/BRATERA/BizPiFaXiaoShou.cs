@@ -90,7 +90,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                     parameters[6].Value = "/1";
                     DataSet dataSet = DbHelperSQL.RunProcedure("Pr_GetTransPrice",parameters, "table1");
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "4 参数 item_id " + detail.item_id + " ； detail.org_prc =" + detail.org_prc + "; detail.real_prc =" + detail.real_prc);
-                    if (dataSet != null && dataSet.Tables != null && dataSet.Tables.Count > 0)
+                    if (dataSet != null && dataSet.Tables != null && dataSet.Tables.Count > 0 && dataSet.Tables[0].Rows.Count > 0)
                     {
                         DataTable dataTable = dataSet.Tables[0];
                         detail.org_prc = decimal.Parse(UtilityHandler.ToStringEx(dataTable.Rows[0][0]));
@@ -178,7 +178,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                     parameters[6].Value = "/1";
                     DataSet dataSet = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parameters, "table1");
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "4 参数 item_id " + detail.item_id + " ； detail.org_prc =" + detail.org_prc + "; detail.real_prc =" + detail.real_prc);
-                    if (dataSet != null && dataSet.Tables != null && dataSet.Tables.Count > 0)
+                    if (dataSet != null && dataSet.Tables != null && dataSet.Tables.Count > 0 && dataSet.Tables[0].Rows.Count > 0)
                     {
                         DataTable dataTable = dataSet.Tables[0];
                         detail.org_prc = decimal.Parse(UtilityHandler.ToStringEx(dataTable.Rows[0][0]));
@@ -267,7 +267,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                     parameters[6].Value = "/1";
                     DataSet dataSet = DbHelperSQL.RunProcedure("Pr_GetTransPrice", parameters, "table1");
                     Log.WriteDebug(typeof(BizPiFaXiaoShou), "4 参数 item_id " + detail.item_id + "; detail.real_prc =" + detail.real_prc);
-                    if (dataSet != null && dataSet.Tables != null && dataSet.Tables.Count > 0)
+                    if (dataSet != null && dataSet.Tables != null && dataSet.Tables.Count > 0 && dataSet.Tables[0].Rows.Count > 0)
                     {
                         DataTable dataTable = dataSet.Tables[0];
                         detail.org_prc = decimal.Parse(UtilityHandler.ToStringEx(dataTable.Rows[0][0]));
