@@ -529,9 +529,7 @@ namespace MILELOR.Mobile.BLL.ZD
             result.bResult = false;
             var list = new List<CommandInfo>();
             SqlParameter[] parameters = null;
-            // This method alone expects softid -5; a caller that sends the -8 used by the other
-            // methods is rejected here.
-            if (param.softid != -5)
+            if (param.softid != -8)
             {
                 result.errMsg = "企业ID为空或不合法，请上传企业ID!";
                 return result;
