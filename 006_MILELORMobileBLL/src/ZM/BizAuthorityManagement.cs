@@ -486,7 +486,7 @@ namespace MILELOR.Mobile.BLL.ZM
             rlt.bResult = false;
             List<CommandInfo> cmdList = new List<CommandInfo>();
             SqlParameter[] parameters = null;
-            if (param.softid != -5)
+            if (param.softid != -4)
             {
                 rlt.errMsg = "企业ID为空或不合法，请上传企业ID!";
                 return rlt;
