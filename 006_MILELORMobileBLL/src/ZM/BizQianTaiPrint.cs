@@ -238,9 +238,15 @@ namespace MILELOR.Mobile.BLL.ZM
             parameters[1].Value = models.sheet_no;
             cmdList.Add(new CommandInfo(strSql.ToString(), parameters));
             Log.WriteDebug(typeof(BizPiFaXiaoShouUpload), "[sys_t_print_job表]修改 参数：sheet_no " + models.sheet_no );
-            DbHelperSQL.ExecuteSqlTranByUp(cmdList);
-            res.errMsg = "设置成功！";
-            res.bResult = true;
+            if (DbHelperSQL.ExecuteSqlTranByUp(cmdList).ToIntEx() > 0)
+            {
+                res.errMsg = "设置成功！";
+                res.bResult = true;
+            }
+            else
+            {
+                res.errMsg = "设置失败！";
+            }
             return res;
         }
 
