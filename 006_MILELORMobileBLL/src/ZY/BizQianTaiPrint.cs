@@ -306,11 +306,16 @@ namespace MILELOR.Mobile.BLL.ZY
             cmdParms[1].Value = models.sheet_no;
             Sqllist.Add(new CommandInfo(strSql.ToString(), cmdParms));
             Log.WriteDebug(typeof(BizPiFaXiaoShouUpload), "[sys_t_print_job表]修改 参数：sheet_no " + models.sheet_no);
-            // The batch result is ignored, so success is reported even when no row matches the
-            // sheet number.
-            DbHelperSQL.ExecuteSqlTranByUp(Sqllist);
-            ret.errMsg = "设置成功！";
-            ret.bResult= true ;
+            // A positive return means the update applied. Zero reports failure.
+            if (UtilityHandler.ToIntEx(DbHelperSQL.ExecuteSqlTranByUp(Sqllist)) > 0)
+            {
+                ret.errMsg = "设置成功！";
+                ret.bResult= true ;
+            }
+            else
+            {
+                ret.errMsg = "设置失败！";
+            }
             return ret;
         }
     }
