@@ -279,15 +279,16 @@ namespace MILELOR.Mobile.BLL.ZD
                 StringBuilder strSql = new StringBuilder();
 
                 strSql.Append(" select * from ( ");
-                strSql.Append(@" Select	ROW_NUMBER() Over(order by a.oper_date) as rowNum, a.flow_no,a.branch_no,a.source_price,a.sale_price,a.sale_zr As sale_zr,a.sale_qnty As sale_qnty,");
+                strSql.Append(@" Select	ROW_NUMBER() Over(order by a.oper_date, a.flow_no, a.item_no, a.sell_way, a.sale_price, a.sale_qnty, a.sale_money) as rowNum, a.flow_no,a.branch_no,a.source_price,a.sale_price,a.sale_zr As sale_zr,a.sale_qnty As sale_qnty,");
                 strSql.Append(@"a.sale_money As sale_money,a.cost_price,a.sell_way,a.oper_id, a.sale_man,a.counter_no,a.oper_date,a.other1 As sale_other1,");
                 strSql.Append(@"a.jh,a.work_group,a.card_id As vip_no,c.item_subno,c.item_name, c.item_subname,c.item_barcode,");
                 strSql.Append(@"c.item_valid_day,c.item_clsno,c.item_brand,c.item_brandname, c.item_unit_no,c.item_size");
                 strSql.Append(@" From view_sale_vip_detail a Left	Join view_item_info c On a.item_no = c.item_no");
                 strSql.AppendFormat(" Where a.card_id = '{0}'", SqlEscape(param.vip_no));
-                // Pages are fixed at 20 rows, ordered by oper_date. pageIndex 1 gives rows 1 to 20
-                // and pageIndex 3 gives rows 41 to 60. A pageIndex of 0 or less gives an empty
-                // list.
+                // Pages are fixed at 20 rows, ordered by oper_date, then by flow number and line
+                // columns so that rows sharing an oper_date keep their page. pageIndex 1 gives
+                // rows 1 to 20 and pageIndex 3 gives rows 41 to 60. A pageIndex of 0 or less gives
+                // an empty list.
                 strSql.AppendFormat("  )aa where rowNum between {0} and {1} ", ((param.pageIndex - 1) * 20 + 1), param.pageIndex * 20);
 
 
