@@ -273,10 +273,9 @@ namespace MILELOR.Mobile.BLL.ZM
             {
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append(" select * from ( ");
-                // The paging order comes from oper_date alone. Rows with the same oper_date have
-                // no fixed order between them, so such rows can move across page boundaries from
-                // one call to the next.
-                strSql.Append(" Select\tROW_NUMBER() Over(order by a.oper_date) as rowNum, a.flow_no,a.branch_no,a.source_price,a.sale_price,a.sale_zr As sale_zr,a.sale_qnty As sale_qnty,");
+                // The paging order is oper_date, then flow number and line columns, so rows with
+                // the same oper_date keep a stable order across pages.
+                strSql.Append(" Select\tROW_NUMBER() Over(order by a.oper_date, a.flow_no, a.item_no, a.sell_way, a.sale_price, a.sale_qnty, a.sale_money) as rowNum, a.flow_no,a.branch_no,a.source_price,a.sale_price,a.sale_zr As sale_zr,a.sale_qnty As sale_qnty,");
                 strSql.Append("a.sale_money As sale_money,a.cost_price,a.sell_way,a.oper_id, a.sale_man,a.counter_no,a.oper_date,a.other1 As sale_other1,");
                 strSql.Append("a.jh,a.work_group,a.card_id As vip_no,c.item_subno,c.item_name, c.item_subname,c.item_barcode,");
                 strSql.Append("c.item_valid_day,c.item_clsno,c.item_brand,c.item_brandname, c.item_unit_no,c.item_size");
