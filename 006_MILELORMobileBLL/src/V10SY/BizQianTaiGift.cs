@@ -191,9 +191,9 @@ namespace MILELOR.Mobile.BLL.V10SY
 
 
             // Pages are numbered from 1 with a fixed size of 20; for example pageIndex 3 selects
-            // rows 41 to 60 ordered by oper_date.
+            // rows 41 to 60 ordered by oper_date, then by flow number and line number.
             strSql.Append(" select * from ( ");
-            strSql.Append("Select ROW_NUMBER() Over(order by a.oper_date) as rowNum, a.flow_id,a.flow_no,a.branch_no,a.source_price,a.sale_price,a.cost_price, ");
+            strSql.Append("Select ROW_NUMBER() Over(order by a.oper_date, a.flow_no, a.flow_id) as rowNum, a.flow_id,a.flow_no,a.branch_no,a.source_price,a.sale_price,a.cost_price, ");
             // Sale type 'c' keeps the full source price as the discount, so sale_zr is qty ×
             // source_price; other types use source_price minus sale_price.
             strSql.Append("a.sale_qnty * (a.source_price - case a.sell_way when 'c' then 0 else 1 end * a.sale_price) as sale_zr,a.oper_id,a.sell_way,a.sale_man,");
