@@ -64,11 +64,11 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                 {
 
                     string ds2 = UtilityHandler.ToStringEx(dt_user.Rows[0]["oper_pw"]);
-                    if (!param.sUserPwd.ToUpper().Equals(ds2.ToUpper()))
+                    if (!(param.sUserPwd ?? "").ToUpper().Equals(ds2.ToUpper()))
                     {
                         string ssspwd = EncryptUtil.EncPassword(ds2);
                         ssspwd = HashEncode.GetMD5(ssspwd);
-                        if (!param.sUserPwd.Equals(ssspwd))
+                        if (!(param.sUserPwd ?? "").Equals(ssspwd))
                         {
                             return new LoginUserResult() { bResult = false, tradeVer = "1", errMsg = "密码错误！" };
                         }
