@@ -110,11 +110,11 @@ namespace MILELOR.Mobile.BLL.ZD
                 {
                     _oper_pw = UtilityHandler.ToStringEx(dt.Rows[0]["oper_pw"]);
 
-                    if (!param.sUserPwd.ToUpper().Equals(_oper_pw))
+                    if (!(param.sUserPwd ?? "").ToUpper().Equals(_oper_pw))
                     {
                         string nowpwd = EncryptUtil.EncPassword(_oper_pw);
                         string dencnow = HashEncode.DePwd(nowpwd);
-                        if (!param.sUserPwd.Equals(dencnow))
+                        if (!(param.sUserPwd ?? "").Equals(dencnow))
                         {
                             return new LoginUserResult() { bResult = false, tradeVer = "1", errMsg = "密码错误！" };
 
