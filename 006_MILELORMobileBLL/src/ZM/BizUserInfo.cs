@@ -106,14 +106,14 @@ namespace MILELOR.Mobile.BLL.ZM
                 {
                     sOperPwd = UtilityHandler.ToStringEx(dtOper.Rows[0]["oper_pw"]);
                     Log.WriteDebug(this.GetType(), "pwd: ******");
-                    if (!(param.sUserPwd.ToUpper().Equals(sOperPwd)))
+                    if (!((param.sUserPwd ?? "").ToUpper().Equals(sOperPwd)))
                     {
 
                         string encpwd = EncryptUtil.EncPassword(sOperPwd);
                         Log.WriteDebug(this.GetType(), "ec: ******");
                         string depwd = HashEncode.DePwd(encpwd);
                         Log.WriteDebug(this.GetType(), "de: ****** ; w: ******");
-                        if (!param.sUserPwd.Equals(depwd))
+                        if (!(param.sUserPwd ?? "").Equals(depwd))
                         {
                             return new LoginUserResult() { bResult = false, tradeVer = "1", errMsg = "密码错误！" };
                         }
