@@ -86,13 +86,13 @@ namespace MILELOR.Mobile.BLL.V6YY
                 {
                     string dbpwd = UtilityHandler.ToStringEx(dataTable.Rows[0]["oper_pw"]);
                     Log.WriteDebug(typeof(BizUserInfo), "pwd: ******");
-                    if (!param.sUserPwd.ToUpper().Equals(dbpwd.ToUpper()))
+                    if (!(param.sUserPwd ?? "").ToUpper().Equals(dbpwd.ToUpper()))
                     {
                         string hash = EncryptUtil.EncPassword(dbpwd);
                         Log.WriteDebug(typeof(BizUserInfo), "ec: ******");
                         string dbPass = HashEncode.GetMD5(hash);
                         Log.WriteDebug(typeof(BizUserInfo), "de: ****** ; w: ******");
-                        if (!param.sUserPwd.Equals(dbPass))
+                        if (!(param.sUserPwd ?? "").Equals(dbPass))
                         {
                             return new LoginUserResult() { bResult = false, tradeVer="1", errMsg = "密码错误！" };
                         }
