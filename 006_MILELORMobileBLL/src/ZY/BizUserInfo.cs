@@ -104,12 +104,12 @@ namespace MILELOR.Mobile.BLL.ZY
                     if (!string.IsNullOrWhiteSpace(UtilityHandler.ToStringEx(dt.Rows[0]["oper_pw"])))
                     {
                         String pwd = UtilityHandler.ToStringEx(dt.Rows[0]["oper_pw"]);
-                        if (!param.sUserPwd.ToUpper().Equals(pwd))
+                        if (!(param.sUserPwd ?? "").ToUpper().Equals(pwd))
                         { 
                             // 是否老版本密码加密
                             String ecPwd = EncryptUtil.EncPassword(pwd);
                             String dePwd = HashEncode.DePwd(ecPwd);
-                            if (!param.sUserPwd.Equals(dePwd))
+                            if (!(param.sUserPwd ?? "").Equals(dePwd))
                             {
                                 return new LoginUserResult() { bResult = false, tradeVer = "1", errMsg = "密码错误！" };
                             } 
