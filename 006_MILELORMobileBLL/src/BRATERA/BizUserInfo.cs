@@ -70,11 +70,11 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 if (!string.IsNullOrWhiteSpace(UtilityHandler.ToStringEx(dt.Rows[0]["oper_pw"])))
                 {
                     string pwd = UtilityHandler.ToStringEx(dt.Rows[0]["oper_pw"]);
-                    if (!param.sUserPwd.ToUpper().Equals(pwd.ToUpper()))
+                    if (!(param.sUserPwd ?? "").ToUpper().Equals(pwd.ToUpper()))
                     {
                         var s_ec = EncryptUtil.EncPassword(pwd);
                         var s_de = HashEncode.GetMD5(s_ec);
-                        if (!param.sUserPwd.Equals(s_de))
+                        if (!(param.sUserPwd ?? "").Equals(s_de))
                         {
                             return new LoginUserResult() { bResult = false, tradeVer = "1", errMsg = "密码错误！" };
                         }
