@@ -258,9 +258,12 @@ namespace MILELOR.Mobile.BLL.ZM
                         // uses the message values returned by that approval.
                         if (data.signature != null && !string.IsNullOrWhiteSpace(data.signature.picture))
                         {
-                            // The result of saving the picture replaces r, including the success
-                            // flag and the message set above.
-                            r = lsup.UpPic(data.signature, appr.message, appr.message2);
+                            // A failed picture upload is added to approveErr and leaves r as it is.
+                            Result picRes = lsup.UpPic(data.signature, appr.message, appr.message2);
+                            if (picRes != null && !picRes.bResult)
+                            {
+                                r.approveErr = string.IsNullOrEmpty(r.approveErr) ? picRes.errMsg : r.approveErr + ";" + picRes.errMsg;
+                            }
                         }
                     }
                 }
@@ -517,8 +520,11 @@ namespace MILELOR.Mobile.BLL.ZM
                             }
                             if (data.signature != null && !string.IsNullOrWhiteSpace(data.signature.picture))
                             {
-                                // The picture result replaces r and its success state.
-                                r = lsup.UpPic(data.signature, appr.message, appr.message2);
+                                Result picRes = lsup.UpPic(data.signature, appr.message, appr.message2);
+                                if (picRes != null && !picRes.bResult)
+                                {
+                                    r.approveErr = string.IsNullOrEmpty(r.approveErr) ? picRes.errMsg : r.approveErr + ";" + picRes.errMsg;
+                                }
                             }
                         }
                         else
@@ -755,7 +761,11 @@ namespace MILELOR.Mobile.BLL.ZM
                             }
                             if (data.signature != null && !string.IsNullOrWhiteSpace(data.signature.picture))
                             {
-                                r = lsup.UpPic(data.signature, appr.message, appr.message2);
+                                Result picRes = lsup.UpPic(data.signature, appr.message, appr.message2);
+                                if (picRes != null && !picRes.bResult)
+                                {
+                                    r.approveErr = string.IsNullOrEmpty(r.approveErr) ? picRes.errMsg : r.approveErr + ";" + picRes.errMsg;
+                                }
                             }
                         }
                         else
