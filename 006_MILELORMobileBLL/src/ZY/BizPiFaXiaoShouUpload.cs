@@ -251,10 +251,13 @@ namespace MILELOR.Mobile.BLL.ZY
                         // approval attempt and that carry a non-blank picture.
                         if (null != info.signature && !string.IsNullOrWhiteSpace(info.signature.picture))
                         {
-                            // The result is replaced here with the picture upload's result, so the
-                            // success message, bResult and any approveErr set earlier for this
-                            // call are overwritten.
-                            result = lsup.UpPic(info.signature, srr.message, srr.message2);
+                            // A failed picture upload is added to approveErr and leaves the upload
+                            // result as it is.
+                            Result picRes = lsup.UpPic(info.signature, srr.message, srr.message2);
+                            if (picRes != null && !picRes.bResult)
+                            {
+                                result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
+                            }
                         }
                     }
                 }
@@ -561,7 +564,11 @@ namespace MILELOR.Mobile.BLL.ZY
                             }
                             if (null != info.signature && !string.IsNullOrWhiteSpace(info.signature.picture))
                             {
-                                result = lsup.UpPic(info.signature, srr.message, srr.message2);
+                                Result picRes = lsup.UpPic(info.signature, srr.message, srr.message2);
+                                if (picRes != null && !picRes.bResult)
+                                {
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
+                                }
                             }
                         }
                         else
@@ -836,7 +843,11 @@ namespace MILELOR.Mobile.BLL.ZY
                             }
                             if (null != info.signature && !string.IsNullOrWhiteSpace(info.signature.picture))
                             {
-                                result = lsup.UpPic(info.signature,srr.message, srr.message2);
+                                Result picRes = lsup.UpPic(info.signature, srr.message, srr.message2);
+                                if (picRes != null && !picRes.bResult)
+                                {
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
+                                }
                             }
                         }
                         else
