@@ -70,7 +70,7 @@ namespace MILELOR.Mobile.BLL.ZD
 
             //6.如果为空,赋值商品显示方式为暂时订货(2)
             param.display_flag = string.IsNullOrEmpty(param.display_flag) ? "2" : param.display_flag;
-            param.item_no = string.IsNullOrWhiteSpace(param.item_no) ? itemNo : param.item_no;
+            param.item_no = itemNo;
 
             string pre = "bi_t_item_info(item_no: " + param.item_no + ", barcode: " + param.barcode + ", item_subno: " + param.item_subno + ", ";
             pre += " item_subname: " + param.item_subname + ", item_size: " + param.item_size + ", product_area: " + param.product_area;
@@ -681,7 +681,7 @@ namespace MILELOR.Mobile.BLL.ZD
 
             StringBuilder strSql0 = new StringBuilder();
             #region 单位表新增
-            if (DbHelperSQL.GetCount("bi_t_item_unit", string.Format("item_no='{0}' and unit='{1}'", SqlSafe(itemNo), SqlSafe(param.unit_no))) <= 0)
+            if (DbHelperSQL.GetCount("bi_t_item_unit", string.Format("item_no='{0}' and unit='{1}'", SqlSafe(param.item_no), SqlSafe(param.unit_no))) <= 0)
             {
                 //8.bi_t_item_unit表
                 strSql0 = new StringBuilder();
@@ -1173,7 +1173,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 //判断图片是否存在
                 StringBuilder strSql0 = new StringBuilder();
                 strSql0.Append("select count(1) from sys_t_image");
-                strSql0.AppendFormat(" where pic_id={0} and model_id='I' and image_id='{1}' ", item.flow_id, SqlSafe(item.image_id));
+                strSql0.AppendFormat(" where flow_id={0} and model_id='I' and image_id='{1}' ", item.flow_id, SqlSafe(item.image_id));
                 Log.WriteDebug(typeof(BizAndroidGoods), "上传图片strSql:" + strSql0.ToString());
 
                 if (DbHelperSQL.Exists(strSql0.ToString()))
@@ -1272,7 +1272,6 @@ namespace MILELOR.Mobile.BLL.ZD
                 res.bResult = true;
                 res.errMsg = "已存在商品图片！";
             }
-            res.bResult = true;
             return res;
         }
     }
