@@ -56,9 +56,9 @@ namespace MILELOR.Mobile.BLL.ZY
             }
 
             param.display_flag = string.IsNullOrEmpty(param.display_flag) ? "2" : param.display_flag;
-            // This only takes effect when the caller left item_no blank. Later steps that read
-            // param.item_no then see the generated number.
-            param.item_no = string.IsNullOrWhiteSpace(param.item_no) ? itemNo : param.item_no;
+            // The generated number overwrites whatever item_no the caller sent, so later steps that
+            // read param.item_no see it.
+            param.item_no = itemNo;
 
             #region new sql
             StringBuilder strSql1 = new StringBuilder();
@@ -127,8 +127,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     new SqlParameter("@item_rate", SqlDbType.Decimal,14)
             };
 
-            // Always the number produced by GetItemNo, even when the caller supplied
-            // param.item_no. The unit update and the log text below use param.item_no instead.
+            // Always the number produced by GetItemNo, as is param.item_no by now.
             parameters[0].Value = itemNo;
             parameters[1].Value = param.item_subno;
             parameters[2].Value = param.item_name;
@@ -659,9 +658,9 @@ namespace MILELOR.Mobile.BLL.ZY
             #region 单位
             StringBuilder strSql1 = null;
             SqlParameter[] parameters = null;
-            // The existence check looks up the new pack number, but the inserted row below belongs
-            // to the base item (param.item_no). Its memo holds the pack number.
-            if (DbHelperSQL.GetCount("bi_t_item_unit", "item_no='" + itemNo + "' and unit='" + SqlText(param.unit_no) + "'") <= 0)
+            // The existence check and the inserted row below both belong to the base item
+            // (param.item_no). Its memo holds the pack number.
+            if (DbHelperSQL.GetCount("bi_t_item_unit", "item_no='" + SqlText(param.item_no) + "' and unit='" + SqlText(param.unit_no) + "'") <= 0)
             {
                 strSql1 = new StringBuilder();
                 strSql1.Append("insert into bi_t_item_unit(");
@@ -1163,9 +1162,9 @@ namespace MILELOR.Mobile.BLL.ZY
             {
                 strSql1 = new StringBuilder();
                 strSql1.Append("select count(1) from sys_t_image");
-                // pic_id is matched against flow_id, and the model is always 'I' for item
-                // pictures.
-                strSql1.AppendFormat(" where pic_id={0} and model_id='I' and image_id='{1}' ", itemPic.flow_id, SqlText(itemPic.image_id));
+                // flow_id is matched as the insert below stores it, and the model is always 'I' for
+                // item pictures.
+                strSql1.AppendFormat(" where flow_id={0} and model_id='I' and image_id='{1}' ", itemPic.flow_id, SqlText(itemPic.image_id));
                 Log.WriteDebug(typeof(BizAndroidGoods), "上传图片strSql:" + strSql1.ToString());
                 if (DbHelperSQL.Exists(strSql1.ToString()))
                 {
@@ -1259,7 +1258,6 @@ namespace MILELOR.Mobile.BLL.ZY
                 result.bResult = true;
                 result.errMsg = "已存在商品图片！";
             }
-            result.bResult = true;
 
             return result;
         }
