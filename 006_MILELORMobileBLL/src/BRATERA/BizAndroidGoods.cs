@@ -1018,7 +1018,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 strSql.Append("select count(1) from sys_t_image");
                 // flow_id is formatted into the SQL directly, so it is expected to be numeric.
                 // image_id has its quotes doubled.
-                strSql.AppendFormat(" where pic_id={0} and model_id='I' and image_id='{1}' ", item.flow_id, SqlSafe(item.image_id));
+                strSql.AppendFormat(" where flow_id={0} and model_id='I' and image_id='{1}' ", item.flow_id, SqlSafe(item.image_id));
                 Log.WriteDebug(typeof(BizAndroidGoods), "上传图片strSql:" + strSql.ToString());
 
                 if(DbHelperSQL.Exists(strSql.ToString()))
