@@ -266,7 +266,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     new SqlParameter("@reg_flag", SqlDbType.Char,1),
                     new SqlParameter("@host_id", SqlDbType.VarChar,50),
 					new SqlParameter("@jh", SqlDbType.VarChar,6)};
-            parameters[0].Value = EncryptUtil.EncPassword(param.ip);
+            parameters[0].Value = param.ip;
             parameters[1].Value = param.comp_name;
             parameters[2].Value = param.softpath;
             parameters[3].Value = param.branch_no;
@@ -574,6 +574,10 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                                 //二进制流中得到Image
                                 PicByte = (byte[])imageRow["picture"];
                             }
+                            else
+                            {
+                                continue;
+                            }
                             //读取图片
                             MemoryStream memoryStream = new MemoryStream(PicByte);
                             //读取，编辑图片并保存
@@ -624,6 +628,10 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                 //从文件获取原始图片
                 System.Drawing.Image originalImage = System.Drawing.Image.FromFile(originalImagePath);
+                System.Drawing.Image bitmap = null;
+                System.Drawing.Graphics g = null;
+                try
+                {
                 int x = 0;
                 int y = 0;
                 int toWidth = width;
@@ -640,11 +648,11 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
 
                 //新建一个bmp图片
-                System.Drawing.Image bitmap = new System.Drawing.Bitmap(toWidth, toHeight, originalImage.PixelFormat);
+                bitmap = new System.Drawing.Bitmap(toWidth, toHeight, (originalImage.PixelFormat & PixelFormat.Indexed) != 0 ? PixelFormat.Format32bppArgb : originalImage.PixelFormat);
 
 
                 //新建一个画板
-                System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap);
+                g = System.Drawing.Graphics.FromImage(bitmap);
                 if (needAdjust == "1")
                 {
                     g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
@@ -659,8 +667,6 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 //绘图
                 g.DrawImage(originalImage, new System.Drawing.Rectangle(0, 0, toWidth, toHeight), new System.Drawing.Rectangle(x, y, ow, oh), System.Drawing.GraphicsUnit.Pixel);
 
-                try
-                {
                     //按源图扩展名格式保存缩略图
                     string extension = Path.GetExtension(originalImagePath).ToLower();
                     switch (extension)
@@ -669,6 +675,8 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                             bitmap.Save(thumbnailPath, ImageFormat.Gif);
                             break;
                         case ".jpg":
+                        case ".jpeg":
+                        default:
                             bitmap.Save(thumbnailPath, ImageFormat.Jpeg);
                             break;
                         case ".bmp":
@@ -689,8 +697,8 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 {
                     //释放资源
                     originalImage.Dispose();
-                    bitmap.Dispose();
-                    g.Dispose();
+                    if (bitmap != null) bitmap.Dispose();
+                    if (g != null) g.Dispose();
                 }
 
                 return ret;
