@@ -256,7 +256,7 @@ namespace MILELOR.Mobile.BLL.ZY
 					        new SqlParameter("@host_id",SqlDbType.VarChar,50),
 					        new SqlParameter("@jh",SqlDbType.VarChar,6)
 					        };
-            parameters[0].Value = EncryptUtil.EncPassword(param.ip);
+            parameters[0].Value = param.ip;
             parameters[1].Value = param.comp_name;
             parameters[2].Value = param.softpath;
             parameters[3].Value = param.branch_no;
@@ -564,6 +564,10 @@ namespace MILELOR.Mobile.BLL.ZY
                             {
                                 content = (byte[])dr1["picture"];
                             }
+                            else
+                            {
+                                continue;
+                            }
                             MemoryStream ms = new MemoryStream(content);
                             FileStream fs = new FileStream(fileNameLarge, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
                             ms.WriteTo(fs);
@@ -598,6 +602,10 @@ namespace MILELOR.Mobile.BLL.ZY
                 return GenerateHighThumbnail(originalImagePath, thumbnailPath, width, height);
             }
             Image originalImage = Image.FromFile(originalImagePath);
+            Image bitmap = null;
+            Graphics g = null;
+            try
+            {
             int towidth = width;
             int toheight = height;
             int x = 0;
@@ -616,8 +624,8 @@ namespace MILELOR.Mobile.BLL.ZY
             {
                 flag2 = "1";
             }
-            Image bitmap = new Bitmap(towidth, toheight, originalImage.PixelFormat);
-            Graphics g = Graphics.FromImage(bitmap);
+            bitmap = new Bitmap(towidth, toheight, (originalImage.PixelFormat & System.Drawing.Imaging.PixelFormat.Indexed) != 0 ? System.Drawing.Imaging.PixelFormat.Format32bppArgb : originalImage.PixelFormat);
+            g = Graphics.FromImage(bitmap);
             if (flag2 == "1")
             {
                 g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
@@ -629,14 +637,14 @@ namespace MILELOR.Mobile.BLL.ZY
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
             g.Clear(Color.Transparent);
             g.DrawImage(originalImage, new Rectangle(0, 0, towidth, toheight), new Rectangle(x, y, ow, oh), GraphicsUnit.Pixel);
-            try
-            {
                 string fileExtension = System.IO.Path.GetExtension(originalImagePath).ToLower();
                 switch (fileExtension)
                 {
                     case ".gif":
                         bitmap.Save(thumbnailPath, System.Drawing.Imaging.ImageFormat.Gif); break;
                     case ".jpg":
+                    case ".jpeg":
+                    default:
                         bitmap.Save(thumbnailPath, System.Drawing.Imaging.ImageFormat.Jpeg); break;
                     case ".bmp":
                         bitmap.Save(thumbnailPath, System.Drawing.Imaging.ImageFormat.Bmp); break;
@@ -653,8 +661,8 @@ namespace MILELOR.Mobile.BLL.ZY
             finally
             {
                 originalImage.Dispose();
-                bitmap.Dispose();
-                g.Dispose();
+                if (bitmap != null) bitmap.Dispose();
+                if (g != null) g.Dispose();
             }
             return flag;
 
