@@ -215,7 +215,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     // Quotes are stripped so the codes compare equal to item_no values from the
                     // table. Remove drops only one occurrence, so a code sent twice still stays
                     // listed once when it is found.
-                    List<string> listvalue = itemist.Replace("'", "").Split(',').ToList();
+                    List<string> listvalue = itemist.Replace("'", "").Split(',').Select(s => s.Trim()).ToList();
                     str = new StringBuilder();
                     str.Append(" select aa.item_no  from  ");
                     str.AppendFormat(" rp_pact a,bi_t_item_info aa,rp_pactitem b left join ic_t_branch_stock bb on b.item_no = bb.item_no and bb.branch_no = '{0}'  ", SqlSafe(param.branch_no));
@@ -249,7 +249,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 if (is_item_must == "2")
                 {
                     string itemist = param.item_nos;
-                    List<string> listvalue = itemist.Replace("'", "").Split(',').ToList();
+                    List<string> listvalue = itemist.Replace("'", "").Split(',').Select(s => s.Trim()).ToList();
                     str = new StringBuilder();
                     str.AppendFormat("  Select item_no From bi_t_sup_item Where sup_id = '{0}'  And branch_jg = '{1}' And  item_no in({2})   ", SqlSafe(param.sup_no), SqlSafe(param.branch_no.Substring(0, 2)), SqlInList(param.item_nos));
                     DataTable dt = new DataTable();
@@ -278,7 +278,7 @@ namespace MILELOR.Mobile.BLL.ZY
             str = new StringBuilder();
             if (is_item_must == "3")
             {
-                str.Append(" select top 1 aa.item_no,aa.display_flag from  ");
+                str.Append(" select aa.item_no,aa.display_flag from  ");
                 str.AppendFormat(" rp_pact a,bi_t_item_info aa,rp_pactitem b left join ic_t_branch_stock bb on b.item_no = bb.item_no and bb.branch_no = '{0}'  ", SqlSafe(param.branch_no));
                 str.AppendFormat(" where a.sup_no='{0}'  and a.branch_jg='{1}'  and a.pact_no=b.pact_no  and pact_status in('1')  and b.end_date>getdate()   and b.start_date<getdate() ", SqlSafe(param.sup_no), SqlSafe(param.branch_no.Substring(0, 2)));
                 str.Append(" and aa.item_no=b.item_no  ");
@@ -288,7 +288,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 //总部无库存控制则查自有商品
                 if (is_item_must == "4")
                 {
-                    str.AppendFormat(" select top 1 aa.item_no,aa.display_flag from  ");
+                    str.AppendFormat(" select aa.item_no,aa.display_flag from  ");
                     str.AppendFormat(" bi_t_item_info aa  left join ic_t_branch_stock bb on aa.item_no = bb.item_no and bb.branch_no = '{0}' ,view_item_sup_branch b ", SqlSafe(param.branch_no));
                     // Placeholder {1} is the branch group and {0} is the supplier, so the
                     // arguments are in reverse order of use.
@@ -296,7 +296,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 }
                 else
                 {
-                    str.AppendFormat(" select top 1 aa.item_no,aa.display_flag from  ");
+                    str.AppendFormat(" select aa.item_no,aa.display_flag from  ");
                     str.AppendFormat(" bi_t_item_info aa  left join ic_t_branch_stock bb on aa.item_no = bb.item_no and bb.branch_no = '{0}' ,view_item_sup_branch b ", SqlSafe(param.branch_no));
                     str.AppendFormat(" where aa.item_no=b.item_no and b.branch_no = '{0}'   ", SqlSafe(param.branch_no.Substring(0, 2)));
                 }
@@ -311,8 +311,8 @@ namespace MILELOR.Mobile.BLL.ZY
             DataTable dtR = DbHelperSQL.QueryTable(str.ToString());
             if (dtR != null && dtR.Rows != null && dtR.Rows.Count > 0)
             {
-                // The query uses top 1, so at most one row is read. "2" means that goods item has
-                // display_flag "3"; otherwise the result is "1".
+                // "2" means some matching goods item has display_flag "3"; otherwise the result is
+                // "1".
                 oRes.oResult = "1";//有
                 foreach (DataRow dr in dtR.Rows)
                 {
@@ -361,7 +361,7 @@ namespace MILELOR.Mobile.BLL.ZY
             if (itemisr == "2")
             {
                 string itemist = param.item_nos;
-                List<string> listvalue = itemist.Replace("'", "").Split(',').ToList();
+                List<string> listvalue = itemist.Replace("'", "").Split(',').Select(s => s.Trim()).ToList();
                 str = new StringBuilder();
                 str.AppendFormat("  Select item_no From bi_t_sup_item Where sup_id = '{0}'  And branch_jg = '{1}' And  item_no in({2})   ", SqlSafe(param.sup_no), SqlSafe(param.branch_no.Substring(0, 2)), SqlInList(param.item_nos));
                 DataTable dt = new DataTable();
