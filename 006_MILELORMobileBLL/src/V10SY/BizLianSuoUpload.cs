@@ -469,7 +469,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                 }
                 // The already-approved check counts rows of the joined master and detail tables
                 // that match the filter text.
-                if (DbHelperSQL.GetCount(" ic_t_dist_inout_master a,ic_t_dist_inout_detail b ", string.Format(" isnull(a.approve_flag,'0')='0' AND b.sheet_no ='{0}' ", safeSheetNo)) <= 0)
+                if (DbHelperSQL.GetCount(" ic_t_dist_inout_master a,ic_t_dist_inout_detail b ", string.Format(" isnull(a.approve_flag,'0')='0' AND a.sheet_no = b.sheet_no AND b.sheet_no ='{0}' ", safeSheetNo)) <= 0)
                 {
                     r.errmessage = "单据[" + sheetNo + "]已审核过!";
                     return r;
@@ -992,7 +992,8 @@ namespace MILELOR.Mobile.BLL.V10SY
                             new SqlParameter("@approve_flag",SqlDbType.VarChar,1),
                             new SqlParameter("@m_memo",SqlDbType.VarChar,60),
                             new SqlParameter("@create_branch",SqlDbType.VarChar,15),
-                            new SqlParameter("@send_date",SqlDbType.DateTime)};                           
+                            new SqlParameter("@send_date",SqlDbType.DateTime),
+                            new SqlParameter("@voucher_no",SqlDbType.VarChar,20)};                           
                 paremeter[0].Value = model.master.sheet_no;
                 paremeter[1].Value = branchNo;
                 paremeter[2].Value = dbranchNo;
@@ -1003,6 +1004,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                 paremeter[7].Value = model.master.m_memo;
                 paremeter[8].Value = model.master.cm_branch;
                 paremeter[9].Value = getDateTime;
+                paremeter[10].Value = model.master.voucher_no;
                 sqllist.Add(new CommandInfo(strSql.ToString(), paremeter));
                 Log.WriteDebug(typeof(BizLianSuoUpload), "[tz_t_master表]新增 参数：sheet_no " + paremeter[0].Value + ",branch_no " + paremeter[1].Value + " ；SQL语句：" + strSql.ToString());
                 #region 主表操作
