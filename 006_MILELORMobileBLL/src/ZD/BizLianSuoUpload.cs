@@ -292,7 +292,7 @@ namespace MILELOR.Mobile.BLL.ZD
 						    new SqlParameter("@discount", SqlDbType.Decimal,8),
 						    new SqlParameter("@total_amount", SqlDbType.Decimal,8),
 						    new SqlParameter("@startpick_flag", SqlDbType.VarChar,1),
-						    new SqlParameter("@create_branch", SqlDbType.VarChar,2),
+						    new SqlParameter("@create_branch", SqlDbType.VarChar,6),
 						    new SqlParameter("@approve_date",SqlDbType.DateTime)};
                 parameters[0].Value = model.master.sheet_no;
                 parameters[1].Value = branchNo;
@@ -440,7 +440,7 @@ namespace MILELOR.Mobile.BLL.ZD
             {
                 if (DbHelperSQL.GetCount("ic_t_dist_inout_master", string.Format(" sheet_no='{0}'", EscapeSql(sheetNo))) <= 0)
                 { Result.errmessage = "要审核的单据[" + sheetNo + "]不存在!"; return Result; }
-                if (DbHelperSQL.GetCount(" ic_t_dist_inout_master a,ic_t_dist_inout_detail b ", string.Format(" isnull(a.approve_flag,'0')='0' AND b.sheet_no ='{0}' ", EscapeSql(sheetNo))) <= 0)
+                if (DbHelperSQL.GetCount(" ic_t_dist_inout_master a,ic_t_dist_inout_detail b ", string.Format(" a.sheet_no = b.sheet_no AND isnull(a.approve_flag,'0')='0' AND b.sheet_no ='{0}' ", EscapeSql(sheetNo))) <= 0)
                 { Result.errmessage = "单据[" + sheetNo + "]已审核过!"; return Result; }
                 //审核单据
                 Result = qtup.CheckAllOrder("ZP", sheetNo, "ic_t_dist_inout_master", branchNo, operId, "直配单");
@@ -1631,7 +1631,7 @@ namespace MILELOR.Mobile.BLL.ZD
             {
                 if (DbHelperSQL.GetCount("ic_t_dist_inout_master", string.Format(" sheet_no='{0}'", EscapeSql(sheetNo))) <= 0)
                 { Result.errmessage = "要审核的单据[" + sheetNo + "]不存在!"; return Result; }
-                if (DbHelperSQL.GetCount(" ic_t_dist_inout_master a,ic_t_dist_inout_detail b ", string.Format(" isnull(a.approve_flag,'0')='0' AND b.sheet_no ='{0}' ", EscapeSql(sheetNo))) <= 0)
+                if (DbHelperSQL.GetCount(" ic_t_dist_inout_master a,ic_t_dist_inout_detail b ", string.Format(" a.sheet_no = b.sheet_no AND isnull(a.approve_flag,'0')='0' AND b.sheet_no ='{0}' ", EscapeSql(sheetNo))) <= 0)
                 { Result.errmessage = "单据[" + sheetNo + "]已审核过!"; return Result; }
                 //审核单据
                 Result = qtup.CheckAllOrder("TQ", sheetNo, "ic_t_dist_inout_master", branchNo, operId, "退仓单");
@@ -1702,8 +1702,8 @@ namespace MILELOR.Mobile.BLL.ZD
 						    new SqlParameter("@create_branch", SqlDbType.VarChar,6)
              };
                 parameters[0].Value = model.master.sheet_no;
-                parameters[1].Value = branchNo;
-                parameters[2].Value = dbranchNo;
+                parameters[1].Value = dbranchNo;
+                parameters[2].Value = branchNo;
                 parameters[3].Value = model.master.order_man;
                 parameters[4].Value = model.master.oper_id;
                 parameters[5].Value = model.master.valid_date;
@@ -1849,7 +1849,7 @@ namespace MILELOR.Mobile.BLL.ZD
             {
                 if (DbHelperSQL.GetCount("co_t_order_main", string.Format(" sheet_no='{0}'", EscapeSql(sheetNo))) <= 0)
                 { Result.errmessage = "要审核的单据[" + sheetNo + "]不存在!"; return Result; }
-                if (DbHelperSQL.GetCount(" co_t_order_main a,co_t_order_child b ", string.Format(" isnull(a.approve_flag,'0')='0' AND b.sheet_no ='{0}' ", EscapeSql(sheetNo))) <= 0)
+                if (DbHelperSQL.GetCount(" co_t_order_main a,co_t_order_child b ", string.Format(" a.sheet_no = b.sheet_no AND isnull(a.approve_flag,'0')='0' AND b.sheet_no ='{0}' ", EscapeSql(sheetNo))) <= 0)
                 { Result.errmessage = "单据[" + sheetNo + "]已审核过!"; return Result; }
 
                 //审核单据
