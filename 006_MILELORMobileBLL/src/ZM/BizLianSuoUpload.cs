@@ -312,7 +312,7 @@ namespace MILELOR.Mobile.BLL.ZM
 					new SqlParameter("@discount", SqlDbType.Decimal,8),
 					new SqlParameter("@total_amount",SqlDbType.Decimal,8),
 					new SqlParameter("@startpick_flag", SqlDbType.VarChar,1),
-					new SqlParameter("@create_branch",SqlDbType.VarChar,2)
+					new SqlParameter("@create_branch",SqlDbType.VarChar,6)
 			    };
                 cmdParms[0].Value = model.master.sheet_no;
                 cmdParms[1].Value = branch;
@@ -917,7 +917,8 @@ namespace MILELOR.Mobile.BLL.ZM
 					new SqlParameter("@approve_flag", SqlDbType.VarChar,1),
 					new SqlParameter("@m_memo", SqlDbType.VarChar,60),
 					new SqlParameter("@cm_branch", SqlDbType.VarChar,2),
-					new SqlParameter("@send_date", SqlDbType.DateTime)
+					new SqlParameter("@send_date", SqlDbType.DateTime),
+					new SqlParameter("@voucher_no", SqlDbType.VarChar,20)
 			    };
                 cmdParms[0].Value = model.master.sheet_no;
                 cmdParms[1].Value = branch;
@@ -929,6 +930,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 cmdParms[7].Value = model.master.m_memo;
                 cmdParms[8].Value = model.master.cm_branch;
                 cmdParms[9].Value = validDate;
+                cmdParms[10].Value = model.master.voucher_no;
                 sqlList.Add(new CommandInfo(strSql.ToString(), cmdParms));
                 Log.WriteDebug(typeof(BizLianSuoUpload), "[tz_t_master表]新增 参数：sheet_no " + cmdParms[0].Value + ",branch_no " + cmdParms[1].Value + " ；SQL语句：" + strSql.ToString());
 
@@ -1644,7 +1646,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 }
                 // The count runs over the master and detail tables together. A result of zero is
                 // treated as "already approved".
-                if (DbHelperSQL.GetCount(" ic_t_dist_inout_master a,ic_t_dist_inout_detail b ", string.Format(" isnull(a.approve_flag,'0')='0' AND b.sheet_no ='{0}' ", EscapeSql(sheetNo))) <= 0)
+                if (DbHelperSQL.GetCount(" ic_t_dist_inout_master a,ic_t_dist_inout_detail b ", string.Format(" isnull(a.approve_flag,'0')='0' AND a.sheet_no = b.sheet_no AND b.sheet_no ='{0}' ", EscapeSql(sheetNo))) <= 0)
                 {
                     retu.errmessage = "单据[" + sheetNo + "]已审核过!";
                     return retu;
@@ -1692,8 +1694,6 @@ namespace MILELOR.Mobile.BLL.ZM
                 retu.bResult = false;
 
                 subTotal = 0;
-                // The values read as branch and d_branch come from branch_no and sup_no. They are
-                // bound in that order to @sup_no and @branch_no.
                 branch = model.master.branch_no; d_branch = model.master.sup_no;
                 strSql = new StringBuilder();
                 strSql.Append("insert into co_t_order_main(");
@@ -1724,8 +1724,8 @@ namespace MILELOR.Mobile.BLL.ZM
 					new SqlParameter("@create_branch",SqlDbType.VarChar,6)
 			    };
                 cmdParms[0].Value = model.master.sheet_no;
-                cmdParms[1].Value = branch;
-                cmdParms[2].Value = d_branch;
+                cmdParms[1].Value = d_branch;
+                cmdParms[2].Value = branch;
                 cmdParms[3].Value = model.master.order_man;
                 cmdParms[4].Value = model.master.oper_id;
                 cmdParms[5].Value = model.master.valid_date;
@@ -1867,7 +1867,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     return retu;
                 }
                 // The count runs over both order tables. Zero is reported as "already approved".
-                if (DbHelperSQL.GetCount(" co_t_order_main a,co_t_order_child b ", string.Format(" isnull(a.approve_flag,'0')='0' AND b.sheet_no ='{0}' ", EscapeSql(sheetNo))) <= 0)
+                if (DbHelperSQL.GetCount(" co_t_order_main a,co_t_order_child b ", string.Format(" isnull(a.approve_flag,'0')='0' AND a.sheet_no = b.sheet_no AND b.sheet_no ='{0}' ", EscapeSql(sheetNo))) <= 0)
                 {
                     retu.errmessage = "单据[" + sheetNo + "]已审核过!";
                     return retu;
