@@ -396,7 +396,7 @@ namespace MILELOR.Mobile.BLL.ZY{
 					new SqlParameter("@discount", SqlDbType.Decimal,8),
 					new SqlParameter("@total_amount", SqlDbType.Decimal,8),
 					new SqlParameter("@startpick_flag", SqlDbType.VarChar,1),
-					new SqlParameter("@create_branch", SqlDbType.VarChar, 2),
+					new SqlParameter("@create_branch", SqlDbType.VarChar, 6),
 					new SqlParameter("@approve_date", SqlDbType.DateTime)};
                 parameters[0].Value = iM.master.sheet_no;
                 parameters[1].Value = searchBranch;
@@ -597,7 +597,7 @@ namespace MILELOR.Mobile.BLL.ZY{
                     return result;
                 }
 
-                if (DbHelperSQL.GetCount(" ic_t_dist_inout_master a,ic_t_dist_inout_detail b ", string.Format(" isnull(a.approve_flag,'0')='0' AND b.sheet_no ='{0}' ", SqlText(sheetNo))) <= 0)
+                if (DbHelperSQL.GetCount(" ic_t_dist_inout_master a,ic_t_dist_inout_detail b ", string.Format(" isnull(a.approve_flag,'0')='0' AND a.sheet_no = b.sheet_no AND b.sheet_no ='{0}' ", SqlText(sheetNo))) <= 0)
                 {
                     result.errmessage = "单据[" + sheetNo + "]已审核过!";
                     return result;
@@ -2157,7 +2157,7 @@ namespace MILELOR.Mobile.BLL.ZY{
                     return result;
                 }
 
-                if (DbHelperSQL.GetCount(" ic_t_dist_inout_master a,ic_t_dist_inout_detail b ", string.Format(" isnull(a.approve_flag,'0')='0' AND b.sheet_no ='{0}' ", SqlText(sheetNo))) <= 0)
+                if (DbHelperSQL.GetCount(" ic_t_dist_inout_master a,ic_t_dist_inout_detail b ", string.Format(" isnull(a.approve_flag,'0')='0' AND a.sheet_no = b.sheet_no AND b.sheet_no ='{0}' ", SqlText(sheetNo))) <= 0)
                 {
                     result.errmessage = "单据[" + sheetNo + "]已审核过!";
                     return result;
@@ -2248,8 +2248,8 @@ namespace MILELOR.Mobile.BLL.ZY{
                 // Parameters bind by name in the SQL, and each value goes into the array slot set
                 // here. Keep the index order in step with the declaration list above.
                 parameters[0].Value = iM.master.sheet_no;
-                parameters[1].Value = searchBranch;
-                parameters[2].Value = deliverBranch;
+                parameters[1].Value = deliverBranch;
+                parameters[2].Value = searchBranch;
                 parameters[3].Value = iM.master.order_man;
                 parameters[4].Value = iM.master.oper_id;
                 parameters[5].Value = iM.master.valid_date;
@@ -2428,7 +2428,7 @@ namespace MILELOR.Mobile.BLL.ZY{
                     return result;
                 }
 
-                if (DbHelperSQL.GetCount(" co_t_order_main a,co_t_order_child b ", string.Format(" isnull(a.approve_flag,'0')='0' AND b.sheet_no ='{0}' ", SqlText(sheetNo))) <= 0)
+                if (DbHelperSQL.GetCount(" co_t_order_main a,co_t_order_child b ", string.Format(" isnull(a.approve_flag,'0')='0' AND a.sheet_no = b.sheet_no AND b.sheet_no ='{0}' ", SqlText(sheetNo))) <= 0)
                 {
                     result.errmessage = "单据[" + sheetNo + "]已审核过!";
                     return result;
