@@ -28,7 +28,7 @@ namespace MILELOR.Mobile.BLL.ZY
             }
             if (string.IsNullOrWhiteSpace(param.beginDate))
             {
-                param.beginDate = DateTime.Now.Date.ToString("yyyyMMdd");
+                param.beginDate = DateTime.Now.Date.ToString("yyyyMM");
             }
             if (string.IsNullOrWhiteSpace(param.endDate))
             {
