@@ -150,9 +150,9 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     parameters[0].Value = de.enter_batch;
                     parameters[1].Value = de.flow_id;
                     parameters[2].Value = strbarcode;//为空传货号
-                    // The quantity is turned into an integer before scaling. For example, item_qty
+                    // The quantity is scaled by unit_factor, fraction kept. For example, item_qty
                     // "3" with unit_factor 12 stores 36.
-                    parameters[3].Value = UtilityHandler.ToIntEx(de.item_qty) * de.unit_factor;//商品数量
+                    parameters[3].Value = UtilityHandler.ToDecimalEx(de.item_qty) * de.unit_factor;//商品数量
                     parameters[4].Value = de.color_no;
                     parameters[5].Value = de.cm_no;
                     cmdList.Add(new CommandInfo(strSql.ToString(), parameters));
