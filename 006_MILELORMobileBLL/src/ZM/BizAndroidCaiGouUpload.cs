@@ -122,7 +122,7 @@ namespace MILELOR.Mobile.BLL.ZM
                             new SqlParameter("@item_no", SqlDbType.VarChar,13),
                             new SqlParameter("@plan_qty", SqlDbType.Decimal,9),
                             new SqlParameter("@other1", SqlDbType.VarChar,60),
-                            new SqlParameter("@unit_factor", SqlDbType.DateTime2,9),
+                            new SqlParameter("@unit_factor", SqlDbType.Decimal,9),
                             new SqlParameter("@barcode", SqlDbType.VarChar,25),
                             new SqlParameter("@color_no", SqlDbType.VarChar,6),
                             new SqlParameter("@cm_no", SqlDbType.VarChar,6),
