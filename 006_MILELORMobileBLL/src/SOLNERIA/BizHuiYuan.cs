@@ -76,6 +76,9 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                     r.errMsg = "会员卡号[" + vipInfo.card_id + "]已存在";
                     return r;
                 }
+            }
+            {
+                StringBuilder strSql;
 
                 if (!string.IsNullOrWhiteSpace(vipInfo.vip_mobile))
                 {
@@ -83,7 +86,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                     strSql.Append(" ((vip_tel =@value  and vip_tel is not null) or (vip_mobile=@value  and vip_mobile is not null)) and card_status = '0' ");
                     if (GetVipCount(strSql.ToStringEx(), vipInfo.vip_mobile) > 0)
                     {
-                        r.errMsg = "手机号[" + vipInfo.vip_mobile + "]已存在于卡号[" + vipInfo.card_id + "]中";
+                        r.errMsg = "手机号[" + vipInfo.vip_mobile + "]已存在于卡号[" + GetVipCardId(strSql.ToStringEx(), vipInfo.vip_mobile) + "]中";
                         return r;
                     }
                 }
@@ -94,7 +97,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                     strSql.Append(" vip_tel =@value  and vip_tel is not null and card_status = '0' ");
                     if (GetVipCount(strSql.ToStringEx(), vipInfo.vip_tel) > 0)
                     {
-                        r.errMsg = "电话号[" + vipInfo.vip_tel + "]已存在于卡号[" + vipInfo.card_id + "]中";
+                        r.errMsg = "电话号[" + vipInfo.vip_tel + "]已存在于卡号[" + GetVipCardId(strSql.ToStringEx(), vipInfo.vip_tel) + "]中";
                         return r;
                     }
                 }
@@ -105,7 +108,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                     strSql.Append("  vip_sfz = @value and vip_sfz is not null  and card_status = '0' ");
                     if (GetVipCount(strSql.ToStringEx(), vipInfo.vip_sfz) > 0)
                     {
-                        r.errMsg = "身份证号[" + vipInfo.vip_sfz + "]已存在于卡号[" + vipInfo.card_id + "]中";
+                        r.errMsg = "身份证号[" + vipInfo.vip_sfz + "]已存在于卡号[" + GetVipCardId(strSql.ToStringEx(), vipInfo.vip_sfz) + "]中";
                         return r;
                     }
                 }
@@ -119,7 +122,8 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                     }
                 }
 
-                cardId = vipInfo.card_id;
+                if (string.IsNullOrWhiteSpace(cardId))
+                    cardId = vipInfo.card_id;
             }
 
            
@@ -610,6 +614,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             {
                 r.bResult = true;
                 r.errMsg = ((int)ErrorCode.tip_card_modify_success).ToStringEx();
+                r.sErrCode = ((int)ErrorCode.tip_card_modify_success).ToStringEx();
             }
             else
             {
@@ -733,6 +738,21 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                                };
             parameters[0].Value = value ?? string.Empty;
             return DbHelperSQL.GetSingle("select count(1) from pos_t_vip_info where " + strWhere, parameters).ToIntEx();
+        }
+
+        /// <summary>
+        /// 按条件获取首个会员卡号
+        /// </summary>
+        /// <param name="strWhere">条件，取值参数为@value</param>
+        /// <param name="value">参数值</param>
+        /// <returns></returns>
+        private string GetVipCardId(string strWhere, string value)
+        {
+            SqlParameter[] parameters = {
+                                   new SqlParameter("@value",SqlDbType.VarChar,100)
+                               };
+            parameters[0].Value = value ?? string.Empty;
+            return DbHelperSQL.GetSingle("select top 1 card_id from pos_t_vip_info where " + strWhere, parameters).ToStringEx();
         }
         #endregion
 
@@ -883,7 +903,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
 
                 Log.WriteDebug(this.GetType(), "密码验证: " + model.card_id);
 
-                if (!string.IsNullOrWhiteSpace(pwd) && !param.vip_pwd.Equals(pwd))
+                if (!string.IsNullOrWhiteSpace(pwd) && !pwd.Equals(param.vip_pwd))
                 {
                     r.bResult = false;
                     r.errMsg = "密码错误！";
@@ -921,7 +941,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
 
             string columns = "-31 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]"
                 + " ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no"
-                + " ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ";
+                + " ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ";
             string querValue = param.querValue ?? string.Empty;
 
             StringBuilder strSql = new StringBuilder();
@@ -1146,7 +1166,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             strSql.Append(" case when valid_control='1'  then (case when vip_end_date> getdate() and vip_start_date<getdate() then 1 else 0 end ) else 1 end as is_valid_type,a.give_amt,");
             strSql.Append(" -31 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],[vip_name] as vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
             strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],vip_integral ,[card_inid],[is_saving],viparea_no");
-            strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+            strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
             strSql.Append(" from view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0') ");
 
             SqlParameter[] parameters = {
