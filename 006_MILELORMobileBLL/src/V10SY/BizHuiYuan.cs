@@ -43,12 +43,11 @@ namespace MILELOR.Mobile.BLL.V10SY
 
             #region 判断存不存在该会员卡号，若不存在则自动生成（且处理字段是否紧凑的问题）
             ///判断存不存在该会员卡号，若不存在则自动生成（且处理字段是否紧凑的问题）
-            if (!string.IsNullOrWhiteSpace(vipInfo.card_id))
             {
                 //验证会员卡是否重复
                 StringBuilder wheresql = new StringBuilder();
                 wheresql.AppendFormat(" card_id ='{0}'  and card_status = '0' ", EscapeSql(vipInfo.card_id));
-                if (UtilityHandler.ToIntEx(DbHelperSQL.GetCount("pos_t_vip_info", wheresql.ToString())) > 0)
+                if (!string.IsNullOrWhiteSpace(vipInfo.card_id) && UtilityHandler.ToIntEx(DbHelperSQL.GetCount("pos_t_vip_info", wheresql.ToString())) > 0)
                 {
                     result.errMsg = "会员卡号[" + vipInfo.card_id + "]已存在";
                     return result;
@@ -61,7 +60,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                     wheresql.AppendFormat(" ((vip_tel ='{0}'  and vip_tel is not null) or (vip_mobile='{0}'  and vip_mobile is not null)) and card_status = '0' ", EscapeSql(vipInfo.vip_mobile));
                     if (UtilityHandler.ToIntEx(DbHelperSQL.GetCount("pos_t_vip_info", wheresql.ToString())) > 0)
                     {
-                        result.errMsg = "手机号[" + vipInfo.vip_mobile + "]已存在于卡号[" + vipInfo.card_id + "]中";
+                        result.errMsg = "手机号[" + vipInfo.vip_mobile + "]已存在于卡号[" + GetVipCardId(" ((vip_tel =@value  and vip_tel is not null) or (vip_mobile=@value  and vip_mobile is not null)) and card_status = '0' ", vipInfo.vip_mobile) + "]中";
                         return result;
                     }
                 }
@@ -73,7 +72,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                     wheresql.AppendFormat(" vip_tel ='{0}'  and vip_tel is not null and card_status = '0' ", EscapeSql(vipInfo.vip_tel));
                     if (UtilityHandler.ToIntEx(DbHelperSQL.GetCount("pos_t_vip_info", wheresql.ToString())) > 0)
                     {
-                        result.errMsg = "电话号[" + vipInfo.vip_tel + "]已存在于卡号[" + vipInfo.card_id + "]中";
+                        result.errMsg = "电话号[" + vipInfo.vip_tel + "]已存在于卡号[" + GetVipCardId(" vip_tel =@value  and vip_tel is not null and card_status = '0' ", vipInfo.vip_tel) + "]中";
                         return result;
                     }
                 }
@@ -85,7 +84,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                     wheresql.AppendFormat("  vip_sfz = '{0}' and vip_sfz is not null  and card_status = '0' ", EscapeSql(vipInfo.vip_sfz));
                     if (UtilityHandler.ToIntEx(DbHelperSQL.GetCount("pos_t_vip_info", wheresql.ToString())) > 0)
                     {
-                        result.errMsg = "身份证号[" + vipInfo.vip_sfz + "]已存在于卡号[" + vipInfo.card_id + "]中";
+                        result.errMsg = "身份证号[" + vipInfo.vip_sfz + "]已存在于卡号[" + GetVipCardId("  vip_sfz = @value and vip_sfz is not null  and card_status = '0' ", vipInfo.vip_sfz) + "]中";
                         return result;
                     }
 
@@ -102,7 +101,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                 }
                 card_id = vipInfo.card_id;
             }
-            else
+            if (string.IsNullOrWhiteSpace(vipInfo.card_id))
             {
                 //收银机获取会员卡号
                 strSql.Append("select max(card_id) from  pos_t_vip_info  where  len(card_id)=8");
@@ -441,7 +440,7 @@ namespace MILELOR.Mobile.BLL.V10SY
             #endregion
 
             ///调用服务器端的会员发布存储过程
-            string publishError = string.Empty;
+            string publishError = "办理会员卡失败";
             int ret = UtilityHandler.ToIntEx(DbHelperSQL.ExecuteSqlTranByUp(cmdList));
             if (ret > 0)
             {
@@ -463,6 +462,19 @@ namespace MILELOR.Mobile.BLL.V10SY
                 result.errMsg = publishError;
             }
             return result;
+        }
+
+        /// <summary>
+        /// 按条件获取首个会员卡号
+        /// </summary>
+        /// <param name="strWhere">条件，取值参数为@value</param>
+        /// <param name="value">参数值</param>
+        /// <returns></returns>
+        private string GetVipCardId(string strWhere, string value)
+        {
+            SqlParameter[] parameters = { new SqlParameter("@value", SqlDbType.VarChar, 100) };
+            parameters[0].Value = value ?? string.Empty;
+            return UtilityHandler.ToStringEx(DbHelperSQL.GetSingle("select top 1 card_id from pos_t_vip_info where " + strWhere, parameters));
         }
 
         /// <summary>
@@ -620,6 +632,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                 result.bResult = true;
                 ErrorCode sErr = ErrorCode.OK;
                 result.errMsg = UtilityHandler.ToStringEx((int)sErr);
+                result.sErrCode = UtilityHandler.ToStringEx((int)sErr);
             }
             else
             {
@@ -660,7 +673,7 @@ namespace MILELOR.Mobile.BLL.V10SY
             {
                 strSql.Append(" SELECT top 20 -2 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
                 strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                 strSql.Append(" FROM pos_t_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no where card_status not in ('3', '4', '7') and card_status  in ('0') and vip_name like @querValue+'%' ");
                 Log.WriteDebug(typeof(BizHuiYuan),"会员:"+ strSql.ToString());
                 SqlParameter[] Parameters = new SqlParameter[]{
@@ -681,7 +694,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                 strSql.Append("SELECT  top 20  aa.* from (");
                 strSql.Append(" SELECT -2 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
                 strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                 strSql.Append(" from [pos_t_vip_info]  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and ");
                 strSql.Append(" ([card_id]=@vip_no  or [card_inid]=@vip_no or vip_mobile=@vip_no  or  vip_tel=@vip_no )  ) aa ");
                 Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
@@ -701,7 +714,7 @@ namespace MILELOR.Mobile.BLL.V10SY
             {
                 strSql.Append(" SELECT top 20 -2 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
                 strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                 strSql.Append(" from [pos_t_vip_info]  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and card_inid=@vipin_id");
                 Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
                 SqlParameter[] Parameters = new SqlParameter[]{
@@ -719,7 +732,7 @@ namespace MILELOR.Mobile.BLL.V10SY
             {
                 strSql.Append(" SELECT top 20 -2 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
                 strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                 strSql.Append(" from [pos_t_vip_info]  a left join bi_t_region_info b on a.region_no=b.region_no   where card_status  in ('0')");
                 strSql.Append("  and (card_id like (@querValue+'%') or [card_inid] like (@querValue+'%') or vip_tel like (@querValue+'%') or vip_mobile like (@querValue+'%') or vip_name like '%'+@querValue+'%') ");
                 Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
@@ -739,7 +752,7 @@ namespace MILELOR.Mobile.BLL.V10SY
             {
                 strSql.Append(" SELECT top 20 -2 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
                 strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                 strSql.Append(" from [pos_t_vip_info]  a left join bi_t_region_info b on a.region_no=b.region_no   where card_status  in ('0')");
                 strSql.Append("  and (card_id like (@querValue+'%') or [card_inid] like (@querValue+'%') or vip_tel like (@querValue+'%') or vip_mobile like (@querValue+'%')) ");
                 Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
@@ -845,7 +858,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                 strSql.Append(" case when valid_control='1'  then (case when vip_end_date> getdate() and vip_start_date<getdate() then 1 else 0 end ) else 1 end as is_valid_type,a.give_amt,");
                 strSql.Append("  -2 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
                 strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],vip_integral ,[card_inid],[is_saving],viparea_no");
-                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
                 strSql.Append(" FROM view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no where  card_status  in ('0') and vip_name like @vip_name+'%'  ");
                 strSql.AppendFormat("  )aa where rowNum between {0} and {1} ", ((param.pageIndex - 1) * 20 + 1), param.pageIndex * 20);
                 Log.WriteDebug(typeof(BizHuiYuan), "会员name:" + strSql.ToString());
@@ -867,7 +880,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                 strSql.Append(" case when valid_control='1'  then (case when vip_end_date> getdate() and vip_start_date<getdate() then 1 else 0 end ) else 1 end as is_valid_type,a.give_amt,");
                 strSql.Append(" -2 as softid,[card_id],is_marriage,a.region_no,income_level,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                 strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],[other1],vip_integral ,[card_inid],[is_saving],viparea_no");
-                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
                 strSql.Append(" from view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and ");
                 strSql.Append(" ([card_id]  like (@vip_no+'%')  or [card_inid]  like (@vip_no+'%') or vip_mobile like (@vip_no+'%')  or  vip_tel like (@vip_no+'%') )  ");
                  strSql.AppendFormat("  )aa where rowNum between {0} and {1} ", ((param.pageIndex - 1) * 20 + 1), param.pageIndex * 20);
@@ -890,7 +903,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                 strSql.Append(" case when valid_control='1'  then (case when vip_end_date> getdate() and vip_start_date<getdate() then 1 else 0 end ) else 1 end as is_valid_type,a.give_amt,");
                 strSql.Append("  -2 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                 strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],[other1],vip_integral ,[card_inid],[is_saving],viparea_no");
-                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
                 strSql.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0') ");
                 strSql.Append("  and (  vip_tel like (@tel+'%') or vip_mobile like (@tel+'%'))  ");
                 strSql.AppendFormat("  )aa where rowNum between {0} and {1} ", ((param.pageIndex - 1) * 20 + 1), param.pageIndex * 20);
@@ -912,7 +925,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                 strSql.Append(" case when valid_control='1'  then (case when vip_end_date> getdate() and vip_start_date<getdate() then 1 else 0 end ) else 1 end as is_valid_type,a.give_amt,");
                 strSql.Append("  -2 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                 strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],[other1],vip_integral ,[card_inid],[is_saving],viparea_no");
-                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
                 strSql.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
                 strSql.Append("  and (card_id like (@where_param+'%') or [card_inid] like (@where_param+'%') or vip_tel like (@where_param+'%') or vip_mobile like (@where_param+'%') or  vip_name like '%'+@where_param+'%')  ");
                 strSql.AppendFormat("  )aa where rowNum between {0} and {1} ", ((param.pageIndex - 1) * 20 + 1), param.pageIndex * 20);
@@ -934,7 +947,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                 strSql.Append(" case when valid_control='1'  then (case when vip_end_date> getdate() and vip_start_date<getdate() then 1 else 0 end ) else 1 end as is_valid_type,a.give_amt,");
                 strSql.Append(" -2 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                 strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],[other1],vip_integral ,[card_inid],[is_saving],viparea_no");
-                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
                 strSql.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0') ");
                 strSql.AppendFormat("  )aa where rowNum between {0} and {1} ", ((param.pageIndex - 1) * 20 + 1), param.pageIndex * 20);
                 Log.WriteDebug(typeof(BizHuiYuan), "会员1:" + strSql.ToString());
@@ -1284,7 +1297,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                 string pwd = info.vip_pass;
                 Log.WriteDebug(typeof(BizHuiYuan), "验证会员密码: " + info.card_id);
                 if (!string.IsNullOrWhiteSpace(pwd))
-                    if (!param.vip_pwd.Equals(pwd))
+                    if (!pwd.Equals(param.vip_pwd))
                     {
                         result.bResult = false;
                         result.errMsg = "密码错误！";
