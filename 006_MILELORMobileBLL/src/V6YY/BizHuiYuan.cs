@@ -51,59 +51,62 @@ namespace MILELOR.Mobile.BLL.V6YY
                 var card_id = string.Empty;
                 var strdata = new StringBuilder();
                 //当前卡号为空，自动生成会员卡号
+                var selectParam = new StringBuilder();
                 if (!string.IsNullOrWhiteSpace(vipInfo.card_id))
                 {
-                    var selectParam = new StringBuilder();
                     selectParam.AppendFormat(" card_id ='{0}'  and card_status = '0' ", SqlQuote(vipInfo.card_id));
                     if (DbHelperSQL.GetCount("pos_t_vip_info", selectParam.ToStringEx()).ToIntEx() > 0)
                     {
                         result.errMsg = "会员卡号[" + vipInfo.card_id + "]已存在";
                         return result;
                     }
+                }
 
-                    if (!string.IsNullOrWhiteSpace(vipInfo.vip_mobile))
+                if (!string.IsNullOrWhiteSpace(vipInfo.vip_mobile))
+                {
+                    selectParam = new StringBuilder();
+                    selectParam.AppendFormat(" ((vip_tel ='{0}'  and vip_tel is not null) or (vip_mobile='{0}'  and vip_mobile is not null)) and card_status = '0' ", SqlQuote(vipInfo.vip_mobile));
+                    if (DbHelperSQL.GetCount("pos_t_vip_info", selectParam.ToStringEx()).ToIntEx() > 0)
                     {
-                        selectParam = new StringBuilder();
-                        selectParam.AppendFormat(" ((vip_tel ='{0}'  and vip_tel is not null) or (vip_mobile='{0}'  and vip_mobile is not null)) and card_status = '0' ", SqlQuote(vipInfo.vip_mobile));
-                        if (DbHelperSQL.GetCount("pos_t_vip_info", selectParam.ToStringEx()).ToIntEx() > 0)
-                        {
-                            result.errMsg = "手机号[" + vipInfo.vip_mobile + "]已存在于卡号[" + vipInfo.card_id + "]中";
-                            return result;
-                        }
+                        result.errMsg = "手机号[" + vipInfo.vip_mobile + "]已存在于卡号[" + GetVipCardId(" ((vip_tel =@value  and vip_tel is not null) or (vip_mobile=@value  and vip_mobile is not null)) and card_status = '0' ", vipInfo.vip_mobile) + "]中";
+                        return result;
                     }
+                }
 
-                    if (!string.IsNullOrWhiteSpace(vipInfo.vip_tel))
+                if (!string.IsNullOrWhiteSpace(vipInfo.vip_tel))
+                {
+                    selectParam = new StringBuilder();
+                    selectParam.AppendFormat(" vip_tel ='{0}'  and vip_tel is not null and card_status = '0' ", SqlQuote(vipInfo.vip_tel));
+                    if (DbHelperSQL.GetCount("pos_t_vip_info", selectParam.ToStringEx()).ToIntEx() > 0)
                     {
-                        selectParam = new StringBuilder();
-                        selectParam.AppendFormat(" vip_tel ='{0}'  and vip_tel is not null and card_status = '0' ", SqlQuote(vipInfo.vip_tel));
-                        if (DbHelperSQL.GetCount("pos_t_vip_info", selectParam.ToStringEx()).ToIntEx() > 0)
-                        {
-                            result.errMsg = "电话号[" + vipInfo.vip_tel + "]已存在于卡号[" + vipInfo.card_id + "]中";
-                            return result;
-                        }
+                        result.errMsg = "电话号[" + vipInfo.vip_tel + "]已存在于卡号[" + GetVipCardId(" vip_tel =@value  and vip_tel is not null and card_status = '0' ", vipInfo.vip_tel) + "]中";
+                        return result;
                     }
+                }
 
-                    if (!string.IsNullOrWhiteSpace(vipInfo.vip_sfz))
+                if (!string.IsNullOrWhiteSpace(vipInfo.vip_sfz))
+                {
+                    selectParam = new StringBuilder();
+                    selectParam.AppendFormat("  vip_sfz = '{0}' and vip_sfz is not null  and card_status = '0' ", SqlQuote(vipInfo.vip_sfz));
+                    if (DbHelperSQL.GetCount("pos_t_vip_info", selectParam.ToStringEx()).ToIntEx() > 0)
                     {
-                        selectParam = new StringBuilder();
-                        selectParam.AppendFormat("  vip_sfz = '{0}' and vip_sfz is not null  and card_status = '0' ", SqlQuote(vipInfo.vip_sfz));
-                        if (DbHelperSQL.GetCount("pos_t_vip_info", selectParam.ToStringEx()).ToIntEx() > 0)
-                        {
-                            result.errMsg = "身份证号[" + vipInfo.vip_sfz + "]已存在于卡号[" + vipInfo.card_id + "]中";
-                            return result;
-                        }
+                        result.errMsg = "身份证号[" + vipInfo.vip_sfz + "]已存在于卡号[" + GetVipCardId("  vip_sfz = @value and vip_sfz is not null  and card_status = '0' ", vipInfo.vip_sfz) + "]中";
+                        return result;
                     }
+                }
 
-                    if (vipInfo.is_saving == "1")
+                if (vipInfo.is_saving == "1")
+                {
+                    var spare_cash = vipInfo.spare_cash;
+                    var least_cash = vipInfo.least_cash;
+                    if (spare_cash < least_cash && spare_cash != null && least_cash != null)
                     {
-                        var spare_cash = vipInfo.spare_cash;
-                        var least_cash = vipInfo.least_cash;
-                        if (spare_cash < least_cash && spare_cash != null && least_cash != null)
-                        {
-                            result.errMsg = "保底金额不能大于余额!";
-                            return result;
-                        }
+                        result.errMsg = "保底金额不能大于余额!";
+                        return result;
                     }
+                }
+                if (!string.IsNullOrWhiteSpace(vipInfo.card_id))
+                {
                     card_id = vipInfo.card_id;
                 }
                 else
@@ -425,7 +428,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                     listCommandInfos.Add(new CommandInfo(strdata.ToStringEx(), parameters));
                 }
 
-                string err = string.Empty;
+                string err = "新增会员失败";
 
                 if (DbHelperSQL.ExecuteSqlTranByUp(listCommandInfos).ToIntEx() > 0)
                 {
@@ -440,6 +443,19 @@ namespace MILELOR.Mobile.BLL.V6YY
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// 按条件获取首个会员卡号
+        /// </summary>
+        /// <param name="strWhere">条件，取值参数为@value</param>
+        /// <param name="value">参数值</param>
+        /// <returns></returns>
+        private string GetVipCardId(string strWhere, string value)
+        {
+            SqlParameter[] parameters = { new SqlParameter("@value", SqlDbType.VarChar, 100) };
+            parameters[0].Value = value ?? string.Empty;
+            return UtilityHandler.ToStringEx(DbHelperSQL.GetSingle("select top 1 card_id from pos_t_vip_info where " + strWhere, parameters));
         }
 
         #endregion
@@ -591,6 +607,7 @@ namespace MILELOR.Mobile.BLL.V6YY
             {
                 result.bResult = true;
                 ErrorCode var = ErrorCode.SUCCESS;
+                result.sErrCode = ((int)var).ToStringEx();
                 result.errMsg = ((int)var).ToStringEx();
             }
             else
@@ -1065,7 +1082,10 @@ namespace MILELOR.Mobile.BLL.V6YY
 
             #endregion
 
-            retResult.oResult = JsonHelp.ToString(GetVipList(param.branchNo, dt));
+            var vipList = GetVipList(param.branchNo, dt);
+            if (vipList != null)
+                vipList.ForEach(v => v.vip_pass = null);
+            retResult.oResult = JsonHelp.ToString(vipList);
             retResult.bResult = true;
             return retResult;
 
@@ -1227,6 +1247,8 @@ namespace MILELOR.Mobile.BLL.V6YY
 
 
             var vipList = GetVipList(param.branch_no, dt);
+            if (vipList != null)
+                vipList.ForEach(v => v.vip_pass = null);
 
             ret.oResult = JsonHelp.ToString(vipList);
             ret.bResult = true;
