@@ -31,11 +31,10 @@ namespace MILELOR.Mobile.BLL.ZD
                 return result;
             }
 
-            if (!string.IsNullOrWhiteSpace(vipInfo.card_id))
             {
                 StringBuilder strSql = new StringBuilder();
                 strSql.AppendFormat(" card_id ='{0}'  and card_status = '0' ", SafeSql(vipInfo.card_id));
-                if (UtilityHandler.ToIntEx(DbHelperSQL.GetCount("pos_t_vip_info", strSql.ToString())) > 0)
+                if (!string.IsNullOrWhiteSpace(vipInfo.card_id) && UtilityHandler.ToIntEx(DbHelperSQL.GetCount("pos_t_vip_info", strSql.ToString())) > 0)
                 {
                     result.errMsg = "会员卡号[" + vipInfo.card_id + "]已存在";
                     return result;
@@ -47,7 +46,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     strSql.AppendFormat(" ((vip_tel ='{0}'  and vip_tel is not null) or (vip_mobile='{0}'  and vip_mobile is not null)) and card_status = '0' ", SafeSql(vipInfo.vip_mobile));
                     if (UtilityHandler.ToIntEx(DbHelperSQL.GetCount("pos_t_vip_info", strSql.ToString())) > 0)
                     {
-                        result.errMsg = "手机号[" + vipInfo.vip_mobile + "]已存在于卡号[" + vipInfo.card_id + "]中";
+                        result.errMsg = "手机号[" + vipInfo.vip_mobile + "]已存在于卡号[" + GetVipCardId(" ((vip_tel =@value  and vip_tel is not null) or (vip_mobile=@value  and vip_mobile is not null)) and card_status = '0' ", vipInfo.vip_mobile) + "]中";
                         return result;
                     }
                 }
@@ -57,7 +56,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     strSql.AppendFormat(" vip_tel ='{0}'  and vip_tel is not null and card_status = '0' ", SafeSql(vipInfo.vip_tel));
                     if (UtilityHandler.ToIntEx(DbHelperSQL.GetCount("pos_t_vip_info", strSql.ToString())) > 0)
                     {
-                        result.errMsg = "电话号[" + vipInfo.vip_tel + "]已存在于卡号[" + vipInfo.card_id + "]中";
+                        result.errMsg = "电话号[" + vipInfo.vip_tel + "]已存在于卡号[" + GetVipCardId(" vip_tel =@value  and vip_tel is not null and card_status = '0' ", vipInfo.vip_tel) + "]中";
                         return result;
                     }
                 }
@@ -68,7 +67,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     strSql.AppendFormat("  vip_sfz = '{0}' and vip_sfz is not null  and card_status = '0' ", SafeSql(vipInfo.vip_sfz));
                     if (UtilityHandler.ToIntEx(DbHelperSQL.GetCount("pos_t_vip_info", strSql.ToString())) > 0)
                     {
-                        result.errMsg = "身份证号[" + vipInfo.vip_sfz + "]已存在于卡号[" + vipInfo.card_id + "]中";
+                        result.errMsg = "身份证号[" + vipInfo.vip_sfz + "]已存在于卡号[" + GetVipCardId("  vip_sfz = @value and vip_sfz is not null  and card_status = '0' ", vipInfo.vip_sfz) + "]中";
                         return result;
                     }
                 }
@@ -81,6 +80,9 @@ namespace MILELOR.Mobile.BLL.ZD
                     }
                 }
 
+            }
+            if (!string.IsNullOrWhiteSpace(vipInfo.card_id))
+            {
                 result = AddVipInfo(vipInfo);
             }
             else
@@ -204,6 +206,19 @@ namespace MILELOR.Mobile.BLL.ZD
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// 按条件获取首个会员卡号
+        /// </summary>
+        /// <param name="strWhere">条件，取值参数为@value</param>
+        /// <param name="value">参数值</param>
+        /// <returns></returns>
+        private string GetVipCardId(string strWhere, string value)
+        {
+            SqlParameter[] parameters = { new SqlParameter("@value", SqlDbType.VarChar, 100) };
+            parameters[0].Value = value ?? string.Empty;
+            return UtilityHandler.ToStringEx(DbHelperSQL.GetSingle("select top 1 card_id from pos_t_vip_info where " + strWhere, parameters));
         }
 
         public Result AddVipInfo(NewVipInfoParam vipInfo)
@@ -520,7 +535,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 cmList.Add(new CommandInfo(strSql.ToString(), parameters));
 
             }
-            string et = string.Empty;
+            string et = "新增会员失败";
             if (UtilityHandler.ToIntEx(DbHelperSQL.ExecuteSqlTranByUp(cmList)) > 0)
             {
 
@@ -735,6 +750,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 result.bResult = true;
                 ErrorCode iErr = ErrorCode.成功;
                 result.errMsg = UtilityHandler.ToStringEx((int)iErr);
+                result.sErrCode = UtilityHandler.ToStringEx((int)iErr);
             }
             else
             {
@@ -768,7 +784,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     //姓名查询
                     strSql.Append(" SELECT top 20 -8 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     strSql.AppendFormat(" FROM pos_t_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no where card_status not in ('3', '4', '7') and card_status  in ('0') and vip_name like '{0}%' ", SafeSql(param.querValue != null ? param.querValue : ""));
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
                     dt = DbHelperSQL.QueryTable(strSql.ToString());
@@ -780,7 +796,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     strSql.Append("SELECT  top 20  * from (");
                     strSql.Append(" SELECT -8 as softid,[card_id],is_marriage,a.region_no,income_level,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    strSql.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     strSql.Append(" from [pos_t_vip_info]  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and ");
                     strSql.Append(" ([card_id]=@vip_no  or [card_inid]=@vip_no or vip_mobile=@vip_no  or  vip_tel=@vip_no )  ) aa ");
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
@@ -796,7 +812,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     //会员内码查询
                     strSql.Append(" SELECT top 20 -8 as softid,[card_id],[card_type],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    strSql.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     strSql.Append(" from [pos_t_vip_info]  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and card_inid=@vipin_id");
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
                     SqlParameter[] parm = new[]{                         
@@ -811,7 +827,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     //会员混合查询
                     strSql.Append(" SELECT top 20 -8 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    strSql.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     strSql.Append(" from [pos_t_vip_info]   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
                     strSql.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%') or  vip_name like '%{0}%') ", SafeSql(param.querValue));
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
@@ -825,7 +841,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     //会员混合查询
                     strSql.Append(" SELECT top 20 -8 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    strSql.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     strSql.Append(" from [pos_t_vip_info]   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
                     strSql.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%')) ", SafeSql(param.querValue));
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
@@ -841,7 +857,7 @@ namespace MILELOR.Mobile.BLL.ZD
                         //姓名查询
                         strSql.Append(" SELECT top 20 -8 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt");
                         strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                        strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                        strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                         strSql.AppendFormat(" FROM view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no where card_status not in ('3', '4', '7') and card_status  in ('0') and vip_name like '{0}%' ", SafeSql(param.querValue != null ? param.querValue : ""));
                         Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
                         dt = DbHelperSQL.QueryTable(strSql.ToString());
@@ -853,7 +869,7 @@ namespace MILELOR.Mobile.BLL.ZD
                         strSql.Append("SELECT  top 20  * from (");
                         strSql.Append(" SELECT -8 as softid,[card_id],is_marriage,a.region_no,income_level,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt ");
                         strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                        strSql.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                        strSql.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                         strSql.Append(" from view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and ");
                         strSql.Append(" ([card_id]=@vip_no  or [card_inid]=@vip_no or vip_mobile=@vip_no  or  vip_tel=@vip_no )  ) aa ");
                         Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
@@ -869,7 +885,7 @@ namespace MILELOR.Mobile.BLL.ZD
                         //会员内码查询
                         strSql.Append(" SELECT top 20 -8 as softid,[card_id],[card_type],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt ");
                         strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                        strSql.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                        strSql.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                         strSql.Append(" from view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and card_inid=@vipin_id");
                         Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
                         SqlParameter[] parm = new[]{                         
@@ -884,7 +900,7 @@ namespace MILELOR.Mobile.BLL.ZD
                         //会员混合查询
                         strSql.Append(" SELECT top 20 -8 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt ");
                         strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                        strSql.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                        strSql.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                         strSql.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
                         strSql.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%') or  vip_name like '%{0}%') ", SafeSql(param.querValue));
                         Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
@@ -896,7 +912,7 @@ namespace MILELOR.Mobile.BLL.ZD
                         //会员混合查询
                         strSql.Append(" SELECT top 20 -8 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt ");
                         strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                        strSql.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                        strSql.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                         strSql.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
                         strSql.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%')) ", SafeSql(param.querValue));
                         Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
@@ -1042,7 +1058,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 //会员查询
                 strSql.Append(" SELECT -7 as softid,[card_id],is_marriage,a.region_no,income_level,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                 strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                 strSql.Append(" from view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and ");
                 strSql.Append(" ([card_id]=@vip_no   ) ");
                 Log.WriteDebug(typeof(BizHuiYuan), "会员精确查询:" + strSql.ToString());
@@ -1094,7 +1110,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     strSql.Append("  -8 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],");
                     strSql.Append(" [other1],other2,other3,make_man,discount_cash,a.vip_adviser,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
                     strSql.AppendFormat(" FROM view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no where  card_status  in ('0') and vip_name like '{0}%'  ", SafeSql(param.vip_name != null ? param.vip_name : ""));
                 }
                 else if (!string.IsNullOrEmpty(param.vip_no))
@@ -1105,7 +1121,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     strSql.Append(" -8 as softid,[card_id],is_marriage,a.region_no,income_level,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],");
                     strSql.Append(" [other1],other2,other3,make_man,discount_cash,a.vip_adviser,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
                     strSql.Append(" from view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and ");
                     strSql.AppendFormat(" ([card_id]  like ('{0}%')  or [card_inid]  like ('{0}%') or vip_mobile like ('{0}%')  or  vip_tel like ('{0}%') )  ", SafeSql(param.vip_no != null ? param.vip_no : ""));
                 }
@@ -1117,7 +1133,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     strSql.Append("  -8 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],");
                     strSql.Append(" [other1],other2,other3,make_man,discount_cash,a.vip_adviser,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
                     strSql.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0') ");
                     strSql.AppendFormat("  and (  vip_tel like ('{0}%') or vip_mobile like ('{0}%'))  ", SafeSql(param.tel));
                 }
@@ -1129,7 +1145,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     strSql.Append("  -8 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],");
                     strSql.Append(" [other1],other2,other3,make_man,discount_cash,a.vip_adviser,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
                     strSql.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
                     strSql.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%') or  vip_name like '%{0}%')  ", SafeSql(param.where_param));
                 }
@@ -1142,7 +1158,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     strSql.Append(" -8 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],");
                     strSql.Append(" [other1],other2,other3,make_man,discount_cash,a.vip_adviser,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
                     strSql.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0') ");
                 }
 
