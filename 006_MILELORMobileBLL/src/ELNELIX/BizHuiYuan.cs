@@ -37,11 +37,10 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 return result;
             }
 
-            if (!string.IsNullOrWhiteSpace(vipInfo.card_id))
             {
                 StringBuilder strSql = new StringBuilder();
                 strSql.AppendFormat(" card_id ='{0}'  and card_status = '0' ", SqlSafe(vipInfo.card_id));
-                if (UtilityHandler.ToIntEx(DbHelperSQL.GetCount("pos_t_vip_info", UtilityHandler.ToStringEx(strSql))) > 0)
+                if (!string.IsNullOrWhiteSpace(vipInfo.card_id) && UtilityHandler.ToIntEx(DbHelperSQL.GetCount("pos_t_vip_info", UtilityHandler.ToStringEx(strSql))) > 0)
                 {
                     result.errMsg = "会员卡号[" + vipInfo.card_id + "]已存在";
                     return result;
@@ -53,7 +52,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     strSql.AppendFormat(" ((vip_tel ='{0}'  and vip_tel is not null) or (vip_mobile='{0}'  and vip_mobile is not null)) and card_status = '0' ", SqlSafe(vipInfo.vip_mobile));
                     if (UtilityHandler.ToIntEx(DbHelperSQL.GetCount("pos_t_vip_info", UtilityHandler.ToStringEx(strSql))) > 0)
                     {
-                        result.errMsg = "手机号[" + vipInfo.vip_mobile + "]已存在于卡号[" + vipInfo.card_id + "]中";
+                        result.errMsg = "手机号[" + vipInfo.vip_mobile + "]已存在于卡号[" + GetVipCardId(" ((vip_tel =@value  and vip_tel is not null) or (vip_mobile=@value  and vip_mobile is not null)) and card_status = '0' ", vipInfo.vip_mobile) + "]中";
                         return result;
                     }
                 }
@@ -64,7 +63,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     strSql.AppendFormat(" vip_tel ='{0}'  and vip_tel is not null and card_status = '0' ", SqlSafe(vipInfo.vip_tel));
                     if (UtilityHandler.ToIntEx(DbHelperSQL.GetCount("pos_t_vip_info", UtilityHandler.ToStringEx(strSql))) > 0)
                     {
-                        result.errMsg = "电话号[" + vipInfo.vip_tel + "]已存在于卡号[" + vipInfo.card_id + "]中";
+                        result.errMsg = "电话号[" + vipInfo.vip_tel + "]已存在于卡号[" + GetVipCardId(" vip_tel =@value  and vip_tel is not null and card_status = '0' ", vipInfo.vip_tel) + "]中";
                         return result;
                     }
                 }
@@ -75,7 +74,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     strSql.AppendFormat("  vip_sfz = '{0}' and vip_sfz is not null  and card_status = '0' ", SqlSafe(vipInfo.vip_sfz));
                     if (UtilityHandler.ToIntEx(DbHelperSQL.GetCount("pos_t_vip_info", UtilityHandler.ToStringEx(strSql))) > 0)
                     {
-                        result.errMsg = "身份证号[" + vipInfo.vip_sfz + "]已存在于卡号[" + vipInfo.card_id + "]中";
+                        result.errMsg = "身份证号[" + vipInfo.vip_sfz + "]已存在于卡号[" + GetVipCardId("  vip_sfz = @value and vip_sfz is not null  and card_status = '0' ", vipInfo.vip_sfz) + "]中";
                         return result;
                     }
                 }
@@ -90,6 +89,9 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     }
                 }
 
+            }
+            if (!string.IsNullOrWhiteSpace(vipInfo.card_id))
+            {
                 result = AddVipInfo(vipInfo);
             }
             else
@@ -203,6 +205,19 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// 按条件获取首个会员卡号
+        /// </summary>
+        /// <param name="strWhere">条件，取值参数为@value</param>
+        /// <param name="value">参数值</param>
+        /// <returns></returns>
+        private string GetVipCardId(string strWhere, string value)
+        {
+            SqlParameter[] parameters = { new SqlParameter("@value", SqlDbType.VarChar, 100) };
+            parameters[0].Value = value ?? string.Empty;
+            return UtilityHandler.ToStringEx(DbHelperSQL.GetSingle("select top 1 card_id from pos_t_vip_info where " + strWhere, parameters));
         }
 
         public Result AddVipInfo(NewVipInfoParam vipInfo)
@@ -506,7 +521,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
 
 
-            String info = String.Empty;
+            String info = "新增会员失败";
 
             if (UtilityHandler.ToIntEx(DbHelperSQL.ExecuteSqlTranByUp(list)) > 0)
             {
@@ -737,7 +752,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 {
                     strSql.Append(" SELECT top 20 -5 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     strSql.AppendFormat(" FROM pos_t_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no where card_status not in ('3', '4', '7') and card_status  in ('0') and vip_name like '{0}%' ", param.querValue != null ? SqlSafe(param.querValue) : "");
 
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
@@ -749,7 +764,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     strSql.Append("SELECT  top 20  aa.* from (");
                     strSql.Append(" SELECT -5 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     strSql.Append(" from [pos_t_vip_info]  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and ");
                     strSql.Append(" ([card_id]=@vip_no  or [card_inid]=@vip_no or vip_mobile=@vip_no  or  vip_tel=@vip_no )  ) aa ");
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
@@ -762,7 +777,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 {
                     strSql.Append(" SELECT top 20 -5 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     strSql.Append(" from [pos_t_vip_info]  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and card_inid=@vipin_id");
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
 
@@ -775,7 +790,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                     strSql.Append(" SELECT top 20 -5 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     strSql.Append(" from [pos_t_vip_info]   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
                     strSql.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%') or  vip_name like '%{0}%') ", SqlSafe(param.querValue));
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
@@ -787,7 +802,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 {
                     strSql.Append(" SELECT top 20 -5 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     strSql.Append(" from [pos_t_vip_info]   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
                     strSql.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%')) ", SqlSafe(param.querValue));
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
@@ -803,7 +818,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 {
                     strSql.Append(" SELECT top 20 -5 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     strSql.AppendFormat(" FROM view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no where card_status not in ('3', '4', '7') and card_status  in ('0') and vip_name like '{0}%' ", param.querValue != null ? SqlSafe(param.querValue) : "");
 
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
@@ -815,7 +830,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     strSql.Append("SELECT  top 20  aa.* from (");
                     strSql.Append(" SELECT -5 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     strSql.Append(" from view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and ");
                     strSql.Append(" ([card_id]=@vip_no  or [card_inid]=@vip_no or vip_mobile=@vip_no  or  vip_tel=@vip_no )  ) aa ");
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
@@ -828,7 +843,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 {
                     strSql.Append(" SELECT top 20 -5 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     strSql.Append(" from view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and card_inid=@vipin_id");
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
 
@@ -841,7 +856,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                     strSql.Append(" SELECT top 20 -5 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     strSql.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
                     strSql.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%') or  vip_name like '%{0}%') ", SqlSafe(param.querValue));
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
@@ -853,7 +868,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 {
                     strSql.Append(" SELECT top 20 -5 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt");
                     strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     strSql.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
                     strSql.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%')) ", SqlSafe(param.querValue));
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToString());
@@ -1000,7 +1015,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
             strSql.Append(" SELECT -7 as softid,[card_id],is_marriage,a.region_no,income_level,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
             strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-            strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+            strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
             strSql.Append(" from view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and ");
             strSql.Append(" ([card_id]=@vip_no   ) ");
             Log.WriteDebug(typeof(BizHuiYuan), "会员精确查询:" + strSql.ToString());
@@ -1059,7 +1074,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 strSql.Append(" -5 as softid,[card_id],is_marriage,a.region_no,income_level,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,");
                 strSql.Append(" [least_cash],baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],");
                 strSql.Append(" [other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no,[birthday],[spare_cash],");
-                strSql.Append(" [pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                strSql.Append(" [pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                 strSql.AppendFormat(" FROM view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no where  card_status  in ('0') and vip_name like '{0}%'  ", SqlSafe(param.vip_name));
             }
             else if (!string.IsNullOrEmpty(param.vip_no))
@@ -1069,7 +1084,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 strSql.Append(" -5 as softid,[card_id],is_marriage,a.region_no,income_level,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email, ");
                 strSql.Append(" [least_cash],baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],");
                 strSql.Append(" [other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no,[birthday],[spare_cash],");
-                strSql.Append(" [pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                strSql.Append(" [pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                 strSql.Append(" from view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and ");
                 strSql.AppendFormat(" ([card_id]  like ('{0}%')  or [card_inid]  like ('{0}%') or vip_mobile like ('{0}%')  or  vip_tel like ('{0}%') )  ", SqlSafe(param.vip_no));
 
@@ -1081,7 +1096,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 strSql.Append("  -5 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email, ");
                 strSql.Append(" [least_cash],baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],");
                 strSql.Append(" [other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no,[birthday],[spare_cash],");
-                strSql.Append(" [pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                strSql.Append(" [pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                 strSql.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0') ");
                 strSql.AppendFormat("  and (  vip_tel like ('{0}%') or vip_mobile like ('{0}%'))  ", SqlSafe(param.tel));
             }
@@ -1092,7 +1107,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 strSql.Append("  -5 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email, ");
                 strSql.Append(" [least_cash],baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],");
                 strSql.Append(" [other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no,[birthday],[spare_cash],");
-                strSql.Append(" [pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                strSql.Append(" [pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                 strSql.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
                 strSql.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%') or  vip_name like '%{0}%')  ", SqlSafe(param.where_param));
 
@@ -1104,7 +1119,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 strSql.Append(" -5 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email, ");
                 strSql.Append(" [least_cash],baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],");
                 strSql.Append(" [other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no,[birthday],[spare_cash],");
-                strSql.Append(" [pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                strSql.Append(" [pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                 strSql.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0') ");
             }
 
