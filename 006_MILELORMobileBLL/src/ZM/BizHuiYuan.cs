@@ -33,12 +33,11 @@ namespace MILELOR.Mobile.BLL.ZM
 				return result;
 			}
 
-			if (!string.IsNullOrWhiteSpace(vipInfo.card_id))
 			{
 				//先判断是否重复
 				StringBuilder sqlstr = new StringBuilder();
 				sqlstr.AppendFormat(" card_id ='{0}'  and card_status = '0' ", SqlSafe(vipInfo.card_id));
-				int ExistNum = DbHelperSQL.GetCount("pos_t_vip_info", sqlstr.ToStringEx()).ToIntEx();
+				int ExistNum = string.IsNullOrWhiteSpace(vipInfo.card_id) ? 0 : DbHelperSQL.GetCount("pos_t_vip_info", sqlstr.ToStringEx()).ToIntEx();
 				if (ExistNum > 0)
 				{
 					result.errMsg = "会员卡号[" + vipInfo.card_id + "]已存在";
@@ -51,7 +50,7 @@ namespace MILELOR.Mobile.BLL.ZM
 					ExistNum = DbHelperSQL.GetCount("pos_t_vip_info", sqlstr.ToStringEx()).ToIntEx();
 					if (ExistNum > 0)
 					{
-						result.errMsg = "手机号[" + vipInfo.vip_mobile + "]已存在于卡号[" + vipInfo.card_id + "]中";
+						result.errMsg = "手机号[" + vipInfo.vip_mobile + "]已存在于卡号[" + GetVipCardId(" ((vip_tel =@value  and vip_tel is not null) or (vip_mobile=@value  and vip_mobile is not null)) and card_status = '0' ", vipInfo.vip_mobile) + "]中";
 						return result;
 					}
 				}
@@ -63,7 +62,7 @@ namespace MILELOR.Mobile.BLL.ZM
 					ExistNum = DbHelperSQL.GetCount("pos_t_vip_info", sqlstr.ToStringEx()).ToIntEx();
 					if (ExistNum > 0)
 					{
-						result.errMsg = "电话号[" + vipInfo.vip_tel + "]已存在于卡号[" + vipInfo.card_id + "]中";
+						result.errMsg = "电话号[" + vipInfo.vip_tel + "]已存在于卡号[" + GetVipCardId(" vip_tel =@value  and vip_tel is not null and card_status = '0' ", vipInfo.vip_tel) + "]中";
 						return result;
 					}
 				}
@@ -75,7 +74,7 @@ namespace MILELOR.Mobile.BLL.ZM
 					ExistNum = DbHelperSQL.GetCount("pos_t_vip_info", sqlstr.ToStringEx()).ToIntEx();
 					if (ExistNum > 0)
 					{
-						result.errMsg = "身份证号[" + vipInfo.vip_sfz + "]已存在于卡号[" + vipInfo.card_id + "]中";
+						result.errMsg = "身份证号[" + vipInfo.vip_sfz + "]已存在于卡号[" + GetVipCardId("  vip_sfz = @value and vip_sfz is not null  and card_status = '0' ", vipInfo.vip_sfz) + "]中";
 						return result;
 					}
 				}
@@ -89,6 +88,9 @@ namespace MILELOR.Mobile.BLL.ZM
 					}
 				}
 
+			}
+			if (!string.IsNullOrWhiteSpace(vipInfo.card_id))
+			{
 				result = AddVipInfo(vipInfo);
 			}
 			else
@@ -506,7 +508,7 @@ namespace MILELOR.Mobile.BLL.ZM
 				sqlist.Add(new CommandInfo(strSql.ToString(), parameters));
 			}
 
-			string param008 = string.Empty;
+			string param008 = "新增会员失败";
 			if (DbHelperSQL.ExecuteSqlTranByUp(sqlist).ToIntEx() > 0)
 			{
 				SqlParameter[] parameters1 =
@@ -529,6 +531,19 @@ namespace MILELOR.Mobile.BLL.ZM
 				result.errMsg = param008;
 			}
 			return result;
+		}
+
+		/// <summary>
+		/// 按条件获取首个会员卡号
+		/// </summary>
+		/// <param name="strWhere">条件，取值参数为@value</param>
+		/// <param name="value">参数值</param>
+		/// <returns></returns>
+		private string GetVipCardId(string strWhere, string value)
+		{
+			SqlParameter[] parameters = { new SqlParameter("@value", SqlDbType.VarChar, 100) };
+			parameters[0].Value = value ?? string.Empty;
+			return UtilityHandler.ToStringEx(DbHelperSQL.GetSingle("select top 1 card_id from pos_t_vip_info where " + strWhere, parameters));
 		}
 
 		/// <summary>
@@ -673,6 +688,7 @@ namespace MILELOR.Mobile.BLL.ZM
 				result.bResult = true;
 				ErrorCode ErrorCode = ErrorCode.Success;
 				result.errMsg = ((int)ErrorCode).ToStringEx();
+				result.sErrCode = ((int)ErrorCode).ToStringEx();
 			}
 			else
 			{
@@ -708,7 +724,7 @@ namespace MILELOR.Mobile.BLL.ZM
 				{
 					strSql.Append(" SELECT top 20 -4 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
 					 strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
 					strSql.Append(" FROM pos_t_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no where card_status not in ('3', '4', '7') and card_status  in ('0') and vip_name like '" + SqlSafe(param.querValue != null ? param.querValue : "") + "%' ");
 					Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToStringEx());
 					dsVip = DbHelperSQL.QueryTable(strSql.ToStringEx());
@@ -719,7 +735,7 @@ namespace MILELOR.Mobile.BLL.ZM
 					strSql.Append("SELECT  top 20  aa.* from (");
 					strSql.Append(" SELECT -4 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
 					strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
 					strSql.Append(" from [pos_t_vip_info]  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and ");
 					strSql.Append(" ([card_id]=@vip_no  or [card_inid]=@vip_no or vip_mobile=@vip_no  or  vip_tel=@vip_no )  ) aa ");
 					Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToStringEx());
@@ -731,7 +747,7 @@ namespace MILELOR.Mobile.BLL.ZM
 				{
 					strSql.Append(" SELECT top 20 -4 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
 					strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
 					strSql.Append(" from [pos_t_vip_info]  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and card_inid=@vipin_id");
 					Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToStringEx());
 
@@ -743,7 +759,7 @@ namespace MILELOR.Mobile.BLL.ZM
 				{
 					strSql.Append(" SELECT top 20 -4 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
 					strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
 					strSql.Append(" from [pos_t_vip_info]   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
 					strSql.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%') or vip_name like '%{0}%') ", SqlSafe(param.querValue));
 					Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToStringEx());
@@ -753,7 +769,7 @@ namespace MILELOR.Mobile.BLL.ZM
 				{
 					strSql.Append(" SELECT top 20 -4 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
 					strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
 					strSql.Append(" from [pos_t_vip_info]   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
 					strSql.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%')) ", SqlSafe(param.querValue));
 					Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToStringEx());
@@ -766,7 +782,7 @@ namespace MILELOR.Mobile.BLL.ZM
 				{
 					strSql.Append(" SELECT top 20 -4 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt");
 					strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
 					strSql.Append(" FROM view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no where card_status not in ('3', '4', '7') and card_status  in ('0') and vip_name like '" + SqlSafe(param.querValue != null ? param.querValue : "") + "%' ");
 					Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToStringEx());
 					dsVip = DbHelperSQL.QueryTable(strSql.ToStringEx());
@@ -777,7 +793,7 @@ namespace MILELOR.Mobile.BLL.ZM
 					strSql.Append("SELECT  top 20  aa.* from (");
 					strSql.Append(" SELECT -4 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt");
 					strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
 					strSql.Append(" from view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and ");
 					strSql.Append(" ([card_id]=@vip_no  or [card_inid]=@vip_no or vip_mobile=@vip_no  or  vip_tel=@vip_no )  ) aa ");
 					Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToStringEx());
@@ -790,7 +806,7 @@ namespace MILELOR.Mobile.BLL.ZM
 					//从主机查询会员表
 					strSql.Append(" SELECT top 20 -4 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt");
 					strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
 					strSql.Append(" from view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and card_inid=@vipin_id");
 					Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToStringEx());
 
@@ -802,7 +818,7 @@ namespace MILELOR.Mobile.BLL.ZM
 				{
 					strSql.Append(" SELECT top 20 -4 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt");
 					strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
 					strSql.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
 					strSql.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%') or vip_name like '%{0}%') ", SqlSafe(param.querValue));
 					Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToStringEx());
@@ -812,7 +828,7 @@ namespace MILELOR.Mobile.BLL.ZM
 				{
 					strSql.Append(" SELECT top 20 -4 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt");
 					strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+					strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
 					strSql.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
 					strSql.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%')) ", SqlSafe(param.querValue));
 					Log.WriteDebug(typeof(BizHuiYuan), "会员:" + strSql.ToStringEx());
@@ -950,7 +966,7 @@ namespace MILELOR.Mobile.BLL.ZM
 			{
 				strSql.Append(" SELECT -7 as softid,[card_id],is_marriage,a.region_no,income_level,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
 				strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");				
-				strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+				strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
 				strSql.Append(" from view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and ");
 				strSql.Append(" ([card_id]=@vip_no   ) ");
 				Log.WriteDebug(typeof(BizHuiYuan), "会员精确查询:" + strSql.ToStringEx());
@@ -1000,7 +1016,7 @@ namespace MILELOR.Mobile.BLL.ZM
 				strSql.Append("  -4 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
 				strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],");
 				strSql.Append(" [other1],other2,other3,make_man,discount_cash,a.vip_adviser,vip_integral ,[card_inid],[is_saving],viparea_no");
-				strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+				strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
 				strSql.AppendFormat(" FROM view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no where  card_status  in ('0') and vip_name like '{0}%'  ", SqlSafe(param.vip_name));
 			}
 			else if (!string.IsNullOrEmpty(param.vip_no))
@@ -1010,7 +1026,7 @@ namespace MILELOR.Mobile.BLL.ZM
 				strSql.Append(" -4 as softid,[card_id],is_marriage,a.region_no,income_level,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
 				strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],");
 				strSql.Append(" [other1],other2,other3,make_man,discount_cash,a.vip_adviser,vip_integral ,[card_inid],[is_saving],viparea_no");
-				strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+				strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
 				strSql.Append(" from view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and ");
 				strSql.AppendFormat(" ([card_id]  like ('{0}%')  or [card_inid]  like ('{0}%') or vip_mobile like ('{0}%')  or  vip_tel like ('{0}%') )  ", SqlSafe(param.vip_no));
 			}
@@ -1021,7 +1037,7 @@ namespace MILELOR.Mobile.BLL.ZM
 				strSql.Append("  -4 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
 				strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],");
 				strSql.Append(" [other1],other2,other3,make_man,discount_cash,a.vip_adviser,vip_integral ,[card_inid],[is_saving],viparea_no");
-				strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+				strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
 				strSql.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0') ");
 				strSql.AppendFormat("  and (  vip_tel like ('{0}%') or vip_mobile like ('{0}%'))  ", SqlSafe(param.tel));
 			}
@@ -1032,7 +1048,7 @@ namespace MILELOR.Mobile.BLL.ZM
 				strSql.Append("  -4 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
 				strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],");
 				strSql.Append(" [other1],other2,other3,make_man,discount_cash,a.vip_adviser,vip_integral ,[card_inid],[is_saving],viparea_no");
-				strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+				strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
 				strSql.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
 				strSql.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%') or  vip_name like '%{0}%')  ", SqlSafe(param.where_param));
 			}
@@ -1043,7 +1059,7 @@ namespace MILELOR.Mobile.BLL.ZM
 				strSql.Append(" -4 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
 				strSql.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],");
 				strSql.Append(" [other1],other2,other3,make_man,discount_cash,a.vip_adviser,vip_integral ,[card_inid],[is_saving],viparea_no");
-				strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+				strSql.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
 				strSql.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0') ");
 			}
 
