@@ -22,12 +22,11 @@ namespace MILELOR.Mobile.BLL.ZY
                 result.sErrCode = ((int)code).ToStringEx();
                 return result;
             }
-            if (!string.IsNullOrWhiteSpace(vipInfo.card_id))
             {
                 //判断卡信息是否存在
                 StringBuilder strSql = new StringBuilder();
                 strSql.AppendFormat(" card_id ='{0}'  and card_status = '0' ", EscapeSql(vipInfo.card_id));
-                if (DbHelperSQL.GetCount("pos_t_vip_info", strSql.ToStringEx()).ToIntEx() > 0)
+                if (!string.IsNullOrWhiteSpace(vipInfo.card_id) && DbHelperSQL.GetCount("pos_t_vip_info", strSql.ToStringEx()).ToIntEx() > 0)
                 {
                     result.errMsg = "会员卡号[" + vipInfo.card_id + "]已存在";
                     return result;
@@ -38,7 +37,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     strSql.AppendFormat(" ((vip_tel ='{0}'  and vip_tel is not null) or (vip_mobile='{0}'  and vip_mobile is not null)) and card_status = '0' ", EscapeSql(vipInfo.vip_mobile));
                     if (DbHelperSQL.GetCount("pos_t_vip_info", strSql.ToStringEx()).ToIntEx() > 0)
                     {
-                        result.errMsg = "手机号[" + vipInfo.vip_mobile + "]已存在于卡号[" + vipInfo.card_id + "]中";
+                        result.errMsg = "手机号[" + vipInfo.vip_mobile + "]已存在于卡号[" + GetVipCardId(" ((vip_tel =@value  and vip_tel is not null) or (vip_mobile=@value  and vip_mobile is not null)) and card_status = '0' ", vipInfo.vip_mobile) + "]中";
                         return result;
                     }
                 }
@@ -48,7 +47,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     strSql.AppendFormat(" vip_tel ='{0}'  and vip_tel is not null and card_status = '0' ", EscapeSql(vipInfo.vip_tel));
                     if (DbHelperSQL.GetCount("pos_t_vip_info", strSql.ToStringEx()).ToIntEx() > 0)
                     {
-                        result.errMsg = "电话号[" + vipInfo.vip_tel + "]已存在于卡号[" + vipInfo.card_id + "]中";
+                        result.errMsg = "电话号[" + vipInfo.vip_tel + "]已存在于卡号[" + GetVipCardId(" vip_tel =@value  and vip_tel is not null and card_status = '0' ", vipInfo.vip_tel) + "]中";
                         return result;
                     }
                 }
@@ -58,7 +57,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     strSql.AppendFormat("  vip_sfz = '{0}' and vip_sfz is not null  and card_status = '0' ", EscapeSql(vipInfo.vip_sfz));
                     if (DbHelperSQL.GetCount("pos_t_vip_info", strSql.ToStringEx()).ToIntEx() > 0)
                     {
-                        result.errMsg = "身份证号[" + vipInfo.vip_sfz + "]已存在于卡号[" + vipInfo.card_id + "]中";
+                        result.errMsg = "身份证号[" + vipInfo.vip_sfz + "]已存在于卡号[" + GetVipCardId("  vip_sfz = @value and vip_sfz is not null  and card_status = '0' ", vipInfo.vip_sfz) + "]中";
                         return result;
                     }
                 }
@@ -70,6 +69,9 @@ namespace MILELOR.Mobile.BLL.ZY
                         return result;
                     }
                 }
+            }
+            if (!string.IsNullOrWhiteSpace(vipInfo.card_id))
+            {
                 result = AddVipInfo(vipInfo);
             }
             else
@@ -186,6 +188,19 @@ namespace MILELOR.Mobile.BLL.ZY
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// 按条件获取首个会员卡号
+        /// </summary>
+        /// <param name="strWhere">条件，取值参数为@value</param>
+        /// <param name="value">参数值</param>
+        /// <returns></returns>
+        private string GetVipCardId(string strWhere, string value)
+        {
+            SqlParameter[] parameters = { new SqlParameter("@value", SqlDbType.VarChar, 100) };
+            parameters[0].Value = value ?? string.Empty;
+            return UtilityHandler.ToStringEx(DbHelperSQL.GetSingle("select top 1 card_id from pos_t_vip_info where " + strWhere, parameters));
         }
 
         public Result AddVipInfo(NewVipInfoParam vipInfo)
@@ -477,7 +492,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 sqlList.Add(new CommandInfo(strSql.ToString(), parameters));
             }
             //添加POS前台数据层
-            string err = string.Empty;
+            string err = "新增会员失败";
             if (DbHelperSQL.ExecuteSqlTranByUp(sqlList).ToIntEx() > 0)
             {
                 //发布中心
@@ -674,6 +689,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 result.bResult = true;
                 ErrorCode code = ErrorCode.ERROR_SUCCESS;
                 result.errMsg = ((int)code).ToStringEx();
+                result.sErrCode = ((int)code).ToStringEx();
             }
             else
             {
@@ -703,7 +719,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 {
                     sn.Append(" SELECT top 20 -7 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
                     sn.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    sn.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    sn.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     sn.AppendFormat(" FROM pos_t_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no where card_status not in ('3', '4', '7') and card_status  in ('0') and vip_name like '{0}%' ", EscapeSql(param.querValue != null ? param.querValue : ""));
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + sn.ToString());
                     dt = DbHelperSQL.QueryTable(sn.ToString());
@@ -712,7 +728,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 {
                     sn.Append(" SELECT -7 as softid,[card_id],is_marriage,a.region_no,income_level,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                     sn.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    sn.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    sn.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     sn.Append(" from [pos_t_vip_info]  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and ");
                     sn.Append(" ([card_id]=@vip_no  or [card_inid]=@vip_no or vip_mobile=@vip_no  or  vip_tel=@vip_no )    ");
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + sn.ToString());
@@ -724,7 +740,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 {
                     sn.Append(" SELECT top 20 -7 as softid,[card_id],[card_type],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                     sn.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    sn.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    sn.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     sn.Append(" from [pos_t_vip_info]  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and card_inid=@vipin_id");
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + sn.ToString());
                     SqlParameter[] parameters = new[] { new SqlParameter("@vipin_id", SqlDbType.VarChar, 30) };
@@ -735,7 +751,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 {
                     sn.Append(" SELECT top 20 -7 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                     sn.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    sn.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    sn.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     sn.Append(" from [pos_t_vip_info]   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
                     sn.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%') or  vip_name like '%{0}%') ", EscapeSql(param.querValue));
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + sn.ToString());
@@ -745,7 +761,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 {
                     sn.Append(" SELECT top 20 -7 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                     sn.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    sn.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    sn.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     sn.Append(" from [pos_t_vip_info]   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
                     sn.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%')) ", EscapeSql(param.querValue));
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + sn.ToString());
@@ -758,7 +774,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 {
                     sn.Append(" SELECT top 20 -7 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt");
                     sn.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    sn.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    sn.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     sn.AppendFormat(" FROM view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no where card_status not in ('3', '4', '7') and card_status  in ('0') and vip_name like '{0}%' ", EscapeSql(param.querValue != null ? param.querValue : ""));
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + sn.ToString());
                     dt = DbHelperSQL.QueryTable(sn.ToString());
@@ -767,7 +783,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 {
                     sn.Append(" SELECT -7 as softid,[card_id],is_marriage,a.region_no,income_level,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt ");
                     sn.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    sn.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    sn.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     sn.Append(" from view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and ");
                     sn.Append(" ([card_id]=@vip_no  or [card_inid]=@vip_no or vip_mobile=@vip_no  or  vip_tel=@vip_no ) ");
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + sn.ToString());
@@ -779,7 +795,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 {
                     sn.Append(" SELECT top 20 -7 as softid,[card_id],[card_type],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt ");
                     sn.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    sn.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    sn.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     sn.Append(" from view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and card_inid=@vipin_id");
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + sn.ToString());
                     SqlParameter[] parameters = new[] { new SqlParameter("@vipin_id", SqlDbType.VarChar, 30) };
@@ -790,7 +806,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 {
                     sn.Append(" SELECT top 20 -7 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt ");
                     sn.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    sn.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    sn.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     sn.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
                     sn.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%') or  vip_name like '%{0}%') ", EscapeSql(param.querValue));
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + sn.ToString());
@@ -800,7 +816,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 {
                     sn.Append(" SELECT top 20 -7 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash],a.give_amt ");
                     sn.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-                    sn.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+                    sn.Append("  ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
                     sn.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
                     sn.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%')) ", EscapeSql(param.querValue));
                     Log.WriteDebug(typeof(BizHuiYuan), "会员:" + sn.ToString());
@@ -908,7 +924,7 @@ namespace MILELOR.Mobile.BLL.ZY
             }
             sn.Append(" SELECT -7 as softid,[card_id],is_marriage,a.region_no,income_level,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name] as vip_name,vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
             sn.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],[other1],other2,other3,make_man,discount_cash,limit_amt,limit_num,vip_integral ,[card_inid],[is_saving],viparea_no");
-            sn.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
+            sn.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,a.vip_adviser,b.region_name ");
             sn.Append(" from view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and ");
             sn.Append(" ([card_id]=@vip_no  ) ");
             Log.WriteDebug(typeof(BizHuiYuan), "会员精确查询:" + sn.ToString());
@@ -947,7 +963,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 sn.Append("  -7 as softid,is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_id],[card_type],vip_name,vip_sex,[vip_add],vip_zip,vip_tel,vip_email,[least_cash]");
                 sn.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status] ,[vip_start_date],[vip_end_date],");
                 sn.Append("  [other1],other2,other3,make_man,discount_cash,a.vip_adviser,vip_integral ,[card_inid],[is_saving],viparea_no");
-                sn.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+                sn.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile ,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
                 sn.AppendFormat(" FROM view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no where  card_status  in ('0') and vip_name like '{0}%'  ", EscapeSql(param.vip_name));
             }
             else if (!string.IsNullOrEmpty(param.vip_no))
@@ -957,7 +973,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 sn.Append(" -7 as softid,[card_id],is_marriage,a.region_no,income_level,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name],vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                 sn.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],");
                 sn.Append("  [other1],other2,other3,make_man,discount_cash,a.vip_adviser,vip_integral ,[card_inid],[is_saving],viparea_no");
-                sn.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+                sn.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
                 sn.Append(" from view_vip_info  a left join bi_t_region_info b on a.region_no=b.region_no  where  card_status  in ('0')  and ");
                 sn.AppendFormat(" ([card_id]  like ('{0}%')  or [card_inid]  like ('{0}%') or vip_mobile like ('{0}%')  or  vip_tel like ('{0}%') )  ", EscapeSql(param.vip_no));
             }
@@ -968,7 +984,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 sn.Append("  -7 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name],vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                 sn.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],");
                 sn.Append("  [other1],other2,other3,make_man,discount_cash,a.vip_adviser,vip_integral ,[card_inid],[is_saving],viparea_no");
-                sn.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+                sn.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
                 sn.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0') ");
                 sn.AppendFormat("  and (  vip_tel like ('{0}%') or vip_mobile like ('{0}%'))  ", EscapeSql(param.tel));
             }
@@ -979,7 +995,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 sn.Append("  -7 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name],vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                 sn.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],");
                 sn.Append("  [other1],other2,other3,make_man,discount_cash,a.vip_adviser,vip_integral ,[card_inid],[is_saving],viparea_no");
-                sn.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+                sn.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
                 sn.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0')");
                 sn.AppendFormat("  and (card_id like ('{0}%') or [card_inid] like ('{0}%') or vip_tel like ('{0}%') or vip_mobile like ('{0}%') or  vip_name like '%{0}%')  ", EscapeSql(param.where_param));
             }
@@ -990,7 +1006,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 sn.Append(" -7 as softid,[card_id],is_marriage,income_level,a.region_no,vip_duty,vip_sfz,vip_tax,vip_star,[card_type],[vip_name],vip_sex ,[vip_add],vip_zip,vip_tel,vip_email,[least_cash] ");
                 sn.Append(" ,baby1_card,baby1_sex,baby1_birthday,baby2_card,baby2_sex,baby2_birthday,[vip_cons_amount],[card_status],[vip_start_date],[vip_end_date],");
                 sn.Append("  [other1],other2,other3,make_man,discount_cash,a.vip_adviser,vip_integral ,[card_inid],[is_saving],viparea_no");
-                sn.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,vip_pass,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
+                sn.Append(" ,[birthday],[spare_cash],[pay_num],is_integral,[valid_control],[publish_branch] ,[birthday2],vip_mobile,[vip_initiate],can_nopay,maxowe_amt,b.region_name ");
                 sn.Append(" from view_vip_info   a left join bi_t_region_info b on a.region_no=b.region_no  where card_status  in ('0') ");
             }
             if (!string.IsNullOrEmpty(param.card_type)) sn.AppendFormat("  and card_type in('{0}')  ", EscapeSql(param.card_type));
@@ -1710,7 +1726,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 string pwd = vipinfo.vip_pass;
                 Log.WriteDebug(typeof(BizHuiYuan), "pwd check: " + vipinfo.card_id);
                 if (!string.IsNullOrWhiteSpace(pwd))
-                    if (!param.vip_pwd.Equals(pwd))
+                    if (!pwd.Equals(param.vip_pwd))
                     {
                         result.bResult = false;
                         result.errMsg = "密码错误！";
