@@ -362,7 +362,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             // 'S' is prefixed to memo in SQL. When memo is NULL the concatenation gives NULL, and
             // the mapper then builds the id as 'S' plus item_no, so every returned id carries the
             // prefix either way.
-            string_sql.Append(" select aa.sheet_no,sheet_sort,aa.item_no,('S'+memo) as memo,aa.barcode,aa.unit_no,aa.unit_factor,inout_qty,in_price,out_price,item_sale_price,sub_amount,valid_date,other1,");
+            string_sql.Append(" select aa.sheet_no,sheet_sort,aa.item_no,('S'+memo) as memo,aa.barcode,aa.unit_no,aa.unit_factor,inout_qty,in_price,out_price,sub_amount,valid_date,other1,");
             string_sql.Append(" ISNULL(e.price,d.item_price) item_price,ISNULL(e.sale_price,d.item_sale_price) item_sale_price,d.item_subno,  ");
             string_sql.Append(" order_freeqty,voucher_no,voucher_sheet_sort,approve_date,discount, cast((in_price*inout_qty) as numeric(18,4)) as org_amt,cm_no,color_no ");
             string_sql.Append(" from( ");
@@ -460,7 +460,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             result.bResult = false;
             if (param == null || param.softid != -5) { result.errMsg = "企业ID为空或不合法，请上传企业ID!"; return result; }
             StringBuilder string_sql = new StringBuilder();
-            string_sql.Append(" SELECT -7 as softid,T1.approve_date,T1.valid_date,T1.approve_flag,T1.oper_date,T1.sheet_no,T1.oper_id,t1.voucher_no, ");
+            string_sql.Append(" SELECT -5 as softid,T1.approve_date,T1.valid_date,T1.approve_flag,T1.oper_date,T1.sheet_no,T1.oper_id,t1.voucher_no, ");
             string_sql.Append(" t1.deal_man,T1.d_branch_no,T1.total_amount,T1.branch_no,startpick_flag,picksheet_no,T1.approve_man,T1.other1,T1.del_flag ");
             string_sql.Append(" FROM ic_t_dist_inout_master T1   WHERE  T1.trans_no = 'MI' ");
             if (!string.IsNullOrWhiteSpace(param.approve_flag))
@@ -499,8 +499,8 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
             {
                 // The in-sheet results are mapped by column name through DataTableChangeList
-                // instead of a hand-written mapper. The query's '-7 as softid' is therefore what
-                // clients receive, not the -5 set elsewhere.
+                // instead of a hand-written mapper, so the query's '-5 as softid' is what clients
+                // receive, matching the -5 set elsewhere.
                 List<ic_t_dist_inout_masterResult> list = JsonHelp.DataTableChangeList<ic_t_dist_inout_masterResult>(dt);
                 result.oResult = JsonHelp.ToString(list);
             }
@@ -522,7 +522,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             result.bResult = false;
             if (param == null || param.softid != -5) { result.errMsg = "企业ID为空或不合法，请上传企业ID!"; return result; }
             StringBuilder string_sql = new StringBuilder();
-            string_sql.Append(" select aa.sheet_no,sheet_sort,aa.item_no,('S'+memo) as memo,aa.barcode,aa.unit_no,aa.unit_factor,inout_qty,in_price,out_price,item_sale_price,sub_amount,valid_date,other1,");
+            string_sql.Append(" select aa.sheet_no,sheet_sort,aa.item_no,('S'+memo) as memo,aa.barcode,aa.unit_no,aa.unit_factor,inout_qty,in_price,out_price,sub_amount,valid_date,other1,");
             string_sql.Append(" ISNULL(e.price,d.item_price) item_price,ISNULL(e.sale_price,d.item_sale_price) item_sale_price,d.item_subno,  ");
             string_sql.Append(" order_freeqty,voucher_no,voucher_sheet_sort,approve_date,discount, cast((in_price*inout_qty) as numeric(18,4)) as org_amt,cm_no,color_no ");
             string_sql.Append(" from( ");
