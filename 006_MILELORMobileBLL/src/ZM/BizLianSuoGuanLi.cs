@@ -595,7 +595,7 @@ namespace MILELOR.Mobile.BLL.ZM
             }
 
             StringBuilder sbSql = new StringBuilder();
-            sbSql.Append(" select aa.sheet_no,sheet_sort,aa.item_no,('S'+memo) as memo,aa.barcode,aa.unit_no,aa.unit_factor,inout_qty,in_price,out_price,item_sale_price,sub_amount,valid_date,other1,");
+            sbSql.Append(" select aa.sheet_no,sheet_sort,aa.item_no,('S'+memo) as memo,aa.barcode,aa.unit_no,aa.unit_factor,inout_qty,in_price,out_price,sub_amount,valid_date,other1,");
             sbSql.Append(" ISNULL(e.price,d.item_price) item_price,ISNULL(e.sale_price,d.item_sale_price) item_sale_price,d.item_subno, ");
             sbSql.Append(" order_freeqty,voucher_no,voucher_sheet_sort,approve_date,discount,cast(([in_price]*[inout_qty]) as numeric(18,4)) as org_amt ");
             sbSql.Append(" from( ");
@@ -764,9 +764,9 @@ namespace MILELOR.Mobile.BLL.ZM
             }
 
             StringBuilder sbSql = new StringBuilder();
-            // The 'S' prefix is added in SQL. A null memo yields a null item_no, because there is
-            // no fallback mapper for this table.
-            sbSql.Append(" select -4 as softid,aa.sheet_no,sheet_sort,('S'+memo) as item_no,aa.barcode,aa.unit_no,aa.unit_factor,inout_qty,in_price,out_price,sub_amount,valid_date,other1,");
+            // The 'S' prefix is added in SQL. A null memo falls back to 'S' + item_no there, because
+            // there is no fallback mapper for this table.
+            sbSql.Append(" select -4 as softid,aa.sheet_no,sheet_sort,ISNULL('S'+memo,'S'+aa.item_no) as item_no,aa.barcode,aa.unit_no,aa.unit_factor,inout_qty,in_price,out_price,sub_amount,valid_date,other1,");
             sbSql.Append(" order_freeqty,voucher_no,voucher_sheet_sort,approve_date,discount,c.item_subno,cast(([in_price]*[inout_qty]) as numeric(18,4)) as org_amt ");
             sbSql.Append(" from( ");
             sbSql.Append(" SELECT sheet_no,sheet_sort,a.item_no,case memo when '基本单位' then b.item_no else memo end as memo,barcode,unit_no,a.unit_factor,discount,");
