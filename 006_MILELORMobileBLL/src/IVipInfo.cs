@@ -1,12 +1,15 @@
 using System;
 using MILELOR.Mobile.Model;
+using System.Data;
 using System.Data.SqlClient;
+using MILELOR.DBUtility;
+using MILELOR.Utility;
 using System.Security.Cryptography;
 
 namespace MILELOR.Mobile.BLL
 {
 	/// <summary>
-	/// Abstract contract only: every operation returns a Result rather than throwing, so callers
+	/// Abstract contract: every operation returns a Result rather than throwing, so callers
 	/// must inspect the Result for failure. Several lookups and sales take an extra string key
 	/// beside the parameter object, and an implementation must accept it on each of those calls.
 	/// </summary>
@@ -115,5 +118,18 @@ namespace MILELOR.Mobile.BLL
        /// <param name="param"></param>
        /// <returns></returns>
        public virtual Result VipBirthFlag(VipSaleParam param) { throw new NotImplementedException("不存在此接口"); }
+
+       /// <summary>
+       /// 按条件获取首个会员卡号
+       /// </summary>
+       /// <param name="strWhere">条件，取值参数为@value</param>
+       /// <param name="value">参数值</param>
+       /// <returns></returns>
+       protected string GetVipCardId(string strWhere, string value)
+       {
+           SqlParameter[] parameters = { new SqlParameter("@value", SqlDbType.VarChar, 100) };
+           parameters[0].Value = value ?? string.Empty;
+           return UtilityHandler.ToStringEx(DbHelperSQL.GetSingle("select top 1 card_id from pos_t_vip_info where " + strWhere, parameters));
+       }
     }
 }

@@ -739,21 +739,6 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             parameters[0].Value = value ?? string.Empty;
             return DbHelperSQL.GetSingle("select count(1) from pos_t_vip_info where " + strWhere, parameters).ToIntEx();
         }
-
-        /// <summary>
-        /// 按条件获取首个会员卡号
-        /// </summary>
-        /// <param name="strWhere">条件，取值参数为@value</param>
-        /// <param name="value">参数值</param>
-        /// <returns></returns>
-        private string GetVipCardId(string strWhere, string value)
-        {
-            SqlParameter[] parameters = {
-                                   new SqlParameter("@value",SqlDbType.VarChar,100)
-                               };
-            parameters[0].Value = value ?? string.Empty;
-            return DbHelperSQL.GetSingle("select top 1 card_id from pos_t_vip_info where " + strWhere, parameters).ToStringEx();
-        }
         #endregion
 
         #region 会员查询
