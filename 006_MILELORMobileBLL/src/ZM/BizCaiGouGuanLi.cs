@@ -1734,6 +1734,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 {
                     resLt.errMsg = "商品ID:" + param.item_no + " 不存在!";
                     errorEr = ErrorCode.mssql_RecordExiste;
+                    resLt.sErrCode = ((int)errorEr).ToString();
                     return resLt;
                 }
 
