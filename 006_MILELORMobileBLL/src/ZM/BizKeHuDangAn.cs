@@ -31,7 +31,7 @@ namespace MILELOR.Mobile.BLL.ZM
             result.bResult = false;
             result.errMsg = "新增档案失败";
             // The free number is requested and checked for duplicates under flag "C". The row
-            // itself is inserted with whatever supcust_flag the caller supplied.
+            // itself is inserted under that same flag.
             Result resultNo = GetSupNo(param.softid, "C");
             // A failed number lookup passes GetSupNo's approveErr through: "2" means no number
             // came back, and "1" means both numbers tried were already taken.
@@ -116,7 +116,7 @@ namespace MILELOR.Mobile.BLL.ZM
             // defaults or validates them, so the database decides what happens with nulls or
             // out-of-range values.
             sqlparameter[0].Value = param.supcust_no;
-            sqlparameter[1].Value = param.supcust_flag;
+            sqlparameter[1].Value = "C";
             sqlparameter[2].Value = param.sup_name;
             sqlparameter[3].Value = param.region_no;
             sqlparameter[4].Value = param.sup_type;
