@@ -360,9 +360,8 @@ namespace MILELOR.Mobile.BLL.ZM
                 parameters[1].Value = data.master.order_sheet;
                 parameters[2].Value = branch_no2;
                 parameters[3].Value = data.master.cust_no;        
+                // real_amount carries the sheet amount; total_amount is stored as zero.
                 parameters[4].Value = data.master.sheet_amt;
-                // real_amount is always stored as zero. The sheet amount goes to total_amount
-                // through the "@total_amount" placeholder mapped at index 4 above.
                 parameters[5].Value = 0;
                 // approve_flag is stored as "0", leaving the sheet unapproved until the
                 // post-commit step.
