@@ -306,7 +306,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     stockSql.Append("exec pr_sheet_check_stock '" + SqlStr(sheetId) + "','" + SqlStr(sheetNo) + "','" + SqlStr(branch) + "','out'");
                     querys.Add(stockSql.ToString());
 
-                    if (DbHelperSQL.ExecuteSqlTranUnCommit(querys, out errMsg2) > 0)
+                    if (DbHelperSQL.ExecuteSqlTranUnCommit(querys, out errMsg2) <= 0)
                     {
                         if (!string.IsNullOrWhiteSpace(errMsg2))
                         {
