@@ -251,11 +251,13 @@ namespace MILELOR.Mobile.BLL.ZM
             {
 
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
                 Log.WriteDebug(typeof(BizUserInfo));
+                throw;
             }
 
             return operatorList;
@@ -1198,7 +1200,7 @@ namespace MILELOR.Mobile.BLL.ZM
             if (param != null && param.softid == -4)
             {
 
-                if (!(DbHelperSQL.GetCount("yd_sa_t_operator_i", string.Format(" oper_id='{0}' ", SqlText(param.oper_id))) > 0))
+                if (DbHelperSQL.GetCount("yd_sa_t_operator_i", string.Format(" oper_id='{0}' ", SqlText(param.oper_id))) > 0)
                 {
                     StringBuilder strSql = new StringBuilder();
                     strSql.Append("update yd_sa_t_operator_i set ");
