@@ -1255,7 +1255,7 @@ namespace MILELOR.Mobile.BLL.ZY
             sbMod.Append(" select  ROW_NUMBER() Over(order by a.sheet_no,b.flow_id ) as rowNum,");
             sbMod.Append(" a.sheet_no,a.branch_no,a.d_branch_no,a.trans_no,a.voucher_no,a.oper_date,a.oper_id,a.deal_man, ");
             sbMod.Append(" a.approve_man,a.other1,a.other2,a.other3,a.del_flag,b.flow_id,b.inout_qty, ");
-            sbMod.Append(" b.out_price/b.unit_factor as out_price,b.sub_amount,c.item_no,c.item_unit_no as unit_no, ");
+            sbMod.Append(" case b.unit_factor when 0 then 0 else b.out_price/b.unit_factor end as out_price,b.sub_amount,c.item_no,c.item_unit_no as unit_no, ");
             sbMod.Append(" c.item_barcode as barcode,c.item_subno,c.item_name,c.item_clsno,c.item_brand,c.item_size ");
             sbMod.Append(" FROM ic_t_dist_inout_master a,ic_t_dist_inout_detail b,view_item_info c  ");
             sbModTmp.Append(" where a.sheet_no=b.sheet_no and a.trans_no='ZP' AND b.item_no=c.item_no and a.approve_flag='1' ");
