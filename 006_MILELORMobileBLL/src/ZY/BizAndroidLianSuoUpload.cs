@@ -68,14 +68,14 @@ namespace MILELOR.Mobile.BLL.ZY
                 DateTime validDate = DateTime.Now;
                 if (argModel.master.valid_date == null)
                 {
-                    // Both branches set the valid date to 14 days after the operation date, so an
+                    // Without a supplied valid date, it is set to 14 days after the operation date, so an
                     // oper_date of 1 March gives 15 March. Convert.ToDateTime needs a parsable
                     // oper_date here; a value it cannot parse throws out of the method.
                     validDate = Convert.ToDateTime(argModel.master.oper_date).AddDays(14);
                 }
                 else
                 {
-                    validDate = Convert.ToDateTime(argModel.master.oper_date).AddDays(14);
+                    validDate = Convert.ToDateTime(argModel.master.valid_date);
                 }
                 strSql = new StringBuilder();
                 strSql.Append("insert into co_t_order_main(");
