@@ -288,6 +288,8 @@ namespace MILELOR.Mobile.BLL.ZY
             Log.WriteDebug(typeof(BizAndroidQianTaiSaleReport), "前台收银日报-按商品汇总： " + sbPrc.ToStringEx());
 
             //查找该存储过程是否已经执行过
+            lock (_payTotalLock)
+            {
             bool is_exec = false;
             if (!string.IsNullOrWhiteSpace(param.is_query) && param.is_query == "1")
             {
@@ -351,7 +353,7 @@ namespace MILELOR.Mobile.BLL.ZY
             Where.Append(" where  a.counter_no=b.item_no  ");
             if (!string.IsNullOrWhiteSpace(param.branch_no))
             {
-                Where.AppendFormat(" and left(a.branch_no,2) in('{0}','*')", param.branch_no.Replace("'", "''"));
+                Where.AppendFormat(param.branch_no.Length > 2 ? " and a.branch_no in('{0}','*')" : " and left(a.branch_no,2) in('{0}','*')", param.branch_no.Replace("'", "''"));
             }
             if (!string.IsNullOrWhiteSpace(param.item_name))
             {
@@ -406,6 +408,7 @@ namespace MILELOR.Mobile.BLL.ZY
 
             jg.bResult = true;
             return jg;
+            }
         }
         #endregion
     }
