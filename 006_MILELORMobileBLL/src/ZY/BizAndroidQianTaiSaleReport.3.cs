@@ -59,6 +59,7 @@ namespace MILELOR.Mobile.BLL.ZY
 
             StringBuilder where = new StringBuilder();
             where.Append(" where  a.jxc_date = b.jxc_date and a.oper_id = b.oper_id and a.oper_id=c.oper_id and a.branch_jg = b.branch_jg ");
+            where.AppendFormat(" and a.jxc_date between '{0}' and '{1}' ", param.beginDate.Replace("'", "''"), param.endDate.Replace("'", "''"));
             if (!string.IsNullOrWhiteSpace(param.branch_no))
             {
                 where.AppendFormat(" and left(a.branch_jg,2) in('{0}','*')", param.branch_no.Replace("'", "''"));
@@ -169,6 +170,8 @@ namespace MILELOR.Mobile.BLL.ZY
             strprc.AppendFormat("pr_pos_payflow_daysum_cashier '{0}','{1}','{2}','*','{3}'", param.beginDate.Replace("'", "''"), param.endDate.Replace("'", "''"), strBranch_no.Replace("'", "''"), (param.jh ?? "").Replace("'", "''"));
             Log.WriteDebug(typeof(BizAndroidQianTaiSaleReport), "前台收银日报-按机号查询： " + UtilityHandler.ToStringEx(strprc));
 
+            lock (_payTotalLock)
+            {
             bool bUseTmpTable = false;
             if (!string.IsNullOrWhiteSpace(param.is_query) && param.is_query == "1")
             {
@@ -293,6 +296,7 @@ namespace MILELOR.Mobile.BLL.ZY
             }
             result.bResult = true;
             return result;
+            }
 
         }
 
