@@ -37,8 +37,8 @@ namespace MILELOR.Mobile.BLL.ZY
              sb = new StringBuilder();
              //小程序收银销售日报-按专柜查询
              sb.Append(" select * from ( ");
-             sb.Append("select ROW_NUMBER() Over(order by a.branch_no,a.oper_id) as rowNum,");
-             sb.Append("a.branch_jg as branch_no,a.zg_no,a.oper_id,a.jxc_date as oper_date,c.oper_name,a.coin_no,max(a.coin_rate) as coin_rate, ");
+             sb.Append("select ROW_NUMBER() Over(order by a.branch_jg,a.oper_id) as rowNum,");
+             sb.Append("a.branch_jg as branch_no,a.zg_no,a.oper_id,a.jxc_date as oper_date,max(c.oper_name) as oper_name,a.coin_no,max(a.coin_rate) as coin_rate, ");
              sb.Append("max(a.pact_no) as pact_no,max(a.sup_no) as sup_no, ");
              sb.Append("sum(case pay_way when 'A' then a.pay_amt else 0 end) as xj_amt,sum(case pay_way when 'B' then a.pay_amt else 0 end) as zp_amt, ");
              sb.Append("sum(case pay_way when 'C' then a.pay_amt else 0 end) as visa_amt,sum(case pay_way when 'D' then a.pay_amt else 0 end) as vip_amt, ");
@@ -98,7 +98,7 @@ namespace MILELOR.Mobile.BLL.ZY
                      sbSum.Append("ISNULL(sum(uh_amt),0) as uh_amt,ISNULL(sum(ui_amt),0) as ui_amt,ISNULL(sum(uj_amt),0) as uj_amt,");
                      sbSum.Append("ISNULL(sum(uk_amt),0) as uk_amt,ISNULL(sum(ul_amt),0) as ul_amt,ISNULL(sum(um_amt),0) as um_amt,");
                      sbSum.Append(" ISNULL(sum(vd_amt),0) as vd_amt,ISNULL(sum(vc_amt),0) as vc_amt,ISNULL(sum(wx_amt),0) as wx_amt,ISNULL(sum(udefine_amt),0) as udefine_amt  from ( ");
-                     sbSum.Append("select ROW_NUMBER() Over(order by a.branch_no,a.oper_id) as rowNum,");
+                     sbSum.Append("select ROW_NUMBER() Over(order by a.branch_jg,a.oper_id) as rowNum,");
                      sbSum.Append("sum(case pay_way when 'A' then a.pay_amt else 0 end) as xj_amt,sum(case pay_way when 'B' then a.pay_amt else 0 end) as zp_amt, ");
                      sbSum.Append("sum(case pay_way when 'C' then a.pay_amt else 0 end) as visa_amt,sum(case pay_way when 'D' then a.pay_amt else 0 end) as vip_amt, ");
                      sbSum.Append("sum(case pay_way when 'N' then a.pay_amt else 0 end) as paper_amt,sum(case pay_way when 'N1' then a.pay_amt else 0 end) as lq_amt,");
@@ -113,8 +113,8 @@ namespace MILELOR.Mobile.BLL.ZY
                      sbSum.Append("sum(case when pay_way in('UH') then a.pay_amt  else 0 end) as uh_amt,sum(case when pay_way in('UI') then a.pay_amt  else 0 end) as ui_amt,");
                      sbSum.Append("sum(case when pay_way in('UJ') then a.pay_amt  else 0 end) as uj_amt,sum(case when pay_way in('UK') then a.pay_amt  else 0 end) as uk_amt,");
                      sbSum.Append("sum(case when pay_way in('UL') then a.pay_amt  else 0 end) as ul_amt,sum(case when pay_way in('UM') then a.pay_amt  else 0 end) as um_amt,");
-                     sbSum.Append("sum(case when pay_way not in('A','B','C','D','N','X','Y','V','R','O','OY','Q','QT','UA','UB','UC','TP','N1','VD','VC','WX') then a.pay_amt else 0 end) as udefine_amt ");
-                     sbSum.Append(" FROM v_pos_cashier_daysum a ,v_pos_cashier_salesum b,bi_t_people_info c");
+                     sbSum.Append("sum(case when pay_way not in('A','B','C','D','N','X','Y','V','R','O','OY','Q','QT','UA','UB','UC','TP','N1','VD','VC','WX','UE','UF','UG','UJ','UH','UI','UJ','UK','UL','UM') then a.pay_amt else 0 end) as udefine_amt ");
+                     sbSum.Append(" FROM v_pos_counter_pay a , bi_t_people_info c");
                      sbSum.Append(UtilityHandler.ToStringEx(s));
                      sbSum.AppendFormat(" )aa");
                      DataTable dtSum = DbHelperSQL.QueryTable(sbSum.ToString());
