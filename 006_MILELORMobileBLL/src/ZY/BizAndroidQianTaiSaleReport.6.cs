@@ -13,6 +13,9 @@ namespace MILELOR.Mobile.BLL.ZY
     /// </summary>
     public partial class BizAndroidQianTaiSaleReport : IAndroidQianTaiSaleReport
     {
+        // Guards tmp_t_pos_pay_total, which each daily and summary pay report rebuilds and then reads.
+        private static readonly object _payTotalLock = new object();
+
         /// <summary>
         /// 前台收银日报-按商品汇总
         /// </summary>
@@ -56,6 +59,8 @@ namespace MILELOR.Mobile.BLL.ZY
 
             Log.WriteDebug(typeof(BizAndroidQianTaiSaleReport), "前台收银日报-按商品汇总： " + strSql.ToStringEx());
             //前台查询是不是要调用，主要看查询的数据需不需要同步
+            lock (_payTotalLock)
+            {
             bool isDirect = false;//true：直接关联表，false：调用存储过程
 
             // Only is_query "1" may reuse the existing tmp_t_pos_pay_total. Any other value always
@@ -223,6 +228,7 @@ namespace MILELOR.Mobile.BLL.ZY
             }
             res.bResult = true;
             return res;
+            }
         }
     }
 }
