@@ -52,6 +52,8 @@ namespace MILELOR.Mobile.BLL.ZY
 
                 //判断语句是否与上次执行的存储过程是同一语句,如是就不再执行
                 
+                lock (_payTotalLock)
+                {
                 bool isSame = false;
                 if (!string.IsNullOrWhiteSpace(param.is_query))
                 {
@@ -181,7 +183,7 @@ namespace MILELOR.Mobile.BLL.ZY
                         sb.Append("sum(case when pay_way in ('UI') then a.pay_amt  else 0 end) as ui_amt,sum(case when pay_way in ('UJ') then a.pay_amt  else 0 end) as uj_amt,\t");
                         sb.Append("sum(case when pay_way in ('UK') then a.pay_amt  else 0 end) as uk_amt,sum(case when pay_way in ('UL') then a.pay_amt  else 0 end) as ul_amt,\t");
                         sb.Append("sum(case when pay_way in ('UM') then a.pay_amt  else 0 end) as um_amt,");
-                        sb.Append(" sum(case when pay_way not in('A','B','C','D','N','X','Y','V','R','O','Q','QT','UA','UB','UC','TP','N1','VD','VC','WX') then a.pay_amt else 0 end) as udefine_amt ");
+                        sb.Append(" sum(case when pay_way not in('A','B','C','D','N','X','Y','V','R','O','Q','QT','UA','UB','UC','TP','N1','VD','VC','WX','UE','UF','UG','UJ','UH','UI','UJ','UK','UL','UM') then a.pay_amt else 0 end) as udefine_amt ");
                         sb.Append(" FROM tmp_t_pos_pay_total a,");
                         sb.Append(" (select branch_no, jh, sum(sheet_qty) as sheet_qty, sum(sale_amt) as sale_amt, sum(sale_ret_amt) as sale_ret_amt ");
                         sb.Append(" from (select distinct branch_no,oper_date,oper_id,jh,sheet_qty,sale_amt,sale_ret_amt from tmp_t_pos_pay_total) as tmp_table");
@@ -201,6 +203,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     result.errMsg = "成功";
                 }
                 result.bResult = true;
+                }
             }
             else
             {
@@ -233,8 +236,8 @@ namespace MILELOR.Mobile.BLL.ZY
                 //按照专柜查询数据语句-sql
                 strSql = new StringBuilder();
                 strSql.Append(" select * from ( ");
-                strSql.Append("select ROW_NUMBER() Over(order by a.branch_no,a.oper_id) as rowNum,");
-                strSql.Append("a.branch_jg as branch_no,a.zg_no,a.oper_id,a.jxc_date as oper_date,c.oper_name,a.coin_no,max(a.coin_rate) as coin_rate, ");
+                strSql.Append("select ROW_NUMBER() Over(order by a.branch_jg,a.oper_id) as rowNum,");
+                strSql.Append("a.branch_jg as branch_no,a.zg_no,a.oper_id,a.jxc_date as oper_date,max(c.oper_name) as oper_name,a.coin_no,max(a.coin_rate) as coin_rate, ");
                 strSql.Append("max(a.pact_no) as pact_no,max(a.sup_no) as sup_no, ");
                 strSql.Append("sum(case pay_way when 'A' then a.pay_amt else 0 end) as xj_amt,sum(case pay_way when 'B' then a.pay_amt else 0 end) as zp_amt, ");
                 strSql.Append("sum(case pay_way when 'C' then a.pay_amt else 0 end) as visa_amt,sum(case pay_way when 'D' then a.pay_amt else 0 end) as vip_amt, ");
@@ -297,7 +300,7 @@ namespace MILELOR.Mobile.BLL.ZY
                         sb.Append("ISNULL(sum(uk_amt),0) as uk_amt,ISNULL(sum(ul_amt),0) as ul_amt,ISNULL(sum(um_amt),0) as um_amt,");
                         sb.Append(" ISNULL(sum(vd_amt),0) as vd_amt,ISNULL(sum(vc_amt),0) as vc_amt,ISNULL(sum(wx_amt),0) as wx_amt,ISNULL(sum(udefine_amt),0) as udefine_amt  from ( ");
                         //按照专柜查询数据语句-sql
-                        sb.Append("select ROW_NUMBER() Over(order by a.branch_no,a.oper_id) as rowNum,");
+                        sb.Append("select ROW_NUMBER() Over(order by a.branch_jg,a.oper_id) as rowNum,");
                         sb.Append("sum(case pay_way when 'A' then a.pay_amt else 0 end) as xj_amt,sum(case pay_way when 'B' then a.pay_amt else 0 end) as zp_amt, ");
                         sb.Append("sum(case pay_way when 'C' then a.pay_amt else 0 end) as visa_amt,sum(case pay_way when 'D' then a.pay_amt else 0 end) as vip_amt, ");
                         sb.Append("sum(case pay_way when 'N' then a.pay_amt else 0 end) as paper_amt,sum(case pay_way when 'N1' then a.pay_amt else 0 end) as lq_amt,");
@@ -312,8 +315,8 @@ namespace MILELOR.Mobile.BLL.ZY
                         sb.Append("sum(case when pay_way in('UH') then a.pay_amt  else 0 end) as uh_amt,sum(case when pay_way in('UI') then a.pay_amt  else 0 end) as ui_amt,");
                         sb.Append("sum(case when pay_way in('UJ') then a.pay_amt  else 0 end) as uj_amt,sum(case when pay_way in('UK') then a.pay_amt  else 0 end) as uk_amt,");
                         sb.Append("sum(case when pay_way in('UL') then a.pay_amt  else 0 end) as ul_amt,sum(case when pay_way in('UM') then a.pay_amt  else 0 end) as um_amt,");
-                        sb.Append("sum(case when pay_way not in('A','B','C','D','N','X','Y','V','R','O','OY','Q','QT','UA','UB','UC','TP','N1','VD','VC','WX') then a.pay_amt else 0 end) as udefine_amt ");
-                        sb.Append(" FROM v_pos_cashier_daysum a ,v_pos_cashier_salesum b,bi_t_people_info c");
+                        sb.Append("sum(case when pay_way not in('A','B','C','D','N','X','Y','V','R','O','OY','Q','QT','UA','UB','UC','TP','N1','VD','VC','WX','UE','UF','UG','UJ','UH','UI','UJ','UK','UL','UM') then a.pay_amt else 0 end) as udefine_amt ");
+                        sb.Append(" FROM v_pos_counter_pay a , bi_t_people_info c");
                         sb.Append(UtilityHandler.ToStringEx(where));
                         sb.AppendFormat(" )aa");
                         DataTable dtAll = DbHelperSQL.QueryTable(sb.ToString());
