@@ -292,7 +292,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     strSqlSum.Append(" from pos_t_saleflow a left join ic_t_branch_stock_target c on a.branch_no = c.branch_no and a.item_no = c.item_no ");
                     strSqlSum.Append(" left join view_item_price e on a.item_no = e.item_no AND left(a.branch_no,2) = e.branch_no,view_item_info b ");
                     strSqlSum.Append(strSql1.ToStringEx());
-                    strSqlSum.AppendFormat(" group by a.branch_no,b.item_subno )aa");
+                    strSqlSum.AppendFormat(" group by a.branch_no,b.item_no, b.item_name, b.item_barcode, b.item_subno, b.item_abc,b.item_valid_day, b.item_clsno, b.item_brand,b.item_brandname, b.item_unit_no, b.item_size,b.item_product_area, b.item_sup_no, b.item_integral_rate,b.item_num1, b.item_num2, b.item_num3,b.item_other1,b.item_other2, b.item_other3, b.item_subname, b.item_counter_code, b.item_ly_kl,b.item_in_tax,b.item_out_tax )aa");
                     DataTable dtSum = DbHelperSQL.QueryTable(strSqlSum.ToString());
                     if (dtSum != null && dtSum.Rows != null && dtSum.Rows.Count > 0)
                     {
