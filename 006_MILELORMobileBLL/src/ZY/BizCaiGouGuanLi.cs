@@ -1518,7 +1518,7 @@ namespace MILELOR.Mobile.BLL.ZY
             // branch_no is a comma-separated list split by f_split. A row matches when its branch
             // equals any element.
             sb.AppendFormat(" where exists ( select 1 from dbo.f_split ( '{0}' , ',' ) b where a.branch_no =b.value )  ", SqlValue(branch_no));
-            sb.AppendFormat(" and a.item_no ='{0}' and not ( a.inend_date <= '{1}' or a.instart_date >= '{2}' ) ", SqlValue(item_no), SqlValue(inend_date), SqlValue(instart_date));
+            sb.AppendFormat(" and a.item_no ='{0}' and not ( a.inend_date <= '{1}' or a.instart_date >= '{2}' ) ", SqlValue(item_no), SqlValue(instart_date), SqlValue(inend_date));
 
 
             Log.WriteDebug(typeof(BizCaiGouGuanLi), " 查询dm期制作单已使用商品 参数sql： " + UtilityHandler.ToStringEx(sb));
@@ -1925,13 +1925,14 @@ namespace MILELOR.Mobile.BLL.ZY
             }
             else
             {
-                // When the item cannot be found, the call returns with bResult false and only an
-                // error message.
+                // When the item cannot be found, the call returns with bResult false, THEREUPDATE
+                // and a message naming the item id.
                 bi_t_item_infoResult goodsModel = new BizGoods().GetInfo(param.item_no);
                 if (goodsModel == null || goodsModel.item_subno == null)
                 {
                     result.errMsg = "商品ID:" + param.item_no + " 不存在!";
                     errorEr = ErrorCode.THEREUPDATE;
+                    result.sErrCode = ((int)errorEr).ToString();
                     return result;
                 }
                 // A missing contract leaves bResult false, with THEREUPDATE and a message naming
