@@ -57,10 +57,10 @@ namespace MILELOR.Mobile.BLL.ZY
 			if (!string.IsNullOrEmpty(param.beginDate))
 			{
 				sbSQL.AppendFormat(" and a.oper_date >= '{0}'", EscapeSql(param.beginDate));
-				if (!string.IsNullOrEmpty(param.endDate))
-				{
-					sbSQL.AppendFormat(" and a.oper_date <= '{0}'", EscapeSql(param.endDate));
-				}
+			}
+			if (!string.IsNullOrEmpty(param.endDate))
+			{
+				sbSQL.AppendFormat(" and a.oper_date <= '{0}'", EscapeSql(param.endDate));
 			}
 			MILELOR.Utility.Log.WriteDebug(typeof(MILELOR.Mobile.BLL.ZY.BizCaiWu), " 付款单查询主单 参数sql： " + sbSQL.ToString());
 			dt = MILELOR.DBUtility.DbHelperSQL.QueryTable(sbSQL.ToString());
@@ -174,10 +174,10 @@ namespace MILELOR.Mobile.BLL.ZY
 			if (!string.IsNullOrEmpty(param.beginDate))
 			{
 				sbSQL.AppendFormat(" and a.oper_date >= '{0}'", EscapeSql(param.beginDate));
-				if (!string.IsNullOrEmpty(param.endDate))
-				{
-					sbSQL.AppendFormat(" and a.oper_date <= '{0}'", EscapeSql(param.endDate));
-				}
+			}
+			if (!string.IsNullOrEmpty(param.endDate))
+			{
+				sbSQL.AppendFormat(" and a.oper_date <= '{0}'", EscapeSql(param.endDate));
 			}
 			sbSQL.Append(" ORDER BY A.SHEET_NO ");
 			MILELOR.Utility.Log.WriteDebug(typeof(MILELOR.Mobile.BLL.ZY.BizCaiWu), " 现金收入、支出、银行转帐查询主表 参数sql： " + sbSQL.ToString());
@@ -189,6 +189,8 @@ namespace MILELOR.Mobile.BLL.ZY
 			{
 				MILELOR.Utility.Log.WriteLog(typeof(MILELOR.Mobile.BLL.ZY.BizCaiWu), "现金收入、支出、银行转帐查询主表错误：" + sbSQL.ToString());
 				MILELOR.Utility.Log.WriteLog(typeof(MILELOR.Mobile.BLL.ZY.BizCaiWu), ex);
+				result.errMsg = "现金收入、支出、银行转帐查询主表错误";
+				return result;
 			}
 			if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
 			{
