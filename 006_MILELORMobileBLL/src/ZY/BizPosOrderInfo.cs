@@ -297,7 +297,8 @@ namespace MILELOR.Mobile.BLL.ZY
                 plan.memo = UtilityHandler.ToStringEx(dr["memo"]);
                 plan.pick2_man = UtilityHandler.ToStringEx(dr["pick2_man"]);
                 plan.ps_transtype = UtilityHandler.ToStringEx(dr["ps_transtype"]);
-                plan.remote_flag = UtilityHandler.ToStringEx(dr["remote_flag"]);
+                if (dts.Columns.Contains("remote_flag"))
+                    plan.remote_flag = UtilityHandler.ToStringEx(dr["remote_flag"]);
                 planList.Add(plan);
             }
             return planList;
@@ -495,7 +496,8 @@ namespace MILELOR.Mobile.BLL.ZY
                 plan.memo = UtilityHandler.ToStringEx(dr["memo"]);
                 plan.pick_type = UtilityHandler.ToStringEx(dr["pick_type"]);
                 plan.pick2_man = UtilityHandler.ToStringEx(dr["pick2_man"]);
-                plan.remote_flag = UtilityHandler.ToStringEx(dr["remote_flag"]);
+                if (dts.Columns.Contains("remote_flag"))
+                    plan.remote_flag = UtilityHandler.ToStringEx(dr["remote_flag"]);
                 planList.Add(plan);
             }
             return planList;
@@ -1360,7 +1362,12 @@ namespace MILELOR.Mobile.BLL.ZY
                 listDetail.Add(new CommandInfo(sb.ToString(), pars));
                 Log.WriteDebug(this.GetType(), "[" + threeName + "表]删除未审核 参数：sheet_no " + pars[0].Value + " ；SQL语句：" + sb.ToString());
             }
-            UtilityHandler.ToIntEx(DbHelperSQL.ExecuteSqlTranByUp(listMS, listDetail));
+            if (UtilityHandler.ToIntEx(DbHelperSQL.ExecuteSqlTranByUp(listMS, listDetail)) <= 0)
+            {
+                errorEr = ErrorCode.操作失败;
+                result.sErrCode = UtilityHandler.ToStringEx((int)errorEr);
+                return result;
+            }
             result.bResult = true;
             result.errMsg = "成功";
             errorEr = ErrorCode.成功;
@@ -1812,44 +1819,44 @@ namespace MILELOR.Mobile.BLL.ZY
                         break;
                     case "ZP": //直配单
                         table = "ic_t_dist_inout_master";
-                        table = "ic_t_dist_inout_detail";
+                        three = "ic_t_dist_inout_detail";
                         strProceName = "直配单";
                         type_no = "ZP";
                         break;
                     case "MI": //配送入库
                         table = "ic_t_dist_inout_master";
-                        table = "ic_t_dist_inout_detail";
+                        three = "ic_t_dist_inout_detail";
                         strProceName = "配送入库";
                         type_no = "MI";
                         break;
                     case "MO": //配送出库
                         table = "ic_t_dist_inout_master";
-                        table = "ic_t_dist_inout_detail";
+                        three = "ic_t_dist_inout_detail";
                         strProceName = "连锁配送出库";
                         type_no = "MO";
                         break;
                     case "FH":
                         table = "tz_t_master";
-                        table = "tz_t_detail";
+                        three = "tz_t_detail";
                         strProceName = "连锁发货通知";
                         type_no = "FH";
                         break;
                     case "BT": //退仓申请单
                         table = "co_t_order_main";
-                        table = "co_t_order_child";
+                        three = "co_t_order_child";
                         strProceName = "退仓申请单";
-                        type_no = "FH";
+                        type_no = string.Empty;
                         break;
                     case "TQ":
                         table = "ic_t_dist_inout_master";
-                        table = "ic_t_dist_inout_detail";
+                        three = "ic_t_dist_inout_detail";
                         strProceName = "退仓单";
                         type_no = "TQ";
                         break;
                     case "JH":
                     case "JT"://采购计划变动或者库存变动
                         table = "cg_t_plan_master";
-                        table = "cg_t_plan_detail";
+                        three = "cg_t_plan_detail";
                         strProceName = "采购计划单";
                         // JH and JT use the type code itself as the trans_no filter, so the two
                         // stay apart in the lookup.
@@ -1857,101 +1864,101 @@ namespace MILELOR.Mobile.BLL.ZY
                         break;
                     case "PO"://采购订货
                         table = "co_t_order_main";
-                        table = "co_t_order_child";
+                        three = "co_t_order_child";
                         strProceName = "采购订货";
                         type_no = "P";
                         break;
                     case "PI"://采购验收
                         table = "ic_t_inout_store_master";
-                        table = "ic_t_inout_store_detail";
+                        three = "ic_t_inout_store_detail";
                         strProceName = "采购入库验收";
                         type_no = "A";
                         break;
                     case "RO"://采购退货
                         table = "ic_t_inout_store_master";
-                        table = "ic_t_inout_store_detail";
+                        three = "ic_t_inout_store_detail";
                         strProceName = "采购退货";
                         type_no = "F";
                         break;
                     case "JA"://采购退货计划
                         table = "th_t_plan_master";
-                        table = "th_t_plan_detail";
+                        three = "th_t_plan_detail";
                         strProceName = "采购退货计划单";
                         type_no = "";
                         break;
                     case "DZ":
                         table = "pm_t_dmspec_master";
-                        table = "pm_t_dmspec_detail";
+                        three = "pm_t_dmspec_detail";
                         strProceName = "DM期制作单";
                         type_no = "";
                         break;
                     case "GP"://购销调价单
                         table = "ic_t_supspec_master";
-                        table = "ic_t_supspec_detail";
+                        three = "ic_t_supspec_detail";
                         frour = "pm_t_sheet_branch";
                         strProceName = "购销特价补差单";
                         type_no = "";
                         break;
                     case "LP"://t连锁特价补差单
                         table = "ic_t_supspec_master";
-                        table = "ic_t_supspec_detail";
+                        three = "ic_t_supspec_detail";
                         frour = "pm_t_sheet_branch";
                         strProceName = "购销特价补差单";
                         type_no = "";
                         break;
                     case "SS"://批发订货
                         table = "co_t_order_main";
-                        table = "co_t_order_child";
+                        three = "co_t_order_child";
                         frour = "sys_t_print_job";
                         strProceName = "批发订货";
                         type_no = "S";
                         break;
                     case "SO"://批发销售
                         table = "sm_t_salesheet";
-                        table = "sm_t_salesheet_detail";
+                        three = "sm_t_salesheet_detail";
                         frour = "sys_t_print_job";
                         strProceName = "批发销售";
                         break;
                     case "RI"://批发退货
                         table = "ic_t_inout_store_master";
-                        table = "ic_t_inout_store_detail";
+                        three = "ic_t_inout_store_detail";
                         frour = "sys_t_print_job";
                         strProceName = "批发退货";
                         type_no = "D";
                         break;
                     case "PC":
                         table = "ic_t_check_init";
-                        table = "ic_t_check_finish";
+                        three = "ic_t_check_finish";
                         strProceName = "快速盘点单";
                         type_no = string.Empty;
                         break;
                     case "TI":
                         table = "pm_t_flow_main";
-                        table = "pm_t_price_flow_detial";
+                        three = "pm_t_price_flow_detial";
                         strProceName = "商品品态调整单";
                         type_no = string.Empty;
                         break;
                     case "OO":
                         table = "ic_t_inout_store_master";
-                        table = "ic_t_inout_store_detail";
+                        three = "ic_t_inout_store_detail";
                         strProceName = "其他出入库单";
                         type_no = string.Empty;
                         break;
                     case "IG":
                         table = "ic_t_inout_store_master";
-                        table = "ic_t_inout_store_detail";
+                        three = "ic_t_inout_store_detail";
                         strProceName = "平价调拨单";
                         type_no = "G2";
                         break;
                     case "IO":
                         table = "ic_t_inout_store_master";
-                        table = "ic_t_inout_store_detail";
+                        three = "ic_t_inout_store_detail";
                         strProceName = "异价调拨单";
                         type_no = "G";
                         break;
                     case "PM":
                         table = "pm_t_flow_main";
-                        table = "pm_t_price_flow_detial";
+                        three = "pm_t_price_flow_detial";
                         frour = "pm_t_sheet_branch";
                         strProceName = "综合调价单";
                         type_no = string.Empty;
