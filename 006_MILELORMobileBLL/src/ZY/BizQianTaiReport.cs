@@ -81,7 +81,7 @@ namespace MILELOR.Mobile.BLL.ZY
                         foreach (DataTable dt2 in ds.Tables)
                         {
 
-                            string doresult_obj = Utility.UtilityHandler.ToStringEx(dt2.Rows[0][0]);
+                            string doresult_obj = dt2.Rows.Count > 0 ? Utility.UtilityHandler.ToStringEx(dt2.Rows[0][0]) : string.Empty;
                             MILELOR.Utility.Log.WriteDebug(typeof(BizAndroidCuXiao), "进销日报2:" + doresult_obj);
                             JinXiaoReportResult model = null;
 
