@@ -245,11 +245,13 @@ namespace MILELOR.Mobile.BLL.ZY
             catch(SqlException ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
                 Log.WriteDebug(this.GetType());
+                throw;
             }
             return oplist;
         }
