@@ -157,11 +157,11 @@ namespace MILELOR.Mobile.Frm
                     {
                         if (!GetYunTableList())
                         {
-                            // A failed fetch returns early. The database grid, account and time
-                            // below are then left unfilled.
-                            return;
+                            // A failed fetch keeps the saved keys as they are. The database grid,
+                            // account and time below are still filled.
+                            configTableList.AddRange(configEdTableList);
                         }
-                        if (tableNameInfoList != null && tableNameInfoList.tableInfo != null && tableNameInfoList.tableInfo.Count > 0)
+                        else if (tableNameInfoList != null && tableNameInfoList.tableInfo != null && tableNameInfoList.tableInfo.Count > 0)
                         {
                             foreach (MILELOR.Mobile.Model.TableInfo infoType in tableNameInfoList.tableInfo)
                             {
@@ -351,6 +351,7 @@ namespace MILELOR.Mobile.Frm
                     // earlier checks survive a refresh.
                     if (tableNameInfoList != null && tableNameInfoList.tableInfo != null && tableNameInfoList.tableInfo.Count > 0)
                     {
+                        configTableList = new List<string>();
                         PosWebApiSrvConfig psac = new PosWebApiSrvConfig();
                         if (File.Exists(Path.Combine(Tl.GetBaseDirectory, "ConfigEx.xml")))//服务器配置参数
                         {
@@ -406,7 +407,7 @@ namespace MILELOR.Mobile.Frm
         /// </summary>
         private void dataGridView1_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == 0)
+            if (e.ColumnIndex == 0 && e.RowIndex >= 0)
             {
                 DataGridViewCell cell = dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex];
                 bool olValue = (bool)cell.FormattedValue;
@@ -531,6 +532,7 @@ namespace MILELOR.Mobile.Frm
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(FrmBakUp), ex);
+                MessageBox.Show(ex.Message);
             }
             finally
             {
@@ -544,7 +546,7 @@ namespace MILELOR.Mobile.Frm
         /// </summary>
         private void dataGridView2_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == 0)
+            if (e.ColumnIndex == 0 && e.RowIndex >= 0)
             {
                 DataGridViewCell cell = dataGridView2.Rows[e.RowIndex].Cells[e.ColumnIndex];
                 bool olValue = (bool)cell.FormattedValue;
