@@ -170,7 +170,17 @@ namespace MILELOR.Mobile.Frm
 				// This must be true before Start. Otherwise the first stop check inside SendPostUp
 				// would end the new thread at once.
 				FrmMain.SendMsgThredLX_sd = true;
-				FrmMain.thSendMsg_sd = new System.Threading.Thread(ah.Invoke);
+				FrmMain.thSendMsg_sd = new System.Threading.Thread(() =>
+				{
+					try
+					{
+						ah.Invoke();
+					}
+					catch (Exception ex)
+					{
+						Log.WriteLog(typeof(FrmMain), ex);
+					}
+				});
 				// As a background thread, the manual upload does not keep the process alive when
 				// the main form closes.
 				FrmMain.thSendMsg_sd.IsBackground =true;
@@ -802,6 +812,8 @@ namespace MILELOR.Mobile.Frm
 
             #endregion
 
+            try
+            {
             //列
             writer.WriteLine(ColumnsName);
             //行
@@ -810,8 +822,8 @@ namespace MILELOR.Mobile.Frm
             UtilityMessage.SendMsg(true, "正在处理表[" + item + "]数据.... ");
             foreach (DataRow row in dtinfo.Rows)
             {
-                // Every 50,000 rows the writer pauses at a stop checkpoint. Returning here leaves
-                // the StreamWriter open and the CSV half written.
+                // Every 50,000 rows the writer pauses at a stop checkpoint. Returning here closes
+                // the StreamWriter and leaves the CSV half written.
                 if (kk == 50000)
                 {
                     kk = 0;
@@ -864,6 +876,11 @@ namespace MILELOR.Mobile.Frm
                 kk++;
             }
             writer.Close();
+            }
+            finally
+            {
+                writer.Dispose();
+            }
 
             if (sdOrZd == "1")
             {
@@ -1026,6 +1043,9 @@ namespace MILELOR.Mobile.Frm
 
                 #endregion
 
+                try
+                {
+
                 //列
                 writer.WriteLine(ColumnsName);
                 //行
@@ -1103,6 +1123,11 @@ namespace MILELOR.Mobile.Frm
                     kk++;
                 }
                 writer.Close();
+                }
+                finally
+                {
+                    writer.Dispose();
+                }
 
                 if (sdOrZd == "1")
                 {
@@ -1774,7 +1799,17 @@ namespace MILELOR.Mobile.Frm
                 FrmMain.SendMsgThredLX = true;
                 // This thread is not set as background, so while it waits for the next daily slot
                 // it keeps the process running.
-                FrmMain.thSendMsg = new Thread(LDSendMsgRun);
+                FrmMain.thSendMsg = new Thread(() =>
+                {
+                    try
+                    {
+                        LDSendMsgRun();
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.WriteLog(typeof(FrmMain), ex);
+                    }
+                });
                 FrmMain.thSendMsg.Start();
                 isSaveInfo = "1";
             }
