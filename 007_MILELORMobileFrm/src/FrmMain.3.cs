@@ -27,8 +27,11 @@ namespace MILELOR.Mobile.Frm
         {
             // Cancelling the close keeps the form and its state alive; the window's close button
             // only hides it through HideMainForm.
-            e.Cancel = true;
-            this.HideMainForm();
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                this.HideMainForm();
+            }
         }
 
         #region 菜单命令
@@ -630,7 +633,8 @@ namespace MILELOR.Mobile.Frm
             }
             // The upgrade runs on its own thread so the form stays responsive. Label updates
             // inside it go through Invoke.
-            Thread th = new Thread(() => { UpdateSql(this.txtFinalNameAddr.Text, connetionStr); });
+            string finalNameAddr = this.txtFinalNameAddr.Text;
+            Thread th = new Thread(() => { UpdateSql(finalNameAddr, connetionStr); });
             th.Start();
             th.IsBackground = true;
         }
@@ -663,7 +667,8 @@ namespace MILELOR.Mobile.Frm
                 string sqlSAP = this.txtSvrPwd.Text;
                 connetionStr = string.Format("server={0};database={1};uid={2};pwd={3};Connect Timeout=150", sqlIP, sqlName, sqlSA, sqlSAP);
             }
-            Thread th = new Thread(() => { UpdateSql(this.txtFinalNameAddr.Text, connetionStr); });
+            string finalNameAddr = this.txtFinalNameAddr.Text;
+            Thread th = new Thread(() => { UpdateSql(finalNameAddr, connetionStr); });
             th.Start();
             th.IsBackground = true;
         }
@@ -682,7 +687,8 @@ namespace MILELOR.Mobile.Frm
             string errorMsg = "";
             try
             {
-                this.Cursor = Cursors.WaitCursor;
+                this.Invoke(new MethodInvoker(() => { this.Cursor = Cursors.WaitCursor; }));
+                string pickerText = (string)this.Invoke(new Func<string>(() => this.dateTimePicker1.Text));
                 UtilityMessage_doMsg(true, "正在升级数据库，请等待......");
                 dbVer = FrmConfig.GetDBVer(ConfigNameType, strConnnertion, path, out errorMsg);
 
@@ -691,13 +697,13 @@ namespace MILELOR.Mobile.Frm
                     UtilityMessage_doMsg(false, "升级数据库错误：" + errorMsg);
                     return;
                 }
-                if (string.IsNullOrWhiteSpace(this.dateTimePicker1.Text))
+                if (string.IsNullOrWhiteSpace(pickerText))
                 {
                     UtilityMessage_doMsg(false, "更改升级时间为空，请设置");
                     return;
                 }
                 //比较文件版本号和数据库版本号
-                List<FileItem> list = new FrmConfig().GetUpdateList(Convert.ToDateTime(dateTimePicker1.Text), Path.Combine(path, "SQLScript"), dbVer);
+                List<FileItem> list = new FrmConfig().GetUpdateList(Convert.ToDateTime(pickerText), Path.Combine(path, "SQLScript"), dbVer);
                 if (list.Count == 0)
                 {
                     UtilityMessage_doMsg(false, "没有数据库脚本可以升级，请忽略");
@@ -726,7 +732,7 @@ namespace MILELOR.Mobile.Frm
             }
             finally
             {
-                this.Cursor = Cursors.Default;
+                this.Invoke(new MethodInvoker(() => { this.Cursor = Cursors.Default; }));
             }
         }
 
@@ -879,8 +885,10 @@ namespace MILELOR.Mobile.Frm
                 lastDbVer = list.Last().Name;
 
                 //更新数据库信息
-                if (FrmConfig.UpdateDBVer(ConfigNameType, strConnnertion, lastDbVer, out errorMsg))
+                if (!FrmConfig.UpdateDBVer(ConfigNameType, strConnnertion, lastDbVer, out errorMsg))
                 {
+                    UtilityMessage_doMsg(false, "升级数据库错误：更新数据库版本失败 " + errorMsg);
+                    return;
                 }
 
                 // The fallback value is used only for the message text below; it is not written to
