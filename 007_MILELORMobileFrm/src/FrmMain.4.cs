@@ -145,8 +145,10 @@ namespace MILELOR.Mobile.Frm
                 // and the catch below reports it as an upgrade error.
                 lastDbVer = list.Last().Name;
                 string outError = string.Empty;
-                if (FrmConfig.UpdateDBVer(ConfigNameType, strConnnertion, lastDbVer, out outError))
+                if (!FrmConfig.UpdateDBVer(ConfigNameType, strConnnertion, lastDbVer, out outError))
                 {
+                    UtilityMessage_doMsg(false, "写入数据库版本失败：" + outError);
+                    return;
                 }
 
                 if (string.IsNullOrWhiteSpace(dbVer))
@@ -256,6 +258,10 @@ namespace MILELOR.Mobile.Frm
                                          @"4、开启多站点模式后，为容易区分IIS站点，原站点 也可以选择 点击【删除站点】 按钮将其删除后再次重新创建，重新创建的站点为多站点命名模式",
                         "开启多站点模式提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button2) == DialogResult.OK)
                     {
+                    }
+                    else
+                    {
+                        chkAll.Checked = false;
                     }
                 }
             }
@@ -569,11 +575,13 @@ namespace MILELOR.Mobile.Frm
         private void btnHJ_Click(object sender, EventArgs e)
         {
 
+            string setupHJText = lbSetupHJ.Text;
+            string setupStatusText = lbSetupStatus.Text;
             Thread th = new Thread(new ThreadStart(() =>
             {
                 // Each check runs only while its label still shows "待检测", so a status that was
                 // already detected is not checked again.
-                if (lbSetupHJ.Text == "待检测")
+                if (setupHJText == "待检测")
                 {
                     if (new IISAdminLib().checkIIS())
                     {
@@ -592,7 +600,7 @@ namespace MILELOR.Mobile.Frm
                 }
 
 
-                if (lbSetupStatus.Text == "待检测")
+                if (setupStatusText == "待检测")
                 {
                     if (new IISAdminLib().checkIISRun())
                     {
