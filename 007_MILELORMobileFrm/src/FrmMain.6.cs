@@ -55,17 +55,24 @@ namespace MILELOR.Mobile.Frm
             // work on this system, so the batch script route is used.
             if (lbSetupHJ.Text.Contains("找到DISM日志") || lbSetupHJ.Text.Contains("dism.log"))
             {
-                // Without the archive there is no script to run, so the method returns early and
-                // leaves the status labels and the check button untouched.
+                // Without the archive there is no script to run, so the method returns early after
+                // hiding the progress label and re-enabling the check button.
                 if (!File.Exists(Path.Combine(Tl.GetBaseDirectory, "BWIISBat.zip")))
                 {
                     UtilityMessage_doMsg(true, "缺少[BWIISBat.zip]必要系统资源文件!");
+                    ResetCheckControls();
                     return;
                 }
                 var isOk = ZipClass.UnZipOne(
                          Path.Combine(Tl.GetBaseDirectory, "BWIISBat.zip"),
                          Tl.GetBaseDirectory
                         );
+                if (!isOk)
+                {
+                    UtilityMessage_doMsg(true, "解压[BWIISBat.zip]失败!");
+                    ResetCheckControls();
+                    return;
+                }
 
                 string resultStr = string.Empty;
 
@@ -195,6 +202,19 @@ namespace MILELOR.Mobile.Frm
             {
                 btnIISHJ.Enabled = true;
             }
+        }
+
+        private void ResetCheckControls()
+        {
+            MethodInvoker miReset = delegate
+            {
+                lbSetupMsg.Visible = false;
+                btnIISHJ.Enabled = true;
+            };
+            if (InvokeRequired)
+                Invoke(miReset);
+            else
+                miReset();
         }
 
     }
