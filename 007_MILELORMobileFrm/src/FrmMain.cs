@@ -74,17 +74,18 @@ namespace MILELOR.Mobile.Frm
                     , txtConfigNameType.Text,    "1", "0", txtGuangGaoURL.Text, txtPubWXIp.Text, utbPubWXPort.Value.ToStringEx(),varType);
                 UtilityMessage_doMsg(true, "辅助文件配置完成");
                 DBCommonBLL.ClearString();
-                // The result is not checked, so the site record is saved and the grid rebound even
-                // when creation fails.
-                CreateWebStie();
+                // The site record is saved and the grid rebound only when creation succeeds.
+                if (!CreateWebStie()) return;
                 IsMaskLauer = false;
                 AddSiteService(txtSvrIp.Text, cmbSerTable.Text, txtSvrUser.Text, txtSvrPwd.Text
                     , txtPublishIp.Text, utbPublishPort.Value.ToStringEx(), txtLgPwd.Text, txtSoftId.Text, txtServiceName.Text, txtFinalNameAddr.Text
                     , txtConfigNameType.Text, "1", "0", txtGuangGaoURL.Text, txtPubWXIp.Text, utbPubWXPort.Value.ToStringEx(),varType);
                 DataBind();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.WriteLog(typeof(FrmMain), ex);
+                UtilityMessage_doMsg(false, ex.Message);
             }
             finally
             {
@@ -166,8 +167,9 @@ namespace MILELOR.Mobile.Frm
                         // SJSQLXieRu, so the two agree.
                         dateTimePicker1.Text = dltime.ToString("yyyy-MM-dd HH:mm:ss");
                         List<FileItem> lstItems = new FrmConfig().GetUpdateList(dltime, System.IO.Path.Combine(txtFinalNameAddr.Text, "SQLScript"), DBVersion);
-                        // With no scripts, IIS is restarted here and the method returns false. The
-                        // operator log below is skipped and the second restart is not reached.
+                        // With no scripts, IIS is restarted here and the method returns true, as the
+                        // site was created. The operator log below is skipped and the second restart
+                        // is not reached.
                         if (lstItems.Count == 0) 
                         {
                             UtilityMessage_doMsg(false, "没有数据库脚本可以升级，请忽略");
@@ -178,7 +180,7 @@ namespace MILELOR.Mobile.Frm
                                 lbStatus.Text = "最新";
                             UtilityMessage_doMsg(true, "IIS重启需要以管理员身份启动软件");
                             SendIIS();
-                            return false; 
+                            return true; 
                         }
                        
                         SJSQLXieRu(lstItems, connetionStr, DBVersion, dltime.ToString("yyyy-MM-dd HH:mm:ss"));
@@ -189,8 +191,11 @@ namespace MILELOR.Mobile.Frm
                     DataOperationBL datab = new DataOperationBL();
                     datab.UpOperatorLog(upgradeInfo, connetionStr, systemId);
                 }
-                // This point is also reached when CreateWebsite fails, and the method still
-                // returns true.
+                else
+                {
+                    return false;
+                }
+                // This point is reached only when CreateWebsite succeeded.
                 UtilityMessage_doMsg(true, "IIS重启需要以管理员身份启动软件");
                 SendIIS();
                 return true;
