@@ -116,9 +116,9 @@ namespace MILELOR.Mobile.Frm
             string okStr = string.Empty;
             try
             {
-                // This warns when IsAdminLogin returns true and always returns true, so setup
+                // This warns when IsAdminLogin returns false and always returns true, so setup
                 // continues either way.
-                if (Utils.IsAdminLogin())
+                if (!Utils.IsAdminLogin())
                 {
                     UtilityMessage_doMsg(false, "警告：软件必须以【管理员身份】登录Windows或者以【管理员身份】运行软件，否则无法注册和运行相关服务");
                     MessageBox.Show("警告：软件必须以【管理员身份】登录Windows或者以【管理员身份】运行软件，否则无法注册和运行相关服务");
@@ -244,10 +244,11 @@ namespace MILELOR.Mobile.Frm
             {
                 dbName = txtSvrUser.Text;
                 dbPwd = txtSvrPwd.Text;
+                ipAddr = txtSvrIp.Text;
 
                 UtilityMessage_doMsg(true, "正在验证数据库配置信息...");
-                // ipAddr and backUpPath are still empty here, so the connection string carries
-                // only the user and password from the form.
+                // backUpPath is still empty here, so the connection string carries only the
+                // server, user and password from the form.
                 string url = string.Format("server={0};database={1};uid={2};pwd={3};Connect Timeout=150", ipAddr, backUpPath, dbName, dbPwd);
                 DataTable dt = DBCommonBLL.LocalTable(url);
                 if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
@@ -384,10 +385,10 @@ namespace MILELOR.Mobile.Frm
                         return result;
                     }
                 }
-                // Any negative count stops setup. The switch only chooses the message that is
-                // shown.
+                // A zero or negative count stops setup. The switch only chooses the message that
+                // is shown.
                 int Ress = DBCommonBLL.GetOperCount(url);
-                if (Ress < 0)
+                if (Ress <= 0)
                 {
                     switch (Ress)
                     {
