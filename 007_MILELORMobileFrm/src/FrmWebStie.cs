@@ -127,6 +127,7 @@ namespace MILELOR.Mobile.Frm
                         }
                         return false;
                     }
+                    return false;
                 }
 
                 #endregion
@@ -781,7 +782,7 @@ namespace MILELOR.Mobile.Frm
                 string txtTableShort = string.Empty;
                 // isV6 is written into ssResult and is then overwritten by the return value, so
                 // ssResult holds only whether the name was recognised.
-                ssResult = SSType(s.db_name, out type, out ssResult, ref  txtTableShort, ref bwService, ref configNameType);
+                ssResult = SSType(s.db_name.Trim().ToLower(), out type, out ssResult, ref  txtTableShort, ref bwService, ref configNameType);
 
                 // Site databases with unknown names are skipped rather than reported.
                 if (!ssResult)
