@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace MILELOR.Mobile.Model
 {
@@ -72,6 +73,8 @@ namespace MILELOR.Mobile.Model
 		private DateTime? _app_oper_date;
 		private string _computer_name;
 		private string _appr_text;
+		[OptionalField]
+		private string _startpick_flag;
 
         public int softid
         {
@@ -120,8 +123,8 @@ namespace MILELOR.Mobile.Model
         }
 	
 		public string startpick_flag{
-			set{ _voucher_no=value;}
-			get{return _voucher_no;}
+			set{ _startpick_flag=value;}
+			get{return _startpick_flag;}
 		}
         /// <summary>
         /// 优惠隔次金额合计
