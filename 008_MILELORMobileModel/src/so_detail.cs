@@ -199,10 +199,12 @@ namespace MILELOR.Mobile.Model
             set { _curr_pack = value; }
         }
 
+        [System.Runtime.Serialization.OptionalField]
+        private System.Nullable<decimal> _new_sale_price;
         public System.Nullable<decimal> new_sale_price
         {
-            get { return _cost_prc; }
-            set { _cost_prc = value; }
+            get { return _new_sale_price; }
+            set { _new_sale_price = value; }
         }
 
         /// <summary>
