@@ -88,6 +88,10 @@ namespace MILELOR.Printer
                 processStartInfo.FileName = fileName;
                 Process.Start(processStartInfo);
             }
+            else
+            {
+                this.Show();
+            }
         }
 
         /// <summary>
