@@ -141,11 +141,11 @@ namespace MILELOR.Printer
         {
             lblVer.Text = "";
             lblVer.Text = BizUpdateApp.BizGetLocalVer();
-            // Loading runs off the UI thread so the splash can paint. The forms opened from it
-            // rely on cross-thread checks being turned off in the constructor.
+            // Loading is posted back to the UI thread after Load, and the splash is painted
+            // first, so the forms opened from it are created on the UI thread.
             new Task(() => 
             {
-                InitializeInfo();
+                BeginInvoke(new Action(() => { Refresh(); InitializeInfo(); }));
             }).Start();
         }
 
@@ -251,7 +251,8 @@ namespace MILELOR.Printer
                     {
                         Version sVerion = new Version(str[0]);
                         // lblVer.Text holds the local version set in Load. Text that Version
-                        // cannot parse throws, and the outer catch only logs it.
+                        // cannot parse throws, and the outer catch logs it, shows a message and
+                        // closes the splash.
                         Version localVer = new Version(lblVer.Text);
                         if (sVerion > localVer)//服务器大于本地当前版本
                         {
@@ -284,6 +285,8 @@ namespace MILELOR.Printer
             catch(Exception ex)
             {
                 Log.WriteLog(typeof(FrmLoading), ex);
+                MessageBox.Show("程序加载失败，请重试！");
+                this.Close();
             }
         }
 
