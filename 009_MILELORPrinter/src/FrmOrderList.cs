@@ -115,6 +115,9 @@ namespace MILELOR.Printer
             catch (Exception ex)
             {
                 MILELOR.Utility.Log.WriteLog(typeof(FrmOrderList), ex);
+                dgvPrintFinish.Rows.Clear();
+                totalPage = 0;
+                MessageBoxEx.Show(this, "获取订单列表失败", "", false);
             }
         }
 
