@@ -102,10 +102,10 @@ namespace MILELOR.Printer
             try
             {
 
-                // The file name is built as "<style text>_<paper width without mm>_<characters per
-                // line>.xml". For example, "Hot_58_32.xml". It is consulted only when the local
+                // The file name is built as "<style number>_<paper width without mm>_<characters per
+                // line>.xml". For example, "01_58_32.xml". It is consulted only when the local
                 // store has no row for printno.
-                string xmlname = UtilityHandler.ToStringEx(this.cmbPrintStyle.Text) + "_" + cmbPaperSize.Text.Replace("mm", "") + "_" + UtilityHandler.ToStringEx(upLineCount.Value) + ".xml";
+                string xmlname = UtilityHandler.ToStringEx(printno) + "_" + cmbPaperSize.Text.Replace("mm", "") + "_" + UtilityHandler.ToStringEx(upLineCount.Value) + ".xml";
                 // The file path is resolved next to the running executable, not the working
                 // directory, so it stays stable however the program is launched.
                 string xmlpath = AppDomain.CurrentDomain.BaseDirectory;
