@@ -76,7 +76,7 @@ namespace MILELOR.Printer
 
                 if (!result.bResult)
                 {
-                    MessageBox.Show(this, "升级文件下载失败，失败原因：" + result.errMsg);
+                    this.Invoke(new ThreadStart(() => { MessageBox.Show(this, "升级文件下载失败，失败原因：" + result.errMsg); }));
                     MILELOR.Utility.Log.UpdateLog("升级文件下载失败，失败原因：" + result.errMsg);
                 }
             }
@@ -434,6 +434,7 @@ namespace MILELOR.Printer
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(FrmUpdateApp), ex);
+                throw;
             }
         }
 
