@@ -17,7 +17,8 @@ namespace MILELOR.Printer
         {
             DialogResult result = DialogResult.None;
             FrmMessage frm = new FrmMessage(sMsg, sMsg2);
-            frm.ShowDialog();
+            result = frm.ShowDialog();
+            frm.Dispose();
             return result;
         }
 
@@ -31,6 +32,7 @@ namespace MILELOR.Printer
             {
                 FrmMessage frmMsgBox = new FrmMessage(sMsg, sMsg2);
                 frmMsgBox.ShowDialog();
+                frmMsgBox.Dispose();
             }));
 
         }
@@ -47,8 +49,9 @@ namespace MILELOR.Printer
                 Point p = frm.Location;
                 p.X += frm.Width / 2;//中点
                 p.Y += frm.Height / 2;
-                FrmMessage2 frmMsgBox = new FrmMessage2(p, sMsg, System.Windows.Forms.MessageBoxButtons.OK);
+                FrmMessage2 frmMsgBox = new FrmMessage2(p, sMsg, buttons);
                 result = frmMsgBox.ShowDialog();
+                frmMsgBox.Dispose();
 
             }
             catch (Exception ex)
@@ -78,6 +81,7 @@ namespace MILELOR.Printer
                 Point p = new Point(MyScreen.Width / 2, MyScreen.Height / 2); ;
                 FrmMessage2 frmMsgBox = new FrmMessage2(p, sMsg, buttons);
                 Result = frmMsgBox.ShowDialog();
+                frmMsgBox.Dispose();
             }
             catch (Exception ex)
             {
