@@ -171,7 +171,7 @@ namespace MILELOR.Printer
                                     DataTable dt = dtcook.Copy();
                                     dt.Rows.Clear();
                                     // Picks only the items that belong to the current scheme.
-                                    DataRow[] drsplit = dtcook.Select("cookroom_no =" + print_type);
+                                    DataRow[] drsplit = dtcook.Select("cookroom_no = '" + print_type.Replace("'", "''") + "'");
                                     if (drsplit != null && drsplit.Length > 0)
                                     {
                                         // 区分驱动、网络、串口打印
@@ -250,6 +250,7 @@ namespace MILELOR.Printer
                                         }
                                         if (dtip != null && dtip.Rows.Count > 0)
                                         {
+                                            flag = false;
                                             // Stays false unless the connection test and the style
                                             // check both pass.
                                             bool ip_drive_flag = false;
@@ -321,13 +322,14 @@ namespace MILELOR.Printer
                                                             // continue moves on to the next scheme and skips the
                                                             // pflag update at the end of this one. The items
                                                             // were already recorded as state 0 by CheckPrint.
+                                                            pflag = false;
                                                             continue;
                                                         }
                                                         else
                                                         {
                                                             if (PrintCommon.IsConn(print_ip2, print_model2))
                                                             {
-                                                                msg = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\r\n单号：" + sheetno + " 备用厨打方案：" + no2 + " 打印机" + print_ip + " 连接成功";
+                                                                msg = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\r\n单号：" + sheetno + " 备用厨打方案：" + no2 + " 打印机" + print_ip2 + " 连接成功";
                                                                 doShowMsg(new ShowInfo(true, msg));
                                                                 Log.WriteDebug(msg);
                                                                 ip_drive_flag = true;
@@ -339,12 +341,13 @@ namespace MILELOR.Printer
                                                             }
                                                             else
                                                             {
-                                                                msg = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\r\n 备用厨打方案：" + no2 + " 打印机" + print_ip + " 连接失败:" + PrintCommon.lasterror;
+                                                                msg = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\r\n 备用厨打方案：" + no2 + " 打印机" + print_ip2 + " 连接失败:" + PrintCommon.lasterror;
                                                                 order_msg = "打印机连接失败";
                                                                 CheckPrint(dtip, sheetno, print_type, print_date, msg, order_msg);
                                                                 ip_drive_flag = false;
                                                                 // Same as above. The pflag check for this scheme is
                                                                 // skipped after the connection failure is recorded.
+                                                                pflag = false;
                                                                 continue;
                                                             }
                                                         }
@@ -379,14 +382,15 @@ namespace MILELOR.Printer
                                                         CheckPrint(dtip, sheetno, print_type, print_date, msg, order_msg);
                                                         ip_drive_flag = false;
                                                         // This skips the rest of this scheme, including the
-                                                        // pflag update.
+                                                        // pflag update, so pflag is cleared here.
+                                                        pflag = false;
                                                         continue;
                                                     }
                                                     else
                                                     {
                                                         if (PrintCommon.IsConn(print_ip2, print_model2))
                                                         {
-                                                            msg = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\r\n单号：" + sheetno + " 备用厨打方案：" + no2 + " 打印机" + print_ip + " 连接成功";
+                                                            msg = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\r\n单号：" + sheetno + " 备用厨打方案：" + no2 + " 打印机" + print_ip2 + " 连接成功";
                                                             doShowMsg(new ShowInfo(true, msg));
                                                             Log.WriteDebug(msg);
                                                             ip_drive_flag = true;
@@ -398,12 +402,13 @@ namespace MILELOR.Printer
                                                         }
                                                         else
                                                         {
-                                                            msg = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\r\n 备用厨打方案：" + no2 + " 打印机" + print_ip + " 连接失败:" + PrintCommon.lasterror;
+                                                            msg = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\r\n 备用厨打方案：" + no2 + " 打印机" + print_ip2 + " 连接失败:" + PrintCommon.lasterror;
                                                             order_msg = "打印机连接失败";
                                                             CheckPrint(dtip, sheetno, print_type, print_date, msg, order_msg);
                                                             ip_drive_flag = false;
                                                             // This skips the rest of this scheme, including the
-                                                            // pflag update.
+                                                            // pflag update, so pflag is cleared here.
+                                                            pflag = false;
                                                             continue;
                                                         }
                                                     }
