@@ -29,6 +29,7 @@ namespace MILELOR.Printer.BLL
                 {
                     if (reply.Status == IPStatus.Success)
                     {
+                        bResult = true;
                     }
                 }
                 else
