@@ -51,7 +51,8 @@ namespace MILELOR.Printer.BLL
                     if (pdData == null)
                     {
                         Log.WriteDebug(typeof(BizPosInfo), "pdData为空！！");
-
+                        entity.errMsg = "请求数据不合法!";
+                        return JsonHelp.ToString(entity);
                     }
                     if (pdData.upInfo.ToLower().Trim() == "sale")
                     {
@@ -62,7 +63,8 @@ namespace MILELOR.Printer.BLL
                         if (datas == null)
                         {
                             Log.WriteDebug(typeof(BizPosInfo), "saleUpdata为空！！");
-
+                            entity.errMsg = "请求数据不合法!";
+                            return JsonHelp.ToString(entity);
                         }
                         Log.WriteDebug(typeof(BizPosInfo), pdData.updata);
 
@@ -72,7 +74,7 @@ namespace MILELOR.Printer.BLL
                             {
                                 entity.bResult = false;
                                 entity.errMsg = "请求数据不合法!";
-                                return null;
+                                return JsonHelp.ToString(entity);
                             }
                         }
 
