@@ -127,7 +127,7 @@ namespace MILELOR.Printer.BLL
                     {
                         result = loginResult;
                     }
-                    else
+                    else if (loginResult != null)
                     {
                         result.errMsg = loginResult.errMsg;
                         result.sErrCode = loginResult.sErrCode;
