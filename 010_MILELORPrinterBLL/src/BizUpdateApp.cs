@@ -93,7 +93,8 @@ namespace MILELOR.Printer.BLL
         {
             try
             {
-                WebClient client =new WebClient();
+                using (WebClient client =new WebClient())
+                {
 
                 Version vServerVer = new Version(sVer);
                 Version vLocalVer = new Version(GetUpdateVer());
@@ -102,8 +103,9 @@ namespace MILELOR.Printer.BLL
                 {
                     Uri host = new Uri(SysPara.svrAddr);
                     string downUrl = string.Format("http://{0}:{1}/BwUpDate.exe", host.Host, host.Port);
-                    client.DownloadFile(downUrl, "BwUpDate.exe");
+                    client.DownloadFile(downUrl, Path.Combine(Application.StartupPath, "BwUpDate.exe"));
 
+                }
                 }
 
 
