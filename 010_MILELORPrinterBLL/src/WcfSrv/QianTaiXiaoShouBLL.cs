@@ -218,6 +218,7 @@ namespace MILELOR.Printer.BLL.WcfSrv
                           }
                           P2[7].Value = detial.spec_type;
                           P2[8].Value = detial.spec_sheet;
+                          P2[9].Value = detial.vip_integral;
                           P2[10].Value = detial.sale_man;
 
                           // Line items are keyed by the master's sheet number, not by a value on
