@@ -213,12 +213,12 @@ namespace MILELOR.Printer.DAL
                 sbSql.Append("databits=@databits,");
                 sbSql.Append("stopbits=@stopbits,");
                 sbSql.Append("print_model=@print_model");
-                // The match is on softid and cookroom_no without branch_no, so the same kitchen
-                // number in several branches gets updated together.
-                sbSql.Append(" where softid=@softid and cookroom_no=@cookroom_no ");
+                // The match is on softid, cookroom_no and the current branch_no, so only this
+                // branch's kitchen is updated.
+                sbSql.Append(" where softid=@softid and cookroom_no=@cookroom_no and branch_no=@branch_no ");
 
                 // Parameter order must match the positions assigned below, not the order in the
-                // SQL: softid and cookroom_no sit at 14 and 15, with print_model last at 16.
+                // SQL: softid and cookroom_no sit at 14 and 15, print_model at 16 and branch_no last at 17.
                 SQLiteParameter[] parameters = {
 						new SQLiteParameter("@cookroom_name", DbType.String,100), //厨房名称
 						new SQLiteParameter("@print_no", DbType.String,3), //打印格式
@@ -236,7 +236,8 @@ namespace MILELOR.Printer.DAL
                         new SQLiteParameter("@stopbits", DbType.Int32,11), //停止位
 						new SQLiteParameter("@softid", DbType.Int32,11),
 						new SQLiteParameter("@cookroom_no", DbType.String,3), //厨房编号
-                        new SQLiteParameter("@print_model", DbType.String,50)}; //打印机类型
+                        new SQLiteParameter("@print_model", DbType.String,50), //打印机类型
+                        new SQLiteParameter("@branch_no", DbType.String,4)};
                 parameters[0].Value = model.cookroom_name;
                 parameters[1].Value = model.print_no;
                 parameters[2].Value = model.cookroom_rule;
@@ -254,6 +255,7 @@ namespace MILELOR.Printer.DAL
                 parameters[14].Value = model.softid;
                 parameters[15].Value = model.cookroom_no;
                 parameters[16].Value = model.print_model;
+                parameters[17].Value = SysPara.BranchNo.Substring(0, 4);
                 //执行
                 using (DbHelperSQLite helperSqlite = new DbHelperSQLite(DbOperate.DB_DOWN))
                 {
