@@ -178,10 +178,9 @@ namespace MILELOR.Printer.DAL
                     strSql.Append(" select softid,sheet_no, sheet_sort,item_id,unit_no,item_name,sub_qty,real_prc,sale_man,is_itemcs,is_print,1 as isprimary from pos_detail");
                     // Rows with order_state 1 are left out of both halves of the union.
                     strSql.Append(" where softid=@softid and sheet_no=@sheet_no and order_state<>1");
-                    // Plain UNION removes rows that are identical across every selected column.
-                    // Two identical component lines under one dish would collapse into a single
-                    // row.
-                    strSql.Append(" union");
+                    // UNION ALL keeps rows that are identical across every selected column, so
+                    // two identical component lines under one dish both stay in the list.
+                    strSql.Append(" union all");
                     strSql.Append(" select softid,sheet_no,sheet_sort, child_id,unit_no,item_name,cs_qty,add_range,'' as sale_man,'0' as is_itemcs,'' as is_print,0 as isprimary  from pos_detailcs ");
                     strSql.Append(" where softid=@softid and sheet_no=@sheet_no and order_state<>1");
                     // Sorting by isprimary desc inside each sheet_sort puts the dish row (1) ahead
@@ -570,8 +569,9 @@ namespace MILELOR.Printer.DAL
 
                             // When setTaoCai is 1, printing a set-meal dish row (is_itemcs "1",
                             // isPrimary "1") also stamps every component under the same
-                            // sheet_sort. The component update has no child_id filter.
-                            if (SysPara.setTaoCai == 1 && is_itemcs == "1" && isPrimary == "1")   //如果套菜更新需送子单
+                            // sheet_sort when dt holds no component rows for it. The component
+                            // update has no child_id filter.
+                            if (SysPara.setTaoCai == 1 && is_itemcs == "1" && isPrimary == "1" && !HasComponentRows(dt, sheet_no, sheet_sort))   //如果套菜更新需送子单
                             {
                                 StringBuilder strSql2 = new StringBuilder();
                                 strSql2.Append("update pos_detailcs set order_state=@order_state,order_msg=@order_msg,print_date=@print_date,print_num=print_num + 1");
@@ -627,6 +627,18 @@ namespace MILELOR.Printer.DAL
                 // statements in a transaction.
                 Log.WriteLog(typeof(DalSale), ex);
             }
+        }
+
+        private static bool HasComponentRows(DataTable dt, string sheet_no, string sheet_sort)
+        {
+            foreach (DataRow r in dt.Rows)
+            {
+                if (r["isPrimary"].ToStringEx() == "0" && r["sheet_no"].ToStringEx() == sheet_no && r["sheet_sort"].ToStringEx() == sheet_sort)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>
