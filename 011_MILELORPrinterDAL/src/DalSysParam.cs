@@ -125,9 +125,9 @@ namespace MILELOR.Printer.DAL
             string result = string.Empty;
             try
             {
-                // This helper is not wrapped in using, unlike the other methods, so its disposal
-                // is left to the helper itself.
-                DbHelperSQLite helperSqlite = new DbHelperSQLite(DbOperate.DB_DOWN);
+                // This helper is wrapped in using, like the other methods, so it is disposed here.
+                using (DbHelperSQLite helperSqlite = new DbHelperSQLite(DbOperate.DB_DOWN))
+                {
                 //SQL
                 string sql = "select sys_value from sys_param where softid=@softid and sys_id=@sysid";
                 //参数
@@ -142,6 +142,7 @@ namespace MILELOR.Printer.DAL
                 // A missing parameter gives null from GetSingle, and TryStr converts it to the
                 // returned string.
                 result = ss.TryStr();
+                }
             }
             catch (Exception ex)
             {
