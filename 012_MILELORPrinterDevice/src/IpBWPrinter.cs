@@ -63,6 +63,7 @@ namespace MILELOR.Printer.Device
             {
                 IPAddress oIp = IPAddress.Parse(sIP);
                 IPEndPoint LocalIpe = new IPEndPoint(oIp, 9100);
+                IpBWPrinter.POS_Close();
                 mSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 mSocket.Connect(LocalIpe);
             }
@@ -109,16 +110,14 @@ namespace MILELOR.Printer.Device
             bool bRet = false;
             try
             {
-                // This overload connects when needed, but it then always returns false, even when
-                // the socket is already connected. Callers should check the connection with the
-                // no-argument overload.
+                // This overload connects when needed, then returns whether the socket is connected.
                 if (mSocket != null && mSocket.Connected)
                     bRet = true;
                 else
                 {
                     OpenPrintIP(sIP);
                 }
-                bRet = false;
+                bRet = POS_IsOpen();
             }
             catch (System.Exception ex)
             {
@@ -676,9 +675,8 @@ namespace MILELOR.Printer.Device
                         nOrgx = len1 * chaWidth;
                         foreach (DataRow dr in drs)
                         {
-                            // Each option row adds the dish quantity to the total count again. A
-                            // dish with two options adds its quantity three times in all.
-                            totalNum = totalNum + foodNum;
+                            // Option rows do not add to the total count; the dish quantity is
+                            // counted once in GetPRowInfo.
                             type_no = UtilityHandler.ToStringEx(dr["taste_no"]);
                             add_rate = UtilityHandler.ToDecimal(UtilityHandler.ToStringEx(dr["add_range"]));
                             string setQtyDou = dalsale.GetQtyDou(softid, type_no);
@@ -867,17 +865,20 @@ namespace MILELOR.Printer.Device
                 string item_name = UtilityHandler.ToStringEx(dr["item_name"]);
                 string str2 = (i + 1).ToString() + ".";
                 // Under rule "1" each dish is its own ticket. The index is always "1." and the
-                // totals restart here.
+                // totals restart here, except for set-meal part rows, which add to their dish.
                 if (cookrule == "1")
                 {
                     str2 = 1.ToString() + ".";
-                    totalNum = 0;
-                    totalPri = 0;
+                    if (!setTaoCai)
+                    {
+                        totalNum = 0;
+                        totalPri = 0;
+                    }
                 }
                 int i2 = Utility.Print.GetSubString(str2);
                 int str4_len = Utility.Print.GetSubString(item_name);
-                // Both totals are added before any option rows. Option surcharges and extra
-                // quantities are then added in GetPRowMethod.
+                // Both totals are added before any option rows. Option surcharges are then added
+                // in GetPRowMethod.
                 totalNum += UtilityHandler.ToDecimal(UtilityHandler.ToStringEx(dr["sub_qty"]));
                 totalPri += sub_qty * real_prc;
                 if (UtilityHandler.ToStringEx(dr["isPrimary"]) == "0")
@@ -1196,13 +1197,12 @@ namespace MILELOR.Printer.Device
                     else if (cookroom_rule == "3")//按档口出单
                     {
                         // Dishes are grouped by station code, and each station gets its own
-                        // ticket. The Select filter leaves the code unquoted, so codes must
-                        // compare as numbers.
+                        // ticket. The Select filter quotes the code, so it compares as text.
                         var GroupResult = dt.AsEnumerable().GroupBy(t => new { cls_no = t.Field<string>("cls_no") }).Select(m => new { m.Key.cls_no });
                         foreach (var sitem in GroupResult)
                         {
                             string cls_no = UtilityHandler.ToStringEx(sitem.cls_no);
-                            var drs = dt.Select("cls_no =" + cls_no);
+                            var drs = dt.Select("cls_no = '" + cls_no.Replace("'", "''") + "'");
                             if (drs != null && drs.Length > 0)
                             {
                                 DataTable dtPart = dt.Copy();
