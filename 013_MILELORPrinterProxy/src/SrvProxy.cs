@@ -17,9 +17,8 @@ namespace MILELOR.Printer.Proxy
             {
                 string addr = string.Format("http://{0}:{1}/BwPrinterSrv", strAddr, port);
                 Uri srvaddr = new Uri(addr);
-                // The local host shadows the field, so the field stays null and the opened host is
-                // only reachable through WCF's own references.
-                ServiceHost host = new ServiceHost(typeof(PrintSrv), new Uri[] { srvaddr });
+                // The opened host is kept in the field so that it stays reachable.
+                host = new ServiceHost(typeof(PrintSrv), new Uri[] { srvaddr });
                 ContractDescription cd = new ContractDescription("bwPrint");
                 ServiceEndpoint ep = new ServiceEndpoint(cd);
 
@@ -84,13 +83,15 @@ namespace MILELOR.Printer.Proxy
                 // IPAddress.Parse takes only a literal address, not a host name; a bad one throws
                 // and the method returns false.
                 System.Net.IPEndPoint point = new System.Net.IPEndPoint(System.Net.IPAddress.Parse(ipAddr), port);
-                System.Net.Sockets.Socket s = new System.Net.Sockets.Socket(System.Net.Sockets.AddressFamily.InterNetwork, System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
+                using (System.Net.Sockets.Socket s = new System.Net.Sockets.Socket(System.Net.Sockets.AddressFamily.InterNetwork, System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp))
+                {
                 // The timeouts cover send and receive only; Connect itself waits for the system's
                 // own connect timeout.
                 s.SendTimeout = 2000;
                 s.ReceiveTimeout = 2000;
                 s.Connect(point);
                 s.Close();
+                }
                 
                 ret = true;
             }
