@@ -78,6 +78,11 @@ namespace MILELOR.Cloud.POS.Update
         }
         private static BWUpdataSrv.ServiceClient Instance(string url)
         {
+            if (_instanceSvr != null && _instanceSvr.State == CommunicationState.Faulted)
+            {
+                _instanceSvr.Abort();
+                _instanceSvr = null;
+            }
             if (_instanceSvr == null)
             {
                 BasicHttpBinding HTTPBinding = new BasicHttpBinding();
