@@ -2255,6 +2255,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                 // A fresh table is built on every call, but the keys are cached. Adding them here
                 // re-parents the same button instances from any earlier table instead of creating
                 // new ones.
+                TableLayoutPanelEx oldTable = table;
                 table = new TableLayoutPanelEx();
                 // Layout stays suspended while some fifty controls are added, so each add does not
                 // trigger its own layout pass.
@@ -2389,6 +2390,12 @@ namespace MILELOR.Cloud.POS.ControlEx
 
                 this.Controls.Add(table);
                 table.ResumeLayout(false);
+                // Every key has moved to the new table by now, so the earlier table is empty.
+                if (oldTable != null)
+                {
+                    this.Controls.Remove(oldTable);
+                    oldTable.Dispose();
+                }
             }
             catch (Exception)
             { }
