@@ -128,7 +128,7 @@ namespace MILELOR.Cloud.POS.ControlEx
             switch (type)
             {
                 case "first":
-                    if (pageCount == 1)
+                    if (pageCount <= 1)
                     {
                         btnFirst.Enabled = false;
                         btnUp.Enabled = false;
