@@ -240,14 +240,14 @@ namespace MILELOR.Cloud.POS.ControlEx
         [Browsable(true), Description("显示边框")]
         public DockStyle BorderType
         {
-            set { _borderType = value; }
+            set { _borderType = value; Invalidate(); }
             get { return _borderType; }
         }
 
         [Browsable(true), Description("边框颜色")]
         public Color BorderColor
         {
-            set { _borderColor = value; }
+            set { _borderColor = value; Invalidate(); }
             get { return _borderColor; }
         }
 
@@ -258,7 +258,7 @@ namespace MILELOR.Cloud.POS.ControlEx
         public int Grp
         {
             get { return _gap; }
-            set { _gap = value; }
+            set { _gap = value; Invalidate(); }
         }
         #endregion
 
@@ -297,11 +297,14 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         private void DrawText(Graphics g)
         {
-            StringFormat sf = StringFormatAlignment(TextAlign);
-            // Insets the text 8 pixels on the left and top and 9 on the right and bottom. With a
-            // 100×40 control, the text box is 83×23 at (8,8).
-            var r = new Rectangle(8, 8, Width - 17, Height - 17);
-            g.DrawString(mText, Font, new SolidBrush(ForeColor), r, sf);
+            using (StringFormat sf = StringFormatAlignment(TextAlign))
+            using (var brush = new SolidBrush(ForeColor))
+            {
+                // Insets the text 8 pixels on the left and top and 9 on the right and bottom. With a
+                // 100×40 control, the text box is 83×23 at (8,8).
+                var r = new Rectangle(8, 8, Width - 17, Height - 17);
+                g.DrawString(mText, Font, brush, r, sf);
+            }
         }
 
 
@@ -312,12 +315,11 @@ namespace MILELOR.Cloud.POS.ControlEx
         /// </summary>
         private void DrawLine(Graphics pe)
         {
-            Pen p = new Pen(_borderColor, 1);
+            using (Pen p = new Pen(_borderColor, 1))
             switch (_borderType)
             {
                 case DockStyle.Top:
                     pe.DrawLine(p, 0, 0, Width - _gap, 0);
-                    pe.DrawLine(p, 0, 0, Width - (_gap - 1), 0);
                     break;
                 case DockStyle.Left:
                     pe.DrawLine(p, 0, 0, 0, Height - _gap);
