@@ -36,6 +36,7 @@ namespace MILELOR.Cloud.POS.ControlEx
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);//支持透明背景颜色
             SetStyle(ControlStyles.UserPaint, true);//应该不是由操作系统而是由代码绘制控件的表面。
             UpdateStyles();//更新控件样式
+            DrawBack();
         }
 
         /// <summary>
@@ -106,6 +107,7 @@ namespace MILELOR.Cloud.POS.ControlEx
             set
             {
                 mButtonGotColor = value;
+                DrawBack();
                 this.Invalidate();
             }
         }
@@ -119,6 +121,7 @@ namespace MILELOR.Cloud.POS.ControlEx
             set
             {
                 mButtonLostColor = value;
+                DrawBack();
                 this.Invalidate();
             }
         }
@@ -241,7 +244,9 @@ namespace MILELOR.Cloud.POS.ControlEx
             // The text box is inset 8 px on the left and top and 9 px on the right and bottom. A
             // 100x40 button gives (8, 8, 83, 23).
             Rectangle rect = new Rectangle(8, 8, this.Width - 17, this.Height - 17);
-            g.DrawString(mText, FontItem, new SolidBrush(ForeColor), rect, sf);
+            using (SolidBrush brush = new SolidBrush(ForeColor))
+                g.DrawString(mText, FontItem, brush, rect, sf);
+            sf.Dispose();
         }
 
         private void DrawLine(Graphics pe)
@@ -269,6 +274,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                     pe.DrawRectangle(p, _gap, _gap, this.Width - (_gap * 2), this.Height - (_gap * 2));
                     break;
             }
+            p.Dispose();
         }
 
         /// <summary>
