@@ -166,7 +166,9 @@ namespace MILELOR.Cloud.POS.ControlEx
             gp.AddArc(new Rectangle(this.Width - this.Height - 1, 1, this.Height - 2, this.Height - 2), -90, 180);
             gp.AddLine(new Point(this.Width - this.Height / 2, this.Height - 1), new Point(this.Height / 2, this.Height - 1));
             gp.AddArc(new Rectangle(1, 1, this.Height - 2, this.Height - 2), 90, 180);
-            g.FillPath(new SolidBrush(bgColor), gp);
+            using (SolidBrush bgBrush = new SolidBrush(bgColor))
+                g.FillPath(bgBrush, gp);
+            gp.Dispose();
             string txt = string.Empty;
             if (IsLeftCheck)
             {
@@ -186,7 +188,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                 {
                     // With blank text a small ring of half the knob size is drawn instead. For
                     // 83×31 it is a 12×12 ring at (6,9) on the left, or (63,9) on the right.
-                    g.DrawEllipse(new Pen(Color.White, 2), new Rectangle((this.Height - 2 - 4) / 2 - ((this.Height - 2 - 4) / 2) / 2, (this.Height - 2 - ((this.Height - 2 - 4) / 2)) / 2 + 1, ((this.Height - 2 - 4) / 2), ((this.Height - 2 - 4) / 2)));//绘制圆形
+                    using (Pen ringPen = new Pen(Color.White, 2))
+                        g.DrawEllipse(ringPen, new Rectangle((this.Height - 2 - 4) / 2 - ((this.Height - 2 - 4) / 2) / 2, (this.Height - 2 - ((this.Height - 2 - 4) / 2)) / 2 + 1, ((this.Height - 2 - 4) / 2), ((this.Height - 2 - 4) / 2)));//绘制圆形
                 }
                 else
                 {
@@ -202,7 +205,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                 g.FillEllipse(Brushes.White, new Rectangle(3, 3, this.Height - 2 - 4, this.Height - 2 - 4));
                 if (string.IsNullOrWhiteSpace(txt))
                 {
-                    g.DrawEllipse(new Pen(Color.White, 2), new Rectangle(this.Width - 2 - ((this.Height - 2 - 4) / 2) / 2 - ((this.Height - 2 - 4) / 2), (this.Height - 2 - ((this.Height - 2 - 4) / 2)) / 2 + 1, ((this.Height - 2 - 4) / 2), ((this.Height - 2 - 4) / 2)));
+                    using (Pen ringPen = new Pen(Color.White, 2))
+                        g.DrawEllipse(ringPen, new Rectangle(this.Width - 2 - ((this.Height - 2 - 4) / 2) / 2 - ((this.Height - 2 - 4) / 2), (this.Height - 2 - ((this.Height - 2 - 4) / 2)) / 2 + 1, ((this.Height - 2 - 4) / 2), ((this.Height - 2 - 4) / 2)));
                 }
                 else
                 {
