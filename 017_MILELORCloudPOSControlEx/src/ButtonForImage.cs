@@ -66,8 +66,8 @@ namespace MILELOR.Cloud.POS.ControlEx
         [Browsable(true)]
         public DockStyle ImageDock
         {
-            get;
-            set;
+            get { return mImageDock; }
+            set { mImageDock = value; this.Invalidate(); }
         }
 
         System.Drawing.Image mBackImage = null;   //背景图片
@@ -115,7 +115,7 @@ namespace MILELOR.Cloud.POS.ControlEx
         [Browsable(true)]
         [Description("显示边框")]
         public DockStyle BorderType
-        { get { return _borderType; } set { _borderType = value; this.Validate(); } }
+        { get { return _borderType; } set { _borderType = value; this.Invalidate(); } }
         private Color _borderColor = Color.FromArgb(204, 196, 194);             ///<summary>///边框颜色///</summary>  
         [Browsable(true)]
         [Description("边框颜色")]
@@ -240,7 +240,9 @@ namespace MILELOR.Cloud.POS.ControlEx
                         TextY = 0;
                         StringFormat stringFormat1 = StringFormatAlignment(ContentAlignment.MiddleRight);
                         Rectangle rectangle = new Rectangle(TextX, TextY, this.Width - ImageWidth, this.Height);
-                        g.DrawString(mText, TextFont, new SolidBrush(_FontColor), rectangle, stringFormat1);
+                        using (SolidBrush textBrush = new SolidBrush(_FontColor))
+                            g.DrawString(mText, TextFont, textBrush, rectangle, stringFormat1);
+                        stringFormat1.Dispose();
                     }
                     break;
                 case DockStyle.Top:
@@ -253,7 +255,9 @@ namespace MILELOR.Cloud.POS.ControlEx
                         StringFormat stringFormat = StringFormatAlignment(ContentAlignment.TopCenter);
                         var Rectangle = new Rectangle(new Point(0, TextY), new Size(this.Width, (this.Height - ImageHeight)));
 
-                        g.DrawString(mText, TextFont, new SolidBrush(_FontColor), Rectangle, stringFormat);
+                        using (SolidBrush textBrush = new SolidBrush(_FontColor))
+                            g.DrawString(mText, TextFont, textBrush, Rectangle, stringFormat);
+                        stringFormat.Dispose();
                     }
                     break;
                 default: break;
@@ -353,6 +357,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                     pe.DrawRectangle(LinePen, _gap, _gap, this.Width - _gap * 2, this.Height - _gap * 2);
                     break;
             }
+            LinePen.Dispose();
 
         }
         protected override void OnClick(EventArgs e)
