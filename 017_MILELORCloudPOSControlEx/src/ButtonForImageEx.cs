@@ -71,8 +71,15 @@ namespace MILELOR.Cloud.POS.ControlEx
         [Browsable(true)]
         public DockStyle ImageDock
         {
-            set;
-            get;
+            set
+            {
+                mImageDock = value;
+                this.Invalidate();
+            }
+            get
+            {
+                return mImageDock;
+            }
         }
 
         /// <summary>  
@@ -181,7 +188,7 @@ namespace MILELOR.Cloud.POS.ControlEx
             set
             {
                 _borderType = value;
-                this.Validate();
+                this.Invalidate();
             }
             get
             {
@@ -380,12 +387,14 @@ namespace MILELOR.Cloud.POS.ControlEx
                 iHotKeyTextH = Convert.ToInt32(g.MeasureString(HotKeyText, HotKeyFont).Height);
             }
 
-            // This is measured with the inherited Font property. iTextW and iTextH only position
-            // the hotkey text.
-            iTextW = Convert.ToInt32(g.MeasureString(ButtonText, Font).Width);
-            iTextH = Convert.ToInt32(g.MeasureString(ButtonText, Font).Height);
+            // This is measured with TextFont, the font the caption is drawn in. iTextW and iTextH
+            // only position the hotkey text.
+            iTextW = Convert.ToInt32(g.MeasureString(ButtonText, TextFont).Width);
+            iTextH = Convert.ToInt32(g.MeasureString(ButtonText, TextFont).Height);
 
             // Only Left and Top lay out text. Any other dock value draws no caption.
+            using (SolidBrush textBrush = new SolidBrush(this._FontColor))
+            using (SolidBrush hotKeyBrush = new SolidBrush(HotKeyFontColor))
             switch (mImageDock)
             {
                 // 按钮图片在左侧  
@@ -401,29 +410,30 @@ namespace MILELOR.Cloud.POS.ControlEx
                     {
                         //绘制文字  
                         Rectangle container = new Rectangle(x, y, Width - w - iHotKeyTextW, Height);
-                        g.DrawString(mText, TextFont, new SolidBrush(this._FontColor), container, format);
+                        g.DrawString(mText, TextFont, textBrush, container, format);
 
                         //绘制热键  
-                        container = new Rectangle(container.X + w + iTextW, y, iHotKeyTextW, Height);
-                        // The hotkey box starts at container.X + w + iTextW. With w 48 and a 40 px
-                        // caption, that is 48 + 48 + 40 = 136.
-                        g.DrawString(mHotKeyText, HotKeyFont, new SolidBrush(HotKeyFontColor), container, format);
+                        container = new Rectangle(container.X + iTextW, y, iHotKeyTextW, Height);
+                        // The hotkey box starts at container.X + iTextW. With w 48 and a 40 px
+                        // caption, that is 48 + 40 = 88.
+                        g.DrawString(mHotKeyText, HotKeyFont, hotKeyBrush, container, format);
                     }
                     else                                 //如果没有热键     
                     {
                         Rectangle container = new Rectangle(x, y, Width - w, Height);
-                        g.DrawString(mText, TextFont, new SolidBrush(this._FontColor), container, format);
+                        g.DrawString(mText, TextFont, textBrush, container, format);
                     }
 
+                    format.Dispose();
                     break;
 
                 // 按钮图片在上面  
                 case DockStyle.Top:
                     // 绘制文本  
                     x = 0;
-                    // The text band starts 10 px above the image height, measured from the bottom.
-                    // For example, Height 85 with a 48 px image gives y 27.
-                    y = this.Height - h - 10;
+                    // The text band starts at the image height and runs to the bottom.
+                    // For example, Height 85 with a 48 px image gives y 48.
+                    y = h;
                     var format1 = StringFormatAlignment(ContentAlignment.MiddleCenter);
                     if (Hotkey)
                     {
@@ -431,27 +441,28 @@ namespace MILELOR.Cloud.POS.ControlEx
                         Point point = new Point(x, y);
                         // With a hotkey, the caption box is shortened by the hotkey height. For
                         // example, Height 85, image 48 and hotkey 16 give a 21 px box starting at
-                        // y 27.
+                        // y 48.
                         Size size = new Size(Width, Height - h - iHotKeyTextH);
                         Rectangle container = new Rectangle(point, size);
-                        g.DrawString(mText, TextFont, new SolidBrush(this._FontColor), container, format1);
+                        g.DrawString(mText, TextFont, textBrush, container, format1);
 
                         //绘制热键  
                         int hotY = container.Y + iTextH + 2;
                         // The hotkey line sits 2 px below the measured caption height. For
-                        // example, y 27 with an 18 px caption puts it at 47.
+                        // example, y 48 with an 18 px caption puts it at 68.
                         point = new Point(x, hotY);
                         size = new Size(Width, iHotKeyTextH);
                         Rectangle descontainer = new Rectangle(point, size);
-                        g.DrawString(mHotKeyText, HotKeyFont, new SolidBrush(HotKeyFontColor), descontainer, format1);
+                        g.DrawString(mHotKeyText, HotKeyFont, hotKeyBrush, descontainer, format1);
                     }
                     else
                     {
                         Point point = new Point(x, y);
                         Size size = new Size(Width, Height - h);
                         Rectangle container = new Rectangle(point, size);
-                        g.DrawString(mText, TextFont, new SolidBrush(this._FontColor), container, format1);
+                        g.DrawString(mText, TextFont, textBrush, container, format1);
                     }
+                    format1.Dispose();
                     break;
             }
         }
@@ -482,11 +493,11 @@ namespace MILELOR.Cloud.POS.ControlEx
                         {
                             // Centres the stack of image, caption and hotkey vertically, using
                             // integer division. For example, (85 - 48 - 18 - 16) / 2 = 1.
-                            imgy = (Height - mBackImage.Height - Convert.ToInt32(g.MeasureString(ButtonText, this.Font).Height) -
+                            imgy = (Height - mBackImage.Height - Convert.ToInt32(g.MeasureString(ButtonText, TextFont).Height) -
                                 Convert.ToInt32(g.MeasureString(HotKeyText, HotKeyFont).Height)) / 2;
                         }
                         else
-                            imgy = (Height - mBackImage.Height - Convert.ToInt32(g.MeasureString(ButtonText, this.Font).Height)) / 2;
+                            imgy = (Height - mBackImage.Height - Convert.ToInt32(g.MeasureString(ButtonText, TextFont).Height)) / 2;
 
                         rect = new Rectangle(new Point(imgx, imgy), new Size(mBackImage.Width, mBackImage.Height));
                         g.DrawImage(mBackImage, rect);
@@ -521,7 +532,7 @@ namespace MILELOR.Cloud.POS.ControlEx
         {
             // _gap pulls the far edges inward. With Fill and gap 1 on a 172x85 control, the
             // rectangle runs from 1,1 to 171,84.
-            Pen pen = new Pen(this._borderColor, 1);
+            using (Pen pen = new Pen(this._borderColor, 1))
             switch (this._borderType)
             {
                 case DockStyle.Top:
