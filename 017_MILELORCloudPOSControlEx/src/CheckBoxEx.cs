@@ -128,6 +128,7 @@ namespace MILELOR.Cloud.POS.ControlEx
         /// </summary>
         private void SetCtrlBak()
         {
+            Image oldImage = backImage;
             if (Checked)
             {
                 text = _sGotText;
@@ -161,11 +162,18 @@ namespace MILELOR.Cloud.POS.ControlEx
 
                 // Vertical position uses integer division. For example, Height 31 gives 15 - 10 =
                 // 5.
-                g.DrawString(text, font, new SolidBrush(this.color), y, this.Height / 2 - 10);
+                using (SolidBrush brush = new SolidBrush(this.color))
+                {
+                    g.DrawString(text, font, brush, y, this.Height / 2 - 10);
+                }
                 g.Save();
             }
 
             this.BackgroundImage = backImage;
+            if (oldImage != null)
+            {
+                oldImage.Dispose();
+            }
         }
         #endregion
 
