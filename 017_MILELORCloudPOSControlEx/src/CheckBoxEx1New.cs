@@ -76,6 +76,7 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         private void SetCtrlBak()
         {
+            Image oldImage = backImage;
             if (Checked)
             {
                 backImage = Properties.Resources.选中;
@@ -86,6 +87,10 @@ namespace MILELOR.Cloud.POS.ControlEx
             }
 
             this.BackgroundImage = backImage;
+            if (oldImage != null)
+            {
+                oldImage.Dispose();
+            }
         }
         #endregion
 
