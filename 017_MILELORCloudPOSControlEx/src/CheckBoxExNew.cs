@@ -124,6 +124,7 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         private void SetCtrlBak()
         {
+            Image oldImage = backImage;
             if (Checked)
             {
                 text = _sGotText;
@@ -159,11 +160,18 @@ namespace MILELOR.Cloud.POS.ControlEx
 
                 // Vertical position uses integer division. For example, Height 31 gives 15 - 14 =
                 // 1 px from the top.
-                g.DrawString(text, font, new SolidBrush(this.color), y, this.Height / 2 - 14);
+                using (SolidBrush brush = new SolidBrush(this.color))
+                {
+                    g.DrawString(text, font, brush, y, this.Height / 2 - 14);
+                }
                 g.Save();
             }
 
             this.BackgroundImage = backImage;
+            if (oldImage != null && oldImage != backImage)
+            {
+                oldImage.Dispose();
+            }
         }
         #endregion
 
