@@ -23,13 +23,15 @@ namespace MILELOR.Cloud.POS.ControlEx
             // Returns null for a blank amount, or when any step throws (the exception is logged),
             // so callers must handle null. The caller owns the returned bitmap. An AmtType
             // matching none of the branches gives an image filled only with BackColor.
+            Bitmap image = null;
+            Graphics g = null;
             try
             {
                 if (string.IsNullOrWhiteSpace(Amt)) return null;
                 // Width and Height must be positive or Bitmap throws, which is caught below and
                 // yields null.
-                var image = new Bitmap(param.Width, param.Height);
-                var g = Graphics.FromImage(image);
+                image = new Bitmap(param.Width, param.Height);
+                g = Graphics.FromImage(image);
                 g.Clear(param.BackColor); //背景
                 ControlExHelper.SetGDIHigh(g);//设置GDI高质量输出
                 
@@ -51,6 +53,8 @@ namespace MILELOR.Cloud.POS.ControlEx
             }
             catch(Exception e)
             {
+                g?.Dispose();
+                image?.Dispose();
                 Log.WriteLog(typeof(CreateAmtImage), e);
                 return null;
             }
@@ -209,6 +213,7 @@ namespace MILELOR.Cloud.POS.ControlEx
             var list = amt.ToList();
             //货币符号前字符数量
             int cs_index = list.LastIndexOf('*');
+            int cs_start = cs_index == -1 ? 0 : cs_index + 1;
             // The symbol goes right after the last '*', just before the digits, or at the front
             // when there is no padding.
             list.InsertRange(cs_index == -1 ? 0 : cs_index+1, CurrencySymbol.ToList()); //货币符号
@@ -218,8 +223,10 @@ namespace MILELOR.Cloud.POS.ControlEx
             int drawWidth = Convert.ToInt32(maxNumWidthRemainder - maxNumWidthCount);
             bool isDrawNF = false;
             int line = 1;
+            int idx = -1;
             foreach (var item in list)//设置数字的位置
             {
+                idx++;
                 // Wrap before drawing the next item once the row is full. Every later row uses the
                 // full count.
                 if (drawWidth >= maxNumWidthRemainder) //换行
@@ -230,9 +237,9 @@ namespace MILELOR.Cloud.POS.ControlEx
                     line++;
                     drawWidth = 0;
                 }
-                // Every character that also occurs in the symbol lands here. The whole symbol is
+                // Every character inserted for the symbol lands here. The whole symbol is
                 // drawn once, at the first of them, and the rest take no cell.
-                if (CurrencySymbol.Contains(item) )//如果为货币符号,则将货币符合单独一行显示
+                if (idx >= cs_start && idx < cs_start + CurrencySymbol.Length)//如果为货币符号,则将货币符合单独一行显示
                 {
                     if (isDrawNF == false )
                     {
