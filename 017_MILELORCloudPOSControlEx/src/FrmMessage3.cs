@@ -66,9 +66,9 @@ namespace MILELOR.Cloud.POS.ControlEx
                 //居中
                 int x = parePoint.X - this.Width / 2;
                 int y = parePoint.Y - this.Height / 2;
-                // A top that is less than the form's own height pins the dialog to y 0. For
-                // example, centre Y 500 with height 352 gives 324, so y becomes 0.
-                if (y < this.Height)
+                // A negative top pins the dialog to y 0. For example, centre Y 100 with
+                // height 352 gives -76, so y becomes 0.
+                if (y < 0)
                 {
                     y = 0;
                 }
