@@ -229,6 +229,10 @@ namespace MILELOR.Cloud.POS.ControlEx
             {
                 SendKeys.Send(" ");
             }
+            else if (sText == "——")
+            {
+                SendKeys.Send(sText);
+            }
             else if (sText.Length == 1)
             {
                 var w = sText.First();
@@ -245,11 +249,11 @@ namespace MILELOR.Cloud.POS.ControlEx
                     {
                         SendKeys.Send(sText);
                     }
-                    else if (w >= 33 && w <= 96)
+                    else if (w >= 33 && w <= 126)
                     {
                         // SendKeys gives + ^ % ~ ( ) { } [ ] special meaning, so wrapping in
                         // braces sends the character literally; for example "+" becomes "{+}".
-                        // Non-letters above 96, such as "|" and "~", are not sent.
+                        // Non-letters above 96, such as "|" and "~", are sent the same way.
                         SendKeys.Send("{" + sText + "}");
                     }
                 }
