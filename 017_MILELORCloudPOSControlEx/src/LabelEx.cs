@@ -165,7 +165,7 @@ namespace MILELOR.Cloud.POS.ControlEx
         }
         [Category("快捷键文本")]
         [Browsable(true)]
-        [DefaultValue(typeof(ContentAlignment), "Text")]
+        [DefaultValue(typeof(ContentAlignment), "MiddleCenter")]
         [Description("按钮上显示的快捷键的文本对齐方式")]
         public ContentAlignment FuncKeyTextAlign
         {
@@ -218,6 +218,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                     case EBorderSides.Left: pe.Graphics.DrawLine(mLinePen, 0, this.Height - _drawH, 0, this.Height - (_drawH * 2)); break;                                       //左边
                     case EBorderSides.Right: pe.Graphics.DrawLine(mLinePen, this.Width - 1, this.Height - _drawH, this.Width - 1, this.Height - (_drawH * 2)); break;     //右边
                 }
+                mLinePen.Dispose();
             }
             switch (this._userborderType)
             {
@@ -250,6 +251,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                     pe.Graphics.DrawLine(myPen, this.Width - 1, 0, this.Width - 1, this.Height - 1);
                     break;
             }
+            myPen.Dispose();
             // 是NULL说明键值没定义
             if (!(string.IsNullOrWhiteSpace(_FuncKeyText)))
             {
@@ -270,12 +272,14 @@ namespace MILELOR.Cloud.POS.ControlEx
                 StringFormat textSf = ControlExHelper.StringFormatAlignment(TextAlign);
                 // Main text gets one font line; wrapped text is cut off.
                 Rectangle textR = new Rectangle(0, imgSize.Height, this.Width, this.FontHeight);
-                pe.Graphics.DrawString(this.Text, this.Font, new SolidBrush(ForeColor), textR, textSf);
+                SolidBrush textBrush = new SolidBrush(ForeColor);
+                pe.Graphics.DrawString(this.Text, this.Font, textBrush, textR, textSf);
                 // 右下角是快捷键显示
                 StringFormat keyTextSf = ControlExHelper.StringFormatAlignment(FuncKeyTextAlign);
                 // Caption band is FunckeyHeight pixels tall, directly under the main text line.
                 Rectangle keyTextR = new Rectangle(0, imgSize.Height + this.FontHeight, this.Width, _keyHeight);
-                pe.Graphics.DrawString(FuncKeyText, mkeyFont, new SolidBrush(ForeColor), keyTextR, keyTextSf);
+                pe.Graphics.DrawString(FuncKeyText, mkeyFont, textBrush, keyTextR, keyTextSf);
+                textBrush.Dispose();
             }
             else
             {
