@@ -218,7 +218,7 @@ namespace MILELOR.Cloud.POS.ControlEx
         }
         [Category("快捷键文本")]
         [Browsable(true)]
-        [DefaultValue(typeof(ContentAlignment), "Text")]
+        [DefaultValue(typeof(ContentAlignment), "MiddleCenter")]
         [Description("按钮上显示的快捷键的文本对齐方式")]
         public ContentAlignment FuncKeyTextAlign
         {
@@ -275,6 +275,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                     case EBorderSides.Left: pe.Graphics.DrawLine(mLinePen, 0, this.Height - _drawH, 0, this.Height - (_drawH * 2)); break;                                       //左边
                     case EBorderSides.Right: pe.Graphics.DrawLine(mLinePen, this.Width - 1, this.Height - _drawH, this.Width - 1, this.Height - (_drawH * 2)); break;     //右边
                 }
+                mLinePen.Dispose();
             }
 
             switch (this._userborderType)
@@ -310,6 +311,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                     pe.Graphics.DrawLine(myPen, this.Width - 1, 0, this.Width - 1, this.Height - 1);
                     break;
             }
+            myPen.Dispose();
             if (_Checked)
             {
                 StringFormat format = ControlExHelper.StringFormatAlignment(ContentAlignment.MiddleCenter);
@@ -320,7 +322,9 @@ namespace MILELOR.Cloud.POS.ControlEx
                 int W = Utils.ToIntEx(PrinterHelper.GetPx(pe.Graphics, Text, font)) + 5;
                 int H = Utils.ToIntEx(PrinterHelper.GetPy(pe.Graphics, Text, font)) + 1;
                 Rectangle rectWH = new Rectangle(0, 0, W, H);
-                pe.Graphics.DrawString(Text, font, new SolidBrush(Color.Black), rectWH, format);
+                using (SolidBrush checkBrush = new SolidBrush(Color.Black))
+                    pe.Graphics.DrawString(Text, font, checkBrush, rectWH, format);
+                font.Dispose();
             }
             // 是NULL说明键值没定义
             if (!(string.IsNullOrWhiteSpace(_FuncKeyText)))
@@ -342,13 +346,15 @@ namespace MILELOR.Cloud.POS.ControlEx
                 StringFormat textSf = ControlExHelper.StringFormatAlignment(TextAlign);
                 // Main text gets exactly one font line, so wrapped or multi-line Text is cut off.
                 Rectangle textR = new Rectangle(0, imgSize.Height, this.Width, this.FontHeight);
-                pe.Graphics.DrawString(this.Text, this.Font, new SolidBrush(ForeColor), textR, textSf);
+                using (SolidBrush textBrush = new SolidBrush(ForeColor))
+                    pe.Graphics.DrawString(this.Text, this.Font, textBrush, textR, textSf);
                 // 右下角是快捷键显示
                 StringFormat keyTextSf = ControlExHelper.StringFormatAlignment(FuncKeyTextAlign);
                 // Caption sits directly under the main text line, in a band FunckeyHeight pixels
                 // tall; a larger key font than that band is clipped.
                 Rectangle keyTextR = new Rectangle(0, imgSize.Height + this.FontHeight, this.Width, _keyHeight);
-                pe.Graphics.DrawString(FuncKeyText, mkeyFont, new SolidBrush(ForeColor), keyTextR, keyTextSf);
+                using (SolidBrush keyBrush = new SolidBrush(ForeColor))
+                    pe.Graphics.DrawString(FuncKeyText, mkeyFont, keyBrush, keyTextR, keyTextSf);
             }
             else
             {
