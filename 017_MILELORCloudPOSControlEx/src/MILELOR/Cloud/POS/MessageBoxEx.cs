@@ -35,15 +35,19 @@ namespace MILELOR.Cloud.POS
                 frm.Invoke(new ThreadStart(
                     delegate
                     {
-                        FrmMessage frmMsg = new FrmMessage(sMsg, sMsg2);
-                        frmMsg.ShowDialog();
+                        using (FrmMessage frmMsg = new FrmMessage(sMsg, sMsg2))
+                        {
+                            frmMsg.ShowDialog();
+                        }
                     }
                 ));
             }
             else
             {
-                FrmMessage frmMsg = new FrmMessage(sMsg, sMsg2);
-                frmMsg.ShowDialog();
+                using (FrmMessage frmMsg = new FrmMessage(sMsg, sMsg2))
+                {
+                    frmMsg.ShowDialog();
+                }
             }
             
            
@@ -77,8 +81,10 @@ namespace MILELOR.Cloud.POS
                 // 800x600 gives (500,350).
                 p.X += frm.Width / 2;;
                 p.Y += frm.Height / 2;
-                FrmMessage2 frmMsg = new FrmMessage2(p, sMsg, buttons);
-                dr = frmMsg.ShowDialog();
+                using (FrmMessage2 frmMsg = new FrmMessage2(p, sMsg, buttons))
+                {
+                    dr = frmMsg.ShowDialog();
+                }
             }
             catch (Exception ex)
             { Log.Error(ex); }
@@ -99,8 +105,10 @@ namespace MILELOR.Cloud.POS
                 Rectangle rect = Screen.PrimaryScreen.Bounds; //获取面板矩形 
                 // Centre of the primary screen; e.g. 1920x1080 gives (960,540).
                 Point p = new Point(rect.Width / 2, rect.Height / 2);
-                FrmMessage2 frmMsg = new FrmMessage2(p, sMsg, buttons);
-                dr = frmMsg.ShowDialog();
+                using (FrmMessage2 frmMsg = new FrmMessage2(p, sMsg, buttons))
+                {
+                    dr = frmMsg.ShowDialog();
+                }
             }
             catch (Exception ex)
             { Log.Error(ex); }
@@ -157,8 +165,10 @@ namespace MILELOR.Cloud.POS
             {
                 Point p = frm.Location;//左上角的坐标点 
                 p.X += frm.Width / 2; ; p.Y += frm.Height / 2;
-                FrmMessage2 frmMsg = new FrmMessage2(p, sMsg, isCancle);
-                dr = frmMsg.ShowDialog();
+                using (FrmMessage2 frmMsg = new FrmMessage2(p, sMsg, isCancle))
+                {
+                    dr = frmMsg.ShowDialog();
+                }
             }
             catch (Exception ex)
             { Log.Error(ex); }
