@@ -9,8 +9,8 @@ namespace MILELOR.Cloud.POS.ControlEx
         {
             InitializeComponent();
             // This flag is static, so it turns off cross-thread call checks for every control in
-            // the process, not just this row. DelayClickBinding attaches handlers from a worker
-            // thread.
+            // the process, not just this row. DelayClickBinding waits on a worker thread and
+            // attaches handlers on the UI thread.
             Control.CheckForIllegalCrossThreadCalls = false;
             SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             SetStyle(ControlStyles.DoubleBuffer, true);
@@ -178,15 +178,20 @@ namespace MILELOR.Cloud.POS.ControlEx
             // handler twice.
             System.Threading.Thread th = new System.Threading.Thread(()=>{
                 System.Threading.Thread.Sleep(m);
-                Enter += new EventHandler(MenuItemSet_Click);            
-                lblCodeOrder.Click += new EventHandler(lblCodeOrder_Click);
-                lblCodeValue.Click += new EventHandler(lblCodeValue_Click);
-                lblCodeName.Click += new EventHandler(lblCodeName_Click);
-                btnForward.Click +=new EventHandler(btnForward_Click);
-                btnBackward.Click += new EventHandler(btnBackward_Click);
-                btnFirst.Click += new EventHandler(btnFirst_Click);
-                btnLast.Click += new EventHandler(btnLast_Click);
-                cmbCodeValue.SelectedIndexChanged += new EventHandler(cmbCodeValue_SelectedIndexChanged);
+                MethodInvoker bind = delegate
+                {
+                    Enter += new EventHandler(MenuItemSet_Click);            
+                    lblCodeOrder.Click += new EventHandler(lblCodeOrder_Click);
+                    lblCodeValue.Click += new EventHandler(lblCodeValue_Click);
+                    lblCodeName.Click += new EventHandler(lblCodeName_Click);
+                    btnForward.Click +=new EventHandler(btnForward_Click);
+                    btnBackward.Click += new EventHandler(btnBackward_Click);
+                    btnFirst.Click += new EventHandler(btnFirst_Click);
+                    btnLast.Click += new EventHandler(btnLast_Click);
+                    cmbCodeValue.SelectedIndexChanged += new EventHandler(cmbCodeValue_SelectedIndexChanged);
+                };
+                // A control without a window (not shown yet, or closed meanwhile) raises no events.
+                if (IsHandleCreated) BeginInvoke(bind); else bind();
             } );
             // A foreground thread keeps the process alive until the sleep ends and the handlers
             // are attached.
