@@ -13,6 +13,7 @@ namespace MILELOR.Cloud.POS.ControlEx
             DialogResult dr = DialogResult.None;
             FrmMessage frmMessage = new FrmMessage(sMsg, sMsg2);
             frmMessage.ShowDialog();
+            frmMessage.Dispose();
             return dr;
 
         }
@@ -25,12 +26,14 @@ namespace MILELOR.Cloud.POS.ControlEx
                 frm.Invoke(new System.Threading.ThreadStart(() => { 
                     FrmMessage frmMessage = new FrmMessage(sMsg, sMsg2);
                     frmMessage.ShowDialog();
+                    frmMessage.Dispose();
                 }));
             }
             else
             {
                 FrmMessage frmMessage = new FrmMessage(sMsg, sMsg2);
                 frmMessage.ShowDialog();
+                frmMessage.Dispose();
             }
         }
         public static DialogResult Show(string sMsg, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
@@ -49,6 +52,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                 p.Y = p.Y + frm.Height / 2;
                 FrmMessage2 fm2 = new FrmMessage2(p, sMsg, buttons);
                 dr = fm2.ShowDialog();
+                fm2.Dispose();
             }
             catch (Exception ex)
             {
@@ -82,6 +86,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                 System.Drawing.Point p = new System.Drawing.Point(rect.Width / 2, rect.Height / 2);
                 FrmMessage2 fm2 = new FrmMessage2(p, sMsg, buttons);
                 dr = fm2.ShowDialog();
+                fm2.Dispose();
             }
             catch (Exception ex)
             {
@@ -148,6 +153,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                 p.Y = p.Y + frm.Height / 2;
                 FrmMessage2 fm2 = new FrmMessage2(p, sMsg, isCancle);
                 dr = fm2.ShowDialog();
+                fm2.Dispose();
             }
             catch (Exception ex)
             {
