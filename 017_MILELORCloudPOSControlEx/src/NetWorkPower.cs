@@ -70,8 +70,10 @@ namespace MILELOR.Cloud.POS.ControlEx
             get { return penWidth; }
             set { penWidth = value;
             // Both pens are rebuilt so the new width applies on the next paint.
-            penOn = new Pen(new SolidBrush(colorOn), penWidth);
-            penOff = new Pen(new SolidBrush(colorOff), penWidth);
+            if (penOn != null) penOn.Dispose();
+            penOn = new Pen(colorOn, penWidth);
+            if (penOff != null) penOff.Dispose();
+            penOff = new Pen(colorOff, penWidth);
             }
         }
 
@@ -127,7 +129,8 @@ namespace MILELOR.Cloud.POS.ControlEx
             get { return colorOn; }
             set {
                 colorOn = value;
-                penOn = new Pen(new SolidBrush(colorOn), penWidth);
+                if (penOn != null) penOn.Dispose();
+                penOn = new Pen(colorOn, penWidth);
             }
         }
         System.Drawing.Color colorOff = System.Drawing.Color.Gray;
@@ -138,7 +141,8 @@ namespace MILELOR.Cloud.POS.ControlEx
             get { return colorOff; }
             set {
                 colorOff = value;
-                penOff = new Pen(new SolidBrush(colorOff), penWidth);
+                if (penOff != null) penOff.Dispose();
+                penOff = new Pen(colorOff, penWidth);
             }
         } 
 
@@ -173,8 +177,10 @@ namespace MILELOR.Cloud.POS.ControlEx
             SetStyle(ControlStyles.UserPaint, true);
             UpdateStyles();
             //构造画笔
-            penOn = new Pen(new SolidBrush(colorOn), penWidth);
-            penOff = new Pen(new SolidBrush(colorOff), penWidth);
+            if (penOn != null) penOn.Dispose();
+            penOn = new Pen(colorOn, penWidth);
+            if (penOff != null) penOff.Dispose();
+            penOff = new Pen(colorOff, penWidth);
 
         }
         /// <summary>
