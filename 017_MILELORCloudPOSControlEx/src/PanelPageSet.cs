@@ -60,7 +60,7 @@ namespace MILELOR.Cloud.POS.ControlEx
             {
                 // Values under 20 are left alone by both rewrites and reach the control as given.
                 value = (value < 30 && value >= 20) ? 32 : value;
-                value = (value >= 30) ? 54 : value;
+                value = (value >= 30 && value != 32) ? 54 : value;
                 ndExPageSet_pageWd.Value = value;
             }
         }
@@ -780,8 +780,8 @@ namespace MILELOR.Cloud.POS.ControlEx
         }
 
         /// <summary>
-        /// Picking a template only sets ShowType, ShowtypeName and Barcode; every other switch
-        /// keeps its value.
+        /// Picking a template only sets ShowType, ShowtypeName and Barcode, plus Subno for the
+        /// item-number template; every other switch keeps its value.
         /// </summary>
         private void cmbPrintModel_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -796,7 +796,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                     Barcode = 0;
                     break;
                 case "货号/品名+价格+数量+小计":
-                    ShowType = 1;
+                    ShowType = 0;
+                    Subno = 1;
                     ShowtypeName = 0;
                     Barcode = 0;
                     break;
