@@ -156,6 +156,7 @@ namespace MILELOR.Cloud.POS.ControlEx
             UIHelper.SetControlVisible(panelLine11, false, false);
             UIHelper.SetControlVisible(pnlNewMainStyle, false, false);
             UIHelper.SetControlVisible(pnlItemList, false, false);
+            UIHelper.SetControlVisible(pnlKCisShowMainTaste, false, false);
             // The classic touch layout.
             if (rbtTouch.Checked)
             {
