@@ -135,7 +135,7 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         private void UBankCard_Load(object sender, EventArgs e)
         {
-            this.BackgroundImage = Properties.Resources.card;
+            this.BackgroundImage = _Checked ? Properties.Resources.card2 : Properties.Resources.card;
            // SetChecked only swaps the image; the Zoom layout is applied here and nowhere else.
            this.BackgroundImageLayout = ImageLayout.Zoom;
         }
@@ -155,6 +155,7 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         private void SetChecked()
         {
+            Image oldImage = this.BackgroundImage;
             if (_Checked)
             {
                 this.BackgroundImage = Properties.Resources.card2;
@@ -169,6 +170,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                 this.lblCardName.ForeColor = Color.FromArgb(81, 200, 106);
                 this.lblKey.Visible = true;
             }
+            if (oldImage != null && oldImage != this.BackgroundImage)
+                oldImage.Dispose();
         }
 
         #endregion 
