@@ -127,7 +127,7 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         private void UBankCard_Load(object sender, EventArgs e)
         {
-           this.BackgroundImage = Properties.Resources.card;
+           this.BackgroundImage = _Checked ? Properties.Resources.card2 : Properties.Resources.card;
            // SetChecked only swaps the image; the Zoom layout is set only here.
            this.BackgroundImageLayout = ImageLayout.Zoom;
         }
@@ -147,6 +147,7 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         private void SetChecked()
         {
+            Image oldImage = this.BackgroundImage;
             if (_Checked)
             {
                 this.BackgroundImage = Properties.Resources.card2;
@@ -161,6 +162,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                 this.lblCardName.ForeColor = Color.FromArgb(81, 200, 106);
                 this.lblKey.Visible = true;
             }
+            if (oldImage != null && oldImage != this.BackgroundImage)
+                oldImage.Dispose();
         }
 
         #endregion 
