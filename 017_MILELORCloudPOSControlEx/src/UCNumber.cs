@@ -81,9 +81,9 @@ namespace MILELOR.Cloud.POS.ControlEx
             string s = textBox1.Text.ToStringEx(true) == "" ? "0" : textBox1.Text;
             if(decimal.TryParse(s,out _qty))
             {
-                if (OrgQty == 0) OrgQty = decimal.MaxValue;//原数量为0时不限制上限
+                decimal cap = OrgQty == 0 ? decimal.MaxValue : OrgQty;//原数量为0时不限制上限
                 // Caps at OrgQty, e.g. with OrgQty 3 and 2.5 shown, + gives 3.
-                if (_qty + 1 <= OrgQty)
+                if (_qty + 1 <= cap)
                 {
                     textBox1.Text = (_qty + 1).ToStringEx();
                 }
