@@ -14,6 +14,7 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         public UImgItems() {
             InitializeComponent();
+            SetImgPage();
         }
 
         public event Action ImgPagePre;
@@ -45,7 +46,7 @@ namespace MILELOR.Cloud.POS.ControlEx
         }
 
 
-        private int _ImgCount;
+        private int _ImgCount = 1;
         [Description("图片张数"), DefaultValue(1)]
         public int ImgCount {
             get { return _ImgCount;}
@@ -53,7 +54,7 @@ namespace MILELOR.Cloud.POS.ControlEx
             // pair exactly as set.
             set {_ImgCount = value;SetImgPage();}
         }
-        private int _ImgIndex;
+        private int _ImgIndex = 1;
         /// <summary>
         /// 当前选中项
         /// </summary>
