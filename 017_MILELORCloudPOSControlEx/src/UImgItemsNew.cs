@@ -6,8 +6,8 @@ namespace MILELOR.Cloud.POS.ControlEx
 {
     public partial class UImgItemsNew : UserControl
     {
-        private int _ImgCount;
-        private int _ImgIndex;
+        private int _ImgCount = 1;
+        private int _ImgIndex = 1;
 
         /// <summary>
         /// Raised only after ImgIndex has moved, and never past the first or last page.
@@ -18,6 +18,7 @@ namespace MILELOR.Cloud.POS.ControlEx
         public UImgItemsNew()
         {
             InitializeComponent();
+            SetImgPage();
         }
 
         private void UImgItems_Resize(object sender, EventArgs e)
