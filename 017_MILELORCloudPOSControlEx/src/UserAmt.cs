@@ -162,7 +162,7 @@ namespace MILELOR.Cloud.POS.ControlEx
             }
         }
 
-        [DefaultValue(typeof(Color), "Black"), Category("金额字体颜色"), Description("金额字体颜色"), Browsable(true)]
+        [DefaultValue(typeof(Color), "223, 95, 25"), Category("金额字体颜色"), Description("金额字体颜色"), Browsable(true)]
         public Color BakAmt
         {
             get { return _bakAmt; }
@@ -252,9 +252,12 @@ namespace MILELOR.Cloud.POS.ControlEx
             // The text is centred vertically by measured height. StringFormat then aligns it
             // within that band, so Top, Middle and Bottom alignment differ little in text mode.
             SizeF AmtSize = new SizeF(g.MeasureString(_sale_amt, mAmtFont));
-            StringFormat fg = StringFormatAlignment(TextAlign);
-            Rectangle rt = new Rectangle(0, Convert.ToInt32((this.Height - AmtSize.Height) / 2), this.Width, Convert.ToInt32(AmtSize.Height));
-            g.DrawString(_sale_amt, mAmtFont, new SolidBrush(_bakAmt), rt, fg);
+            using (StringFormat fg = StringFormatAlignment(TextAlign))
+            using (SolidBrush brush = new SolidBrush(_bakAmt))
+            {
+                Rectangle rt = new Rectangle(0, Convert.ToInt32((this.Height - AmtSize.Height) / 2), this.Width, Convert.ToInt32(AmtSize.Height));
+                g.DrawString(_sale_amt, mAmtFont, brush, rt, fg);
+            }
         }
         private void DreawLine(Graphics pe)
         {
@@ -278,18 +281,20 @@ namespace MILELOR.Cloud.POS.ControlEx
                 case LineStyles.VLine:
                     int colqty = _lineQty + 1;
                     // Integer division again. Example: Width 180 with 3 lines gives 180 / 4 = 45,
-                    // and lines land at x = 0, 45, 90, 135.
+                    // and lines land at x = 45, 90, 135, 180.
                     ipointtemp = this.Width / colqty;
-                    // Starting at 0 draws a line on the left edge and none on the right edge.
-                    for (int i = 0; i < colqty; i++)
+                    // Starting at 1 leaves the left edge clear, like the horizontal lines.
+                    for (int i = 1; i <= colqty; i++)
                     {
                         pe.DrawLine(p, new Point(Convert.ToInt32(i * ipointtemp), 0), new Point(Convert.ToInt32(i * ipointtemp), this.Height));
                     }
                     break;
                 case LineStyles.LLine:
                     // Spacing here divides by _lineQty itself, not _lineQty + 1, so LineQty 0
-                    // throws DivideByZeroException during paint. Example: Height 80 with 3 lines
+                    // draws no diagonals. Example: Height 80 with 3 lines
                     // gives a step of 26.
+                    if (_lineQty == 0)
+                        break;
                     ipointtemp = this.Height / _lineQty;
                     int t1 = _lineQty;
                     // This counts how many further steps fit across the width. It is the number of
@@ -309,7 +314,9 @@ namespace MILELOR.Cloud.POS.ControlEx
                     }
                     break;
                 case LineStyles.RLine:
-                    // This has the same step and the same zero-quantity throw as LLine.
+                    // This has the same step and the same zero-quantity handling as LLine.
+                    if (_lineQty == 0)
+                        break;
                     ipointtemp = this.Height / _lineQty;
                     int bianqty = _lineQty;
                     int t6 = Convert.ToInt32(this.Width / ipointtemp);
@@ -327,6 +334,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                     }
                     break;
             }
+            p.Dispose();
         }
 
         private StringFormat StringFormatAlignment(ContentAlignment textalign)
