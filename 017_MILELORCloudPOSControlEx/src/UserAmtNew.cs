@@ -82,6 +82,10 @@ namespace MILELOR.Cloud.POS.ControlEx {
         /// 显示类型
         /// </summary>
         private AmtImageType mAmtImageType = AmtImageType.None;
+        /// <summary>
+        /// 当前合成的金额图片
+        /// </summary>
+        private Bitmap mAmtBmp = null;
         #endregion 类变量
 
         #region 构造
@@ -174,7 +178,7 @@ namespace MILELOR.Cloud.POS.ControlEx {
         /// </summary>
         [Category("金额字体颜色")]
         [Browsable(true)]
-        [DefaultValue(typeof(Color), "Black"), Description("金额字体颜色")]
+        [DefaultValue(typeof(Color), "223, 95, 25"), Description("金额字体颜色")]
         public Color BakAmt {
             get { return _bakAmt; }
             set { _bakAmt = value; Invalidate(); /*强制立即重画客户区*/ }
@@ -320,18 +324,19 @@ namespace MILELOR.Cloud.POS.ControlEx {
                     int iLineQty;
                     iLineQty = _lineQty + 1;
                     _Distance = (decimal)(this.Width / iLineQty);
-                    // Starting at 0 puts the first line on the left edge. Width 180 with 3 lines
-                    // gives x 0, 45, 90 and 135.
-                    for (int i = 0; i < iLineQty; i++) {
+                    // Starting at 1 leaves the left edge clear. Width 180 with 3 lines
+                    // gives x 45, 90, 135 and 180, the last one on the right edge.
+                    for (int i = 1; i <= iLineQty; i++) {
                         pe.DrawLine(_pen, new Point(Convert.ToInt32((i * _Distance)), 0),
                                 new Point(Convert.ToInt32(i * _Distance), this.Height));
                     }
                     break;
                 
                 case LineStyles.LLine:
-                    // LineQty must be at least 1, and no greater than Height, for the diagonal
-                    // styles. Height / 0 throws DivideByZeroException, and a spacing of 0 makes
-                    // the width division below throw too.
+                    // LineQty 0 draws no diagonals. LineQty must be no greater than Height for the
+                    // diagonal styles: a spacing of 0 makes the width division below throw.
+                    if (_lineQty == 0)
+                        break;
                     _Distance =(decimal)(this.Height / _lineQty );
                     int iQty = _lineQty;
                     // iW is the number of spacing steps across the width. The second loop uses it
@@ -349,7 +354,9 @@ namespace MILELOR.Cloud.POS.ControlEx {
                     // The int division runs before the cast. Height 80 with 3 lines gives spacing
                     // 26, and W = Convert.ToInt32(180 / 26m) = 7 for width 180. The first loop
                     // fills the lower-left corner, from (0,52)-(26,80) up to (0,0)-(78,80). The
-                    // second loop starts on the top edge at x 26, 52 … 182.
+                    // second loop starts on the top edge at x 26, 52 … 182. LineQty 0 draws none.
+                    if (_lineQty == 0)
+                        break;
                     _Distance =(decimal)(this.Height / _lineQty );
                     int Qty = _lineQty;
                     int W = Convert.ToInt32( ( (decimal)this.Width / (decimal)_Distance) );
@@ -362,6 +369,7 @@ namespace MILELOR.Cloud.POS.ControlEx {
 
                     break;
             }
+            _pen.Dispose();
 
         }
 
@@ -378,7 +386,10 @@ namespace MILELOR.Cloud.POS.ControlEx {
             // the text.
             Rectangle _rect = new Rectangle(0,Convert.ToInt32((this.Height - _size.Height)/2),
                 this.Width,Convert.ToInt32( _size.Height ));
-            g.DrawString(_sale_amt,mAmtFont,new SolidBrush( _bakAmt ), _rect,_sF);
+            SolidBrush _brush = new SolidBrush( _bakAmt );
+            g.DrawString(_sale_amt,mAmtFont,_brush, _rect,_sF);
+            _brush.Dispose();
+            _sF.Dispose();
 
         }
         /// <summary>
@@ -464,7 +475,12 @@ namespace MILELOR.Cloud.POS.ControlEx {
                         NumWidth = NumWidth,
                         NumHeight = NumHeight
                     }, Currency);
+                    Bitmap oldBmp = mAmtBmp;
+                    mAmtBmp = bmp;
                     this.BackgroundImage = bmp;
+                    if (oldBmp != null && oldBmp != bmp) {
+                        oldBmp.Dispose();
+                    }
                     // Keeps the raw value without the currency symbol. Image mode paints no text,
                     // so here it only records the amount.
                     sale_amt = KeyValue;
