@@ -574,8 +574,10 @@ namespace MILELOR.Cloud.POS.ControlEx
                     // The fill is skipped when the colour is Empty, Transparent or equal to
                     // BackColor.
                     if (_fillColor != Color.Empty && _fillColor != Color.Transparent && _fillColor != this.BackColor)
-                        e.Graphics.FillPath(new SolidBrush(_fillColor), path);
+                        using (SolidBrush b = new SolidBrush(_fillColor)) e.Graphics.FillPath(b, path);
                     e.Graphics.DrawPath(p, path);
+                    p.Dispose();
+                    path.Dispose();
                 }
 
                 // The left shape is drawn after the outer frame so it covers the frame's left end.
@@ -598,8 +600,10 @@ namespace MILELOR.Cloud.POS.ControlEx
 
                     e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
                     if (_leftColor != Color.Empty && _leftColor != Color.Transparent && _leftColor != this.BackColor)
-                        e.Graphics.FillPath(new SolidBrush(_leftColor), path);
+                        using (SolidBrush b = new SolidBrush(_leftColor)) e.Graphics.FillPath(b, path);
                     e.Graphics.DrawPath(p, path);
+                    p.Dispose();
+                    path.Dispose();
 
                     //绘制文字
                     DrawText(g);
@@ -689,7 +693,9 @@ namespace MILELOR.Cloud.POS.ControlEx
             // The caption area starts 8 px down and is centred vertically. It is LeftWith - 15
             // wide and Height - 15 high.
             Rectangle strRectangle = new Rectangle(_leftTextMargin, 8, this.LeftWith - 15, this.Height - 15);
-            g.DrawString(this.LeftText, this.mForeFont, new SolidBrush(ForeColor), strRectangle, stringFormat);
+            using (SolidBrush brush = new SolidBrush(ForeColor))
+                g.DrawString(this.LeftText, this.mForeFont, brush, strRectangle, stringFormat);
+            stringFormat.Dispose();
         }
 
         #endregion
