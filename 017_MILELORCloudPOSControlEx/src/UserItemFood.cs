@@ -69,6 +69,10 @@ namespace MILELOR.Cloud.POS.ControlEx
         /// This is the base height of a Sale row. Flavour rows are added on top of it.
         /// </summary>
         private int iHeight = 60;
+        /// <summary>
+        /// The height the tile had before flavour rows grew it; 0 while it has none.
+        /// </summary>
+        private int heightNoTaste = 0;
         #region 自定义属性
         private bool _checked = false;
         [Category("按钮状态，true选择，false 不选择")]
@@ -434,7 +438,7 @@ namespace MILELOR.Cloud.POS.ControlEx
             set
             {
                 _borderType = value;
-                this.Validate();
+                this.Invalidate();
             }
         }
 
@@ -736,8 +740,8 @@ namespace MILELOR.Cloud.POS.ControlEx
             g.DrawString(saleprc, FontAmtItem, new SolidBrush(_itemBak), sr3, sts2);
 
             StringFormat sts3 = StringFormatAlignment(ContentAlignment.TopRight);
-            // The amount is right-aligned to 4 px inside the right edge.
-            Rectangle sr4 = new Rectangle(Convert.ToInt32(ordersb.Width - 4), Convert.ToInt32(itemnamesb.Height + hGap), this.Width - Convert.ToInt32(ordersb.Width) - 4, Convert.ToInt32(itemunitsb.Height));
+            // The amount is right-aligned to 5 px inside the right edge, like the flavour amounts.
+            Rectangle sr4 = new Rectangle(Convert.ToInt32(ordersb.Width), Convert.ToInt32(itemnamesb.Height + hGap), this.Width - Convert.ToInt32(ordersb.Width) - 5, Convert.ToInt32(itemunitsb.Height));
             g.DrawString(saleamt, FontAmtItem, new SolidBrush(_itemBak), sr4, sts3);
 
             if (tasteInfos != null && tasteInfos.Count > 0)
@@ -749,6 +753,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                 // 16 px line and 3 flavours, extraHeight is 64 and Height becomes 124. The line
                 // height of the first flavour is used for all rows.
                 extraHeight = Convert.ToInt32(tasteInfo.Height * tasteInfos.Count + hGap);
+                if (heightNoTaste == 0) heightNoTaste = this.Height;
                 this.Height = iHeight + extraHeight;
                 StringFormat snameir = StringFormatAlignment(ContentAlignment.TopLeft);
                 foreach (var taste in tasteInfos)
@@ -785,6 +790,11 @@ namespace MILELOR.Cloud.POS.ControlEx
                     g.DrawString(amtqty.ToString("0.00"), FontAmtItem, new SolidBrush(_itemBak), srect4, sr7);
                     row++;
                 }
+            }
+            else if (heightNoTaste != 0)
+            {
+                this.Height = heightNoTaste;
+                heightNoTaste = 0;
             }
         }
 
@@ -904,7 +914,7 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         private void DreawLine(Graphics pe)
         {
-            Pen p1 = new Pen(_borderColor, 1);
+            using (Pen p1 = new Pen(_borderColor, 1))
             switch (_borderType)
             {
                 case DockStyle.Top:
@@ -973,6 +983,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                     foreach (var item in this.Parent.Controls.OfType<UserItemFood>().Where(x => x != this && x.picDel != null))
                     {
                         item.Controls.Remove(item.picDel);
+                        item.picDel.Dispose();
                         item.picDel = null;
                     }
                 }
