@@ -285,7 +285,7 @@ namespace MILELOR.Cloud.POS.ControlEx
             set
             {
                 _borderType = value;
-                this.Validate();
+                this.Invalidate();
             }
         }
 
@@ -387,6 +387,9 @@ namespace MILELOR.Cloud.POS.ControlEx
 
         private void ItemDrawText(Graphics g)
         {
+            StringFormat sf = null;
+            StringFormat sfPrice = null;
+            SolidBrush brush = new SolidBrush(_FontColor);
             try
             {
 
@@ -417,8 +420,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                 {
                     clsName = itemCls.cls_name;
                 }
-                StringFormat sf = StringFormatAlignment(ContentAlignment.MiddleCenter);
-                StringFormat sfPrice = StringFormatAlignment(ContentAlignment.MiddleLeft);
+                sf = StringFormatAlignment(ContentAlignment.MiddleCenter);
+                sfPrice = StringFormatAlignment(ContentAlignment.MiddleLeft);
                 Rectangle rec;
                 switch (buttonType)
                 {
@@ -426,13 +429,13 @@ namespace MILELOR.Cloud.POS.ControlEx
                         // Coordinates are fixed pixels sized for the layout of each tile type;
                         // they do not scale with the control size.
                         rec = new Rectangle(150, 0, this.Width, 20);
-                        g.DrawString("￥" + itemPrice, PirceFont, new SolidBrush(_FontColor), rec, sfPrice);
+                        g.DrawString("￥" + itemPrice, PirceFont, brush, rec, sfPrice);
                         rec = new Rectangle(0, 180, this.Width, 40);
-                        g.DrawString(itemName, TextFont, new SolidBrush(_FontColor), rec, sf);
+                        g.DrawString(itemName, TextFont, brush, rec, sf);
                         break;
                     case ButtonType.Cls:
                         rec = new Rectangle(0, 140, this.Width, 40);
-                        g.DrawString(clsName, TextFont, new SolidBrush(_FontColor), rec, sf);
+                        g.DrawString(clsName, TextFont, brush, rec, sf);
                         break;
                     case ButtonType.Sale:
                         var lblTaste = String.Empty;
@@ -449,11 +452,12 @@ namespace MILELOR.Cloud.POS.ControlEx
                             lblTaste = lblTaste.TrimEnd('，');
                             lblTaste += ")";
                         }
+                        sfPrice.Dispose();
                         sfPrice = StringFormatAlignment(ContentAlignment.MiddleLeft);
                         rec = new Rectangle(120, 5, this.Width, 20);
-                        g.DrawString("￥" + itemPrice, PirceFont, new SolidBrush(_FontColor), rec, sfPrice);
+                        g.DrawString("￥" + itemPrice, PirceFont, brush, rec, sfPrice);
                         rec = new Rectangle(0, 140, this.Width, 40);
-                        g.DrawString(itemName + lblTaste, TextFont, new SolidBrush(_FontColor), rec, sf);
+                        g.DrawString(itemName + lblTaste, TextFont, brush, rec, sf);
                         break;
                     case ButtonType.Taste:
                         if (tasteInfo == null)
@@ -468,16 +472,23 @@ namespace MILELOR.Cloud.POS.ControlEx
                             // rather than a dish price.
                             itemPrice = tasteInfo.add_range.ToString("0.00");
                         }
+                        sfPrice.Dispose();
                         sfPrice = StringFormatAlignment(ContentAlignment.MiddleLeft);
                         rec = new Rectangle(80, 5, this.Width, 20);
-                        g.DrawString("￥" + itemPrice, PirceFont, new SolidBrush(_FontColor), rec, sfPrice);
+                        g.DrawString("￥" + itemPrice, PirceFont, brush, rec, sfPrice);
                         rec = new Rectangle(10, 20, this.Width, 100);
-                        g.DrawString(tasteName, TextFont, new SolidBrush(_FontColor), rec, sf);
+                        g.DrawString(tasteName, TextFont, brush, rec, sf);
                         break;
                 }
             }
             catch
             {
+            }
+            finally
+            {
+                brush.Dispose();
+                if (sf != null) sf.Dispose();
+                if (sfPrice != null) sfPrice.Dispose();
             }
         }
         #endregion
@@ -501,8 +512,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                         g.DrawImage(BackImage, bkRec);
                         break;
                     case ButtonType.Sale:
-                        g.DrawImage(BackImage, bkRec);
                         bkRec = new Rectangle(new Point(10, 0), new Size(120, 120));
+                        g.DrawImage(BackImage, bkRec);
                         break;
                     case ButtonType.Taste:
                         // Taste tiles draw no picture.
@@ -551,6 +562,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                     pe.DrawRectangle(p, _gap, _gap, this.Width - _gap * 2, this.Height - _gap * 2);
                     break;
             }
+            p.Dispose();
         }
 
         #endregion
@@ -595,6 +607,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                 foreach (var ctrl in Parent.Controls.OfType<UserItemSelfSrv>().Where(x => x != this && x.picDel != null))
                 {
                     ctrl.Controls.Remove(ctrl.picDel);
+                    ctrl.picDel.Dispose();
                     ctrl.picDel = null;
                 }
             }
@@ -626,6 +639,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                     if (picDel != null)
                     {
                         Controls.Remove(picDel);
+                        picDel.Dispose();
                         picDel = null;
                         Checked = false;
                     }
@@ -655,6 +669,7 @@ namespace MILELOR.Cloud.POS.ControlEx
         }
         protected override void OnLeave(EventArgs e)
         {
+            base.OnLeave(e);
         }
 
         protected override void OnMouseHover(EventArgs e)
