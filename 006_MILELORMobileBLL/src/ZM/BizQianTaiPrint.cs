@@ -88,7 +88,7 @@ namespace MILELOR.Mobile.BLL.ZM
                         new SqlParameter("@sheet_sort", SqlDbType.Int),		    //行号
                         new SqlParameter("@print_qty", SqlDbType.Int)           //数量
 					   };
-                    parameters[0].Value = item.sheet_no;
+                    parameters[0].Value = model.master.sheet_no;
                     parameters[1].Value = item.item_no;
                     parameters[2].Value = item.sheet_sort;
                     parameters[3].Value = item.print_qty;
