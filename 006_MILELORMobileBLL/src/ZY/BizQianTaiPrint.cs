@@ -100,9 +100,7 @@ namespace MILELOR.Mobile.BLL.ZY
 					                new SqlParameter("@sheet_sort", SqlDbType.Int), 
 					                new SqlParameter("@print_qty", SqlDbType.Int) }; 
 
-                        // The detail row takes its own sheet_no, not the master's, so the two must
-                        // already agree in the request.
-                        cmdParms[0].Value = detail.sheet_no;
+                        cmdParms[0].Value = model.master.sheet_no;
                         cmdParms[1].Value = detail.item_no;
                         cmdParms[2].Value = detail.sheet_sort;
                         cmdParms[3].Value = detail.print_qty;
