@@ -97,7 +97,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     new SqlParameter("@sheet_sort", SqlDbType.Int) ,
                     new SqlParameter("@print_qty", SqlDbType.Int) 
 					};
-                    parameters[0].Value = s.sheet_no;
+                    parameters[0].Value = a.master.sheet_no;
                     parameters[1].Value = s.item_no;
                     parameters[2].Value = s.sheet_sort;
                     parameters[3].Value = s.print_qty;
