@@ -93,9 +93,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                         new SqlParameter("@print_qty",SqlDbType.Int),
                         new SqlParameter("@color_no",SqlDbType.VarChar,10),
                         new SqlParameter("@cm_no",SqlDbType.VarChar,10)};
-                    // The detail rows are written with the sheet_no from the detail itself, not
-                    // from the master, so the two values are not forced to match here.
-                    parameters[0].Value = detail.sheet_no;
+                    parameters[0].Value = model.master.sheet_no;
                     parameters[1].Value = detail.item_no;
                     parameters[2].Value = detail.sheet_sort;
                     parameters[3].Value = detail.print_qty;
