@@ -430,6 +430,7 @@ namespace MILELOR.Mobile.BLL.ZM
             List<repeatSheetNo> lrepeatSheetNo = new List<repeatSheetNo>();
             repeatSheetNo repeatSheetNo = null;
             List<string> tvip = null;
+            bool saleFailed = false;
             int checkCount;
             foreach (QianTaiSaleParam up in models)
             {
@@ -810,11 +811,15 @@ namespace MILELOR.Mobile.BLL.ZM
                         decimal integral = UtilityHandler.ToDecimalEx(DbHelperSQL.GetSingle(strSql.ToString()));
                         r.oResult = integral;
 
-                        r.bResult = true;
-                        r.errMsg = "成功";
+                        if (!saleFailed)
+                        {
+                            r.bResult = true;
+                            r.errMsg = "成功";
+                        }
                     }
                     else
                     {
+                        saleFailed = true;
                         sqlList = new List<string>();
                         r.bResult = false;
                         r.errMsg = "失败:" + message;
@@ -1301,7 +1306,8 @@ namespace MILELOR.Mobile.BLL.ZM
 
                     strSql = new StringBuilder();
                     strSql.AppendFormat("exec pr_vippos_IntegralAddDec '{0}','{1}','{2}','{3}',{4},{5},'{6}'",
-                  up.vipSale.branch_no, up.vipSale.user, sheetno, up.vipSale.vip_no, up.vipSale.vip_integral, 0, "前台销售积分增加：" + up.vipSale.vip_integral);
+                  SqlText(up.vipSale.branch_no), SqlText(up.vipSale.user), SqlText(sheetno), SqlText(up.vipSale.vip_no), up.vipSale.vip_integral, 0, "前台销售积分增加：" + up.vipSale.vip_integral);
+                    sqlList.Add(strSql.ToString());
                     Log.WriteDebug(typeof(BizAndroidShouYing), "上传积分=" + strSql.ToString());
                 }
 
@@ -1430,6 +1436,11 @@ namespace MILELOR.Mobile.BLL.ZM
                                 model.is_integral = UtilityHandler.ToStringEx(dt.Rows[0][6]);
                             }
                         }
+                    }
+                    else
+                    {
+                        result.errMsg = "查询失败！";
+                        return result;
                     }
                 }
 
@@ -1658,7 +1669,7 @@ namespace MILELOR.Mobile.BLL.ZM
                         s_time = UtilityHandler.ToStringEx(dr["start_time"]);
                         s_operId = UtilityHandler.ToStringEx(dr["oper_id"]);
                         Log.WriteDebug(typeof(BizAndroidShouYing), s_time + " * " + start_time + " ; " + s_operId + " * " + oper_id);
-                        s_time = DateTime.Parse(s_time).ToString("yyyy-MM-dd HH:mm:ss");
+                        s_time = string.IsNullOrWhiteSpace(s_time) ? s_time : DateTime.Parse(s_time).ToString("yyyy-MM-dd HH:mm:ss");
                         start_time = string.IsNullOrWhiteSpace(start_time) ? start_time : DateTime.Parse(start_time).ToString("yyyy-MM-dd HH:mm:ss");
                         Log.WriteDebug(typeof(BizAndroidShouYing), s_time + " ; " + start_time);
                         if (start_time == s_time && s_operId == oper_id)
