@@ -112,6 +112,11 @@ namespace MILELOR.Mobile.BLL.ZY
                             }
                         }
                     }
+                    else
+                    {
+                        result.errMsg = "查询失败！";
+                        return result;
+                    }
                 }
             }
             catch (Exception ex)
@@ -912,6 +917,7 @@ namespace MILELOR.Mobile.BLL.ZY
 
             List<string> sheet_noList = new List<string>();
             List<string> upLoadSql = new List<string>();
+            string failMsg = string.Empty;
 
             CommandInfo cmd = new CommandInfo();
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
@@ -1296,6 +1302,7 @@ namespace MILELOR.Mobile.BLL.ZY
                             {
                                 result.bResult = false;
                                 result.errMsg = "失败:" + retError;
+                                failMsg = result.errMsg;
                             }
                         }
                         else
@@ -1303,9 +1310,15 @@ namespace MILELOR.Mobile.BLL.ZY
                             upLoadSql = new List<string>();
                             result.bResult = false;
                             result.errMsg = "失败:" + retError;
+                            failMsg = result.errMsg;
                         }
                     }
                 }
+            }
+            if (!string.IsNullOrWhiteSpace(failMsg))
+            {
+                result.bResult = false;
+                result.errMsg = failMsg;
             }
             if (repeatSheetNoList != null && repeatSheetNoList.Count > 0) result.key = JsonHelp.ToString(repeatSheetNoList);
             Log.WriteInfo(GetType(), "QianTaiSaleAddByTy销售单据上传完毕 =" + vipSheetNo + "," + JsonHelp.ToString(result));
@@ -2007,7 +2020,7 @@ namespace MILELOR.Mobile.BLL.ZY
                         string tableOperId = UtilityHandler.ToStringEx(dataRow["oper_id"]);
                         Log.WriteDebug(GetType(), tableStartTime + " * " + start_time + " ; " + tableOperId + " * " + oper_id);
 
-                        tableStartTime = DateTime.Parse(tableStartTime).ToString("yyyy-MM-dd HH:mm:ss");
+                        tableStartTime = string.IsNullOrWhiteSpace(tableStartTime) ? tableStartTime : DateTime.Parse(tableStartTime).ToString("yyyy-MM-dd HH:mm:ss");
                         start_time = string.IsNullOrWhiteSpace(start_time) ? start_time : DateTime.Parse(start_time).ToString("yyyy-MM-dd HH:mm:ss");
                         Log.WriteDebug(GetType(), tableStartTime + " ; " + start_time);
                         if (start_time == tableStartTime && tableOperId == oper_id)
