@@ -940,7 +940,7 @@ namespace MILELOR.Mobile.BLL.ZM
 
             strSql.Append(@" select * from ( ");
             StringBuilder strField = new StringBuilder();
-            strField.Append(@" select  ROW_NUMBER() Over(order by left(a.branch_no,2)) as rowNum,sum(a.sale_money - a.in_money) as minus_money,");
+            strField.Append(@" select  ROW_NUMBER() Over(order by left(a.branch_no,2),convert(varchar,a.oper_date,112)) as rowNum,sum(a.sale_money - a.in_money) as minus_money,");
             strField.Append(@"count(distinct a.sheet_no) as sheet_no_sum,sum(a.in_qty) as in_qty,sum(a.sale_money) as sale_money,");
             strField.Append(@"sum(a.in_money) as in_money,tax_amt = sum(a.tax_amt),sub_namt = sum(a.sub_namt),sum(case when a.trans_no = 'A' then 1  else 0 End * a.in_qty) as a_in_qty,");
             strField.Append(@"sum(case when a.trans_no = 'A' then 1  else 0 End * a.in_money) as a_in_money,");
