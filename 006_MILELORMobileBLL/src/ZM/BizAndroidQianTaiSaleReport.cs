@@ -12,6 +12,9 @@ namespace MILELOR.Mobile.BLL.ZM
 {
     public class BizAndroidQianTaiSaleReport : IAndroidQianTaiSaleReport
     {
+        // Guards tmp_t_pos_pay_total, which each daily and summary pay report rebuilds and then reads.
+        private static readonly object _payTotalLock = new object();
+
         #region 前台销售报表
         #region 前台销售查询
         /// <summary>
@@ -415,9 +418,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     strSumSql.Append(" from pos_t_saleflow a left join ic_t_branch_stock_target c on a.branch_no = c.branch_no and a.item_no = c.item_no ");
                    strSumSql.Append(" left join view_item_price e on a.item_no = e.item_no AND left(a.branch_no,2) = e.branch_no,view_item_info b ");
                    strSumSql.Append(whereStrSql);
-                   // The totals group only by branch and item_subno, not by the full column list
-                   // used for the page. page_count therefore counts those groups.
-                   strSumSql.AppendFormat(" group by a.branch_no,b.item_subno )aa");
+                   strSumSql.AppendFormat(" group by a.branch_no,b.item_no, b.item_name, b.item_barcode, b.item_subno, b.item_abc,b.item_valid_day, b.item_clsno, b.item_brand,b.item_brandname, b.item_unit_no, b.item_size,b.item_product_area, b.item_sup_no, b.item_integral_rate,b.item_num1, b.item_num2, b.item_num3,b.item_other1,b.item_other2, b.item_other3, b.item_subname, b.item_counter_code, b.item_ly_kl,b.item_in_tax,b.item_out_tax )aa");
                    #endregion
 
                    DataTable dtcount = DbHelperSQL.QueryTable(strSumSql.ToString());
@@ -917,6 +918,8 @@ namespace MILELOR.Mobile.BLL.ZM
             // empty branch is passed as '*'.
             sqlStr.AppendFormat("pr_pos_payflow_daysum_item '{0}','{1}','{2}'", SqlText(param.beginDate), SqlText(param.endDate), SqlText(branch_no));
             Log.WriteDebug(typeof(BizAndroidQianTaiSaleReport), "前台收银日报-按商品汇总： " + sqlStr.ToStringEx());
+            lock (_payTotalLock)
+            {
             #region  判断数据是否是最新的，
             bool isLatest = false;
             // Only when is_query is "1" is the last recorded call compared with this one. Any
@@ -1070,6 +1073,7 @@ namespace MILELOR.Mobile.BLL.ZM
             #endregion
             result.bResult = true;
             return result;
+            }
             
         }
         #endregion
@@ -1122,6 +1126,8 @@ namespace MILELOR.Mobile.BLL.ZM
             sqlStr.AppendFormat("pr_pos_payflow_daysum_cashier '{0}','{1}','{2}','{3}'", SqlText(param.beginDate), SqlText(param.endDate), SqlText(branch_no), SqlText(oper_id));
             Log.WriteDebug(typeof(BizAndroidQianTaiSaleReport), "前台收银日报-按收营员查询： " + sqlStr.ToStringEx());
 
+            lock (_payTotalLock)
+            {
             #region  判断数据是否是最新的，
             bool isLatest = false;
             if (!string.IsNullOrWhiteSpace(param.is_query) && param.is_query == "1")  //刷新时，需要判断
@@ -1257,6 +1263,7 @@ namespace MILELOR.Mobile.BLL.ZM
             #endregion
             result.bResult = true;
             return result;
+            }
         }
         #endregion
 
@@ -1304,6 +1311,8 @@ namespace MILELOR.Mobile.BLL.ZM
             sqlStr.AppendFormat("pr_pos_payflow_daysum_cashier '{0}','{1}','{2}','*','{3}'", SqlText(param.beginDate), SqlText(param.endDate), SqlText(branch_no), SqlText(param.jh));
             Log.WriteDebug(typeof(BizAndroidQianTaiSaleReport), "前台收银日报-按机号查询： " + sqlStr.ToStringEx());
 
+            lock (_payTotalLock)
+            {
             #region  判断数据是否是最新的，
             bool isLatest = false;
             if (!string.IsNullOrWhiteSpace(param.is_query) && param.is_query == "1")  //刷新时，需要判断
@@ -1431,6 +1440,7 @@ namespace MILELOR.Mobile.BLL.ZM
             #endregion
             result.bResult = true;
             return result;
+            }
         }
         #endregion
         #endregion
@@ -1737,6 +1747,8 @@ namespace MILELOR.Mobile.BLL.ZM
             sqlStr.AppendFormat("pr_pos_payflow_daysum_cashier '{0}','{1}','{2}','{3}'", SqlText(param.beginDate), SqlText(param.endDate), SqlText(branch_no), SqlText(oper_id));
             Log.WriteDebug(typeof(BizAndroidQianTaiSaleReport), "前台收银汇总报表-按收营员查询： " + sqlStr.ToStringEx());
 
+            lock (_payTotalLock)
+            {
             #region  判断数据是否是最新的，
             bool isLatest = false;
             if (!string.IsNullOrWhiteSpace(param.is_query) && param.is_query == "1")  //刷新时，需要判断
@@ -1865,6 +1877,7 @@ namespace MILELOR.Mobile.BLL.ZM
             #endregion
             result.bResult = true;
             return result;
+            }
         }
         #endregion
 
@@ -1908,6 +1921,8 @@ namespace MILELOR.Mobile.BLL.ZM
             sqlStr.AppendFormat("pr_pos_payflow_daysum_item '{0}','{1}','{2}'", SqlText(param.beginDate), SqlText(param.endDate), SqlText(branch_no));
             Log.WriteDebug(typeof(BizAndroidQianTaiSaleReport), "前台收银汇总报表-按商品汇总： " + sqlStr.ToStringEx());
 
+            lock (_payTotalLock)
+            {
             #region  判断数据是否是最新的，
             bool isLatest = false;
             if (!string.IsNullOrWhiteSpace(param.is_query) && param.is_query == "1")  //刷新时，需要判断
@@ -2039,6 +2054,7 @@ namespace MILELOR.Mobile.BLL.ZM
             #endregion
             result.bResult = true;
             return result;
+            }
 
         }
         #endregion
@@ -2084,6 +2100,8 @@ namespace MILELOR.Mobile.BLL.ZM
             sqlStr.AppendFormat("pr_pos_payflow_daysum_cashier '{0}','{1}','{2}','*','{3}'", SqlText(param.beginDate), SqlText(param.endDate), SqlText(branch_no), SqlText(param.jh));
             Log.WriteDebug(typeof(BizAndroidQianTaiSaleReport), "前台收银汇总报表-按机号查询： " + sqlStr.ToStringEx());
 
+            lock (_payTotalLock)
+            {
             #region  判断数据是否是最新的，
             bool isLatest = false;
             if (!string.IsNullOrWhiteSpace(param.is_query) && param.is_query == "1")  //刷新时，需要判断
@@ -2211,6 +2229,7 @@ namespace MILELOR.Mobile.BLL.ZM
             #endregion
             result.bResult = true;
             return result;
+            }
         }
         #endregion
         #endregion
