@@ -154,6 +154,8 @@ namespace MILELOR.Mobile.BLL.ZY
                 sbExecPrc.AppendFormat("pr_pos_payflow_daysum_cashier '{0}','{1}','{2}','{3}'", param.beginDate.Replace("'", "''"), param.endDate.Replace("'", "''"), branch_no.Replace("'", "''"), oper_id.Replace("'", "''"));
                 Log.WriteDebug(typeof(BizAndroidQianTaiSaleReport), "前台收银汇总报表-按收营员查询： " + sbExecPrc.ToStringEx());
                 //如果是查询，检验语句是否一致：如果一致则不执行，不一致则执行
+                lock (_payTotalLock)
+                {
                 bool bcunzai = false;
                 if (!string.IsNullOrWhiteSpace(param.is_query) && param.is_query == "1")
                 {
@@ -281,6 +283,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     rs.errMsg = "成功";
                 }
                 rs.bResult = true;
+                }
             }
             else
             {
