@@ -103,6 +103,11 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                             }
                         }
                     }
+                    else
+                    {
+                        res.errMsg = "查询失败！";
+                        return res;
+                    }
 
                 }
             }
@@ -1231,7 +1236,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                         ss = UtilityHandler.ToStringEx(dr["start_time"]);
                         ee = UtilityHandler.ToStringEx(dr["oper_id"]);
                         Log.WriteDebug(typeof(BizAndroidShouYing), ss + " * " + start_time + " ; " + ee + " * " + oper_id);
-                        ss = DateTime.Parse(ss).ToString("yyyy-MM-dd HH:mm:ss");
+                        ss = string.IsNullOrWhiteSpace(ss) ? ss : DateTime.Parse(ss).ToString("yyyy-MM-dd HH:mm:ss");
                         start_time = string.IsNullOrWhiteSpace(start_time) ? start_time : DateTime.Parse(start_time).ToString("yyyy-MM-dd HH:mm:ss");
                         Log.WriteDebug(typeof(BizAndroidShouYing), ss + " ; " + start_time);
                         if (start_time == ss && ee == oper_id)
