@@ -98,6 +98,11 @@ namespace MILELOR.Mobile.BLL.ZD
                             }
                         }
                     }
+                    else
+                    {
+                        result.errMsg = "查询失败！";
+                        return result;
+                    }
                 }
                 
             }
@@ -1829,7 +1834,7 @@ namespace MILELOR.Mobile.BLL.ZD
                         start_time1 = UtilityHandler.ToStringEx(dr["start_time"]);
                         oper_id1 = UtilityHandler.ToStringEx(dr["oper_id"]);
                         Log.WriteDebug(typeof(BizAndroidShouYing), start_time1 + " * " + start_time + " ; " + oper_id1 + " * " + oper_id);
-                        start_time1 = DateTime.Parse(start_time1).ToString("yyyy-MM-dd HH:mm:ss");
+                        start_time1 = string.IsNullOrWhiteSpace(start_time1) ? start_time1 : DateTime.Parse(start_time1).ToString("yyyy-MM-dd HH:mm:ss");
                         start_time = string.IsNullOrWhiteSpace(start_time) ? start_time : DateTime.Parse(start_time).ToString("yyyy-MM-dd HH:mm:ss");
                         Log.WriteDebug(typeof(BizAndroidShouYing), start_time1 + " ; " + start_time);
                         if (start_time == start_time1 && oper_id1 == oper_id)
