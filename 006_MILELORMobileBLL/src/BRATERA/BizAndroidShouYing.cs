@@ -788,6 +788,11 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 model.sale_prc = dt.Rows[0][0].ToDecimalEx();
                 model.spec_type = dt.Rows[0][3].ToStringEx(); //类型优先级
             }
+            else
+            {
+                result.errMsg = "查询失败！";
+                return result;
+            }
             Log.WriteDebug(typeof(BizPosOrderInfo), "5 参数 item_id " + model.item_id);
             result.oResult = JsonHelp.ToString<biUpdata>(model);
             result.errMsg = "查询成功！";
