@@ -388,7 +388,7 @@ namespace MILELOR.Mobile.BLL.V6YY
             string isNewVip = string.Empty;
             if (models[0].company == "jrf")
             {
-                if (DbHelperSQL.GetCount("pos_t_vip_info", " [card_id]='" + SqlText(models[0].vipSale.vip_no) + "'") > 0)
+                if (null == models[0].vipSale || DbHelperSQL.GetCount("pos_t_vip_info", " [card_id]='" + SqlText(models[0].vipSale.vip_no) + "'") > 0)
                 {
                     isNewVip = "0";
                 }
@@ -581,6 +581,11 @@ namespace MILELOR.Mobile.BLL.V6YY
                 model.sale_prc = UtilityHandler.ToDecimalEx(dt1.Rows[0][0]);
                 model.spec_type = UtilityHandler.ToStringEx(dt1.Rows[0][3]);
             }
+            else
+            {
+                result.errMsg = "查询失败！";
+                return result;
+            }
             Log.WriteDebug(typeof(BizAndroidShouYing), "5 参数 item_id " + model.item_id);
 
             result.oResult = JsonHelp.ToString(model);
@@ -770,7 +775,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                         oldstart_time = UtilityHandler.ToStringEx(item["start_time"]);
                         oldoper_id = UtilityHandler.ToStringEx(item["oper_id"]);
                         Log.WriteDebug(typeof(BizAndroidShouYing), oldstart_time + " * " + start_time + " ; " + oldoper_id + " * " + oper_id);
-                        oldstart_time = DateTime.Parse(oldstart_time).ToString("yyyy-MM-dd HH:mm:ss");
+                        oldstart_time = string.IsNullOrWhiteSpace(oldstart_time) ? oldstart_time : DateTime.Parse(oldstart_time).ToString("yyyy-MM-dd HH:mm:ss");
                         start_time = string.IsNullOrWhiteSpace(start_time) ? start_time : DateTime.Parse(start_time).ToString("yyyy-MM-dd HH:mm:ss");
                         Log.WriteDebug(typeof(BizAndroidShouYing), oldstart_time + " ; " + start_time);
                         if (start_time == oldstart_time && oldoper_id == oper_id)
