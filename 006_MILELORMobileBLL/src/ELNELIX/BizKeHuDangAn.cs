@@ -108,7 +108,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 					new SqlParameter("@card_id", SqlDbType.VarChar,20),
 					new SqlParameter("@create_branch", SqlDbType.VarChar,6)};
             parameters[0].Value = param.supcust_no;
-            parameters[1].Value = param.supcust_flag;
+            parameters[1].Value = "C";
             parameters[2].Value = param.sup_name;
             parameters[3].Value = param.region_no;
             parameters[4].Value = param.sup_type;
