@@ -84,7 +84,7 @@ namespace MILELOR.Mobile.BLL.V10SY
               };
 
             parameterCust[0].Value = param.supcust_no;
-            parameterCust[1].Value = param.supcust_flag;
+            parameterCust[1].Value = "C";
             parameterCust[2].Value = param.sup_name;
             parameterCust[3].Value = param.region_no;
             parameterCust[4].Value = param.sup_type;
