@@ -25,9 +25,8 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             List<CommandInfo> sqllist = new List<CommandInfo>();
             result.bResult = false;
             result.errMsg = "新增档案失败";
-            // The number is drawn and checked for uniqueness under flag "C". The row written below
-            // takes its flag from param.supcust_flag, so the uniqueness check only covers rows
-            // whose flag is "C".
+            // The number is drawn and checked for uniqueness under flag "C", and the row written
+            // below takes the same flag.
             Result noResult = GetSupNo(param.softid, "C");
             // GetSupNo sets bResult false for every failure, including approveErr "1" (both drawn
             // numbers already taken) and "2" (no number returned). That means this branch already
@@ -107,7 +106,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                 new SqlParameter("@create_branch", SqlDbType.VarChar,6),
                 new SqlParameter("@spec_day",SqlDbType.Decimal,9)                                                                                                                                                                                         };
                 parameters[0].Value = param.supcust_no;
-                parameters[1].Value = param.supcust_flag;
+                parameters[1].Value = "C";
                 parameters[2].Value = param.sup_name;
                 parameters[3].Value = param.region_no;
                 parameters[4].Value = param.sup_type;
