@@ -64,12 +64,12 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 // never compared with another sheet's header.
                 totalamount = 0;
                 validdate = DateTime.Now;
-                // Both branches give the same value: oper_date plus fourteen days. For example, an
-                // oper_date at 09:30 gives 09:30 fourteen days later. The DateTime.Now assignment
-                // above is always overwritten.
+                // A supplied valid date is kept; without one it is oper_date plus fourteen days. For
+                // example, an oper_date at 09:30 gives 09:30 fourteen days later. The DateTime.Now
+                // assignment above is always overwritten.
                 if (model.master.valid_date != null)
                 {
-                    validdate = Convert.ToDateTime(model.master.oper_date).AddDays(14);
+                    validdate = Convert.ToDateTime(model.master.valid_date);
                 }
                 else
                 {
