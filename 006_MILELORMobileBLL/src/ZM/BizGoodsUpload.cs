@@ -73,6 +73,7 @@ namespace MILELOR.Mobile.BLL.ZM
             {
                 return result;
             }
+            result.bResult = false;
 
             param.display_flag = string.IsNullOrEmpty(param.display_flag) ? "2" : param.display_flag;//上下架控制 1是，2否
             param.item_no = string.IsNullOrWhiteSpace(param.item_no) ? newItemNo : param.item_no;//内部码
@@ -440,7 +441,7 @@ namespace MILELOR.Mobile.BLL.ZM
 					new SqlParameter("@integral_type", SqlDbType.VarChar,1),
 					new SqlParameter("@weight", SqlDbType.Decimal,9),
                     new SqlParameter("@item_name", SqlDbType.VarChar,150),
-                    new SqlParameter("@item_subname", SqlDbType.VarChar,30),
+                    new SqlParameter("@item_subname", SqlDbType.VarChar,150),
                     new SqlParameter("@item_subno", SqlDbType.VarChar,25),
                     new SqlParameter("@barcode", SqlDbType.VarChar,25),
                     new  SqlParameter("@item_size", SqlDbType.VarChar, 60),
@@ -829,7 +830,7 @@ namespace MILELOR.Mobile.BLL.ZM
                         }
                         else//否则替换第一位
                         {
-                            string ai_first = temp1 + UtilityHandler.ToStringEx(UtilityHandler.ToIntEx(is_first) + 1);
+                            string ai_first = temp1 + UtilityHandler.ToStringEx(UtilityHandler.ToInt64Ex(is_first) + 1);
                             is_first = barcode_fore + ai_first.Substring(ai_first.Length - (item_ean - 1), item_ean - 1);
                             Log.WriteDebug(typeof(BizGoodsUpload), "is_first第一次非前缀:" + is_first);
                         }
