@@ -57,6 +57,8 @@ namespace MILELOR.Mobile.BLL.ZY
             {
                 return Result;
             }
+            Result.bResult = false;
+            Result.sErrCode = Utility.UtilityHandler.ToStringEx((int)enErrCode.FAILURE);
             // The caller's item_no is kept in param when it is given. The bi_t_item_info insert
             // and the auxiliary barcode rows below use the generated item_no.
             param.item_no = string.IsNullOrWhiteSpace(param.item_no) ? item_no : param.item_no;
@@ -436,7 +438,7 @@ namespace MILELOR.Mobile.BLL.ZY
 										new SqlParameter("@integral_type", SqlDbType.VarChar,1),
 										new SqlParameter("@weight", SqlDbType.Decimal,9),
                                         new SqlParameter("@item_name", SqlDbType.VarChar,150),
-                                        new SqlParameter("@item_subname", SqlDbType.VarChar,30),
+                                        new SqlParameter("@item_subname", SqlDbType.VarChar,150),
                                         new SqlParameter("@item_subno", SqlDbType.VarChar,25),
                                         new SqlParameter("@barcode", SqlDbType.VarChar,25),
                                         new SqlParameter("@item_size", SqlDbType.VarChar,60),
