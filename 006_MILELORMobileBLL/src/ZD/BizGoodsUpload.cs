@@ -80,6 +80,7 @@ namespace MILELOR.Mobile.BLL.ZD
             {
                 return result;
             }
+            result.bResult = false;
 
             param.display_flag = string.IsNullOrEmpty(param.display_flag) ? "2" : param.display_flag;
             param.item_no = string.IsNullOrWhiteSpace(param.item_no) ? item_no : param.item_no; ;
