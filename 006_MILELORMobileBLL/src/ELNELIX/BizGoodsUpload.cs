@@ -49,6 +49,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             {
                 return result;
             }
+            result.bResult = false;
             param.item_no = string.IsNullOrWhiteSpace(param.item_no) ? is_first : param.item_no;
             if (param.item_barcode_list != null && param.item_barcode_list.Count > 0)
             {
