@@ -40,6 +40,7 @@ namespace MILELOR.Mobile.BLL.V10SY
             {
                 return null2;
             }
+            null2.bResult = false;
 
 
             // When no display flag is given, "2" is stored.
@@ -348,7 +349,7 @@ namespace MILELOR.Mobile.BLL.V10SY
 					new SqlParameter("@integral_type", SqlDbType.VarChar, 1),
 					new SqlParameter("@weight", SqlDbType.Decimal, 9),
                     new SqlParameter("@item_name", SqlDbType.VarChar, 150),
-                    new SqlParameter("@item_subname", SqlDbType.VarChar, 30),
+                    new SqlParameter("@item_subname", SqlDbType.VarChar, 255),
                     new SqlParameter("@item_no", SqlDbType.VarChar, 13),
 					new SqlParameter("@item_subno", SqlDbType.VarChar, 25),
 					new SqlParameter("@barcode", SqlDbType.VarChar, 25)
