@@ -1035,7 +1035,7 @@ namespace MILELOR.Mobile.BLL.ZM
 					                        new SqlParameter("@integral_type", SqlDbType.VarChar,1),
 					                        new SqlParameter("@weight", SqlDbType.Decimal,9),
 					                        new SqlParameter("@item_name", SqlDbType.VarChar,150),
-					                        new SqlParameter("@item_subname", SqlDbType.VarChar,30),
+					                        new SqlParameter("@item_subname", SqlDbType.VarChar,1024),
 					                        new SqlParameter("@item_no", SqlDbType.VarChar,13),
 					                        new SqlParameter("@item_subno", SqlDbType.VarChar,25),
 					                        new SqlParameter("@barcode", SqlDbType.VarChar,25)
