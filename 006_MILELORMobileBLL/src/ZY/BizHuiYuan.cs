@@ -63,7 +63,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 }
                 if (vipInfo.is_saving == "1")
                 {
-                    if (vipInfo.spare_cash < vipInfo.least_cash)
+                    if (vipInfo.init_spare_cash < vipInfo.least_cash)
                     {
                         result.errMsg = "保底金额不能大于余额!";
                         return result;
@@ -1253,6 +1253,7 @@ namespace MILELOR.Mobile.BLL.ZY
                             else
                             {
                                 Log.WriteDebug(typeof(BizQianTaiShangChuan), "第三方充值 失败");
+                                result.errMsg = "充值完成，第三方支付记录保存失败：" + error;
                             }
                         }
                     }
@@ -1887,6 +1888,13 @@ namespace MILELOR.Mobile.BLL.ZY
             {
                 if (DbHelperSQL.GetCount("pos_t_vip_changeamt", "vip_no in( '" + EscapeSql(param.vip_no) + "') ").ToIntEx() > 0)
                 {
+                    if (DbHelperSQL.GetSingle("select spare_amt from pos_t_vip_changeamt where vip_no=@vip_no", new SqlParameter("@vip_no", param.vip_no)).ToDecimalEx() < param.oper_amt)
+                    {
+                        result.bResult = false;
+                        result.errMsg = "零钱余额不足，不允许支付";
+                        result.sErrCode = ((int)ErrorCode.ERROR_ADD_POINT_OUT_RANGE).ToStringEx();
+                        return result;
+                    }
                     strSql = new StringBuilder();
                     strSql.Append("Update pos_t_vip_changeamt Set use_amt = use_amt + @amt ,");
                     strSql.Append("spare_amt = spare_amt - @amt  ");
