@@ -73,7 +73,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 }
                 if (vipInfo.is_saving == "1")
                 {
-                    if (vipInfo.spare_cash < vipInfo.least_cash)
+                    if (vipInfo.init_spare_cash < vipInfo.least_cash)
                     {
                         result.errMsg = "保底金额不能大于余额!";
                         return result;
@@ -1469,6 +1469,7 @@ namespace MILELOR.Mobile.BLL.ZD
                             else
                             {
                                 Log.WriteDebug(typeof(BizQianTaiShangChuan), "第三方充值 失败");
+                                result.errMsg = "充值完成，第三方支付记录保存失败";
                             }
 
                         }
