@@ -88,7 +88,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
                 ///检查储值
                 if (vipInfo.is_saving == "1")
                 {
-                    if (vipInfo.spare_cash < vipInfo.least_cash)
+                    if (vipInfo.init_spare_cash < vipInfo.least_cash)
                     {
                         result.errMsg = "保底金额不能大于余额!";
                         return result;
