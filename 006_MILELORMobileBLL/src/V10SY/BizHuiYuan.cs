@@ -92,7 +92,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                 #endregion
                 if (vipInfo.is_saving == "1")
                 {
-                    if (vipInfo.spare_cash < vipInfo.least_cash && vipInfo.spare_cash != null && vipInfo.least_cash != null)
+                    if (vipInfo.init_spare_cash < vipInfo.least_cash && vipInfo.init_spare_cash != null && vipInfo.least_cash != null)
                     {
                         result.errMsg = "保底金额不能大于余额!";
                         return result;
