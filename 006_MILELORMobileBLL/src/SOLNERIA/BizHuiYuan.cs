@@ -115,7 +115,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
 
                 if (vipInfo.is_saving == "1")
                 {
-                    if (vipInfo.spare_cash < vipInfo.least_cash && vipInfo.spare_cash.HasValue && vipInfo.least_cash.HasValue)
+                    if (vipInfo.init_spare_cash < vipInfo.least_cash && vipInfo.init_spare_cash.HasValue && vipInfo.least_cash.HasValue)
                     {
                         r.errMsg = "保底金额不能大于余额!";
                         return r;
