@@ -97,7 +97,7 @@ namespace MILELOR.Mobile.BLL.V6YY
 
                 if (vipInfo.is_saving == "1")
                 {
-                    var spare_cash = vipInfo.spare_cash;
+                    var spare_cash = vipInfo.init_spare_cash;
                     var least_cash = vipInfo.least_cash;
                     if (spare_cash < least_cash && spare_cash != null && least_cash != null)
                     {
