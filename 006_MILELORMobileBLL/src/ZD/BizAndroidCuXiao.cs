@@ -445,6 +445,7 @@ namespace MILELOR.Mobile.BLL.ZD
                             else
                             {
                                 Log.WriteDebug(typeof(BizQianTaiShangChuan), "第三方充值 失败");
+                                resultEty.errMsg = "充值完成，第三方支付记录保存失败：" + strErr;
 
                             }
                         }
