@@ -34,6 +34,11 @@ namespace MILELOR.Mobile.BLL.ZY
             return new SqlParameter(name, value ?? DBNull.Value);
         }
 
+        private static string SqlLiteral(string value)
+        {
+            return (value ?? string.Empty).Replace("'", "''");
+        }
+
         /// <summary>
         /// 审核订单（可以多级审核）
         /// </summary>
@@ -51,7 +56,7 @@ namespace MILELOR.Mobile.BLL.ZY
 
                 //审核单据店铺订单(可以多级审核)
                 string exceptionStr = string.Empty;
-                string apprSql = "exec pr_sheet_appr_pb '" + sheetId + "','" + sheetNo + "','" + operId + "','" + branchNo + "','" + apprText + "','" + computerName + "'";
+                string apprSql = "exec pr_sheet_appr_pb '" + SqlLiteral(sheetId) + "','" + SqlLiteral(sheetNo) + "','" + SqlLiteral(operId) + "','" + SqlLiteral(branchNo) + "','" + SqlLiteral(apprText) + "','" + SqlLiteral(computerName) + "'";
                 Log.WriteDebug("审核订单(可以多级审核):" + apprSql);
                 int count = DbHelperSQL.ExecuteSqlTranUnCommit(new List<string>() { apprSql }, ref exceptionStr);
                 if (count <= 0)
