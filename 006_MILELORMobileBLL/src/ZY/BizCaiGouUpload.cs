@@ -182,10 +182,12 @@ namespace MILELOR.Mobile.BLL.ZY
                             }
                             if (m.signature != null && !string.IsNullOrWhiteSpace(m.signature.picture))
                             {
-                                // The signature upload's result replaces the whole result,
-                                // including the success message and flag set above. Here it is
-                                // only tried on the generic approval path.
-                                result = lsup.UpPic(m.signature, returnResult.message, returnResult.message2);
+                                // A failed picture upload is added to approveErr and leaves the
+                                // result set above as it is. Here it is only tried on the generic
+                                // approval path.
+                                Result picRes = lsup.UpPic(m.signature, returnResult.message, returnResult.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                     }
@@ -460,7 +462,9 @@ namespace MILELOR.Mobile.BLL.ZY
                         // it succeeds, not only after the generic one.
                         if (returnResult.boolReturn && model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                         {
-                            result = lsup.UpPic(model.signature, returnResult.message, returnResult.message2);
+                            Result picRes = lsup.UpPic(model.signature, returnResult.message, returnResult.message2);
+                            if (picRes != null && !picRes.bResult)
+                                result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                         }
                     }
                 }
@@ -756,7 +760,9 @@ namespace MILELOR.Mobile.BLL.ZY
                             }
                             if (returnResult.boolReturn && m.signature != null && !string.IsNullOrWhiteSpace(m.signature.picture))
                             {
-                                result = lsup.UpPic(m.signature, returnResult.message, returnResult.message2);
+                                Result picRes = lsup.UpPic(m.signature, returnResult.message, returnResult.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -1043,7 +1049,9 @@ namespace MILELOR.Mobile.BLL.ZY
                             }
                             if (m.signature != null && !string.IsNullOrWhiteSpace(m.signature.picture))
                             {
-                                result = lsup.UpPic(m.signature, returnResult.message, returnResult.message2);
+                                Result picRes = lsup.UpPic(m.signature, returnResult.message, returnResult.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -1343,7 +1351,9 @@ namespace MILELOR.Mobile.BLL.ZY
                             }
                             if (m.signature != null && !string.IsNullOrWhiteSpace(m.signature.picture))
                             {
-                                result = lsup.UpPic(m.signature, returnResult.message, returnResult.message2);
+                                Result picRes = lsup.UpPic(m.signature, returnResult.message, returnResult.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -1567,7 +1577,9 @@ namespace MILELOR.Mobile.BLL.ZY
                             }
                             if (m.signature != null && !string.IsNullOrWhiteSpace(m.signature.picture))
                             {
-                                result = lsup.UpPic(m.signature, returnResult.message, returnResult.message2);
+                                Result picRes = lsup.UpPic(m.signature, returnResult.message, returnResult.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -1609,7 +1621,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     return results;
                 }
                 //检查是否存在明细
-                if (DbHelperSQL.GetCount("pm_t_dmspec_detail", string.Format(" sheet_no ='{0}' And IsNull(in_qty,0) > 0 ", SqlText(sheetNo))) <= 0)
+                if (DbHelperSQL.GetCount("pm_t_dmspec_detail", string.Format(" sheet_no ='{0}' ", SqlText(sheetNo))) <= 0)
                 {
                     results.errmessage = "单据[" + sheetNo + "]明细不存在!";
                     return results;
@@ -1838,7 +1850,9 @@ namespace MILELOR.Mobile.BLL.ZY
                             }
                             if (m.signature != null && !string.IsNullOrWhiteSpace(m.signature.picture))
                             {
-                                result = lsup.UpPic(m.signature, returnResult.message, returnResult.message2);
+                                Result picRes = lsup.UpPic(m.signature, returnResult.message, returnResult.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -2100,7 +2114,9 @@ namespace MILELOR.Mobile.BLL.ZY
                             }
                             if (m.signature != null && !string.IsNullOrWhiteSpace(m.signature.picture))
                             {
-                                result = lsup.UpPic(m.signature, returnResult.message, returnResult.message2);
+                                Result picRes = lsup.UpPic(m.signature, returnResult.message, returnResult.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
