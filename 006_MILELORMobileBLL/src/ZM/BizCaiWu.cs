@@ -80,10 +80,10 @@ namespace MILELOR.Mobile.BLL.ZM
             if (!string.IsNullOrEmpty(param.beginDate))
             {
                 strSqlB.AppendFormat(" and a.oper_date >= '{0}'", SqlText(param.beginDate));
-                if (!string.IsNullOrEmpty(param.endDate))
-                {
-                    strSqlB.AppendFormat(" and a.oper_date <= '{0}'", SqlText(param.endDate));
-                }
+            }
+            if (!string.IsNullOrEmpty(param.endDate))
+            {
+                strSqlB.AppendFormat(" and a.oper_date <= '{0}'", SqlText(param.endDate));
             }
 
             Log.WriteDebug(typeof(BizCaiWu), " 付款单查询主单 参数sql： " + strSqlB.ToString());
@@ -118,6 +118,15 @@ namespace MILELOR.Mobile.BLL.ZM
                         strSqlB.AppendFormat(" and isnull(a.approve_flag,'0') like '{0}' ", SqlText(param.approve_flag));
                     }
                 }
+                if (!string.IsNullOrWhiteSpace(param.branchNo))
+                {
+                    strSqlB.AppendFormat(" and exists(select 1 from view_sheet_branch t,rp_t_recpay_neet_detail e  ");
+                    strSqlB.AppendFormat("  where t.sheet_no = e.voucher_no AND e.sheet_no =a.sheet_no and (t.branch_no ='{0}' or t.branch_no = '*' ) )", SqlText(param.branchNo));
+                }
+                if (!string.IsNullOrWhiteSpace(param.oper_id))
+                {
+                    strSqlB.AppendFormat(" and a.oper_id='{0}'", SqlText(param.oper_id));
+                }
                 if (!string.IsNullOrWhiteSpace(param.sup_no))
                 {
                     strSqlB.AppendFormat(" and a.supcust_no='{0}'", SqlText(param.sup_no));
@@ -129,10 +138,10 @@ namespace MILELOR.Mobile.BLL.ZM
                 if (!string.IsNullOrEmpty(param.beginDate))
                 {
                     strSqlB.AppendFormat(" and a.oper_date >= '{0}'", SqlText(param.beginDate));
-                    if (!string.IsNullOrEmpty(param.endDate))
-                    {
-                        strSqlB.AppendFormat(" and a.oper_date <= '{0}'", SqlText(param.endDate));
-                    }
+                }
+                if (!string.IsNullOrEmpty(param.endDate))
+                {
+                    strSqlB.AppendFormat(" and a.oper_date <= '{0}'", SqlText(param.endDate));
                 }
 
                 Log.WriteDebug(typeof(BizCaiWu), " 付款单查询主单 参数sql： " + strSqlB.ToString());
@@ -287,10 +296,10 @@ namespace MILELOR.Mobile.BLL.ZM
             if (!string.IsNullOrEmpty(param.beginDate))
             {
                 strSqlB.AppendFormat(" and a.oper_date >= '{0}'", SqlText(param.beginDate));
-                if (!string.IsNullOrEmpty(param.endDate))
-                {
-                    strSqlB.AppendFormat(" and a.oper_date <= '{0}'", SqlText(param.endDate));
-                }
+            }
+            if (!string.IsNullOrEmpty(param.endDate))
+            {
+                strSqlB.AppendFormat(" and a.oper_date <= '{0}'", SqlText(param.endDate));
             }
             strSqlB.Append(" ORDER BY A.SHEET_NO ");
             Log.WriteDebug(typeof(BizCaiWu), " 现金收入、支出、银行转帐查询主表 参数sql： " + strSqlB.ToString());
