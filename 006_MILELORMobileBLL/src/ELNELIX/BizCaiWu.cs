@@ -76,10 +76,10 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             if (!string.IsNullOrEmpty(param.beginDate))
             {
                 strSql.AppendFormat(" and a.oper_date >= '{0}'", SqlSafe(param.beginDate));
-                if (!string.IsNullOrEmpty(param.endDate))
-                {
-                    strSql.AppendFormat(" and a.oper_date <= '{0}'", SqlSafe(param.endDate));
-                }
+            }
+            if (!string.IsNullOrEmpty(param.endDate))
+            {
+                strSql.AppendFormat(" and a.oper_date <= '{0}'", SqlSafe(param.endDate));
             }
 
             Log.WriteDebug(typeof(BizCaiWu), " 付款单查询主单 参数sql： " + strSql.ToString());
@@ -217,10 +217,10 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             if (!string.IsNullOrEmpty(param.beginDate))
             {
                 strSql.AppendFormat(" and a.oper_date >= '{0}'", SqlSafe(param.beginDate));
-                if (!string.IsNullOrEmpty(param.endDate))
-                {
-                    strSql.AppendFormat(" and a.oper_date <= '{0}'", SqlSafe(param.endDate));
-                }
+            }
+            if (!string.IsNullOrEmpty(param.endDate))
+            {
+                strSql.AppendFormat(" and a.oper_date <= '{0}'", SqlSafe(param.endDate));
             }
             strSql.Append(" ORDER BY A.SHEET_NO ");
 
