@@ -91,11 +91,11 @@ namespace MILELOR.Mobile.BLL.ZY
 
                 var tabData = new NewDownLoadDataResult();
                 DataTable tab_1 = GetTabCountNew(obj2.sTableName, userInfo.sBranch_no, obj2.sFileds, pageDataCnt, maxChange, obj.iLocalChange, out datacnt, out updatever,out ret);
-                // The out Result replaces ret; a failure is logged and returned as success with an
-                // empty list, so the device just receives no rows.
+                // The out Result replaces ret; a failure is logged and returned as a failure with an
+                // empty list, so the device does not take it as no rows.
                 if (!ret.bResult)
                 {
-                    ret.bResult = true;
+                    ret.bResult = false;
                     ret.oResult = MILELOR.Utility.JsonHelp.ToString<List<NewDownLoadDataResult>>(models);
                     return ret;
                 }
@@ -128,7 +128,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     DataTable tab_1 = GetTabCountNew(obj2.sTableName, userInfo.sBranch_no, obj2.sFileds, pageDataCnt, maxChange, obj.iLocalChange, out datacnt, out updatever, out ret);
                     if (!ret.bResult)
                     {
-                        ret.bResult = true;
+                        ret.bResult = false;
                         ret.oResult = MILELOR.Utility.JsonHelp.ToString<List<NewDownLoadDataResult>>(models);
                         return ret;
                     }
