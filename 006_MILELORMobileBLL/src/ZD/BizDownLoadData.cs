@@ -73,11 +73,11 @@ namespace MILELOR.Mobile.BLL.ZD
                 DbHelperSQL.ExecuteSql(updateLocalChange);
                 NewDownLoadDataResult tabData = new NewDownLoadDataResult();
                 var tab = GetTabCountNew(tableDesc.sTableName, userInfo.sBranch_no, tableDesc.sFileds, pageDataCnt, maxChange, obj.iLocalChange, out data_cnt, out update_version, out ret);
-                // A procedure error is not passed on. The caller gets success with an empty list,
-                // so the device sees "nothing to download" and does not see a failure.
+                // A procedure error is passed on as a failure with an empty list, so the device
+                // does not take it as "nothing to download".
                 if (ret.bResult == false)
                 {
-                    ret.bResult = true;
+                    ret.bResult = false;
                     ret.oResult = JsonHelp.ToString(list);
                     return ret;
                 }
@@ -108,7 +108,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     var tab = GetTabCountNew(tableDesc.sTableName, userInfo.sBranch_no, tableDesc.sFileds, pageDataCnt, maxChange, obj.iLocalChange, out data_cnt, out update_version, out ret);
                     if (ret.bResult == false)
                     {
-                        ret.bResult = true;
+                        ret.bResult = false;
                         ret.oResult = JsonHelp.ToString(list);
                         return ret;
                     }
