@@ -174,6 +174,7 @@ namespace MILELOR.Mobile.BLL.ZY
 
             StringBuilder str = new StringBuilder();
             string is_item_must = "";
+            string branch_jg = string.IsNullOrWhiteSpace(param.branch_no) ? "" : param.branch_no.Substring(0, 2);
             // With no branch, or a branch starting with "00", the setting is read from the
             // head-office table. Other branches read the per-branch table.
             if (string.IsNullOrWhiteSpace(param.branch_no))
@@ -211,7 +212,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 // is covered.
                 if (is_item_must == "1")
                 {
-                    string itemist = param.item_nos;
+                    string itemist = param.item_nos ?? "";
                     // Quotes are stripped so the codes compare equal to item_no values from the
                     // table. Remove drops only one occurrence, so a code sent twice still stays
                     // listed once when it is found.
@@ -219,7 +220,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     str = new StringBuilder();
                     str.Append(" select aa.item_no  from  ");
                     str.AppendFormat(" rp_pact a,bi_t_item_info aa,rp_pactitem b left join ic_t_branch_stock bb on b.item_no = bb.item_no and bb.branch_no = '{0}'  ", SqlSafe(param.branch_no));
-                    str.AppendFormat(" where a.sup_no='{0}'  and a.branch_jg='{1}'  and a.pact_no=b.pact_no  and pact_status in('1')  and b.end_date>getdate()   and b.start_date<getdate() ", SqlSafe(param.sup_no), SqlSafe(param.branch_no.Substring(0, 2)));
+                    str.AppendFormat(" where a.sup_no='{0}'  and a.branch_jg='{1}'  and a.pact_no=b.pact_no  and pact_status in('1')  and b.end_date>getdate()   and b.start_date<getdate() ", SqlSafe(param.sup_no), SqlSafe(branch_jg));
                     str.Append(" and aa.item_no=b.item_no  ");
                     str.Append(" and aa.item_no <> '0' and aa.display_flag <> '0' ");
                     str.AppendFormat(" and ( bb.branch_no = '{0}' or bb.branch_no is null ) ", SqlSafe(param.branch_no));
@@ -248,10 +249,10 @@ namespace MILELOR.Mobile.BLL.ZY
                 // are reported through oRes.key in the same way as mode 1.
                 if (is_item_must == "2")
                 {
-                    string itemist = param.item_nos;
+                    string itemist = param.item_nos ?? "";
                     List<string> listvalue = itemist.Replace("'", "").Split(',').Select(s => s.Trim()).ToList();
                     str = new StringBuilder();
-                    str.AppendFormat("  Select item_no From bi_t_sup_item Where sup_id = '{0}'  And branch_jg = '{1}' And  item_no in({2})   ", SqlSafe(param.sup_no), SqlSafe(param.branch_no.Substring(0, 2)), SqlInList(param.item_nos));
+                    str.AppendFormat("  Select item_no From bi_t_sup_item Where sup_id = '{0}'  And branch_jg = '{1}' And  item_no in({2})   ", SqlSafe(param.sup_no), SqlSafe(branch_jg), SqlInList(param.item_nos));
                     DataTable dt = new DataTable();
                     dt = DbHelperSQL.QueryTable(str.ToString());
                     if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
@@ -280,7 +281,7 @@ namespace MILELOR.Mobile.BLL.ZY
             {
                 str.Append(" select aa.item_no,aa.display_flag from  ");
                 str.AppendFormat(" rp_pact a,bi_t_item_info aa,rp_pactitem b left join ic_t_branch_stock bb on b.item_no = bb.item_no and bb.branch_no = '{0}'  ", SqlSafe(param.branch_no));
-                str.AppendFormat(" where a.sup_no='{0}'  and a.branch_jg='{1}'  and a.pact_no=b.pact_no  and pact_status in('1')  and b.end_date>getdate()   and b.start_date<getdate() ", SqlSafe(param.sup_no), SqlSafe(param.branch_no.Substring(0, 2)));
+                str.AppendFormat(" where a.sup_no='{0}'  and a.branch_jg='{1}'  and a.pact_no=b.pact_no  and pact_status in('1')  and b.end_date>getdate()   and b.start_date<getdate() ", SqlSafe(param.sup_no), SqlSafe(branch_jg));
                 str.Append(" and aa.item_no=b.item_no  ");
             }
             else
@@ -292,13 +293,13 @@ namespace MILELOR.Mobile.BLL.ZY
                     str.AppendFormat(" bi_t_item_info aa  left join ic_t_branch_stock bb on aa.item_no = bb.item_no and bb.branch_no = '{0}' ,view_item_sup_branch b ", SqlSafe(param.branch_no));
                     // Placeholder {1} is the branch group and {0} is the supplier, so the
                     // arguments are in reverse order of use.
-                    str.AppendFormat(" where aa.item_no=b.item_no and b.branch_no = '{1}' and (b.sup_no='{0}' Or Exists(Select 1 From bi_t_sup_item Where item_no = aa.item_no And branch_jg = '{1}' And sup_id = '{0}' ))  ", SqlSafe(param.sup_no), SqlSafe(param.branch_no.Substring(0, 2)));
+                    str.AppendFormat(" where aa.item_no=b.item_no and b.branch_no = '{1}' and (b.sup_no='{0}' Or Exists(Select 1 From bi_t_sup_item Where item_no = aa.item_no And branch_jg = '{1}' And sup_id = '{0}' ))  ", SqlSafe(param.sup_no), SqlSafe(branch_jg));
                 }
                 else
                 {
                     str.AppendFormat(" select aa.item_no,aa.display_flag from  ");
                     str.AppendFormat(" bi_t_item_info aa  left join ic_t_branch_stock bb on aa.item_no = bb.item_no and bb.branch_no = '{0}' ,view_item_sup_branch b ", SqlSafe(param.branch_no));
-                    str.AppendFormat(" where aa.item_no=b.item_no and b.branch_no = '{0}'   ", SqlSafe(param.branch_no.Substring(0, 2)));
+                    str.AppendFormat(" where aa.item_no=b.item_no and b.branch_no = '{0}'   ", SqlSafe(branch_jg));
                 }
 
             }
@@ -411,11 +412,11 @@ namespace MILELOR.Mobile.BLL.ZY
         /// </summary>
         private static string SqlInList(string value)
         {
-            // A null or blank list is returned unchanged. Callers add the IN clause only when
-            // item_nos is not blank.
+            // A null or blank list becomes NULL, so an IN clause built from it stays valid and
+            // matches nothing.
             if (string.IsNullOrWhiteSpace(value))
             {
-                return value;
+                return "NULL";
             }
             List<string> items = new List<string>();
             foreach (string item in value.Split(','))
