@@ -145,6 +145,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 param.pageIndex = 1;
             StringBuilder sb = new StringBuilder();
             string scc = "";
+            string branch_jg = string.IsNullOrWhiteSpace(param.branch_no) ? "" : param.branch_no.Substring(0, 2);
             // is_pact_must comes from the head-office table when the branch is empty or starts
             // with "00", otherwise from the branch table.
             if (string.IsNullOrWhiteSpace(param.branch_no))
@@ -169,15 +170,15 @@ namespace MILELOR.Mobile.BLL.ZD
                 }
                 if (scc == "1")
                 {
-                    // item_nos must be non-null in modes 1 and 2 or Replace throws. Entries are
-                    // trimmed here, so " 002" in the input matches "002" as queried by SqlInList.
-                    string sccItem = param.item_nos.Replace("'", "");
+                    // A null item_nos is taken as empty. Entries are trimmed here, so " 002" in
+                    // the input matches "002" as queried by SqlInList.
+                    string sccItem = (param.item_nos ?? "").Replace("'", "");
                     List<string> itemNoList = sccItem.Split(',').Select(s => s.Trim()).ToList();
                     sb = new StringBuilder();
                     sb.Append(" select aa.item_no  from  ");
                     sb.AppendFormat(" rp_pact a,bi_t_item_info aa,rp_pactitem b left join ic_t_branch_stock bb on b.item_no = bb.item_no and bb.branch_no = '{0}'  ", SqlValue(param.branch_no));
                     // Mode 1 checks active contracts with pact status 1 only.
-                    sb.AppendFormat(" where a.sup_no='{0}'  and a.branch_jg='{1}'  and a.pact_no=b.pact_no  and pact_status in('1')  and b.end_date>getdate()   and b.start_date<getdate() ", SqlValue(param.sup_no), SqlValue(param.branch_no.Substring(0, 2)));
+                    sb.AppendFormat(" where a.sup_no='{0}'  and a.branch_jg='{1}'  and a.pact_no=b.pact_no  and pact_status in('1')  and b.end_date>getdate()   and b.start_date<getdate() ", SqlValue(param.sup_no), SqlValue(branch_jg));
                     sb.Append(" and aa.item_no=b.item_no  ");
                     sb.Append(" and aa.item_no <> '0' and aa.display_flag <> '0' ");
                     sb.AppendFormat(" and ( bb.branch_no = '{0}' or bb.branch_no is null ) ", SqlValue(param.branch_no));
@@ -206,10 +207,10 @@ namespace MILELOR.Mobile.BLL.ZD
                 if (scc == "2")
                 {
                     // Mode 2 checks the supplier-item table instead of contracts.
-                    string sccItem = param.item_nos.Replace("'", "");
+                    string sccItem = (param.item_nos ?? "").Replace("'", "");
                     List<string> itemNoList = sccItem.Split(',').Select(s => s.Trim()).ToList();
                     sb = new StringBuilder();
-                    sb.AppendFormat("  Select item_no From bi_t_sup_item Where sup_id = '{0}'  And branch_jg = '{1}' And  item_no in({2})   ", SqlValue(param.sup_no), SqlValue(param.branch_no.Substring(0, 2)), SqlInList(param.item_nos));
+                    sb.AppendFormat("  Select item_no From bi_t_sup_item Where sup_id = '{0}'  And branch_jg = '{1}' And  item_no in({2})   ", SqlValue(param.sup_no), SqlValue(branch_jg), SqlInList(param.item_nos));
                     DataTable dt = DbHelperSQL.QueryTable(sb.ToString());
                     
                     if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
@@ -238,14 +239,14 @@ namespace MILELOR.Mobile.BLL.ZD
                 // Every matching row is examined for display_flag 3.
                 sb.Append(" select aa.item_no,aa.display_flag from  ");
                 sb.AppendFormat(" rp_pact a,bi_t_item_info aa,rp_pactitem b left join ic_t_branch_stock bb on b.item_no = bb.item_no and bb.branch_no = '{0}'  ", SqlValue(param.branch_no));
-                sb.AppendFormat(" where a.sup_no='{0}'  and a.branch_jg='{1}'  and a.pact_no=b.pact_no  and pact_status in('1')  and b.end_date>getdate()   and b.start_date<getdate() ", SqlValue(param.sup_no), SqlValue(param.branch_no.Substring(0, 2)));
+                sb.AppendFormat(" where a.sup_no='{0}'  and a.branch_jg='{1}'  and a.pact_no=b.pact_no  and pact_status in('1')  and b.end_date>getdate()   and b.start_date<getdate() ", SqlValue(param.sup_no), SqlValue(branch_jg));
                 sb.Append(" and aa.item_no=b.item_no  ");
             }
             else if (scc == "4")
             {
                 sb.AppendFormat(" select aa.item_no,aa.display_flag from  ");
                 sb.AppendFormat(" bi_t_item_info aa  left join ic_t_branch_stock bb on aa.item_no = bb.item_no and bb.branch_no = '{0}' ,view_item_sup_branch b ", SqlValue(param.branch_no));
-                sb.AppendFormat(" where aa.item_no=b.item_no and b.branch_no = '{1}' and (b.sup_no='{0}' Or Exists(Select 1 From bi_t_sup_item Where item_no = aa.item_no And branch_jg = '{1}' And sup_id = '{0}' ))  ", SqlValue(param.sup_no), SqlValue(param.branch_no.Substring(0, 2)));
+                sb.AppendFormat(" where aa.item_no=b.item_no and b.branch_no = '{1}' and (b.sup_no='{0}' Or Exists(Select 1 From bi_t_sup_item Where item_no = aa.item_no And branch_jg = '{1}' And sup_id = '{0}' ))  ", SqlValue(param.sup_no), SqlValue(branch_jg));
             }
             else
             {
@@ -253,7 +254,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 sb.AppendFormat(" bi_t_item_info aa  left join ic_t_branch_stock bb on aa.item_no = bb.item_no and bb.branch_no = '{0}' ,view_item_sup_branch b ", SqlValue(param.branch_no));
                 // This branch filters the view by the two-character branch prefix, not the full
                 // branch_no.
-                sb.AppendFormat(" where aa.item_no=b.item_no and b.branch_no = '{0}'   ", SqlValue(param.branch_no.Substring(0, 2)));
+                sb.AppendFormat(" where aa.item_no=b.item_no and b.branch_no = '{0}'   ", SqlValue(branch_jg));
             }
 
             sb.Append(" and aa.item_no <> '0' and aa.display_flag <> '0' ");
@@ -359,9 +360,9 @@ namespace MILELOR.Mobile.BLL.ZD
         private static string SqlInList(string value)
         {
             // Every quote is removed and each entry trimmed and wrapped. "1, 2" becomes '1','2'.
-            // An empty entry becomes ''.
+            // An empty entry becomes ''. A null list becomes NULL, which matches nothing.
             if (value == null)
-                return null;
+                return "NULL";
             return string.Join(",", value.Replace("'", "").Split(',').Select(s => "'" + s.Trim() + "'").ToArray());
         }
     }
