@@ -219,11 +219,13 @@ namespace MILELOR.Mobile.BLL.BRATERA
             catch (System.Data.SqlClient.SqlException ex)
             {
                 Log.WriteLog(typeof(BizUserInfo), ex);
+                throw;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizUserInfo), ex);
                 Log.WriteDebug(typeof(BizUserInfo));
+                throw;
             }
             return listOperModel;
         }
