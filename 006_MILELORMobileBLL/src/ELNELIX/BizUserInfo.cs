@@ -225,11 +225,13 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (SqlException ex)
             {
                 Log.WriteLog(typeof(BizUserInfo), ex);
+                throw;
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizUserInfo), e);
                 Log.WriteDebug(typeof(BizUserInfo));
+                throw;
             }
             return operList;
         }
