@@ -224,11 +224,12 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                 }
             }
             catch (SqlException ex)
-            { MILELOR.Utility.Log.WriteLog(typeof(BizUserInfo), ex); }
+            { MILELOR.Utility.Log.WriteLog(typeof(BizUserInfo), ex); throw; }
             catch (Exception ex)
             {
                 MILELOR.Utility.Log.WriteLog(typeof(BizUserInfo), ex);
                 MILELOR.Utility.Log.WriteDebug(typeof(BizUserInfo));
+                throw;
              }
             return items;
         }
