@@ -245,12 +245,14 @@ namespace MILELOR.Mobile.BLL.V6YY
             catch (SqlException ex)
             {
                 Log.WriteLog(typeof(BizUserInfo), ex);
+                throw;
 
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizUserInfo), ex);
                 Log.WriteDebug(typeof(BizUserInfo));
+                throw;
             }
             return list;
         }
