@@ -234,11 +234,13 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (SqlException ex)
             {
                 Log.WriteLog(typeof(BizUserInfo), ex);
+                throw;
             }
             catch (Exception se)
             {
                 Log.WriteLog(typeof(BizUserInfo), se);
                 Log.WriteDebug(typeof(BizUserInfo));
+                throw;
             }
             return listOperInfo;
         }
