@@ -1772,149 +1772,145 @@ namespace MILELOR.Mobile.BLL.ZD
                         break;
                     case "ZP":
                         tableName = "ic_t_dist_inout_master";
-                        // Each case assigns tableName twice. The value passed on to
-                        // ChkApproveSheetNo is the second, detail-table name. tableName2 is set
-                        // only for BN, and tableName3 is not passed on.
-                        tableName = "ic_t_dist_inout_detail";
+                        tableName2 = "ic_t_dist_inout_detail";
                         danJu = "直配单";
                         modelType = "ZP";
                         break;
                     case "MI":
                         tableName = "ic_t_dist_inout_master";
-                        tableName = "ic_t_dist_inout_detail";
+                        tableName2 = "ic_t_dist_inout_detail";
                         danJu = "配送入库";
                         modelType = "MI";
                         break;
                     case "MO":
                         tableName = "ic_t_dist_inout_master";
-                        tableName = "ic_t_dist_inout_detail";
+                        tableName2 = "ic_t_dist_inout_detail";
                         danJu = "连锁配送出库";
                         modelType = "MO";
                         break;
                     case "FH":
                         tableName = "tz_t_master";
-                        tableName = "tz_t_detail";
+                        tableName2 = "tz_t_detail";
                         danJu = "连锁发货通知";
                         modelType = "FH";
                         break;
                     case "BT":
                         tableName = "co_t_order_main";
-                        tableName = "co_t_order_child";
+                        tableName2 = "co_t_order_child";
                         danJu = "退仓申请单";
-                        // BT sends modelType "FH", the same code used for shipping notices.
-                        modelType = "FH";
+                        modelType = string.Empty;
                         break;
                     case "TQ":
                         tableName = "ic_t_dist_inout_master";
-                        tableName = "ic_t_dist_inout_detail";
+                        tableName2 = "ic_t_dist_inout_detail";
                         danJu = "退仓单";
                         modelType = "TQ";
                         break;
                     case "JH":
                     case "JT":
                         tableName = "cg_t_plan_master";
-                        tableName = "cg_t_plan_detail";
+                        tableName2 = "cg_t_plan_detail";
                         danJu = "采购计划单";
                         // JH and JT pass their own upper-cased type code as the model type.
                         modelType = param.type.ToUpper();
                         break;
                     case "PO":
                         tableName = "co_t_order_main";
-                        tableName = "co_t_order_child";
+                        tableName2 = "co_t_order_child";
                         danJu = "采购订货";
                         modelType = "P";
                         break;
                     case "PI":
                         tableName = "ic_t_inout_store_master";
-                        tableName = "ic_t_inout_store_detail";
+                        tableName2 = "ic_t_inout_store_detail";
                         danJu = "采购入库验收";
                         modelType = "A";
                         break;
                     case "RO":
                         tableName = "ic_t_inout_store_master";
-                        tableName = "ic_t_inout_store_detail";
+                        tableName2 = "ic_t_inout_store_detail";
                         danJu = "采购退货";
                         modelType = "F";
                         break;
                     case "JA":
                         tableName = "th_t_plan_master";
-                        tableName = "th_t_plan_detail";
+                        tableName2 = "th_t_plan_detail";
                         danJu = "采购退货计划单";
                         modelType = "";
                         break;
                     case "DZ":
                         tableName = "pm_t_dmspec_master";
-                        tableName = "pm_t_dmspec_detail";
+                        tableName2 = "pm_t_dmspec_detail";
                         danJu = "DM期制作单";
                         modelType = "";
                         break;
                     case "GP":
                         tableName = "ic_t_supspec_master";
-                        tableName = "ic_t_supspec_detail";
+                        tableName2 = "ic_t_supspec_detail";
                         tableName3 = "pm_t_sheet_branch";
                         danJu = "购销特价补差单";
                         modelType = "";
                         break;
                     case "LP":
                         tableName = "ic_t_supspec_master";
-                        tableName = "ic_t_supspec_detail";
+                        tableName2 = "ic_t_supspec_detail";
                         tableName3 = "pm_t_sheet_branch";
                         danJu = "购销特价补差单";
                         modelType = "";
                         break;
                     case "SS":
                         tableName = "co_t_order_main";
-                        tableName = "co_t_order_child";
+                        tableName2 = "co_t_order_child";
                         tableName3 = "sys_t_print_job";
                         danJu = "批发订货";
                         modelType = "S";
                         break;
                     case "SO":
                         tableName = "sm_t_salesheet";
-                        tableName = "sm_t_salesheet_detail";
+                        tableName2 = "sm_t_salesheet_detail";
                         tableName3 = "sys_t_print_job";
                         danJu = "批发销售";
                         break;
                     case "RI":
                         tableName = "ic_t_inout_store_master";
-                        tableName = "ic_t_inout_store_detail";
+                        tableName2 = "ic_t_inout_store_detail";
                         tableName3 = "sys_t_print_job";
                         danJu = "批发退货";
                         modelType = "D";
                         break;
                     case "PC":
                         tableName = "ic_t_check_init";
-                        tableName = "ic_t_check_finish";
+                        tableName2 = "ic_t_check_finish";
                         danJu = "快速盘点单";
                         modelType = string.Empty;
                         break;
                     case "TI":
                         tableName = "pm_t_flow_main";
-                        tableName = "pm_t_price_flow_detial";
+                        tableName2 = "pm_t_price_flow_detial";
                         danJu = "商品品态调整单";
                         modelType = string.Empty;
                         break;
                     case "OO":
                         tableName = "ic_t_inout_store_master";
-                        tableName = "ic_t_inout_store_detail";
+                        tableName2 = "ic_t_inout_store_detail";
                         danJu = "其他出入库单";
                         modelType = string.Empty;
                         break;
                     case "IG":
                         tableName = "ic_t_inout_store_master";
-                        tableName = "ic_t_inout_store_detail";
+                        tableName2 = "ic_t_inout_store_detail";
                         danJu = "平价调拨单";
                         modelType = "G2";
                         break;
                     case "IO":
                         tableName = "ic_t_inout_store_master";
-                        tableName = "ic_t_inout_store_detail";
+                        tableName2 = "ic_t_inout_store_detail";
                         danJu = "异价调拨单";
                         modelType = "G";
                         break;
                     case "PM":
                         tableName = "pm_t_flow_main";
-                        tableName = "pm_t_price_flow_detial";
+                        tableName2 = "pm_t_price_flow_detial";
                         tableName3 = "pm_t_sheet_branch";
                         danJu = "综合调价单";
                         modelType = string.Empty;
