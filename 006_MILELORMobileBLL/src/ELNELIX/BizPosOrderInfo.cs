@@ -1198,7 +1198,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                         order_type = "co_t_order_main";
                         order_type_child = "co_t_order_child";
                         sign_value = "退仓申请单";
-                        or_char = "FH";
+                        or_char = string.Empty;
                         break;
 
                     //退仓单
