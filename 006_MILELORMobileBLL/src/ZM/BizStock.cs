@@ -140,6 +140,11 @@ namespace MILELOR.Mobile.BLL.ZM
             DataTable dt = null;
             string errorInfo = string.Empty;
             DbHelperSQL.ExecuteSqlTranByQuery(sqlList, sb.ToStringEx(), ref errorInfo, out dt);
+            if (!string.IsNullOrEmpty(errorInfo))
+            {
+                result.errMsg = errorInfo;
+                return result;
+            }
             // An empty page still ends with bResult true, and oResult is left unset.
             if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
             {
@@ -293,6 +298,11 @@ namespace MILELOR.Mobile.BLL.ZM
             DataTable dt = null;
             string errorInfo = string.Empty;
             DbHelperSQL.ExecuteSqlTranByQuery(sqlList, sb.ToStringEx(), ref errorInfo, out dt);
+            if (!string.IsNullOrEmpty(errorInfo))
+            {
+                result.errMsg = errorInfo;
+                return result;
+            }
             if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
             {
                 List<jxc_stockResult> dts = GetList1(dt);
@@ -992,10 +1002,10 @@ namespace MILELOR.Mobile.BLL.ZM
             StringBuilder Sqlsb = new StringBuilder();
 
             Sqlsb.Append(" SELECT trans_no,sheet_no,db_no,branch_no,d_branch_no,voucher_no,total_amount,inout_amount,tax_amount,");
-            Sqlsb.Append(" (select sum(in_qty) from ic_t_inout_store_detail where sheet_no = a.sheet_no ) as c_in_qty, ");
+            Sqlsb.Append(" (select sum(in_qty) from ic_t_inout_store_detail where sheet_no = T1.sheet_no ) as c_in_qty, ");
             Sqlsb.Append(" coin_no,pay_way,pay_date,discount,approve_flag,oper_date,oper_id,display_flag,other1,other2,other3,");
             Sqlsb.Append("deal_man,old_no,cm_branch,approve_man,approve_date,num1, num2, num3,approveed_id,del_flag, ");
-            Sqlsb.Append("del_operid, del_date, dbo.fn_get_sheet_status(a.sheet_no,a.approve_flag,a.del_flag) as sheet_status ");
+            Sqlsb.Append("del_operid, del_date, dbo.fn_get_sheet_status(T1.sheet_no,T1.approve_flag,T1.del_flag) as sheet_status ");
             Sqlsb.Append(" FROM ic_t_inout_store_master  T1 ");
             Sqlsb.Append(" WHERE trans_no ='" + "G2" + "' ");
 
