@@ -20,12 +20,12 @@ namespace MILELOR.Mobile.BLL.ZM
         /// <summary>
         /// Runs pr_jxc to refresh the figures, then reads one page of 20 item rows. On page 1 it
         /// also reads the column totals and the overall row count. Returns bResult false only when
-        /// the softid check fails or pr_jxc is missing from the database.
+        /// the softid check fails, pr_jxc is missing from the database, or pr_jxc reports an error.
         /// </summary>
         public override Result SelItemStockRpt(MILELOR.Mobile.Model.selItemStockParam param)
         {
             MILELOR.Mobile.Model.Result result = new MILELOR.Mobile.Model.Result();
-            // Stays false on both early returns. It is set to true only at the end of the method,
+            // Stays false on every early return. It is set to true only at the end of the method,
             // after the page has been read.
             result.bResult = false;
             //安装包对应企业ID 为空或者不存在则不允许登录
