@@ -1656,8 +1656,8 @@ namespace MILELOR.Mobile.BLL.ZY
         }
 
         /// <summary>
-        /// Approves a quick stocktake of type "PC". The detail check reads in_qty from
-        /// ic_t_check_finish and needs a value above zero.
+        /// Approves a quick stocktake of type "PC". The detail check needs at least one row in
+        /// ic_t_check_finish; a counted quantity of zero is allowed.
         /// </summary>
         public SaveReturnResult ApproveQuickInventory(string branchNo, string sheetNo, string operId)
         {
@@ -1680,7 +1680,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     return result;
                 }
 
-                if (!(DbHelperSQL.GetCount("ic_t_check_finish", string.Format(" sheet_no ='{0}' And IsNull(in_qty,0) > 0 ", EscapeSql(sheetNo))) > 0))
+                if (!(DbHelperSQL.GetCount("ic_t_check_finish", string.Format(" sheet_no ='{0}' ", EscapeSql(sheetNo))) > 0))
                 {
                     result.errmessage = "单据[" + sheetNo + "]明细不存在!";
                     return result;
