@@ -1655,9 +1655,9 @@ namespace MILELOR.Mobile.BLL.ZM
                     return retModel;
                 }
 
-                // A line counts only when in_qty is above zero; with no such line the sheet is
-                // refused as having no detail.
-                if (DbHelperSQL.GetCount("ic_t_check_finish", string.Format(" sheet_no ='{0}' And IsNull(in_qty,0) > 0 ", SqlText(sheetNo))) <= 0)
+                // With no line in ic_t_check_finish the sheet is refused as having no detail; a
+                // counted quantity of zero is allowed.
+                if (DbHelperSQL.GetCount("ic_t_check_finish", string.Format(" sheet_no ='{0}' ", SqlText(sheetNo))) <= 0)
                 {
                     retModel.errmessage = "单据[" + sheetNo + "]明细不存在!";
                     return retModel;
