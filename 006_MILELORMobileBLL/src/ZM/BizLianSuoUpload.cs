@@ -242,10 +242,11 @@ namespace MILELOR.Mobile.BLL.ZM
                         }
                         if (model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                         {
-                            // UpPic's result replaces retu entirely, so the caller then sees
-                            // UpPic's outcome instead of the "upload succeeded" result set above.
-                            // It receives the two values returned by the approval call.
-                            retu = new BizPosOrderInfo().UpPic(model.signature, rt.message, rt.message2);
+                            // A failed picture upload is added to approveErr and leaves the upload result
+                            // as it is.
+                            Result picRes = new BizPosOrderInfo().UpPic(model.signature, rt.message, rt.message2);
+                            if (picRes != null && !picRes.bResult)
+                                retu.approveErr = string.IsNullOrEmpty(retu.approveErr) ? picRes.errMsg : retu.approveErr + ";" + picRes.errMsg;
                         }
                     }
                 }
@@ -438,7 +439,9 @@ namespace MILELOR.Mobile.BLL.ZM
                             }
                             if (model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                             {
-                                retu = new BizPosOrderInfo().UpPic(model.signature, rt.message, rt.message2);
+                                Result picRes = new BizPosOrderInfo().UpPic(model.signature, rt.message, rt.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    retu.approveErr = string.IsNullOrEmpty(retu.approveErr) ? picRes.errMsg : retu.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -642,7 +645,9 @@ namespace MILELOR.Mobile.BLL.ZM
                             }
                             if (model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                             {
-                                retu = new BizPosOrderInfo().UpPic(model.signature, rt.message, rt.message2);
+                                Result picRes = new BizPosOrderInfo().UpPic(model.signature, rt.message, rt.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    retu.approveErr = string.IsNullOrEmpty(retu.approveErr) ? picRes.errMsg : retu.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -835,7 +840,9 @@ namespace MILELOR.Mobile.BLL.ZM
                             }
                             if (model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                             {
-                                retu = new BizPosOrderInfo().UpPic(model.signature, rt.message, rt.message2);
+                                Result picRes = new BizPosOrderInfo().UpPic(model.signature, rt.message, rt.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    retu.approveErr = string.IsNullOrEmpty(retu.approveErr) ? picRes.errMsg : retu.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -1028,7 +1035,9 @@ namespace MILELOR.Mobile.BLL.ZM
                         }
                         if (model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                         {
-                            retu = new BizPosOrderInfo().UpPic(model.signature, rt.message, rt.message2);
+                            Result picRes = new BizPosOrderInfo().UpPic(model.signature, rt.message, rt.message2);
+                            if (picRes != null && !picRes.bResult)
+                                retu.approveErr = string.IsNullOrEmpty(retu.approveErr) ? picRes.errMsg : retu.approveErr + ";" + picRes.errMsg;
                         }
                     }
                 }
@@ -1611,7 +1620,9 @@ namespace MILELOR.Mobile.BLL.ZM
                             }
                             if (model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                             {
-                                retu = new BizPosOrderInfo().UpPic(model.signature, rt.message, rt.message2);
+                                Result picRes = new BizPosOrderInfo().UpPic(model.signature, rt.message, rt.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    retu.approveErr = string.IsNullOrEmpty(retu.approveErr) ? picRes.errMsg : retu.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -1833,7 +1844,9 @@ namespace MILELOR.Mobile.BLL.ZM
                             }
                             if (model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                             {
-                                retu = new BizPosOrderInfo().UpPic(model.signature, rt.message, rt.message2);
+                                Result picRes = new BizPosOrderInfo().UpPic(model.signature, rt.message, rt.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    retu.approveErr = string.IsNullOrEmpty(retu.approveErr) ? picRes.errMsg : retu.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
