@@ -251,10 +251,11 @@ namespace MILELOR.Mobile.BLL.ZY{
                         //上传签名图片
                         if (iM.signature != null && !string.IsNullOrWhiteSpace(iM.signature.picture))
                         {
-                            // UpPic replaces the result object. Its outcome, not the upload
-                            // message, is what the caller sees from this point on. It receives the
-                            // two message fields from the approval result.
-                            result = new BizPosOrderInfo().UpPic(iM.signature, saveReturn.message, saveReturn.message2);
+                            // A failed picture upload is added to approveErr and leaves the upload result
+                            // as it is.
+                            Result picRes = new BizPosOrderInfo().UpPic(iM.signature, saveReturn.message, saveReturn.message2);
+                            if (picRes != null && !picRes.bResult)
+                                result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                         }
                     }
                 }
@@ -552,9 +553,11 @@ namespace MILELOR.Mobile.BLL.ZY{
                             //上传签名图片
                             if (iM.signature != null && !string.IsNullOrWhiteSpace(iM.signature.picture))
                             {
-                                // When a signature picture is sent, the picture upload result
-                                // replaces the overall result.
-                                result = new BizPosOrderInfo().UpPic(iM.signature, saveReturn.message, saveReturn.message2);
+                                // A failed picture upload is added to approveErr and leaves the upload result
+                                // as it is.
+                                Result picRes = new BizPosOrderInfo().UpPic(iM.signature, saveReturn.message, saveReturn.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -838,7 +841,9 @@ namespace MILELOR.Mobile.BLL.ZY{
                             //上传签名图片
                             if (iM.signature != null && !string.IsNullOrWhiteSpace(iM.signature.picture))
                             {
-                                result = new BizPosOrderInfo().UpPic(iM.signature, saveReturn.message, saveReturn.message2);
+                                Result picRes = new BizPosOrderInfo().UpPic(iM.signature, saveReturn.message, saveReturn.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -1107,7 +1112,9 @@ namespace MILELOR.Mobile.BLL.ZY{
                             //上传签名图片
                             if (iM.signature != null && !string.IsNullOrWhiteSpace(iM.signature.picture))
                             {
-                                result = new BizPosOrderInfo().UpPic(iM.signature, saveReturn.message, saveReturn.message2);
+                                Result picRes = new BizPosOrderInfo().UpPic(iM.signature, saveReturn.message, saveReturn.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -2115,7 +2122,9 @@ namespace MILELOR.Mobile.BLL.ZY{
                             //上传签名图片
                             if (iM.signature != null && !string.IsNullOrWhiteSpace(iM.signature.picture))
                             {
-                                result = new BizPosOrderInfo().UpPic(iM.signature, saveReturn.message, saveReturn.message2);
+                                Result picRes = new BizPosOrderInfo().UpPic(iM.signature, saveReturn.message, saveReturn.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -2385,7 +2394,9 @@ namespace MILELOR.Mobile.BLL.ZY{
                             //上传签名图片
                             if (iM.signature != null && !string.IsNullOrWhiteSpace(iM.signature.picture))
                             {
-                                result = new BizPosOrderInfo().UpPic(iM.signature, saveReturn.message, saveReturn.message2);
+                                Result picRes = new BizPosOrderInfo().UpPic(iM.signature, saveReturn.message, saveReturn.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
