@@ -271,9 +271,12 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                         // two messages returned by the approval call.
                         if (item.signature != null && !string.IsNullOrWhiteSpace(item.signature.picture)) {
 
-                            // The result of UpPic replaces the whole result object, including the
-                            // success message and any approveErr set for earlier documents.
-                            result = new BizPosOrderInfo().UpPic(item.signature, returnMode.message, returnMode.message2);
+                            // A failed picture upload is added to approveErr and leaves the upload result
+
+                            // as it is.
+                            Result picRes = new BizPosOrderInfo().UpPic(item.signature, returnMode.message, returnMode.message2);
+                            if (picRes != null && !picRes.bResult)
+                                result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                         }
                     }
                 }
@@ -799,7 +802,9 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                             if (item.signature != null && !string.IsNullOrWhiteSpace(item.signature.picture))
                             {
 
-                                result = new BizPosOrderInfo().UpPic(item.signature, returnMode.message, returnMode.message2);
+                                Result picRes = new BizPosOrderInfo().UpPic(item.signature, returnMode.message, returnMode.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -1070,7 +1075,9 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                             if (item.signature != null && !string.IsNullOrWhiteSpace(item.signature.picture))
                             {
 
-                                result = new BizPosOrderInfo().UpPic (item.signature,returnMode.message ,returnMode.message2 );
+                                Result picRes = new BizPosOrderInfo().UpPic(item.signature, returnMode.message, returnMode.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -1330,7 +1337,9 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                             if (item.signature != null && !string.IsNullOrWhiteSpace(item.signature.picture))
                             {
 
-                                result = new BizPosOrderInfo().UpPic(item.signature, returnMode.message, returnMode.message2);
+                                Result picRes = new BizPosOrderInfo().UpPic(item.signature, returnMode.message, returnMode.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -2031,7 +2040,9 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                             if (item.signature != null && !string.IsNullOrWhiteSpace(item.signature.picture))
                             {
 
-                                result = new BizPosOrderInfo().UpPic(item.signature, returnMode.message, returnMode.message2);
+                                Result picRes = new BizPosOrderInfo().UpPic(item.signature, returnMode.message, returnMode.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -2294,7 +2305,9 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                             if (item.signature != null && !string.IsNullOrWhiteSpace(item.signature.picture))
                             {
 
-                                result = new BizPosOrderInfo().UpPic(item.signature, returnMode.message, returnMode.message2);
+                                Result picRes = new BizPosOrderInfo().UpPic(item.signature, returnMode.message, returnMode.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
