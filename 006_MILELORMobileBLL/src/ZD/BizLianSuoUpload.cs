@@ -196,7 +196,9 @@ namespace MILELOR.Mobile.BLL.ZD
                         //逐一插入图片
                         if (upModel.signature != null && !string.IsNullOrWhiteSpace(upModel.signature.picture))
                         {
-                            result = new BizPosOrderInfo().UpPic(upModel.signature, approResult.message, approResult.message2);
+                            Result picRes = new BizPosOrderInfo().UpPic(upModel.signature, approResult.message, approResult.message2);
+                            if (picRes != null && !picRes.bResult)
+                                result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                         }
                     }
                 }
@@ -408,7 +410,9 @@ namespace MILELOR.Mobile.BLL.ZD
                             //逐一插入图片
                             if (upModel.signature != null && !string.IsNullOrWhiteSpace(upModel.signature.picture))
                             {
-                                result = new BizPosOrderInfo().UpPic(upModel.signature, approResult.message, approResult.message2);
+                                Result picRes = new BizPosOrderInfo().UpPic(upModel.signature, approResult.message, approResult.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -624,7 +628,9 @@ namespace MILELOR.Mobile.BLL.ZD
                             //逐一插入图片
                             if (upModel.signature != null && !string.IsNullOrWhiteSpace(upModel.signature.picture))
                             {
-                                result = new BizPosOrderInfo().UpPic(upModel.signature, approResult.message, approResult.message2);
+                                Result picRes = new BizPosOrderInfo().UpPic(upModel.signature, approResult.message, approResult.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -835,7 +841,9 @@ namespace MILELOR.Mobile.BLL.ZD
                             //逐一插入图片
                             if (upModel.signature != null && !string.IsNullOrWhiteSpace(upModel.signature.picture))
                             {
-                                result = new BizPosOrderInfo().UpPic(upModel.signature, approResult.message, approResult.message2);
+                                Result picRes = new BizPosOrderInfo().UpPic(upModel.signature, approResult.message, approResult.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -1599,7 +1607,9 @@ namespace MILELOR.Mobile.BLL.ZD
                             //逐一插入图片
                             if (upModel.signature != null && !string.IsNullOrWhiteSpace(upModel.signature.picture))
                             {
-                                result = new BizPosOrderInfo().UpPic(upModel.signature, approResult.message, approResult.message2);
+                                Result picRes = new BizPosOrderInfo().UpPic(upModel.signature, approResult.message, approResult.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -1817,7 +1827,9 @@ namespace MILELOR.Mobile.BLL.ZD
                             //逐一插入图片
                             if (upModel.signature != null && !string.IsNullOrWhiteSpace(upModel.signature.picture))
                             {
-                                result = new BizPosOrderInfo().UpPic(upModel.signature, approResult.message, approResult.message2);
+                                Result picRes = new BizPosOrderInfo().UpPic(upModel.signature, approResult.message, approResult.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
