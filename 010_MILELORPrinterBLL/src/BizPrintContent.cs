@@ -25,12 +25,27 @@ namespace MILELOR.Printer.BLL
 
         /// <summary>
         /// Maps a size label to a font. Any label other than the three known ones falls back to the
-        /// small font. A new Font is created on every call, and the built-in SimSun defaults apply
-        /// only when no config instance exists.
+        /// small font. A Font is created once per label and kept until DrawString releases it, and
+        /// the built-in SimSun defaults apply only when no config instance exists.
         /// </summary>
+        private Dictionary<string, Font> fontCache = new Dictionary<string, Font>();
+
+        private void ReleaseFonts()
+        {
+            foreach (Font cached in fontCache.Values)
+            {
+                cached.Dispose();
+            }
+            fontCache.Clear();
+        }
+
         private Font GetFont(string fontSize = "小号字体")
         {
             Font f = null;
+            if (fontCache.TryGetValue(fontSize ?? string.Empty, out f))
+            {
+                return f;
+            }
             Font fb = new Font("宋体", 15, FontStyle.Regular);
             Font fm = new Font("宋体", 12, FontStyle.Regular);
             Font fs = new Font("宋体", 9, FontStyle.Regular);
@@ -64,6 +79,7 @@ namespace MILELOR.Printer.BLL
             if (fb != f) fb.Dispose();
             if (fm != f) fm.Dispose();
             if (fs != f) fs.Dispose();
+            fontCache[fontSize ?? string.Empty] = f;
             return f;
         }
 
@@ -172,6 +188,7 @@ namespace MILELOR.Printer.BLL
             string printString = string.Empty;
             float x = 0;
             float y = 0;
+            ReleaseFonts();
             // MeasureString adds GDI+ padding around the text. The width of "--" minus the width
             // of "-" gives the advance of a single character without that padding. This is done
             // once for each of the three fonts, and these per-character widths drive every wrap
@@ -293,7 +310,7 @@ namespace MILELOR.Printer.BLL
                     str3 = MILELOR.Utility.Print.GetSubString(printString, rightJiao - rightSpaceLen);
                     // The second line is the text with the first piece removed. It continues at x
                     // = 0, under the label rather than after it.
-                    str4 = printString.Replace(str3, "");
+                    str4 = printString.Substring(str3.Length);
                     g.DrawString(str3, GetFont(posDetail.fontSize), Brushes.Black, x, y);
                     x = 0;
                     y += g.MeasureString(str3, GetFont(posDetail.fontSize)).Height;
@@ -443,7 +460,7 @@ namespace MILELOR.Printer.BLL
             x = 0;
             // Number of small dashes that fill the printable width. This count is reused for every
             // separator on the ticket.
-            int subLenX = Convert.ToInt32(Math.Round(Convert.ToDecimal((printAreaWidth - x) / widthXC)));
+            int subLenX = Convert.ToInt32(Math.Round(Convert.ToDecimal((printAreaWidth - x) / width)));
             printString = "-".PadLeft(subLenX, '-');
             g.DrawString(printString, GetFont("小号字体"), Brushes.Black, x, y);
             y += g.MeasureString(printString, GetFont("小号字体")).Height;//print 100 is OK
@@ -562,7 +579,7 @@ namespace MILELOR.Printer.BLL
             posDetail = GetPostPrintDetail(posPrint.printDetails, "unit");
             // The unit is joined to the quantity, and its width is remeasured so that right
             // alignment accounts for it.
-            if (posDetail.isPrint) { qntyStr += productUnit; qntyStrWidth = g.MeasureString(qntyStr, GetFont(posDetail.fontSize)).Width; }
+            if (posDetail.isPrint) { qntyStr += productUnit; qntyStrWidth = g.MeasureString(qntyStr, GetFont(GetPostPrintDetail(posPrint.printDetails, "price").fontSize)).Width; }
             posDetail = GetPostPrintDetail(posPrint.printDetails, "price");
             if (posDetail.isPrint)
             {
@@ -1042,6 +1059,7 @@ namespace MILELOR.Printer.BLL
                     y += g.MeasureString(printString, GetFont(posDetail.fontSize)).Height;
                 }
             }
+            ReleaseFonts();
         }
     }
 }
