@@ -191,6 +191,11 @@ namespace MILELOR.Printer.Device
         {
             DalSale sal = new DalSale();
             BizOrderManage bizMana = new BizOrderManage();
+            foreach (Font cached in fontCache.Values)
+            {
+                cached.Dispose();
+            }
+            fontCache.Clear();
             //按照格式打印
 
             int softId = UtilityHandler.ToIntEx(posPrint.softId);
@@ -332,8 +337,8 @@ namespace MILELOR.Printer.Device
                     //读取格式
                     PrintCommon.LoadStyle(printText, ref posPrint);
 
-                    // Each copy is drawn in turn. printY2 restarts from printY for every dish
-                    // block and every copy, so every block begins at the top of the same page.
+                    // Each copy is drawn in turn. printY2 starts from printY, which moves below
+                    // each finished dish block and copy, so the blocks follow one another.
                     for (int i = 0; i < rowNum; i++)
                     {
                         //按菜品分别打印
@@ -1628,6 +1633,7 @@ namespace MILELOR.Printer.Device
                                     g.DrawString(retD, GetFont("小号字体"), Brushes.Black, y, printY2);
                                     printY2 += g.MeasureString(retD, GetFont("小号字体")).Height;
                                 }
+                                printY = printY2;
                             }
                         }
                         //按单整单打印
@@ -1833,7 +1839,7 @@ namespace MILELOR.Printer.Device
                                             string itemName = UtilityHandler.ToStringEx(dtDeatil.Rows[ii]["item_name"]);
 
                                             //根据对应条件取出菜品信息，并打印
-                                            string xh = (1).ToString() + ".";
+                                            string xh = (ci + 1).ToString() + ".";
                                             //序号
                                             int xhlen = Utility.Print.GetSubString(xh);
                                             //菜品名
@@ -2314,7 +2320,7 @@ namespace MILELOR.Printer.Device
                                         //单位
                                         string unitNo = UtilityHandler.ToStringEx(dt.Rows[ci]["unit_no"]);
                                         //根据对应条件取出菜品信息，并打印
-                                        string xh = (1).ToString() + ".";
+                                        string xh = (ci + 1).ToString() + ".";
                                         //序号
                                         int xhlen = Utility.Print.GetSubString(xh);
 
@@ -2837,6 +2843,7 @@ namespace MILELOR.Printer.Device
                                     g.DrawString(retD, GetFont("小号字体"), Brushes.Black, y, printY2);
                                     printY2 += g.MeasureString(retD, GetFont("小号字体")).Height;
                                 }
+                                printY = printY2;
                             }
                         }
                     }
@@ -2844,9 +2851,10 @@ namespace MILELOR.Printer.Device
             }
             catch (Exception ex)
             {
-                // Any failure while laying out is only logged. The page is still emitted with
-                // whatever was drawn, and PrintOut still returns true.
+                // Any failure while laying out is logged and passed on, so the print job fails
+                // and PrintOut returns false.
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
         }
         #endregion
@@ -2860,8 +2868,13 @@ namespace MILELOR.Printer.Device
         /// </summary>
         private Font GetFont(string fontSize = "小号字体")
         {
+            Font font;
+            if (fontSize != null && fontCache.TryGetValue(fontSize, out font))
+            {
+                return font;
+            }
             CommonPrinter common = new CommonPrinter();
-            Font font = null;
+            font = null;
             try
             {
                 font = common.GetFont(fontSize);
@@ -2871,6 +2884,10 @@ namespace MILELOR.Printer.Device
                 Log.WriteLog(this.GetType(), ex);
                 // This is the fallback font, returned whenever common.GetFont fails.
                 font = new System.Drawing.Font("宋体", 9, FontStyle.Regular);
+            }
+            if (fontSize != null)
+            {
+                fontCache[fontSize] = font;
             }
             return font;
         }
@@ -2983,10 +3000,11 @@ namespace MILELOR.Printer.Device
             }
             catch (Exception ex)
             {
-                // A failed open is only logged and then closed. The method returns normally, so
-                // the caller cannot tell from the call whether the port opened.
+                // A failed open is logged, the port closed, and the exception passed on to the
+                // caller.
                 Log.WriteDebug("连接串口打印机失败:" + ex.Message);
                 mSerialPort.Close();
+                throw;
             }
 
         }
@@ -3010,6 +3028,7 @@ namespace MILELOR.Printer.Device
         private System.Data.DataTable dt;
         private MILELOR.Printer.Model.PosPrinter _listPrint;           //此次打印资料
         private CommonPrinter comPrinter = new CommonPrinter();
+        private Dictionary<string, Font> fontCache = new Dictionary<string, Font>();
         #endregion
     }
 }
