@@ -40,14 +40,16 @@ namespace MILELOR.Cloud.POS
                 {
                     FrmMessage frmx = new FrmMessage(sMsg, sMsg2);
                     frmx.StartPosition = FormStartPosition.CenterScreen;
-                    frmx.ShowDialog(); 
+                    using (frmx)
+                        frmx.ShowDialog(); 
                 }));
             }
             else
             {
                 FrmMessage frm2x = new FrmMessage(sMsg, sMsg2);
                 frm2x.StartPosition = FormStartPosition.CenterScreen;
-                frm2x.ShowDialog();
+                using (frm2x)
+                    frm2x.ShowDialog();
             }
         }
 
@@ -85,7 +87,8 @@ namespace MILELOR.Cloud.POS
 
                 // Any exception from building or showing the dialog is logged, and the method
                 // returns No, so a failed prompt reads as a refusal.
-                return frm2x.ShowDialog();
+                using (frm2x)
+                    return frm2x.ShowDialog();
             }
             catch (Exception ex)
             {
@@ -128,7 +131,8 @@ namespace MILELOR.Cloud.POS
                 System.Drawing.Point point = new System.Drawing.Point((rect.Width / 2), (rect.Height / 2));
                 FrmMessage2 frm2x = new FrmMessage2(point, sMsg, buttons);
                 frm2x.StartPosition = FormStartPosition.CenterScreen;
-                return frm2x.ShowDialog();
+                using (frm2x)
+                    return frm2x.ShowDialog();
             }
             catch (Exception ex)
             {
@@ -195,7 +199,8 @@ namespace MILELOR.Cloud.POS
                 // cancel the order.
                 FrmMessage2 frm2x = new FrmMessage2(point, sMsg, isCancle);
                 frm2x.StartPosition = FormStartPosition.CenterScreen;
-                return frm2x.ShowDialog();
+                using (frm2x)
+                    return frm2x.ShowDialog();
             }
             catch (Exception ex)
             {
