@@ -134,7 +134,7 @@ namespace MILELOR.Food.ControlEx
             set
             {
                 _borderType = value;
-                this.Validate();
+                this.Invalidate();
             }
         }
 
@@ -287,7 +287,9 @@ namespace MILELOR.Food.ControlEx
                     // centred in the area to the right of the image width.
                     var format = StringFormatAlignment(ContentAlignment.MiddleRight);
                     Rectangle rectArea = new Rectangle(x, y, this.Width - imgWidth, this.Height);
-                    g.DrawString(mText, TextFont, new SolidBrush(_FontColor), rectArea, format);
+                    using (SolidBrush textBrush = new SolidBrush(_FontColor))
+                        g.DrawString(mText, TextFont, textBrush, rectArea, format);
+                    format.Dispose();
 
                     break;
                 case DockStyle.Top:
@@ -300,7 +302,9 @@ namespace MILELOR.Food.ControlEx
                     y = imgHeight + (this.Height - imgHeight - height) / 2 + 2;
                     format = StringFormatAlignment(ContentAlignment.TopCenter);
                     rectArea = new Rectangle(new Point(x, y), new Size(this.Width, this.Height - imgHeight));
-                    g.DrawString(mText, TextFont, new SolidBrush(_FontColor), rectArea, format);
+                    using (SolidBrush textBrush = new SolidBrush(_FontColor))
+                        g.DrawString(mText, TextFont, textBrush, rectArea, format);
+                    format.Dispose();
                     break;
             }
         }
@@ -378,6 +382,7 @@ namespace MILELOR.Food.ControlEx
                     pe.DrawRectangle(p, _gap, _gap, this.Width - 2 * _gap, this.Height - 2 * _gap);
                     break;
             }
+            p.Dispose();
         }
         #endregion
 
