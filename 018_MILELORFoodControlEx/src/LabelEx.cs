@@ -91,6 +91,7 @@ namespace MILELOR.Food.ControlEx
                 case DockStyle.None:
                     break;
             }
+            Pen.Dispose();
             // The border is drawn before the base paint, so the label text is painted over it.
             base.OnPaint(pe);
         }
