@@ -216,12 +216,13 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                                 res.approveErr = ret.errmessage;
                                 return res;
                             }
-                            // UpPic replaces res, so the returned result reflects the picture step
-                            // rather than the upload message. Its arguments come from the approval
-                            // result.
+                            // A failed picture upload is added to approveErr and leaves res as it
+                            // is. Its arguments come from the approval result.
                             if (po.signature != null && !string.IsNullOrWhiteSpace(po.signature.picture))
                             {
-                                res = lsup.UpPic(po.signature, ret.message, ret.message2);
+                                Result picRes = lsup.UpPic(po.signature, ret.message, ret.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    res.approveErr = string.IsNullOrEmpty(res.approveErr) ? picRes.errMsg : res.approveErr + ";" + picRes.errMsg;
                             }
                             #endregion
                         }
@@ -579,8 +580,10 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                         if (ret.boolReturn && po.signature != null && !string.IsNullOrWhiteSpace(po.signature.picture))
                         {
-                            // Replaces res, so the picture outcome becomes the returned result.
-                            res = lsup.UpPic(po.signature, ret.message, ret.message2);
+                            // A failed picture upload is added to approveErr and leaves res as it is.
+                            Result picRes = lsup.UpPic(po.signature, ret.message, ret.message2);
+                            if (picRes != null && !picRes.bResult)
+                                res.approveErr = string.IsNullOrEmpty(res.approveErr) ? picRes.errMsg : res.approveErr + ";" + picRes.errMsg;
                         }
                         #endregion
 
@@ -942,7 +945,9 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                             if (apiRe.boolReturn && po.signature != null && !string.IsNullOrWhiteSpace(po.signature.picture))
                             {
-                                res = lsup.UpPic(po.signature, apiRe.message, apiRe.message2);
+                                Result picRes = lsup.UpPic(po.signature, apiRe.message, apiRe.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    res.approveErr = string.IsNullOrEmpty(res.approveErr) ? picRes.errMsg : res.approveErr + ";" + picRes.errMsg;
                             }
                             #endregion
                         }
@@ -1293,7 +1298,9 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                             if (apiRe.boolReturn && po.signature != null && !string.IsNullOrWhiteSpace(po.signature.picture))
                             {
-                                res = lsup.UpPic(po.signature, apiRe.message, apiRe.message2);
+                                Result picRes = lsup.UpPic(po.signature, apiRe.message, apiRe.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    res.approveErr = string.IsNullOrEmpty(res.approveErr) ? picRes.errMsg : res.approveErr + ";" + picRes.errMsg;
                             }
                             #endregion
                         }
@@ -1613,7 +1620,9 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                             if (apiRe.boolReturn && po.signature != null && !string.IsNullOrWhiteSpace(po.signature.picture))
                             {
-                                res = lsup.UpPic(po.signature, apiRe.message, apiRe.message2);
+                                Result picRes = lsup.UpPic(po.signature, apiRe.message, apiRe.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    res.approveErr = string.IsNullOrEmpty(res.approveErr) ? picRes.errMsg : res.approveErr + ";" + picRes.errMsg;
                             }
                             #endregion
                         }
@@ -1958,7 +1967,9 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                             if (apiRe.boolReturn && po.signature != null && !string.IsNullOrWhiteSpace(po.signature.picture))
                             {
-                                res = lsup.UpPic(po.signature, apiRe.message, apiRe.message2);
+                                Result picRes = lsup.UpPic(po.signature, apiRe.message, apiRe.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    res.approveErr = string.IsNullOrEmpty(res.approveErr) ? picRes.errMsg : res.approveErr + ";" + picRes.errMsg;
                             }
                             #endregion
                         }
@@ -2286,7 +2297,9 @@ namespace MILELOR.Mobile.BLL.ELNELIX
 
                             if (apiRe.boolReturn && po.signature != null && !string.IsNullOrWhiteSpace(po.signature.picture))
                             {
-                                res = lsup.UpPic(po.signature, apiRe.message, apiRe.message2);
+                                Result picRes = lsup.UpPic(po.signature, apiRe.message, apiRe.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    res.approveErr = string.IsNullOrEmpty(res.approveErr) ? picRes.errMsg : res.approveErr + ";" + picRes.errMsg;
                             }
                             #endregion
                         }
