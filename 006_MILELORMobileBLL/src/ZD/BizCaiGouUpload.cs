@@ -204,11 +204,13 @@ namespace MILELOR.Mobile.BLL.ZD
                             }
 
                             // The signature is attached only on this path, using the two values
-                            // CheckOrderByAll returned. The UpPic result replaces rs, so its flag
-                            // and message are returned instead of the upload message.
+                            // CheckOrderByAll returned. A failed picture upload is added to
+                            // approveErr and leaves rs as it is.
                             if (jsm.signature != null && !string.IsNullOrWhiteSpace(jsm.signature.picture))
                             {
-                                rs = lsup.UpPic(jsm.signature, sr.message, sr.message2);
+                                Result picRes = lsup.UpPic(jsm.signature, sr.message, sr.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    rs.approveErr = string.IsNullOrEmpty(rs.approveErr) ? picRes.errMsg : rs.approveErr + ";" + picRes.errMsg;
                             }
                         }
                     }
@@ -510,10 +512,12 @@ namespace MILELOR.Mobile.BLL.ZD
                         }
 
                         // Unlike JhAdd, the signature is attached after either approval path once it
-                        // succeeds, and the UpPic result replaces rs.
+                        // succeeds; a failed picture upload is added to approveErr.
                         if (result.boolReturn && piHXUpdata.signature != null && !string.IsNullOrWhiteSpace(piHXUpdata.signature.picture))
                         {
-                            rs = lsup.UpPic(piHXUpdata.signature, result.message, result.message2);
+                            Result picRes = lsup.UpPic(piHXUpdata.signature, result.message, result.message2);
+                            if (picRes != null && !picRes.bResult)
+                                rs.approveErr = string.IsNullOrEmpty(rs.approveErr) ? picRes.errMsg : rs.approveErr + ";" + picRes.errMsg;
                         }
                     }
                 }
@@ -827,7 +831,9 @@ namespace MILELOR.Mobile.BLL.ZD
 
                             if (result.boolReturn && piHXUpdata.signature != null && !string.IsNullOrWhiteSpace(piHXUpdata.signature.picture))
                             {
-                                rs = lsup.UpPic(piHXUpdata.signature, result.message, result.message2);
+                                Result picRes = lsup.UpPic(piHXUpdata.signature, result.message, result.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    rs.approveErr = string.IsNullOrEmpty(rs.approveErr) ? picRes.errMsg : rs.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -1137,7 +1143,9 @@ namespace MILELOR.Mobile.BLL.ZD
 
                             if (piHXUpdata.signature != null && !string.IsNullOrWhiteSpace(piHXUpdata.signature.picture))
                             {
-                                rs = lsup.UpPic(piHXUpdata.signature, result.message, result.message2);
+                                Result picRes = lsup.UpPic(piHXUpdata.signature, result.message, result.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    rs.approveErr = string.IsNullOrEmpty(rs.approveErr) ? picRes.errMsg : rs.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
