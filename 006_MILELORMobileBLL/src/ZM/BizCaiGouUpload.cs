@@ -219,10 +219,11 @@ namespace MILELOR.Mobile.BLL.ZM
                             // 如果有返回的签名
                             if (model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                             {
-                                // The result of UpPic replaces the whole method result, so its
-                                // bResult and errMsg become what the caller sees. The upload's
-                                // success message is lost once a signature is attached.
-                                result = lsup.UpPic(model.signature, retResult.message, retResult.message2);
+                                // A failed picture upload is added to approveErr and leaves the
+                                // upload result as it is.
+                                Result picRes = lsup.UpPic(model.signature, retResult.message, retResult.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
 
                         }
@@ -538,7 +539,9 @@ namespace MILELOR.Mobile.BLL.ZM
                         // 如果有返回的签名
                         if (retResult.boolReturn && model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                         {
-                            result = lsup.UpPic(model.signature, retResult.message, retResult.message2);
+                            Result picRes = lsup.UpPic(model.signature, retResult.message, retResult.message2);
+                            if (picRes != null && !picRes.bResult)
+                                result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                         }
                     }
                 }
@@ -806,7 +809,9 @@ namespace MILELOR.Mobile.BLL.ZM
                             // 如果有返回的签名
                             if (retResult.boolReturn && model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                             {
-                                result = lsup.UpPic(model.signature, retResult.message, retResult.message2);
+                                Result picRes = lsup.UpPic(model.signature, retResult.message, retResult.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -1064,7 +1069,9 @@ namespace MILELOR.Mobile.BLL.ZM
                             // 如果有返回的签名
                             if (model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                             {
-                                result = lsup.UpPic(model.signature, retResult.message, retResult.message2);
+                                Result picRes = lsup.UpPic(model.signature, retResult.message, retResult.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -1314,7 +1321,9 @@ namespace MILELOR.Mobile.BLL.ZM
                             // 如果有返回的签名
                             if (model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                             {
-                                result = lsup.UpPic(model.signature, retResult.message, retResult.message2);
+                                Result picRes = lsup.UpPic(model.signature, retResult.message, retResult.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -1633,7 +1642,9 @@ namespace MILELOR.Mobile.BLL.ZM
                             // 如果有返回的签名
                             if (model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                             {
-                                result = lsup.UpPic(model.signature, retResult.message, retResult.message2);
+                                Result picRes = lsup.UpPic(model.signature, retResult.message, retResult.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
@@ -1933,7 +1944,9 @@ namespace MILELOR.Mobile.BLL.ZM
                             // 如果有返回的签名
                             if (model.signature != null && !string.IsNullOrWhiteSpace(model.signature.picture))
                             {
-                                result = lsup.UpPic(model.signature, retResult.message, retResult.message2);
+                                Result picRes = lsup.UpPic(model.signature, retResult.message, retResult.message2);
+                                if (picRes != null && !picRes.bResult)
+                                    result.approveErr = string.IsNullOrEmpty(result.approveErr) ? picRes.errMsg : result.approveErr + ";" + picRes.errMsg;
                             }
                         }
                         else
