@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
 using MILELOR.Cloud.POS.ControlEx;
 using Xunit;
 
@@ -90,6 +93,109 @@ namespace BackEnd.Tests.CloudControlEx
                 Color c = bmp.GetPixel(x, 1);
                 Assert.Equal(lit, c.R < 128);
             }
+        }
+
+        /// <summary>
+        /// A function button with a caption and no picture (064's sale screen 更多, 赠送) shows its
+        /// caption inside the button.
+        /// </summary>
+        [Fact]
+        public void ImageButton_ShowsItsCaptionWithoutAPicture()
+        {
+            using (ButtonForImageEx btn = new ButtonForImageEx())
+            using (Bitmap bmp = new Bitmap(90, 85))
+            {
+                btn.Size = new Size(90, 85);
+                btn.BackColor = Color.Black;
+                btn.FontColor = Color.White;
+                btn.ButtonText = "MORE";
+                btn.DrawToBitmap(bmp, new Rectangle(0, 0, 90, 85));
+
+                int lit = 0;
+                for (int x = 0; x < 90; x++)
+                    for (int y = 0; y < 85; y++)
+                        if (bmp.GetPixel(x, y).G > 128) lit++;
+                Assert.True(lit > 20, "caption pixels: " + lit);
+            }
+        }
+
+        /// <summary>
+        /// An LED amount keeps its decimal point when the currency symbol has a point too
+        /// (DKK is "kr."): 1.5 is not drawn as 15.
+        /// </summary>
+        [Fact]
+        public void LedAmount_KeepsItsPointBesideADottedSymbol()
+        {
+            CreateAmtImageParam param = new CreateAmtImageParam
+            {
+                AmtType = AmtImageType.LED_Compact,
+                Width = 200,
+                LineWidth = 4
+            };
+            using (Bitmap withPoint = CreateAmtImage.Create("1.5", param, "DKK"))
+            using (Bitmap withoutPoint = CreateAmtImage.Create("15", param, "DKK"))
+            {
+                Assert.True(Dark(withPoint) > Dark(withoutPoint));
+            }
+        }
+
+        /// <summary>
+        /// A 58 mm receipt width (20 to 29 characters is read as 32) stays 32 and is not widened
+        /// to the 80 mm width of 54.
+        /// </summary>
+        [Fact]
+        public void PageWidth_58mmStays32()
+        {
+            using (PanelPageSet panel = new PanelPageSet())
+            {
+                panel.PageWd = 25;
+                Assert.Equal(32, panel.PageWd);
+            }
+        }
+
+        /// <summary>
+        /// With an original quantity of 0 the plus button keeps the cap at 0: no huge quantity is
+        /// reported and the cap stays.
+        /// </summary>
+        [Fact]
+        public void ReturnQuantity_PlusKeepsTheZeroCap()
+        {
+            using (UCNumber number = new UCNumber())
+            {
+                number.OrgQty = 0;
+                List<decimal> seen = new List<decimal>();
+                number.Changed = v => seen.Add(v);
+                typeof(UCNumber).GetMethod("butAdd_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(number, new object[] { null, EventArgs.Empty });
+
+                Assert.Equal(0m, number.OrgQty);
+                Assert.Equal(0m, number.Value);
+                Assert.All(seen, v => Assert.Equal(0m, v));
+            }
+        }
+
+        /// <summary>
+        /// An amount box with diagonal lines and a line count of 0 still paints.
+        /// </summary>
+        [Fact]
+        public void AmountBox_DiagonalStyleWithNoLinesPaints()
+        {
+            using (UserAmt amt = new UserAmt())
+            using (Bitmap bmp = new Bitmap(180, 80))
+            {
+                amt.Size = new Size(180, 80);
+                amt.LineStyle = UserAmt.LineStyles.LLine;
+                amt.LineQty = 0;
+                amt.DrawToBitmap(bmp, new Rectangle(0, 0, 180, 80));
+            }
+        }
+
+        private static int Dark(Bitmap bmp)
+        {
+            int n = 0;
+            for (int x = 0; x < bmp.Width; x++)
+                for (int y = 0; y < bmp.Height; y++)
+                    if (bmp.GetPixel(x, y).R < 128) n++;
+            return n;
         }
     }
 }

@@ -45,5 +45,26 @@ namespace BackEnd.Tests.Mobile
                 }
             }
         }
+
+        [Fact]
+        public void SelectCashMaster_ZY_AnswersAFailedQueryAsAFailure()
+        {
+            lock (typeof(BizCommandTests))
+            {
+                string conStr = DbHelperSQL.connectionString;
+                try
+                {
+                    DbHelperSQL.connectionString = "server=127.0.0.1,9;database=bwposwit_demo;uid=sa;pwd=sa;Connection Timeout=5";
+
+                    Result r = new MILELOR.Mobile.BLL.ZY.BizCaiWu().SelectCashMaster(new PosOrderParam() { softid = -7, beginDate = "2026-01-01 00:00:00", endDate = "2026-01-31 23:59:59" });
+
+                    Assert.False(r.bResult);
+                }
+                finally
+                {
+                    DbHelperSQL.connectionString = conStr;
+                }
+            }
+        }
     }
 }

@@ -165,6 +165,39 @@ namespace BackEnd.Tests.MobileFrm
         }
 
         /// <summary>
+        /// 保存 with a deploy that stops (here at the IIS service check) saves no site record for
+        /// the server and database on the form.
+        /// </summary>
+        [Fact]
+        public void Save_FailedDeploySavesNoSiteRecord()
+        {
+            string file = Path.Combine(Tl.GetBaseDirectory, "config.xml");
+            string db = "bw9ksyv10_" + Guid.NewGuid().ToString("N");
+            lock (typeof(BackEnd.Tests.Mobile.BizCommandTests))
+            {
+                string config = File.Exists(file) ? File.ReadAllText(file) : null;
+                try
+                {
+                    new BizSiteService().AddFiled();
+                    using (FrmMain main = new FrmMain())
+                    {
+                        Assert.NotEqual(IntPtr.Zero, main.Handle);
+                        main.Controls.Find("txtSvrIp", true)[0].Text = "127.0.0.1";
+                        main.Controls.Find("cmbSerTable", true)[0].Text = db;
+                        ControlClick.Click(main.Controls.Find("btnSave", true)[0]);
+                        Assert.Contains("IIS", main.Controls.Find("rLog", true)[0].Text);
+                    }
+                    Assert.Null(new BizSiteService().ExecSiteService("127.0.0.1", db));
+                }
+                finally
+                {
+                    new BizSiteService().DeleteSiteService("127.0.0.1", db);
+                    if (config == null) File.Delete(file); else File.WriteAllText(file, config);
+                }
+            }
+        }
+
+        /// <summary>
         /// The upgrade runs the dated script folders newer than the database's version and not
         /// newer than the chosen time, oldest first; other folders are skipped.
         /// </summary>

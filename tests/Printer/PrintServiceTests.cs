@@ -200,6 +200,30 @@ namespace BackEnd.Tests.Printer
         }
 
         /// <summary>
+        /// A kitchen whose network printer doesn't answer hands its dishes to its backup kitchen (cookroom_no2); a
+        /// backup with no printer set prints nothing, so the dish stays unprinted and the order pending for the next
+        /// round.
+        /// </summary>
+        [Fact]
+        public void RunInThread_KeepsTheOrderPending_WhenTheBackupKitchenHasNoPrinter()
+        {
+            const string sheet = "00700126121400005";
+            Assert.True(JsonHelp.ToObject<Result>(Post(Sale(sheet))).bResult);
+            SysPara.BranchNo = "000101";
+            Exec(DbOperate.Down,
+                "insert into bi_item(softid,item_id,item_name,cls_no,unit_no) values(7,11,'noodles','01','bowl')",
+                "insert into bi_cookroom_setup(softid,sect_no,cls_no,cookroom_no) values(7,'01','01','001')",
+                "insert into bi_cookroom(softid,cookroom_no,cookroom_name,branch_no,print_no,cookroom_rule,print_num,print_type,print_id,cookroom_no2) values(7,'001','hot','0001','1','1',1,'02','127.0.0.2','002')",
+                "insert into bi_cookroom(softid,cookroom_no,cookroom_name,branch_no,print_no,cookroom_rule,print_num,print_type,print_id) values(7,'002','cold','0001','1','1',1,'02','')");
+
+            new PrintThread().RunInThread(BizOrderManage.SelectMaster(7));
+
+            DataRow item = Assert.Single(BizOrderManage.SelectPosItems("7", sheet).Rows.Cast<DataRow>());
+            Assert.Equal("0|备用厨打方案未设置打印机", item["order_state"] + "|" + item["order_msg"]);
+            Assert.Equal(sheet, Assert.Single(BizOrderManage.SelectMaster(7).Rows.Cast<DataRow>())["sheet_no"]);
+        }
+
+        /// <summary>
         /// 009's job: the style screen, opened on format 01 as the main window opens it, saves the format's
         /// layout (its sheetstyle file; the upload that would store it needs the central service); the format
         /// comes to the kitchen as the central service hands it down (bi_printinfo, in the key the printer
@@ -220,6 +244,26 @@ namespace BackEnd.Tests.Printer
             Assert.Contains("总数量:2\r\n", ticket);
             DataRow item = Assert.Single(BizOrderManage.SelectPosItemsbak("7", sheet).Rows.Cast<DataRow>());
             Assert.Equal("1|打印成功", item["order_state"] + "|" + item["order_msg"]);
+        }
+
+        /// <summary>
+        /// A kitchen that prints by station (rule 3) gives each class of its dishes a ticket of its own; a class whose
+        /// code holds a letter is a station like any other.
+        /// </summary>
+        [Fact]
+        public void PostedSale_KitchenByStation_PrintsTheTicketOfALetteredClass()
+        {
+            const string sheet = "00700126121400006";
+            StyleSavedForTheKitchen();
+            Exec(DbOperate.Down,
+                "update bi_item set cls_no='A1' where softid=7",
+                "update bi_cookroom_setup set cls_no='A1' where softid=7",
+                "update bi_cookroom set cookroom_rule='3' where softid=7");
+
+            string ticket = KitchenTicket("127.0.0.3", () => Assert.True(JsonHelp.ToObject<Result>(Post(Sale(sheet, "11"))).bResult));
+
+            Assert.Contains("单号:" + sheet + "\r\n", ticket);
+            Assert.Contains("1.noodles", ticket);
         }
 
         /// <summary>
