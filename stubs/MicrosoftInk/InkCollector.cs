@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace Microsoft.Ink
 {
-    public class InkCollector
+    public class InkCollector : IDisposable
     {
         private readonly Ink ink = new Ink();
         private readonly DrawingAttributes defaultDrawingAttributes = new DrawingAttributes();
@@ -34,5 +34,9 @@ namespace Microsoft.Ink
         }
 
         public Cursor Cursor { get; set; }
+
+        public void Dispose()
+        {
+        }
     }
 }

@@ -1,8 +1,10 @@
 // Stands in for the Tablet PC ink SDK (Microsoft.Ink): recognizes the strokes given to it.
 // No recognizer is installed here, so it never reports a result.
+using System;
+
 namespace Microsoft.Ink
 {
-    public class RecognizerContext
+    public class RecognizerContext : IDisposable
     {
         public event RecognizerContextRecognitionWithAlternatesEventHandler RecognitionWithAlternates;
 
@@ -13,6 +15,10 @@ namespace Microsoft.Ink
         }
 
         public void BackgroundRecognizeWithAlternates(int customData)
+        {
+        }
+
+        public void Dispose()
         {
         }
     }
