@@ -214,6 +214,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                 {
                     components.Dispose();
                 }
+                AmtFont.Dispose();
+                DescFont.Dispose();
             }
             base.Dispose(disposing);     
         }
@@ -259,9 +261,11 @@ namespace MILELOR.Cloud.POS.ControlEx
                 Color color = LostBorderColor;
                 if (this.Checked)
                     color = GotBorderColor;
-                Pen pen = new Pen(color, 1);
                 Rectangle rect = this.ClientRectangle;
-                GraphicsPath path = new GraphicsPath();
+                using (Pen pen = new Pen(color, 1))
+                using (GraphicsPath path = new GraphicsPath())
+                using (SolidBrush whiteBrush = new SolidBrush(Color.White))
+                {
                 // Each corner arc uses a box of _cornerRadius by _cornerRadius. The right and
                 // bottom arcs are pulled in by one pixel so the 1-pixel pen stays inside the
                 // client area. With a width of 180 and a radius of 10, the right arcs start at x =
@@ -274,9 +278,10 @@ namespace MILELOR.Cloud.POS.ControlEx
                 e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
                 // The path is filled white first so the border is drawn over a clean card face,
                 // whatever the region fill left behind.
-                e.Graphics.FillPath(new SolidBrush(Color.White), path);
+                e.Graphics.FillPath(whiteBrush, path);
                 e.Graphics.DrawPath(pen, path);
                 DrawText(g);
+                }
             }
             catch (Exception ex)
             {
@@ -308,7 +313,9 @@ namespace MILELOR.Cloud.POS.ControlEx
                 // 2 - 10 = 16.
                 int amtY = (Height - amtStrHeight) / 2-10;
                 Rectangle rectAmtStrAmt = new Rectangle(amtX, amtY, amtStrWidth, amtStrHeight);
-                g.DrawString(amTStr, AmtFont, new SolidBrush(AmtColor), rectAmtStrAmt, stringAmtFormat);
+                using (SolidBrush amtBrush = new SolidBrush(AmtColor))
+                    g.DrawString(amTStr, AmtFont, amtBrush, rectAmtStrAmt, stringAmtFormat);
+                stringAmtFormat.Dispose();
             }
             else
             {
@@ -321,7 +328,9 @@ namespace MILELOR.Cloud.POS.ControlEx
                 int amtX = (Width - amtStrWidth) / 2;
                 int amtY = (Height - amtStrHeight) / 2-10;
                 Rectangle rectAmtStrAmt = new Rectangle(amtX, amtY, amtStrWidth, amtStrHeight);
-                g.DrawString(amtStr, AmtFont, new SolidBrush(AmtColor), rectAmtStrAmt, stringAmtFormat);
+                using (SolidBrush amtBrush = new SolidBrush(AmtColor))
+                    g.DrawString(amtStr, AmtFont, amtBrush, rectAmtStrAmt, stringAmtFormat);
+                stringAmtFormat.Dispose();
 
                 //绘制描述
                 Color descColor = LostDescriptionColor;
@@ -339,7 +348,9 @@ namespace MILELOR.Cloud.POS.ControlEx
                 amtY = this.Height - descStrHeight - descStrHeight / 2;
                 stringAmtFormat = StringFormatAlignment(ContentAlignment.BottomLeft);
                 rectAmtStrAmt = new Rectangle(amtX, amtY, descStrWidth, descStrHeight);
-                g.DrawString(Description, DescFont, new SolidBrush(descColor), rectAmtStrAmt, stringAmtFormat);
+                using (SolidBrush descBrush = new SolidBrush(descColor))
+                    g.DrawString(Description, DescFont, descBrush, rectAmtStrAmt, stringAmtFormat);
+                stringAmtFormat.Dispose();
             }
 
 
@@ -452,7 +463,11 @@ namespace MILELOR.Cloud.POS.ControlEx
             // area.
             Rectangle rect = new Rectangle(-1, -1, this.Width + 1, this.Height);
             FormPath = GetRoundedRectPath(rect, _cornerRadius, g);
+            Region oldRegion = this.Region;
             this.Region = new Region(FormPath);
+            FormPath.Dispose();
+            if (oldRegion != null && oldRegion != this.Region)
+                oldRegion.Dispose();
         }
         private GraphicsPath GetRoundedRectPath(Rectangle rect, int radius, Graphics g)
         {
