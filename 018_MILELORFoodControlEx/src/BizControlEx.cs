@@ -39,6 +39,14 @@ namespace MILELOR.Food.ControlEx
         /// 控件的高度
         /// </summary>
         private int iItemHeight;
+        /// <summary>
+        /// 控件的初始宽度
+        /// </summary>
+        private int iItemWeightBase;
+        /// <summary>
+        /// 控件的初始高度
+        /// </summary>
+        private int iItemHeightBase;
         #endregion
 
         #region  构造
@@ -56,6 +64,8 @@ namespace MILELOR.Food.ControlEx
             this.itemGap = itemGap;
             this.iItemWeight = iItemWeight;
             this.iItemHeight = iItemHeight;
+            this.iItemWeightBase = iItemWeight;
+            this.iItemHeightBase = iItemHeight;
         }
 
         /// <summary>
@@ -79,6 +89,8 @@ namespace MILELOR.Food.ControlEx
             this.iItemHeightMax = iItemHeightMax;
             this.iItemHeightMin = iItemHeightMin;
             this.iItemHeight = iItemHeight;
+            this.iItemWeightBase = iItemWeight;
+            this.iItemHeightBase = iItemHeight;
         }
         #endregion
 
@@ -92,9 +104,11 @@ namespace MILELOR.Food.ControlEx
         private void GetItemAddNum(int ctrlWidth, int ctrlHeight, out int iRow, out int iCols)
         {
             // Fits whole tiles into the container and rewrites iItemWeight and iItemHeight to
-            // share out the leftover space. The fields are overwritten, so each call starts from
-            // the size the previous call left, not from the constructor value.
+            // share out the leftover space. Each call starts from the constructor value, not from
+            // the size the previous call left.
             iRow = iCols = 0;
+            iItemWeight = iItemWeightBase;
+            iItemHeight = iItemHeightBase;
             int iTemp = 0;
             // Width keeps a fixed 5 px margin that height does not. Example: width 1000, tile 180,
             // gap 5 gives 995 / 180 = 5 columns, and the tile becomes (995 - 25) / 5 = 194.
@@ -119,7 +133,7 @@ namespace MILELOR.Food.ControlEx
                     iCols = iCols - 1;
                     iItemWeight = (ctrlWidth - 5 - iCols * itemGap) / iCols;
                 }
-                else if (iItemWeight > iItemWeightMax)
+                else if (iItemWeightMax > 0 && iItemWeight > iItemWeightMax)
                 {
                     // Adding a column narrows each tile, and the result is not checked against the
                     // minimum again.
@@ -154,7 +168,7 @@ namespace MILELOR.Food.ControlEx
                     iItemHeight = (ctrlHeight - iRow * itemGap) / iRow;
 
                 }
-                else if (iItemHeight > iItemHeightMax)
+                else if (iItemHeightMax > 0 && iItemHeight > iItemHeightMax)
                 {
                     iRow = iRow + 1;
                     iItemHeight = (ctrlHeight - iRow * itemGap) / iRow;
