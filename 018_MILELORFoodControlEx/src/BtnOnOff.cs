@@ -108,6 +108,7 @@ namespace MILELOR.Food.ControlEx
         }
         private void SetCtrlBak()
         {
+            Image oldImage = backImage;
             if (Checked)
             {
                 text = _sGotText;
@@ -138,10 +139,13 @@ namespace MILELOR.Food.ControlEx
                     tx = x + (this.Width - g.MeasureString(text, font).Width) / 2f;
                 }
                 // The caption is centred vertically using the measured text height.
-                g.DrawString(text, font, new SolidBrush(color), tx, (this.Height - g.MeasureString(text, font).Height) / 2f);
+                using (SolidBrush brush = new SolidBrush(color))
+                    g.DrawString(text, font, brush, tx, (this.Height - g.MeasureString(text, font).Height) / 2f);
                 g.Save();
             }
             this.BackgroundImage = backImage;
+            if (oldImage != null && oldImage != backImage)
+                oldImage.Dispose();
         }
         private System.ComponentModel.IContainer components = null;
         protected override void Dispose(bool disposing)
