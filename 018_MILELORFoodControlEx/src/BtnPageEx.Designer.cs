@@ -101,8 +101,8 @@ namespace MILELOR.Food.ControlEx
             // btnNext
             // 
             this.btnNext.BackColor = System.Drawing.Color.Transparent;
-            this.btnNext.BackgroundImage = global::MILELOR.Food.ControlEx.Properties.Resources.上页;
-            this.btnNext.BackImage = global::MILELOR.Food.ControlEx.Properties.Resources.上页;
+            this.btnNext.BackgroundImage = global::MILELOR.Food.ControlEx.Properties.Resources.下页;
+            this.btnNext.BackImage = global::MILELOR.Food.ControlEx.Properties.Resources.下页;
             this.btnNext.BorderColor = System.Drawing.Color.FromArgb(204, 196, 194);
             this.btnNext.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnNext.ButtonText = "";
@@ -136,8 +136,8 @@ namespace MILELOR.Food.ControlEx
             // btnUp
             // 
             this.btnUp.BackColor = System.Drawing.Color.Transparent;
-            this.btnUp.BackgroundImage = global::MILELOR.Food.ControlEx.Properties.Resources.下页;
-            this.btnUp.BackImage = global::MILELOR.Food.ControlEx.Properties.Resources.下页;
+            this.btnUp.BackgroundImage = global::MILELOR.Food.ControlEx.Properties.Resources.上页;
+            this.btnUp.BackImage = global::MILELOR.Food.ControlEx.Properties.Resources.上页;
             this.btnUp.BorderColor = System.Drawing.Color.FromArgb(204, 196, 194);
             this.btnUp.BorderType = System.Windows.Forms.DockStyle.None;
             this.btnUp.ButtonText = "";
