@@ -178,7 +178,7 @@ namespace MILELOR.Food.ControlEx
             switch (type)
             {
                 case "first":                    
-                    if (pageCount == 1)
+                    if (pageCount <= 1)
                     {
                         btnFirst.Enabled = false;
                         btnUp.Enabled = false;
