@@ -306,7 +306,9 @@ namespace MILELOR.Food.ControlEx
             // The text area is inset 8 px on the left and top and 9 px on the right and bottom.
             // Example: a 100 x 40 control gives (8, 8, 83, 23).
             Rectangle ret = new Rectangle(8, 8, this.Width - 17, this.Height - 17);
-            g.DrawString(this.mText, this.Font, new SolidBrush(this.ForeColor), ret, sf);
+            using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                g.DrawString(this.mText, this.Font, brush, ret, sf);
+            sf.Dispose();
         }
 
         /// <summary>
@@ -316,7 +318,7 @@ namespace MILELOR.Food.ControlEx
         private void DrawLine(Graphics pe)
         {
             // Grp shortens each edge line by that many pixels; DockStyle.None draws nothing.
-            Pen p = new Pen(_borderColor, 1);
+            using (Pen p = new Pen(_borderColor, 1))
             switch (_borderType)
             {
                 case DockStyle.Top:
