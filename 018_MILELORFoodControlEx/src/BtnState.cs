@@ -163,7 +163,9 @@ namespace MILELOR.Food.ControlEx
             // The text box is inset 3 px at the left and top and 2 px at the right and bottom. A
             // 100x40 control gives a text box from (3,3) to (98,38).
             Rectangle rt = new Rectangle(3, 3, this.Width - 5, this.Height - 5);
-            g.DrawString(mText, this.Font, new SolidBrush(ForeColor), rt,sf);
+            using (SolidBrush brush = new SolidBrush(ForeColor))
+                g.DrawString(mText, this.Font, brush, rt,sf);
+            sf.Dispose();
         }
         
         private void DrawLine(Graphics pe)
@@ -192,6 +194,7 @@ namespace MILELOR.Food.ControlEx
                     pe.DrawRectangle(p, _gap, _gap, this.Width - _gap * 2, this.Height - _gap * 2);
                     break;
             }
+            p.Dispose();
         }
         
         /// <summary>
