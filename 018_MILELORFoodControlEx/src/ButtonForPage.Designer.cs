@@ -88,7 +88,7 @@ namespace MILELOR.Food.ControlEx
             this.btnLastPage.BtnStyle = ButtonEx.ButtonStyle.Button1;
             this.btnLastPage.ButtonGotColor = System.Drawing.Color.FromArgb(72, 133, 215);
             this.btnLastPage.ButtonLostColor = System.Drawing.Color.FromArgb(104, 164, 245);
-            this.btnLastPage.ButtonText = ">";
+            this.btnLastPage.ButtonText = ">|";
             this.btnLastPage.CornerRadius = 8;
             this.btnLastPage.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.btnLastPage.ForeFont = new System.Drawing.Font("宋体", 12F);
@@ -110,7 +110,7 @@ namespace MILELOR.Food.ControlEx
             this.btnPerPage.BtnStyle = ButtonEx.ButtonStyle.Button1;
             this.btnPerPage.ButtonGotColor = System.Drawing.Color.FromArgb(72, 133, 215);
             this.btnPerPage.ButtonLostColor = System.Drawing.Color.FromArgb(104, 164, 245);
-            this.btnPerPage.ButtonText = ">|";
+            this.btnPerPage.ButtonText = "<";
             this.btnPerPage.CornerRadius = 8;
             this.btnPerPage.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.btnPerPage.ForeFont = new System.Drawing.Font("宋体", 12F);
@@ -132,7 +132,7 @@ namespace MILELOR.Food.ControlEx
             this.btnNextPage.BtnStyle = ButtonEx.ButtonStyle.Button1;
             this.btnNextPage.ButtonGotColor = System.Drawing.Color.FromArgb(72, 133, 215);
             this.btnNextPage.ButtonLostColor = System.Drawing.Color.FromArgb(104, 164, 245);
-            this.btnNextPage.ButtonText = "<";
+            this.btnNextPage.ButtonText = ">";
             this.btnNextPage.CornerRadius = 8;
             this.btnNextPage.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.btnNextPage.ForeFont = new System.Drawing.Font("宋体", 12F);
