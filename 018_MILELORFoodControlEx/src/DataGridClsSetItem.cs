@@ -113,12 +113,12 @@ namespace MILELOR.Food.ControlEx
                 ckPrintFlag.Visible = !_isHeaderTitle;
                 ckEditFlag.Visible = !_isHeaderTitle;
                 ckEnterFlag.Visible = !_isHeaderTitle;
-                cmbCurrentPosition.Visible = !_isHeaderTitle;
-                lblColumnSort.Visible = _isHeaderTitle;
-                btnBackward.Visible = !_isHeaderTitle;
-                btnFirst.Visible = !_isHeaderTitle;
-                btnForward.Visible = !_isHeaderTitle;
-                btnLast.Visible = !_isHeaderTitle;
+                cmbCurrentPosition.Visible = !_isHeaderTitle && _isSelected;
+                lblColumnSort.Visible = _isHeaderTitle || !_isSelected;
+                btnBackward.Visible = !_isHeaderTitle && _isSelected;
+                btnFirst.Visible = !_isHeaderTitle && _isSelected;
+                btnForward.Visible = !_isHeaderTitle && _isSelected;
+                btnLast.Visible = !_isHeaderTitle && _isSelected;
             }
         }
         /// <summary>
@@ -473,11 +473,13 @@ namespace MILELOR.Food.ControlEx
             // Handlers are attached on a separate foreground thread after m milliseconds. Enter
             // and Leave raised during that delay are not handled. Because the thread is not a
             // background thread, the process stays alive until it finishes.
+            SynchronizationContext uiContext = SynchronizationContext.Current;
             Thread tmpThread = new Thread(() =>
             {
                 Thread.Sleep(m);
-                // These additions run off the UI thread. The constructor switches off cross-thread
-                // checks for every control, so no exception is raised here.
+                // The additions are posted back to the thread that called this method.
+                SendOrPostCallback attach = state =>
+                {
                 this.Enter += DataGridClsSetItem_Enter;
                 this.Leave += DataGridClsSetItem_Leave;
                 this.btnForward.Click += new EventHandler(btnForward_Click);
@@ -486,6 +488,15 @@ namespace MILELOR.Food.ControlEx
                 this.btnLast.Click += new EventHandler(btnLast_Click);
                 this.cmbCurrentPosition.SelectedIndexChanged += new EventHandler(cmbCurrentPosition_SelectedIndexChanged);
                 this.ckEnterFlag.CheckedChanged += new EventHandler(ckEnterFlag_CheckedChanged);
+                };
+                if (uiContext != null)
+                {
+                    uiContext.Post(attach, null);
+                }
+                else
+                {
+                    attach(null);
+                }
             });
             tmpThread.IsBackground = false;
             tmpThread.Start();
@@ -496,8 +507,7 @@ namespace MILELOR.Food.ControlEx
         public void DeleteEventHandler()
         {
             // Removing a newly created delegate works because delegates are equal when their
-            // target and method match. The ckEnterFlag handler is not detached here, so it stays
-            // attached after this call.
+            // target and method match.
             this.Enter -= DataGridClsSetItem_Enter;
             this.Leave -= DataGridClsSetItem_Leave;
             this.btnForward.Click -= new EventHandler(btnForward_Click);
@@ -505,6 +515,7 @@ namespace MILELOR.Food.ControlEx
             this.btnFirst.Click -= new EventHandler(btnFirst_Click);
             this.btnLast.Click -= new EventHandler(btnLast_Click);
             this.cmbCurrentPosition.SelectedIndexChanged -= new EventHandler(cmbCurrentPosition_SelectedIndexChanged);
+            this.ckEnterFlag.CheckedChanged -= new EventHandler(ckEnterFlag_CheckedChanged);
         }
         #endregion
         #endregion
