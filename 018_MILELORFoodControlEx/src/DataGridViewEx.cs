@@ -565,20 +565,17 @@ namespace MILELOR.Food.ControlEx
             //没有设置的新增一标题范围可用
             if (_set.Count == 0)
                 return true;
-            // Returns true as soon as one existing range does not overlap the new one and the new
-            // range fits within ColumnCount. It does not require the new range to avoid every
-            // existing range.
+            // Returns false as soon as one existing range overlaps the new one; otherwise the new
+            // range is valid when it fits within ColumnCount.
             foreach (DataGridHeaderTitle item in _set)
             {
-                //起始列不在范围内，结束列不在范围内，且结束列不超过总列数
-                if ((start < item.StartIndex || start > item.StartIndex + item.SpanColumn - 1) &&
-                   (start + span < item.StartIndex || start + span > item.StartIndex + item.SpanColumn - 1) &&
-                    !(start + span > ColumnCount))
+                //与已设置的范围重叠则不可用
+                if (start <= item.StartIndex + item.SpanColumn - 1 && start + span - 1 >= item.StartIndex)
                 {
-                    return true;
+                    return false;
                 }
             }
-            return false;
+            return !(start + span > ColumnCount);
         }
         /// <summary>
         /// 转换第一和第二行列标题到树节点字典
@@ -816,6 +813,11 @@ namespace MILELOR.Food.ControlEx
             float Top = (r2.Top + ((r2.Height / 2.0f)) - e.Graphics.MeasureString(node.Text, this.ColumnHeadersDefaultCellStyle.Font).Height / 2.0f);
             if (Top < r2.Top) Top = r2.Top;
             e.Graphics.DrawString(node.Text, this.ColumnHeadersDefaultCellStyle.Font, forebursh, Left, Top);
+            pWiteLine.Dispose();
+            boardBrush.Dispose();
+            backbursh.Dispose();
+            forebursh.Dispose();
+            sftLeftAligned.Dispose();
             //递归加载标题
             if (node.Parent != null && !string.IsNullOrEmpty(node.Parent.Text))
             {
@@ -1088,9 +1090,9 @@ namespace MILELOR.Food.ControlEx
                 }
 
                 DataGridViewColumn dgvCol;
-                // Boxes are matched back to columns by Name. A box named after a DataPropertyName
-                // that differs from the column Name finds no column and is skipped.
-                this.GridViewColumns.TryGetValue(txt.Name, out dgvCol);
+                // Boxes are matched back to columns by the name they were given: the
+                // DataPropertyName, or the Name when that is blank.
+                dgvCol = this.GridViewColumns.Values.FirstOrDefault(c => (c.DataPropertyName.Trim() == "" ? c.Name : c.DataPropertyName) == txt.Name);
                 if (dgvCol == null)
                 {
                     continue;
@@ -1101,7 +1103,7 @@ namespace MILELOR.Food.ControlEx
                 {
                     txt.Text = this._SummaryHeaderText;
                     txt.TextAlign = HorizontalAlignment.Center;
-                    txt.Font = new System.Drawing.Font(this.DefaultCellStyle.Font, (this._SummaryHeaderBold ? FontStyle.Bold : FontStyle.Regular));
+                    txt.Font = GetSummaryHeaderFont();
                     this._FirstColSumTextType = SummaryTextType.Text;
                     txt.Invalidate();
                 }
@@ -1124,8 +1126,20 @@ namespace MILELOR.Food.ControlEx
                 this._SummaryRowHeaderLabel.Text = this._SummaryHeaderText;
             }
             this._SummaryRowHeaderLabel.TextAlign = HorizontalAlignment.Center;
-            this._SummaryRowHeaderLabel.Font = new System.Drawing.Font(this.DefaultCellStyle.Font, (this._SummaryHeaderBold ? FontStyle.Bold : FontStyle.Regular));
+            this._SummaryRowHeaderLabel.Font = GetSummaryHeaderFont();
             this._SummaryRowHeaderLabel.Invalidate();
+        }
+        private System.Drawing.Font _SummaryHeaderFont;
+        private System.Drawing.Font GetSummaryHeaderFont()
+        {
+            System.Drawing.Font baseFont = this.DefaultCellStyle.Font;
+            FontStyle style = this._SummaryHeaderBold ? FontStyle.Bold : FontStyle.Regular;
+            if (_SummaryHeaderFont == null || _SummaryHeaderFont.Style != style || _SummaryHeaderFont.Name != baseFont.Name
+                || _SummaryHeaderFont.Size != baseFont.Size || _SummaryHeaderFont.Unit != baseFont.Unit)
+            {
+                _SummaryHeaderFont = new System.Drawing.Font(baseFont, style);
+            }
+            return _SummaryHeaderFont;
         }
         /// <summary>
         /// 为整形集合
@@ -1260,19 +1274,18 @@ namespace MILELOR.Food.ControlEx
             // Rows are coloured by even or odd index: index 0 uses _singleRowBackColor.
             if (e.RowIndex % 2 == 0)
             {
-                // The colour is skipped only when JumpColumns has both this column's HeaderText
-                // and its DataPropertyName. When JumpColumns is null the first test already
-                // passes, so Contains is never called on null.
-                if (!(column != null && column.Contains(this.Columns[e.ColumnIndex].HeaderText)) 
-                    || !column.Contains(this.Columns[e.ColumnIndex].DataPropertyName))
+                // The colour is skipped when JumpColumns has this column's HeaderText or its
+                // DataPropertyName. When JumpColumns is null, Contains is never called on null.
+                if (!(column != null && (column.Contains(this.Columns[e.ColumnIndex].HeaderText)
+                    || column.Contains(this.Columns[e.ColumnIndex].DataPropertyName))))
                 {
                     e.CellStyle.BackColor = _singleRowBackColor;
                 }
             }
             else
             {
-                if (!(column != null && column.Contains(this.Columns[e.ColumnIndex].HeaderText))
-                    || !column.Contains(this.Columns[e.ColumnIndex].DataPropertyName))
+                if (!(column != null && (column.Contains(this.Columns[e.ColumnIndex].HeaderText)
+                    || column.Contains(this.Columns[e.ColumnIndex].DataPropertyName))))
                 {
                     e.CellStyle.BackColor = _doubleRowBackColor;
                 }
@@ -1333,7 +1346,7 @@ namespace MILELOR.Food.ControlEx
                     // run, using the narrowest cell width found.
                     for (int i = e.RowIndex; i < Rows.Count; i++)
                     {
-                        if (Rows[i].Cells[e.ColumnIndex].Value.ToString().Equals(preString))
+                        if (Convert.ToString(Rows[i].Cells[e.ColumnIndex].Value).Equals(preString))
                         {
                             DownRows += 1;
                             if (!(e.RowIndex == i))
@@ -1351,7 +1364,7 @@ namespace MILELOR.Food.ControlEx
                     // including this row, give 4 rows.
                     for (int i = e.RowIndex; i >= 0; i--)
                     {
-                        if (Rows[i].Cells[e.ColumnIndex].Value.ToString().Equals(preString))
+                        if (Convert.ToString(Rows[i].Cells[e.ColumnIndex].Value).Equals(preString))
                         {
                             UpRows += 1;
                             if (!(e.RowIndex == i))
@@ -1369,6 +1382,10 @@ namespace MILELOR.Food.ControlEx
                     // skips both scans, so count stays 0 and the cell is still drawn by hand.
                     if (count < 2)
                     {
+                        pWiteLine.Dispose();
+                        boardBrush.Dispose();
+                        backbursh.Dispose();
+                        forebursh.Dispose();
                         return;
                     }
                 }
@@ -1391,7 +1408,11 @@ namespace MILELOR.Food.ControlEx
                 }
                 e.Graphics.DrawLine(pWiteLine, e.CellBounds.Right - 1, e.CellBounds.Top, e.CellBounds.Right - 1, e.CellBounds.Bottom);
                 e.Handled = true;
+                pWiteLine.Dispose();
             }
+            boardBrush.Dispose();
+            backbursh.Dispose();
+            forebursh.Dispose();
         }
         /// <summary>
         /// 绘制合并单元格文本
@@ -1413,15 +1434,15 @@ namespace MILELOR.Food.ControlEx
             {
                 // Bottom alignment places the text against the bottom of the last row of the run,
                 // rowheight * DownRows below this cell's top.
-                e.Graphics.DrawString((string)e.Value, e.CellStyle.Font, forebursh, (e.CellBounds.X + (cellwidth - cellfontwidth) / 2), (e.CellBounds.Y + rowheight * DownRows - cellheight));
+                e.Graphics.DrawString(e.Value.ToString(), e.CellStyle.Font, forebursh, (e.CellBounds.X + (cellwidth - cellfontwidth) / 2), (e.CellBounds.Y + rowheight * DownRows - cellheight));
             }
             else if (e.CellStyle.Alignment == DataGridViewContentAlignment.BottomLeft)
             {
-                e.Graphics.DrawString((string)e.Value, e.CellStyle.Font, forebursh, (e.CellBounds.X), (e.CellBounds.Y + rowheight * DownRows - cellheight));
+                e.Graphics.DrawString(e.Value.ToString(), e.CellStyle.Font, forebursh, (e.CellBounds.X), (e.CellBounds.Y + rowheight * DownRows - cellheight));
             }
             else if (e.CellStyle.Alignment == DataGridViewContentAlignment.BottomRight)
             {
-                e.Graphics.DrawString((string)e.Value, e.CellStyle.Font, forebursh, (e.CellBounds.X + cellwidth - cellfontwidth), (e.CellBounds.Y + rowheight * DownRows - cellheight));
+                e.Graphics.DrawString(e.Value.ToString(), e.CellStyle.Font, forebursh, (e.CellBounds.X + cellwidth - cellfontwidth), (e.CellBounds.Y + rowheight * DownRows - cellheight));
             }
             else if (e.CellStyle.Alignment == DataGridViewContentAlignment.MiddleCenter)
             {
@@ -1429,32 +1450,33 @@ namespace MILELOR.Food.ControlEx
                 // For example, with a row height of 20, UpRows 2, count 3 and text height 14: Y -
                 // 20 + (60-14)/2 = Y + 3. Every row of the run draws the text at the same point,
                 // clipped to its own cell.
-                e.Graphics.DrawString((string)e.Value, e.CellStyle.Font, forebursh, (e.CellBounds.X + (cellwidth - cellfontwidth) / 2), (e.CellBounds.Y - rowheight * (UpRows - 1) + (rowheight * count - cellheight) / 2));
+                e.Graphics.DrawString(e.Value.ToString(), e.CellStyle.Font, forebursh, (e.CellBounds.X + (cellwidth - cellfontwidth) / 2), (e.CellBounds.Y - rowheight * (UpRows - 1) + (rowheight * count - cellheight) / 2));
             }
             else if (e.CellStyle.Alignment == DataGridViewContentAlignment.MiddleLeft)
             {
-                e.Graphics.DrawString((string)e.Value, e.CellStyle.Font, forebursh, (e.CellBounds.X), (e.CellBounds.Y - rowheight * (UpRows - 1) + (rowheight * count - cellheight) / 2));
+                e.Graphics.DrawString(e.Value.ToString(), e.CellStyle.Font, forebursh, (e.CellBounds.X), (e.CellBounds.Y - rowheight * (UpRows - 1) + (rowheight * count - cellheight) / 2));
             }
             else if (e.CellStyle.Alignment == DataGridViewContentAlignment.MiddleRight)
             {
-                e.Graphics.DrawString((string)e.Value, e.CellStyle.Font, forebursh, (e.CellBounds.X + cellwidth - cellfontwidth), (e.CellBounds.Y - rowheight * (UpRows - 1) + (rowheight * count - cellheight) / 2));
+                e.Graphics.DrawString(e.Value.ToString(), e.CellStyle.Font, forebursh, (e.CellBounds.X + cellwidth - cellfontwidth), (e.CellBounds.Y - rowheight * (UpRows - 1) + (rowheight * count - cellheight) / 2));
             }
             else if (e.CellStyle.Alignment == DataGridViewContentAlignment.TopCenter)
             {
-                e.Graphics.DrawString((string)e.Value, e.CellStyle.Font, forebursh, (e.CellBounds.X + (cellwidth - cellfontwidth) / 2), (e.CellBounds.Y - rowheight * (UpRows - 1)));
+                e.Graphics.DrawString(e.Value.ToString(), e.CellStyle.Font, forebursh, (e.CellBounds.X + (cellwidth - cellfontwidth) / 2), (e.CellBounds.Y - rowheight * (UpRows - 1)));
             }
             else if (e.CellStyle.Alignment == DataGridViewContentAlignment.TopLeft)
             {
-                e.Graphics.DrawString((string)e.Value, e.CellStyle.Font, forebursh, (e.CellBounds.X), (e.CellBounds.Y - rowheight * (UpRows - 1)));
+                e.Graphics.DrawString(e.Value.ToString(), e.CellStyle.Font, forebursh, (e.CellBounds.X), (e.CellBounds.Y - rowheight * (UpRows - 1)));
             }
             else if (e.CellStyle.Alignment == DataGridViewContentAlignment.TopRight)
             {
-                e.Graphics.DrawString((string)e.Value, e.CellStyle.Font, forebursh, (e.CellBounds.X + cellwidth - cellfontwidth), (e.CellBounds.Y - rowheight * (UpRows - 1)));
+                e.Graphics.DrawString(e.Value.ToString(), e.CellStyle.Font, forebursh, (e.CellBounds.X + cellwidth - cellfontwidth), (e.CellBounds.Y - rowheight * (UpRows - 1)));
             }
             else
             {
-                e.Graphics.DrawString((string)e.Value, e.CellStyle.Font, forebursh, (e.CellBounds.X + (cellwidth - cellfontwidth) / 2), (e.CellBounds.Y - rowheight * (UpRows - 1) + (rowheight * count - cellheight) / 2));
+                e.Graphics.DrawString(e.Value.ToString(), e.CellStyle.Font, forebursh, (e.CellBounds.X + (cellwidth - cellfontwidth) / 2), (e.CellBounds.Y - rowheight * (UpRows - 1) + (rowheight * count - cellheight) / 2));
             }
+            forebursh.Dispose();
         }
         #endregion
 
@@ -1507,8 +1529,10 @@ namespace MILELOR.Food.ControlEx
                                     right = right - 2;
                                     break;
                             }
-                            g.FillRectangle(new SolidBrush(this.BackgroundColor), x, top, right - x, (bottom - top) / 2);
-                            g.DrawLine(new Pen(this.GridColor), x, (top + bottom) / 2, right, (top + bottom) / 2);
+                            using (SolidBrush backBrush = new SolidBrush(this.BackgroundColor))
+                                g.FillRectangle(backBrush, x, top, right - x, (bottom - top) / 2);
+                            using (Pen linePen = new Pen(this.GridColor))
+                                g.DrawLine(linePen, x, (top + bottom) / 2, right, (top + bottom) / 2);
                             StringFormat ft = new StringFormat();
                             ft.Alignment = StringAlignment.Center;
                             ft.LineAlignment = StringAlignment.Center;
@@ -1523,6 +1547,7 @@ namespace MILELOR.Food.ControlEx
                             if (right < 0)
                                 right = this.Width;
                             g.DrawString(SpanRows[e.ColumnIndex].Text, e.CellStyle.Font, Brushes.Black, new Rectangle(x, top, right - x, (bottom - top) / 2), ft);
+                            ft.Dispose();
                             e.Handled = true;
                         }
                     }
@@ -1673,7 +1698,7 @@ namespace MILELOR.Food.ControlEx
                     p.X += RowHeadersWidth;
                 }
                 // The X position is the sum of the visible column widths from the first displayed
-                // column up to the current one, less the hidden part of the first column. The
+                // column up to and including the current one, less the hidden part of the first column. The
                 // button is then moved back by its own width so it sits at the right edge of the
                 // cell.
                 for (int i = FirstDisplayedCell.ColumnIndex; i < CurrentCell.ColumnIndex; i++)
@@ -1683,6 +1708,7 @@ namespace MILELOR.Food.ControlEx
                         p.X += Columns[i].Width + Columns[i].DividerWidth;
                     }
                 }
+                p.X += Columns[CurrentCell.ColumnIndex].Width;
                 p.X -= FirstDisplayedScrollingColumnHiddenWidth;
                 p.X -= buttonMore.Width;
                 if (ColumnHeadersVisible)
