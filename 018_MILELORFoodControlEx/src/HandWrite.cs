@@ -116,7 +116,10 @@ namespace MILELOR.Food.ControlEx
             Recognizers recs_ = new Recognizers();
             Recognizer rec_ = recs_.GetDefaultRecognizer();
 
+            RecognizerContext oldRct = rct;
             rct = rec_.CreateRecognizerContext();
+            if (oldRct != null)
+                oldRct.Dispose();
         }
         #endregion
 
@@ -135,9 +138,10 @@ namespace MILELOR.Food.ControlEx
                 }
             }
             FullCacText = resultString.Trim();
-            Control.CheckForIllegalCrossThreadCalls = false;
-            ResultStr(FullCacText);
-            Control.CheckForIllegalCrossThreadCalls = true;
+            if (InvokeRequired)
+                BeginInvoke(new Action<string>(ResultStr), FullCacText);
+            else
+                ResultStr(FullCacText);
         }
         #endregion
 
@@ -254,7 +258,7 @@ namespace MILELOR.Food.ControlEx
                 {
                     ic.DefaultDrawingAttributes.Color = colDialog.Color;
                     // Without a loaded config the colour applies for this session only.
-                    if (posConfig != null)
+                    if (posConfig != null && posConfig.setupOpSet != null)
                     {
                         // A colour picked as RGB has a hex Name of alpha then RGB. When the alpha
                         // pair contains "ff" it is dropped and "#" is added, e.g. "ff1e90ff"
@@ -311,6 +315,13 @@ namespace MILELOR.Food.ControlEx
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                if (ic != null)
+                    ic.Dispose();
+                if (rct != null)
+                    rct.Dispose();
             }
             base.Dispose(disposing);
         }
