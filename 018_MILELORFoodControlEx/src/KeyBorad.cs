@@ -145,6 +145,8 @@ namespace MILELOR.Food.ControlEx
                     // backRet has no null check. If no host has subscribed, Enter and Esc throw,
                     // and the catch below logs the exception.
                     backRet("Enter");  //点击Enter键，每次调用都要关闭/释放HandInput资源
+                    if (isClose)
+                        this.pnlNumKey.Visible = false;
                 }
                 else if (sText == "Esc")
                 {
