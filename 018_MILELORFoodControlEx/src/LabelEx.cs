@@ -70,7 +70,7 @@ namespace MILELOR.Food.ControlEx
         {
             // Lines end at Width - 1 and Height - 1 because that is the last visible pixel. For
             // example, a label 100 wide gets a top line from x 0 to x 99.
-            Pen Pen = new Pen(_borderColor, 1.0F);
+            using (Pen Pen = new Pen(_borderColor, 1.0F))
             switch (this._borderType)
             {
                 case DockStyle.Top:
@@ -91,7 +91,6 @@ namespace MILELOR.Food.ControlEx
                 case DockStyle.None:
                     break;
             }
-            Pen.Dispose();
             // The border is drawn before the base paint, so the label text is painted over it.
             base.OnPaint(pe);
         }
