@@ -22,7 +22,10 @@ namespace MILELOR.Food.ControlEx
 
         public static DialogResult Show(Exception exe)
         {
-            return new MessageBoxError(exe).ShowDialog();
+            using (var dlg = new MessageBoxError(exe))
+            {
+                return dlg.ShowDialog();
+            }
         }
 
         private void btnOk_Click(object sender, EventArgs e)
