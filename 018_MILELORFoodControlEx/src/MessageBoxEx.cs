@@ -100,8 +100,10 @@ namespace MILELOR.Food.ControlEx
         /// <returns></returns>
         public static DialogResult ShowQuestion(string text)
         {
-            MessageBoxEx frm = new MessageBoxEx(text, "q", "系统消息");
-            return frm.ShowDialog();
+            using (MessageBoxEx frm = new MessageBoxEx(text, "q", "系统消息"))
+            {
+                return frm.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -111,8 +113,10 @@ namespace MILELOR.Food.ControlEx
         /// <returns></returns>
         public static DialogResult ShowQuestion(string text, string title)
         {
-            MessageBoxEx frm = new MessageBoxEx(text, "q", title);
-            return frm.ShowDialog();
+            using (MessageBoxEx frm = new MessageBoxEx(text, "q", title))
+            {
+                return frm.ShowDialog();
+            }
         }
 
 
@@ -123,8 +127,10 @@ namespace MILELOR.Food.ControlEx
         /// <returns></returns>
         public static DialogResult ShowConfirm(string text)
         {
-            MessageBoxEx frm = new MessageBoxEx(text, "c", "系统消息");
-            return frm.ShowDialog();
+            using (MessageBoxEx frm = new MessageBoxEx(text, "c", "系统消息"))
+            {
+                return frm.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -134,8 +140,10 @@ namespace MILELOR.Food.ControlEx
         /// <returns></returns>
         public static DialogResult ShowNo(string text)
         {
-            MessageBoxEx frm = new MessageBoxEx(text, "d", "系统消息");
-            return frm.ShowDialog();
+            using (MessageBoxEx frm = new MessageBoxEx(text, "d", "系统消息"))
+            {
+                return frm.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -145,8 +153,10 @@ namespace MILELOR.Food.ControlEx
         /// <returns></returns>
         public static DialogResult ShowStop(string text)
         {
-            MessageBoxEx frm = new MessageBoxEx(text, "s", "系统消息");
-            return frm.ShowDialog();
+            using (MessageBoxEx frm = new MessageBoxEx(text, "s", "系统消息"))
+            {
+                return frm.ShowDialog();
+            }
         }
 
 
@@ -157,8 +167,10 @@ namespace MILELOR.Food.ControlEx
         /// <returns></returns>
         public static DialogResult Show(string text)
         {
-            MessageBoxEx frm = new MessageBoxEx(text, "a", "系统消息");
-            return frm.ShowDialog();
+            using (MessageBoxEx frm = new MessageBoxEx(text, "a", "系统消息"))
+            {
+                return frm.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -173,14 +185,18 @@ namespace MILELOR.Food.ControlEx
             {
                 frm.Invoke(new ThreadStart(() =>
                 {
-                    MessageBoxEx frmFm = new MessageBoxEx(text, "a", "系统消息");
-                    frmFm.ShowDialog();
+                    using (MessageBoxEx frmFm = new MessageBoxEx(text, "a", "系统消息"))
+                    {
+                        frmFm.ShowDialog();
+                    }
                 }));
             }
             else
             {
-                MessageBoxEx frmFm = new MessageBoxEx(text, "a", "系统消息");
-                frmFm.ShowDialog();
+                using (MessageBoxEx frmFm = new MessageBoxEx(text, "a", "系统消息"))
+                {
+                    frmFm.ShowDialog();
+                }
             }
         }
 
@@ -229,8 +245,11 @@ namespace MILELOR.Food.ControlEx
                     }
                     if (this != null)
                     {
-                        this.DialogResult = System.Windows.Forms.DialogResult.OK;
-                        this.Close();
+                        this.Invoke(new MethodInvoker(() =>
+                        {
+                            this.DialogResult = System.Windows.Forms.DialogResult.OK;
+                            this.Close();
+                        }));
                     }
                 }
             }
