@@ -106,6 +106,7 @@ namespace MILELOR.Food.ControlEx
  
             if (_root!=null)
             this.Nodes.Remove(_root);
+            this.Nodes.Clear();
            
             _dt = dt  ; 
             _columNo = ColumNo;
@@ -155,6 +156,7 @@ namespace MILELOR.Food.ControlEx
 
             if (_root != null)
                 this.Nodes.Remove(_root);
+            this.Nodes.Clear();
            
 
             _root.Text = rootName;
@@ -213,6 +215,7 @@ namespace MILELOR.Food.ControlEx
         public void TreeNodeFill(DataTable dt, string rootName, string ColumNo, string ColumName, int ClsLen)
         {
             this.Nodes.Remove(_root);
+            this.Nodes.Clear();
             
             _dt = dt;
             _columNo = ColumNo;
@@ -260,6 +263,7 @@ namespace MILELOR.Food.ControlEx
         public void TreeNodeFillForDataTable(DataTable dt, string rootName, string ColumNo, string ColumName, string NextNodeName) 
         {
             this.Nodes.Remove(_root);
+            this.Nodes.Clear();
             
             _dt = dt;
             _columNo = ColumNo;
@@ -371,6 +375,7 @@ namespace MILELOR.Food.ControlEx
         public void TreeNodeFill(DataTable dt, string rootName, string ColumNo, string ColumName,string ColumParent)
         {
             this.Nodes.Remove(_root);
+            this.Nodes.Clear();
 
             _dt = dt;
             _columNo = ColumNo;
@@ -490,9 +495,12 @@ namespace MILELOR.Food.ControlEx
         {
             Nodes.Remove(_root);
 
-            foreach (TreeNode node in _root.Nodes)
+            TreeNode[] children = new TreeNode[_root.Nodes.Count];
+            _root.Nodes.CopyTo(children, 0);
+            foreach (TreeNode node in children)
             {
                 if (!SimpleRootNodeTagVaild) node.Tag = string.Empty;
+                _root.Nodes.Remove(node);
                 this.Nodes.Add(node); 
             }
 
