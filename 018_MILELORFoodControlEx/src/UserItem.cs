@@ -851,6 +851,28 @@ namespace MILELOR.Food.ControlEx
             catch (System.Exception ex) { Log.WriteLog(this.GetType(), ex); }
         }
 
+        private Font mCfgFontItem = null;
+        private Font mCfgAmtItem = null;
+        private string mCfgFontKey = null;
+
+        private void ApplyConfigFont(string strFontName, float nFontSize, string nFontStyle)
+        {
+            string key = strFontName + "|" + nFontSize + "|" + nFontStyle;
+            if (key != mCfgFontKey)
+            {
+                FontStyle style = (FontStyle)Enum.Parse(typeof(FontStyle), nFontStyle);
+                Font fontItem = new Font(strFontName, nFontSize, style);
+                Font amtItem = new Font(strFontName, nFontSize * 9f / 10.5f, style);
+                if (mCfgFontItem != null) mCfgFontItem.Dispose();
+                if (mCfgAmtItem != null) mCfgAmtItem.Dispose();
+                mCfgFontItem = fontItem;
+                mCfgAmtItem = amtItem;
+                mCfgFontKey = key;
+            }
+            mFontItem = mCfgFontItem;
+            mAmtItem = mCfgAmtItem;
+        }
+
         private void ItemDrawText(System.Drawing.Graphics g)
         {
             #region 菜品字体设置
@@ -865,9 +887,7 @@ namespace MILELOR.Food.ControlEx
             string nFontStyle = PosConfig.PosInstance.itemSetup.ItemNameFontStyle;
             if (!string.IsNullOrWhiteSpace(strFontName) && nFontSize > 0 && !string.IsNullOrWhiteSpace(nFontStyle))
             {
-                mFontItem = new Font(strFontName, nFontSize, (FontStyle)Enum.Parse(typeof(FontStyle), nFontStyle));
-                var nItemNameFontSize = nFontSize * 9f / 10.5f;
-                mAmtItem = new Font(strFontName, nItemNameFontSize, (FontStyle)Enum.Parse(typeof(FontStyle), nFontStyle));
+                ApplyConfigFont(strFontName, nFontSize, nFontStyle);
             }
             #endregion
             // Nothing is drawn without itemInfo.
@@ -1049,6 +1069,7 @@ namespace MILELOR.Food.ControlEx
                         rectDeskName = new Rectangle(1, 4, this.Width,
                             Utils.ToIntEx(sizeDeskName.Height));
                         g.DrawString(notetext, notefont, new System.Drawing.SolidBrush(Color.White), rectDeskName, StringFormatDeskName);
+                        notefont.Dispose();
                     }
                     /// 显示 用餐时间 
                     if (!string.IsNullOrEmpty(Min) && Min != "")
@@ -1058,7 +1079,9 @@ namespace MILELOR.Food.ControlEx
                         System.Drawing.SizeF size = new SizeF(g.MeasureString("0000:00:00", timefont));
                         Rectangle rectangletime = new Rectangle(0, 4 * firstSpacing2, Utils.ToIntEx(size.Width), Convert.ToInt32(size.Height));
                         g.DrawString(Min, timefont, new System.Drawing.SolidBrush(Color.White), rectangletime, timeStringFormat);
+                        timefont.Dispose();
                     }
+                    deskFont.Dispose();
                 }
             }
             catch (System.Exception ex)
@@ -1131,6 +1154,7 @@ namespace MILELOR.Food.ControlEx
                                 Rectangle rectNote = new Rectangle(1, 4, this.Width,
                                     Utils.ToIntEx(sizeNote.Height));
                                 g.DrawString(notetext, notefont, new System.Drawing.SolidBrush(Color.Black), rectNote, StringFormatNote);
+                                notefont.Dispose();
                             }
                             break;
                         case "JC"://叫餐
@@ -1241,6 +1265,7 @@ namespace MILELOR.Food.ControlEx
                                 rectDeskName = new Rectangle(1, 4, this.Width,
                                     Utils.ToIntEx(sizeDeskName.Height));
                                 g.DrawString(notetext, notefont, new System.Drawing.SolidBrush(Color.White), rectDeskName, StringFormatDeskName);
+                                notefont.Dispose();
                             }
 
                             /// 显示 用餐时间 
@@ -1251,10 +1276,12 @@ namespace MILELOR.Food.ControlEx
                                 System.Drawing.SizeF size = new SizeF(g.MeasureString("0000:00:00", timefont));
                                 Rectangle rectangletime1 = new Rectangle(0, 4 * firstSpacing, Utils.ToIntEx(size.Width), Convert.ToInt32(size.Height));
                                 g.DrawString(Min, timefont, new System.Drawing.SolidBrush(Color.White), rectangletime1, timeStringFormat);
+                                timefont.Dispose();
                             }
                             break;
 
                     }
+                    deskFont.Dispose();
                 }
             }
             catch (System.Exception ex)
@@ -1277,9 +1304,7 @@ namespace MILELOR.Food.ControlEx
             string nFontStyle = PosConfig.PosInstance.itemSetup.ItemNameFontStyle;
             if (!string.IsNullOrWhiteSpace(strFontName) && nFontSize > 0 && !string.IsNullOrWhiteSpace(nFontStyle))
             {
-                mFontItem = new Font(strFontName, nFontSize, (FontStyle)Enum.Parse(typeof(FontStyle), nFontStyle));
-                var nItemNameFontSize = nFontSize * 9f / 10.5f;
-                mAmtItem = new Font(strFontName, nItemNameFontSize, (FontStyle)Enum.Parse(typeof(FontStyle), nFontStyle));
+                ApplyConfigFont(strFontName, nFontSize, nFontStyle);
             }
             #endregion
             // Nothing is drawn without a taste.
@@ -1341,9 +1366,7 @@ namespace MILELOR.Food.ControlEx
             string nFontStyle = PosConfig.PosInstance.itemSetup.ItemNameFontStyle;
             if (!string.IsNullOrWhiteSpace(strFontName) && nFontSize > 0 && !string.IsNullOrWhiteSpace(nFontStyle))
             {
-                mFontItem = new Font(strFontName, nFontSize, (FontStyle)Enum.Parse(typeof(FontStyle), nFontStyle));
-                var nItemNameFontSize = nFontSize * 9f / 10.5f;
-                mAmtItem = new Font(strFontName, nItemNameFontSize, (FontStyle)Enum.Parse(typeof(FontStyle), nFontStyle));
+                ApplyConfigFont(strFontName, nFontSize, nFontStyle);
             }
             #endregion
             // The size name must not be blank. Otherwise nothing is drawn.
@@ -1451,6 +1474,7 @@ namespace MILELOR.Food.ControlEx
             // (1,1) sized 178x78.
             System.Drawing.Pen myPen = new System.Drawing.Pen(_borderColor, 3);
             pe.DrawRectangle(myPen, _gap, _gap, this.Width - _gap * 2, this.Height - _gap * 2);
+            myPen.Dispose();
             Rectangle r = ClientRectangle;
             r.Width--;
             r.Height--;
@@ -1705,10 +1729,8 @@ namespace MILELOR.Food.ControlEx
                 string nFontStyle = PosConfig.PosInstance.itemSetup.ItemNameFontStyle;
                 if (!string.IsNullOrWhiteSpace(strFontName) && nFontSize > 0 && !string.IsNullOrWhiteSpace(nFontStyle))
                 {
-                    mFontItem = new Font(strFontName, nFontSize, (FontStyle)Enum.Parse(typeof(FontStyle), nFontStyle));
                     //菜品信息（加价信息、菜品信息...）位置有要求
-                    var nItemNameFontSize = nFontSize * 9f / 10.5f;
-                    mAmtItem = new Font(strFontName, nItemNameFontSize, (FontStyle)Enum.Parse(typeof(FontStyle), nFontStyle));
+                    ApplyConfigFont(strFontName, nFontSize, nFontStyle);
                 }
 
                 // Type 1 draws address, phone and name. Type 2 draws only the address name and
