@@ -163,9 +163,11 @@ namespace MILELOR.Food.ControlEx
 
         private void DreawLine(Graphics pe)
         {
-            Pen p = new Pen(_borderColor, 2);
-            // y = Height - 1 keeps the line on the last visible row, e.g. Height 80 gives y 79.
-            pe.DrawLine(p, 0, this.Height - 1, this.Width, this.Height - 1);
+            using (Pen p = new Pen(_borderColor, 2))
+            {
+                // y = Height - 1 keeps the line on the last visible row, e.g. Height 80 gives y 79.
+                pe.DrawLine(p, 0, this.Height - 1, this.Width, this.Height - 1);
+            }
         }
 
         #region 属性
@@ -255,7 +257,7 @@ namespace MILELOR.Food.ControlEx
             }
         }
 
-        [Category("按钮选择之后背景颜色值"), DefaultValue(typeof(Color), "Black"), Description("按钮选择之后背景颜色值")]
+        [Category("按钮选择之后背景颜色值"), DefaultValue(typeof(Color), "248, 123, 54"), Description("按钮选择之后背景颜色值")]
         public Color ButtonGotColor
         {
             get { return mButtonGotColor; }
@@ -266,7 +268,7 @@ namespace MILELOR.Food.ControlEx
             }
         }
 
-        [Category("按钮失去焦点之后背景颜色值"), DefaultValue(typeof(Color), "Black"), Description("按钮失去焦点之后背景颜色值")]
+        [Category("按钮失去焦点之后背景颜色值"), DefaultValue(typeof(Color), "255, 255, 255"), Description("按钮失去焦点之后背景颜色值")]
         public Color ButtonLostColor
         {
             get { return mButtonLostColor; }
@@ -327,18 +329,24 @@ namespace MILELOR.Food.ControlEx
             // spaceOffect splits the free height into three equal gaps: above the name, between,
             // and below the hotkey. Height 80, name 22, hotkey 18 gives (80-40)/3 ≈ 13.3, so the
             // hotkey rectangle starts near 13.3*2+22 ≈ 48.7.
-            StringFormat sf = StringFormatAlignment(ContentAlignment.MiddleCenter);
-            // The rectangle is twice the name's height and the text is centred in it, so the text
-            // top sits half a line below spaceOffect. With name height 22 and offset 13, that is
-            // about 24.
-            Rectangle nameRec = new Rectangle(0, spaceOffect.ToIntEx(), this.Width, Convert.ToInt32(size.Height * 2));
-            g.DrawString(this.menuName, this.mFontName, new SolidBrush(nameColor), nameRec, sf);
+            using (StringFormat sf = StringFormatAlignment(ContentAlignment.MiddleCenter))
+            using (SolidBrush nameBrush = new SolidBrush(nameColor))
+            {
+                // The rectangle is twice the name's height and the text is centred in it, so the text
+                // top sits half a line below spaceOffect. With name height 22 and offset 13, that is
+                // about 24.
+                Rectangle nameRec = new Rectangle(0, spaceOffect.ToIntEx(), this.Width, Convert.ToInt32(size.Height * 2));
+                g.DrawString(this.menuName, this.mFontName, nameBrush, nameRec, sf);
+            }
 
-            StringFormat sf1 = StringFormatAlignment(ContentAlignment.BottomRight);
-            // Right-aligned 10 pixels in from the edge, in a rectangle exactly one hotkey line
-            // tall.
-            Rectangle HotkeyRec = new Rectangle(0, (spaceOffect * 2 + size.Height).ToIntEx(), this.Width - 10, Convert.ToInt32(HotkeySize.Height));
-            g.DrawString(this.menuHotKey, this.mFontHotKey, new SolidBrush(hotKeyColor), HotkeyRec, sf1);
+            using (StringFormat sf1 = StringFormatAlignment(ContentAlignment.BottomRight))
+            using (SolidBrush hotKeyBrush = new SolidBrush(hotKeyColor))
+            {
+                // Right-aligned 10 pixels in from the edge, in a rectangle exactly one hotkey line
+                // tall.
+                Rectangle HotkeyRec = new Rectangle(0, (spaceOffect * 2 + size.Height).ToIntEx(), this.Width - 10, Convert.ToInt32(HotkeySize.Height));
+                g.DrawString(this.menuHotKey, this.mFontHotKey, hotKeyBrush, HotkeyRec, sf1);
+            }
 
         }
 
