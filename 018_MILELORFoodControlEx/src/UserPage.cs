@@ -230,18 +230,19 @@ namespace MILELOR.Food.ControlEx
         protected override void OnPaint(PaintEventArgs e)
         {
             Graphics g = e.Graphics;
-            Font fNext = new Font("微软雅黑",18);
-            Font fPage = new Font("微软雅黑", 10);
+            using (Font fNext = new Font("微软雅黑",18))
+            using (Font fPage = new Font("微软雅黑", 10)) {
             SizeF PgaeSizeF = g.MeasureString(buttonText, fPage);
             if (this.BackgroundImage == null) {
                 SizeF sfLeft = g.MeasureString("下一页", fNext);
-                using (Pen p = new Pen(new SolidBrush(Color.Red), 2)) {
-                    g.DrawString("下一页", fNext, new SolidBrush(Color.Black), new PointF((this.Width - sfLeft.Width) / 2, (this.Height - sfLeft.Height) / 2));
-                    g.DrawString(buttonText, fPage, new SolidBrush(Color.Blue), new PointF(this.Width - PgaeSizeF.Width, this.Height - PgaeSizeF.Height));
+                using (Pen p = new Pen(Color.Red, 2)) {
+                    g.DrawString("下一页", fNext, Brushes.Black, new PointF((this.Width - sfLeft.Width) / 2, (this.Height - sfLeft.Height) / 2));
+                    g.DrawString(buttonText, fPage, Brushes.Blue, new PointF(this.Width - PgaeSizeF.Width, this.Height - PgaeSizeF.Height));
                 }
             }
             else {
-                g.DrawString(buttonText, fPage, new SolidBrush(Color.Blue), new PointF((this.Width - PgaeSizeF.Width) / 2 , this.Height - PgaeSizeF.Height));
+                g.DrawString(buttonText, fPage, Brushes.Blue, new PointF((this.Width - PgaeSizeF.Width) / 2 , this.Height - PgaeSizeF.Height));
+            }
             }
 
             base.OnPaint(e);
