@@ -93,11 +93,11 @@ namespace MILELOR.Food.ControlEx
       #region 事件
 
       /// <summary>
-      /// Load always applies the unselected image, whatever Checked holds.
+      /// Load applies the image that matches Checked.
       /// </summary>
       private void UBankCard_Load(object sender, EventArgs e)
       {
-          this.BackgroundImage = Resources.card;
+          this.BackgroundImage = _Checked ? Resources.card2 : Resources.card;
           this.BackgroundImageLayout = ImageLayout.Stretch;
       }
 
