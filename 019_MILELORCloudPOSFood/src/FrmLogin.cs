@@ -297,6 +297,7 @@ namespace MILELOR.Cloud.POS.Food
                         if (result.sBranch_no != localBranchNo)
                         {
                             MessageBoxEx.Show(this, string.Format("收银员属于{0}机构操作员，不允许登录到[{1}]机构销售!", result.sBranch_no, localBranchNo), "", false);
+                            ShowMsg("");
                             return;
                         }
                     }
