@@ -283,12 +283,11 @@ namespace MILELOR.Cloud.POS.Food
                 SetupPayInfo payinfo = BizPay.GetPayInfo();                
                 var aMrchNo = payinfo.aMrchNo;
 
-                // The certificate paths are built from the current working directory, not from the
-                // program folder, so starting the till from another directory makes the file
-                // checks below fail.
-                var aCmbcCerFile = System.IO.Path.GetFullPath(".") + "\\CMBCCert\\cmbcTest.cer";
-                var aMrchCerFile = System.IO.Path.GetFullPath(".") + "\\CMBCCert\\cust0001.cer";
-                var aMrchSm2File = System.IO.Path.GetFullPath(".") + "\\CMBCCert\\A00012017060000000691.sm2";
+                // The certificate paths are built from the program folder, so the file checks
+                // below do not depend on the working directory the till was started from.
+                var aCmbcCerFile = Application.StartupPath + "\\CMBCCert\\cmbcTest.cer";
+                var aMrchCerFile = Application.StartupPath + "\\CMBCCert\\cust0001.cer";
+                var aMrchSm2File = Application.StartupPath + "\\CMBCCert\\A00012017060000000691.sm2";
                 var aMrchPassword = payinfo.aMrchPassword;
                 // Each missing file is logged, and the method returns before cmbc.BwCmbcInit is
                 // called, leaving FrmCommon.StaBwCmbcInit unchanged.
@@ -636,6 +635,7 @@ namespace MILELOR.Cloud.POS.Food
             FrmLock frmLock = new FrmLock();
             frmLock.FrmLockClose = new Action(frmLockBack);
             frmLock.ShowDialog();
+            frmLock.Dispose();
         }
 
         private void frmLockBack()
