@@ -352,15 +352,15 @@ public partial class FrmMainFood : Form
             // weight then come from the scale dialog instead of the price times quantity.
             if (isClick && item.item_flag == "01" && sScaleType != "无电子秤_none")//散装一定要从电子称读入，
             {
-                FrmScaleItem frm = new FrmScaleItem(item, saleprcret.Price.Value, 0);
+                using (FrmScaleItem frm = new FrmScaleItem(item, saleprcret.Price.Value, 0))
+                {
                 DialogResult dr = frm.ShowDialog();
                 if (dr == DialogResult.OK)
                 {
 
                     Log.WriteLog(this.GetType(), "读取后的重量:" + frm.deckg);
 
-                    // decPaidTotal is also overwritten so the rounding step below uses the weighed
-                    // amount.
+                    // decPaidTotal is also overwritten with the weighed amount.
                     paenEx.sale_amt = decPaidTotal = frm.deAmt;
                     paenEx.item_qty = frm.deckg;
                     paenEx.IsMoneyRudPriceAmt = sMoneyRud;
@@ -369,6 +369,7 @@ public partial class FrmMainFood : Form
                 {
                     return false;
                 }
+                }
             }
             else if (item.item_flag == "01" && sEleisDouPrice == "1") //半价收费
             {
@@ -376,7 +377,8 @@ public partial class FrmMainFood : Form
             }
             else if (item.item_flag == "03" && ((item.isPrimary && item.itemcs_flag == "1") || item.itemcs_flag == "0"))
             {
-                FrmItemEdit frm = new FrmItemEdit(OperType.AddItem, item, unitType);
+                using (FrmItemEdit frm = new FrmItemEdit(OperType.AddItem, item, unitType))
+                {
                 frm.Location = new Point(this.pnlItemInfo.Location.X + this.pnlItemInfo.Width / 2, this.pnlItemInfo.Location.Y + this.pnlItemInfo.Height / 2 - frm.Height / 2);
                 frm.StartPosition = FormStartPosition.Manual;
                 if (frm.ShowDialog() == DialogResult.Yes)
@@ -387,6 +389,7 @@ public partial class FrmMainFood : Form
                 else
                 {
                     return false;
+                }
                 }
             }
             else
@@ -405,10 +408,10 @@ public partial class FrmMainFood : Form
             //分摊特价打折规则，明细计算规则，需将明细thh
             if (sMoneyRud == "2")
             {
-                decimal decNewsale_amt = BizPrice.GetPosdecimal(decPaidTotal);
-                if (decNewsale_amt != decPaidTotal)
+                decimal decNewsale_amt = BizPrice.GetPosdecimal(paenEx.sale_amt);
+                if (decNewsale_amt != paenEx.sale_amt)
                 {
-                    paenEx.round_amt = decPaidTotal - decNewsale_amt;
+                    paenEx.round_amt = paenEx.sale_amt - decNewsale_amt;
                 }
                 paenEx.sale_amt = decNewsale_amt;
                 //规则，采用特价灵活尾数处理，无特价时采用0处理
@@ -478,10 +481,9 @@ public partial class FrmMainFood : Form
         catch (Exception ex)
         {
             Log.WriteLog(typeof(FrmMainFood), ex);
-
+            return false;
         }
-        // This returns true even after a caught exception, so the caller may go on to add
-        // sub-dishes.
+        // A caught exception returns false, so the caller does not go on to add sub-dishes.
         return true;
     }
     /// <summary>
@@ -694,6 +696,10 @@ public partial class FrmMainFood : Form
                                         salePrice += SalePrice;
                                     }
                                     saleItem.sale_prc = salePrice / SaleQty;
+                                }
+                                else
+                                {
+                                    salePrice = saleItem.sale_prc * saleItem.item_qty;
                                 }
                             }
                             else
