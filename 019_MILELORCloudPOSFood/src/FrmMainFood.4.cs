@@ -555,6 +555,7 @@ namespace MILELOR.Cloud.POS.Food
                         this.pnlSaleDetail.Controls[index].Visible = true;
                         isFirstSale++;
                     }
+                    index++;
                 }
 
                 if (this.pnlSaleDetail.Controls.Count > 0)
