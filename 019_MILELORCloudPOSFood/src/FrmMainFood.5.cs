@@ -359,7 +359,8 @@ namespace MILELOR.Cloud.POS.Food
                             // form appears once per payment.
                             if (vipInfo.is_spare == "1" && isVipPay && SysPara.Instance.setupOpSet.IsShowVipPayForm)
                             {
-                                FrmPayScan frm = new FrmPayScan(vipInfo.vip_no, string.Empty);
+                                using (FrmPayScan frm = new FrmPayScan(vipInfo.vip_no, string.Empty))
+                                {
                                 frm.payWay = "200";
                                 frm.sheetNo =sheetNo;
                                 frm.payDetail = GetPayInfos();
@@ -442,6 +443,7 @@ namespace MILELOR.Cloud.POS.Food
                                     isVipPay = false;
                                     return;
                                 }
+                                }
 
                             }
                             else
@@ -517,7 +519,8 @@ namespace MILELOR.Cloud.POS.Food
                                     //会员余额储蓄
                                     if (!string.IsNullOrWhiteSpace(vipInfo.vip_no) && IsPosChgAmt == "1" && changeAmt1 != PosChgAmtMin && PosChgAmtMin > 0 && !payWay.Equals("101") && iKeyUp > 0)
                                     {
-                                        FrmChangeSave frm = new FrmChangeSave();
+                                        using (FrmChangeSave frm = new FrmChangeSave())
+                                        {
                                         frm.changeAmt = Math.Abs(changeAmt);
 
                                         if (changeAmt1 > PosChgAmtMin)
@@ -547,7 +550,7 @@ namespace MILELOR.Cloud.POS.Food
                                             // only the part that is paid out in cash.
                                             changeZC = -Math.Abs(frm.changeSaveAmt);
                                             changeAmt = -Math.Abs(frm.changeAmt);
-                                            txtChange.Text = lblChange.Text = Utils.ToStringEx(changeAmt);
+                                            txtChange.Text = lblChange.Text = Utils.ToStringEx(-changeAmt);
 
                                             //储值记录显示
                                             pays.Add(
@@ -566,6 +569,7 @@ namespace MILELOR.Cloud.POS.Food
                                                     trade_no = vipInfo != null ? vipInfo.vip_no : string.Empty
                                                 }
                                                 );
+                                        }
                                         }
 
                                     }
@@ -659,7 +663,8 @@ namespace MILELOR.Cloud.POS.Food
                             // through Vpay, with way 503 replacing 502 when fast pay is on.
                             if (SysPara.vpay_lib == "1")
                             {
-                                FrmPayScan frm = new FrmPayScan(string.Empty, string.Empty);
+                                using (FrmPayScan frm = new FrmPayScan(string.Empty, string.Empty))
+                                {
                                 frm.payWay = "502";
                                 frm.sheetNo = sheetNo;
                                 frm.payDetail = GetPayInfos();
@@ -723,6 +728,7 @@ namespace MILELOR.Cloud.POS.Food
                                 {
                                     isVipPay = false;
                                     return;
+                                }
                                 }
                             }
                             else
