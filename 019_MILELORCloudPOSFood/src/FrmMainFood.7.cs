@@ -135,7 +135,7 @@ namespace MILELOR.Cloud.POS.Food
                 if (isintegralamt > 0 && saleAmt > 0)
                 {
                     //解决小数位的问题
-                    decimal hbfbs = saleAmt / BizPrice.GetPosdecimal(isintegralamt);
+                    decimal hbfbs = Math.Min(1m, saleAmt / BizPrice.GetPosdecimal(isintegralamt));
                     //实际支付金额的所占比例
                     foreach (pos_detail sd in saledetails)
                     {
@@ -367,7 +367,7 @@ namespace MILELOR.Cloud.POS.Food
                 Result r = new Result();
 
                 string errMsg = string.Empty;
-                lblMsg.Text = "保存数据成功";
+                this.BeginInvoke(new ThreadStart(() => { lblMsg.Text = "保存数据成功"; }));
 
                 bool bResult = false;
                 
@@ -699,7 +699,7 @@ namespace MILELOR.Cloud.POS.Food
                     string startcode = BizSystem.GetValue("elescalageStart", false);
                     string num = BizSystem.GetValue("elenumStart", false);
                     string barCodeType = BizSystem.GetValue("elebarCodeType", false);
-                    int qty = Utils.ToIntEx(BizSystem.GetValue("elebarCodeType", false));
+                    int qty = Utils.ToIntEx(BizSystem.GetValue("elescalageAmt", false));
                     int elescalageQtyInt = Utils.ToIntEx(BizSystem.GetValue("elescalageQty", false));
                     if (string.IsNullOrEmpty(startcode))
                     {
