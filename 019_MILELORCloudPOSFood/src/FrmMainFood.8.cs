@@ -762,16 +762,19 @@ namespace MILELOR.Cloud.POS.Food
                 }
             }
 
-            // Leaves room for the paging bar before deciding. Each time paging is shown, the
-            // detail panel shrinks by pnlPage.Height again, so repeated calls keep reducing it.
-            if (total > pnlSaleDetail.Height - pnlPage.Height)
+            // Leaves room for the paging bar before deciding. The detail panel's full height
+            // reaches down to the paging bar; it is set from that on each call, so repeated
+            // calls do not keep reducing it.
+            int fullHeight = pnlPage.Top - pnlSaleDetail.Top;
+            if (total > fullHeight - pnlPage.Height)
             {
                 pnlPage.Visible = true;
-                pnlSaleDetail.Height = pnlSaleDetail.Height - pnlPage.Height;
+                pnlSaleDetail.Height = fullHeight - pnlPage.Height;
                 itemInfo.ShowNextPageLine(this.pnlSaleDetail, 0);
             }
             else
             {
+                pnlSaleDetail.Height = fullHeight;
                 pnlPage.Visible = false;
                 itemInfo.ShowAllPageLine(this.pnlSaleDetail, 0);
             }
@@ -805,16 +808,17 @@ namespace MILELOR.Cloud.POS.Food
                 }
             }
 
-            // Unlike SetNextButton, this compares against the full panel height without
-            // subtracting the paging bar.
+            // Unlike SetNextButton, this compares against the panel height without subtracting
+            // the paging bar. The height is set from the paging bar's position, as there.
             if (total > pnlSaleDetail.Height)
             {
                 pnlPage.Visible = true;
-                pnlSaleDetail.Height = pnlSaleDetail.Height - pnlPage.Height;
+                pnlSaleDetail.Height = pnlPage.Top - pnlSaleDetail.Top - pnlPage.Height;
                 itemInfo.ShowUpPageLine(this.pnlSaleDetail, 0);
             }
             else
             {
+                pnlSaleDetail.Height = pnlPage.Top - pnlSaleDetail.Top;
                 pnlPage.Visible = false;
                 itemInfo.ShowAllPageLine(this.pnlSaleDetail, 0);
             }
