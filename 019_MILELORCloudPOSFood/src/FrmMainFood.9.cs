@@ -35,6 +35,14 @@ namespace MILELOR.Cloud.POS.Food
             return bResult;
         }
 
+        private void SetNetText(string text)
+        {
+            if (this.lblNet.InvokeRequired)
+                this.lblNet.Invoke(new ThreadStart(delegate { this.lblNet.Text = text; }));
+            else
+                this.lblNet.Text = text;
+        }
+
         /// <summary>
         /// 检测网络
         /// </summary>
@@ -67,15 +75,14 @@ namespace MILELOR.Cloud.POS.Food
                                     userInfo.sIsfast = "0";
                                     userInfo.sUserId = SysPara.operId;
                                     userInfo.sUserPwd = SysPara.Pwd;
-                                    // Set straight from the worker thread without Invoke, unlike
-                                    // lblUpdata below.
-                                    this.lblNet.Text = "正在登录...";
+                                    // Marshalled to the UI thread, like lblUpdata below.
+                                    SetNetText("正在登录...");
                                     LoginUserResult rettular = bll.LoginSvr(userInfo);
                                     if (rettular.bResult)
                                     {
                                         SysPara.Net = true;
                                         SysPara.Key = rettular.sKey;
-                                        lblNet.Text = "联网";
+                                        SetNetText("联网");
                                         // The upload is started only when coming back from the
                                         // offline state. A first login from NetNoLogin does not
                                         // upload.
@@ -86,7 +93,7 @@ namespace MILELOR.Cloud.POS.Food
                                     }
                                     else
                                     {
-                                        this.lblNet.Text = "联网,未登录";
+                                        SetNetText("联网,未登录");
                                         SysPara.Net = false;
                                         // ShowHideBntConNet toggles the button rather than setting
                                         // it. That is why every call is paired with a state
@@ -100,7 +107,7 @@ namespace MILELOR.Cloud.POS.Food
                             else
                             {
                                 SysPara.Net = true;
-                                lblNet.Text = "联网";
+                                SetNetText("联网");
                                 // Uploads once on each transition into NetOk, not on every
                                 // 2-second tick.
                                 if (oldNet != NetState.NetOk)
@@ -113,7 +120,7 @@ namespace MILELOR.Cloud.POS.Food
                     {
 
                         SysPara.Net = false;
-                        lblNet.Text = "断网";
+                        SetNetText("断网");
                         if (oldNet == NetState.NetNoLogin)
                             ShowHideBntConNet();
                         oldNet = NetState.NetDownData;
@@ -594,9 +601,8 @@ namespace MILELOR.Cloud.POS.Food
                 else
                     continue;
             }
-            // The subcategory query is given clsIndex as its page, even though clsSubIndex was
-            // just reset to 1.
-            GetItemSubClsInfo(new MILELOR.Cloud.POS.Model.bi_clsparam() { pageIndex = clsIndex, parentNo = tag });
+            // The subcategory query starts from clsSubIndex, which was just reset to 1.
+            GetItemSubClsInfo(new MILELOR.Cloud.POS.Model.bi_clsparam() { pageIndex = clsSubIndex, parentNo = tag });
         }
         private void btnClsPre_Click(object sender, EventArgs e)
         {
