@@ -346,8 +346,10 @@ namespace MILELOR.Cloud.POS.Food
         /// <param name="e"></param>
         private void lblUpdata_Click(object sender, EventArgs e)
         {
-            FrmUnUpData f = new FrmUnUpData();
-            f.ShowDialog();
+            using (FrmUnUpData f = new FrmUnUpData())
+            {
+                f.ShowDialog();
+            }
         }
 
 
@@ -786,13 +788,16 @@ namespace MILELOR.Cloud.POS.Food
             if (SysPara.IsExercisePay)
             {
                 string strDraw = "练习收银";
-                Font fontDraw = new Font("宋体", 23);
-                float drawStringWidth = e.Graphics.MeasureString(strDraw, fontDraw).Width;
-                float drawStringHeigth = e.Graphics.MeasureString(strDraw, fontDraw).Height;
-                Pen p = new Pen(new SolidBrush(Color.FromArgb(50, 50, 50)), 1);
-                Graphics g = e.Graphics;
-                g.DrawRectangle(p, new Rectangle(Utils.ToIntEx((pnlSaleDetail.Width - drawStringWidth) / 2), Utils.ToIntEx(pnlSaleDetail.Height - drawStringHeigth - 2), Utils.ToIntEx(drawStringWidth), Utils.ToIntEx(drawStringHeigth)));
-                g.DrawString(strDraw, fontDraw, new SolidBrush(Color.FromArgb(50, 50, 50)), new PointF((pnlSaleDetail.Width - drawStringWidth) / 2, pnlSaleDetail.Height - drawStringHeigth));
+                using (Font fontDraw = new Font("宋体", 23))
+                using (SolidBrush brushDraw = new SolidBrush(Color.FromArgb(50, 50, 50)))
+                using (Pen p = new Pen(brushDraw, 1))
+                {
+                    float drawStringWidth = e.Graphics.MeasureString(strDraw, fontDraw).Width;
+                    float drawStringHeigth = e.Graphics.MeasureString(strDraw, fontDraw).Height;
+                    Graphics g = e.Graphics;
+                    g.DrawRectangle(p, new Rectangle(Utils.ToIntEx((pnlSaleDetail.Width - drawStringWidth) / 2), Utils.ToIntEx(pnlSaleDetail.Height - drawStringHeigth - 2), Utils.ToIntEx(drawStringWidth), Utils.ToIntEx(drawStringHeigth)));
+                    g.DrawString(strDraw, fontDraw, brushDraw, new PointF((pnlSaleDetail.Width - drawStringWidth) / 2, pnlSaleDetail.Height - drawStringHeigth));
+                }
             }
         }
 
@@ -830,12 +835,14 @@ namespace MILELOR.Cloud.POS.Food
                     // entering an empty number saves nothing.
                     if (posInFetchInputNo == "1")
                     {
-                        FrmFatchSheetNo f = new FrmFatchSheetNo();
-                        if (f.ShowDialog() == DialogResult.OK)
+                        using (FrmFatchSheetNo f = new FrmFatchSheetNo())
                         {
-                            if (!string.IsNullOrEmpty(f.sheet_no))
+                            if (f.ShowDialog() == DialogResult.OK)
                             {
-                                SaveFatchSheet(f.sheet_no);
+                                if (!string.IsNullOrEmpty(f.sheet_no))
+                                {
+                                    SaveFatchSheet(f.sheet_no);
+                                }
                             }
                         }
                     }
