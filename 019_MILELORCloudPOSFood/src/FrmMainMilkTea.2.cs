@@ -110,9 +110,9 @@ namespace MILELOR.Cloud.POS.Food
             {
                 SetupPayInfo setUpStore = BizPay.GetPayInfo();
                 string aMrchNo = setUpStore.aMrchNo;//商户号
-                string aCmbcCerFile = System.IO.Path.GetFullPath(".") + "\\CMBCCert\\cmbcTest.cer";//民生兑付证书
-                string aMrchCerFile = System.IO.Path.GetFullPath(".") + "\\CMBCCert\\cust0001.cer";//客户公钥证书
-                string aMrchSm2File = System.IO.Path.GetFullPath(".") + "\\CMBCCert\\A00012017060000000691.sm2";//客户私钥证书
+                string aCmbcCerFile = Application.StartupPath + "\\CMBCCert\\cmbcTest.cer";//民生兑付证书
+                string aMrchCerFile = Application.StartupPath + "\\CMBCCert\\cust0001.cer";//客户公钥证书
+                string aMrchSm2File = Application.StartupPath + "\\CMBCCert\\A00012017060000000691.sm2";//客户私钥证书
                 string aMrchPassword = setUpStore.aMrchPassword;
                 // Each certificate file must exist before the bank init call. If any one is
                 // missing, the failure is logged and init is skipped, leaving StaBwCmbcInit unset.
@@ -274,18 +274,19 @@ namespace MILELOR.Cloud.POS.Food
                         if (((UserItemFood)ctrl).Checked)
                         {
                             if(tasteInfos == null) tasteInfos = new List<bi_taste>();
-                            // Selecting a taste that is already in the list leaves the method at
-                            // once, so neither the result callback nor SetNextButton runs on a
-                            // duplicate.
+                            // A checked taste that is already in the list is skipped, so it is
+                            // not added twice.
+                            bool exists = false;
                             if (tasteInfos.Count > 0)
                             {
                                 for (int i = 0; i < tasteInfos.Count; i++)
                                 {
                                     if (((UserItemFood)ctrl).tasteInfo.taste_no == tasteInfos[i].taste_no)
-                                        return;
+                                        exists = true;
                                 }
                             }
-                            tasteInfos.Add(((UserItemFood)ctrl).tasteInfo);
+                            if (!exists)
+                                tasteInfos.Add(((UserItemFood)ctrl).tasteInfo);
                         }
                     }
                 }
@@ -589,9 +590,11 @@ namespace MILELOR.Cloud.POS.Food
             // The timer is stopped while the lock dialog is open so the screen does not lock again
             // on top of itself. frmLockBack starts it again when the dialog closes.
             tmrChkLock.Enabled = false;
-            FrmLock frmLock = new FrmLock();
-            frmLock.FrmLockClose = new Action(frmLockBack);
-            frmLock.ShowDialog();
+            using (FrmLock frmLock = new FrmLock())
+            {
+                frmLock.FrmLockClose = new Action(frmLockBack);
+                frmLock.ShowDialog();
+            }
         }
         /// <summary>
         /// 解锁
