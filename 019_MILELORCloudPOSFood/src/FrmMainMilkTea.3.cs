@@ -105,9 +105,10 @@ namespace MILELOR.Cloud.POS.Food {
                     else {
                         //普通加菜模式
                         decimal qM = 1.00M;
-                        // The quantity is checked before item_qty is forced to 1 below. For unit
-                        // type "B" with item_qty still at zero, the check therefore sees no added
-                        // quantity.
+                        // A quantity of zero or less is forced to 1 before the quantity check, so
+                        // that unit type "B" adds at least one unit factor.
+                        if (((UserItemFood)sender).itemInfo.item_qty <= 0)
+                            ((UserItemFood)sender).itemInfo.item_qty = 1;
                         if (itemFood.unit_type == "A")
                             qM = GetItemQty((UserItemFood)sender) + 1;
                         else if (itemFood.unit_type == "B")
@@ -310,7 +311,7 @@ namespace MILELOR.Cloud.POS.Food {
                 // amount.
                 if (isClick && item.item_flag == "01" && scaleType != "无电子秤_none") {
                     // pos 上直接打。 不加称重模块
-                    FrmScaleItem frm = new FrmScaleItem(item, salePriceRet.Price.Value, 0);
+                    using (FrmScaleItem frm = new FrmScaleItem(item, salePriceRet.Price.Value, 0)) {
                     DialogResult DialogRe = frm.ShowDialog();
 
                     if (DialogRe == DialogResult.OK) {
@@ -319,6 +320,7 @@ namespace MILELOR.Cloud.POS.Food {
                     }
                     else {
                         return false;
+                    }
                     }
                 }
 
@@ -329,7 +331,7 @@ namespace MILELOR.Cloud.POS.Food {
                 else if (item.item_flag == "03" && (item.isPrimary && item.itemcs_flag == "1" || item.itemcs_flag == "0")) {
                     // The open-price dialog is centred vertically beside the item panel.
                     // Cancelling it aborts the whole add.
-                    FrmItemEdit frm = new FrmItemEdit(OperType.Price, item, unitType);
+                    using (FrmItemEdit frm = new FrmItemEdit(OperType.Price, item, unitType)) {
                     frm.Location = new Point(pnlItemInfo.Location.X + pnlItemInfo.Width / 2, pnlItemInfo.Location.Y + pnlItemInfo.Height / 2 - frm.Height / 2);
                     frm.StartPosition = FormStartPosition.Manual;
                     if (frm.ShowDialog() == DialogResult.Yes) {
@@ -339,6 +341,7 @@ namespace MILELOR.Cloud.POS.Food {
                     }
                     else {
                         return false;
+                    }
                     }
                 }
                 else {
@@ -368,11 +371,8 @@ namespace MILELOR.Cloud.POS.Food {
                     }
                 }
 
-                // The final sale_amt is always set to amt here, so it replaces whatever the
-                // weighing dialog, the rounding step or the branches above left in sale_amt; amt
-                // still carries the weighed amount from the scale dialog, but not an open price or
-                // a set-meal part's add-on price.
-                paenEx.sale_amt = amt;
+                // sale_amt keeps whatever the weighing dialog, the rounding step or the branches
+                // above left in it.
                 paenEx.unit_type = unitType;
                 paenEx.ButtonLostColor = Color.FromArgb(242, 233, 230);
                 paenEx.ButtonGotColor = Color.FromArgb(250, 234, 200);
@@ -428,10 +428,11 @@ namespace MILELOR.Cloud.POS.Food {
                 if (panlPayDisplay.Visible) panlPayDisplay.Visible = false;
             } catch (Exception ex) {
                 Log.WriteLog(typeof(FrmMainMilkTea), ex);
+                return false;
             }
 
-            // Returns true even when an exception was logged, so callers still go on to expand
-            // set-meal parts.
+            // Returns false when an exception was logged, so callers do not expand set-meal
+            // parts.
             return true;
         }
 
@@ -587,6 +588,9 @@ namespace MILELOR.Cloud.POS.Food {
                                         }
 
                                         ((UserItemFood)control).sale_prc = itemprice / canwis;
+                                    }
+                                    else {
+                                        itemprice = ((UserItemFood)control).sale_prc * ((UserItemFood)control).item_qty;
                                     }
                                 }
                                 else {
