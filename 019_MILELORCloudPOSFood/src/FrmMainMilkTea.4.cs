@@ -314,6 +314,7 @@ namespace MILELOR.Cloud.POS.Food
                 if (string.IsNullOrEmpty(elescalageStart)) { elescalageStart = "22"; }
                 if (string.IsNullOrEmpty(elenumStart)) { elenumStart = "25"; }
                 if (string.IsNullOrEmpty(elebarCodeType)) { elebarCodeType = "02"; }
+                intelebarCodeType = Utils.ToIntEx(elebarCodeType);
 
                 #region 搜索商品
 
@@ -418,6 +419,7 @@ namespace MILELOR.Cloud.POS.Food
                     if (string.IsNullOrEmpty(elescalageStart)) { elescalageStart = "22"; }
                     if (string.IsNullOrEmpty(elenumStart)) { elenumStart = "25"; }
                     if (string.IsNullOrEmpty(elebarCodeType)) { elebarCodeType = "02"; }
+                    intelebarCodeType = Utils.ToIntEx(elebarCodeType);
 
                     #region 搜索商品
 
@@ -803,13 +805,14 @@ namespace MILELOR.Cloud.POS.Food
             {
                 foreach (Control item in pnlSaleDetail.Controls)
                 {
-                    // Only Controls[0] is checked, because i never advances, and k makes the
+                    // Each control is checked in turn, and k makes the
                     // change happen at most once.
                     if (!pnlSaleDetail.Controls[i].Visible && k == 0)
                     {
                         pnlSaleDetail.Controls[i].Visible = true;
                         k++;
                     }
+                    i++;
                 }
             }
             catch (Exception ex)
