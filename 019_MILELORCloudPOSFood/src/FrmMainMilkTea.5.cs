@@ -267,6 +267,7 @@ namespace MILELOR.Cloud.POS.Food
         private void ChangePrice(MILELOR.Cloud.POS.ControlEx.UserItemFood uItem, string vipType)
         {
             decimal amt = 0;
+            decimal roundAmt = 0;
             string isMoneyRudPriceAmt = BizSystem.GetValue("IsMoneyRudPriceAmt", false);
             SalePriceRet ret = BizPrice.GetSalePrice(uItem.itemInfo, uItem.unit_type, vipType,
                       isIntegral, 0, vipInfo, uItem.sale_prc);
@@ -287,7 +288,7 @@ namespace MILELOR.Cloud.POS.Food
                 decimal posAmt = BizPrice.GetPosdecimal(amt);
                 if (posAmt != amt)
                 {
-                    uItem.round_amt = amt - posAmt;
+                    roundAmt = amt - posAmt;
                 }
                 amt = posAmt;
             }
@@ -305,6 +306,8 @@ namespace MILELOR.Cloud.POS.Food
                 {
                     uItem.sale_prc = ret.Price.Value;
                     uItem.sale_amt = amt;
+                    if (isMoneyRudPriceAmt == "2")
+                        uItem.round_amt = roundAmt;
                     uItem.SpecType = ret.SaleType;
                     uItem.SpecSheet = ret.SaleSheet_no;
                 }
