@@ -258,7 +258,8 @@ namespace MILELOR.Cloud.POS.Food
                         {
                             List<pos_detailtaste> detailtaste = null;
                             List<pos_detail> detail = GetSaleDetail(ref detailtaste, false);
-                            FrmPayScan frm = new FrmPayScan("", "");
+                            using (FrmPayScan frm = new FrmPayScan("", ""))
+                            {
                             frm.payWayName = pay;
                             frm.payWay = Utils.ToStringEx(payway);
                             frm.sheetNo = sheetNo;
@@ -325,6 +326,7 @@ namespace MILELOR.Cloud.POS.Food
                             {
                                 return;
                             }
+                            }
                         }
                         else if (payway == 102)//储值账户
                         {
@@ -343,7 +345,8 @@ namespace MILELOR.Cloud.POS.Food
                                 return;
 
                             //储值账户管理页面
-                            FrmVipDebt frm = new FrmVipDebt(vipInfo);
+                            using (FrmVipDebt frm = new FrmVipDebt(vipInfo))
+                            {
                             frm.orderAmt = dPaidTotal;
                             frm.alDebt = DebtAmt;
                             if (frm.ShowDialog() == DialogResult.OK)
@@ -399,6 +402,7 @@ namespace MILELOR.Cloud.POS.Food
                             else
                             {
                                 return;
+                            }
                             }
 
                             #endregion
@@ -624,13 +628,13 @@ namespace MILELOR.Cloud.POS.Food
                                     trade_no = string.Empty
                                 });
 
-                                // Any difference between tender and sale becomes change, written
-                                // as a negative amount. Tender 100 against 68.00 gives result
-                                // -32.00.
-                                if (thisPayAmt - Utils.ToDecimal(uTotalAmt.sale_amt) != 0)
+                                // Any difference between tender and the amount still due becomes
+                                // change, written as a negative amount. Tender 100 against 68.00
+                                // gives result -32.00.
+                                if (thisPayAmt - dPaidTotal != 0)
                                 {
                                     decimal result = 0.00M;
-                                    result = -(thisPayAmt - Utils.ToDecimal(uTotalAmt.sale_amt));
+                                    result = -(thisPayAmt - dPaidTotal);
 
                                     #region 找零储蓄
                                     string isChgOpen = BizSystem.GetValue("IsPosChgAmt", false);
@@ -700,10 +704,10 @@ namespace MILELOR.Cloud.POS.Food
                                 // The change row is skipped when the saved amount equals the whole
                                 // excess. For example, an excess of 3.50 that is all saved gives
                                 // 3.50 - 3.50 = 0.
-                                if (thisPayAmt - Utils.ToDecimal(uTotalAmt.sale_amt) + changeZC != 0)
+                                if (thisPayAmt - dPaidTotal + changeZC != 0)
                                 {
                                     decimal result = 0.00M;
-                                    result = -(thisPayAmt - Utils.ToDecimal(uTotalAmt.sale_amt));
+                                    result = -(thisPayAmt - dPaidTotal + changeZC);
 
                                     // The change row is negative and type "00", booked under the
                                     // same pay way as the tender it came from.
@@ -789,12 +793,12 @@ namespace MILELOR.Cloud.POS.Food
                                 trade_no = string.Empty
                             });
 
-                            // Change here is the tender minus the sale, written negative. A 100
-                            // tender against 68.00 adds a -32.00 row.
-                            if (thisPayAmt - Utils.ToDecimal(uTotalAmt.sale_amt) != 0)
+                            // Change here is the tender minus the amount still due, written
+                            // negative. A 100 tender against 68.00 adds a -32.00 row.
+                            if (thisPayAmt - dPaidTotal != 0)
                             {
                                 decimal result = 0.00M;
-                                result = -(thisPayAmt - Utils.ToDecimal(uTotalAmt.sale_amt));
+                                result = -(thisPayAmt - dPaidTotal);
                                 pays.Add(new pos_pay
                                 {
                                     card_no = vipInfo != null ? vipInfo.vip_no : string.Empty,
