@@ -223,10 +223,9 @@ namespace MILELOR.Cloud.POS.Food
                 if (vipInfo != null && !string.IsNullOrWhiteSpace(vipInfo.vip_no))
                 {
                     decimal welfarecompa = 0;
-                    // This check reads FrmMainFood.sellWay while the rest of this class reads its
-                    // own static sellWay, so a return is only checked when that other field says
-                    // refund.
-                    if (FrmMainFood.sellWay == SellWay.TunChangRefund)
+                    // This check reads this class's own static sellWay, so a return is checked
+                    // whenever this form is in refund mode.
+                    if (sellWay == SellWay.TunChangRefund)
                     {
                         if (vipInfo.is_integral == "1")
                         {
@@ -290,6 +289,7 @@ namespace MILELOR.Cloud.POS.Food
                     // Points are reduced in the ratio of non-point payments to the point base:
                     // with a base of 50 and 20 paid that way, ratio 0.4, so 10 points become 6.00.
                     decimal _tolPar = PayInTegral / BizPrice.GetPosdecimal(vip_int);
+                    if (_tolPar > 1) _tolPar = 1;
                     foreach (var itme in saledetails)
                     {
                         // When non-point payments cover the whole bill, no line earns points.
@@ -471,8 +471,8 @@ namespace MILELOR.Cloud.POS.Food
             {
                 Result result = new Result();
                 string errmsg = string.Empty;
-                // Runs on the print thread yet writes to a form label.
-                lblMsg.Text = "保存数据成功";
+                // Runs on the print thread, so the form label is set on the UI thread.
+                this.Invoke(new ThreadStart(() => { lblMsg.Text = "保存数据成功"; }));
                 bool isPrintSuc = false;
                 // The only difference between branches is whether img is passed; the layout choice
                 // is the same in both.
