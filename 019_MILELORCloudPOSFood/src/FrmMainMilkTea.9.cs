@@ -661,13 +661,13 @@ namespace MILELOR.Cloud.POS.Food
                                     user.sIsfast = "0";
                                     user.sUserId = SysPara.operId;
                                     user.sUserPwd = SysPara.Pwd;
-                                    lblNet.Text = "正在登录...";
+                                    SetNetText("正在登录...");
                                     LoginUserResult res = bll.LoginSvr(user);
                                     if (res.bResult)
                                     {
                                         SysPara.Net = true;
                                         SysPara.Key = res.sKey;
-                                        lblNet.Text = "联网";
+                                        SetNetText("联网");
                                         // Pending data is uploaded only on the transition from
                                         // offline to online.
                                         if (oldNet == NetState.NetNo) UpdateData();
@@ -675,7 +675,7 @@ namespace MILELOR.Cloud.POS.Food
                                     }
                                     else
                                     {
-                                        lblNet.Text = "联网,未登录";
+                                        SetNetText("联网,未登录");
                                         SysPara.Net = false;
                                         // This toggles, not shows, the reconnect button, so it
                                         // relies on the state changes above happening once per
@@ -688,7 +688,7 @@ namespace MILELOR.Cloud.POS.Food
                             else
                             {
                                 SysPara.Net = true;
-                                lblNet.Text = "联网";
+                                SetNetText("联网");
                                 if (oldNet != NetState.NetOk) UpdateData();
                                 oldNet = NetState.NetOk;
                             }
@@ -697,7 +697,7 @@ namespace MILELOR.Cloud.POS.Food
                     else
                     {
                         SysPara.Net = false;
-                        lblNet.Text = "断网";
+                        SetNetText("断网");
                         if (oldNet == NetState.NetNull) ShowHideBntConNet();
                         oldNet = NetState.NetNo;
                     }
@@ -763,6 +763,13 @@ namespace MILELOR.Cloud.POS.Food
                 if (!bntConNet.Visible) bntConNet.Visible = true;
                 else bntConNet.Visible = false;
             }));
+        }
+        private void SetNetText(string text)
+        {
+            if (lblNet.InvokeRequired)
+                lblNet.Invoke(new ThreadStart(() => lblNet.Text = text));
+            else
+                lblNet.Text = text;
         }
         /// <summary>
         /// 断网连网成功跑更新
