@@ -727,9 +727,9 @@ namespace MILELOR.Cloud.POS.Food
                         }
                     case MILELOR.Cloud.POS.Model.ShowWindow.RFree:
                         {
-                            // A free order is allowed only when sellWay is Back; any other value
-                            // shows the refusal message.
-                            if (FrmMainMilkTea.sellWay == SellWay.Back)
+                            // A free order is refused when sellWay is Back; any other value
+                            // shows the free-order window.
+                            if (FrmMainMilkTea.sellWay != SellWay.Back)
                             {
                                 this.ShowFrom(action, null);
                             }
