@@ -66,8 +66,11 @@ namespace MILELOR.Cloud.POS.Food
             int iRow = 0;
             int iCols = 0;
 
-            int iTop = 4 * 15;
             // Clearing first makes each call rebuild the whole grid rather than append to it.
+            for (int c = pnlMoreInfo.Controls.Count - 1; c >= 0; c--)
+            {
+                pnlMoreInfo.Controls[c].Dispose();
+            }
             pnlMoreInfo.Controls.Clear();
 
             // The layout must be computed after fetching the list and before any button is built,
@@ -96,8 +99,8 @@ namespace MILELOR.Cloud.POS.Food
                 bnex.ButtonLostColor = System.Drawing.Color.FromArgb(255, 240, 229);
 
                 // Button i takes cell i, so lst.Count must not exceed iRow * iCols or lstPoint[i]
-                // throws. Every button is also shifted down by iTop beyond its cell.
-                bnex.Location = new System.Drawing.Point(lstPoint[i].x, iTop + lstPoint[i].y);
+                // throws. Every button is placed exactly at its cell.
+                bnex.Location = new System.Drawing.Point(lstPoint[i].x, lstPoint[i].y);
                 pnlMoreInfo.Controls.Add(bnex);
             }
 
