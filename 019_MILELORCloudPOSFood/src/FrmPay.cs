@@ -326,10 +326,9 @@ namespace MILELOR.Cloud.POS.Food
                 #region 初始化列表界面产生支付方式
                 // Sets the cell width and height fields that the button sizes below depend on.
                 GetItemAddNum(pnlPayDetail, out iRow, out iCols);//动态添加行列个数
-                // One point per grid cell, iRow*iCols in all. The loop below indexes it by card
-                // count, so more cards than cells throws into the catch. That also skips the
-                // preselected payment further down.
-                List<PointEx> CtrlPoint = GetCtrlPoint(iRow, iCols);
+                // One point per grid cell, iRow*iCols in all, with rows added when there are
+                // more cards than cells, since the loop below indexes it by card count.
+                List<PointEx> CtrlPoint = GetCtrlPoint(payCard != null ? Math.Max(iRow, (payCard.Count + iCols - 1) / iCols) : iRow, iCols);
                 if (payCard != null && payCard.Count > 0)
                 {
                     foreach (PayCard carditem in payCard)
@@ -430,8 +429,8 @@ namespace MILELOR.Cloud.POS.Food
 
                             if (payForm.ShowDialog() == DialogResult.OK)
                             {
-                                Log.WriteDebug(this.GetType(), "民生银行支付成功1支付金额:" + tmpPayable.ToString() + "交易单号:" + payForm.payId);
                                 tmpPayable = payForm.payAmt;
+                                Log.WriteDebug(this.GetType(), "民生银行支付成功1支付金额:" + tmpPayable.ToString() + "交易单号:" + payForm.payId);
                                 payId = payForm.payId;
                                 DoResultPay(null, payWay, tmpPayable, payId);
                                 Button_Click(ShowWindow.FrmPayClose, -1, string.Empty);
@@ -687,6 +686,7 @@ namespace MILELOR.Cloud.POS.Food
                     isCheckPosReceiptTimes = false;
                     this.payWay = "100";
                 }
+                payForm.Dispose();
             }
             else //新威付
             {
@@ -1000,7 +1000,7 @@ namespace MILELOR.Cloud.POS.Food
                 param.disct_memo = "";// 优惠信息
                 param.vip_no = vipNo;// 会员编码
                 // Text shown by the gateway; an empty string means no member.
-                param.vip_info = this.vipinfo == null && string.IsNullOrEmpty(vipNo) ? "" : "会员姓名:" + this.vipinfo.vip_name + "  会员卡号:" + this.vipinfo.vip_no; ;// 会员信息
+                param.vip_info = this.vipinfo == null ? (string.IsNullOrEmpty(vipNo) ? "" : "会员卡号:" + vipNo) : "会员姓名:" + this.vipinfo.vip_name + "  会员卡号:" + this.vipinfo.vip_no; ;// 会员信息
                 param.bus_type = "1";// 业务类型：1. 收银
 
                 // The key is blanked only while the parameters are serialised for the debug log,
