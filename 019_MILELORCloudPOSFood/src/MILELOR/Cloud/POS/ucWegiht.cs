@@ -522,12 +522,12 @@ namespace MILELOR.Cloud.POS
 
 
                         string res = arrtxt[0];
-                        // A four-digit value is left-padded to five, and the last five digits are
+                        // A value shorter than five digits is left-padded to five, and the last five digits are
                         // kept. For example, "1234" becomes "01234", which is 1.234 kg, and
                         // "012345" becomes "12345", which is 12.345 kg.
-                        if (res.Length == 4)
+                        if (res.Length < 5)
                         {
-                            res = "0" + res;
+                            res = res.PadLeft(5, '0');
                         }
                         res = res.Substring(res.Length - 5, 5);
                         deckg = Utils.ToIntEx(res) * 0.001M;
@@ -608,11 +608,12 @@ namespace MILELOR.Cloud.POS
                         }
                         var res = arrtxt[0];
                         var _deckg = Utils.ToIntEx(res) * 0.001M;
-                        // A zero reading marks the state unstable but leaves deckg unchanged, so
-                        // the last non-zero weight stays on screen.
+                        // A zero reading marks the state unstable and restores deckg to the last
+                        // non-zero reading, so the last non-zero weight stays on screen.
                         if (_deckg == 0)
                         {
                             Thread.Sleep(100);
+                            deckg = lastDeckg;
                             strstate = "不稳定";
                             bstate = false;
                         }
@@ -652,6 +653,7 @@ namespace MILELOR.Cloud.POS
                         if (_deckg == 0)
                         {
                             Thread.Sleep(100);
+                            deckg = lastDeckg;
                             strstate = "不稳定";
                             bstate = false;
                         }
@@ -1015,6 +1017,11 @@ namespace MILELOR.Cloud.POS
                         }
                         else
                         {
+                            //适配倍秤
+                            if (SysPara.Instance.SelScaleShow.IsDouWeight)
+                            {
+                                deckg *= 2M;
+                            }
                             strstate = "不稳定";
                             bstate = false;
                         }
@@ -1180,6 +1187,7 @@ namespace MILELOR.Cloud.POS
                     case "容大AURORA-S1":
                     case "容大AURORA-Y1":
                     case "容大AURORA-Y2":
+                    case "容大AURORA-S1_O":
                     case "ACS-S系列":
                     case "PS1XD":
                     case "PS1X6":
@@ -1324,7 +1332,7 @@ namespace MILELOR.Cloud.POS
                         EBDingJianNew.closeport();
                     }
                     //容大电子秤，关闭com口
-                    if (EbName == "容大AURORA-Y2" || EbName == "容大AURORA-S1" || EbName == "容大AURORA-Y1")
+                    if (EbName == "容大AURORA-Y2" || EbName == "容大AURORA-S1" || EbName == "容大AURORA-Y1" || EbName == "容大AURORA-S1_O")
                     {
                         EBRongDa.pcbox_CloseComm();
                     }
