@@ -71,7 +71,8 @@ namespace MILELOR.Cloud.POS.Food
         // 内部线程异常
         public static void Application_ThreadException(object sender, EventArgs e)
         {            
-            Log.WriteLog(typeof(Program), "程序出现异常退出，异常信息为：" + Utils.ToStringEx(e));
+            ThreadExceptionEventArgs te = e as ThreadExceptionEventArgs;
+            Log.WriteLog(typeof(Program), "程序出现异常退出，异常信息为：" + (te != null && te.Exception != null ? te.Exception.ToString() : Utils.ToStringEx(e)));
         }
       
         //检查数据库 Start
