@@ -49,6 +49,7 @@ namespace MILELOR.Cloud.Services
                 {
                     string Data = result.oResult.ToString();
 
+                    action = (action ?? string.Empty).ToLower();
                     if (action.IndexOf("qt_") > -1)
                     {
                         switch (action.ToLower().Trim())
@@ -434,7 +435,7 @@ namespace MILELOR.Cloud.Services
                 Log.WriteLog(typeof(BLPosInfo), err);
                 errorCode = ErrorCode.ERR_ORACLE;
                 Log.WriteLog(typeof(BLPosInfo), requestParam.Json);
-                res.errMsg = ((int)errorCode).ToString();
+                res.sErrCode = UtilityHandler.ToStringEx((int)errorCode);
             }
             finally
             {
