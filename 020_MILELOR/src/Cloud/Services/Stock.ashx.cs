@@ -123,7 +123,7 @@ namespace MILELOR.Cloud.Services
                 result.bResult = false;
                 result.sErrCode = Convert.ToInt32(ErrorCode.Exception).ToStringEx();
                 Log.WriteLog(typeof(Stock), ex); 
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
