@@ -36,6 +36,7 @@ namespace MILELOR.Mobile.Srv
             {
 
                 string pwdStr = string.Empty;//解密出来的
+                bool decrypted = false;
                 string initString = json.Replace("-", "+");//软件传过来的base64字符串
                 string MD5Info = HashEncode.GetMD5(initString);//MD5校验
                 if (MD5Info == rqp.Md5)
@@ -44,6 +45,7 @@ namespace MILELOR.Mobile.Srv
                     {
                         //解密json
                         pwdStr = IOEDString.Out(rqp.Json, "<DECRYPTION_KEY>");
+                        decrypted = true;
                         switch (action.ToLower().Trim())//后台登陆处理
                         {
                             case "gettestchange":
@@ -102,8 +104,9 @@ namespace MILELOR.Mobile.Srv
                                 break;
                         }
                     }
-                    catch
+                    catch (Exception ex) when (!decrypted)
                     {
+                        Log.WriteLog(typeof(CashierLogin), ex);
                         d = ErrorCode.Json_EDString;
                         //返回
                         rt.sErrCode = UtilityHandler.ToStringEx((int)d);
@@ -126,7 +129,7 @@ namespace MILELOR.Mobile.Srv
                 d = ErrorCode.UnExpected;
                 Log.WriteLog(typeof(CashierLogin), rqp.Json);
                 //返回
-                rt.errMsg = ((int)d).ToString();
+                rt.sErrCode = UtilityHandler.ToStringEx((int)d);
 
             }
             finally
