@@ -50,7 +50,7 @@ namespace MILELOR.Mobile.Srv
                 {
                     string dataJson = retUnCodeJson.oResult.ToString();
                     Log.WriteDebug(typeof(CashierPosOrder), "CashierPosOrder:" + dataJson);
-                    if (action.IndexOf("ls_") > -1)
+                    if (action.IndexOf("ls_", StringComparison.OrdinalIgnoreCase) > -1)
                     {
                         switch (action.ToLower().Trim())
                         {
@@ -153,7 +153,7 @@ namespace MILELOR.Mobile.Srv
                                 break;
                         }
                     }
-                    else if (action.IndexOf("qtrpt_") > -1)
+                    else if (action.IndexOf("qtrpt_", StringComparison.OrdinalIgnoreCase) > -1)
                     {
                         switch (action.ToLower().Trim())
                         {
@@ -206,7 +206,7 @@ namespace MILELOR.Mobile.Srv
                                 break;
                         }
                     }
-                    else if (action.IndexOf("pf_") > -1)
+                    else if (action.IndexOf("pf_", StringComparison.OrdinalIgnoreCase) > -1)
                     {
                         switch (action.ToLower().Trim())
                         {
@@ -325,7 +325,7 @@ namespace MILELOR.Mobile.Srv
                 Log.WriteLog(typeof(CashierPosOrder), err);
                 errCode = ErrorCode.JsonParse;
                 Log.WriteLog(typeof(CashierPosOrder), param.Json);
-                result.errMsg = ((int)errCode).ToString();
+                result.sErrCode = UtilityHandler.ToStringEx((int)errCode);
             }
             finally
             {
