@@ -246,7 +246,8 @@ namespace MILELOR.Mobile.Srv
                 d = ErrorCode.UnExpected;
                 Log.WriteLog(typeof(CashierService), rqp.Json);
                 //返回
-                rt.errMsg = ((int)d).ToString();
+                rt.sErrCode = UtilityHandler.ToStringEx((int)d);
+                rt.errMsg = "统一收银-单据接口异常";
 
             }
             finally
