@@ -35,6 +35,7 @@ namespace MILELOR.Mobile.Srv
             {
 
                 string pwdStr = string.Empty;//解密出来的
+                bool decrypted = false;
                 string initString = json.Replace("-", "+");//软件传过来的base64字符串
                 string MD5Info = HashEncode.GetMD5(initString);//MD5校验
                 if (MD5Info == rqp.Md5)
@@ -43,6 +44,7 @@ namespace MILELOR.Mobile.Srv
                     {
                         //解密json
                         pwdStr = IOEDString.Out(rqp.Json, "<DECRYPTION_KEY>");
+                        decrypted = true;
                         switch (action.ToLower().Trim())
                         {
                             case "chservicesite":
@@ -65,8 +67,9 @@ namespace MILELOR.Mobile.Srv
                                 break;
                         }
                     }
-                    catch
+                    catch (Exception ex) when (!decrypted)
                     {
+                        Log.WriteLog(typeof(CashierSiteAuth), ex);
                         d = ErrorCode.Json_EDString;
                         //返回
                         rt.sErrCode = UtilityHandler.ToStringEx((int)d);
@@ -89,7 +92,7 @@ namespace MILELOR.Mobile.Srv
                 d = ErrorCode.UnExpected;
                 Log.WriteLog(typeof(CashierLogin), rqp.Json);
                 //返回
-                rt.errMsg = ((int)d).ToString();
+                rt.sErrCode = UtilityHandler.ToStringEx((int)d);
 
             }
             finally
