@@ -38,6 +38,7 @@ namespace MILELOR.Mobile.Srv
             try
             {
                 string jsonStr = string.Empty;
+                bool decrypted = false;
 
                 string myJson = pamStr.Replace("-", "+");
                 string myMd5 = HashEncode.GetMD5(myJson);
@@ -46,6 +47,7 @@ namespace MILELOR.Mobile.Srv
                     try
                     {
                         jsonStr = IOEDString.Out(requestParam.Json, "YOUR_KEY");
+                        decrypted = true;
 		
                         switch (UtilityHandler.ToStringEx(action).ToLower().Trim())
                         {
@@ -60,8 +62,9 @@ namespace MILELOR.Mobile.Srv
                                 break;
                         }
                     }
-                    catch
+                    catch (Exception ex) when (!decrypted)
                     {
+                        Log.WriteLog(typeof(Login), ex);
                         errCode = ErrorCode.JsonDeEncryptFail;
                         myResult.sErrCode = ((int)errCode).ToStringEx();
                         myResult.errMsg = "解密Json错误";
@@ -80,7 +83,7 @@ namespace MILELOR.Mobile.Srv
 
                 errCode = ErrorCode.Exception;
                 Log.WriteLog(typeof(CashierLogin), requestParam.Json);
-                myResult.errMsg = ((int)errCode).ToString();
+                myResult.sErrCode = ((int)errCode).ToStringEx();
             }
             finally
             {
