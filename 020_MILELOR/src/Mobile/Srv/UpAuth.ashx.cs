@@ -38,7 +38,7 @@ namespace MILELOR.Mobile.Srv
             if (retUnCodeJson.bResult == true)
             {
                 string dataJson = retUnCodeJson.oResult.ToString();
-                switch (action.ToLower().Trim())
+                switch ((action ?? String.Empty).ToLower().Trim())
                 {
 
                     case "deloper":
