@@ -39,6 +39,7 @@ namespace MILELOR.Mobile.Srv
                         resultstr = JsonHelp.ToString(myResult);
                         break;
                 }
+                context.Response.Write(resultstr);
             }
             catch (Exception ex)
             {
