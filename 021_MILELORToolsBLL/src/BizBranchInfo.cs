@@ -103,13 +103,13 @@ namespace MILELOR.Tools.BLL
                             cmb.DataSource = branchs;
                             cmb.DropDownStyle = ComboBoxStyle.DropDownList;
 
-                            // Prefers the current store; otherwise selects the first entry, which
-                            // throws if the list is still empty.
+                            // Prefers the current store; otherwise selects the first entry, when
+                            // the list has any.
                             if (isSetValue)
                             {
                                 if (branchs.Find(p => p.branch_no == SysPara.BranchNo) != null)
                                     cmb.SelectedValue = SysPara.BranchNo;
-                                else
+                                else if (branchs.Count > 0)
                                     cmb.SelectedValue = branchs.FirstOrDefault().branch_no;
                             }
                         }));
