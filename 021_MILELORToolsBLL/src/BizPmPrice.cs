@@ -36,11 +36,12 @@ namespace MILELOR.Tools.BLL
                     result = JsonHelp.ToObject<List<pmMaster>>(netRet.oResult.ToStringEx(false));
                 }
                 else
-                    new System.Exception(ret.errMsg + netRet.errMsg);
+                    throw new System.Exception(ret.errMsg + netRet.errMsg);
             }
             catch (Exception ex)
             {
                 string exStr = ex.Message;
+                Log.WriteLog(typeof(BizPmPrice), ex);
             }
 
             return result;
@@ -67,7 +68,7 @@ namespace MILELOR.Tools.BLL
                 result = JsonHelp.ToObject<List<pmDetail>>(netRet.oResult.ToStringEx(false));
             }
             else
-                new System.Exception(ret.errMsg + netRet.errMsg);
+                throw new System.Exception(ret.errMsg + netRet.errMsg);
 
             // TotalCount comes from the server for paging, separate from the number of rows
             // returned.
