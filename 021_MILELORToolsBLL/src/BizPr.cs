@@ -188,7 +188,11 @@ namespace MILELOR.Tools.BLL
                     indata.softid = softid;
                     indata.branch_no = branchNo;
                 }
-                // If indata is null, null is still serialized and sent.
+                // If indata is null, nothing is sent.
+                if (indata == null)
+                {
+                    return;
+                }
                 string jsonParam = JsonHelp.ToString(indata);
                 String senddata = IOEDString.Request(jsonParam, SysPara.Key.Substring(0, 8));
                 String md5 = HashEncode.GetMD5(senddata);
