@@ -190,8 +190,9 @@ namespace MILELOR.Tools.BLL
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.WriteLog(typeof(BizPrice), ex);
             }
             return ret;
         }
