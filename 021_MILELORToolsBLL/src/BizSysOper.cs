@@ -87,7 +87,7 @@ namespace MILELOR.Tools.BLL
                     {
                         result = resultJson;
                     }
-                    else
+                    else if (resultJson != null)
                     {
                         result.errMsg = resultJson.errMsg;
                         result.sErrCode = resultJson.sErrCode;
