@@ -17,11 +17,13 @@ namespace MILELOR.Tools.BLL
                 data.Add("json", json);
                 data.Add("md5", md5);
                 data.Add("key", key);
-                WebClient wClient = new WebClient();
-                byte[] postResponseBytes = wClient.UploadValues(url, data);
-                string postResponse = Encoding.UTF8.GetString(postResponseBytes);
-                str = postResponse;
-                return str;
+                using (WebClient wClient = new WebClient())
+                {
+                    byte[] postResponseBytes = wClient.UploadValues(url, data);
+                    string postResponse = Encoding.UTF8.GetString(postResponseBytes);
+                    str = postResponse;
+                    return str;
+                }
             }
             catch (Exception)
             {
