@@ -67,9 +67,8 @@ namespace MILELOR.Food.Printer.BLL
                         PosPrinter posPrinter = new PosPrinter();
                         posPrinter.softId = arow.softid;
                         posPrinter.sheetNo = arow.sheet_no;
-                        // printType holds the description text, yet DrivePrint and IpPrint later
-                        // parse it as an integer. Text that is not a number presumably comes out
-                        // as a default value there.
+                        // printType holds the description text; DrivePrint and IpPrint map it
+                        // back to its numeric code.
                         posPrinter.printType = BizPrintType.GetDesc(Utils.ToIntEx(arow.print_type));
                         doAddGridIng(arow);
                         string temp = string.Empty;
@@ -137,7 +136,7 @@ namespace MILELOR.Food.Printer.BLL
             {
                 bool masterflag = true;
                 // Groups only by section code to get the distinct sections; the items for each
-                // section are collected again below with a substring match, not taken from the
+                // section are collected again below with an exact match, not taken from the
                 // group.
                 var newLst = from c in detailLst group c by new { c.cb_no } into b select new { Key = b.Key };
                 foreach (var category in newLst)
@@ -148,10 +147,9 @@ namespace MILELOR.Food.Printer.BLL
                     // never marked, and never make the whole ticket fail.
                     if (cbno != "-1")
                     {
-                        // Contains, not equality: a section code that is a substring of another
-                        // also picks up that section's items (e.g. "1" also matches "10" and
-                        // "21"), so one item can land in several sections' lists.
-                        List<pos_printdetailParam> cookLst = detailLst.Where(p => p.cb_no.Contains(cbno)).ToList();
+                        // Exact match on the section code, so each item lands only in its own
+                        // section's list.
+                        List<pos_printdetailParam> cookLst = detailLst.Where(p => Utils.ToStringEx(p.cb_no) == cbno).ToList();
                         bi_cookroomParam cookParam = new bi_cookroomParam();
                         cookParam.softid = SysParam.softId;
                         cookParam.branch_jg = SysParam.BranchNo;
@@ -385,6 +383,7 @@ namespace MILELOR.Food.Printer.BLL
                     string cut_cmd_bak = cookLst[0].cut_cmd_bak;
                     string print_name_bak = cookLst[0].print_name_bak;
                     string print_ip_bak = cookLst[0].print_id_bak;
+                    string print_model_bak = cookLst[0].print_model_bak;
                     string add_cmd = cookLst[0].add_cmd;
                     bool sign_flag = cookLst[0].moredeskmorebill;
                    
@@ -401,6 +400,7 @@ namespace MILELOR.Food.Printer.BLL
                         item.cut_cmd_bak = cut_cmd_bak;
                         item.print_name_bak = print_name_bak;
                         item.print_ip_bak = print_ip_bak;
+                        item.print_model_bak = print_model_bak;
                         item.add_cmd = add_cmd;
                         // oper_id is overwritten with the operator's name, or with an empty string
                         // when the first item had no operator id. After this loop the field holds
@@ -492,7 +492,7 @@ namespace MILELOR.Food.Printer.BLL
             string time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             try
             {
-                int print_type = Utils.ToIntEx(posPrinter.printType);
+                int print_type = GetPrintTypeCode(posPrinter.printType);
                 // The check uses only the first item's printer name. GetPrintData gave every item
                 // in a section the same printer values, so the first item stands for the whole
                 // list.
@@ -555,7 +555,7 @@ namespace MILELOR.Food.Printer.BLL
             string time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             try
             {
-                int print_type = Utils.ToIntEx(posPrinter.printType);
+                int print_type = GetPrintTypeCode(posPrinter.printType);
                 if (string.IsNullOrEmpty(lstIp[0].print_ip))
                 {
                     showMess = "单号：" + sheetno + "厨部：" + lstIp[0].cb_no + "未设置打印机";
@@ -613,9 +613,9 @@ namespace MILELOR.Food.Printer.BLL
                     // inside its own try, so it just returns false.
                     if (!ip_flag && NetPing(lstIp[0].print_ip_bak))
                     {
-                        // The backup check uses print_model_bak, but GetPrintData never fills that
-                        // field. Only print_ip_bak and the other _bak fields are copied there.
-                        if (cp.IsConn(lstIp[0].print_ip_bak, lstIp[0].print_model_bak))
+                        // The backup check uses print_model_bak when set, otherwise the main
+                        // print_model.
+                        if (cp.IsConn(lstIp[0].print_ip_bak, string.IsNullOrEmpty(lstIp[0].print_model_bak) ? lstIp[0].print_model : lstIp[0].print_model_bak))
                         {
                             // Isback is set only on the first item. PrintOut is expected to read
                             // the backup choice from lstIp[0].
@@ -659,9 +659,8 @@ namespace MILELOR.Food.Printer.BLL
                     doShowMsg(new ShowInfo(true, showMess));
                     string lst = JsonHelp.ToString(lstIp);
                     Log.WriteDebug("网口lstIp:" + lst);
-                    // After a backup connects, the model passed in is still the main printer's
-                    // print_model.
-                    flag = cp.PrintOut(lstIp, posPrinter, "02", lstIp[0].print_model);
+                    // After a backup connects, the backup model is passed in when it is set.
+                    flag = cp.PrintOut(lstIp, posPrinter, "02", lstIp[0].Isback && !string.IsNullOrEmpty(lstIp[0].print_model_bak) ? lstIp[0].print_model_bak : lstIp[0].print_model);
                 }
                 if (flag)
                 {
@@ -681,6 +680,16 @@ namespace MILELOR.Food.Printer.BLL
         /// </summary>
         private void ComPrint()
         {
+        }
+
+        private static int GetPrintTypeCode(string desc)
+        {
+            foreach (PrintType t in Enum.GetValues(typeof(PrintType)))
+            {
+                if (BizPrintType.GetDesc(t) == desc)
+                    return (int)t;
+            }
+            return Utils.ToIntEx(desc);
         }
 
         /// <summary>
