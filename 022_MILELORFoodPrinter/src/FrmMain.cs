@@ -99,6 +99,7 @@ namespace MILELOR.Food.Printer
                         Program.Application_ApplicationExit(sender, e);
                         //关闭进程并释放资源
                         Application.Exit();
+                        return;
                     }
                 }
 
@@ -606,7 +607,7 @@ namespace MILELOR.Food.Printer
                 taskPrint = new Thread(() =>
                 {
 
-                    while (isPrint)//此处可设置线程停止条件
+                    while (isPrint && taskPrint == Thread.CurrentThread)//此处可设置线程停止条件
                     {
                         // frmShow must already exist here. FrmMain_Load creates it before calling
                         // btnStart_Click.
