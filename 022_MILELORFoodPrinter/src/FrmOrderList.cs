@@ -205,7 +205,13 @@ namespace MILELOR.Food.Printer
                 }
 
                 //第一次查询时,默认去第一行数据的单明细.
-                dgvPrintMore_SelectionChanged(null, null);
+                if (dgvPrintMoreInfo.InvokeRequired)
+                    dgvPrintMoreInfo.Invoke(new ThreadStart(() =>
+                    {
+                        dgvPrintMore_SelectionChanged(null, null);
+                    }));
+                else
+                    dgvPrintMore_SelectionChanged(null, null);
             }
             catch (Exception ex)
             {
