@@ -49,6 +49,9 @@ namespace MILELOR.Food.Printer
             PrintConfig printInstance = PrintConfig.PrintInstance;
             if (printInstance != null)
             {
+                fontBig.Dispose();
+                fontMid.Dispose();
+                fontSmall.Dispose();
                 fontBig = new Font(printInstance.fontBigName, printInstance.fontBigSize, (FontStyle) Enum.Parse(typeof(FontStyle), printInstance.fontBigStyle));
                 fontMid = new Font(printInstance.fontMidName, printInstance.fontMidSize, (FontStyle) Enum.Parse(typeof(FontStyle), printInstance.fontMidStyle));
                 fontSmall = new Font(printInstance.fontSmallName, printInstance.fontSmallSize, (FontStyle) Enum.Parse(typeof(FontStyle), printInstance.fontSmallStyle));
@@ -76,11 +79,16 @@ namespace MILELOR.Food.Printer
             switch (fontSize)
             {
                 case "小号字体":
-                    return ("small; font:" + fontSmall.Name + "," + fontSmall.Size + "," + strSmallStyle);
+                    str5 = ("small; font:" + fontSmall.Name + "," + fontSmall.Size + "," + strSmallStyle);
+                    break;
 
                 case "大号字体":
-                    return ("large; font:" + fontBig.Name + "," + fontBig.Size + "," + strBigStyle);
+                    str5 = ("large; font:" + fontBig.Name + "," + fontBig.Size + "," + strBigStyle);
+                    break;
             }
+            fontBig.Dispose();
+            fontMid.Dispose();
+            fontSmall.Dispose();
             return str5;
         }
 
@@ -132,18 +140,22 @@ namespace MILELOR.Food.Printer
                     return;
                 }
                 this.printInfo = (bi_printinfoParam) this.dgvList.Rows[e.RowIndex].Tag;
-                // The load runs on a background thread while the wait dialog below blocks this
-                // handler. ShowDialog returns only when LoadDefaultStyle's finally block calls
-                // CloseWait. isRefresh stays false while the controls are being filled.
+                // The load is handed to the UI thread once the wait dialog below is shown, while
+                // that dialog blocks this handler. ShowDialog returns only when
+                // LoadDefaultStyle's finally block calls CloseWait. isRefresh stays false while
+                // the controls are being filled.
                 this.thread = new Thread(() => {
-                    this.isRefresh = false;
-                    this.LoadDefaultStyle();
-                    this.pnlShow.Refresh();
-                    this.isRefresh = true;
+                    this.Invoke((MethodInvoker) (() => {
+                        this.isRefresh = false;
+                        this.LoadDefaultStyle();
+                        this.pnlShow.Refresh();
+                        this.isRefresh = true;
+                    }));
                 }) {
                     IsBackground = true
                 };
-                this.thread.Start();
+                this.frmWait = new FrmWait("");
+                this.frmWait.Shown += delegate { this.thread.Start(); };
                 this.frmWait.ShowDialog();
             }
         }
