@@ -524,7 +524,14 @@ namespace MILELOR.Food.Printer
                 isRefresh = false;
                 if (File.Exists(strPath))
                 {
-                    objDoc.Load(strPath);
+                    try
+                    {
+                        objDoc.Load(strPath);
+                    }
+                    catch (XmlException)
+                    {
+                        objDoc = new XmlDocument();
+                    }
                 }
                 // A missing file leaves the document empty, so the empty-InnerXml test is what
                 // sends the user to the error message; objDoc itself is never null here.
@@ -536,6 +543,7 @@ namespace MILELOR.Food.Printer
                 }
                 else
                 {
+                    isRefresh = true;
                     MessageBoxEx.Show("引用格式失败，请检查格式是否正确");
                 }
             }
@@ -557,25 +565,24 @@ namespace MILELOR.Food.Printer
                         // print_no, which the catch below reports as a failed delete.
                         if (Convert.ToInt32(printInfo.print_no) > BizCookroomManage.IsDefaultPaint())
                         {
-                            // The local file name is rebuilt from the current form fields as
-                            // name_size_lines.xml, with "mm" stripped from the paper size, so a
-                            // 58mm template named A with 3 lines maps to "A_58_3.xml". It matches
-                            // only while those fields still show the selected template.
-                            string str = txtPrintName.Text.Trim() + "_" + cmbPaperSize.Text.Replace("mm", "") + "_" + upLineCount.Value.ToStringEx() + ".xml";
+                            // The local file name is rebuilt from the selected template as
+                            // name_size_lines.xml, as the save names it, so a 58mm template named
+                            // A with 3 lines maps to "A_58_3.xml", whatever the form fields show.
+                            string str = printInfo.print_name.ToStringEx().Trim() + "_" + printInfo.print_type.ToStringEx() + "_" + Utils.ToStringEx(printInfo.print_len) + ".xml";
                             string strPath = Process.GetCurrentProcess().MainModule.FileName;
                             strPath = strPath.Substring(0, strPath.LastIndexOf("\\")) + "\\sheetstyle";
                             strPath = Path.Combine(strPath, str);
-                            if (File.Exists(strPath))
-                            {
-                                // The local XML is deleted before the server delete, so a failed
-                                // server call still leaves the local file gone.
-                                File.Delete(strPath);
-                            }
                             bResult = bcm.DlePrintStyle(printInfo);
 
                             string strErrorCodes = "删除失败!";
                             if (bResult.bResult == true)
                             {
+                                if (File.Exists(strPath))
+                                {
+                                    // The local XML is deleted only after the server delete
+                                    // succeeds.
+                                    File.Delete(strPath);
+                                }
                                 strErrorCodes = "删除成功";
                                 BindPrintStyle();
                                 // After a successful delete the list is rebound and the form reset
@@ -639,6 +646,7 @@ namespace MILELOR.Food.Printer
             try
             {
                 Thread threadQuery = null;
+                finish = false;
                 // Watchdog thread. It polls the shared finish flag once a second and closes the
                 // wait dialog either when the worker reports completion or after the timeout, in
                 // which case it marshals back to the UI thread to warn the user and abort the
@@ -770,6 +778,7 @@ namespace MILELOR.Food.Printer
             try
             {
                 Thread threadQuery = null;
+                finish = false;
                 Thread thrdTimeOut = new Thread(new ThreadStart(delegate()
                 {
                     //计算开始时间
@@ -861,8 +870,13 @@ namespace MILELOR.Food.Printer
                                 }
                             }
                         }
+                        else
+                        {
+                            MessageBoxEx.Show("下载小票格式失败");
+                            return;
+                        }
                         // When the server returns nothing or bResult is false, no style is
-                        // touched, yet this still reports success because list stays empty.
+                        // touched and a failure is reported above.
                         if (!isSUCC || list.Count > 0)
                         {
                             string strName = "";
@@ -880,6 +894,7 @@ namespace MILELOR.Food.Printer
                     catch (Exception ex)
                     {
                         Log.WriteLog(GetType(), "下载小票格式异常：" + ex);
+                        MessageBoxEx.Show("下载小票格式失败，失败原因：" + ex.Message);
                     }
                     finally
                     {
