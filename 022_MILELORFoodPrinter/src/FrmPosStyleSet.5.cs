@@ -71,41 +71,41 @@ namespace MILELOR.Food.Printer
                 // throws.
                 dgvList.Columns[1].Width = 60;
                 dgvList.Columns[2].Width = 60;
-                // Each pass creates a new Font from the current family, so only the size changes
-                // and the family is kept.
-                dgvList.Font = new System.Drawing.Font(dgvList.Font.FontFamily, 8);
+                // A new Font is created from the current family only when the size differs, so only
+                // the size changes and the family is kept.
+                dgvList.Font = ResizedFont(dgvList.Font, 8);
                 panelEx2.Left = 3;
                 
                 #region 按钮
 
                 butUpload.Width = 70;
-                butUpload.ForeFont = new System.Drawing.Font(butUpload.ForeFont.FontFamily, 6);
+                butUpload.ForeFont = ResizedFont(butUpload.ForeFont, 6);
                 // Buttons sit in pairs or triples along one row; each X is the previous button's X
                 // plus its width plus a small gap, e.g. 3 + 70 + 5 = 78.
                 butUpload.Location = new System.Drawing.Point(3, butUpload.Location.Y);
 
                 butDownload.Width = 70;
-                butDownload.ForeFont = new System.Drawing.Font(butDownload.ForeFont.FontFamily, 6);
+                butDownload.ForeFont = ResizedFont(butDownload.ForeFont, 6);
                 butDownload.Location = new System.Drawing.Point(78, butDownload.Location.Y);
 
                 btnInport.Width = 80;
-                btnInport.ForeFont = new System.Drawing.Font(btnInport.ForeFont.FontFamily, 6);
+                btnInport.ForeFont = ResizedFont(btnInport.ForeFont, 6);
                 btnInport.Location = new System.Drawing.Point(3, btnInport.Location.Y);
 
                 btnReset.Width = 80;
-                btnReset.ForeFont = new System.Drawing.Font(btnReset.ForeFont.FontFamily, 6);
+                btnReset.ForeFont = ResizedFont(btnReset.ForeFont, 6);
                 btnReset.Location = new System.Drawing.Point(86, btnReset.Location.Y);
 
                 btnNew.Width = 60;
-                btnNew.ForeFont = new System.Drawing.Font(btnNew.ForeFont.FontFamily, 6);
+                btnNew.ForeFont = ResizedFont(btnNew.ForeFont, 6);
                 btnNew.Location = new System.Drawing.Point(3, btnNew.Location.Y);
 
                 btnSave.Width = 60;
-                btnSave.ForeFont = new System.Drawing.Font(btnSave.ForeFont.FontFamily, 6);
+                btnSave.ForeFont = ResizedFont(btnSave.ForeFont, 6);
                 btnSave.Location = new System.Drawing.Point(66, btnSave.Location.Y);
 
                 btnDle.Width = 60;
-                btnDle.ForeFont = new System.Drawing.Font(btnDle.ForeFont.FontFamily, 6);
+                btnDle.ForeFont = ResizedFont(btnDle.ForeFont, 6);
                 // 66 + 60 + 3 = 129 keeps the same 3-pixel gap used between btnNew and btnSave.
                 btnDle.Location = new System.Drawing.Point(129, btnDle.Location.Y);
                 #endregion
@@ -122,37 +122,37 @@ namespace MILELOR.Food.Printer
                 this.Width = 1024;
                 dgvList.Columns[1].Width = 100;
                 dgvList.Columns[2].Width = 100;
-                dgvList.Font = new System.Drawing.Font(dgvList.Font.FontFamily, 9);
+                dgvList.Font = ResizedFont(dgvList.Font, 9);
                 panelEx2.Left = 3;
                  
                 #region 按钮
 
                 butUpload.Width = 80;
-                butUpload.ForeFont = new System.Drawing.Font(butUpload.ForeFont.FontFamily, 8);
+                butUpload.ForeFont = ResizedFont(butUpload.ForeFont, 8);
                 butUpload.Location = new System.Drawing.Point(3, butUpload.Location.Y);
 
                 butDownload.Width = 80;
-                butDownload.ForeFont = new System.Drawing.Font(butDownload.ForeFont.FontFamily, 8);
+                butDownload.ForeFont = ResizedFont(butDownload.ForeFont, 8);
                 butDownload.Location = new System.Drawing.Point(88, butDownload.Location.Y);
 
                 btnInport.Width = 100;
-                btnInport.ForeFont = new System.Drawing.Font(btnInport.ForeFont.FontFamily, 8);
+                btnInport.ForeFont = ResizedFont(btnInport.ForeFont, 8);
                 btnInport.Location = new System.Drawing.Point(3, btnInport.Location.Y);
 
                 btnReset.Width = 100;
-                btnReset.ForeFont = new System.Drawing.Font(btnReset.ForeFont.FontFamily, 8);
+                btnReset.ForeFont = ResizedFont(btnReset.ForeFont, 8);
                 btnReset.Location = new System.Drawing.Point(106, btnReset.Location.Y);
 
                 btnNew.Width = 80;
-                btnNew.ForeFont = new System.Drawing.Font(btnNew.ForeFont.FontFamily, 8);
+                btnNew.ForeFont = ResizedFont(btnNew.ForeFont, 8);
                 btnNew.Location = new System.Drawing.Point(3, btnNew.Location.Y);
 
                 btnSave.Width =  80;
-                btnSave.ForeFont = new System.Drawing.Font(btnSave.ForeFont.FontFamily, 8);
+                btnSave.ForeFont = ResizedFont(btnSave.ForeFont, 8);
                 btnSave.Location = new System.Drawing.Point(86, btnSave.Location.Y);
 
                 btnDle.Width = 80;
-                btnDle.ForeFont = new System.Drawing.Font(btnDle.ForeFont.FontFamily, 8);
+                btnDle.ForeFont = ResizedFont(btnDle.ForeFont, 8);
                 btnDle.Location = new System.Drawing.Point(169, btnDle.Location.Y);
                 
                 #endregion
@@ -160,6 +160,15 @@ namespace MILELOR.Food.Printer
             // The preview is painted from the current sizes, so it is redrawn after the layout
             // change.
             this.pnlShow.Refresh();
+        }
+
+        private static System.Drawing.Font ResizedFont(System.Drawing.Font font, float size)
+        {
+            if (font.Size == size && font.Style == System.Drawing.FontStyle.Regular && font.Unit == System.Drawing.GraphicsUnit.Point)
+            {
+                return font;
+            }
+            return new System.Drawing.Font(font.FontFamily, size);
         }
         #endregion
 
