@@ -51,8 +51,7 @@ namespace MILELOR.Food.Printer
 		#region 窗体事件
 		private void FrmPrintProject_Load(object sender, EventArgs e)
 		{
-			// Cross-thread checks are switched off because the worker thread touches controls, for
-			// example through dgvCBList_Click, which is called directly from the thread.
+			// Cross-thread checks are switched off because the worker thread touches controls.
 			Control.CheckForIllegalCrossThreadCalls = false;  
 
 			// The print rule defaults to index 1, which is the same rule that save uses when
@@ -108,19 +107,19 @@ namespace MILELOR.Food.Printer
 			try
 			{
 				// The query runs on a background thread while the wait dialog below blocks the UI.
-				// The worker closes that dialog in DoQuery's finally block, so the dialog must be
-				// shown after Start and must not be skipped.
+				// The worker closes that dialog in DoQuery's finally block, so the worker is
+				// started once the dialog is shown, and the dialog must not be skipped.
 				thread = new Thread(delegate()
 				{
 					DoQuery();
-					// This runs on the worker thread, so dgvCBList_Click marshals its tab switch
-					// through Invoke. The button checking inside it touches controls directly.
-					dgvCBList_Click(null, null);
+					// This runs on the worker thread, so the click handler is run on the UI
+					// thread through Invoke.
+					this.Invoke(new ThreadStart(() => { dgvCBList_Click(null, null); }));
 				});
 
 				thread.IsBackground = true;
-				thread.Start();
 				frmWait = new FrmWait("");
+				frmWait.Shown += delegate { thread.Start(); };
 				// ShowDialog returns only when CloseWait runs on the worker. If the worker dies
 				// before its finally block, this call does not return.
 				frmWait.ShowDialog();
@@ -139,6 +138,16 @@ namespace MILELOR.Food.Printer
 			if (frmWait == null) return;
 
 			frmWait.CloseFrm();
+		}
+
+		private void ClearStyleChecks()
+		{
+			Panel[] pnls = new Panel[] { pnlTotalPrint, pnlDetailPrint, pnlMsgPrint, pnlTurnPrint, pnlReminderPrint,
+				pnlReturnPrint, pnlDeskPrint, pnlChagPrint, pnlUnionPrint, pnlDishPrint };
+			foreach (Panel pnl in pnls)
+				foreach (Control ctr in pnl.Controls)
+					if (ctr is BtnPrintStyle)
+						((BtnPrintStyle)ctr).Checked = false;
 		}
 		//查询数据
 		void DoQuery()
@@ -414,6 +423,10 @@ namespace MILELOR.Food.Printer
 						if (Utils.ToStringEx(outList[0].cut_cmd) != "")
 						{
 							txtCutPaper.Text = Utils.ToStringEx(outList[0].cut_cmd);
+						}
+						else
+						{
+							txtCutPaper.Text = "";
 						}
 						string printrule = Utils.ToStringEx(outList[0].cookroom_rule);
 						switch (printrule)
@@ -931,10 +944,12 @@ namespace MILELOR.Food.Printer
                                 break;
 
                         }
-                        // Stored rows are grouped by station and ticket type. For each group, the
-                        // style button whose value equals the stored print_no is checked inside
-                        // that ticket type's panel.
+                        // All style buttons are cleared, then the selected station's stored rows
+                        // are grouped by ticket type. For each group, the style button whose value
+                        // equals the stored print_no is checked inside that ticket type's panel.
+                        ClearStyleChecks();
                         var g = from c in cookLst
+								where c.cb_no == cb_no
 								group c by new { c.cb_no, c.print_style } into b
 								select new { b.Key };
 						Control.ControlCollection ctrC = pnlTotalPrint.Controls;
@@ -943,7 +958,7 @@ namespace MILELOR.Food.Printer
 							string cbno = t.Key.cb_no;
 							string style = t.Key.print_style;
 							//根据厨部编号、方案查询
-							List<bi_cookroomParam> cookExt = cookLst.Where(p => p.cb_no.Contains(cbno) && p.print_style.Contains(style)).ToList();
+							List<bi_cookroomParam> cookExt = cookLst.Where(p => p.cb_no == cbno && p.print_style.Contains(style)).ToList();
 							switch (style)
 							{
 								case "21":
