@@ -114,7 +114,10 @@ namespace MILELOR.Food.Printer
                 }
                 // Refreshes the detail grid for whatever row is current after the reload; with no
                 // rows it just clears it.
-                dgvPrintNew_SelectionChanged(null, null);
+                if (this.dgvPrintNew.InvokeRequired)
+                    dgvPrintNew.Invoke(new ThreadStart(() => { dgvPrintNew_SelectionChanged(null, null); }));
+                else
+                    dgvPrintNew_SelectionChanged(null, null);
             }
             catch (Exception ex)
             {
@@ -220,15 +223,10 @@ namespace MILELOR.Food.Printer
                 print_detail.Query_dateEnd = this.DateTimeEnd.Value;
                 ((IParam)print_detail).bizType = BizType.GET_HISTORY_PRINT_DETAIL;
                 List<pos_printdetailParam> printDetailLst = BizOrderManage.SelectPrintDetail(print_detail);
-                // On an empty result m_LstprintDetai keeps its previous contents; only the new,
-                // empty list is cleared.
-                if (printDetailLst != null && printDetailLst.Count > 0)
+                // On an empty result m_LstprintDetai is replaced by the new, empty list.
+                if (printDetailLst != null)
                 {
                     m_LstprintDetai = printDetailLst;
-                }
-                else if (printDetailLst != null)
-                {
-                    printDetailLst.Clear();
                 }
             }
             catch (Exception ex)
@@ -841,9 +839,8 @@ namespace MILELOR.Food.Printer
                         foreach (var printgroup in printGroupList)
                         {
                             var printid = Utils.ToStringEx(printgroup.Key.print_id);
-                            // Contains is a substring match, so a batch takes every slip whose
-                            // print_id holds printid anywhere in it, not just exact matches.
-                            var tempList = printLst.Where(p => p.print_id.Contains(printid)).ToList();
+                            // A batch takes exactly the slips whose print_id equals printid.
+                            var tempList = printLst.Where(p => Utils.ToStringEx(p.print_id) == printid).ToList();
                             printThread.RunInThread(tempList);
                             // Reload after each batch, so the pending tab drops slips as they are
                             // handed off.
@@ -1296,7 +1293,7 @@ namespace MILELOR.Food.Printer
                     // The wait box is closed before the detail grid is filled, so a failure in the
                     // grid fill cannot leave it open. A failure in either query skips this call.
                     CloseWait();
-                    dgvPrintFinish_SelectionChanged(null, null);
+                    dgvPrintFinish.Invoke(new ThreadStart(() => { dgvPrintFinish_SelectionChanged(null, null); }));
                 }
                 catch (Exception ex)
                 {
