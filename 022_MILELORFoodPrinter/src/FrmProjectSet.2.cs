@@ -79,7 +79,7 @@ namespace MILELOR.Food.Printer
                         cmbPrintModel.Visible = false;
                         this.lblPrintModel_bak.Visible = false;
                         cmbPrintModel_bak.Visible = false;
-                        this.lblNames_bak.Visible = cmbNames_bak.Visible = false;
+                        this.lblNames_bak.Visible = cmbNames_bak.Visible = true;
                         this.panelLineadd.Visible = false;
                         break;
                     case "网口":
@@ -126,9 +126,8 @@ namespace MILELOR.Food.Printer
                         this.panelLineadd.Visible = true;
                         break;
                     case "串口":
-                        // Serial mode does not change the backup printer controls, the backup
-                        // labels or the backup line panel, so they keep whatever the previous mode
-                        // left visible.
+                        // Serial mode hides the backup printer controls, the backup labels and the
+                        // backup line panel, which it does not use.
                         lblNames.Text = "  端口号";
                         cmbNames.DropDownStyle = ComboBoxStyle.DropDownList;
                         cmbNames.Width = 148;
@@ -161,6 +160,10 @@ namespace MILELOR.Food.Printer
                         lblPrintModel.Visible = false;
                         cmbPrintModel.Visible = false;
                         this.panelLineadd.Visible = false;//追加指令
+                        this.lblNames_bak.Visible = cmbNames_bak.Visible = false;
+                        this.pnlLine_bak.Visible = false;
+                        this.lblPrintModel_bak.Visible = false;
+                        cmbPrintModel_bak.Visible = false;
                         break;
                     default:
                         break;
@@ -514,6 +517,9 @@ namespace MILELOR.Food.Printer
                             case PrintType.TranItemJoke:
                                 styleNo = Utils.ToStringEx(this.cmbTranItemStyle.SelectedValue);
                                 break;
+                            case PrintType.MsgPrint:
+                                styleNo = Utils.ToStringEx(this.cmbMsgStyle.SelectedValue);
+                                break;
                         }
                         // Each checked slip adds "type|styleNo," to the string, e.g. types 1 and 2
                         // with styles A and B give "1|A,2|B" after the trailing comma is trimmed.
@@ -703,7 +709,7 @@ namespace MILELOR.Food.Printer
                         param.print_name = "";
                         param.print_id = this.cmbNames.Text.Trim();
                         param.print_model = Utils.ToStringEx(this.cmbPrintModel.SelectedItem);
-                        param.print_id_bak = this.cmbNames_bak.Text.Trim();
+                        param.print_id_bak = this.cmbNames_bak.Text.Trim() == "请输入IP地址" ? "" : this.cmbNames_bak.Text.Trim();
                         param.print_model_bak = Utils.ToStringEx(this.cmbPrintModel_bak.SelectedItem);
                         param.cut_cmd_bak = this.txtCutPaper_bak.Text.Trim();
                         param.add_cmd = this.txtAddCmd.Text.Trim();
