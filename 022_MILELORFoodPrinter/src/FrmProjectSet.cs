@@ -536,9 +536,8 @@ namespace MILELOR.Food.Printer
                         return;
                     cb_type = Utils.ToStringEx(dgvCBList.CurrentRow.Cells["colType"].Value);
 
-                    // The chain sets cbxReminderPrint twice and never sets cbxMsgPrint from saved
-                    // styles. So the message box stays cleared after the reset, whatever the
-                    // section has stored.
+                    // The chain sets cbxReminderPrint twice. Each box is then set again from the
+                    // section's saved styles.
                     cbxTotalPrint.Checked = cbxDetailPrint.Checked = cbxMsgPrint.Checked = cbxReminderPrint.Checked
                         = cbxReminderPrint.Checked = cbxReturnPrint.Checked = cbxUpCallPrint.Checked = cbxChagPrint.Checked = cbxCallUpPrint.Checked
                         = cbxPrepareMealPrint.Checked = cbxDishPrint.Checked = cbxtranitemPrint.Checked = false;
@@ -595,6 +594,10 @@ namespace MILELOR.Food.Printer
                                 cbxtranitemPrint.Checked = true;
                                 cmbTranItemStyle.SelectedValue = print_no;
                                 break;
+                            case PrintType.MsgPrint:
+                                cbxMsgPrint.Checked = true;
+                                cmbMsgStyle.SelectedValue = print_no;
+                                break;
                             default:
                                 break;
                         }
@@ -650,20 +653,26 @@ namespace MILELOR.Food.Printer
                 }
                 txtCbno.Text = param.cb_no;
 
-                // The cut and extra command boxes are only overwritten when the section has a
-                // value. An empty value leaves whatever the previous section showed.
+                // The cut and extra command boxes take the section's value. An empty value clears
+                // the box.
                 if (param.cut_cmd.ToStringEx() != "")
                 {
                     txtCutPaper.Text = param.cut_cmd.ToStringEx();
                 }
+                else
+                {
+                    txtCutPaper.Text = "";
+                }
                 if (param.add_cmd.ToStringEx() != "")
                     txtAddCmd.Text = param.add_cmd.ToStringEx();
+                else
+                    txtAddCmd.Text = "";
 
                 btnMoreDesk.Checked = param.moredeskmorebill;
 
                 string Rule = param.cookroom_rule.ToStringEx();
-                // Rules "1" to "3" map to indexes 0 to 2. Any other value keeps the previous
-                // selection rather than resetting it.
+                // Rules "1" to "3" map to indexes 0 to 2. Any other value falls back to index 0,
+                // the default selected on load.
                 if (Rule == "1")
                 {
                     cmbPrintRule.SelectedIndex = 0;
@@ -675,6 +684,10 @@ namespace MILELOR.Food.Printer
                 else if (Rule == "3")
                 {
                     cmbPrintRule.SelectedIndex = 2;
+                }
+                else
+                {
+                    cmbPrintRule.SelectedIndex = 0;
                 }
 
                 // Print counts "1" to "4" map to indexes 0 to 3. Anything else, including empty,
