@@ -150,7 +150,7 @@ namespace MILELOR.Food.Printer
 
                     // The fourth cell is the item-memo caption; when it is missing the caption
                     // falls back to the default text set further down.
-                    XmlNode memoNode = node.FirstChild.FirstChild.FirstChild.NextSibling.NextSibling.NextSibling;//点菜单详情 菜备注标题文字
+                    XmlNode memoNode = orderAskParas == null ? null : orderAskParas.NextSibling;//点菜单详情 菜备注标题文字
 
                     // The memo controls are shown only for OrderChord slips, but the checked state
                     // is still loaded from the template for every slip type.
