@@ -1080,9 +1080,10 @@ namespace MILELOR.Food.Printer
             }
             catch (Exception ex)
             {
-                // Any failure, including file, XML or database errors, is only logged. No message
-                // is shown to the operator.
+                // Any failure, including file, XML or database errors, is logged and shown to the
+                // operator.
                 Log.WriteLog(this.GetType(), ex);
+                MessageBoxEx.Show(this, "保存失败:" + ex.Message);
             }
 
         }
