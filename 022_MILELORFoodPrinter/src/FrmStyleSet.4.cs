@@ -47,7 +47,14 @@ namespace MILELOR.Food.Printer
                 XmlDocument xmlDoc = new XmlDocument();
                 if (File.Exists(path))
                 {
-                    xmlDoc.Load(path);
+                    try
+                    {
+                        xmlDoc.Load(path);
+                    }
+                    catch (XmlException)
+                    {
+                        xmlDoc = new XmlDocument();
+                    }
                 }
                 // A missing file leaves xmlDoc empty, so InnerXml is "" and the import-failed
                 // message is shown.
@@ -112,18 +119,22 @@ namespace MILELOR.Food.Printer
                         print_style = printInfo.print_style;
 
 
-                    // The load runs on a worker thread while frmWait.ShowDialog below blocks this
-                    // handler. The preview is only repainted once LoadDefaultStyle has filled the
-                    // controls, and isRefresh is turned back on afterwards.
+                    // The load is handed to the UI thread once frmWait is shown, while its
+                    // ShowDialog below blocks this handler. The preview is only repainted once
+                    // LoadDefaultStyle has filled the controls, and isRefresh is turned back on
+                    // afterwards.
                     thread = new System.Threading.Thread(() =>
                     {
-                        LoadDefaultStyle();
-                        pnlShow.Refresh();
-                        if (!isRefresh)
-                            isRefresh = true;
+                        this.Invoke(new System.Threading.ThreadStart(() =>
+                        {
+                            LoadDefaultStyle();
+                            pnlShow.Refresh();
+                            if (!isRefresh)
+                                isRefresh = true;
+                        }));
                     });
                     thread.IsBackground = true;
-                    thread.Start();
+                    frmWait.Shown += delegate { thread.Start(); };
                     frmWait.ShowDialog();
                 }
             }
@@ -418,18 +429,21 @@ namespace MILELOR.Food.Printer
                         {
                             // The local layout file name is built as name_width_lines.xml. For
                             // example, "Kitchen", 58mm and 30 lines gives "Kitchen_58_30.xml". It
-                            // is taken from the current controls, not from printInfo.
-                            string printName = txtPrintName.Text.Trim() + "_" + cmbPaperSize.Text.Replace("mm", "") + "_" + Utils.ToStringEx(upLineCount.Value) + ".xml"; //打印名称
+                            // is taken from printInfo, as the save named it, not from the current
+                            // controls.
+                            string printName = Utils.ToStringEx(printInfo.print_name).Trim() + "_" + Utils.ToStringEx(printInfo.print_type) + "_" + Utils.ToStringEx(printInfo.print_len) + ".xml"; //打印名称
                             string path = Process.GetCurrentProcess().MainModule.FileName;
                             path = path.Substring(0, path.LastIndexOf("\\")) + "\\sheetstyle";
                             path = Path.Combine(path, printName);
-                            if (File.Exists(path))
-                                File.Delete(path);
 
                             biz = bizCookroom.DlePrintStyle(printInfo);
                             string msg = "删除失败!";
                             if (biz.bResult)
                             {
+                                // The local file is deleted only after the server delete
+                                // succeeds.
+                                if (File.Exists(path))
+                                    File.Delete(path);
                                 msg = "删除成功";
                                 // After a successful delete the form resets as if New were
                                 // pressed.
@@ -476,6 +490,7 @@ namespace MILELOR.Food.Printer
         {
             try
             {
+                finish = false;
                 System.Threading.Thread threadQuery = null;
                 System.Threading.Thread threadWait = new System.Threading.Thread(
                 () =>
@@ -599,6 +614,7 @@ namespace MILELOR.Food.Printer
         {
             try
             {
+                finish = false;
                 System.Threading.Thread threadQuery = null;
                 System.Threading.Thread threadWait = new System.Threading.Thread(
                 () =>
@@ -647,8 +663,8 @@ namespace MILELOR.Food.Printer
                         MILELOR.Food.Model.LocalConfig.sys_config query = new MILELOR.Food.Model.LocalConfig.sys_config();
                         query.jh_no = "-1";
                         MILELOR.Food.Model.PageQueryResult<MILELOR.Food.Model.LocalConfig.sys_config> lstPrint = bizconfig.Download(query);
-                        // A failed or empty download result skips the loop. No failures are
-                        // recorded, so the success message is still shown.
+                        // A failed or empty download result skips the loop. It is recorded as a
+                        // failure, so the failure message is shown.
                         if (lstPrint != null && lstPrint.bResult && lstPrint.LstResult != null && lstPrint.LstResult.Count > 0)
                         {
                             MILELOR.Food.Model.PrintModel.bi_printinfoParam queryV = new MILELOR.Food.Model.PrintModel.bi_printinfoParam();
@@ -681,6 +697,8 @@ namespace MILELOR.Food.Printer
                                 }
                             }
                         }
+                        else
+                            melive = false;
 
                         if (!melive || messageAll.Count > 0)
                         {
@@ -696,9 +714,9 @@ namespace MILELOR.Food.Printer
                     }
                     catch (Exception ex)
                     {
-                        // Download errors are only logged, unlike upload, which shows them to the
-                        // user.
+                        // Download errors are logged and, like upload's, shown to the user.
                         Log.WriteLog(this.GetType(), "下载小票格式异常：" + ex);
+                        MessageBoxEx.Show("下载小票格式失败，失败原因：" + ex.Message);
                     }
                     finally
                     {
@@ -800,27 +818,29 @@ namespace MILELOR.Food.Printer
                 grpDetail.Height = 60;
                 this.Height = 600;
                 this.Width = 800;
-                dgvList.Font = new Font(dgvList.Font.FontFamily, 8);
+                // A new Font is created from the current family only when the size differs, so
+                // repeated passes keep the fonts they set before.
+                dgvList.Font = ResizedFont(dgvList.Font, 8);
                 butUpload.Width = 70;
-                butUpload.ForeFont = new Font(butUpload.ForeFont.FontFamily, 6);
+                butUpload.ForeFont = ResizedFont(butUpload.ForeFont, 6);
                 butUpload.Location = new Point(3, butUpload.Location.Y);
                 butDownload.Width = 70;
-                butDownload.ForeFont = new Font(butDownload.ForeFont.FontFamily, 6);
+                butDownload.ForeFont = ResizedFont(butDownload.ForeFont, 6);
                 butDownload.Location = new Point(78, butDownload.Location.Y);
                 btnInport.Width = 80;
-                btnInport.ForeFont = new Font(btnInport.ForeFont.FontFamily, 6);
+                btnInport.ForeFont = ResizedFont(btnInport.ForeFont, 6);
                 btnInport.Location = new Point(3, btnInport.Location.Y);
                 btnReset.Width = 80;
-                btnReset.ForeFont = new Font(btnReset.ForeFont.FontFamily, 6);
+                btnReset.ForeFont = ResizedFont(btnReset.ForeFont, 6);
                 btnReset.Location = new Point(86, btnReset.Location.Y);
                 btnNew.Width = 60;
-                btnNew.ForeFont = new Font(btnNew.ForeFont.FontFamily, 6);
+                btnNew.ForeFont = ResizedFont(btnNew.ForeFont, 6);
                 btnNew.Location = new Point(3, btnNew.Location.Y);
                 btnSave.Width = 60;
-                btnSave.ForeFont = new Font(btnSave.ForeFont.FontFamily, 6);
+                btnSave.ForeFont = ResizedFont(btnSave.ForeFont, 6);
                 btnSave.Location = new Point(66, btnSave.Location.Y);
                 btnDle.Width = 60;
-                btnDle.ForeFont = new Font(btnDle.ForeFont.FontFamily, 6);
+                btnDle.ForeFont = ResizedFont(btnDle.ForeFont, 6);
                 btnDle.Location = new Point(129, btnDle.Location.Y);
             }
             else if (height > 600 && height <= 800)
@@ -832,12 +852,12 @@ namespace MILELOR.Food.Printer
                 grpDetail.Height = 120;
                 this.Height = 800;
                 this.Width = 1024;
-                dgvList.Font = new Font(dgvList.Font.FontFamily, 9);
+                dgvList.Font = ResizedFont(dgvList.Font, 9);
                 butUpload.Width = 80;
-                butUpload.ForeFont = new Font(butUpload.ForeFont.FontFamily, 6);
+                butUpload.ForeFont = ResizedFont(butUpload.ForeFont, 6);
                 butUpload.Location = new Point(3, butUpload.Location.Y);
                 butDownload.Width = 80;
-                butDownload.ForeFont = new Font(butDownload.ForeFont.FontFamily, 6);
+                butDownload.ForeFont = ResizedFont(butDownload.ForeFont, 6);
             }
             else
             {
@@ -847,6 +867,15 @@ namespace MILELOR.Food.Printer
                 grpTitle.Height = 242;
                 grpDetail.Height = 242;
             }
+        }
+
+        private static Font ResizedFont(Font font, float size)
+        {
+            if (font.Size == size && font.Style == FontStyle.Regular && font.Unit == GraphicsUnit.Point)
+            {
+                return font;
+            }
+            return new Font(font.FontFamily, size);
         }
 
         private void chkitemNameNoLinefeed_CheckedChanged(object sender, EventArgs e)
