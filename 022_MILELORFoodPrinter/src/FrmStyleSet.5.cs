@@ -1136,6 +1136,7 @@ namespace MILELOR.Food.Printer
             this.cmbpeople_nums.Name = "cmbpeople_nums";
             this.cmbpeople_nums.Size = new System.Drawing.Size(135, 20);
             this.cmbpeople_nums.TabIndex = 25;
+            this.cmbpeople_nums.SelectedIndexChanged += new System.EventHandler(this.cmb_SelectedIndexChanged);
             // 
             // txtpeople_nums
             // 
