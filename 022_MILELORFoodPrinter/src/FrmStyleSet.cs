@@ -284,9 +284,9 @@ namespace MILELOR.Food.Printer
         {
             try
             {
-                // The thread starts before frmWait is assigned. If DoQuery finishes first,
-                // CloseWait finds frmWait null and returns, and the dialog then opens with nothing
-                // left to close it.
+                // frmWait is assigned before the thread exists, and the thread starts only once
+                // the dialog is shown, so CloseWait always finds an open dialog to close.
+                frmWait = new FrmWait("");
                 thread = new Thread(delegate()
                 {
                     
@@ -295,8 +295,7 @@ namespace MILELOR.Food.Printer
                 // As a background thread, it does not keep the process alive if the form closes
                 // during the query.
                 thread.IsBackground = true;
-                thread.Start();
-                frmWait = new FrmWait("");
+                frmWait.Shown += delegate { thread.Start(); };
                 frmWait.ShowDialog();
 
             }
