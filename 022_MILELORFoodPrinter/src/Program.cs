@@ -59,7 +59,8 @@ namespace MILELOR.Food.Printer
                     if (text.Contains(":") && text.Contains("/"))
                     {
                         string[] arr = text.Split('-');
-                        startUp = arr[1];
+                        if (arr.Length > 1)
+                            startUp = arr[1];
                     }
                 }
                 sr.Close();
@@ -205,14 +206,14 @@ namespace MILELOR.Food.Printer
                 appMutex.Close();
             }
         }
-        public static void Application_ThreadException(object sender, EventArgs e)
+        public static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
         {
-            Log.WriteLog(typeof(Program), "程序出现异常退出，异常信息为ThreadException：" + Utils.ToStringEx(e));
+            Log.WriteLog(typeof(Program), "程序出现异常退出，异常信息为ThreadException：" + e.Exception);
         }
 
         public static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
-            Log.WriteLog(typeof(Program), "程序出现异常退出，异常信息为UnhandledException：" + Utils.ToStringEx(e));
+            Log.WriteLog(typeof(Program), "程序出现异常退出，异常信息为UnhandledException：" + e.ExceptionObject);
         }
     }
 }
