@@ -231,6 +231,11 @@ namespace MILELOR.Food.Transfer.Instal
                     Transaction.Rollback();
                     throw ex;
                 }
+                finally
+                {
+                    cmd.Dispose();
+                    Transaction.Dispose();
+                }
             }
             return Boolmsg;
         }
