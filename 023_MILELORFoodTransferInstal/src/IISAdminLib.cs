@@ -47,9 +47,9 @@ namespace MILELOR.Food.Transfer.Instal
             get { return password; }
             set
             {
-                // UserName must be set before Password; a null UserName throws
-                // NullReferenceException, and a one-character name is rejected.
-                if (UserName.Length <= 1)
+                // UserName must be set before Password; a null UserName means the current
+                // identity, and an empty name is rejected.
+                if (UserName != null && UserName.Length < 1)
                 {
                     throw new ArgumentException("还没有指定好用户名，请先指定用户名");
                 }
@@ -102,6 +102,9 @@ namespace MILELOR.Food.Transfer.Instal
             result.intReturn = 0;
             result.boolReturn = false;
             result.message = "失败!";
+            DirectoryEntry rootEntry = null;
+            DirectoryEntry siteEntry = null;
+            DirectoryEntry virtualDir = null;
             try
             {
                 param.WebSiteName = param.WebSiteName.Trim();
@@ -162,14 +165,14 @@ namespace MILELOR.Food.Transfer.Instal
                     }
                 }
 
-                DirectoryEntry rootEntry = new DirectoryEntry("IIS://localhost/w3svc");
+                rootEntry = new DirectoryEntry("IIS://localhost/w3svc");
                 // This uses max-plus-one numbering on localhost, so gaps left by deleted sites are
                 // not filled.
                 int siteId = Convert.ToInt32(GetNewWebSiteID(serverName));
                 object[] createArgs = new object[] { "IIsWebServer", siteId };
                 // Create builds the site node by invoking ADSI; it does not exist until the
                 // CommitChanges calls below.
-                DirectoryEntry siteEntry = (DirectoryEntry)rootEntry.Invoke("Create", createArgs);
+                siteEntry = (DirectoryEntry)rootEntry.Invoke("Create", createArgs);
                 siteEntry.Properties["KeyType"][0] = "IIsWebServer";
                 siteEntry.Properties["ServerComment"][0] = siteComment;
                 siteEntry.Properties["ServerComment"].Value = siteComment;
@@ -184,7 +187,7 @@ namespace MILELOR.Food.Transfer.Instal
                 siteEntry.CommitChanges();
                 rootEntry.CommitChanges();
 
-                DirectoryEntry virtualDir = siteEntry.Children.Add("Root", "IIsWebVirtualDir");
+                virtualDir = siteEntry.Children.Add("Root", "IIsWebVirtualDir");
                 // AppCreate with true makes the root an application before its path and access
                 // flags are set.
                 virtualDir.Invoke("AppCreate", new object[] { true });
@@ -221,6 +224,12 @@ namespace MILELOR.Food.Transfer.Instal
             {
                 Log.WriteLog(typeof(IISAdminLib), ex);
             }
+            finally
+            {
+                if (virtualDir != null) virtualDir.Dispose();
+                if (siteEntry != null) siteEntry.Dispose();
+                if (rootEntry != null) rootEntry.Dispose();
+            }
             return result;
         }
 
@@ -236,24 +245,37 @@ namespace MILELOR.Food.Transfer.Instal
             }
 
             string entPath = string.Format("IIS://{0}/w3svc", HostName);
-            DirectoryEntry rootEntry = GetDirectoryEntry(entPath);
+            using (DirectoryEntry rootEntry = GetDirectoryEntry(entPath))
+            {
+                // Unlike the site creation above, this takes the lowest unused number, so it can reuse
+                // the number of a deleted site.
+                string newSiteNum = GetNewWebSiteID();
+                using (DirectoryEntry newSiteEntry = rootEntry.Children.Add(newSiteNum, "IIsWebServer"))
+                {
+                    // The site node is committed before its properties are set, and a failure while
+                    // setting them deletes it again.
+                    newSiteEntry.CommitChanges();
 
-            // Unlike the site creation above, this takes the lowest unused number, so it can reuse
-            // the number of a deleted site.
-            string newSiteNum = GetNewWebSiteID();
-            DirectoryEntry newSiteEntry = rootEntry.Children.Add(newSiteNum, "IIsWebServer");
-            // The site node is committed before its properties are set, so a failure afterwards
-            // leaves an empty site behind.
-            newSiteEntry.CommitChanges();
+                    try
+                    {
+                        newSiteEntry.Properties["ServerBindings"].Value = siteInfo.BindString;
+                        newSiteEntry.Properties["ServerComment"].Value = siteInfo.CommentOfWebSite;
+                        newSiteEntry.CommitChanges();
+                    }
+                    catch
+                    {
+                        newSiteEntry.DeleteTree();
+                        throw;
+                    }
 
-            newSiteEntry.Properties["ServerBindings"].Value = siteInfo.BindString;
-            newSiteEntry.Properties["ServerComment"].Value = siteInfo.CommentOfWebSite;
-            newSiteEntry.CommitChanges();
-
-            DirectoryEntry vdEntry = newSiteEntry.Children.Add("root", "IIsWebVirtualDir");
-            vdEntry.CommitChanges();
-            vdEntry.Properties["Path"].Value = siteInfo.WebPath;
-            vdEntry.CommitChanges();
+                    using (DirectoryEntry vdEntry = newSiteEntry.Children.Add("root", "IIsWebVirtualDir"))
+                    {
+                        vdEntry.CommitChanges();
+                        vdEntry.Properties["Path"].Value = siteInfo.WebPath;
+                        vdEntry.CommitChanges();
+                    }
+                }
+            }
         }
 
         /// <summary>
@@ -261,17 +283,22 @@ namespace MILELOR.Food.Transfer.Instal
         /// </summary>
         public static void DeleteWebSiteByName(string siteName)
         {
-            // A name that is not found gives "", so the path points at the w3svc root itself and
-            // Remove is then given the root entry.
+            // A name that is not found gives "", which is rejected before any path is built.
             string siteNum = GetWebSiteNum(siteName);
+            if (siteNum == "")
+            {
+                throw new ArgumentException("没有找到这样的网站。" + Environment.NewLine + siteName);
+            }
             string siteEntPath = string.Format("IIS://{0}/w3svc/{1}", HostName, siteNum);
-            DirectoryEntry siteEntry = GetDirectoryEntry(siteEntPath);
-
-            string rootPath = string.Format("IIS://{0}/w3svc", HostName);
-            DirectoryEntry rootEntry = GetDirectoryEntry(rootPath);
-
-            rootEntry.Children.Remove(siteEntry);
-            rootEntry.CommitChanges();
+            using (DirectoryEntry siteEntry = GetDirectoryEntry(siteEntPath))
+            {
+                string rootPath = string.Format("IIS://{0}/w3svc", HostName);
+                using (DirectoryEntry rootEntry = GetDirectoryEntry(rootPath))
+                {
+                    rootEntry.Children.Remove(siteEntry);
+                    rootEntry.CommitChanges();
+                }
+            }
         }
 
         /// <summary>
@@ -281,8 +308,10 @@ namespace MILELOR.Food.Transfer.Instal
         {
             string siteNum = GetWebSiteNum(siteName);
             string siteEntPath = string.Format("IIS://{0}/w3svc/{1}", HostName, siteNum);
-            DirectoryEntry siteEntry = GetDirectoryEntry(siteEntPath);
-            siteEntry.Invoke("Start", new object[0]);
+            using (DirectoryEntry siteEntry = GetDirectoryEntry(siteEntPath))
+            {
+                siteEntry.Invoke("Start", new object[0]);
+            }
         }
 
         /// <summary>
@@ -292,8 +321,10 @@ namespace MILELOR.Food.Transfer.Instal
         {
             string siteNum = GetWebSiteNum(siteName);
             string siteEntPath = string.Format("IIS://{0}/w3svc/{1}", HostName, siteNum);
-            DirectoryEntry siteEntry = GetDirectoryEntry(siteEntPath);
-            siteEntry.Invoke("Stop", new object[0]);
+            using (DirectoryEntry siteEntry = GetDirectoryEntry(siteEntPath))
+            {
+                siteEntry.Invoke("Stop", new object[0]);
+            }
         }
 
         #endregion
@@ -306,13 +337,13 @@ namespace MILELOR.Food.Transfer.Instal
         /// <returns>找到返回编号，否则返回空字符串</returns>
         public static string GetWebSiteNum(string siteName)
         {
-            // The name is used as a regular expression, not as a literal; "." or "(" in it change
-            // the match, and "" matches the first site.
-            Regex regex = new Regex(siteName);
+            // The name is matched literally against the whole binding or comment.
+            Regex regex = new Regex("^" + Regex.Escape(siteName) + "$");
             string tmpStr;
             string entPath = string.Format("IIS://{0}/w3svc", HostName);
-            DirectoryEntry rootEntry = GetDirectoryEntry(entPath);
+            using (DirectoryEntry rootEntry = GetDirectoryEntry(entPath))
             foreach (DirectoryEntry child in rootEntry.Children)
+            using (child)
             {
                 if (child.SchemaClassName == "IIsWebServer")
                 {
@@ -320,7 +351,7 @@ namespace MILELOR.Food.Transfer.Instal
                     {
                         tmpStr = child.Properties["ServerBindings"].Value.ToString();
                         // Bindings are tested before the comment, and the first site matching
-                        // either one wins, so a short name can pick the wrong site.
+                        // either one wins.
                         if (regex.Match(tmpStr).Success)
                         {
                             return child.Name;
@@ -347,8 +378,9 @@ namespace MILELOR.Food.Transfer.Instal
             List<int> siteIds = new List<int>();
             string tmpStr;
             string entPath = string.Format("IIS://{0}/w3svc", HostName);
-            DirectoryEntry rootEntry = GetDirectoryEntry(entPath);
+            using (DirectoryEntry rootEntry = GetDirectoryEntry(entPath))
             foreach (DirectoryEntry child in rootEntry.Children)
+            using (child)
             {
                 if (child.SchemaClassName == "IIsWebServer")
                 {
@@ -378,9 +410,10 @@ namespace MILELOR.Food.Transfer.Instal
         {
             List<int> siteIds = new List<int>();
             string entPath = string.Format("IIS://{0}/w3svc", hostName);
-            DirectoryEntry rootEntry = GetDirectoryEntry(entPath);
             int newId = 1;
+            using (DirectoryEntry rootEntry = GetDirectoryEntry(entPath))
             foreach (DirectoryEntry child in rootEntry.Children)
+            using (child)
             {
                 if (child.SchemaClassName == "IIsWebServer")
                 {
@@ -409,9 +442,11 @@ namespace MILELOR.Food.Transfer.Instal
             {
                 return true;
             }
+            using (rootEntry)
             try
             {
                 foreach (DirectoryEntry child in rootEntry.Children)
+                using (child)
                 {
                     if (child.SchemaClassName == "IIsWebServer")
                     {
@@ -491,8 +526,9 @@ namespace MILELOR.Food.Transfer.Instal
             try
             {
                 string entPath = "IIS://localhost/w3svc";
-                DirectoryEntry rootEntry = GetDirectoryEntry(entPath);
+                using (DirectoryEntry rootEntry = GetDirectoryEntry(entPath))
                 foreach (DirectoryEntry child in rootEntry.Children)
+                using (child)
                 {
                     if (child.SchemaClassName.Equals("IIsWebServer", StringComparison.OrdinalIgnoreCase))
                     {
@@ -542,6 +578,7 @@ namespace MILELOR.Food.Transfer.Instal
         {
             string path = "";
             foreach (DirectoryEntry child in rootEntry.Children)
+            using (child)
             {
                 // The root directory name is compared case-insensitively, since the two creation
                 // paths here write "Root" and "root".
@@ -569,8 +606,9 @@ namespace MILELOR.Food.Transfer.Instal
                 bool found = false;
                 msg = string.Empty;
                 string entPath = "IIS://localhost/w3svc";
-                DirectoryEntry rootEntry = GetDirectoryEntry(entPath);
+                using (DirectoryEntry rootEntry = GetDirectoryEntry(entPath))
                 foreach (DirectoryEntry child in rootEntry.Children)
+                using (child)
                 {
                     if (child.SchemaClassName.Equals("IIsWebServer", StringComparison.OrdinalIgnoreCase))
                     {
@@ -624,12 +662,15 @@ namespace MILELOR.Food.Transfer.Instal
         public static bool DeleteWebList(ref string msg)
         {
             bool result = true;
+            Microsoft.Web.Administration.ServerManager serverManager = null;
+            DirectoryEntry rootEntry = null;
             try
             {
-                Microsoft.Web.Administration.ServerManager serverManager = Microsoft.Web.Administration.ServerManager.OpenRemote("127.0.0.1");
+                serverManager = Microsoft.Web.Administration.ServerManager.OpenRemote("127.0.0.1");
                 string entPath = "IIS://localhost/w3svc";
-                DirectoryEntry rootEntry = GetDirectoryEntry(entPath);
+                rootEntry = GetDirectoryEntry(entPath);
                 foreach (DirectoryEntry child in rootEntry.Children)
+                using (child)
                 {
                     if (child.SchemaClassName.Equals("IIsWebServer", StringComparison.OrdinalIgnoreCase))
                     {
@@ -651,9 +692,12 @@ namespace MILELOR.Food.Transfer.Instal
                             serverManager.Sites.Remove(site);
                         }
                         serverManager.CommitChanges();
-                        // The metabase node is deleted after the ServerManager commit, which may
-                        // already have removed it; an exception there leaves result false.
-                        child.DeleteTree();
+                        // The metabase node is deleted after the ServerManager commit only when
+                        // that commit has not already removed it.
+                        if (DirectoryEntry.Exists(child.Path))
+                        {
+                            child.DeleteTree();
+                        }
                     }
                 }
             }
@@ -661,6 +705,11 @@ namespace MILELOR.Food.Transfer.Instal
             {
                 msg = ex.Message;
                 result = false;
+            }
+            finally
+            {
+                if (rootEntry != null) rootEntry.Dispose();
+                if (serverManager != null) serverManager.Dispose();
             }
             return result;
         }
