@@ -31,12 +31,17 @@ namespace MILELOR.Food.Transfer.Instal
             //定义一个列表泛型类
             List<string> appPoolList = new List<string>();
             //提供了 ActiveDirectory 树内对象的 "绑定" 功能
-            DirectoryEntry appPool = new DirectoryEntry("IIS://localhost/W3SVC/AppPools");
-            // Each child of the AppPools node is one pool, so the list is empty, not null, when no
-            // pool exists; the match uses the child's Name exactly as stored.
-            foreach (DirectoryEntry child in appPool.Children)
+            using (DirectoryEntry appPool = new DirectoryEntry("IIS://localhost/W3SVC/AppPools"))
             {
-                appPoolList.Add(child.Name);
+                // Each child of the AppPools node is one pool, so the list is empty, not null, when no
+                // pool exists; the match uses the child's Name exactly as stored.
+                foreach (DirectoryEntry child in appPool.Children)
+                {
+                    using (child)
+                    {
+                        appPoolList.Add(child.Name);
+                    }
+                }
             }
             return appPoolList;
         }
@@ -50,15 +55,20 @@ namespace MILELOR.Food.Transfer.Instal
         {
             bool result = false;
             //提供了 ActiveDirectory 树内对象的 "绑定" 功能
-            DirectoryEntry appPool = new DirectoryEntry("IIS://localhost/W3SVC/AppPools");
-            foreach (DirectoryEntry child in appPool.Children)
+            using (DirectoryEntry appPool = new DirectoryEntry("IIS://localhost/W3SVC/AppPools"))
             {
-                // The comparison is ordinal and case-sensitive, so a name that differs only in
-                // case from an existing pool reports false.
-                if (child.Name.Equals(AppPoolName))
+                foreach (DirectoryEntry child in appPool.Children)
                 {
-                    result = true;
-                    break;
+                    using (child)
+                    {
+                        // The comparison is ordinal and case-sensitive, so a name that differs only in
+                        // case from an existing pool reports false.
+                        if (child.Name.Equals(AppPoolName))
+                        {
+                            result = true;
+                            break;
+                        }
+                    }
                 }
             }
             return result;
@@ -72,23 +82,28 @@ namespace MILELOR.Food.Transfer.Instal
         public static bool DeleteAppPool(string AppPoolName)
         {
             bool result = false;
-            DirectoryEntry appPool = new DirectoryEntry("IIS://localhost/W3SVC/AppPools");
-            foreach (DirectoryEntry child in appPool.Children)
+            using (DirectoryEntry appPool = new DirectoryEntry("IIS://localhost/W3SVC/AppPools"))
             {
-                if (child.Name.Equals(AppPoolName))
+                foreach (DirectoryEntry child in appPool.Children)
                 {
-                    try
+                    using (child)
                     {
-                        // DeleteTree removes the pool node together with anything beneath it; a
-                        // failure is swallowed and the loop continues, so the method then returns
-                        // false.
-                        child.DeleteTree();
-                        result = true;
-                        break;
-                    }
-                    catch
-                    {
-                        result = false;
+                        if (child.Name.Equals(AppPoolName))
+                        {
+                            try
+                            {
+                                // DeleteTree removes the pool node together with anything beneath it; a
+                                // failure is swallowed and the loop continues, so the method then returns
+                                // false.
+                                child.DeleteTree();
+                                result = true;
+                                break;
+                            }
+                            catch
+                            {
+                                result = false;
+                            }
+                        }
                     }
                 }
             }
@@ -111,16 +126,18 @@ namespace MILELOR.Food.Transfer.Instal
                 {
                     return Flag;
                 }
-                DirectoryEntry appPool = new DirectoryEntry("IIS://localhost/W3SVC/AppPools");
+                using (DirectoryEntry appPool = new DirectoryEntry("IIS://localhost/W3SVC/AppPools"))
                 // The pool exists only after CommitChanges; Children.Add by itself only prepares
                 // the node.
-                DirectoryEntry child = appPool.Children.Add(AppPoolName, "IIsApplicationPool");
-                child.CommitChanges();
-                child.Close();
-                child.Dispose();
-                appPool.Close();
-                appPool.Dispose();
-                Flag = true;
+                using (DirectoryEntry child = appPool.Children.Add(AppPoolName, "IIsApplicationPool"))
+                {
+                    child.CommitChanges();
+                    child.Close();
+                    child.Dispose();
+                    appPool.Close();
+                    appPool.Dispose();
+                    Flag = true;
+                }
             }
             catch (Exception ex)
             {
@@ -137,6 +154,8 @@ namespace MILELOR.Food.Transfer.Instal
         public static bool ModifyAppPool(string AppPoolName)
         {
             bool Flag = false;
+            DirectoryEntry entIIs = null;
+            Microsoft.Web.Administration.ServerManager serverManager = null;
 
             try
             {
@@ -147,11 +166,11 @@ namespace MILELOR.Food.Transfer.Instal
 
                 // The INFO node supplies the major IIS version, which decides whether the managed
                 // runtime settings below are applied at all.
-                DirectoryEntry entIIs = new DirectoryEntry("IIS://localhost/W3SVC/INFO");
+                entIIs = new DirectoryEntry("IIS://localhost/W3SVC/INFO");
 
                 int IIS6 = int.Parse(entIIs.Properties["MajorIISVersionNumber"].Value.ToString());
 
-                Microsoft.Web.Administration.ServerManager serverManager = new Microsoft.Web.Administration.ServerManager();//.NET 4.0必须的
+                serverManager = new Microsoft.Web.Administration.ServerManager();//.NET 4.0必须的
 
                 // On IIS 6 or lower nothing is changed, but the commit still runs and the method
                 // still returns true.
@@ -187,6 +206,11 @@ namespace MILELOR.Food.Transfer.Instal
             {
                 Log.WriteLog(typeof(IISAppPools), ex);
             }
+            finally
+            {
+                if (serverManager != null) serverManager.Dispose();
+                if (entIIs != null) entIIs.Dispose();
+            }
             return Flag;
         }
 
@@ -204,17 +228,19 @@ namespace MILELOR.Food.Transfer.Instal
             bool Flag = false;
             try
             {
-                DirectoryEntry appPool = new DirectoryEntry("IIS://localhost/W3SVC/AppPools");
+                using (DirectoryEntry appPool = new DirectoryEntry("IIS://localhost/W3SVC/AppPools"))
                 // Find throws when no pool has this name; the catch logs it and the method returns
                 // false.
-                DirectoryEntry child = appPool.Children.Find(AppPoolName, "IIsApplicationPool");
-                child.Invoke("Start", null); //启动应用程序池
-                // The Start, Stop and Recycle invokes act at once; this commit on the parent only
-                // writes property changes, and there are none here.
-                appPool.CommitChanges();
-                Flag = true;
-                appPool.Close();
-                appPool.Dispose();
+                using (DirectoryEntry child = appPool.Children.Find(AppPoolName, "IIsApplicationPool"))
+                {
+                    child.Invoke("Start", null); //启动应用程序池
+                    // The Start, Stop and Recycle invokes act at once; this commit on the parent only
+                    // writes property changes, and there are none here.
+                    appPool.CommitChanges();
+                    Flag = true;
+                    appPool.Close();
+                    appPool.Dispose();
+                }
             }
             catch (Exception ex)
             {
@@ -233,13 +259,15 @@ namespace MILELOR.Food.Transfer.Instal
             bool Flag = false;
             try
             {
-                DirectoryEntry appPool = new DirectoryEntry("IIS://localhost/W3SVC/AppPools");
-                DirectoryEntry child = appPool.Children.Find(AppPoolName, "IIsApplicationPool");
-                child.Invoke("Stop", null); //停止应用程序池
-                appPool.CommitChanges();
-                Flag = true;
-                appPool.Close();
-                appPool.Dispose();
+                using (DirectoryEntry appPool = new DirectoryEntry("IIS://localhost/W3SVC/AppPools"))
+                using (DirectoryEntry child = appPool.Children.Find(AppPoolName, "IIsApplicationPool"))
+                {
+                    child.Invoke("Stop", null); //停止应用程序池
+                    appPool.CommitChanges();
+                    Flag = true;
+                    appPool.Close();
+                    appPool.Dispose();
+                }
             }
             catch (Exception ex)
             {
@@ -258,13 +286,15 @@ namespace MILELOR.Food.Transfer.Instal
             bool Flag = false;
             try
             {
-                DirectoryEntry appPool = new DirectoryEntry("IIS://localhost/W3SVC/AppPools");
-                DirectoryEntry child = appPool.Children.Find(AppPoolName, "IIsApplicationPool");
-                child.Invoke("Recycle", null); //回收应用程序池
-                appPool.CommitChanges();
-                Flag = true;
-                appPool.Close();
-                appPool.Dispose();
+                using (DirectoryEntry appPool = new DirectoryEntry("IIS://localhost/W3SVC/AppPools"))
+                using (DirectoryEntry child = appPool.Children.Find(AppPoolName, "IIsApplicationPool"))
+                {
+                    child.Invoke("Recycle", null); //回收应用程序池
+                    appPool.CommitChanges();
+                    Flag = true;
+                    appPool.Close();
+                    appPool.Dispose();
+                }
             }
             catch (Exception ex)
             {
@@ -287,14 +317,19 @@ namespace MILELOR.Food.Transfer.Instal
             bool Flag = false;
             try
             {
-                DirectoryEntry appPool = new DirectoryEntry("IIS://localhost/W3SVC/AppPools");
-                // This method only reports whether the pool exists; it changes no configuration.
-                foreach (DirectoryEntry child in appPool.Children)
+                using (DirectoryEntry appPool = new DirectoryEntry("IIS://localhost/W3SVC/AppPools"))
                 {
-                    if (child.Name == AppPoolName)
+                    // This method only reports whether the pool exists; it changes no configuration.
+                    foreach (DirectoryEntry child in appPool.Children)
                     {
-                        Flag = true;
-                        break;
+                        using (child)
+                        {
+                            if (child.Name == AppPoolName)
+                            {
+                                Flag = true;
+                                break;
+                            }
+                        }
                     }
                 }
             }
