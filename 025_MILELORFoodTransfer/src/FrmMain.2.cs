@@ -36,12 +36,10 @@ namespace MILELOR.Food.Transfer
                     string text = streamReader.ReadLine();//已经读取的每行内容
                     if (text != null)
                     {
-                        if (text.Contains(":") && text.Contains("/"))
+                        if (text.Contains(":") && text.Contains("/") && text.Contains("-"))
                         {
                             // The first line of the batch file is expected to hold the update
-                            // address after a '-'; a line with ':' and '/' but no '-' throws
-                            // IndexOutOfRangeException here, which the outer catch only logs, so
-                            // no update check runs.
+                            // address after a '-'; a line without a '-' leaves the url empty.
                             string[] urlTxt = text.Split('-');
                             url = urlTxt[1].Trim();
                         }
@@ -295,8 +293,8 @@ namespace MILELOR.Food.Transfer
 
         /// <summary>
         /// Runs on a worker thread. It reads text boxes directly and relies on ShowText and
-        /// ControlEnabled to handle cross-thread access. Controls are re-enabled only on normal
-        /// completion; an exception skips ShowText(false) and ControlEnabled(true).
+        /// ControlEnabled to handle cross-thread access. Controls are re-enabled on completion
+        /// and after an exception.
         /// </summary>
         private void BackupDatabase(object DBName)
         {
@@ -322,6 +320,8 @@ namespace MILELOR.Food.Transfer
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                ShowText(false);
+                ControlEnabled(true);
             }
         }
 
@@ -421,6 +421,8 @@ namespace MILELOR.Food.Transfer
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                ShowText(false);
+                ControlEnabled(true);
             }
         }
 
@@ -461,9 +463,8 @@ namespace MILELOR.Food.Transfer
                     if (!string.IsNullOrEmpty(frm.DBName))
                     {
                         txtDBName.Text = frm.DBName;
-                        // The data path is built relative to the parent of the current working
-                        // directory, not the executable folder.
-                        labDBPath.Text = Path.GetFullPath("..") + "\\MySQL556\\MySql556\\data\\" + frm.DBName + "\\";
+                        // The data path is built relative to the parent of the executable folder.
+                        labDBPath.Text = Path.GetFullPath(Path.Combine(Application.StartupPath, "..")) + "\\MySQL556\\MySql556\\data\\" + frm.DBName + "\\";
                         IniWriteValue();
                         MessageBoxEx.Show("切换帐套成功,软件将会自动重启!");
                         // The service is started again before the process restarts so it uses the
@@ -604,7 +605,7 @@ namespace MILELOR.Food.Transfer
         {
             if (e.KeyCode == Keys.Return)
                 btnLogining_Click(sender, e);
-            else if (e.KeyCode == Keys.Cancel)
+            else if (e.KeyCode == Keys.Escape)
                 btnCancleLogin_Click(sender, e);
         }
         #endregion
