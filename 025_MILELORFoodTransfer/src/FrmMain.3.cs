@@ -162,13 +162,13 @@ namespace MILELOR.Food.Transfer
         {
             // These handlers set lblStateWin directly with no Invoke, so they must run on the UI
             // thread.
-            lblStateWin.Text = "服务状态：停止";
+            lblStateWin.Text = "服务状态：无";
         }
 
         //停止服务
         private void gridView1_StopService()
         {
-            lblStateWin.Text = "服务状态：运行中";
+            lblStateWin.Text = "服务状态：停止";
         }
 
         private void gridView1_StartService()
