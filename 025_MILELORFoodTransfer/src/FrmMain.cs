@@ -308,10 +308,13 @@ namespace MILELOR.Food.Transfer
                     SysParam.softId = ret.softid;
                     SysParam.operId = ret.operid;
                     SysParam.BranchNo = ret.sBranch_no;
-                    // These label assignments run on the worker thread, not through Invoke.
-                    lbxSoftid.Text = " 企业ID   ：" + ret.softid.ToString();
-                    lbxBranchNo.Text = "机构编号：" + ret.sBranch_no;
-                    lbxBranchName.Text = "机构名称：" + ret.branch_name;
+                    // These label assignments are marshalled onto the UI thread through Invoke.
+                    this.Invoke(new ThreadStart(() =>
+                    {
+                        lbxSoftid.Text = " 企业ID   ：" + ret.softid.ToString();
+                        lbxBranchNo.Text = "机构编号：" + ret.sBranch_no;
+                        lbxBranchName.Text = "机构名称：" + ret.branch_name;
+                    }));
                     // A failed local save aborts the login before the sync starts. The message is
                     // already shown inside AddSoftInfo.
                     if (!AddSoftInfo())
@@ -493,8 +496,8 @@ namespace MILELOR.Food.Transfer
         {
             try
             {
-                // The file is read from the folder of the executable. SaveIni writes it to the
-                // current directory, and the two are the same file only when those folders match.
+                // The file is read from the folder of the executable, the same folder that SaveIni
+                // writes it to.
                 IniFile ini = new IniFile(Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "MILELOR.Food.ini"));
                 #region 时间设置
                
@@ -999,7 +1002,7 @@ namespace MILELOR.Food.Transfer
          {
              try
              {
-                 IniFile ini = new IniFile(Path.Combine(System.Environment.CurrentDirectory, "MILELOR.Food.ini"));
+                 IniFile ini = new IniFile(Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "MILELOR.Food.ini"));
                  ini.IniWriteValue("SETTIME","TransTime", Utils.ToStringEx(upTime.Value));//同步时间
                  ////数据库信息
                  ini.IniWriteValue("DBINFO", "ServerAddr", cmbDBIP.Text.Trim());
