@@ -91,7 +91,7 @@ namespace MILELOR.Food.Transfer
                     MessageBoxEx.Show("数据库连接失败！请检查设置");
                     return;
                 }
-                IniFile myFile = new IniFile(System.IO.Path.Combine(Environment.CurrentDirectory, "MILELOR.Food.ini"));
+                IniFile myFile = new IniFile(System.IO.Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "MILELOR.Food.ini"));
                 myFile.IniWriteValue("SETTIME", "TransTime", Utils.ToStringEx(this.upTime.Value));
                 myFile.IniWriteValue("DBINFO", "ServerAddr", txtServerAddr.Text.Trim());
                 myFile.IniWriteValue("DBINFO", "Port", txtPort.Text.Trim());
@@ -176,6 +176,7 @@ namespace MILELOR.Food.Transfer
             {
                 return false;
             }
+            myConn.Close();
             return true;
         }
         /// <summary>
