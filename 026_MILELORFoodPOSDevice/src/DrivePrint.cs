@@ -489,20 +489,23 @@ namespace MILELOR.Food.POS.Device
                 // The picture is scaled to fit the page width before it is drawn 15 below the
                 // separator. y is not advanced past it here, so the text code below draws at the
                 // separator's y.
-                img = FileHandler.GetThumbNailImage(img, Width, Width);
+                Image thumb = FileHandler.GetThumbNailImage(img, Width, Width);
                 int topP = Convert.ToInt32(y) + 15;
-                Bitmap print_Image = new Bitmap(img);
+                Bitmap print_Image = new Bitmap(thumb);
                 ev.Graphics.DrawImage(print_Image, leftP, topP);
+                print_Image.Dispose();
+                if (!ReferenceEquals(thumb, img))
+                    thumb.Dispose();
             }
-            // cmd is a comma list of numbers. Each item goes through ToIntEx and back to a string,
-            // then becomes one character, and the result is drawn as text.
+            // cmd is a comma list of numbers. Each item goes through ToIntEx and becomes the
+            // character with that code, and the result is drawn as text.
             if (!string.IsNullOrWhiteSpace(cmd))
             {
                 string str = string.Empty;
                 string[] array = cmd.Split(',');
                 foreach (var item in array)
                 {
-                    str = str + Convert.ToChar(Utils.ToStringEx(Utils.ToIntEx(item))).ToString();
+                    str = str + Convert.ToChar(Utils.ToIntEx(item)).ToString();
                 }
                 ev.Graphics.DrawString(str, new Font("宋体", 9), Brushes.Black, new PointF(0, y));
             }
@@ -779,9 +782,9 @@ namespace MILELOR.Food.POS.Device
                     if (img != null)
                     {
                         int leftP = 0;
-                        img = FileHandler.GetThumbNailImage(img, Width, Width);
+                        Image thumb = FileHandler.GetThumbNailImage(img, Width, Width);
                         int topP = Convert.ToInt32(y) + 15;
-                        Bitmap print_Image = new Bitmap(img);
+                        Bitmap print_Image = new Bitmap(thumb);
 
                         // 设置平滑模式
                         ev.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
@@ -797,6 +800,9 @@ namespace MILELOR.Food.POS.Device
                         ev.Graphics.DrawImage(print_Image, leftP, topP);
 
                         y += print_Image.Height + 15;
+                        print_Image.Dispose();
+                        if (!ReferenceEquals(thumb, img))
+                            thumb.Dispose();
                         isPrintImg = true;
                     }
                     #endregion
@@ -889,7 +895,7 @@ namespace MILELOR.Food.POS.Device
                 string[] array = cmd.Split(',');
                 foreach (var item in array)
                 {
-                    str = str + Convert.ToChar(Utils.ToStringEx(Utils.ToIntEx(item))).ToString();
+                    str = str + Convert.ToChar(Utils.ToIntEx(item)).ToString();
                 }
                 ev.Graphics.DrawString(str, new Font("宋体", 10), Brushes.Black, new PointF(0, y));
             }
