@@ -16,9 +16,8 @@ namespace MILELOR.Food.POS.Device
     public class EBShuHeng
     {
         /// <summary>
-        /// This is the folder of the running executable. The driver needs absolute paths because
-        /// FileOP writes relative names, which match this folder only when the working directory is
-        /// the exe folder.
+        /// This is the folder of the running executable. The files are written here under their
+        /// full paths, which are the paths the driver is given, whatever the working directory.
         /// </summary>
         string path = Process.GetCurrentProcess().MainModule.FileName.Substring(0, Process.GetCurrentProcess().MainModule.FileName.LastIndexOf("\\"));
 
@@ -48,7 +47,7 @@ namespace MILELOR.Food.POS.Device
                     List<string> filelist = new List<string>();
                     // Writes an empty list to create an empty DB3RESULT.txt before the driver
                     // runs.
-                    FileOP.WriteLine("DB3RESULT.txt", filelist);
+                    FileOP.WriteLine(path + "\\DB3RESULT.txt", filelist);
 
 
                     string DB3ResultDefineFileName = path + "\\DB3RESULT.txt";
@@ -56,18 +55,17 @@ namespace MILELOR.Food.POS.Device
                     string DownloadDefineFileName = path + "\\DownloadSimpleDefine.ini";
                     try
                     {
-                        // The driver call returns nothing, and any exception is only logged. So
-                        // the method reports "下发成功" whenever the files were written, whatever
-                        // happened on the scale.
+                        // The driver call returns nothing. If it throws, the exception is logged
+                        // and the method reports failure.
                         DB3DownloadPLUSimple(DownloadDefineFileName, DB3ResultDefineFileName);
+                        result.bResult = true;
+                        result.errMsg = "下发成功";
 
                     }
                     catch (Exception ex)
                     {
                         Log.WriteLog(typeof(EBShuHeng), ex);
                     }
-                    result.bResult = true;
-                    result.errMsg = "下发成功";
                 }
                 else
                 {
@@ -144,7 +142,7 @@ namespace MILELOR.Food.POS.Device
                     seqNo += 1;
                 } //end foreach
 
-                FileOP.WriteLine("SHPlu.txt", plunamelist);
+                FileOP.WriteLine(path + "\\SHPlu.txt", plunamelist);
 
                 string txtPath = path + "\\SHPlu.txt";
 
@@ -156,7 +154,7 @@ namespace MILELOR.Food.POS.Device
                 // one scale is listed per call.
                 plunamelist.Add(string.Format("{0}={1}", ip, txtPath));
 
-                FileOP.WriteLine("DownloadSimpleDefine.ini", plunamelist);
+                FileOP.WriteLine(path + "\\DownloadSimpleDefine.ini", plunamelist);
 
                 result.bResult = true;
                 result.errMsg = "写文件成功";
