@@ -57,6 +57,7 @@ namespace MILELOR.Food.POS.Device
         {
             int sRet = 0;
             bool b = false;
+            errMsg = string.Empty;
             try
             {
                 StringBuilder buf = new StringBuilder(1024);
@@ -127,8 +128,8 @@ namespace MILELOR.Food.POS.Device
                         break;
                 }
 
-                // errMsg is passed in by reference, so a non-empty message from the caller also
-                // makes the result false.
+                // errMsg is cleared on entry, so only a message set during this read makes the
+                // result false.
                 if (!string.IsNullOrEmpty(errMsg))
                 {
                     b = false;
