@@ -43,6 +43,7 @@ namespace MILELOR.Food.POS.Device
         {
             int sRet = 0;
             bool b = false;
+            errMsg = string.Empty;
             try
             {
                 //天龙新电子称的dll存在问题，调对应的前缀才可以成功
@@ -112,8 +113,7 @@ namespace MILELOR.Food.POS.Device
                         break;
                 }
 
-                // A non-empty errMsg from the caller also forces a false result, since it is
-                // passed by reference.
+                // A non-empty errMsg set by the read above forces a false result.
                 if (!string.IsNullOrEmpty(errMsg))
                 {
                     b = false;
