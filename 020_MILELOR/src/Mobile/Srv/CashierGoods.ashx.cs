@@ -95,7 +95,7 @@ namespace MILELOR.Mobile.Srv
 
                 errCode = ErrorCode.Exception;
                 Log.WriteLog(typeof(CashierGoods), requestParam.Json);
-                myResult.errMsg = ((int)errCode).ToString();
+                myResult.sErrCode = ((int)errCode).ToStringEx();
             }
             finally
             {
