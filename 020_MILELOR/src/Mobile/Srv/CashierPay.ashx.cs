@@ -67,7 +67,7 @@ namespace MILELOR.Mobile.Srv
 
                 errCode = ErrorCode.Exception;
                 Log.WriteLog(typeof(CashierPosOrder), requestParam.Json);
-                myResult.errMsg = ((int)errCode).ToString();
+                myResult.sErrCode = ((int)errCode).ToStringEx();
             }
             finally
             {
