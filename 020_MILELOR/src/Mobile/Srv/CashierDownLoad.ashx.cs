@@ -74,7 +74,7 @@ namespace MILELOR.Mobile.Srv
                 d = ErrorCode.UnExpected;
                 Log.WriteLog(typeof(CashierDownLoad), rqp.Json);
                 //返回
-                rt.errMsg = ((int)d).ToString();
+                rt.sErrCode = UtilityHandler.ToStringEx((int)d);
 
             }
             finally
