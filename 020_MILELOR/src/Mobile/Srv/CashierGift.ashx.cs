@@ -37,7 +37,7 @@ namespace MILELOR.Mobile.Srv
                     string Data = result.oResult.ToString();
                     Log.WriteDebug(typeof(CashierGift), "礼券CashierGift:" + Data);
                     BLVipInfo vipInfo = new BLVipInfo();
-                    switch (action.ToLower().Trim())
+                    switch ((action ?? string.Empty).ToLower().Trim())
                     {
                         case "tglqsale":
                             rs = qianTaiGift.TGLqSale(Data);
@@ -84,7 +84,7 @@ namespace MILELOR.Mobile.Srv
                 Log.WriteLog(typeof(CashierGift), err);
                 errorCode = ErrorCode.ERR_ORACLE;
                 Log.WriteLog(typeof(CashierGift), requestParam.Json);
-                res.errMsg = ((int)errorCode).ToString();
+                res.sErrCode = UtilityHandler.ToStringEx((int)errorCode);
             }
             finally
             {
