@@ -153,7 +153,7 @@ namespace MILELOR.Cloud.Services
                 Log.WriteLog(typeof(MILELOR.Mobile.BLL.Command.BLVipInfo), ex);
                 rt.errMsg = ex.Message;
                 rt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SendToServerFaild);
-                rt.sErrCodeMsg = ex.ToString();
+                rt.sErrCodeMsg = ex.Message;
                 rs = JsonHelp.ToString(rt);
             }
             catch (Exception ex)
@@ -161,7 +161,7 @@ namespace MILELOR.Cloud.Services
                 Log.WriteLog(typeof(BLGoodsUpload), ex);
                 rt.errMsg = ex.Message;
                 rt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.UnExpected);
-                rt.sErrCodeMsg = ex.ToString();
+                rt.sErrCodeMsg = ex.Message;
                 rs = JsonHelp.ToString(rt);
             }
             finally
