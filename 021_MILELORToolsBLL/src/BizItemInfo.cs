@@ -447,8 +447,9 @@ namespace MILELOR.Tools.BLL
                     itemlist.Add(item);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.WriteLog(typeof(BizItemInfo), ex);
             }
             return itemlist;
         }
