@@ -414,15 +414,15 @@ namespace MILELOR.Food.Printer
             
             try
             {
-                // The worker starts before the wait form is shown. It reaches the wait form only
-                // through the frmWait field.
+                // frmWait is assigned before the worker exists, and the worker starts only once
+                // the wait form is shown, so CloseWait always finds an open form to close.
+                frmWait = new FrmWait("");
                 thread = new Thread(() =>
                 {
                     DoQuery();
                 });
                 thread.IsBackground = true;
-                thread.Start();
-                frmWait = new FrmWait("");
+                frmWait.Shown += delegate { thread.Start(); };
                 // ShowDialog blocks Load until CloseWait closes the wait form from the worker. So
                 // BindPrintStyle returns only after the list has been filled or the query has
                 // failed.
@@ -437,8 +437,7 @@ namespace MILELOR.Food.Printer
 
         private void CloseWait()
         {
-            // The worker can call this before the wait form exists. In that case nothing is
-            // closed.
+            // With no wait form nothing is closed.
             if (frmWait == null) return;
             frmWait.CloseFrm();
         }
