@@ -76,7 +76,7 @@ namespace MILELOR.Food.Transfer
                 txtDBName.Text = iniFIle.IniReadValue("DBINFO", "DBName", "");
                 txtDBUser.Text = iniFIle.IniReadValue("DBINFO", "DBUser", "sa");
                 txtDBPwd.Text = DEncrypt.Decrypt(iniFIle.IniReadValue("DBINFO", "DBPwd", ""));
-                labDBPath.Text = Path.GetFullPath("..") + "\\MySQL556\\MySql556\\data\\" + txtDBName.Text + "\\";
+                labDBPath.Text = Path.GetFullPath(Path.Combine(Application.StartupPath, "..")) + "\\MySQL556\\MySql556\\data\\" + txtDBName.Text + "\\";
                 btnWatchSQl.Checked = iniFIle.IniReadValue("Monitor", "MonitorSql", "0") == "1";
                 LoadWebSite();
                 LoadWin();
