@@ -299,9 +299,8 @@ namespace MILELOR.Food.Transfer.Instal
                 // Each argument is quoted as a whole, switch included, so spaces or quotes in the
                 // user, password or path stay inside one argument. -R also dumps stored routines.
                 strsql.AppendFormat("-h127.0.0.1 {3} {0} {1} -R {2} {4}", QuoteArgument("-u" + user), QuoteArgument("-p" + pwd), QuoteArgument(DBName), QuoteArgument("-P" + port), QuoteArgument("--result-file=" + PathUrl));
-                // The MySQL tools are looked up relative to the parent of the current working
-                // directory, not the startup folder.
-                string p = Path.GetFullPath("..") + "\\MySQL556\\MySql556\\bin";
+                // The MySQL tools are looked up relative to the parent of the startup folder.
+                string p = Path.GetFullPath(Path.Combine(Application.StartupPath, "..")) + "\\MySQL556\\MySql556\\bin";
                 return RunMySqlTool(p, "mysqldump.exe", strsql.ToString(), null);
             }
             catch (Exception ex)
@@ -431,7 +430,7 @@ namespace MILELOR.Food.Transfer.Instal
 
               StringBuilder strsql = new StringBuilder();
               strsql.AppendFormat("--host=127.0.0.1 --default-character-set=utf8 {3} {0} {1} {2}", QuoteArgument("--user=" + user), QuoteArgument("--password=" + pwd), QuoteArgument(DBName), QuoteArgument("--port=" + port));
-              string p = Path.GetFullPath("..") + "\\MySQL556\\MySql556\\bin";
+              string p = Path.GetFullPath(Path.Combine(Application.StartupPath, "..")) + "\\MySQL556\\MySql556\\bin";
               // The script file is passed to mysql.exe on standard input instead of on the command
               // line.
               return RunMySqlTool(p, "mysql.exe", strsql.ToString(), PathUrl);
