@@ -27,6 +27,7 @@ namespace MILELOR.Food.POS.Device
         {
             int nRet = 0;
             bool bResult = false;
+            errMsg = string.Empty;
             try
             {
                 byte[] str = new byte[32];
