@@ -595,8 +595,13 @@ namespace MILELOR.Food.POS.Device
                         // anything.
                         byte[] bdata = Encoding.Default.GetBytes(wcardValue + ",");
 
-                        // The length is not checked against the 224-byte region read back above.
-                        // Data longer than that goes past offset 256.
+                        // The length is checked against the 224-byte region read back above, so
+                        // the write never goes past offset 256.
+                        if (bdata.Length > 224)
+                        {
+                            result.errMsg = "写数据错误";
+                            return result;
+                        }
                         st = swr_4442(icdev, 32, (short)bdata.Length, bdata);
 
                         if (st != 0)
@@ -1011,16 +1016,15 @@ namespace MILELOR.Food.POS.Device
         }
 
         /// <summary>
-        /// Returns 0 for a valid password, 1 for a character outside '0'..'f', and 2 for a length
-        /// other than 6. The character range check is ordinal, so it also lets through characters
-        /// between '9' and 'a', such as ':' and 'A'.
+        /// Returns 0 for a valid password, 1 for a character that is not a hex digit, and 2 for a
+        /// length other than 6.
         /// </summary>
         private static int StringHex(string str, ref string errmsg)
         {
             //是否是数字
             for (int i = 0; i < str.Length; i++)
             {
-                if (str[i] < '0' || str[i] > 'f')
+                if (!Uri.IsHexDigit(str[i]))
                 {
                     errmsg = "密码数据不正确，请后台设置";
                     return 1;
