@@ -424,8 +424,8 @@ namespace MILELOR.Food.POS.Device
             THotkeyTable Hotkeytable = new THotkeyTable();
             TPLUCluster PLUCluster = new TPLUCluster();
             PLUCluster.PLU = new TPlu[4];
-            // The hotkey table holds 83 entries. Every sample writes to index 0, so only the last
-            // value, 12348, survives and the other slots stay 0.
+            // The hotkey table holds 83 entries. The four samples fill slots 0 to 3 and the other
+            // slots stay 0.
             Hotkeytable.Hotkey = new long[83];
 
             BizResult result = new BizResult();
@@ -452,21 +452,21 @@ namespace MILELOR.Food.POS.Device
                 p2.PLUName = "示例净菜2";
                 p2.LFCode = 12346;
                 p2.Code = "12346";
-                Hotkeytable.Hotkey[0] = 12346;
+                Hotkeytable.Hotkey[1] = 12346;
                 p2.BarCode = 23;
 
                 TPlu p3 = new TPlu();
                 p3.PLUName = "示例净菜3";
                 p3.LFCode = 12347;
                 p3.Code = "12347";
-                Hotkeytable.Hotkey[0] = 12347;
+                Hotkeytable.Hotkey[2] = 12347;
                 p3.BarCode = 24;
 
                 TPlu p4 = new TPlu();
                 p4.PLUName = "示例净菜4";
                 p4.LFCode = 12348;
                 p4.Code = "12348";
-                Hotkeytable.Hotkey[0] = 12348;
+                Hotkeytable.Hotkey[3] = 12348;
                 // p4 repeats p3's BarCode of 24.
                 p4.BarCode = 24;
 
@@ -696,8 +696,8 @@ namespace MILELOR.Food.POS.Device
                     }
 
                     outStr.Append(seqNo.ToStringEx() + separator);                       //序号 ,
-                    // Names are written unquoted, so a comma in a name shifts every later column.
-                    outStr.Append(names + separator);                                   //名称 ,
+                    // A name containing a comma is written quoted, with its quotes doubled.
+                    outStr.Append((names != null && names.Contains(separator) ? "\"" + names.Replace("\"", "\"\"") + "\"" : names) + separator);                                   //名称 ,
                     outStr.Append(itemCode + separator);                                 //代码 ,
                     outStr.Append(itemCode + separator);                                 //条码 ,
                     outStr.Append(itemTypecode + separator);                             //类型编码 ,
@@ -724,6 +724,7 @@ namespace MILELOR.Food.POS.Device
                 FileOP.WriteLine(filename, plunamelist);
 
                 result.bResult = true;
+                result.errMsg = "导出成功";
             }
             catch (Exception ex)
             {
