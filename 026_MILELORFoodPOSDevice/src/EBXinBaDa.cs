@@ -274,7 +274,7 @@ namespace MILELOR.Food.POS.Device
                 if (iResult >= 0)
                 {
                     // A failed clear only sets the message; the transfer still runs, and success
-                    // is reported only when the clear also succeeded.
+                    // is reported only when the clear and both transfers succeeded.
                     int result = BLSClearPLUData();
 
                     if (result >= 0)
@@ -286,6 +286,9 @@ namespace MILELOR.Food.POS.Device
                     {
                         res.errMsg = "清除失败";
                     }
+
+                    res.bResult = false;
+                    if (result >= 0) res.errMsg = "下发失败";
 
                     // The cluster version is called with the plain array; PCluster is built but
                     // never passed.
