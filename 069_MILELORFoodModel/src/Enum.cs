@@ -2009,7 +2009,7 @@ namespace MILELOR.Food.Model
         销售区接受通知 = 145,
         销售小票 = 146,
         预制菜 = 147,
-        预打账单 = 148,
+        预打账单 = PrePrint, // the pre-bill, whose code 026 PrintThread maps its print type text back to
         预结单 = PrePay, // the pre-bill (032 BizPrint.PrintPrePay), on BizTDPrint's 预结账单 template
         预结小票 = 150,
         Bill = TotalPrint,
