@@ -138,16 +138,16 @@ namespace MILELOR.Food.Moble
         }
 
         //处理UI线程异常
-        public static void Application_ThreadException(object sender, EventArgs e)
+        public static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
         {
-            Log.WriteLog(typeof(Program), "程序出现异常退出，异常信息为ThreadException：" + Utils.ToStringEx(e));
+            Log.WriteLog(typeof(Program), "程序出现异常退出，异常信息为ThreadException：" + Utils.ToStringEx(e.Exception));
         }
 
         //处理非UI线程异常
         public static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
             // This only logs. The runtime still ends the process after this event.
-            Log.WriteLog(typeof(Program), "程序出现异常退出，异常信息为UnhandledException：" + Utils.ToStringEx(e));
+            Log.WriteLog(typeof(Program), "程序出现异常退出，异常信息为UnhandledException：" + Utils.ToStringEx(e.ExceptionObject));
         }
     }
 }
