@@ -97,9 +97,9 @@ namespace MILELOR.Cloud.POS
             KillPro("bwWebDriveSrv");
         }
 
-        public static void Application_ThreadException(object sender, EventArgs e)
+        public static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
         {
-            Log.WriteLog(typeof(Program), "程序出现异常退出，异常信息为ThreadException：" + e.ToStringEx());
+            Log.WriteLog(typeof(Program), "程序出现异常退出，异常信息为ThreadException：" + e.Exception.ToStringEx());
             KillPro("bwWebDriveSrv");
         }
 
