@@ -203,9 +203,9 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
             string msg = "";
             string order_msg = "";
             string printtime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            // printType holds a text description in CookPrint, so the number parsed from it here
-            // may be 0.
-            int print_style = Utils.ToIntEx(posPrinter.printType);
+            // printType holds the description text from RunInThread; it is mapped back to its
+            // numeric code.
+            int print_style = GetPrintTypeCode(posPrinter.printType);
             // The first detail stands for the whole list: its IP and model are used for every
             // line.
             if (string.IsNullOrEmpty(lstIp[0].print_ip))
@@ -261,6 +261,16 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
         private void ComPrint()
         {
         
+        }
+
+        private static int GetPrintTypeCode(string desc)
+        {
+            foreach (PrintType t in Enum.GetValues(typeof(PrintType)))
+            {
+                if (BizPrintType.GetDesc(t) == desc)
+                    return (int)t;
+            }
+            return Utils.ToIntEx(desc);
         }
 
 		/// <summary>
