@@ -645,13 +645,12 @@ namespace MILELOR.Food.Transfer.BLL
             try
             {
                 msg = string.Empty;
-                // Unlike the other scripts, this one resolves against the parent of the current
-                // working directory, so the result depends on how the process was started.
-                string batFile = Path.GetFullPath("..") + @"\MySQL556\MySql556\mysql_start.bat";
+                // This script lies beside the executable's folder, not the current directory.
+                string batFile = Path.GetFullPath(Path.Combine(Application.StartupPath, "..")) + @"\MySQL556\MySql556\mysql_start.bat";
                 if (File.Exists(batFile))
                 {
                     System.Diagnostics.Process proc = new System.Diagnostics.Process();
-                    proc.StartInfo.WorkingDirectory = Path.GetFullPath("..") + @"\MySQL556\MySql556\";
+                    proc.StartInfo.WorkingDirectory = Path.GetFullPath(Path.Combine(Application.StartupPath, "..")) + @"\MySQL556\MySql556\";
                     proc.StartInfo.FileName = "mysql_start.bat";
                     proc.StartInfo.Arguments = "10";
                     proc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
