@@ -47,8 +47,9 @@ namespace MILELOR.IISMgr
             List<IISPropertieParam> list = new List<IISPropertieParam>();
             try
             {
-                DirectoryEntry rootEntry = Instal.IISAdminLib.GetDirectoryEntry("IIS://localhost/w3svc");
+                using (DirectoryEntry rootEntry = Instal.IISAdminLib.GetDirectoryEntry("IIS://localhost/w3svc"))
                 foreach (DirectoryEntry child in rootEntry.Children)
+                using (child)
                 {
                     if (!child.SchemaClassName.Equals("IIsWebServer", StringComparison.OrdinalIgnoreCase))
                         continue;
