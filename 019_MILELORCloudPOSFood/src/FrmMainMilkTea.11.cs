@@ -176,10 +176,10 @@ namespace MILELOR.Cloud.POS.Food
                         sheetNo = org_sheet;
                     }
                     // The sheet number is cut into fixed slices to form the long display number;
-                    // the slices overlap and depend on the 17-character length checked above, so a
+                    // the slices depend on the 17-character length checked above, so a
                     // different length would misplace or overrun them.
                     string ymd = org_sheet.Substring(0, 4);
-                    string mm = org_sheet.Substring(3, 2);
+                    string mm = org_sheet.Substring(4, 2);
                     string dd = org_sheet.Substring(6, 6);
                     string hh = org_sheet.Substring(12, 5);
                     sLongSheetNo = string.Format("{0}{1}-{2}-{3}", ymd, mm, dd, hh);
@@ -570,6 +570,7 @@ namespace MILELOR.Cloud.POS.Food
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(FrmMainMilkTea), ex);
+                result = false;
             }
             return result;
         }
