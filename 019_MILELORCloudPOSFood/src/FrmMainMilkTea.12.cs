@@ -111,7 +111,7 @@ namespace MILELOR.Cloud.POS.Food
             decimal temp1;
             temp1 = 0;
             if (amt.Length == 2 && Utils.ToIntEx(amt[1]) > 0)
-                temp1 = Utils.ToDecimal("0." + Utils.ToIntEx(amt[1]).ToString());
+                temp1 = Utils.ToDecimal("0." + amt[1]);
             // With "0" change pay is always offered. With "1" it is offered only if the stored
             // change is under 1 and covers temp1. Any other value, including empty, skips it.
             if (vipHasZCnotUp == "0" || (vipHasZCnotUp == "1" && vipInfo.chg_amt < 1 && vipInfo.chg_amt >= temp1))
