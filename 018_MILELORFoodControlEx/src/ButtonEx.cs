@@ -312,16 +312,19 @@ namespace MILELOR.Food.ControlEx
 
         private void DrawText(Graphics g)
         {
-            StringFormat sf = StringFormatAlignment(TextAlign);
-            // Text is inset 8 px at the left and top and 9 px at the right and bottom. A 100x40
-            // control gives (8,8) sized 83x23.
-            Rectangle rt = new Rectangle(8, 8, this.Width - 17, this.Height - 17);
-            g.DrawString(string.IsNullOrEmpty(mText) ? Text : mText, mForeFont, new SolidBrush(ForeColor), rt, sf);
+            using (StringFormat sf = StringFormatAlignment(TextAlign))
+            using (SolidBrush brush = new SolidBrush(ForeColor))
+            {
+                // Text is inset 8 px at the left and top and 9 px at the right and bottom. A 100x40
+                // control gives (8,8) sized 83x23.
+                Rectangle rt = new Rectangle(8, 8, this.Width - 17, this.Height - 17);
+                g.DrawString(string.IsNullOrEmpty(mText) ? Text : mText, mForeFont, brush, rt, sf);
+            }
         }
 
         private void DrawLine(Graphics pe)
         {
-            Pen p = new Pen(_borderColor, 1);
+            using (Pen p = new Pen(_borderColor, 1))
             switch (_borderType)
             {
                 case DockStyle.Top:
@@ -346,10 +349,13 @@ namespace MILELOR.Food.ControlEx
 
         private void Draw(Rectangle rectangle, Graphics g, int _radius)
         {
-            Pen pen = new Pen(this.BorderColor);
             // Width - 2 and Height - 1 keep the pen inside the client area. A 100x40 control gives
             // a right edge at x 98 and a bottom edge at y 39.
-            g.DrawPath(pen, DrawRoundRect(rectangle.X, rectangle.Y, rectangle.Width - 2, rectangle.Height - 1, _radius));
+            using (Pen pen = new Pen(this.BorderColor))
+            using (GraphicsPath path = DrawRoundRect(rectangle.X, rectangle.Y, rectangle.Width - 2, rectangle.Height - 1, _radius))
+            {
+                g.DrawPath(pen, path);
+            }
         }
 
         /// <summary>
