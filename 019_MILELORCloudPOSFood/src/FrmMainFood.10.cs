@@ -31,14 +31,18 @@ namespace MILELOR.Cloud.POS.Food
                 Font drawFont = new Font("宋体", 23);
                 float width = e.Graphics.MeasureString(msg, drawFont).Width;
                 float height = e.Graphics.MeasureString(msg, drawFont).Height;
-                Pen pen2 = new Pen(new SolidBrush(Color.FromArgb(50, 50, 50)), 1);
+                Pen pen2 = new Pen(Color.FromArgb(50, 50, 50), 1);
                 // The frame sits 2 pixels above the text's own top. For example, on a panel 300
                 // high with text 30 high, the box starts at y=268 and the text at y=270, so the
                 // text overhangs the frame's bottom by 2.
                 e.Graphics.DrawRectangle(pen2, new Rectangle(Utils.ToIntEx((pnlSaleDetail.Width - width) / 2),
                     Utils.ToIntEx(pnlSaleDetail.Height - height - 2), Utils.ToIntEx(width), Utils.ToIntEx(height)));
-                e.Graphics.DrawString(msg, drawFont, new SolidBrush(Color.FromArgb(50, 50, 50)),
+                SolidBrush drawBrush = new SolidBrush(Color.FromArgb(50, 50, 50));
+                e.Graphics.DrawString(msg, drawFont, drawBrush,
                     new PointF((pnlSaleDetail.Width - width) / 2, pnlSaleDetail.Height - height));
+                drawBrush.Dispose();
+                pen2.Dispose();
+                drawFont.Dispose();
             }
         }
 
@@ -88,6 +92,7 @@ namespace MILELOR.Cloud.POS.Food
                                 SaveFatchSheet(frm.sheet_no);
                             }
                         }
+                        frm.Dispose();
                     }
                     else
                     {
@@ -285,11 +290,10 @@ namespace MILELOR.Cloud.POS.Food
                     {
                         sheetNo = org_sheet;
                     }
-                    // This builds the long form for display. The first two pieces overlap at index
-                    // 3, so characters 0–3 and then 3–4 appear, followed by 6–11 and 12–16, joined
-                    // with dashes. Character 5 is dropped.
+                    // This builds the long form for display. Characters 0–3 and then 4–5 appear,
+                    // followed by 6–11 and 12–16, joined with dashes.
                     string tmp0 = org_sheet.Substring(0, 4);
-                    string tmp3 = org_sheet.Substring(3, 2);
+                    string tmp3 = org_sheet.Substring(4, 2);
                     string tmp6 = org_sheet.Substring(6, 6);
                     string tmp12 = org_sheet.Substring(12, 5);
                     sLongSheetNo = string.Format("{0}{1}-{2}-{3}", tmp0, tmp3, tmp6, tmp12);
@@ -407,6 +411,7 @@ namespace MILELOR.Cloud.POS.Food
                                 {
                                     bizsale.Del(FetchSaleno);
                                 }
+                                frm.Dispose();
                             }));
                         }
                         else
@@ -585,9 +590,9 @@ namespace MILELOR.Cloud.POS.Food
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(FrmMainFood), ex);
+                return false;
             }
-            // This always returns true, even after an exception has been logged. So callers'
-            // success branches always run.
+            // This returns true only when the line was added without an exception.
             return true;
         }
 
