@@ -149,8 +149,7 @@ namespace MILELOR.Cloud.POS.Food
 
         /// <summary>
         /// Returns false only when branch class limits are on and some set-meal child belongs to a
-        /// class this branch may not sell. If the check throws, it is logged and the item is
-        /// allowed.
+        /// class this branch may not sell, or when the check throws (it is logged).
         /// </summary>
         private bool isBranchCls(UserItemFood itemFood)
         {
@@ -177,6 +176,7 @@ namespace MILELOR.Cloud.POS.Food
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(FrmMainFood), ex);
+                isAllow = false;
             }
             return isAllow;
         }
@@ -443,13 +443,14 @@ namespace MILELOR.Cloud.POS.Food
             string[] arrItem = Utils.ToStringEx(dPaidTotal).Split(new char[] { '.' });
             decimal tNum = 0;
             if (arrItem.Length == 2 && Utils.ToIntEx(arrItem[1]) > 0)
-                tNum = Utils.ToDecimal("0." + Utils.ToIntEx(arrItem[1]).ToString());
+                tNum = Utils.ToDecimal("0." + arrItem[1]);
             // With setting "0" the dialog always opens. With "1" it opens only when the change
             // balance is under 1 and covers the fraction. Any other value does nothing.
             if (vipChangPayNeedUpZhifu == "0" || (vipChangPayNeedUpZhifu == "1" && (vipInfo.chg_amt < 1 && vipInfo.chg_amt >= tNum)))
             {
                 payWay = "202";
-                FrmChangePay frmchgPay = new FrmChangePay();
+                using (FrmChangePay frmchgPay = new FrmChangePay())
+                {
                 frmchgPay.orderAmt = dPaidTotal;
                 frmchgPay.chgAmt = vipInfo.chg_amt;
                 frmchgPay.tNum = tNum;
@@ -504,6 +505,7 @@ namespace MILELOR.Cloud.POS.Food
                 else
                 {
                     isVipZC = false;
+                }
                 }
             }
         }
