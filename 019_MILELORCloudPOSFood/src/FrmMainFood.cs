@@ -479,11 +479,18 @@ namespace MILELOR.Cloud.POS.Food
                                 string posMustInputItemNo = BLL.BizSystem.GetValue("PosMustInputItemNo", false);
                                 // When either "must input" setting is "1", the salesperson is set
                                 // on the currently selected line (paenEx) rather than on the whole
-                                // order. In that case paenEx must not be null.
+                                // order. If no line is selected yet, the user is asked to select one.
                                 if (posMustInputToItem == "1" || posMustInputItemNo == "1")
                                 {
-                                    paenEx.SaleMan = paenEx.SaleManName = frmAutUser.saleMan;
-                                    lblSaleMan.Text = paenEx.SaleManName = frmAutUser.saleManName;
+                                    if (paenEx == null)
+                                    {
+                                        MessageBoxEx.Show(this, "选择菜品后再选择营业员!", "", false);
+                                    }
+                                    else
+                                    {
+                                        paenEx.SaleMan = paenEx.SaleManName = frmAutUser.saleMan;
+                                        lblSaleMan.Text = paenEx.SaleManName = frmAutUser.saleManName;
+                                    }
                                 }
                                 else
                                 {
