@@ -10,9 +10,8 @@ namespace MILELOR.Cloud.POS.Device
     public class EBShuHeng  
     {
         /// <summary>
-        /// path is the folder of the running executable; the driver is given full paths under it,
-        /// while FileOP writes relative names. Both only point at the same files when the working
-        /// directory is that folder.
+        /// path is the folder of the running executable; the files are written under it by full
+        /// path, the same paths the driver is given, whatever the working directory.
         /// </summary>
         string path = CurProc.ExeName.Substring(0,CurProc.ExeName.LastIndexOf("\\"));
         [DllImport("DB3API.dll", EntryPoint = "DB3DownloadPLUSimple", CharSet = CharSet.Ansi)]
@@ -37,18 +36,18 @@ namespace MILELOR.Cloud.POS.Device
                 {
                     List<string> listText = new List<string>();
                     // Writing an empty list resets the result file before the driver fills it.
-                    FileOP.WriteLine("DB3RESULT.txt", listText);
+                    FileOP.WriteLine(path + "\\DB3RESULT.txt", listText);
                     string DB3Result =path + "\\DB3RESULT.txt";
                     string ini =path+ "\\DownloadSimpleDefine.ini";
                     try
                     {
-                        // Driver errors are caught and logged, but success is still reported
-                        // afterwards; the driver returns nothing, so its outcome is not checked.
+                        // The driver returns nothing; if it throws, the error is logged and
+                        // failure is reported.
                         DB3DownloadPLUSimple(ini, DB3Result);
+                        result.bResult = true;
+                        result.errMsg = "下发成功";
                     }
                     catch (Exception ex) { Log.WriteLog(typeof(EBShuHeng), ex); }
-                    result.bResult = true;
-                    result.errMsg = "下发成功";
                 }
                 else 
                 {
@@ -108,7 +107,7 @@ namespace MILELOR.Cloud.POS.Device
                     listText.Add(Utils.ToStringEx(builder));
                     pluIndex++;
                 }
-                FileOP.WriteLine("SHPlu.txt", listText);
+                FileOP.WriteLine(path + "\\SHPlu.txt", listText);
                 string file = path + "\\SHPlu.txt";
                 listText = new List<string>();
                 listText.Add("[GeneralDefine]");
@@ -118,7 +117,7 @@ namespace MILELOR.Cloud.POS.Device
                 // The ini maps the scale IP to the full path of the PLU file; MaxThread=20 is
                 // written as a fixed value.
                 listText.Add(string.Format("{0}={1}", ip, file));
-                FileOP.WriteLine("DownloadSimpleDefine.ini", listText);
+                FileOP.WriteLine(path + "\\DownloadSimpleDefine.ini", listText);
                 result.bResult = true;
                 result.errMsg = "写文件成功";
             }
