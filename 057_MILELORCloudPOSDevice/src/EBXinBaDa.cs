@@ -260,8 +260,10 @@ namespace MILELOR.Cloud.POS.Device
                     {
                         re.errMsg = "清除失败";
                     }
+                    re.bResult = false;
+                    if (j >= 0) re.errMsg = "下发失败";
                     // The sample products are sent even when the clear failed; success is
-                    // reported only when the clear also succeeded.
+                    // reported only when the clear and both transfers succeeded.
                     a = BLSTransferPLUCluster(plu);
 
                     if (a >= 0)
