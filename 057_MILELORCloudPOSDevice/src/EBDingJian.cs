@@ -325,8 +325,8 @@ namespace  MILELOR.Cloud.POS.Device
             THotkeyTable HotkeyTable = new THotkeyTable();
             TPLUCluster PC = new TPLUCluster();
             PC.PLU = new TPlu[4];
-            // The hotkey table holds 83 entries, and each sample product writes only slot 0, so
-            // after the four assignments slot 0 holds 12348.
+            // The hotkey table holds 83 entries. The four sample products fill slots 0 to 3 and
+            // the other slots stay 0.
             HotkeyTable.Hotkey = new long[83];
 
             Result result1 = new Result();
@@ -348,20 +348,20 @@ namespace  MILELOR.Cloud.POS.Device
                 PLU1.PLUName = "测试商品2";
                 PLU1.LFCode = 12346;
                 PLU1.Code = "12346";
-                HotkeyTable.Hotkey[0] = 12346;
+                HotkeyTable.Hotkey[1] = 12346;
 
                 PLU1.BarCode = 23;
 
                 PLU2.PLUName = "测试商品3";
                 PLU2.LFCode = 12347;
                 PLU2.Code = "12347";
-                HotkeyTable.Hotkey[0] = 12347;
+                HotkeyTable.Hotkey[2] = 12347;
                 PLU2.BarCode = 24;
 
                 PLU3.PLUName = "测试商品4";
                 PLU3.LFCode = 12348;
                 PLU3.Code = "12348";
-                HotkeyTable.Hotkey[0] = 12348;
+                HotkeyTable.Hotkey[3] = 12348;
                 PLU3.BarCode = 24;
 
 
@@ -558,7 +558,8 @@ namespace  MILELOR.Cloud.POS.Device
                     classcode = obj.PRCode;
                     Weight = obj.Weight_Unit;
                     builder.Append(Utils.ToStringEx(pluIndex) + splitCh);////顺序号
-                    builder.Append(name + splitCh);//商品名称
+                    // A name containing a comma is written quoted, with its quotes doubled.
+                    builder.Append((name != null && name.Contains(splitCh) ? "\"" + name.Replace("\"", "\"\"") + "\"" : name) + splitCh);//商品名称
                     builder.Append(itembarcode + splitCh);//////项目编号
                     builder.Append(itembarcode + splitCh);//////快捷码
                     builder.Append(lablecode + splitCh);//////标签类型
@@ -572,6 +573,7 @@ namespace  MILELOR.Cloud.POS.Device
                 }
                 FileOP.WriteLine(filename, listText);
                 result.bResult = true;
+                result.errMsg = "导出成功";
             }
             catch (Exception ex)
             {
