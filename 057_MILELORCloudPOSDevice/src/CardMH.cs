@@ -598,8 +598,13 @@ namespace MILELOR.Cloud.POS.Device
                         // first comma. Data with no comma reads back as empty.
                         byte[] writeData = System.Text.Encoding.Default.GetBytes(weiStr + ",");
 
-                        // The length comes from the encrypted text. Anything longer than 224 bytes
-                        // would run past the area that ReadData reads.
+                        // The length comes from the encrypted text. Anything longer than the 224
+                        // bytes that ReadData reads is refused before it is written.
+                        if (writeData.Length > 224)
+                        {
+                            res.errMsg = "写数据错误";
+                            return res;
+                        }
                         st = swr_4442(icdev, 32, (short)writeData.Length, writeData);
                         if (st != 0)
                         {
@@ -1039,17 +1044,15 @@ namespace MILELOR.Cloud.POS.Device
         }
 
         /// <summary>
-        /// This returns 0 when the string is valid, 1 when it has a character outside '0' to 'f',
-        /// and 2 when its length is not 6. The character check runs first, so a bad character is
-        /// reported before a bad length.
+        /// This returns 0 when the string is valid, 1 when it has a character that is not a hex
+        /// digit, and 2 when its length is not 6. The character check runs first, so a bad
+        /// character is reported before a bad length.
         /// </summary>
         private static int StringHex(string str, ref string errmsg)
         {
             for (int i = 0; i < str.Length; i++)
             {
-                // This is one range test on character codes, not a list of allowed hex digits, so
-                // some non-hex characters such as ':' or 'G' also pass.
-                if (str[i] < '0' || str[i] > 'f')
+                if (!Uri.IsHexDigit(str[i]))
                 {
                     errmsg = "密码数据不正确，请后台设置";
                     return 1;
