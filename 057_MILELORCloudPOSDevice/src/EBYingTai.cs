@@ -47,6 +47,7 @@ namespace MILELOR.Cloud.POS.Device
         {
             int ret = 0;
             bool status = false;
+            errMsg = string.Empty;
             try
             {
                 StringBuilder revStr = new StringBuilder(1024);
@@ -65,8 +66,8 @@ namespace MILELOR.Cloud.POS.Device
                     else
                         if (ret == 0xF0)
                         {
-                            // Success is assumed here but is cleared again below if errMsg already
-                            // held text from the caller.
+                            // Success is assumed here; errMsg is cleared on entry, so only a
+                            // message set during this read turns it back to false below.
                             status = true;
                             if (!string.IsNullOrWhiteSpace(revStr.ToStringEx()))
                             {
