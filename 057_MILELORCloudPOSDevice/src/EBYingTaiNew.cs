@@ -46,6 +46,7 @@ namespace MILELOR.Cloud.POS.Device
         {
             int ret = 0;
             bool status = false;
+            errMsg = string.Empty;
             try
             {
                 // The buffer is created with default capacity, so the native side must not write
