@@ -42,6 +42,7 @@ namespace MILELOR.Cloud.POS.Device
         {
             int nRet = 0;
             bool bResult = false;
+            errMsg = string.Empty;
             try
             {
                 string length = string.Empty;
@@ -79,8 +80,8 @@ namespace MILELOR.Cloud.POS.Device
                         errMsg = "失败";
                         break;
                 }
-                // errMsg is passed by ref and not cleared here. A non-empty value coming in turns
-                // even a good read into failure.
+                // errMsg is cleared on entry, so only a message set during this read turns the
+                // result into failure.
                 if (!string.IsNullOrEmpty(errMsg))
                 {
                     bResult = false;
