@@ -69,6 +69,7 @@ namespace MILELOR.Cloud.POS.Device
         {
             bool res = false;
             string R = "";
+            errMsg = string.Empty;
             try
             {
                 R = GetWeight();
@@ -90,8 +91,8 @@ namespace MILELOR.Cloud.POS.Device
                         bstate = false;
                     }
                 }
-                // A non-empty errMsg passed in by the caller forces false even after a good read,
-                // so callers must clear it before each call.
+                // errMsg is cleared on entry, so only a message set during this read forces
+                // false.
                 if (!string.IsNullOrEmpty(errMsg))
                 {
                     res = false;
@@ -118,6 +119,7 @@ namespace MILELOR.Cloud.POS.Device
         {
             bool res = false;
             string R = "";
+            errMsg = string.Empty;
             try
             {
                 R = GetWeight();
