@@ -71,6 +71,7 @@ namespace MILELOR.Cloud.POS.Device
             // The out values are left untouched on most paths, so callers see the previous weight
             // unless a new one is parsed.
             bool success = false;
+            errMsg = string.Empty;
             try
             {
                 lock (locker)
@@ -131,8 +132,8 @@ namespace MILELOR.Cloud.POS.Device
 
 
 
-                    // errMsg is never set inside this block, so a non-empty value here can only be
-                    // one the caller passed in, and it turns the read into a failure.
+                    // errMsg is cleared on entry and never set inside this block, so a message
+                    // the caller passed in no longer turns the read into a failure.
                     if (!string.IsNullOrEmpty(errMsg))
                     {
                         success = false;
