@@ -49,6 +49,7 @@ namespace MILELOR.Cloud.POS.Device
             // Only set by the weight read; the init-failure path logs the init return value.
             int result=0 ;
             bool state = false;
+            errMsg = string.Empty;
             try
             {
                 int nWgt = 0;
@@ -129,8 +130,8 @@ namespace MILELOR.Cloud.POS.Device
                             break;
                     }
 
-                    // errMsg is a ref the caller supplies. A non-empty value passed in forces a
-                    // false return even when the read succeeds, so pass it in empty.
+                    // errMsg is cleared on entry, so only a message set during this read forces
+                    // a false return.
                     if (!string.IsNullOrEmpty(errMsg)) state = false;
 
                     MILELOR.Utility.Log.WriteDebug("获取电子秤信息失败，返回值为" + result.ToString() + "返回结果为：" + errMsg+"状态:"+iStatus.ToString());
