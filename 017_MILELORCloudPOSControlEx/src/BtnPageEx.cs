@@ -146,7 +146,7 @@ namespace MILELOR.Cloud.POS.ControlEx
             switch (type)
             {
                 case "first":
-                    if (pageCount != 1)
+                    if (pageCount > 1)
                     {
                         this.btnFirst.Enabled = false;
                         this.btnUp.Enabled = false;
