@@ -72,7 +72,7 @@ namespace MILELOR.Food.ControlEx
         public DockStyle ImageDock
         {
             get { return mImageDock; }
-            set { mImageDock = value; }
+            set { mImageDock = value; this.Invalidate(); }
         }
 
         private Image mBackImage = null;
@@ -123,7 +123,7 @@ namespace MILELOR.Food.ControlEx
         public Color FontColor
         {
             get { return _FontColor; }
-            set { _FontColor = value; }
+            set { _FontColor = value; this.Invalidate(); }
         }
         private DockStyle _borderType = DockStyle.None;
         [Description("显示边框")]
@@ -144,7 +144,7 @@ namespace MILELOR.Food.ControlEx
         public Color BorderColor
         {
             get { return _borderColor; }
-            set { _borderColor = value; }
+            set { _borderColor = value; this.Invalidate(); }
         }
         private int _gap = 1;
         [Description("边框内距离")]
@@ -406,6 +406,7 @@ namespace MILELOR.Food.ControlEx
 
         protected override void OnLeave(EventArgs e)
         {
+            base.OnLeave(e);
         }
         /// <summary>
         /// Hover and focus share the same colour. Mouse leave restores LostColor even while the
