@@ -106,9 +106,7 @@ namespace MILELOR.Cloud.POS.ControlEx
         public Color FontColor
         {
             get { return _FontColor; }
-            // This setter does not repaint, so a new color shows at the next Paint. The same holds
-            // for BorderColor and Grp.
-            set { _FontColor = value; }
+            set { _FontColor = value; this.Invalidate(); }
         }
 
         private DockStyle _borderType = DockStyle.None; /// <summary> /// 显示边框 /// </summary> 
@@ -120,7 +118,7 @@ namespace MILELOR.Cloud.POS.ControlEx
         [Browsable(true)]
         [Description("边框颜色")]
         public Color BorderColor
-        { get { return _borderColor; } set { _borderColor = value; } }
+        { get { return _borderColor; } set { _borderColor = value; this.Invalidate(); } }
         /// <summary>
         /// Inset in pixels for the border lines. For Fill it is applied on all four sides.
         /// </summary>
@@ -376,13 +374,9 @@ namespace MILELOR.Cloud.POS.ControlEx
             base.OnEnter(e);
         }
 
-        /// <summary>
-        /// The base is not called, so the Leave event never fires for this control. Focus loss is
-        /// still handled in OnLostFocus.
-        /// </summary>
         protected override void OnLeave(EventArgs e)
         {
-
+            base.OnLeave(e);
         }
 
         /// <summary>
