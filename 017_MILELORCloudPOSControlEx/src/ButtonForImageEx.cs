@@ -157,6 +157,7 @@ namespace MILELOR.Cloud.POS.ControlEx
             set
             {
                 _FontColor = value;
+                this.Invalidate();
             }
             get
             {
@@ -205,6 +206,7 @@ namespace MILELOR.Cloud.POS.ControlEx
             set
             {
                 _borderColor = value;
+                this.Invalidate();
             }
             get
             {
@@ -565,12 +567,9 @@ namespace MILELOR.Cloud.POS.ControlEx
         {
             base.OnEnter(e);
         }
-        /// <summary>
-        /// base.OnLeave is not called, so handlers attached to this control's Leave event do not
-        /// run.
-        /// </summary>
         protected override void OnLeave(EventArgs e)
         {//防止失去焦点之后又高亮显示  
+            base.OnLeave(e);
         }
         /// <summary>
         /// Hover and focus both set BackColor, which repaints the rounded background. Mouse leave
