@@ -496,8 +496,9 @@ namespace MILELOR.Cloud.POS.ControlEx
         #region 字体
         private void DrawText(Graphics g)
         {
-            StringFormat sf = ControlExHelper.StringFormatAlignment(this.TextAlign);
-            StringFormat func = ControlExHelper.StringFormatAlignment(this.FuncKeyTextAlign);
+            using (StringFormat sf = ControlExHelper.StringFormatAlignment(this.TextAlign))
+            using (StringFormat func = ControlExHelper.StringFormatAlignment(this.FuncKeyTextAlign))
+            using (SolidBrush brush = new SolidBrush(this.ForeColor))
             // A blank or whitespace-only shortcut text counts as absent, and the main text then
             // gets the full area.
             if (!string.IsNullOrWhiteSpace(this._FuncKeyText))
@@ -509,14 +510,14 @@ namespace MILELOR.Cloud.POS.ControlEx
                 // main text spans y 8 to 48 and the shortcut spans y 43 to 58. The width of Width
                 // − 17 leaves 8 pixels on the left and 9 on the right.
                 g.DrawString(string.IsNullOrEmpty(this.mText) ? this.Text : this.mText, this.mForeFont,
-                    new SolidBrush(this.ForeColor), strRect, sf);
+                    brush, strRect, sf);
                 #endregion
 
                 //绘制按钮的快捷键文字
                 #region 绘制按钮的快捷键文字
                 Rectangle funRect = new Rectangle(8, 8 + ((this.Height - _keyHeight) - 10), (this.Width - 17), _keyHeight);
                 g.DrawString(this._FuncKeyText, this.mkeyFont,
-                    new SolidBrush(this.ForeColor), funRect, func);
+                    brush, funRect, func);
                 #endregion
 
             }
@@ -526,7 +527,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                 // pixels at the right and bottom.
                 Rectangle strRect = new Rectangle(8, 8, (this.Width - 17), (this.Height - 17));
                 g.DrawString(string.IsNullOrEmpty(this.mText) ? this.Text : this.mText, this.mForeFont,
-                    new SolidBrush(this.ForeColor), strRect, sf);
+                    brush, strRect, sf);
             }
 
         }
@@ -536,7 +537,7 @@ namespace MILELOR.Cloud.POS.ControlEx
         private void DrawLine(Graphics pe)
         {
 
-            Pen LinePen = new Pen(_borderColor, 1);
+            using (Pen LinePen = new Pen(_borderColor, 1))
 
             // BorderType picks a single side to stroke. Fill strokes a rounded outline instead.
             switch (_borderType)
@@ -568,10 +569,13 @@ namespace MILELOR.Cloud.POS.ControlEx
         private void Draw(Rectangle rectangle, Graphics g, int _radius)
         {
 
-            Pen pen = new Pen(BorderColor);
             // Width is reduced by 2 and height by 1 so the right and bottom strokes stay inside
             // the client area.
-            g.DrawPath(pen, DrawRoundRect(rectangle.X, rectangle.Y, rectangle.Width - 2, rectangle.Height - 1, _radius));
+            using (Pen pen = new Pen(BorderColor))
+            using (GraphicsPath path = DrawRoundRect(rectangle.X, rectangle.Y, rectangle.Width - 2, rectangle.Height - 1, _radius))
+            {
+                g.DrawPath(pen, path);
+            }
         }
 
         /// <summary>
