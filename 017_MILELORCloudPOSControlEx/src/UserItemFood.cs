@@ -711,38 +711,52 @@ namespace MILELOR.Cloud.POS.ControlEx
                 // The order number is centred in the base height iHeight, not the current Height.
                 // It stays beside the first line when flavour rows make the tile taller.
                 Rectangle spr = new Rectangle(0, (iHeight - Convert.ToInt32(ordersb.Height)) / 2, Convert.ToInt32(ordersb.Width + 10), Convert.ToInt32(ordersb.Height));
-                g.DrawString(" " + _iOrder.ToString(), mFontItem, new SolidBrush(_itemBak), spr, sf1);
+                using (SolidBrush brush = new SolidBrush(_itemBak))
+                    g.DrawString(" " + _iOrder.ToString(), mFontItem, brush, spr, sf1);
+                sf1.Dispose();
             }
 
             StringFormat spi = StringFormatAlignment(ContentAlignment.TopRight);
             // The special-price label is right-aligned on the first line. The name rectangle stops
             // 15 px short of it, so the two do not overlap.
             Rectangle sp1 = new Rectangle(Convert.ToInt32(ordersb.Width), 10, this.Width - Convert.ToInt32(ordersb.Width) - 10, Convert.ToInt32(specinfos.Height));
-            g.DrawString(SpecInfos, this.Font, new SolidBrush(_bakPrice), sp1, spi);
+            using (SolidBrush brush = new SolidBrush(_bakPrice))
+                g.DrawString(SpecInfos, this.Font, brush, sp1, spi);
+            spi.Dispose();
 
 
             StringFormat itemtxt = StringFormatAlignment(ContentAlignment.TopLeft);
             Rectangle ipr = new Rectangle(Convert.ToInt32(ordersb.Width), 10, Convert.ToInt32(gap) - 15, Convert.ToInt32(itemnamesb.Height));
-            g.DrawString(itemName, mFontItem, new SolidBrush(_itemBak), ipr, itemtxt);
+            using (SolidBrush brush = new SolidBrush(_itemBak))
+                g.DrawString(itemName, mFontItem, brush, ipr, itemtxt);
+            itemtxt.Dispose();
 
             StringFormat st1 = StringFormatAlignment(ContentAlignment.TopLeft);
             Rectangle sr1 = new Rectangle(Convert.ToInt32(ordersb.Width), Convert.ToInt32(itemnamesb.Height + hGap), this.Width - Convert.ToInt32(ordersb.Width) - 10, Convert.ToInt32(wxs.Height));
-            g.DrawString(itemname, this.Font, new SolidBrush(_itemBak), sr1, st1);
+            using (SolidBrush brush = new SolidBrush(_itemBak))
+                g.DrawString(itemname, this.Font, brush, sr1, st1);
+            st1.Dispose();
 
             StringFormat sts1 = StringFormatAlignment(ContentAlignment.TopLeft);
             // The quantity starts 5 px after the barcode column, and the unit price 14 px after
             // the quantity.
             Rectangle sr2 = new Rectangle(Convert.ToInt32(ordersb.Width + wxs.Width + 5), Convert.ToInt32(itemnamesb.Height + hGap), this.Width - Convert.ToInt32(ordersb.Width - wxs.Width) - 10, Convert.ToInt32(itemunitsb.Height));
-            g.DrawString(itemunit, FontAmtItem, new SolidBrush(_itemBak), sr2, sts1);
+            using (SolidBrush brush = new SolidBrush(_itemBak))
+                g.DrawString(itemunit, FontAmtItem, brush, sr2, sts1);
+            sts1.Dispose();
 
             StringFormat sts2 = StringFormatAlignment(ContentAlignment.TopLeft);
             Rectangle sr3 = new Rectangle(Convert.ToInt32(ordersb.Width + wxs.Width + itemunitsb.Width + 14), Convert.ToInt32(itemnamesb.Height + hGap), this.Width - Convert.ToInt32(ordersb.Width - wxs.Width) - 10, Convert.ToInt32(itemunitsb.Height));
-            g.DrawString(saleprc, FontAmtItem, new SolidBrush(_itemBak), sr3, sts2);
+            using (SolidBrush brush = new SolidBrush(_itemBak))
+                g.DrawString(saleprc, FontAmtItem, brush, sr3, sts2);
+            sts2.Dispose();
 
             StringFormat sts3 = StringFormatAlignment(ContentAlignment.TopRight);
             // The amount is right-aligned to 5 px inside the right edge, like the flavour amounts.
             Rectangle sr4 = new Rectangle(Convert.ToInt32(ordersb.Width), Convert.ToInt32(itemnamesb.Height + hGap), this.Width - Convert.ToInt32(ordersb.Width) - 5, Convert.ToInt32(itemunitsb.Height));
-            g.DrawString(saleamt, FontAmtItem, new SolidBrush(_itemBak), sr4, sts3);
+            using (SolidBrush brush = new SolidBrush(_itemBak))
+                g.DrawString(saleamt, FontAmtItem, brush, sr4, sts3);
+            sts3.Dispose();
 
             if (tasteInfos != null && tasteInfos.Count > 0)
             {
@@ -761,7 +775,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                     // Flavour rows start below the name and barcode lines, and each next row steps
                     // down by hGap, not by the measured line height.
                     Rectangle stasteS = new Rectangle(Convert.ToInt32(ordersb.Width), Convert.ToInt32(itemnamesb.Height + tasteInfo.Height + 2 + wxs.Height + 2 * hGap + (row) * hGap) - 10, Convert.ToInt32(gap) - 15, Convert.ToInt32(itemnamesb.Height));
-                    g.DrawString(taste.taste_name, this.FontItem, new SolidBrush(_itemBak), stasteS, snameir);
+                    using (SolidBrush brush = new SolidBrush(_itemBak))
+                        g.DrawString(taste.taste_name, this.FontItem, brush, stasteS, snameir);
 
                     StringFormat scntast1 = StringFormatAlignment(ContentAlignment.TopLeft);
                     Rectangle srect2 = new Rectangle(Convert.ToInt32(wxs.Width + ordersb.Width + 10), Convert.ToInt32(itemnamesb.Height + tasteInfo.Height + 2 + wxs.Height + 2 * hGap + (row) * hGap) - 10, this.Width - Convert.ToInt32(ordersb.Width - wxs.Width) - 10, Convert.ToInt32(itemnamesb.Height));
@@ -772,12 +787,16 @@ namespace MILELOR.Cloud.POS.ControlEx
                         unitqty = 1;
                     else
                         unitqty = item_qty;
-                    g.DrawString(unitqty.ToString("0.00"), FontAmtItem, new SolidBrush(_itemBak), srect2, scntast1);
+                    using (SolidBrush brush = new SolidBrush(_itemBak))
+                        g.DrawString(unitqty.ToString("0.00"), FontAmtItem, brush, srect2, scntast1);
+                    scntast1.Dispose();
 
                     StringFormat scntast2 = StringFormatAlignment(ContentAlignment.TopLeft);
                     Rectangle srect3 = new Rectangle(Convert.ToInt32(ordersb.Width + wxs.Width + itemunitsb.Width + 20), Convert.ToInt32(itemnamesb.Height + tasteInfo.Height + 2 + wxs.Height + 2 * hGap + (row) * hGap) - 10, this.Width - Convert.ToInt32(ordersb.Width - wxs.Width) - 10, Convert.ToInt32(itemnamesb.Height));
                     decimal cntqty = taste.add_range;
-                    g.DrawString(cntqty.ToString("0.00"), FontAmtItem, new SolidBrush(_itemBak), srect3, scntast2);
+                    using (SolidBrush brush = new SolidBrush(_itemBak))
+                        g.DrawString(cntqty.ToString("0.00"), FontAmtItem, brush, srect3, scntast2);
+                    scntast2.Dispose();
 
                     decimal amtqty = cntqty;
                     // When qty_dou is "1", the flavour charge scales with the unit quantity and is
@@ -787,9 +806,12 @@ namespace MILELOR.Cloud.POS.ControlEx
 
                     StringFormat sr7 = StringFormatAlignment(ContentAlignment.TopRight);
                     Rectangle srect4 = new Rectangle(Convert.ToInt32(ordersb.Width), Convert.ToInt32(itemnamesb.Height + tasteInfo.Height + 2 + wxs.Height + 2 * hGap + (row) * hGap) - 10, this.Width - Convert.ToInt32(ordersb.Width) - 5, Convert.ToInt32(itemnamesb.Height));
-                    g.DrawString(amtqty.ToString("0.00"), FontAmtItem, new SolidBrush(_itemBak), srect4, sr7);
+                    using (SolidBrush brush = new SolidBrush(_itemBak))
+                        g.DrawString(amtqty.ToString("0.00"), FontAmtItem, brush, srect4, sr7);
+                    sr7.Dispose();
                     row++;
                 }
+                snameir.Dispose();
             }
             else if (heightNoTaste != 0)
             {
@@ -821,13 +843,17 @@ namespace MILELOR.Cloud.POS.ControlEx
 
             StringFormat sItemName = StringFormatAlignment(ContentAlignment.TopLeft);
             Rectangle rItemName = new Rectangle(0, 5, this.Width, hRec);
-            g.DrawString(SpecInfos, mFontItem, new SolidBrush(_itemBak), rItemName, sItemName);
+            using (SolidBrush brush = new SolidBrush(_itemBak))
+                g.DrawString(SpecInfos, mFontItem, brush, rItemName, sItemName);
+            sItemName.Dispose();
 
             StringFormat sRight = StringFormatAlignment(ContentAlignment.TopRight);
             Rectangle r = new Rectangle(0, Convert.ToInt32(hRec + top), this.Width, Convert.ToInt32(textSize.Height));
             // The picking tile shows the list sale_prc of the item, not the sale price set on this
             // tile.
-            g.DrawString("￥" + _itemInfo.sale_prc.ToString("0.00"), FontPrice, new SolidBrush(_bakPrice), r, sRight);
+            using (SolidBrush brush = new SolidBrush(_bakPrice))
+                g.DrawString("￥" + _itemInfo.sale_prc.ToString("0.00"), FontPrice, brush, r, sRight);
+            sRight.Dispose();
         }
 
         private void RemarkDrawText(Graphics g)
@@ -843,7 +869,9 @@ namespace MILELOR.Cloud.POS.ControlEx
 
             StringFormat sItemName = StringFormatAlignment(ContentAlignment.TopLeft);
             Rectangle rItemName = new Rectangle(0, 5, this.Width, hRec);
-            g.DrawString(SpecInfos, mFontItem, new SolidBrush(_itemBak), rItemName, sItemName);
+            using (SolidBrush brush = new SolidBrush(_itemBak))
+                g.DrawString(SpecInfos, mFontItem, brush, rItemName, sItemName);
+            sItemName.Dispose();
         }
 
         private void ItemcsDrawText(Graphics g)
@@ -859,11 +887,15 @@ namespace MILELOR.Cloud.POS.ControlEx
 
             StringFormat sItemName = StringFormatAlignment(ContentAlignment.TopCenter);
             Rectangle rItemName = new Rectangle(0, 5, this.Width, hRec);
-            g.DrawString(_itemInfo.item_id.ToString(), mFontItem, new SolidBrush(_itemBak), rItemName, sItemName);
+            using (SolidBrush brush = new SolidBrush(_itemBak))
+                g.DrawString(_itemInfo.item_id.ToString(), mFontItem, brush, rItemName, sItemName);
+            sItemName.Dispose();
 
             StringFormat sRight = StringFormatAlignment(ContentAlignment.TopCenter);
             Rectangle r = new Rectangle(0, Convert.ToInt32(hRec + top), this.Width, Convert.ToInt32(textSize.Height));
-            g.DrawString(_itemInfo.item_name, FontPrice, new SolidBrush(_bakPrice), r, sRight);
+            using (SolidBrush brush = new SolidBrush(_bakPrice))
+                g.DrawString(_itemInfo.item_name, FontPrice, brush, r, sRight);
+            sRight.Dispose();
         }
         private void TasteDrawText(Graphics g)
         {
@@ -876,12 +908,16 @@ namespace MILELOR.Cloud.POS.ControlEx
 
             StringFormat sItemName = StringFormatAlignment(ContentAlignment.TopLeft);
             Rectangle rItemName = new Rectangle(0, 5, this.Width, hRec);
-            g.DrawString(tasteInfo.taste_name, mFontItem, new SolidBrush(_itemBak), rItemName, sItemName);
+            using (SolidBrush brush = new SolidBrush(_itemBak))
+                g.DrawString(tasteInfo.taste_name, mFontItem, brush, rItemName, sItemName);
+            sItemName.Dispose();
 
             StringFormat sRight = StringFormatAlignment(ContentAlignment.TopRight);
             Rectangle r = new Rectangle(0, Convert.ToInt32(hRec + top), this.Width, Convert.ToInt32(textSize.Height));
             // Flavour tiles show the add_range charge right-aligned on the bottom line.
-            g.DrawString(tasteInfo.add_range.ToString("0.00"), FontPrice, new SolidBrush(_bakPrice), r, sRight);
+            using (SolidBrush brush = new SolidBrush(_bakPrice))
+                g.DrawString(tasteInfo.add_range.ToString("0.00"), FontPrice, brush, r, sRight);
+            sRight.Dispose();
         }
 
         private void VistaButton_Paint(object sender, PaintEventArgs e)
