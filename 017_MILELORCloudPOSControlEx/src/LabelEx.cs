@@ -280,6 +280,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                 Rectangle keyTextR = new Rectangle(0, imgSize.Height + this.FontHeight, this.Width, _keyHeight);
                 pe.Graphics.DrawString(FuncKeyText, mkeyFont, textBrush, keyTextR, keyTextSf);
                 textBrush.Dispose();
+                textSf.Dispose();
+                keyTextSf.Dispose();
             }
             else
             {
