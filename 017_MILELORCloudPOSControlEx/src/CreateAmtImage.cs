@@ -101,7 +101,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                 }
             }
             Rectangle csRect = new Rectangle(Convert.ToInt32(x), Convert.ToInt32(y), Convert.ToInt32(csSize.Width), Convert.ToInt32(csSize.Height));
-            g.DrawString(CurrencySymbol, param.Font, new SolidBrush(param.ForeColor), csRect);
+            using (SolidBrush brush = new SolidBrush(param.ForeColor))
+                g.DrawString(CurrencySymbol, param.Font, brush, csRect);
         }
 
         /// <summary>
@@ -122,9 +123,10 @@ namespace MILELOR.Cloud.POS.ControlEx
         private static void PaintNormalAmt(CreateAmtImageParam param, Graphics g, string amt)
         {
             var size = new SizeF(g.MeasureString(amt, param.Font));
-            StringFormat sf = StringFormatAlignment(param.AmtTextAlign);
             Rectangle rect = new Rectangle(0, Convert.ToInt32((param.Height - size.Height) / 2.0F), param.Width, Convert.ToInt32(size.Height));
-            g.DrawString(amt, param.Font, new SolidBrush(param.ForeColor), rect,sf);
+            using (StringFormat sf = StringFormatAlignment(param.AmtTextAlign))
+            using (SolidBrush brush = new SolidBrush(param.ForeColor))
+                g.DrawString(amt, param.Font, brush, rect,sf);
         }
 
         /// <summary>
@@ -224,6 +226,7 @@ namespace MILELOR.Cloud.POS.ControlEx
             bool isDrawNF = false;
             int line = 1;
             int idx = -1;
+            using (SolidBrush brush = new SolidBrush(param.ForeColor))
             foreach (var item in list)//设置数字的位置
             {
                 idx++;
@@ -244,8 +247,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                     if (isDrawNF == false )
                     {
                         var r = new Rectangle(x, y, Convert.ToInt32(csSize.Width)+1, Convert.ToInt32(param.NumHeight));
-                        g.DrawString(CurrencySymbol, param.Font, new SolidBrush(param.ForeColor), r,
-                            new StringFormat() {LineAlignment = StringAlignment.Center});
+                        using (StringFormat sf = new StringFormat() {LineAlignment = StringAlignment.Center})
+                            g.DrawString(CurrencySymbol, param.Font, brush, r, sf);
                         drawWidth += Convert.ToInt32((maxNumWidthCount - maxNumWidthRemainder));
                         x += Convert.ToInt32(csSize.Width);
                         isDrawNF = true;
@@ -271,16 +274,16 @@ namespace MILELOR.Cloud.POS.ControlEx
                     // Decimal point: a lineWidth square, centred horizontally, with its bottom one
                     // lineWidth above the cell bottom.
                     Rectangle r = new Rectangle(rect.Left + (rect.Width - lineWidth) / 2, rect.Top + rect.Height - (lineWidth * 2), lineWidth, lineWidth);
-                    g.FillRectangle(new SolidBrush(param.ForeColor), r);
+                    g.FillRectangle(brush, r);
                     continue;
                 }
                 if (item == ':')
                 {
                     // Colon: one dot centred in each half of the cell.
                     Rectangle r = new Rectangle(rect.Left + (rect.Width - lineWidth) / 2, rect.Top + (rect.Height / 2 - lineWidth) / 2, lineWidth, lineWidth);
-                    g.FillRectangle(new SolidBrush(param.ForeColor), r);
+                    g.FillRectangle(brush, r);
                     Rectangle r1 = new Rectangle(rect.Left + (rect.Width - lineWidth) / 2, rect.Top + (rect.Height / 2 - lineWidth) / 2 + (rect.Height / 2), lineWidth, lineWidth);
-                    g.FillRectangle(new SolidBrush(param.ForeColor), r1);
+                    g.FillRectangle(brush, r1);
                     continue;
                 }
                 // Segment numbers as drawn below: 1 top, 2 upper right, 3 lower right, 4 bottom, 5
@@ -304,7 +307,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                         new Point(rect.Left + tt, rect.Top)
                    });
                     p.CloseAllFigures();
-                    g.FillPath(new SolidBrush(param.ForeColor), p);
+                    g.FillPath(brush, p);
+                    p.Dispose();
                 }
                 if (ints.Contains(2))
                 {
@@ -324,7 +328,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                         new Point(rect.Right, rect.Top)
                    });
                     p.CloseAllFigures();
-                    g.FillPath(new SolidBrush(param.ForeColor), p);
+                    g.FillPath(brush, p);
+                    p.Dispose();
                 }
 
                 if (ints.Contains(3))
@@ -343,7 +348,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                         new Point(rect.Right, rect.Bottom-(rect.Height - lineWidth-tt) / 2)
                    });
                     p.CloseAllFigures();
-                    g.FillPath(new SolidBrush(param.ForeColor), p);
+                    g.FillPath(brush, p);
+                    p.Dispose();
                 }
 
                 if (ints.Contains(4))
@@ -361,7 +367,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                         new Point(rect.Left + tt, rect.Bottom)
                    });
                     p.CloseAllFigures();
-                    g.FillPath(new SolidBrush(param.ForeColor), p);
+                    g.FillPath(brush, p);
+                    p.Dispose();
                 }
 
                 if (ints.Contains(5))
@@ -380,7 +387,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                         new Point(rect.Left, rect.Bottom-(rect.Height - lineWidth-tt) / 2)
                    });
                     p.CloseAllFigures();
-                    g.FillPath(new SolidBrush(param.ForeColor), p);
+                    g.FillPath(brush, p);
+                    p.Dispose();
                 }
                 if (ints.Contains(6))
                 {
@@ -398,7 +406,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                         new Point(rect.Left, rect.Top)
                    });
                     p.CloseAllFigures();
-                    g.FillPath(new SolidBrush(param.ForeColor), p);
+                    g.FillPath(brush, p);
+                    p.Dispose();
                 }
 
 
@@ -418,7 +427,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                         new Point(rect.Left + (lineWidth / 2), rect.Top + rect.Height / 2+tt)
                    });
                     p.CloseAllFigures();
-                    g.FillPath(new SolidBrush(param.ForeColor), p);
+                    g.FillPath(brush, p);
+                    p.Dispose();
                 }
 
             }
