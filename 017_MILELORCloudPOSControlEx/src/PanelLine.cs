@@ -78,7 +78,8 @@ namespace MILELOR.Cloud.POS.ControlEx
                         if (cornerRadius > 0)
                         {
                             ControlExHelper.SetGDIHigh(e.Graphics);
-                            e.Graphics.DrawPath(pen, ButtonEx.DrawRoundRect(0, 0, Width - 1, Height - 1, cornerRadius));
+                            using (System.Drawing.Drawing2D.GraphicsPath path = ButtonEx.DrawRoundRect(0, 0, Width - 1, Height - 1, cornerRadius))
+                                e.Graphics.DrawPath(pen, path);
                         }
                         else
                         {
