@@ -262,6 +262,7 @@ namespace MILELOR.Food.POS
                             {
                                 Log.WriteDebug("收银员属于" + loginresult.sBranch_no + "机构操作员，不允许登录到[" + branchno1 + "]机构销售!");
                                 MessageBoxEx.Show(this, string.Format("收银员属于{0}机构操作员，不允许登录到[{1}]机构销售!", loginresult.sBranch_no, branchno1));
+                                ShowMsg("", false);
                                 return;
                             }
                         }
