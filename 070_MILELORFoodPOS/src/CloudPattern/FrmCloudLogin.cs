@@ -233,6 +233,7 @@ namespace MILELOR.Food.POS.CloudPattern
                         if (SysParam.BranchNo != value)
                         {
                             RunOnUi(() => MessageBoxEx.Show(this, string.Format("收银员属于{0}机构操作员，不允许登录到[{1}]机构销售!", uResult.sBranch_no, value)));
+                            ShowMsg("");
                             return;
                         }
                     }
