@@ -336,6 +336,7 @@ namespace MILELOR.Cloud.POS
                         if (loginret.sBranch_no != branch_no)
                         {
                             MessageBoxEx.Show(this, "收银员属于" + loginret.sBranch_no + "机构操作员，不允许登录到[" + branch_no + "]机构销售!", "");
+                            ShowMsg("");
                             return;
                         }
                     }
