@@ -395,6 +395,7 @@ namespace MILELOR.Cloud.POS
                         {
                             MessageBoxEx.Show(this,
                              string.Format("收银员属于{0}机构操作员，不允许登录到[{1}]机构销售!", loginret.sBranch_no, bindedBranch));
+                            ShowMsg("");
                             return;
                         }
                     }
