@@ -465,6 +465,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                         if (loginret.sBranch_no != jhstore)
                         {
                             MessageBoxEx.Show(this, string.Format("收银员属于{0}机构操作员，不允许登录到[{1}]机构销售!", loginret.sBranch_no, jhstore), "", false);
+                            ShowMsg("", false);
                             return;
                         }
                     }
