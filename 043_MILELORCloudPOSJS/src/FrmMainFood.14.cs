@@ -157,10 +157,10 @@ namespace MILELOR.Cloud.POS.JS
                     {
                         this.sheetNo = org_sheet;
                     }
-                    // Fixed slices of the 17-character number: 0–3, 3–4, 6–11 and 12–16, with
-                    // index 5 unused. "ABCDEFGHIJKLMNOPQ" shows as "ABCDDE-GHIJKL-MNOPQ".
+                    // Fixed slices of the 17-character number: 0–3, 4–5, 6–11 and 12–16.
+                    // "ABCDEFGHIJKLMNOPQ" shows as "ABCDEF-GHIJKL-MNOPQ".
                     string year = org_sheet.Substring(0, 4);//年
-                    string month = org_sheet.Substring(3, 2);//月
+                    string month = org_sheet.Substring(4, 2);//月
                     string day = org_sheet.Substring(6, 6);//天
                     string endstr = org_sheet.Substring(12, 5);//单号
                     sLongSheetNo = string.Format("{0}{1}-{2}-{3}", year, month, day, endstr);
@@ -299,6 +299,7 @@ namespace MILELOR.Cloud.POS.JS
                                 {
                                     bizsale.Del(FetchSaleno);
                                 }
+                                frmFetch.Dispose();
                             }
                             ));
 
@@ -488,6 +489,7 @@ namespace MILELOR.Cloud.POS.JS
             {
 
                 Log.WriteLog(typeof(FrmMainFood), ex);
+                return false;
             }
             return true;
         }
@@ -581,6 +583,7 @@ namespace MILELOR.Cloud.POS.JS
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(FrmMainFood), ex);
+                isbranch = false;
             }
             return isbranch;
 
