@@ -26,7 +26,8 @@ namespace MILELOR.Cloud.POS.JS
             // taken as cash.
             if (vipInfo.is_spare == "1" && isVipPay && SysPara.Instance.setupOpSet.IsShowVipPayForm)
             {
-                FrmPayScan frmPayScan = new FrmPayScan(vipInfo.vip_no, "");
+                using (FrmPayScan frmPayScan = new FrmPayScan(vipInfo.vip_no, ""))
+                {
                 frmPayScan.payWay = "200";
                 frmPayScan.sheetNo = sheetNo;
                 frmPayScan.payDetail = this.GetPayInfos();
@@ -96,6 +97,7 @@ namespace MILELOR.Cloud.POS.JS
                     string log = string.Format("取消会员支付,会员号：{0}", frmPayScan.vip_no);
                     BizLog.AddLog(new pos_log() { oper_type = ((int)OperFlag.会员付款).ToString(), sheet_no = this.sheetNo, oper_txt = log });
                     isVipPay = false;
+                }
                 }
             }
             else
@@ -461,17 +463,17 @@ namespace MILELOR.Cloud.POS.JS
             // This is fixed to "0", so the condition below is always true and the balance checks
             // after the first || are never tested.
             string null_vrl_pay = "0";// 允许找零余额
-            // Fraction of the due total. With 12.35 the split gives "35" and dpointnum is 0.35.
-            // Because the text is parsed as an integer, "05" becomes 5 and gives 0.5, not 0.05,
-            // and a whole number gives 0.
+            // Fraction of the due total. With 12.35 the split gives "35" and dpointnum is 0.35;
+            // "05" gives 0.05, and a whole number gives 0.
             string[] linshistr = Utils.ToStringEx(dPaidTotal).Split('.');
             decimal dpointnum = 0;
             if (linshistr.Length == 2 && Utils.ToIntEx(linshistr[1]) > 0)
-                dpointnum = Utils.ToDecimal("0." + Utils.ToIntEx(linshistr[1]));
+                dpointnum = Utils.ToDecimal("0." + linshistr[1]);
             if (null_vrl_pay == "0" || null_vrl_pay == "1" && vipInfo.chg_amt < 1 && vipInfo.chg_amt >= dpointnum)
             {
                 payWay = "202";
-                FrmChangePay frmrp = new FrmChangePay();
+                using (FrmChangePay frmrp = new FrmChangePay())
+                {
                 frmrp.orderAmt = dPaidTotal;
                 frmrp.chgAmt = vipInfo.chg_amt;
                 frmrp.tNum = dpointnum;
@@ -527,6 +529,7 @@ namespace MILELOR.Cloud.POS.JS
                 else
                 {
                     isVipZC = false;
+                }
                 }
             }
         }
