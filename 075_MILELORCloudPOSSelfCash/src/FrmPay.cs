@@ -611,7 +611,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                 string[] xiaoshu = Utils.ToStringEx(daiShou).Split('.');
                 decimal xs = 0;
                 if (xiaoshu.Length == 2 && Utils.ToIntEx(xiaoshu[1]) > 0)
-                    xs = Utils.ToDecimal("0." + Utils.ToIntEx(xiaoshu[1]).ToString());
+                    xs = Utils.ToDecimal("0." + xiaoshu[1]);
                 if (posVipHasZCnotUp == "0" || (posVipHasZCnotUp == "1" && vipInfo.chg_amt < 1 && vipInfo.chg_amt >= xs && xs > 0))
                 {
                     payWay = "202";
@@ -649,6 +649,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                             cardNo = string.Empty;
                         }
                     }
+                    frm.Dispose();
                 }
                 else
                 {
@@ -2767,7 +2768,7 @@ namespace MILELOR.Cloud.POS.SelfCash
                 param.payinfo = (payWay == "502" ? "威支付" : "第三方支付") + "收款:" + vpayAmt.ToString() + "元";
                 param.disct_memo = "";
                 param.vip_no = this.vip_no;
-                param.vip_info = vipInfo == null && string.IsNullOrEmpty(vip_no) ? "" : "会员姓名:" + vipInfo.vip_name + "  会员卡号:" + vipInfo.vip_no;
+                param.vip_info = vipInfo == null ? (string.IsNullOrEmpty(vip_no) ? "" : "会员卡号:" + vip_no) : "会员姓名:" + vipInfo.vip_name + "  会员卡号:" + vipInfo.vip_no;
                 param.bus_type = "1";
 
                 // When the switch state is on, the charge goes through intf_type 1 with tpc_no
