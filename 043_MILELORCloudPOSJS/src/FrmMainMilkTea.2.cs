@@ -159,7 +159,8 @@ namespace MILELOR.Cloud.POS.JS
                             List<pos_detailtaste> saletastes = null;
                             List<pos_detail> SaleDetail = GetSaleDetail(ref saletastes);
 
-                            FrmPayScan frm = new FrmPayScan(string.Empty, string.Empty);
+                            using (FrmPayScan frm = new FrmPayScan(string.Empty, string.Empty))
+                            {
 
 
                             frm.payWayName = pay;
@@ -235,6 +236,7 @@ namespace MILELOR.Cloud.POS.JS
                             {
                                 return;
                             }
+                            }
                         }
                         else if (payway == 102)
                         {
@@ -247,7 +249,8 @@ namespace MILELOR.Cloud.POS.JS
                             if (!bb)
                                 return;
 
-                            FrmVipDebt f = new FrmVipDebt(vipInfo);
+                            using (FrmVipDebt f = new FrmVipDebt(vipInfo))
+                            {
                             f.orderAmt = dPaidTotal;
                             f.alDebt = AlDebt;
                             {
@@ -304,6 +307,7 @@ namespace MILELOR.Cloud.POS.JS
                                 {
                                     return;
                                 }
+                            }
                             }
                         }
                         else if (payway == 101)
@@ -374,7 +378,8 @@ namespace MILELOR.Cloud.POS.JS
                             // with the member number as trade_no.
                             if (vipInfo.is_spare == "1" && isVipPay)
                             {
-                                FrmPayScan frm = new FrmPayScan(vipInfo.vip_no, string.Empty);
+                                using (FrmPayScan frm = new FrmPayScan(vipInfo.vip_no, string.Empty))
+                                {
 
                                 frm.payWay = "200";
                                 frm.sheetNo = sheetNo;
@@ -437,6 +442,7 @@ namespace MILELOR.Cloud.POS.JS
                                     isVipPay = false;
                                     return;
                                 }
+                                }
                             }
                             else
                             {
@@ -498,14 +504,14 @@ namespace MILELOR.Cloud.POS.JS
                                 });
                                 // When the tender differs from the amount due, a change row with
                                 // pay_type "00" is added, holding the negated difference. For
-                                // example, tendering 50 on a sale of 38 adds a row of -12, so the
+                                // example, tendering 50 with 38 still due adds a row of -12, so the
                                 // pay rows net to the sale amount. An underpayment gives a
                                 // positive row.
-                                if (thisPayAmt - Utils.ToDecimal(uTotalAmt.sale_amt) != 0)
+                                if (thisPayAmt - dPaidTotal != 0)
                                 {
                                     decimal change;
                                     change = default(decimal);
-                                    change = -(thisPayAmt - Utils.ToDecimal(uTotalAmt.sale_amt));
+                                    change = -(thisPayAmt - dPaidTotal);
                                     pays.Add(new pos_pay
                                     {
                                         card_no = (vipInfo != null) ? vipInfo.vip_no : string.Empty,
@@ -581,12 +587,12 @@ namespace MILELOR.Cloud.POS.JS
                                 trade_no = string.Empty
                             });
                             // Same change row as in the member branch: the negated difference
-                            // between the tender and sale_amt, with pay_type "00".
-                            if (thisPayAmt - Utils.ToDecimal(uTotalAmt.sale_amt) != 0)
+                            // between the tender and the amount still due, with pay_type "00".
+                            if (thisPayAmt - dPaidTotal != 0)
                             {
                                 decimal change;
                                 change = default(decimal);
-                                change = -(thisPayAmt - Utils.ToDecimal(uTotalAmt.sale_amt));
+                                change = -(thisPayAmt - dPaidTotal);
                                 pays.Add(new pos_pay
                                 {
                                     card_no = (vipInfo != null) ? vipInfo.vip_no : string.Empty,
@@ -688,10 +694,10 @@ namespace MILELOR.Cloud.POS.JS
                 #region 会员积分判断
                 if ((vipInfo != null) && (!string.IsNullOrWhiteSpace(vipInfo.vip_no)))
                 {
-                    // The refund integral check reads FrmMainFood.sellWay, not this form's
-                    // sellWay. When refunding, the summed line integral, taken as an absolute
-                    // value, must not exceed the member's remaining integral.
-                    if (FrmMainFood.sellWay == SellWay.tk)
+                    // The refund integral check reads this form's own sellWay. When refunding,
+                    // the summed line integral, taken as an absolute value, must not exceed the
+                    // member's remaining integral.
+                    if (sellWay == SellWay.tk)
                     {
                         if (vipInfo.is_integral == "1")
                         {
