@@ -92,12 +92,14 @@ namespace MILELOR.Cloud.POS.JS
                     // entering an empty number saves nothing.
                     if (posInFetchInputNo == "1")
                     {
-                        FrmFatchSheetNo f = new FrmFatchSheetNo();
-                        if (f.ShowDialog() == DialogResult.OK)
+                        using (FrmFatchSheetNo f = new FrmFatchSheetNo())
                         {
-                            if (!string.IsNullOrEmpty(f.sheet_no))
+                            if (f.ShowDialog() == DialogResult.OK)
                             {
-                                SaveFatchSheet(f.sheet_no);
+                                if (!string.IsNullOrEmpty(f.sheet_no))
+                                {
+                                    SaveFatchSheet(f.sheet_no);
+                                }
                             }
                         }
                     }
@@ -327,10 +329,10 @@ namespace MILELOR.Cloud.POS.JS
                         sheetNo = org_sheet;
                     }
                     // The sheet number is cut into fixed slices to form the long display number;
-                    // the slices overlap and depend on the 17-character length checked above, so a
+                    // the slices depend on the 17-character length checked above, so a
                     // different length would misplace or overrun them.
                     string ymd = org_sheet.Substring(0, 4);
-                    string mm = org_sheet.Substring(3, 2);
+                    string mm = org_sheet.Substring(4, 2);
                     string dd = org_sheet.Substring(6, 6);
                     string hh = org_sheet.Substring(12, 5);
                     sLongSheetNo = string.Format("{0}{1}-{2}-{3}", ymd, mm, dd, hh);
@@ -728,6 +730,7 @@ namespace MILELOR.Cloud.POS.JS
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(FrmMainMilkTea), ex);
+                result = false;
             }
             return result;
         }
@@ -905,7 +908,7 @@ namespace MILELOR.Cloud.POS.JS
             decimal temp1;
             temp1 = 0;
             if (amt.Length == 2 && Utils.ToIntEx(amt[1]) > 0)
-                temp1 = Utils.ToDecimal("0." + Utils.ToIntEx(amt[1]).ToString());
+                temp1 = Utils.ToDecimal("0." + amt[1]);
             // With "0" change pay is always offered. With "1" it is offered only if the stored
             // change is under 1 and covers temp1. Any other value, including empty, skips it.
             if (vipHasZCnotUp == "0" || (vipHasZCnotUp == "1" && vipInfo.chg_amt < 1 && vipInfo.chg_amt >= temp1))
@@ -1159,9 +1162,9 @@ namespace MILELOR.Cloud.POS.JS
             {
                 SetupPayInfo setUpStore = BizPay.GetPayInfo();
                 string aMrchNo = setUpStore.aMrchNo;//商户号
-                string aCmbcCerFile = System.IO.Path.GetFullPath(".") + "\\CMBCCert\\cmbcTest.cer";//民生兑付证书
-                string aMrchCerFile = System.IO.Path.GetFullPath(".") + "\\CMBCCert\\cust0001.cer";//客户公钥证书
-                string aMrchSm2File = System.IO.Path.GetFullPath(".") + "\\CMBCCert\\A00012017060000000691.sm2";//客户私钥证书
+                string aCmbcCerFile = Application.StartupPath + "\\CMBCCert\\cmbcTest.cer";//民生兑付证书
+                string aMrchCerFile = Application.StartupPath + "\\CMBCCert\\cust0001.cer";//客户公钥证书
+                string aMrchSm2File = Application.StartupPath + "\\CMBCCert\\A00012017060000000691.sm2";//客户私钥证书
                 string aMrchPassword = setUpStore.aMrchPassword;
                 // Each certificate file must exist before the bank init call. If any one is
                 // missing, the failure is logged and init is skipped, leaving StaBwCmbcInit unset.
@@ -1649,9 +1652,11 @@ namespace MILELOR.Cloud.POS.JS
             // The timer is stopped while the lock dialog is open so the screen does not lock again
             // on top of itself. frmLockBack starts it again when the dialog closes.
             tmrChkLock.Enabled = false;
-            FrmLock frmLock = new FrmLock();
-            frmLock.FrmLockClose = new Action(frmLockBack);
-            frmLock.ShowDialog();
+            using (FrmLock frmLock = new FrmLock())
+            {
+                frmLock.FrmLockClose = new Action(frmLockBack);
+                frmLock.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -1980,9 +1985,10 @@ namespace MILELOR.Cloud.POS.JS
                     else {
                         //普通加菜模式
                         decimal qM = 1.00M;
-                        // The quantity is checked before item_qty is forced to 1 below. For unit
-                        // type "B" with item_qty still at zero, the check therefore sees no added
-                        // quantity.
+                        // A quantity of zero or less is forced to 1 before the quantity check, so
+                        // that unit type "B" adds at least one unit factor.
+                        if (((UserItemFood)sender).itemInfo.item_qty <= 0)
+                            ((UserItemFood)sender).itemInfo.item_qty = 1;
                         if (itemFood.unit_type == "A")
                             qM = GetItemQty((UserItemFood)sender) + 1;
                         else if (itemFood.unit_type == "B")
@@ -2174,7 +2180,7 @@ namespace MILELOR.Cloud.POS.JS
                 // amount.
                 if (isClick && item.item_flag == "01" && scaleType != "无电子秤_none") {
                     // pos 上直接打。 不加称重模块
-                    FrmScaleItem frm = new FrmScaleItem(item, salePriceRet.Price.Value, 0);
+                    using (FrmScaleItem frm = new FrmScaleItem(item, salePriceRet.Price.Value, 0)) {
                     DialogResult DialogRe = frm.ShowDialog();
 
                     if (DialogRe == DialogResult.OK) {
@@ -2183,6 +2189,7 @@ namespace MILELOR.Cloud.POS.JS
                     }
                     else {
                         return false;
+                    }
                     }
                 }
 
@@ -2193,7 +2200,7 @@ namespace MILELOR.Cloud.POS.JS
                 else if (item.item_flag == "03" && (item.isPrimary && item.itemcs_flag == "1" || item.itemcs_flag == "0")) {
                     // The open-price dialog is centred vertically beside the item panel.
                     // Cancelling it aborts the whole add.
-                    FrmItemEdit frm = new FrmItemEdit(OperType.Price, item, unitType);
+                    using (FrmItemEdit frm = new FrmItemEdit(OperType.Price, item, unitType)) {
                     frm.Location = new Point(pnlItemInfo.Location.X + pnlItemInfo.Width / 2, pnlItemInfo.Location.Y + pnlItemInfo.Height / 2 - frm.Height / 2);
                     frm.StartPosition = FormStartPosition.Manual;
                     if (frm.ShowDialog() == DialogResult.Yes) {
@@ -2203,6 +2210,7 @@ namespace MILELOR.Cloud.POS.JS
                     }
                     else {
                         return false;
+                    }
                     }
                 }
                 else {
@@ -2232,11 +2240,8 @@ namespace MILELOR.Cloud.POS.JS
                     }
                 }
 
-                // The final sale_amt is always set to amt here, so it replaces whatever the
-                // weighing dialog, the rounding step or the branches above left in sale_amt; amt
-                // still carries the weighed amount from the scale dialog, but not an open price or
-                // a set-meal part's add-on price.
-                paenEx.sale_amt = amt;
+                // sale_amt keeps whatever the weighing dialog, the rounding step or the branches
+                // above left in it.
                 paenEx.unit_type = unitType;
                 paenEx.ButtonLostColor = Color.FromArgb(242, 233, 230);
                 paenEx.ButtonGotColor = Color.FromArgb(250, 234, 200);
@@ -2292,10 +2297,11 @@ namespace MILELOR.Cloud.POS.JS
                 if (panlPayDisplay.Visible) panlPayDisplay.Visible = false;
             } catch (Exception ex) {
                 Log.WriteLog(typeof(FrmMainMilkTea), ex);
+                return false;
             }
 
-            // Returns true even when an exception was logged, so callers still go on to expand
-            // set-meal parts.
+            // Returns false when an exception was logged, so callers do not expand set-meal
+            // parts.
             return true;
         }
 
@@ -2454,6 +2460,9 @@ namespace MILELOR.Cloud.POS.JS
                                         }
 
                                         ((UserItemFood)control).sale_prc = itemprice / canwis;
+                                    }
+                                    else {
+                                        itemprice = ((UserItemFood)control).sale_prc * ((UserItemFood)control).item_qty;
                                     }
                                 }
                                 else {
@@ -2857,6 +2866,7 @@ namespace MILELOR.Cloud.POS.JS
                 if (string.IsNullOrEmpty(elescalageStart)) { elescalageStart = "22"; }
                 if (string.IsNullOrEmpty(elenumStart)) { elenumStart = "25"; }
                 if (string.IsNullOrEmpty(elebarCodeType)) { elebarCodeType = "02"; }
+                intelebarCodeType = Utils.ToIntEx(elebarCodeType);
 
                 #region 搜索商品
 
@@ -2961,6 +2971,7 @@ namespace MILELOR.Cloud.POS.JS
                     if (string.IsNullOrEmpty(elescalageStart)) { elescalageStart = "22"; }
                     if (string.IsNullOrEmpty(elenumStart)) { elenumStart = "25"; }
                     if (string.IsNullOrEmpty(elebarCodeType)) { elebarCodeType = "02"; }
+                    intelebarCodeType = Utils.ToIntEx(elebarCodeType);
 
                     #region 搜索商品
 
@@ -3724,6 +3735,7 @@ namespace MILELOR.Cloud.POS.JS
         private void ChangePrice(MILELOR.Cloud.POS.ControlEx.UserItemFood uItem, string vipType)
         {
             decimal amt = 0;
+            decimal roundAmt = 0;
             string isMoneyRudPriceAmt = BizSystem.GetValue("IsMoneyRudPriceAmt", false);
             SalePriceRet ret = BizPrice.GetSalePrice(uItem.itemInfo, uItem.unit_type, vipType,
                       isIntegral, 0, vipInfo, uItem.sale_prc);
@@ -3744,7 +3756,7 @@ namespace MILELOR.Cloud.POS.JS
                 decimal posAmt = BizPrice.GetPosdecimal(amt);
                 if (posAmt != amt)
                 {
-                    uItem.round_amt = amt - posAmt;
+                    roundAmt = amt - posAmt;
                 }
                 amt = posAmt;
             }
@@ -3762,6 +3774,8 @@ namespace MILELOR.Cloud.POS.JS
                 {
                     uItem.sale_prc = ret.Price.Value;
                     uItem.sale_amt = amt;
+                    if (isMoneyRudPriceAmt == "2")
+                        uItem.round_amt = roundAmt;
                     uItem.SpecType = ret.SaleType;
                     uItem.SpecSheet = ret.SaleSheet_no;
                 }
@@ -3873,8 +3887,8 @@ namespace MILELOR.Cloud.POS.JS
             {
                 Result result = new Result();
                 string errmsg = string.Empty;
-                // Runs on the print thread yet writes to a form label.
-                lblMsg.Text = "保存数据成功";
+                // Runs on the print thread, so the form label is set on the UI thread.
+                this.Invoke(new ThreadStart(() => { lblMsg.Text = "保存数据成功"; }));
                 bool isPrintSuc = false;
                 // The only difference between branches is whether img is passed; the layout choice
                 // is the same in both.
@@ -5489,13 +5503,13 @@ namespace MILELOR.Cloud.POS.JS
                                     user.sIsfast = "0";
                                     user.sUserId = SysPara.operId;
                                     user.sUserPwd = SysPara.Pwd;
-                                    lblNet.Text = "正在登录...";
+                                    SetNetText("正在登录...");
                                     LoginUserResult res = bll.LoginSvr(user);
                                     if (res.bResult)
                                     {
                                         SysPara.Net = true;
                                         SysPara.Key = res.sKey;
-                                        lblNet.Text = "联网";
+                                        SetNetText("联网");
                                         // Pending data is uploaded only on the transition from
                                         // offline to online.
                                         if (oldNet == NetState.NetNo) UpdateData();
@@ -5503,7 +5517,7 @@ namespace MILELOR.Cloud.POS.JS
                                     }
                                     else
                                     {
-                                        lblNet.Text = "联网,未登录";
+                                        SetNetText("联网,未登录");
                                         SysPara.Net = false;
                                         // This toggles, not shows, the reconnect button, so it
                                         // relies on the state changes above happening once per
@@ -5516,7 +5530,7 @@ namespace MILELOR.Cloud.POS.JS
                             else
                             {
                                 SysPara.Net = true;
-                                lblNet.Text = "联网";
+                                SetNetText("联网");
                                 if (oldNet != NetState.NetOk) UpdateData();
                                 oldNet = NetState.NetOk;
                             }
@@ -5525,7 +5539,7 @@ namespace MILELOR.Cloud.POS.JS
                     else
                     {
                         SysPara.Net = false;
-                        lblNet.Text = "断网";
+                        SetNetText("断网");
                         if (oldNet == NetState.NetNull) ShowHideBntConNet();
                         oldNet = NetState.NetNo;
                     }
@@ -5550,6 +5564,13 @@ namespace MILELOR.Cloud.POS.JS
                 // Polls every two seconds for the life of the process; the loop never exits.
                 Thread.Sleep(2000);
             }
+        }
+        private void SetNetText(string text)
+        {
+            if (lblNet.InvokeRequired)
+                lblNet.Invoke(new ThreadStart(() => lblNet.Text = text));
+            else
+                lblNet.Text = text;
         }
     }
 }
