@@ -385,8 +385,10 @@ namespace MILELOR.Cloud.POS.JS
 
         void lblUpdata_Click(object sender, EventArgs e)
         {
-            FrmUnUpData frm = new FrmUnUpData();
-            frm.ShowDialog();
+            using (FrmUnUpData frm = new FrmUnUpData())
+            {
+                frm.ShowDialog();
+            }
         }
 
         #region 菜类
@@ -844,17 +846,20 @@ namespace MILELOR.Cloud.POS.JS
             if (SysPara.IsExercisePay)
             {
                 string text = "练习收银";
-                var font = new System.Drawing.Font("宋体", 23);
+                using (var font = new System.Drawing.Font("宋体", 23))
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(50, 50, 50)))
+                using (Pen p = new Pen(brush, 1))
+                {
                 float textW = e.Graphics.MeasureString(text, font).Width;
                 float textH = e.Graphics.MeasureString(text, font).Height;
 
-                Pen p = new Pen(new SolidBrush(Color.FromArgb(50, 50, 50)), 1);
                 e.Graphics.DrawRectangle(p, new Rectangle(Utils.ToIntEx((pnlSaleDetail.Width - textW) / 2),
                                                          Utils.ToIntEx((pnlSaleDetail.Height - textH - 2)),
                                                           Utils.ToIntEx(textW),
                                                          Utils.ToIntEx(textH)
                                                  ));
-                e.Graphics.DrawString(text, font, new SolidBrush(Color.FromArgb(50, 50, 50)), (pnlSaleDetail.Width - textW) / 2, pnlSaleDetail.Height - textH);
+                e.Graphics.DrawString(text, font, brush, (pnlSaleDetail.Width - textW) / 2, pnlSaleDetail.Height - textH);
+                }
             }
         }
     }
