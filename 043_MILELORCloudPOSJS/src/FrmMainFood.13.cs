@@ -438,7 +438,7 @@ namespace MILELOR.Cloud.POS.JS
             //再绑定菜品大类下的小类 
             GetItemSubClsInfo(new Model.bi_clsparam()
                 {
-                    pageIndex = clsIndex,
+                    pageIndex = clsSubIndex,
                     parentNo = parentNo
                 });
         }
@@ -878,9 +878,13 @@ namespace MILELOR.Cloud.POS.JS
                 Font f = new Font("宋体", 23);
                 float w = e.Graphics.MeasureString(txt, f).Width;
                 float h = e.Graphics.MeasureString(txt, f).Height;
-                Pen p = new Pen(new SolidBrush(Color.FromArgb(50, 50, 50)), 1);
+                Pen p = new Pen(Color.FromArgb(50, 50, 50), 1);
                 e.Graphics.DrawRectangle(p, new Rectangle(Utils.ToIntEx((pnlSaleDetail.Width - w) / 2), Utils.ToIntEx(pnlSaleDetail.Height - h - 2), Utils.ToIntEx(w), Utils.ToIntEx(h)));
-                e.Graphics.DrawString(txt, f, new SolidBrush(Color.FromArgb(50, 50, 50)), new PointF((float)((float)(pnlSaleDetail.Width - w) / 2), (float)((float)pnlSaleDetail.Height - h)));
+                SolidBrush b = new SolidBrush(Color.FromArgb(50, 50, 50));
+                e.Graphics.DrawString(txt, f, b, new PointF((float)((float)(pnlSaleDetail.Width - w) / 2), (float)((float)pnlSaleDetail.Height - h)));
+                b.Dispose();
+                p.Dispose();
+                f.Dispose();
             }
         }
       
@@ -930,6 +934,7 @@ namespace MILELOR.Cloud.POS.JS
                             }
 
                         }
+                        frmItemBackup.Dispose();
                     }
                     else
                     {
