@@ -216,16 +216,24 @@ namespace MILELOR.Cloud.POS.JS
                                 string PosMustInputToItem = BizSystem.GetValue("PosMustInputToItem");//录入营业员后，自动该商品营业员
                                 string PosMustInputItemNo = BizSystem.GetValue("PosMustInputItemNo");
                                 // When either parameter is "1", the salesperson is stored on the
-                                // current line control paenEx rather than on the whole sale.
+                                // current line control paenEx rather than on the whole sale. If no
+                                // line is selected yet, the user is asked to select one.
                                 if (PosMustInputToItem == "1" || PosMustInputItemNo == "1")
                                 {
                                     //赋值给控件
                                     UserItemFood c_control = paenEx;
+                                    if (c_control == null)
+                                    {
+                                        MessageBoxEx.Show(this, "选择菜品后再选择营业员!", "", false);
+                                    }
+                                    else
+                                    {
                                     // The chained assignment first sets both SaleManName and
                                     // SaleMan to the code. The next line then overwrites
                                     // SaleManName with the display name.
                                     c_control.SaleManName = c_control.SaleMan = frm.saleMan;
                                     lblSaleMan.Text = c_control.SaleManName = frm.saleManName;
+                                    }
                                 }
                                 else
                                 {
@@ -770,11 +778,11 @@ namespace MILELOR.Cloud.POS.JS
                 SetupPayInfo SetPayInfo = BizPay.GetPayInfo();
 
                 string aMrchNo = SetPayInfo.aMrchNo;
-                // The paths come from the current working directory, not from the executable's
-                // folder.
-                string aCmbcCerFile = System.IO.Path.GetFullPath(".") + "\\CMBCCert\\cmbcTest.cer";
-                string aMrchCerFile = System.IO.Path.GetFullPath(".") + "\\CMBCCert\\cust0001.cer";
-                string aMrchSm2File = System.IO.Path.GetFullPath(".") + "\\CMBCCert\\A00012017060000000691.sm2";
+                // The paths come from the program folder, so the file checks below do not depend
+                // on the working directory the till was started from.
+                string aCmbcCerFile = Application.StartupPath + "\\CMBCCert\\cmbcTest.cer";
+                string aMrchCerFile = Application.StartupPath + "\\CMBCCert\\cust0001.cer";
+                string aMrchSm2File = Application.StartupPath + "\\CMBCCert\\A00012017060000000691.sm2";
                 string aMrchPassword = SetPayInfo.aMrchPassword;
 
                 if (!System.IO.File.Exists(aCmbcCerFile))
