@@ -147,7 +147,7 @@ namespace MILELOR.Cloud.POS.JS
                 // the division away from a zero divisor.
                 if (realamt > 0 && payNoIntegralAmt > 0)
                 {
-                    decimal s = payNoIntegralAmt / MILELOR.Cloud.POS.BLL.BizPrice.GetPosdecimal(realamt);
+                    decimal s = Math.Min(1m, payNoIntegralAmt / MILELOR.Cloud.POS.BLL.BizPrice.GetPosdecimal(realamt));
                     foreach (pos_detail detail in saledetails)
                     {
                         //判断是否积分
@@ -437,12 +437,12 @@ namespace MILELOR.Cloud.POS.JS
         /// <param name="detailTastes"></param>
         private void DoPrint(pos_master master, List<pos_detail> details, List<pos_pay> pays, vip_infoResult vipInfo, List<pos_detailtaste> detailTastes)
         {
-            // Called from the print thread, yet it sets lblMsg directly.
+            // Called from the print thread, so lblMsg is set on the UI thread.
             try
             {
                 Result result = new Result();
                 string errMsg = string.Empty;
-                lblMsg.Text = "保存数据成功";
+                this.Invoke(new ThreadStart(() => { lblMsg.Text = "保存数据成功"; }));
                 //打印
                 bool bPrint = false;
                 if (img != null)
@@ -1036,16 +1036,18 @@ namespace MILELOR.Cloud.POS.JS
                     }
                 }
             }
-            if (detailHeight > pnlSaleDetail.Height - pnlPage.Height)
+            // The panel's full height reaches down to the pager; it is set from that on each call,
+            // so repeated calls do not keep reducing it.
+            int fullHeight = pnlPage.Top - pnlSaleDetail.Top;
+            if (detailHeight > fullHeight - pnlPage.Height)
             {
                 pnlPage.Visible = true;
-                // The panel shrinks by the pager height each time paging turns on. The panel size
-                // is not restored when paging is turned off.
-                pnlSaleDetail.Height = pnlSaleDetail.Height - pnlPage.Height;
+                pnlSaleDetail.Height = fullHeight - pnlPage.Height;
                 itemInfo.ShowNextPageLine(pnlSaleDetail, 0);
             }
             else
             {
+                pnlSaleDetail.Height = fullHeight;
                 pnlPage.Visible = false;
                 itemInfo.ShowAllPageLine(pnlSaleDetail, 0);
             }
