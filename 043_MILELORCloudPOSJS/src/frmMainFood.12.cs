@@ -57,16 +57,17 @@ namespace MILELOR.Cloud.POS.JS
                 }
             }
 
-            // The page bar takes its height from the list panel. This runs each time the list
-            // overflows, so repeated calls keep shrinking pnlSaleDetail while the bar stays shown.
+            // The page bar takes its height from the list panel, whose height is set from the page
+            // bar's position, so repeated calls do not keep shrinking pnlSaleDetail.
             if (m_SumHeight > pnlSaleDetail.Height)
             {
                 pnlPage.Visible = true;
-                pnlSaleDetail.Height = pnlSaleDetail.Height - pnlPage.Height;
+                pnlSaleDetail.Height = pnlPage.Top - pnlSaleDetail.Top - pnlPage.Height;
                 itemInfo.ShowUpPageLine(pnlSaleDetail, 0);
             }
             else
             {
+                pnlSaleDetail.Height = pnlPage.Top - pnlSaleDetail.Top;
                 pnlPage.Visible = false;
                 itemInfo.ShowAllPageLine(pnlSaleDetail, 0);
             }
@@ -825,9 +826,17 @@ namespace MILELOR.Cloud.POS.JS
             return bRet;
         }
 
+        private void SetNetText(string text)
+        {
+            if (this.lblNet.InvokeRequired)
+                this.lblNet.Invoke(new ThreadStart(delegate { this.lblNet.Text = text; }));
+            else
+                this.lblNet.Text = text;
+        }
+
         /// <summary>
-        /// This runs forever, every 2 seconds, on a worker thread; lblNet is written directly while
-        /// lblUpdata is marshalled to the UI thread.
+        /// This runs forever, every 2 seconds, on a worker thread; lblNet and lblUpdata are
+        /// marshalled to the UI thread.
         /// </summary>
         private void TestNet()
         {
@@ -851,14 +860,14 @@ namespace MILELOR.Cloud.POS.JS
                                 userInfo.sUserId = SysPara.operId;
                                 userInfo.sUserPwd = SysPara.Pwd;
 
-                                lblNet.Text = "正在登录...";
+                                SetNetText("正在登录...");
 
                                 LoginUserResult lurRet = TestNetBridgeclsSysOper.LoginSvr(userInfo);
                                 if (lurRet.bResult)
                                 {
                                     SysPara.Net = true;
                                     SysPara.Key = lurRet.sKey;
-                                    lblNet.Text = "联网";
+                                    SetNetText("联网");
                                     // Unsent data is pushed only when coming back from offline, or
                                     // when there is a key and the state was not already online.
                                     if (oldNet == NetState.OFFLine)
@@ -870,7 +879,7 @@ namespace MILELOR.Cloud.POS.JS
                                 }
                                 else
                                 {
-                                    lblNet.Text = "联网,未登录";
+                                    SetNetText("联网,未登录");
                                     SysPara.Net = false;
                                     ShowHideBntConNet();
                                     oldNet = NetState.WaitLogin;
@@ -880,7 +889,7 @@ namespace MILELOR.Cloud.POS.JS
                         else
                         {
                             SysPara.Net = true;
-                            lblNet.Text = "联网";
+                            SetNetText("联网");
                             if (oldNet != NetState.Online)
                             {
                                 UpdateData();
@@ -891,7 +900,7 @@ namespace MILELOR.Cloud.POS.JS
                     else
                     {
                         SysPara.Net = false;
-                        lblNet.Text = "断网";
+                        SetNetText("断网");
                         // Leaving WaitLogin toggles the reconnect button back.
                         if (oldNet == NetState.WaitLogin)
                             ShowHideBntConNet();
