@@ -214,6 +214,7 @@ namespace MILELOR.Cloud.POS.JS
             FrmLock frmLock = new FrmLock();
             frmLock.FrmLockClose = new Action(frmLockBack);
             frmLock.ShowDialog();
+            frmLock.Dispose();
         }
 
         /// <summary>
