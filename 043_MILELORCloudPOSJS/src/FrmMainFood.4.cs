@@ -165,7 +165,8 @@ namespace MILELOR.Cloud.POS.JS
                 // is priced as price × scanned quantity instead.
                 if (isClick && item.item_flag == "01" && scalgeName != "无电子秤_none")
                 {
-                    FrmScaleItem frmScaleItem = new FrmScaleItem(item, priModel.Price.Value, 0);
+                    using (FrmScaleItem frmScaleItem = new FrmScaleItem(item, priModel.Price.Value, 0))
+                    {
                     DialogResult dialogResult = frmScaleItem.ShowDialog();
                     if (dialogResult == DialogResult.OK)
                     {
@@ -176,6 +177,7 @@ namespace MILELOR.Cloud.POS.JS
                     {
                         return false;
                     }
+                    }
                 }
                 else if (item.item_flag == "01" && eleIsDouPrice == "1")
                 {
@@ -183,7 +185,8 @@ namespace MILELOR.Cloud.POS.JS
                 }
                 else if (item.item_flag == "03" && (item.isPrimary && item.itemcs_flag == "1" || item.itemcs_flag == "0"))
                 {
-                    FrmItemEdit frmItemEdit = new FrmItemEdit(OperType.MaintPrc, item, unitType);
+                    using (FrmItemEdit frmItemEdit = new FrmItemEdit(OperType.MaintPrc, item, unitType))
+                    {
                     // The dialog's left edge sits at the horizontal centre of pnlItemInfo, and the
                     // dialog is vertically centred on it.
                     frmItemEdit.Location = new Point(pnlItemInfo.Location.X + pnlItemInfo.Width / 2, pnlItemInfo.Location.Y + pnlItemInfo.Height / 2 - frmItemEdit.Height / 2);
@@ -197,6 +200,7 @@ namespace MILELOR.Cloud.POS.JS
                     {
                         return false;
                     }
+                    }
                 }
                 else
                 {
@@ -209,10 +213,10 @@ namespace MILELOR.Cloud.POS.JS
                 // Example: if GetPosdecimal returns 25.30 for 25.37, round_amt is 0.07.
                 if (isRudPrice == "2")
                 {
-                    decimal tmpAmt = BizPrice.GetPosdecimal(totalPrice);
-                    if (tmpAmt != totalPrice)
+                    decimal tmpAmt = BizPrice.GetPosdecimal(paenEx.sale_amt);
+                    if (tmpAmt != paenEx.sale_amt)
                     {
-                        paenEx.round_amt = totalPrice - tmpAmt;
+                        paenEx.round_amt = paenEx.sale_amt - tmpAmt;
                     }
                     paenEx.sale_amt = tmpAmt;
                     // A specially priced line is marked SaleType "20" when moneyround is not "0".
@@ -272,6 +276,7 @@ namespace MILELOR.Cloud.POS.JS
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(FrmMainFood), ex);
+                return false;
             }
             return true;
         }
@@ -465,6 +470,10 @@ namespace MILELOR.Cloud.POS.JS
                                                 tmpPrice += priceSale;
                                             }
                                             ((UserItemFood)ctl).sale_prc = tmpPrice / saleQty;
+                                        }
+                                        else
+                                        {
+                                            tmpPrice = ((UserItemFood)ctl).sale_prc * ((UserItemFood)ctl).item_qty;
                                         }
                                     }
                                     else
