@@ -314,6 +314,7 @@ namespace MILELOR.Cloud.POS.JS
                         pnlSaleDetail.Controls[i].Visible = true;
                         index++;
                     }
+                    i++;
                 }
 
                 //判断是否超过一页显示商品
