@@ -60,6 +60,27 @@ namespace BackEnd.Tests.CloudPOSFood
             Assert.Contains("单号【" + sheetNo + "】已退货，不允许重复操作", messages);
             Assert.Equal("-18", Column(Select(DbOperate.Up, "select cast(real_amt as int) as amt from pos_v_master where sheet_type='31' and org_sheet='" + sheetNo + "'"), "amt"));
         }
+
+        /// <summary>
+        /// The milk-tea sale screen (PosMainStyle 1, FrmMainMilkTea): an 18 dish, 更多 → 免单 of 5, then 20 in cash. The
+        /// free order is taken on a sale, and the change row is the tender less the 13 still due.
+        /// </summary>
+        [Fact]
+        public void MilkTea_FreeOrder_ThenCash_ChangeIsOfTheAmountDue()
+        {
+            string[] messages = null;
+            string sheetNo = Run(till =>
+            {
+                string sheet = till.MilkTeaFreeOrderThenCash();
+                messages = till.Messages;
+                return sheet;
+            }, new SetupSet { setupOpSet = new SetupOpSet { PosMainStyle = 1 } });
+
+            Assert.DoesNotContain("销售退货不允许免单", messages);
+            DataTable pays = Select(DbOperate.Up, "select pay_type,pay_amt from pos_pay where softid=7 and sheet_no='" + sheetNo + "' and pay_amt<>0 order by sheet_sort");
+            Assert.Equal("01,00,02", Column(pays, "pay_type"));
+            Assert.Equal(new[] { 20m, -7m, 5m }, pays.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["pay_amt"])).ToArray());
+        }
     }
 
     /// <summary>
@@ -132,14 +153,14 @@ namespace BackEnd.Tests.CloudPOSFood
         /// <summary>
         /// The job on the till, in a domain of its own (which goes once its screens have closed, as the program's process
         /// ends), on the local database as the Main's CreateLocalDB makes it (the shipped PosData.rar unpacked) with what
-        /// the till holds of company 7: an operator (pay, 销售查询, 挂单取单 and 清空), the till number, two dishes, cash and
+        /// the till holds of company 7: an operator (pay, 销售查询, 挂单取单, 清空 and 免单), the till number, two dishes, cash and
         /// stored value (储值卡) and an open shift; with the settings given (Config.xml), or a new till's.
         /// </summary>
         protected static T Run<T>(Func<TTill, T> job, SetupSet setup = null)
         {
             Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
             Exec(DbOperate.Down,
-                "insert into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1,A5,AC,AM','')",
+                "insert into sys_role(softid,role_id,pos_grant,pos_grant_val) values(7,1,'A1,A5,AC,AM,AP','')",
                 "insert into sys_oper(softid,oper_id,oper_name,oper_pw,branch_no,role_id,oper_status) values(7,'1002','收银员','" + HashEncode.GetMD5("123") + "','0022',1,'01')",
                 "insert into sys_param(softid,sys_id,sys_value,is_disp) values(7,'10040022','75','1')",
                 "insert into bi_cls(softid,cls_no,cls_name,parent_no,pos_disp) values(7,'01','热菜','0','1')",
@@ -382,6 +403,45 @@ namespace BackEnd.Tests.CloudPOSFood
                 Do(() => ControlClick.Click(Field<Control>(Open<FrmMainFood>(), "btnReset"))),
                 Wait(() => Lines() == 0)));
             return drawn.ToArray();
+        }
+
+        /// <summary>
+        /// On the milk-tea sale screen: its dish 鱼香肉丝 clicked, 更多 → 免单 of 5, then
+        /// the quick-pay key 20; the sale screen's sheet number.
+        /// </summary>
+        public string MilkTeaFreeOrderThenCash()
+        {
+            string sheetNo = null;
+            Func<Control> panel = () => Field<Control>(Open<FrmMainMilkTea>(), "showPanel");
+            LoadingScreen.Run(typeof(FrmMainMilkTea).Assembly, PosTrade.Food, messages, WithoutExitPrompt, Steps(
+                Offline(),
+                Login<FrmLogin>(),
+                Wait(() => Open<FrmMainMilkTea>() != null && MilkTeaItems("pnlItemInfo").Any()),
+                Do(() => ControlClick.Click(Field<Control>(Open<FrmMainMilkTea>(), "pnlItemInfo").Controls.OfType<UserItemFood>().Single(u => u.itemInfo.item_name == "鱼香肉丝"))),
+                Wait(() => MilkTeaLines() == 1),
+                Do(() =>
+                {
+                    sheetNo = Field<string>(Open<FrmMainMilkTea>(), "sheetNo");
+                    ControlClick.Click(Field<Control>(Open<FrmMainMilkTea>(), "btnMore"));
+                }),
+                Wait(() => panel() != null && panel().GetType().Name == "FrmMoreFood"),
+                Do(() => ControlClick.Click(Field<Control>(panel(), "pnlMoreInfo").Controls.OfType<Bntex>().Single(b => b.Name == "free"))),
+                Wait(() => Open<Form>("FrmItemEdit") != null || messages.Contains("销售退货不允许免单")),
+                Do(() => { if (Open<Form>("FrmItemEdit") != null) Enter(Field<Control>(Open<Form>("FrmItemEdit"), "txtValue"), "5"); }),
+                Wait(() => Open<Form>("FrmItemEdit") == null),
+                Do(() => ControlClick.Click(new[] { "bntex6", "bntex5", "bntex4", "bntex1" }.Select(n => Field<Bntex>(Open<FrmMainMilkTea>(), n)).First(b => b.ButtonText == "20"))),
+                Wait(() => MilkTeaLines() == 0)));
+            return sheetNo;
+        }
+
+        private static IEnumerable<UserItemFood> MilkTeaItems(string panel)
+        {
+            return Field<Control>(Open<FrmMainMilkTea>(), panel).Controls.OfType<UserItemFood>();
+        }
+
+        private static int MilkTeaLines()
+        {
+            return Open<FrmMainMilkTea>() == null ? -1 : MilkTeaItems("pnlSaleDetail").Count();
         }
 
         /// <summary>

@@ -52,5 +52,23 @@ namespace BackEnd.Tests.CloudPOSFood
                 Assert.Equal("100:人民币,101:礼券,104:支票", string.Join(",", keys.Select(b => b.Name + ":" + b.ButtonText)));
             }
         }
+
+        /// <summary>
+        /// More shop-defined pay cards (bi_payinfo, is_system 2) than the panel's grid has cells (18 as laid out here):
+        /// each card still gets its button.
+        /// </summary>
+        [Fact]
+        public void MoreCardsThanCells_EachGetsAButton()
+        {
+            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
+            Exec(DbOperate.Down, Enumerable.Range(801, 20).Select(w => "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,is_system,item_ver) values(7,'" + w + "','券" + w + "','1','2',1)").ToArray());
+            SysPara.softid = 7;
+
+            using (var panel = new FrmPay(25m, "S0001", "", null, SellWay.Sale, null))
+            {
+                panel.CreateControl();
+                Assert.Equal(20, panel.Controls.Find("pnlPayDetail", true)[0].Controls.OfType<Bntex>().Count());
+            }
+        }
     }
 }

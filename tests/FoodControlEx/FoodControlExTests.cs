@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Data;
 using System.Drawing;
 using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
@@ -65,6 +66,60 @@ namespace BackEnd.Tests.FoodControlEx
                 Assert.Equal(5, points[0].y);
                 Assert.Equal(secondX, points[1].x);
                 Assert.Equal(secondRowY, points[cols].y);
+            }
+        }
+
+        /// <summary>
+        /// A tree filled again without its root shows the new rows once, not beside the old ones.
+        /// </summary>
+        [Fact]
+        public void TreeFilledTwiceWithoutRoot_ShowsEachRowOnce()
+        {
+            DataTable dt = new DataTable();
+            dt.Columns.Add("cls_no");
+            dt.Columns.Add("cls_name");
+            dt.Rows.Add("01", "Drinks");
+            dt.Rows.Add("02", "Food");
+            using (TreeViewEx tree = new TreeViewEx())
+            {
+                tree.newRoot();
+                tree.ShowRoot = false;
+                tree.TreeNodeFill(dt, "All", "cls_no", "cls_name");
+                tree.TreeNodeFill(dt, "All", "cls_no", "cls_name");
+
+                Assert.Equal(2, tree.Nodes.Count);
+            }
+        }
+
+        /// <summary>
+        /// A total of zero pages, as after a query with no rows, leaves Next and Last disabled.
+        /// </summary>
+        [Fact]
+        public void Pager_WithNoPages_DisablesNextAndLast()
+        {
+            using (BtnPageEx pager = new BtnPageEx())
+            {
+                pager.pageCount = 0;
+
+                Assert.False(pager.Controls.Find("btnNext", true)[0].Enabled);
+                Assert.False(pager.Controls.Find("btnLast", true)[0].Enabled);
+            }
+        }
+
+        /// <summary>
+        /// A second-level header that overlaps an existing one is refused, even when it does not
+        /// overlap another existing header.
+        /// </summary>
+        [Fact]
+        public void HeaderOverlappingAnExistingOne_IsRefused()
+        {
+            using (DataGridViewEx grid = new DataGridViewEx())
+            {
+                grid.ColumnCount = 8;
+                Assert.True(grid.AddHeaderEx("A", 0, 2));
+                Assert.True(grid.AddHeaderEx("B", 5, 2));
+
+                Assert.False(grid.AddHeaderEx("C", 1, 2));
             }
         }
     }

@@ -122,6 +122,23 @@ namespace BackEnd.Tests.FoodKitchenPrint
         }
 
         /// <summary>
+        /// One slip with dishes of two sections whose codes start alike ("K3" and "K33"): each dish goes
+        /// to its own section's printer only, so the dish of K33, which has no printer, prints nowhere.
+        /// </summary>
+        [Fact]
+        public void EachDishOfASlipPrintsOnlyOnItsOwnSectionsPrinter()
+        {
+            Section("K3", 22003, "DUMPLING", "T22C", "127.0.0.1");
+            Section("K33", 22033, "NOODLES", "T22D", "");
+            TillOrder.Send("T22C", 22003, "DUMPLING", 1m, 22033, "NOODLES");
+
+            string sent = PrintPass();
+
+            Assert.Contains("DUMPLING", sent);
+            Assert.DoesNotContain("NOODLES", sent);
+        }
+
+        /// <summary>
         /// A section given no network printer (and no backup) marks the dish "0" with the last reason
         /// and the slip "0"; nothing reaches the printer.
         /// </summary>

@@ -14,7 +14,7 @@ namespace BackEnd.Tests.FoodKitchenPrint
     /// </summary>
     internal static class TillOrder
     {
-        public static string Send(string drNo, int itemId, string itemName, decimal qty)
+        public static string Send(string drNo, int itemId, string itemName, decimal qty, int itemId2 = 0, string itemName2 = null)
         {
             string sheetNo = BizCommon.GetSheetNo().sheetNo;
             BizDesk desk = new BizDesk();
@@ -38,6 +38,10 @@ namespace BackEnd.Tests.FoodKitchenPrint
                 posTastes = new List<pos_detailtaste>(),
                 saleDesk = new pos_saledesk { man_nums = 2, sign_time = desk.GetDeskInfo(drNo).sign_time }
             };
+            if (itemId2 != 0)
+                sale.details.Add(new pos_detail { softid = SysParam.softId, sheet_no = sheetNo, sheet_sort = 2, item_id = itemId2, item_name = itemName2, unit_no = "PC",
+                    sub_qty = qty, org_prc = 10m, real_prc = 10m, org_amt = 10m * qty, real_amt = 10m * qty, sell_way = "A", spec_type = "0",
+                    is_itemcs = "0", csprn_flag = "0", post_flag = "0", is_print = "1", dr_no = drNo, branch_no = SysParam.BranchNo, isNew = true });
             BizResult saved = new BizSale().Save(sale);
             Assert.True(saved.bResult, saved.errMsg);
             return sheetNo;

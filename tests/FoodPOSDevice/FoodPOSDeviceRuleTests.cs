@@ -238,5 +238,50 @@ namespace BackEnd.Tests.FoodPOSDevice
             Assert.False(r.bResult);
             Assert.Equal("此电子秤不支持导出文件", r.errMsg);
         }
+
+        [Fact]
+        public void Digi_NameWithAComma_KeepsTheColumns()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fdigi" + Guid.NewGuid().ToString("N") + ".csv");
+            try
+            {
+                List<EbObj> items = Items();
+                items[1].Item_name = "A,B";
+                Assert.True(EBalance.ExportData(EbType.DingJian, file, items).bResult);
+                Assert.StartsWith("2,\"A,B\",34567,34567,", System.IO.File.ReadAllLines(file, System.Text.Encoding.Default)[1]);
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A slip printed through the driver ends with its text code, a comma list of character codes
+    /// (the cut command, e.g. "27,105"); each number is drawn as the character it codes.
+    /// </summary>
+    public class DriverSlipTests
+    {
+        [Fact]
+        public void TextCode_OfMultiDigitCodes_IsDrawn()
+        {
+            DrivePrint slip = new DrivePrint("", new List<PrintText>(), null, "72,78");
+            using (System.Drawing.Bitmap page = new System.Drawing.Bitmap(283, 60))
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(page))
+            {
+                g.Clear(System.Drawing.Color.White);
+                System.Drawing.Printing.PageSettings ps = new System.Drawing.Printing.PageSettings();
+                ps.PaperSize = new System.Drawing.Printing.PaperSize("slip", 283, 12897);
+                typeof(DrivePrint).GetMethod("printdoc_PrintPage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(slip,
+                    new object[] { null, new System.Drawing.Printing.PrintPageEventArgs(g, System.Drawing.Rectangle.Empty, System.Drawing.Rectangle.Empty, ps) });
+
+                bool drawn = false;
+                for (int x = 0; x < page.Width && !drawn; x++)
+                    for (int y = 0; y < page.Height && !drawn; y++)
+                        drawn = page.GetPixel(x, y).R < 128;
+                Assert.True(drawn);
+            }
+        }
     }
 }

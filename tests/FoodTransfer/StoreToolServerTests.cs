@@ -94,11 +94,44 @@ namespace BackEnd.Tests.FoodTransfer
         }
 
         [Fact]
+        public void Close_SavesTheIntervalBesideTheProgramFromAnotherWorkingFolder()
+        {
+            string ini = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "MILELOR.Food.ini");
+            string saved = File.Exists(ini) ? File.ReadAllText(ini) : null;
+            string cwd = Environment.CurrentDirectory;
+            string other = Path.Combine(Path.GetTempPath(), "025-cwd");
+            try
+            {
+                Directory.CreateDirectory(other);
+                Environment.CurrentDirectory = other;
+                new IniFile(ini).IniWriteValue("SETTIME", "TransTime", "");
+                using (FrmMain frm = new FrmMain())
+                {
+                    frm.Show();
+                    typeof(FrmMain).GetField("ISShowMsg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(frm, false);
+                    ((NumericUpDown)frm.Controls.Find("upTime", true)[0]).Value = 9;
+                    frm.Close();
+                }
+
+                Assert.Equal("9", new IniFile(ini).IniReadValue("SETTIME", "TransTime"));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+                Directory.Delete(other, true);
+                if (saved != null)
+                    File.WriteAllText(ini, saved);
+                else
+                    File.Delete(ini);
+            }
+        }
+
+        [Fact]
         public void ServicePage_ShowsTheStateTheServerWrites()
         {
             server.Restart();
-            // The console saves its database settings to the working folder's MILELOR.Food.ini when it closes.
-            string ini = Path.Combine(Environment.CurrentDirectory, "MILELOR.Food.ini");
+            // The console saves its database settings to the MILELOR.Food.ini beside the program when it closes.
+            string ini = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "MILELOR.Food.ini");
             string saved = File.Exists(ini) ? File.ReadAllText(ini) : null;
             try
             {

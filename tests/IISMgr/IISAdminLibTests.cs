@@ -43,9 +43,12 @@ namespace BackEnd.Tests.IISMgr
         }
 
         [Theory]
-        // A one-character user name is refused when the password is set; a longer one keeps it.
-        [InlineData("a", false)]
+        // An empty user name is refused when the password is set; a one-character or longer one
+        // keeps it, and so does no user name (the current identity).
+        [InlineData("a", true)]
         [InlineData("admin", true)]
+        [InlineData("", false)]
+        [InlineData(null, true)]
         public void RemoteConfig_takes_the_password_only_after_a_real_user_name(string userName, bool accepted)
         {
             try

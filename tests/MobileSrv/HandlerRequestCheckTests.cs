@@ -85,6 +85,10 @@ namespace BackEnd.Tests.MobileSrv
         // Server call through DbHelperSQL (config.xml's connection) fails here and is answered as a database error
         [InlineData("CashierService", "seltj", "good", "2001", "数据库链接操作异常")]
         [InlineData("CashierService", "seltj", "tampered", null, "MD5检验码错误")]
+        // an unknown action is answered, not left as an empty reply
+        [InlineData("UpFile", "nosuch", "good", "8021", "下载接口，请传入正确接口字段")]
+        // an upper-case action reaches its own prefix's commands
+        [InlineData("PosOrderInfo", "QT_NOSUCH", "good", "8019", "前台单据接口提醒接口命令错误1")]
         public void Handler_RefusesATamperedRequestAndPassesAGoodOne(string handler, string action, string request, string errCode, string errMsg)
         {
             string data = handler == "UpPosSaleInfo" ? "{\"upInfo\":\"nosuch\",\"updata\":\"[]\"}"
