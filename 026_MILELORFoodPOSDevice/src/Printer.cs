@@ -57,6 +57,7 @@ namespace MILELOR.Food.POS.Device
                 case PrintMode.窗口打印:
                     DrivePrint dp = new DrivePrint(printerName, NewprintLstTop, NewprintLstDetail, NewprintLstBottom, PayPrint_len);
                     dp.Print();
+                    result = true;
                     break;
                 case PrintMode.LPT打印:
                     LptCom com = new LptCom();
@@ -201,6 +202,7 @@ namespace MILELOR.Food.POS.Device
                         }
 
                         ssp.Close(false);
+                        result = true;
                     }
                     break;
                 case PrintMode.驱动打印机:
@@ -221,7 +223,8 @@ namespace MILELOR.Food.POS.Device
                             int isSuccess;
                             isSuccess = EBFreshWay.OpenPrinter();
                             // Every library call in this branch must return 240 to continue. Any
-                            // other value returns false at once, skipping the remaining calls.
+                            // other value returns false at once, skipping the remaining calls
+                            // except closing a printer that is still open.
                             if (isSuccess == 240)
                             {
                                 // Centred lines use 32 as the second argument and others use 25,
@@ -233,19 +236,27 @@ namespace MILELOR.Food.POS.Device
                                         isSuccess = EBFreshWay.PrintTextByPaperWidth(System.Text.Encoding.Default.GetBytes(nro.text), 32, 58);
                                     else
                                         isSuccess = EBFreshWay.PrintTextByPaperWidth(System.Text.Encoding.Default.GetBytes(nro.text), 25, 58);
+                                    if (isSuccess != 240)
+                                        break;
                                 }
-                                // Only the status of the last line is checked, so a failed earlier
-                                // line is overwritten by later ones. An empty list leaves the
-                                // status from OpenPrinter.
+                                // The loop stops at the first failed line, whose status is
+                                // checked here. An empty list leaves the status from
+                                // OpenPrinter.
                                 if (isSuccess != 240)
+                                {
+                                    EBFreshWay.ClosePrinterEx();
                                     return result = false;
+                                }
 
                                 // The calls go in this order: BeginPrint(0), ClosePrinterEx,
                                 // BeginPrint(4), then BeginPrint(8). Changing the order changes
                                 // what the library receives after the printer is closed.
                                 isSuccess = EBFreshWay.BeginPrint(0);
                                 if (isSuccess != 240)
+                                {
+                                    EBFreshWay.ClosePrinterEx();
                                     return result = false;
+                                }
                                 isSuccess = EBFreshWay.ClosePrinterEx();
                                 if (isSuccess != 240)
                                     return result = false;
@@ -268,13 +279,14 @@ namespace MILELOR.Food.POS.Device
                             {
                                 // Centred lines pass 31 and others pass 0. BeginPrint runs once
                                 // after all lines are queued, and neither call's result is
-                                // checked, so this branch returns false.
+                                // checked.
                                 if (nro.X == -1)
                                     EBYingTai.PrintText(nro.text, 31);
                                 else
                                     EBYingTai.PrintText(nro.text, 0);
                             }
                             EBYingTai.BeginPrint();
+                            result = true;
                             break;
                     }
                     break;
@@ -416,6 +428,7 @@ namespace MILELOR.Food.POS.Device
                             }
 
                             ssp.Close(false);
+                            result = true;
                         }
                         break;
                     case PrintMode.驱动打印机:
@@ -438,13 +451,21 @@ namespace MILELOR.Food.POS.Device
                                             isSuccess = EBFreshWay.PrintTextByPaperWidth(System.Text.Encoding.Default.GetBytes(nro.text), 32, 58);
                                         else
                                             isSuccess = EBFreshWay.PrintTextByPaperWidth(System.Text.Encoding.Default.GetBytes(nro.text), 25, 58);
+                                        if (isSuccess != 240)
+                                            break;
                                     }
                                     if (isSuccess != 240)
+                                    {
+                                        EBFreshWay.ClosePrinterEx();
                                         return result = false;
+                                    }
 
                                     isSuccess = EBFreshWay.BeginPrint(0);
                                     if (isSuccess != 240)
+                                    {
+                                        EBFreshWay.ClosePrinterEx();
                                         return result = false;
+                                    }
                                     isSuccess = EBFreshWay.ClosePrinterEx();
                                     if (isSuccess != 240)
                                         return result = false;
@@ -471,6 +492,7 @@ namespace MILELOR.Food.POS.Device
                                         EBYingTai.PrintText(nro.text, 0);
                                 }
                                 EBYingTai.BeginPrint();
+                                result = true;
                                 break;
                         }
                         break;
@@ -639,6 +661,7 @@ namespace MILELOR.Food.POS.Device
                         }
 
                         ssp.Close(false);
+                        result = true;
                     }
                     break;
                 case PrintMode.驱动打印机:
@@ -658,21 +681,28 @@ namespace MILELOR.Food.POS.Device
                             if (isSuccess == 240)
                             {
 
-                                // Again, only the last line's status reaches the check below.
+                                // The loop stops at the first failed line, as in the other versions.
                                 foreach (PrintText pt in printLst)
                                 {
                                     if (pt.isCenter)
                                         isSuccess = EBFreshWay.PrintTextByPaperWidth(System.Text.Encoding.Default.GetBytes(pt.text), 32, 58);
                                     else
                                         isSuccess = EBFreshWay.PrintTextByPaperWidth(System.Text.Encoding.Default.GetBytes(pt.text), 25, 58);
-
+                                    if (isSuccess != 240)
+                                        break;
                                 }
                                 if (isSuccess != 240)
+                                {
+                                    EBFreshWay.ClosePrinterEx();
                                     return result = false;
+                                }
 
                                 isSuccess = EBFreshWay.BeginPrint(0);
                                 if (isSuccess != 240)
+                                {
+                                    EBFreshWay.ClosePrinterEx();
                                     return result = false;
+                                }
                                 isSuccess = EBFreshWay.ClosePrinterEx();
                                 if (isSuccess != 240)
                                     return result = false;
@@ -702,6 +732,7 @@ namespace MILELOR.Food.POS.Device
                                     EBYingTai.PrintText(pt.text, 0);
                             }
                             EBYingTai.BeginPrint();
+                            result = true;
                             break;
                     }
                     break;
