@@ -130,6 +130,7 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
             listPObj = new List<PrintObject>();
             // This graphics object is drawn on an off-screen bitmap and is used only to measure
             // text. The actual drawing happens later on the printer's graphics.
+            g?.Dispose();
             g = Graphics.FromImage(bmp);
 
             softid = Utils.ToIntEx(posPrinter.softId);
@@ -310,7 +311,7 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                         foreach (var v in q)
                         {
                             string clsno = Utils.ToStringEx(v.Key.cls_no);
-                            List<pos_printdetailParam> lstPrintNew = lstPrint.Where(p => p.cls_no.Contains(clsno)).ToList();
+                            List<pos_printdetailParam> lstPrintNew = lstPrint.Where(p => Utils.ToStringEx(p.cls_no) == clsno).ToList();
                             if (lstPrintNew != null && lstPrintNew.Count > 0)
                             {
                                 totalNum = 0;
@@ -376,8 +377,8 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
 
                 // In the single-ticket rule, the header block is printed only with the first dish.
                 // In the per-class rule, i restarts at 0 for each ticket, so every class ticket
-                // gets its own header.
-                if (cookroom_rule == "2" && i > 0)
+                // gets its own header once.
+                if ((cookroom_rule == "2" || cookroom_rule == "3") && i > 0)
                 {
                     reFreshTitle = false;
                 }
@@ -615,10 +616,10 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                 }
                 else
                 {
-                    totalNum += Utils.ToDecimal(param.sub_qty);
                     GetPRowInfo(ref pRows, listPrintDetail, printDetail, i, param, true, cookrule, false
                         , Style
                         );
+                    totalNum += Utils.ToDecimal(param.sub_qty);
                 }
             }
             catch (Exception ex)
@@ -659,10 +660,13 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                 if (cookrule == "1")
                 {
                     // In the one-dish-per-ticket rule, the number is always "1." and the totals
-                    // are cleared for every row, including set-meal components.
+                    // are cleared for every dish, but not between set-meal components.
                     foodSort = 1.ToString() + ".";
-                    totalNum = 0;
-                    totalPri = 0;
+                    if (!setTaoCai)
+                    {
+                        totalNum = 0;
+                        totalPri = 0;
+                    }
                 }
                 int foodSortStrLen = Print.GetSubString(foodSort);
                 int foodNameStrLen = Print.GetSubString(item_name);
@@ -1216,7 +1220,7 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                                     if (xfoodName + xtastename > width)
                                     {
                                         string substrTastename = Print.GetSubString(tastename, printStrLen);
-                                        string surplustrTastename = tastename.Replace(substrTastename, "");
+                                        string surplustrTastename = tastename.Substring(substrTastename.Length);
                                         prow = GetPRow(substrTastename, fontSize, true, x, y);
                                         pRows.Add(prow);
                                         y += g.MeasureString(substrTastename, GetFont(fontSize)).Height;
@@ -1260,7 +1264,7 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                                     if (xfoodName + xtastename > width)
                                     {
                                         string substrTastename = Print.GetSubString(tastename, printStrLen);
-                                        string surplustrTastename = tastename.Replace(substrTastename, "");
+                                        string surplustrTastename = tastename.Substring(substrTastename.Length);
                                         prow = GetPRow(substrTastename, fontSize, true, x, y);
                                         pRows.Add(prow);
                                         y += g.MeasureString(substrTastename, GetFont(fontSize)).Height;
@@ -1359,7 +1363,7 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                                 if (xfoodName + xtastename > width)
                                 {
                                     string substrTastename = Print.GetSubString(tastename, printLineLen);
-                                    tastename = tastename.Replace(substrTastename, "");
+                                    tastename = tastename.Substring(substrTastename.Length);
                                     xtastename = GetXWidth(tastename, fontSize);
                                     prow = GetPRow(substrTastename, fontSize, true, x, y);
                                     pRows.Add(prow);
@@ -1443,15 +1447,21 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
             string fontSize = printDetail.fontSize;
             int printTextStrLen = Print.GetSubString(printText);
             printStrLen = Utils.ToIntEx(width / GetCharWidth(fontSize));
-            // Text longer than one line is split into at most two rows. The first row holds
+            // Text longer than one line is split into as many rows as it needs, each holding
             // printStrLen characters.
             if (printTextStrLen > printStrLen)
             {
-                string substrTastename = Print.GetSubString(printText, printStrLen);
-                prow = GetPRow(substrTastename, fontSize, lineFeed, x, y);
-                pRows.Add(prow);
-                y = y + g.MeasureString(substrTastename, GetFont(fontSize)).Height;
-                string surplustrTastename = printText.Substring(substrTastename.Length);
+                string surplustrTastename = printText;
+                while (Print.GetSubString(surplustrTastename) > printStrLen)
+                {
+                    string substrTastename = Print.GetSubString(surplustrTastename, printStrLen);
+                    if (substrTastename.Length == 0)
+                        break;
+                    prow = GetPRow(substrTastename, fontSize, lineFeed, x, y);
+                    pRows.Add(prow);
+                    y = y + g.MeasureString(substrTastename, GetFont(fontSize)).Height;
+                    surplustrTastename = surplustrTastename.Substring(substrTastename.Length);
+                }
                 prow = GetPRow(surplustrTastename, fontSize, lineFeed, x, y);
                 pRows.Add(prow);
                 y = y + g.MeasureString(surplustrTastename, GetFont(fontSize)).Height;
