@@ -144,9 +144,9 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                 bool lineFeed = true;
                 //是否打印表头
                 bool isPrintTop = true;
-                // With cookroom rule 2 all dishes share one ticket, so the header fields are
-                // printed only for the first dish (i == 0).
-                if (cookroom_rule == "2" && i > 0)
+                // With cookroom rules 2 and 3 several dishes share one ticket, so the header fields
+                // are printed only for the first dish (i == 0).
+                if ((cookroom_rule == "2" || cookroom_rule == "3") && i > 0)
                 {
                     //台桌号，小票表头信息，品名，口味，做法，打印数量的栏目都不打印，其它打印。
                     isPrintTop = false;
@@ -428,13 +428,17 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                 //序号
                 string printNum = Utils.ToStringEx(i + 1) + ".";
                 // Under rule 1 every ticket holds one dish, so the sequence number is always "1."
-                // and the running totals restart from zero for this dish.
+                // and the running totals restart from zero for this dish, except between set-meal
+                // components.
                 if (cookrule == "1")
                 {
                     //菜品序号
                     printNum = Utils.ToStringEx(1) + ".";
-                    totalNum = 0;
-                    totalPri = 0;
+                    if (!setTaoCai)
+                    {
+                        totalNum = 0;
+                        totalPri = 0;
+                    }
                 }
                 //计算需要占的位数
                 int printNumLen = Utility.Print.GetSubString(printNum);
@@ -997,14 +1001,13 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                     }
                     else if (cookroom_rule == "3")
                     {
-                        // Dishes are grouped by category. Each group then selects its rows with
-                        // Contains, so a cls_no that is contained in another cls_no also pulls in
-                        // that other category's rows.
+                        // Dishes are grouped by category. Each group then selects the rows whose
+                        // cls_no matches its own exactly.
                         var clsNoList = lstPrint.GroupBy(c => new { c.cls_no }).Select(b => new { b.Key });
                         foreach (var item in clsNoList)
                         {
                             string clsno = Utils.ToStringEx(item.Key.cls_no);
-                            List<pos_printdetailParam> lstNewPrint = lstPrint.Where(p => p.cls_no.Contains(clsno)).ToList();
+                            List<pos_printdetailParam> lstNewPrint = lstPrint.Where(p => Utils.ToStringEx(p.cls_no) == clsno).ToList();
                             if (lstNewPrint != null && lstNewPrint.Count > 0)
                             {
                                 totalNum = 0;
