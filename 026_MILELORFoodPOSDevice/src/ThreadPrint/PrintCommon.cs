@@ -639,9 +639,9 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
         /// <returns></returns>
         public string CutQty(decimal num, int n)
         {
-            // "#.00" prints no leading zero, e.g. 0.5 becomes ".50", so the zero case is handled
+            // "0.00" keeps the leading zero, e.g. 0.5 becomes "0.50"; the zero case is handled
             // apart.
-            string s = num.ToString("#.00");
+            string s = num.ToString("0.00");
             if (num == 0)
                 s = "0";
             else
