@@ -39,7 +39,7 @@ namespace MILELOR.Import.DAL
             using (DbHelperSQLite dbhelper = new DbHelperSQLite(DbOperate.Query))
             {
                 strSql.Append("select softid,branch_no,branch_name,parent_no,branch_addr,branch_zip,branch_tel,branch_fax,branch_man,branch_email,branch_status ");
-                strSql.AppendFormat(" FROM bi_branch where softid={0} and branch_status='01' {1} order by branch_no ", softid, strWhere);
+                strSql.AppendFormat(" FROM bi_branch where {0} and branch_status='01' {1} order by branch_no ", softid.HasValue ? "softid=" + softid.Value : "softid is null", strWhere);
                 return dbhelper.ExecuteDataTable(strSql.ToString());
             }
         }
