@@ -73,6 +73,7 @@ namespace MILELOR.Import.DAL
             catch (Exception ex)
             {
                 Log.WriteDebug(typeof(DalItemInfo), ex);
+                throw;
             }
 
             return model;
