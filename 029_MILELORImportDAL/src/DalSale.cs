@@ -207,15 +207,21 @@ namespace MILELOR.Import.DAL
                     }
                     #endregion
                     // The commit comes before the sheet number is recorded, so a failure in
-                    // UpdateSheetNo leaves the sale saved but still reaches the catch and its
-                    // rollback.
+                    // UpdateSheetNo leaves the sale saved; that failure is logged and not rethrown.
                     db.CommitTransaction();
 
                     // Sheet types "21" and "41" do not consume a flow number; every other type
                     // records the number it used.
                     if (master.sheet_type != "21" && master.sheet_type != "41" )
                     {
-                        UpdateSheetNo(master.sheet_no);
+                        try
+                        {
+                            UpdateSheetNo(master.sheet_no);
+                        }
+                        catch (Exception exSheet)
+                        {
+                            Log.WriteLog(typeof(DalSale), exSheet);
+                        }
                     }
                 }
                 catch (Exception ex)
