@@ -18,7 +18,8 @@ namespace MILELOR.Import.DAL
             string retValue = string.Empty;
             try
             {
-                DbHelperSQLite dbhelper = new DbHelperSQLite(DbOperate.Query);
+                using (DbHelperSQLite dbhelper = new DbHelperSQLite(DbOperate.Query))
+                {
                 string sql = @"select sys_value from sys_param where softid=@softid and sys_id=@sysid";
                 SQLiteParameter[] parameters =
                  { 
@@ -29,6 +30,7 @@ namespace MILELOR.Import.DAL
                 parameters[1].Value = systemid;
                 object temp = dbhelper.GetSingle(sql, parameters);
                 retValue = temp.TryStr();
+                }
             }
             catch (Exception ex)
             {
