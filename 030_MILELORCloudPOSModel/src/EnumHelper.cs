@@ -12,6 +12,8 @@ namespace MILELOR.Cloud.POS.Model
         {
             string str = MILELOR.Utility.Utils.ToStringEx(enumValue);
             System.Reflection.FieldInfo field = enumValue.GetType().GetField(str);
+            if (field == null)
+                return str;
             // Without a Description attribute, the enum name itself is returned.
             object[] objs = field.GetCustomAttributes(typeof(DescriptionAttribute), false);    
             if (objs.Length == 0)    
