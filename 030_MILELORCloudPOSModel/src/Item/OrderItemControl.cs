@@ -849,8 +849,8 @@ namespace MILELOR.Cloud.POS.Model.Item
             DisplayItemInfo msg = new DisplayItemInfo();
             msg.itemName = bi_T_Item_Info.item_name;
             msg.itemPrc = Price.ToString("0.00");
-            msg.itemOrg = bi_T_Item_Info.sale_prc.ToString("0.00");
-            msg.itemUnit = bi_T_Item_Info.unit_no;
+            msg.itemOrg = (bi_T_Item_Info.unit_type == "B" ? (bi_T_Item_Info.big_saleprc <= 0 ? (bi_T_Item_Info.sale_prc * bi_T_Item_Info.unit_factor) : bi_T_Item_Info.big_saleprc) : bi_T_Item_Info.sale_prc).ToString("0.00");
+            msg.itemUnit = bi_T_Item_Info.unit_type == "B" ? bi_T_Item_Info.maxunit_no : bi_T_Item_Info.unit_no;
 
             //数量重新取值
             if (this.ReturnGoods)
