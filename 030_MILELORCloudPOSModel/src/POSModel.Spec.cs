@@ -274,8 +274,13 @@ namespace MILELOR.Cloud.POS.Model
             catch (Exception er)
             {
                 // Any read or parse failure is logged and not rethrown. ShutLst keeps whatever it
-                // held at the point of failure.
+                // held at the point of failure, or falls back to the defaults if that is empty.
                 MILELOR.Utility.Log.WriteLog(typeof(ShutData), er);
+                if (ShutLst == null || ShutLst.Count == 0)
+                {
+                    ShutLst = new List<ShutItem>();
+                    DefaultShut();
+                }
             }
         }
 
