@@ -107,9 +107,8 @@ namespace MILELOR.Cloud.POS.Model
         private static TitleTheme DefaultTitleTheme()
         {
             TitleTheme theme = new TitleTheme();
-            // The three-argument constructor leaves alpha at 0, unlike the gray-white theme, which
-            // sets alpha to 255.
-            theme.ForeColor = new ColorParam(255, 255, 255);
+            // Alpha is set to 255 explicitly, as in the gray-white theme.
+            theme.ForeColor = new ColorParam(255, 255, 255, 255);
             theme.BackColor = new ColorParam(255, 90, 157, 224);
             theme.GotColor = new ColorParam(255, 90, 157, 224);
             return theme;
@@ -118,7 +117,7 @@ namespace MILELOR.Cloud.POS.Model
         private static ToolsTheme DefaultToolsTheme()
         {
             ToolsTheme theme = new ToolsTheme();
-            theme.ForeColor = new ColorParam(255, 255, 255);
+            theme.ForeColor = new ColorParam(255, 255, 255, 255);
             theme.BackColor = new ColorParam(255, 90, 157, 224);
             theme.GotColor = new ColorParam(255, 12, 56, 99);
             return theme;
