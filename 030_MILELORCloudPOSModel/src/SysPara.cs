@@ -446,16 +446,17 @@ namespace MILELOR.Cloud.POS.Model
                     {
                         LoadCoinfigBak();
                         _instance = Xml.LoadCoinfig<SetupSet>("Config.xml");
-                        // CreateDefaultConfig assigns a new SetupSet to _instance, with every
-                        // section freshly constructed.
-                        CreateDefaultConfig();
+                        // When no backup was restored, CreateDefaultConfig assigns a new
+                        // SetupSet to _instance, with every section freshly constructed.
+                        if (_instance == null)
+                            CreateDefaultConfig();
                     }
                     catch (Exception ex)
                     {
                         Log.WriteLog(typeof(SysPara), "加载前台参数配置文件失败，" + ex.Message);
                     }
                 }
-                else {
+                if (_instance != null) {
                     // Sections missing from the XML come back null. Each one is filled with a
                     // default object so that callers can dereference every section without a null
                     // check. setupFoodSet is filled whatever the Trade is.
@@ -543,15 +544,16 @@ namespace MILELOR.Cloud.POS.Model
                         if (tinfo != null)
                         {//检查期间是否有效 
                             // When a backup is accepted, it overwrites Config.xml. A failed copy
-                            // is swallowed, and the loop still stops at this file.
+                            // is logged, and the loop still stops at this file.
                             if (!CheckConfig(tinfo))
                             {
                                 try
                                 {
                                     File.Copy(filepath, Path.Combine(Xml.AppPath, "Config.xml"), true);
                                 }
-                                catch
+                                catch (Exception ex)
                                 {
+                                    Log.WriteLog(typeof(SysPara), "恢复前台备份配置文件" + filepath + "失败，错误：" + ex.Message);
                                 }
                                 // Only the first accepted backup in sort order is used. Older
                                 // files are not examined.
@@ -588,7 +590,7 @@ namespace MILELOR.Cloud.POS.Model
             bool res8 = false;
             if (Trade == PosTrade.Food) { res8 = Xml.CheckConfig(defaultConfig.setupFoodSet, setup.setupFoodSet); }
             if (res1 || res2 || res3 || res4 || res5 || res8 || res6 || res7)
-                isFail = false;
+                isFail = true;
             return isFail;
         }
         /// <summary>
