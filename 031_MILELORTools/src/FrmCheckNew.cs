@@ -234,8 +234,9 @@ namespace MILELOR.Tools
                         ShowData(clsNo);
                     });
                     thread.IsBackground = true;
-                    thread.Start();
+                    Thread worker = thread;
                     frmWait = new FrmWait("加载数据，请稍等...");
+                    frmWait.Shown += (s, ev) => worker.Start();
                     frmWait.ShowDialog();
                 }
             }
@@ -681,10 +682,11 @@ namespace MILELOR.Tools
                     {
                         PosDownCheckParam param = new PosDownCheckParam();
                         param.softId = SysPara.softid;
-                        param.branchNo = SysPara.BranchNo;
+                        param.branchNo = branchNo;
                         param.clsNo = clsNo;
                         param.iIndex = index;
                         param.iPage = btnPageQuery.pageSize;
+                        param.isSechStopGoods = chkstopgoods.Checked;
                         List<CheckDown> listBiitem = new List<CheckDown>();
                         //获取数据
                         if (isCloth)
@@ -763,6 +765,7 @@ namespace MILELOR.Tools
                         param.pageIndex = index;
                         param.pageSize = btnPageQuery.pageSize;
                         param.parent_no = "0";
+                        param.isSechStopGoods = chkstopgoods.Checked;
                         List<bi_item> listBiitem = new List<bi_item>();
                         //获取数据
                         if (isCloth)
@@ -821,6 +824,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
+                errorMsg = "生成下发数据失败";
                 Log.WriteLog(typeof(FrmCheckNew), ex);
             }
             return errorMsg;
