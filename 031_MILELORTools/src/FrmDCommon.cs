@@ -420,9 +420,9 @@ namespace MILELOR.Tools
                     }
                     //要把设计的值加上字段值
                     content = content.Length > maxlength ? content.Substring(0, maxlength) : content;
-                    // Unlike GetBarLableObj, the ':' is always added here, even when there is no
-                    // caption or it is a [by_self] field.
-                    pWinFont.content = ctrName + ":" + content;
+                    // As in GetBarLableObj, the caption and ':' are added only when there is a
+                    // caption and it is not a [by_self] field.
+                    pWinFont.content = (string.IsNullOrEmpty(ctrName) || obj.CtrName.IndexOf("[by_self]") > 0) ? content : ctrName + ":" + content;
                     temobj = pWinFont;
                 }
                 else if (obj.TypeName == "UImgEx")
@@ -498,9 +498,9 @@ namespace MILELOR.Tools
             BarcodeFormat codeType = BarcodeFormat.CODE_39;
             switch (encodetype)
             {
-                case EnumCode.PDF417: codeType = BarcodeFormat.EAN_8; break;
+                case EnumCode.PDF417: codeType = BarcodeFormat.PDF_417; break;
                 case EnumCode.EAN13: codeType = BarcodeFormat.EAN_13; break;
-                case EnumCode.QR: codeType = BarcodeFormat.CODE_128; break;
+                case EnumCode.QR: codeType = BarcodeFormat.QR_CODE; break;
                 case EnumCode.CODE39: codeType = BarcodeFormat.CODE_39; break;
                 default:
                     break;
