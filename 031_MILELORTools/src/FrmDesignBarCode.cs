@@ -629,6 +629,7 @@ namespace MILELOR.Tools
                     if (!String.IsNullOrWhiteSpace(SysPara.posTrade) && SysPara.posTrade.ToLower() == "food")
                     {
                         cmd.AppendFormat("<Value>{0}</Value>", "红烧");
+                        cmd.AppendFormat("<Value>{0}</Value>", "单注1");
                     }
                     cmd.AppendFormat("<Value>{0}</Value>", "备注");
                     cmd.AppendFormat("<Value>{0}</Value>", "字符串备注1");
@@ -688,6 +689,7 @@ namespace MILELOR.Tools
                     if (!String.IsNullOrWhiteSpace(SysPara.posTrade) && SysPara.posTrade.ToLower() == "food")
                     {
                         cmd.AppendFormat("<Value>{0}</Value>", "红烧");
+                        cmd.AppendFormat("<Value>{0}</Value>", "单注1");
                     }
                     cmd.AppendFormat("<Value>{0}</Value>", "备注");
                     cmd.AppendFormat("<Value>{0}</Value>", "字符串备注1");
@@ -741,6 +743,10 @@ namespace MILELOR.Tools
                 {
                     string m_value = Sender(strUrl, "WebCommand=" + sb + "&respon_type=json");
                     PrintModel model = JsonHelp.ToObject<PrintModel>(m_value);
+                    if (model == null)
+                    {
+                        return;
+                    }
                     bool flag = model.boolReturn;
                     string backXml = string.Empty;
                     // When the service reports boolReturn false, backXml stays empty and the
