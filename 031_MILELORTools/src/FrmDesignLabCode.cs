@@ -448,6 +448,7 @@ namespace MILELOR.Tools
                     if (!string.IsNullOrWhiteSpace(SysPara.posTrade) && SysPara.posTrade.ToLower() == "food")
                     {
                         strPrintXML.AppendFormat("<Value>{0}</Value>", "红烧");
+                        strPrintXML.AppendFormat("<Value>{0}</Value>", "单注1");
                     }
                     strPrintXML.AppendFormat("<Value>{0}</Value>", "备注");
                     strPrintXML.AppendFormat("<Value>{0}</Value>", "字符串备注1");
@@ -514,6 +515,7 @@ namespace MILELOR.Tools
                     if (!string.IsNullOrWhiteSpace(SysPara.posTrade) && SysPara.posTrade.ToLower() == "food")
                     {
                         strPrintXML.AppendFormat("<Value>{0}</Value>", "红烧");
+                        strPrintXML.AppendFormat("<Value>{0}</Value>", "单注1");
                     }
                     strPrintXML.AppendFormat("<Value>{0}</Value>", "备注");
                     strPrintXML.AppendFormat("<Value>{0}</Value>", "字符串备注1");
@@ -628,7 +630,7 @@ namespace MILELOR.Tools
                     // Each UTF-8 byte becomes "%" plus lowercase hex, so '<' (0x3C) gives "%3c"
                     // and '中' (bytes E4 B8 AD) gives "%e4%b8%ad". The whole command is sent this
                     // way as the WebCommand form value.
-                    strBuf.Append("%" + Convert.ToString(buf2[i], 16));
+                    strBuf.Append("%" + buf2[i].ToString("x2"));
                 }
                 // The request blocks until the service answers, so it runs off the UI thread.
                 // IsBackground lets the application exit while it waits. The layout file is
@@ -637,12 +639,16 @@ namespace MILELOR.Tools
                 {
                     string resultStr = Sender(strUrl, "WebCommand=" + strBuf.ToString() + "&respon_type=json");
                     PrintModel result = JsonHelp.ToObject<PrintModel>(resultStr);
-                    bool isSuccess = result.boolReturn;
+                    bool isSuccess = result != null && result.boolReturn;
                     string strXmlTemp = string.Empty;
                     // Only a boolReturn of true takes message as the new layout text.
                     if (isSuccess)
                     {
                         strXmlTemp = result.message;
+                    }
+                    else
+                    {
+                        return;
                     }
                     if (Directory.Exists(tempPath))
                     {
@@ -736,13 +742,13 @@ namespace MILELOR.Tools
         /// </summary>
         private void RestartPrint()
         {
-            // Compares the port setting, as edited on this form, with the one read at load. The
-            // service is restarted only when they differ.
+            // Compares the port setting, as edited on this form, with the one read at load or last
+            // applied. The service is restarted only when they differ.
             string srvport = setupSet.setupPrintSet.LabPrintPort;
             try
             {
-                // tdPrintPort holds the port read at load and is not updated here. Once the port
-                // is changed, every later design click kills and restarts the service again.
+                // tdPrintPort holds the port read at load and is updated here after a restart, so
+                // the service is restarted only when the port changes again.
                 if (tdPrintPort != srvport)
                 {
                     KillPro("bwWebDriveSrv");
@@ -751,6 +757,7 @@ namespace MILELOR.Tools
                     IniFile ini = new IniFile(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Print", "bwWebDriveSrv.INI"));
                     ini.IniWriteValue("Option", "SrvPort", srvport);
                     StartPrint();
+                    tdPrintPort = srvport;
                 }
             }
             catch (Exception ex)
