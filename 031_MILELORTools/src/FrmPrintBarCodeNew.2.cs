@@ -262,8 +262,10 @@ namespace MILELOR.Tools
             catch (Exception ex)
             {
                 // Any failure stops the import partway. Rows added before the failure stay in the
-                // grid, and the total is not refreshed.
+                // grid, the total is refreshed and the user is told.
                 Log.WriteLog(typeof(FrmPrintbarCode), ex);
+                TotalPrint();
+                MessageBoxEx.Show("导入出错," + ex.Message);
             }
         }
 
@@ -458,6 +460,7 @@ namespace MILELOR.Tools
                 }
 
             }
+            if (!(DGItem["barAssist", index] is DataGridViewComboBoxCell)) DGItem["barAssist", index].ReadOnly = true;
         }
 
         private decimal? GetSalePrice(bi_item item)
