@@ -200,7 +200,8 @@ namespace MILELOR.Tools
                                     dr["start_date"] = DGItem["start_date", i].Value;
                                     dr["end_date"] = DGItem["end_date", i].Value;
                                     dr["item_alias"] = DGItem["item_alias", i].Value;
-                                    dr["spec_vipprc"] = DGItem["spec_vipprc", i].Value;
+                                    if (!(isPrintVipPrc == "1" && IsWeight(Utils.ToIntEx(DGItem["item_id", i].Value))))
+                                        dr["spec_vipprc"] = DGItem["spec_vipprc", i].Value;
                                     dr["stocknum"] = DGItem["stock", i].Value.ToDecimal();
                                     dr["item_id"] = Utils.ToIntEx(DGItem["item_id", i].Value);
                                     // in_prc is left empty when the grid cell is null rather than
@@ -265,7 +266,8 @@ namespace MILELOR.Tools
                                 dr["end_date"] = DGItem["end_date", i].Value;
                                 dr["valid_days"] = DGItem["valid_days", i].Value;
                                 dr["item_alias"] = DGItem["item_alias", i].Value;
-                                dr["spec_vipprc"] = DGItem["spec_vipprc", i].Value;
+                                if (!(isPrintVipPrc == "1" && IsWeight(Utils.ToIntEx(DGItem["item_id", i].Value))))
+                                    dr["spec_vipprc"] = DGItem["spec_vipprc", i].Value;
                                 dr["stocknum"] = DGItem["stock", i].Value.ToDecimal();
                                 dr["sale_memo"] = DGItem["col_sheet_memo", i].Value.ToStringEx();
                             }
@@ -469,10 +471,10 @@ namespace MILELOR.Tools
                 // Commits a pending checkbox edit so that a just-ticked row is included.
                 DGItem.EndEdit();
                 // Walks backwards so that removing a row does not shift rows not yet visited. A
-                // null selection cell would fail the cast here.
+                // null selection cell counts as unselected.
                 for (int i = DGItem.Rows.Count - 1; i >= 0; i--)
                 {
-                    if ((Boolean)DGItem["ColSeled", i].Value)
+                    if (DGItem["ColSeled", i].Value != null && (Boolean)DGItem["ColSeled", i].Value)
                     {
                         DGItem.Rows.Remove(DGItem.Rows[i]);
                     }
