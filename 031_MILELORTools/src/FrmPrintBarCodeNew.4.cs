@@ -313,7 +313,7 @@ namespace MILELOR.Tools
                     if (exitem != null)
                     {
                         exitem.qtys += ";" + biitem.qtys;
-                        exitem.item_qty += biitem.item_qty;
+                        exitem.item_qty += curItem.item_qty;
                     }
                     else
                     {
@@ -831,13 +831,12 @@ namespace MILELOR.Tools
 
                 StringBuilder sb1 = new StringBuilder();
                 // The whole XML payload is UTF-8 encoded and every byte is sent as "%" plus its
-                // hex digits, so the print service gets one percent-encoded form value. Bytes
-                // below 0x10 come out as a single hex digit (a byte of 10 gives "%a"), because
-                // Convert.ToString with base 16 does not pad.
+                // hex digits, so the print service gets one percent-encoded form value. Every
+                // byte is padded to two hex digits (a byte of 10 gives "%0a").
                 byte[] vData = Encoding.UTF8.GetBytes(sb.ToString());
                 for (int i = 0; i < vData.Length; i++)
                 {
-                    sb1.Append("%" + Convert.ToString((byte)(vData[i]), 16));
+                    sb1.Append("%" + Convert.ToString((byte)(vData[i]), 16).PadLeft(2, '0'));
                 }
                 // The request runs with the timeout set to int.MaxValue, so a print service that
                 // accepts the connection but never answers keeps this call waiting.
@@ -899,8 +898,9 @@ namespace MILELOR.Tools
                 // cast throw, and the exception is logged.
                 int RowIndex = ((DataGridViewComboBoxEditingControl)sender).EditingControlRowIndex;
                 this.ChangeClsNoIndex(RowIndex, comb.SelectedIndex);
-                // A new Leave handler is attached on every selection change, so Combox_Leave can
-                // run several times for one edit.
+                // The Leave handler is detached before it is attached again, so Combox_Leave runs
+                // once for one edit.
+                comb.Leave -= new EventHandler(Combox_Leave);
                 comb.Leave += new EventHandler(Combox_Leave);
             }
             catch (Exception ex)
