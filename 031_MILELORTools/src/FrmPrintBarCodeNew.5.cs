@@ -21,7 +21,7 @@ namespace MILELOR.Tools
             {
                 // num selects the unit: 0 fills the row from the small-unit columns, 1 from the
                 // big-unit columns, and any other value leaves the row unchanged. Exceptions are
-                // swallowed, which can leave a row partly updated.
+                // logged, and can leave a row partly updated.
                 if (num == 0)
                 {
                     decimal smallsalprc = Utils.ToDecimal(DGItem["small_saleprc", m].Value);  //小单位零售价
@@ -73,6 +73,7 @@ namespace MILELOR.Tools
                         DGItem["spec_vipprc", m].Value = Decimal.Zero;
 
                     }
+                    DGItem["spec_vipprcOld", m].Value = DGItem["spec_vipprc", m].Value;
 
 
                     // This runs after the row has been refreshed, so the tuple records the
@@ -117,11 +118,14 @@ namespace MILELOR.Tools
                         DGItem["end_date", m].Value = string.Empty;
                         DGItem["spec_vipprc", m].Value = Decimal.Zero;
                     }
+                    DGItem["spec_vipprcOld", m].Value = DGItem["spec_vipprc", m].Value;
                     AddItemTuple(m, Utils.ToIntEx(DGItem["item_id", m].Value), Utils.ToIntEx(DGItem["big_barqty", m].Value), "B");
                 }
             }
             catch (Exception ex)
-            { }
+            {
+                Log.WriteLog(typeof(FrmPrintBarCodeNew), ex);
+            }
         }
 
         private void DGItem_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
@@ -134,9 +138,10 @@ namespace MILELOR.Tools
                     if (DGItem.CurrentCell.EditType.Name == "DataGridViewComboBoxEditingControl")
                     {
                         ComboBox ccb = (ComboBox)e.Control;
-                        // A handler is attached every time the combo editor is shown. Combox_Leave
-                        // detaches it, so repeated edits do not stack duplicate handlers on the
+                        // A handler is attached every time the combo editor is shown. Any earlier
+                        // one is detached first, so repeated edits do not stack duplicate handlers on the
                         // reused editing control.
+                        ccb.SelectedIndexChanged -= new EventHandler(SelectedIndexChanged);
                         ccb.SelectedIndexChanged += new EventHandler(SelectedIndexChanged);
                     }
                 }
@@ -282,7 +287,7 @@ namespace MILELOR.Tools
             {
 
                 // Template files are read from Print\PrintBarModel under the current directory. If
-                // that folder is missing, GetFiles throws and the exception is swallowed.
+                // that folder is missing, GetFiles throws and the exception is logged and shown.
                 var subPath = Path.Combine(Environment.CurrentDirectory, "Print", "PrintBarModel");
                 string[] names = System.IO.Directory.GetFiles(subPath);
                 Dictionary<string, string> dic = new Dictionary<string, string>();
@@ -309,6 +314,8 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
+                Log.WriteLog(typeof(FrmPrintBarCodeNew), ex);
+                MessageBox.Show(ex.Message);
             }
         }
 
