@@ -295,10 +295,12 @@ namespace MILELOR.Tools
             try
             {
                 // The work runs on a thread-pool thread and this method returns at once, so the
-                // catch below covers only starting the task; the saving steps inside run later,
-                // outside it.
+                // outer catch below covers only starting the task; the saving steps inside run
+                // later and are logged by the catch inside the task.
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
+                    try
+                    {
                  //---------------------处理历史列表-----------
                 
                 int SoftId = Model.SysPara.softid ;
@@ -366,6 +368,11 @@ namespace MILELOR.Tools
                      // sheet has been stored.
                      biz.Add(SoftId, BranchNo, jh, m, detailList);
                     biz.UpLoadData(SoftId, BranchNo, jh);
+                    }
+                    catch (Exception taskEx)
+                    {
+                        Utility.Log.WriteLog(this.GetType(), taskEx);
+                    }
                 });
             }
             catch (Exception ex)
