@@ -283,6 +283,7 @@ namespace MILELOR.Tools
             for (int i = tabIndex; i <= sheet.LastRowNum; i++)
             {
                 NPOI.SS.UserModel.IRow row = sheet.GetRow(i);
+                if (row == null) continue;
                 DataRow dr = dt.NewRow();
 
 
@@ -408,13 +409,13 @@ namespace MILELOR.Tools
                 else if (iSelected == 2)
                 {
                     string splitText = Utils.ToStringEx(txtSplicChar.Text);
-                    if (splitText.Length == 0)
+                    if (splitText.Length != 1)
                     {
                         MessageBoxEx.Show(this, "分隔符没有选择");
                         return;
                     }
-                    // Convert.ToChar(string) accepts exactly one character, so any longer text
-                    // throws here.
+                    // Convert.ToChar(string) accepts exactly one character, so longer text is
+                    // refused above.
                     strSplicChar = Convert.ToChar(splitText);
                 }
 
@@ -669,30 +670,31 @@ namespace MILELOR.Tools
                             {
                                 bi_item.cm_id = Utils.ToIntEx(cell.Value);
                             }
+                        }
+                    }
 
-                            // This lookup runs once per mapped field, inside the field loop, so
-                            // each pass sees only the fields assigned so far. The last pass, with
-                            // every mapped field set, decides item_id. Colour and size from the
-                            // lookup are filled in only when no positive id was mapped from the
-                            // file.
-                            var list = bizIteminfo.GetItemInfoList2(bi_item);
-                            if (list?.Count > 0)
+                    if (!string.IsNullOrWhiteSpace(SysPara.posTrade) && SysPara.posTrade.ToLower() == "clothing")
+                    {
+                        // This lookup runs once per row, after every mapped field is set, and
+                        // decides item_id. Colour and size from the lookup are filled in only
+                        // when no positive id was mapped from the file.
+                        var list = bizIteminfo.GetItemInfoList2(bi_item);
+                        if (list?.Count > 0)
+                        {
+                            bi_item item = list.FirstOrDefault();
+                            if (item != null)
                             {
-                                bi_item item = list.FirstOrDefault();
-                                if (item != null)
+                                bi_item.item_id = item.item_id;
+                                if (bi_item.color_id <= 0)
                                 {
-                                    bi_item.item_id = item.item_id;
-                                    if (bi_item.color_id <= 0)
-                                    {
-                                        bi_item.color_id = item.color_id;
-                                        bi_item.color_name = item.color_name;
-                                    }
+                                    bi_item.color_id = item.color_id;
+                                    bi_item.color_name = item.color_name;
+                                }
 
-                                    if (bi_item.cm_id <= 0)
-                                    {
-                                        bi_item.cm_id = item.cm_id;
-                                        bi_item.cm_name = item.cm_name;
-                                    }
+                                if (bi_item.cm_id <= 0)
+                                {
+                                    bi_item.cm_id = item.cm_id;
+                                    bi_item.cm_name = item.cm_name;
                                 }
                             }
                         }
@@ -752,6 +754,7 @@ namespace MILELOR.Tools
             catch (Exception ex)
             {
                 MILELOR.Utility.Log.WriteLog(this.GetType(), ex);
+                MessageBoxEx.Show("导入异常！");
             }
         }
 
