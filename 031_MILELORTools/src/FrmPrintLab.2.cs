@@ -316,7 +316,7 @@ namespace MILELOR.Tools
             {
                 // Only starting the task sits inside this try. Exceptions thrown while creating
                 // the sheet, saving or uploading happen on the worker thread, so this catch never
-                // sees them and they are not logged here.
+                // sees them; the continuation on the task logs them instead.
                 Task.Factory.StartNew(() =>
                 {
                     // A new sheet number is requested for every call, so each print run produces
@@ -376,7 +376,7 @@ namespace MILELOR.Tools
                     // this master and its details have been added.
                     biz.Add(SysPara.softid, SysPara.BranchNo, SysPara.Jh, master, m_detail);
                     biz.UpLoadData(SysPara.softid, SysPara.BranchNo, SysPara.Jh);
-                });
+                }).ContinueWith(t => Log.WriteLog(this.GetType(), t.Exception), TaskContinuationOptions.OnlyOnFaulted);
             }
             catch (Exception ex)
             {
