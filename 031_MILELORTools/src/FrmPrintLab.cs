@@ -39,7 +39,7 @@ namespace MILELOR.Tools
             try
             {
                 // Templates are read from Print\PrintLabModel under the current directory. A
-                // missing folder throws and is silently ignored by the empty catch.
+                // missing folder throws and is logged by the catch.
                 string fpath = System.IO.Path.Combine(Environment.CurrentDirectory, "Print", "PrintLabModel");
                 string[] sonList = Directory.GetFiles(fpath);
                 Dictionary<string, string> dic = new Dictionary<string, string>();
@@ -70,6 +70,7 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
+                Log.WriteLog(typeof(FrmPrintLab), ex);
             }
         }
 
@@ -91,8 +92,8 @@ namespace MILELOR.Tools
             {
                 LabBarcodeDatas labBarcodeDatas = new LabBarcodeDatas();
                 labBarcodeDatas.items = GetCheckData();
-                // When no rows come back, nothing is written here and the designer is still
-                // started below with the same dat_file path.
+                // When no rows come back, the previous run's file is deleted, so the designer
+                // started below finds no old data at the dat_file path.
                 if (labBarcodeDatas.items?.Count() > 0)
                 {
                     string json = JsonHelp.ToString(labBarcodeDatas);
@@ -113,6 +114,10 @@ namespace MILELOR.Tools
                         fs.Write(buffer, 0, buffer.Length);
                         fs.Close();
                     }
+                }
+                else if (File.Exists(Environment.CurrentDirectory + "\\labBarcodeJson.txt"))
+                {
+                    File.Delete(Environment.CurrentDirectory + "\\labBarcodeJson.txt");
                 }
 
                 // Session details for the designer. The empty entries are still sent as keys, so
@@ -151,14 +156,16 @@ namespace MILELOR.Tools
         {
             try
             {
-                Process process = new Process();
-                process.StartInfo.WorkingDirectory = Environment.CurrentDirectory;
-                process.StartInfo.FileName = "BWBCMPrint.exe";
-                // The designer gets the encoded session text after a "BASE64|" prefix, which tells
-                // it how to read the argument.
-                process.StartInfo.Arguments = "BASE64|" + json;
-                process.Start();
-                process.WaitForExit();
+                using (Process process = new Process())
+                {
+                    process.StartInfo.WorkingDirectory = Environment.CurrentDirectory;
+                    process.StartInfo.FileName = "BWBCMPrint.exe";
+                    // The designer gets the encoded session text after a "BASE64|" prefix, which
+                    // tells it how to read the argument.
+                    process.StartInfo.Arguments = "BASE64|" + json;
+                    process.Start();
+                    process.WaitForExit();
+                }
             }
             catch (Exception ex)
             {
