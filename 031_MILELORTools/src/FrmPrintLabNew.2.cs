@@ -33,7 +33,7 @@ namespace MILELOR.Tools
 
             // In clothing mode the barAssist cell is always a plain empty text cell, whatever the
             // quantity.
-            if (SysPara.posTrade.ToLower() == "clothing")
+            if (!string.IsNullOrWhiteSpace(SysPara.posTrade) && SysPara.posTrade.ToLower() == "clothing")
             {
                 DataGridViewTextBoxCell dataGridViewTextBoxCell = new DataGridViewTextBoxCell();
                 DGItem["barAssist", index] = dataGridViewTextBoxCell;
@@ -52,7 +52,7 @@ namespace MILELOR.Tools
                             DataGridViewTextBoxCell dataGridViewTextBoxCell = new DataGridViewTextBoxCell();
                             DGItem["barAssist", index] = dataGridViewTextBoxCell;
                             var lst = bizInfo.GetItembarList(itemId, unit);
-                            if (lst != null)
+                            if (lst != null && lst.Count > 0)
                                 DGItem["barAssist", index].Value = lst.FirstOrDefault().item_barcode;
                             else
                                 DGItem["barAssist", index].Value = "";
@@ -60,7 +60,7 @@ namespace MILELOR.Tools
                         else
                         {
                             var lst = bizInfo.GetItembarList(itemId, unit);
-                            if (lst != null)
+                            if (lst != null && lst.Count > 0)
                             {
                                 // With more than one label, the barcodes become a drop-down list
                                 // so staff can pick which one to print. The first barcode is
@@ -282,7 +282,7 @@ namespace MILELOR.Tools
             DGItem.Columns["str_memo3"].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
             DGItem.Columns["num_memo1"].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleRight;
             DGItem.Columns["num_memo2"].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleRight;
-            DGItem.Columns["num_memo2"].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleRight;
+            DGItem.Columns["num_memo3"].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleRight;
 
             DGItem.Columns["fabric"].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
             DGItem.Columns["base_fabric"].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
@@ -344,14 +344,14 @@ namespace MILELOR.Tools
                 conMenu.Items.Clear();
                 ToolStripMenuItem item;
 
-                // This method uses paths relative to the working directory, while BindLabModel
-                // combines them with CurProc.AppDir.
-                string folder = "PrintLabMold";
+                // This method uses paths under the startup path, where ZipMold extracts, while
+                // BindLabModel combines them with CurProc.AppDir.
+                string folder = Path.Combine(System.Windows.Forms.Application.StartupPath, "PrintLabMold");
                 //判断模板目录是否存在，不存在则判断模板文件是否存在
                 if (!Directory.Exists(folder))
                 {
                     //文件存在，解压
-                    if (File.Exists("PrintLabMold.zip"))
+                    if (File.Exists(Path.Combine(System.Windows.Forms.Application.StartupPath, "PrintLabMold.zip")))
                     {
                         //解压模板
                         ZipMold();
@@ -370,13 +370,13 @@ namespace MILELOR.Tools
                 //模板文件夹存在
                 if (Directory.Exists(folder))
                 {
-                    string[] files = Directory.GetFiles("PrintLabMold");
+                    string[] files = Directory.GetFiles(folder);
                     // An existing but empty template folder is refilled from the zip, and the file
                     // list is read again.
                     if (files.Length == 0)
                     {
                         ZipMold();
-                        files = Directory.GetFiles("PrintLabMold");
+                        files = Directory.GetFiles(folder);
                     }
                     string newName = string.Empty;
                     for (int i = 0; i < files.Length; i++)
@@ -536,9 +536,9 @@ namespace MILELOR.Tools
                             return;
                         }
                         xmlpath = Path.Combine("PrintLabMold", modelName + ".xml");
-                        // The template's existence is checked relative to the working directory,
-                        // but it is loaded from under AppDir.
-                        if (!File.Exists(xmlpath))
+                        // The template's existence is checked under AppDir, the same path it is
+                        // loaded from.
+                        if (!File.Exists(Path.Combine(dirPath, xmlpath)))
                         {
                             MessageBoxEx.Show("模版文件没有找到！");
                             return;
@@ -644,6 +644,13 @@ namespace MILELOR.Tools
             string[] content;
             Image _image = null;
             PrintObj printObj = Print(currentPageIndex);
+            if (printObj == null)
+            {
+                bh.Dispose();
+                e.HasMorePages = false;
+                currentPageIndex = 0;
+                return;
+            }
             foreach (var _label in printObj.ListPlabel)
             {
                 foreach (var _obj in _label.ListPobj)
@@ -666,6 +673,7 @@ namespace MILELOR.Tools
                             e.Graphics.DrawString(strcontent, ft, bh, mmtopix(font.X), mmtopix(font.Y));
                             Log.WritePrintLog(string.Format("strcontent:{0},x:{1},y:{2}", strcontent, font.X, font.Y));
                         }
+                        ft.Dispose();
                     }
                     else if (_obj is PBarCode)
                     {
@@ -685,6 +693,7 @@ namespace MILELOR.Tools
                             if (_image != null)
                             {
                                 e.Graphics.DrawImage(_image, mmtopix(barcode.X), mmtopix(barcode.Y));
+                                _image.Dispose();
                             }
                         }
 
@@ -692,6 +701,7 @@ namespace MILELOR.Tools
 
                 }
             }
+            bh.Dispose();
             // The print engine keeps calling this handler while HasMorePages is true, so the page
             // index must advance after each page is drawn.
             currentPageIndex++;
