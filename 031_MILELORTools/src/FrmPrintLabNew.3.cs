@@ -648,7 +648,7 @@ namespace MILELOR.Tools
                 if (old != null)
                 {
                     old.qtys = old.qtys + ";" + selitem.qtys;
-                    old.item_qty = old.item_qty + selitem.item_qty;
+                    old.item_qty = old.item_qty + item.item_qty;
                 }
                 else
                 {
