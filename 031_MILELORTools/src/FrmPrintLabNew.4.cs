@@ -199,7 +199,7 @@ namespace MILELOR.Tools
                     // Each UTF-8 byte of the XML becomes "%" plus its hex digits, so the whole
                     // command travels as one form field value. For example '<' (0x3C) is sent as
                     // "%3c", and a three-byte Chinese character becomes three such groups.
-                    sb_wzdh.Append("%" + Convert.ToString(byStr[i], 16));
+                    sb_wzdh.Append("%" + byStr[i].ToString("x2"));
                 }
                 // The timeout is int.MaxValue so the call waits for the print service however long
                 // printing or the preview window takes. This runs on the UI thread, which is why
@@ -451,7 +451,7 @@ namespace MILELOR.Tools
         {
             try
             {
-                var dirPath = Path.Combine(Environment.CurrentDirectory, "Print", "PrintLabModel");
+                var dirPath = Path.Combine(CurProc.AppDir, "Print", "PrintLabModel");
                 // Directory.GetFiles returns full paths. Path.Combine with a rooted second path
                 // returns that path, so p is used as is and the dictionary keys are full paths.
                 string[] dirArray = Directory.GetFiles(dirPath);
@@ -478,8 +478,10 @@ namespace MILELOR.Tools
                     frm.ShowDialog();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.WriteLog(typeof(FrmPrintbarCode), ex);
+                MessageBoxEx.Show(ex.Message);
             }
         }
         private void btnNewPrintDown_Click(object sender, EventArgs e)
