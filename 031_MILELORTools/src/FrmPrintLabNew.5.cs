@@ -192,6 +192,7 @@ namespace MILELOR.Tools
                 var form = new FrmDOutStore(byVipPrice);
                 form.SelItem += AddItem;
                 form.ShowDialog();
+                form.Dispose();
             }
             catch (Exception ex)
             {
@@ -211,6 +212,7 @@ namespace MILELOR.Tools
                 var frm = new FrmVipSpecSheet(byVipPrice);
                 frm.SelItem += AddItem;
                 frm.ShowDialog();
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -232,6 +234,7 @@ namespace MILELOR.Tools
                 form.GetParam += GetStockParam;
                 form.SelItem += AddItem;
                 form.ShowDialog();
+                form.Dispose();
             }
             catch (Exception ex)
             {
@@ -246,6 +249,7 @@ namespace MILELOR.Tools
             frm.SelItem += AddItem;
             frm.StartPosition = FormStartPosition.CenterScreen;
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         /// <summary>
@@ -573,7 +577,7 @@ namespace MILELOR.Tools
                      // The sheet is saved before the upload so that the upload can include it.
                      biz.Add(SysPara.softid, SysPara.BranchNo, SysPara.Jh, master, details);
                      biz.UpLoadData(SysPara.softid, SysPara.BranchNo, SysPara.Jh);
-                 });
+                 }).ContinueWith(t => Log.WriteLog(GetType(), t.Exception), TaskContinuationOptions.OnlyOnFaulted);
             }
             catch (Exception ex)
             {
