@@ -181,10 +181,10 @@ namespace MILELOR.Tools
                                     dr["start_date"] = DGItem["start_date", i].Value;               //生产日期
                                     dr["end_date"] = DGItem["end_date", i].Value;                   //失效日期
                                     dr["item_alias"] = DGItem["item_alias", i].Value;               //商品名称
-                                    // This assignment runs after the halving block, so the halved
-                                    // spec_vipprc is overwritten with the grid value again. Only
-                                    // vip_prc keeps the halved figure in this branch.
-                                    dr["spec_vipprc"] = DGItem["spec_vipprc", i].Value;
+                                    // This assignment runs after the halving block, so it only
+                                    // fills spec_vipprc when that block has not set it.
+                                    if (dr["spec_vipprc"] == DBNull.Value)
+                                        dr["spec_vipprc"] = DGItem["spec_vipprc", i].Value;
                                     dr["stocknum"] = Utils.ToDecimal(DGItem["stock", i].Value);      //新增该字段，供打印库存量
                                     dr["item_id"] = Utils.ToIntEx(DGItem["item_id", i].Value);
                                     if (DGItem["in_prc", i].Value != null)
@@ -251,9 +251,10 @@ namespace MILELOR.Tools
                                 dr["end_date"] = DGItem["end_date", i].Value;                   //失效日期
                                 dr["valid_days"] = DGItem["valid_days", i].Value;                   //有效期
                                 dr["item_alias"] = DGItem["item_alias", i].Value;               //商品名称
-                                // This also runs after the halving block above, so spec_vipprc
-                                // ends up as the grid value here too.
-                                dr["spec_vipprc"] = DGItem["spec_vipprc", i].Value;
+                                // This also runs after the halving block above, so it only fills
+                                // spec_vipprc when that block has not set it.
+                                if (dr["spec_vipprc"] == DBNull.Value)
+                                    dr["spec_vipprc"] = DGItem["spec_vipprc", i].Value;
                                 dr["stocknum"] = Utils.ToDecimal(DGItem["stock", i].Value);      //新增该字段，供打印库存量
                                 dr["sale_memo"] = Utils.ToStringEx(DGItem["col_sheet_memo", i].Value);          //销售描述
                             }
@@ -350,6 +351,7 @@ namespace MILELOR.Tools
                 ((Form)prvDlg).WindowState = FormWindowState.Maximized;
                 prvDlg.Document = printDoc;
                 prvDlg.ShowDialog((IWin32Window)this);
+                prvDlg.Dispose();
             }
             catch (Exception ex)
             {
@@ -392,6 +394,7 @@ namespace MILELOR.Tools
                             frmDe.toolNew_Click(null, null);
                             frmDe.ShowDialog();
                             frmDe.Hide();
+                            frmDe.Dispose();
                         }
                     }
                     else
@@ -399,6 +402,7 @@ namespace MILELOR.Tools
                         FrmBarCodeDe frmDe = new FrmBarCodeDe(DesignType.PrintNewLabel, labmold);
                         frmDe.BindModel += ShowLabModel;
                         frmDe.ShowDialog();
+                        frmDe.Dispose();
                     }
                 }
                 else
@@ -461,6 +465,7 @@ namespace MILELOR.Tools
                 frmsel.GetParam += GetStockParam;
                 frmsel.SelItem += AddItem;             //绑定点击选中后委托的方法
                 frmsel.ShowDialog();
+                frmsel.Dispose();
 
             }
             catch (Exception ex)
@@ -509,12 +514,11 @@ namespace MILELOR.Tools
             {
                 DGItem.EndEdit();
                 // Rows are removed from the last to the first so that the remaining indices stay
-                // valid. A row whose ColSeled is null throws on the cast; the catch logs it and
-                // stops any further deletes.
+                // valid. A row whose ColSeled is null counts as not selected.
                 int iCount = this.DGItem.Rows.Count - 1;
                 for (int i = iCount; i >= 0; i--)
                 {
-                    if ((bool)DGItem["ColSeled", i].Value == true)
+                    if (DGItem["ColSeled", i].Value is bool && (bool)DGItem["ColSeled", i].Value == true)
                     {
                         this.DGItem.Rows.Remove(DGItem.Rows[i]);
                     }
@@ -663,9 +667,11 @@ namespace MILELOR.Tools
                         if (frm.ShowDialog() == DialogResult.OK)
                         {
                             resItem = itemlist[frm.iSelItemId];
+                            frm.Dispose();
                         }
                         else
                         {
+                            frm.Dispose();
                             return;
                         }
                     }
@@ -778,6 +784,7 @@ namespace MILELOR.Tools
                 frmsel.GetParam += GetStockParam;                 //委托  把商品选择框里面选择信息得到  
                 frmsel.SelItem += AddItem;                  //绑定添加商品的方法,将进货入库的模块勾选的信息显示在这里的DataGridView显示
                 frmsel.ShowDialog();
+                frmsel.Dispose();
             }
             catch (Exception ex)
             {
@@ -796,12 +803,13 @@ namespace MILELOR.Tools
         {
             try
             {
-                // The handler is attached each time an edit starts, so SelectedIndexChanged can
-                // fire more than once per change on a reused combo box.
+                // The handler is detached before it is attached, so a reused combo box carries
+                // it only once.
                 if (DGItem.CurrentCell.RowIndex != -1 && DGItem.CurrentCell.ColumnIndex == DGItem.Columns["unit_no"].Index)        //单位
                 {
                     if (DGItem.CurrentCell.EditType.Name == "DataGridViewComboBoxEditingControl")
                     {
+                        ((System.Windows.Forms.ComboBox)e.Control).SelectedIndexChanged -= new EventHandler(SelectedIndexChanged);
                         ((System.Windows.Forms.ComboBox)e.Control).SelectedIndexChanged += new EventHandler(SelectedIndexChanged);
                     }
                 }
@@ -819,7 +827,8 @@ namespace MILELOR.Tools
                 System.Windows.Forms.ComboBox cb = sender as ComboBox;
                 int Index = ((System.Windows.Forms.DataGridViewComboBoxEditingControl)sender).EditingControlRowIndex;      //要切换的值
                 ChangeClsNoIndex(Index, cb.SelectedIndex);
-                // A Leave handler is added again on every selection change.
+                // The Leave handler is detached first so it is attached only once.
+                cb.Leave -= new EventHandler(Combox_Leave);
                 cb.Leave += new EventHandler(Combox_Leave);
             }
             catch (Exception ex)
