@@ -61,7 +61,7 @@ namespace MILELOR.Tools
                     //标签左右边距
                     LeftMargin = Utils.ToIntEx(BOXModel.LableLeftMargin * pScale);
                     //标签上下边距
-                    uMargin = Utils.ToIntEx(BOXModel.LableUpMargin * BOXModel.LableNum);
+                    uMargin = Utils.ToIntEx(BOXModel.LableUpMargin * pScale);
                     Point point;
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
@@ -106,11 +106,10 @@ namespace MILELOR.Tools
                 {
                     ul = new MILELOR.Tool.UControlEx.ULableEx();
                     ProItemName data = uobj.XmlCon.ToObject<ProItemName>(); //序列化构造
-                    // data is dereferenced here, before the null check on the next lines.
-                    maxLength = data.maxLength;
                     pnlBarCode.Controls.Add(ul);
                     if (data != null)
                     {
+                        maxLength = data.maxLength;
                         //取到模版中绑定的列对应在当前表格中的索引
                         str = FrmDCommon.GetFieldValue(dt, uobj.CtrName, i, data.Round, 17);
                         // Values longer than the template's maxLength are cut to that length.
@@ -170,7 +169,7 @@ namespace MILELOR.Tools
         {
             try
             {
-                FrmPrintOption frm = new FrmPrintOption(DesignType.BOX);
+                using (FrmPrintOption frm = new FrmPrintOption(DesignType.BOX))
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
                     string printName = frm.printName;
