@@ -203,9 +203,10 @@ namespace MILELOR.Tools
                                     dr["end_date"] = DGItem["end_date", i].Value;
                                     dr["item_alias"] = DGItem["item_alias", i].Value;
                                     // This assignment runs after the halving block above and
-                                    // overwrites the halved spec_vipprc with the grid value, so
-                                    // only vip_prc stays halved on clothing labels.
-                                    dr["spec_vipprc"] = DGItem["spec_vipprc", i].Value;
+                                    // takes the grid value only when that block left
+                                    // spec_vipprc unset.
+                                    if (dr["spec_vipprc"] == DBNull.Value)
+                                        dr["spec_vipprc"] = DGItem["spec_vipprc", i].Value;
                                     dr["stocknum"] = Utils.ToDecimal(DGItem["stock", i].Value);
                                     dr["item_id"] = Utils.ToIntEx(DGItem["item_id", i].Value);
                                     if (DGItem["in_prc", i].Value != null)
@@ -274,10 +275,10 @@ namespace MILELOR.Tools
                                 dr["end_date"] = DGItem["end_date", i].Value;
                                 dr["valid_days"] = DGItem["valid_days", i].Value;
                                 dr["item_alias"] = DGItem["item_alias", i].Value;
-                                // Same order effect as in the clothing branch: the halved
-                                // spec_vipprc set earlier is replaced here by the unhalved grid
-                                // value.
-                                dr["spec_vipprc"] = DGItem["spec_vipprc", i].Value;
+                                // Same order effect as in the clothing branch: the grid value
+                                // is used only when no halved spec_vipprc was set earlier.
+                                if (dr["spec_vipprc"] == DBNull.Value)
+                                    dr["spec_vipprc"] = DGItem["spec_vipprc", i].Value;
                                 dr["stocknum"] = Utils.ToDecimal(DGItem["stock", i].Value);
                                 dr["sale_memo"] = Utils.ToStringEx(DGItem["col_sheet_memo", i].Value);
                             }
@@ -444,9 +445,8 @@ namespace MILELOR.Tools
                 // still to be checked.
                 for (int i = iRowNo; i >= 0; i--)
                 {
-                    // Casts without a null check, so a row whose checkbox was never set throws and
-                    // the catch stops deletion partway; rows below it have already been removed.
-                    if ((bool)DGItem["ColSeled", i].Value)
+                    // A row whose checkbox was never set is treated as not selected.
+                    if (DGItem["ColSeled", i].Value != null && (bool)DGItem["ColSeled", i].Value)
                     {
                         DGItem.Rows.Remove(DGItem.Rows[i]);
                     }
