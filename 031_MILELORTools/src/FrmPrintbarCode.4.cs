@@ -321,7 +321,7 @@ namespace MILELOR.Tools
                     if (ExistsItem != null)
                     {
                         ExistsItem.qtys = ExistsItem.qtys + ";" + biorgpr.qtys;
-                        ExistsItem.item_qty += biorgpr.item_qty;
+                        ExistsItem.item_qty += item.item_qty;
                     }
                     else 
                     {
@@ -835,13 +835,12 @@ namespace MILELOR.Tools
 
                 StringBuilder sb = new StringBuilder();
                 // The request body is built by hand: every UTF-8 byte of the XML is written as "%"
-                // plus lowercase hex, so the service receives one url-encoded param value. Bytes
-                // below 16 come out as a single hex digit, for example 0x0A becomes "%a", not
-                // "%0a".
+                // plus two lowercase hex digits, so the service receives one url-encoded param
+                // value. For example 0x0A becomes "%0a".
                 byte[] data = Encoding.UTF8.GetBytes(sbSend.ToString());
                 for (int i = 0; i < data.Length; i++)
                 {
-                    sb.Append("%" + Convert.ToString(data[i], 16));
+                    sb.Append("%" + data[i].ToString("x2"));
                 }
                 // The timeout is int.MaxValue, so the call waits as long as the service takes to
                 // answer.
@@ -895,10 +894,11 @@ namespace MILELOR.Tools
             try
             {
                 ComboBox combo = sender as ComboBox;
-                // This handler expects a grid combo-box editing control as sender. A Leave handler
-                // is attached on every selection change, so it can end up attached more than once.
+                // This handler expects a grid combo-box editing control as sender. The Leave handler
+                // is detached and reattached on every selection change, so it stays attached once.
                 int rowindex = ((DataGridViewComboBoxEditingControl)sender).EditingControlRowIndex;
                 ChangeClsNoIndex(rowindex, combo.SelectedIndex);
+                combo.Leave -= new EventHandler(Combox_Leave);
                 combo.Leave += new EventHandler(Combox_Leave);
             }
             catch (Exception ex)
