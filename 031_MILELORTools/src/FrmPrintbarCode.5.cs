@@ -108,6 +108,7 @@ namespace MILELOR.Tools
 
                     // The printing row is recorded for unit type "A", using bar_qty as the
                     // quantity. The packed branch uses big_barqty instead.
+                    DGItem["spec_vipprcOld", m].Value = DGItem["spec_vipprc", m].Value;
                     AddItemTuple(m, Utils.ToIntEx(DGItem["item_id", m].Value), Utils.ToIntEx(DGItem["bar_qty", m].Value), "A");
                 }
                 else if (num == 1) //整装
@@ -155,6 +156,7 @@ namespace MILELOR.Tools
                         DGItem["end_date", m].Value = string.Empty;
                         DGItem["spec_vipprc", m].Value = decimal.Zero;
                     }
+                    DGItem["spec_vipprcOld", m].Value = DGItem["spec_vipprc", m].Value;
                     AddItemTuple(m, Utils.ToIntEx(DGItem["item_id", m].Value), Utils.ToIntEx(DGItem["big_barqty", m].Value), "B");
 
 
@@ -332,8 +334,8 @@ namespace MILELOR.Tools
                 string path = Path.Combine(Environment.CurrentDirectory, "Print", "PrintBarModel");
 
                 // Directory.GetFiles already returns full paths, so Path.Combine leaves each one
-                // unchanged. If the folder does not exist, an exception is thrown and swallowed
-                // below.
+                // unchanged. If the folder does not exist, an exception is thrown, logged and
+                // shown below.
                 string[] files = Directory.GetFiles(path);
                 Dictionary<string, string> dic = new Dictionary<string, string>();
                 foreach (string file in files)
@@ -362,6 +364,8 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
+                Log.WriteLog(typeof(FrmPrintbarCode), ex);
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -388,14 +392,16 @@ namespace MILELOR.Tools
 
                 // Runs the external label tool from the working directory and blocks the UI thread
                 // until that tool exits.
-                Process pro = new Process();
-                pro.StartInfo.WorkingDirectory = Environment.CurrentDirectory;
-                pro.StartInfo.FileName = "BWBCMPrint.exe";
-                // The argument is the marker "BASE64|" followed by the already encoded parameter
-                // string built in btnPrint_Click.
-                pro.StartInfo.Arguments = "BASE64|" + json;
-                pro.Start();
-                pro.WaitForExit();
+                using (Process pro = new Process())
+                {
+                    pro.StartInfo.WorkingDirectory = Environment.CurrentDirectory;
+                    pro.StartInfo.FileName = "BWBCMPrint.exe";
+                    // The argument is the marker "BASE64|" followed by the already encoded parameter
+                    // string built in btnPrint_Click.
+                    pro.StartInfo.Arguments = "BASE64|" + json;
+                    pro.Start();
+                    pro.WaitForExit();
+                }
             }
             catch (Exception ex)
             {
@@ -873,12 +879,11 @@ namespace MILELOR.Tools
                 // GetCheckData also writes the records to history, so pressing print records them
                 // even if the tool never runs.
                 data.items = GetCheckData();
-                if (data.items?.Count() > 0)
+                if (data.items != null)
                 {
                     string json = JsonHelp.ToString(data);
-                    // The data file is written only when there are items. With none, any old
-                    // labBarcodeJson.txt is left in place, yet dat_file below still points the
-                    // tool at it.
+                    // The data file is written on every print, even with no items, and dat_file
+                    // below points the tool at it.
                     string path = Environment.CurrentDirectory + "\\labBarcodeJson.txt";
                     if (File.Exists(path))
                     {
