@@ -22,6 +22,7 @@ namespace MILELOR.Tools
                 frm.GetParam += GetStockParam;
                 frm.SelItem += AddItem;
                 frm.ShowDialog();
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -318,7 +319,7 @@ namespace MILELOR.Tools
                 // The record is built and uploaded on a background task, so this method returns
                 // before the save finishes. This try/catch only covers starting the task.
                 // Exceptions thrown inside the delegate, such as a failure in CreatePrSheet, Add
-                // or UpLoadData, are not caught or logged here.
+                // or UpLoadData, are logged by a continuation when the task faults.
                 Task.Factory.StartNew(delegate
                 {
                     // The sheet number is requested first because the master uses it as both
@@ -378,7 +379,7 @@ namespace MILELOR.Tools
                     // already includes this sheet.
                     this.biz.Add(SysPara.softid, SysPara.BranchNo, SysPara.Jh, model, details);
                     this.biz.UpLoadData(SysPara.softid, SysPara.BranchNo, SysPara.Jh);
-                });
+                }).ContinueWith(t => Log.WriteLog(this.GetType(), t.Exception), TaskContinuationOptions.OnlyOnFaulted);
             }
             catch (Exception ex)
             {
@@ -395,6 +396,7 @@ namespace MILELOR.Tools
             frm.SelItem += AddItem;
             frm.StartPosition = FormStartPosition.CenterScreen;
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         /// <summary>
