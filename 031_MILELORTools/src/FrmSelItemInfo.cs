@@ -30,6 +30,7 @@ namespace MILELOR.Tools
         /// </summary>
         private int selectType = 0; //选择类型 0-分类, 1-品牌, 2-供应商
         Thread thread = null;
+        Thread treeThread = null;
         private BizSpec bizSpec = new BizSpec();
         private BizCheckData bizCheck = new BizCheckData();
         public FrmSelItemInfo()
@@ -67,6 +68,8 @@ namespace MILELOR.Tools
             {
                 thread = new Thread(new ThreadStart(() =>
                {
+                  try
+                  {
 
                    BizItemCls bll = new BizItemCls();
 
@@ -156,7 +159,13 @@ namespace MILELOR.Tools
                        root.Name = "特价打包";
                        AddRoot(treeView, root);
                    }
+                  }
+                  catch (Exception ex)
+                  {
+                      Log.WriteLog(typeof(FrmSelItemInfo), ex);
+                  }
                }));
+                treeThread = thread;
                 thread.Start();
             }
             catch (Exception ex)
@@ -172,10 +181,14 @@ namespace MILELOR.Tools
         private void AddRoot(TreeView treeView, TreeNode root)
         {
             if (treeView.InvokeRequired)
+            {
+                Thread caller = Thread.CurrentThread;
                 treeView.Invoke(new ThreadStart(() =>
                 {
-                    treeView.Nodes.Add(root);
+                    if (caller == treeThread)
+                        treeView.Nodes.Add(root);
                 }));
+            }
             else
                 treeView.Nodes.Add(root);
         }
@@ -578,6 +591,8 @@ namespace MILELOR.Tools
                 // This is ceiling division for the page count. For example, 101 items at 50 per
                 // page gives 101/50 = 2 with a remainder, so 3 pages. If the total fits on one
                 // page, both the page count and the current page reset to 1.
+                dgvItemlist.Invoke(new ThreadStart(() =>
+                {
                 if (itemCount > btnPageQuery.pageSize)
                 {
                     btnPageQuery.pageCount = itemCount % btnPageQuery.pageSize == 0 ? itemCount / btnPageQuery.pageSize
@@ -587,6 +602,7 @@ namespace MILELOR.Tools
                 {
                     btnPageQuery.pageCount = btnPageQuery.indexPage = 1;
                 }
+                }));
             }
             catch (Exception ex)
             {
@@ -658,6 +674,7 @@ namespace MILELOR.Tools
             {
                 param.sechkey = txtSechKey.Text;
                 param.sortid = SysPara.softid;
+                btnPageQuery.indexPage = 1;
                 param.pageIndex = btnPageQuery.indexPage;
                 param.pageSize = pageSize;
                 param.queryType = isQuery;
@@ -828,7 +845,7 @@ namespace MILELOR.Tools
         {
             try
             {
-                if (frmWait.InvokeRequired)
+                if (this.InvokeRequired)
                 {
                     this.Invoke(new ThreadStart(() =>
                      {
