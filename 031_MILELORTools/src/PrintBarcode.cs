@@ -241,11 +241,10 @@ namespace MILELOR.Tools
                     var addPrice = 0.0m;
                     if (tastes != null && tastes.Count > 0)
                     {
-                        // The surcharge is summed over every taste row with the same item_id
-                        // regardless of sheet_sort. Two lines of the same item therefore each get
-                        // the sum of both lines' add-ons. Example: add_range 1 and 2 on two lines
-                        // gives 3 for each.
-                        addPrice = tastes.Where(x => x.item_id == details[i].item_id).Select(x => x.add_range.ToDecimal()).Sum();
+                        // The surcharge is summed over the taste rows with the same item_id and
+                        // sheet_sort, so each line gets only its own add-ons. Example: add_range 1
+                        // and 2 on two lines gives 1 and 2.
+                        addPrice = tastes.Where(x => x.item_id == details[i].item_id && x.sheet_sort == details[i].sheet_sort).Select(x => x.add_range.ToDecimal()).Sum();
                     }
               
                         if (details[i].is_print=="1")
@@ -482,11 +481,11 @@ namespace MILELOR.Tools
                 sXml.Append("</bwWebDriveSrv>");
                 StringBuilder strUTF8 = new StringBuilder();
                 byte[] bBufUTF8 = Encoding.UTF8.GetBytes(sXml.ToString());
-                // Every UTF-8 byte is percent-encoded, not just reserved ones. Convert.ToString
-                // gives no leading zero, so byte 0x0A becomes "%a", not "%0a".
+                // Every UTF-8 byte is percent-encoded, not just reserved ones, always as two hex
+                // digits, so byte 0x0A becomes "%0a".
                 for (int j = 0; j < bBufUTF8.Length; j++)          //进行URLEncode编码
                 {
-                    strUTF8.Append("%" + Convert.ToString(bBufUTF8[j], 16));
+                    strUTF8.Append("%" + bBufUTF8[j].ToString("x2"));
 
                 }
                 // int.MaxValue is passed as the timeout, so a service that never answers can block
