@@ -93,11 +93,10 @@ namespace MILELOR.Tools
             }
         }
 
-        public static void Application_ThreadException(object sender, EventArgs e)
+        public static void Application_ThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
         {
 
-            // Only the event args object is converted to text here, not the exception it carries.
-            Log.WriteLog(typeof(Program), "程序出现异常退出，异常信息为：" + e.ToStringEx());
+            Log.WriteLog(typeof(Program), "程序出现异常退出，异常信息为：" + e.Exception);
 
         }
         public static void CreateLocalDB()
