@@ -44,7 +44,7 @@ namespace MILELOR.Food.POS.BLL
                 // Success is a non-negative native return code. A negative code yields bResult
                 // false with no message text.
                 int nRet = InitRFIDTagConfig(0, 2, 3, 4, 4, false);
-                eResult.bResult = (InitRFIDTagConfig(0, 2, 3, 4, 4, false) >= 0) ? true : false;
+                eResult.bResult = (nRet >= 0) ? true : false;
                 eResult.msg = MyeBlockData.ToString();
 
             }
