@@ -168,12 +168,12 @@ namespace MILELOR.Food.POS.BLL
         }
         /// <summary>
         /// Returns the kitchen stall number for a dish and caches it per itemId. A null itemId
-        /// gives the key "GetBranchNo", which is then shared by all such calls.
+        /// caches it per class number instead.
         /// </summary>
         public static string GetBranchNo(string clsNo, int? itemId)
         {
             string stallsNo = string.Empty;
-            string key = "GetBranchNo"+itemId.ToString();
+            string key = itemId.HasValue ? "GetBranchNo" + itemId.ToString() : "GetBranchNo_cls_" + clsNo;
             try
             {
                 // With no POS menu set, every dish goes to the branch's "01" stall, and the cache
