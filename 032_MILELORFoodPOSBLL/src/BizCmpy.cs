@@ -339,8 +339,8 @@ namespace MILELOR.Food.POS.BLL
                     }
                     finally
                     {
-                        // Closing has to run on the wait form's UI thread. If it ran after
-                        // ShowDialog had not yet opened the form, the dialog would stay up.
+                        // Closing has to run on the wait form's UI thread; the thread starts only
+                        // once the form is shown, so the form is open here.
                         frmwait.Invoke(new ThreadStart(delegate
                         {
                             if (frmwait != null)
@@ -363,7 +363,7 @@ namespace MILELOR.Food.POS.BLL
                 thread.IsBackground = true;
 
                 // IsBackground lets the application exit even if the request is still running.
-                thread.Start();
+                frmwait.Shown += delegate { thread.Start(); };
                 frmwait.ShowDialog();
 
             }
@@ -385,6 +385,8 @@ namespace MILELOR.Food.POS.BLL
             // wiring.
             if (list.Count > 23)
             {
+                for (int j = panel.Controls.Count - 1; j >= 0; j--)
+                    panel.Controls[j].Dispose();
                 panel.Controls.Clear();
                 InitCmpyCtrl(panel, list.Count);
             }
@@ -465,7 +467,7 @@ namespace MILELOR.Food.POS.BLL
         {
             // Buttons are filled in order from the contact list, and the remaining ones stay
             // hidden.
-            for (int i = 0; i < panel.Controls.Count - 1; i++)
+            for (int i = 0; i < panel.Controls.Count; i++)
             {
                 if (panel.Controls[i] is BtnState)
                 {
