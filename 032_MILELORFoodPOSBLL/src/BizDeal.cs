@@ -467,7 +467,7 @@ namespace MILELOR.Food.POS.BLL
                     // empty this loop never runs and the line is never printed.
                     if (isFirst && result.workAmt > 0)
                     {
-                        sbPrint.AppendFormat(string.Format("现金：{0}", result.workAmt.ToString("0.00")));
+                        sbPrint.AppendFormat(string.Format("现金：{0}\n", result.workAmt.ToString("0.00")));
                         isFirst = false;
                     }
 
