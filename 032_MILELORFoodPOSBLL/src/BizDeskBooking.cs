@@ -247,7 +247,14 @@ namespace MILELOR.Food.POS.BLL
                 // UserLogin is used here as the bizType for listing all tables for booking orders;
                 // the server decides what it means on this service.
                 QueryParam.bizType = BizType.UserLogin;
-                result = AliSrvProxy.WebRequestQuery<bi_cmpy_masterParam>(pubQueryModel.us_bookingdesk_master, QueryParam);
+                if (SysParam.IsCloudModel)
+                {
+                    result = AliSrvProxy.WebRequestQuery<bi_cmpy_masterParam>(pubQueryModel.us_bookingdesk_master, QueryParam);
+                }
+                else
+                {
+                    result = PosProxy.WebRequestQuery<bi_cmpy_masterParam>(pubQueryModel.us_bookingdesk_master, QueryParam);
+                }
             }
             catch (Exception ex)
             {
