@@ -28,9 +28,10 @@ namespace MILELOR.Food.POS.BLL
             if (dt != null && dt.Rows.Count > 0)
             {
                 // The first row's price and type are the starting result. A later row replaces the
-                // price only when it is below consumeType, which starts at zero.
+                // price only when it is below consumeType, which starts at the first row's price.
                 result.SaleType = dt.Rows[0]["prc_type"].ToStringEx();
                 result.Price = dt.Rows[0]["item_prc"].ToDecimal();
+                consumeType = result.Price.Value;
                
                 for (int i = 1; i < dt.Rows.Count; i++)
                 {
@@ -39,7 +40,7 @@ namespace MILELOR.Food.POS.BLL
                     {
                         consumeType = curConsumeType;
                         result.Price = consumeType;
-                        result.SaleType = dt.Rows[0]["prc_type"].ToStringEx();
+                        result.SaleType = dt.Rows[i]["prc_type"].ToStringEx();
                     }
                 }
                 result.bResult = true;
