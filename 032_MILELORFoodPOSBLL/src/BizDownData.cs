@@ -40,10 +40,10 @@ namespace MILELOR.Food.POS.BLL
                 //创建新的Web请求对象
                 System.Net.HttpWebRequest httpWebRequest = System.Net.WebRequest.Create(url) as System.Net.HttpWebRequest;
                 //获取指定的Internet资源的响应
-                System.Net.HttpWebResponse httpWebResponse = (System.Net.HttpWebResponse)httpWebRequest.GetResponse();
-                Stream stream = httpWebResponse.GetResponseStream();
-                Stream stream2 = new FileStream(FileName, FileMode.Create);
-
+                using (System.Net.HttpWebResponse httpWebResponse = (System.Net.HttpWebResponse)httpWebRequest.GetResponse())
+                using (Stream stream = httpWebResponse.GetResponseStream())
+                using (Stream stream2 = new FileStream(FileName, FileMode.Create))
+                {
                 byte[] buffer = new byte[1024];
 
                 int size = stream.Read(buffer, 0, Utils.ToIntEx(buffer.Length));
@@ -54,6 +54,7 @@ namespace MILELOR.Food.POS.BLL
                 }
                 stream2.Close();
                 stream.Close();
+                }
             }
             catch (Exception)
             {
@@ -560,7 +561,6 @@ namespace MILELOR.Food.POS.BLL
                                 }
                             }
                             StringBuilder sb = new StringBuilder();
-                            bHaveInSert = false;
                             if (whereSB.Length > 0 && colSB.Length > 0 && valSB.Length > 0 && !string.IsNullOrEmpty(Utils.ToStringEx(valSB)) && Utils.ToStringEx(valSB).Trim() != "")
                             {
                                 sb.AppendFormat("delete from {0} where {1}", sTablename, whereSB);
