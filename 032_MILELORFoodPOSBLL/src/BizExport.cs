@@ -135,9 +135,10 @@ namespace MILELOR.Food.POS.BLL
                 {
                     outFile = saveDG.FileName;
                     // FileMode.Create overwrites an existing file of the same name.
-                    FileStream fs = new FileStream(outFile, FileMode.Create);
-                    workbook.Write(fs);
-                    fs.Close();
+                    using (FileStream fs = new FileStream(outFile, FileMode.Create))
+                    {
+                        workbook.Write(fs);
+                    }
                     errMsg = outFile;
                     // The folder is saved only after a successful write, so a failed write does
                     // not move the remembered folder.
