@@ -299,6 +299,7 @@ namespace MILELOR.Food.POS.BLL
                                     lstItem.viphouse_prc = lstItem.viphouse_prc.Value * lstItem.unit_factor.Value;
                                     lstItem.vipdesk_prc = lstItem.vipdesk_prc.Value * lstItem.unit_factor.Value;
                                     list.LstResult.Add(lstItem);
+                                    list.iPageSize++;
                                 }
                             }
                             // Sorting by item_id and then item_sort places each big-unit copy
@@ -740,7 +741,11 @@ namespace MILELOR.Food.POS.BLL
             try
             {
                 ms = new MemoryStream(bytes);
-                Bitmap target = new Bitmap(ms);
+                Bitmap target;
+                using (Bitmap src = new Bitmap(ms))
+                {
+                    target = new Bitmap(src);
+                }
                 images = target;
 
             }
@@ -1150,7 +1155,19 @@ namespace MILELOR.Food.POS.BLL
         /// </summary>
         private static void ShowBigImg(PictureBox picItemPIC, string fileImg)
         {
-            Image img = Image.FromFile(fileImg);
+            if (picItemPIC.InvokeRequired)
+            {
+                picItemPIC.Invoke(new ThreadStart(delegate
+                {
+                    ShowBigImg(picItemPIC, fileImg);
+                }));
+                return;
+            }
+            Image img;
+            using (Image src = Image.FromFile(fileImg))
+            {
+                img = new Bitmap(src);
+            }
             if (picItemPIC.Parent is Form)
             {
                 Form f = (Form)picItemPIC.Parent;
@@ -1164,7 +1181,10 @@ namespace MILELOR.Food.POS.BLL
                 }
                 picItemPIC.Location = new Point(f.Width / 2 - picItemPIC.Width / 2, 0);
             }
+            Image oldImg = picItemPIC.BackgroundImage;
             picItemPIC.BackgroundImage = img;
+            if (oldImg != null)
+                oldImg.Dispose();
         }
 
         /// <summary>
