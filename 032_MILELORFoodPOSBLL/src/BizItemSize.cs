@@ -285,7 +285,7 @@ namespace MILELOR.Food.POS.BLL
                     userItem.BackgroundImageLayout = ImageLayout.Stretch;
                     userItem.Click += new EventHandler(this.ItemSizeClick);
                     // Adding a control from a worker thread must be marshalled to the UI thread.
-                    // The pager added below does not do this.
+                    // The pager added below does the same.
                     if (panel.InvokeRequired)
                         panel.Invoke(new ThreadStart(
                                 delegate
@@ -317,7 +317,14 @@ namespace MILELOR.Food.POS.BLL
                 x = x + xOld + imgWidth;
                 userPage.Location = new Point(x, y);
                 userPage.NextPage += new Action<int>(ItemSizePage);
-                panel.Controls.Add(userPage);
+                if (panel.InvokeRequired)
+                    panel.Invoke(new ThreadStart(
+                            delegate
+                            {
+                                panel.Controls.Add(userPage);
+                            }));
+                else
+                    panel.Controls.Add(userPage);
                 #endregion
             }
             catch (Exception ex)
