@@ -218,12 +218,13 @@ namespace MILELOR.Food.POS.BLL
 
         /// <summary>
         /// Snack layout: two rows of buttons sized to the image height, with the paging control and
-        /// cancel button after the last taste button in the same row. obligate is not changed here,
-        /// so Select pages with the value it already has.
+        /// cancel button after the last taste button in the same row. obligate is set to 2 here,
+        /// so Select pages with the two reserved cells left out.
         /// </summary>
         public void SnackInitItem(Panel panel, System.Drawing.Image img)
         {
             int poinX = 3, poinY = 3;//默认X,Y边框
+            obligate = 2;//预留2个
             iRow = MILELOR.Food.Model.PosConfig.PosInstance.itemSetup.iCol;
             iCol = 2;
 
