@@ -145,9 +145,8 @@ namespace MILELOR.Food.POS.BLL
                     param.softid = SysParam.softId;
                     param.branch_no = SysParam.BranchNo;
                     param.classmodel = type.Name;
-                    // Looks up a method whose name equals the type name. When none exists, the
-                    // method field is filled from a null lookup.
-                    param.method = Utility.Utils.ToStringEx(type.GetMethod(type.Name));
+                    // Takes the name of the method that threw the exception (method is varchar(100)).
+                    param.method = Utility.Utils.ToStringEx(ex.TargetSite?.Name);
                     param.exception = ex.Message;
                     // sheetNo may be null when the error is not tied to a sheet.
                     param.sheet_no = sheetNo;
@@ -202,7 +201,7 @@ namespace MILELOR.Food.POS.BLL
             catch (Exception ex)
             {
                 msg = ex.Message;
-                Utility.Log.WriteLog(typeof(BizItem), ex);
+                Utility.Log.WriteLog(typeof(BizLog), ex);
             }
             return dt;
         }
