@@ -246,10 +246,11 @@ namespace MILELOR.Food.POS.BLL
             try
             {
 
-                // Only bizType and softid are set on the new condition; nothing from QueryParam is
-                // copied into it.
+                // Only bizType, softid and the sheet number from QueryParam are set on the new
+                // condition.
                 condition.bizType = BizType.SQL_SELECT_COUNT;
                 condition.softid = SysParam.softId;
+                condition.sheet_no = QueryParam.sheet_no;
 
                 if (SysParam.IsCloudModel)
                 {
