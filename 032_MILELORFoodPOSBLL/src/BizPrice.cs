@@ -75,12 +75,14 @@ namespace MILELOR.Food.POS.BLL
                         }
                     }
                 }
-                // If an exception is logged, the method still returns the default result with
-                // bResult true, so the price is not blocked.
+                // If an exception is logged, the method returns bResult false with the exception
+                // message, so the price is blocked.
                 return result;
             }
             catch (Exception ex)
             {
+                result.bResult = false;
+                result.errMsg = ex.Message;
                 MILELOR.Utility.Log.WriteLog(typeof(BizPrice), ex);
             }
             return result;
@@ -183,8 +185,7 @@ namespace MILELOR.Food.POS.BLL
             decimal itemAmt, ml_amt = 0;
             string specType = string.Empty;
             string IsMoneyRudPriceAmt = BizSystem.GetValue("IsMoneyRudPriceAmt", false);
-            // This default amount excludes returned quantity. The rounding branches below multiply
-            // by the full item_qty instead.
+            // This default amount excludes returned quantity, as do the rounding branches below.
             itemAmt = salePrice * (uItem.item_qty - uItem.ret_totalqty);//餐厅这边的金额跟salePrice 还是要保留到分
             if (IsMoneyRudPriceAmt == "0")//从小数位数
             {
@@ -197,15 +198,15 @@ namespace MILELOR.Food.POS.BLL
                 // ml_amt keeps the part removed by rounding, so that sale_amt plus ml_amt equals
                 // the unrounded total. For example, if price 3.33 rounds to 3.3 with qty 3, then
                 // itemAmt is 9.9 and ml_amt is 0.09.
-                ml_amt = (salePrice - money_val) * uItem.item_qty;
-                itemAmt = money_val * uItem.item_qty;
+                ml_amt = (salePrice - money_val) * (uItem.item_qty - uItem.ret_totalqty);
+                itemAmt = money_val * (uItem.item_qty - uItem.ret_totalqty);
             }
             else if (IsMoneyRudPriceAmt == "2" && Find)
             {
-                decimal money_val = BizPrice.GetPosdecimal(salePrice * uItem.item_qty);
+                decimal money_val = BizPrice.GetPosdecimal(salePrice * (uItem.item_qty - uItem.ret_totalqty));
                 // Here the total is rounded rather than the price. For example, 3.33 × 3 = 9.99;
                 // if that rounds to 9.9, ml_amt is 0.09.
-                ml_amt = salePrice * uItem.item_qty - money_val;
+                ml_amt = salePrice * (uItem.item_qty - uItem.ret_totalqty) - money_val;
                 itemAmt = money_val;
             }
 
@@ -301,6 +302,7 @@ namespace MILELOR.Food.POS.BLL
                 {
                     // A zero or missing org_range is treated as never captured, so the current
                     // add_range becomes the base.
+                    bool baseFee = rebate == 1 || !item.org_range.HasValue || item.org_range == 0;
                     if (!item.org_range.HasValue || item.org_range == 0)
                     {
                         //第一次是没原始值的
@@ -316,7 +318,7 @@ namespace MILELOR.Food.POS.BLL
                     // and returned quantity. Otherwise add_range is left as it is.
                     if (uItem.item_qty - uItem.give_qty - uItem.ret_totalqty > 0)
                     {
-                        if (item.qty_dou == "1")
+                        if (item.qty_dou == "1" && baseFee)
                         {
                             // Per-quantity fees scale with the remaining quantity. For example,
                             // item_qty 3, give_qty 1, add_range 2 and rebate 0.9 give (3 − 1) × 2
