@@ -123,10 +123,9 @@ namespace MILELOR.Food.POS.BLL
                                 printList.Add(new PrintText() { isBig = false, isCenter = false, text = detail.item_name });
 
                                 string real_amt = Print.GetPrintText(Utils.ToStringAmtEx(Convert.ToString(detail.real_amt)), "Right", valueLen);
-                                // The quantity column is 7 bytes narrower here but 6 bytes in the
-                                // other branch, because that line begins with reportLen spaces and
-                                // not with a padded name.
-                                string sub_qty = Print.GetPrintText(Utils.ToStringAmtEx(Convert.ToString(detail.sub_qty)), "Right", valueLen - 7);
+                                // The quantity column is 6 bytes narrower here, as in the other
+                                // branch, because both lines begin with reportLen bytes.
+                                string sub_qty = Print.GetPrintText(Utils.ToStringAmtEx(Convert.ToString(detail.sub_qty)), "Right", valueLen - 6);
 
                                 str = space.PadRight(reportLen, ' ') + sub_qty + real_amt;
                             }
@@ -353,10 +352,9 @@ namespace MILELOR.Food.POS.BLL
                                         DetailCs.sub_qty = Convert.ToDecimal(NEXT_D.sub_qty);
                                 }
 
-                                // This runs even when posDetails is null, which is only reached
-                                // when the set-meal flag is set, so every such row is expected to
-                                // carry a component list.
-                                lstposdetailcsTemp.AddRange(NEXT_D.posDetails);
+                                // Rows without a component list contribute no components.
+                                if (NEXT_D.posDetails != null)
+                                    lstposdetailcsTemp.AddRange(NEXT_D.posDetails);
                             }
 
                             if (lstposdetailcsTemp != null && lstposdetailcsTemp.Count > 0)
