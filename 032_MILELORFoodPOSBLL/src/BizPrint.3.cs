@@ -541,6 +541,7 @@ namespace MILELOR.Food.POS.BLL
                                 unit = Utils.ToStringEx(posSale.details[i].unit_no);
                             }
                             unit = string.IsNullOrWhiteSpace(unit) ? unit : "/" + unit;
+                            item = lstPnts.Find(x => x.Name == bofModel.NewGetName(PrintLabel.Project.ToInt()));
                             if (hasBanquet)
                             {
                                 LstContext.Add(new NewPrintText { text = (i + 1) + " 宴席菜品", Typeface = item.font, TypeName = bofModel.NewGetName(PrintLabel.Project.ToInt()), Wrap = true });
@@ -874,7 +875,7 @@ namespace MILELOR.Food.POS.BLL
                     {
                         netamt1 = Utils.ToDecimal(posSale.master.pay_amt).ToString("0.00");
                     }
-                    else
+                    else if (posSale.saleDesk != null)
                     {
                         if (Utils.ToDecimal(posSale.saleDesk.mincons_amt) > 0)
                         {
