@@ -681,9 +681,8 @@ namespace MILELOR.Food.POS.BLL
                         foreach (var taste in currentTastes)
                         {
                             printTexts.AppendFormat(" {0},", taste.taste_name);
-                            // A null add_range throws here; the catch then returns an empty result
-                            // because the builder is not yet reassigned.
-                            addRance += taste.add_range.Value;
+                            // A null add_range counts as no surcharge.
+                            addRance += taste.add_range.GetValueOrDefault();
                         }
 
                         printTexts.AppendFormat("加价:{0}", addRance.ToString("0.00"));
