@@ -174,9 +174,10 @@ namespace MILELOR.Food.POS.BLL
                                 if (cls != null)
                                 {
                                     item.cls_name = cls.cls_name;
-                                    // cls_sort is a nullable value, so .Value throws when a
-                                    // matching category has no sort value.
-                                    item.Cls_Sort = cls.cls_sort.Value;
+                                    // cls_sort is a nullable value, so the sort is copied only
+                                    // when a matching category has a sort value.
+                                    if (cls.cls_sort.HasValue)
+                                        item.Cls_Sort = cls.cls_sort.Value;
                                 }
 
                             }
