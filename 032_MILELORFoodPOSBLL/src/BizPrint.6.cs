@@ -724,7 +724,7 @@ namespace MILELOR.Food.POS.BLL
                         }
                         // The tablet number is added under the sheet number only for the bath
                         // trade, and only when it is present.
-                        string pai_no = paramLst[0].details.Find(x => x.printData != null).printData.tablet_no;
+                        string pai_no = paramLst[0].details.Exists(x => x.printData != null) ? paramLst[0].details.Find(x => x.printData != null).printData.tablet_no : null;
                         if (SysParam.Trade== PosTrade.洗浴 && !string.IsNullOrEmpty( pai_no))
                         {
                             printTextList.Add(new PrintText
