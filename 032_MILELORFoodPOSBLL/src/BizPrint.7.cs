@@ -78,8 +78,8 @@ namespace MILELOR.Food.POS.BLL
                         else
                         {
                             titleName += "数量";
-                            lenTitle = Print.GetSubString(titleName + "数量");
-                            printTexts.Add(new PrintText("".PadLeft(temp_len)  + "数量"));
+                            lenTitle = Print.GetSubString(titleName);
+                            printTexts.Add(new PrintText("".PadLeft(temp_len - lenTitle)  + "数量"));
                         }
                     }
 
@@ -245,27 +245,26 @@ namespace MILELOR.Food.POS.BLL
                 {
                     rowStr = rowStr + sub_qty.ToString() + unit;
                     // The quantity is padded so that it ends at column temp_len. If rowStr is
-                    // already wider than temp_len, PadLeft receives a negative count and throws,
-                    // and the catch in GetLptPrint logs it and stops the slip.
-                    printTexts.Add(new PrintText("".PadLeft(temp_len - Print.GetSubString(rowStr)) + sub_qty.ToString() + unit));
+                    // already wider than temp_len, no padding is added.
+                    printTexts.Add(new PrintText("".PadLeft(Math.Max(0, temp_len - Print.GetSubString(rowStr))) + sub_qty.ToString() + unit));
                 }
                 else
                 {
                     rowStr = rowStr + sub_qty.ToString();
-                    printTexts.Add(new PrintText("".PadLeft(temp_len - Print.GetSubString(rowStr)) + sub_qty.ToString()));
+                    printTexts.Add(new PrintText("".PadLeft(Math.Max(0, temp_len - Print.GetSubString(rowStr))) + sub_qty.ToString()));
                 }
                 printTexts.Add(new PrintText(pCommon.CutQty(real_price, Decimal_Digit, 8) +"\n"));
             }
             else if (typeItem.Equals("1"))
             {
                 rowStr = rowStr + sub_qty.ToString() + unit;
-                printTexts.Add(new PrintText("".PadLeft(temp_len - Print.GetSubString(rowStr)) + sub_qty.ToString()  + unit));
+                printTexts.Add(new PrintText("".PadLeft(Math.Max(0, temp_len - Print.GetSubString(rowStr))) + sub_qty.ToString()  + unit));
                 printTexts.Add(new PrintText("\n"));
             }
             else
             {
                 rowStr = rowStr + sub_qty.ToString() ;
-                printTexts.Add(new PrintText("".PadLeft(temp_len - Print.GetSubString(rowStr)) + sub_qty.ToString()));
+                printTexts.Add(new PrintText("".PadLeft(Math.Max(0, temp_len - Print.GetSubString(rowStr))) + sub_qty.ToString()));
                 printTexts.Add(new PrintText("\n"));
             }
 
@@ -338,14 +337,13 @@ namespace MILELOR.Food.POS.BLL
             {
                 if (XlFlagTitle == false)
                 {
+                    // The banquet amount enters both totals only through this header. Individual
+                    // banquet rows add nothing to the totals.
+                    totalOrg += ItemDetail.yxj_amt;
+                    totalPri += ItemDetail.yxj_amt;
                     //菜品名称是否打印
                     if (contentDetail.Find(x => x.PrintTag == "FoodName").isPrint)
                     {
-                        // The banquet amount enters both totals only through this header, and only
-                        // when the food name column prints. Individual banquet rows add nothing to
-                        // the totals.
-                        totalOrg += ItemDetail.yxj_amt;
-                        totalPri += ItemDetail.yxj_amt;
                         // If the header label is wider than one column, the label ends its line
                         // and a blank column keeps the following cells aligned.
                         if (temp_len / len < Print.GetSubString("1 宴席菜品"))
@@ -609,6 +607,7 @@ namespace MILELOR.Food.POS.BLL
                     isBig = xianshi,
                     text = "".PadLeft(ProcessControl) + "扣减积分：" + Convert.ToString(ItemDetail.Integral)
                 });
+                printTexts.Add(new PrintText("\n"));
             }
             else
             {
@@ -707,12 +706,12 @@ namespace MILELOR.Food.POS.BLL
                     if (linefeed)
                     {
                         decimal dTaste;
-                        // dTaste is declared outside the loop and is not reset for each option. An
-                        // option that adds nothing prints the previous option's amount.
+                        // dTaste is declared outside the loop and is reset for each option.
                         dTaste = 0;
                         printTexts.Add(new PrintText(title + "\n"));
                         foreach (pos_detailtaste detailtaste in lsttese)
                         {
+                            dTaste = 0;
                             // When GetQtyDou returns "1", the surcharge scales with quantity. It
                             // uses Main_csqty when that is positive and otherwise the dish
                             // quantity. For example, add_range 2 with a dish quantity of 3 gives
