@@ -623,21 +623,24 @@ namespace MILELOR.Food.POS.BLL
             //锚点打印数据准备
             foreach (var item in posSaleParam.Where(p => !string.IsNullOrEmpty(p.text)))
             {
-                // Only the last non-empty text decides, so the drawer message shows when that text
-                // contains the open-drawer marker.
-                isOpenBox = item.text.Contains("打开钱箱");
+                // Any non-empty text that contains the open-drawer marker makes the drawer message
+                // show.
+                isOpenBox = isOpenBox || item.text.Contains("打开钱箱");
             }
 
             //基本信息
             try
             {
-                // Exceptions are logged and swallowed, so a thrown print error with an empty
-                // message still reports success.
+                // Exceptions are logged, and their text becomes the message when none was set.
                 printThread.RunInThread(printMasterData, ref message, posSaleParam);
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizPrint), ex);
+                if (string.IsNullOrEmpty(message))
+                {
+                    message = string.IsNullOrEmpty(ex.Message) ? ex.GetType().Name : ex.Message;
+                }
             }
 
 
