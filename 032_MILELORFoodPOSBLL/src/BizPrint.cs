@@ -33,7 +33,7 @@ namespace MILELOR.Food.POS.BLL
             // The counter is overwritten with the new measured width on every pass, so the loop
             // stops once that width reaches len. A single space always adds width, so the loop
             // ends.
-            for (int i = _len; i < len; i++) { _value += _fillchar; i = Print.GetSubString(_value); }
+            for (int i = _len; i < len; ) { _value += _fillchar; i = Print.GetSubString(_value); }
 
             return _value;
         }
@@ -54,7 +54,7 @@ namespace MILELOR.Food.POS.BLL
             if (_len >= len) return _value;
             // The width is re-measured after each space is prepended, for the same reason as in
             // FillRight.
-            for (int i = _len; i < len; i++) { _value = _fillchar + _value; i = Print.GetSubString(_value); }
+            for (int i = _len; i < len; ) { _value = _fillchar + _value; i = Print.GetSubString(_value); }
             return _value;
         }
 
