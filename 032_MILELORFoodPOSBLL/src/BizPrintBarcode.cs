@@ -113,7 +113,7 @@ namespace MILELOR.Food.POS.BLL
                 }
                 
                 pos_printmasterParam paramMaster = paramLst[0];
-                // A null details list on the sale throws here and ends up in the empty catch.
+                // A null details list on the sale throws here and ends up in the catch below.
                 if(paramMaster.PosSaleParam == null || paramMaster.PosSaleParam==null || paramMaster.PosSaleParam.details.Count <=0)
                 {
                     return;
@@ -177,8 +177,10 @@ namespace MILELOR.Food.POS.BLL
                     if (Bi_item != null && Bi_item.print_lable == "1")
                     {
                         //打印菜品标签的整套信息
+                        int startIdx = onlyAmt_i;
                         for (int i = PosConfig.PosInstance.LabelSet.LabelPrintNum, k = 0; k < i; k++)
                         {
+                            onlyAmt_i = startIdx;
                             // A fractional quantity rounds up. For example, 1.5 units give 2
                             // labels.
                             for (int j = 0; j < pNext.sub_qty; j++)
@@ -238,7 +240,8 @@ namespace MILELOR.Food.POS.BLL
                 // loaded with the JSON, then printed, in that order. Each failure stops the chain
                 // and records the engine message.
                 PrintEditorResult result = BWPrintEditorReport.BWPrintInit();
-                result = BWPrintEditorReport.BWPrintReady(LabelReportPath, 0);
+                if (result.bResult)
+                    result = BWPrintEditorReport.BWPrintReady(LabelReportPath, 0);
 
                 if (result.bResult)
                 {
@@ -266,9 +269,10 @@ namespace MILELOR.Food.POS.BLL
                     errMsg = result.msg;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                errMsg = ex.Message;
+                Log.WriteLog(typeof(BizPrint), ex);
             }
             finally
             {
