@@ -40,10 +40,11 @@ namespace MILELOR.Food.POS.BLL
             }
             catch (Exception exx)
             {
-                // The error is written into a local result that is then discarded. The caller only
-                // gets null and cannot tell a failure from having no promotion.
+                // The error is logged; the caller gets null and settles the bill without a
+                // promotion, as its pay screens expect.
                 result.bResult = false;
                 result.errMsg = exx.Message;
+                Log.WriteLog(typeof(BizPromotion), exx);
                 return null;
             }
         }
