@@ -269,6 +269,8 @@ namespace MILELOR.Food.POS.BLL
                 }
                 // When IsZDVisible is off, menus whose name contains "智鼎" are dropped before
                 // anything is bound.
+                if (result.LstResult == null)
+                    throw new InvalidOperationException(result.errMsg);
                 if (!StaticModel.IsZDVisible)
                     result.LstResult = result.LstResult.FindAll(p => p.code_name.Contains("智鼎") == false);
                 this.SetSysMenu(pnlMenu, result.LstResult);
@@ -277,6 +279,7 @@ namespace MILELOR.Food.POS.BLL
             {
                 result.bResult = false;
                 result.errMsg = ex.Message;
+                Log.WriteLog(typeof(BizSysMenu), ex);
             }
         }
 
@@ -306,6 +309,7 @@ namespace MILELOR.Food.POS.BLL
             {
                 result.bResult = false;
                 result.errMsg = ex.Message;
+                Log.WriteLog(typeof(BizSysMenu), ex);
             }
 
             return lst;
@@ -394,10 +398,9 @@ namespace MILELOR.Food.POS.BLL
             {
                 iCols = (pnlMenu.Width - 5) / iItemWeight;
                 iItemWeight = (pnlMenu.Width - 5 - iCols * itemGap) / iCols;
-                // If the computed width falls below the minimum, one column is dropped and the
-                // width is recomputed; a panel narrow enough to leave zero columns divides by zero
-                // here.
-                if (iItemWeight < iItemWeightMin)
+                // If the computed width falls below the minimum and more than one column remains,
+                // one column is dropped and the width is recomputed.
+                if (iItemWeight < iItemWeightMin && iCols > 1)
                 {
                     iCols = iCols - 1;
                     iItemWeight = (pnlMenu.Width - 5 - iCols * itemGap) / iCols;
@@ -736,6 +739,7 @@ namespace MILELOR.Food.POS.BLL
             {
                 result.bResult = false;
                 result.errMsg = ex.Message;
+                Log.WriteLog(typeof(BizSysMenu), ex);
             }
         }
         public void BindMoreMenu(Panel panel, sys_menuCodeParam param)
