@@ -416,9 +416,10 @@ namespace MILELOR.Food.POS.BLL
             {
                 RegistryKey local = Registry.CurrentUser;
                 string sinfo = string.Empty;
-                RegistryKey pConfigRegKey = local.OpenSubKey(keyName, true);
+                RegistryKey pConfigRegKey = local.OpenSubKey(keyName, false);
                 if (pConfigRegKey != null)
-                    Terminal = Utils.ToStringEx(pConfigRegKey.GetValue("Terminal"));
+                    using (pConfigRegKey)
+                        Terminal = Utils.ToStringEx(pConfigRegKey.GetValue("Terminal"));
             }
             catch (Exception e)
             {
@@ -439,9 +440,10 @@ namespace MILELOR.Food.POS.BLL
             {
                 RegistryKey local = Registry.CurrentUser;
                 string sinfo = string.Empty;
-                RegistryKey pConfigRegKey = local.OpenSubKey(keyName, true);
+                RegistryKey pConfigRegKey = local.OpenSubKey(keyName, false);
                 if (pConfigRegKey != null)
-                    sRegJh = Utils.ToStringEx(pConfigRegKey.GetValue("JhNo"));
+                    using (pConfigRegKey)
+                        sRegJh = Utils.ToStringEx(pConfigRegKey.GetValue("JhNo"));
 
             }
             catch (Exception e)
@@ -468,13 +470,20 @@ namespace MILELOR.Food.POS.BLL
                 RegistryKey rule = local.OpenSubKey(keyName, true);
                 if (!isRegInfo())
                 {
-                    local.CreateSubKey(keyName);
-                    rule = local.OpenSubKey(keyName, true);
+                    if (rule != null)
+                        rule.Close();
+                    rule = local.CreateSubKey(keyName);
                 }
-                rule.SetValue("JhNo", JhNo, RegistryValueKind.String);
-                rule.SetValue("Path", sRulePath, RegistryValueKind.String);
-                rule.SetValue("Terminal", Terminal, RegistryValueKind.String);
-                rule.Close();
+                try
+                {
+                    rule.SetValue("JhNo", JhNo, RegistryValueKind.String);
+                    rule.SetValue("Path", sRulePath, RegistryValueKind.String);
+                    rule.SetValue("Terminal", Terminal, RegistryValueKind.String);
+                }
+                finally
+                {
+                    rule.Close();
+                }
 
             }
             catch
@@ -498,6 +507,7 @@ namespace MILELOR.Food.POS.BLL
                 if (myReg == null)
                     return false;
 
+                myReg.Close();
                 return true;
             }
             catch
@@ -562,7 +572,8 @@ namespace MILELOR.Food.POS.BLL
                 else
                     result = SrvProxy.PosProxy.WebRequestQuery<sys_operParam>(pubQueryModel.WCF_ExecSql_Model, param);
 
-                lst = result.LstResult;
+                if (result != null)
+                    lst = result.LstResult;
             }
 
             catch (Exception ex)
@@ -623,7 +634,8 @@ namespace MILELOR.Food.POS.BLL
                     result = SrvProxy.PosProxy.WebRequestQuery<pos_menu_type>(pubQueryModel.POS_PosMenuType_Model, param);
                 }
 
-                dMenuType = result.LstResult;
+                if (result != null)
+                    dMenuType = result.LstResult;
 
             }
             catch (Exception ex)
