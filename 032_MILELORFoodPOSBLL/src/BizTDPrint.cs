@@ -188,6 +188,7 @@ namespace MILELOR.Food.POS.BLL
                     }
                 }
                 string vipInfo = GetVipInfo(posSale.master?.vip_no, posSale.master?.real_amt, VipIntegral, structures);                  
+                printerData.Master.vip_info = vipInfo;
                 foreach (var group in groups)
                 {
                     string tableName = group.Key;
@@ -281,7 +282,7 @@ namespace MILELOR.Food.POS.BLL
                                     value = printerData.Desk.checkoutPerson;
                                     break;
                             }
-                            strXml.AppendFormat("<Value>{0}</Value>", value);
+                            strXml.AppendFormat("<Value>{0}</Value>", System.Security.SecurityElement.Escape(value));
                         }
                         strXml.Append("</Record>");
                     }
@@ -351,7 +352,8 @@ namespace MILELOR.Food.POS.BLL
                                     value = printerData.Master.backamt;
                                     break;
                             }
-                            strXml.AppendFormat("<Value>{0}</Value>", value);
+                            // vip_info already holds XML character references (its line breaks), so it goes in as built.
+                            strXml.AppendFormat("<Value>{0}</Value>", item.FieldName == "vip_info" ? value : System.Security.SecurityElement.Escape(value));
                         }
                         strXml.Append("</Record>");
                     }
@@ -434,7 +436,7 @@ namespace MILELOR.Food.POS.BLL
                                             value = detail.qtyunit;
                                             break;
                                     }
-                                    strXml.AppendFormat("<Value>{0}</Value>", value);
+                                    strXml.AppendFormat("<Value>{0}</Value>", System.Security.SecurityElement.Escape(value));
                                 }                              
                                 strXml.Append("</Record>");
                             }
@@ -493,7 +495,7 @@ namespace MILELOR.Food.POS.BLL
                     // Each UTF-8 byte is written as "%" plus its hex digits from
                     // Convert.ToString(b, 16), in lowercase. For example, '<' (0x3C) becomes
                     // "%3c". The whole payload is posted as the WebCommand form field.
-                    TempCode.Append("%" + Convert.ToString(bytes[j], 16));
+                    TempCode.Append("%" + Convert.ToString(bytes[j], 16).PadLeft(2, '0'));
                 }
 
                 // The copy count depends on the bill type. A desk bill is sent TDDeskPrintNum
@@ -509,7 +511,7 @@ namespace MILELOR.Food.POS.BLL
                         if (string.IsNullOrWhiteSpace(result))
                         {
                             errMsg = "套打服务器无返回信息";
-                            return true;
+                            return false;
                         }
                         Model.TDPrintModel.PrintModel rtn = JsonHelp.ToObject<Model.TDPrintModel.PrintModel>(result);
                         System.Threading.Thread.Sleep(1000);
@@ -540,11 +542,12 @@ namespace MILELOR.Food.POS.BLL
                     if (string.IsNullOrWhiteSpace(result))
                     {
                         errMsg = "套打服务器无返回信息";
-                        return true;
+                        return false;
                     }
                     Model.TDPrintModel.PrintModel rtn = JsonHelp.ToObject<Model.TDPrintModel.PrintModel>(result);
                     System.Threading.Thread.Sleep(1000);
                 }
+                ret = true;
             }
             catch (Exception ex)
             {
@@ -914,7 +917,8 @@ namespace MILELOR.Food.POS.BLL
                     pos_Detail.ret_qty = item.ret_qty;
 
                     //菜品合计数量
-                    Realamt += item.real_amt.Value;
+                    if (!(posSale.posPays?.Count > 0))
+                        Realamt += item.real_amt.Value;
                     // Lines with is_itemcs "0" or "2" add their own quantity. Lines with "1" add
                     // only their children's cs_qty below, while "2" lines also add their
                     // children's.
