@@ -232,10 +232,10 @@ namespace MILELOR.Food.POS.BLL
         public static void RefreshIsVipAutoFinsh()
         {
             string isAutoFinsh = BizSystem.GetLocalValue("btnVIPNOAutoFinsh");
-            // A missing value means true. This comparison is case-sensitive, so only lowercase
-            // "true" gives true; "True" gives false.
+            // A missing value means true. This comparison ignores case, so "True" counts as
+            // true and any other text gives false.
             isAutoFinsh = string.IsNullOrEmpty(isAutoFinsh) ? "true" : isAutoFinsh.Trim();
-            IsVipAutoFinsh = isAutoFinsh.Trim() == "true" ? true : false;
+            IsVipAutoFinsh = isAutoFinsh.Trim().ToLower() == "true" ? true : false;
         }
 
         public static void RefreshIsUpdateSaleMan()
