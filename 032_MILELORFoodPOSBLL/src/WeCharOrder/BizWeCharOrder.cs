@@ -238,17 +238,16 @@ namespace MILELOR.Food.POS.BLL.WeCharOrder
                 param.softid = SysParam.softId;
                 if (SysParam.IsCloudModel)
                 {
-                    AliSrvProxy.WebRequest<BizResult>(pubQueryModel.POS_WECHAR_ORDER, param);
+                    result = AliSrvProxy.WebRequest<BizResult>(pubQueryModel.POS_WECHAR_ORDER, param).bResult;
                 }
                 else
                 {
-                    PosProxy.WebRequest<BizResult>(pubQueryModel.POS_WECHAR_ORDER, param);
+                    result = PosProxy.WebRequest<BizResult>(pubQueryModel.POS_WECHAR_ORDER, param).bResult;
                 }
             }
             catch (Exception ex)
             {
-                // Exceptions are logged and swallowed, so a failed call looks the same to the
-                // caller as a successful one.
+                // Exceptions are logged and swallowed, so the caller only sees false.
                 Log.WriteLog(GetType(), ex);
             }
             return result;
