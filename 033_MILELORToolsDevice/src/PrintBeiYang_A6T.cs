@@ -95,6 +95,7 @@ namespace MILELOR.Tools.Device {
 			int puosition = 0;
 			int linespace = 0;
 			string strBartype = string.Empty;
+			bool usbOpen = false;
 			try {
 				// setup opens USB and configures the label; if it fails, its error message is
 				// returned unchanged and nothing is sent.
@@ -102,6 +103,7 @@ namespace MILELOR.Tools.Device {
 				if(!res.bResult) {
 					return res;
 				}
+				usbOpen = true;
 				// The log file is removed before each job so it holds only the commands of the
 				// current label.
 				if(System.IO.File.Exists("BarCode.log")) {
@@ -142,14 +144,19 @@ namespace MILELOR.Tools.Device {
 				// prints but leaves the printer paused or low on paper is still reported as
 				// failed.
 				res = GetPrintState();
-				// The USB port is closed only on this path; an early return from setup or an
-				// exception leaves it as the driver left it.
+				// The USB port is closed here on success; setup closes it on its own failures
+				// and the catch closes it after an exception.
+				usbOpen = false;
 				BPLA_CloseUsb();
 				MILELOR.Utility.Log.WritePrintLog("closeport();");
 
 			} catch(Exception exp) {
 				Log.WriteLog(typeof(PrintTsc), exp);
+				res.bResult = false;
 				res.errMsg = "打印标签错误";
+				if(usbOpen) {
+					BPLA_CloseUsb();
+				}
 			}
 			return res;
 		}
@@ -167,6 +174,7 @@ namespace MILELOR.Tools.Device {
 			// The timeout passed is the numeric value of BPLA_OK, 1000.
 			lngRtn = PrintBeiYang_A6T.BPLA_SetTimeOut(PrintBeiYang_A6T.BPLA_OK);
 			if(lngRtn != PrintBeiYang_A6T.BPLA_OK) {
+				PrintBeiYang_A6T.BPLA_CloseUsb();
 				res.errMsg = "设置端口超时错误，错误值 --- " + lngRtn.ToString();
 				res.bResult = false;
 				return res;
@@ -174,6 +182,7 @@ namespace MILELOR.Tools.Device {
 			//设置打印方向和大小 打印模式
 			lngRtn = PrintBeiYang_A6T.BPLA_SetAllRotate(0);
 			if(lngRtn != PrintBeiYang_A6T.BPLA_OK) {
+				PrintBeiYang_A6T.BPLA_CloseUsb();
 				res.errMsg = "端口打开错误，错误值 --- " + lngRtn.ToString();
 				res.bResult = false;
 				return res;
@@ -181,6 +190,7 @@ namespace MILELOR.Tools.Device {
 			//设置标签参数 密度cmDensity
 			lngRtn = PrintBeiYang_A6T.BPLA_StartArea(0, 800, 0, 0, pobj.iDarkness, 0, 0, 0);
 			if(lngRtn != PrintBeiYang_A6T.BPLA_OK) {
+				PrintBeiYang_A6T.BPLA_CloseUsb();
 				res.errMsg = "端口打开错误，错误值 --- " + lngRtn.ToString();
 				res.bResult = false;
 				return res;
