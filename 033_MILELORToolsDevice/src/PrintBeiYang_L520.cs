@@ -722,10 +722,10 @@ namespace MILELOR.Tools.Device
                         {
                             Byte[] bufferTem = null;
                             int iBufferTemLen = 0;
-                            IntPtr cData = Marshal.AllocHGlobal(iBufferTemLen + 1);
+                            IntPtr cData = IntPtr.Zero;
                             int datalen = 0;
 
-                            IntPtr tCinfo = Marshal.AllocHGlobal(datalen);
+                            IntPtr tCinfo = IntPtr.Zero;
 
                             if (s is PWinfont)
                             {
@@ -796,8 +796,8 @@ namespace MILELOR.Tools.Device
                                     eBit = 2;
                                     tempType = PRINT_CODE_ENA13;
                                     // Only the EAN-13 branch adds a NUL to the data before
-                                    // encoding. The other barcode branches copy just the code's
-                                    // bytes into a buffer one byte longer.
+                                    // encoding. The other barcode branches copy the code's bytes
+                                    // into a buffer one byte longer and write the NUL there.
                                     bufferTem = System.Text.Encoding.Default.GetBytes(pBarCode.code + "\0");
                                     iBufferTemLen = System.Text.Encoding.Default.GetByteCount(pBarCode.code + "\0");
                                     cData = Marshal.AllocHGlobal(iBufferTemLen + 1);
@@ -835,6 +835,7 @@ namespace MILELOR.Tools.Device
                                     iBufferTemLen = System.Text.Encoding.Default.GetByteCount(pBarCode.code);
                                     cData = Marshal.AllocHGlobal(iBufferTemLen + 1);
                                     Marshal.Copy(bufferTem, 0, cData, iBufferTemLen);
+                                    Marshal.WriteByte(cData, iBufferTemLen, 0);
                                     CodeEna8PrintPara tObjectEna8;
                                     tObjectEna8.cCodeData = cData;
                                     tObjectEna8.iStartX = pBarCode.X;
@@ -862,6 +863,7 @@ namespace MILELOR.Tools.Device
                                     iBufferTemLen = System.Text.Encoding.Default.GetByteCount(pBarCode.code);
                                     cData = Marshal.AllocHGlobal(iBufferTemLen + 1);
                                     Marshal.Copy(bufferTem, 0, cData, iBufferTemLen);
+                                    Marshal.WriteByte(cData, iBufferTemLen, 0);
                                     Code39PrintPara tObject;
                                     tObject.cCodeData = cData;
                                     tObject.iStartX = pBarCode.X;
@@ -892,6 +894,7 @@ namespace MILELOR.Tools.Device
                                     iBufferTemLen = System.Text.Encoding.Default.GetByteCount(pBarCode.code);
                                     cData = Marshal.AllocHGlobal(iBufferTemLen + 1);
                                     Marshal.Copy(bufferTem, 0, cData, iBufferTemLen);
+                                    Marshal.WriteByte(cData, iBufferTemLen, 0);
                                     Code128PrintPara tObject;
                                     tObject.cCodeData = cData;
                                     tObject.iStartX = pBarCode.X;
@@ -953,11 +956,12 @@ namespace MILELOR.Tools.Device
 
 
             // The text is encoded without an added NUL. The buffer has one extra byte beyond the
-            // encoded text.
+            // encoded text, which holds the NUL.
             byte[] bufferTem = System.Text.Encoding.GetEncoding("UTF-8").GetBytes(pwinfron.content);
             int iBufferTemLen = System.Text.Encoding.GetEncoding("UTF-8").GetByteCount(pwinfron.content);
             IntPtr cData = Marshal.AllocHGlobal(iBufferTemLen + 1);
             Marshal.Copy(bufferTem, 0, cData, iBufferTemLen);
+            Marshal.WriteByte(cData, iBufferTemLen, 0);
             tObject.cText = cData;
             tObject.iStartX = pwinfron.X;
             tObject.iStartY = pwinfron.Y;
@@ -999,6 +1003,7 @@ namespace MILELOR.Tools.Device
             int iBufferTemLen = System.Text.Encoding.Default.GetByteCount(pObj.code);
             IntPtr cData = Marshal.AllocHGlobal(iBufferTemLen + 1);
             Marshal.Copy(bufferTem, 0, cData, iBufferTemLen);
+            Marshal.WriteByte(cData, iBufferTemLen, 0);
             tObject.cCodeData = cData;
             tObject.iStartX = pObj.X;
             tObject.iStartY = pObj.Y;
@@ -1146,7 +1151,7 @@ namespace MILELOR.Tools.Device
             }
 
             //设置打印长度
-            int iLength = pobj.ListPlabel.Count * (pobj.LableHeight + pobj.LableUpMargin) * PrintBeiYang_L520.PRINT_CODE_NOVERIFY25;
+            int iLength = (pobj.LableHeight + pobj.LableUpMargin) * 10;
             iret1 = Set_PaperLength(m_hClassUSB, iLength);
 
             if (iret1 != SDK_SUCCESS)
