@@ -17,6 +17,11 @@ namespace MILELOR.Tools.Device
             try
             {
                 bool b = PrintGoDEXDll.OpenDriver(pobj.PrintName);
+                if (!b)
+                {
+                    rlt.errMsg = "无法连接到打印机";
+                    return rlt;
+                }
                 LabelSetup(pobj);//参数设置
                 PrintGoDEXDll.sendcommand("^L");
                 if (pobj.ListPlabel != null && pobj.ListPlabel.Count > 0)
@@ -28,15 +33,15 @@ namespace MILELOR.Tools.Device
                         if (pTotalNum <= pobj.ListPlabel.Count)
                         {
                             // A new sheet starts before the first label of each new row. Example
-                            // with LableNum 3: at label 4, 4/3+1 = 2 > pageNum 1 and 4 % 3 = 1, so
-                            // E closes the current sheet and ^L opens the next one. At label 3, 3
-                            // % 3 = 0 blocks the switch. A LableNum of 0 throws here, and the
+                            // with LableNum 3: at label 4, 3/3+1 = 2 > pageNum 1 and 3 % 3 = 0, so
+                            // E closes the current sheet and ^L opens the next one. At label 3,
+                            // 2/3+1 = 1 does not exceed pageNum. A LableNum of 0 throws here, and the
                             // catch reports it as a print error.
-                            if ((pTotalNum / pobj.LableNum + 1) > pageNum)
+                            if (((pTotalNum - 1) / pobj.LableNum + 1) > pageNum)
                             {
-                                if (pTotalNum % pobj.LableNum != 0)
+                                if ((pTotalNum - 1) % pobj.LableNum == 0)
                                 {
-                                    pageNum = (pTotalNum / pobj.LableNum + 1);
+                                    pageNum = ((pTotalNum - 1) / pobj.LableNum + 1);
                                     PrintGoDEXDll.sendcommand("E");
                                     PrintGoDEXDll.sendcommand("^L");
                                 }
@@ -98,6 +103,13 @@ namespace MILELOR.Tools.Device
             {
                 Log.WriteLog(typeof(PrintGoDEX), ex_);
                 rlt.errMsg = "打印标签错误";
+                try
+                {
+                    PrintGoDEXDll.closeport();//关闭端口连接
+                }
+                catch (Exception)
+                {
+                }
             }
             return rlt;
         }
