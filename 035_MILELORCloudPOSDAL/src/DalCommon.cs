@@ -338,8 +338,8 @@ namespace MILELOR.Cloud.POS.DAL
 
         public static bool UpDateDBSql(string strdbType, string sql)
         {
-            // Down is preassigned, so the else branch below leaves dbType as Down; the exception
-            // it builds is never thrown.
+            // Down is preassigned; the else branch below throws for any value other than down or
+            // up.
             DbOperate dbType = DbOperate.Down;
             bool iResult = false;
             if (strdbType == "down")
@@ -352,7 +352,7 @@ namespace MILELOR.Cloud.POS.DAL
             }
             else
             {
-                new Exception("数据库类型不正确，必需是 down,up,此值为:" + strdbType);
+                throw new Exception("数据库类型不正确，必需是 down,up,此值为:" + strdbType);
             }
             try
             {
