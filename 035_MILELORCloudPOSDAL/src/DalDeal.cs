@@ -506,8 +506,8 @@ namespace MILELOR.Cloud.POS.DAL
         }
 
         /// <summary>
-        /// Deletes the shift row that matches all four keys. Failures are only logged and never
-        /// rethrown, so callers cannot tell whether anything was deleted. pos_dealflow rows are
+        /// Deletes the shift row that matches all four keys. Failures are logged and then
+        /// rethrown to the caller. pos_dealflow rows are
         /// left in place.
         /// </summary>
         public void DeleteDeal(int softid, string jh_no, string branch_no, string dealNo)
@@ -537,7 +537,7 @@ namespace MILELOR.Cloud.POS.DAL
             catch (Exception exp)
             {
                 Log.WriteLog(GetType(), exp);
-
+                throw;
             }
         }
         #endregion
