@@ -36,10 +36,11 @@ namespace MILELOR.Cloud.POS.DAL
                 }
                 catch (Exception ex)
                 {
-                    // The whole batch is discarded and only logged; callers get no error and
-                    // cannot tell that the data was not written.
+                    // The whole batch is discarded and logged, and the error is passed on to the
+                    // caller so it can tell that the data was not written.
                     dbsys.RollbackTransaction();
                     Log.WriteLog(typeof(DalDwTabData), "事务批量执行SQL语句出错，SQL:"+sql+ex.Message);
+                    throw;
                 }
             }
         }
@@ -65,6 +66,7 @@ namespace MILELOR.Cloud.POS.DAL
                 {
                     dbsys.RollbackTransaction();
                     Log.WriteLog(typeof(DalDwTabData), "事务批量执行SQL语句出错，SQL:" + sql + ex.Message);
+                    throw;
                 }
             }
         }
@@ -86,15 +88,15 @@ namespace MILELOR.Cloud.POS.DAL
                 selpara[0].Value = _softid;
                 selpara[1].Value = _branchNo ?? string.Empty;
                 selpara[2].Value = tabname ?? string.Empty;
-                // The existence check matches on branch_no, but the update below does not. An
-                // existing row therefore updates every branch with this softid and table.
+                // The existence check and the update below both match on branch_no, so only the
+                // current branch's row is updated.
                 DataTable dt = sysTrans.ExecuteDataTable("select * from cm_trans where softid=@softid and branch_no=@branch_no and table_id=@table_id", selpara);
                 if (dt.Rows.Count > 0)
                 {
                     if (flagtype == FlagType.download)
-                        _tabSql = "update cm_trans set down_flag=@flag where softid=@softid and table_id=@table_id";
+                        _tabSql = "update cm_trans set down_flag=@flag where softid=@softid and branch_no=@branch_no and table_id=@table_id";
                     else if (flagtype == FlagType.upload)
-                        _tabSql = "update cm_trans set up_flag=@flag where softid=@softid and table_id=@table_id";
+                        _tabSql = "update cm_trans set up_flag=@flag where softid=@softid and branch_no=@branch_no and table_id=@table_id";
                 }
                 else
                 {
@@ -103,8 +105,8 @@ namespace MILELOR.Cloud.POS.DAL
                     else if (flagtype == FlagType.upload)
                         _tabSql = "insert into cm_trans (softid,branch_no,table_id,IsBranch,up_flag,down_flag,can_up,can_down) values (@softid,@branch_no,@table_id,0,@flag,0,1,0)";
                 }
-                // @branch_no is bound for the update as well, where it is unused, so one parameter
-                // set serves both statements.
+                // @branch_no is used by both the update and the insert, so one parameter set
+                // serves both statements.
                 SQLiteParameter[] sqlpara = new SQLiteParameter[]{
                     new SQLiteParameter("@softid", DbType.Int32, 4),
                     new SQLiteParameter("@branch_no", DbType.String),
