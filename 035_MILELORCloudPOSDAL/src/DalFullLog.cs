@@ -314,7 +314,7 @@ namespace MILELOR.Cloud.POS.DAL
 
         /// <summary>
         /// Returns max(flowid)+1, or 1 for an empty table through ifnull. If the query fails, the
-        /// error is logged and 1 is returned.
+        /// error is logged and rethrown.
         /// </summary>
         private static Int32 GetFlowId()
         {
@@ -349,6 +349,7 @@ namespace MILELOR.Cloud.POS.DAL
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(DalFullLog), ex);
+                throw;
             }
             return flowid;
         }
@@ -547,7 +548,7 @@ namespace MILELOR.Cloud.POS.DAL
                     description = description,
                     resultjson = currresultjson,
                     preResultjson = preresultjson,
-                    oper_date = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss fffffff")
+                    oper_date = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fffffff")
                 });
             }
         }
