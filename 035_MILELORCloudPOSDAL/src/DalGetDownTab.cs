@@ -102,9 +102,9 @@ namespace MILELOR.Cloud.POS.DAL
             }
             catch (Exception ex)
             {
-                // Failures are only logged; callers cannot tell whether the row was added.
+                // Failures are logged and then passed on to the caller.
                 Log.WriteLog(typeof(DalGetDownTab), ex);
-            
+                throw;
             }
         }
     }
