@@ -71,14 +71,14 @@ namespace MILELOR.Cloud.POS.DAL
                     // per guid when this is called again.
                     helpder.ExecuteNonQuery("delete from log_hardinfo where guid=@guid ", CreateTextParameter("@guid", hardinfo.guid));
                     helpder.ExecuteNonQuery(strSql.ToStringEx(), parameters);
+                    result = true;
                 }
             }
             catch (System.Exception ex)
             {
                 Log.WriteLog(typeof(DalHardware), ex);
             }
-            // Always false: result is never set, so callers cannot tell success from a logged
-            // failure.
+            // True once the insert completes; a failure is logged and returns false.
             return result;
         }
 
@@ -124,7 +124,7 @@ namespace MILELOR.Cloud.POS.DAL
                     CreateTextParameter("@freespace", hardinfo.freespace),
                     CreateTextParameter("@cpu", hardinfo.cpu),
                     CreateTextParameter("@board", hardinfo.board),
-                    CreateTextParameter("@oper_date", hardinfo.compile_date)
+                    CreateTextParameter("@oper_date", hardinfo.oper_date)
                 };
                 using (DbHelperSQLite helpder = new DbHelperSQLite(DbOperate.Write))
                 {
@@ -132,13 +132,14 @@ namespace MILELOR.Cloud.POS.DAL
                     // each call would add another.
                     helpder.ExecuteNonQuery("delete from hardinfo ");
                     helpder.ExecuteNonQuery(strSql.ToStringEx(), parameters);
+                    result = true;
                 }
             }
             catch (System.Exception ex)
             {
                 Log.WriteLog(typeof(DalHardware), ex);
             }
-            // Always false, as in AddHardWareLog; errors are only logged.
+            // True on success, as in AddHardWareLog; errors are only logged.
             return result;
         }
 
