@@ -81,7 +81,7 @@ namespace MILELOR.Cloud.POS.DAL
 				strSql.Append(" select a.cs_qty,a.add_amt as salepri,b.softid,b.item_id,b.cls_no,b.brand_no,b.item_flag,b.item_subno,b.item_barcode,b.item_name, ");
 				strSql.Append(" b.item_alias,b.py_code,b.unit_no,b.maxunit_no,b.unit_factor,b.item_size,b.in_prc,b.sale_prc, ");
 				strSql.Append(" b.vip_prc,b.sup_no,item_status,integral_rate,sale_flag,stock_flag,zk_flag,item_sort, ");
-				strSql.Append(" big_saleprc,big_vipprc,big_inprc,big_barcode,itemcs_flag ");
+				strSql.Append(" big_saleprc,big_vipprc,big_inprc,big_barcode,itemcs_flag,b.print_flag ");
 				strSql.Append(" from bi_itemcs_detail a,bi_item b  ");
 				strSql.Append(" where  a.softid=b.softid and a.chg_id=b.item_id ");
 				strSql.AppendFormat(" and a.softid={0}  ", param.softid);
@@ -93,7 +93,7 @@ namespace MILELOR.Cloud.POS.DAL
 			using (DbHelperSQLite helper = new DbHelperSQLite(DbOperate.Business))
 			{
 				StringBuilder strSql = new StringBuilder();
-				strSql.Append(" select a.cs_qty,0 as salepri, b.softid,b.item_id,b.cls_no,b.brand_no,b.item_flag,b.item_subno,b.item_barcode,b.item_name, ");
+				strSql.Append(" select a.cs_qty,0.0 as salepri, b.softid,b.item_id,b.cls_no,b.brand_no,b.item_flag,b.item_subno,b.item_barcode,b.item_name, ");
 				strSql.Append(" b.item_alias,b.py_code,b.unit_no,b.maxunit_no,b.unit_factor,b.item_size,b.in_prc,b.sale_prc, ");
 				strSql.Append(" b.vip_prc,b.sup_no,item_status,integral_rate,sale_flag,stock_flag,zk_flag,item_sort,big_saleprc, ");
 				strSql.Append(" big_vipprc,big_inprc,big_barcode,itemcs_flag,b.print_flag   ");
