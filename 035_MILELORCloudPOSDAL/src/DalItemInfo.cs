@@ -1009,7 +1009,7 @@ namespace MILELOR.Cloud.POS.DAL
                         {
                             // The inner query keeps one picture row per item, the one with the
                             // smallest pic_sort.
-                            strSql.Append(@"select bi.*,pic_sort,pic_path from bi_item bi left join (SELECT item_id,min(pic_sort) as pic_sort,pic_path from bi_pic GROUP BY item_id) pic on bi.item_id = pic.item_id where item_status!='00' ");
+                            strSql.Append(@"select bi.*,pic_sort,pic_path from (select * from bi_item where item_status!='00' ");
                         }
                         else
                         {
@@ -1042,6 +1042,8 @@ namespace MILELOR.Cloud.POS.DAL
                             //query by bigBarcode
                             strSql.Append("select * from bi_item where item_status!='00' and  item_id<>0 and sale_flag='1' and  big_barcode  =@sechkey_upper COLLATE NOCASE ");
                         }
+                        if (SysPara.Trade == PosTrade.GoodsStore && (Static.CommonStatic._EnumFormStyle == Model.Enum.EnumFormStyle.COMMERCIAL || Static.CommonStatic._EnumFormStyle == Model.Enum.EnumFormStyle.TOUCHSCREEN))
+                            strSql.Append(") bi left join (SELECT item_id,min(pic_sort) as pic_sort,pic_path from bi_pic GROUP BY item_id) pic on bi.item_id = pic.item_id ");
 
 
                         strSql.Append(")a left join bi_sup b  on   a.softid=b.softid and a.sup_no=b.sup_no where a.softid=@softid ");
@@ -1063,7 +1065,7 @@ namespace MILELOR.Cloud.POS.DAL
 
                         if (!string.IsNullOrEmpty(param.item_flag))
                         {
-                            strSql.Append("and sale_flag='1' and  item_id<>0 and item_flag in @item_flags");
+                            strSql.Append(" and sale_flag='1' and  item_id<>0 and item_flag in @item_flags");
                         }
                         if (isBranch)
                             strSql.Append(" and  cls_no IN(select data_no from sys_branchdata  where branch_no=@branch_no)");
@@ -1444,10 +1446,10 @@ namespace MILELOR.Cloud.POS.DAL
         private bool isBranchData(int softid, string branchNo)
         {
             string strCheckSql = "select count(1) from sys_branchdata where softid=@softid and branch_no=@branch_no";
-            // The store counts as branch-filtered only when more than one sys_branchdata row
-            // exists for this softid and branch. Zero or one row means no category restriction is
+            // The store counts as branch-filtered when at least one sys_branchdata row
+            // exists for this softid and branch. Zero rows means no category restriction is
             // added.
-            return Query<int>(strCheckSql, new { softid = softid, branch_no = branchNo }) > 1;
+            return Query<int>(strCheckSql, new { softid = softid, branch_no = branchNo }) > 0;
         }
         /// <summary>
         /// 获取转换系数
