@@ -96,9 +96,9 @@ namespace MILELOR.Cloud.POS.DAL
                     // present is skipped entirely.
                     if (!Exists(softid, branch_no, jh_no, code_type))
                     {
-                        // Builds a comma list such as "a,b,c" that is spliced straight into the IN
-                        // clause below.
-                        codes += code_type + ",";
+                        // Builds a comma list of quoted literals such as "'a','b','c'" that is spliced
+                        // straight into the IN clause below.
+                        codes += "'" + code_type.Replace("'", "''") + "',";
                     }
                 }
             }
@@ -154,7 +154,7 @@ namespace MILELOR.Cloud.POS.DAL
 
                     // Every template type is included here; the filtering against existing rows is
                     // done per code_no in the SQL.
-                    codes += code_type + ",";
+                    codes += "'" + code_type.Replace("'", "''") + "',";
 
                 }
             }
