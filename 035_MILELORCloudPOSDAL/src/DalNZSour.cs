@@ -198,7 +198,7 @@ namespace MILELOR.Cloud.POS.DAL
                     foreach (Nz_Sour_NO para_item in para)
                     {
                         //先查询是否存在
-                        string s = "select count(*) from nz_sour_bar where softid=@softid and nz_no_qrcode=@nz_no_qrcode and nz_no=@nz_no and (item_size=@item_size or item_id=@item_id)";
+                        string s = "select count(*) from nz_sour_bar where softid=@softid and ifnull(nz_no_qrcode,'')=@nz_no_qrcode and ifnull(nz_no,'')=@nz_no and (ifnull(item_size,'')=@item_size or item_id=@item_id)";
                         SQLiteParameter[] existParameters = {
 					                    new SQLiteParameter("@softid", DbType.Int32,11),
 					                    new SQLiteParameter("@nz_no_qrcode", DbType.String,255),
