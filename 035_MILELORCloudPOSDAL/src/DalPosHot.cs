@@ -276,7 +276,7 @@ namespace MILELOR.Cloud.POS.DAL
                     strSql.Append(" and oper_date='" + DateTimeEx.GetNowDate + "' ");
                     // A true result makes AddOrUpdate take the update branch. On error, false is
                     // returned, which leads to an insert.
-                    isExist = (baseOne.ExecuteNonQuery(strSql.ToString())>0);
+                    isExist = (Utils.ToIntEx(baseOne.GetSingle(strSql.ToString()))>0);
                 }
             }
             catch (Exception ex)
