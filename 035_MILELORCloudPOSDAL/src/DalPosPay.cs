@@ -382,6 +382,7 @@ namespace MILELOR.Cloud.POS.DAL
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(DalPosPay), ex);
+                throw;
             }
         }
 
@@ -416,6 +417,7 @@ namespace MILELOR.Cloud.POS.DAL
                 {
                     hel.RollbackTransaction();
                     Log.WriteLog(typeof(DalPosPay), "事务批量执行SQL语句出错，SQL:" + sSql + ex.Message);
+                    throw;
                 }
             }
         }
@@ -611,13 +613,14 @@ namespace MILELOR.Cloud.POS.DAL
 
                     }
                     // The commit happens only after every payment in the list is written. Any
-                    // failure rolls back the whole list and is only logged.
+                    // failure rolls back the whole list, is logged and is passed to the caller.
                     db.CommitTransaction();
                 }
                 catch (Exception ex)
                 {
                     db.RollbackTransaction();
                     Utility.Log.WriteLog(typeof(DalPosPay), ex);
+                    throw;
                 }
             }
         }
@@ -772,6 +775,7 @@ namespace MILELOR.Cloud.POS.DAL
                 {
                     db.RollbackTransaction();
                     Utility.Log.WriteLog(typeof(DalPosPay), ex);
+                    throw;
                 }
             }
         }
