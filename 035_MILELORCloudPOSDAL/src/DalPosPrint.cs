@@ -28,7 +28,8 @@ namespace MILELOR.Cloud.POS.DAL
 					new SQLiteParameter("@softid", DbType.Int32,4),new SQLiteParameter("@sheet_no", DbType.String,30)			};
                 parameters[0].Value = softid;
                 parameters[1].Value = sheetNo;
-                return dbHelper.ExecuteNonQuery(strSql.ToString(), parameters).ToIntEx() > 0 ? true : false;
+                DataTable dt = dbHelper.ExecuteDataTable(strSql.ToString(), parameters);
+                return dt != null && dt.Rows.Count > 0 && Convert.ToInt32(dt.Rows[0][0]) > 0;
             }
         }
         /// <summary>
