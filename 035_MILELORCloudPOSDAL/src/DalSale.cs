@@ -1831,7 +1831,7 @@ namespace MILELOR.Cloud.POS.DAL
             {
                 try
                 {
-                    dbconn.OpenConnection();
+                    dbconn.BeginTransaction();
                     parameters = new SQLiteParameter[]{
 					    new SQLiteParameter("@softid", DbType.String,30),
 					    new SQLiteParameter("@sheet_no", DbType.String,30)
