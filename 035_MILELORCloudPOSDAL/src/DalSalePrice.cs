@@ -1413,8 +1413,21 @@ namespace MILELOR.Cloud.POS.DAL
                                 }
                             }
 
-                            // min stays 0 inside this loop, so a positive Price is replaced by 0
-                            // together with the row's limit, sheet and points values.
+                            if (prc_zk == "0")
+                            {
+                                min = prc_zkrate;
+                            }
+                            else if (prc_zk == "1")
+                            {
+                                min = unType == "A" ? item.sale_prc * prc_zkrate : item.big_saleprc * prc_zkrate;
+                            }
+                            else if (prc_zk == "6")
+                            {
+                                decimal vp = unType == "A" ? item.vip_prc : item.big_vipprc;
+                                min = !string.IsNullOrEmpty(viptype_no) && vp > 0 ? vp * prc_zkrate : (unType == "A" ? item.sale_prc * prc_zkrate : item.big_saleprc * prc_zkrate);
+                            }
+                            // A later row replaces the result only when its computed price is
+                            // strictly lower, together with the row's limit, sheet and points values.
                             if (min < ret.Price)
                             {
                                 ret.Limit_Type = p.Limit_Type;
@@ -1641,11 +1654,11 @@ namespace MILELOR.Cloud.POS.DAL
                                 vip_prc = unType == "A" ? item.vip_prc : item.big_vipprc;
                                 if (!string.IsNullOrEmpty(viptype_no) && vip_prc > 0)
                                 {
-                                    ret.Price = vip_prc * prc_zkrate;
+                                    min = vip_prc * prc_zkrate;
                                 }
                                 else
                                 {
-                                    ret.Price = unType == "A" ? item.sale_prc * prc_zkrate : item.big_saleprc * prc_zkrate;
+                                    min = unType == "A" ? item.sale_prc * prc_zkrate : item.big_saleprc * prc_zkrate;
                                 }
                             }
 
@@ -2422,11 +2435,15 @@ namespace MILELOR.Cloud.POS.DAL
                             prc_zkrate = p.prc_zkrate;
                             sheet_no = p.sheet_no;
 
-                            // In this loop every prc_zk other than "0" is priced against sale_prc,
-                            // including "3".
+                            // In this loop "3" is priced against the member price and every other
+                            // prc_zk except "0" against sale_prc.
                             if (prc_zk == "0")
                             {
                                 min = prc_zkrate;
+                            }
+                            else if (prc_zk == "3")
+                            {
+                                min = unType == "A" ? item.vip_prc * prc_zkrate : item.big_vipprc * prc_zkrate;
                             }
                             else
                             {
@@ -2634,6 +2651,10 @@ namespace MILELOR.Cloud.POS.DAL
                             {
                                 ret.Price = unType == "A" ? item.sale_prc * prc_zkrate : item.big_saleprc * prc_zkrate;
                             }
+                            else
+                            {
+                                ret.Price = unType == "A" ? item.vip_prc * prc_zkrate : item.big_vipprc * prc_zkrate;
+                            }
                         }
                         else if (prc_zk == "3")
                         {
@@ -2713,12 +2734,17 @@ namespace MILELOR.Cloud.POS.DAL
                             {
                                 min = prc_zkrate;
                             }
+                            else if (prc_zk == "3")
+                            {
+                                min = unType == "A" ? item.vip_prc * prc_zkrate : item.big_vipprc * prc_zkrate;
+                            }
                             else
                             {
                                 min = unType == "A" ? item.sale_prc * prc_zkrate : item.big_saleprc * prc_zkrate;
                             }
                             // A later row replaces the result only when it is strictly cheaper.
-                            // Comparison rows always price against sale_prc unless prc_zk is "0".
+                            // Comparison rows price "3" against the member price and the others
+                            // against sale_prc unless prc_zk is "0".
                             if (min < ret.Price)
                             {
                                 ret.Price = min;
