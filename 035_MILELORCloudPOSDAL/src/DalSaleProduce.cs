@@ -15,7 +15,7 @@ namespace MILELOR.Cloud.POS.DAL
     {
         /// <summary>
         /// Removes a sale and everything keyed by its sheet number in one transaction, so either
-        /// all four tables lose the sheet's rows or none do.
+        /// all five tables lose the sheet's rows or none do.
         /// </summary>
         public bool DelSaleOrder(string sheetNo)
         {
@@ -24,7 +24,7 @@ namespace MILELOR.Cloud.POS.DAL
             {
                 try
                 {
-                    // One parameter array serves all four deletes because every statement binds
+                    // One parameter array serves all five deletes because every statement binds
                     // only @sheet_no.
                     SQLiteParameter[] parameters = {
                         new SQLiteParameter("@sheet_no", DbType.String,20)};
@@ -36,6 +36,7 @@ namespace MILELOR.Cloud.POS.DAL
                     db.ExecuteSqlTran("delete from pos_detail where sheet_no=@sheet_no", parameters);
                     db.ExecuteSqlTran("delete from pos_pay where sheet_no=@sheet_no", parameters);
                     db.ExecuteSqlTran("delete from pos_detailtaste where sheet_no=@sheet_no", parameters);
+                    db.ExecuteSqlTran("delete from pos_detailcs where sheet_no=@sheet_no", parameters);
                     db.CommitTransaction();
                     isDel = true;
                 }
