@@ -24,9 +24,9 @@ namespace MILELOR.Cloud.POS.DAL
                 SQLiteParameter[] parameters = {
 					new SQLiteParameter("@softid", DbType.Int32,4)			};
                 parameters[0].Value = softid;
-                // The parameter array is not passed to this call, so @softid is bound to nothing
+                // The parameter array is passed to this call, so @softid is bound to softid
                 // here.
-                return db.ExecuteDataTable(strSql.ToString());
+                return db.ExecuteDataTable(strSql.ToString(), parameters);
             }
         }
     }
