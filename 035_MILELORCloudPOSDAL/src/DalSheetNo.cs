@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Data.SQLite;
 using System.Data;
+using System.Globalization;
 using MILELOR.DBUtility;
 using MILELOR.Cloud.POS.Model;
 namespace MILELOR.Cloud.POS.DAL
@@ -247,18 +248,19 @@ namespace MILELOR.Cloud.POS.DAL
                         strSql.Append("insert into sheetNoLog(");
                         strSql.Append("softid,sheet_no,sheettype,oper_date)");
                         strSql.Append(" values (");
-                        // The timestamp is formatted into the SQL text with the current culture,
-                        // so its stored format depends on machine settings.
-                        strSql.Append(string.Format("@softid,@sheet_no,'0','{0}')",DateTime.Now));
+                        // The timestamp is formatted into the SQL text as yyyy-MM-dd HH:mm:ss,
+                        // independent of machine settings.
+                        strSql.Append(string.Format(CultureInfo.InvariantCulture, "@softid,@sheet_no,'0','{0:yyyy-MM-dd HH:mm:ss}')",DateTime.Now));
                         db.ExecuteSqlTran(strSql.ToString(),parameters);
 
                         strSql = new StringBuilder();
                         strSql.Append("insert into sheetNoLog(");
                         strSql.Append("softid,sheet_no,sheettype,oper_date)");
                         strSql.Append(" values (");
-                        strSql.Append(string.Format("@softid,@sheet_no,'1','{0}')", DateTime.Now));
+                        strSql.Append(string.Format(CultureInfo.InvariantCulture, "@softid,@sheet_no,'1','{0:yyyy-MM-dd HH:mm:ss}')", DateTime.Now));
                         db.ExecuteSqlTran(strSql.ToString(),parameters);
                         db.CommitTransaction();
+                        result = true;
                     }
                     catch (Exception ex)
                     {
@@ -271,8 +273,7 @@ namespace MILELOR.Cloud.POS.DAL
             {
                 Utility.Log.WriteLog(this.GetType(), e);
             }
-            // result is never set to true, so this always returns false even when both rows were
-            // written.
+            // result is true only when both rows were written.
             return result;
         }
         
