@@ -237,6 +237,7 @@ namespace MILELOR.Cloud.POS.DAL
                         " upper(py_code) like @itemnameupperlike", SysPara.BranchNo.Substring(0, 4));
                 }
                 strSql.Append(")a where softid=@softid");
+                strSql.AppendFormat("  and (SUBSTR(week_str,{0}, 1) = '1' or LENGTH(IFNULL(week_str,''))=0)", DalSalePrice.GetDayOfWeek());
             }
             else
             {
@@ -276,7 +277,20 @@ namespace MILELOR.Cloud.POS.DAL
                     strSql.AppendFormat("select a.* from spec_packmaster a, spec_packbranch b where a.softid=b.softid and a.master_id=b.master_id and b.branch_jg in('*','{0}') and pack_status='01' and " +
                         "  upper(py_code)  like @sechkeyupperlike", SysPara.BranchNo.Substring(0, 4));
                 }
+                strSql.Append(" union ");
+                if (param.queryType == QueryType.equal)
+                {
+                    strSql.AppendFormat("select a.* from spec_packmaster a, spec_packbranch b where a.softid=b.softid and a.master_id=b.master_id and b.branch_jg in('*','{0}') and " +
+                        " pack_status='01' and " +
+                        " upper(item_name)  = @sechkeyupper", SysPara.BranchNo.Substring(0, 4));
+                }
+                else
+                {
+                    strSql.AppendFormat("select a.* from spec_packmaster a, spec_packbranch b where a.softid=b.softid and a.master_id=b.master_id and b.branch_jg in('*','{0}') and pack_status='01' and " +
+                        "  upper(item_name)  like @sechkeyupperlike", SysPara.BranchNo.Substring(0, 4));
+                }
                 strSql.Append(")a where softid=@softid");
+                strSql.AppendFormat("  and (SUBSTR(week_str,{0}, 1) = '1' or LENGTH(IFNULL(week_str,''))=0)", DalSalePrice.GetDayOfWeek());
             }
             return Query<int>(strSql.ToString(), GetQueryParam(param), DbOperate.ChangSha);
         }
