@@ -31,12 +31,14 @@ namespace MILELOR.Cloud.POS.DAL
             strSql.Append("select a.rowid as flow_id,b.item_id,c.branch_no,c.branch_name,b.item_subno,b.unit_no,a.stock_qty,b.item_name  ");
             strSql.Append("from bi_item b ,  jxc_stock a  , bi_branch c  ");
             strSql.Append("where  a.item_id=b.item_id and a.branch_no=c.branch_no");
-            strSql.Append(" and (b.item_barcode like @barcode or item_subno=@barcode)");
+            strSql.Append(" and (b.item_barcode like @barcode or item_subno=@subno)");
             strSql.Append("  and a.branch_no like @branch_no");
             SQLiteParameter[] parameters = {
                                               new SQLiteParameter("@barcode",DbType.String),
-                                              new SQLiteParameter("@branch_no",DbType.String)};
+                                              new SQLiteParameter("@branch_no",DbType.String),
+                                              new SQLiteParameter("@subno",DbType.String)};
             parameters[0].Value = "%" + barcode + "%";
+            parameters[2].Value = barcode;
             // branchNo is a prefix. For example, "0101" matches branch "010101" and any other
             // branch starting with "0101". A null branchNo gives "%", which matches every branch.
             parameters[1].Value = branchNo + "%";
