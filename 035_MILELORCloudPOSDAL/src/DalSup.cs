@@ -38,10 +38,11 @@ namespace MILELOR.Cloud.POS.DAL
                         }
                         catch (System.Exception ex)
                         {
-                            // After rollback the error is only logged, so callers cannot tell that
+                            // After rollback the error is logged and rethrown, so callers know that
                             // nothing was deleted.
                             helpder.RollbackTransaction();
                             Log.WriteLog(this.GetType(), ex);
+                            throw;
                         }
                     }
                 }
@@ -49,6 +50,7 @@ namespace MILELOR.Cloud.POS.DAL
             catch (System.Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
         }
 
@@ -81,9 +83,10 @@ namespace MILELOR.Cloud.POS.DAL
                         }
                         catch (System.Exception ex)
                         {
-                            // Errors are swallowed after rollback; the caller sees no exception.
+                            // Errors are logged and rethrown after rollback; the caller sees the exception.
                             helpder.RollbackTransaction();
                             Log.WriteLog(this.GetType(), ex);
+                            throw;
                         }
                     }
                 }
@@ -91,6 +94,7 @@ namespace MILELOR.Cloud.POS.DAL
             catch (System.Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
         }
 
