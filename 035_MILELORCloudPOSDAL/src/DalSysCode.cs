@@ -198,7 +198,7 @@ namespace MILELOR.Cloud.POS.DAL
                 parameters[3].Value = DateTimeEx.GetNowLongDate;
                 dh.ExecuteNonQuery(strSql.ToString(), parameters);
             }
-            return false;
+            return true;
         }
         /// <summary>
         /// 更新一条资料
@@ -226,7 +226,7 @@ namespace MILELOR.Cloud.POS.DAL
                 parameters[3].Value = model.code_no;
                 dh.ExecuteNonQuery(strSql.ToString(), parameters);
             }
-            return false;
+            return true;
         }
 
         /// <summary>
