@@ -66,7 +66,7 @@ namespace MILELOR.Cloud.POS.DAL
                         builder.Append("  select * from sys_oper where (oper_qq=@softid or oper_email=@softid or oper_mobil=@softid )");
                         builder.Append("  and oper_status='01' and oper_pw=@oper_pw");
                         builder.Append("  )a ,sys_role b ");
-                        builder.Append("  where a.role_id=b.role_id");
+                        builder.Append("  where a.role_id=b.role_id and a.softid=b.softid");
 
                         // This array has two entries only, because the fast-mode query has no
                         // separate oper_id or softid filter.
@@ -299,8 +299,8 @@ namespace MILELOR.Cloud.POS.DAL
                             ) a ");
                 if (!string.IsNullOrWhiteSpace(userInfo.sUserId))
                 {
-                    // The keyword here is compared with oper_id only.
-                    builder.Append(" where oper_id like @keyword");
+                    // The keyword here is compared with oper_id and oper_name, as in the list query.
+                    builder.Append(" where (oper_id like @keyword or oper_name like @keyword)");
                     parameterList.Add(new SQLiteParameter("@keyword", DbType.String) { Value = "%" + userInfo.sUserId + "%" });
                 }
                 parameters = parameterList.ToArray();
@@ -329,7 +329,7 @@ namespace MILELOR.Cloud.POS.DAL
                             ) a ");
                 if (!string.IsNullOrWhiteSpace(userInfo.sUserId))
                 {
-                    builder.Append(" where oper_id like @keyword");
+                    builder.Append(" where (oper_id like @keyword or oper_name like @keyword)");
                     parameterList.Add(new SQLiteParameter("@keyword", DbType.String) { Value = "%" + userInfo.sUserId + "%" });
                 }
                 parameters = parameterList.ToArray();
