@@ -395,7 +395,7 @@ namespace MILELOR.Cloud.POS.DAL
                             strSql.Append(string.Format("({0},'agent_id','代理商ID',@sys_value)", softid));
                         }
                         // A null value is stored as an empty string, never as NULL.
-                        db.ExecuteNonQuery(strSql.ToString(), new SQLiteParameter("@sys_value", agent_id ?? string.Empty));
+                        flag = db.ExecuteNonQuery(strSql.ToString(), new SQLiteParameter("@sys_value", agent_id ?? string.Empty)) > 0;
                     }
                     catch (Exception ex)
                     {
@@ -417,7 +417,7 @@ namespace MILELOR.Cloud.POS.DAL
                             strSql.Append("values");
                             strSql.Append(string.Format("({0},'agent_name','代理商名称',@sys_value)", softid));
                         }
-                        db.ExecuteNonQuery(strSql.ToString(), new SQLiteParameter("@sys_value", agent_name ?? string.Empty));
+                        flag = db.ExecuteNonQuery(strSql.ToString(), new SQLiteParameter("@sys_value", agent_name ?? string.Empty)) > 0 && flag;
                     }
                     catch (Exception ex)
                     {
@@ -439,7 +439,7 @@ namespace MILELOR.Cloud.POS.DAL
                             strSql.Append("values");
                             strSql.Append(string.Format("({0},'agent_mobile','代理商电话',@sys_value)", softid));
                         }
-                        db.ExecuteNonQuery(strSql.ToString(), new SQLiteParameter("@sys_value", mobile ?? string.Empty));
+                        flag = db.ExecuteNonQuery(strSql.ToString(), new SQLiteParameter("@sys_value", mobile ?? string.Empty)) > 0 && flag;
                     }
                     catch (Exception ex)
                     {
@@ -463,6 +463,7 @@ namespace MILELOR.Cloud.POS.DAL
         public bool ClearDB(int softid, string clearDate="")
         {
             bool flag = false;
+            bool cleared = false;
             using (MILELOR.DBUtility.DbHelperSQLite db = new MILELOR.DBUtility.DbHelperSQLite())
             {
                 List<string> strSql = new List<string>();
@@ -553,6 +554,7 @@ namespace MILELOR.Cloud.POS.DAL
                         db.CommitTransaction();
                         db.CloseConnection();
                         Log.WriteDebug(typeof(DalSystem), "清除softid为：" + softid.ToString() + "下载数据库");
+                        cleared = true;
                         break;
                     }
                     catch (Exception ex)
@@ -571,9 +573,9 @@ namespace MILELOR.Cloud.POS.DAL
             {
                 ClearDBUp(softid);
             }
-            // This is set to true whatever the transaction loop did, so after a failed batch, or a
-            // failed ClearDBUp, the result is still true. Failures show up only in the log.
-            flag = true;
+            // This is true only when the delete batch committed. A failed ClearDBUp still shows up
+            // only in the log.
+            flag = cleared;
             return flag;
         }
 
@@ -668,8 +670,9 @@ namespace MILELOR.Cloud.POS.DAL
                    flag = db.ExecuteNonQuery("update sys_param set sys_value='20000101.01' where sys_id='1015' and softid='0'")>0;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Log.WriteLog(GetType(), ex);
             }
             return flag;
         }
@@ -690,8 +693,9 @@ namespace MILELOR.Cloud.POS.DAL
                     flag = db.ExecuteNonQuery("update sys_param set sys_value='20000101.01' where sys_id='1015' and softid='0'") > 0;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Log.WriteLog(GetType(), ex);
             }
             return flag;
         }
