@@ -123,9 +123,9 @@ namespace MILELOR.Cloud.POS.DAL
                     sqlstr.Add(string.Format("delete from pos_detail where softid={1} and sheet_no in({0}) ", sheetNo,softid));
                     //pos_pay
                     strSql = new StringBuilder();
-                    // Unlike master and detail, this cleanup subquery matches on sheet_no only,
-                    // not softid.
-                    strSql.AppendFormat("delete from  pos_pay_bak where softid={0} and sheet_no in (select b.sheet_no from  pos_pay a join pos_pay_bak b where a.sheet_no=b.sheet_no)", softid);
+                    // As with master and detail, this cleanup subquery matches on sheet_no and
+                    // softid.
+                    strSql.AppendFormat("delete from  pos_pay_bak where softid={0} and sheet_no in (select b.sheet_no from  pos_pay a join pos_pay_bak b where a.sheet_no=b.sheet_no and a.softid=b.softid)", softid);
                     sqlstr.Add(strSql.ToString());
                     strSql = new StringBuilder();
                     strSql.Append(" insert into pos_pay_bak(softid ,sheet_no,sheet_sort,oper_date,pay_type,pay_way,card_no,pay_amt,pay_memo,trade_no)");
@@ -152,7 +152,7 @@ namespace MILELOR.Cloud.POS.DAL
                     {
                         //pos_detailcs
                         strSql = new StringBuilder();
-                        strSql.AppendFormat("delete from  pos_detailcs_bak where softid={0} and sheet_no in (select b.sheet_no from  pos_detailcs a join pos_detailcs_bak b where a.sheet_no=b.sheet_no)", softid);
+                        strSql.AppendFormat("delete from  pos_detailcs_bak where softid={0} and sheet_no in (select b.sheet_no from  pos_detailcs a join pos_detailcs_bak b where a.sheet_no=b.sheet_no and a.softid=b.softid)", softid);
                         sqlstr.Add(strSql.ToString());
                         strSql = new StringBuilder();
                         strSql.Append("  insert into pos_detailcs_bak (softid,sheet_no,sheet_sort,child_id,cs_qty,cost_prc,add_range,item_name,item_subno,chg_id) ");
@@ -162,7 +162,7 @@ namespace MILELOR.Cloud.POS.DAL
                         sqlstr.Add(string.Format("delete from pos_detailcs where softid={1} and sheet_no in({0}) ", sheetNo,softid));
                         //pos_detailtaste
                         strSql = new StringBuilder();
-                        strSql.AppendFormat("delete from  pos_detailtaste_bak where softid={0} and sheet_no in (select b.sheet_no from  pos_detailtaste a join pos_detailtaste_bak b where a.sheet_no=b.sheet_no)", softid);
+                        strSql.AppendFormat("delete from  pos_detailtaste_bak where softid={0} and sheet_no in (select b.sheet_no from  pos_detailtaste a join pos_detailtaste_bak b where a.sheet_no=b.sheet_no and a.softid=b.softid)", softid);
                         sqlstr.Add(strSql.ToString());
                         strSql = new StringBuilder();
                         strSql.Append("  insert into pos_detailtaste_bak (softid,sheet_no,sheet_sort,taste_no,add_range,item_id,taste_name,taste_type) ");
@@ -175,7 +175,7 @@ namespace MILELOR.Cloud.POS.DAL
                     {
                         //pos_poison
                         strSql = new StringBuilder();
-                        strSql.AppendFormat("delete from  pos_poison_bak where softid={0} and  sheet_no in (select b.sheet_no from  pos_poison a join pos_poison_bak b where a.sheet_no=b.sheet_no)", softid);
+                        strSql.AppendFormat("delete from  pos_poison_bak where softid={0} and  sheet_no in (select b.sheet_no from  pos_poison a join pos_poison_bak b where a.sheet_no=b.sheet_no and a.softid=b.softid)", softid);
                         sqlstr.Add(strSql.ToString());
                         strSql = new StringBuilder();
                         strSql.Append(" insert into pos_poison_bak(softid,sheet_no,id_card,sale_date,cust_name,cust_addr,sex,nation,birth_date,dept_name,start_date,end_date,pic_addr1,pic_addr2,memo1,memo2,memo3,memo4,memo5)");
@@ -223,9 +223,9 @@ namespace MILELOR.Cloud.POS.DAL
                     break;
                 case UpInfo.YCData:
                       strSql = new StringBuilder();
-                      // This delete is not filtered by softid, so matching sheet numbers are
-                      // removed for every softid.
-                      sqlstr.Add(string.Format("delete from  pos_ycdata where sheet_no in({0}) ", sheetNo,softid));
+                      // This delete is filtered by softid, so only this softid's matching sheet
+                      // numbers are removed.
+                      sqlstr.Add(string.Format("delete from  pos_ycdata where softid={1} and sheet_no in({0}) ", sheetNo,softid));
                     break;
             }
             // An UpInfo value not handled above leaves the list empty. An empty transaction still
