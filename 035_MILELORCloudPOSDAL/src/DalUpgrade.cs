@@ -259,6 +259,7 @@ namespace MILELOR.Cloud.POS.DAL
                    and a.softid=b.softid
                    and sheet_type in('11','31')
                    group by  deal_no,a.softid,pay_way;";
+            _lst.Add(new bi_upsql(sql, ver));
 
             ver = "20161019.01";
             sql = @"  alter table pos_detailcs add  chg_id int";
