@@ -246,13 +246,13 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                 catch(Exception ex)
                 {
                    Log.WriteLog(GetType(), ex);
+                   errMsg = ex.Message;
                 }
             }
             // On failure nothing is saved here; only success raises the print count and marks the
             // details as printed.
             if (flag)
             {
-                errMsg = string.Empty;
                 order_msg = "打印成功";
                 UpdatePrintDetailState(lstIp, "1", order_msg);
             }
