@@ -174,8 +174,8 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
             }
             catch (SocketException ex)
             {
-                // lasterror is what DoOpenConn returns to its caller. POS_Close afterwards only
-                // acts if the socket happens to report connected.
+                // lasterror is what DoOpenConn returns to its caller. POS_Close afterwards
+                // releases the socket.
                 lasterror = ex.Message;
                 Log.WriteLog(typeof(IpBWPrinter), ex);
                 POS_Close();
@@ -217,6 +217,10 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                 {
                     mSocket.Shutdown(SocketShutdown.Both);
                     mSocket.Disconnect(true);
+                    mSocket.Close();
+                }
+                else if (mSocket != null)
+                {
                     mSocket.Close();
                 }
             }
@@ -485,9 +489,9 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                 bool singleRow = true;
                 bool isPrintTitle = true;   //是否打印标题(烹不合时按店打印菜品时)
                 bool isSetWidthHeight = true;   //是否设置大小
-                // Under rule "2" all items share one ticket, so the header tags print only for the
-                // first item (i == 0).
-                if (cookroom_rule == "2" & i > 0)
+                // Under rules "2" and "3" several items share one ticket, so the header tags print
+                // only for the first item (i == 0).
+                if ((cookroom_rule == "2" || cookroom_rule == "3") & i > 0)
                 {
                     isPrintTitle = false;
                 }
@@ -804,13 +808,13 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                                     if (endPrint)
                                     {
                                         // The label depends on the first template entry's name.
-                                        // For any other name, PrintText keeps its previous value
-                                        // and that value is printed again.
+                                        // Any name other than the pre-bill title uses the
+                                        // receivable label.
                                         if (listPrintDetail[0].PrintName.Equals("预打账单"))
                                         {
                                             PrintText = "总金额:" + Convert.ToDecimal(param.printData.ysCount_amt).ToString("0.00");
                                         }
-                                        if (listPrintDetail[0].PrintName.Equals("结账单"))
+                                        else
                                         {
                                             PrintText = "应收总金额:" + Convert.ToDecimal(param.printData.ysCount_amt).ToString("0.00");
                                         }
@@ -1047,15 +1051,20 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                 PrintText += strParam;
             }
             int strLen = Print.GetSubString(PrintText);
-            // Text longer than one line is split into exactly two rows. Anything beyond the second
-            // line stays on that row and is not split further.
+            // Text longer than one line is split into as many rows as it needs.
             if (strLen > printStrLen)
             {
-                string str1 = Print.GetSubString(PrintText, printStrLen);
-                nOrgx = 0;
-                pr = GetPRow(str1, nOrgx, lineFeed, nWidthTimes, nHeightTimes);
-                pRows.Add(pr);
-                string str2 = PrintText.Substring(str1.Length);
+                string str2 = PrintText;
+                while (Print.GetSubString(str2) > printStrLen)
+                {
+                    string str1 = Print.GetSubString(str2, printStrLen);
+                    if (str1.Length == 0)
+                        break;
+                    nOrgx = 0;
+                    pr = GetPRow(str1, nOrgx, lineFeed, nWidthTimes, nHeightTimes);
+                    pRows.Add(pr);
+                    str2 = str2.Substring(str1.Length);
+                }
                 nOrgx = 0;
                 pr = GetPRow(str2, nOrgx, lineFeed, nWidthTimes, nHeightTimes);
                 pRows.Add(pr);
@@ -1542,14 +1551,11 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                 string item_name = param.item_name;//菜名
                 string ret_memo = param.ret_memo;//退菜原因
                 string sx = (i + 1).ToString() + ".";//序号
-                // Only totalNum and totalPri restart here. totalOrg keeps accumulating, unlike the
-                // other overload.
+                // Under rule "1" each item is numbered "1."; PrintOut restarts the totals for
+                // each ticket.
                 if (cookrule == "1")
                 {
                     sx = 1.ToString() + ".";
-                    //设置 总数量、总价为0重新累加
-                    totalNum = 0m;
-                    totalPri = 0m;
                 }
 
                 int sxlen = Print.GetSubString(sx);//序号长度
@@ -1900,9 +1906,7 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                                     if (strMethodLen + strLen > printStrLen)
                                     {
                                         string str1 = Print.GetSubString(name, printStrLen);
-                                        // Replace removes every occurrence of str1 from the name,
-                                        // not only the leading one.
-                                        string str2 = name.Replace(str1, "");
+                                        string str2 = name.Substring(str1.Length);
                                         pr = GetPRow(str1, nOrgx, true, nWidthTimes, nHeightTimes);
                                         pRows.Add(pr);
                                         pr = GetPRow(str2, nOrgx, true, nWidthTimes, nHeightTimes);
@@ -1935,7 +1939,7 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                                     if (strMethodLen + strLen > printStrLen)
                                     {
                                         string str1 = Print.GetSubString(name, printStrLen);
-                                        string str2 = name.Replace(str1, "");
+                                        string str2 = name.Substring(str1.Length);
                                         pr = GetPRow(str1, nOrgx, true, nWidthTimes, nHeightTimes);
                                         pRows.Add(pr);
                                         pr = GetPRow(str2, nOrgx, true, nWidthTimes, nHeightTimes);
@@ -2012,10 +2016,9 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                             }
                         }
                         name = name.TrimEnd(new char[] { ',' });
-                        // nl is the number of characters that fit after the label. The label's
-                        // measured width is subtracted from the page width and divided by the
-                        // measured width of one character.
-                        int nl = ((width - strMethodLenF) / GetCharWidth(fontsize)).ToIntEx();
+                        // nl is the number of characters that fit after the label: the line
+                        // length less the label's length.
+                        int nl = printStrLen - strMethodLen;
                         float nl_1 = GetXWidth(name, fontsize);
                         int nLen = Print.GetSubString(name);//名称长度
                         // pn is the number of rows, rounded up. For example, 25 units with nl = 10
@@ -2031,7 +2034,7 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                                 if (strMethodLenF + nl_1 > width)
                                 {
                                     string str1 = Print.GetSubString(name, nl);
-                                    name = name.Replace(str1, "");
+                                    name = name.Substring(str1.Length);
                                     nl_1 = GetXWidth(name, fontsize);
                                     pr = GetPRow(str1, fontsize, true, x, y, 0);
                                     pRows.Add(pr);
@@ -2097,7 +2100,7 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                 pr = GetPRow(str1, s_fontSize, lineFeed, x, y, 0);
                 pRows.Add(pr);
                 y += g.MeasureString(str1, GetFont(s_fontSize)).Height;
-                // As in GetPrintTag, at most two rows are produced even when the text needs more.
+                // At most two rows are produced even when the text needs more.
                 string str2 = printText.Substring(str1.Length);
                 pr = GetPRow(str2, s_fontSize, lineFeed, x, y, 0);
                 pRows.Add(pr);
@@ -2125,7 +2128,8 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
 
             // The graphics object only measures text on the off-screen bitmap. It is needed before
             // any layout that calls MeasureString.
-            g = Graphics.FromImage(bmp);
+            if (g == null)
+                g = Graphics.FromImage(bmp);
             this.lstPrint = lstPrint;
             this.posPrinter = posPrinter;
             softid = posPrinter.softId.ToIntEx();
@@ -2375,9 +2379,8 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                             foreach (var obj in dic)
                             {
                                 string clsno = Utils.ToStringEx(obj.Key.cls_no);
-                                // The class match uses Contains, so a line whose cls_no contains
-                                // another class's code appears on that class's ticket as well.
-                                List<pos_printdetailParam> pLists = lstPrint.Where(d => d.cls_no.Contains(clsno)).ToList();
+                                // Each line goes only on the ticket of its own class.
+                                List<pos_printdetailParam> pLists = lstPrint.Where(d => Utils.ToStringEx(d.cls_no) == clsno).ToList();
                                 if (pLists != null && pLists.Count > 0)
                                 {
                                     totalNum = 0m;
