@@ -749,11 +749,14 @@ namespace MILELOR.Tools
                     }
                     bool flag = model.boolReturn;
                     string backXml = string.Empty;
-                    // When the service reports boolReturn false, backXml stays empty and the
-                    // template file is rewritten with a blank line.
+                    // Only a boolReturn of true takes message as the new template text.
                     if (flag)
                     {
                         backXml = model.message;
+                    }
+                    else
+                    {
+                        return;
                     }
                     if (Directory.Exists(tempPath))
                     {
@@ -841,16 +844,15 @@ namespace MILELOR.Tools
 
         /// <summary>
         /// Restarts the local print service with the port from the settings when that port differs
-        /// from the one at load.
+        /// from the one at load or last applied.
         /// </summary>
         private void RestartPrint()
         {
             string tempPort = setupSet.setupPrintSet.BarPrintPort;
             try
             {
-                // tdPrintPort is the port read when the form loaded and is not updated here. The
-                // service is restarted only when the saved port differs from it, and once the port
-                // changes, every later design click repeats the restart.
+                // tdPrintPort holds the port read at load and is updated here after a restart, so
+                // the service is restarted only when the port changes again.
                 if (tdPrintPort != tempPort)
                 {
                     //关闭进程
@@ -861,6 +863,7 @@ namespace MILELOR.Tools
                     //保存
                     iniParms.IniWriteValue("Option", "SrvPort", tempPort);
                     StartPrint();
+                    tdPrintPort = tempPort;
                 }
             }
             catch (Exception ex)
