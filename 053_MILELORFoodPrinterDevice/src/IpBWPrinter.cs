@@ -120,6 +120,10 @@ namespace MILELOR.Food.Printer.Device
                     mSocket.Disconnect(true);
                     mSocket.Close();
                 }
+                else if (mSocket != null)
+                {
+                    mSocket.Close();
+                }
             }
             catch (Exception ex)
             {
@@ -910,8 +914,7 @@ namespace MILELOR.Food.Printer.Device
 
         /// <summary>
         /// Writes "name:value" at the left margin. When this is longer than printStrLen it is split
-        /// into two rows, and no further wrapping happens, so very long values overflow the second
-        /// row. Barcode rows are never split.
+        /// into as many rows as it needs. Barcode rows are never split.
         /// </summary>
         private void GetPrintTag(string printName, string strParam, bool lineFeed, ref List<PRows> pRows, bool IsBarcode = false)
         {
@@ -930,11 +933,17 @@ namespace MILELOR.Food.Printer.Device
             // depends on that helper.
             if (strLen > printStrLen)
             {
-                string printText1 = Print.GetSubString(printText, printStrLen);
-                nOrgx = 0;
-                pRow = GetPRow(printText1, nOrgx, lineFeed, nWidthTimes, nHeightTimes);
-                pRows.Add(pRow);
-                string printText2 = printText.Substring(printText1.Length);
+                string printText2 = printText;
+                while (Print.GetSubString(printText2) > printStrLen)
+                {
+                    string printText1 = Print.GetSubString(printText2, printStrLen);
+                    if (printText1.Length == 0)
+                        break;
+                    nOrgx = 0;
+                    pRow = GetPRow(printText1, nOrgx, lineFeed, nWidthTimes, nHeightTimes);
+                    pRows.Add(pRow);
+                    printText2 = printText2.Substring(printText1.Length);
+                }
                 nOrgx = 0;
                 pRow = GetPRow(printText2, nOrgx, lineFeed, nWidthTimes, nHeightTimes);
                 pRows.Add(pRow);
@@ -1045,13 +1054,16 @@ namespace MILELOR.Food.Printer.Device
                 string itemBackMemo = param.ret_memo;
                 string orderMark = param.sale_memo;
                 // Items are numbered from i. Under rule 1 each item is its own ticket, so the
-                // number is always 1 and the totals restart.
+                // number is always 1 and the totals restart, except between set-meal components.
                 string itemsortNo = (i + 1) + ".";
                 if (cookrule == "1")
                 {
                     itemsortNo = 1 + ".";
-                    totalNum = 0;
-                    totalPri = 0;
+                    if (!setTaoCai)
+                    {
+                        totalNum = 0;
+                        totalPri = 0;
+                    }
                 }
                 int nosrtLen = Print.GetSubString(itemsortNo);
                 int nameLen = Print.GetSubString(itemName);
@@ -1487,7 +1499,7 @@ namespace MILELOR.Food.Printer.Device
                                     if ((tasteLen + tasteRagesLen) > printStrLen)//做法太长单独打印一行
                                     {
                                         string printText1 = Print.GetSubString(tasteRages, printStrLen);
-                                        string printText2 = tasteRages.Replace(printText1, "");
+                                        string printText2 = tasteRages.Substring(printText1.Length);
                                         //第一行
                                         pRow = GetPRow(printText1, nOrgx, true, nWidthTimes, nHeightTimes);
                                         pRows.Add(pRow);
@@ -1521,7 +1533,7 @@ namespace MILELOR.Food.Printer.Device
                                     if ((tasteLen + tasteRagesLen) > printStrLen)//做法太长单独打印一行
                                     {
                                         string printText1 = Print.GetSubString(tasteRages, printStrLen);
-                                        string printText2 = tasteRages.Replace(printText1, "");
+                                        string printText2 = tasteRages.Substring(printText1.Length);
                                         pRow = GetPRow(printText1, nOrgx, true, nWidthTimes, nHeightTimes);
                                         pRows.Add(pRow);
                                         pRow = GetPRow(printText2, nOrgx, true, nWidthTimes, nHeightTimes);
@@ -1883,10 +1895,8 @@ namespace MILELOR.Food.Printer.Device
                             {
                                 string clsno = type.Key.cls_no.ToStringEx();
                                 List<pos_printdetailParam> listel = new List<pos_printdetailParam>();
-                                // cls_no is matched with Contains, so a category whose number
-                                // contains another category's number will also pick up that
-                                // category's lines.
-                                listel = lstTmp.Where(p => p.cls_no.Contains(clsno) && !(Convert.ToString(p.sheet_sort).Length > 4)).ToList();
+                                // Each line goes only on the ticket of its own category.
+                                listel = lstTmp.Where(p => p.cls_no.ToStringEx() == clsno && !(Convert.ToString(p.sheet_sort).Length > 4)).ToList();
                                 if (listel != null && listel.Count > 0)
                                 {
                                     foreach (string name in deskList)
