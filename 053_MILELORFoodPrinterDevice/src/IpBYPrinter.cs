@@ -759,12 +759,16 @@ namespace MILELOR.Food.Printer.Device
                 string tempLin = MILELOR.Utility.Utils.ToStringEx(i + 1) + ".";
 
                 // In one-dish-per-ticket mode every ticket is numbered "1." and the totals
-                // restart, so each ticket carries only its own dish.
+                // restart, so each ticket carries only its own dish, except between set-meal
+                // components.
                 if (cookrule == "1")
                 {
                     tempLin = MILELOR.Utility.Utils.ToStringEx(1) + ".";
-                    totalNum = 0;
-                    totalPri = 0;
+                    if (!setTaoCai)
+                    {
+                        totalNum = 0;
+                        totalPri = 0;
+                    }
                 }
 
                 int lineLen = MILELOR.Utility.Print.GetSubString(tempLin);
@@ -1638,11 +1642,9 @@ namespace MILELOR.Food.Printer.Device
                         foreach (var bodyNode in NumAmt)
                         {
                             string clsno = MILELOR.Utility.Utils.ToStringEx(bodyNode.Key.cls_no);
-                            // Lines are matched with Contains, so a class number that is a
-                            // substring of another (for example "1" inside "10") also picks up
-                            // that class's dishes and prints them twice.
+                            // Each line goes only on the ticket of its own class.
                             List<MILELOR.Food.Model.PrintModel.pos_printdetailParam> lstPrintTemp =
-                                lstPrint.Where(p => p.cls_no.Contains(clsno)).ToList();
+                                lstPrint.Where(p => MILELOR.Utility.Utils.ToStringEx(p.cls_no) == clsno).ToList();
                             if (lstPrintTemp != null && lstPrintTemp.Count > 0)
                             {
                                 foreach (string deskname in lstDesk)
