@@ -83,6 +83,7 @@ namespace MILELOR.Food.Printer.Device
                     printdoc.DefaultPageSettings = setting;
                 }
                 printdoc_PrintPage();
+                g?.Dispose();
             }
             catch (Exception ex)
             {
@@ -341,9 +342,8 @@ namespace MILELOR.Food.Printer.Device
                             {
                                 string clsno = Utils.ToStringEx(item.Key.cls_no);
                                 List<pos_printdetailParam> list = new List<pos_printdetailParam>();
-                                // Contains is a substring match, so one cls_no can also select
-                                // rows whose cls_no merely contains it.
-                                list = lstDrawer.Where(p => p.cls_no.Contains(clsno) && !(Convert.ToString(p.sheet_sort).Length > 4)).ToList();
+                                // Each row goes only on the ticket of its own cls_no.
+                                list = lstDrawer.Where(p => Utils.ToStringEx(p.cls_no) == clsno && !(Convert.ToString(p.sheet_sort).Length > 4)).ToList();
                                 if (list != null && list.Count > 0)
                                 {
                                     foreach (string deskName in lstDeskNO)
@@ -1058,12 +1058,15 @@ namespace MILELOR.Food.Printer.Device
                 Font smallFont = GetFont("小号字体");
                 string brand_number = (i + 1).ToString() + ".";
                 // Under rule "1" every ticket holds one dish, so the number is always "1." and the
-                // totals restart with that dish.
+                // totals restart with that dish, but not between set-meal components.
                 if (cookrule == "1")
                 {
                     brand_number = (1).ToString() + ".";
-                    totalNum = 0;
-                    totalPri = 0;
+                    if (!setTaoCai)
+                    {
+                        totalNum = 0;
+                        totalPri = 0;
+                    }
                 }
 
                 // Primary rows of an is_itemcs "1" set are left out of the quantity total, while
@@ -1520,17 +1523,20 @@ namespace MILELOR.Food.Printer.Device
                         {
                             x = 0;
                             int cutIndex = 0;
-                            string cutString = GetSubStringPX(g, AreaWidth, text, out cutIndex, font);
-                            pRow = GetPRow(cutString, fontsize, true, x, y);
+                            string nextString = text;
+                            while (CharToPX(g, nextString, font) > AreaWidth)
+                            {
+                                string cutString = GetSubStringPX(g, AreaWidth, nextString, out cutIndex, font);
+                                if (cutString.Length == 0)
+                                    break;
+                                pRow = GetPRow(cutString, fontsize, true, x, y);
+                                pRows.Add(pRow);
+                                y += g.MeasureString(cutString, font).Height;
+                                nextString = nextString.Substring(cutIndex - 1);
+                            }
+                            pRow = GetPRow(nextString, fontsize, true, x, y);
                             pRows.Add(pRow);
-                            y += g.MeasureString(cutString, font).Height;
-
-                            x = 0;
-                            string nextString = text.Substring(cutIndex - 1);
-                            cutString = GetSubStringPX(g, AreaWidth, nextString, out cutIndex, font);
-                            pRow = GetPRow(cutString, fontsize, true, x, y);
-                            pRows.Add(pRow);
-                            y += g.MeasureString(cutString, font).Height;
+                            y += g.MeasureString(nextString, font).Height;
                         }
                         else//不换行备注
                         {
@@ -1847,15 +1853,20 @@ namespace MILELOR.Food.Printer.Device
                                 int cutIndex = (text_code).Length;
                                 int cWidh = AreaWidth - Utils.ToIntEx(tastepx) - codepx;
                                 x = codepx + tastepx;
-                                string cutString = GetSubStringPX(g, cWidh, text_code, out cutIndex, font);
-                                pRow = GetPRow(cutString, printTastePrint.fontSize, true, x, y);
+                                string othText = text_code;
+                                while (CharToPX(g, othText, font) > cWidh)
+                                {
+                                    string cutString = GetSubStringPX(g, cWidh, othText, out cutIndex, font);
+                                    if (cutString.Length == 0)
+                                        break;
+                                    pRow = GetPRow(cutString, printTastePrint.fontSize, true, x, y);
+                                    pRows.Add(pRow);
+                                    y += g.MeasureString(cutString, font).Height;
+                                    othText = othText.Substring(cutIndex - 1);
+                                }
+                                pRow = GetPRow(othText, printTastePrint.fontSize, true, x, y);
                                 pRows.Add(pRow);
-                                y += g.MeasureString(cutString, font).Height;
-                                string othText = text_code.Substring(cutIndex - 1);
-                                cutString = GetSubStringPX(g, cWidh, othText, out cutIndex, font);
-                                pRow = GetPRow(cutString, printTastePrint.fontSize, true, x, y);
-                                pRows.Add(pRow);
-                                y += g.MeasureString(cutString, font).Height;
+                                y += g.MeasureString(othText, font).Height;
                             }
                             else
                             {
@@ -1891,18 +1902,23 @@ namespace MILELOR.Food.Printer.Device
             string fontSize = printDetail.fontSize;
             Font font = GetFont(fontSize);
             float priW = CharToPX(g, printText, font);
-            // Text wider than the area is split into two lines with lineFeed. The y position
-            // advances after the first line only, and after the second on the short path.
+            // Text wider than the area is split into as many lines as it needs, with lineFeed. The
+            // y position advances after each line but the last, and after the line on the short path.
             if (priW > AreaWidth)//换行备注
             {
                 int cutIndex = printText.Length;
-                string cutString = GetSubStringPX(g, AreaWidth, printText, out cutIndex, font);
-                pRow = GetPRow(cutString, fontSize, lineFeed, x, y);
-                pRows.Add(pRow);
-                y = y + g.MeasureString(cutString, font).Height;
-                string othText = printText.Substring(cutIndex - 1);
-                cutString = GetSubStringPX(g, AreaWidth, othText, out cutIndex, font); ;
-                pRow = GetPRow(cutString, fontSize, lineFeed, x, y);
+                string othText = printText;
+                while (CharToPX(g, othText, font) > AreaWidth)
+                {
+                    string cutString = GetSubStringPX(g, AreaWidth, othText, out cutIndex, font);
+                    if (cutString.Length == 0)
+                        break;
+                    pRow = GetPRow(cutString, fontSize, lineFeed, x, y);
+                    pRows.Add(pRow);
+                    y = y + g.MeasureString(cutString, font).Height;
+                    othText = othText.Substring(cutIndex - 1);
+                }
+                pRow = GetPRow(othText, fontSize, lineFeed, x, y);
                 pRows.Add(pRow);
             }
             else//不换行备注
