@@ -273,6 +273,7 @@ namespace MILELOR.Tools
                 frm.GetParam += new Action(GetStockParam);
                 frm.SelItem += new Action<List<bi_item>, string, bool>(AddItem);
                 frm.ShowDialog();
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -337,9 +338,9 @@ namespace MILELOR.Tools
             {
                 LabBarcodeDatas data = new LabBarcodeDatas();
                 data.items = GetCheckData();
-                // The data file is rewritten only when there are checked items. Otherwise an
-                // earlier file, if present, is left in place while the printer is still launched.
-                if (data.items?.Count() > 0)
+                // The data file is rewritten on every print, even with no checked items, so the
+                // printer is never launched on an earlier file.
+                if (data.items != null)
                 {
                     //序列化成功，写入文件
                     String valueJson = JsonHelp.ToString(data);
@@ -390,17 +391,19 @@ namespace MILELOR.Tools
         {
             try
             {
-                System.Diagnostics.Process proc = new System.Diagnostics.Process();
-                // The executable is resolved relative to the current directory, which must hold
-                // BWBCMPrint.exe.
-                proc.StartInfo.WorkingDirectory = Environment.CurrentDirectory;
-                proc.StartInfo.FileName = @"BWBCMPrint.exe";
-                // The tool receives the entire configuration in its arguments, and the JSON data
-                // file is read by the tool itself.
-                proc.StartInfo.Arguments = "BASE64|" + json;
-                proc.Start();
-                // WaitForExit blocks the UI thread until the print tool closes.
-                proc.WaitForExit();
+                using (System.Diagnostics.Process proc = new System.Diagnostics.Process())
+                {
+                    // The executable is resolved relative to the current directory, which must hold
+                    // BWBCMPrint.exe.
+                    proc.StartInfo.WorkingDirectory = Environment.CurrentDirectory;
+                    proc.StartInfo.FileName = @"BWBCMPrint.exe";
+                    // The tool receives the entire configuration in its arguments, and the JSON data
+                    // file is read by the tool itself.
+                    proc.StartInfo.Arguments = "BASE64|" + json;
+                    proc.Start();
+                    // WaitForExit blocks the UI thread until the print tool closes.
+                    proc.WaitForExit();
+                }
             }
             catch (Exception ex)
             {
@@ -902,6 +905,7 @@ namespace MILELOR.Tools
                 frm.GetParam += new Action(GetStockParam);
                 frm.SelItem += new Action<List<bi_item>, string, bool>(AddItem);
                 frm.ShowDialog();
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -915,6 +919,7 @@ namespace MILELOR.Tools
             frm.SelItem += new Action<List<bi_item>, string, bool>(AddItem);
             frm.StartPosition = FormStartPosition.CenterScreen;
             frm.ShowDialog();
+            frm.Dispose();
         }
 
        
