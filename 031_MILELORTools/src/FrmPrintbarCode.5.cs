@@ -30,7 +30,7 @@ namespace MILELOR.Tools
         {
             // Switches row m between the loose-unit fields (num 0, the small_* columns) and the
             // packed-unit fields (num 1, the big_* columns). Any other value of num leaves the row
-            // unchanged. Any exception is swallowed, so a failure partway through can leave the
+            // unchanged. Any exception is logged; a failure partway through can leave the
             // row with some columns from the old unit and some from the new.
             try
             {
@@ -163,8 +163,9 @@ namespace MILELOR.Tools
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.WriteLog(typeof(FrmPrintbarCode), ex);
             }
         }
 
@@ -182,10 +183,10 @@ namespace MILELOR.Tools
                     if (this.DGItem.CurrentCell.EditType.Name == "DataGridViewComboBoxEditingControl")
                     {
                         ComboBox combox = (ComboBox)e.Control;
-                        // A new handler is added each time the editing control is shown.
-                        // DataGridView reuses its editing control, and Combox_Leave detaches the
-                        // handler again, so the two must stay paired or one selection will fire
-                        // more than once.
+                        // A handler is added each time the editing control is shown. DataGridView
+                        // reuses its editing control, so any earlier one is detached first and one
+                        // selection fires it once.
+                        combox.SelectedIndexChanged -= new EventHandler(SelectedIndexChanged);
                         combox.SelectedIndexChanged += new EventHandler(SelectedIndexChanged);
                     }
 
@@ -318,6 +319,7 @@ namespace MILELOR.Tools
                 pForm.GetParam += GetStockParam;
                 pForm.SelItem += AddItem;
                 pForm.ShowDialog();
+                pForm.Dispose();
             }
             catch (Exception ex)
             { Log.WriteLog(typeof(FrmPrintbarCode), ex); }
