@@ -491,11 +491,11 @@ namespace MILELOR.Tools
                 this.DGItem.EndEdit();
                 int selnum = 0;
                 // This loop stops at the first ticked row it finds, because it only needs to know
-                // whether any row is selected. The cast assumes that every ColSeled cell holds a
-                // bool.
+                // whether any row is selected. A ColSeled cell that was never set counts as
+                // unselected.
                 for (int i = DGItem.Rows.Count - 1; i >= 0; i--)
                 {
-                    if ((bool)DGItem["ColSeled", i].Value)
+                    if (DGItem["ColSeled", i].Value != null && (bool)DGItem["ColSeled", i].Value)
                     {
                         selnum += 1;
                         break;
@@ -524,7 +524,7 @@ namespace MILELOR.Tools
                 int rownum = DGItem.Rows.Count - 1;
                 for (int i = rownum; i >= 0; i--)
                 {
-                    if ((bool)DGItem["ColSeled", i].Value)
+                    if (DGItem["ColSeled", i].Value != null && (bool)DGItem["ColSeled", i].Value)
                     {
                         DGItem["ColprintNum", i].Value = num;
                     }
