@@ -494,9 +494,8 @@ namespace MILELOR.Tools
                 // selected row from the bottom.
                 for (int i = DGItem.Rows.Count - 1; i >= 0; i--)
                 {
-                    // This cast throws if a ColSeled cell holds null. The catch then logs it and
-                    // the dialog does not open.
-                    if ((bool)DGItem["ColSeled", i].Value)
+                    // A ColSeled cell that was never set counts as unselected.
+                    if (DGItem["ColSeled", i].Value != null && (bool)DGItem["ColSeled", i].Value)
                     {
                         rownum++;
                         break;
@@ -524,7 +523,7 @@ namespace MILELOR.Tools
                 DGItem.EndEdit();
                 for (int i = DGItem.Rows.Count - 1; i >= 0; i--)
                 {
-                    if ((bool)DGItem["ColSeled", i].Value)
+                    if (DGItem["ColSeled", i].Value != null && (bool)DGItem["ColSeled", i].Value)
                     {
                         DGItem["ColprintNum", i].Value = num;
                     }
