@@ -250,6 +250,7 @@ namespace MILELOR.Food.Tools.BLL
                 }
                 catch (Exception Ex)
                 {
+                    _instanceSvr = null;
                     Log.WriteLog(typeof(PosProxy), Ex);
                 }
                 return _instanceSvr;
