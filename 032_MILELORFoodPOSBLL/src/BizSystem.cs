@@ -343,7 +343,7 @@ namespace MILELOR.Food.POS.BLL
                             {
                                 Log.WriteLog(typeof(BizSystem), ex);
                             }
-                        });
+                        }).Wait();
 
                     }
 
@@ -387,13 +387,15 @@ namespace MILELOR.Food.POS.BLL
                     {
                         try
                         {
-                            result = AliSrvProxy.WebRequestQuery<sys_systemParam>(pubQueryModel.市场_系统基础查询, param);
+                            var remote = AliSrvProxy.WebRequestQuery<sys_systemParam>(pubQueryModel.市场_系统基础查询, param);
+                            if (remote.bResult)
+                                result = remote;
                         }
                         catch (Exception ex)
                         {
                             Log.WriteLog(typeof(BizSystem), ex);
                         }
-                    });
+                    }).Wait();
                 }
                 else
                     result = PosProxy.WebRequestQuery<sys_systemParam>(pubQueryModel.市场_系统基础查询, param);
@@ -616,6 +618,7 @@ namespace MILELOR.Food.POS.BLL
                 }
                 catch (Exception ex)
                 {
+                    _instanceSvr = null;
                     Log.WriteLog(typeof(PosProxy), ex);
                 }
 
@@ -652,13 +655,15 @@ namespace MILELOR.Food.POS.BLL
                     {
                         try
                         {
-                            result = AliSrvProxy.WebRequest(pubQueryModel.市场_系统基础查询, param);
+                            var remote = AliSrvProxy.WebRequest(pubQueryModel.市场_系统基础查询, param);
+                            if (remote.bResult)
+                                result = remote;
                         }
                         catch (Exception ex)
                         {
                             Log.WriteLog(typeof(BizSystem), ex);
                         }
-                    });
+                    }).Wait();
                 }
                 else
                 {
