@@ -77,6 +77,13 @@ namespace MILELOR.Tools.Device
             {
                 Log.WriteLog(typeof(PrintTsc), exp);
                 res.errMsg = "打印标签错误";
+                try
+                {
+                    closeport();
+                }
+                catch (Exception)
+                {
+                }
             }
             return res;
         }
