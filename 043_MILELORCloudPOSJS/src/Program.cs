@@ -71,11 +71,11 @@ namespace MILELOR.Cloud.POS.JS
                 appMutex.Close();
         }
 
-        public static void Application_ThreadException(object sender, EventArgs e)
+        public static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
         {
             // This handler only logs. Since a handler is attached, Windows Forms shows no default
             // error dialog and the program keeps running.
-            Log.WriteLog(typeof(Program), "程序出现异常退出，异常信息为：" + Utils.ToStringEx(e));
+            Log.WriteLog(typeof(Program), "程序出现异常退出，异常信息为：" + e.Exception);
         }
 
         public static void CreateLocalDB()
