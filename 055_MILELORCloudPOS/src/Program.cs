@@ -88,9 +88,9 @@ namespace MILELOR.Cloud.POS
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        public static void Application_ThreadException(object sender, EventArgs e)
+        public static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
         {
-            Log.Error("程序出现异常退出，异常信息为ThreadException：" + UtilityHandler.ToStringEx(e));
+            Log.Error("程序出现异常退出，异常信息为ThreadException：" + e.Exception);
 
             KillPro("bwWebDriveSrv");
         }
