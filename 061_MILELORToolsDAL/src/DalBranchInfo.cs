@@ -28,7 +28,7 @@ namespace MILELOR.Tools.DAL
             using (DbHelperSQLite m_Tool = new DbHelperSQLite())
             {
                 strSql.Append("select softid,branch_no,branch_name,parent_no,branch_addr,branch_zip,branch_tel,branch_fax,branch_man,branch_email,branch_status,branch_type ");
-                strSql.AppendFormat(" FROM bi_branch where softid={0} and branch_status='01' {1} order by branch_no ", softid, strWhere);
+                strSql.AppendFormat(" FROM bi_branch where {0} and branch_status='01' {1} order by branch_no ", softid.HasValue ? "softid=" + softid.Value : "softid is null", strWhere);
                 return m_Tool.ExecuteDataTable(strSql.ToString());
             }
         }
