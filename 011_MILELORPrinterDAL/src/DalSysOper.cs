@@ -65,7 +65,7 @@ namespace MILELOR.Printer.DAL
                         sbSql.Append(@"  select * from sys_oper where (oper_qq=@softid or oper_email=@softid or oper_mobil=@softid )");
                         sbSql.Append(@"  and oper_status='01' and oper_pw=@oper_pw");
                         sbSql.Append(@"  )a ,sys_role b ");
-                        sbSql.Append(@"  where a.role_id=b.role_id");
+                        sbSql.Append(@"  where a.role_id=b.role_id and a.softid=b.softid");
 
                         //参数
                         parm = new SQLiteParameter[] {
