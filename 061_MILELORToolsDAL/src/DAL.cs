@@ -86,7 +86,7 @@ namespace MILELOR.Tools.DAL
                         strSql.Append(@"  select * from sys_oper where (oper_qq=@softid or oper_email=@softid or oper_mobil=@softid )");
                         strSql.Append(@"  and oper_status='01' and oper_pw=@oper_pw");
                         strSql.Append(@"  )a ,sys_role b ");
-                        strSql.Append(@"  where a.role_id=b.role_id");
+                        strSql.Append(@"  where a.role_id=b.role_id and a.softid=b.softid");
                         paramters = new SQLiteParameter[] {
                             new SQLiteParameter("@softid",DbType.String,60),
                             new SQLiteParameter("@oper_pw",DbType.String,100)};
