@@ -62,9 +62,10 @@ namespace MILELOR.Food.POS.BLL
                             if (clsData != null)
                             {
                                 item.cls_name = clsData.cls_name;
-                                // cls_sort.Value requires every matched system category to have a
+                                // The sort is copied only when the matched system category has a
                                 // sort value.
-                                item.Cls_Sort = clsData.cls_sort.Value;
+                                if (clsData.cls_sort.HasValue)
+                                    item.Cls_Sort = clsData.cls_sort.Value;
                             }
                         }
                     }
