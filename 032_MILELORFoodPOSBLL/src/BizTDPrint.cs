@@ -935,7 +935,8 @@ namespace MILELOR.Food.POS.BLL
                     if (posCls != null)
                     {
                         pos_Detail.cls_name = posCls.cls_name; //分类名称
-                        pos_Detail.cls_sort = posCls.cls_sort.Value;
+                        if (posCls.cls_sort.HasValue)
+                            pos_Detail.cls_sort = posCls.cls_sort.Value;
                     }
 
 
@@ -1132,7 +1133,8 @@ namespace MILELOR.Food.POS.BLL
                             if (sortInfo != null)
                             {
                                 pos_detail.cls_name = sortInfo.cls_name; //分类名称
-                                pos_detail.Cls_Sort = sortInfo.cls_sort.Value;
+                                if (sortInfo.cls_sort.HasValue)
+                                    pos_detail.Cls_Sort = sortInfo.cls_sort.Value;
                             }
                         }
                     }
