@@ -323,7 +323,7 @@ namespace MILELOR.Tools
                     MessageBoxEx.Show("没有选择模版", "", false);
                     return;
                 }
-                xmlpath = Path.Combine("PrintLabMold", labmold + ".xml");        //xml路径
+                xmlpath = Path.Combine(CurProc.AppDir, "PrintLabMold", labmold + ".xml");        //xml路径
                 if (!File.Exists(xmlpath))
                 {
                     MessageBoxEx.Show("模版文件没有找到！", "", false);
