@@ -491,6 +491,7 @@ namespace MILELOR.Tools
                 var c = new FrmPrintEpBarCode(listObj);
                 c.Export += new Action<List<PrintEx>, string, string, bool>(ExportData);
                 c.ShowDialog();
+                c.Dispose();
             }
             catch (Exception ex)
             {
@@ -567,6 +568,7 @@ namespace MILELOR.Tools
                 var frm = new FrmPrintIpBarCode(listObj, "FrmPrintLabNew");
                 frm.Import += new Action<List<bi_item>>(SelectItem);
                 frm.ShowDialog();
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -631,8 +633,12 @@ namespace MILELOR.Tools
                     // and the items gathered so far are not added.
                     FrmSelItem frm = new FrmSelItem(branchlst);
                     if (frm.ShowDialog() != DialogResult.OK)
+                    {
+                        frm.Dispose();
                         return;
+                    }
                     selitem = branchlst[frm.iSelItemId];
+                    frm.Dispose();
                 }
                 else if (branchlst.Count == 1)
                 {
@@ -672,6 +678,7 @@ namespace MILELOR.Tools
                 frm.GetParam += new Action(GetStockParam);
                 frm.SelItem += new Action<List<bi_item>, string, bool>(AddItem);
                 frm.ShowDialog();
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -815,6 +822,7 @@ namespace MILELOR.Tools
                 var frm = new FrmModifyPrintNum();
                 frm.GetPrintNum += new Action<int>(ModifyPrintNum);
                 frm.ShowDialog();
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -871,6 +879,7 @@ namespace MILELOR.Tools
                 var frm = new FrmDInStore(isStock);
                 frm.SelItem += new Action<List<bi_item>, string, bool>(AddItem);
                 frm.ShowDialog();
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -950,6 +959,7 @@ namespace MILELOR.Tools
                     {
                         this.TopMost = true;
                     }
+                    frm.Dispose();
                 }
                 else MessageBoxEx.Show("未开启新打印的模式下不能用新打印设计！");
             }
