@@ -381,6 +381,7 @@ namespace MILELOR.Tools
                 // modal, so they arrive before this handler returns.
                 frm.SelItem += new Action<List<bi_item>, string, bool>(AddItem);
                 frm.ShowDialog();
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -400,6 +401,7 @@ namespace MILELOR.Tools
                 FrmZPOrder frm = new FrmZPOrder(isShowinfo);
                 frm.SelItem += new Action<List<bi_item>, string, bool>(AddItem);
                 frm.ShowDialog();
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -419,6 +421,7 @@ namespace MILELOR.Tools
                 FrmSpecSheet frm = new FrmSpecSheet(isShowinfo);
                 frm.SelItem += new Action<List<bi_item>, string, bool>(AddItem);
                 frm.ShowDialog();
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -440,6 +443,7 @@ namespace MILELOR.Tools
                 frm.GetParam += new Action(GetStockParam);
                 frm.SelItem += new Action<List<bi_item>, string, bool>(AddItem);
                 frm.ShowDialog();
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -476,6 +480,7 @@ namespace MILELOR.Tools
                     FrmLabNewPrint frm = new FrmLabNewPrint("0", "L");
                     frm.dic = dic;
                     frm.ShowDialog();
+                    frm.Dispose();
                 }
             }
             catch (Exception ex)
@@ -490,6 +495,7 @@ namespace MILELOR.Tools
             {
                 FrmLabNewPrint frm = new FrmLabNewPrint("1", "L");
                 frm.ShowDialog();
+                frm.Dispose();
             }
             catch (Exception)
             {
