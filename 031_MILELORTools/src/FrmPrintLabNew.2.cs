@@ -520,6 +520,7 @@ namespace MILELOR.Tools
 
                     FrmPrintOption frmPrintOption = new FrmPrintOption(DesignType.LBarCode);
                     DialogResult result = frmPrintOption.ShowDialog();
+                    frmPrintOption.Dispose();
                     if (result == DialogResult.OK)
                     {
                         string printName = frmPrintOption.printName;
