@@ -737,7 +737,7 @@ namespace MILELOR.Cloud.POS.BLL
                 byte[] bTemp = System.Text.Encoding.UTF8.GetBytes(sb.ToString());
                 for (int i = 0; i < bTemp.Length; i++)
                 {
-                    strBuf.Append("%" + Convert.ToString(bTemp[i], 16));
+                    strBuf.Append("%" + bTemp[i].ToString("x2"));
                 }
 
                 // The answer is parsed as JSON into a PrintModel. A blank answer is reported as
