@@ -861,7 +861,7 @@ namespace MILELOR.Cloud.POS.BLL
                 // as characters.
                 for (int i = 0; i < b.Length; i++)
                 {
-                    sbValue.Append("%" + Convert.ToString(b[i], 16));
+                    sbValue.Append("%" + b[i].ToString("x2"));
                 }
 
                 // The request is posted to the local print service with the largest possible
@@ -1401,7 +1401,7 @@ namespace MILELOR.Cloud.POS.BLL
                 // "%3c".
                 for (int i = 0; i < b.Length; i++)
                 {
-                    sbValue.Append("%" + Convert.ToString(b[i], 16));
+                    sbValue.Append("%" + b[i].ToString("x2"));
                 }
 
                 // The same form layout as the pickup slip: a WebCommand field with the encoded
