@@ -789,7 +789,7 @@ namespace MILELOR.Food.Tools
                 byte[] ba = Encoding.UTF8.GetBytes(sb.ToString());
                 for (int i = 0; i <= ba.Length - 1; i++)
                 {
-                    sbData1.Append("%" + Convert.ToString(ba[i], 16));
+                    sbData1.Append("%" + ba[i].ToString("x2"));
                 }
                 //获得返回值
                 string respon = MILELOR.Utility.Post.Sender(strurl, "WebCommand=" + sbData1.ToString() + "&respon_type=json");
