@@ -799,13 +799,12 @@ namespace MILELOR.Cloud.POS.Pub
                 #region
 
                 StringBuilder sb3 = new StringBuilder();
-                // Each UTF-8 byte becomes "%" plus lowercase hex with no zero padding, so 0x0A is
-                // sent as "%a" and 0xE6 as "%e6". The whole XML is sent as one form field this
-                // way.
+                // Each UTF-8 byte becomes "%" plus two lowercase hex digits, so 0x0A is sent as
+                // "%0a" and 0xE6 as "%e6". The whole XML is sent as one form field this way.
                 byte[] bytes = System.Text.Encoding.UTF8.GetBytes(sb2.ToString());
                 for (int i = 0; i < bytes.Length; i++)
                 {
-                    sb3.Append("%" + Convert.ToString(bytes[i], 16));
+                    sb3.Append("%" + bytes[i].ToString("x2"));
                 }
 
                 #endregion
