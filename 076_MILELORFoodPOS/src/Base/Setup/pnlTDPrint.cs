@@ -745,7 +745,7 @@ namespace MILELOR.Food.POS.Base.Setup
                 byte[] newdata = Encoding.UTF8.GetBytes(sbstr.ToString());
                 for (int i = 0; i < newdata.Length; i++)
                 {
-                    sbredata.Append("%" + Convert.ToString(newdata[i], 16));
+                    sbredata.Append("%" + newdata[i].ToString("x2"));
 
                 }
 
@@ -763,8 +763,8 @@ namespace MILELOR.Food.POS.Base.Setup
                     PrintModel printModel = JsonHelp.ToObject<PrintModel>(result);
 
                     // The null-conditional covers both an empty reply and a reply that does not
-                    // parse. In either case r is null, value stays empty, and an empty line is
-                    // written back.
+                    // parse. In either case r is null, and, as when r is false, the template file
+                    // is left as it is.
                     bool? r = printModel?.boolReturn;
                     string value = string.Empty;
                     if (r == true)
@@ -772,6 +772,10 @@ namespace MILELOR.Food.POS.Base.Setup
                         // On success the service's message becomes the new template content. That
                         // is what gets saved when the user finishes designing.
                         value = printModel.message;
+                    }
+                    else
+                    {
+                        return;
                     }
                     if (Directory.Exists(path))
                     {
