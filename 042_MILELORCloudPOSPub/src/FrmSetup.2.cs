@@ -588,7 +588,7 @@ namespace MILELOR.Cloud.POS.Pub
                 // becomes several escaped bytes each.
                 for (int i = 0; i < Bytes.Length; i++)
                 {
-                    sb.Append("%" + Convert.ToString(Bytes[i], 16));
+                    sb.Append("%" + Bytes[i].ToString("x2"));
                 }
 
                 // The request runs on its own STA thread and the UI thread waits for it in Join.
@@ -598,14 +598,18 @@ namespace MILELOR.Cloud.POS.Pub
                 {
                     //执行--发起打印命令,发送打印命令到webserver节点,接收打印节点返回信息
                     string responJson = Sender(strUrl, "param=" + sb.ToString() + "&respon_type=json");
-                    // When boolReturn is false, tempValue stays empty and the template file is
-                    // still rewritten, so a failed design leaves an empty template.
+                    // When there is no reply or boolReturn is false, the template file is left
+                    // as it is.
                     PrintModel printModel = JsonHelp.ToObject<PrintModel>(responJson);
-                    bool bReturn = printModel.boolReturn;
+                    bool bReturn = printModel != null && printModel.boolReturn;
                     string tempValue = string.Empty;
                     if (bReturn)
                     {
                         tempValue = printModel.message;
+                    }
+                    else
+                    {
+                        return;
                     }
                     if (Directory.Exists(tempPath))
                     {
