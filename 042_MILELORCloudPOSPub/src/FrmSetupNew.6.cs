@@ -519,7 +519,7 @@ namespace MILELOR.Cloud.POS.Pub
                     // Each UTF-8 byte is written as a percent escape in lowercase hex, for example
                     // '<' (0x3C) becomes "%3c". The result then travels as one form value, and
                     // reserved characters in the XML cannot split the request body.
-                    sb.Append("%" + Convert.ToString(bytes[i], 16));
+                    sb.Append("%" + bytes[i].ToString("x2"));
                 }
                 Thread t = new Thread(() =>
                 {
@@ -528,13 +528,17 @@ namespace MILELOR.Cloud.POS.Pub
                     // staff work in the designer.
                     string strJson = Sender(strUrl, "WebCommand=" + sb.ToString() + "&respon_type=json");
                     PrintModel o = JsonHelp.ToObject<PrintModel>(strJson);
-                    bool bl = o.boolReturn;
+                    bool bl = o != null && o.boolReturn;
                     string msg = string.Empty;
-                    // Only a successful reply supplies a layout. Otherwise msg stays empty, and an
-                    // empty line is still written to the template file below.
+                    // Only a successful reply supplies a layout. Otherwise the template file is
+                    // left as it is.
                     if (bl)
                     {
                         msg = o.message;
+                    }
+                    else
+                    {
+                        return;
                     }
                     if (Directory.Exists(tempPath))
                     {
