@@ -549,7 +549,7 @@ namespace MILELOR.Cloud.POS.Pub
                 byte[] szUtf8 = Encoding.UTF8.GetBytes(aa.ToString());
                 for (int mPos = 0; mPos < szUtf8.Length; mPos++)
                 {
-                    sb.Append("%" + System.Convert.ToString(szUtf8[mPos], 16));
+                    sb.Append("%" + szUtf8[mPos].ToString("x2"));
                 }
                 // The request runs off the UI thread so the settings program keeps responding
                 // while the designer is open. The lambda captures strUrl, sb and tempPath, which
@@ -561,14 +561,17 @@ namespace MILELOR.Cloud.POS.Pub
                     // below.
                     string strReturn = Sender(strUrl, "WebCommand=" + sb.ToString() + "&respon_type=json");
                     PrintModel printModel = JsonHelp.ToObject<PrintModel>(strReturn);
-                    bool boolReturn = printModel.boolReturn;
+                    bool boolReturn = printModel != null && printModel.boolReturn;
                     string message = string.Empty;
-                    // When boolReturn is false, message stays empty, and the file below is still
-                    // rewritten with an empty line. That replaces any earlier layout for this
-                    // style.
+                    // When there is no reply or boolReturn is false, the file below is left as it
+                    // is, keeping any earlier layout for this style.
                     if (boolReturn)
                     {
                         message = printModel.message;
+                    }
+                    else
+                    {
+                        return;
                     }
                     if (Directory.Exists(tempPath))
                     {
