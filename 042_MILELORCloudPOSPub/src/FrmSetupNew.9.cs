@@ -285,7 +285,7 @@ namespace MILELOR.Cloud.POS.Pub
 
                 for (int i = 0; i < sendData.Length; i++)
                 {
-                    sb.Append("%" + Convert.ToString(sendData[i], 16));
+                    sb.Append("%" + sendData[i].ToString("x2"));
                 }
                 Thread threadSend = new Thread(new ThreadStart(delegate
                 {
@@ -300,6 +300,10 @@ namespace MILELOR.Cloud.POS.Pub
                     if (success)
                     {
                         message = obj.message;
+                    }
+                    else
+                    {
+                        return;
                     }
                     if (System.IO.Directory.Exists(tempPath))
                     { System.IO.File.Delete(tempPath); }
