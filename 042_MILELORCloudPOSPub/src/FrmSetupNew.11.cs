@@ -576,7 +576,7 @@ namespace MILELOR.Cloud.POS.Pub
                 Byte[] bytes = System.Text.Encoding.UTF8.GetBytes(sbxml.ToString());
                 for (int i = 0; i < bytes.Length; i++)
                 {
-                    sb.Append("%" + Convert.ToString(bytes[i], 16));
+                    sb.Append("%" + bytes[i].ToString("x2"));
                 }
                 Thread t = new Thread(() =>
                 {
@@ -586,6 +586,10 @@ namespace MILELOR.Cloud.POS.Pub
                     if (o != null && o.boolReturn)
                     {
                         msg = o.message;
+                    }
+                    else
+                    {
+                        return;
                     }
                     StreamWriter sw = File.CreateText(tempPath);
                     sw.WriteLine(msg);
