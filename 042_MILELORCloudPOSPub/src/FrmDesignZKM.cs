@@ -41,7 +41,7 @@ namespace MILELOR.Cloud.POS.Pub
             {
                 setupSet.setupPrintSet = new SetupPrintSet();
             }
-            // tdPrintPort keeps the port as it was at load time. RestartPrint compares the current
+            // tdPrintPort keeps the port as it was at load time or last applied. RestartPrint compares the current
             // setting against it to decide whether the print service must be restarted.
             tdPrintPort = setupSet.setupPrintSet.LabPrintPort;
             // A blank saved port shows 7097 in the box, the same default the designer gives the
@@ -272,7 +272,7 @@ namespace MILELOR.Cloud.POS.Pub
                 byte[] buff = System.Text.Encoding.UTF8.GetBytes(content.Replace('%', '％').ToString());
                 for (int i = 0; i < buff.Length; i++)
                 {
-                    sbPrint.Append("%" + Convert.ToString(buff[i], 16));
+                    sbPrint.Append("%" + buff[i].ToString("x2"));
                 }
                 //创建线程
                 Thread pThread = new Thread(new ThreadStart(() => {
@@ -288,8 +288,12 @@ namespace MILELOR.Cloud.POS.Pub
                     if (blnPostTemplet == true)
                     {
                         // Only a reply reporting success supplies the text that is written back
-                        // into the style file.
+                        // into the style file; any other reply leaves the style file as it is.
                         sReturnInfo = pModel.message;
+                    }
+                    else
+                    {
+                        return;
                     }
                     if (Directory.Exists(tempPath))
                     {
@@ -399,6 +403,7 @@ namespace MILELOR.Cloud.POS.Pub
                     IniFile ini = new IniFile(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Print", "bwWebDriveSrv.INI"));
                     ini.IniWriteValue("Option", "SrvPort", newLabPrintPort);
                     StartPrint();
+                    tdPrintPort = newLabPrintPort;
                 }
             }
             catch (Exception ex)
