@@ -233,8 +233,11 @@ namespace MILELOR.Tools
             }
             catch (Exception ex)
             {
-                // Any failure is logged and swallowed, which can leave a partly filled last row.
+                // Any failure stops the import partway, which can leave a partly filled last row;
+                // the total is refreshed and the user is told.
                 Log.WriteLog(typeof(FrmPrintbarCode), ex);
+                this.TotalPrint();
+                MessageBoxEx.Show("导入出错," + ex.Message);
             }
         }
 
@@ -394,6 +397,7 @@ namespace MILELOR.Tools
             {
                 this.DGItem["barAssist", index] = new DataGridViewTextBoxCell();
                 this.DGItem["barAssist", index].Value = "";
+                this.DGItem["barAssist", index].ReadOnly = true;
                 return;
             }
             try
@@ -443,6 +447,7 @@ namespace MILELOR.Tools
             {
                 Log.WriteLog(typeof(FrmPrintbarCode), ex);
             }
+            if (!(this.DGItem["barAssist", index] is DataGridViewComboBoxCell)) this.DGItem["barAssist", index].ReadOnly = true;
         }
 
         private decimal? GetSalePrice(bi_item item)
