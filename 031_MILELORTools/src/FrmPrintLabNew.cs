@@ -481,6 +481,8 @@ namespace MILELOR.Tools
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(FrmPrintLabNew), ex);
+                TotalPrint();
+                MILELOR.Cloud.POS.MessageBoxEx.Show("导入出错," + ex.Message);
             }
 
 
