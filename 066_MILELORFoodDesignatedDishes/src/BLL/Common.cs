@@ -440,8 +440,8 @@ namespace MILELOR.Food.DesignatedDishes.BLL
         }
         /// <summary>
         /// Every read builds a new client with a 3-second timeout on open, send, receive and close,
-        /// so an unreachable address fails quickly. If construction throws, the client from the
-        /// previous call is returned.
+        /// so an unreachable address fails quickly. If construction throws, null is returned, which
+        /// leads to an exception that WebRequest catches.
         /// </summary>
         private static PosSrvClient InstanceSvr
         {
@@ -463,6 +463,7 @@ namespace MILELOR.Food.DesignatedDishes.BLL
                 }
                 catch (Exception ex)
                 {
+                    _instanceSvr = null;
                     Log.WriteLog(typeof(PosProxy), ex);
                 }
                 return _instanceSvr;
