@@ -369,6 +369,7 @@ namespace MILELOR.Food.Printer.BLL
                 }
                 catch (Exception ex)
                 {
+                    __instanceSvr = null;
                     Log.WriteLog(typeof(PosProxy), ex);
                 }
 
