@@ -781,8 +781,7 @@ namespace MILELOR.Food.Transfer.BLL
         }
         static PosSrvClient _instanceSvr;
         /// <summary>
-        /// A new client is built on every get, with no caching. After a failure it returns the
-        /// previous client or null.
+        /// A new client is built on every get, with no caching. After a failure it returns null.
         /// </summary>
         static PosSrvClient InstanceSvr
         {
@@ -805,6 +804,7 @@ namespace MILELOR.Food.Transfer.BLL
                 }
                 catch (Exception ex)
                 {
+                    _instanceSvr = null;
                     Log.WriteLog(typeof(PosProxy), ex);
                 }
                 return _instanceSvr;
