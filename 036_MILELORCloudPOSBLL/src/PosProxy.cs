@@ -1014,8 +1014,7 @@ namespace MILELOR.Cloud.POS.BLL
 
         /// <summary>
         /// Builds a new client for the dictionary service at srvBwGds on every access. If
-        /// construction throws, the error is logged and the getter returns the client from the
-        /// previous access, or null if there was none.
+        /// construction throws, the error is logged and the getter returns null.
         /// </summary>
         static MILELOR.Cloud.POS.BLL.BwGds.BWServiceSoapClient InstanceGdsSvr
         {
@@ -1041,6 +1040,7 @@ namespace MILELOR.Cloud.POS.BLL
                 }
                 catch (Exception ex)
                 {
+                    _instanceGdsSvr = null;
                     Log.WriteLog(typeof(PosProxy), ex);
                 }
                 return _instanceGdsSvr;
@@ -1071,6 +1071,7 @@ namespace MILELOR.Cloud.POS.BLL
                 }
                 catch (Exception ex)
                 {
+                    _instanceSvr = null;
                     Log.WriteLog(typeof(PosProxy), ex);
                 }
                 return _instanceSvr;
@@ -1099,6 +1100,7 @@ namespace MILELOR.Cloud.POS.BLL
                 }
                 catch (Exception ex)
                 {
+                    _instanceVipSvr = null;
                     Log.WriteLog(typeof(PosProxy), ex);
                 }
                 return _instanceVipSvr;
@@ -1128,6 +1130,7 @@ namespace MILELOR.Cloud.POS.BLL
                 }
                 catch (Exception ex)
                 {
+                    _instanceTestSvr = null;
                     Log.WriteLog(typeof(PosProxy), ex);
                 }
                 return _instanceTestSvr;
@@ -1157,6 +1160,7 @@ namespace MILELOR.Cloud.POS.BLL
                 }
                 catch (Exception ex)
                 {
+                    _instanceTestVipSvr = null;
                     Log.WriteLog(typeof(PosProxy), ex);
                 }
                 return _instanceTestVipSvr;
