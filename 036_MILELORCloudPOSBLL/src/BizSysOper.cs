@@ -501,6 +501,7 @@ namespace MILELOR.Cloud.POS.BLL
                             }
                         }
                     }
+                    key.Close();
                 }
                 local.Close();
             }
@@ -523,7 +524,6 @@ namespace MILELOR.Cloud.POS.BLL
                 //注册CloudPos注册表信息
                 RegistryKey local = Registry.CurrentUser;
                 string oldkeyname = string.Empty;
-                RegistryKey rekey = local.OpenSubKey(keyName, true);
                 bool bhas = hasRegValue(jhTerminal);
                 if (bhas)
                 {
@@ -533,8 +533,8 @@ namespace MILELOR.Cloud.POS.BLL
                         , Utils.ToStringEx(SysPara.Trade)
                         , SysPara.softid
                         , SysPara.BranchNo);
-                    rekey.SetValue(regName, jhTerminal, RegistryValueKind.String);
-                    rekey.Close();
+                    using (RegistryKey rekey = local.OpenSubKey(keyName, true))
+                        rekey.SetValue(regName, jhTerminal, RegistryValueKind.String);
                 }
 
             }
@@ -605,8 +605,8 @@ namespace MILELOR.Cloud.POS.BLL
             {
                 RegistryKey local = Registry.CurrentUser;
                 string oldkeyname = string.Empty;
-                RegistryKey rekey = local.OpenSubKey(keyName, true);
-                res = Utils.ToStringEx(rekey.GetValue(itemName));
+                using (RegistryKey rekey = local.OpenSubKey(keyName, false))
+                    res = Utils.ToStringEx(rekey.GetValue(itemName));
             }
             catch (Exception ex)
             {
@@ -639,14 +639,9 @@ namespace MILELOR.Cloud.POS.BLL
                 RegistryKey local = Registry.CurrentUser;
                 string oldkeyname = string.Empty;
                 oldkeyname = Application.ExecutablePath;
-                RegistryKey rekey = local.OpenSubKey(keyName, true);
-                if (!isRegInfo())
-                {
-                    local.CreateSubKey(keyName);
-                    rekey = local.OpenSubKey(keyName, true);
-                }
-                rekey.SetValue(itemName, value, RegistryValueKind.String);
-                rekey.Close();
+                RegistryKey rekey = isRegInfo() ? local.OpenSubKey(keyName, true) : local.CreateSubKey(keyName);
+                using (rekey)
+                    rekey.SetValue(itemName, value, RegistryValueKind.String);
             }
 
 
@@ -744,9 +739,9 @@ namespace MILELOR.Cloud.POS.BLL
             {
                 RegistryKey local = Registry.CurrentUser;
                 string oldkeyname = string.Empty;
-                RegistryKey rekey = local.OpenSubKey(keyName, true);
-                //更换门店后机号格式
-                rekey.DeleteValue(Utils.ToStringEx(SysPara.Trade) + SysPara.softid.ToString() + "JhNo");
+                using (RegistryKey rekey = local.OpenSubKey(keyName, true))
+                    //更换门店后机号格式
+                    rekey.DeleteValue(Utils.ToStringEx(SysPara.Trade) + SysPara.softid.ToString() + "JhNo");
             }
             catch (Exception ex)
             {
@@ -789,18 +784,13 @@ namespace MILELOR.Cloud.POS.BLL
             {
                 AddAppDataInfo(JhNo);
                 RegistryKey local = Registry.CurrentUser;
-                RegistryKey rekey = local.OpenSubKey(keyName,true);
-                if(!isRegInfo())
-                {
-                    local.CreateSubKey(keyName);
-                    rekey = local.OpenSubKey(keyName, true);
-                }
+                RegistryKey rekey = isRegInfo() ? local.OpenSubKey(keyName, true) : local.CreateSubKey(keyName);
                 string regName = string.Format("{0}{1}{2}JhNo"
                         , Utils.ToStringEx(SysPara.Trade)
                         , SysPara.softid
                         , SysPara.BranchNo);
-                rekey.SetValue(regName, JhNo, RegistryValueKind.String);
-                rekey.Close();            
+                using (rekey)
+                    rekey.SetValue(regName, JhNo, RegistryValueKind.String);
             }
             catch
             {
@@ -821,8 +811,8 @@ namespace MILELOR.Cloud.POS.BLL
                 RegistryKey rekey = local.OpenSubKey(keyName, true);
                 if (rekey == null)
                     return false;
-                else
-                    return true;
+                rekey.Close();
+                return true;
             }
             catch
             {
