@@ -386,8 +386,7 @@ namespace MILELOR.Tools.BLL
             {
                 // Every read of InstanceSvr builds a new client from the current SysPara.svrAddr,
                 // so an address change takes effect on the next call. If building it throws, the
-                // error is logged and the client from the last successful read is returned, which
-                // is null if none has ever been built.
+                // error is logged and null is returned.
                 int second = 300;
                 try
                 {
@@ -407,6 +406,7 @@ namespace MILELOR.Tools.BLL
                 }
                 catch (Exception ex)
                 {
+                    _instanceSvr = null;
                     Log.WriteLog(typeof(MILELOR.Tools.BLL.PosProxy), ex);
                 }
                 return _instanceSvr;
