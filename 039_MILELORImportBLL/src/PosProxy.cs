@@ -19,7 +19,7 @@ namespace MILELOR.Import.BLL
         private static object objInstance = new object();
         /// <summary>
         /// Every read builds a new client and replaces the stored one, with 300-second timeouts. If
-        /// construction throws, the previously stored client, possibly null, is returned.
+        /// construction throws, null is returned.
         /// </summary>
         private static ServiceClient InstanceSvr
         {
@@ -42,6 +42,7 @@ namespace MILELOR.Import.BLL
                 }
                 catch (Exception ex)
                 {
+                    _instanceSvr = null;
                     Log.WriteLog(typeof(PosProxy), ex);
                 }
                 return _instanceSvr;
