@@ -182,11 +182,11 @@ namespace MILELOR.Cloud.POS.Transfer
             }
             catch (Exception ex)
             {
+                _instanceSvr = null;
                 Log.WriteLog(typeof(PosProxy), ex);
             }
-            // If building the client throws, the exception is only logged and the previously
-            // stored client (or null on the first call) is returned; a null then surfaces in
-            // NetRequest as a general exception.
+            // If building the client throws, the exception is logged and null is returned; it then
+            // surfaces in NetRequest as a general exception.
             return _instanceSvr;
         }
     }
