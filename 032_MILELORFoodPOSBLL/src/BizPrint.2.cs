@@ -54,10 +54,10 @@ namespace MILELOR.Food.POS.BLL
                             if (bi != null)
                             {
                                 detail.cls_name = bi.cls_name;
-                                // cls_sort is read with .Value, so a matched category with no sort
-                                // value throws here, which is outside the try block and is not
-                                // caught below.
-                                detail.Cls_Sort = bi.cls_sort.Value;
+                                // cls_sort is a nullable value, so the sort is copied only
+                                // when a matched category has a sort value.
+                                if (bi.cls_sort.HasValue)
+                                    detail.Cls_Sort = bi.cls_sort.Value;
                             }
                         }
                     }
