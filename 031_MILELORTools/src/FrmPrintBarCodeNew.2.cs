@@ -399,7 +399,7 @@ namespace MILELOR.Tools
         {
             DGItem["barAssist", index].ReadOnly = true;
             // Clothing rows never get a barcode choice; the cell is left empty as text.
-            if (MILELOR.Tools.Model.SysPara.posTrade.ToLower() == "clothing")
+            if (!string.IsNullOrWhiteSpace(MILELOR.Tools.Model.SysPara.posTrade) && MILELOR.Tools.Model.SysPara.posTrade.ToLower() == "clothing")
             {
                 DGItem["barAssist", index] = new DataGridViewTextBoxCell();
                 DGItem["barAssist", index].Value = "";
