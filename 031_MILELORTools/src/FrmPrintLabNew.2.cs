@@ -98,6 +98,7 @@ namespace MILELOR.Tools
                     Log.WriteLog(typeof(FrmPrintbarCode), ex);
                 }
             }
+            if (!(DGItem["barAssist", index] is DataGridViewComboBoxCell)) DGItem["barAssist", index].ReadOnly = true;
         }
 
         /// <summary>
