@@ -804,10 +804,10 @@ namespace MILELOR.Tools
                 DGItem.EndEdit();
                 int checkCount = 0;
                 // Counts at most one row, stopping at the first selected one; this is only an "any
-                // selected" test. The cast assumes every row's ColSeled holds a bool.
+                // selected" test. A ColSeled cell that was never set counts as unselected.
                 for (int i = DGItem.Rows.Count - 1; i >= 0; i--)
                 {
-                    bool seled = (bool)DGItem["ColSeled", i].Value;
+                    bool seled = DGItem["ColSeled", i].Value != null && (bool)DGItem["ColSeled", i].Value;
                     if (seled)
                     {
                         checkCount++;
@@ -837,7 +837,7 @@ namespace MILELOR.Tools
                 int cnt = DGItem.Rows.Count - 1;
                 for (int i = cnt; i >= 0; i--)
                 {
-                    bool seled = (bool)DGItem["ColSeled", i].Value;
+                    bool seled = DGItem["ColSeled", i].Value != null && (bool)DGItem["ColSeled", i].Value;
                     if (seled)
                     {
                         DGItem["ColprintNum", i].Value = num;
