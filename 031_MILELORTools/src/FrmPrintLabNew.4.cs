@@ -511,7 +511,7 @@ namespace MILELOR.Tools
                 datas.items = GetCheckData();
 
                 // The data file is rewritten only when some rows are checked. With none checked,
-                // any existing file is left as it is and the designer still starts.
+                // the previous run's file is deleted, so the designer finds no old data.
                 if (datas?.items?.Count() > 0)
                 {
                     string _s = JsonHelp.ToString(datas);
@@ -530,6 +530,10 @@ namespace MILELOR.Tools
                         fstram.Write(spw, 0, spw.Length);
                         fstram.Close();
                     }
+                }
+                else if (File.Exists(Environment.CurrentDirectory + "\\labBarcodeJson.txt"))
+                {
+                    File.Delete(Environment.CurrentDirectory + "\\labBarcodeJson.txt");
                 }
 
                 Dictionary<string, string> dic = new Dictionary<string, string>();
@@ -565,14 +569,16 @@ namespace MILELOR.Tools
         {
             try
             {
-                System.Diagnostics.Process p = new System.Diagnostics.Process();
-                p.StartInfo.WorkingDirectory = Environment.CurrentDirectory;
-                // The executable is resolved from the current directory set just above.
-                p.StartInfo.FileName = "BWBCMPrint.exe";
-                p.StartInfo.Arguments = "BASE64|" + json;
-                p.Start();
-                // WaitForExit blocks this form until the designer closes.
-                p.WaitForExit();
+                using (System.Diagnostics.Process p = new System.Diagnostics.Process())
+                {
+                    p.StartInfo.WorkingDirectory = Environment.CurrentDirectory;
+                    // The executable is resolved from the current directory set just above.
+                    p.StartInfo.FileName = "BWBCMPrint.exe";
+                    p.StartInfo.Arguments = "BASE64|" + json;
+                    p.Start();
+                    // WaitForExit blocks this form until the designer closes.
+                    p.WaitForExit();
+                }
             }
             catch (Exception ex)
             {
