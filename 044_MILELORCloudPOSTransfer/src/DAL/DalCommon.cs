@@ -135,7 +135,7 @@ namespace MILELOR.Cloud.POS.Transfer.DAL
             bool flag = false;
             if (strdbType == "down") { dbType = DbOperate.SQLite; }
             else if (strdbType == "up") { dbType = DbOperate.SQLite_up; }
-            else { new Exception("数据库类型不正确，必需是 down,up,此值为:" + strdbType); }
+            else { Log.WriteLog(typeof(DalCommon), new Exception("数据库类型不正确，必需是 down,up,此值为:" + strdbType)); return flag; }
             try
             {
                 string[] sqls = sql.Split(';');               
