@@ -74,9 +74,9 @@ namespace MILELOR.Cloud.POS.Transfer.DAL
             if (dtTrans.Rows.Count > 0)
             {
                 if (flagtype == FlagType.down_flag)
-                    strsql = "update cm_trans set down_flag=@flag where softid=@softid and table_id=@table_id";
+                    strsql = "update cm_trans set down_flag=@flag where softid=@softid and branch_no=@branch_no and table_id=@table_id";
                 else if (flagtype == FlagType.up_flag)
-                    strsql = "update cm_trans set up_flag=@flag where softid=@softid and table_id=@table_id";
+                    strsql = "update cm_trans set up_flag=@flag where softid=@softid and branch_no=@branch_no and table_id=@table_id";
             }
             else
             {
