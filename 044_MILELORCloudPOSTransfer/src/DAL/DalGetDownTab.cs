@@ -77,6 +77,7 @@ namespace MILELOR.Cloud.POS.Transfer.DAL
             catch(Exception ex)
             {
                 Log.WriteLog(typeof(DalGetDownTab), ex);
+                throw;
             }
         }
 
