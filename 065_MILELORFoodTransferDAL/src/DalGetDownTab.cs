@@ -99,7 +99,7 @@ namespace MILELOR.Food.Transfer.DAL
         public void InSerTabCmtrans(string softid, string tableName, int down_flag)
         {
             // Adds one table to the download list at company level: branch_no 0, not a branch
-            // table, upload off, download on. Errors are logged only.
+            // table, upload off, download on. Errors are logged and passed on.
             try
             {
                 StringBuilder sb = new StringBuilder();
@@ -119,6 +119,7 @@ namespace MILELOR.Food.Transfer.DAL
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(DalGetDownTab), ex);
+                throw;
             }
         }
         /// <summary>
@@ -148,6 +149,7 @@ namespace MILELOR.Food.Transfer.DAL
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(DalGetDownTab), ex);
+                throw;
             }
         }
         /// <summary>
