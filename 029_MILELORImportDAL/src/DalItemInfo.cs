@@ -13,8 +13,7 @@ namespace MILELOR.Import.DAL
     public class DalItemInfo
     {
         /// <summary>
-        /// Returns true only when more than one row exists for the branch. A count of exactly one
-        /// gives false.
+        /// Returns true when at least one row exists for the branch.
         /// </summary>
         private bool isBranchData(int softid, string branchNo)
         {
@@ -30,7 +29,7 @@ namespace MILELOR.Import.DAL
                     new SQLiteParameter("@branch_no",System.Data.DbType.String,20)};
                 parameters[0].Value = softid;
                 parameters[1].Value = branchNo;
-                bresult = dbhelper.GetSingle(strSql.ToStringEx(), parameters).ToIntEx() > 1;
+                bresult = dbhelper.GetSingle(strSql.ToStringEx(), parameters).ToIntEx() > 0;
             }
             return bresult;
         }
