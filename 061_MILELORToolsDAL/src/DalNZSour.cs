@@ -171,7 +171,7 @@ namespace MILELOR.Tools.DAL
                         var model = para[i];
                         // An entry counts as already present when code, nz_no and softid match and
                         // either the size or the item id matches, not both.
-                        string selectSql = string.Format("select count(*) from nz_sour_bar where softid={0} and nz_no_qrcode='{1}' and nz_no='{2}' and (item_size='{3}' or item_id='{4}')"
+                        string selectSql = string.Format("select count(*) from nz_sour_bar where softid={0} and ifnull(nz_no_qrcode,'')='{1}' and ifnull(nz_no,'')='{2}' and (ifnull(item_size,'')='{3}' or item_id='{4}')"
                             , model.SoftId, SqlStr(model.Nz_No_qrCode), SqlStr(model.Nz_no), SqlStr(model.Item_Size), SqlStr(model.Item_Id));
                         var obj = db.GetSingle(selectSql);
                         // A NULL scalar is treated as a count of 0. int.Parse throws on anything
