@@ -19,12 +19,12 @@ namespace MILELOR.Cloud.POS.Model
         /// Initializer runs before either constructor body, so the parameterless constructor
         /// re-stamps the time and the full constructor overwrites it with the given value.
         /// </summary>
-        public string oper_date { get; set; } = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss fffffff");
+        public string oper_date { get; set; } = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fffffff");
         public businessLog()
         {
             this.softid = SysPara.softid;
             this.branch_no = SysPara.BranchNo;
-            this.oper_date = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss fffffff");
+            this.oper_date = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fffffff");
         }
 
 
