@@ -266,7 +266,7 @@ namespace MILELOR.Cloud.Repository.Item
         public bool IsBranchData()
         {
             // Branch "0000" never runs in branch mode. Any other branch runs in branch mode only
-            // when it has more than one sys_branchdata row.
+            // when it has a sys_branchdata row.
             if (SysPara.BranchNo == "0000") return false;
 
             string sql = "select count(1) from sys_branchdata where softid=@softid and branch_no=@branch_no";
@@ -275,7 +275,7 @@ namespace MILELOR.Cloud.Repository.Item
                 softid = SysPara.softid,
                 branch_no = SysPara.BranchNo,
             });
-            return iCount > 1;
+            return iCount > 0;
         }
     }
 }
