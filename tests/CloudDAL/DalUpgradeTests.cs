@@ -30,5 +30,19 @@ namespace BackEnd.Tests.CloudDAL
 
             Assert.Equal("P0001", Column(Select(DbOperate.Up, "select paysheet_no from pos_payment"), "paysheet_no"));
         }
+
+        /// <summary>
+        /// The upload steps drop the deals' payment-sum view to change it; after a full run the view is there again.
+        /// </summary>
+        [Fact]
+        public void FullUpgrade_LeavesTheDealSumView()
+        {
+            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
+            Exec(DbOperate.Up, "delete from sys_param where softid=0 and sys_id='1015'");
+
+            new BizUpgrade().Updata();
+
+            Assert.Equal("pos_v_deal_sum", Column(Select(DbOperate.Up, "select name from sqlite_master where type='view' and name='pos_v_deal_sum'"), "name"));
+        }
     }
 }

@@ -1,7 +1,9 @@
+using System.IO;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Enum;
 using MILELOR.Cloud.POS.Model.Item;
 using MILELOR.Cloud.POS.Model.Static;
+using MILELOR.Utility;
 using Xunit;
 
 namespace BackEnd.Tests.CloudModel
@@ -17,6 +19,102 @@ namespace BackEnd.Tests.CloudModel
         public void GetEnumDesc_IsTheDescriptionOrElseTheName(System.Enum value, string expected)
         {
             Assert.Equal(expected, EnumHelper.GetEnumDesc(value));
+        }
+    }
+
+    /// <summary>
+    /// With no Config.xml, the settings come from the newest backup in XmlBak that has every
+    /// section; a newer one that lacks a section is passed over.
+    /// </summary>
+    [Collection("PosData")]
+    public class SysParaBackupTests
+    {
+        [Fact]
+        public void Instance_GivesTheSettingsOfTheNewestWholeBackup()
+        {
+            string config = Path.Combine(Xml.AppPath, "Config.xml");
+            string bakDir = Path.Combine(Xml.AppPath, "XmlBak");
+            string whole = "Config_99999999999998.xml";
+            string broken = "Config_99999999999999.xml";
+            try
+            {
+                SetupSet setup = new SetupSet { setupMoneyBox = new SetupMoneyBox(), setupOpSet = new SetupOpSet(), setupPrintPageSet = new SetupPrintPageSet { NameWidth = 12 },
+                    setupPrintSet = new SetupPrintSet(), SelScaleShow = new SelScaleSet(), setupFoodSet = new SetupFoodSet(), setupVideoSet = new SetupVideoSet(), setupPrintTitleSet = new SetupPrintTitleSet() };
+                Assert.True(Xml.SaveConfig(setup, bakDir, whole));
+                setup.setupOpSet = null;
+                setup.setupPrintPageSet.NameWidth = 14;
+                Assert.True(Xml.SaveConfig(setup, bakDir, broken));
+                File.Delete(config);
+
+                SetupSet got = SysPara.Instance;
+
+                Assert.Equal(12, got.setupPrintPageSet.NameWidth);
+                Assert.NotNull(got.setupOpSet);
+            }
+            finally
+            {
+                File.Delete(config);
+                File.Delete(Path.Combine(bakDir, whole));
+                File.Delete(Path.Combine(bakDir, broken));
+            }
+        }
+    }
+
+    /// <summary>
+    /// The till's shortcut keys: a shortcut file that cannot be read gives the default keys, as a
+    /// missing one does.
+    /// </summary>
+    [Collection("PosData")]
+    public class ShutDataTests
+    {
+        [Fact]
+        public void LoadShut_AnUnreadableFileGivesTheDefaultKeys()
+        {
+            string old = File.Exists(ShutData.ShutFile) ? File.ReadAllText(ShutData.ShutFile) : null;
+            try
+            {
+                File.WriteAllText(ShutData.ShutFile, "[{\"Use\":");
+                ShutData.ShutLst.Clear();
+
+                ShutData.LoadShut();
+
+                Assert.Contains(ShutData.ShutLst, p => p.Use == "Vip" && p.KeyValue == 118);
+            }
+            finally
+            {
+                if (old == null) File.Delete(ShutData.ShutFile); else File.WriteAllText(ShutData.ShutFile, old);
+                ShutData.ShutLst.Clear();
+            }
+        }
+    }
+
+    /// <summary>
+    /// The built-in theme, used when there is no Theme.json: the title bar's and the key buttons'
+    /// text colours are opaque, so their text shows.
+    /// </summary>
+    [Collection("PosData")]
+    public class ThemeHelperTests
+    {
+        [Fact]
+        public void Instance_WithoutAThemeFileGivesOpaqueTextColours()
+        {
+            string file = Path.Combine(Xml.AppPath, "Theme.json");
+            string old = File.Exists(file) ? File.ReadAllText(file) : null;
+            try
+            {
+                File.Delete(file);
+                ThemeHelper.RefreshSetup();
+
+                POSTheme theme = ThemeHelper.Instance.Themes[0].Theme;
+
+                Assert.Equal(255, theme.Title.ForeColor.alpha);
+                Assert.Equal(255, theme.KeyBoard.Tools.ForeColor.alpha);
+            }
+            finally
+            {
+                if (old == null) File.Delete(file); else File.WriteAllText(file, old);
+                ThemeHelper.RefreshSetup();
+            }
         }
     }
 

@@ -108,6 +108,21 @@ namespace BackEnd.Tests.CloudPOS
             Assert.False(SysPara.Net);
         }
 
+        /// <summary>
+        /// The loading's fallback to backup servers (BizCommon.TestNet) with the backups left blank: no client can
+        /// be built for them, so none is reached, and the client of the server tried before is not used again.
+        /// </summary>
+        [Fact]
+        public void TestNet_BlankBackupAddressesReachNoServer()
+        {
+            string ok = "<TestResponse xmlns=\"http://tempuri.org/\"><TestResult>OK</TestResult></TestResponse>";
+            ServeOnce(ok);
+            Assert.True(PosProxy.TestNet());
+
+            ServeOnce(ok);
+            Assert.False(BizCommon.TestNet("", "", ""));
+        }
+
         [Fact]
         public void GetBwGdsInfo_AsksTheDictionaryForTheBarcode()
         {

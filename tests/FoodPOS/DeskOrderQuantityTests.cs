@@ -4,6 +4,9 @@ using MILELOR.Food.ControlEx;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.Static;
 using MILELOR.Food.POS;
+using MILELOR.Food.POS.BLL;
+using MILELOR.Utility.BWSimpleCache;
+using BackEnd.Tests.FoodPOSServer;
 using Xunit;
 
 namespace BackEnd.Tests.FoodPOS
@@ -41,6 +44,42 @@ namespace BackEnd.Tests.FoodPOS
 
             Assert.Equal(3m, dish.item_qty);
             Assert.Equal(30m, dish.sale_amt);
+        }
+    }
+
+    /// <summary>
+    /// A new price typed for a dish (BizPrice.ChangePrice, as 改价 and the open-price dialog call it): under the
+    /// rounding modes IsMoneyRudPriceAmt 1 (price) and 2 (line amount) the amount leaves the returned quantity out,
+    /// as it does with no rounding. The settings come from the Food POS server.
+    /// </summary>
+    [Collection("Food POS server")]
+    public class PriceChangeRoundingTests : IDisposable
+    {
+        private readonly int oldSoftId = SysParam.softId;
+
+        public void Dispose()
+        {
+            FoodPosServer.Sql("delete from sys_system where softid=1 and sys_id='IsMoneyRudPriceAmt'");
+            DataCache.DelCache("BizSystem.GetValueIsMoneyRudPriceAmt");
+            SysParam.softId = oldSoftId;
+        }
+
+        [Theory]
+        [InlineData("1")]
+        [InlineData("2")]
+        public void Changed_price_leaves_the_returned_quantity_out_of_the_amount(string mode)
+        {
+            SysParam.softId = 1;
+            FoodPosServer.Sql("replace into sys_system(softid,sys_id,sys_value) values(1,'IsMoneyRudPriceAmt','" + mode + "')");
+            DataCache.DelCache("BizSystem.GetValueIsMoneyRudPriceAmt");
+            UserItemFood dish = new UserItemFood(UserItemFood.Style.POS, new bi_itemParam { item_id = 7, item_name = "鱼香肉丝" });
+            dish.item_qty = 3;
+            dish.ret_totalqty = 1; // one of the three returned
+
+            BizPrice.ChangePrice(dish, 10m, true);
+
+            Assert.Equal(10m, dish.sale_prc);
+            Assert.Equal(20m, dish.sale_amt);
         }
     }
 }

@@ -108,4 +108,86 @@ namespace BackEnd.Tests.FoodPOS
                 new MySqlParameter("@softid", 7)));
         }
     }
+
+    /// <summary>
+    /// 账单查询's merged bill (BizPrint.MergeDetailAndTaste): rows of one set meal become one line with their quantities
+    /// summed, and a row that carries no component list adds no components.
+    /// </summary>
+    public class MergedBillTests
+    {
+        [Fact]
+        public void Set_meal_rows_merge_when_one_row_has_no_component_list()
+        {
+            PosSaleParam sale = new PosSaleParam
+            {
+                details = new List<pos_detail>
+                {
+                    new pos_detail { sheet_no = "S1", sheet_sort = 1, item_id = 7, real_prc = 30, sell_way = "A", xl_flag = "0", is_itemcs = "2",
+                        sub_qty = 1, org_amt = 30, real_amt = 30,
+                        posDetails = new List<pos_detailcs> { new pos_detailcs { sheet_no = "S1", sheet_sort = 1, child_id = 71, child_sort = 1, child_name = "SOUP", cs_qty = 1 } } },
+                    new pos_detail { sheet_no = "S1", sheet_sort = 2, item_id = 7, real_prc = 30, sell_way = "A", xl_flag = "0", is_itemcs = "2",
+                        sub_qty = 2, org_amt = 60, real_amt = 60 },
+                },
+            };
+
+            PosSaleParam merged = new BizPrint().MergeDetailAndTaste(sale);
+
+            pos_detail line = Assert.Single(merged.details);
+            Assert.Equal(3m, line.sub_qty);
+            Assert.Equal(90m, line.real_amt);
+            Assert.Equal("SOUP", Assert.Single(line.posDetails).child_name);
+        }
+    }
+
+    /// <summary>
+    /// 套打 of a paid bill (BizTDPrint.RunInTread) on the layout the server ships, through the template print service (the
+    /// stand-in, printing on the CUPS queue "receipt"): a dish whose name holds an ampersand prints under that name, and
+    /// the call reports the bill printed.
+    /// </summary>
+    [Collection("Food POS server")]
+    public class TemplateBillTests : IDisposable
+    {
+        private readonly SetupTDPrintSet oldSet = PosConfig.PosInstance.SetupTDPrintSet;
+        private readonly string templates = Path.Combine(System.Windows.Forms.Application.StartupPath, "TDPrint");
+
+        public void Dispose()
+        {
+            PosConfig.PosInstance.SetupTDPrintSet = oldSet;
+            BackEnd.Tests.Tools.TemplatePrintService.Remove();
+            Directory.Delete(templates, true);
+        }
+
+        [Fact]
+        public void A_dish_named_with_an_ampersand_prints_and_the_bill_counts_as_printed()
+        {
+            System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Directory.CreateDirectory(Path.Combine(templates, "PayModel"));
+            File.WriteAllText(Path.Combine(templates, "PayModel", "TD78"), "<Page Width=\"80\"/>\n");
+            PosConfig.PosInstance.SetupTDPrintSet = new SetupTDPrintSet { IsTDPrint = true, TDPrintName = BackEnd.Tests.CloudPOS.ReceiptPrinter.Queue, TDPrintPort = port.ToString(), TDPayPrintModel = "TD78" };
+            PosSaleParam sale = new PosSaleParam
+            {
+                details = new List<pos_detail>
+                {
+                    new pos_detail { sheet_no = "S78", sheet_sort = 1, item_id = 7801, item_name = "FISH&CHIPS", cls_no = "78", is_itemcs = "0", sub_qty = 1,
+                        org_prc = 20, real_prc = 20, org_amt = 20, real_amt = 20, oper_date = DateTime.Now, order_time = DateTime.Now },
+                },
+            };
+            BackEnd.Tests.Tools.TemplatePrintService.Install();
+            BackEnd.Tests.Tools.TemplatePrintService.Start(port);
+            string errMsg = string.Empty;
+            bool printed;
+            string[] jobs;
+            using (BackEnd.Tests.CloudPOS.ReceiptPrinter printer = new BackEnd.Tests.CloudPOS.ReceiptPrinter())
+            {
+                printed = new BizTDPrint().RunInTread(sale, PrintType.结算单, ref errMsg);
+                jobs = printer.WaitFor(1);
+            }
+
+            Assert.True(printed, errMsg);
+            Assert.Contains(": 1 FISH&CHIPS\n", Assert.Single(jobs));
+        }
+    }
 }

@@ -103,5 +103,69 @@ namespace BackEnd.Tests.FoodPOS
             string[] values = Assert.Single(jobs).Split('\n').Where(l => l.Contains(": ")).Select(l => l.Substring(l.IndexOf(": ") + 2)).ToArray();
             Assert.Equal(new[] { sheetNo, "A719", "1 DISH7711", "1.0000", "28.00", "28.00", "28.00", "28.00" }, values);
         }
+
+        /// <summary>
+        /// 设计 of a template while the template print service doesn't answer (nothing listens on the port set): the
+        /// template keeps its layout.
+        /// </summary>
+        [Fact]
+        public void A_template_designed_while_the_print_service_is_down_keeps_its_layout()
+        {
+            EnterManagedTables();
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string templates = Path.Combine(Application.StartupPath, "TDPrint");
+            string builtIn = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "TDPrint");
+            foreach (string file in Directory.GetFiles(builtIn, "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(templates, file.Substring(builtIn.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(file, to, true);
+            }
+            string template = null;
+            try
+            {
+                Saving(() =>
+                {
+                    Form setup = null;
+                    object td = null;
+                    Manage(new ScreenSteps(), "btnSetUp")
+                        .Wait("the settings screen", () => (setup = ScreenSteps.Open("FrmSetupNew")) != null)
+                        .Do("打印设置", () => ControlClick.Click(ScreenSteps.Field<Control>(setup, "btnPrintSetup")))
+                        .Do("套打 on", () => ControlClick.Click(ScreenSteps.Field<Control>(ScreenSteps.Field<object>(setup, "pnlPrintSetup1"), "btnTDPrint")))
+                        .Do("printer and port", () =>
+                        {
+                            td = ScreenSteps.Field<object>(ScreenSteps.Field<object>(setup, "pnlPrintSetup1"), "pnlTDPrint1");
+                            ScreenSteps.Field<ComboBox>(td, "cboTDPrintName").SelectedItem = ReceiptPrinter.Queue;
+                            ScreenSteps.Field<Control>(td, "txtTDPort").Text = port.ToString();
+                            ControlClick.Click(ScreenSteps.Field<Control>(td, "btnNewPrintPayModel"));
+                        })
+                        .Wait("the new template dialog", () => ScreenSteps.Open("FrmNewTemplate") != null)
+                        .Do("name the new template", () =>
+                        {
+                            Form dialog = ScreenSteps.Open("FrmNewTemplate");
+                            ScreenSteps.Field<Control>(dialog, "txtNewModel").Text = "TD71";
+                            ControlClick.Click(ScreenSteps.Field<Control>(dialog, "btnOK"));
+                        })
+                        .Wait("the new template chosen", () => ScreenSteps.Field<ComboBox>(td, "cmbPrintPayModel").Text == "TD71")
+                        .Do("设计", () =>
+                        {
+                            ControlClick.Click(ScreenSteps.Field<Control>(td, "btnDesginPrintPayModel"));
+                            template = File.ReadAllText(Path.Combine(templates, "PayModel", "TD71"));
+                        })
+                        .Do("close the settings", () => Close("FrmSetupNew"))
+                        .Do("close the management screen", () => Close("FrmManageMore"))
+                        .Run(() => main = new FrmMain());
+                });
+            }
+            finally
+            {
+                Directory.Delete(templates, true);
+            }
+
+            Assert.Equal("<Page Width=\"80\"/>\n", template.Replace("\r", ""));
+        }
     }
 }

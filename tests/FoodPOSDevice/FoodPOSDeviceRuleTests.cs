@@ -103,6 +103,7 @@ namespace BackEnd.Tests.FoodPOSDevice
         [InlineData("3", 0, "3")]
         [InlineData("3", 1, "3.0")]
         [InlineData("2.5", 0, "2.50")]
+        [InlineData("0.5", 2, "0.50")]
         public void Quantity_DropsTheDecimalsOfWholeNumbers(string num, int n, string expected)
         {
             Assert.Equal(expected, new PrintCommon().CutQty(decimal.Parse(num, System.Globalization.CultureInfo.InvariantCulture), n));
@@ -254,6 +255,84 @@ namespace BackEnd.Tests.FoodPOSDevice
             {
                 System.IO.File.Delete(file);
             }
+        }
+    }
+
+    /// <summary>
+    /// Rows of a network kitchen ticket or bill (IpBWPrinter, IpBYPrinter) from its template
+    /// entries, on a 58 mm ticket of 32 characters.
+    /// </summary>
+    public class NetworkTicketRowsTests
+    {
+        private sealed class BwTicket : IpBWPrinter
+        {
+            public List<string> Lay(pos_printdetailParam dish, string rule, int i, params PosPrintDetail[] details)
+            {
+                List<PRows> rows = new List<PRows>();
+                GetPrintText(details.ToList(), ref rows, dish, null, rule, i, true);
+                return rows.Select(r => r.PrintText).ToList();
+            }
+        }
+
+        private sealed class ByTicket : IpBYPrinter
+        {
+            public List<string> Lay(pos_printdetailParam dish, string rule, int i, params PosPrintDetail[] details)
+            {
+                List<PRows> rows = new List<PRows>();
+                GetPrintText(details.ToList(), ref rows, dish, rule, i, true);
+                return rows.Select(r => r.PrintText).ToList();
+            }
+        }
+
+        private static PosPrintDetail Entry(string tag, string name)
+        {
+            return new PosPrintDetail { PrintTag = tag, PrintName = name, isPrint = true, fontSize = "小号字体" };
+        }
+
+        /// <summary>
+        /// Under rule "3" (one ticket per dish class) the title prints with the first dish of the
+        /// ticket only, not again before each further dish.
+        /// </summary>
+        [Theory]
+        [InlineData("IpBWPrinter", 0, 1)]
+        [InlineData("IpBWPrinter", 1, 0)]
+        [InlineData("IpBYPrinter", 0, 1)]
+        [InlineData("IpBYPrinter", 1, 0)]
+        public void RuleThree_PrintsTheTitleOncePerTicket(string printer, int i, int titles)
+        {
+            PosPrintDetail title = Entry("title", "厨打单");
+            pos_printdetailParam dish = new pos_printdetailParam { item_name = "米饭", sub_qty = 1m };
+            List<string> rows = printer == "IpBWPrinter" ? new BwTicket().Lay(dish, "3", i, title) : new ByTicket().Lay(dish, "3", i, title);
+
+            Assert.Equal(titles, rows.Count(r => r.Contains("厨打单")));
+        }
+
+        /// <summary>
+        /// A bill whose first entry is not the pre-bill title prints the receivable amount, not the
+        /// text of the row before it.
+        /// </summary>
+        [Fact]
+        public void Receivable_OfABill_PrintsTheAmount()
+        {
+            pos_printdetailParam bill = new pos_printdetailParam { printData = new pos_printdeta { ysCount_amt = 12m } };
+
+            List<string> rows = new BwTicket().Lay(bill, "2", 0, Entry("title", "消费单"), Entry("Receivable", "应收"));
+
+            Assert.Equal(new List<string> { "消费单", "应收总金额:12.00" }, rows);
+        }
+
+        /// <summary>
+        /// A field longer than two lines is split into as many 32-character rows as it needs.
+        /// </summary>
+        [Fact]
+        public void LongField_IsSplitIntoFullRows()
+        {
+            string text = new string('a', 70);
+            pos_printdetailParam bill = new pos_printdetailParam { printData = new pos_printdeta { xpbt1 = text } };
+
+            List<string> rows = new BwTicket().Lay(bill, "2", 0, Entry("xpbt1", "note"));
+
+            Assert.Equal(new List<string> { ("note:" + text).Substring(0, 32), ("note:" + text).Substring(32, 32), ("note:" + text).Substring(64) }, rows);
         }
     }
 

@@ -48,6 +48,39 @@ namespace BackEnd.Tests.Tools
             Assert.True(barcodeDrawn);
         }
 
+        /// <summary>The barcode screen's preview of a template with a top margin of 2 mm: the label sits that margin (8 px a mm) below the page's top.</summary>
+        [Fact]
+        public void BarcodeScreen_Preview_PlacesTheLabelBelowTheTemplatesTopMargin()
+        {
+            int top = -1;
+            ScreenSteps steps = Steps("FrmPrintbarCode", "6901234567892", "PrintMold", 2);
+            steps.Do("preview", () => Pick("FrmPrintbarCode", "tooltxtpreView"))
+                .Wait("the preview", () => Open("FrmPrintPreview") != null)
+                .Do("read the label", () => top = Field<Panel>(Open("FrmPrintPreview"), "pnlMain").Controls.OfType<Panel>().Single().Top);
+            Run(steps, () => new FrmPrintbarCode(1, "1001", "000101", "supermarket", "KEY"));
+
+            Assert.Equal(16, top);
+        }
+
+        /// <summary>The barcode screen's search: the listed item's 辅助条码 (a text cell of its own, one barcode or none) is read-only.</summary>
+        [Fact]
+        public void BarcodeScreen_SearchByBarcode_TheRowsAssistBarcodeIsReadOnly()
+        {
+            bool? readOnly = null;
+            ScreenSteps steps = new ScreenSteps { MessageText = MessageText }
+                .Wait("the screen", () => Open("FrmPrintbarCode") != null)
+                .Do("search", () =>
+                {
+                    Field<Control>(Open("FrmPrintbarCode"), "txtSechkey").Text = "6901234567892";
+                    ControlClick.Click(Field<Control>(Open("FrmPrintbarCode"), "btnSech"));
+                })
+                .Wait("the item listed", () => Field<DataGridView>(Open("FrmPrintbarCode"), "DGItem").Rows.Count == 1)
+                .Do("read", () => readOnly = Field<DataGridView>(Open("FrmPrintbarCode"), "DGItem")["barAssist", 0].ReadOnly);
+            Run(steps, () => new FrmPrintbarCode(1, "1001", "000101", "supermarket", "KEY"));
+
+            Assert.True(readOnly);
+        }
+
         /// <summary>The label screen: the item searched by name, its label printed on the default printer (CUPS).</summary>
         [Fact]
         public void LabelScreen_SearchByName_PrintsItsDesignedTemplateOnThePrinter()
@@ -70,6 +103,76 @@ namespace BackEnd.Tests.Tools
             }
 
             Assert.StartsWith("%!PS", Assert.Single(jobs));
+        }
+
+        /// <summary>
+        /// The label screen: the item searched by name (no single-item barcodes, bar_qty none) gets its 辅助条码 as a text
+        /// cell in place of the column's drop-down, and that cell stays read-only.
+        /// </summary>
+        [Fact]
+        public void LabelScreen_SearchByName_TheAssistBarcodeTextCellIsReadOnly()
+        {
+            string kind = null;
+            bool readOnly = false;
+            ScreenSteps steps = Listed("FrmPrintLabNew", "桂花糕")
+                .Do("read its 辅助条码", () =>
+                {
+                    DataGridViewCell cell = Field<DataGridView>(Open("FrmPrintLabNew"), "DGItem")["barAssist", 0];
+                    kind = cell.GetType().Name;
+                    readOnly = cell.ReadOnly;
+                });
+            Run(steps, () => new FrmPrintLabNew(1, "1001", "000101", "supermarket", "KEY"));
+
+            Assert.Equal("DataGridViewTextBoxCell", kind);
+            Assert.True(readOnly);
+        }
+
+        /// <summary>
+        /// The label screen's 专业版条码打印 writes the ticked rows to labBarcodeJson.txt for the designer it starts (which this
+        /// machine lacks); pressed again with the row unticked, no file of the earlier press is left for the designer.
+        /// </summary>
+        [Fact]
+        public void LabelScreen_ProfessionalPrintWithNoRowTicked_LeavesNoDataOfTheEarlierPress()
+        {
+            string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "labBarcodeJson.txt");
+            bool written = false, left = true;
+            Func<Control> print = () => Field<Control>(Open("FrmPrintLabNew"), "btnPrint");
+            ScreenSteps steps = Listed("FrmPrintLabNew", "桂花糕")
+                .Do("专业版条码打印", () =>
+                {
+                    ControlClick.Click(print());
+                    written = File.Exists(data) && File.ReadAllText(data).Contains("6901234567892");
+                })
+                .Do("untick the row, 专业版条码打印 again", () =>
+                {
+                    Field<DataGridView>(Open("FrmPrintLabNew"), "DGItem")["ColSeled", 0].Value = false;
+                    ControlClick.Click(print());
+                    left = File.Exists(data);
+                });
+            try
+            {
+                Run(steps, () => new FrmPrintLabNew(1, "1001", "000101", "supermarket", "KEY"));
+            }
+            finally
+            {
+                File.Delete(data);
+            }
+
+            Assert.True(written);
+            Assert.False(left);
+        }
+
+        /// <summary>The screen with the item searched by the key listed, alone.</summary>
+        private static ScreenSteps Listed(string screen, string key)
+        {
+            return new ScreenSteps { MessageText = MessageText }
+                .Wait("the screen", () => Open(screen) != null)
+                .Do("search", () =>
+                {
+                    Field<Control>(Open(screen), "txtSechkey").Text = key;
+                    ControlClick.Click(Field<Control>(Open(screen), "btnSech"));
+                })
+                .Wait("the item listed", () => Field<DataGridView>(Open(screen), "DGItem").Rows.Count == 1);
         }
 
         /// <summary>
@@ -181,6 +284,83 @@ namespace BackEnd.Tests.Tools
         }
 
         /// <summary>
+        /// The barcode screen's 导入 (FrmPrintIpBarCode) of a spreadsheet (.xls: a title row, then barcode and copies) with
+        /// an empty row between its two items: both come in with their copies.
+        /// </summary>
+        [Fact]
+        public void BarcodeScreen_ImportOfASpreadsheetWithAnEmptyRow_ListsBothItems()
+        {
+            string listed = ImportSpreadsheet(new[] { "6901234567892", "2" }, null, new[] { "6901234567893", "3" });
+
+            Assert.Equal("桂花糕×2,绿豆糕×3", listed);
+        }
+
+        /// <summary>The barcode screen's 导入 of a spreadsheet listing the same item twice: one row with the copies of both.</summary>
+        [Fact]
+        public void BarcodeScreen_ImportOfAnItemListedTwice_PrintsTheCopiesOfBoth()
+        {
+            string listed = ImportSpreadsheet(new[] { "6901234567892", "2" }, new[] { "6901234567892", "3" });
+
+            Assert.Equal("桂花糕×5", listed);
+        }
+
+        /// <summary>
+        /// 导入 on the barcode screen: the fields 条码 and 打印数量 ticked, the spreadsheet of the rows (null: an empty row)
+        /// loaded as 浏览 loads the file chosen, 导入; gives the screen's rows as name×copies.
+        /// </summary>
+        private static string ImportSpreadsheet(params string[][] rows)
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            string file = Path.Combine(dir, "import.xls");
+            string toolSet = Path.Combine(dir, "ToolSetupSet.xml");
+            string oldToolSet = File.Exists(toolSet) ? File.ReadAllText(toolSet) : null;
+            string listed = null;
+            Func<Form> dialog = () => Open("FrmPrintIpBarCode");
+            ScreenSteps steps = new ScreenSteps { MessageText = MessageText };
+            steps.Wait("the screen", () => Open("FrmPrintbarCode") != null)
+                .Do("导入", () => typeof(ToolStripItem).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(Item<ToolStripItem>("FrmPrintbarCode", "toolimportBarCode"), new object[] { EventArgs.Empty }))
+                .Wait("the import", () => dialog() != null && Field<DataGridView>(dialog(), "dgvDuiYingLie").Rows.Count > 0)
+                .Do("the fields ticked, the spreadsheet loaded", () =>
+                {
+                    DataGridView fields = Field<DataGridView>(dialog(), "dgvDuiYingLie");
+                    DataGridViewRow[] ticked = fields.Rows.Cast<DataGridViewRow>()
+                        .Where(r => (string)r.Cells["ColFiledValue"].Tag == "item_barcode" || (string)r.Cells["ColFiledValue"].Tag == "ColprintNum").ToArray();
+                    foreach (DataGridViewRow r in ticked) r.Cells["ColSel"].Value = true;
+                    // The spreadsheet's columns in the order of the fields they go to.
+                    bool barcodeFirst = (string)ticked[0].Cells["ColFiledValue"].Tag == "item_barcode";
+                    NPOI.HSSF.UserModel.HSSFWorkbook book = new NPOI.HSSF.UserModel.HSSFWorkbook();
+                    NPOI.SS.UserModel.ISheet sheet = book.CreateSheet("Sheet1");
+                    string[][] all = new[] { new[] { "条码", "数量" } }.Concat(rows).ToArray();
+                    for (int i = 0; i < all.Length; i++)
+                    {
+                        if (all[i] == null) continue;
+                        NPOI.SS.UserModel.IRow row = sheet.CreateRow(i);
+                        row.CreateCell(0).SetCellValue(all[i][barcodeFirst ? 0 : 1]);
+                        row.CreateCell(1).SetCellValue(all[i][barcodeFirst ? 1 : 0]);
+                    }
+                    using (FileStream fs = File.Create(file)) book.Write(fs);
+                    ((FrmPrintIpBarCode)dialog()).FileToDgv(file, ',');
+                })
+                .Do("导入", () => ControlClick.Click(Field<Control>(dialog(), "btnIm")))
+                .Wait("listed", () => dialog() == null)
+                .Do("read", () => listed = string.Join(",", Field<DataGridView>(Open("FrmPrintbarCode"), "DGItem").Rows.Cast<DataGridViewRow>()
+                    .Select(r => r.Cells["item_name"].Value + "×" + r.Cells["ColprintNum"].Value)));
+            try
+            {
+                Run(steps, () => new FrmPrintbarCode(1, "1001", "000101", "supermarket", "KEY"),
+                    "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,item_status,sale_flag,stock_flag) "
+                        + "values(1,32,'01','00','32001','6901234567893','绿豆糕','盒',10,'01','1','0')");
+            }
+            finally
+            {
+                File.Delete(file);
+                if (oldToolSet == null) File.Delete(toolSet); else File.WriteAllText(toolSet, oldToolSet);
+            }
+            return listed;
+        }
+
+        /// <summary>
         /// The steps of 新打印: the search lists the item, the screen's template designer (Bar or Lab) makes "40x30" from
         /// "default" with 新建样式, which the screen selects once the designer closes, and 新打印 prints on it.
         /// </summary>
@@ -249,9 +429,9 @@ namespace BackEnd.Tests.Tools
 
         /// <summary>
         /// The steps up to a template: the search lists the item, the designer (模板设计) makes "40x30" with the item's
-        /// name and barcode and saves it into the template folder, and the screen selects it.
+        /// name and barcode (and the given top margin, in mm) and saves it into the template folder, and the screen selects it.
         /// </summary>
-        private static ScreenSteps Steps(string screen, string key, string folder)
+        private static ScreenSteps Steps(string screen, string key, string folder, int upMargin = 0)
         {
             return new ScreenSteps { MessageText = MessageText }
                 .Wait("the screen", () => Open(screen) != null)
@@ -268,6 +448,7 @@ namespace BackEnd.Tests.Tools
                 {
                     Form designer = Open("FrmBarCodeDe");
                     Field<TextBox>(designer, "txtName").Text = "40x30";
+                    if (upMargin > 0) Field<NumericUpDown>(designer, "numUp").Value = upMargin;
                     ComboBox field = Field<ComboBox>(designer, "cmbField");
                     ToolStripItemCollection tools = designer.Controls.OfType<ToolStrip>().Single().Items;
                     field.SelectedItem = "商品名字";

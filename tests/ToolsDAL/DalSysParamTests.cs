@@ -87,5 +87,21 @@ namespace BackEnd.Tests.ToolsDAL
             Assert.True(m.Flow_id > 0);
             Assert.Empty(dal.Selectnz_sour(2, "Q1"));
         }
+
+        /// <summary>
+        /// An entry without size or item id is stored once, however often it is saved.
+        /// </summary>
+        [Fact]
+        public void NzSour_InsertStoresAnEntryWithoutSizeOnce()
+        {
+            Exec(DbOperate.Down, "create table nz_sour_bar(flow_id integer primary key autoincrement, softid int, nz_no varchar(50), nz_no_qrcode varchar(255), item_size varchar(50), item_id int)");
+            DalNZSour dal = new DalNZSour();
+            List<Nz_Sour_NO> entries = new List<Nz_Sour_NO> { new Nz_Sour_NO { SoftId = 1, Nz_no = "N1", Nz_No_qrCode = "Q1" } };
+
+            Assert.True(dal.Insert(entries));
+            Assert.True(dal.Insert(entries));
+
+            Assert.Single(dal.Selectnz_sour(1, "Q1"));
+        }
     }
 }
