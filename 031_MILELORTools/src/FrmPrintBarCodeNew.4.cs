@@ -836,7 +836,7 @@ namespace MILELOR.Tools
                 byte[] vData = Encoding.UTF8.GetBytes(sb.ToString());
                 for (int i = 0; i < vData.Length; i++)
                 {
-                    sb1.Append("%" + Convert.ToString((byte)(vData[i]), 16).PadLeft(2, '0'));
+                    sb1.Append("%" + vData[i].ToString("x2"));
                 }
                 // The request runs with the timeout set to int.MaxValue, so a print service that
                 // accepts the connection but never answers keeps this call waiting.

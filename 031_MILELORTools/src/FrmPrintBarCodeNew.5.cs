@@ -139,8 +139,8 @@ namespace MILELOR.Tools
                     {
                         ComboBox ccb = (ComboBox)e.Control;
                         // A handler is attached every time the combo editor is shown. Any earlier
-                        // one is detached first, so repeated edits do not stack duplicate handlers on the
-                        // reused editing control.
+                        // one is detached first, so repeated edits do not stack duplicate handlers
+                        // on the reused editing control.
                         ccb.SelectedIndexChanged -= new EventHandler(SelectedIndexChanged);
                         ccb.SelectedIndexChanged += new EventHandler(SelectedIndexChanged);
                     }

@@ -492,10 +492,10 @@ namespace MILELOR.Food.POS.BLL
                 byte[] bytes = System.Text.Encoding.UTF8.GetBytes(strXml.ToString());
                 for (int j = 0; j < bytes.Length; j++)
                 {
-                    // Each UTF-8 byte is written as "%" plus its hex digits from
-                    // Convert.ToString(b, 16), in lowercase. For example, '<' (0x3C) becomes
-                    // "%3c". The whole payload is posted as the WebCommand form field.
-                    TempCode.Append("%" + Convert.ToString(bytes[j], 16).PadLeft(2, '0'));
+                    // Each UTF-8 byte is written as "%" plus two lowercase hex digits. For
+                    // example, '<' (0x3C) becomes "%3c". The whole payload is posted as the
+                    // WebCommand form field.
+                    TempCode.Append("%" + bytes[j].ToString("x2"));
                 }
 
                 // The copy count depends on the bill type. A desk bill is sent TDDeskPrintNum

@@ -507,8 +507,7 @@ namespace MILELOR.Cloud.POS.DAL
 
         /// <summary>
         /// Deletes the shift row that matches all four keys. Failures are logged and then
-        /// rethrown to the caller. pos_dealflow rows are
-        /// left in place.
+        /// rethrown to the caller. pos_dealflow rows are left in place.
         /// </summary>
         public void DeleteDeal(int softid, string jh_no, string branch_no, string dealNo)
         {

@@ -24,8 +24,6 @@ namespace MILELOR.Cloud.POS.DAL
                 SQLiteParameter[] parameters = {
 					new SQLiteParameter("@softid", DbType.Int32,4)			};
                 parameters[0].Value = softid;
-                // The parameter array is passed to this call, so @softid is bound to softid
-                // here.
                 return db.ExecuteDataTable(strSql.ToString(), parameters);
             }
         }

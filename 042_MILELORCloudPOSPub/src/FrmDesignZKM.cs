@@ -41,8 +41,9 @@ namespace MILELOR.Cloud.POS.Pub
             {
                 setupSet.setupPrintSet = new SetupPrintSet();
             }
-            // tdPrintPort keeps the port as it was at load time or last applied. RestartPrint compares the current
-            // setting against it to decide whether the print service must be restarted.
+            // tdPrintPort keeps the port as it was at load time or last applied. RestartPrint
+            // compares the current setting against it to decide whether the print service must be
+            // restarted.
             tdPrintPort = setupSet.setupPrintSet.LabPrintPort;
             // A blank saved port shows 7097 in the box, the same default the designer gives the
             // text box.

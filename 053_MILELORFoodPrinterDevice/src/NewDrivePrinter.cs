@@ -1903,7 +1903,8 @@ namespace MILELOR.Food.Printer.Device
             Font font = GetFont(fontSize);
             float priW = CharToPX(g, printText, font);
             // Text wider than the area is split into as many lines as it needs, with lineFeed. The
-            // y position advances after each line but the last, and after the line on the short path.
+            // y position advances after each line but the last, and after the line on the short
+            // path.
             if (priW > AreaWidth)//换行备注
             {
                 int cutIndex = printText.Length;
