@@ -120,10 +120,10 @@ namespace MILELOR.Cloud.POS.DAL
                 catch (Exception ex)
                 {
                     // A failure on any item undoes every row written earlier in this call. The
-                    // exception is logged and not rethrown, so the caller gets no signal that the
-                    // save failed.
+                    // exception is logged and rethrown to the caller.
                     db.RollbackTransaction();
                     Log.WriteLog(typeof(DalVipPay), ex);
+                    throw;
                 }
                
             }
@@ -196,10 +196,11 @@ namespace MILELOR.Cloud.POS.DAL
                 }
                 catch (Exception ex)
                 {
-                    // Every row from this call is rolled back together. The error is only logged,
-                    // so callers cannot tell that the save failed.
+                    // Every row from this call is rolled back together. The error is logged and
+                    // rethrown to the caller.
                     db.RollbackTransaction();
                     Log.WriteLog(typeof(DalVipPay), ex);
+                    throw;
                 }
 
             }
