@@ -39,14 +39,17 @@ namespace MILELOR.Cloud.POS.DAL
             
                 // Clearing before replacing empties the old list even if another caller still
                 // holds a reference to it.
+                var specresults = DalSalePrice.Instance.Get_pos_Specresults(SoftId, BranchNo);
                 _Pos_Specresults?.Clear();
-                _Pos_Specresults = DalSalePrice.Instance.Get_pos_Specresults(SoftId, BranchNo);
+                _Pos_Specresults = specresults;
 
+                var allZKs = DalSalePrice.Instance.GetAllZKs(SoftId, BranchNo);
                 _GetAllZKs?.Clear();
-                _GetAllZKs = DalSalePrice.Instance.GetAllZKs(SoftId, BranchNo);
+                _GetAllZKs = allZKs;
 
+                var vipTypeInfo = DalSalePrice.Instance.GetVipTypeInfo(SoftId);
                 _GetVipTypeInfo?.Clear();
-                _GetVipTypeInfo = DalSalePrice.Instance.GetVipTypeInfo(SoftId);
+                _GetVipTypeInfo = vipTypeInfo;
             }
             catch (Exception ex)
             {
@@ -200,8 +203,9 @@ namespace MILELOR.Cloud.POS.DAL
                         foreach (Pos_specresult zksheet in dt.Skip(1))
                         {
                             npt = zksheet.Prc_zk;
-                            // Unlike the first row, a null rate here counts as 0, which wins the
-                            // comparison.
+                            // Unlike the first row, a row with a null rate here is skipped.
+                            if (zksheet.Prc_zkrate == null)
+                                continue;
                             zk = zksheet.Prc_zkrate ?? 0;
                             sheetNo = zksheet.Sheet_no;
 
@@ -228,6 +232,7 @@ namespace MILELOR.Cloud.POS.DAL
                 catch (Exception ex)
                 {
                     Log.Error(ex);
+                    ret.bResult = false;
                 }
                 return ret;
         }
@@ -264,9 +269,8 @@ namespace MILELOR.Cloud.POS.DAL
                         // rather than the cheapest.
                         ret.bResult = true;
                         ret.Price = unType == "A" ? item.sale_prc * unitRate : unitPrice * unitRate;
-                        // The integral flag always comes from the first row, even when a later row
-                        // supplied the price.
-                        ret.Is_integral = allZKs.First().Is_integral.ToIntEx() == 1;
+                        // The integral flag comes from the same row that supplied the price.
+                        ret.Is_integral = allZk.Is_integral.ToIntEx() == 1;
 
                       
 
@@ -374,16 +378,22 @@ namespace MILELOR.Cloud.POS.DAL
                 foreach (Pos_specresult zksheet in dt.Skip(1))
                 {
                     npt = zksheet.Prc_zk;
+                    if (zksheet.Prc_zkrate == null)
+                        continue;
                     zk = zksheet.Prc_zkrate ?? 0;
                     sheetNo = zksheet.Sheet_no;
 
                     decimal price;
 
-                    // Later rows treat every non-zero mode as a discount on the normal price, mode
-                    // "3" included.
+                    // Later rows treat mode "3" as a discount on the member price and every other
+                    // non-zero mode as a discount on the normal price.
                     if (npt == "0")
                     {
                         price = zk;
+                    }
+                    else if (npt == "3")
+                    {
+                        price = unType == "A" ? item.vip_prc * zk : item.big_vipprc * zk;
                     }
                     else
                     {
@@ -402,6 +412,7 @@ namespace MILELOR.Cloud.POS.DAL
             catch (Exception ex)
             {
                 Log.Error(ex);
+                ret.bResult = false;
             }
             return ret;
         }
