@@ -115,6 +115,8 @@ namespace MILELOR.Cloud.POS.BLL
                 // responsive.
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                     {
+                      try
+                      {
                         bool result = new BizItemInfo().GetWeighItemList();
                         if (result)
                         {
@@ -126,9 +128,12 @@ namespace MILELOR.Cloud.POS.BLL
                             int ImportRet = BWGoodsAICore.gai_item_import(filepath, errinfo);
                             Log.WriteDebug("AI导入返回：" + ImportRet.ToString());
                         }
-                        // Runs only if nothing above throws; an exception inside the task would
-                        // leave the dialog open.
+                      }
+                      finally
+                      {
+                        // Runs whether or not the export or import throws, so the dialog always closes.
                         wait.FormClose();
+                      }
                     });
                 wait.ShowDialog();
             }
@@ -262,8 +267,8 @@ namespace MILELOR.Cloud.POS.BLL
             ret.bResult = false;
             try
             {
-                // No capacity is reserved for the error text here, unlike the other native calls.
-                StringBuilder errinfo = new StringBuilder();
+                // Capacity 1024 gives the native call room to write its error text back.
+                StringBuilder errinfo = new StringBuilder(1024);
                 StringBuilder itemIdSb = new StringBuilder();
                 itemIdSb.Append(item_id.ToString().PadLeft(4, '0'));
                 int ai_ret = BWGoodsAICore.gai_item_delete(itemIdSb, errinfo);
