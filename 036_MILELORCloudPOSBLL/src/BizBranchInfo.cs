@@ -45,7 +45,7 @@ namespace MILELOR.Cloud.POS.BLL
                 }
                 // The query and list building run off the UI thread, so this call returns before
                 // the combo box is filled. Exceptions thrown inside the task are not seen by the
-                // surrounding catch.
+                // surrounding catch; the continuation below logs them.
                 Task task = new Task(() =>
                 {
                     var softid = SysPara.softid;
@@ -99,6 +99,7 @@ namespace MILELOR.Cloud.POS.BLL
                         cmb.DropDownStyle = ComboBoxStyle.DropDownList;
                     }));
                 });
+                task.ContinueWith(t => Log.WriteLog(typeof(BizBranchInfo), t.Exception), TaskContinuationOptions.OnlyOnFaulted);
                 task.Start();
             }
             catch (Exception ex)
