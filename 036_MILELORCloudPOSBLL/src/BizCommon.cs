@@ -1120,8 +1120,9 @@ namespace MILELOR.Cloud.POS.BLL
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.WriteLog(typeof(BizCommon), ex);
             }
             return discount;
         }
@@ -1147,8 +1148,9 @@ namespace MILELOR.Cloud.POS.BLL
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.WriteLog(typeof(BizCommon), ex);
             }
             return list;
         }
