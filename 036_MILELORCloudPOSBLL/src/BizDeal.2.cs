@@ -181,7 +181,7 @@ namespace MILELOR.Cloud.POS.BLL
         #region 获取小票汇总信息
         
         /// <summary>
-        /// The helpers in this region always use the current deal number and swallow errors,
+        /// The helpers in this region always use the current deal number and log errors,
         /// returning null (or 0) so callers must check.
         /// </summary>
         public DataTable GetDealSumDT()
@@ -193,6 +193,7 @@ namespace MILELOR.Cloud.POS.BLL
             }
             catch (Exception ex)
             {
+                Log.WriteLog(typeof(BizDeal), ex);
             }
             return dt;
         }
@@ -205,6 +206,7 @@ namespace MILELOR.Cloud.POS.BLL
             }
             catch (Exception ex)
             {
+                Log.WriteLog(typeof(BizDeal), ex);
             }
             return dt;
         }
@@ -217,6 +219,7 @@ namespace MILELOR.Cloud.POS.BLL
             }
             catch (Exception ex)
             {
+                Log.WriteLog(typeof(BizDeal), ex);
             }
             return dt;
         }
@@ -229,6 +232,7 @@ namespace MILELOR.Cloud.POS.BLL
             }
             catch (Exception ex)
             {
+                Log.WriteLog(typeof(BizDeal), ex);
             }
             return dt;
         }
@@ -242,6 +246,7 @@ namespace MILELOR.Cloud.POS.BLL
             }
             catch (Exception ex)
             {
+                Log.WriteLog(typeof(BizDeal), ex);
             }
             return count;
         }
@@ -402,14 +407,13 @@ namespace MILELOR.Cloud.POS.BLL
 
                         if (isNotPrintAmt)
                         {
-                            // The masked and unmasked lines split the same 12 columns differently
-                            // between quantity and sheet count (6/6 against 4/8), so their columns
-                            // do not line up with each other.
+                            // The masked and unmasked lines split the same 12 columns equally
+                            // between quantity and sheet count (6/6), matching the header.
                             txts.Add($"{Print.GetPrintText(saleManName, "Left", nameWidth-8)}{Print.GetPrintText(Utils.ToDecimal(dr["sub_qty"]).ToString("0.00"), "Right",6)}{Print.GetPrintText(theCount.ToString("0.00"), "Right",6)}{Print.GetPrintText("******", "Right",10)}");
 
                         }
                         else {
-                            txts.Add($"{Print.GetPrintText(saleManName, "Left", nameWidth - 8)}{Print.GetPrintText(Utils.ToDecimal(dr["sub_qty"]).ToString("0.00"), "Right", 4)}{Print.GetPrintText(theCount.ToString("0.00"), "Right",8)}{Print.GetPrintText(Utils.ToDecimal(dr["pay_amt"]).ToString("0.00"), "Right", 10)}");
+                            txts.Add($"{Print.GetPrintText(saleManName, "Left", nameWidth - 8)}{Print.GetPrintText(Utils.ToDecimal(dr["sub_qty"]).ToString("0.00"), "Right", 6)}{Print.GetPrintText(theCount.ToString("0.00"), "Right",6)}{Print.GetPrintText(Utils.ToDecimal(dr["pay_amt"]).ToString("0.00"), "Right", 10)}");
                         }
                     }
                 }
