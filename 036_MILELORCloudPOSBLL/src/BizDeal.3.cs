@@ -24,6 +24,9 @@ namespace MILELOR.Cloud.POS.BLL
         {
             bool flag = false;
             errMsg = string.Empty;
+            Graphics g = null;
+            StringFormat drawFontzx = null;
+            Font fRequired = null, noRequired = null;
             try
             {
                 List<PrintItemModel> list = new List<PrintItemModel>();// 创建一个新的列表,用于存储打印单据的所有项目
@@ -31,7 +34,7 @@ namespace MILELOR.Cloud.POS.BLL
 
                 StringFormat drawFont = null;// 用于绘图的字符串格式
             float dx = 0;// 声明一个用于计算偏移量的变量
-            Graphics g = Graphics.FromImage(bmp);// 创建一个从图像获取的绘图对象
+            g = Graphics.FromImage(bmp);// 创建一个从图像获取的绘图对象
 
                 // px is the printable width of the chosen printer. Every width check and column
                 // layout on this slip is measured against it.
@@ -39,8 +42,8 @@ namespace MILELOR.Cloud.POS.BLL
             float x = 0; // 打印项的初始水平位置
             float y = 0; // 打印项的初始垂直位置
 
-            Font fRequired = new Font("宋体", 12f, FontStyle.Bold);// 创建一个12字体的粗体字体对象
-            Font noRequired = new Font("宋体", 8.8f, FontStyle.Bold);// 创建一个8.8字体的粗体字体对象
+            fRequired = new Font("宋体", 12f, FontStyle.Bold);// 创建一个12字体的粗体字体对象
+            noRequired = new Font("宋体", 8.8f, FontStyle.Bold);// 创建一个8.8字体的粗体字体对象
             Font printFont1, printFont2;// 声明打印字体
 
             // GetFontStyle may replace both fonts, so the printFont variables are assigned only
@@ -49,7 +52,7 @@ namespace MILELOR.Cloud.POS.BLL
             printFont1 = fRequired;// 设置主要打印字体
             printFont2 = noRequired;// 设置次要打印字体
 
-            StringFormat drawFontzx = StringFormat.GenericTypographic;// 创建一个通用字符串格式化的实例
+            drawFontzx = StringFormat.GenericTypographic;// 创建一个通用字符串格式化的实例
             // Trailing spaces are included in measurements, so padded strings such as the
             // signature line measure at their full width.
             drawFontzx.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;// 允许尾部空格测量
@@ -695,11 +698,10 @@ namespace MILELOR.Cloud.POS.BLL
                         itemCount = ToTraditionalChinese(itemCount);
                         itemAmt = ToTraditionalChinese(itemAmt);
                         var AmtSize = g.MeasureString(itemAmt, printFont2, 0, drawFontzx);
-                        // Max is applied to PayAmt as a string, so it picks the largest value by
-                        // ordinal string order, not by numeric size. That value is only used to
-                        // estimate the column width. The call needs a non-empty list, which the
-                        // Count > 0 check above guarantees.
-                        strtmp = data.totalPrintClsItem.Max(p => p.PayAmt);
+                        // The PayAmt with the longest formatted text is picked. That value is only
+                        // used to estimate the column width. The call needs a non-empty list, which
+                        // the Count > 0 check above guarantees.
+                        strtmp = data.totalPrintClsItem.OrderByDescending(p => Utils.ToStringAmtEx(p.PayAmt, 2).Length).First().PayAmt;
                         strtmp = ToTraditionalChinese(Utils.ToStringAmtEx(strtmp, 2));
                         var itemAmoutSize = g.MeasureString(strtmp, printFont2, 0, drawFontzx);
                         // The amount column is the wider of the header and the longest amount,
@@ -1009,7 +1011,7 @@ namespace MILELOR.Cloud.POS.BLL
                         DrawItem(g, itemNameWidth, itemName, printFont2, false, ContentAlignment.TopLeft, ref list, ref x, ref y);
                         x = itemNameWidth - 8;
                         DrawItem(g, itemCountWidth, itemCount, printFont2, false, ContentAlignment.TopCenter, ref list, ref x, ref y);
-                        x = itemNameWidth + itemCountWidth1 - 8;
+                        x = itemNameWidth + itemCountWidth - 8;
                         DrawItem(g, itemCountWidth1, itemCount1, printFont2, false, ContentAlignment.TopCenter, ref list, ref x, ref y);
                         x = itemNameWidth + itemCountWidth1 + itemCountWidth - 8;
                         DrawItem(g, itemAmtWidth, itemAmt, printFont2, true, ContentAlignment.TopCenter, ref list, ref x, ref y);
@@ -1027,7 +1029,7 @@ namespace MILELOR.Cloud.POS.BLL
                             x = itemNameWidth - 8;
                             printStr = ToTraditionalChinese(Utils.ToStringAmtEx(p.Qty, 2));
                             DrawItem(g, itemCountWidth, printStr, printFont2, false, ContentAlignment.TopRight, ref list, ref x, ref y);
-                            x = itemNameWidth + itemCountWidth1 - 8;
+                            x = itemNameWidth + itemCountWidth - 8;
                             printStr = ToTraditionalChinese(Utils.ToStringAmtEx(p.OrgPri, 2));
                             DrawItem(g, itemCountWidth1, printStr, printFont2, false, ContentAlignment.TopRight, ref list, ref x, ref y);
                             x = itemNameWidth + itemCountWidth1 + itemCountWidth - 8;
@@ -1227,6 +1229,13 @@ namespace MILELOR.Cloud.POS.BLL
                 // check the return value. No exception reaches them.
                 Log.WriteLog(this.GetType(), ex);
                 errMsg = ex.Message;
+            }
+            finally
+            {
+                drawFontzx?.Dispose();
+                g?.Dispose();
+                fRequired?.Dispose();
+                noRequired?.Dispose();
             }
             return flag;
         }
