@@ -355,7 +355,8 @@ namespace MILELOR.Cloud.POS.BLL {
                 if (dts?.Rows?.Count > 0) {
                     list = DTToZkSales(dts);
                 }
-            } catch (Exception) {
+            } catch (Exception ex) {
+                Log.WriteLog(typeof(BizDeal), ex);
             }
             return list;
         }
