@@ -68,7 +68,7 @@ namespace MILELOR.Cloud.POS.BLL {
                 x = itemWidth + qtyWidth;
                 // The amount heading is the only header cell marked as wrapping and as ending the
                 // row, so the detail rows start below the headings.
-                list.Add(DrawItem(param.g, tmp, true, amtText, param.widthPx, qtyWidth, ref x, ref y));
+                list.Add(DrawItem(param.g, tmp, true, amtText, param.widthPx, amtWidth, ref x, ref y));
 
                 // The null-conditional test skips the detail loop when the collection is null or
                 // empty; only the header is produced then.
@@ -211,7 +211,7 @@ namespace MILELOR.Cloud.POS.BLL {
                 tmp.Color = param.color;
                 tmp.font = param.font;
                 x = itemWidth + qtyWidth;
-                list.Add(DrawItem(param.g, tmp, true, amtText, param.widthPx, qtyWidth, ref x, ref y));
+                list.Add(DrawItem(param.g, tmp, true, amtText, param.widthPx, amtWidth, ref x, ref y));
 
                 if (param.totalPrintItem?.Count > 0) {
                     int Sort = 1;
@@ -326,7 +326,7 @@ namespace MILELOR.Cloud.POS.BLL {
                 tmp.Color = param.color;
                 tmp.font = param.font;
                 x = itemWidth + qtyWidth;
-                list.Add(DrawItem(param.g, tmp, true, amtText, param.widthPx, qtyWidth, ref x, ref y));
+                list.Add(DrawItem(param.g, tmp, true, amtText, param.widthPx, amtWidth, ref x, ref y));
 
                 // Only totalPrintCls is read here. totalPrintItem and totalPrintClsItem are
                 // ignored in this branch.
