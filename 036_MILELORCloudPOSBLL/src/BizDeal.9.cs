@@ -547,6 +547,7 @@ namespace MILELOR.Cloud.POS.BLL
             StringFormat stFormat = StringFormat.GenericTypographic;
             stFormat.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
             SizeF sze = g.MeasureString(txtTmp, font, 0, stFormat);
+            stFormat.Dispose();
             // Text that fits within widthPx becomes one item at the current cursor. Wider text
             // goes through SplitRow. The last row advances y only when isWarp is set; every row
             // before it always advances y.
