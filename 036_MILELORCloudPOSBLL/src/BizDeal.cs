@@ -26,7 +26,8 @@ namespace MILELOR.Cloud.POS.BLL
             try
             {
                 // Errors are logged and swallowed, so a failed lookup returns an empty string, the
-                // same as having no open session. AddDealNow then goes on to create a new session.
+                // same as having no open session. AddDealNow queries Exists itself, so a failed
+                // lookup there does not create a new session.
                 ret = Exists(
                     SysPara.softid.ToStringEx(),
                     SysPara.Jh,
@@ -48,7 +49,7 @@ namespace MILELOR.Cloud.POS.BLL
             string ret = string.Empty;
             try
             {
-                ret = GetDealNo(SysPara.operId);
+                ret = Exists(SysPara.softid.ToStringEx(), SysPara.Jh, SysPara.BranchNo, SysPara.operId);
                 // An open session already exists for this operator, so it is reused and no second
                 // one is created.
                 if (!string.IsNullOrWhiteSpace(ret)) return ret;
@@ -80,6 +81,7 @@ namespace MILELOR.Cloud.POS.BLL
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizDeal), ex);
+                ret = string.Empty;
             }
 
             return ret;
@@ -384,12 +386,12 @@ namespace MILELOR.Cloud.POS.BLL
                                 if (IsItemSort)
                                 {
                                     // The 3-wide sequence prefix ("1.") is placed first, and the
-                                    // name column shrinks by 4 to make room. With nameWidth 20 a
-                                    // numbered row is 3+16+5+10 = 34 characters, while a plain row
-                                    // is 20+5+10 = 35.
+                                    // name column shrinks by 3 to make room. With nameWidth 20 a
+                                    // numbered row is 3+17+5+10 = 35 characters, the same as a
+                                    // plain row's 20+5+10 = 35.
                                     ret.Add(
                                         string.Format("{3}{0}{1}{2}",
-                                        Print.GetPrintText(itemname, "Left", nameWidth - 4),
+                                        Print.GetPrintText(itemname, "Left", nameWidth - 3),
                                         Print.GetPrintText(tempItem["sub_qty"].ToDecimal().ToString("0.00"), "Right", 5),
                                         Print.GetPrintText("******", "Right", 10),
                                         Print.GetPrintText(itemNo.ToString() + ".", "Left", 3))
@@ -434,7 +436,7 @@ namespace MILELOR.Cloud.POS.BLL
                                 {
                                     ret.Add(
                                         string.Format("{3}{0}{1}{2}",
-                                        Print.GetPrintText(itemname, "Left", nameWidth - 4),
+                                        Print.GetPrintText(itemname, "Left", nameWidth - 3),
                                         Print.GetPrintText(tempItem["sub_qty"].ToDecimal().ToString("0.00"), "Right", 5),
                                         Print.GetPrintText(tempItem["pay_amt"].ToDecimal().ToString("0.00"), "Right", 10),
                                         Print.GetPrintText(itemNo.ToString() + ".", "Left", 3))
