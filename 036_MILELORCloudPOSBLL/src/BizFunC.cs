@@ -55,8 +55,10 @@ namespace MILELOR.Cloud.POS.BLL
                     return (T)xmlSerializer.Deserialize(sr);
                 }
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(BizFunC), ex);
+            }
             return default(T);
         }
     }
