@@ -134,7 +134,7 @@ namespace MILELOR.Cloud.POS.BLL
                 // built because the clear below has not run yet.
                 ItemClsPageSize(GetPage(clsCount, clsSize));
 
-                ctrl.Controls.Clear();
+                DisposeChildren(ctrl);
                 ctrl.Refresh();
                 ctrl.Update();
                 BtnStateCls btn = null;
@@ -645,10 +645,10 @@ namespace MILELOR.Cloud.POS.BLL
                     }
                 }
 
-                // The trailing bundle-offer entry is added only when all categories fit on one
-                // page. If the last slot is already taken, it is silently dropped because
+                // The trailing bundle-offer entry is added only on the last page. If the last
+                // slot is already taken, it is silently dropped because
                 // GetitemCtrl returns null.
-                if (items.Count > 0 && value != "1" && page == 1)
+                if (items.Count > 0 && value != "1" && param.pageIndex == page)
                 {
                     strNo = "0" + Utils.ToStringEx(Utils.ToIntEx(strNo) + 1);
                     BtnState ctrlItem = GetitemCtrl(ctrl, x);
@@ -751,7 +751,7 @@ namespace MILELOR.Cloud.POS.BLL
                 ItemClsPageSize(GetPage(clsCount, clsSize));
 
 
-                ctrl.Controls.Clear();
+                DisposeChildren(ctrl);
                 ctrl.Refresh();
                 ctrl.Update();
 
@@ -1102,7 +1102,7 @@ namespace MILELOR.Cloud.POS.BLL
                 BtnState btn = null;
                 int y = 0;
                 int clsSize = 0;
-                ctrl.Controls.Clear();
+                DisposeChildren(ctrl);
                 ctrl.Update();
                 // Pumps the message queue so the cleared panel repaints before the query runs.
                 // This can also dispatch other pending UI events, including clicks, in the middle
@@ -1210,6 +1210,20 @@ namespace MILELOR.Cloud.POS.BLL
         private void btnItemCls_Click(object sender, EventArgs e)
         {
             DoItemClsChange(sender, e);
+        }
+
+        private static void DisposeChildren(Control ctrl)
+        {
+            foreach (Control c in ctrl.Controls.Cast<Control>().ToList())
+            {
+                BtnStateCls b = c as BtnStateCls;
+                Font f1 = b != null ? b.FontItem : null;
+                Font f2 = b != null ? b.CheckedFontItem : null;
+                c.Dispose();
+                if (f1 != null) f1.Dispose();
+                if (f2 != null) f2.Dispose();
+            }
+            ctrl.Controls.Clear();
         }
 
         /// <summary>
