@@ -120,6 +120,8 @@ namespace MILELOR.Cloud.POS.BLL
                 bi_items = biz.GetItemInfoList(param);
                 iSum = itemInfos.GetItemTotal(param);
                 List<PointEx> points = GetCtrlPoint(iRow, iCols);
+                for (int i = pnlTastecs.Controls.Count - 1; i >= 0; i--)
+                    pnlTastecs.Controls[i].Dispose();
                 pnlTastecs.Controls.Clear();
                 foreach (bi_item item in bi_items)
                 {
@@ -174,6 +176,8 @@ namespace MILELOR.Cloud.POS.BLL
                 iSum = iRow * iCols - 1;
                 iSum = tasteInfos.Count;
                 List<PointEx> points = GetCtrlPoint(iRow, iCols);
+                for (int i = pnlTastecs.Controls.Count - 1; i >= 0; i--)
+                    pnlTastecs.Controls[i].Dispose();
                 pnlTastecs.Controls.Clear();
                 foreach (bi_item item in tasteInfos)
                 {
@@ -231,18 +235,19 @@ namespace MILELOR.Cloud.POS.BLL
                     bi_items_csdetails = new List<bi_item>();
                     bi_items_csdetails =GetDetailcsModels(detailParam);
                     int dHeight = 0;
+                    int iPerRow = Math.Max(iCols - 2, 1);
                     if (bi_items_csdetails.Count < iCols - 2)
                     {
                         dHeight = 80 + itemGap;
                     }
                     else
                     {
-                        if (bi_items_csdetails.Count % (iCols - 2) == 0)
+                        if (bi_items_csdetails.Count % iPerRow == 0)
                         {
-                            dHeight = bi_items_csdetails.Count / (iCols - 2) * (60 + itemGap) + 20;
+                            dHeight = bi_items_csdetails.Count / iPerRow * (60 + itemGap) + 20;
                         }
                         else
-                            dHeight = (bi_items_csdetails.Count / (iCols - 2) + 1) * (60 + itemGap) + 20;
+                            dHeight = (bi_items_csdetails.Count / iPerRow + 1) * (60 + itemGap) + 20;
                     }
                     panelLine.Size = new System.Drawing.Size(pnlTastecsDetail.Width, dHeight);
                     string len=(bi_items_csdetails.Count+1).ToString()+" 选 1";
@@ -557,7 +562,7 @@ namespace MILELOR.Cloud.POS.BLL
                 else
                 {
                     itemNum++;
-                    if (itemNum == 100)
+                    if (itemNum == 101)
                     {
                         bi_item items_ = new BizItemInfo().GetItemInfo(item.item_id.ToString());
                         csOther.Add("货号" + items_.item_subno + " " + items_.item_name + "商品 套餐主菜的默认数量已超过最大限制数，每种商品套餐主菜的默认数量最大为99种");
@@ -592,7 +597,7 @@ namespace MILELOR.Cloud.POS.BLL
                         else
                         {
                             childNum++;
-                            if (childNum == 100)
+                            if (childNum == 101)
                             {
                                 bi_item item_ = new BizItemInfo().GetItemInfo(csdetail.item_id.ToString());
                                 csOther.Add("货号" + item_.item_subno + " " + item_.item_name + "商品 套餐的子菜已超过最大限制数，每种商品套餐子菜数量最大为99种");
