@@ -92,6 +92,8 @@ namespace MILELOR.Cloud.POS.BLL
                 bi_items = GetModels(param);
                 iSum = bi_items.Count;
                 List<PointEx> points = GetCtrlPoint(iRow, iCols);
+                for (int i = pnlTastecs.Controls.Count - 1; i >= 0; i--)
+                    pnlTastecs.Controls[i].Dispose();
                 pnlTastecs.Controls.Clear();
                 foreach (bi_item item in bi_items)
                 {
@@ -127,7 +129,17 @@ namespace MILELOR.Cloud.POS.BLL
         /// <param name="itemId"></param>
         void SetItemIamge(UserItemSelfSrv userItemSrv, string itemId)
         {
-            new System.Threading.Tasks.Task(() => { DoSetItemIamge(userItemSrv, itemId); }).Start();
+            new System.Threading.Tasks.Task(() =>
+            {
+                try
+                {
+                    DoSetItemIamge(userItemSrv, itemId);
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteLog(typeof(BizItemInfo), ex);
+                }
+            }).Start();
         }
         /// <summary>
         /// 设置菜色图片
@@ -254,6 +266,7 @@ namespace MILELOR.Cloud.POS.BLL
                     }
                     else
                     {
+                        picPath = new PicPath();
                         picPath.smallPic = "";
                         picPath.bigPic = "";
                     }
