@@ -83,9 +83,8 @@ namespace MILELOR.Cloud.POS.BLL
                 // GetCtrlPoint uses for spacing.
                 GetItemAddNum(pnlItemSize, out iRow, out iCols);
                 //特规
-                iRow = 1;
-                // Gives exactly iCols positions, so more items than columns index past the list
-                // and the catch ends the layout.
+                iRow = (itemInfos.Count + iCols - 1) / iCols;
+                // Gives enough rows of iCols positions for every item.
                 List<PointEx> ctlPoint = GetCtrlPoint(iRow, iCols);
                 //主界面是否是全屏显示，如果是则会出现空白区域，iItemHeight调小
                 if (SysPara.Instance.setupOpSet.PosMainStyle != 0)
@@ -100,7 +99,7 @@ namespace MILELOR.Cloud.POS.BLL
                     ucItemFood = new UserItemFood(UserItemFood.Style.普通菜品, item);
                     // Handlers are added to each new control, so rebinding adds fresh buttons
                     // without clearing earlier ones.
-                    ucItemFood.Click += new EventHandler(ItemSizeChange);
+                    ucItemFood.Click += new EventHandler(DoItemClick);
                     ucItemFood.Size = new System.Drawing.Size(iItemWeight, iItemHeight);
                     ucItemFood.ButtonGotColor = System.Drawing.Color.FromArgb(204, 187, 184);
                     ucItemFood.Location = new System.Drawing.Point(ctlPoint[j].x, ctlPoint[j].y);
@@ -137,9 +136,9 @@ namespace MILELOR.Cloud.POS.BLL
             if (r == 0)//可以整除
             {
                 iCols = pnlItemDetail.Width / iItemWeight;//可以放下的列数
-                // With an exact fit the divisor includes the gaps; e.g. width 500 gives 5 columns
-                // and 500/(25+100) = 4.
-                iItemWeight = pnlItemDetail.Width / (iCols * itemGap + iItemWeight);
+                // With an exact fit the gaps come out of the width; e.g. width 500 gives 5 columns
+                // and (500-25)/5 = 95.
+                iItemWeight = (pnlItemDetail.Width - iCols * itemGap) / iCols;
             }
             else//不足一列
             {
