@@ -417,8 +417,7 @@ namespace MILELOR.Cloud.POS.BLL
         }
 
         /// <summary>
-        /// Starts as failure and nothing in this method sets bResult to true, so the returned
-        /// result reports failure even when the update completes.
+        /// Starts as failure; bResult is set once the data layer update completes (it throws on failure).
         /// </summary>
         public static Result UpdatePayType( List<PayTypeSetUpEx> listPayType)
         {
@@ -429,6 +428,7 @@ namespace MILELOR.Cloud.POS.BLL
             {
                 DalPosPay dal = new DalPosPay();
                 dal.UpdatePayType(listPayType);
+                result.bResult = true;
                 if (result.bResult)
                     result.errMsg = string.Empty;
             }
