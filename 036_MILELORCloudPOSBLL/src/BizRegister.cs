@@ -27,10 +27,12 @@ namespace MILELOR.Cloud.POS.BLL
                 postValues.Add("md5", "YOUR_EMP_TOKEN_MD5");
                 postValues.Add("action", "server/getemptoken");
 
-                System.Net.WebClient wc = new System.Net.WebClient();
-                byte[] rByte = wc.UploadValues(url, postValues);
-                string returnJason = System.Text.Encoding.UTF8.GetString(rByte);
-                result = JsonHelp.ToObject<Result>(returnJason);
+                using (System.Net.WebClient wc = new System.Net.WebClient())
+                {
+                    byte[] rByte = wc.UploadValues(url, postValues);
+                    string returnJason = System.Text.Encoding.UTF8.GetString(rByte);
+                    result = JsonHelp.ToObject<Result>(returnJason);
+                }
             }
             catch (Exception ex)
             {
@@ -56,10 +58,12 @@ namespace MILELOR.Cloud.POS.BLL
                 postValues.Add("token", token);
                 postValues.Add("action", "server/getcheckcode");
 
-                System.Net.WebClient wc = new System.Net.WebClient();
-                byte[] rByte = wc.UploadValues(url, postValues);
-                string returnJason = System.Text.Encoding.UTF8.GetString(rByte);
-                result = JsonHelp.ToObject<Result>(returnJason);
+                using (System.Net.WebClient wc = new System.Net.WebClient())
+                {
+                    byte[] rByte = wc.UploadValues(url, postValues);
+                    string returnJason = System.Text.Encoding.UTF8.GetString(rByte);
+                    result = JsonHelp.ToObject<Result>(returnJason);
+                }
             }
             catch (Exception ex)
             {
@@ -89,10 +93,12 @@ namespace MILELOR.Cloud.POS.BLL
                 postValues.Add("check_code", check_code);
                 postValues.Add("reg_mobile", reg_mobile);
 
-                System.Net.WebClient wc = new System.Net.WebClient();
-                byte[] rByte = wc.UploadValues(url, postValues);
-                string returnJason = System.Text.Encoding.UTF8.GetString(rByte);
-                result = JsonHelp.ToObject<Result>(returnJason);
+                using (System.Net.WebClient wc = new System.Net.WebClient())
+                {
+                    byte[] rByte = wc.UploadValues(url, postValues);
+                    string returnJason = System.Text.Encoding.UTF8.GetString(rByte);
+                    result = JsonHelp.ToObject<Result>(returnJason);
+                }
             }
             catch (Exception ex)
             {
@@ -126,10 +132,12 @@ namespace MILELOR.Cloud.POS.BLL
                 postValues.Add("reg_mobile", reg_mobile);
                 postValues.Add("regInfo", regInfo);
 
-                System.Net.WebClient wc = new System.Net.WebClient();
-                byte[] rByte = wc.UploadValues(url, postValues);
-                string returnJason = System.Text.Encoding.UTF8.GetString(rByte);
-                result = JsonHelp.ToObject<Result>(returnJason);
+                using (System.Net.WebClient wc = new System.Net.WebClient())
+                {
+                    byte[] rByte = wc.UploadValues(url, postValues);
+                    string returnJason = System.Text.Encoding.UTF8.GetString(rByte);
+                    result = JsonHelp.ToObject<Result>(returnJason);
+                }
             }
             catch (Exception ex)
             {
@@ -163,10 +171,12 @@ namespace MILELOR.Cloud.POS.BLL
                 postValues.Add("reg_mobile", reg_mobile);
                 postValues.Add("regInfo", regInfo);
 
-                System.Net.WebClient wc = new System.Net.WebClient();
-                byte[] rByte = wc.UploadValues(url, postValues);
-                string returnJason = System.Text.Encoding.UTF8.GetString(rByte);
-                result = JsonHelp.ToObject<Result>(returnJason);
+                using (System.Net.WebClient wc = new System.Net.WebClient())
+                {
+                    byte[] rByte = wc.UploadValues(url, postValues);
+                    string returnJason = System.Text.Encoding.UTF8.GetString(rByte);
+                    result = JsonHelp.ToObject<Result>(returnJason);
+                }
             }
             catch (Exception ex)
             {
@@ -216,10 +226,12 @@ namespace MILELOR.Cloud.POS.BLL
                 postValues.Add("softid", Utils.ToStringEx(SysPara.softid));
                 postValues.Add("action", "server/getagenttel");
 
-                System.Net.WebClient wc = new System.Net.WebClient();
-                byte[] rByte = wc.UploadValues(url, postValues);
-                string returnJason = System.Text.Encoding.UTF8.GetString(rByte);
-                result = JsonHelp.ToObject<Result>(returnJason);
+                using (System.Net.WebClient wc = new System.Net.WebClient())
+                {
+                    byte[] rByte = wc.UploadValues(url, postValues);
+                    string returnJason = System.Text.Encoding.UTF8.GetString(rByte);
+                    result = JsonHelp.ToObject<Result>(returnJason);
+                }
             }
             catch (Exception ex)
             {
