@@ -245,8 +245,7 @@ namespace MILELOR.Cloud.POS.BLL
 							if (!string.IsNullOrWhiteSpace(pay.card_no))
 							{
 								// Cards with the "ZD" prefix are handled by ZDUnitiy, with the
-								// prefix removed. A failure there is only logged and does not stop
-								// the return.
+								// prefix removed. A failure there is logged and stops the return.
 								if (pay.card_no.StartsWith("ZD"))
 								{
 									string cardNo = pay.card_no;
@@ -259,6 +258,9 @@ namespace MILELOR.Cloud.POS.BLL
 									if (!rlt.bResult)
 									{
 										Log.WriteLog(typeof(BizRetGoods), "智鼎会员：" + cardNo + "退款失败，原因：" + rlt.errMsg);
+										rult.bResult = false;
+										rult.errMsg = "智鼎会员：" + cardNo + "退款失败，原因：" + rlt.errMsg;
+										return rult;
 									}
 									else
 									{
@@ -280,17 +282,20 @@ namespace MILELOR.Cloud.POS.BLL
 										// payment is refunded.
 										if (vipInfos[0].vip_status == "00")
 										{
+											rult.bResult = false;
 											rult.errMsg = string.Format("此单为储值卡消费\r\n会员[{0}]已停用，无法退货", pay.card_no);
 											return rult;
 										}
 										if (vipInfos[0].Is_Datevalid == false)
 										{
+											rult.bResult = false;
 											rult.errMsg = string.Format("此单为储值卡消费\r\n会员[{0}]已过期，无法退货", pay.card_no);
 											return rult;
 										}
 									}
 									else
 									{
+										rult.bResult = false;
 										rult.errMsg = string.Format("此单为储值卡消费\r\n会员[{0}]已停用或不存在，无法退货", pay.card_no);
 										return rult;
 									}
@@ -318,15 +323,15 @@ namespace MILELOR.Cloud.POS.BLL
 									// branch ("105"). All others belong to this branch.
 									if (tpc_no == "" || (tpc_no != "" && !tpc_no.Contains("dyq")))
 									{
-										// Matching is by exact amount. Every candidate record with
-										// the same amount as this payment is refunded, and a
+										// Matching is by exact amount. The first candidate record
+										// with the same amount as this payment is refunded, and a
 										// payment with no matching record is skipped without
 										// error.
 										if (pay.pay_amt == item?.pay_amt)
 										{
 											tmpVPay = item;
-											// rult is overwritten here. Every later early return
-											// in this method carries this call's state.
+											// rult is overwritten here. Later early returns in this
+											// method start from this call's state.
 											rult = BizRetGoods.Vpay(tmpVPay, objmaster.oper_date, pay.pay_way, strNewSheetNO);
 											if (!rult.bResult)
 											{
@@ -337,6 +342,7 @@ namespace MILELOR.Cloud.POS.BLL
 											// payment and saved with the return slip.
 											pay.vpay_type = rult.oResult.ToStringEx();
 											tmpVPay.status_flag = "21";
+											break;
 										}
 										else
 										{
@@ -421,6 +427,7 @@ namespace MILELOR.Cloud.POS.BLL
 									oper_date = DateTime.Now,
 									oper_txt = ("民生银行支付失败，失败原因：" + cmbcResult.msg + "退款流水号" + refundNo + ",支付金额：" + pay.pay_amt).ToStringEx()
 								});
+								rult.bResult = false;
 								rult.errMsg = string.Format("民生银行退款失败");
 								return rult;
 							}
@@ -513,6 +520,7 @@ namespace MILELOR.Cloud.POS.BLL
 									oper_txt = "腾讯云支付退款，失败原因：" + cloudPayResult.msg + "交易单号" + out_trad_no + ",退款金额：" + pay.pay_amt
 								});
 								Log.WriteLog(typeof(BizRetGoods), "腾讯云支付退款失败:" + cloudPayResult.msg);
+								rult.bResult = false;
 								rult.errMsg = string.Format("腾讯云支付退款失败");
 								return rult;
 							}
@@ -540,9 +548,9 @@ namespace MILELOR.Cloud.POS.BLL
 				objmaster.oper_date = DateTimeEx.GetNowLongDate;
 
 				List<pos_detail> pos_detail_Lst = new List<pos_detail>();
-				// When any line is a package shown only by its main row, the print list is rebuilt
-				// from the sale's package breakdown. Only pos_detail_Lst changes; listdetail,
-				// which is saved, is left as it is.
+				// When any line is a package shown only by its main row, the return lines are
+				// rebuilt from the sale's package breakdown into pos_detail_Lst, which is saved and
+				// synced; listdetail is left as it is.
 				if (listdetail.Find(p => p.IsTJDBOnlyShowMain) != null)
 				{
 					#region 团购套餐销售明细特殊处理
@@ -586,9 +594,8 @@ namespace MILELOR.Cloud.POS.BLL
 										subDetail.ml_amt = 0 - item.ml_amt;
 										subDetail.power_id = item.power_id;
 										subDetail.cost_prc = item.cost_prc;
-										// cost_amt is copied without negation, unlike the amount
-										// fields above.
-										subDetail.cost_amt = item.cost_amt;
+										// cost_amt is negated like the amount fields above.
+										subDetail.cost_amt = 0 - item.cost_amt;
 										subDetail.sale_memo = "整单退货,单号:" + SheetNoORG;
 										subDetail.item_subno = item.item_subno;
 										subDetail.item_name = item.item_name;
@@ -621,9 +628,19 @@ namespace MILELOR.Cloud.POS.BLL
 						else
 						{
 							// Ordinary lines are copied so that renumbering sheet_sort does not
-							// change the saved line.
+							// change the caller's line.
 							var lastDetail = Utils.CopyValue<pos_detail, pos_detail>(detail);
 							lastDetail.sheet_sort = sheetSort;
+							lastDetail.sheet_no = strNewSheetNO;
+							lastDetail.sell_way = "B";
+							lastDetail.real_amt = -Math.Abs(detail.real_amt.ToDecimal());
+							lastDetail.org_amt = -Math.Abs(detail.org_amt.ToDecimal());
+							lastDetail.cost_amt = -Math.Abs(detail.cost_amt.ToDecimal());
+							lastDetail.sub_qty = 0 - detail.sub_qty;
+							lastDetail.sale_memo = "整单退货,单号:" + SheetNoORG;
+							lastDetail.oper_date = DateTimeEx.GetNowLongDate;
+							lastDetail.vip_integral = -Math.Abs(detail.vip_integral.ToDecimal());
+							lastDetail.round_amt = -detail.round_amt.ToStringAmtEx(2).ToDecimal();
 							pos_detail_Lst.Add(lastDetail);
 							sheetSort++;
 						}
@@ -714,13 +731,13 @@ namespace MILELOR.Cloud.POS.BLL
 
 				// Lines are already negated here, so yhAmt is negative. For example, original
 				// amounts of -100 and paid amounts of -90 give -10.
-				if (listdetail != null && listdetail.Count > 0)//计算整单优惠并写入整单优化金额字段
+				if (pos_detail_Lst != null && pos_detail_Lst.Count > 0)//计算整单优惠并写入整单优化金额字段
 				{
 					decimal sumDiscount;   //原始金额
 					sumDiscount = 0.0M;
 					decimal sumamt;   //实收金额
 					sumamt = 0.0M;
-					foreach (pos_detail item in listdetail)
+					foreach (pos_detail item in pos_detail_Lst)
 					{
 						// Lines with no item id count their real amount on both sides, so they add
 						// nothing to the discount.
@@ -806,11 +823,10 @@ namespace MILELOR.Cloud.POS.BLL
 						if (res2.success) retDiscountAmt = -res2.data.deductionScoreAmount;
 						else
 						{
-							// A failed sync aborts the return after the payment refunds have
-							// already been made. Nothing is saved locally in that case.
-							rult.bResult = false;
-							rult.errMsg = "【我店】会员退货订单同步出错：" + res2.msg;
-							return rult;
+							// A failed sync is logged and shown in the refund summary. The return
+							// is still saved, as the payment refunds have already been made.
+							Log.WriteLog(typeof(BizRetGoods), "【我店】会员退货订单同步出错：" + res2.msg);
+							retMoneyInfo += "【我店】会员退货订单同步出错：" + res2.msg + "\r\n";
 						}
 					}
 					else
@@ -824,11 +840,11 @@ namespace MILELOR.Cloud.POS.BLL
 				DalRetGoods ret = new DalRetGoods();
 				// The slip, lines, payments and tastes are stored under the new number. The
 				// original sale number is passed along with them.
-				ret.ReturnGoods(objmaster, listdetail, listpospay, taste_Lst, SheetNoORG);
+				ret.ReturnGoods(objmaster, pos_detail_Lst, listpospay, taste_Lst, SheetNoORG);
 
 				// UpDataSale 
 				List<pos_payment> payments = bizSale.GetPayMentListInfo(objmaster.softid.ToIntEx(), strNewSheetNO, ((int)SheetType.ReturnSale).ToStringEx());
-				BizUpdata.Instance.UpdataSale(objmaster, listdetail, listpospay, taste_Lst, true, payments);
+				BizUpdata.Instance.UpdataSale(objmaster, pos_detail_Lst, listpospay, taste_Lst, true, payments);
 
 				// With rule "1" the flow number is not recorded here.
 				if (SysPara.POSSheetEndSubRule != "1")
@@ -957,7 +973,8 @@ namespace MILELOR.Cloud.POS.BLL
 			catch (Exception ex)
 			{
 				Log.WriteLog(typeof(BizRetGoods), ex);
-				// Unlike the other overloads, the exception's own text is returned here.
+				// The exception's own text is returned here.
+				rult.bResult = false;
 				rult.errMsg = ex.Message;
 			}
 			return rult;
@@ -1059,6 +1076,9 @@ namespace MILELOR.Cloud.POS.BLL
 									if (!rlt.bResult)
 									{
 										Log.WriteLog(typeof(BizRetGoods), "智鼎会员：" + cardNo + "退款失败，原因：" + rlt.errMsg);
+										rult.bResult = false;
+										rult.errMsg = "智鼎会员：" + cardNo + "退款失败，原因：" + rlt.errMsg;
+										return rult;
 									}
 									else
 									{
@@ -1074,17 +1094,20 @@ namespace MILELOR.Cloud.POS.BLL
 									{
 										if (vipInfos[0].vip_status == "00")
 										{
+											rult.bResult = false;
 											rult.errMsg = string.Format("此单为储值卡消费\r\n会员[{0}]已停用，无法退货", pay.card_no);
 											return rult;
 										}
 										if (vipInfos[0].Is_Datevalid == false)
 										{
+											rult.bResult = false;
 											rult.errMsg = string.Format("此单为储值卡消费\r\n会员[{0}]已过期，无法退货", pay.card_no);
 											return rult;
 										}
 									}
 									else
 									{
+										rult.bResult = false;
 										rult.errMsg = string.Format("此单为储值卡消费\r\n会员[{0}]已停用或不存在，无法退货", pay.card_no);
 										return rult;
 									}
@@ -1120,6 +1143,7 @@ namespace MILELOR.Cloud.POS.BLL
 											retMoneyInfo += rult.errMsg;
 											pay.vpay_type = rult.oResult.ToStringEx();
 											tmpVPay.status_flag = "21";
+											break;
 										}
 										else
 										{
@@ -1195,6 +1219,7 @@ namespace MILELOR.Cloud.POS.BLL
 									oper_date = DateTime.Now,
 									oper_txt = ("民生银行支付失败，失败原因：" + cmbcResult.msg + "退款流水号" + refundNo + ",支付金额：" + pay.pay_amt).ToStringEx()
 								});
+								rult.bResult = false;
 								rult.errMsg = string.Format("民生银行退款失败");
 								return rult;
 							}
@@ -1277,6 +1302,7 @@ namespace MILELOR.Cloud.POS.BLL
 									oper_txt = "腾讯云支付退款，失败原因：" + cloudPayResult.msg + "交易单号" + out_trad_no + ",退款金额：" + pay.pay_amt
 								});
 								Log.WriteLog(typeof(BizRetGoods), "腾讯云支付退款失败:" + cloudPayResult.msg);
+								rult.bResult = false;
 								rult.errMsg = string.Format("腾讯云支付退款失败");
 								return rult;
 							}
@@ -1316,9 +1342,8 @@ namespace MILELOR.Cloud.POS.BLL
 						if (res2.success) retDiscountAmt = -res2.data.deductionScoreAmount;
 						else
 						{
-							rult.bResult = false;
-							rult.errMsg = "【我店】会员退货订单同步出错：" + res2.msg;
-							return rult;
+							Log.WriteLog(typeof(BizRetGoods), "【我店】会员退货订单同步出错：" + res2.msg);
+							retMoneyInfo += "【我店】会员退货订单同步出错：" + res2.msg + "\r\n";
 						}
 					}
 					else
@@ -1385,7 +1410,7 @@ namespace MILELOR.Cloud.POS.BLL
 											detail.ml_amt = 0 - subDetail.ml_amt;
 											detail.power_id = subDetail.power_id;
 											detail.cost_prc = subDetail.cost_prc;
-											detail.cost_amt = subDetail.cost_amt;
+											detail.cost_amt = 0 - subDetail.cost_amt;
 											detail.sale_memo = "整单退货,单号:" + master.org_sheet;
 											detail.item_subno = subDetail.item_subno;
 											detail.item_name = subDetail.item_name;
@@ -1462,10 +1487,10 @@ namespace MILELOR.Cloud.POS.BLL
 												detail.sub_qty = -1 * pack.item_qty;
 												detail.org_prc = prc;
 												detail.real_prc = prc;
-												// Each rebuilt row is charged one unit price,
-												// whatever item_qty is.
-												detail.org_amt = -1 * prc;
-												detail.real_amt = -1 * prc;
+												// Each rebuilt row is charged the unit price
+												// times item_qty.
+												detail.org_amt = -1 * prc * pack.item_qty;
+												detail.real_amt = -1 * prc * pack.item_qty;
 												detail.item_subno = pack.item_subno;
 												detail.item_name = "[" + item.item_name + "]" + pack.item_name;
 												detail.is_itemcs = "2";
@@ -1623,6 +1648,7 @@ namespace MILELOR.Cloud.POS.BLL
 			catch (Exception ex)
 			{
 				Log.WriteDebug(typeof(BizRetGoods), ex);
+				rult.bResult = false;
 				rult.errMsg = "退货失败，可能失败数据库错误";
 			}
 			return rult;
@@ -1895,6 +1921,9 @@ namespace MILELOR.Cloud.POS.BLL
 									if (!rlt.bResult)
 									{
 										Log.WriteLog(typeof(BizRetGoods), "智鼎会员：" + cardNo + "退款失败，原因：" + rlt.errMsg);
+										rult.bResult = false;
+										rult.errMsg = "智鼎会员：" + cardNo + "退款失败，原因：" + rlt.errMsg;
+										return rult;
 									}
 									else
 									{
@@ -1909,17 +1938,20 @@ namespace MILELOR.Cloud.POS.BLL
 									{
 										if (vipInfos[0].vip_status == "00")
 										{
+											rult.bResult = false;
 											rult.errMsg = string.Format("此单为储值卡消费\r\n会员[{0}]已停用，无法退货", pay.card_no);
 											return rult;
 										}
 										if (vipInfos[0].Is_Datevalid == false)
 										{
+											rult.bResult = false;
 											rult.errMsg = string.Format("此单为储值卡消费\r\n会员[{0}]已过期，无法退货", pay.card_no);
 											return rult;
 										}
 									}
 									else
 									{
+										rult.bResult = false;
 										rult.errMsg = string.Format("此单为储值卡消费\r\n会员[{0}]已停用或不存在，无法退货", pay.card_no);
 										return rult;
 									}
@@ -1951,6 +1983,7 @@ namespace MILELOR.Cloud.POS.BLL
 											retMoneyInfo += rult.errMsg;
 											pay.vpay_type = rult.oResult.ToStringEx();
 											tmpVPay.status_flag = "21";
+											break;
 										}
 										else
 										{
@@ -2026,6 +2059,7 @@ namespace MILELOR.Cloud.POS.BLL
 									oper_date = DateTime.Now,
 									oper_txt = ("民生银行支付失败，失败原因：" + cmbcResult.msg + "退款流水号" + refundNo + ",支付金额：" + pay.pay_amt).ToStringEx()
 								});
+								rult.bResult = false;
 								rult.errMsg = string.Format("民生银行退款失败");
 								return rult;
 							}
@@ -2108,6 +2142,7 @@ namespace MILELOR.Cloud.POS.BLL
 									oper_txt = "腾讯云支付退款，失败原因：" + cloudPayResult.msg + "交易单号" + out_trad_no + ",退款金额：" + pay.pay_amt
 								});
 								Log.WriteLog(typeof(BizRetGoods), "腾讯云支付退款失败:" + cloudPayResult.msg);
+								rult.bResult = false;
 								rult.errMsg = string.Format("腾讯云支付退款失败");
 								return rult;
 							}
@@ -2247,7 +2282,7 @@ namespace MILELOR.Cloud.POS.BLL
 										subDetail.ml_amt = 0 - item.ml_amt;
 										subDetail.power_id = item.power_id;
 										subDetail.cost_prc = item.cost_prc;
-										subDetail.cost_amt = item.cost_amt;
+										subDetail.cost_amt = 0 - item.cost_amt;
 										subDetail.sale_memo = "整单退货,单号:" + sheet_no;
 										subDetail.item_subno = item.item_subno;
 										subDetail.item_name = item.item_name;
@@ -2426,9 +2461,8 @@ namespace MILELOR.Cloud.POS.BLL
 						if (res2.success) retDiscountAmt = -res2.data.deductionScoreAmount;
 						else
 						{
-							rult.bResult = false;
-							rult.errMsg = "【我店】会员退货订单同步出错：" + res2.msg;
-							return rult;
+							Log.WriteLog(typeof(BizRetGoods), "【我店】会员退货订单同步出错：" + res2.msg);
+							retMoneyInfo += "【我店】会员退货订单同步出错：" + res2.msg + "\r\n";
 						}
 					}
 					else
@@ -2440,7 +2474,7 @@ namespace MILELOR.Cloud.POS.BLL
 				}
 
 				DalRetGoods ret = new DalRetGoods();
-				ret.ReturnGoods(objmaster, listdetail, listpospay, taste_Lst, sheet_no);
+				ret.ReturnGoods(objmaster, pos_detail_Lst, listpospay, taste_Lst, sheet_no);
 
 				// UpDataSale 
 				List<pos_payment> payments = bizSale.GetPayMentListInfo(objmaster.softid.ToIntEx(), strNewSheetNO, ((int)SheetType.ReturnSale).ToStringEx());
@@ -2571,8 +2605,11 @@ namespace MILELOR.Cloud.POS.BLL
 				rult.errMsg = "退货成功";
 				rult.oResult = retMoneyInfo;
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				Log.WriteLog(typeof(BizRetGoods), ex);
+				rult.bResult = false;
+				rult.errMsg = ex.Message;
 			}
 			return rult;
 		}
@@ -2689,6 +2726,9 @@ namespace MILELOR.Cloud.POS.BLL
 									if (!rlt.bResult)
 									{
 										Log.WriteLog(typeof(BizRetGoods), "智鼎会员：" + cardNo + "退款失败，原因：" + rlt.errMsg);
+										rult.bResult = false;
+										rult.errMsg = "智鼎会员：" + cardNo + "退款失败，原因：" + rlt.errMsg;
+										return rult;
 									}
 									else
 									{
@@ -2703,17 +2743,20 @@ namespace MILELOR.Cloud.POS.BLL
 									{
 										if (vipInfos[0].vip_status == "00")
 										{
+											rult.bResult = false;
 											rult.errMsg = string.Format("此单为储值卡消费\r\n会员[{0}]已停用，无法退货", pay.card_no);
 											return rult;
 										}
 										if (vipInfos[0].Is_Datevalid == false)
 										{
+											rult.bResult = false;
 											rult.errMsg = string.Format("此单为储值卡消费\r\n会员[{0}]已过期，无法退货", pay.card_no);
 											return rult;
 										}
 									}
 									else
 									{
+										rult.bResult = false;
 										rult.errMsg = string.Format("此单为储值卡消费\r\n会员[{0}]已停用或不存在，无法退货", pay.card_no);
 										return rult;
 									}
@@ -2746,6 +2789,7 @@ namespace MILELOR.Cloud.POS.BLL
 											retMoneyInfo += rult.errMsg;
 											pay.vpay_type = rult.oResult.ToStringEx();
 											tmpVPay.status_flag = "21";
+											break;
 										}
 									}
 								}
@@ -2813,6 +2857,7 @@ namespace MILELOR.Cloud.POS.BLL
 									oper_date = DateTime.Now,
 									oper_txt = ("民生银行支付失败，失败原因：" + cmbcResult.msg + "退款流水号" + refundNo + ",支付金额：" + pay.pay_amt).ToStringEx()
 								});
+								rult.bResult = false;
 								rult.errMsg = string.Format("民生银行退款失败");
 								return rult;
 							}
@@ -2894,6 +2939,7 @@ namespace MILELOR.Cloud.POS.BLL
 									oper_txt = "腾讯云支付退款，失败原因：" + cloudPayResult.msg + "交易单号" + out_trad_no + ",退款金额：" + pay.pay_amt
 								});
 								Log.WriteLog(typeof(BizRetGoods), "腾讯云支付退款失败:" + cloudPayResult.msg);
+								rult.bResult = false;
 								rult.errMsg = string.Format("腾讯云支付退款失败");
 								return rult;
 							}
@@ -3055,9 +3101,8 @@ namespace MILELOR.Cloud.POS.BLL
 						if (res2.success) retDiscountAmt = -res2.data.deductionScoreAmount;
 						else
 						{
-							rult.bResult = false;
-							rult.errMsg = "【我店】会员退货订单同步出错：" + res2.msg;
-							return rult;
+							Log.WriteLog(typeof(BizRetGoods), "【我店】会员退货订单同步出错：" + res2.msg);
+							retMoneyInfo += "【我店】会员退货订单同步出错：" + res2.msg + "\r\n";
 						}
 					}
 					else
@@ -3166,8 +3211,11 @@ namespace MILELOR.Cloud.POS.BLL
 				rult.errMsg = "退货成功";
 				rult.oResult = retMoneyInfo;
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				Log.WriteLog(typeof(BizRetGoods), ex);
+				rult.bResult = false;
+				rult.errMsg = ex.Message;
 			}
 			return rult;
 		}
@@ -3370,9 +3418,8 @@ namespace MILELOR.Cloud.POS.BLL
 					});
 
 					Log.WriteLog(typeof(BizRetGoods), typeName + "退款失败:" + retVPay.ret_info);
-					// The format string contains no placeholder, so orderNo is not inserted into
-					// the message.
-					rult.errMsg = string.Format(typeName + "退款失败" + retVPay.ret_info, posPara.orderNo);
+					// orderNo is not inserted into the message.
+					rult.errMsg = typeName + "退款失败" + retVPay.ret_info;
 					return rult;
 				}
 				// This text is appended by the caller to the refund summary shown to the operator.
@@ -3464,7 +3511,7 @@ namespace MILELOR.Cloud.POS.BLL
 					});
 
 					Log.WriteLog(typeof(BizRetGoods), payType + "退款失败:" + retVPay.ret_info);
-					rult.errMsg = string.Format(payType + "退款失败" + retVPay.ret_info, posPara.orderNo);
+					rult.errMsg = payType + "退款失败" + retVPay.ret_info;
 					return rult;
 				}
 				rult.errMsg = payType + "退款：" + posVPay.pay_amt + "\r\n";
