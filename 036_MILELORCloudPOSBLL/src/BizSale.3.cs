@@ -3391,9 +3391,8 @@ namespace MILELOR.Cloud.POS.BLL
                     jfdltimeTxt = SysPara.Instance.setupPrintTitleSet.PrintTime;
                 }
 
-                // This line sets the label by pending-order state alone, after the configured
-                // title was read above.
-                jfdltimeTxt = isPendingOrder ? "挂单时间" : "打印时间";
+                // A pending order uses its own label; otherwise the title read above is kept.
+                jfdltimeTxt = isPendingOrder ? "挂单时间" : jfdltimeTxt;
                 strContent.AppendFormat(jfdltimeTxt + "：{0}\n", DateTimeEx.GetNowLongDate);
                 #endregion
 
@@ -3868,6 +3867,10 @@ namespace MILELOR.Cloud.POS.BLL
                 MILELOR.Utility.Log.WriteLog(typeof(BizSale), ex);
                 errMsg = ex.Message;
                 isPrint = false;
+            }
+            finally
+            {
+                g.Dispose();
             }
 
             return isPrint;
