@@ -325,7 +325,7 @@ namespace MILELOR.Cloud.POS.BLL
                                             if (i - count > 0)
                                                 temp = Print.GetSubString(pstrline, k * (pageWidth - 5) + count, i - count);
                                             else
-                                                temp = pstrline;
+                                                temp = Print.GetSubString(pstrline, k * (pageWidth - 5), i);
                                             if (!string.IsNullOrEmpty(temp) && temp.Trim().Length > 0)
                                             {
                                                 pstr.AppendFormat("{0}\n", temp);
@@ -335,10 +335,9 @@ namespace MILELOR.Cloud.POS.BLL
                                 }
                                 else
                                 {
-                                    // When no split is needed, this branch prints only the name
-                                    // with its give-away prefix, without the number or item_subno.
-                                    // The ungrouped branch prints the full pstrline.
-                                    pstr.AppendFormat("{0}", tempItemName);
+                                    // When no split is needed, this branch prints the full
+                                    // pstrline, as the ungrouped branch does.
+                                    pstr.AppendFormat("{0}", pstrline);
                                 }
                                 pstr.Append("\n");
 
@@ -362,7 +361,7 @@ namespace MILELOR.Cloud.POS.BLL
                                     // When a spec sheet applies and is a discount, its rate prints
                                     // as a percentage, so 0.85 prints "85%". Otherwise the rate is
                                     // real price / original price × 100, which divides by org_prc.
-                                    // A zero original price throws and stops the print.
+                                    // A zero original price leaves the rate blank.
                                     if (SysPara.Instance.setupPrintPageSet.SpecresultDiscountRate && specrow != "")
                                     {
                                         var spec = BizPrice.GetposSpec(specrow);
@@ -374,12 +373,12 @@ namespace MILELOR.Cloud.POS.BLL
                                         {
                                             // Trailing zeros and the dot are trimmed, so "85.00"
                                             // prints as 85 and "100.00" prints as 100.
-                                            pstr.Append(Print.GetPrintText("折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 11));
+                                            pstr.Append(Print.GetPrintText(p.org_prc.Value == 0 ? " " : "折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 11));
                                         }
                                     }
                                     else
                                     {
-                                        pstr.Append(Print.GetPrintText("折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 11));
+                                        pstr.Append(Print.GetPrintText(p.org_prc.Value == 0 ? " " : "折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 11));
                                     }
 
                                     pstr.Append(Print.GetPrintText(BizCommon.FormatQty(p.sub_qty.Value).TrimEnd('0').TrimEnd('.'), 3));
@@ -406,12 +405,12 @@ namespace MILELOR.Cloud.POS.BLL
                                         }
                                         else
                                         {
-                                            pstr.Append(Print.GetPrintText("折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 16));
+                                            pstr.Append(Print.GetPrintText(p.org_prc.Value == 0 ? " " : "折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 16));
                                         }
                                     }
                                     else
                                     {
-                                        pstr.Append(Print.GetPrintText("折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 16));
+                                        pstr.Append(Print.GetPrintText(p.org_prc.Value == 0 ? " " : "折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 16));
                                     }
 
                                     pstr.Append(Print.GetPrintText(BizCommon.FormatQty(p.sub_qty.Value).TrimEnd('0').TrimEnd('.'), 3));
@@ -476,7 +475,7 @@ namespace MILELOR.Cloud.POS.BLL
                                 }
                                 else
                                 {
-                                    temp = Print.GetSubString(pstrline, k * (pageWidth - 5) + count, i - count);
+                                    temp = Print.GetSubString(pstrline, k * (pageWidth - 5), i);
                                     if (!string.IsNullOrEmpty(temp) && temp.Trim().Length > 0)
                                     {
                                         pstr.AppendFormat("{0}\n", temp);
@@ -512,12 +511,12 @@ namespace MILELOR.Cloud.POS.BLL
                                 }
                                 else
                                 {
-                                    pstr.Append(Print.GetPrintText("折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 11));
+                                    pstr.Append(Print.GetPrintText(p.org_prc.Value == 0 ? " " : "折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 11));
                                 }
                             }
                             else if (SysPara.Instance.setupPrintPageSet.IsPrintDiscountRate)
                             {
-                                pstr.Append(Print.GetPrintText("折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 11));
+                                pstr.Append(Print.GetPrintText(p.org_prc.Value == 0 ? " " : "折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 11));
                             }
                             else
                             {
@@ -558,12 +557,12 @@ namespace MILELOR.Cloud.POS.BLL
                                 }
                                 else
                                 {
-                                    pstr.Append(Print.GetPrintText("折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 16));
+                                    pstr.Append(Print.GetPrintText(p.org_prc.Value == 0 ? " " : "折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 16));
                                 }
                             }
                             else if (SysPara.Instance.setupPrintPageSet.IsPrintDiscountRate)
                             {
-                                pstr.Append(Print.GetPrintText("折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 16));
+                                pstr.Append(Print.GetPrintText(p.org_prc.Value == 0 ? " " : "折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 16));
                             }
                             else
                             {
@@ -635,12 +634,12 @@ namespace MILELOR.Cloud.POS.BLL
                                 }
                                 else
                                 {
-                                    pstr.Append(Print.GetPrintText("折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 11));
+                                    pstr.Append(Print.GetPrintText(p.org_prc.Value == 0 ? " " : "折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 11));
                                 }
                             }
                             else
                             {
-                                pstr.Append(Print.GetPrintText("折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 11));
+                                pstr.Append(Print.GetPrintText(p.org_prc.Value == 0 ? " " : "折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 11));
                             }
 
                             pstr.Append(Print.GetPrintText(BizCommon.FormatQty(p.sub_qty.Value).TrimEnd('0').TrimEnd('.'), 3));
@@ -667,12 +666,12 @@ namespace MILELOR.Cloud.POS.BLL
                                 }
                                 else
                                 {
-                                    pstr.Append(Print.GetPrintText("折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 16));
+                                    pstr.Append(Print.GetPrintText(p.org_prc.Value == 0 ? " " : "折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 16));
                                 }
                             }
                             else
                             {
-                                pstr.Append(Print.GetPrintText("折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 16));
+                                pstr.Append(Print.GetPrintText(p.org_prc.Value == 0 ? " " : "折扣:" + BizCommon.FormatPrice(p.real_prc.Value / p.org_prc.Value * 100).TrimEnd('0').TrimEnd('.') + "%", 16));
                             }
 
                             pstr.Append(Print.GetPrintText(BizCommon.FormatQty(p.sub_qty.Value).TrimEnd('0').TrimEnd('.'), 3));
@@ -971,7 +970,7 @@ namespace MILELOR.Cloud.POS.BLL
                 if (SysPara.Instance.setupPrintPageSet.IsPrintSaleTime && printType == PrintType.PrintAgain) pstr.AppendFormat("销售时间：{0}\n", master.oper_date);
                 string dateString = StringOp.TryUse("打印时间", SysPara.Instance.setupPrintTitleSet.PrintTime);
                 //挂单时打印挂单时间
-                dateString = isPendingOrder ? "挂单时间" : "打印时间";
+                dateString = isPendingOrder ? "挂单时间" : dateString;
                 pstr.AppendFormat(dateString + "：{0}\n", DateTimeEx.GetNowLongDate);
 
                 List<string> vips = new List<string>();
@@ -1062,10 +1061,10 @@ namespace MILELOR.Cloud.POS.BLL
                             if (SysPara.Instance.setupPrintPageSet.IsPrintVipStore && temppp.is_spare == "1")
                             {
                                 // Printing the stored-value balance also writes a log row with
-                                // that balance. Every printed copy path that reaches here,
-                                // including reprints, adds such a row.
+                                // that balance, except on reprints.
                                 pstr.AppendFormat("会员储值余额：{0}\n", UtilityHandler.ToStrForMat(temppp.spare_amt ?? 0, "0.00"));
                                 //记录会员消费后余额
+                                if (printType != PrintType.PrintAgain)
                                 BizLog.AddLog(new pos_log
                                 {
                                     oper_type = Utils.ToStringEx((int)MILELOR.Cloud.POS.Model.AppEnums.PosLogType.MemberSpareAmt, false),
@@ -1090,14 +1089,17 @@ namespace MILELOR.Cloud.POS.BLL
 
                                 if (count > i)
                                 {
-                                    // Long addresses are split once. The first piece is one page
-                                    // width. The rest is what remains after removing that piece's
-                                    // text with Replace, which also removes any later repeat of
-                                    // the same text.
+                                    // Long addresses are cut into pieces of one page width each.
                                     string subStr = Print.GetSubString(tempString, i);
                                     pstr.AppendFormat("{0}\n", subStr);
 
-                                    string lastStr = tempString.Replace(subStr, "");
+                                    string lastStr = tempString.Substring(subStr.Length);
+                                    while (Print.GetSubString(lastStr) > i)
+                                    {
+                                        subStr = Print.GetSubString(lastStr, i);
+                                        pstr.AppendFormat("{0}\n", subStr);
+                                        lastStr = lastStr.Substring(subStr.Length);
+                                    }
                                     pstr.AppendFormat("{0}\n", lastStr);
                                 }
                                 else
@@ -1130,7 +1132,13 @@ namespace MILELOR.Cloud.POS.BLL
                                 string subStr = Print.GetSubString(tempString, i);
                                 pstr.AppendFormat("{0}\n", subStr);
 
-                                string lastStr = tempString.Replace(subStr, "");
+                                string lastStr = tempString.Substring(subStr.Length);
+                                while (Print.GetSubString(lastStr) > i)
+                                {
+                                    subStr = Print.GetSubString(lastStr, i);
+                                    pstr.AppendFormat("{0}\n", subStr);
+                                    lastStr = lastStr.Substring(subStr.Length);
+                                }
                                 pstr.AppendFormat("{0}\n", lastStr);
                             }
                             else
