@@ -78,19 +78,21 @@ namespace MILELOR.Cloud.POS.BLL
             }
             // For items flagged "01", the price is blanked unless IsPrintWPrice is set. The column
             // still takes PriceWidth so later columns stay aligned.
-            if (detail.item_flag == "01" && !SysPara.Instance.setupPrintPageSet.IsPrintWPrice)
+            if (SysPara.Instance.setupPrintPageSet.IsPrintPrice)
             {
-                // Every price cell starts with 10 spaces from FillNULL(10), so the line is 10
-                // characters wider than PriceWidth alone.
-                sPrint.Append(this.FillNULL(10) + Print.GetPrintNum("", SysPara.Instance.setupPrintPageSet.PriceWidth));
+                if (detail.item_flag == "01" && !SysPara.Instance.setupPrintPageSet.IsPrintWPrice)
+                {
+                    // Every price cell starts with 10 spaces from FillNULL(10), so the line is 10
+                    // characters wider than PriceWidth alone.
+                    sPrint.Append(this.FillNULL(10) + Print.GetPrintNum("", SysPara.Instance.setupPrintPageSet.PriceWidth));
+                }
+                else
+                {
+                    sPrint.Append(this.FillNULL(10) + Print.GetPrintNum(BizCommon.TrimZero(BizCommon.FormatPrice(detail.real_prc.Value)), SysPara.Instance.setupPrintPageSet.PriceWidth));
+                }
             }
+            // When IsPrintPrice is off, a blank PriceWidth cell is appended instead of the price.
             else
-            {
-                sPrint.Append(this.FillNULL(10) + Print.GetPrintNum(BizCommon.TrimZero(BizCommon.FormatPrice(detail.real_prc.Value)), SysPara.Instance.setupPrintPageSet.PriceWidth));
-            }
-            // When IsPrintPrice is off, a blank PriceWidth cell is appended after the price rather
-            // than instead of it.
-            if (!SysPara.Instance.setupPrintPageSet.IsPrintPrice)
                 sPrint.Append(Print.GetPrintNum("", SysPara.Instance.setupPrintPageSet.PriceWidth));
         }
 
@@ -235,8 +237,9 @@ namespace MILELOR.Cloud.POS.BLL
                         }
                         else
                         {
-                            // Middle segments are indented by numWidth and read nameWidth + 2
-                            // characters, while the next segment starts at (i + 1) * nameWidth.
+                            // Middle segments are indented by numWidth and ask for nameWidth + 2:
+                            // GetSubString leaves out the character that reaches the length, so a
+                            // name of two-column characters gets exactly nameWidth columns.
                             sPrint.AppendFormat(FillNULL(numWidth) + "{0}\n", Print.GetSubString(name, i * nameWidth, nameWidth + 2));
                         }
                     }
@@ -464,6 +467,9 @@ namespace MILELOR.Cloud.POS.BLL
                 DrawItem(g, widthPx, text, font2, true, ContentAlignment.TopLeft, ref printitems, ref x, ref y);
                 DrivePrint driver = new DrivePrint(printerName, printitems);
                 driver.Print();
+                g.Dispose();
+                font.Dispose();
+                font2.Dispose();
                 result = true;
             }
             catch (Exception exp)
@@ -750,6 +756,9 @@ namespace MILELOR.Cloud.POS.BLL
                     SysPara.Instance.setupPrintSet.PrintNum = 1;
                 for (int i = 0; i < SysPara.Instance.setupPrintSet.PrintNum; i++)
                     driver.Print();
+                g.Dispose();
+                font.Dispose();
+                font2.Dispose();
                 result = true;
             }
             catch (Exception exp)
