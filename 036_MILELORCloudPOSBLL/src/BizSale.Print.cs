@@ -1223,7 +1223,7 @@ namespace MILELOR.Cloud.POS.BLL
                 {
                     timeHander = SysPara.Instance.setupPrintTitleSet.PrintTime;
                 }
-                timeHander = isPendingOrder ? "挂单时间" : "打印时间";
+                timeHander = isPendingOrder ? "挂单时间" : timeHander;
                 customerBuilder.AppendFormat(timeHander + "：{0}\n", DateTimeEx.GetNowLongDate);
                 List<string> listVips = new List<string>();
                 //加上付款会员卡号
