@@ -208,10 +208,10 @@ namespace MILELOR.Cloud.POS.BLL
                         DrawItem(g, typeWidthF, head, printFontI, true, ContentAlignment.TopLeft, ref lst, ref nowX, ref totalY);
                     }
                 }
-                // When IsPrintSheetNo is false, only the label (or the mall order and sale
-                // numbers) is printed here. When it is true, only a pending order prints its
+                // When IsPrintSheetNo is true, the sheet number (or the mall order and sale
+                // numbers) is printed here. When it is false, only a pending order prints its
                 // number in this block.
-                if (!SysPara.Instance.setupPrintPageSet.IsPrintSheetNo)
+                if (SysPara.Instance.setupPrintPageSet.IsPrintSheetNo)
                 {
                     if (PrintType.PrintShopOrder == param.Print_Type)
                     {
@@ -224,7 +224,7 @@ namespace MILELOR.Cloud.POS.BLL
                     else
                     {
                         headName = StringOp.TryUse("单号", SysPara.Instance.setupPrintTitleSet.PrintSheetNo);
-                        head = param.IsPendingOrder ? "挂单单号" : headName;
+                        head = (param.IsPendingOrder ? "挂单单号" : headName) + ":" + param.Master.sheet_no;
                         head = ToTraditionalChinese(head);
                         DrawItem(g, typeWidthF, head, printFontI, true, ContentAlignment.TopLeft, ref lst, ref nowX, ref totalY);
                     }
@@ -362,8 +362,9 @@ namespace MILELOR.Cloud.POS.BLL
                             {
                                 foreach (var gItem in query)
                                 {
-                                    // If no category row is found, head still holds the previous
-                                    // text, and that text is printed as the group title.
+                                    // If no category row is found, the category code is printed
+                                    // as the group title.
+                                    head = gItem.Key;
                                     var clsInfo = new DalItemCls().GetClsInfo(gItem.Key.Substring(0, 2));
                                     if (clsInfo != null)
                                     {
@@ -805,7 +806,7 @@ namespace MILELOR.Cloud.POS.BLL
 
                         // Exchange items print only when there is an exchange amount above zero.
                         // Their numbering continues from the last sold item, because no is not
-                        // reset and is not incremented in this loop.
+                        // reset before this loop.
                         if (param.ListChangeDetail?.Count > 0 && param.ChangeTotalAmt > decimal.Zero)
                         {
                             totalY += 10f;
@@ -867,6 +868,7 @@ namespace MILELOR.Cloud.POS.BLL
                                 head = ToTraditionalChinese(head);
                                 DrawItem(g, defWidth2, head, printFontI, true, ContentAlignment.TopRight, ref lst, ref nowX, ref totalY);
                                 nowX = 0;
+                                no++;
                             }
                         }
 
@@ -1322,6 +1324,9 @@ namespace MILELOR.Cloud.POS.BLL
                 // copies are identical.
                 for (var i = 0; i < SysPara.Instance.setupPrintSet.PrintNum; i++)
                     drivePrint.Print();
+                g.Dispose();
+                printFontBigest.Dispose();
+                printFontI.Dispose();
 
                 result = true;
             }
