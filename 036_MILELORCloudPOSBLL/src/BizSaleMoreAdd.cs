@@ -120,13 +120,14 @@ namespace MILELOR.Cloud.POS.BLL
                     }
                     break;
                 case "1":
-                    // No break inside the loop, so an item matching several prefixes is counted
-                    // once for each match.
+                    // The loop stops at the first matching prefix, so an item matching several
+                    // prefixes is counted once.
                     foreach (string no in this.CombineItem)
                     {
-                        if (item.cls_no.StartsWith(no))
+                        if (item.cls_no != null && item.cls_no.StartsWith(no))
                         {
                             this.TotalAmtAdd(saleAmt);
+                            break;
                         }
                     }
                     break;
