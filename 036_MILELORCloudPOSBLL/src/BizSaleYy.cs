@@ -630,7 +630,7 @@ namespace MILELOR.Cloud.POS.BLL
                                             else if (cardAllLen >= 1)
                                                 memid_cardno = pay1.Key.card_no.Substring(0, 1) + "**";
                                         }
-                                        sPrint.AppendFormat("会员号({0})：{1}\n", memid_cardno, pay_money);
+                                        sPrint.AppendFormat("会员号({0})：{1}\n", memid_cardno, (pay1.total.Value).TryMath().TrimZero());
                                     }
 
                                 }
@@ -1818,8 +1818,7 @@ namespace MILELOR.Cloud.POS.BLL
                                 else if (pay.Key.pay_way == "200")
                                 {
                                     // For pay_way "200", the amount is listed again per member
-                                    // card. Each card line shows the group amount pay_money, not
-                                    // that card's own total.
+                                    // card. Each card line shows that card's own total.
                                     var pay1Group = (from c in pays
                                                      where c.pay_way == "200" && c.pay_type == "01"
                                                      group c by new { c.card_no }
@@ -1855,7 +1854,7 @@ namespace MILELOR.Cloud.POS.BLL
                                             else if (cardAllLen >= 1)
                                                 memid_cardno = pay1.Key.card_no.Substring(0, 1) + "**";
                                         }
-                                        sPrint.AppendFormat("会员号({0})：{1}\n", memid_cardno, pay_money);
+                                        sPrint.AppendFormat("会员号({0})：{1}\n", memid_cardno, (pay1.total.Value).TryMath().TrimZero());
                                     }
 
                                 }
@@ -2678,11 +2677,11 @@ namespace MILELOR.Cloud.POS.BLL
             // A missing unit still fills its column so the amount stays aligned.
             if (string.IsNullOrEmpty(detail.unit_no))
             {
-                sPrint.Append(Print.GetPrintText(" ", iWidth - 1));
+                sPrint.Append(Print.GetPrintText(" ", iWidth));
             }
             else
             {
-                sPrint.Append(Print.GetPrintText(detail.unit_no, iWidth - 1));
+                sPrint.Append(Print.GetPrintText(detail.unit_no, iWidth));
             }
         }
 
@@ -2807,7 +2806,9 @@ namespace MILELOR.Cloud.POS.BLL
                         }
                         else
                         {
-                            // Middle chunks request two characters more than NameWidth.
+                            // Middle chunks ask for NameWidth + 2: GetSubString leaves out the
+                            // character that reaches the length, so a name of two-column
+                            // characters gets exactly NameWidth columns.
                             sPrint.AppendFormat(FillSpace(iRepCount) + "{0}\n", Print.GetSubString(sItemName, i * itemNameLimit, itemNameLimit + 2));
                         }
                     }
