@@ -240,6 +240,10 @@ namespace MILELOR.Cloud.POS.BLL
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                result.bResult = false;
+                result.errMsg = "检测计价条码失败：" + ex.Message;
+                // Claimed as a scale label (scanSource 1), so the callers show why and stop.
+                result.Single.scanSource = 1;
             }
             return result;
         }
