@@ -137,6 +137,10 @@ namespace MILELOR.Cloud.POS.BLL
             EbName = selScaleShow.scalgeName;
             // Both Int methods run from the base constructor, before the derived constructor body,
             // so they may only rely on fields that have initializers.
+            // ScaleFlag and ErrorMsg are set before the Int methods run, so any failure they
+            // report on a failed open stays readable right after construction.
+            ScaleFlag = true;
+            ErrorMsg = "";
             try
             {
                 switch (EbName)
@@ -176,14 +180,6 @@ namespace MILELOR.Cloud.POS.BLL
             catch (Exception e)
             {
                 Log.Error(e);
-            }
-            finally
-            {
-                // The finally block runs after the Int methods, so any ScaleFlag = false or
-                // ErrorMsg they set on a failed open is overwritten here; callers cannot read an
-                // open failure from these two properties right after construction.
-                ScaleFlag = true;
-                ErrorMsg = "";
             }
         }
 
@@ -336,7 +332,7 @@ namespace MILELOR.Cloud.POS.BLL
                         BizScale.serialPort.ReceivedBytesThreshold = 1;
                         BizScale.serialPort.DataReceived += Sp_DataReceived;
                         // A port built a few lines above cannot be open yet; Open throws if
-                        // another process holds the port, and that is only logged.
+                        // another process holds the port, and that is logged and reported.
                         if (BizScale.serialPort.IsOpen)
                         {
                             BizScale.serialPort.Close();
@@ -348,6 +344,8 @@ namespace MILELOR.Cloud.POS.BLL
             catch (Exception e)
             {
                 Log.Error(e);
+                ErrorMsg = e.Message;
+                ScaleFlag = false;
             }
         }
 
@@ -626,7 +624,7 @@ namespace MILELOR.Cloud.POS.BLL
                     case "麟罗ACS-PC":
                         {
                             string[] arrtxt = txt.Split(',');
-                            if (arrtxt.Length < 2)
+                            if (arrtxt.Length < 3)
                             {
                                 return;
                             }
@@ -641,7 +639,7 @@ namespace MILELOR.Cloud.POS.BLL
                                 bstate = false;
                             }
                             // Reads the third field, e.g. "ST,GS,+001.250KG" gives 1.250 with
-                            // state 稳定; a frame of exactly two fields throws here and is logged.
+                            // state 稳定; a frame with fewer fields is skipped above.
                             string strdec = arrtxt[2].Replace("+", "");
                             deckg = UtilityHandler.ToDecimal(strdec.Replace("KG", ""));
                             if (deckg == 0)
@@ -670,7 +668,7 @@ namespace MILELOR.Cloud.POS.BLL
                     case "力度一体机":
                         {
                             string[] arrtxt = txt.Split(',');
-                            if (arrtxt.Length < 2)
+                            if (arrtxt.Length < 3)
                             {
                                 return;
                             }
@@ -743,7 +741,7 @@ namespace MILELOR.Cloud.POS.BLL
                             }
                             // The first four characters are grams in whole numbers: "1250" gives
                             // 1.250 kg; more digits than four are cut off.
-                            string weight = arry[0].Substring(0, 4);
+                            string weight = arry[0].Length > 4 ? arry[0].Substring(0, 4) : arry[0];
                             deckg = weight.ToIntEx() * 0.001M;
                             if (deckg == 0)
                             {
@@ -949,16 +947,9 @@ namespace MILELOR.Cloud.POS.BLL
                                                     ref AtZero, ref AtTare) == 1);
                             if (descfinish)
                             {
-                                // NetWeight is in thousandths of a kilogram, split into digits so
-                                // as to build the decimal text: 1234 gives "1.234"; a negative
-                                // value gives odd digit text, for example "0.-1-2-3".
-                                int hubaidashu = NetWeight / 1000;
-                                int ziliehubai = NetWeight % 1000;
-                                int baidashu = ziliehubai / 100;
-                                int temp = ziliehubai % 100;
-                                int shiyibaiyi = temp / 10;
-                                int yibaiyi = temp % 10;
-                                deckg = UtilityHandler.ToDecimal(hubaidashu + "." + baidashu + shiyibaiyi + yibaiyi);
+                                // NetWeight is in thousandths of a kilogram: 1234 gives 1.234,
+                                // and a negative value keeps its sign.
+                                deckg = NetWeight / 1000M;
                                 // A zero reading never counts as stable, even when the driver
                                 // reports stable.
                                 bstate = (IsStable > 0 && deckg > 0);
@@ -1072,6 +1063,7 @@ namespace MILELOR.Cloud.POS.BLL
                 {
                     isClose = true;
                     while (listening) Application.DoEvents();
+                    while (threadScale != null && threadScale.IsAlive) Application.DoEvents();
                     if (EbName == "容大AURORA-S1" || EbName == "容大AURORA-Y1" || EbName == "容大AURORA-Y2")
                     {
                         EBRongDa.pcbox_CloseComm();
