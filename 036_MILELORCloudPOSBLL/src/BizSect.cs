@@ -12,8 +12,8 @@ namespace MILELOR.Cloud.POS.BLL
 
         /// <summary>
         /// Walks the day parts in the order the data layer returns them, overwriting dto on each
-        /// row. The loop stops after the first row whose start-time difference has a positive
-        /// minutes component, and that row is returned. With no rows an empty bi_sect is returned.
+        /// row. The loop stops after the first row whose start-time difference is positive in
+        /// total minutes, and that row is returned. With no rows an empty bi_sect is returned.
         /// </summary>
         public bi_sect GetNowSect()
         {
@@ -25,7 +25,7 @@ namespace MILELOR.Cloud.POS.BLL
                 dto.sect_no = Utils.ToStringEx(dr["sect_no"], false);
                 dto.sect_name = Utils.ToStringEx(dr["sect_name"], false);
                 TimeSpan dateDif = now - UtilityHandler.ToDateTime(dr["start_time"]).Value;
-                if (dateDif.Minutes > 0)
+                if (dateDif.TotalMinutes > 0)
                 {
                     break;
                 }
