@@ -29,15 +29,15 @@ namespace MILELOR.Cloud.POS.BLL
             // The reply is wrapped twice: r is the transport result, and its oResult holds a
             // second JSON Result from the service.
             Result rs = JsonHelp.ToObject<Result>(r.oResult.ToStringEx());
-            // Both layers must report success; otherwise the empty WshopMasterResult created above
-            // is returned.
+            // Both layers must report success; otherwise an exception carrying both error messages
+            // is thrown.
             if (r.bResult&&rs.bResult)
             {
                 w = JsonHelp.ToObject<WshopMasterResult>(rs.oResult.ToStringEx());
             }
             else
             {
-                new Exception(r.errMsg + rs.errMsg);
+                throw new Exception(r.errMsg + rs.errMsg);
             }
             return w;
         }
@@ -54,7 +54,7 @@ namespace MILELOR.Cloud.POS.BLL
             // throws.
             param.branchNo = SysPara.BranchNo.Substring(0,4);
             param.softid = SysPara.softid;
-            // Stays an empty list when either result layer reports failure.
+            // An exception is thrown when either result layer reports failure.
             List<wshop_t_order_goods> w = new List<wshop_t_order_goods>();
             string key = SysPara.Key;
             string oravaStr = JsonHelp.ToString(param);
@@ -68,7 +68,7 @@ namespace MILELOR.Cloud.POS.BLL
             }
             else
             {
-                new Exception(r.errMsg );
+                throw new Exception(r.errMsg );
             }
             return w;
         }
@@ -95,7 +95,7 @@ namespace MILELOR.Cloud.POS.BLL
             }
             else
             {
-                new Exception(r.errMsg);
+                throw new Exception(r.errMsg);
             }
             return w;
         }
@@ -160,13 +160,14 @@ namespace MILELOR.Cloud.POS.BLL
             string IsStr = IOEDString.Request(oravaStr, key.Substring(0, 8));
             string Urlh = HashEncode.GetMD5(IsStr);
             Result r = PosProxy.NetRequest(Condition.WshopHandUpRefund, IsStr, Urlh, key);
+            // A transport failure is logged and returns false, which the refund screens report.
             if (r.bResult)
             {
                 rs = JsonHelp.ToObject<Result>(r.oResult.ToStringEx());
             }
             else
             {
-                new Exception(r.errMsg );
+                Log.WriteDebug(r.errMsg);
             }
             return rs.bResult;
         }
