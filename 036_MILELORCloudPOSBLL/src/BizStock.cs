@@ -62,6 +62,7 @@ namespace MILELOR.Cloud.POS.BLL
                     if (req1.bResult)
                     {
                         stockValidLst = Utility.JsonHelp.ToObject<List<JXCStockValidDate>>(Utility.Utils.ToStringEx(req1.oResult));
+                        if (stockValidLst == null) stockValidLst = new List<JXCStockValidDate>();
                     }
                 }                
             }
