@@ -42,8 +42,8 @@ namespace MILELOR.Cloud.POS.BLL
                 }
 
 
-                // Only the Days and Seconds components of each difference are compared, not the
-                // total spans.
+                // The Days component of each date difference and the total seconds of each time
+                // difference are compared.
                 TimeSpan spanStartDay = (TimeSpan)(exeplan.start_date - DateTime.Now);
                TimeSpan spanEndDay = (TimeSpan)(exeplan.end_date - DateTime.Now);
                 // start_time and end_time are converted to DateTime values, so a time-only text
@@ -53,7 +53,7 @@ namespace MILELOR.Cloud.POS.BLL
                 TimeSpan spanStartTime = (TimeSpan)(startTime - DateTime.Now);
                 TimeSpan spanEndTime = (TimeSpan)(endTime - DateTime.Now);
 
-                if (spanStartDay.Days <= 0&&spanStartTime.Seconds <= 0&&spanEndDay.Days >= 0&&spanEndTime.Seconds >= 0)
+                if (spanStartDay.Days <= 0&&spanStartTime.TotalSeconds <= 0&&spanEndDay.Days >= 0&&spanEndTime.TotalSeconds >= 0)
                 {
                     isExe = true;
                 }
