@@ -26,11 +26,11 @@ namespace MILELOR.Cloud.POS.BLL
         /// <returns></returns>
         public string GetJhTerminal(int softId, string branchNo, string jhNo)
         {
-            object obj = new object();
+            object obj = null;
             try
             {
-                // If the lookup throws, the error is logged and not rethrown. The placeholder
-                // object set above is converted instead, so the caller still gets a string.
+                // If the lookup throws, the error is logged and not rethrown. obj then stays
+                // null, so no terminal type is returned.
                 obj = sysJh.GetJhTerminal(softId, branchNo, jhNo);
             }
             catch (Exception ex)
