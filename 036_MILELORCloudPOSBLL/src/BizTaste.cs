@@ -108,13 +108,17 @@ namespace MILELOR.Cloud.POS.BLL
 
                 // The first row carries the total count of matching tastes, not the count on this
                 // page, and the paging check below compares against it. An empty list has no first
-                // row, so the error is caught and logged and the panel is left as it was.
-                sum = listTaste[0].count;
+                // row, so its total is taken as zero.
+                sum = (listTaste != null && listTaste.Count > 0) ? listTaste[0].count : 0;
 
                 //获取控件的坐标
                 List<PointEx> listPoint = GetCtrlPoint(iRow, iCols);
 
+                Control[] oldCtrls = new Control[pnlTasteDetail.Controls.Count];
+                pnlTasteDetail.Controls.CopyTo(oldCtrls, 0);
                 pnlTasteDetail.Controls.Clear();
+                foreach (Control oldCtrl in oldCtrls)
+                    oldCtrl.Dispose();
 
 
                 if (SysPara.Instance.setupOpSet.PosMainStyle != PosMainStyle.Restaurant && style == UserItemFood.Style.normal && !isClick)
