@@ -149,6 +149,7 @@ namespace MILELOR.Cloud.POS.BLL
             //获取上传数据
             List<saleUpdata> saleList = new List<saleUpdata>();
             List<saleUpdata> sale2List = new List<saleUpdata>();
+            List<string> vipSheetNos = new List<string>();
             List<pos_log> logList = new List<pos_log>();
             BizSale bll = new BizSale();
             BizSaleProduce produce = new BizSaleProduce();
@@ -204,9 +205,9 @@ namespace MILELOR.Cloud.POS.BLL
                                                     itm.big_vipprc3 = itm.big_vipprc3 == 0 ? itm.vip_prc3 * itm.unit_factor : itm.big_vipprc3;
 
                                                     // Unit type "A" uses the unit price and other types
-                                                    // use the bulk price. The same value goes into both
-                                                    // the price and the amount fields of the component
-                                                    // row.
+                                                    // use the bulk price. The price fields get this value
+                                                    // and the amount fields get it times the component
+                                                    // quantity.
                                                     var pmPrice = itm.unit_type == "A" ? itm.sale_prc : itm.big_saleprc;
 
                                                     pos_detail packDetail = new pos_detail()
@@ -225,8 +226,8 @@ namespace MILELOR.Cloud.POS.BLL
                                                         sub_qty = itm.item_qty,
                                                         org_prc = pmPrice,
                                                         real_prc = pmPrice,
-                                                        org_amt = pmPrice,
-                                                        real_amt = pmPrice,
+                                                        org_amt = pmPrice * itm.item_qty,
+                                                        real_amt = pmPrice * itm.item_qty,
                                                         item_subno = itm.item_subno,
                                                         item_name = "[" + detailInfo.item_name + "]" + itm.item_name,
                                                         is_itemcs = "2",
@@ -285,6 +286,7 @@ namespace MILELOR.Cloud.POS.BLL
                         if (isVipSale)
                         {
                             sale2List.Add(vsale);
+                            vipSheetNos.Add(sheetno);
                         }
                         else
                         {
@@ -353,16 +355,16 @@ namespace MILELOR.Cloud.POS.BLL
                     break;
             }
 
-            // Both this call and the member call below get the full sheetNos list, including
-            // sheets that went only into sale2List. A backup after either call therefore covers
-            // every sheet in the batch. This call is made even when saleList is empty, in which
-            // case the payload is "[]".
-            UpdataSvr(upInfo, sheetNos, updata, true);
+            // This call gets only the sheets that did not go into sale2List, and the member call
+            // below gets only the member sheets, so each backup covers only the sheets it sent.
+            string normalSheetNos = string.Join(",", arrSheetNos.Except(vipSheetNos));
+            if (normalSheetNos.Length > 0)
+                UpdataSvr(upInfo, normalSheetNos, updata, true);
             if(sale2List.Count >0)
             {
                 updata = JsonHelp.ToString(sale2List);
                 Log.WriteDebug("上传会员销售数据" + updata);
-                UpdataVipSvr(upInfo, sheetNos, updata, true);
+                UpdataVipSvr(upInfo, string.Join(",", vipSheetNos), updata, true);
             }
         }
         /// <summary>
@@ -520,8 +522,7 @@ namespace MILELOR.Cloud.POS.BLL
         /// <summary>
         /// Calls itself again on failure, so one call makes at most 5 attempts: the first try plus
         /// retries while the counter goes from 0 to 4. The counter is an instance field shared by
-        /// all calls and is reset only by a success. After one sheet list uses up its retries,
-        /// later failures get no retry until some copy succeeds.
+        /// all calls and is reset by a success or when the retries are used up.
         /// </summary>
         private bool CopyTobak(UpInfo upInfo, int softid, string sheetNo)
         {
@@ -537,6 +538,10 @@ namespace MILELOR.Cloud.POS.BLL
                 {
                     isAddResultNum++;
                     flag = CopyTobak(upInfo, softid, sheetNo);
+                }
+                else
+                {
+                    isAddResultNum = 0;
                 }
             }
             return flag;
@@ -953,8 +958,7 @@ namespace MILELOR.Cloud.POS.BLL
             Result rt = new Result();
             try
             {
-                // softid, operator id and the current UTC file time give each zip a unique name,
-                // so a zip left by a failed upload is not overwritten.
+                // softid, operator id and the current UTC file time give each zip a unique name.
                 string softidAndBranchNo = SysPara.softid.ToString()+SysPara.operId+DateTime.Now.ToFileTimeUtc(); ;
                 string appPath = Application.StartupPath;
                 string scrPath = string.Empty;              
@@ -978,8 +982,8 @@ namespace MILELOR.Cloud.POS.BLL
                             sResult = IOEDString.Request(sResult, SysPara.Key.Substring(0, 8));
                             md5str = HashEncode.GetMD5(sResult);
                             rt = PosProxy.UpdataFarmPic(sResult, md5str);
-                            // The zip and the photos are deleted only after the server accepts
-                            // them. On failure both stay and are sent again next time.
+                            // The photos are deleted only after the server accepts them. On
+                            // failure the zip is removed and the photos stay to be sent next time.
                             if (rt.bResult)
                             {
                                 File.Delete(zipPath);
@@ -989,6 +993,7 @@ namespace MILELOR.Cloud.POS.BLL
                             }
                             else
                             {
+                                File.Delete(zipPath);
                                 Log.WriteDebug(rt.errMsg);
                             }
                             return rt;
