@@ -76,14 +76,16 @@ namespace MILELOR.Cloud.POS.BLL
         {
             try
             {
-                WebClient webclient = new WebClient();
-                Version vNewVer = new Version(sVer);
-                Version vOldVer = new Version(GetUpdateVer());
-                if (vNewVer > vOldVer)
+                using (WebClient webclient = new WebClient())
                 {
-                    var url = new Uri(SysPara.svrAddr);
-                    string strFile = $"{url.Scheme}://{url.Host}:{url.Port}/BwUpDate.exe";
-                    webclient.DownloadFile(strFile, "BwUpDate.exe");
+                    Version vNewVer = new Version(sVer);
+                    Version vOldVer = new Version(GetUpdateVer());
+                    if (vNewVer > vOldVer)
+                    {
+                        var url = new Uri(SysPara.svrAddr);
+                        string strFile = $"{url.Scheme}://{url.Host}:{url.Port}/BwUpDate.exe";
+                        webclient.DownloadFile(strFile, Path.Combine(System.Windows.Forms.Application.StartupPath, "BwUpDate.exe"));
+                    }
                 }
             }
             catch (Exception ex)
