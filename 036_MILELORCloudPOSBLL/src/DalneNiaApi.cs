@@ -51,8 +51,8 @@ namespace MILELOR.Cloud.POS.BLL
                 // Sign is set only after hashing. GetSign reads appId, timestamp, randNum and
                 // appSecret, never Sign.
                 verifyDTO.Sign = sign;
-                // The mobile number is appended to the query exactly as passed.
-                url = URL + "getMember?userMobile=" + userMobile;
+                // The mobile number is percent-encoded before being appended to the query.
+                url = URL + "getMember?userMobile=" + Uri.EscapeDataString(userMobile ?? string.Empty);
                 Log.WriteDebug($"获取会员信息请求信息：{url}");
                 result = SendHttpGet(url, verifyDTO);
                 Log.WriteDebug($"获取会员信息返回值：{result}");
