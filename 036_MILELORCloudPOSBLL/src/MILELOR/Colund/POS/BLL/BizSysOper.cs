@@ -266,7 +266,7 @@ namespace MILELOR.Colund.POS.BLL
             {
                 Log.WriteLog(typeof(BizSysOper), exception);
             }
-            return netResult.oResult.ToStringEx();
+            return netResult == null ? string.Empty : netResult.oResult.ToStringEx();
         }
         public static void AddLoginTime()
         {
@@ -346,8 +346,10 @@ namespace MILELOR.Colund.POS.BLL
             {
                 RegistryKey keyLocal = Registry.CurrentUser;// 获得了CurrentUser
                 string strRegKey = string.Empty;
-                RegistryKey regKey = keyLocal.OpenSubKey(BizSysOper.keyName, true);
-                str = regKey.GetValue(SysPara.Trade.ToStringEx() + "JhNo").ToStringEx();
+                using (RegistryKey regKey = keyLocal.OpenSubKey(BizSysOper.keyName, true))
+                {
+                    str = regKey.GetValue(SysPara.Trade.ToStringEx() + "JhNo").ToStringEx();
+                }
             }
             catch (Exception exception)
             {
@@ -365,8 +367,10 @@ namespace MILELOR.Colund.POS.BLL
             {
                 RegistryKey keyLocal = Registry.CurrentUser;// 获得了CurrentUser
                 string strRegKey = string.Empty;
-                RegistryKey regKey = keyLocal.OpenSubKey(BizSysOper.keyName, true);
-                regKey.DeleteValue(SysPara.Trade.ToStringEx() + "JhNo");
+                using (RegistryKey regKey = keyLocal.OpenSubKey(BizSysOper.keyName, true))
+                {
+                    regKey.DeleteValue(SysPara.Trade.ToStringEx() + "JhNo");
+                }
             }
             catch (Exception exception)
             {
@@ -382,12 +386,13 @@ namespace MILELOR.Colund.POS.BLL
             RegistryKey keyLocal = Registry.CurrentUser;// 获得了CurrentUser
             string strRegKey = string.Empty;
             strRegKey = Application.ExecutablePath;
+            RegistryKey regKey = null;
             try
             {
-                RegistryKey regKey = keyLocal.OpenSubKey(BizSysOper.keyName, true);// 打开一个已经存在的子键
+                regKey = keyLocal.OpenSubKey(BizSysOper.keyName, true);// 打开一个已经存在的子键
                 if (!isRegInfo())// 子键不存在
                 {
-                    keyLocal.CreateSubKey(keyName);// 正在创建子键
+                    keyLocal.CreateSubKey(keyName).Close();// 正在创建子键
                     regKey = keyLocal.OpenSubKey(BizSysOper.keyName, true);// 打开一个已经存在的子键
                 }
                 regKey.SetValue(SysPara.Trade.ToStringEx() + "JhNo", JhNo, RegistryValueKind.String);
@@ -397,6 +402,10 @@ namespace MILELOR.Colund.POS.BLL
             catch
             {
                 return false;// 注册不成功
+            }
+            finally
+            {
+                if (regKey != null) regKey.Close();
             }
             return true;// 已经注册成功
         }
@@ -412,6 +421,7 @@ namespace MILELOR.Colund.POS.BLL
                 RegistryKey keyLocal = Registry.CurrentUser;// 获得了CurrentUser
                 RegistryKey regKey = keyLocal.OpenSubKey(BizSysOper.keyName, true);// 打开一个已经存在的子键
                 if (regKey == null) return false;
+                regKey.Close();
                 return true;
 
             }
