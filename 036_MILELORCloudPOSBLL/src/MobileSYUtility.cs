@@ -117,12 +117,17 @@ namespace MILELOR.Cloud.POS.BLL
             {
                 // Double-checked lock: only one thread builds the client, and later calls skip the
                 // lock once it exists.
-                if (_instanceSvr == null)
+                if (_instanceSvr == null || _instanceSvr.State == CommunicationState.Faulted)
                 {
                     lock (locker)
                     {
-                        if (_instanceSvr == null)
+                        if (_instanceSvr == null || _instanceSvr.State == CommunicationState.Faulted)
                         {
+                            if (_instanceSvr != null)
+                            {
+                                _instanceSvr.Abort();
+                                _instanceSvr = null;
+                            }
                             string uri = "http://sms.mobset.com:8080/Api";
                             // TimeSpan(0, 0, tm) reads tm as seconds, so 3000 gives a 50-minute
                             // timeout for each phase.
