@@ -649,12 +649,21 @@ namespace MILELOR.Cloud.POS.BLL
                 Log.WriteLog(typeof(PosProxy), ex);
                 SysPara.Net = false;
             }
+            catch (FaultException ex)
+            {
+                // The service answered with a fault, so the connection stands.
+                r.bResult = false;
+                r.errMsg = "网络无法连接！";
+                Log.WriteLog(typeof(PosProxy), ex);
+                r.sErrCode = Utils.ToStringEx(MILELOR.Cloud.POS.Model.ResultCode.OtherEx);
+            }
             catch (CommunicationException ex)
             {
                 r.bResult = false;
                 r.errMsg = "网络无法连接！";
                 Log.WriteLog(typeof(PosProxy), ex);
-                r.sErrCode = Utils.ToStringEx(MILELOR.Cloud.POS.Model.ResultCode.OtherEx);
+                r.sErrCode = Utils.ToStringEx(MILELOR.Cloud.POS.Model.ResultCode.NetNotConn);
+                SysPara.Net = false;
             }
             catch (Exception ex)
             {
