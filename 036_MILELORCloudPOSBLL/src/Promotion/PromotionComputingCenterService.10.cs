@@ -183,10 +183,9 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                 {
                     var priceAll = item.Price * item.num;
                     priceCount += priceAll;
-                    // IsCondition stays true only while the running total is still under the
-                    // threshold, so the line that crosses it and the lines after it are counted
-                    // again later as non-condition money in the gift-item check.
-                    item.IsCondition = priceCount < evenGive.moreValue;
+                    // Every line counts as condition money, so the gift-item check never adds
+                    // it in a second time on top of priceCount.
+                    item.IsCondition = true;
                     // sorts collects the lines that build up the current threshold; they are
                     // marked IsOK only when a gift is fully handed out, then cleared for the next
                     // threshold.
