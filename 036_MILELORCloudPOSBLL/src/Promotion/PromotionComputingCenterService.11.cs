@@ -304,7 +304,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                         // A category entry matches when it is a prefix of cls_no. When the entry
                         // is longer than cls_no, the whole cls_no is compared, so "0101" does not
                         // match a cls_no of "01". A line that matches several entries is added
-                        // once for each match.
+                        // only once.
                         for (int g = 0; g < evenGive.CombineItem.Count; g++)
                         {
                             foreach (UserItem item in list3)
@@ -313,7 +313,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                                 // so that a short cls_no cannot go out of range.
                                 if (item.itemInfo.cls_no.Substring(0, item.itemInfo.cls_no.Length >= evenGive.CombineItem[g].Length
                                     ? evenGive.CombineItem[g].Length
-                                    : item.itemInfo.cls_no.Length) == evenGive.CombineItem[g]) vUserItemNews.Add(item);
+                                    : item.itemInfo.cls_no.Length) == evenGive.CombineItem[g] && !vUserItemNews.Contains(item)) vUserItemNews.Add(item);
                             }
                         }
                         break;
@@ -376,7 +376,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                             {
                                 if (item.itemInfo.cls_no.Substring(0, item.itemInfo.cls_no.Length >= evenGive.CombineItem[g].Length
                                     ? evenGive.CombineItem[g].Length
-                                    : item.itemInfo.cls_no.Length) == evenGive.CombineItem[g]) vUserItemNews.Add(item);
+                                    : item.itemInfo.cls_no.Length) == evenGive.CombineItem[g] && !vUserItemNews.Contains(item)) vUserItemNews.Add(item);
                             }
                         }
                         break;
