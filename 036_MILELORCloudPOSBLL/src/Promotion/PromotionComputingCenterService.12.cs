@@ -59,7 +59,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                                 // A category code matches when it starts with the prefix, e.g.
                                 // prefix "01" matches "0102". A code shorter than the prefix is
                                 // compared whole, so it never matches.
-                                if (item.itemInfo.cls_no.Substring(0, item.itemInfo.cls_no.Length >= evenGive.CombineItem[i].Length ? evenGive.CombineItem[i].Length : item.itemInfo.cls_no.Length) == evenGive.CombineItem[i])
+                                if (item.itemInfo.cls_no.Substring(0, item.itemInfo.cls_no.Length >= evenGive.CombineItem[i].Length ? evenGive.CombineItem[i].Length : item.itemInfo.cls_no.Length) == evenGive.CombineItem[i] && !Itemlist.Contains(item))
                                     Itemlist.Add(item);
                             }
                         }
@@ -111,7 +111,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                         {
                             // A category code matches when it starts with the prefix; a code
                             // shorter than the prefix is compared whole.
-                            if (item.itemInfo.cls_no.Substring(0, item.itemInfo.cls_no.Length >= evenGive.CombineItem[i].Length ? evenGive.CombineItem[i].Length : item.itemInfo.cls_no.Length) == evenGive.CombineItem[i])
+                            if (item.itemInfo.cls_no.Substring(0, item.itemInfo.cls_no.Length >= evenGive.CombineItem[i].Length ? evenGive.CombineItem[i].Length : item.itemInfo.cls_no.Length) == evenGive.CombineItem[i] && !Itemlist.Contains(item))
                                 Itemlist.Add(item);
                         }
                     }
@@ -157,10 +157,10 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                     }
                     newctl.IsScanAmt = userItem.IsScanAmt;
                     // A scanned-amount line carries a fixed amount rather than qty * price, so its
-                    // sale_amt is taken as it stands instead of being recomputed.
+                    // sale_amt is shared out by qty instead of being recomputed from price.
                     if (userItem.IsScanAmt)
                     {
-                        newctl.sale_amt = userItem.sale_amt;
+                        newctl.sale_amt = userItem.sale_amt * newctl.item_qty / userItem.item_qty;
                     }
                     else
                     {
