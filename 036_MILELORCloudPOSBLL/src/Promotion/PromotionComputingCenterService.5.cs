@@ -145,7 +145,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                         // amount. Example: a line of 60 in a giveAmt of 100 with a discount of 20
                         // becomes 60 - 12 = 48, divided by its quantity and then formatted as a
                         // price.
-                        decimal price = Utils.ToDecimal(BizCommon.FormatPrice((giveItemsChange[i].sale_amt - giveItemsChange[i].sale_amt / giveAmt * giveQty1) / giveItemsChange[i].item_qty));
+                        decimal price = Utils.ToDecimal(BizCommon.FormatPrice((giveItemsChange[i].sale_amt - (giveAmt == 0 ? 0 : giveItemsChange[i].sale_amt / giveAmt * giveQty1)) / giveItemsChange[i].item_qty));
                         if (price < 0) price = 0;
                         BizPrice.ChangePrice(giveItemsChange[i], price, false);
                         giveItemsChange[i].sale_amt = price * giveItemsChange[i].item_qty;
