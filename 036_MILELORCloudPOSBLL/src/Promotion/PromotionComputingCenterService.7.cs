@@ -143,6 +143,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                                         if (isGiveItem)
                                         {
                                             TsItems.FindAll(x => sorts.Contains(x.Sort)).ForEach(x => x.IsOK = true);
+                                            ConditionOrders.FindAll(x => sorts.Contains(x.Sort)).ForEach(x => x.IsOK = true);
                                         }
                                         else
                                         {
@@ -487,10 +488,10 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                             string cls = evenGive.CombineItem[i];
                             // Codes are compared on the shorter length, so a row with a shorter
                             // class code than an entry can also match. A row that matches several
-                            // entries is added once per match.
+                            // entries is added only once.
                             foreach (var item in OldDatas)
                             {
-                                if (item.itemInfo.cls_no.Substring(0, Math.Min(item.itemInfo.cls_no.Length, cls.Length)) == cls)
+                                if (item.itemInfo.cls_no.Substring(0, Math.Min(item.itemInfo.cls_no.Length, cls.Length)) == cls && !userItems.Contains(item))
                                     userItems.Add(item);
                             }
                         }
