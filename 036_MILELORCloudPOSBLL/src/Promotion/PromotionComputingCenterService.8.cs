@@ -188,7 +188,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                             {
                                 foreach (UserItem item in listSaleItems0)
                                 {
-                                    if (item.itemInfo.cls_no.Substring(0, item.itemInfo.cls_no.Length >= evenGive.CombineItem[i].Length ? evenGive.CombineItem[i].Length : item.itemInfo.cls_no.Length) == evenGive.CombineItem[i])
+                                    if (item.itemInfo.cls_no.Substring(0, item.itemInfo.cls_no.Length >= evenGive.CombineItem[i].Length ? evenGive.CombineItem[i].Length : item.itemInfo.cls_no.Length) == evenGive.CombineItem[i] && !listConditionItem.Contains(item))
                                         listConditionItem.Add(item);
                                 }
                             }
@@ -250,7 +250,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                             {
                                 foreach (UserItem item in listSaleItems0)
                                 {
-                                    if (item.itemInfo.cls_no.Substring(0, item.itemInfo.cls_no.Length >= evenGive.CombineItem[i].Length ? evenGive.CombineItem[i].Length : item.itemInfo.cls_no.Length) == evenGive.CombineItem[i])
+                                    if (item.itemInfo.cls_no.Substring(0, item.itemInfo.cls_no.Length >= evenGive.CombineItem[i].Length ? evenGive.CombineItem[i].Length : item.itemInfo.cls_no.Length) == evenGive.CombineItem[i] && !listConditionItem.Contains(item))
                                         listConditionItem.Add(item);
                                 }
                             }
