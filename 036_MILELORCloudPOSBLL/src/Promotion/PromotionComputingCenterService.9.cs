@@ -70,10 +70,9 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                             {
                                 foreach (var p in item)
                                 {
-                                    // An item matching several prefixes is added once per matching
-                                    // prefix, so it can appear more than once in GiveItem and
-                                    // count twice in the threshold sum.
-                                    if (p.itemInfo.cls_no.Substring(0, p.itemInfo.cls_no.Length >= evenGive.CombineItem[i].Length ? evenGive.CombineItem[i].Length : p.itemInfo.cls_no.Length) == evenGive.CombineItem[i])
+                                    // An item matching several prefixes is added only once, so it
+                                    // counts once in the threshold sum.
+                                    if (p.itemInfo.cls_no.Substring(0, p.itemInfo.cls_no.Length >= evenGive.CombineItem[i].Length ? evenGive.CombineItem[i].Length : p.itemInfo.cls_no.Length) == evenGive.CombineItem[i] && !GiveItem.Contains(p))
                                         GiveItem.Add(p);
                                 }
                             }
@@ -107,7 +106,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                             {
                                 foreach (var p in item)
                                 {
-                                    if (p.itemInfo.cls_no.Substring(0, p.itemInfo.cls_no.Length >= evenGive.CombineItem[i].Length ? evenGive.CombineItem[i].Length : p.itemInfo.cls_no.Length) == evenGive.CombineItem[i])
+                                    if (p.itemInfo.cls_no.Substring(0, p.itemInfo.cls_no.Length >= evenGive.CombineItem[i].Length ? evenGive.CombineItem[i].Length : p.itemInfo.cls_no.Length) == evenGive.CombineItem[i] && !GiveItem.Contains(p))
                                         GiveItem.Add(p);
                                 }
                             }
@@ -259,8 +258,8 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
             decimal convertfixedQty = 0;
             List<int> sorts = new List<int>();
             // Conditions pile up in order until their running total (Price*num) reaches moreValue.
-            // The total is never reset, so once reached, every later condition row runs the gift
-            // loop again.
+            // The total is reset once a gift set is handed out, so later rows must reach the
+            // threshold again on their own.
             foreach (OrderItemCondition Option in optionCondition)//等于循环了1次
             {
                 if (Option.IsGive)//如果优惠里面的条件赠送商品是挣的那么跳过此次循环，此商品不能作为条件基类
@@ -319,6 +318,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                                     // next gift set needs new conditions marked IsOK and a row is
                                     // not reused to pay for itself.
                                     sorts.Clear();//优惠条件里面的这一行条件执行完及优惠设置完了把sorts清掉，如果不清掉还是一行的必须同时满足，再循环就要判断自己送自己的情况
+                                    convertfixedQty = 0;
 
 
                                     // The same item in the condition list is marked as given, so
