@@ -95,13 +95,11 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                                             if (!item.is_Give && !item.is_MasterGive)
                                             {
 
-                                                // The !item.is_Give test reads the current item, not
-                                                // p, so it is always true here. The match is
-                                                // therefore only the first row in FirstResult with
-                                                // the same key.
+                                                // Gift rows are skipped, so the match is the first
+                                                // non-gift row in FirstResult with the same key.
                                                 UserItem GiveTemp = FirstResult.Find(p =>
                                                 p.itemInfo.item_id == item.itemInfo.item_id &&
-                                               p.unit_type.ToStringEx(true) == item.unit_type.ToStringEx(true) && !item.is_Give);
+                                               p.unit_type.ToStringEx(true) == item.unit_type.ToStringEx(true) && !p.is_Give);
                                                 if (GiveTemp != null)
                                                 {
                                                     // The later line is folded into the first: its
@@ -159,7 +157,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                                                 UserItem GiveTemp1 = FirstResult.Find(p =>
                                                 p.itemInfo.item_id == item.itemInfo.item_id &&
                                                 p.cmId == item.cmId && p.colorId == item.colorId &&
-                                                p.unit_type.ToStringEx(true) == item.unit_type.ToStringEx(true) && !item.is_Give);
+                                                p.unit_type.ToStringEx(true) == item.unit_type.ToStringEx(true) && !p.is_Give);
                                                 if (GiveTemp1 != null)
                                                 {
                                                     GiveTemp1.sale_amt += item.sale_amt;
@@ -216,7 +214,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                                         {
                                             UserItem GiveTemp2 = FirstResult.Find(p =>
                                             p.itemInfo.item_id == item.itemInfo.item_id &&
-                                           p.unit_type.ToStringEx(true) == item.unit_type.ToStringEx(true) && !item.is_Give);
+                                           p.unit_type.ToStringEx(true) == item.unit_type.ToStringEx(true) && !p.is_Give);
                                             if (GiveTemp2 != null)
                                             {
                                                 GiveTemp2.sale_amt += item.sale_amt;
@@ -331,7 +329,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
 
                                                 UserItemNew GiveTemp = FirstResult.Find(p =>
                                                 p.itemInfo.item_id == item.itemInfo.item_id &&
-                                               p.unit_type.ToStringEx(true) == item.unit_type.ToStringEx(true) && p.item_size.ToStringEx(true) == item.item_size.ToStringEx(true) && !item.is_Give);
+                                               p.unit_type.ToStringEx(true) == item.unit_type.ToStringEx(true) && p.item_size.ToStringEx(true) == item.item_size.ToStringEx(true) && !p.is_Give);
                                                 if (GiveTemp != null)
                                                 {
                                                     // Quantity and amount go into the first matching
@@ -388,7 +386,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                                                 UserItemNew GiveTemp1 = FirstResult.Find(p =>
                                                 p.itemInfo.item_id == item.itemInfo.item_id &&
                                                 p.cmId == item.cmId && p.colorId == item.colorId &&
-                                                p.unit_type.ToStringEx(true) == item.unit_type.ToStringEx(true) && p.item_size.ToStringEx(true) == item.item_size.ToStringEx(true) && !item.is_Give);
+                                                p.unit_type.ToStringEx(true) == item.unit_type.ToStringEx(true) && p.item_size.ToStringEx(true) == item.item_size.ToStringEx(true) && !p.is_Give);
                                                 if (GiveTemp1 != null)
                                                 {
                                                     GiveTemp1.sale_amt += item.sale_amt;
@@ -445,7 +443,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                                         {
                                             UserItemNew GiveTemp2 = FirstResult.Find(p =>
                                             p.itemInfo.item_id == item.itemInfo.item_id &&
-                                           p.unit_type.ToStringEx(true) == item.unit_type.ToStringEx(true) && p.item_size.ToStringEx(true) == item.item_size.ToStringEx(true) && !item.is_Give);
+                                           p.unit_type.ToStringEx(true) == item.unit_type.ToStringEx(true) && p.item_size.ToStringEx(true) == item.item_size.ToStringEx(true) && !p.is_Give);
                                             if (GiveTemp2 != null)
                                             {
                                                 GiveTemp2.sale_amt += item.sale_amt;
@@ -581,7 +579,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                                         // lines.
                                         if (ItemNew.item_qty == ScanUitCount && AutpSplit.SpecType.ToStringEx(true) == "")
                                         {
-                                            ItemNew.sale_amt = AutpSplit.sale_amt;
+                                            ItemNew.sale_amt = UserItemLine.sale_amt;
                                         }
                                         else
                                         {
@@ -618,7 +616,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
 
                                         if (ItemNew.item_qty == ScanUitCount && AutpSplit.SpecType.ToStringEx(true) == "")
                                         {
-                                            ItemNew.sale_amt = AutpSplit.sale_amt;
+                                            ItemNew.sale_amt = UserItemLine.sale_amt;
                                         }
                                         else
                                         {
