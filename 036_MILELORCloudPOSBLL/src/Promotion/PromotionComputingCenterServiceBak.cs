@@ -888,7 +888,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
           {
             another.item_qty = moreQty;
           }
-          another.sale_amt = (i + 1) * userItem.sale_prc;
+          another.sale_amt = another.item_qty * userItem.sale_prc;
           another.Order = AutoSplits.Count + 1;
           AutoSplits.Add(another);
         }
