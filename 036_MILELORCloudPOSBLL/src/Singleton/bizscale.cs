@@ -3,7 +3,8 @@ namespace MILELOR.Cloud.POS.BLL.Singleton
 	 public class BizCommonHelper
 	{
         #region 单例模式
-        private static BizCommonHelper _instance = null;
+        private static volatile BizCommonHelper _instance = null;
+        private static readonly object _lockObj = new object();
         private BizCommonHelper()
         {
 
@@ -12,14 +13,15 @@ namespace MILELOR.Cloud.POS.BLL.Singleton
         {
             get
             {
-                // The lock object is new on every call, so it does not keep two threads from each
+                // The lock object is shared by all calls, so it keeps two threads from each
                 // creating an instance.
                 if (_instance == null)
                 {
-                    object obj = new object();
+                    object obj = _lockObj;
                     lock (obj)
                     {
-                        _instance = new BizCommonHelper();
+                        if (_instance == null)
+                            _instance = new BizCommonHelper();
                     }
                 }
                 return _instance;
