@@ -786,7 +786,7 @@ namespace MILELOR.Cloud.POS.BLL
                 SoftWareModel oSoftWareModel = new SoftWareModel();
                 oSoftWareModel.softid = softid;
                 oSoftWareModel.branch_jg = strBranchNo;
-                oSoftWareModel.comp_name = hdinfo.winver;
+                oSoftWareModel.comp_name = hdinfo?.winver;
                 oSoftWareModel.ip = hdinfo?.ip;
                 oSoftWareModel.jh_no = strJh;
                 oSoftWareModel.oper_id = operId;
