@@ -16,6 +16,6 @@ namespace MILELOR.Printer.Model
         /// <summary>
         /// 自助收银
         /// </summary>
-        SelfService = 1,
+        SelfService = 3,
     }
 }
