@@ -30,6 +30,7 @@ namespace MILELOR.Food.DesignatedDishes
             }
         }
         List<HCModel.DeskModel> DeskList = new List<HCModel.DeskModel>();
+        private readonly object deskLock = new object();
         BLL.DeskManager deskmanager = new BLL.DeskManager();
         #region UI界面
         /// <summary>
@@ -48,7 +49,12 @@ namespace MILELOR.Food.DesignatedDishes
             }
             else 
             { 
+            List<Control> oldTiles = panelEx4.Controls.Cast<Control>().ToList();
             panelEx4.Controls.Clear();
+            foreach (Control oldTile in oldTiles)
+            {
+                oldTile.Dispose();
+            }
             //Panel 所有宽度 = （x轴Panel个数 * Panel宽度）+（x轴Panel左边距 * x轴Pane个数）+ 右边距
             //x轴左边距
             int x_SpaceLeft = 12;
@@ -156,14 +162,16 @@ namespace MILELOR.Food.DesignatedDishes
         /// <param name="e"></param>
         private void pan_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
-            Font font = new Font("微软雅黑", 12F, FontStyle.Regular);
+            using (Font font = new Font("微软雅黑", 12F, FontStyle.Regular))
+            using (StringFormat format = new StringFormat())
+            using (SolidBrush brush = new SolidBrush(Color.White))
+            {
             Graphics G = e.Graphics;
             HCModel.DeskModel desk = (HCModel.DeskModel)((Control)sender).Tag;
             SizeF kjsizeTime = new SizeF(G.MeasureString(desk.dr_name + "-" + desk.dr_No, font));
             SizeF kjsizeState = new SizeF(G.MeasureString(desk.AlreadyNum.ToString() + "/" + desk.SumNum.ToString(), font));
             SizeF kjTime = new SizeF(G.MeasureString(desk.Min.ToString() + "分钟", font));
             SizeF kQi = new SizeF(G.MeasureString("起", font));
-            StringFormat format = new StringFormat();
             format.LineAlignment = StringAlignment.Near;
             format.Alignment = StringAlignment.Near;
 
@@ -171,21 +179,22 @@ namespace MILELOR.Food.DesignatedDishes
             // served/ordered in the middle, and the wait time right-aligned 5 pixels from the
             // edge.
             Rectangle rectkjTime = new Rectangle(5, 10, Utils.ToIntEx(kjsizeTime.Width) + 5, Utils.ToIntEx(kjsizeTime.Height));
-            G.DrawString(desk.dr_name + "-" + desk.dr_No, font, new SolidBrush(Color.White), rectkjTime, format);
+            G.DrawString(desk.dr_name + "-" + desk.dr_No, font, brush, rectkjTime, format);
 
 
             Rectangle rectkjState = new Rectangle(35, 40, Utils.ToIntEx(kjsizeState.Width) + 5, Utils.ToIntEx(kjsizeState.Height));
-            G.DrawString(desk.AlreadyNum.ToString() + "/" + desk.SumNum.ToString(), font, new SolidBrush(Color.White), rectkjState, format);
+            G.DrawString(desk.AlreadyNum.ToString() + "/" + desk.SumNum.ToString(), font, brush, rectkjState, format);
 
 
             Rectangle rectUsedTime = new Rectangle(((Control)sender).Width - Utils.ToIntEx(kjTime.Width) - 5,
                 70, Utils.ToIntEx(kjTime.Width) + 5, Utils.ToIntEx(kjTime.Height));
-            G.DrawString(desk.Min.ToString() + "分钟", font, new SolidBrush(Color.White), rectUsedTime, format);
+            G.DrawString(desk.Min.ToString() + "分钟", font, brush, rectUsedTime, format);
 
             if (desk.Static == "2")
             {//起叫显示起
                 Rectangle rectQi = new Rectangle(1, 80, Utils.ToIntEx(kQi.Width) + 5, Utils.ToIntEx(kQi.Height));
-                G.DrawString("起", font, new SolidBrush(Color.White), rectQi, format);
+                G.DrawString("起", font, brush, rectQi, format);
+            }
             }
         }
         #endregion
@@ -413,6 +422,7 @@ namespace MILELOR.Food.DesignatedDishes
         }
 
         Thread thAuto = null;
+        private readonly ManualResetEvent autoStop = new ManualResetEvent(false);
         /// <summary>
         /// 窗体加载
         /// </summary>
@@ -438,9 +448,12 @@ namespace MILELOR.Food.DesignatedDishes
             {               
                 while (true)
                 {
-                    // SetUp.AutoRefresh is read in minutes. For example, 2 gives a 120000 ms sleep
+                    // SetUp.AutoRefresh is read in minutes. For example, 2 gives a 120000 ms wait
                     // between refreshes.
-                    Thread.Sleep(SetUp.AutoRefresh * 1000*60);
+                    if (autoStop.WaitOne(SetUp.AutoRefresh * 1000*60))
+                    {
+                        break;
+                    }
                     if (this.Visible)
                     { 
                         // This runs off the UI thread. lblRefresh_Click only sets fields and
@@ -491,11 +504,11 @@ namespace MILELOR.Food.DesignatedDishes
         {
             try
             {
-                lock (this.DeskList)
+                lock (deskLock)
                 {
                     //Panel 所有宽度 = （x轴Panel个数 * Panel宽度）+（x轴Panel左边距 * x轴Pane个数）+ 右边距
                     //横排个数
-                    int x_count = Utils.ToIntEx(Math.Floor(Convert.ToDecimal(panelEx4.Width) / 120));
+                    int x_count = Utils.ToIntEx(Math.Floor(Convert.ToDecimal(panelEx4.Width) / (110 + 12)));
                     //纵排个数
                     int y_count = Utils.ToIntEx(Math.Floor(Convert.ToDecimal(panelEx4.Height) / 110));
                     //显示个数
@@ -584,9 +597,9 @@ namespace MILELOR.Food.DesignatedDishes
             }
             else
             {
-                // Paging calls RefreshData directly on the UI thread, not through GetDeskList.
-                // Initialization then skips the Invoke branch.
-                RefreshData(PageIndex);
+                // Paging loads on a worker thread through GetDeskList like a refresh: RefreshData
+                // holds deskLock while it waits in Invoke for the UI thread.
+                GetDeskList();
             }
         }
         /// <summary>
@@ -606,7 +619,7 @@ namespace MILELOR.Food.DesignatedDishes
             }
             else
             {
-                RefreshData(PageIndex);
+                GetDeskList();
             }
         }
         private void lblScreen_Click(object sender, EventArgs e)
@@ -782,6 +795,10 @@ namespace MILELOR.Food.DesignatedDishes
             }
 
             base.OnClosing(e);
+            if (!e.Cancel)
+            {
+                autoStop.Set();
+            }
         }
     }
 }
