@@ -325,7 +325,7 @@ namespace MILELOR.Food.DesignatedDishes
                     // again.
                     if (string.IsNullOrEmpty(TheDishes))
                     {
-                        TheDishes = txtItem.Text.Trim();
+                        TheDishes = (string)txtItem.Invoke(new Func<string>(() => txtItem.Text.Trim()));
                     }
                     // The placeholder text counts as no filter. A term that is not a whole number
                     // is still sent as item_name, with item_id set to -1.
@@ -367,9 +367,10 @@ namespace MILELOR.Food.DesignatedDishes
                             // The page count covers the full result list. For example, 15 dishes
                             // at 7 per page gives ceil(15 / 7) = 3 pages. An empty result gives 0,
                             // and PageNumberShow then prints "0/0".
+                            Operchar = 'V';
                             PageCount = Convert.ToInt32(Math.Ceiling(Utils.ToDecimal(posHcflowList.Count) / iPageSize));
                             ShowposHcflow(Utils.ToIntEx(PageIndex));
-                            ChangeDgvRowColor();
+                            dataGridViewEx1.Invoke(new ThreadStart(ChangeDgvRowColor));
                         }
                         TheDishes = string.Empty;
                     }
@@ -393,9 +394,9 @@ namespace MILELOR.Food.DesignatedDishes
         /// </summary>
         private void ShowposHcflow(int pageIndex)
         {
-            // This page size uses a 50 px allowance, while GetDate uses 45. At 458 px both give 7
-            // rows.
-            int iPageSize = Utils.ToIntEx(Math.Floor(Convert.ToDecimal(dataGridViewEx1.Height - 50) / 52));
+            // This page size uses the same 45 px allowance as GetDate, so both agree on rows per
+            // page.
+            int iPageSize = Utils.ToIntEx(Math.Floor(Convert.ToDecimal(dataGridViewEx1.Height - 45) / 52));
             List<pos_hcflow> lstPosHcflow = new List<pos_hcflow>();
             lstPosHcflow = posHcflowList.OrderByDescending(x => x.Min).Skip((pageIndex - 1) * iPageSize).Take(iPageSize).ToList();
             dataGridViewEx1.Invoke(new ThreadStart(delegate()
@@ -510,7 +511,8 @@ namespace MILELOR.Food.DesignatedDishes
                     {
                         if (bc_qty > 1)
                         {
-                            FrmItemNothingAdd frm = new FrmItemNothingAdd(Utils.ToStringEx(dataGridViewEx1.Rows[e.RowIndex].Cells["Item_Name_back"].Value));
+                            using (FrmItemNothingAdd frm = new FrmItemNothingAdd(Utils.ToStringEx(dataGridViewEx1.Rows[e.RowIndex].Cells["Item_Name_back"].Value)))
+                            {
                             frm.Find = true;
                             frm.Qty = bc_qty;
                             frm.ShowDialog();
@@ -527,6 +529,7 @@ namespace MILELOR.Food.DesignatedDishes
                             else
                             {
                                 return;
+                            }
                             }
                         }
                         pos_hcflow hcUpdate = new pos_hcflow();
