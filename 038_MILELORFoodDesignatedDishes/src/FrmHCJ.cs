@@ -82,6 +82,8 @@ namespace MILELOR.Food.DesignatedDishes
                     // GetHCDate runs on a worker thread when called from Load, so the combo must
                     // be touched through Invoke. From the refresh button it runs on the UI thread,
                     // and Invoke then runs the block directly.
+                    try
+                    {
                     this.comboBoxEx1.Invoke(new System.Threading.ThreadStart(() =>
                     {
                         // Clearing DataSource first makes the reassignment below rebind, even when
@@ -100,6 +102,9 @@ namespace MILELOR.Food.DesignatedDishes
                         this.comboBoxEx1.DisplayMember = "cb_name";
                         this.comboBoxEx1.ValueMember = "cb_no";
                     }));
+                    }
+                    catch (ObjectDisposedException) { }
+                    catch (InvalidOperationException) { }
 
                 }
             }
@@ -267,6 +272,10 @@ namespace MILELOR.Food.DesignatedDishes
             // This is the time the slip is printed, not the time the dish was checked.
             printLst.Add(new PrintText() { text = "划菜时间：" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), isCenter = false, isBig = false });
             bool result = POS.Device.Printer.Print(printLst, null, ref errMsg);
+            if (!result)
+            {
+                ControlEx.MessageBoxEx.Show("补打划菜单失败，错误原因：" + errMsg);
+            }
         }
 
         /// <summary>
@@ -342,6 +351,10 @@ namespace MILELOR.Food.DesignatedDishes
             printLst.Add(new PrintText() { text = "----------------------------------", isCenter = false, isBig = true });
             printLst.Add(new PrintText() { text = "划菜时间：" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), isCenter = false, isBig = false });
             bool result = POS.Device.Printer.Print(printLst, null, ref errMsg);
+            if (!result)
+            {
+                ControlEx.MessageBoxEx.Show("补打划菜单失败，错误原因：" + errMsg);
+            }
         }
 
     }
