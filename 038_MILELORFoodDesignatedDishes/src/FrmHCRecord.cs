@@ -20,6 +20,8 @@ namespace MILELOR.Food.DesignatedDishes
         private int PageCount = 1;
         DeskManager deskmanager = new DeskManager();
         List<pos_hcflow> posHcflowList = new List<pos_hcflow>();
+        private readonly object loadLock = new object();
+        private int loadVersion = 0;
 
 
         public FrmHCRecord(int width, int height)
@@ -159,6 +161,7 @@ namespace MILELOR.Food.DesignatedDishes
                 // the remainder is divided by the 52 px row template height. For example, a grid
                 // 534 px high gives floor(484/52) = 9 rows. This runs on the worker thread and
                 // reads the control's size directly.
+                int version = Interlocked.Increment(ref loadVersion);
                 int pageSize = Utils.ToIntEx(Math.Floor(Convert.ToDecimal((dataGridViewEx1.Height - 50)) /52));
                 pos_hcflow posMod = new pos_hcflow();
                 posMod.iPageIndex = Convert.ToInt32(PageIndex);
@@ -188,6 +191,12 @@ namespace MILELOR.Food.DesignatedDishes
                 PageQueryResult<pos_hcflow> searchResult = deskmanager.Select_HCInfoDate(posMod);
                 if (searchResult.bResult)
                 {
+                    lock (loadLock)
+                    {
+                    if (version != loadVersion)
+                    {
+                        return;
+                    }
                     if (searchResult.LstResult != null && searchResult.LstResult.Count > 0)
                     {
                         posHcflowList = searchResult.LstResult.OrderByDescending(x => x.po_time).ToList();
@@ -201,6 +210,7 @@ namespace MILELOR.Food.DesignatedDishes
                     // 3. An empty result gives 0, and the page label then shows "0/…".
                     PageCount = Convert.ToInt32(Math.Ceiling(Utils.ToDecimal(posHcflowList.Count) / pageSize));
                     ShowposHcflow(Utils.ToIntEx(PageIndex));
+                    }
                 }
                 else
                 {
