@@ -55,6 +55,14 @@ namespace MILELOR.Food.DesignatedDishes
         /// 菜品名称
         /// </summary>
         private string TheDishes = string.Empty;
+        /// <summary>
+        /// 刷新数据锁
+        /// </summary>
+        private readonly object refreshLock = new object();
+        /// <summary>
+        /// 自动刷新停止标记
+        /// </summary>
+        private CancellationTokenSource ctsAuto = null;
         private bool Find8 = true; 
         #endregion
         public FrmItemInfo(int width, int height)
@@ -261,6 +269,7 @@ namespace MILELOR.Food.DesignatedDishes
             lbxAddFoodColor.BackColor = SetUp._AddFoodColor;
             GetDeskInfoList();
             //启动刷新线程
+            ctsAuto = new CancellationTokenSource();
             thAuto = new Thread(() =>
             {
                 Action act = new Action(AutoRefresh);
@@ -277,12 +286,13 @@ namespace MILELOR.Food.DesignatedDishes
         /// </summary>
         private void AutoRefresh()
         {
+                var cts = ctsAuto;
                 try
                 {
-                    while (true)
+                    while (!cts.IsCancellationRequested)
                     {
                         //按设置的分钟数自动刷新数据
-                        Thread.Sleep(SetUp.AutoRefresh * 1000 * 60);
+                        if (cts.Token.WaitHandle.WaitOne(SetUp.AutoRefresh * 1000 * 60)) break;
                         // Refreshes are skipped while the form is hidden.
                         if (this.Visible)
                         {
@@ -440,7 +450,9 @@ namespace MILELOR.Food.DesignatedDishes
         {
             try
             {
-                lock (TheDishes)
+                // Only worker threads take the lock: a worker holding it waits in Invoke for the
+                // UI thread, where the filter buttons load.
+                lock (dataGridViewEx1.InvokeRequired ? refreshLock : new object())
                 {
 
                     //一个页面显示几行
@@ -495,7 +507,7 @@ namespace MILELOR.Food.DesignatedDishes
                             Math.Ceiling(posHcflowList.Count.ToDecimal() /
                             showline));
                         ShowposHcflow(Convert.ToInt32(PageIndex));
-                        ChangeDgvRowColor();
+                        dataGridViewEx1.Invoke(new ThreadStart(ChangeDgvRowColor));
                     }
                     else
                     {
@@ -837,6 +849,7 @@ namespace MILELOR.Food.DesignatedDishes
                 }
             }
             base.OnClosing(e);
+            if (!e.Cancel && ctsAuto != null) ctsAuto.Cancel();
         }
         #region 按钮点击事件
         /// <summary>
@@ -980,6 +993,10 @@ namespace MILELOR.Food.DesignatedDishes
                             else if (list[i].cook_status == "2")
                             {
                                 cook_status = "起叫";
+                            }
+                            else if (list[i].cook_status == "4")
+                            {
+                                cook_status = "部分退菜";
                             }
                             //套菜加标识
                             string flags = string.Empty;
