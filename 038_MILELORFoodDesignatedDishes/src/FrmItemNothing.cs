@@ -41,8 +41,8 @@ namespace MILELOR.Food.DesignatedDishes
         private void panelEx2_Paint(object sender, PaintEventArgs e)
         {
             Graphics g = e.Graphics;
-            Pen dashPen = new Pen(Color.FromArgb(234,234,234));
-            g.DrawLine(dashPen, new Point(0,50), new Point(268, 50));
+            using (Pen dashPen = new Pen(Color.FromArgb(234,234,234)))
+                g.DrawLine(dashPen, new Point(0,50), new Point(268, 50));
         }
         protected override CreateParams CreateParams
         {
@@ -377,7 +377,7 @@ namespace MILELOR.Food.DesignatedDishes
             // code is cut to leave room for the price and the ellipsis.
             if (itemsubno.Length + itemprice.Length > 9)
             {
-                itemsubno = itemsubno.Substring(0, 10 - Utils.ToStringEx(objitem.sale_prc).Length - 3) + "...";
+                itemsubno = itemsubno.Substring(0, Math.Max(0, 10 - Utils.ToStringEx(objitem.sale_prc).Length - 3)) + "...";
             }
             SizeF sizeNo = new SizeF(g.MeasureString(itemsubno, f));
             SizeF sizePrice = new SizeF(g.MeasureString(itemprice, f));
@@ -392,24 +392,27 @@ namespace MILELOR.Food.DesignatedDishes
             if (sizeName1.Width > 0)
             {
                 Rectangle rectName1 = new Rectangle(5, 10, Utils.ToIntEx(sizeName.Width) + 5, Utils.ToIntEx(sizeName.Height));
-                g.DrawString(itemname.Substring(0, 5), f, new SolidBrush(Color.White), rectName1, format);
+                g.DrawString(itemname.Substring(0, 5), f, Brushes.White, rectName1, format);
 
                 Rectangle rectName2 = new Rectangle(5, 40, Utils.ToIntEx(sizeName1.Width) + 5, Utils.ToIntEx(sizeName1.Height));
-                g.DrawString(itemname.Substring(5, itemname.Length - 5), f, new SolidBrush(Color.White), rectName2, format);
+                g.DrawString(itemname.Substring(5, itemname.Length - 5), f, Brushes.White, rectName2, format);
 
 
             }
             else
             {
                 Rectangle rectName = new Rectangle(5, 10, Utils.ToIntEx(sizeName.Width) + 5, Utils.ToIntEx(sizeName.Height));
-                g.DrawString(itemname, f, new SolidBrush(Color.White), rectName, format);
+                g.DrawString(itemname, f, Brushes.White, rectName, format);
             }
             dim = new Rectangle(5, 70, Utils.ToIntEx(sizeNo.Width) + 5, Utils.ToIntEx(sizeNo.Height));
-            g.DrawString(itemsubno, f1, new SolidBrush(Color.White), dim, format);
+            g.DrawString(itemsubno, f1, Brushes.White, dim, format);
             // The price is right-aligned by placing it 5 px from the right edge of the tile,
             // measured from its own width.
             rectNo = new Rectangle(((Control)sender).Width - Utils.ToIntEx(sizePrice.Width) - 5, 70, Utils.ToIntEx(sizePrice.Width) + 5, Utils.ToIntEx(sizePrice.Height));
-            g.DrawString(itemprice, f1, new SolidBrush(Color.White), rectNo, format);
+            g.DrawString(itemprice, f1, Brushes.White, rectNo, format);
+            format.Dispose();
+            f.Dispose();
+            f1.Dispose();
 
         }
         private void pan_Click(object sender, EventArgs e)
@@ -449,6 +452,7 @@ namespace MILELOR.Food.DesignatedDishes
                 deskmanager.Add(param);
                 GetItemNothing();
             }
+            frmItemNothingAdd.Dispose();
             
             
            
