@@ -121,16 +121,16 @@ namespace MILELOR.Food.DesignatedDishes
             // Draws the separator under the operator area, at the top edge of panelEx3 (y = 140),
             // across the 160 px menu column.
             Graphics gs = e.Graphics;
-            Pen p = new Pen(Color.FromArgb(234, 234, 234));
-            gs.DrawLine(p, new Point(0, 140), new Point(160, 140));
+            using (Pen p = new Pen(Color.FromArgb(234, 234, 234)))
+                gs.DrawLine(p, new Point(0, 140), new Point(160, 140));
         }
 
         private void FrmMain_Paint(object sender, PaintEventArgs e)
         {
             // Draws the vertical line that divides the 160 px menu column from the content area.
             Graphics gs = e.Graphics;
-            Pen p = new Pen(Color.FromArgb(234, 234, 234));
-            gs.DrawLine(p, new Point(160, 0), new Point(160, this.Height));
+            using (Pen p = new Pen(Color.FromArgb(234, 234, 234)))
+                gs.DrawLine(p, new Point(160, 0), new Point(160, this.Height));
         }
         #endregion
 
