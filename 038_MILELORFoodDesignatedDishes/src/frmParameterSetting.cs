@@ -114,6 +114,8 @@ namespace MILELOR.Food.DesignatedDishes
 
         private string Print = "1";
 
+        private PrintMode? origPrintType = null;
+
         /// <summary>
         /// Maps tag "1" to "4" onto the print mode and stores it in the shared PrintSetup right
         /// away, before the user confirms. The chosen label turns black and the others return to
@@ -169,6 +171,8 @@ namespace MILELOR.Food.DesignatedDishes
         private void label2_Click(object sender, EventArgs e)
         {
             Label b = (Label)sender;
+            if (origPrintType == null)
+                origPrintType = PosConfig.PosInstance.PrintSetup.PrintType;
             Print = b.Tag.ToString();
             this.Band(b.Tag.ToString());
         }
@@ -176,6 +180,13 @@ namespace MILELOR.Food.DesignatedDishes
         private void btnClose_Click(object sender, EventArgs e)
         {
             this.Close();
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            if (this.DialogResult != DialogResult.OK && origPrintType.HasValue)
+                PosConfig.PosInstance.PrintSetup.PrintType = origPrintType.Value;
+            base.OnFormClosed(e);
         }
 
         /// <summary>
@@ -288,6 +299,7 @@ namespace MILELOR.Food.DesignatedDishes
             if (cmbPrintList != null)
             {
                 PosConfig.PosInstance.PrintSetup.PrinterName = cmbPrintList.Text;
+                origPrintType = null;
                 Common.SaveToConfigure(Properties.Settings.Default.VersionId, cmbPrintList.Tag.ToString(), cmbPrintList.Text);
             }
             if (radioButton1.Checked)
@@ -500,6 +512,8 @@ namespace MILELOR.Food.DesignatedDishes
         /// </summary>
         private void GetHCDate()
         {
+            try
+            {
             PageQueryResult<pos_hcflow> result = this.deskmanager.GetHCDate(this.Softid);
             if (result.bResult)
             {
@@ -537,6 +551,11 @@ namespace MILELOR.Food.DesignatedDishes
             {
                 MessageBoxEx.Show("获取划菜间数据失败，错误原因：" + result.errMsg);
             }
+            }
+            catch (Exception ex)
+            {
+                Log.WriteLog(this.GetType(), ex);
+            }
         }
 
         /// <summary>
@@ -548,7 +567,8 @@ namespace MILELOR.Food.DesignatedDishes
         {
             Color col = GetColor();//颜色选择
 
-            this.panlWarn.BackColor = col;
+            if (!col.IsEmpty)
+                this.panlWarn.BackColor = col;
         }
 
         /// <summary>
@@ -560,7 +580,8 @@ namespace MILELOR.Food.DesignatedDishes
         {
             Color col = GetColor();//颜色选择
 
-            this.panlTimeOut.BackColor = col;
+            if (!col.IsEmpty)
+                this.panlTimeOut.BackColor = col;
         }
 
         /// <summary>
@@ -572,7 +593,8 @@ namespace MILELOR.Food.DesignatedDishes
         {
             Color col = GetColor();//颜色选择
 
-            this.panlAddFood.BackColor = col;
+            if (!col.IsEmpty)
+                this.panlAddFood.BackColor = col;
         }
 
         private string GetColorByteToString(Color Color)
@@ -602,9 +624,9 @@ namespace MILELOR.Food.DesignatedDishes
         /// </summary>
         private Color GetColor()
         {
-            // Cancelling the colour dialog returns White, which replaces the panel's current
-            // colour.
-            Color col = Color.White;
+            // Cancelling the colour dialog returns Color.Empty, so the caller keeps the panel's
+            // current colour.
+            Color col = Color.Empty;
             ColorDialog colorDialog = new ColorDialog();
             if (colorDialog.ShowDialog() == DialogResult.OK)
             {
