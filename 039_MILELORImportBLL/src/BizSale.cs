@@ -112,7 +112,7 @@ namespace MILELOR.Import.BLL
             // Parameter 1012 holds the stock lock value.
             string status = BizSysParam.GetValue(1012.ToStringEx());
             //库存锁
-            if (!string.IsNullOrEmpty(status) && status.Substring(0, 3) == SysPara.BranchNo)
+            if (!string.IsNullOrEmpty(status) && status.Length >= 3 && status.Substring(0, 3) == SysPara.BranchNo)
             {
                 // The lock value is used as the stock number only when its first three characters
                 // equal this branch number.
