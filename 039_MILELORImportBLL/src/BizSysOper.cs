@@ -108,7 +108,7 @@ namespace MILELOR.Import.BLL
                     {
                         result = loginResult;
                     }
-                    else
+                    else if (loginResult != null)
                     {
                         result.errMsg = loginResult.errMsg;
                         result.sErrCode = loginResult.sErrCode;
