@@ -24,7 +24,7 @@ namespace MILELOR.Import.BLL
                 result = PosProxy.NetRequest(Condition.SelectVipInfo, sjson, md5, SysPara.Key);
                 if (result.bResult)
                 {
-                    result = JsonHelp.ToObject<Result>(result.oResult.ToStringEx());
+                    result = JsonHelp.ToObject<Result>(result.oResult.ToStringEx()) ?? new Result { bResult = false, errMsg = "查询会员失败" };
                 }
                 else
                 {
