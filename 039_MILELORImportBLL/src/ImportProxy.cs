@@ -47,15 +47,17 @@ namespace MILELOR.Import.BLL
             Result result = new Result();
             result.bResult = true;
             string sResult = String.Empty;
+            ImServiceClient client = null;
             try
             {
+                client = InstanceImSvr;
                 switch (action)
                 {
                     case Condition.ImportData:
-                        sResult = InstanceImSvr.ImportData(json, md5, key);
+                        sResult = client.ImportData(json, md5, key);
                         break;
                     case Condition.CreatePosData:
-                        sResult = InstanceImSvr.CreatePosData(json, md5, key);
+                        sResult = client.CreatePosData(json, md5, key);
                         break;
                     default:
                         break;
@@ -83,6 +85,27 @@ namespace MILELOR.Import.BLL
                 result.bResult = false;
                 Log.WriteLog(typeof(ImportProxy), ex);
                 result.errMsg = "网络异常！";
+            }
+            finally
+            {
+                if (client != null)
+                {
+                    if (client.State == CommunicationState.Faulted)
+                    {
+                        client.Abort();
+                    }
+                    else
+                    {
+                        try
+                        {
+                            client.Close();
+                        }
+                        catch (Exception)
+                        {
+                            client.Abort();
+                        }
+                    }
+                }
             }
             return result;
         }
