@@ -38,7 +38,13 @@ namespace MILELOR.Import.BLL
                     basicHttpBinding.MaxReceivedMessageSize = 256548536;
                     //集合类发送限制设定
                     basicHttpBinding.ReaderQuotas = new XmlDictionaryReaderQuotas() { MaxArrayLength = Int32.MaxValue, MaxStringContentLength = Int32.MaxValue };
+                    var oldSvr = _instanceSvr;
                     _instanceSvr = new ServiceClient(basicHttpBinding, new System.ServiceModel.EndpointAddress(SysPara.svrAddr));
+                    if (oldSvr != null)
+                    {
+                        try { oldSvr.Close(); }
+                        catch { oldSvr.Abort(); }
+                    }
                 }
                 catch (Exception ex)
                 {
