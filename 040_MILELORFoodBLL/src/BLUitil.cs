@@ -88,7 +88,7 @@ namespace MILELOR.Food.BLL
                 string[] keyParams = HashEncode.DeKey(sKey).Split(',');
                 if (keyParams.Length > 2)
                 {
-                    int? iSoftId = Utils.ToInt(keyParams[3],0);
+                    int? iSoftId = keyParams.Length > 3 ? Utils.ToInt(keyParams[3],0) : (int?)null;
                     loginParam.iSoftid = iSoftId;
                     loginParam.sUserId = keyParams[1];
                     loginParam.sBranch_no = keyParams[2];
