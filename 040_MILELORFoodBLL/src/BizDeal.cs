@@ -3,6 +3,8 @@ using MILELOR.Food.Model;
 using MILELOR.Utility;
 using MILELOR.Food.Model.Static;
 using MILELOR.SrvProxy;
+using System.Threading;
+using System.Collections.Generic;
 
 namespace MILELOR.Food.BLL
 {
@@ -140,10 +142,19 @@ namespace MILELOR.Food.BLL
                             string dealno = string.Empty;
                             // The deal number is branch_no, jh_no, the short date and the current
                             // time joined as text. For example, branch "01" and till "03" give
-                            // "0103" followed by the date and time text. The lock only orders the
-                            // calls; two approvals on the same till at the same time value build
-                            // the same text.
-                            dealno = condition.branch_no + condition.jh_no + DateTimeEx.GetShortDate + DateTimeEx.GetNowTime;
+                            // "0103" followed by the date and time text. Inside the lock, a call
+                            // waits until the date and time text differs from the last one issued
+                            // to the same branch and till.
+                            string till = condition.branch_no + condition.jh_no;
+                            string stamp = DateTimeEx.GetShortDate + DateTimeEx.GetNowTime;
+                            string lastStamp;
+                            while (lastDealStamps.TryGetValue(till, out lastStamp) && stamp == lastStamp)
+                            {
+                                Thread.Sleep(10);
+                                stamp = DateTimeEx.GetShortDate + DateTimeEx.GetNowTime;
+                            }
+                            lastDealStamps[till] = stamp;
+                            dealno = till + stamp;
                             if (string.IsNullOrWhiteSpace(dealno))
                             {
                                 brResult.bResult = false;
@@ -262,5 +273,7 @@ namespace MILELOR.Food.BLL
         }
 
         private static object objLock = new object();
+
+        private static Dictionary<string, string> lastDealStamps = new Dictionary<string, string>();
     }
 }
