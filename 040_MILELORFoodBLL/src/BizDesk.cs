@@ -127,7 +127,7 @@ namespace MILELOR.Food.BLL
                             // Size prices override the base item prices only when the detail has a
                             // size and a matching item_id and item_size pair exists; otherwise the
                             // item's own prices stay.
-                            if (!string.IsNullOrEmpty(detail.item_size) && sizeData.Count > 0)
+                            if (detail.item != null && !string.IsNullOrEmpty(detail.item_size) && sizeData.Count > 0)
                             {
                                 var findsize = sizeData.Find(x => x.item_id == detail.item_id && x.item_size == detail.item_size);
                                 if (findsize != null)
