@@ -35,6 +35,8 @@ namespace MILELOR.Food.BLL
                     if (pdData == null)
                     {
                         Log.WriteDebug(typeof(BizUpData), "pdData为空！！");
+                        result.errMsg = "请求数据不合法!";
+                        return result;
                     }
                     switch (pdData.upInfo.ToLower().Trim())
                     {
@@ -43,6 +45,8 @@ namespace MILELOR.Food.BLL
                             if (list == null)
                             {
                                 Log.WriteDebug(typeof(BizUpData), "saleUpdata为空！！");
+                                result.errMsg = "请求数据不合法!";
+                                return result;
                             }
                             Log.WriteDebug(typeof(BizUpData), pdData.updata);
                             foreach (saleUpdata tmpModel in list)
