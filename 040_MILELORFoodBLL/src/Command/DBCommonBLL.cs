@@ -154,6 +154,7 @@ namespace MILELOR.Food.BLL.Command
                     vip_no = Utils.GetEmpty(dr["vip_no"], "");
                     vip_integral = Utils.ToDecimal(dr["vip_integral"], 0);
                     viptype_no = Utils.GetEmpty(dr["viptype_no"], "");
+                    next_viptype_m = new vip_updateResult { vip_integral = 0 };
 
                     var v2 = from p in vips where p.next_viptype == viptype_no select p;
  
@@ -254,8 +255,8 @@ namespace MILELOR.Food.BLL.Command
             {
                 int? _flow_id = Utils.ToInt(GetFreeNOFromTable("sys_log", "flow_id", string.Empty, null, string.Empty, 1, null, true), 1);
 
-                string strSql = string.Format("INSERT INTO sys_log(softid,flow_id,oper_date,oper_id,branch_no,oper_type,oper_module,oper_text) values({0},{1},{2},{3},'{4}','{5}','{6}','{7}')",
-                                                    GetSoftID(), _flow_id, "now()", GetOperID(), EscapeSqlLiteral(GetRealBranchNO()), EscapeSqlLiteral(oper_type), EscapeSqlLiteral(oper_module), oper_text.Replace("'", "''"));
+                string strSql = string.Format("INSERT INTO sys_log(softid,flow_id,oper_date,oper_id,branch_no,oper_type,oper_module,oper_text) values({0},{1},{2},'{3}','{4}','{5}','{6}','{7}')",
+                                                    GetSoftID(), _flow_id, "now()", EscapeSqlLiteral(GetOperID()), EscapeSqlLiteral(GetRealBranchNO()), EscapeSqlLiteral(oper_type), EscapeSqlLiteral(oper_module), oper_text.Replace("'", "''"));
 
                 return strSql;
             }
@@ -329,8 +330,8 @@ namespace MILELOR.Food.BLL.Command
 
             int? _flow_id = Utils.ToInt(GetFreeNOFromTable(softid.Value, "sys_log", "flow_id", string.Empty, null, string.Empty, 1), 1);
 
-            string strSql = string.Format("INSERT INTO sys_log(softid,flow_id,oper_date,oper_id,branch_no,oper_type,oper_module,oper_text) values({0},{1},{2},{3},'{4}','{5}','{6}','{7}')",
-                                                softid, _flow_id, "now()", oper_id, EscapeSqlLiteral(branch_no), EscapeSqlLiteral(oper_type), EscapeSqlLiteral(oper_module), oper_text.Replace("'", "''"));
+            string strSql = string.Format("INSERT INTO sys_log(softid,flow_id,oper_date,oper_id,branch_no,oper_type,oper_module,oper_text) values({0},{1},{2},'{3}','{4}','{5}','{6}','{7}')",
+                                                softid, _flow_id, "now()", EscapeSqlLiteral(oper_id), EscapeSqlLiteral(branch_no), EscapeSqlLiteral(oper_type), EscapeSqlLiteral(oper_module), oper_text.Replace("'", "''"));
 
             return strSql;
         }
@@ -589,7 +590,7 @@ namespace MILELOR.Food.BLL.Command
                 int? _softid = GetSoftID();
 
                 if (tableName.ToLower() == "vip_flow") { return GetFreeNOFromTable(_softid.Value, tableName, "flow_id"); }
-                string sql = string.Format(" select * from ( select {0},(row_number() over(order by softid)) as row_id from {1} where {2} ) a  where row_id between 0 and 1 ", fieldName, tableName, !string.IsNullOrEmpty(where) ? where : "");
+                string sql = string.Format(" select * from ( select {0},(row_number() over(order by softid)) as row_id from {1} {2} ) a  where row_id between 0 and 1 ", fieldName, tableName, !string.IsNullOrEmpty(where) ? " where " + where : "");
 
                 str_no3 = Utils.GetEmpty(new DbHelper(Utils.ToIntEx(_softid)).GetSingle(sql), "");
 
@@ -882,7 +883,7 @@ namespace MILELOR.Food.BLL.Command
                             }
 
                             string no_temp = string.Empty;
-                            for (int j1 = 0; j1 < Utils.ToInt("1".PadRight(len.Value, '0'), 0); j1++)
+                            for (int j1 = 0; j1 <= Utils.ToInt(maxstr_no, 0); j1++)
                             {
                                 no_temp = (j1 + 1).ToString().PadLeft((int)len, '0');
                                 if (no_temp != maxstr_no)
@@ -1066,8 +1067,8 @@ namespace MILELOR.Food.BLL.Command
 
                 int? _flow_id = Utils.ToInt(GetFreeNOFromTable("sys_log", "flow_id", string.Empty, null, string.Empty, 1, null, true), 1);
 
-                string _strSql = string.Format("INSERT INTO sys_log(softid,flow_id,oper_date,oper_id,branch_no,oper_type,oper_module,oper_text) values({0},{1},{2},{3},'{4}','{5}','{6}','{7}')",
-                                                        GetSoftID(), _flow_id, "now()", GetOperID(), EscapeSqlLiteral(GetRealBranchNO()), EscapeSqlLiteral(oper_type), EscapeSqlLiteral(oper_module), oper_text.Replace("'", "''"));
+                string _strSql = string.Format("INSERT INTO sys_log(softid,flow_id,oper_date,oper_id,branch_no,oper_type,oper_module,oper_text) values({0},{1},{2},'{3}','{4}','{5}','{6}','{7}')",
+                                                        GetSoftID(), _flow_id, "now()", EscapeSqlLiteral(GetOperID()), EscapeSqlLiteral(GetRealBranchNO()), EscapeSqlLiteral(oper_type), EscapeSqlLiteral(oper_module), oper_text.Replace("'", "''"));
 
                 List<string> sqlList = new List<string>();
                 sqlList.Add(_strSql);
