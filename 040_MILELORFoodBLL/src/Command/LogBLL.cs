@@ -36,7 +36,7 @@ namespace MILELOR.Food.BLL.Command
                 //异常记录类型 ( 0 = 程序异常/提示 ; 1 = 数据库报错信息 )
                 logbug.bug_type = "0";
                 //错误信息主体
-                logbug.bug_msg = Utils.GetEmpty(msgobj, "").Trim().Replace("'", "''"); 
+                logbug.bug_msg = Utils.GetEmpty(msgobj, "").Trim().Replace("\\", "\\\\").Replace("'", "''"); 
 
                 //错误信息 ( 扩展 )
                 logbug.bug_memo = "";
@@ -44,7 +44,7 @@ namespace MILELOR.Food.BLL.Command
                 // empty.
                 try   //bug_memo
                 {
-                    logbug.bug_memo = Utils.GetEmpty(((Exception)msgobj).Message, "").Trim().Replace("'", "''");
+                    logbug.bug_memo = Utils.GetEmpty(((Exception)msgobj).Message, "").Trim().Replace("\\", "\\\\").Replace("'", "''");
                 }
                 catch { logbug.bug_memo = ""; }
 
