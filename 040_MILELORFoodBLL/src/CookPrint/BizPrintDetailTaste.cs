@@ -40,7 +40,8 @@ namespace MILELOR.Food.BLL.CookPrint
             BizResult biz = new BizResult();
             try
             {
-                // Only oResult is filled on success. bResult is not set on this path.
+                // bResult is set first, and the catch turns it back to false if the query throws.
+                biz.bResult = true;
                 biz.oResult = Manager.PrintDetailTaste.GetQtyDou(condition);
             }
             catch (Exception ex)
