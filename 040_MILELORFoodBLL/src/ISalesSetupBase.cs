@@ -33,20 +33,20 @@ namespace MILELOR.Food.BLL
             {
                 Log.WriteDebug("请求参数：" + condition);
                 // Parse, dispatch and serialize share one try, so a bad request, a failing
-                // operation or a serialization error all end with result still empty.
+                // operation or a serialization error all end in the catch below.
                 result = JsonHelp.ToString<object>(Comand(JsonHelp.ToObject<M>(condition)));
             }
             catch (global::System.Exception ex)
             {
 
-                // The exception is only logged, not rethrown, so callers receive an empty string
-                // instead of an error.
+                // The exception is logged, not rethrown, and callers receive a failed result.
                 Log.WriteLog(this.GetType(), ex);
+                result = JsonHelp.ToString<object>(new BizResult { bResult = false, errMsg = "请求处理失败！" });
 
             }
             finally
             {
-                // Runs on both paths, so the response, empty on failure, is always logged.
+                // Runs on both paths, so the response is always logged.
                 Log.WriteDebug("返回参数：" + result);
             }
             return result;
