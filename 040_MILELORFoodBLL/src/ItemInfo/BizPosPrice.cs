@@ -553,9 +553,19 @@ namespace MILELOR.Food.BLL.ItemInfo
                     }
                     else  //小量特价
                     {
-                        // This second lookup uses the same param as the first. Its price, when
+                        // This second lookup runs for the small unit. Its price, when
                         // found, is multiplied by the unit factor.
-                        SalePriceRet priceRet = GetunTypePosSalePrice(param);
+                        string sUnitType = param.unitType;
+                        param.unitType = "A";
+                        SalePriceRet priceRet;
+                        try
+                        {
+                            priceRet = GetunTypePosSalePrice(param);
+                        }
+                        finally
+                        {
+                            param.unitType = sUnitType;
+                        }
                         if (priceRet.bResult)
                         {
                             priceRet.Price = priceRet.Price * param.unit_factor;
