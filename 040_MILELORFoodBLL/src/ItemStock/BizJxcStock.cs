@@ -105,12 +105,12 @@ namespace MILELOR.Food.BLL.ItemStock
                 {
                     result.iPageSize = tm.iPageSize;
                 }
+                result.bResult = true;
             }
 
             catch (Exception ex)
             {
-                // Only the failure path sets bResult; on success it keeps whatever default
-                // BizResult holds.
+                // The failure path sets bResult to false; the success path sets it to true.
                 result.bResult = false;
                 result.errMsg = ex.Message;
                 Log.WriteLog(typeof (BizJxcStock), ex);
