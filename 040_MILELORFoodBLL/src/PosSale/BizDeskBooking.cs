@@ -34,15 +34,20 @@ namespace MILELOR.Food.BLL.PosSale
             return result;
         }
 
+        private static readonly object flowLock = new object();
+
         /// <summary>
-        /// Numbers the booking from the data layer's current maximum flow plus one, so two inserts
-        /// reading the same maximum at once would build the same sheet number.
+        /// Numbers the booking from the data layer's current maximum flow plus one; inserts in
+        /// this process read the maximum and save one at a time.
         /// </summary>
         public override BizResult Insert(bi_bookingdesk_masterParam criteria)
         {
             var result = new BizResult();
             try
             {
+                string sheetno;
+                lock (flowLock)
+                {
                 int max_flow = 1;
                 max_flow = Manager.DeskBooking.GetMaxFlow(criteria);
                 max_flow++;
@@ -52,18 +57,21 @@ namespace MILELOR.Food.BLL.PosSale
                 string maxno = max_flow.ToStringEx().PadLeft(5, '0');
                 // Sheet number is "YD", the branch code, today's date as yyMMdd and the padded
                 // flow, e.g. branch "01", 5 March 2024, flow 37 gives "YD0124030500037".
-                string sheetno = string.Format("YD{0}{1}{2}", criteria.branch_jg, DateTime.Now.ToString("yyMMdd"), maxno);
+                sheetno = string.Format("YD{0}{1}{2}", criteria.branch_jg, DateTime.Now.ToString("yyMMdd"), maxno);
                 criteria.sheet_no = sheetno;
-                // The text message and till notice below run even when the insert reports false,
-                // since bResult is not checked before them.
+                // The text message and till notice below run only when the insert reports true.
                 result.bResult = Manager.DeskBooking.InsertMaster(criteria);
+                }
 
                 result.oResult = sheetno;
+                if (result.bResult)
+                {
                 // Sends after the sheet number is set on criteria, so the message can carry it; a
                 // send failure is only logged and does not change the result.
                 this.SendMessage(criteria);
                 // Tells the tills for this softid that a booking was added.
                 this.SendSocketMessage1("BizDeskBooking|Insert", criteria.softid.ToStringEx(),SocketAppKey.POS);
+                }
             }
             catch (Exception ex)
             {
@@ -134,8 +142,11 @@ namespace MILELOR.Food.BLL.PosSale
             {
                 result.bResult = Manager.DeskBooking.UpdateMaster(criteria);
                 result.oResult = criteria.sheet_no;
+                if (result.bResult)
+                {
                 this.SendMessage(criteria);
                 this.SendSocketMessage1("BizDeskBooking|Update", criteria.softid.ToStringEx(), SocketAppKey.POS);
+                }
             }
             catch (Exception ex)
             {
