@@ -1537,9 +1537,9 @@ namespace MILELOR.Food.BLL.PosSale
             {
                 /*判断账单表中是否有当前账单数据*/
                 bool result = Manager.MasterManager.Exist(posSaleParam.master.softid, posSaleParam.master.sheet_no);
-                // The master is written only when Exist returns true for this sheet. Both the
+                // The master is written only when Exist returns false for this sheet. Both the
                 // write and the false result go through a single-command transaction.
-                if (result)
+                if (!result)
                 {
                     CommandInfo sqlMaster = Manager.MasterManager.Add(posSaleParam.master, DateTime.Now);//预约开台需要掉
                     if (sqlMaster != null)
