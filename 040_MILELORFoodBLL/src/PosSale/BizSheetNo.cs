@@ -80,9 +80,9 @@ namespace MILELOR.Food.BLL.PosSale
                 Monitor.Enter(getSheetNo);
                 if (!Manager.SheetNoManager.Exists(condition))
                 {
-                    // The first call for a key adds a counter row and uses 1 without setting
-                    // max_flow.
+                    // The first call for a key adds a counter row and uses 1 as max_flow.
                     Manager.SheetNoManager.Add(condition);
+                    condition.max_flow = iMaxNo;
                 }
                 else
                 {
@@ -96,9 +96,8 @@ namespace MILELOR.Food.BLL.PosSale
                 string tt = Utils.ToStringEx(iMaxNo).PadLeft(5, '0');
                 var date = DateTime.Now;
                 objResult.sheetNo = sheetNo = string.Format("{0}{1}{2}{3}", condition.branch_no, condition.jh_no, date.ToString("yyMMdd"), tmp);
-                // If the number is already used, the counter is moved forward when the stored
-                // maximum's last five digits are at least the current value, then the method calls
-                // itself again.
+                // If the number is already used, the counter is moved forward, then the method
+                // calls itself again.
                 if (Manager.MasterManager.Exist(condition.softid, sheetNo))//验证单号是否存在,存在再重新生成
                 {
                     string MaxSheetnO = string.Empty;
@@ -114,6 +113,7 @@ namespace MILELOR.Food.BLL.PosSale
                                 Manager.SheetNoManager.Update(condition);
                         }
                     }
+                    Manager.SheetNoManager.Update(condition);
                     // Recursion re-enters the same Monitor, which is allowed for the owning
                     // thread; every level releases it once in finally.
                     objResult = GetSaleSheetNo(condition);
