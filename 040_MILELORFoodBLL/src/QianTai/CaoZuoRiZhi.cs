@@ -89,7 +89,7 @@ namespace MILELOR.Food.BLL.QianTai
                     parameters[10].Value = oper_item_id;
                     if (!string.IsNullOrWhiteSpace(model.oper_txt) && model.oper_txt.Length >= 140)
                     {
-                        model.oper_txt = model.oper_txt.Substring(0, 100);
+                        model.oper_txt = model.oper_txt.Substring(0, 140);
                     }
                     parameters[11].Value = model.oper_txt;
                     listCommand.Add(new CommandInfo { CommandText = strSql.ToString(), Parameters = parameters });
