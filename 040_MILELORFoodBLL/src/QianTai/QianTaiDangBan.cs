@@ -104,17 +104,13 @@ namespace MILELOR.Food.BLL.QianTai
                             new SqlParameter("@appr_flag", SqlDbType.VarChar,2),
                             new SqlParameter("@appr_date", SqlDbType.DateTime)};
                         decimal? work_amt = deals.work_amt;
-                        if (deals.work_amt.Value.ToString().Length >= 9)
-                        {
-                            work_amt = (deals.work_amt.Value.ToString().Substring(9)).ToDecimal();
-                        }
                         parameters[0].Value = deals.softid;
                         parameters[1].Value = deals.deal_no;
                         parameters[2].Value = deals.jh_no;
                         parameters[3].Value = deals.branch_no; //分店地址
                         parameters[4].Value = deals.oper_id;
                         parameters[5].Value = deals.start_date;
-                        parameters[6].Value = work_amt;  //上传数据溢出     
+                        parameters[6].Value = work_amt;
                         parameters[7].Value = deals.end_date; //结算时间
                         // New settlements always start with appr_flag "0" and no appr_date.
                         parameters[8].Value = "0";
