@@ -1120,13 +1120,11 @@ namespace MILELOR.Food.BLL.QianTai
                         // The debug lines write each key value with its byte codes, so hidden or
                         // non-ASCII characters in uploaded numbers show up in the log.
                         Log.WriteDebug(typeof(QianTaiXiaoShouBLL), string.Format("sheet_no:{0},length:{1}，ascii:{2}", strSheetNo.Replace("C", ""), strSheetNo.Replace("C", "").Length, ToAscii(strSheetNo.Replace("C", ""))));
-                        // The update takes its number from strSheetNo, which holds the last
-                        // receipt the loop processed. The insert branch takes it from the
-                        // top-sorted receipt. Replace("C", "") removes every "C", not only the
-                        // added prefix, and then the last five characters become the flow number.
-                        // "CA0100123" gives "A0100123", then "00123", then max_flow 123. Fewer
-                        // than five characters throws.
-                        parameters[0].Value = strSheetNo.Replace("C", "").Substring(strSheetNo.Replace("C", "").Length - 5, 5);
+                        // The update takes its number from the top-sorted receipt, like the
+                        // insert branch. The last five characters become the flow number.
+                        // "A0100123" gives "00123", then max_flow 123. Fewer than five
+                        // characters throws.
+                        parameters[0].Value = pos_sheetno_obj.sheet_no.Substring(pos_sheetno_obj.sheet_no.Length - 5, 5);
                         parameters[1].Value = pos_sheetno_obj.softid;
                         Log.WriteDebug(typeof(QianTaiXiaoShouBLL), string.Format("branch_jg:{0},length:{1}，ascii:{2}", pos_sheetno_obj.branch_jg, pos_sheetno_obj.branch_jg.Length, ToAscii(pos_sheetno_obj.branch_jg)));
                         // The counter is keyed by the first four characters of branch_jg. Its
@@ -1480,8 +1478,8 @@ namespace MILELOR.Food.BLL.QianTai
                                         vip_no = VipInfo.vip_no,
                                         vip_name = VipInfo.vip_name,
                                         oper_date = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
-                                        vip_integral = spare_cash,
-                                        spare_cash = condition.master.sheet_type == "11"? vip_integral : -vip_integral,
+                                        vip_integral = condition.master.sheet_type == "11"? vip_integral : -vip_integral,
+                                        spare_cash = spare_cash,
                                         spare_amt = Convert.ToDecimal(VipInfo.spare_amt) + Convert.ToDecimal(VipInfo.give_amt),
                                         vip_mobile = VipInfo.vip_mobile,
                                         vip_tel = VipInfo.vip_tel,
@@ -1531,19 +1529,19 @@ namespace MILELOR.Food.BLL.QianTai
                         foreach (var x in condition.posPays)
                         {
                             // A payment's trade_no is taken as the card to charge. Only when it is
-                            // blank does the card number take its place. Only then is the member
-                            // looked up and oldSpare set.
+                            // blank does the card number take its place. The member of that card
+                            // is then looked up and oldSpare set.
                             trade_no = x.trade_no;
                             if (x.pay_way.Trim() == "103")
                             {
                                 if (string.IsNullOrWhiteSpace(trade_no))
                                 {
                                     trade_no = x.card_no;
-                                    payVipInfo = vipInfoService.GetVipInfo(condition.master.softid, condition.master.branch_jg.Substring(0, 4), trade_no);
-                                    if (payVipInfo != null)
-                                    {
-                                        oldSpare = Convert.ToDecimal(payVipInfo.spare_amt);
-                                    }
+                                }
+                                payVipInfo = vipInfoService.GetVipInfo(condition.master.softid, condition.master.branch_jg.Substring(0, 4), trade_no);
+                                if (payVipInfo != null)
+                                {
+                                    oldSpare = Convert.ToDecimal(payVipInfo.spare_amt);
                                 }
 
                                 // The repeat check runs only for "103" lines, after the fallback
@@ -1620,7 +1618,7 @@ namespace MILELOR.Food.BLL.QianTai
                                             return save = new SaveReturnResult()
                                             {
                                                 boolReturn = false,
-                                                message = string.Format("{0}会员卡付款金额不足本次付款，会员卡余额为{1} ,保底金额为{2}付款金额为{3}", payVipInfo.vip_no, payVipInfo.spare_amt + Convert.ToDecimal(payVipInfo.totalgive_amt), payVipInfo.least_amt, realSpare)
+                                                message = string.Format("{0}会员卡付款金额不足本次付款，会员卡余额为{1} ,保底金额为{2}付款金额为{3}", payVipInfo.vip_no, payVipInfo.spare_amt + Convert.ToDecimal(payVipInfo.totalgive_amt), payVipInfo.least_amt, vipSaleAmt)
                                             };
                                         }
                                         // The new balance merges stored and gift money: 80 + 20 -
@@ -1635,7 +1633,7 @@ namespace MILELOR.Food.BLL.QianTai
                                             return new SaveReturnResult()
                                             {
                                                 boolReturn = false,
-                                                message = string.Format("{0}会员卡付款金额不足本次付款，会员卡余额为{1} 付款金额为{2}", payVipInfo.vip_no, payVipInfo.spare_amt + Convert.ToDecimal(payVipInfo.totalgive_amt), realSpare)
+                                                message = string.Format("{0}会员卡付款金额不足本次付款，会员卡余额为{1} 付款金额为{2}", payVipInfo.vip_no, payVipInfo.spare_amt + Convert.ToDecimal(payVipInfo.totalgive_amt), vipSaleAmt)
                                            };
                                         }
                                     }
@@ -1683,9 +1681,8 @@ namespace MILELOR.Food.BLL.QianTai
                                     parameters[8].Value = 0;
                                     // The charge is split into stored money and gift money using
                                     // oldSpare. With oldSpare 80 and a charge of 95, vip_amt is 80
-                                    // and give_cash is 15. oldSpare is only set when the card came
-                                    // from the card number, otherwise it stays 0 and the whole
-                                    // charge counts as gift money.
+                                    // and give_cash is 15. oldSpare is the stored balance of the
+                                    // card being charged.
                                     parameters[9].Value = vipSaleAmt < oldSpare ? vipSaleAmt : oldSpare;
                                     // spare_cash in this flow row carries the charge, not the
                                     // resulting balance.
@@ -1859,18 +1856,6 @@ namespace MILELOR.Food.BLL.QianTai
                             }
                         }
                         #endregion
-                        //新建线程发短信
-                        Task.Factory.StartNew(() =>
-                        {
-                            SmsBLL smsBLL = new SmsBLL();
-                            Log.WriteDebug(typeof(QianTaiXiaoShouBLL), " 会员发送短信");
-                            // The closure reads realSpare when the task runs. That is the value
-                            // left by the last stored-value card processed.
-                            smsBLL.SendSms(condition.master.softid, sendMsgs, condition.master.branch_jg.Substring(0, 4), condition.master.oper_id, realSpare);
-                            Log.WriteDebug(typeof(QianTaiXiaoShouBLL), " 会员发送公众号");
-                            smsBLL.SendWXSms(condition.master.softid, sendWxMsgs, condition.master.branch_jg.Substring(0, 4), condition.master.oper_id);
-                        });
-
                         // With nothing queued, for example a member without points or card
                         // payments who was found but not valid, the result stays "失败" with an
                         // empty errmessage.
@@ -1880,6 +1865,18 @@ namespace MILELOR.Food.BLL.QianTai
                             // committed together. A failed statement rolls all of them back.
                             if (new DbHelper(condition.master.softid).ExecuteSqlTran(listCom) > 0)
                             {
+                                //新建线程发短信
+                                Task.Factory.StartNew(() =>
+                                {
+                                    SmsBLL smsBLL = new SmsBLL();
+                                    Log.WriteDebug(typeof(QianTaiXiaoShouBLL), " 会员发送短信");
+                                    // The closure reads realSpare when the task runs. That is the value
+                                    // left by the last stored-value card processed.
+                                    smsBLL.SendSms(condition.master.softid, sendMsgs, condition.master.branch_jg.Substring(0, 4), condition.master.oper_id, realSpare);
+                                    Log.WriteDebug(typeof(QianTaiXiaoShouBLL), " 会员发送公众号");
+                                    smsBLL.SendWXSms(condition.master.softid, sendWxMsgs, condition.master.branch_jg.Substring(0, 4), condition.master.oper_id);
+                                });
+
                                 save.boolReturn = true;
                                 save.message = "成功";
                             }
