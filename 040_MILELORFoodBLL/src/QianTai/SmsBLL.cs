@@ -879,7 +879,7 @@ namespace MILELOR.Food.BLL.QianTai
         private string GetSysWxParam(int? softid, string instructid, string wx_openid)
         {
             string retStr = string.Empty;
-            SysWxRetParam wxParam = new SysWxRetParam();
+            SysWxRetParam wxParam = null;
             string url = "http://wx.shop.example/WxShop/getPubregisterVy";  //微信的系统参数接口
             try
             {
@@ -893,13 +893,15 @@ namespace MILELOR.Food.BLL.QianTai
                 string JSON = JsonHelp.ToString(userInfo);
                 Log.WriteDebug("SysWxReqParam:" + JSON);
 
-                WebClient wc = new WebClient();
                 byte[] post_data = Encoding.UTF8.GetBytes(JSON);
-                wc.Headers.Add("Content-Type", "application/json;charset=utf-8");
                 byte[] retData = null;
-                // This call blocks the calling thread until the HTTP response arrives. Network
-                // failures are caught and logged, and an empty parameter string is returned.
-                retData = wc.UploadData(new Uri(url), "POST", post_data);
+                using (WebClient wc = new WebClient())
+                {
+                    wc.Headers.Add("Content-Type", "application/json;charset=utf-8");
+                    // This call blocks the calling thread until the HTTP response arrives. Network
+                    // failures are caught and logged, and an empty parameter string is returned.
+                    retData = wc.UploadData(new Uri(url), "POST", post_data);
+                }
                 string strData = Encoding.UTF8.GetString(retData);
                 Log.WriteDebug("strData1:" + strData);
                 // This first removes every double quote and then turns backslashes into quotes. It
@@ -921,9 +923,8 @@ namespace MILELOR.Food.BLL.QianTai
                     wxParam = JsonHelp.ToObject<SysWxRetParam>(strData);
                     Log.WriteDebug("wxParam:" + wxParam);
                 }
-                // wxParam starts as an empty object, so this check passes even after an error
-                // reply or an unrecognized reply. In those cases the fields joined below are
-                // empty.
+                // wxParam stays null after an error reply or an unrecognized reply, so no
+                // parameter is built in those cases.
                 if (wxParam != null)
                 {
                     // The order of these comma-separated fields must match what the receiving page
