@@ -172,7 +172,7 @@ namespace MILELOR.Food.BLL.Service
                         if (dt.Columns.Contains("call_date"))
                         {
                             // .Value throws when call_date cannot be converted; the catch below
-                            // then stops the mapping and returns the rows built so far.
+                            // then stops the mapping and passes the error on to the caller.
                             model.call_date = Utils.ToDateTimeEx(dr["call_date"]).Value;
                         }
                         if (dt.Columns.Contains("is_handle"))
@@ -210,6 +210,7 @@ namespace MILELOR.Food.BLL.Service
                 catch (Exception ex)
                 {
                     Log.WriteLog(this.GetType(), ex);
+                    throw;
                 }
             }
             return lst;
