@@ -256,7 +256,7 @@ namespace MILELOR.Food.BLL.SrvBLL
             {
                 Log.WriteDebug(typeof(BizSettleAccounts), "15. 会员扣款时先验证密码，会员号是否正确验证接口");
                 PageQueryResult<vip_infoParam> res = AliSrvProxy.WebRequestQuery<vip_infoParam>(pubQueryModel.会员查询, param);
-                if (!res.bResult)
+                if (res != null && !res.bResult)
                 {
                     result.bResult = false;
                     result.errMsg = res.errMsg;
