@@ -39,7 +39,7 @@ namespace MILELOR.Food.BLL
         /// <param name="value"></param>
         public void Update(List<sys_menu_columnResult> value)
         {
-            if (value == null || value.Count < 0) return;
+            if (value == null || value.Count == 0) return;
             Manager.SysMenuColumn.Update(value);
         }
     }
@@ -84,7 +84,7 @@ namespace MILELOR.Food.BLL
 
         public static string FormatQty(this decimal? value)
         {
-            return value.Value.FormatQty();
+            return value.GetValueOrDefault().FormatQty();
         }
         public static string FormatQty(this object value)
         {
@@ -120,7 +120,7 @@ namespace MILELOR.Food.BLL
 
         public static string FormatPrice(this decimal? value)
         {
-            return value.Value.FormatPrice();
+            return value.GetValueOrDefault().FormatPrice();
         }
         public static string FormatPrice(this object value)
         {
