@@ -101,7 +101,15 @@ namespace MILELOR.Food.BLL.System
         public string GetPosGrant(int roleId)
         {
             string posGrant = string.Empty;
-            DataTable dts = this.GetRoleLst(roleId, -1);
+            PageQueryParam param = new PageQueryParam();
+            param.iPageIndex = 1;
+            param.iPageSize = 10000;
+            param.sFiled = "role_id,role_name,pos_grant";
+            param.sOrderBy = "role_id";
+            param.sTableName = "sys_role";
+            param.sOverKey = "role_id";
+            param.sWhere = " and role_id=" + roleId;
+            DataTable dts = DalCommand.GetPageData(param, false).dts;
             if (dts != null)
             {
                 foreach (DataRow dr in dts.Rows)
