@@ -53,9 +53,8 @@ namespace MILELOR.Food.BLL.System
             try
             {
 
-                // bResult is never set on success, so the result keeps its default value from
-                // BizResult whether or not a row was deleted.
-                Manager.SysCode.Delete(condition.softid, Utils.ToIntEx(condition.code_type), condition.code_no);
+                // As in Update, the result is the one the delete returns.
+                br.bResult = Manager.SysCode.Delete(condition.softid, Utils.ToIntEx(condition.code_type), condition.code_no);
             }
             catch (Exception ex)
             {
