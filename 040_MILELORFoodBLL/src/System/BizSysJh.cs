@@ -64,7 +64,7 @@ namespace MILELOR.Food.BLL.System
             {
                 br.bResult = false;
                 br.errMsg = ex.Message;
-                Log.WriteLog(typeof(BizBranch), ex);
+                Log.WriteLog(typeof(BizSysJh), ex);
             }
             #endregion
 
