@@ -371,12 +371,15 @@ namespace MILELOR.Food.BLL.System
                     //登录机号控制
                     rs = (new BizSysJh()).IsValidJg(condition);
                     Log.WriteDebug(typeof(BizSysLocalJh), "访问Ali服务机号操作,第1步：绑定机号:" + JsonHelp.ToString<BizResult>(rs));
-                    // Binding runs only after a successful check. Its own result is not added to
-                    // rs.
+                    // Binding runs only after a successful check. A failed bind replaces rs.
                     if (condition.bizType == BizType.bizReg && rs.bResult)
                     {
                         //访问服务,机号绑定
-                        this.BindJh(condition);
+                        BizResult bindRs = this.BindJh(condition);
+                        if (!bindRs.bResult)
+                        {
+                            rs = bindRs;
+                        }
                     }
                     if (condition.bizType == BizType.BranchPos && rs.bResult)
                     {
@@ -401,7 +404,11 @@ namespace MILELOR.Food.BLL.System
                         if (condition.bizType == BizType.bizReg && rs.bResult)
                         {
                             //访问服务,机号绑定
-                            this.BindJh(condition);
+                            BizResult bindRs = this.BindJh(condition);
+                            if (!bindRs.bResult)
+                            {
+                                rs = bindRs;
+                            }
                         }
                     }
                     else
