@@ -12,6 +12,7 @@ namespace MILELOR.Food.BLL.System
     /// </summary>
     public class BizSys_Sheet_flow : IBase<sys_sheet_flowParam, BizResult>
     {
+        private static readonly object sheetFlowLock = new object();
         #region override
         public override BizResult Update(sys_sheet_flowParam condition)
         {
@@ -89,6 +90,8 @@ namespace MILELOR.Food.BLL.System
                     param.sheet_id = QueryParam.sheet_id;
                     param.sheet_date = DateTime.Now.ToString("yyMMdd");
                     QueryParam.sheet_date = DateTime.Now.ToString("yyMMdd");
+                    lock (sheetFlowLock)
+                    {
                     if (Update(QueryParam).bResult == true)
                     {//调用上面的方法
                         time = Manager.SysSheetFlow.GetMaxSys_sheet_flowParam(param);
@@ -101,6 +104,7 @@ namespace MILELOR.Food.BLL.System
                     else
                     {
                         return null;
+                    }
                     }
                 }
                 else
