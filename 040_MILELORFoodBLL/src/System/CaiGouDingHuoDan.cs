@@ -35,7 +35,7 @@ namespace MILELOR.Food.BLL.System
                 strBui.AppendFormat(" and branch_no = '{0}'", paramm.branch_no.Replace("'", "''"));
             if (!string.IsNullOrEmpty(paramm.sheet_no))
                 strBui.AppendFormat(" and sheet_no like '{0}%'", paramm.sheet_no.Replace("'", "''"));
-            strBui.AppendFormat(" and a.approve_date >= '{0}' and a.approve_date < '{1}'",
+            strBui.AppendFormat(" and approve_date >= '{0}' and approve_date < '{1}'",
                 (Convert.ToString(paramm.begindate) ?? string.Empty).Replace("'", "''"),
                 (Convert.ToString(paramm.enddate) ?? string.Empty).Replace("'", "''"));
 
@@ -89,28 +89,28 @@ namespace MILELOR.Food.BLL.System
             param1.iPageSize = paramm.iPageSize;
             PageQueryResult<po_detailParam> returnValue = new PageQueryResult<po_detailParam>();
             StringBuilder strBui = new StringBuilder();
-            param1.sFiled = "a.sheet_sort,";
-            param1.sFiled = "a.item_id,";
-            param1.sFiled = "b.item_subno,";
-            param1.sFiled = "b.item_name,";
-            param1.sFiled = "b.item_size,";
-            param1.sFiled = "a.max_pack,";
-            param1.sFiled = "a.max_qty,";
-            param1.sFiled = "a.unit_no,";
-            param1.sFiled = "a.give_qty,";
-            param1.sFiled = "a.zk_rate,";
-            param1.sFiled = "a.org_prc,";
-            param1.sFiled = "a.real_prc,";
-            param1.sFiled = "case a.curr_pack when 1 then b.item_barcode else b.big_barcode end as item_barcode,";
-            param1.sFiled = "a.in_qty,";
-            param1.sFiled = "0 as sale_prc,";
-            param1.sFiled = "0 as sale_amt,";
-            param1.sFiled = "a.sub_qty,";
-            param1.sFiled = "a.org_amt,";
-            param1.sFiled = "a.sub_amt,";
-            param1.sFiled = "a.curr_pack,";
-            param1.sFiled = "a.valid_date,";
-            param1.sFiled = "a.m_memo ";
+            param1.sFiled = "a.softid,a.sheet_no,a.sheet_sort,";
+            param1.sFiled += "a.item_id,";
+            param1.sFiled += "b.item_subno,";
+            param1.sFiled += "b.item_name,";
+            param1.sFiled += "b.item_size,";
+            param1.sFiled += "a.max_pack,";
+            param1.sFiled += "a.max_qty,";
+            param1.sFiled += "a.unit_no,";
+            param1.sFiled += "a.give_qty,";
+            param1.sFiled += "a.zk_rate,";
+            param1.sFiled += "a.org_prc,";
+            param1.sFiled += "a.real_prc,";
+            param1.sFiled += "case a.curr_pack when 1 then b.item_barcode else b.big_barcode end as item_barcode,";
+            param1.sFiled += "a.in_qty,";
+            param1.sFiled += "0 as sale_prc,";
+            param1.sFiled += "0 as sale_amt,";
+            param1.sFiled += "a.sub_qty,";
+            param1.sFiled += "a.org_amt,";
+            param1.sFiled += "a.sub_amt,";
+            param1.sFiled += "a.curr_pack,";
+            param1.sFiled += "a.valid_date,";
+            param1.sFiled += "a.m_memo ";
             param1.sTableName = "po_detail a,bi_item b ";
 
             strBui.AppendFormat("  WHERE a.item_id = b.item_id and a.softid={0} and b.softid={0}", paramm.softid);
@@ -136,7 +136,7 @@ namespace MILELOR.Food.BLL.System
                 {
                     param = new po_detailParam();
                     param.softid = Utils.ToIntEx(dr["softid"]);
-                    param.sheet_no = dr["branch_no"].ToString();
+                    param.sheet_no = dr["sheet_no"].ToString();
                     param.item_id = Utils.ToIntEx(dr["item_id"]);
                     param.item_subno = dr["item_subno"].ToString();
                     param.item_barcode = dr["item_barcode"].ToString();
@@ -242,12 +242,12 @@ namespace MILELOR.Food.BLL.System
                     string strSql = strBui.ToString();
                     List<string> list = new List<string>();
                     list.Add(sql_sys_sheet); list.Add(strSql);
-                    ret = DBHelperMSSQL.ExeSqlTran(DBCommonBLL.GetSoftID(), list);
+                    object Oline = DBHelperMSSQL.GetSingleObj(DBCommonBLL.GetSoftID(), string.Format("select top 1 sheet_sort from po_detail where softid={0}  order by sheet_sort desc", param.softid));
+                    int? iSort = UtilityHandler.ToInt(Oline, 0);
                     foreach (po_detailParam param2 in param.LstDetail)
                     {
                         //3.采购订单明细
-                        object Oline = DBHelperMSSQL.GetSingleObj(DBCommonBLL.GetSoftID(), string.Format("select top 1 sheet_sort from po_detail where softid={0}  order by sheet_sort desc", param.softid));
-                        param2.sheet_sort = UtilityHandler.ToInt(Oline, 0) + 1;
+                        param2.sheet_sort = ++iSort;
 
                         strBui = new StringBuilder();
                         strBui.AppendFormat("insert into po_detail(");
@@ -288,10 +288,11 @@ namespace MILELOR.Food.BLL.System
                         strBui.AppendFormat("{0},", UtilityHandler.GetSQLValue(param2.sub_amt));
                         strBui.AppendFormat("{0},", UtilityHandler.GetSQLValue(param2.valid_date));
                         strBui.AppendFormat("{0},", UtilityHandler.GetSQLValue(param2.m_memo));
-                        strBui.AppendFormat("{0}", UtilityHandler.GetSQLValue(param2.curr_pack));
+                        strBui.AppendFormat("{0})", UtilityHandler.GetSQLValue(param2.curr_pack));
                         string strSql2 = strBui.ToString();
                         list.Add(strSql2);
                     }
+                    ret = DBHelperMSSQL.ExeSqlTran(DBCommonBLL.GetSoftID(), list);
                 }
                 else
                 {
