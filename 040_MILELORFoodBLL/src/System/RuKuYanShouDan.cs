@@ -100,11 +100,11 @@ namespace MILELOR.Food.BLL.System
             {
                 if (Model.Static.StaticModel.ISaliSrv)
                 {
-                    // bResult is not set to true in this branch, so callers see false even when
-                    // the list loads.
+                    // bResult is set to true once the list loads.
                     List<pi_masterParam> list = IBase<pi_masterParam, BizResult>.Manager.RuKuYanShouDan.GetMaster(paramm, out totalcount);
                     result.iPageSize = totalcount;
                     result.LstResult = list;
+                    result.bResult = true;
                 }
                 else
                 {
@@ -138,7 +138,7 @@ namespace MILELOR.Food.BLL.System
                 List<pi_detailParam> list = IBase<pi_masterParam, BizResult>.Manager.RuKuYanShouDan.GetDetail(paramm, out totalcount);
                 result.iPageSize = totalcount;
                 result.LstResult = list;
-                // Unlike GetMaster, this branch marks a successful local load as true.
+                // As in GetMaster, this branch marks a successful local load as true.
                 result.bResult = true;
                 }
                 else
@@ -146,7 +146,7 @@ namespace MILELOR.Food.BLL.System
                     result = MILELOR.SrvProxy.AliSrvProxy.WebRequestQuery<pi_detailParam>(pubQueryModel.Bi_physicalStore_conf, paramm);
                 }
             }
-            catch (global::System.Data.SqlClient.SqlException err)
+            catch (Exception err)
             {
                 
                 result.LstResult = null;
