@@ -63,7 +63,7 @@ namespace MILELOR.Food.BLL.Upgrade
             }
             catch (Exception ex)
             {
-                Log.WriteLog(typeof(BizUpgrade), ex);
+                Log.WriteLog(GetType(), ex);
                 result.bResult = false;
                 result.errMsg = ex.Message;
             }
