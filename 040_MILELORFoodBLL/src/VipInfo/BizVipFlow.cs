@@ -47,6 +47,7 @@ namespace MILELOR.Food.BLL.VipInfo
                 result.bResult = false;
                 result.errMsg = ex.Message;
                 Log.WriteLog(typeof(BizBranch), ex);
+                return result;
             }
 
 
@@ -115,7 +116,7 @@ namespace MILELOR.Food.BLL.VipInfo
                                 wx_openid = payVipInfo.wx_openid,
                                 oper_money = Utils.ToDecimal(condition.vip_integral.Value).ToString("0.00"),
                                 vip_tel = payVipInfo.vip_tel,
-                                vip_integral = Utils.ToDecimal(payVipInfo.vip_integral),//变化积分
+                                vip_integral = Utils.ToDecimal(condition.vip_integral.Value),//变化积分
                                 spare_cash = Utils.ToDecimal(payVipInfo.vip_integral),//变化后积分
                                 oper_date = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
                                 vip_name = payVipInfo.vip_name,
@@ -176,13 +177,13 @@ namespace MILELOR.Food.BLL.VipInfo
                         //消费情况
                         if (Utils.ToDecimal(payVipInfo.spare_amt) + Utils.ToDecimal(payVipInfo.totalgive_amt) - pay_amt - Utils.ToDecimal(payVipInfo.least_amt) < 0)
                         {
-                            return new BizResult() { bResult = false, errMsg = string.Format("{0}会员卡付款金额不足本次付款，会员卡余额为{1} ,保底金额为{2}付款金额为{3}", payVipInfo.vip_no, payVipInfo.spare_amt + Utils.ToDecimal(payVipInfo.totalgive_amt), payVipInfo.least_amt, yun_amt) };
+                            return new BizResult() { bResult = false, errMsg = string.Format("{0}会员卡付款金额不足本次付款，会员卡余额为{1} ,保底金额为{2}付款金额为{3}", payVipInfo.vip_no, payVipInfo.spare_amt + Utils.ToDecimal(payVipInfo.totalgive_amt), payVipInfo.least_amt, pay_amt) };
 
                         }
                         yun_amt = Utils.ToDecimal(payVipInfo.spare_amt) + Utils.ToDecimal(payVipInfo.totalgive_amt) - pay_amt;
                         if (yun_amt < 0)
                         {
-                            return new BizResult() { bResult = false, errMsg = string.Format("{0}会员卡付款金额不足本次付款，会员卡余额为{1} 付款金额为{2}", payVipInfo.vip_no, payVipInfo.spare_amt + Utils.ToDecimal(payVipInfo.totalgive_amt), yun_amt) };
+                            return new BizResult() { bResult = false, errMsg = string.Format("{0}会员卡付款金额不足本次付款，会员卡余额为{1} 付款金额为{2}", payVipInfo.vip_no, payVipInfo.spare_amt + Utils.ToDecimal(payVipInfo.totalgive_amt), pay_amt) };
                         }
                     }
                     else
@@ -228,7 +229,7 @@ namespace MILELOR.Food.BLL.VipInfo
 
                     //更改积分客户表
                     strSql = new StringBuilder();
-                    strSql.Append("update vip_info set  spare_amt=@spare_amt  where vip_no=@vip_no and softid=@softid");
+                    strSql.Append("update vip_info set  spare_amt=@spare_amt,totalgive_amt = 0  where vip_no=@vip_no and softid=@softid");
                     parameters = new SqlParameter[]{
 					    new SqlParameter("@spare_amt", SqlDbType.Decimal,24), 
 					    new SqlParameter("@vip_no", SqlDbType.VarChar,30),                     
@@ -296,12 +297,12 @@ namespace MILELOR.Food.BLL.VipInfo
                             //消费情况
                             if (Utils.ToDecimal(payVipInfo.spare_amt) + Utils.ToDecimal(payVipInfo.totalgive_amt) - pay_amt - Utils.ToDecimal(payVipInfo.least_amt) < 0)
                             {
-                                return new PageQueryResult<vip_infoParam>() { bResult = false, errMsg = string.Format("【{0}】会员卡余额不足本次付款，余额为{1} \r\n保底金额为{2},付款金额为{3}", payVipInfo.vip_no, (Utils.ToDecimal(payVipInfo.spare_amt) + Utils.ToDecimal(payVipInfo.totalgive_amt)).ToString("0.00"), (Utils.ToDecimal(payVipInfo.least_amt)).ToString("0.00"), (Utils.ToDecimal(yun_amt)).ToString("0.00")) };
+                                return new PageQueryResult<vip_infoParam>() { bResult = false, errMsg = string.Format("【{0}】会员卡余额不足本次付款，余额为{1} \r\n保底金额为{2},付款金额为{3}", payVipInfo.vip_no, (Utils.ToDecimal(payVipInfo.spare_amt) + Utils.ToDecimal(payVipInfo.totalgive_amt)).ToString("0.00"), (Utils.ToDecimal(payVipInfo.least_amt)).ToString("0.00"), (Utils.ToDecimal(pay_amt)).ToString("0.00")) };
                             }
                             yun_amt = Utils.ToDecimal(payVipInfo.spare_amt) + Utils.ToDecimal(payVipInfo.totalgive_amt) - pay_amt;
                             if (yun_amt < 0)
                             {
-                                return new PageQueryResult<vip_infoParam>() { bResult = false, errMsg = string.Format("{0}会员卡付款金额不足本次付款，会员卡余额为{1} 付款金额为{2}", payVipInfo.vip_no, payVipInfo.spare_amt + Convert.ToDecimal(payVipInfo.totalgive_amt), yun_amt) };
+                                return new PageQueryResult<vip_infoParam>() { bResult = false, errMsg = string.Format("{0}会员卡付款金额不足本次付款，会员卡余额为{1} 付款金额为{2}", payVipInfo.vip_no, payVipInfo.spare_amt + Convert.ToDecimal(payVipInfo.totalgive_amt), pay_amt) };
                             }
                         }
                         else
@@ -350,7 +351,7 @@ namespace MILELOR.Food.BLL.VipInfo
 
                         //更改积分客户表
                         strSql = new StringBuilder();
-                        strSql.Append("update vip_info set  spare_amt=@spare_amt  where vip_no=@vip_no and softid=@softid");
+                        strSql.Append("update vip_info set  spare_amt=@spare_amt,totalgive_amt = 0  where vip_no=@vip_no and softid=@softid");
                         parameters = new SqlParameter[]{
 					    new SqlParameter("@spare_amt", SqlDbType.Decimal,24), 
 					    new SqlParameter("@vip_no", SqlDbType.VarChar,30),                     
@@ -458,12 +459,12 @@ namespace MILELOR.Food.BLL.VipInfo
                     //消费情况
                     if (Utils.ToDecimal(payVipInfo.spare_amt) + Convert.ToDecimal(payVipInfo.totalgive_amt) - pay_amt - Utils.ToDecimal(payVipInfo.least_amt) < 0)
                     {
-                        return new BizResult() { bResult = false, errMsg = string.Format("{0}会员卡付款金额不足本次付款，会员卡余额为{1} ,保底金额为{2}付款金额为{3}", payVipInfo.vip_no, payVipInfo.spare_amt + Convert.ToDecimal(payVipInfo.totalgive_amt), payVipInfo.least_amt, yun_amt) };
+                        return new BizResult() { bResult = false, errMsg = string.Format("{0}会员卡付款金额不足本次付款，会员卡余额为{1} ,保底金额为{2}付款金额为{3}", payVipInfo.vip_no, payVipInfo.spare_amt + Convert.ToDecimal(payVipInfo.totalgive_amt), payVipInfo.least_amt, pay_amt) };
                     }
                     yun_amt = Utils.ToDecimal(payVipInfo.spare_amt) + Convert.ToDecimal(payVipInfo.totalgive_amt) - pay_amt;
                     if (yun_amt < 0)
                     {
-                        return new BizResult() { bResult = false, errMsg = string.Format("{0}会员卡付款金额不足本次付款，会员卡余额为{1} 付款金额为{2}", payVipInfo.vip_no, payVipInfo.spare_amt + Convert.ToDecimal(payVipInfo.totalgive_amt), yun_amt) };
+                        return new BizResult() { bResult = false, errMsg = string.Format("{0}会员卡付款金额不足本次付款，会员卡余额为{1} 付款金额为{2}", payVipInfo.vip_no, payVipInfo.spare_amt + Convert.ToDecimal(payVipInfo.totalgive_amt), pay_amt) };
                     }
                 }
                 else
@@ -516,7 +517,7 @@ namespace MILELOR.Food.BLL.VipInfo
                     parameters[5].Value = DateTime.Now;
                     parameters[6].Value = vipFlow.oper_id;
                     parameters[7].Value = vipFlow.sheet_type == "11" ? "10" : "20";
-                    parameters[8].Value = -vip_integral;
+                    parameters[8].Value = vipFlow.sheet_type == "11" ? vip_integral : -vip_integral;
                     parameters[9].Value = vipFlow.vip_amt.Value;
                     parameters[10].Value = 0;
                     parameters[11].Value = vipFlow.sheet_no;
@@ -639,7 +640,7 @@ namespace MILELOR.Food.BLL.VipInfo
                             for (int i = 0; i < lstMsg.Count; i++)
                             {
                                 lstMsg[i].vip_amt = vipFlow.sheet_type == "11" ? pay_amt : -pay_amt;
-                                lstMsg[i].spare_amt = yun_amt + Utils.ToDecimal(payVipInfo.totalgive_amt);//充值金额
+                                lstMsg[i].spare_amt = yun_amt;//充值金额
                                 lstMsg[i].pay_amt = vipFlow.sheet_type == "11" ? pay_amt : -pay_amt;
                                 break;
                             }
@@ -660,7 +661,7 @@ namespace MILELOR.Food.BLL.VipInfo
                                 for (int i = 0; i < lstMsg.Count; i++)
                                 {
                                     lstWXMsg[i].vip_amt = vipFlow.sheet_type == "11" ? pay_amt : -pay_amt;
-                                    lstWXMsg[i].spare_amt = yun_amt + Utils.ToDecimal(payVipInfo.totalgive_amt);//充值金额
+                                    lstWXMsg[i].spare_amt = yun_amt;//充值金额
                                     lstWXMsg[i].pay_amt = vipFlow.sheet_type == "11" ? pay_amt : -pay_amt;
                                     break;
                                 }
@@ -669,6 +670,10 @@ namespace MILELOR.Food.BLL.VipInfo
                     }
                 }
                 result.bResult = new DbHelper(vipFlow.softid).ExecuteSqlTran(lstCmdInfo) > 0;
+                if (!result.bResult)
+                {
+                    return result;
+                }
                 Log.WriteDebug(typeof(BizVipFlow), " 会员发送短信");
                 objSmsBLL.SendSms(vipFlow.softid, lstMsg, vipFlow.branch_no.Substring(0, 4),
                     vipFlow.oper_id, yun_amt);
