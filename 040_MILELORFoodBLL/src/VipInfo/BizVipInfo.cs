@@ -48,7 +48,7 @@ namespace MILELOR.Food.BLL.VipInfo
                 else
                 {
                     oResult.bResult =VipInfo.Add(condition);
-                    if (!string.IsNullOrEmpty(condition.wx_openid) && condition.wx_openid.Trim() != "")
+                    if (oResult.bResult && !string.IsNullOrEmpty(condition.wx_openid) && condition.wx_openid.Trim() != "")
                     {
                         List<SendWXMsg> oparam = new List<SendWXMsg>();
                         try
@@ -445,7 +445,16 @@ namespace MILELOR.Food.BLL.VipInfo
         public PageQueryResult<Vip_IntegralRule> GetIntegralRule(vip_infoParam condition)
         {
             PageQueryResult<Vip_IntegralRule> result = new PageQueryResult<Vip_IntegralRule>();
-            result.LstResult = VipInfo.GetIntegralRule(condition);
+            try
+            {
+                result.LstResult = VipInfo.GetIntegralRule(condition);
+            }
+            catch (Exception ex)
+            {
+                result.bResult = false;
+                result.errMsg = ex.Message;
+                Log.WriteLog(this.GetType(), ex);
+            }
             return result;
         }
 
