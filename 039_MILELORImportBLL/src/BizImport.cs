@@ -19,7 +19,7 @@ namespace MILELOR.Import.BLL
             iResult = ImportProxy.NetRequest(Condition.ImportData, Json, md5, SysPara.Key);
             if (iResult.bResult)
             {
-                iResult = JsonHelp.ToObject<Result>(iResult.oResult.ToStringEx());
+                iResult = JsonHelp.ToObject<Result>(iResult.oResult.ToStringEx()) ?? new Result { bResult = false, errMsg = "服务连接失败！" };
             }
             else
             {
@@ -42,7 +42,7 @@ namespace MILELOR.Import.BLL
             iResult = ImportProxy.NetRequest(Condition.CreatePosData, Json, md5, SysPara.Key);
             if (iResult.bResult)
             {
-                iResult = JsonHelp.ToObject<Result>(iResult.oResult.ToStringEx());
+                iResult = JsonHelp.ToObject<Result>(iResult.oResult.ToStringEx()) ?? new Result { bResult = false, errMsg = "服务连接失败！" };
             }
             else
             {
