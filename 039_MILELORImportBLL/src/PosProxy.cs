@@ -227,7 +227,7 @@ namespace MILELOR.Import.BLL
             {
                 // The full SysPara.Key goes to the service, while the payload was encrypted with
                 // only its first eight characters.
-                result = JsonHelp.ToObject<Result>(InstanceSvr.UpdataInfo(json, md5, SysPara.Key));
+                result = JsonHelp.ToObject<Result>(InstanceSvr.UpdataInfo(json, md5, SysPara.Key)) ?? result;
                 SysPara.Net = true;
             }
             catch (System.Net.WebException we)
