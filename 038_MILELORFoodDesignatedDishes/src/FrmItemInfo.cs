@@ -697,7 +697,8 @@ namespace MILELOR.Food.DesignatedDishes
                     {
                         if (iQty > 1)
                         {
-                            FrmItemNothingAdd frm = new FrmItemNothingAdd(dataGridViewEx1.Rows[e.RowIndex].Cells["Item_Name_back"].Value.ToStringEx());
+                            using (FrmItemNothingAdd frm = new FrmItemNothingAdd(dataGridViewEx1.Rows[e.RowIndex].Cells["Item_Name_back"].Value.ToStringEx()))
+                            {
                             frm.Find = true;
                             frm.Qty = iQty;
                             frm.ShowDialog();
@@ -712,6 +713,7 @@ namespace MILELOR.Food.DesignatedDishes
                             {
                                 // Cancelling the dialog returns without serving or refreshing.
                                 return;
+                            }
                             }
                         }
                         var model = new pos_hcflow
