@@ -89,6 +89,8 @@ namespace MILELOR.Food.DesignatedDishes
         /// </summary>
         List<pos_hcflow> m_ListposHcflow = new List<pos_hcflow>();
         Thread thAuto = null;
+        private readonly ManualResetEvent autoStop = new ManualResetEvent(false);
+        private readonly object refreshLock = new object();
         /// <summary>
         /// 加菜或超时或预警令牌
         /// </summary>
@@ -256,8 +258,8 @@ namespace MILELOR.Food.DesignatedDishes
         }
         /// <summary>
         /// Runs on its own background thread for the life of the form. SetUp.AutoRefresh is in
-        /// minutes, so 2 gives a 120000 ms sleep. Each refresh reloads from page 1, but only while
-        /// the form is visible. Any exception ends the loop quietly.
+        /// minutes, so 2 gives a 120000 ms wait. Each refresh reloads from page 1, but only while
+        /// the form is visible. Closing the form or any exception ends the loop.
         /// </summary>
         private void AutoRefresh()
         {
@@ -266,7 +268,7 @@ namespace MILELOR.Food.DesignatedDishes
                 while (true)
                 {
                     
-                    Thread.Sleep(SetUp.AutoRefresh *1000*60);
+                    if (autoStop.WaitOne(SetUp.AutoRefresh *1000*60)) break;
                     if (this.Visible)
                     {
                         lblRefresh_Click(null, null);
@@ -307,7 +309,9 @@ namespace MILELOR.Food.DesignatedDishes
         {
             try
             {
-                lock (TheDishes)
+                // Only worker threads take the lock: a worker holding it waits in Invoke for the
+                // UI thread, where the filter buttons load.
+                lock (dataGridViewEx1.InvokeRequired ? refreshLock : new object())
                 {
                     pos_hcflow hcflow = new pos_hcflow();
                     // Rows per page come from the grid height: the header allowance is taken off
@@ -877,6 +881,12 @@ namespace MILELOR.Food.DesignatedDishes
         private void buttonEx1_Click(object sender, EventArgs e)
         {
             SetUp._SwitchingInterface(null, null);
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            autoStop.Set();
+            base.OnFormClosed(e);
         }
 
         private void dataGridViewEx1_CellMouseLeave(object sender, DataGridViewCellEventArgs e)
