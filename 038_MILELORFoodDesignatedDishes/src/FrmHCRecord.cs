@@ -171,7 +171,7 @@ namespace MILELOR.Food.DesignatedDishes
                 posMod.HCList = new List<bi_cookroomParam>();
                 posMod.HCList.Add(new bi_cookroomParam { cb_no = Cb_No });
                 posMod.hc_status = "1";
-                string item_name_id = txtItem.Text.Trim();
+                string item_name_id = (string)txtItem.Invoke(new Func<string>(() => txtItem.Text.Trim()));
                 // The placeholder text counts as no filter. The same input is sent both as a
                 // number and as a name. Text that does not parse as an integer sends item_id -1,
                 // so only the name can match.
