@@ -473,7 +473,7 @@ namespace MILELOR.Food.DesignatedDishes
                     // refresh falls back to the box text.
                     if (string.IsNullOrEmpty(TheDishes))
                     {
-                        TheDishes = txtItem.Text.Trim();
+                        TheDishes = (string)txtItem.Invoke(new Func<string>(() => txtItem.Text.Trim()));
                     }
 
                     if (!string.IsNullOrEmpty(TheDishes) && TheDishes != "菜品名称/菜品编号")
