@@ -184,9 +184,7 @@ namespace MILELOR.Cloud.POS.BLL
                 {
                     sb.AppendFormat("收银员:{0}[{1}]  机号:{2}      \n", SysPara.operName, SysPara.operId, SysPara.Jh);
                 }
-                // The "hh" pattern is a 12-hour clock without an AM/PM marker, so 13:05 and 01:05
-                // print alike, assuming ToStrForMat passes the pattern through to DateTime
-                // formatting.
+                // The "HH" pattern is a 24-hour clock, so 13:05 and 01:05 print differently.
                 sb.AppendFormat("当班从:{0}\n", beginDate.ToStrForMat("yyyy-MM-dd HH:mm:ss"));
                 sb.AppendFormat("    至:{0}\n", endDate.ToStrForMat("yyyy-MM-dd HH:mm:ss"));
                 sb.AppendFormat("开单张数:{0}\n", orderSum);
@@ -441,7 +439,7 @@ namespace MILELOR.Cloud.POS.BLL
 
                     }
                     //增加加入金额情况
-                    sb.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 20, '='));
+                    sb.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 10, '='));
                     sb.Append("积分兑换另加金额统计\n");
                     sb.AppendFormat("另加金额兑换笔数:{0}\n", vipAddAmtSum);
                     if (SysPara.softid == 126993 || SysPara.softid == 130813)
@@ -607,10 +605,9 @@ namespace MILELOR.Cloud.POS.BLL
                             }
                             else
                             {
-                                // The deposit received is printed as RecAmt plus RefundAmt, so a
-                                // refund held as a negative value is netted against it; for
-                                // example, 500 plus -200 prints 300.
-                                sb.AppendFormat("本次收订金：{0}\n", (payorderAmt.RecAmt + payorderAmt.RefundAmt).ToStringAmtEx());
+                                // The deposit received is printed as RecAmt alone; any refund
+                                // prints on its own line below.
+                                sb.AppendFormat("本次收订金：{0}\n", payorderAmt.RecAmt.ToStringAmtEx());
                             }
                         }
                         if (payorderAmt.RefundAmt != 0)
@@ -734,10 +731,10 @@ namespace MILELOR.Cloud.POS.BLL
             {
                 Log.WriteLog(typeof(BizDeal), ex);
                 errMsg = ex.Message;
+                return false;
             }
-            // The slip is sent to the printer even when building it threw: the header and whatever
-            // lines were appended before the exception still print, and errMsg is overwritten by
-            // the printer call, so the logged exception message may be lost.
+            // The slip is sent to the printer only when building it completed; a failure returns
+            // false with the exception message.
             return Printer.Print(sbSoftName.ToString(), sb.ToString(), null, ref errMsg, true);
         }
 
