@@ -201,8 +201,8 @@ namespace MILELOR.Cloud.POS.BLL
                 ptm.font = fntText;
                 ptm.Color = Color.Black;
                 lineheight = 0;
-                // The format uses hh, a 12-hour clock with no AM/PM marker, so morning and evening
-                // times print the same, e.g. 2:05 PM prints as 02:05:00.
+                // The format uses HH, a 24-hour clock, so morning and evening times print
+                // distinctly, e.g. 2:05 PM prints as 14:05:00.
                 str = "当班从:" + UtilityHandler.ToStrForMat(data.beginDate, "yyyy-MM-dd HH:mm:ss");
                 printItems.AddRange(DrawItem(graph, ptm, str, pagewidth, pagewidth, ref lineheight, ref leftWidth));
 
@@ -938,7 +938,7 @@ namespace MILELOR.Cloud.POS.BLL
                                 str = "******";
                             }
                             else
-                                str = Utils.ToStringAmtEx(data.payorderAmt.RecAmt + data.payorderAmt.RefundAmt);
+                                str = Utils.ToStringAmtEx(data.payorderAmt.RecAmt);
                             ptm = new NewPrintTmplate();
                             ptm.IsWrap = true;
                             ptm.PrintName = "本次收订金";
