@@ -588,9 +588,7 @@ namespace MILELOR.Cloud.POS.BLL
                             }
                             else
                             {
-                                // The printed deposit received is RecAmt plus RefundAmt, not
-                                // RecAmt alone.
-                                printStr = "本次收订金:" + Utils.ToStringAmtEx((data.payorderAmt.RecAmt + data.payorderAmt.RefundAmt), 2);
+                                printStr = "本次收订金:" + Utils.ToStringAmtEx(data.payorderAmt.RecAmt, 2);
                             }
                             printStr = ToTraditionalChinese(printStr);
                             DrawItem(g, px, printStr, printFont2, true, ContentAlignment.TopLeft, ref list, ref x, ref y);
