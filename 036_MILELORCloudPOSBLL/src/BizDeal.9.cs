@@ -438,11 +438,9 @@ namespace MILELOR.Cloud.POS.BLL
                         tmplate.Color = param.color;
                         tmplate.font = param.font;
                         x = 0;
-                        // The received-deposit figure is RecAmt plus RefundAmt, not RecAmt alone,
-                        // so it shows the net deposit kept. For example, RecAmt 500 and RefundAmt
-                        // -100 print 400.00 here, and the refund line below then prints -100.00 on
-                        // its own.
-                        dAmt = param.isNotPrintAmt ? "******" : Utils.ToStringAmtEx(param.payorderAmt.RecAmt + param.payorderAmt.RefundAmt, 2);
+                        // The received-deposit figure is RecAmt alone; the refund prints on its
+                        // own line below.
+                        dAmt = param.isNotPrintAmt ? "******" : Utils.ToStringAmtEx(param.payorderAmt.RecAmt, 2);
                         tlList.AddRange(DrawItem(param.g, tmplate, dAmt, param.widthPx, param.widthPx, ref x, ref y));
                     }
                     //本次退订金
