@@ -431,7 +431,7 @@ namespace MILELOR.Cloud.POS.BLL
                 sb.Append("<Value>客户订货凭证</Value>");
                 string tempValue = BizSystem.GetValue("1006", false);
                 if (!string.IsNullOrWhiteSpace(tempValue))
-                    sb.Append("<Value>我是小标题</Value>");
+                    sb.Append("<Value>" + System.Security.SecurityElement.Escape(tempValue) + "</Value>");
                 else
                     sb.Append("<Value>.</Value>");
 
@@ -505,7 +505,7 @@ namespace MILELOR.Cloud.POS.BLL
                 int orderNo = 1;
                 foreach (pos_detail_order detail in details)
                 {
-                    string itemName = detail.item_name;
+                    string itemName = System.Security.SecurityElement.Escape(detail.item_name);
                     totalQty += Utils.ToDecimal(detail.sub_qty);
 
                     // real_amt must hold a value, or .Value throws and the whole print returns
@@ -630,19 +630,19 @@ namespace MILELOR.Cloud.POS.BLL
                 // same rule.
                 sb.Append("<Value>" + master.ys_date.Substring(0, 10) + "</Value>");
                 sb.Append("<Value>" + master.order_date + "</Value>");
-                sb.Append("<Value>" + master.cust_name + "</Value>");
+                sb.Append("<Value>" + System.Security.SecurityElement.Escape(master.cust_name) + "</Value>");
 
                 // Empty optional fields still emit an empty Value, which keeps every later
                 // positional Value aligned with its Field.
                 if (!string.IsNullOrEmpty(master.cust_tel))
-                    sb.Append("<Value>" + master.cust_tel + "</Value>");
+                    sb.Append("<Value>" + System.Security.SecurityElement.Escape(master.cust_tel) + "</Value>");
                 else
                 {
                     sb.Append("<Value></Value>");
                 }
 
                 if (!string.IsNullOrEmpty(master.cust_addr))
-                    sb.Append("<Value>" + master.cust_addr + "</Value>");
+                    sb.Append("<Value>" + System.Security.SecurityElement.Escape(master.cust_addr) + "</Value>");
                 else
                     sb.Append("<Value></Value>");
 
@@ -652,22 +652,22 @@ namespace MILELOR.Cloud.POS.BLL
                     sb.Append("<Value></Value>");
 
                 if (!string.IsNullOrEmpty(master.Vip_addr))
-                    sb.Append("<Value>" + master.Vip_addr + "</Value>");
+                    sb.Append("<Value>" + System.Security.SecurityElement.Escape(master.Vip_addr) + "</Value>");
                 else
                     sb.Append("<Value></Value>");
 
                 if (!string.IsNullOrEmpty(master.vip_name))
-                    sb.Append("<Value>" + master.vip_name + "</Value>");
+                    sb.Append("<Value>" + System.Security.SecurityElement.Escape(master.vip_name) + "</Value>");
                 else
                     sb.Append("<Value></Value>");
 
                 if (!string.IsNullOrEmpty(master.receiver_no))
-                    sb.Append("<Value>" + master.receiver_no + "</Value>");
+                    sb.Append("<Value>" + System.Security.SecurityElement.Escape(master.receiver_no) + "</Value>");
                 else
                     sb.Append("<Value></Value>");
 
                 if (!string.IsNullOrEmpty(master.pos_memo))
-                    sb.Append("<Value>" + master.pos_memo + "</Value>");
+                    sb.Append("<Value>" + System.Security.SecurityElement.Escape(master.pos_memo) + "</Value>");
                 else
                     sb.Append("<Value></Value>");
 
