@@ -180,7 +180,7 @@ namespace MILELOR.Cloud.POS.BLL
                         string memo = Utils.ToStringEx(userItem.sale_memo, true);
                         if (memo != "" && memo.Contains("使用折扣码"))
                         {
-                            string dis = memo.Substring(memo.IndexOf("使用折扣码"), 24);
+                            string dis = memo.Substring(memo.IndexOf("使用折扣码"), Math.Min(24, memo.Length - memo.IndexOf("使用折扣码")));
                             memo = memo.Replace(dis, "");
                         }
                         userItem.sale_memo = string.IsNullOrEmpty(memo) ? "使用折扣码:" + zkm.zk_barcode : memo + "使用折扣码:" + zkm.zk_barcode;
@@ -241,7 +241,7 @@ namespace MILELOR.Cloud.POS.BLL
                             string memo = Utils.ToStringEx(userItem.sale_memo, true);
                             if (memo != "" && memo.Contains("使用折扣码"))
                             {
-                                string dis = memo.Substring(memo.IndexOf("使用折扣码"), 24);
+                                string dis = memo.Substring(memo.IndexOf("使用折扣码"), Math.Min(24, memo.Length - memo.IndexOf("使用折扣码")));
                                 memo = memo.Replace(dis, "");
                             }
                             userItem.sale_memo = string.IsNullOrEmpty(memo) ? "使用折扣码:" + zkm.zk_barcode : memo + "使用折扣码:" + zkm.zk_barcode;
@@ -287,7 +287,7 @@ namespace MILELOR.Cloud.POS.BLL
                             string memo = Utils.ToStringEx(userItem.sale_memo, true);
                             if (memo != "" && memo.Contains("使用折扣码"))
                             {
-                                string dis = memo.Substring(memo.IndexOf("使用折扣码"), 24);
+                                string dis = memo.Substring(memo.IndexOf("使用折扣码"), Math.Min(24, memo.Length - memo.IndexOf("使用折扣码")));
                                 memo = memo.Replace(dis, "");
                             }
                             userItem.sale_memo = string.IsNullOrEmpty(memo) ? "使用折扣码:" + zkm.zk_barcode : memo + "使用折扣码:" + zkm.zk_barcode;
@@ -344,7 +344,7 @@ namespace MILELOR.Cloud.POS.BLL
                         string memo = Utils.ToStringEx(userItem.sale_memo, true);
                         if (memo != "" && memo.Contains("使用折扣码"))
                         {
-                            string dis = memo.Substring(memo.IndexOf("使用折扣码"), 24);
+                            string dis = memo.Substring(memo.IndexOf("使用折扣码"), Math.Min(24, memo.Length - memo.IndexOf("使用折扣码")));
                             memo = memo.Replace(dis, "");
                         }
                         userItem.item_demo = string.IsNullOrEmpty(memo) ? "使用折扣码:" + zkm.zk_barcode : memo + "使用折扣码:" + zkm.zk_barcode;
@@ -396,7 +396,7 @@ namespace MILELOR.Cloud.POS.BLL
                             string memo = Utils.ToStringEx(userItem.sale_memo, true);
                             if (memo != "" && memo.Contains("使用折扣码"))
                             {
-                                string dis = memo.Substring(memo.IndexOf("使用折扣码"), 24);
+                                string dis = memo.Substring(memo.IndexOf("使用折扣码"), Math.Min(24, memo.Length - memo.IndexOf("使用折扣码")));
                                 memo = memo.Replace(dis, "");
                             }
                             userItem.item_demo = string.IsNullOrEmpty(memo) ? "使用折扣码:" + zkm.zk_barcode : memo + "使用折扣码:" + zkm.zk_barcode;
@@ -442,7 +442,7 @@ namespace MILELOR.Cloud.POS.BLL
                             string memo = Utils.ToStringEx(userItem.sale_memo, true);
                             if (memo != "" && memo.Contains("使用折扣码"))
                             {
-                                string dis = memo.Substring(memo.IndexOf("使用折扣码"), 24);
+                                string dis = memo.Substring(memo.IndexOf("使用折扣码"), Math.Min(24, memo.Length - memo.IndexOf("使用折扣码")));
                                 memo = memo.Replace(dis, "");
                             }
                             userItem.item_demo = string.IsNullOrEmpty(memo) ? "使用折扣码:" + zkm.zk_barcode : memo + "使用折扣码:" + zkm.zk_barcode;
