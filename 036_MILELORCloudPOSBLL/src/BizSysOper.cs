@@ -394,7 +394,7 @@ namespace MILELOR.Cloud.POS.BLL
             {
                 Log.WriteLog(typeof(BizSysOper), ex);
             }
-            return jsonStr1.oResult.ToStringEx();
+            return jsonStr1 == null ? string.Empty : jsonStr1.oResult.ToStringEx();
         }
         /// <summary>
         /// 增加登录次数
