@@ -62,8 +62,8 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                             // length is the shorter of the two, so a cls_no shorter than the
                             // prefix only matches if it equals it in full. For example, cls_no
                             // "010203" with prefix "0102" matches. A line that matches several
-                            // prefixes is added once per matching prefix.
-                            if (item.itemInfo.cls_no.Substring(0, item.itemInfo.cls_no.Length >= evenGive.CombineItem[i].Length ? evenGive.CombineItem[i].Length : item.itemInfo.cls_no.Length) == evenGive.CombineItem[i])
+                            // prefixes is added only once.
+                            if (item.itemInfo.cls_no.Substring(0, item.itemInfo.cls_no.Length >= evenGive.CombineItem[i].Length ? evenGive.CombineItem[i].Length : item.itemInfo.cls_no.Length) == evenGive.CombineItem[i] && !conditionItem.Contains(item))
                                 conditionItem.Add(item);
                         }
                     }
