@@ -307,14 +307,15 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                                 {
                                     // Marks the lines that built this threshold as having met the
                                     // offer. Gift lines that share a Sort are marked as well, and
-                                    // the same-item list or the plain condition list is marked
-                                    // depending on isGiveItem.
+                                    // so are the plain condition lines; with isGiveItem the
+                                    // same-item list is marked too.
                                     GiveOrders.FindAll(x => sorts.Contains(x.Sort)).ForEach(x => x.IsOK = true);
 
 
                                     if (isGiveItem)
                                     {
                                         TsItems.FindAll(x => sorts.Contains(x.Sort)).ForEach(x => x.IsOK = true);
+                                        ConditionOrders.FindAll(x => sorts.Contains(x.Sort)).ForEach(x => x.IsOK = true);
                                     }
                                     else
                                     {
@@ -472,6 +473,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                                         if (isGiveItem)
                                         {
                                             TsItems.FindAll(x => sorts.Contains(x.Sort)).ForEach(x => x.IsOK = true);
+                                            ConditionOrders.FindAll(x => sorts.Contains(x.Sort)).ForEach(x => x.IsOK = true);
                                         }
                                         else
                                         {
