@@ -198,7 +198,7 @@ namespace MILELOR.Cloud.POS.BLL.Promotion
                             // Each line other than the last gets a share of totalNum in proportion
                             // to its sale_amt. E.g. a line worth 60 of a 100 total, with totalNum
                             // 20, loses 12; the unit price is then rounded by FormatPrice.
-                            var thsis = Utils.ToDecimal(BizCommon.FormatPrice((gFlagList[i].sale_amt - gFlagList[i].sale_amt / beforeSum * totalNum) / gFlagList[i].item_qty));
+                            var thsis = Utils.ToDecimal(BizCommon.FormatPrice((gFlagList[i].sale_amt - (beforeSum == 0 ? 0 : gFlagList[i].sale_amt / beforeSum * totalNum)) / gFlagList[i].item_qty));
                             if (thsis < 0) thsis = 0;
                             BizPrice.ChangePrice(gFlagList[i], thsis);
                             gFlagList[i].sale_amt = thsis * gFlagList[i].item_qty;
