@@ -14,7 +14,8 @@ namespace MILELOR.Cloud.POS.BLL
 	public class BizSalePriceInstance
 	{
 		#region 单例
-		private static BizSalePriceInstance _instance;
+		private static volatile BizSalePriceInstance _instance;
+		private static readonly object _lockObj = new object();
 
 		private BizSalePriceInstance()
 		{ }
@@ -25,10 +26,11 @@ namespace MILELOR.Cloud.POS.BLL
 			{
 				if (_instance == null)
 				{
-					object obj = new object();
+					object obj = _lockObj;
 					lock (obj)
 					{
-						_instance = new BizSalePriceInstance();
+						if (_instance == null)
+							_instance = new BizSalePriceInstance();
 					}
 				}
 				return _instance;
