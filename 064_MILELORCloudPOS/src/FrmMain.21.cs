@@ -128,9 +128,9 @@ namespace MILELOR.Cloud.POS
                         string salememo = ue.sale_memo.ToStringEx(true);
                         if (salememo != "" && salememo.Contains("使用折扣码"))
                         {
-                            // Cuts out the memo marker plus the code after it, 24 characters in
-                            // all per the inline note, starting where the marker begins.
-                            string str1 = salememo.Substring(salememo.IndexOf("使用折扣码"), 24);//"使用折扣码".Length + 16
+                            // Cuts out the memo marker plus the code after it, up to 24 characters
+                            // in all per the inline note, starting where the marker begins.
+                            string str1 = salememo.Substring(salememo.IndexOf("使用折扣码"), Math.Min(24, salememo.Length - salememo.IndexOf("使用折扣码")));//"使用折扣码".Length + 16
                             salememo = salememo.Replace(str1, "");
                         }
                         ue.sale_memo = salememo;
