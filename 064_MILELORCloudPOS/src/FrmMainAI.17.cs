@@ -429,12 +429,9 @@ namespace MILELOR.Cloud.POS
                             string demo = item.sale_memo.ToStringEx();
                             if (demo != "" && demo.Contains("使用折扣码"))
                             {
-                                // Removes the "使用折扣码" note from the memo. The note is cut as a
-                                // fixed 24-character block, so a memo that ends sooner after the
-                                // marker makes Substring throw. That exception is caught and
-                                // logged by the outer catch, and the remaining lines are not
-                                // repriced.
-                                string memo = demo.Substring(demo.IndexOf("使用折扣码"), 24);
+                                // Removes the "使用折扣码" note from the memo: up to 24
+                                // characters from the marker onward.
+                                string memo = demo.Substring(demo.IndexOf("使用折扣码"), Math.Min(24, demo.Length - demo.IndexOf("使用折扣码")));
                                 demo = demo.Replace(memo, "");
                             }
                             item.sale_memo = demo;
