@@ -689,10 +689,8 @@ namespace MILELOR.Cloud.POS
                         string saleMemo = Utils.ToStringEx(item.sale_memo, true);
                         if (saleMemo != "" && saleMemo.Contains("使用折扣码"))
                         {
-                            // A fixed 24-character slice is removed, starting at the memo marker.
-                            // It throws if the memo is shorter than that past the marker, and the
-                            // outer catch only logs.
-                            string zkmMemo = saleMemo.Substring(saleMemo.IndexOf("使用折扣码"), 24);
+                            // Up to 24 characters are removed, starting at the memo marker.
+                            string zkmMemo = saleMemo.Substring(saleMemo.IndexOf("使用折扣码"), Math.Min(24, saleMemo.Length - saleMemo.IndexOf("使用折扣码")));
                             saleMemo = saleMemo.Replace(zkmMemo, "");
                         }
                         item.sale_memo = saleMemo;
