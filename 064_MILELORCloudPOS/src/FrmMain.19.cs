@@ -377,10 +377,9 @@ namespace MILELOR.Cloud.POS
                             string sale_memo = item.sale_memo.ToStringEx();
                             if (sale_memo != "" && sale_memo.Contains("使用折扣码"))
                             {
-                                // Removes the 24 characters that start at the discount-code
-                                // marker. This assumes the marker and its code always take up that
-                                // many characters.
-                                string value = sale_memo.Substring(sale_memo.IndexOf("使用折扣码"), 24);
+                                // Removes up to 24 characters that start at the discount-code
+                                // marker.
+                                string value = sale_memo.Substring(sale_memo.IndexOf("使用折扣码"), Math.Min(24, sale_memo.Length - sale_memo.IndexOf("使用折扣码")));
                                 sale_memo = sale_memo.Replace(value, "");
                             }
                             item.sale_memo = sale_memo;
