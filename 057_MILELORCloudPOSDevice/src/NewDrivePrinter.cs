@@ -812,9 +812,9 @@ namespace MILELOR.Cloud.POS.Device
                             }
                             else
                             {
-                                // The received-deposit line prints RecAmt plus RefundAmt, not
-                                // RecAmt alone. The refund is also printed on its own line below.
-                                retstr1 = (Data.payorderAmt.RecAmt + Data.payorderAmt.RefundAmt).ToStringAmtEx();
+                                // The received-deposit line prints RecAmt alone; the refund is
+                                // printed on its own line below.
+                                retstr1 = Data.payorderAmt.RecAmt.ToStringAmtEx();
                             }
                             txt = "本次收订金:" + retstr1;
                             DrawItem(ev.Graphics, smallPri, txt, printWidth, ref x, ref y);
