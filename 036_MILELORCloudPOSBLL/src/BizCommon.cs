@@ -217,7 +217,7 @@ namespace MILELOR.Cloud.POS.BLL
 
             DalStock dalStock = new DalStock();
             string value = BizSysParam.GetValue(Utils.ToStringEx(1012));
-            if (!string.IsNullOrEmpty(value) && value.Substring(0, 3) == SysPara.BranchNo)
+            if (!string.IsNullOrEmpty(value) && value.Length >= 3 && value.Substring(0, 3) == SysPara.BranchNo)
             {
                 StockNo = value;
             }
