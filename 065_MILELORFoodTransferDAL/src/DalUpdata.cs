@@ -1126,11 +1126,11 @@ namespace MILELOR.Food.Transfer.DAL
                 if (dr.Table.Columns.Contains("oper_txt"))
                 {
                     model.oper_txt = Utils.ToStringEx(dr["oper_txt"]);
-                    // Text of 140 or more characters is cut to its first 100. Text of 120
+                    // Text of 140 or more characters is cut to its first 140. Text of 120
                     // characters stays whole.
                     if (!string.IsNullOrWhiteSpace(model.oper_txt) && model.oper_txt.Length >= 140)
                     {
-                        model.oper_txt = model.oper_txt.Substring(0, 100);
+                        model.oper_txt = model.oper_txt.Substring(0, 140);
                     }
                 }                               
                 // Stops after the first row on purpose, so any further rows are ignored.
