@@ -235,20 +235,27 @@ namespace MILELOR.Cloud.POS
                 // runs modally. FormClose from the task ends ShowDialog.
                 Task.Factory.StartNew(() =>
                 {
-                    bool result = bizItemInfo.GetWeighItemList();
-                    if (result)
+                    try
                     {
-                        StringBuilder formResult = new StringBuilder(1024);
-                        int itemImport = 0;
-                        StringBuilder itemFileName = new StringBuilder();
-                        // The import reads weighItemList.txt from the current directory. The list
-                        // is only imported when GetWeighItemList reports success.
-                        itemFileName.Append(Environment.CurrentDirectory + @"\" + "weighItemList.txt");
-                        itemImport = BWGoodsAICore.gai_item_import(itemFileName, formResult);
-                        Log.WriteDebug("AI导入返回：" + itemImport.ToString());
+                        bool result = bizItemInfo.GetWeighItemList();
+                        if (result)
+                        {
+                            StringBuilder formResult = new StringBuilder(1024);
+                            int itemImport = 0;
+                            StringBuilder itemFileName = new StringBuilder();
+                            // The import reads weighItemList.txt from the current directory. The list
+                            // is only imported when GetWeighItemList reports success.
+                            itemFileName.Append(Environment.CurrentDirectory + @"\" + "weighItemList.txt");
+                            itemImport = BWGoodsAICore.gai_item_import(itemFileName, formResult);
+                            Log.WriteDebug("AI导入返回：" + itemImport.ToString());
+                        }
                     }
-                    // The wait form is closed whether or not the item list was obtained.
-                    frmwait.FormClose();
+                    finally
+                    {
+                        // The wait form is closed whether or not the item list was obtained, and
+                        // when the export or import throws.
+                        frmwait.FormClose();
+                    }
                 });
                 frmwait.ShowDialog();
             }
