@@ -164,7 +164,7 @@ namespace MILELOR.Cloud.POS
             try
             {
                 StringBuilder sb_item_id = new StringBuilder();
-                StringBuilder sb_error_info = new StringBuilder();
+                StringBuilder sb_error_info = new StringBuilder(1024);
 
                 //清除原来数据
                 foreach (var item in this.AIItem)
