@@ -104,6 +104,23 @@ namespace BackEnd.Tests.CloudPOS
         }
 
         /// <summary>
+        /// A rate code on a line whose memo holds an earlier code's short note: the note is
+        /// replaced by the new code's, and the code is kept on the line.
+        /// </summary>
+        [Fact]
+        public void ZkmCalc_ReplacesAShortEarlierCodeNote()
+        {
+            UserItem line = new UserItem(UserItem.Style.Sale, Item(1)) { item_qty = 1, sale_prc = 10, sale_memo = "使用折扣码:ZK1" };
+            zkmModel code = new zkmModel { is_upzk = "1", prc_zk = "1", prc_zkrate = 0.8M, zk_barcode = "ZK2" };
+
+            new BizZKM().Calc("S1", 1, line, code);
+
+            Assert.Same(code, line.zkm);
+            Assert.Equal("使用折扣码:ZK2", line.sale_memo);
+            Assert.Equal(8M, line.sale_prc);
+        }
+
+        /// <summary>
         /// Which promotion types still earn points under the ItemIntegral setting: 0 all; 1 none
         /// discounted or promoted; 2 none promoted but hand discounts; 3 none hand-discounted.
         /// </summary>
@@ -170,6 +187,59 @@ namespace BackEnd.Tests.CloudPOS
             Assert.Equal(decimal.Parse(dealAmt), deal.Sum(d => d.sale_amt));
             Assert.Equal(qty, datas.Sum(d => d.item_qty));
             Assert.Equal(decimal.Parse(total), datas.Sum(d => d.sale_amt));
+        }
+
+        /// <summary>
+        /// Runs a "spend 20 on item 1" promotion that gives what giveType says: "0" a unit of item 2,
+        /// "1" 5 off.
+        /// </summary>
+        private static PromotionComputingCenter<UserItem> SpendGift(string giveType, params UserItem[] lines)
+        {
+            var gift = new BizSaleMoreModel { sheet_no = "M1", clsbrand_flag = "0", CombineItem = new List<string> { "1" }, moreValue = 20, SelQty = 1, give_type = 1,
+                giftList = new List<pos_specresult_give> { new pos_specresult_give { gGive_type = giveType, gGive_Itemid = 2, gGive_amtqty = giveType == "0" ? 1 : 5 } } };
+            var promotion = new PromotionComputingCenter<UserItem>
+            {
+                OldDatas = lines.ToList(),
+                SpecGiveResult = new SpecGiveResult(),
+                SpecAGiveAResult = new SpecGiveResult(),
+                SaleMoreAddList = new List<BizSaleMoreModel> { gift },
+                SpecXYs = new List<PosSpecX_Y> { new PosSpecX_Y { sheet_no = "XY0", clsbrand_flag = "0", clsbrand_no = "9", x_amt = 10, y_qty = 3 } },
+                PosSpecMorePQs = new List<PosSpecMorePQ>(),
+            };
+            return new PromotionComputingCenterService().OrderRecalculatePrice(promotion);
+        }
+
+        /// <summary>
+        /// "Spend 20 on item 1, get item 2 free" with a gifted unit of item 1 before the paid
+        /// ones: the paid units stay on a paid line, not on the gift line.
+        /// </summary>
+        [Fact]
+        public void OrderRecalculatePrice_KeepsPaidUnitsOffAnEarlierGiftLine()
+        {
+            UserItem given = new UserItem(UserItem.Style.Sale, Item(1)) { item_qty = 1, GUID = "L1", SpecType = "", is_Give = true };
+            UserItem paid = new UserItem(UserItem.Style.Sale, Item(1)) { item_qty = 2, sale_prc = 10, sale_amt = 20, GUID = "L2", SpecType = "" };
+            UserItem other = new UserItem(UserItem.Style.Sale, Item(2)) { item_qty = 1, sale_prc = 10, sale_amt = 10, GUID = "L3", SpecType = "" };
+
+            List<UserItem> datas = SpendGift("0", given, paid, other).Datas;
+
+            List<UserItem> paidLines = datas.FindAll(d => d.itemInfo.item_id == 1 && !d.is_Give);
+            Assert.Equal(2, paidLines.Sum(d => d.item_qty));
+            Assert.Equal(20, paidLines.Sum(d => d.sale_amt));
+            Assert.True(datas.Find(d => d.itemInfo.item_id == 2).is_Give);
+        }
+
+        /// <summary>
+        /// A scanned-amount line of 3 units for 15 counts 15 toward "spend 20, 5 off": no discount,
+        /// and the line keeps its scanned amount.
+        /// </summary>
+        [Fact]
+        public void OrderRecalculatePrice_CountsAScannedAmountLineOnce()
+        {
+            UserItem scanned = new UserItem(UserItem.Style.Sale, Item(1)) { item_qty = 3, sale_prc = 6, sale_amt = 15, IsScanAmt = true, GUID = "L1", SpecType = "" };
+
+            List<UserItem> datas = SpendGift("1", scanned).Datas;
+
+            Assert.Equal(15, datas.Sum(d => d.sale_amt));
         }
     }
 }

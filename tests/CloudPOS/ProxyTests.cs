@@ -109,6 +109,21 @@ namespace BackEnd.Tests.CloudPOS
         }
 
         /// <summary>
+        /// A service that cannot be reached is a lost connection: NetNotConn, and the till goes offline.
+        /// </summary>
+        [Fact]
+        public void NetRequest_ServiceUnreachable_ReportsNoConnection()
+        {
+            SysPara.svrAddr = "http://127.0.0.1:8794/Service.svc";
+
+            Result r = PosProxy.NetRequest(Condition.登录, "x", HashEncode.GetMD5("x"), "");
+
+            Assert.False(r.bResult);
+            Assert.Equal("NetNotConn", r.sErrCode);
+            Assert.False(SysPara.Net);
+        }
+
+        /// <summary>
         /// The loading's fallback to backup servers (BizCommon.TestNet) with the backups left blank: no client can
         /// be built for them, so none is reached, and the client of the server tried before is not used again.
         /// </summary>

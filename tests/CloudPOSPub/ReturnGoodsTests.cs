@@ -97,5 +97,34 @@ namespace BackEnd.Tests.CloudPOSPub
             // Nothing was refunded here: no return sheet was written.
             Assert.Equal("1", Column(Select(DbOperate.Up, "select count(*) as n from pos_master"), "n"));
         }
+
+        /// <summary>
+        /// 退货 of a cash sale (036 BizRetGoods.ReturnGoods) while the 团购套餐 trade is on: the return sheet's lines
+        /// are saved under its own number with negative amounts, and the sale keeps its own lines.
+        /// </summary>
+        [Fact]
+        public void ReturnGoods_PackageTrade_SavesTheNegatedLinesUnderTheReturnSheet()
+        {
+            Assert.True(Zip.UnZip(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
+            SysPara.softid = 7;
+            SysPara.BranchNo = "0022";
+            SysPara.Jh = "75";
+            SysPara.operId = "1002";
+            SysPara.DealNo = "D0001";
+            SysPara.Trade = PosTrade.TuanGou_TaoCan;
+            SysPara.Net = false;
+            SysPara.VipNet = false;
+            string sheetNo = "00227526010100002";
+            Exec(DbOperate.Up,
+                "insert into pos_master(softid,sheet_no,vip_no,org_amt,real_amt,pay_amt,ml_amt,ret_flag,sheet_type,branch_no,oper_date,deal_no,oper_id,jh_no,pos_frm) values(7,'" + sheetNo + "','',5,5,5,0,'0','11','0022','2026-01-01 10:00:00','D0001','1002','75','PC')",
+                "insert into pos_detail(softid,sheet_no,oper_date,sheet_sort,item_id,sell_way,unit_type,sub_qty,org_prc,real_prc,org_amt,real_amt,item_subno,item_name) values(7,'" + sheetNo + "','2026-01-01 10:00:00',1,11,'A','A',2,2.5,2.5,5,5,'10001','矿泉水')",
+                "insert into pos_pay(softid,sheet_no,sheet_sort,oper_date,pay_type,pay_way,pay_amt) values(7,'" + sheetNo + "',1,'2026-01-01 10:00:00','01','100',5)");
+
+            Result result = MILELOR.Cloud.POS.BLL.BizRetGoods.ReturnGoods(sheetNo);
+
+            Assert.True(result.bResult, result.errMsg);
+            Assert.Equal("-5", Column(Select(DbOperate.Up, "select cast(d.real_amt as int) as amt from pos_detail d join pos_master m on m.softid=d.softid and m.sheet_no=d.sheet_no where m.sheet_type='31'"), "amt"));
+            Assert.Equal("1", Column(Select(DbOperate.Up, "select count(*) as n from pos_detail where sheet_no='" + sheetNo + "'"), "n"));
+        }
     }
 }

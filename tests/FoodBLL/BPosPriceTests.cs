@@ -69,5 +69,21 @@ namespace BackEnd.Tests.FoodBLL
 
             Assert.Equal((decimal)expected, ret.Price);
         }
+
+        /// <summary>
+        /// With no special sheet for the large unit, the small unit's special price (10 x 0.8) is
+        /// used, scaled by the unit factor (8 x 3 = 24, below 10 x 3).
+        /// </summary>
+        [Fact]
+        public void GetSalePrice_LargeUnit_FallsBackToSmallUnitSpecialPrice()
+        {
+            DBHelperMySQL.ExecuteSql("insert into pos_specresult values(1, '0001', 'PS1', 'PS', '7', '', 'A', '1', 1, 0.8, '1', "
+                + "'2000-01-01 00:00:00.000', '2999-12-31 00:00:00.000', '00:00:00', '23:59:59', '')");
+            var param = new SalePriceParam { softid = 1, BranchNo = "0001", item_id = 7, unitType = "B", unit_factor = 3, sale_prc = 10, big_saleprc = 0, viptype_no = string.Empty };
+
+            SalePriceRet ret = new BizPosPrice().GetSalePrice(param);
+
+            Assert.Equal(24m, ret.Price);
+        }
     }
 }

@@ -60,5 +60,20 @@ namespace BackEnd.Tests.FoodBLL
             DBHelperMySQL.ExecuteSql("insert into pos_master(softid, sheet_no) values(1, '" + prefix + "00004')");
             Assert.Equal(prefix + "00005", biz.GetSaleSheetNo(Request()).sheetNo);
         }
+
+        /// <summary>
+        /// A number already taken by a backed-up sheet, with no sheet left in pos_master, is
+        /// skipped as well.
+        /// </summary>
+        [Fact]
+        public void GetSaleSheetNo_SkipsNumberOfBackedUpSheet()
+        {
+            var biz = new BizSheetNo();
+            string prefix = "000101" + DateTime.Now.ToString("yyMMdd");
+
+            Assert.Equal(prefix + "00001", biz.GetSaleSheetNo(Request()).sheetNo);
+            DBHelperMySQL.ExecuteSql("insert into pos_master_bak(softid, sheet_no) values(1, '" + prefix + "00002')");
+            Assert.Equal(prefix + "00003", biz.GetSaleSheetNo(Request()).sheetNo);
+        }
     }
 }
