@@ -59,11 +59,11 @@ namespace MILELOR.Food.BLL.VipInfo
                 // threshold maps to one target category.
                 if (new DbHelper(softid).GetCount(DBCommonBLL.GetSoftID(), "vip_update", string.Format("softid={0} and vip_integral={1}", param.softid, param.vip_integral)) <= 0)
                 {
-                    // vip_memo is always inserted as null on a new row; a memo passed on first
-                    // save is kept only when the same threshold is saved again.
+                    // vip_memo is written on a new row as on an update; a null memo becomes the
+                    // text '' after formatting rather than SQL null.
                     sb.AppendFormat("insert into vip_update(softid,vip_integral,next_viptype,vip_memo) " +
-                        "values({0},{1},'{2}',null)",
-                        param.softid, param.vip_integral, EscapeSql(param.next_viptype));
+                        "values({0},{1},'{2}','{3}')",
+                        param.softid, param.vip_integral, EscapeSql(param.next_viptype), EscapeSql(param.vip_memo));
                     sql = sb.ToString();
                     sqlL.Add(sql);
                     sqlL.Add(DBCommonBLL.GetSql_sys_lastchg_Update("vip_update"));
@@ -84,7 +84,7 @@ namespace MILELOR.Food.BLL.VipInfo
                 }
                 else
                 {
-                    // Unlike the insert, the memo is written here, and a null memo becomes the
+                    // As on the insert, the memo is written here, and a null memo becomes the
                     // text '' after formatting rather than SQL null.
                     sb.AppendFormat("update vip_update set next_viptype = '{0}',vip_memo='{1}' where softid={2} and vip_integral = {3} ",
                         EscapeSql(param.next_viptype), EscapeSql(param.vip_memo), param.softid, param.vip_integral);
