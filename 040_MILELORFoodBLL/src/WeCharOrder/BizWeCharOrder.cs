@@ -145,7 +145,8 @@ namespace MILELOR.Food.BLL.WeCharOrder
                 param.ListOrderInfo = orderInfos;
                 lstResult.Add(param);
                 result.LstResult = lstResult;
-                result.bResult = true;
+                result.bResult = pageResult.bResult;
+                result.errMsg = pageResult.errMsg;
             }
             catch (Exception ex)
             {
@@ -505,7 +506,7 @@ namespace MILELOR.Food.BLL.WeCharOrder
             #endregion
 
             List<OrderDetailedInfo> lstOrderDetailed = param.ListOrderDetailedInfo;
-            foreach (OrderDetailedInfo item in lstOrderDetailed)
+            foreach (OrderDetailedInfo item in lstOrderDetailed.ToList())
             {
                 //获取对应的商品信息
                 int item_id = MILELOR.Utility.Utils.ToIntEx(item.item_no);
@@ -585,6 +586,7 @@ namespace MILELOR.Food.BLL.WeCharOrder
 
                     if (string.IsNullOrEmpty(moneyround) || moneyround == "0")
                     {
+                        lstOrderDetailed.Remove(item);
                         continue;
                     }
                 }
@@ -863,6 +865,7 @@ namespace MILELOR.Food.BLL.WeCharOrder
                     max_flow = Manager.SheetNoManager.GetMaxSheet(condition);
                     max_flow++;
                     condition.max_flow = max_flow;
+                    Manager.SheetNoManager.Update(condition);
                 }
                 rs = Utils.ToStringEx(max_flow).PadLeft(5, '0');
                 rs = string.Format("{0}{1}{2}{3}", condition.branch_no, condition.jh_no, DateTime.Now.ToString("yyMMdd"), rs);
