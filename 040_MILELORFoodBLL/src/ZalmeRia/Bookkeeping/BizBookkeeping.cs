@@ -58,9 +58,8 @@ namespace MILELOR.Food.BLL.ZalmeRia.Bookkeeping
                     Manager.Bookkeeping.Delete(condition);
                     result.bResult = true;
 
-                    // condition.master must not be null at this point, or the notice throws after
-                    // the delete has already finished and the call reports failure.
-                    SendSocketMessage1("BizBookkeeping|Delete", Utils.ToStringEx(condition.master.softid), SocketAppKey.POS);
+                    // Without a master record the notice takes the softid the delete used.
+                    SendSocketMessage1("BizBookkeeping|Delete", Utils.ToStringEx(condition.master != null ? condition.master.softid : condition.softid), SocketAppKey.POS);
                 }
                 else
                 {
@@ -204,8 +203,7 @@ namespace MILELOR.Food.BLL.ZalmeRia.Bookkeeping
 
         /// <summary>
         /// Moves the daily "GZ" counter forward for softid with Update, then reads the new maximum.
-        /// It returns null when either step fails, and when an exception is thrown it returns an
-        /// empty parameter object instead.
+        /// It returns null when either step fails or an exception is thrown.
         /// </summary>
         private sys_sheet_flowParam GetMaxSys_sheet_flowParam(int softid)
         {
@@ -242,6 +240,7 @@ namespace MILELOR.Food.BLL.ZalmeRia.Bookkeeping
                 result.bResult = false;
                 result.errMsg = e.Message;
                 Log.WriteLog(this.GetType(), e);
+                param = null;
             }
             return param;
         }
