@@ -51,17 +51,17 @@ namespace MILELOR.Food.BLL.ZalmeRia.VipDebt
                     {
                         // With no total row yet, one is created at zero before the charge row is
                         // written, and the charge alone becomes the new total.
-                        if (DalVipDebt.AddVipDebtTot(condition, Currdebt_amt))
+                        if (!DalVipDebt.AddVipDebtTot(condition, Currdebt_amt))
                         {
                             Result.bResult = false;
                             Result.errMsg = "写入会员总挂账表tot失败！";
+                            return Result;
                         }
                         Currdebt_amt = Convert.ToDecimal(condition.debt_amt);
                     }
 
 
-                    // This result overwrites any flag set just above, so the call's outcome
-                    // follows the charge row write.
+                    // The call's outcome follows the charge row write.
                     Result.bResult = DalVipDebt.Add(condition, Currdebt_amt);
                 }
                 else Result = AliSrvProxy.WebRequest(pubQueryModel.用户会员挂账信息, condition);
