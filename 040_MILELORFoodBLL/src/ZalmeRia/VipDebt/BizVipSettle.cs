@@ -284,11 +284,11 @@ namespace MILELOR.Food.BLL.ZalmeRia.VipDebt
             }
             catch (Exception ex)
             {
-                // On an exception the empty parameter object is returned rather than null, so the
-                // caller's null check passes and its sheet number is built from unset fields.
+                // On an exception null is returned, as on any other failure.
                 Result.bResult = false;
                 Result.errMsg = ex.Message;
                 Log.WriteLog(typeof(BizVipSettle), ex);
+                return null;
 
             }
             return QueryParam;
