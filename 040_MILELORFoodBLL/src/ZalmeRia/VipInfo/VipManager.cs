@@ -127,7 +127,7 @@ namespace MILELOR.Food.BLL.ZalmeRia.VipInfo
                                     integral_rate = itemInfo1.integral_rate.ToDecimal();
                                 }
                             }
-                            viplItem = realAmt / integral_rate;
+                            viplItem = integral_rate <= 0 ? 0 : realAmt / integral_rate;
                             viplItem = Math.Abs(integral_rate <= 0 ? 0 : viplItem);
                         }
                     }
@@ -163,7 +163,7 @@ namespace MILELOR.Food.BLL.ZalmeRia.VipInfo
                             integral_rate = itemInfo1.integral_rate.ToDecimal();
                         }
                     }
-                    viplItem = realAmt / integral_rate;
+                    viplItem = integral_rate <= 0 ? 0 : realAmt / integral_rate;
                     viplItem = Math.Abs(integral_rate <= 0 ? 0 : viplItem);
                 }
             }
@@ -461,11 +461,13 @@ namespace MILELOR.Food.BLL.ZalmeRia.VipInfo
                                             int nowYear = ntime.Year;
                                             int weekstartYear = weekstart.Year;
                                             int weekEndYear = weekEnd.Year;
-                                            // Each bound is moved to the current year on its own,
-                                            // by the difference from its own year. For example,
-                                            // the week above becomes 05-14 to 05-20 of this year.
+                                            // Both bounds are moved by the same number of years, so
+                                            // a week spanning New Year stays in order; the week
+                                            // starting this year and the week ending this year are
+                                            // both tried. For example, the week above becomes
+                                            // 05-14 to 05-20 of this year.
                                             // The bounds are compared as whole dates, inclusive.
-                                            if (ntime.Date >= weekstart.AddYears(nowYear - weekstartYear).Date && ntime.Date <= weekEnd.AddYears(nowYear - weekEndYear).Date)//刚过零点到结束时间 和昨天时间不到
+                                            if ((ntime.Date >= weekstart.AddYears(nowYear - weekstartYear).Date && ntime.Date <= weekEnd.AddYears(nowYear - weekstartYear).Date) || (ntime.Date >= weekstart.AddYears(nowYear - weekEndYear).Date && ntime.Date <= weekEnd.AddYears(nowYear - weekEndYear).Date))//刚过零点到结束时间 和昨天时间不到
                                             {
                                                 ActIntegral = ActIntegral * dou_num;
                                                 ActIntegral = GetVipIntegral(rate_type, ActIntegral);
@@ -484,7 +486,7 @@ namespace MILELOR.Food.BLL.ZalmeRia.VipInfo
                                                 DateTime weekEnd1 = birthTimeOfWeek.AddDays(7 - i1);
                                                 int weekstartYear1 = weekstart1.Year;
                                                 int weekEndYear1 = weekEnd1.Year;
-                                                if (ntime.Date >= weekstart1.AddYears(nowYear - weekstartYear1).Date && ntime.Date <= weekEnd1.AddYears(nowYear - weekEndYear1).Date)//刚过零点到结束时间 和昨天时间不到
+                                                if ((ntime.Date >= weekstart1.AddYears(nowYear - weekstartYear1).Date && ntime.Date <= weekEnd1.AddYears(nowYear - weekstartYear1).Date) || (ntime.Date >= weekstart1.AddYears(nowYear - weekEndYear1).Date && ntime.Date <= weekEnd1.AddYears(nowYear - weekEndYear1).Date))//刚过零点到结束时间 和昨天时间不到
                                                 {
                                                     ActIntegral = ActIntegral * dou_num;
                                                     ActIntegral = GetVipIntegral(rate_type, ActIntegral);
@@ -505,7 +507,7 @@ namespace MILELOR.Food.BLL.ZalmeRia.VipInfo
                                             int nowYear = ntime.Year;
                                             int weekstartYear = weekstart.Year;
                                             int weekEndYear = weekEnd.Year;
-                                            if (ntime.Date >= weekstart.AddYears(nowYear - weekstartYear).Date && ntime.Date <= weekEnd.AddYears(nowYear - weekEndYear).Date)//刚过零点到结束时间 和昨天时间不到
+                                            if ((ntime.Date >= weekstart.AddYears(nowYear - weekstartYear).Date && ntime.Date <= weekEnd.AddYears(nowYear - weekstartYear).Date) || (ntime.Date >= weekstart.AddYears(nowYear - weekEndYear).Date && ntime.Date <= weekEnd.AddYears(nowYear - weekEndYear).Date))//刚过零点到结束时间 和昨天时间不到
                                             {
                                                 ActIntegral = ActIntegral * dou_num;
                                                 ActIntegral = GetVipIntegral(rate_type, ActIntegral);
@@ -525,7 +527,7 @@ namespace MILELOR.Food.BLL.ZalmeRia.VipInfo
                                             int nowYear = ntime.Year;
                                             int weekstartYear = weekstart.Year;
                                             int weekEndYear = weekEnd.Year;
-                                            if (ntime.Date >= weekstart.AddYears(nowYear - weekstartYear).Date && ntime.Date <= weekEnd.AddYears(nowYear - weekEndYear).Date)//刚过零点到结束时间 和昨天时间不到
+                                            if ((ntime.Date >= weekstart.AddYears(nowYear - weekstartYear).Date && ntime.Date <= weekEnd.AddYears(nowYear - weekstartYear).Date) || (ntime.Date >= weekstart.AddYears(nowYear - weekEndYear).Date && ntime.Date <= weekEnd.AddYears(nowYear - weekEndYear).Date))//刚过零点到结束时间 和昨天时间不到
                                             {
                                                 ActIntegral = ActIntegral * dou_num;
                                                 ActIntegral = GetVipIntegral(rate_type, ActIntegral);
