@@ -138,6 +138,7 @@ namespace MILELOR.Food.DAL
             strSql.Append("branch_email=@branch_email,");
             strSql.Append("branch_status=@branch_status,");
             strSql.Append("last_date=@last_date,");
+            strSql.Append("last_change=@last_change,");
             strSql.Append("area_no=@area_no");
             strSql.Append(" where softid=@softid and branch_no=@branch_no ");
             MySqlParameter[] parameters = {
@@ -169,8 +170,7 @@ namespace MILELOR.Food.DAL
             parameters[10].Value = model.area_no;
             parameters[11].Value = model.softid;
             parameters[12].Value = model.branch_no;
-            // The update text has no @last_change placeholder, so this value is bound but never
-            // written; last_change keeps its stored value.
+            // last_change is written with the change counter looked up for this table.
             parameters[13].Value = DalCommand.GetLastChg(model.softid, "bi_branch");
 
             // Returns true only when at least one row matched softid and branch_no; an unknown
