@@ -43,9 +43,8 @@ namespace MILELOR.Food.DAL.Calculation
                             posSale.saleDesk.desk_status = posSale.deskStatus.desk_status;
                         else
                             posSale.saleDesk.desk_status = "FC";
-                        posSale.saleDesk.desk_status = posSale.deskStatus.desk_status;
                         posSale.saleDesk.softid = posSale.master.softid;
-                        posSale.saleDesk.sign_time = posSale.deskStatus.sign_time;
+                        posSale.saleDesk.sign_time = posSale.deskStatus != null ? posSale.deskStatus.sign_time : posSale.saleDesk.sign_time;
                         posSale.saleDesk.dr_no = posSale.master.dr_no;
 
                         posSale.softid = posSale.master.softid;
@@ -438,6 +437,7 @@ namespace MILELOR.Food.DAL.Calculation
                 }
             }
             currentPrice = dalPromotion.Spec_CurrentPrice_Result(detail.softid, Convert.ToInt32(detail.item_id), detail.item_size, ctx, roomFlag);
+            var oldRealPrc = detail.real_prc;
             if (detail.discount > 0)
             {
                 detail.real_prc = detail.real_prc / detail.discount;
@@ -463,12 +463,14 @@ namespace MILELOR.Food.DAL.Calculation
             {
                 if (string.IsNullOrEmpty(sys_val) || sys_val == "0")
                 {
+                    detail.real_prc = oldRealPrc;
                     return null;
                 }
             }
 
             if (SpecialPrice > detailInfo.real_prc)
             {
+                detail.real_prc = oldRealPrc;
                 return null;
             }
 
@@ -600,7 +602,7 @@ namespace MILELOR.Food.DAL.Calculation
                         else
                             posSale.saleDesk.desk_status = "FC";
                         posSale.saleDesk.softid = posSale.master.softid;
-                        posSale.saleDesk.sign_time = posSale.deskStatus.sign_time;
+                        posSale.saleDesk.sign_time = posSale.deskStatus != null ? posSale.deskStatus.sign_time : posSale.saleDesk.sign_time;
                         posSale.saleDesk.dr_no = posSale.master.dr_no;
 
                         posSale.softid = posSale.master.softid;
@@ -953,7 +955,7 @@ namespace MILELOR.Food.DAL.Calculation
                             else
                                 posSale.saleDesk.desk_status = "FC";
                             posSale.saleDesk.softid = posSale.master.softid;
-                            posSale.saleDesk.sign_time = posSale.deskStatus.sign_time;
+                            posSale.saleDesk.sign_time = posSale.deskStatus != null ? posSale.deskStatus.sign_time : posSale.saleDesk.sign_time;
                             posSale.saleDesk.dr_no = posSale.master.dr_no;
 
                             posSale.softid = posSale.master.softid;
@@ -1050,7 +1052,7 @@ namespace MILELOR.Food.DAL.Calculation
                         else
                             posSale.saleDesk.desk_status = "FC";
                         posSale.saleDesk.softid = posSale.master.softid;
-                        posSale.saleDesk.sign_time = posSale.deskStatus.sign_time;
+                        posSale.saleDesk.sign_time = posSale.deskStatus != null ? posSale.deskStatus.sign_time : posSale.saleDesk.sign_time;
                         posSale.saleDesk.dr_no = posSale.master.dr_no;
 
                         posSale.softid = posSale.master.softid;
