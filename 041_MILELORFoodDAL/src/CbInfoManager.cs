@@ -235,8 +235,7 @@ namespace MILELOR.Food.DAL
         public List<bi_cookroomParam> GetRedisData(int softid, string branch_jg)
         {
             List<bi_cookroomParam> lstStyles = new List<bi_cookroomParam>();
-            // Any database or mapping error is logged and swallowed, so callers get an empty list
-            // and cannot tell a failure from a branch with no rooms.
+            // Any database or mapping error is logged and then rethrown to the caller.
             try
             {
                 MySqlParameter[] parameters = {
@@ -251,6 +250,7 @@ namespace MILELOR.Food.DAL
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
             return lstStyles;
         }
