@@ -277,9 +277,12 @@ namespace MILELOR.Food.DAL.ConvertToModel
                 model.give_qty = Utils.ToDecimal(dr["give_qty"]);
                 model.orgsale_qty = Utils.ToDecimal(dr["orgsale_qty"]);
                 model.ret_qty = Utils.ToDecimal(dr["ret_qty"]);
-                // item_name is read again here without a check, so this overload throws when the
-                // column is missing even though the guarded read above skips it.
-                model.item_name = Utils.ToStringEx(dr["item_name"]);
+                // item_name is read again here only when the column is present, matching the
+                // guarded read above.
+                if (dts.Columns.Contains("item_name"))
+                {
+                    model.item_name = Utils.ToStringEx(dr["item_name"]);
+                }
                 model.org_sort = Utils.ToDecimal(dr["org_sort"]);
                 model.item_size = Utils.ToStringEx(dr["item_size"]);
                 // Add-ons are looked up by the sheetNo argument rather than the row's sheet_no, so
