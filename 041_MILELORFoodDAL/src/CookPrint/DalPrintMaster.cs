@@ -111,7 +111,7 @@ namespace MILELOR.Food.DAL.CookPrint
             strSql.Append(@" from pos_printmaster a left join bi_sect  b on a.softid=b.softid and a.sect_no=b.sect_no  ");
             // Matching needs both sheet_no and print_id, because one sheet can carry several print
             // jobs.
-            strSql.Append(@" left join pos_printdetail c on a.sheet_no = c.sheet_no and a.print_id = c.print_id  ");
+            strSql.Append(@" left join pos_printdetail c on a.softid = c.softid and a.sheet_no = c.sheet_no and a.print_id = c.print_id  ");
             strSql.Append(@" where a.softid=@softid ");
             if (!string.IsNullOrWhiteSpace(Param.branch_jg))
             {
