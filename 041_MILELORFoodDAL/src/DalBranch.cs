@@ -165,10 +165,10 @@ namespace MILELOR.Food.DAL
             switch (criteria.branchType)
             {
                 case BranchType.主店:
-                    sbWhere.AppendFormat(" and  len(branch_no)=4 ");
+                    sbWhere.AppendFormat(" and  char_length(branch_no)=4 ");
                     break;
                 case BranchType.分店:
-                    sbWhere.AppendFormat(" and  len(branch_no)=6");
+                    sbWhere.AppendFormat(" and  char_length(branch_no)=6");
                     break;
             }
             if (!string.IsNullOrWhiteSpace(criteria.branch_no))
