@@ -241,6 +241,8 @@ namespace MILELOR.Food.DAL
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(DalCommand), "扫码调用存储过程：" + sbSql.ToStringEx() + "出错：" + ex.Message);
+                pqr.bResult = false;
+                pqr.errMsg = ex.Message;
             }
 
             pqr.dts = AddChinaName(param, dt);
