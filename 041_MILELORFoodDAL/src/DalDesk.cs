@@ -475,7 +475,8 @@ namespace MILELOR.Food.DAL
                         string drdisplay = string.Empty;
                         foreach (DataRow dr in dt.Rows)
                         {
-                            drdisplay = dr["dr_no"].ToStringEx() + "【" + dr["sheet_no"].ToStringEx() + "】";
+                            string paySheet = dr["sheet_no"].ToStringEx();
+                            drdisplay = (condition.maindr.sheet_no == paySheet ? condition.maindr.dr_no : condition.targetdr.Find(p => p.sheet_no == paySheet)?.dr_no) + "【" + paySheet + "】";
                             diplayDrs.Add(drdisplay);
                         }
                         err = "并桌" + string.Join(",", diplayDrs) + "存在付款记录，无法并桌";
@@ -487,7 +488,7 @@ namespace MILELOR.Food.DAL
                 sp.Append(string.Format("softid={0} ", condition.softid));
                 sp.Append(" and branch_jg='" + EscapeSql(condition.branch_jg) + "' ");
                 sp.Append(" and dr_no in('" + string.Join("','", drs.Select(p => EscapeSql(p))) + "') ");
-                sp.Append(" and (uniondeskdeskdrno is not null or uniondeskdeskdrno<>'')");
+                sp.Append(" and (uniondeskdeskdrno is not null and uniondeskdeskdrno<>'')");
                 // This branch handles the case where none of the desks is already merged. The main
                 // desk becomes the head with main_flag '4', and each target gets main_flag '5'.
                 // All of them share the head's sheet number as unionsheetno and the head's dr_no
@@ -535,7 +536,7 @@ namespace MILELOR.Food.DAL
                     sp.Append(string.Format("softid={0} ", condition.softid));
                     sp.Append(" and branch_jg='" + EscapeSql(condition.branch_jg) + "' ");
                     sp.Append(" and dr_no in('" + string.Join("','", drs.Select(p => EscapeSql(p))) + "') ");
-                    sp.Append(" and (uniondeskdeskdrno is not null or uniondeskdeskdrno<>'')");
+                    sp.Append(" and (uniondeskdeskdrno is not null and uniondeskdeskdrno<>'')");
                     // GetSingle takes the first matching row's head number. The code assumes every
                     // already-merged desk in the request points at the same head.
                     object maindr = DBHelperMySQL.GetSingle("select uniondeskdeskdrno from bi_deskroom_status where " + sp.ToStringEx());
@@ -1649,9 +1650,9 @@ namespace MILELOR.Food.DAL
 
             try
             {
-                // Desks are matched by their own number or by maindr_no, so a member row can pick
-                // up its main desk's name. The whole group is selected by the shared unionsheetno.
-                string sql = string.Format("select bs.*,dr.dr_name from bi_deskroom_status bs join bi_deskroom dr on bs.softid=dr.softid and bs.branch_jg=dr.branch_jg and (bs.dr_no=dr.dr_no  OR dr.dr_no=bs.maindr_no) where bs.softid={0} and bs.unionsheetno='{1}' ", model.softid, EscapeSql(model.UniondeskSheetNo));
+                // Desks are matched by their own number, so each status row appears once. The
+                // whole group is selected by the shared unionsheetno.
+                string sql = string.Format("select bs.*,dr.dr_name from bi_deskroom_status bs join bi_deskroom dr on bs.softid=dr.softid and bs.branch_jg=dr.branch_jg and bs.dr_no=dr.dr_no where bs.softid={0} and bs.unionsheetno='{1}' ", model.softid, EscapeSql(model.UniondeskSheetNo));
                 DataTable dt = DBHelperMySQL.QueryTable(sql);
                 return ToModel(dt);
             }
@@ -1864,6 +1865,7 @@ namespace MILELOR.Food.DAL
             catch (Exception ex)
             {
                 Log.WriteLog(GetType(), ex);
+                throw;
             }
             return cmdLst;
         }
@@ -2226,8 +2228,8 @@ namespace MILELOR.Food.DAL
                         myParaments[0].Value = softid;
                         myParaments[1].Value = branch_jg;
                         myParaments[2].Value = uSheetNo;
-                        // Only backup rows with flowid 1 are restored.
-                        myParaments[3].Value = 1;
+                        // Each sheet's backup rows are restored under the flowid its trail row recorded.
+                        myParaments[3].Value = DBHelperMySQL.GetSingle(string.Format("select flowid from uniondeskflow where softid={0} and branch_jg='{1}' and sheetno='{2}' and sourcesheetno='{3}'", softid, EscapeSql(branch_jg), EscapeSql(sheetNo), EscapeSql(uSheetNo))).ToStringEx().ToIntEx();
                         sql = new StringBuilder();
                         // The live row is deleted first, so the restore does not collide with the
                         // row left by the merge. For the main sheet, this removes the merged data.
@@ -2441,12 +2443,12 @@ namespace MILELOR.Food.DAL
                         sql.Append(" and flowid=@flowid ");
                         mycomms.Add(new CommandInfo(myParaments, sql.ToStringEx()));
                     }
-                    // This runs once after the loop and uses the parameters from the last sheet in
-                    // the list. It removes trail rows whose owning sheet equals that sheet number.
+                    // This runs once after the loop and takes softid and branch from the last
+                    // sheet's parameters. It removes trail rows owned by the main sheet.
                     sql = new StringBuilder();
                     sql.Append(" delete from uniondeskflow ");
                     sql.Append(" where ");
-                    sql.Append(" sheetno=@sheet_no ");
+                    sql.Append(" sheetno='" + EscapeSql(sheetNo) + "' ");
                     sql.Append(" and softid=@softid ");
                     sql.Append(" and branch_jg=@branch_jg ");
                     mycomms.Add(new CommandInfo(myParaments, sql.ToStringEx()));
