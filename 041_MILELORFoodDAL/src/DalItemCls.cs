@@ -180,9 +180,10 @@ namespace MILELOR.Food.DAL
         public DataTable GetItemClsInfo(bi_clsParam param)
         {
             StringBuilder sqlSb = new StringBuilder();
-            // "1=1" lets every optional filter below start with "and". With no filters set, every
-            // tenant's rows are returned, because softid is not filtered here.
+            // "1=1" lets every optional filter below start with "and". Rows are always limited to
+            // the given tenant's softid.
             sqlSb.Append("select cls_no, cls_name, parent_no, pos_disp, cls_sort, cb_no, pad_flag, wx_flag from bi_cls where 1=1 ");
+            sqlSb.AppendFormat(" and softid={0} ", param.softid);
 
             if (!string.IsNullOrWhiteSpace(param.cls_no))
             {
@@ -472,17 +473,18 @@ namespace MILELOR.Food.DAL
         /// </summary>
         public bool AddClsJH(int softid, string branchNo, string jh, List<bi_clsParam> data)
         {
-            // The terminal's old copy is always cleared first, outside the insert transaction. The
-            // list then replaces it rather than merging with it.
+            // The terminal's old copy is cleared first, in the insert transaction. The list then
+            // replaces it rather than merging with it.
             string sql = string.Format(" delete from bi_clsjh where softid={0} and branchNo='{1}' and jh_no='{2}'", softid, SqlText(branchNo), SqlText(jh));
-            DBHelperMySQL.ExecuteSql(sql);
             // A null list leaves the branch/terminal copy empty, which is how this method clears
             // it.
             if (data == null)
             {
+                DBHelperMySQL.ExecuteSql(sql);
                 return true;
             }
             List<CommandInfo> listCmd = new List<CommandInfo>();
+            listCmd.Add(new CommandInfo(null, sql));
             sql = "insert into bi_clsjh(softid,branchNo,jh_no,cls_no,cls_name,parent_no,cls_sort)values(@softid,@branchNo,@jh_no,@cls_no,@cls_name,@parent_no,@cls_sort)";
             // One insert command is built per category. The branch, terminal and tenant come from
             // the arguments, not from each model.
@@ -509,8 +511,8 @@ namespace MILELOR.Food.DAL
                 CommandInfo info = new CommandInfo(pars, sql);
                 listCmd.Add(info);
             }
-            // All inserts run in one transaction. The method returns true whether or not any rows
-            // were written.
+            // The delete and all inserts run in one transaction. The method returns true whether or
+            // not any rows were written.
             DBHelperMySQL.ExecuteSqlTran(listCmd);
             return true;
         }
