@@ -14,8 +14,8 @@ namespace MILELOR.Food.DAL
     public class DalOtherCost : IDalOtherCost
     {
         /// <summary>
-        /// Returns 0 when no row matches or the query throws; the error is only logged, so callers
-        /// cannot tell a zero charge from a failed read.
+        /// Returns 0 when no row matches; when the query throws, the error is logged and rethrown,
+        /// so callers can tell a zero charge from a failed read.
         /// </summary>
         public decimal GetMoney(int softid, string sheetNo, string pos_type = "TI")
         {
@@ -41,6 +41,7 @@ namespace MILELOR.Food.DAL
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
             return amt;
         }
