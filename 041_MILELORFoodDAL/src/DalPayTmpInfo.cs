@@ -169,8 +169,9 @@ namespace MILELOR.Food.DAL
                     foreach (DataRow dr in dt.Rows)
                     {
                         sotfidOld = Utils.ToIntEx(dr["softid"]);
-                        // isSys is never reset inside the loop. After the first softid 0 row,
-                        // every later row in the result takes the built-in branch.
+                        // isSys is decided afresh for each row, so only softid 0 rows take the
+                        // built-in branch.
+                        isSys = false;
                         if (sotfidOld == 0)
                         {
                             isSys = true;
@@ -206,7 +207,7 @@ namespace MILELOR.Food.DAL
                         }
                         else
                         {
-                            parameters[0].Value = softid;
+                            parameters[0].Value = sotfidOld;
                             parameters[1].Value = Utils.ToStringEx(dr["pay_way"]);
                             parameters[2].Value = Utils.ToStringEx(dr["pay_name"]);
                             parameters[3].Value = isSys ? "1" : "0";
