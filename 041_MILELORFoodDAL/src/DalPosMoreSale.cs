@@ -39,11 +39,15 @@ namespace MILELOR.Food.DAL
                 var unionDrNo = posItems.FirstOrDefault().deskStatus.uniondeskdeskdrno;
                 // Queued first so it clears the union link on every table still in the group,
                 // including tables not in this list.
-                sb.Append("update bi_deskroom_status set main_flag='0',unionsheetno=null,uniondeskdeskdrno=null,uniondeskdeskdrname=null where uniondeskdeskdrno=@uniondeskdeskdrno");
+                sb.Append("update bi_deskroom_status set main_flag='0',unionsheetno=null,uniondeskdeskdrno=null,uniondeskdeskdrname=null where softid=@softid and branch_jg=@branch_jg and uniondeskdeskdrno=@uniondeskdeskdrno");
                 parameters = new MySqlParameter[]
 				{
-					new MySqlParameter("@uniondeskdeskdrno",MySqlDbType.VarChar,10)};
+					new MySqlParameter("@uniondeskdeskdrno",MySqlDbType.VarChar,10),
+					new MySqlParameter("@softid", MySqlDbType.Int32,4),
+					new MySqlParameter("@branch_jg", MySqlDbType.VarChar,4)};
                 parameters[0].Value = unionDrNo;
+                parameters[1].Value = softid;
+                parameters[2].Value = branchNo;
                 cmdList.Add(new CommandInfo(parameters, sb.ToStringEx()));
 
                 #region 主单据
