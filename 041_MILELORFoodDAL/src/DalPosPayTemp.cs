@@ -108,11 +108,10 @@ namespace MILELOR.Food.DAL
 					new MySqlParameter("@oper_id", MySqlDbType.VarChar,4)};
                 parameters[0].Value = softid;
                 parameters[1].Value = pos_Pay.sheet_no;
-                // The sort number is looked up with pos_Pay.softid, but the row is stored with the
-                // softid argument. If the two differ, the number comes from another tenant's
-                // lines. The lookup and the insert are separate statements, so two inserts at once
+                // The sort number is looked up with the same softid argument the row is stored
+                // with. The lookup and the insert are separate statements, so two inserts at once
                 // on the same sale can get the same number.
-                parameters[2].Value = GetSheetSort(pos_Pay.softid, pos_Pay.sheet_no);
+                parameters[2].Value = GetSheetSort(softid, pos_Pay.sheet_no);
                 // The time is taken from this machine's clock, not from pos_Pay.oper_date.
                 parameters[3].Value = DateTime.Now;
                 parameters[4].Value = pos_Pay.pay_type;
