@@ -50,13 +50,12 @@ namespace MILELOR.Food.DAL
                     strSql.Append("     p.* ");
                     strSql.Append("     ,m.deal_no ");
                     strSql.Append("   FROM pos_v_pay p");
-                    strSql.Append("   LEFT JOIN pos_v_master m ");
+                    strSql.Append("   INNER JOIN pos_v_master m ");
                     strSql.Append("   ON ");
                     strSql.Append("     p.sheet_no=m.sheet_no ");
                     strSql.Append("     AND p.softid=m.softid ");
-                    // The branch condition sits in the ON clause, so payments of other branches
-                    // are not removed here. They stay, with a null deal_no, and only the operator
-                    // filter below drops payments whose sale is not in the branch.
+                    // The branch condition sits in the ON clause of an inner join, so payments
+                    // whose sale is not in the branch are removed here.
                     strSql.Append("     AND m.branch_jg=@branch_jg ");
                     strSql.Append("   where ");
                     strSql.Append("     p.softid=@softid ");
@@ -111,10 +110,11 @@ namespace MILELOR.Food.DAL
                     strSql.Append("     FROM bi_payinfo ");
                     strSql.Append("   where ");
                     // Payment names come from this tenant's rows and from the shared rows with
-                    // softid 0. If both define the same pay_way with different names, DISTINCT
-                    // keeps both and the payment appears twice.
+                    // softid 0. A shared row is used only when the tenant has no row for that
+                    // pay_way.
                     strSql.Append("     softid=@softid ");
-                    strSql.Append("     or softid=0 ");
+                    strSql.Append("     or (softid=0 ");
+                    strSql.Append("     AND NOT EXISTS (SELECT 1 FROM bi_payinfo t WHERE t.softid=@softid AND t.pay_way=bi_payinfo.pay_way)) ");
                     strSql.Append("   ) payinfo ");
                     strSql.Append("   ON ");
                     strSql.Append("  pay.pay_way=payinfo.pay_way ");
@@ -135,7 +135,7 @@ namespace MILELOR.Food.DAL
                     strSql.Append("     p.* ");
                     strSql.Append("     ,m.deal_no ");
                     strSql.Append("   FROM pos_pay_bak p");
-                    strSql.Append("   LEFT JOIN pos_master_bak m ");
+                    strSql.Append("   INNER JOIN pos_master_bak m ");
                     strSql.Append("   ON ");
                     strSql.Append("     p.sheet_no=m.sheet_no ");
                     strSql.Append("     AND p.softid=m.softid ");
@@ -183,7 +183,8 @@ namespace MILELOR.Food.DAL
                     strSql.Append("     FROM bi_payinfo ");
                     strSql.Append("   where ");
                     strSql.Append("     softid=@softid ");
-                    strSql.Append("     or softid=0 ");
+                    strSql.Append("     or (softid=0 ");
+                    strSql.Append("     AND NOT EXISTS (SELECT 1 FROM bi_payinfo t WHERE t.softid=@softid AND t.pay_way=bi_payinfo.pay_way)) ");
                     strSql.Append("   ) payinfo ");
                     strSql.Append("   ON ");
                     strSql.Append("  pay.pay_way=payinfo.pay_way ");
@@ -204,7 +205,7 @@ namespace MILELOR.Food.DAL
                     strSql.Append("     p.* ");
                     strSql.Append("     ,m.deal_no ");
                     strSql.Append("   FROM pos_pay p");
-                    strSql.Append("   LEFT JOIN pos_master m ");
+                    strSql.Append("   INNER JOIN pos_master m ");
                     strSql.Append("   ON ");
                     strSql.Append("     p.sheet_no=m.sheet_no ");
                     strSql.Append("     AND p.softid=m.softid ");
@@ -252,7 +253,8 @@ namespace MILELOR.Food.DAL
                     strSql.Append("     FROM bi_payinfo ");
                     strSql.Append("   where ");
                     strSql.Append("     softid=@softid ");
-                    strSql.Append("     or softid=0 ");
+                    strSql.Append("     or (softid=0 ");
+                    strSql.Append("     AND NOT EXISTS (SELECT 1 FROM bi_payinfo t WHERE t.softid=@softid AND t.pay_way=bi_payinfo.pay_way)) ");
                     strSql.Append("   ) payinfo ");
                     strSql.Append("   ON ");
                     strSql.Append("  pay.pay_way=payinfo.pay_way ");
