@@ -130,8 +130,8 @@ namespace MILELOR.Food.DAL
             strSql.Append("last_date=@last_date,");
             strSql.Append("last_change=@last_change,");
             strSql.Append("init_amt=@init_amt,");
-            strSql.Append("sup_pass=@sup_pass,");
-            strSql.Append("login_status=@login_status");
+            strSql.Append("sup_pass=sup_pass,");
+            strSql.Append("login_status=login_status");
             strSql.Append(" where softid=@softid and sup_no=@sup_no ");
             // The order of this array must match the index assignments below. The key parameters
             // come last here, unlike in Add.
