@@ -45,13 +45,18 @@ namespace MILELOR.Food.DAL
                 sqlstr.Append(" and menu_type=@menu_type ");
             }
             // Role '0' rows act as the default layout: they are taken only when the role has no
-            // displayed rows of its own for this menu. The subquery checks menu_id without softid
-            // or menu_type, so own rows of any softid or type hide the default.
-            sqlstr.Append(" and    cls_display='1' and  menu_id not in (select   menu_id from sys_menu_column  where menu_id=@menu_id and role_id=@role_id and  cls_display='1' )  ");
+            // displayed rows of its own for this menu. The subquery uses the same softid and
+            // menu_type filters, so only own rows of the requested softid and type hide the default.
+            sqlstr.Append(" and    cls_display='1' and  menu_id not in (select   menu_id from sys_menu_column  where softid=@softid and menu_id=@menu_id and role_id=@role_id and  cls_display='1' ");
+            if (!string.IsNullOrWhiteSpace(param.menuType))
+            {
+                sqlstr.Append(" and menu_type=@menu_type ");
+            }
+            sqlstr.Append(" )  ");
             sqlstr.Append(" )tt  ");
             // cls_sort is stored as text, so it is cast to sort numerically; as text "10" would
             // sort before "2".
-            sqlstr.Append(" order by cast(cls_sort  as int) ");
+            sqlstr.Append(" order by cast(cls_sort  as signed) ");
             MySqlParameter[] cmdParams = new MySqlParameter[]{
                new MySqlParameter("@softid",MySqlDbType.Int32),
                 new MySqlParameter("@menu_id",MySqlDbType.VarChar,10),
