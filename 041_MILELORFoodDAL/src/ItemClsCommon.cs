@@ -51,9 +51,13 @@ namespace MILELOR.Food.DAL
                 }
                 if (dr.Table.Columns.Contains("cls_sort"))
                 {
-                    // Int32.Parse throws FormatException on an empty or non-numeric cls_sort, so a
-                    // row with a null sort value stops the whole load.
-                    item.cls_sort = Int32.Parse(Utils.ToStringEx(dr["cls_sort"]));
+                    // Int32.Parse throws FormatException on a non-numeric cls_sort; a null or empty
+                    // sort value leaves the default.
+                    string sortText = Utils.ToStringEx(dr["cls_sort"]);
+                    if (!string.IsNullOrEmpty(sortText))
+                    {
+                        item.cls_sort = Int32.Parse(sortText);
+                    }
                 }
                 if (dr.Table.Columns.Contains("cb_no"))
                 {
