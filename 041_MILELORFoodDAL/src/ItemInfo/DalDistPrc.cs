@@ -72,9 +72,10 @@ namespace MILELOR.Food.DAL.ItemInfo
             }
             catch (Exception ex)
             {
-                // Errors are logged and swallowed, so a failed load returns the empty list made
-                // above, the same as a store with no prices.
+                // Errors are logged and passed on, so a failed load is not mistaken for a store
+                // with no prices.
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
             return list;
         }
