@@ -77,16 +77,16 @@ namespace MILELOR.Food.DAL.ItemInfo
         public List<bi_itemParam> GetItemcs(bi_itemcsParam param)
         {
             StringBuilder sbSql = new StringBuilder();
-            // This first lookup is not limited by softid, so a component row under any softid
+            // This first lookup is limited to the softid, so only a component row of this store
             // makes the substitute step below be skipped.
-            sbSql.Append("select * from bi_itemcs where child_id=" + param.child_id.ToString());
+            sbSql.Append("select * from bi_itemcs where softid=" + param.softid.ToString() + " and child_id=" + param.child_id.ToString());
             DataTable dts = DBHelperMySQL.QueryTable(Utils.ToStringEx(sbSql));
             // When the id is not a direct component, it may be a substitute; its chg_id row then
             // gives the component it replaces, so the join below can still match.
             if ((null == dts) || (dts.Rows.Count == 0))
             {
                 sbSql.Clear();
-                sbSql.Append("select * from  bi_itemcs_detail where chg_id=" + param.child_id.ToString());
+                sbSql.Append("select * from  bi_itemcs_detail where softid=" + param.softid.ToString() + " and chg_id=" + param.child_id.ToString());
                 dts = DBHelperMySQL.QueryTable(Utils.ToStringEx(sbSql));
                 if ((null != dts) && (dts.Rows.Count > 0))
                 {
@@ -218,7 +218,7 @@ namespace MILELOR.Food.DAL.ItemInfo
         /// <returns></returns>
         public List<bi_itemcs_detailParam> GetRedisData(int softid)
         {
-            // Returned only when the query throws, so a failure looks like an empty set to the
+            // Not returned when the query throws; the error is logged and passed on to the
             // caller.
             List<bi_itemcs_detailParam> posList = new List<bi_itemcs_detailParam>();
             try
@@ -236,6 +236,7 @@ namespace MILELOR.Food.DAL.ItemInfo
             catch (Exception ex)
             {
                 Log.WriteLog(GetType(), ex);
+                throw;
             }
             return posList;
             
