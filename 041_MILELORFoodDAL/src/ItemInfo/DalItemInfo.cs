@@ -525,10 +525,10 @@ namespace MILELOR.Food.DAL.ItemInfo
 
             strSql.Append("select a.softid,a.item_id,a.dcb_no,item_subno,b.dcb_no as cls_no,item_name,py_code,unit_no,maxunit_no,in_prc,sale_prc,vipdesk_prc,big_saleprc,big_vipprc,big_inprc,itemcs_flag,print_flag,a.manyprn_flag   ");
             strSql.Append(" from  bi_item a,pos_menu_detail b,pos_menu_item c ");
-            // The dcb_no condition passes every row whose dcb_no is not null, so it does not
-            // exclude empty strings. cls_no in the result is the menu detail's dcb_no.
+            // The dcb_no condition excludes rows whose dcb_no is null or empty. cls_no in the
+            // result is the menu detail's dcb_no.
             strSql.AppendFormat(@" where a.softid={0} and item_status!='00' and sale_flag='1' 
-                                                    and itemcs_flag='0' and (a.dcb_no is not null or a.dcb_no!='' ) 
+                                                    and itemcs_flag='0' and (a.dcb_no is not null and a.dcb_no!='' ) 
                                                     and a.softid=c.softid and a.item_id=c.item_id 
                                                     and c.menu_no=b.menu_no and c.softid=b.softid and c.cls_no=b.cls_no 
                                                     and c.menu_no='{1}' ",softid,EscapeSql(menu_no));
@@ -757,7 +757,7 @@ namespace MILELOR.Food.DAL.ItemInfo
         {
             StringBuilder strSql = new StringBuilder();
             MySqlParameter[] parameters = null;
-            strSql.Append("select count(1) from sys_branchdata where softid=@softid and branch_no=@branch_no and data_no=@cls_no");
+            strSql.Append("select count(1) from sys_branchdata where softid=@softid and branch_no=@branch_no and data_no=@cls_no and proj_type='01'");
             parameters = new MySqlParameter[]
                 {
 					new MySqlParameter("@softid",MySqlDbType.Int32),
@@ -767,8 +767,7 @@ namespace MILELOR.Food.DAL.ItemInfo
             parameters[0].Value = softid;
             parameters[1].Value = branchNo;
             parameters[2].Value = clsNo;
-            // True when the branch has any sys_branchdata row for this code. proj_type is not
-            // checked here, despite the summary.
+            // True when the branch has a sys_branchdata row with proj_type '01' for this code.
             return Utils.ToIntEx(DBHelperMySQL.GetSingle(Utils.ToStringEx(strSql), parameters)) > 0 ? true : false;
         }
         /// <summary>
@@ -903,9 +902,8 @@ namespace MILELOR.Food.DAL.ItemInfo
                         sbWhere.AppendFormat(" and bi.cls_no like '{0}%' ", EscapeSql(condition.cls_no));
                     break;
                 case 1:
-                    // This branch filters sup_no using condition.cls_no, whereas GetPrintLabelQty
-                    // uses condition.sup_no. The two can return different totals for the same
-                    // input.
+                    // The label screen (047 FrmSelItemInfo) passes the chosen supplier code in
+                    // cls_no, so this branch filters sup_no with condition.cls_no.
                     if (condition.cls_no != "*")
                         sbWhere.AppendFormat(" and bi.sup_no = '{0}' ", EscapeSql(condition.cls_no));
                     break;
@@ -1078,9 +1076,8 @@ namespace MILELOR.Food.DAL.ItemInfo
             {
                 sbWhere += string.Format(" and cls_no like '{0}%' ", EscapeSql(condition.cls_no));
             }
-            // item_id 0 or above adds an exact id filter; callers must pass a negative item_id to
-            // list all dishes.
-            if (condition.item_id >= 0)
+            // A positive item_id adds an exact id filter; zero or negative lists all dishes.
+            if (condition.item_id > 0)
             {
                 sbWhere += string.Format(" and item_id ={0} ", condition.item_id);
             }
@@ -1239,7 +1236,7 @@ namespace MILELOR.Food.DAL.ItemInfo
             pubparam.iPageSize = -1;
             // Only combo dishes (itemcs_flag '1') on the given menu are returned. cs_qty is always
             // 1 in the result.
-            sbWhere.AppendFormat(@" and a.softid={0} and a.item_status!='00' and  a.itemcs_flag='1'  and (a.dcb_no is not null or a.dcb_no!='' ) 
+            sbWhere.AppendFormat(@" and a.softid={0} and a.item_status!='00' and  a.itemcs_flag='1'  and (a.dcb_no is not null and a.dcb_no!='' ) 
                                                     and a.softid=c.softid and a.item_id=c.item_id 
                                                     and c.menu_no=b.menu_no and c.softid=b.softid and c.cls_no=b.cls_no 
                                                     and c.menu_no='{1}' ", softid, EscapeSql(menu_no));
@@ -1318,13 +1315,13 @@ namespace MILELOR.Food.DAL.ItemInfo
             {
                 DataTable dt = DBHelperMySQL.QueryTable($"select * from bi_item where softid={softid}");
                 // Loads every dish row for the softid with softid 0 passed to ToModel. Errors are
-                // logged and an empty list is returned, so a failed read cannot be told apart from
-                // an empty table.
+                // logged and rethrown.
                 lst = ToModel(dt, 0, "0000");
             }
             catch (Exception ex)
             {
                 Log.WriteLog(GetType(), ex);
+                throw;
             }
             return lst;
         }
