@@ -82,7 +82,7 @@ namespace MILELOR.Food.DAL.ItemInfo
 
                 // Only a null dts triggers the fallback to all flavours of the shop, so the paging
                 // helper's null dts is what marks a dish without flavours of its own.
-                if (result.dts == null)
+                if (result != null && result.dts == null)
                 {
                     // The fallback rebuilds both param and strSqlWhere, so the catch block logs
                     // whichever WHERE clause was being run when the error occurred.
