@@ -62,8 +62,9 @@ namespace MILELOR.Food.DAL.ItemInfo
                 StringBuilder sbSql = new StringBuilder();
                 sbSql.Append("insert into pos_otherpay_flow(");
                 sbSql.Append("softid,flow_id,branch_no,deal_no,oper_id,oper_date,pay_type,pay_amt)");
-                sbSql.Append(" values (");
-                sbSql.Append("@softid,@flow_id,@branch_no,@deal_no,@oper_id,@oper_date,@pay_type,@pay_amt)");
+                sbSql.Append(" select ");
+                sbSql.Append("@softid,ifnull(max(ifnull(flow_id,0))+1,0),@branch_no,@deal_no,@oper_id,@oper_date,@pay_type,@pay_amt");
+                sbSql.Append(" from pos_otherpay_flow where softid=@softid and branch_no=@branch_no");
                 MySqlParameter[] arrMy = new MySqlParameter[] {
                    new MySqlParameter("@softid",MySqlDbType.Int32,4)
                 ,new MySqlParameter("@flow_id",MySqlDbType.Int32,4)
@@ -74,9 +75,9 @@ namespace MILELOR.Food.DAL.ItemInfo
                 ,new MySqlParameter("@pay_type",MySqlDbType.VarChar,10)
                 ,new MySqlParameter("@pay_amt",MySqlDbType.Decimal,13)};
                 arrMy[0].Value = model.softid;
-                // The number is read and then inserted in two separate statements. Two inserts for
-                // the same branch at the same time can get the same flow_id.
-                arrMy[1].Value = GetMaxFlow(model.softid,model.branch_no);
+                // The flow number is computed inside the insert statement itself, so @flow_id is
+                // not read.
+                arrMy[1].Value = DBNull.Value;
                 arrMy[2].Value = model.branch_no;
                 arrMy[3].Value = model.deal_no;
                 arrMy[4].Value = model.oper_id;
