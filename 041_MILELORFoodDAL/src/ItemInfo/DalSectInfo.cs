@@ -33,8 +33,17 @@ namespace MILELOR.Food.DAL.ItemInfo
 
         public bool Exists(int softid, string sect_no)
         {
-            // softid is ignored; the check runs across all stores.
-            return this.Exists(sect_no);
+            // The check is limited to the given store.
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("select count(1) from bi_sectinfo");
+            strSql.Append(" where softid=@softid and sect_no=@sect_no ");
+            MySqlParameter[] parameters = {
+					new MySqlParameter("@softid", MySqlDbType.Int32,11),
+					new MySqlParameter("@sect_no", MySqlDbType.VarChar,2)			};
+            parameters[0].Value = softid;
+            parameters[1].Value = sect_no;
+
+            return DBHelperMySQL.Exists(strSql.ToString(), parameters);
         }
 
 
@@ -47,22 +56,24 @@ namespace MILELOR.Food.DAL.ItemInfo
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("insert into bi_sectinfo(");
-            // The insert writes no softid column.
-            strSql.Append("sect_no,sect_name,start_time,sect_memo,last_date,last_change)");
+            // The insert writes the softid column with the row.
+            strSql.Append("sect_no,sect_name,start_time,sect_memo,last_date,last_change,softid)");
             strSql.Append(" values (");
-            strSql.Append("@sect_no,@sect_name,@start_time,@sect_memo,@last_date,@last_change)");
+            strSql.Append("@sect_no,@sect_name,@start_time,@sect_memo,@last_date,@last_change,@softid)");
             MySqlParameter[] parameters = {
 					new MySqlParameter("@sect_no", MySqlDbType.VarChar,2),
 					new MySqlParameter("@sect_name", MySqlDbType.VarChar,100),
 					new MySqlParameter("@start_time", MySqlDbType.DateTime),
 					new MySqlParameter("@sect_memo", MySqlDbType.VarChar,100),
-					new MySqlParameter("@last_date", MySqlDbType.DateTime),new MySqlParameter("@last_change", MySqlDbType.Int32,4)			                            };
+					new MySqlParameter("@last_date", MySqlDbType.DateTime),new MySqlParameter("@last_change", MySqlDbType.Int32,4),
+					new MySqlParameter("@softid", MySqlDbType.Int32,11)			                            };
             parameters[0].Value = model.sect_no;
             parameters[1].Value = model.sect_name;
             parameters[2].Value = model.start_time;
             parameters[3].Value = model.sect_memo;
             parameters[4].Value = DateTimeEx.GetNowLongDate;
             parameters[5].Value = model.last_change;
+            parameters[6].Value = model.softid;
 
             if (DBHelperMySQL.ExecuteSql(strSql.ToString(), parameters) > 0)
             {
@@ -86,15 +97,16 @@ namespace MILELOR.Food.DAL.ItemInfo
             strSql.Append("last_date=@last_date,");
             strSql.Append("last_change=@last_change");
 
-            // The update matches by sect_no only, so every store's row with that code is changed.
-            strSql.Append(" where sect_no=@sect_no ");
+            // The update matches by store and sect_no, so only this store's row is changed.
+            strSql.Append(" where softid=@softid and sect_no=@sect_no ");
             MySqlParameter[] parameters = {
 					new MySqlParameter("@sect_name", MySqlDbType.VarChar,100),
 					new MySqlParameter("@start_time", MySqlDbType.DateTime),
 					new MySqlParameter("@sect_memo", MySqlDbType.VarChar,100),
 					new MySqlParameter("@last_date", MySqlDbType.DateTime),
 					new MySqlParameter("@last_change", MySqlDbType.Int32,4),					
-					new MySqlParameter("@sect_no", MySqlDbType.VarChar,2)
+					new MySqlParameter("@sect_no", MySqlDbType.VarChar,2),
+					new MySqlParameter("@softid", MySqlDbType.Int32,11)
                                         };
 
             parameters[0].Value = model.sect_name;
@@ -103,6 +115,7 @@ namespace MILELOR.Food.DAL.ItemInfo
             parameters[3].Value = DateTimeEx.GetNowLongDate;
             parameters[4].Value = model.last_change;
             parameters[5].Value = model.sect_no;
+            parameters[6].Value = model.softid;
 
             if (DBHelperMySQL.ExecuteSql(strSql.ToString(), parameters) > 0)
             {
@@ -120,7 +133,7 @@ namespace MILELOR.Food.DAL.ItemInfo
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from bi_sectinfo ");
-            // Like the update, this deletes a matching sect_no in every store.
+            // This deletes a matching sect_no in every store.
             strSql.Append(" where sect_no=@sect_no ");
             MySqlParameter[] parameters = {
 					new MySqlParameter("@sect_no", MySqlDbType.VarChar,2)			};
@@ -140,8 +153,17 @@ namespace MILELOR.Food.DAL.ItemInfo
         /// </summary>
         public bool Delete(int softid, string sect_no)
         {
-            // softid is ignored here as well.
-            return this.Delete(sect_no);
+            // Only the given store's row is deleted.
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("delete from bi_sectinfo ");
+            strSql.Append(" where softid=@softid and sect_no=@sect_no ");
+            MySqlParameter[] parameters = {
+					new MySqlParameter("@softid", MySqlDbType.Int32,11),
+					new MySqlParameter("@sect_no", MySqlDbType.VarChar,2)			};
+            parameters[0].Value = softid;
+            parameters[1].Value = sect_no;
+
+            return DBHelperMySQL.ExecuteSql(strSql.ToString(), parameters) > 0;
         }
         #endregion 
         /// <summary>
