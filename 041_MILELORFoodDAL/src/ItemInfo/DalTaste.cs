@@ -128,7 +128,7 @@ namespace MILELOR.Food.DAL.ItemInfo
             strSql.Append(" where softid=@softid and taste_no=@taste_no ");
             MySqlParameter[] parameters = {
 					new MySqlParameter("@softid", MySqlDbType.Int32,4),
-					new MySqlParameter("@taste_no", MySqlDbType.VarChar,4)			};
+					new MySqlParameter("@taste_no", MySqlDbType.VarChar,100)			};
             parameters[0].Value = softid;
             parameters[1].Value = taste_no;
             int rows = DBHelperMySQL.ExecuteSql(strSql.ToString(), parameters);
@@ -143,8 +143,7 @@ namespace MILELOR.Food.DAL.ItemInfo
         }
 
         /// <summary>
-        /// Returns the shop's tastes of one type. taste_type arrives as a string but is bound as
-        /// Int32.
+        /// Returns the shop's tastes of one type.
         /// </summary>
         public List<bi_tasteParam> GetTasteInfo(int softid, string taste_type)
         {
@@ -152,7 +151,7 @@ namespace MILELOR.Food.DAL.ItemInfo
             sb.Append("select * from bi_taste where softid=@softid and taste_type=@taste_type");
             var para = new MySqlParameter[]{
                 new MySqlParameter("@softid",MySqlDbType.Int32,4),
-                new MySqlParameter("@taste_type",MySqlDbType.Int32,4)                
+                new MySqlParameter("@taste_type",MySqlDbType.VarChar,100)                
             };
             para[0].Value = softid;
             para[1].Value = taste_type;
