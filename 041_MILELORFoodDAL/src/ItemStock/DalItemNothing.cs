@@ -185,7 +185,7 @@ namespace MILELOR.Food.DAL.ItemStock
             {
                 return redis.Get_Itemnothing();
             }
-            string sql = "select a.*,b.item_name from bi_itemnothing as a,bi_item as b where a.item_id=b.item_id";
+            string sql = "select a.*,b.item_name from bi_itemnothing as a,bi_item as b where a.softid=b.softid and a.item_id=b.item_id and a.softid=" + softid;
             try
             {
              
