@@ -308,9 +308,21 @@ namespace MILELOR.Food.DAL.PosSale
             }
 #region pos_detail_temp
             // The three temp order-line tables are repointed from the booking sheet_no to the sale
-            // sheet_no. They reuse the parameter array of the last detail command built above, so
-            // @sale_sheet_no and @sheet_no come from the last booked table. If Lstbookdetail is
-            // null or empty, the array holds the master parameters instead.
+            // sheet_no. They use their own parameters: the booking's softid and sheet_no, and the
+            // model's sale_sheet_no or, when that is empty, the first booked table's.
+            string saleSheetNo = model.sale_sheet_no;
+            if (string.IsNullOrEmpty(saleSheetNo) && model.Lstbookdetail != null && model.Lstbookdetail.Count > 0)
+            {
+                saleSheetNo = model.Lstbookdetail.First().sale_sheet_no;
+            }
+            parameters = new [] {
+                                new MySqlParameter("@softid", MySqlDbType.Int32,4),
+                                new MySqlParameter("@sheet_no", MySqlDbType.VarChar,20),
+                                new MySqlParameter("@sale_sheet_no", MySqlDbType.VarChar,20)
+                                            };
+            parameters[0].Value = model.softid;
+            parameters[1].Value = model.sheet_no;
+            parameters[2].Value = saleSheetNo;
             List<CommandInfo> lstCmd = new List<CommandInfo>();
             string sql = "update pos_detail_temp set sheet_no=@sale_sheet_no where sheet_no=@sheet_no and softid=@softid";
             lstCmd.Add(new CommandInfo(parameters, sql));
@@ -321,11 +333,16 @@ namespace MILELOR.Food.DAL.PosSale
             sql = "update pos_detailtaste_temp set sheet_no=@sale_sheet_no where sheet_no=@sheet_no and softid=@softid";
             lstCmd.Add(new CommandInfo(parameters, sql));
 
-            // This batch runs in its own transaction before the master and detail updates, so it
-            // is committed even if the later transaction fails.
-            DBHelperMySQL.ExecuteSqlTran(lstCmd);
 #endregion
-            return DBHelperMySQL.NewExecuteSqlTran(listCmdInfo);
+            // This batch runs only once the master and detail updates have committed, so order
+            // lines are never moved for a booking that stays unapproved. It runs on its own
+            // because a booking without pre-ordered dishes has no temp lines to move.
+            bool result = DBHelperMySQL.NewExecuteSqlTran(listCmdInfo);
+            if (result && !string.IsNullOrEmpty(saleSheetNo))
+            {
+                DBHelperMySQL.ExecuteSqlTran(lstCmd);
+            }
+            return result;
         }
 
 
@@ -341,9 +358,9 @@ namespace MILELOR.Food.DAL.PosSale
                 strSql.Append("update bi_bookingdesk_master set book_status='2' ");
                 // Status '2' means expired. It is set when the arrival time plus the reserve
                 // minutes is already past, e.g. arrive_date 18:00 with reserve_min 30 expires from
-                // 18:30 on. No status filter is applied, so any row past that point is rewritten.
+                // 18:30 on. Only bookings still at '0' (normal) past that point are rewritten.
                 // softid is formatted straight into the text because it is an int.
-                strSql.AppendFormat(" where ADDDATE(arrive_date,INTERVAL reserve_min MINUTE)<NOW() and softid={0}", softid);
+                strSql.AppendFormat(" where ADDDATE(arrive_date,INTERVAL reserve_min MINUTE)<NOW() and book_status='0' and softid={0}", softid);
                 DBHelperMySQL.ExecuteSql(strSql.ToString());
             }
             catch (Exception ex)
@@ -656,6 +673,10 @@ namespace MILELOR.Food.DAL.PosSale
 
                 List<bi_cmpy_masterParam> result = ToDetailModel(dt);
 
+                // Success is reported even when no table matched the sale. LstResult is then left
+                // as the new result holds it.
+                oResult.bResult = true;
+
                 if (result != null && result.Count > 0)
                 {
                     bi_bookingdesk_masterParam param1 = new bi_bookingdesk_masterParam();
@@ -678,9 +699,6 @@ namespace MILELOR.Food.DAL.PosSale
                     }
                 }
 
-                // Success is reported even when no table matched the sale. LstResult is then left
-                // as the new result holds it.
-                oResult.bResult = true;
             }
             catch (MySqlException mysql)
             {
