@@ -106,8 +106,8 @@ namespace MILELOR.Food.DAL.PosSale
                 strSql = new StringBuilder();
                 strSql.Append("insert into pos_saledeskflow(");
                 strSql.Append("softid,flow_id,sheet_no,oper_date,oper_id,dr_no,newdr_no,oper_txt)");
-                strSql.Append(" values (");
-                strSql.Append("@softid,@flow_id,@sheet_no,@oper_date,@oper_id,@dr_no,@newdr_no,@oper_txt)");
+                strSql.Append(" select ");
+                strSql.Append("@softid,ifnull(max(ifnull(flow_id,0))+1,0),@sheet_no,@oper_date,@oper_id,@dr_no,@newdr_no,@oper_txt from pos_saledeskflow where softid=@softid for update");
                 strSql.Append(";select @@IDENTITY");
 
                 param = new MySqlParameter[] {
@@ -336,8 +336,13 @@ namespace MILELOR.Food.DAL.PosSale
         private string GetWeCharOrderunionbak(string sheetNo, int softId)
         {
             string orderNo = string.Empty;
-            object o = MILELOR.DBUtility.DBHelperMySQL.GetSingle(string.Format(@"select  ifnull(a.order_no,'') order_no from  pos_master_unionbak a,bi_deskroom_status_unionbak b  
-                            where  a.sheet_no=b.sheet_no  and b.sheet_no='{0}'", sheetNo));
+            MySqlParameter[] param = new MySqlParameter[] {
+                new MySqlParameter("@softid", MySqlDbType.Int32),
+                new MySqlParameter("@sheet_no", MySqlDbType.VarChar)};
+            param[0].Value = softId;
+            param[1].Value = sheetNo;
+            object o = MILELOR.DBUtility.DBHelperMySQL.GetSingle(@"select  ifnull(a.order_no,'') order_no from  pos_master_unionbak a,bi_deskroom_status_unionbak b  
+                            where  a.sheet_no=b.sheet_no  and a.softid=@softid and b.softid=@softid and b.sheet_no=@sheet_no", param);
             return Utils.ToStringEx(o);
         }
 
