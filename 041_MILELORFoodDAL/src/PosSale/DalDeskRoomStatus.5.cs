@@ -254,17 +254,18 @@ namespace MILELOR.Food.DAL.PosSale
 
                 strSql = new StringBuilder();
                 strSql.Append("update pos_detail set dr_no=@new_dr_no");
-                // Unlike the header, detail lines are matched only by softid and the source table,
-                // with no sheet or sign_time filter. So every detail row still on that table moves
-                // to the target.
-                strSql.Append(" where softid=@softid  and dr_no=@old_dr_no ");
+                // Detail lines are matched by softid, the source table and this sheet, so only
+                // this bill's detail rows move to the target.
+                strSql.Append(" where softid=@softid  and dr_no=@old_dr_no and sheet_no=@sheet_no ");
                 parameters = new MySqlParameter[]{
 					        new MySqlParameter("@new_dr_no", MySqlDbType.VarChar,10),
 					        new MySqlParameter("@softid", MySqlDbType.Int32,4),
-					        new MySqlParameter("@old_dr_no", MySqlDbType.VarChar,10)};
+					        new MySqlParameter("@old_dr_no", MySqlDbType.VarChar,10),
+					        new MySqlParameter("@sheet_no", MySqlDbType.VarChar,20)};
                 parameters[0].Value = model.dr_no;
                 parameters[1].Value = model.softid;
                 parameters[2].Value = model.maindr_no;
+                parameters[3].Value = model.sheet_no;
                 ls.Add(new CommandInfo(parameters, strSql.ToString()));
                 #endregion
             }
@@ -339,8 +340,9 @@ namespace MILELOR.Food.DAL.PosSale
             parameters[7].Value = model.change_memo;
             ls.Add(new CommandInfo(parameters, strSql.ToString()));
             #endregion
-            // Delete is then handed the source table, so dr_no is overwritten here. Any code
-            // placed after this line that reads model.dr_no gets the old table, not the target.
+            // Delete is then handed the source table, so dr_no is overwritten here and set back
+            // to the target once Delete has built its command.
+            string strTargetDrNo = model.dr_no;
             model.dr_no = model.maindr_no;
             // Delete fills strSql and parameters by ref. The null check below covers the case
             // where it produces no command; then nothing is queued to free the old table.
@@ -349,6 +351,7 @@ namespace MILELOR.Food.DAL.PosSale
             {
                 ls.Add(new CommandInfo(parameters, strSql.ToString().ToStringEx()));
             }
+            model.dr_no = strTargetDrNo;
             //打印
             List<CommandInfo> listPrint = GetPrint(model, 17.ToStringEx());
             if (listPrint != null && listPrint.Count > 0)
