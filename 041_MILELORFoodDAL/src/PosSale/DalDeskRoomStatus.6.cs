@@ -672,9 +672,9 @@ namespace MILELOR.Food.DAL.PosSale
                 {
                     model.selforder_flag = Utils.ToIntEx(row["selforder_flag"]);
                 }
-                // This is the only conversion not guarded against empty text. A DBNull value here
-                // would make the conversion throw.
-                if (row["order_time"] != null)
+                // Like the other conversions, this runs only when the text is not empty, so a
+                // DBNull value leaves the model default in place.
+                if (row["order_time"] != null && row["order_time"].ToString() != "")
                 {
                     model.order_time = Convert.ToDateTime(row["order_time"]);
                 }
