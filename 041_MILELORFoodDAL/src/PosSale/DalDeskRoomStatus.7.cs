@@ -183,6 +183,7 @@ namespace MILELOR.Food.DAL.PosSale
             strSql.Append("oper_id=@oper_id,");
             strSql.Append("people_nums=@people_nums,");
             strSql.Append("open_time=@open_time,");
+            strSql.Append("come_time=@come_time,");
             strSql.Append("dr_memo=@dr_memo,");
             strSql.Append("sheet_no=@sheet_no,");
             strSql.Append("maindr_no=@maindr_no,");
@@ -248,9 +249,9 @@ namespace MILELOR.Food.DAL.PosSale
             StringBuilder strSql = new StringBuilder();
             MySql.Data.MySqlClient.MySqlParameter[] parameters = null;
             List<CommandInfo> sqlList = new List<CommandInfo>();
-            // Sub-tables are numbered "<maindr_no>_<n>". MAX picks the current highest one among
-            // rows whose maindr_no is this table.
-            string str = string.Format("SELECT MAX(dr_no) FROM bi_deskroom_status bds WHERE bds.softid={0} AND dr_no LIKE CONCAT(@maindr_no, '_%') and bds.maindr_no=@maindr_no", model.softid);
+            // Sub-tables are numbered "<maindr_no>_<n>". The query picks the one with the highest
+            // number n among rows whose maindr_no is this table.
+            string str = string.Format("SELECT dr_no FROM bi_deskroom_status bds WHERE bds.softid={0} AND dr_no LIKE CONCAT(@maindr_no, '_%') and bds.maindr_no=@maindr_no ORDER BY CAST(SUBSTRING(dr_no, CHAR_LENGTH(@maindr_no) + 2) AS UNSIGNED) DESC LIMIT 1", model.softid);
             Log.WriteDebug(typeof(DBHelperMySQL), "搭台-语句:" + str + " ,台号：" + model.maindr_no);
             string dr_no = DBHelperMySQL.GetSingle(str, new MySql.Data.MySqlClient.MySqlParameter("@maindr_no", model.maindr_no)).ToStringEx();
             Log.WriteDebug(typeof(DBHelperMySQL), " 获取台号：" + dr_no);
