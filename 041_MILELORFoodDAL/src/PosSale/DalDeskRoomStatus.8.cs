@@ -153,8 +153,8 @@ namespace MILELOR.Food.DAL.PosSale
             // Returns an empty string when the sheet has no order number, because of ifnull, and
             // also when no row matches, through ToStringEx.
             string sql = @"select  ifnull(a.order_no,'') order_no from  pos_master a,bi_deskroom_status b  
-                            where  a.sheet_no=b.sheet_no  and b.sheet_no=@sheet_no";
-            MySqlParameter[] parameters = { new MySqlParameter("@sheet_no", sheetNo) };
+                            where  a.sheet_no=b.sheet_no  and a.softid=@softid and b.softid=@softid and b.sheet_no=@sheet_no";
+            MySqlParameter[] parameters = { new MySqlParameter("@sheet_no", sheetNo), new MySqlParameter("@softid", softId) };
             wecharOrder = Utils.ToStringEx(DBHelperMySQL.GetSingle(sql, parameters));
             return wecharOrder;
         }
@@ -174,9 +174,9 @@ namespace MILELOR.Food.DAL.PosSale
                 names.Add(name);
                 parameters.Add(new MySqlParameter(name, items[i].Trim().Trim('\'', '"').Trim()));
             }
-            // Returns true when at least one listed table has dr_status '00'; the query does not
-            // filter by softid.
-            DataTable ds = DBHelperMySQL.QueryTable("select * from bi_deskroom where dr_no in (" + string.Join(",", names) + ") and dr_status ='00'", parameters.ToArray());
+            // Returns true when at least one listed table of this softid has dr_status '00'.
+            parameters.Add(new MySqlParameter("@softid", softid));
+            DataTable ds = DBHelperMySQL.QueryTable("select * from bi_deskroom where softid=@softid and dr_no in (" + string.Join(",", names) + ") and dr_status ='00'", parameters.ToArray());
             if (ds != null && ds.Rows.Count > 0)
             {
                 return true;
@@ -349,7 +349,7 @@ namespace MILELOR.Food.DAL.PosSale
                                     b.desk_date,a.branch_jg,b.sect_no,(SELECT sect_name FROM bi_sect bs WHERE  bs.softid=b.softid and  bs.sect_no=b.sect_no) sect_name,
                                     b.desk_status,b.woman_nums,b.child_nums,b.man_nums,b.order_amt,b.oper_id,
                                     b.people_nums,b.open_time,b.come_time,b.dr_memo,
-                                    CASE WHEN ifnull(a.dr_sort, '') = '' THEN substring(b.dr_no,0,instr(b.dr_no,'_')) 
+                                    CASE WHEN ifnull(a.dr_sort, '') = '' THEN substring(b.dr_no,1,instr(b.dr_no,'_')-1) 
                                     ELSE a.dr_sort END AS dr_sort,
                                     b.sheet_no,b.dr_lock,b.main_flag,b.maindr_no,a.drtype_no,b.sign_time,a.tf_no,b.earnest_amt,a.dr_status,a.salearea_no,
                                     ifnull(b.unionsheetno,'') as unionsheetno,ifnull(b.uniondeskdeskdrno,'') as uniondeskdeskdrno,ifnull(b.uniondeskdeskdrname,'') as uniondeskdeskdrname ";
