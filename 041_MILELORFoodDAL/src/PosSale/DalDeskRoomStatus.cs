@@ -180,11 +180,16 @@ namespace MILELOR.Food.DAL.PosSale
             if (Exists(model.softid, model.branch_jg, model.sect_no, model.dr_no))
             {
                 MySqlParameter[] mainParameters = {
-                    new MySqlParameter("@maindr_no", MySqlDbType.String) };
+                    new MySqlParameter("@maindr_no", MySqlDbType.String),
+                    new MySqlParameter("@softid", MySqlDbType.Int32),
+                    new MySqlParameter("@branch_jg", MySqlDbType.String) };
                 mainParameters[0].Value = model.dr_no;
-                // Checks whether any row names this table as its maindr_no with main_flag '0'. If
-                // so, this table is marked main_flag "1" before its row is overwritten.
-                if (DBHelperMySQL.Exists("  select count(1) from bi_deskroom_status where maindr_no=@maindr_no and main_flag='0'", mainParameters))
+                mainParameters[1].Value = model.softid;
+                mainParameters[2].Value = model.branch_jg;
+                // Checks whether any row of the same softid and branch names this table as its
+                // maindr_no with main_flag '0'. If so, this table is marked main_flag "1" before
+                // its row is overwritten.
+                if (DBHelperMySQL.Exists("  select count(1) from bi_deskroom_status where softid=@softid and branch_jg=@branch_jg and maindr_no=@maindr_no and main_flag='0'", mainParameters))
                 {
                     model.main_flag = "1";
                 }
@@ -355,9 +360,8 @@ namespace MILELOR.Food.DAL.PosSale
         /// </summary>
         public bool Update(bi_deskroom_statusParam model)
         {
-            // desk_date in the WHERE clause is compared with the current second. The row is
-            // updated only when its stored desk_date equals now, so most calls return false.
-            DateTime now = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+            // desk_date in the WHERE clause is taken from the model, so the row is matched by
+            // the date it was opened with.
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update bi_deskroom_status set ");
             strSql.Append("desk_status=@desk_status,");
@@ -408,7 +412,7 @@ namespace MILELOR.Food.DAL.PosSale
             parameters[11].Value = model.maindr_no;
             parameters[12].Value = model.dr_lock;
             parameters[13].Value = model.softid;
-            parameters[14].Value = now;
+            parameters[14].Value = model.desk_date;
             parameters[15].Value = model.branch_jg;
             parameters[16].Value = model.sect_no;
             parameters[17].Value = model.dr_no;
