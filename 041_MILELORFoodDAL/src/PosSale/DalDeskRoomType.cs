@@ -181,13 +181,12 @@ namespace MILELOR.Food.DAL.PosSale
 
 
         /// <summary>
-        /// Despite its name, this returns the number of rows matching the key, as a string (for
-        /// example "1" or "0"), not a price type.
+        /// Returns the sale price type (prc_type) of the type matching the key, as a string.
         /// </summary>
         public string GetSalePrcType(int softid, string branch_jg, string drtype_no)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select count(1) from bi_deskroom_type");
+            strSql.Append("select prc_type from bi_deskroom_type");
             strSql.Append(" where softid=@softid and branch_jg=@branch_jg and drtype_no=@drtype_no ");
             MySql.Data.MySqlClient.MySqlParameter[] parameters = {
 					new MySql.Data.MySqlClient.MySqlParameter("@softid", MySql.Data.MySqlClient.MySqlDbType.Int32,4),
