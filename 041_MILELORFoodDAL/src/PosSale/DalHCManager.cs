@@ -335,8 +335,8 @@ namespace MILELOR.Food.DAL.PosSale
             }
             else if (hcflow.sub_qty != null)
             {
-                // A sub_qty of zero or less adds no SET clause, which leaves "update pos_hcflow
-                // set  where ..." as the text. With Find set, that text is run directly.
+                // A sub_qty of zero or less adds no SET clause here. An assignment that changes
+                // nothing is added after this chain so the statement stays valid.
                 if (hcflow.sub_qty > 0)
                 {
                     strSql.Append(" sub_qty=@sub_qty , ");
@@ -378,6 +378,10 @@ namespace MILELOR.Food.DAL.PosSale
             else if (!string.IsNullOrEmpty(hcflow.cook_status))
             {
                 strSql.Append(" cook_status=@cook_status ");
+            }
+            if (Utils.ToStringEx(strSql).EndsWith("set "))
+            {
+                strSql.Append(" sub_qty=sub_qty ");
             }
 
             if (!string.IsNullOrEmpty(hcflow.hc_no))
