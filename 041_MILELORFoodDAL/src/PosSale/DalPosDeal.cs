@@ -16,17 +16,19 @@ namespace MILELOR.Food.DAL.PosSale
     public class DalPosDeal : PosDealCommon,IDalPosDeal
     {
         /// <summary>
-        /// Only deal_no is matched, so a session number used under another softid also counts as
-        /// existing, and the softid argument is never read.
+        /// Both softid and deal_no are matched, so a session number used under another softid does
+        /// not count as existing.
         /// </summary>
         public bool Exists(int? softid,string deal_no)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from pos_deal");
-            strSql.Append(" where deal_no=@deal_no ");
+            strSql.Append(" where softid=@softid and deal_no=@deal_no ");
             MySqlParameter[] parameters = {
-					new MySqlParameter("@deal_no", MySqlDbType.VarChar,20)			};
+					new MySqlParameter("@deal_no", MySqlDbType.VarChar,20),
+					new MySqlParameter("@softid", MySqlDbType.Int32,4)			};
             parameters[0].Value = deal_no;
+            parameters[1].Value = softid;
 
             return DBHelperMySQL.Exists(strSql.ToString(), parameters);
         }
