@@ -80,10 +80,30 @@ namespace MILELOR.Food.DAL.PosSale
 
             if (dt_pos_detail_bak != null && dt_pos_detail_bak.Rows.Count > 0)
             {
-                // Merge is called with no primary key on either table, so the live rows are
-                // appended after the backup rows rather than matched to them. An item sold in both
-                // pos_detail and pos_detail_bak for this deal yields two rows, one per source.
-                dt_pos_detail_bak.Merge(dt_pos_detail, false, MissingSchemaAction.AddWithKey);
+                // Live rows are matched to backup rows by item_id. An item sold in both
+                // pos_detail and pos_detail_bak for this deal yields one row with summed totals.
+                foreach (DataRow _drLive in dt_pos_detail.Rows)
+                {
+                    DataRow _drMatch = null;
+                    foreach (DataRow _drBak in dt_pos_detail_bak.Rows)
+                    {
+                        if (Utils.ToStringEx(_drBak["item_id"]) == Utils.ToStringEx(_drLive["item_id"]))
+                        {
+                            _drMatch = _drBak;
+                            break;
+                        }
+                    }
+                    if (_drMatch == null)
+                    {
+                        dt_pos_detail_bak.ImportRow(_drLive);
+                    }
+                    else
+                    {
+                        _drMatch["sub_qty"] = Utils.ToDecimal(_drMatch["sub_qty"]) + Utils.ToDecimal(_drLive["sub_qty"]);
+                        _drMatch["real_amt"] = Utils.ToDecimal(_drMatch["real_amt"]) + Utils.ToDecimal(_drLive["real_amt"]);
+                        _drMatch["give_qty"] = Utils.ToDecimal(_drMatch["give_qty"]) + Utils.ToDecimal(_drLive["give_qty"]);
+                    }
+                }
 
                 // The combined table is returned only when the backup query found rows. Otherwise
                 // the live table is returned alone, as at the end of the method.
