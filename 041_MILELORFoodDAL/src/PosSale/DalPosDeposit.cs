@@ -619,7 +619,7 @@ namespace MILELOR.Food.DAL.PosSale
 
         /// <summary>
         /// Reads booking-desk detail rows for the given model group. On success bResult is true,
-        /// and LstResult is left as it was set when queryResult was created.
+        /// and LstResult holds the rows read.
         /// </summary>
         public PageQueryResult<pos_deposit> GetPos_DepositBySheeNo(pos_deposit param)
         {
@@ -657,8 +657,10 @@ namespace MILELOR.Food.DAL.PosSale
                         new MySqlParameter("@book_status", MySqlDbType.VarChar,2)
                     };
                 outpara[0].Value = softid;
+                outpara[1].Value = param.sheet_no;
 
                 DataTable dt = DBHelperMySQL.QueryTable(sql.ToString(), outpara);
+                queryResult.LstResult = JsonHelp.DataTableChangeList<pos_deposit>(dt);
 
                 queryResult.bResult = true;
             }
