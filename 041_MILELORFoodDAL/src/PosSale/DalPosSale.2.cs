@@ -149,12 +149,13 @@ namespace MILELOR.Food.DAL.PosSale
                         }
                     }
                     // Adds up service, minimum-spend, cover and over-money charges, original and
-                    // actual, and writes both totals onto the bill. saleDesk is read without a
-                    // null check here, although the earlier block allows it to be null.
+                    // actual, and writes both totals onto the bill; a null charge counts as zero.
+                    // The update is skipped when saleDesk is null, which the earlier block allows.
+                    if (posSaleParam.saleDesk != null)
                     cmdList.Add(Manager.MasterManager.UpdateAmt(
                         posSaleParam.master.softid, posSaleParam.master.sheet_no,
-                        posSaleParam.saleDesk.service_org_amt + posSaleParam.saleDesk.mincons_org_amt + posSaleParam.saleDesk.cover_org_amt + posSaleParam.saleDesk.overmoney_org_amt,
-                        posSaleParam.saleDesk.service_amt + posSaleParam.saleDesk.mincons_amt + posSaleParam.saleDesk.cover_amt + posSaleParam.saleDesk.overmoney_amt
+                        (posSaleParam.saleDesk.service_org_amt ?? 0) + (posSaleParam.saleDesk.mincons_org_amt ?? 0) + (posSaleParam.saleDesk.cover_org_amt ?? 0) + (posSaleParam.saleDesk.overmoney_org_amt ?? 0),
+                        (posSaleParam.saleDesk.service_amt ?? 0) + (posSaleParam.saleDesk.mincons_amt ?? 0) + (posSaleParam.saleDesk.cover_amt ?? 0) + (posSaleParam.saleDesk.overmoney_amt ?? 0)
                     ));
                 }
                 #endregion
