@@ -68,6 +68,7 @@ namespace MILELOR.Food.DAL.PosSale
                 }
 
                 //写入明细口味
+                if (posSaleParam.posTastes != null)
                 foreach (pos_detailtaste item in posSaleParam.posTastes)
                 {
                     listCommandInfo.Add(Manager.DetailtasteManager.Back(item, posSaleParam.master.softid, currentSheetNo));
@@ -556,8 +557,8 @@ namespace MILELOR.Food.DAL.PosSale
                             decimal depositAmt = 0;
                             string operId = string.Empty;
                             DateTime? operTime;
-                            // Only the first returned row is read. Its deposit_amt, not the summed
-                            // total, is what gets carried and reversed.
+                            // Only the first returned row is read for the other fields. The summed
+                            // total is what gets carried and reversed.
                             if (dtTmp.Columns.Contains("softid"))
                             {
                                 softId = Utils.ToIntEx(dtTmp.Rows[0]["softid"]).ToString();
@@ -576,7 +577,7 @@ namespace MILELOR.Food.DAL.PosSale
                             }
                             if (dtTmp.Columns.Contains("deposit_amt"))
                             {
-                                depositAmt = Utils.ToDecimal(dtTmp.Rows[0]["deposit_amt"]);
+                                depositAmt = deposit_amt;
                             }
                             if (dtTmp.Columns.Contains("oper_id"))
                             {
