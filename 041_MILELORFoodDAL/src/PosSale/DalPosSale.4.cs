@@ -278,7 +278,7 @@ namespace MILELOR.Food.DAL.PosSale
             if (saleDal.Listmaster?.Count > 0)
             {
                 // 消费单明细
-                saleDal.Listdetails = Manager.DetailManager.Get(softid, saleDal.Listmaster.Select(p => p.sheet_no).FirstOrDefault());
+                saleDal.Listdetails = Manager.DetailManager.Get(softid, saleDal.Listmaster.Select(p => p.sheet_no).ToList());
             }
             else
             {
@@ -445,13 +445,13 @@ namespace MILELOR.Food.DAL.PosSale
                 {
                     // The summed diffprc of the sub-lines is added to the unit prices, and the
                     // amount is scaled by quantity; e.g. diffprc 0.3 and sub_qty 2 add 0.6 to
-                    // org_amt. real_amt gets only the unscaled 0.3. sub_qty.Value throws when
+                    // org_amt. real_amt is scaled the same way. sub_qty.Value throws when
                     // sub_qty is null.
                     decimal disprc = details.posDetails.Sum(p => p.diffprc);
                     details.org_prc += disprc;
                     details.org_amt += disprc * details.sub_qty.Value;
                     details.real_prc += disprc;
-                    details.real_amt += disprc;
+                    details.real_amt += disprc * details.sub_qty.Value;
                 }
                 commandInfo = Manager.DetailManager.Update(details, false);
                 cmdList.Add(commandInfo);
