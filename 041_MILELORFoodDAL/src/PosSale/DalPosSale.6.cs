@@ -228,9 +228,9 @@ namespace MILELOR.Food.DAL.PosSale
                                                     {
                                                         // The first half of this test is always true, since
                                                         // item_id was just set from child_id. The real match
-                                                        // is on sheet_sort: the sub-dish's own sheet_sort,
+                                                        // is on child_sort: the sub-dish's own client-side sort,
                                                         // before it is renumbered below.
-                                                        if (pos_hcmodel.item_id == item1.child_id && item1.sheet_sort == ptst.sheet_sort)
+                                                        if (pos_hcmodel.item_id == item1.child_id && item1.child_sort == ptst.sheet_sort)
                                                         {
                                                             pos_hcmodel.teste_txt += ptst.teste_txt + ",";
                                                         }
@@ -306,8 +306,9 @@ namespace MILELOR.Food.DAL.PosSale
                                         pos_hcmodel.sheet_sort = sheetSort;
                                         pos_hcmodel.teste_txt = string.Empty;
                                         pos_hcmodel.man_nums = posSaleParam.saleDesk.man_nums;
-                                        // Unlike the sub-dish branch, posTastes is not
+                                        // As in the sub-dish branch, posTastes is
                                         // null-checked here.
+                                        if (posSaleParam.posTastes != null)
                                         foreach (pos_detailtaste ptst in posSaleParam.posTastes)
                                         {
                                             // Uses item.sheet_sort before it is reassigned below,
