@@ -247,7 +247,7 @@ namespace MILELOR.Food.DAL.PosSale
                 {
                      new MySql.Data.MySqlClient.MySqlParameter("@sheet_no",MySql.Data.MySqlClient.MySqlDbType.VarChar,20),
                      new MySql.Data.MySqlClient.MySqlParameter("@sheet_sort",MySql.Data.MySqlClient.MySqlDbType.Int32),
-                     new MySql.Data.MySqlClient.MySqlParameter("@sub_qty",MySql.Data.MySqlClient.MySqlDbType.Int32)
+                     new MySql.Data.MySqlClient.MySqlParameter("@sub_qty",MySql.Data.MySqlClient.MySqlDbType.Decimal,13)
                 };
                     parameters[0].Value = model.sheet_no;
                     parameters[1].Value = model.sheet_sort;
