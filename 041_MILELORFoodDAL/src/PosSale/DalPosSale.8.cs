@@ -152,11 +152,10 @@ namespace MILELOR.Food.DAL.PosSale
                                                 foreach (pos_detailtaste taste in posSaleParam.posTastes)
                                                 {
                                                     int? flowItemId = flow.item_id;
-                                                    int child_id = detailcs.child_id;
-                                                    // The item_id of the flow always equals child_id
-                                                    // here, so in effect only the sheet_sort comparison
-                                                    // selects the tastes.
-                                                    if (((flowItemId.GetValueOrDefault() == child_id) && (flowItemId != null)) && (detailcs.sheet_sort == taste.sheet_sort))
+                                                    int child_id = taste.item_id;
+                                                    // A taste is taken when its item matches the child
+                                                    // and its sheet_sort matches the child's sort key.
+                                                    if (((flowItemId.GetValueOrDefault() == child_id) && (flowItemId != null)) && (detailcs.child_sort == taste.sheet_sort))
                                                     {
                                                         flow.teste_txt = flow.teste_txt + taste.teste_txt + ",";
                                                     }
@@ -225,10 +224,10 @@ namespace MILELOR.Food.DAL.PosSale
                                         teste_txt = string.Empty,
                                         man_nums = posSaleParam.saleDesk.man_nums
                                     };
-                                    // There is no null check on posTastes here, unlike the child
-                                    // branch. Taste text is appended with a trailing comma per
-                                    // match, for example "less salt,no onion,".
-                                    foreach (pos_detailtaste itemTaste in posSaleParam.posTastes)
+                                    // A null posTastes is treated as empty. Taste text is appended
+                                    // with a trailing comma per match, for example
+                                    // "less salt,no onion,".
+                                    foreach (pos_detailtaste itemTaste in posSaleParam.posTastes ?? new List<pos_detailtaste>())
                                     {
                                         int? itemFlowId = itemFlow.item_id;
                                         int tasteItemId = itemTaste.item_id;
