@@ -203,9 +203,9 @@ namespace MILELOR.Food.DAL.PosSale
                 string strSql = string.Empty;
                 // Desk charges are added on top of the existing totals. For example, service 10 +
                 // minimum 0 + cover 6 + overmoney 4 adds 20 to real_amt. The *_org_amt fields feed
-                // org_amt the same way. A null term makes the sum null.
-                decimal? allAmt = posSaleParam.saleDesk.service_amt + posSaleParam.saleDesk.mincons_amt + posSaleParam.saleDesk.cover_amt + posSaleParam.saleDesk.overmoney_amt;
-                decimal? allOriginalAmt = posSaleParam.saleDesk.service_org_amt + posSaleParam.saleDesk.mincons_org_amt + posSaleParam.saleDesk.cover_org_amt + posSaleParam.saleDesk.overmoney_org_amt;
+                // org_amt the same way. A null term, or missing desk data, counts as zero.
+                decimal? allAmt = (posSaleParam.saleDesk?.service_amt ?? 0) + (posSaleParam.saleDesk?.mincons_amt ?? 0) + (posSaleParam.saleDesk?.cover_amt ?? 0) + (posSaleParam.saleDesk?.overmoney_amt ?? 0);
+                decimal? allOriginalAmt = (posSaleParam.saleDesk?.service_org_amt ?? 0) + (posSaleParam.saleDesk?.mincons_org_amt ?? 0) + (posSaleParam.saleDesk?.cover_org_amt ?? 0) + (posSaleParam.saleDesk?.overmoney_org_amt ?? 0);
 
                 // This increment is queued after the add or update of pos_master, so within the
                 // transaction it applies to the row that command leaves. Running the method twice
