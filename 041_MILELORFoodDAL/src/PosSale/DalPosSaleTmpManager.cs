@@ -41,10 +41,11 @@ namespace MILELOR.Food.DAL.PosSale
                     cmdList.AddRange(DeleteTmpOrderInfo(posSaleParam));
                 foreach (pos_detail pd in posSaleParam.details)
                 {
-                    // Only items flagged isNew are written. Items loaded back through
-                    // GetSaleDetails have isNew set to false, so they are skipped. Their
+                    // Only items flagged isNew are written, except on "YD" sheets, where every
+                    // item is rewritten after the deletes above. Elsewhere, items loaded back
+                    // through GetSaleDetails have isNew set to false, so they are skipped. Their
                     // sub-dishes and notes are skipped with them.
-                    if (pd.isNew == true)
+                    if (pd.isNew == true || (posSaleParam.sheetNo != null && posSaleParam.sheetNo.Contains("YD")))
                     {
                         // The sheetSort argument is taken from pd.sheet_sort. The sub-dish rows
                         // below are written with the same value, which is what ties them to this
