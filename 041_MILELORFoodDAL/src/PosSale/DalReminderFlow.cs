@@ -227,10 +227,8 @@ namespace MILELOR.Food.DAL.PosSale
                 Param.sWhere = sbSql.ToString();
                 Param.softid = param.softid;
                 PageQueryResult qResult = DalCommand.MySqlGetPageData(Param, false);
-                // This checks the query parameter object, which is never null here, so a null
-                // result fails on the next line with an exception instead of returning an empty
-                // list.
-                if (Param != null)
+                // A null result returns an empty list.
+                if (qResult != null)
                 {
                     iPageSize = qResult.iPageSize;
                     return DataRowToModel(qResult.dts);
@@ -248,8 +246,7 @@ namespace MILELOR.Food.DAL.PosSale
 
 
         /// <summary>
-        /// Lists all reminders for one order in a branch. On any error it logs the fault and
-        /// returns an empty list, so callers cannot tell an error from an order with no reminders.
+        /// Lists all reminders for one order in a branch. An error is logged and rethrown.
         /// </summary>
         public List<pos_reminder_flowParam> GetLst(int softid, string branch_jg, string sheetNo)
         {
@@ -260,7 +257,7 @@ namespace MILELOR.Food.DAL.PosSale
                 strSql.Append("select * from  pos_reminder_flow where softid=@softid and branch_no=@branch_jg and sheet_no=@sheet_no ");
                 MySqlParameter[] parameters = {
 					    new MySqlParameter("@softid", MySqlDbType.Int32,4),
-					    new MySqlParameter("@branch_jg", MySqlDbType.VarChar,4),
+					    new MySqlParameter("@branch_jg", MySqlDbType.VarChar,6),
 					    new MySqlParameter("@sheet_no", MySqlDbType.VarChar,20)
                 };
                 parameters[0].Value = softid;
@@ -273,6 +270,7 @@ namespace MILELOR.Food.DAL.PosSale
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
             return lstHasten;
         }
