@@ -243,7 +243,7 @@ namespace MILELOR.Food.DAL.PosSale
 
         public CommandInfo Update(pos_master master, bi_deskroom_statusParam deskStatus)
         {
-            string sumSql = " (select sum(real_amt)+sum(add_amt)  from pos_detail where sheet_no=@sheet_no and softid=@softid) ";
+            string sumSql = " (select ifnull(sum(real_amt),0)+ifnull(sum(add_amt),0)  from pos_detail where sheet_no=@sheet_no and softid=@softid) ";
 
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update bi_deskroom_status set");
@@ -343,7 +343,7 @@ namespace MILELOR.Food.DAL.PosSale
                     new MySqlParameter("@man_nums", MySql.Data.MySqlClient.MySqlDbType.Int32,4),
                     new MySqlParameter("@oper_id", MySql.Data.MySqlClient.MySqlDbType.VarChar,4),
                     new MySqlParameter("@people_nums", MySql.Data.MySqlClient.MySqlDbType.Int32,4),
-                    new MySqlParameter("@earnest_amt", MySql.Data.MySqlClient.MySqlDbType.Int32,4)};
+                    new MySqlParameter("@earnest_amt", MySql.Data.MySqlClient.MySqlDbType.Decimal)};
             parameters[0].Value = SaleDesk.sheet_no;
             // Only "BB" is written through as given; every other incoming status, null included,
             // is stored as "FC".
@@ -398,7 +398,7 @@ namespace MILELOR.Food.DAL.PosSale
             // If any linked table with main_flag '0' still points at this table through maindr_no,
             // the row is kept and reset to an empty, unlinked state with main_flag '1' instead of
             // being deleted.
-            DataTable dt = DBHelperMySQL.QueryTable("  select * from bi_deskroom_status where maindr_no='" + EscapeSql(model.dr_no) + "' and main_flag='0'");
+            DataTable dt = DBHelperMySQL.QueryTable("  select * from bi_deskroom_status where softid=" + model.softid + " and branch_jg='" + EscapeSql(model.branch_jg) + "' and maindr_no='" + EscapeSql(model.dr_no) + "' and main_flag='0'");
             if (dt != null && dt.Rows.Count > 0)
             {
                 strSql.Append(@"update bi_deskroom_status  set 
@@ -433,9 +433,9 @@ namespace MILELOR.Food.DAL.PosSale
 
             strSql.Append("delete from bi_deskroom_status ");
             // Besides the row itself, this removes rows linked to it through maindr_no unless they
-            // have main_flag '0' or a dr_no matching '%_A'. In LIKE, '_' stands for any one
-            // character, so the pattern means at least two characters ending in 'A'.
-            strSql.Append(" where softid=@softid and branch_jg=@branch_jg and (dr_no=@dr_no or (maindr_no=@dr_no and main_flag!='0' and dr_no not like '%_A')) ");
+            // have main_flag '0' or a dr_no ending in '_A'. The underscore is escaped so LIKE
+            // matches it literally.
+            strSql.Append(" where softid=@softid and branch_jg=@branch_jg and (dr_no=@dr_no or (maindr_no=@dr_no and main_flag!='0' and dr_no not like '%\\_A')) ");
             parameters = new MySqlParameter[]{
                     new MySqlParameter("@softid", MySql.Data.MySqlClient.MySqlDbType.Int32),
                     new MySqlParameter("@branch_jg", MySql.Data.MySqlClient.MySqlDbType.VarChar,4),
