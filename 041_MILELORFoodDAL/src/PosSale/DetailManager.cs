@@ -86,7 +86,7 @@ namespace MILELOR.Food.DAL.PosSale
             // ret_qty and ret_memo add to what is already stored, so a second partial return
             // builds on the first instead of replacing it.
             strSql.Append("ret_qty=ifnull(ret_qty,0)+@ret_qty,");
-            strSql.Append("ret_memo=concat(ifnull(ret_memo,''),@ret_memo),");
+            strSql.Append("ret_memo=concat(ifnull(ret_memo,''),ifnull(@ret_memo,'')),");
             strSql.Append("vip_integral=@vip_integral,");
             strSql.Append("sign_time=@Newsign_time,");
             // sub_qty is computed from the value before this statement, and the CASE tests above
@@ -1001,8 +1001,8 @@ namespace MILELOR.Food.DAL.PosSale
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update pos_detail ");
-            // If ret_qty is NULL in the row the sum is NULL; ifnull covers only the parameter.
-            strSql.Append(" set ret_qty=ret_qty+ifnull(@ret_qty,0)");
+            // A NULL ret_qty in the row or in the parameter counts as 0.
+            strSql.Append(" set ret_qty=ifnull(ret_qty,0)+ifnull(@ret_qty,0)");
             strSql.Append(" where softid=@softid and sheet_no=@sheet_no and sheet_sort=@org_sort");
             MySqlParameter[] parameters = new MySqlParameter[]{
 					new MySqlParameter("@softid", MySqlDbType.Int32,4),
@@ -1045,7 +1045,7 @@ namespace MILELOR.Food.DAL.PosSale
                                         a.sheet_no=b.sheet_no
                                         and a.sheet_sort=b.sheet_sort
                                         left join bi_item c on a.item_id=c.item_id and a.softid=c.softid
-                                        LEFT JOIN bi_cls bc ON bc.cls_no=LEFT(c.cls_no,2) {0} ");
+                                        LEFT JOIN bi_cls bc ON bc.cls_no=LEFT(c.cls_no,2) and bc.softid=c.softid {0} ");
             strSql1.Append(@"select c.print_flag,a.softid,a.branch_no,a.sheet_no,a.sheet_sort,
                                         a.oper_date,a.item_id,c.cls_no,bc.cls_name,a.input_bar,a.sell_way,a.unit_type,
                                         a.unit_no,a.unit_pack,a.sub_qty,a.org_prc,a.real_prc,a.org_amt,
@@ -1063,7 +1063,7 @@ namespace MILELOR.Food.DAL.PosSale
                                         a.sheet_no=b.sheet_no
                                         and a.sheet_sort=b.sheet_sort
                                         left join bi_item c on a.item_id=c.item_id and a.softid=c.softid 
-                                        LEFT JOIN bi_cls bc ON bc.cls_no=LEFT(c.cls_no,2) {0} ");
+                                        LEFT JOIN bi_cls bc ON bc.cls_no=LEFT(c.cls_no,2) and bc.softid=c.softid {0} ");
             StringBuilder strSql1Table = new StringBuilder();
             List<MySqlParameter> parameterList = new List<MySqlParameter>();
             MySqlParameter softidParameter = new MySqlParameter("@softid", MySqlDbType.Int32, 4);
@@ -1111,8 +1111,7 @@ namespace MILELOR.Food.DAL.PosSale
             return table;
         }
         /// <summary>
-        /// Same as the list overload for one sheet number; this form also matches bi_cls on softid,
-        /// which the list form does not.
+        /// Same as the list overload for one sheet number.
         /// </summary>
         private DataTable GetSaleDetailTable(int softid, string sheetNo)
         {
