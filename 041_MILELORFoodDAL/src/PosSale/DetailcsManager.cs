@@ -193,16 +193,18 @@ namespace MILELOR.Food.DAL.PosSale
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from pos_detailcs ");
-            strSql.Append(" where softid=@softid and sheet_no=@sheet_no and sheet_sort=@sheet_sort and child_id=@child_id ");
+            strSql.Append(" where softid=@softid and sheet_no=@sheet_no and sheet_sort=@sheet_sort and child_id=@child_id and child_sort=@child_sort ");
             MySqlParameter[] parameters = {
 					new MySqlParameter("@softid", MySqlDbType.Int32,4),
 					new MySqlParameter("@sheet_no", MySqlDbType.VarChar,20),
 					new MySqlParameter("@sheet_sort", MySqlDbType.Int32,4),
-					new MySqlParameter("@child_id", MySqlDbType.Int32,4)			};
+					new MySqlParameter("@child_id", MySqlDbType.Int32,4),
+					new MySqlParameter("@child_sort", MySqlDbType.Int32,4)			};
             parameters[0].Value = modelcs.softid;
             parameters[1].Value = modelcs.sheet_no;
             parameters[2].Value = modelcs.sheet_sort;
             parameters[3].Value = modelcs.child_id;
+            parameters[4].Value = modelcs.child_sort;
 
             return new CommandInfo(parameters, strSql.ToStringEx());
         }
