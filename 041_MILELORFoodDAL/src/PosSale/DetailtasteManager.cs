@@ -185,9 +185,9 @@ namespace MILELOR.Food.DAL.PosSale
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update pos_detailtaste set");
             strSql.Append(" add_range=@add_range,sign_time=@Newsign_time");
-            // Unlike Update, softid is not part of the filter, so rows with the same order number,
-            // line, taste and item in any store are repriced together.
-            strSql.Append(" where sheet_no=@sheet_no and sheet_sort=@sheet_sort and taste_no=@taste_no and item_id=@item_id");
+            // Like Update, softid is part of the filter, so only rows with the same order number,
+            // line, taste and item in the same store are repriced together.
+            strSql.Append(" where softid=@softid and sheet_no=@sheet_no and sheet_sort=@sheet_sort and taste_no=@taste_no and item_id=@item_id");
 
             MySqlParameter[] parameters = {
 					new MySqlParameter("@add_range",MySqlDbType.Decimal,13),
@@ -195,7 +195,8 @@ namespace MILELOR.Food.DAL.PosSale
 					new MySqlParameter("@sheet_sort",MySqlDbType.Int32,4),
 					new MySqlParameter("@taste_no",MySqlDbType.VarChar,10),
                     new MySqlParameter("@item_id",MySqlDbType.Int32),
-                    new MySqlParameter("@Newsign_time",MySqlDbType.VarChar,13)
+                    new MySqlParameter("@Newsign_time",MySqlDbType.VarChar,13),
+                    new MySqlParameter("@softid",MySqlDbType.Int32,4)
             };
             parameters[0].Value = itemTaste.add_range;
             parameters[1].Value = itemTaste.sheet_no;
@@ -205,6 +206,7 @@ namespace MILELOR.Food.DAL.PosSale
             // sign_time is reset to the current timestamp on every reprice, so readers can tell
             // the row was changed.
             parameters[5].Value = JsonHelp.GetTimeStamp();
+            parameters[6].Value = itemTaste.softid;
             return new CommandInfo(parameters, strSql.ToStringEx());
 
         }
