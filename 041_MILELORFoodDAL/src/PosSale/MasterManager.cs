@@ -507,7 +507,7 @@ namespace MILELOR.Food.DAL.PosSale
         /// </summary>
         public CommandInfo UpdateAmt(int softid, string sheet_no, decimal? org_dec, decimal? dec)
         {
-            string SqlUpdate = "update pos_master set org_amt=org_amt+" + org_dec + " ,real_amt=real_amt+" + dec + " where softid=" + softid + " and sheet_no=@sheet_no";
+            string SqlUpdate = "update pos_master set org_amt=org_amt+" + (org_dec ?? 0) + " ,real_amt=real_amt+" + (dec ?? 0) + " where softid=" + softid + " and sheet_no=@sheet_no";
             return new CommandInfo(new[] { new MySql.Data.MySqlClient.MySqlParameter("@sheet_no", sheet_no) }, SqlUpdate);
         }
 
@@ -551,10 +551,10 @@ namespace MILELOR.Food.DAL.PosSale
         public CommandInfo UpdateDisPrc(pos_master pos_Master)
         {
             // Unlike Add and Update, these sums include every detail line regardless of sub_qty or
-            // give_flag, leave out taste and pos_detailcs surcharges, and give NULL when the bill
-            // has no lines. org_amt here adds add_amt.
-            string strorgAmt = " (select sum(org_amt)+sum(add_amt)  from pos_detail  where sheet_no=@sheet_no and softid=@softid) ";
-            string strRealAmt = " (select sum(real_amt)+sum(add_amt)  from pos_detail where sheet_no=@sheet_no and softid=@softid) ";
+            // give_flag, leave out taste and pos_detailcs surcharges, and count a NULL sum as 0.
+            // org_amt here adds add_amt.
+            string strorgAmt = " (select ifnull(sum(org_amt),0)+ifnull(sum(add_amt),0)  from pos_detail  where sheet_no=@sheet_no and softid=@softid) ";
+            string strRealAmt = " (select ifnull(sum(real_amt),0)+ifnull(sum(add_amt),0)  from pos_detail where sheet_no=@sheet_no and softid=@softid) ";
             string strmlamt = " (select sum(ml_amt) from pos_detail where sheet_no=@sheet_no and softid=@softid) ";
             var strSql = new StringBuilder();
 
@@ -613,7 +613,7 @@ namespace MILELOR.Food.DAL.PosSale
             strSql.Append(" where softid=@softid and branch_jg=@branch_jg and sheet_no=@sheet_no");
             var parameters = new MySql.Data.MySqlClient.MySqlParameter[]{
 					new MySql.Data.MySqlClient.MySqlParameter("@softid", MySql.Data.MySqlClient.MySqlDbType.Int32,4),
-					new MySql.Data.MySqlClient.MySqlParameter("@branch_jg", MySql.Data.MySqlClient.MySqlDbType.VarChar,4),
+					new MySql.Data.MySqlClient.MySqlParameter("@branch_jg", MySql.Data.MySqlClient.MySqlDbType.VarChar,6),
 					new MySql.Data.MySqlClient.MySqlParameter("@sheet_no", MySql.Data.MySqlClient.MySqlDbType.VarChar,20),
 					new MySql.Data.MySqlClient.MySqlParameter("@oper_date", MySql.Data.MySqlClient.MySqlDbType.DateTime),
 					new MySql.Data.MySqlClient.MySqlParameter("@pos_memo", MySql.Data.MySqlClient.MySqlDbType.VarChar,20),
@@ -736,8 +736,8 @@ namespace MILELOR.Food.DAL.PosSale
         /// <param name="sheet_no"></param>
         public bool GetOperDate(int? softid, string sheet_no, ref string oper_txt, ref string oper_date)
         {
-            string sqlstr = "  select oper_txt,oper_date from pos_master where sheet_no=@sheet_no";
-            DataTable dt = DBHelperMySQL.QueryTable(sqlstr, new[] { new MySql.Data.MySqlClient.MySqlParameter("@sheet_no", sheet_no) });
+            string sqlstr = "  select oper_txt,oper_date from pos_master where sheet_no=@sheet_no" + (softid.HasValue ? " and softid=@softid" : string.Empty);
+            DataTable dt = DBHelperMySQL.QueryTable(sqlstr, new[] { new MySql.Data.MySqlClient.MySqlParameter("@sheet_no", sheet_no), new MySql.Data.MySqlClient.MySqlParameter("@softid", softid) });
             if (dt != null && dt.Rows.Count > 0)
             {
                 if (!string.IsNullOrEmpty(Utils.ToStringEx(dt.Rows[0][0])))
