@@ -154,7 +154,7 @@ namespace MILELOR.Food.DAL.PosSale
             StringBuilder strSql = new StringBuilder();
             strSql.Append(@"select count(1) from  pos_sortdata_local 
                                         where sortcls_no=@sortcls_no  
-                                        and sort_date=DATE_FORMAT(curdate(),'%Y-%m-%d')
+                                        and sort_date=@sort_date
                                         and is_use=0 and create_date<(select create_date from pos_sortdata_local 
                                         where sortcls_no=@sortcls_no and rownum_no=@rownum_no 
                                         and  sort_date=@sort_date and is_use=0 )  ");
