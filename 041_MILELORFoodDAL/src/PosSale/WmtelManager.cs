@@ -150,17 +150,19 @@ namespace MILELOR.Food.DAL.PosSale
             StringBuilder strSql = new StringBuilder();
             MySqlParameter[] parameters = null;
             strSql.Append(" update  pos_wmtel set");
-            strSql.Append(" cust_tel=@cust_tel,cust_addr=@cust_addr,cust_name=@cust_name");
+            strSql.Append(" cust_tel=@cust_tel,cust_addr=@cust_addr,cust_name=@cust_name,cust_memo=ifnull(@cust_memo,cust_memo)");
             strSql.Append(" where flow_id=@flow_id ");
             parameters = new MySqlParameter[]{
 					new MySqlParameter("@flow_id", MySqlDbType.Int32,18),
 					new MySqlParameter("@cust_tel", MySqlDbType.VarChar,30),
 					new MySqlParameter("@cust_addr", MySqlDbType.VarChar,200),
-					new MySqlParameter("@cust_name", MySqlDbType.VarChar,50)};
+					new MySqlParameter("@cust_name", MySqlDbType.VarChar,50),
+					new MySqlParameter("@cust_memo", MySqlDbType.VarChar,200)};
             parameters[0].Value = wmtel.flow_id;
             parameters[1].Value = wmtel.cust_tel;
             parameters[2].Value = wmtel.cust_addr;
             parameters[3].Value = wmtel.cust_name;
+            parameters[4].Value = wmtel.cust_memo;
             return Convert.ToInt32(DBHelperMySQL.ExecuteSql(MILELOR.Utility.Utils.ToStringEx(strSql), parameters)) > 0;
         }
     }
