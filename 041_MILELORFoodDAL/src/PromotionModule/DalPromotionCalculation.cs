@@ -143,8 +143,8 @@ namespace MILELOR.Food.DAL.PromotionModule
                 //出品特价/折扣
                 DataTable dt_Cls = DBHelperMySQL.QueryTable("Select min(case when zkprc_flag='0' then zk_prc else " + Price.ToString() + "*zk_prc end) from spec_itemzk_result  where curdate() between start_date  and end_date and DATE_FORMAT(now(),'%H:%i') between start_time and end_time and use_flag='1'  and item_id=" + item_id + " and item_size='" + EscapeSql(item_size) + "' and (week_flag='0' or (week_flag='1' and substring(week_str," + Tl.WeekDayInt.ToString() + ", 1)='1'))" + str_SqlVipType);
                 // An aggregate always returns one row, so with no match the value is SQL NULL and
-                // the result is whatever ToDecimal makes of it rather than -1.
-                if (dt_Cls != null && dt_Cls.Rows.Count > 0)
+                // -1 is returned.
+                if (dt_Cls != null && dt_Cls.Rows.Count > 0 && dt_Cls.Rows[0][0] != DBNull.Value)
                 {
                     if (unitType == "B" && unit_factor > 1)
                     {
