@@ -49,7 +49,8 @@ namespace MILELOR.Food.DAL.Purchase
                 //删除明细
                 strSql = new StringBuilder();
                 strSql.Append("delete from pi_detail ");
-                strSql.Append(" where sheet_no=@sheet_no ");
+                strSql.Append(" where softid=@softid and sheet_no=@sheet_no ");
+                strSql.Append(" and not exists (select 1 from pi_master where softid=@softid and sheet_no=@sheet_no and approve_flag='1') ");
 
                 MySqlParameter[] parameterD ={
 					    new MySqlParameter("@softid", MySqlDbType.Int32,4),
@@ -189,7 +190,8 @@ namespace MILELOR.Food.DAL.Purchase
                 //删除明细
                 strSql = new StringBuilder();
                 strSql.Append("delete from pi_detail ");
-                strSql.Append(" where sheet_no=@sheet_no ");
+                strSql.Append(" where softid=@softid and sheet_no=@sheet_no ");
+                strSql.Append(" and not exists (select 1 from pi_master where softid=@softid and sheet_no=@sheet_no and approve_flag='1') ");
 
                 MySqlParameter[] parameterD ={
 					   new MySqlParameter("@softid", MySqlDbType.Int32,4),
