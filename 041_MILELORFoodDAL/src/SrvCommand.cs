@@ -30,7 +30,7 @@ namespace MILELOR.Food.DAL
             if (result.iPageSize > 0)
             {
                 sb = new StringBuilder();
-                sb.Append($@"  select ROW_NUMBER() over(order by {param.sOverKey}) as rownum,* from  ");
+                sb.Append($@"  select * from (select ROW_NUMBER() over(order by {param.sOverKey}) as rownum,* from  ");
                 sb.Append(@"    ( ");
                 sb.Append(@"    select ");
                 sb.Append(param.sFiled);
@@ -38,11 +38,11 @@ namespace MILELOR.Food.DAL
                 sb.Append(param.sWhere);
                 if (param.iPageSize == -1)
                 {
-                    sb.Append($@"   )tt");
+                    sb.Append($@"   )tt)t2");
                 }
                 else
                 {
-                    sb.Append($@"   )tt where rownum between {(param.iPageIndex - 1) * param.iPageSize + 1} and {param.iPageIndex * param.iPageSize}");
+                    sb.Append($@"   )tt)t2 where rownum between {(param.iPageIndex - 1) * param.iPageSize + 1} and {param.iPageIndex * param.iPageSize}");
                 }
                 if (!string.IsNullOrWhiteSpace(param.sOrderBy))
                 {
@@ -183,6 +183,7 @@ namespace MILELOR.Food.DAL
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(SrvCommand), ex);
+                throw;
             }
 
             return r;
@@ -220,6 +221,7 @@ namespace MILELOR.Food.DAL
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(SrvCommand), ex);
+                throw;
             }
 
             return r;
