@@ -78,9 +78,8 @@ namespace MILELOR.Food.DAL.Storage
                     Sqlpms[9].Value = deatil.memo;
                     Sqlpms[10].Value = deatil.operid;
                     Sqlpms[11].Value = deatil.phone;
-                    // A null expire_date becomes DateTime.MinValue through Convert.ToDateTime, so
-                    // the procedure receives year 0001 rather than a null.
-                    Sqlpms[12].Value = Convert.ToDateTime(deatil.expire_date).ToString("yyyy-MM-dd HH:mm:ss");
+                    // A null expire_date is sent to the procedure as a database null.
+                    Sqlpms[12].Value = deatil.expire_date == null ? (object)DBNull.Value : Convert.ToDateTime(deatil.expire_date).ToString("yyyy-MM-dd HH:mm:ss");
                     var _dbHelper = new DbHelper(deatil.softid);
                     var dt = _dbHelper.QueryTable(sqlBase.ToString(), Sqlpms);
                     if (dt != null && dt.Rows.Count > 0)
@@ -183,9 +182,8 @@ namespace MILELOR.Food.DAL.Storage
 											};
             Sqlpms[0].Value = softid;
             Sqlpms[1].Value = itemId;
-            // GetSingle's result is dereferenced directly, so an unknown item id will throw
-            // instead of returning empty.
-            return new DbHelper(softid).GetSingle(sqlBase.ToString(), Sqlpms).ToString();
+            // An unknown item id returns an empty string.
+            return Convert.ToString(new DbHelper(softid).GetSingle(sqlBase.ToString(), Sqlpms));
         }
         /// <summary>
         ///  获取存酒剩余数量
