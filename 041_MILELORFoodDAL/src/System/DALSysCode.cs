@@ -22,14 +22,15 @@ namespace MILELOR.Food.DAL.System
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("select count(1) from sys_code");
-			// softid is taken as a parameter but not used in the filter, so the check spans every
-			// tenant.
-			strSql.Append(" where code_type=@code_type and code_no=@code_no ");
+			// Only the row of the given tenant is counted.
+			strSql.Append(" where softid=@softid and code_type=@code_type and code_no=@code_no ");
 			MySqlParameter[] parameters = {
 					new MySqlParameter("@code_type", MySqlDbType.Int32,4),
-					new MySqlParameter("@code_no", MySqlDbType.VarChar,20)};
+					new MySqlParameter("@code_no", MySqlDbType.VarChar,20),
+					new MySqlParameter("@softid", MySqlDbType.Int32)};
 			parameters[0].Value =code_type;
             parameters[1].Value = code_no; 
+            parameters[2].Value = softid;
 			return DBHelperMySQL.Exists(strSql.ToString(),parameters);
 		}
 
@@ -40,21 +41,23 @@ namespace MILELOR.Food.DAL.System
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("insert into sys_code(");
-            // No softid is written here, so the tenant of the row is left to the table.
-            strSql.Append("code_type,code_no,code_value,is_system,last_date)");
+            // The tenant of the row is written from the model.
+            strSql.Append("code_type,code_no,code_value,is_system,last_date,softid)");
             strSql.Append(" values (");
-            strSql.Append("@code_type,@code_no,@code_value,@is_system,@last_date)");
+            strSql.Append("@code_type,@code_no,@code_value,@is_system,@last_date,@softid)");
             MySqlParameter[] parameters = {
 					new MySqlParameter("@code_type", MySqlDbType.Int32,4),
 					new MySqlParameter("@code_no", MySqlDbType.VarChar,20),
 					new MySqlParameter("@code_value", MySqlDbType.VarChar,250),
 					new MySqlParameter("@is_system", MySqlDbType.VarChar,1),
-					new MySqlParameter("@last_date", MySqlDbType.DateTime)};
+					new MySqlParameter("@last_date", MySqlDbType.DateTime),
+					new MySqlParameter("@softid", MySqlDbType.Int32)};
             parameters[0].Value = model.code_type;
             parameters[1].Value = model.code_no;
             parameters[2].Value = model.code_value;
             parameters[3].Value = model.is_system;
             parameters[4].Value = DateTimeEx.GetNowLongDate;
+            parameters[5].Value = model.softid;
             // True only when the insert affected at least one row.
             if (DBHelperMySQL.ExecuteSql(strSql.ToString(), parameters) > 0)
             {
@@ -76,20 +79,21 @@ namespace MILELOR.Food.DAL.System
             strSql.Append("code_value=@code_value,");
             strSql.Append("is_system=@is_system,");
             strSql.Append("last_date=@last_date");
-            // Matches on code_type and code_no alone, so the same code in every tenant is updated
-            // together.
-            strSql.Append(" where code_type=@code_type and code_no=@code_no ");
+            // Matches on the tenant, code_type and code_no, so only this tenant's code is updated.
+            strSql.Append(" where softid=@softid and code_type=@code_type and code_no=@code_no ");
             MySqlParameter[] parameters = {
 					new MySqlParameter("@code_value", MySqlDbType.VarChar,250),
 					new MySqlParameter("@is_system", MySqlDbType.VarChar,1),
 					new MySqlParameter("@last_date", MySqlDbType.DateTime),
 					new MySqlParameter("@code_type", MySqlDbType.Int32,4),
-					new MySqlParameter("@code_no", MySqlDbType.VarChar,20)};
+					new MySqlParameter("@code_no", MySqlDbType.VarChar,20),
+					new MySqlParameter("@softid", MySqlDbType.Int32)};
             parameters[0].Value = model.code_value;
             parameters[1].Value = model.is_system;
             parameters[2].Value = DateTimeEx.GetNowLongDate;
             parameters[3].Value = model.code_type;
             parameters[4].Value = model.code_no;
+            parameters[5].Value = model.softid;
             // False when no row matched; this is not an error.
             if (DBHelperMySQL.ExecuteSql(strSql.ToString(), parameters) > 0)
             {
@@ -108,13 +112,15 @@ namespace MILELOR.Food.DAL.System
 		{		
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("delete from sys_code ");
-			// The delete ignores softid as well and removes the code from every tenant.
-			strSql.Append(" where code_type=@code_type and code_no=@code_no ");
+			// The delete removes the code from the given tenant only.
+			strSql.Append(" where softid=@softid and code_type=@code_type and code_no=@code_no ");
 			MySqlParameter[] parameters = {
 					new MySqlParameter("@code_type", MySqlDbType.Int32,4),
-					new MySqlParameter("@code_no", MySqlDbType.VarChar,20)			};
+					new MySqlParameter("@code_no", MySqlDbType.VarChar,20),
+					new MySqlParameter("@softid", MySqlDbType.Int32)			};
 			parameters[0].Value =code_type;
             parameters[1].Value = code_no;
+            parameters[2].Value = softid;
             if (DBHelperMySQL.ExecuteSql(strSql.ToString(), parameters) > 0)
             {
                 return true;
