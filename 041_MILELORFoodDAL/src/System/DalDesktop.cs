@@ -80,15 +80,15 @@ namespace MILELOR.Food.DAL.System
         {
 
             StringBuilder strSql = new StringBuilder();
-            // module_name is the menu_name of the two-character parent menu whose id matches the
-            // first two characters of this menu_id.
-            strSql.Append("  select   a.menu_id,module_name =(select   menu_name from sys_menu where substring(a.menu_id,1,2)=substring(menu_id,1,2) and len(menu_id)=2 ) ,a.menu_name,a.menu_module,ifnull(b.display_flag,'0') as display_flag ");
+            // module_name is the menu_name of the two-character parent menu of the same tenant and
+            // role whose id matches the first two characters of this menu_id.
+            strSql.Append("  select   a.menu_id,(select   menu_name from sys_menu where substring(a.menu_id,1,2)=substring(menu_id,1,2) and char_length(menu_id)=2 and softid=a.softid and role_id=a.role_id ) as module_name ,a.menu_name,a.menu_module,ifnull(b.display_flag,'0') as display_flag ");
             // The operator filter is in the join condition, so menus with no user row still come
             // back, and ifnull shows them as display_flag '0'.
             strSql.Append(" from sys_menu  a left join sys_menu_user b  on a.softid=b.softid and  a.menu_id=b.menu_id   and b.softid=@softid and b.oper_id=@oper_id");
             // Only top-level ids of length 2 and item ids of length 6 are listed, and only visible
             // menus for the given role.
-            strSql.Append(" where  (len(a.menu_id)=2 or   len(a.menu_id)=6 ) and  a.menu_display='1'  and a.softid=@softid and  a.role_id=@role_id   ");
+            strSql.Append(" where  (char_length(a.menu_id)=2 or   char_length(a.menu_id)=6 ) and  a.menu_display='1'  and a.softid=@softid and  a.role_id=@role_id   ");
             MySqlParameter[] parameters = {
 					new MySqlParameter("@softid", MySqlDbType.Int32),
 					new MySqlParameter("@role_id", MySqlDbType.VarChar,30),
