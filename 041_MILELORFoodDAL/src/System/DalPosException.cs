@@ -19,10 +19,10 @@ namespace MILELOR.Food.DAL.System
         public bool Add(pos_exceptionParam model) 
 		{
             #region 产生主键
-            // The new key is max(flow_id) plus one, read from pos_saledeskflow and not from
-            // pos_exception. If that table has no rows for the softid, the max is NULL and ToIntEx
-            // decides the result.
-            int flow_id = Utils.ToIntEx(DBHelperMySQL.GetSingle("select max( ifnull(flow_id,0))+1 from pos_saledeskflow where softid=" + model.softid));
+            // The new key is the numeric max(flow_id) plus one, read from pos_exception (flow_id is
+            // text, so it is compared as a number). If that table has no rows for the softid, the
+            // max is taken as 0 and the key starts at 1.
+            int flow_id = Utils.ToIntEx(DBHelperMySQL.GetSingle("select ifnull(max(cast(flow_id as unsigned)),0)+1 from pos_exception where softid=" + model.softid));
             #endregion
             StringBuilder strSql = new StringBuilder();			
 			strSql.Append("insert into pos_exception(");
