@@ -35,23 +35,24 @@ namespace MILELOR.Food.DAL.System
 		/// </summary>
 		public void Add(sys_roleParam model)
 		{
-			// The insert sets no softid column, so the tenant of the new row comes from whatever
-			// the table assigns, not from the model.
+			// The tenant of the new row is taken from the model's softid.
 			StringBuilder strSql=new StringBuilder();
             strSql.Append("insert into sys_role(");
-            strSql.Append("role_id,role_name,pos_grant,last_date)");
+            strSql.Append("softid,role_id,role_name,pos_grant,last_date)");
 			strSql.Append(" values (");
-            strSql.Append("@role_id,@role_name,@pos_grant,@last_date)");
+            strSql.Append("@softid,@role_id,@role_name,@pos_grant,@last_date)");
 			MySqlParameter[] parameters = {
 					new MySqlParameter("@role_id", MySqlDbType.Int32,4),
 					new MySqlParameter("@role_name", MySqlDbType.VarChar,60),
 					new MySqlParameter("@pos_grant", MySqlDbType.VarChar,254),
-					new MySqlParameter("@last_date", MySqlDbType.DateTime)};
+					new MySqlParameter("@last_date", MySqlDbType.DateTime),
+					new MySqlParameter("@softid", MySqlDbType.Int32,4)};
             parameters[0].Value = model.role_id;
             parameters[1].Value = model.role_name;
 			parameters[2].Value = model.pos_grant;
 			// last_date is always stamped with the current time; any date on the model is ignored.
 			parameters[3].Value = DateTimeEx.GetNowLongDate;
+			parameters[4].Value = model.softid;
 			DBHelperMySQL.ExecuteSql(strSql.ToString(),parameters);
 
 		}
@@ -198,9 +199,8 @@ namespace MILELOR.Food.DAL.System
 
             strSql = new StringBuilder();
             strSql.Append(" update sys_role  ");
-            // The subquery filters on role_id alone, so the source role is looked up without the
-            // tenant.
-            strSql.AppendFormat(" set pos_grant=(select pos_grant from sys_role where role_id='{0}'), ", fromRoleId);
+            // The subquery reads the source role within the same tenant through a derived table.
+            strSql.AppendFormat(" set pos_grant=(select pos_grant from (select pos_grant from sys_role where softid={1} and role_id='{0}' limit 1) src), ", fromRoleId, softId);
             strSql.Append(" last_date=now()  ");
             strSql.AppendFormat(" where softid={0} and  role_id='{1}' ", softId, toRoleId);
             sqllist.Add(strSql.ToStringEx());
@@ -213,7 +213,7 @@ namespace MILELOR.Food.DAL.System
             strSql.AppendFormat(" insert into sys_rolegrant(softId,role_id,menu_id,menu_grant) ");
             // The copied rows take the target tenant and role id, while menu_id and menu_grant
             // come from the source role's rows.
-            strSql.AppendFormat(" select  {0} as softId, '{1}' as role_id,menu_id,menu_grant from sys_rolegrant where role_id='{2}' ", softId, toRoleId, fromRoleId);
+            strSql.AppendFormat(" select  {0} as softId, '{1}' as role_id,menu_id,menu_grant from sys_rolegrant where softid={0} and role_id='{2}' ", softId, toRoleId, fromRoleId);
             sqllist.Add(strSql.ToStringEx()); 
 
             // Both commands commit or fail together.
