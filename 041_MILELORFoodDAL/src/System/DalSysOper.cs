@@ -259,7 +259,8 @@ namespace MILELOR.Food.DAL.System
             strSql.Append("birth_date2=@birth_date2,");
             strSql.Append("is_yyy=@is_yyy,");
             strSql.Append("oper_memo=@oper_memo,");
-            strSql.Append("last_date=@last_date");
+            strSql.Append("last_date=@last_date,");
+            strSql.Append("last_change=@last_change");
             // role_id is not in the SET list, so Update never changes an operator's role.
             strSql.Append(" where softid=@softid and oper_id=@oper_id ");
 
@@ -306,7 +307,7 @@ namespace MILELOR.Food.DAL.System
             
             parameters[16].Value = model.softid;
             parameters[17].Value = model.oper_id;
-            // GetLastChg is still called here even though its value is not written.
+            // last_change comes from GetLastChg for the sys_oper table of this softid.
             parameters[18].Value = DalCommand.GetLastChg(model.softid, "sys_oper");
             int rows = DBHelperMySQL.ExecuteSql(strSql.ToString(), parameters);
             if (rows > 0)
