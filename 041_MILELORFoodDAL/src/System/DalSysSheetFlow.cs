@@ -19,8 +19,8 @@ namespace MILELOR.Food.DAL.System
         {
             string sql;
             bool result;
-            // The check and the write are two separate statements, so two callers at the same
-            // moment can both see no row and both insert.
+            // The check and the write are two separate statements, so the insert re-checks under a
+            // lock and falls back to the update when another caller has already added the row.
             try
             {
                 SqlParameter[] parameters = {
@@ -35,7 +35,8 @@ namespace MILELOR.Food.DAL.System
                 if (new DbHelper(softid).GetCount(softid, "sys_sheet_flow", "softid='" + softid + "' and sheet_id ='" + (sheet_id ?? string.Empty).Replace("'", "''") + "' AND sheet_date ='" + (sheet_date ?? string.Empty).Replace("'", "''") + "'") <= 0)
                 {
                     // The first use of a sheet id on a given date starts its counter at 1.
-                    sql = "insert into sys_sheet_flow(softid,sheet_id,sheet_date,sheet_value) values(@softid,@sheet_id,@sheet_date,1)";
+                    sql = "insert into sys_sheet_flow(softid,sheet_id,sheet_date,sheet_value) select @softid,@sheet_id,@sheet_date,1 where not exists (select 1 from sys_sheet_flow with (updlock, holdlock) where softid=@softid and sheet_id = @sheet_id and sheet_date = @sheet_date); "
+                        + "if @@rowcount = 0 update sys_sheet_flow set sheet_value = sheet_value + 1 where softid=@softid and sheet_id = @sheet_id and  sheet_date = @sheet_date";
                     result = new DbHelper(softid).ExecuteSql(sql, parameters);
                 }
                 else
