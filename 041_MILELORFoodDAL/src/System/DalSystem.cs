@@ -31,16 +31,17 @@ namespace MILELOR.Food.DAL.System
                 // Branch rows carry only the id and value. The name, default and is_disp columns
                 // are filled with empty strings so the column list lines up with the other two
                 // selects for the UNION.
-                sb.Append(" select  sys_id,'' as sys_name,sys_value,'' as sys_default,'' as is_disp,branch_no as branchNo from sys_system_branch  where branch_no=@branch_no ");
+                sb.Append(" select  sys_id,'' as sys_name,sys_value,'' as sys_default,'' as is_disp,branch_no as branchNo from sys_system_branch  where branch_no=@branch_no and (@softid is null or softid=@softid) ");
                 sb.Append(" union  ");
                 // Ids '1006' and '1007' are never returned from sys_system through this list,
                 // whatever their softid.
-                sb.Append(" select  sys_id,sys_name,sys_value,sys_default,is_disp, '*' as branchNo from sys_system  where sys_id<>'1006' and sys_id<>'1007'  ");
-                // A company row with softid<>0 is always included. A softid=0 row is included only
-                // when no softid<>0 row shares its id and this branch has no override for that id.
+                sb.Append(" select  sys_id,sys_name,sys_value,sys_default,is_disp, '*' as branchNo from sys_system  where sys_id<>'1006' and sys_id<>'1007' and (@softid is null or softid=@softid or softid=0) ");
+                // A company row with softid<>0 is included when it matches softid (or softid is null).
+                // A softid=0 row is included only when no such softid<>0 row shares its id and this
+                // branch has no override for that id.
                 // The branch row then stands in for it.
-                sb.Append("AND ( softid<>0 or (sys_id in(select sys_id from sys_system where sys_id not in( select sys_id from sys_system  where softid <>0 UNION ALL "+
-                              " select sys_id from sys_system_branch where branch_no=@branch_no )) and softid=0 )) ");
+                sb.Append("AND ( softid<>0 or (sys_id in(select sys_id from sys_system where sys_id not in( select sys_id from sys_system  where softid <>0 and (@softid is null or softid=@softid) UNION ALL "+
+                              " select sys_id from sys_system_branch where branch_no=@branch_no and (@softid is null or softid=@softid) )) and softid=0 )) ");
                
                 // Plain UNION, not UNION ALL, so rows identical in every selected column appear
                 // once. Rows that differ only in branchNo or value are still both returned.
@@ -49,11 +50,13 @@ namespace MILELOR.Food.DAL.System
                 #endregion
                 MySqlParameter[] paras =
                {
-                    new MySqlParameter("@branch_no",MySqlDbType.VarChar,6)
+                    new MySqlParameter("@branch_no",MySqlDbType.VarChar,6),
+                    new MySqlParameter("@softid",MySqlDbType.Int32)
                 };
                 // The same @branch_no value feeds both the outer branch select and the subquery
                 // inside the company filter.
                 paras[0].Value = branchNo;
+                paras[1].Value = softid.HasValue ? (object)softid.Value : DBNull.Value;
                 return DBHelperMySQL.QueryTable(sb.ToStringEx(), paras);
             }
             catch (Exception ex)
