@@ -38,7 +38,7 @@ namespace MILELOR.Food.DAL.System
                     new MySql.Data.MySqlClient.MySqlParameter("@oper_type", MySql.Data.MySqlClient.MySqlDbType.VarChar,2),
                     new MySql.Data.MySqlClient.MySqlParameter("@sheet_no", MySql.Data.MySqlClient.MySqlDbType.VarChar,20),
                     new MySql.Data.MySqlClient.MySqlParameter("@item_id", MySql.Data.MySqlClient.MySqlDbType.Int32,4),
-                    new MySql.Data.MySqlClient.MySqlParameter("@oper_txt", MySql.Data.MySqlClient.MySqlDbType.VarChar,80)
+                    new MySql.Data.MySqlClient.MySqlParameter("@oper_txt", MySql.Data.MySqlClient.MySqlDbType.VarChar,140)
                     };
             prams[0].Value = model.softid;
             prams[1].Value = model.branchno;
