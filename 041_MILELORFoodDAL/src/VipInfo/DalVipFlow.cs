@@ -354,7 +354,7 @@ namespace MILELOR.Food.DAL.VipInfo
         public decimal GetVipIntegral(int softid, string vipNo, string sheetNo,string jhNo)
         {
             string sql;
-            sql = "select Sum(vip_integral) from vip_flow where softid=@softid and vip_no=@vip_no and sheet_no=@sheet_no  "; 
+            sql = "select Sum(vip_integral) from vip_flow where softid=@softid and vip_no=@vip_no and sheet_no=@sheet_no and jh_no=@jh_no  "; 
 
             SqlParameter[] param = 
             { 
