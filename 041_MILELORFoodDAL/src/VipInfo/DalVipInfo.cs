@@ -651,7 +651,7 @@ namespace MILELOR.Food.DAL.VipInfo
         public BizResult GetSortMax(int softid)
         {
             BizResult br = new BizResult();
-            string sql = "select top 1 vip_no from vip_info where softid=" + softid + " and LEN(vip_no)<10 and PATINDEX('%[A-Za-z]%', vip_no)= 0  order by vip_no desc";
+            string sql = "select top 1 vip_no from vip_info where softid=" + softid + " and LEN(vip_no)<10 and PATINDEX('%[A-Za-z]%', vip_no)= 0  order by LEN(vip_no) desc, vip_no desc";
             br.oResult = Utils.ToStringEx(new DbHelper(softid).GetSingle(sql));
             return br;
         }
@@ -900,10 +900,12 @@ namespace MILELOR.Food.DAL.VipInfo
             catch (SqlException e)
             {
                 MILELOR.Utility.Log.WriteLog(typeof(DalVipInfo), e);
+                throw;
             }
             catch (Exception e)
             {
                 MILELOR.Utility.Log.WriteLog(typeof(DalVipInfo), e);
+                throw;
             }
             return branchType;
         }
