@@ -87,15 +87,16 @@ namespace MILELOR.Food.DAL.Vpay
 
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("select softid,flow_no,order_no,platorderno,other1,status_flag,pay_amt,oper_date,pay_way from pos_t_vpay_sheet");
-                // Rows are matched on tenant and flow_no together. A null flow_no is bound as
-                // NULL, and "flow_no=NULL" matches no row, so the list comes back with no rows.
-                strSql.Append(" where softid=@softid and flow_no=@flow_no");
+                // Rows are matched on tenant plus whichever of order_no and flow_no is not blank.
+                strSql.Append(" a where softid=@softid " + strWhereSql);
                 MySql.Data.MySqlClient.MySqlParameter[] parameters = {
 					new MySql.Data.MySqlClient.MySqlParameter("@softid", MySqlDbType.Int32,4),
-					new MySql.Data.MySqlClient.MySqlParameter("@flow_no", MySqlDbType.String,30)};
+					new MySql.Data.MySqlClient.MySqlParameter("@flow_no", MySqlDbType.String,30),
+					new MySql.Data.MySqlClient.MySqlParameter("@order_no", MySqlDbType.String,50)};
                 // The names and order here must match the placeholders in the statement above.
                 parameters[0].Value = iSoftID;
                 parameters[1].Value = param.flow_no;
+                parameters[2].Value = param.order_no;
 
                 // Each row is mapped onto the model by column name, so the selected column names
                 // must stay in line with the model's property names.
@@ -136,6 +137,11 @@ namespace MILELOR.Food.DAL.Vpay
             if (!string.IsNullOrWhiteSpace(param.flow_no))
             {
                 strWhere.Append("and  flow_no = @flow_no ");
+            }
+
+            if (strWhere.Length == 0)
+            {
+                return false;
             }
 
             // Both parameters are always supplied, even when their condition was left out of the
