@@ -18,7 +18,12 @@ namespace MILELOR.Food.DAL.ZalmeRia
         {
             Log.WriteDebug(typeof(AliStaticModel), $"softid:{softid}");
             DbHelper dbHelper;
-            if (isExist(softid.Value, out dbHelper))
+            bool found;
+            lock (locker)
+            {
+                found = isExist(softid.Value, out dbHelper);
+            }
+            if (found)
             {
                 Log.WriteDebug($"softid:{softid.Value} NO:1");
                 return dbHelper;
@@ -51,7 +56,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
         {
             bool rs = false;
             connstr = null;
-            // A linear scan over the dictionary, so both lookups run outside and inside the lock.
+            // A linear scan over the dictionary, so both lookups run inside the lock.
             foreach (var item in AliDB)
             {
                 if (item.Key == softid)
