@@ -156,6 +156,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             strSql.Append("branch_email=@branch_email,");
             strSql.Append("branch_status=@branch_status,");
             strSql.Append("last_date=@last_date, ");
+            strSql.Append("last_change=@last_change, ");
             strSql.Append("area_no=@area_no ");
             // softid and branch_no only select the row; neither is changed, so a store keeps its
             // number for life.
