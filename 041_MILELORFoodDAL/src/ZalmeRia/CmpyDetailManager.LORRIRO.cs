@@ -129,10 +129,9 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 {
                     builder.AppendFormat(" and cmpy_no='{0}'", condition.cmpy_no.Replace("'", "''"));
                 }
-                // Paging is ordered by partner number only, so rows of the same partner come back
-                // in no fixed order.
-                param.sOverKey = "cmpy_no";
-                param.sOrderBy = "cmpy_no";
+                // Paging is ordered by partner number, then by the row's sort number within the partner.
+                param.sOverKey = "cmpy_no,sheet_sort";
+                param.sOrderBy = "cmpy_no,sheet_sort";
                 param.softid = condition.softid;
                 param.sWhere = builder.ToStringEx();
                 queryResult = DalCommand.GetPageData(param, false);
