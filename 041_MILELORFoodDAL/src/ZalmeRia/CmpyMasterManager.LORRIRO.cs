@@ -223,10 +223,10 @@ namespace MILELOR.Food.DAL.ZalmeRia
             try
             {
                 // Gives the next partner number as max+1. cmpy_no is a string column, so it is
-                // converted to a number for the +1, which means every existing number must be
+                // converted to a number before the max and the +1, which means every existing number must be
                 // numeric. With no rows, the result is NULL. Two callers at once can get the same
                 // number, so Exists or a unique key has to catch the clash.
-                string sql = "select max(isnull(cmpy_no,0))+1 from bi_cmpy_master where softid=" + softid.ToString();
+                string sql = "select max(cast(isnull(cmpy_no,0) as int))+1 from bi_cmpy_master where softid=" + softid.ToString();
 
                 object reObj = new DbHelper(softid).GetSingle(sql, new DbParameter[] {});
 
