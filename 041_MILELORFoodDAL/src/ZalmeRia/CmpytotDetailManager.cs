@@ -77,9 +77,9 @@ namespace MILELOR.Food.DAL.ZalmeRia
                     sb.Append(" and ISNULL(a.approve_flag,'0') = @approve_flag");
                     pars.Add(new SqlParameter("@approve_flag", condition.ApproveType));
                 }
-                // The upper bound is 23:59:59 and exclusive, so times within the last second of
-                // end_date are left out.
-                sb.AppendFormat(" and a.approve_date >= '{0}' and a.approve_date < '{1}'", condition.begin_date.ToString("yyyy-MM-dd 00:00:00"), condition.end_date.ToString("yyyy-MM-dd 23:59:59"));
+                // The upper bound is the start of the day after end_date and exclusive, so all of
+                // end_date is included.
+                sb.AppendFormat(" and a.approve_date >= '{0}' and a.approve_date < '{1}'", condition.begin_date.ToString("yyyy-MM-dd 00:00:00"), condition.end_date.AddDays(1).ToString("yyyy-MM-dd 00:00:00"));
             }
             sql += Utils.ToStringEx(sb);
             var result = new DbHelper(condition.softid).QueryTable(sql, pars.ToArray());
@@ -91,9 +91,8 @@ namespace MILELOR.Food.DAL.ZalmeRia
             StringBuilder sql = new StringBuilder();
             List<string> Cmds = new List<string>();
             sql.AppendFormat("update {0} set ","rp_cmpyacc_tot_detail");
-            // pay_amt is formatted directly, with no GetSQLValue, so a null becomes nothing in the
-            // SQL text.
-            sql.AppendFormat("pay_amt={0},", item.pay_amt);
+            // pay_amt is formatted through GetSQLValue, like the other columns.
+            sql.AppendFormat("pay_amt={0},", item.pay_amt.GetSQLValue());
             sql.AppendFormat("sheet_amt={0}", item.sheet_amt.GetSQLValue());
             sql.AppendFormat(" where softid ={0}", item.softid.GetSQLValue());
             sql.AppendFormat(" and flow_id ={0}", item.flow_id.GetSQLValue());
