@@ -137,10 +137,10 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 }
 
                 // Both bounds filter on approve_date, not on the sheet's begin or end date. The
-                // upper bound is built as "end 23:59:59" with a strict "<", so rows stamped in the
-                // last second of the end day fall outside. A sheet with a NULL approve_date never
+                // upper bound is the start of the day after the end date with a strict "<", so the
+                // whole end day is included. A sheet with a NULL approve_date never
                 // matches, so unapproved sheets only show up when sheet_no is given.
-                sbSearch.AppendFormat(" and a.approve_date >= '{0}' and a.approve_date < '{1}'", condition.begin_date.ToString("yyyy-MM-dd 00:00:00"), condition.end_date.ToString("yyyy-MM-dd 23:59:59"));
+                sbSearch.AppendFormat(" and a.approve_date >= '{0}' and a.approve_date < '{1}'", condition.begin_date.ToString("yyyy-MM-dd 00:00:00"), condition.end_date.Date.AddDays(1).ToString("yyyy-MM-dd 00:00:00"));
             }           
 
             string strSort = " order by a.sheet_no Desc ";
@@ -164,10 +164,9 @@ namespace MILELOR.Food.DAL.ZalmeRia
         public void  NotApprove(rp_cmpyacc_tot_master condition)
         {
             // The count excludes the sheet being saved, so editing a sheet that is itself
-            // unapproved does not block on itself. The filter "approve_flag<>'1'" is false for a
-            // NULL flag in SQL, so rows with a NULL flag are not counted here, unlike the ISNULL
-            // handling in Get.
-            int retCount = new DbHelper(condition.softid).GetCount(condition.softid, "rp_cmpyacc_tot_master", "approve_flag<>'1' and sheet_no<>'" + EscapeSql(condition.sheet_no) + "' and cmpy_no='" + EscapeSql(condition.cmpy_no) + "'");
+            // unapproved does not block on itself. A NULL flag is mapped to '0' with ISNULL, so
+            // rows with a NULL flag are counted as unapproved, matching the handling in Get.
+            int retCount = new DbHelper(condition.softid).GetCount(condition.softid, "rp_cmpyacc_tot_master", "ISNULL(approve_flag,'0')<>'1' and sheet_no<>'" + EscapeSql(condition.sheet_no) + "' and cmpy_no='" + EscapeSql(condition.cmpy_no) + "'");
 
             if (retCount > 0)
             {
