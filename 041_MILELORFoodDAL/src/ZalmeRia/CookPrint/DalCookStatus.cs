@@ -170,7 +170,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.CookPrint
         private DataTable GetCookroomTable(MILELOR.Food.Model.PrintModel.bi_cookroomParam model)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select a.softid,a.cb_no,branch_jg,cb_sort,cb_type,cb_name,b.print_style,b.print_no,c.print_name as style_name,cookroom_rule,print_num ");
+            strSql.Append("select a.softid,a.cb_no,branch_jg,cb_sort,cb_type,cb_name,b.print_style,b.print_no,c.print_name as style_name,print_num ");
             strSql.Append(",case when c.cookroom_rule is null then a.cookroom_rule when c.cookroom_rule='' then a.cookroom_rule else  c.cookroom_rule  end as cookroom_rule ");
 
             strSql.Append(" ,print_num,print_line,a.print_type,cut_cmd,a.print_name,print_id,print_port,baud_rate,print_agreement ");
