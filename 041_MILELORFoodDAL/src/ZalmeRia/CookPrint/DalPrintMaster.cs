@@ -108,9 +108,9 @@ namespace MILELOR.Food.DAL.ZalmeRia.CookPrint
             strSql = new StringBuilder();
             strSql.Append("select DISTINCT  a.softid,a.branch_jg,a.sheet_no,a.print_id,a.print_flag,a.print_type,a.dr_no,a.sect_no,b.sect_name,a.service_man,a.order_type,a.tablet_no  ");
             strSql.Append(" from pos_printmaster a left join bi_sect  b on a.softid=b.softid and a.sect_no=b.sect_no  ");
-            // This join matches on sheet_no and print_id only, without softid, and DISTINCT folds
-            // the repeated master rows it produces back to one row per master.
-            strSql.Append(" left join pos_printdetail c on a.sheet_no = c.sheet_no and a.print_id = c.print_id  ");
+            // This join matches on softid, sheet_no and print_id, and DISTINCT folds the repeated
+            // master rows it produces back to one row per master.
+            strSql.Append(" left join pos_printdetail c on a.softid = c.softid and a.sheet_no = c.sheet_no and a.print_id = c.print_id  ");
             strSql.Append(" where a.softid=@softid ");
 
             if (!string.IsNullOrWhiteSpace(Param.branch_jg))
@@ -143,10 +143,10 @@ namespace MILELOR.Food.DAL.ZalmeRia.CookPrint
             parameters[0].Value = Param.softid;
             parameters[1].Value = Param.branch_jg;
             parameters[2].Value = Param.print_flag;
-            // Both dates are formatted even when absent; Convert.ToDateTime of null gives
-            // DateTime.MinValue, but the parameter is only used when its filter line was added.
-            parameters[3].Value = Convert.ToDateTime(Param.Query_dateStart).ToString("yyyy-MM-dd 00:00:00");
-            parameters[4].Value = Convert.ToDateTime(Param.Query_dateEnd).ToString("yyyy-MM-dd 23:59:59");
+            // A date is formatted only when given; an absent date is sent as DBNull, and the
+            // parameter is only used when its filter line was added.
+            parameters[3].Value = !string.IsNullOrWhiteSpace(Convert.ToString(Param.Query_dateStart)) ? (object)Convert.ToDateTime(Param.Query_dateStart).ToString("yyyy-MM-dd 00:00:00") : DBNull.Value;
+            parameters[4].Value = !string.IsNullOrWhiteSpace(Convert.ToString(Param.Query_dateEnd)) ? (object)Convert.ToDateTime(Param.Query_dateEnd).ToString("yyyy-MM-dd 23:59:59") : DBNull.Value;
 
             DataTable query = new DbHelper(Param.softid).QueryTable(Utils.ToStringEx(strSql), parameters);
 
