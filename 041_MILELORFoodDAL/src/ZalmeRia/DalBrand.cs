@@ -36,6 +36,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             strSql.Append("pos_disp=@pos_disp,");
             strSql.Append("brand_sort=@brand_sort,");
             strSql.Append("last_date=@last_date,");
+            strSql.Append("last_change=@last_change,");
             strSql.Append("brand_py=@brand_py");
             strSql.Append(" where softid=@softid and brand_no=@brand_no ");
             SqlParameter[] parameters = {
@@ -56,8 +57,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             parameters[5].Value = model.brand_py;
             parameters[6].Value = model.softid;
             parameters[7].Value = model.brand_no;
-            // @last_change is filled but the statement text has no matching placeholder, so this
-            // value is not written.
+            // @last_change is filled from the change counter and written with the row.
             parameters[8].Value = SrvCommand.GetLastChg(model.softid, "bi_brand");
 
 
