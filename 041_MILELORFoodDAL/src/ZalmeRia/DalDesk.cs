@@ -40,10 +40,10 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 strsql = new StringBuilder();
                 strsql.Append(" select uniondeskdeskdrno from bi_deskroom_status where " + strWhere);
                 string uniondeskdeskdrno = dbHelper.GetSingle(strsql.ToString()).ToStringEx();
-                // A null or blank union key becomes "", so the second query looks for rows whose
-                // key is an empty string.
+                // A null or blank union key becomes "", and such a desk has no group, so an empty
+                // list is returned.
                 uniondeskdeskdrno = string.IsNullOrEmpty(uniondeskdeskdrno) ? "" : uniondeskdeskdrno.Trim();
-                if (uniondeskdeskdrno == null)
+                if (uniondeskdeskdrno == "")
                 {
                     return models;
                 }
@@ -379,7 +379,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 strSql.Append(" select uniondeskdeskdrno from bi_deskroom_status where " + strWhere);
                 string uniondeskdeskdrno = dbHelper.GetSingle(strSql.ToString()).ToStringEx();
                 uniondeskdeskdrno = string.IsNullOrEmpty(uniondeskdeskdrno) ? "" : uniondeskdeskdrno.Trim();
-                if (uniondeskdeskdrno == null)
+                if (uniondeskdeskdrno == "")
                 {
                     msg = "桌台" + condition.maindr.dr_no + "不存在并桌,拆桌失败";
                     return false;
@@ -476,7 +476,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 strWhere.Append(" and dr_no in('" + string.Join("','", deskDrNos.Select(p => SqlEscape(p))) + "') ");
                 // Counts the listed desks that already belong to a group. Zero starts a new group,
                 // and any other count joins the existing one.
-                strWhere.Append(" and (uniondeskdeskdrno is not null or uniondeskdeskdrno<>'')");
+                strWhere.Append(" and (uniondeskdeskdrno is not null and uniondeskdeskdrno<>'')");
                 int cnt = dbHelper.GetCount(condition.softid, "bi_deskroom_status", strWhere.ToString());
 
                 if (cnt <= 0)
@@ -529,7 +529,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                     strWhere.Append(string.Format("softid={0} ", condition.softid));
                     strWhere.Append(" and branch_jg='" + SqlEscape(condition.branch_jg) + "' ");
                     strWhere.Append(" and dr_no in('" + string.Join("','", deskDrNos.Select(p => SqlEscape(p))) + "') ");
-                    strWhere.Append(" and (uniondeskdeskdrno is not null or uniondeskdeskdrno<>'')");
+                    strWhere.Append(" and (uniondeskdeskdrno is not null and uniondeskdeskdrno<>'')");
                     // When some listed desk is already grouped, one existing union key is read and
                     // every other listed desk, the requested main desk included, is attached under
                     // it.
@@ -904,6 +904,11 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 }
                 List<pos_reminder_flowParam> hurryups = new List<pos_reminder_flowParam>();
                 int HurryUpFlowID = 1;//催菜流水号
+                List<pos_reminder_flowParam> mainHurryUp = Manager.ReminderFlow.GetLst(softid, branch_jg, unionSheetNo);
+                if (mainHurryUp?.Count > 0)
+                {
+                    HurryUpFlowID = Convert.ToInt32(mainHurryUp.Max(p => p.flow_id)) + 1;
+                }
                 List<Model.HCModel.pos_hcflow> cooks = new List<Model.HCModel.pos_hcflow>();
                 #endregion
 
@@ -975,6 +980,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                                     {
                                         foreach (var flow in oldHurryUp)
                                         {
+                                            flow.flow_id = HurryUpFlowID;
                                             flow.sheet_sort = sheet_sort;
                                             flow.sheet_no = unionSheetNo;
                                             hurryups.Add(flow);// 主单据重新编号
@@ -1576,7 +1582,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                     // Each flow row records a merged sheet as its source, with the destination in
                     // both destsheetno and sheetno. GetUnionSheetNo later reads these to find what
                     // was merged.
-                    strSql.Append(@" @softid,@branch_jg,@flowid,@sheet_no,@orgsheet_no,@orgsheet_no,getdate() ");
+                    strSql.Append(@" @softid,@branch_jg,@flowid,@sheet_no,@orgsheet_no,@orgsheet_no,now() ");
                     strSql.Append(@" ) ");
                     sqllist.Add(new CommandInfo(strSql.ToString(), parameters));
                 }
@@ -1585,6 +1591,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             catch (Exception ex)
             {
                 Log.WriteLog(GetType(), ex);
+                throw;
             }
             return sqllist;
         }
