@@ -320,9 +320,6 @@ namespace MILELOR.Food.DAL.ZalmeRia
         /// </summary>
         public bool Update(bi_deskroom_statusParam model)
         {
-            // The value is truncated to whole seconds and used as the desk_date filter value.
-            DateTime now = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
-
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update bi_deskroom_status set ");
             strSql.Append("desk_status=@desk_status,");
@@ -373,7 +370,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             parameters[11].Value = model.maindr_no;
             parameters[12].Value = model.dr_lock;
             parameters[13].Value = model.softid;
-            parameters[14].Value = now;
+            parameters[14].Value = model.desk_date;
             parameters[15].Value = model.branch_jg;
             parameters[16].Value = model.sect_no;
             parameters[17].Value = model.dr_no;
@@ -405,10 +402,6 @@ namespace MILELOR.Food.DAL.ZalmeRia
             if (model.isNew)
             {
 
-                // BakSale runs and commits its own transaction before the merge commands are
-                // built. The backup under the new flowid exists even if the merge itself fails
-                // afterwards.
-                BakSale(model.softid, model.branch_jg, model.maindr_no, model.dr_no, model.mainsheet_no, model.sheet_no);
                 //获取其它桌台订单信息
                 List<CommandInfo> cmd = GetOrgDesk(model.softid, model.branch_jg, model.maindr_no, model.mainsheet_no, ref OrgPosSaleParam);
                 if (cmd != null && cmd.Count > 0)//先清空另外一个桌
@@ -416,11 +409,11 @@ namespace MILELOR.Food.DAL.ZalmeRia
                     sqllist.AddRange(cmd);
                     // The caller's sign_time is carried onto the source master so that the master
                     // update on the target can pass its sign_time check.
-                    if (OrgPosSaleParam.master != null)
+                    if (OrgPosSaleParam != null && OrgPosSaleParam.master != null)
                     {
                         OrgPosSaleParam.master.sign_time = model.master.sign_time;
                     }
-                    List<CommandInfo> newCmd = GetNewDesk(model.softid, OrgPosSaleParam, model.sheet_no, model.dr_no, out ErrMsg);
+                    List<CommandInfo> newCmd = OrgPosSaleParam == null ? null : GetNewDesk(model.softid, OrgPosSaleParam, model.sheet_no, model.dr_no, out ErrMsg);
                     // If any dish fails to move, the method returns before anything built here has
                     // run.
                     if (!string.IsNullOrEmpty(ErrMsg))
@@ -519,6 +512,9 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 parameters[7].Value = string.Format("桌台合并，{0}桌台合并到{1}桌台", model.maindr_no, model.dr_no);
 
                 sqllist.Add(new CommandInfo(strSql.ToStringEx(), parameters));
+                // BakSale runs and commits its own transaction once all merge commands are
+                // built, just before they run.
+                BakSale(model.softid, model.branch_jg, model.maindr_no, model.dr_no, model.mainsheet_no, model.sheet_no);
             }
           
             // Every command queued above commits or rolls back as one unit.
@@ -1168,7 +1164,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             }
             
             posSale = Manager.PosSale.GetSale(softid, sheet_no);
-            if (posSale == null)  return null;
+            if (posSale == null)  return sqllist;
             if (posSale.master != null)
             {
                 stb = new StringBuilder();
@@ -2043,14 +2039,16 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 //明细桌台更新
                 strSql = new StringBuilder();
                 strSql.Append("update pos_detail set dr_no=@new_dr_no");
-                strSql.Append(" where softid=@softid  and dr_no=@old_dr_no ");
+                strSql.Append(" where softid=@softid  and sheet_no=@sheet_no and dr_no=@old_dr_no ");
                 parameters = new[]{
 					new SqlParameter("@new_dr_no",SqlDbType.VarChar,10),
 					new SqlParameter("@softid", SqlDbType.Int,4),
-					new SqlParameter("@old_dr_no", SqlDbType.VarChar,10)};
+					new SqlParameter("@old_dr_no", SqlDbType.VarChar,10),
+					new SqlParameter("@sheet_no", SqlDbType.VarChar,20)};
                 parameters[0].Value = model.dr_no;
                 parameters[1].Value = model.softid;
                 parameters[2].Value = model.maindr_no;
+                parameters[3].Value = model.sheet_no;
 
                 sqllist.Add(new CommandInfo(strSql.ToStringEx(), parameters));
             }
@@ -2683,7 +2681,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 {
                     model.selforder_flag = row["selforder_flag"].ToIntEx();
                 }
-                if (row["order_time"] != null)
+                if (row["order_time"] != null && row["order_time"].ToStringEx() != "")
                 {
                     model.order_time = Convert.ToDateTime(row["order_time"]);
                 }
@@ -3030,8 +3028,9 @@ namespace MILELOR.Food.DAL.ZalmeRia
             SqlParameter[] parameters = null;
             List<CommandInfo> sqllist = new List<CommandInfo>();
 
-            // In LIKE, '_' also matches any single character. MAX compares dr_no as text.
-            string sql = string.Format("SELECT MAX(dr_no) FROM bi_deskroom_status bds WHERE bds.softid={0} AND dr_no LIKE @maindr_no + '_%' and bds.maindr_no=@maindr_no", model.softid);
+            // In LIKE, '_' also matches any single character. The longest, then highest dr_no is
+            // the child with the highest number, so "_10" ranks above "_9".
+            string sql = string.Format("SELECT top 1 dr_no FROM bi_deskroom_status bds WHERE bds.softid={0} AND dr_no LIKE @maindr_no + '_%' and bds.maindr_no=@maindr_no order by LEN(dr_no) desc, dr_no desc", model.softid);
             Log.WriteDebug(GetType(), "搭台-语句:" + sql + " ,台号：" + model.maindr_no);
             String drnonumber = Utils.ToStringEx(new DbHelper(model.softid).GetSingle(sql, NewParam("@maindr_no", model.maindr_no)));
             Log.WriteDebug(GetType(), " 获取台号：" + drnonumber);
