@@ -46,8 +46,8 @@ namespace MILELOR.Food.DAL.ZalmeRia
                     #endregion
                     if (GetModels(condition.softid, condition.branchNo))
                     {
-                        // A fresh desk row is built from the master each time. deskStatus must be
-                        // non-null here, because its sign_time is read without a check.
+                        // A fresh desk row is built from the master each time. sign_time is taken
+                        // from deskStatus when there is one.
                         sale.saleDesk = new pos_saledesk();
                         sale.saleDesk.sheet_no = sale.master.sheet_no;  
                         if (sale.deskStatus != null && sale.deskStatus.desk_status == "BB")
@@ -59,9 +59,8 @@ namespace MILELOR.Food.DAL.ZalmeRia
                             sale.saleDesk.desk_status = "FC";
                         }
                         
-                        sale.saleDesk.desk_status = sale.deskStatus.desk_status;
                         sale.saleDesk.softid = sale.master.softid;
-                        sale.saleDesk.sign_time = sale.deskStatus.sign_time;
+                        sale.saleDesk.sign_time = sale.deskStatus != null ? sale.deskStatus.sign_time : sale.saleDesk.sign_time;
                         sale.saleDesk.dr_no = sale.master.dr_no;
 
                         sale.softid = sale.master.softid;
@@ -592,6 +591,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             // dividing by it restores the undiscounted price before the new rate is applied. For
             // example, 8.00 at discount 0.8 goes back to 10.00. A discount of zero skips the
             // division, which also avoids dividing by zero.
+            var oldRealPrc = detail.real_prc;
             if (detail.discount > 0)
             {
                 detail.real_prc = detail.real_prc/detail.discount;
@@ -633,12 +633,14 @@ namespace MILELOR.Food.DAL.ZalmeRia
             {
                 if (string.IsNullOrEmpty(sys_val) || sys_val == "0")
                 {
+                    detail.real_prc = oldRealPrc;
                     return null;
                 }
             }
             ///折后比折前高
             if (tempDetailReal > detailInfo.real_prc)
             {
+                detail.real_prc = oldRealPrc;
                 return null;
             }
 
@@ -809,7 +811,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                         }
 
                         sale.saleDesk.softid = sale.master.softid;
-                        sale.saleDesk.sign_time = sale.deskStatus.sign_time;
+                        sale.saleDesk.sign_time = sale.deskStatus != null ? sale.deskStatus.sign_time : sale.saleDesk.sign_time;
                         sale.saleDesk.dr_no = sale.master.dr_no;
                         sale.softid = sale.master.softid;
                         sale.BranchNo = sale.master.branch_jg;
@@ -1256,7 +1258,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                         }
 
                         sale.saleDesk.softid = sale.master.softid;
-                        sale.saleDesk.sign_time = sale.deskStatus.sign_time;
+                        sale.saleDesk.sign_time = sale.deskStatus != null ? sale.deskStatus.sign_time : sale.saleDesk.sign_time;
                         sale.saleDesk.dr_no = sale.master.dr_no;
                         sale.softid = sale.master.softid;
                         sale.BranchNo = sale.master.branch_jg;
@@ -1427,7 +1429,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                         }
 
                         sale.saleDesk.softid = sale.master.softid;
-                        sale.saleDesk.sign_time = sale.deskStatus.sign_time;
+                        sale.saleDesk.sign_time = sale.deskStatus != null ? sale.deskStatus.sign_time : sale.saleDesk.sign_time;
                         sale.saleDesk.dr_no = sale.master.dr_no;
                         sale.softid = sale.master.softid;
                         sale.BranchNo = sale.master.branch_jg;
