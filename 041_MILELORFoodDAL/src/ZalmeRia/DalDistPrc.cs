@@ -56,6 +56,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
             return result;
         }
