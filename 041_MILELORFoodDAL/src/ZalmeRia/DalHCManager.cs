@@ -217,9 +217,9 @@ namespace MILELOR.Food.DAL.ZalmeRia
             try
             {
                 strSql.Append("insert into pos_hcflow(");
-                strSql.Append("cb_no,hc_no,po_time,jh_No,flow_id,sheet_no,sheet_sort,dr_no,item_id,sub_qty,\r\n                                       teste_txt,hasten_time,hasten_nums,hc_time,hc_oper,hc_status,cook_status,man_nums,tmpitem_name,item_memo,item_size)");
+                strSql.Append("cb_no,hc_no,po_time,jh_No,flow_id,sheet_no,sheet_sort,dr_no,item_id,sub_qty,\r\n                                       teste_txt,hasten_time,hasten_nums,hc_time,hc_oper,hc_status,cook_status,man_nums,tmpitem_name,item_memo,item_size,softid,branch_jg)");
                 strSql.Append(" values (");
-                strSql.Append("@cb_no,@hc_no,@po_time,@jh_No,@flow_id,@sheet_no,@sheet_sort,@dr_no,@item_id,\r\n                                       @sub_qty,@teste_txt,@hasten_time,@hasten_nums,@hc_time,\r\n                                       @hc_oper,@hc_status,@cook_status,@man_nums,@tmpitem_name,@item_memo,@item_size)");
+                strSql.Append("@cb_no,@hc_no,@po_time,@jh_No,@flow_id,@sheet_no,@sheet_sort,@dr_no,@item_id,\r\n                                       @sub_qty,@teste_txt,@hasten_time,@hasten_nums,@hc_time,\r\n                                       @hc_oper,@hc_status,@cook_status,@man_nums,@tmpitem_name,@item_memo,@item_size,@softid,@branch_jg)");
 
                 SqlParameter[] parameters = {
                     new SqlParameter("@hc_no", SqlDbType.VarChar,20),
@@ -242,7 +242,9 @@ namespace MILELOR.Food.DAL.ZalmeRia
                     new SqlParameter("@man_nums", SqlDbType.Int),
                     new SqlParameter("@tmpitem_name", SqlDbType.VarChar,50),
                     new SqlParameter("@item_memo", SqlDbType.VarChar,100),
-                    new SqlParameter("@item_size", SqlDbType.VarChar,30)};
+                    new SqlParameter("@item_size", SqlDbType.VarChar,30),
+                    new SqlParameter("@softid", SqlDbType.Int),
+                    new SqlParameter("@branch_jg", SqlDbType.VarChar,6)};
                 parameters[0].Value = hcflow.hc_no;
                 parameters[1].Value = hcflow.jh_no;
                 parameters[2].Value = hcflow.sheet_no;
@@ -264,6 +266,10 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 parameters[18].Value = hcflow.tmpitem_name;
                 parameters[19].Value = hcflow.item_memo;
                 parameters[20].Value = hcflow.item_size;
+                parameters[21].Value = hcflow.softid;
+                string branch_jg = string.IsNullOrEmpty(hcflow.branch_jg) ? "" : hcflow.branch_jg.Trim();
+                if (branch_jg.Length > 4) { branch_jg = branch_jg.Substring(0, 4); }
+                parameters[22].Value = branch_jg;
 
                 cmdinfo = new CommandInfo(strSql.ToStringEx(), parameters);
             }
@@ -599,14 +605,14 @@ namespace MILELOR.Food.DAL.ZalmeRia
             // charindex returns 0 when there is no '_', and then the full dr_no is kept. This lets
             // a split table still match its base table.
             strSql.Append("(select *, case charindex('_',dr_no) when '0' then dr_no else substring(dr_no,1,charindex('_',dr_no)-1) end as newdr_no from pos_hcflow where  hc_no = @hc_no  and softid = @softid) as a ");
-            strSql.Append("inner join  bi_item as b on a.item_id=b.item_id ");
-            strSql.Append("INNER JOIN bi_deskroom as c on (a.dr_no=c.dr_no  or a.newdr_no=c.dr_no) ");
-            strSql.Append("left JOIN pos_master AS d ON a.sheet_no = d.sheet_no ");
+            strSql.Append("inner join  bi_item as b on a.item_id=b.item_id and b.softid=a.softid ");
+            strSql.Append("INNER JOIN bi_deskroom as c on (a.dr_no=c.dr_no  or a.newdr_no=c.dr_no) and c.softid=a.softid ");
+            strSql.Append("left JOIN pos_master AS d ON a.sheet_no = d.sheet_no and d.softid=a.softid ");
 
             if (hcflow.flow_id == -1)
                 strSql.Append(" where hc_no=@hc_no  and a.softid=@softid");
             else
-                strSql.Append("  where po_time>=getdate()  and flow_id=@flow_id  and softid=@softid");
+                strSql.Append("  where a.po_time>=getdate()  and a.flow_id=@flow_id  and a.softid=@softid");
             SqlParameter[] parameters = {
                         new SqlParameter("@hc_no", SqlDbType.VarChar,20),
                         new SqlParameter("@flow_id", SqlDbType.Int),
@@ -684,10 +690,12 @@ namespace MILELOR.Food.DAL.ZalmeRia
         public void DeleteHCInfo(pos_hcflow condition)
         {
             Log.WriteDebug(GetType(), "softid:" + condition.softid.ToString());
-            string sql = @"delete from pos_hcflow where po_time< Convert(date,getdate()-@days,120)";
+            string sql = @"delete from pos_hcflow where po_time< Convert(date,getdate()-@days,120) and softid=@softid";
             SqlParameter[] parameters = {
-                        new SqlParameter("@days", SqlDbType.Int)};
+                        new SqlParameter("@days", SqlDbType.Int),
+                        new SqlParameter("@softid", SqlDbType.Int)};
             parameters[0].Value = condition.updatetime.ToIntEx();
+            parameters[1].Value = condition.softid;
             DbHelper dbHelper = new DbHelper(condition.softid);
             dbHelper.ExecuteSqlCount(sql, parameters);
         }
