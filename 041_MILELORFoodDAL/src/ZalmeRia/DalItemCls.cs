@@ -27,7 +27,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
 			strSql.Append(" where softid=@softid and cls_no=@cls_no ");
 			SqlParameter[] parameters = {
 					new SqlParameter("@softid", SqlDbType.Int),
-					new SqlParameter("@cls_no", SqlDbType.VarChar,6)};
+					new SqlParameter("@cls_no", SqlDbType.VarChar,15)};
 			parameters[0].Value = softid;
 			parameters[1].Value = cls_no;
 
@@ -124,7 +124,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                     new SqlParameter("@wx_flag", SqlDbType.VarChar,1),
 					new SqlParameter("@last_date", SqlDbType.DateTime),
 					new SqlParameter("@softid", SqlDbType.Int),
-					new SqlParameter("@cls_no", SqlDbType.VarChar,6)};
+					new SqlParameter("@cls_no", SqlDbType.VarChar,15)};
 			parameters[0].Value = model.cls_name;
 			parameters[1].Value = model.pos_disp;
             parameters[2].Value = model.cb_no;
@@ -155,7 +155,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
 			strSql.Append(" where cls_no=@cls_no and softid=@softid");
 			SqlParameter[] parameters = {
 					new SqlParameter("@softid", SqlDbType.Int),
-					new SqlParameter("@cls_no", SqlDbType.VarChar,6)			};
+					new SqlParameter("@cls_no", SqlDbType.VarChar,15)			};
 			parameters[0].Value = softid;
 			parameters[1].Value = cls_no;
 
@@ -424,7 +424,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             parameters = new SqlParameter[] {
 					new SqlParameter("@softid", SqlDbType.Int),
 					new SqlParameter("@menu_no", SqlDbType.VarChar,6),
-					new SqlParameter("@cls_no", SqlDbType.VarChar,6)			
+					new SqlParameter("@cls_no", SqlDbType.VarChar,15)			
                    };
             parameters[0].Value = softid;
             parameters[1].Value = menuno;
@@ -460,9 +460,13 @@ namespace MILELOR.Food.DAL.ZalmeRia
         {
             string strSql = string.Format(" delete from bi_clsjh where softid={0} and branchNo=@branchNo and jh_no=@jh_no",
                 softid);
-            new DbHelper(softid).ExecuteSql(strSql, CreateJhParameters(branchNo, jh));
-            if (data == null) return true;
+            if (data == null)
+            {
+                new DbHelper(softid).ExecuteSql(strSql, CreateJhParameters(branchNo, jh));
+                return true;
+            }
             List<CommandInfo> cmdList = new List<CommandInfo>();
+            cmdList.Add(new CommandInfo(strSql, CreateJhParameters(branchNo, jh)));
             strSql = @"insert into bi_clsjh(softid,branchNo,jh_no,cls_no,cls_name,parent_no,cls_sort)values(@softid,@branchNo,@jh_no,@cls_no,@cls_name,@parent_no,@cls_sort)";
             foreach (var param in data)
             {
@@ -486,7 +490,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 CommandInfo cmd = new CommandInfo(strSql, parameters);
                 cmdList.Add(cmd);
             }
-            // All inserts commit or fail together as one transaction.
+            // The delete and all inserts commit or fail together as one transaction.
             new DbHelper(softid).ExecuteSqlTran(cmdList);
             return true;
         }
