@@ -41,9 +41,10 @@ namespace MILELOR.Food.DAL.ZalmeRia
             }
             catch (Exception ex)
             {
-                // Any database error is logged and swallowed, so the caller gets 0 and cannot tell
-                // a failure from a sheet with no cost.
+                // Any database error is logged and passed on, so the caller can tell a failure
+                // from a sheet with no cost.
                 Log.WriteLog(GetType(), ex);
+                throw;
             }
             return tmp_result;
         }
