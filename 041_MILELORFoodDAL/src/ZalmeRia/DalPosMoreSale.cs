@@ -55,12 +55,16 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 //
                 // 1.1 解除联台
                 //
-                strSql.Append("update bi_deskroom_status set main_flag='0',unionsheetno=null,uniondeskdeskdrno=null,uniondeskdeskdrname=null where uniondeskdeskdrno=@uniondeskdeskdrno");
+                strSql.Append("update bi_deskroom_status set main_flag='0',unionsheetno=null,uniondeskdeskdrno=null,uniondeskdeskdrname=null where softid=@softid and branch_jg=@branch_jg and uniondeskdeskdrno=@uniondeskdeskdrno");
                 // This release statement matches every row sharing the join key, not one table per
                 // item, so it is added once before the per-table loop.
                 paramStocks = new SqlParameter[]{
-					new SqlParameter("@uniondeskdeskdrno", SqlDbType.VarChar,10) };
+					new SqlParameter("@uniondeskdeskdrno", SqlDbType.VarChar,10),
+                    new SqlParameter("@softid", SqlDbType.Int,4),
+                    new SqlParameter("@branch_jg", SqlDbType.VarChar,4) };
                 paramStocks[0].Value = unionuniondeskdrno;
+                paramStocks[1].Value = Lst.FirstOrDefault().deskStatus.softid;
+                paramStocks[2].Value = Lst.FirstOrDefault().deskStatus.branch_jg;
                 //
                 // 1.2 将解除琐台的SQL加入集合
                 //
