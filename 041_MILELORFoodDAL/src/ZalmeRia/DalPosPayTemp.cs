@@ -98,11 +98,10 @@ namespace MILELOR.Food.DAL.ZalmeRia
 					new SqlParameter("@refund_flag", SqlDbType.VarChar,10)};
                 parameters[0].Value = softid;
                 parameters[1].Value = pos_Pay.sheet_no;
-                // The sequence is looked up with pos_Pay.softid, while the insert uses the softid
-                // argument. The two must match, or numbering follows a different tenant's rows.
+                // The sequence is looked up with the softid argument, the same one the insert uses.
                 // The read and the insert are separate commands, so two concurrent adds can get
                 // the same number.
-                parameters[2].Value = GetSheetSort(pos_Pay.softid, pos_Pay.sheet_no);
+                parameters[2].Value = GetSheetSort(softid, pos_Pay.sheet_no);
                 // A held payment keeps its own capture time. Settlement later stamps pos_pay rows
                 // with the settlement time instead.
                 parameters[3].Value = DateTime.Now;
