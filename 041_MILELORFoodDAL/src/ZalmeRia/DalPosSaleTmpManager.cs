@@ -31,12 +31,13 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 //点单开始时，删除临时表数据
                 if (posSaleParam.sheetNo != null && posSaleParam.sheetNo.Contains("YD"))
                     adds.AddRange(DeleteTmpOrderInfo(posSaleParam));
-                // Only dishes flagged isNew are written. Dishes read back from the cache come back
+                // Only dishes flagged isNew are written, except on a reservation sheet, whose cache
+                // was cleared above and is rewritten in full. Dishes read back from the cache come back
                 // with isNew false, so a client that resends a whole order does not duplicate the
                 // rows already cached.
                 foreach (pos_detail model in posSaleParam.details)
                 {
-                    if (model.isNew)
+                    if (model.isNew || (posSaleParam.sheetNo != null && posSaleParam.sheetNo.Contains("YD")))
                     {
                         // The dish row takes sheet_sort as its position. Its add-ons reuse the
                         // same value, which links them to the dish in pos_detailcs_temp.
