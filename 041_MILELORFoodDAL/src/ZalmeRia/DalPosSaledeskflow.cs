@@ -24,8 +24,8 @@ namespace MILELOR.Food.DAL.ZalmeRia
             SqlParameter[] parameters = null;
 
             // The softid is an int, so putting it straight into the text cannot break the quotes.
-            // Within one softid, flow_id runs 1, 2, 3, and an empty table gives 1 through ToIntEx.
-            string sqlSelect = "select max( isnull(flow_id,0))+1 from pos_saledeskflow where softid=" + model.softid;
+            // Within one softid, flow_id runs 1, 2, 3, and an empty table gives 1.
+            string sqlSelect = "select isnull(max(flow_id),0)+1 from pos_saledeskflow where softid=" + model.softid;
             // Two inserts at the same moment can read the same max and write duplicate flow_ids.
             int newFlowId= MILELOR.Utility.Utils.ToIntEx(db.GetSingle(sqlSelect));
 
