@@ -141,7 +141,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
 							    new SqlParameter("@oper_id", SqlDbType.VarChar,4),
 							    new SqlParameter("@id", SqlDbType.Int),
 							    new SqlParameter("@softid", SqlDbType.Int),
-							    new SqlParameter("@branch_jg", SqlDbType.VarChar,6) };
+							    new SqlParameter("@branch_jg", SqlDbType.VarChar,10) };
                 sqlParams[0].Value = condition.oper_id;
                 sqlParams[1].Value = id;
                 sqlParams[2].Value = condition.softid;
