@@ -266,7 +266,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 strSql.Append("select * from  pos_reminder_flow where softid=@softid and branch_no=@branch_jg and sheet_no=@sheet_no ");
                 SqlParameter[] parameters = {
 					    new SqlParameter("@softid", SqlDbType.Int),
-                        new SqlParameter("@branch_jg", SqlDbType.VarChar,4),
+                        new SqlParameter("@branch_jg", SqlDbType.VarChar,6),
                         new SqlParameter("@sheet_no", SqlDbType.VarChar,20)
                         };
                 parameters[0].Value = softid;
@@ -281,6 +281,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             {
 
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
             return lstParam;
            
