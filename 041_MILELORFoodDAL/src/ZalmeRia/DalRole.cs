@@ -214,7 +214,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             strSql.Append(" update sys_role  ");
             // Role ids are formatted straight into the SQL text; both are ints, so the text can
             // only hold digits and a sign.
-            strSql.AppendFormat(" set pos_grant=(select pos_grant from sys_role where role_id='{0}'), ", fromRoleId);
+            strSql.AppendFormat(" set pos_grant=(select pos_grant from sys_role where softid={0} and role_id='{1}'), ", softId, fromRoleId);
             strSql.Append(" last_date=getdate()  ");
             strSql.AppendFormat(" where softid={0} and  role_id='{1}' ", softId, toRoleId);
             sqlList.Add(Utils.ToStringEx(strSql));
@@ -227,7 +227,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             strSql.AppendFormat(" insert into sys_rolegrant(softId,role_id,menu_id,menu_grant) ");
             // The copied rows take the given softid and target role id, while menu_id and
             // menu_grant come from the source rows.
-            strSql.AppendFormat(" select  {0} as softId, '{1}' as role_id,menu_id,menu_grant from sys_rolegrant where role_id='{2}' ", softId, toRoleId, fromRoleId);
+            strSql.AppendFormat(" select  {0} as softId, '{1}' as role_id,menu_id,menu_grant from sys_rolegrant where softid={0} and role_id='{2}' ", softId, toRoleId, fromRoleId);
             sqlList.Add(Utils.ToStringEx(strSql));
 
             DbHelper helper = new DbHelper(softId);
