@@ -68,14 +68,14 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 strSql.Append("     AND pay.oper_id=oper.oper_id ");
                 strSql.Append("   LEFT JOIN ( ");
                 strSql.Append("     SELECT ");
-                // Payment names are shared by tenant softid and the common softid 0. DISTINCT
-                // collapses identical pairs, but a pay_way named differently in both sets yields
-                // two rows and duplicates that payment in the result.
-                strSql.Append("       DISTINCT pay_way,pay_name ");
+                // Payment names are shared by tenant softid and the common softid 0. One row is
+                // kept per pay_way, preferring the tenant name over the common one.
+                strSql.Append("       pay_way,pay_name FROM ( SELECT pay_way,pay_name,ROW_NUMBER() OVER(PARTITION BY pay_way ORDER BY CASE WHEN softid=0 THEN 1 ELSE 0 END) rn ");
                 strSql.Append("     FROM bi_payinfo ");
                 strSql.Append("   where ");
                 strSql.Append("     softid=@softid ");
                 strSql.Append("     or softid=0 ");
+                strSql.Append("     ) pinfo where pinfo.rn=1 ");
                 strSql.Append("   ) payinfo ");
                 strSql.Append("   ON ");
                 strSql.Append("  pay.pay_way=payinfo.pay_way ");
