@@ -60,9 +60,9 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 }
                 if (paramm.enddate.HasValue)
                 {
-                    // The end bound is strictly less than 23:59:59 of enddate, so rows in the
-                    // final second of that day are left out.
-                    sbSql.AppendFormat(" and a.approve_date < '{0}'", Convert.ToDateTime(paramm.enddate).ToString("yyyy-MM-dd 23:59:59"));
+                    // The end bound is strictly less than midnight after enddate, so the whole of
+                    // that day is included.
+                    sbSql.AppendFormat(" and a.approve_date < '{0}'", Convert.ToDateTime(paramm.enddate).AddDays(1).ToString("yyyy-MM-dd 00:00:00"));
                 }
 
                 pageParam.sOverKey = "a.sheet_no";
