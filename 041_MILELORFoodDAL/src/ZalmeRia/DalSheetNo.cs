@@ -20,18 +20,21 @@ namespace MILELOR.Food.DAL.ZalmeRia
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from pos_sheetno");
-            // Leaves out jh_no, so this is true once any terminal at the branch has a counter for
-            // today, not just the caller's terminal.
-            strSql.Append(" where softid=@softid and branch_no=@branch_no and oper_date=@oper_date ");
+            // Includes jh_no, so this is true only once the caller's terminal has a counter for
+            // today.
+            strSql.Append(" where softid=@softid and branch_no=@branch_no and oper_date=@oper_date and jh_no=@jh_no ");
             SqlParameter[] parameters = {
 					new SqlParameter("@softid", SqlDbType.Int),
 					new SqlParameter("@branch_no", SqlDbType.VarChar,6),
-					new SqlParameter("@oper_date", SqlDbType.VarChar,10)			};
+					new SqlParameter("@oper_date", SqlDbType.VarChar,10),
+					new SqlParameter("@jh_no", SqlDbType.VarChar,2)			};
             parameters[0].Value = model.softid;
             parameters[1].Value = model.branch_no;
             // The date always comes from DateTimeEx.GetNowDate, so a counter from an earlier day
             // is never matched and each day starts its own row.
             parameters[2].Value = DateTimeEx.GetNowDate;
+
+            parameters[3].Value = model.jh_no;
 
             return new DbHelper(model.softid).Exists(strSql.ToString(), parameters);
         }
