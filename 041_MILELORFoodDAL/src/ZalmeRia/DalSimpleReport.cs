@@ -102,7 +102,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                                                 left join sys_oper o on a.softid = o.softid and  a.oper_id = o.oper_id
                                                 left join bi_sect s on a.softid = s.softid and  a.sect_no = s.sect_no 
                                                 ) R  ");
-                sqlFrom.Append("where  R.softid =@softid " + sqlSelect.ToString() + " and (R.oper_date>=@beginsettle_date and R.oper_date<@endsettle_date) ");
+                sqlFrom.Append("where  R.softid =@softid and R.ret_flag = '1' " + sqlSelect.ToString() + " and (R.oper_date>=@beginsettle_date and R.oper_date<@endsettle_date) ");
 
                 SqlParameter[] parameters = new[] { 
                     new SqlParameter("@softid",SqlDbType.Int),
@@ -495,7 +495,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
 			                                        d.*,b.item_name as item_nameCs ,cs.cls_no as cs_cls_no,cs.cls_name as cs_cls_name  ");
                     sqlFrom.Append(@"from  pos_master m 
                                                     inner join pos_detail a on  m.sheet_no =  a.sheet_no and m.softid = a.softid 
-                                                    inner join pos_detailcs d on a.sheet_sort = d.sheet_sort and a.sheet_no = d.sheet_no
+                                                    inner join pos_detailcs d on a.sheet_sort = d.sheet_sort and a.sheet_no = d.sheet_no and a.softid = d.softid
                                                     left join bi_item b on  d.child_id = b.item_id  and a.softid = b.softid 
                                                     left join bi_cls c on   b.cls_no = c.cls_no and b.softid = c.softid  
                                                     left join bi_cls cs on  c.parent_no  = cs.cls_no  and c.softid = cs.softid   ");
@@ -517,7 +517,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
 			                                        d.*,b.item_name as item_nameCs ,cs.cls_no as cs_cls_no,cs.cls_name as cs_cls_name  ");
                     sqlFrom.Append(@"from  pos_master m 
                                                     inner join pos_detail a on  m.sheet_no =  a.sheet_no and m.softid = a.softid 
-                                                    inner join pos_detailcs d on a.sheet_sort = d.sheet_sort and a.sheet_no = d.sheet_no
+                                                    inner join pos_detailcs d on a.sheet_sort = d.sheet_sort and a.sheet_no = d.sheet_no and a.softid = d.softid
                                                     left join bi_item b on  d.child_id = b.item_id  and a.softid = b.softid 
                                                     left join bi_cls c on   b.cls_no = c.cls_no and b.softid = c.softid  
                                                     left join bi_cls cs on  c.parent_no  = cs.cls_no  and c.softid = cs.softid   ");
