@@ -89,10 +89,9 @@ namespace MILELOR.Food.DAL.ZalmeRia
                     parameters[9].Value = deatil.memo;
                     parameters[10].Value = deatil.operid;
                     parameters[11].Value = deatil.phone;
-                    // A null expire_date goes through Convert.ToDateTime, which yields
-                    // DateTime.MinValue (0001-01-01). That is outside SQL Server's datetime range,
-                    // so the call fails and is caught below.
-                    parameters[12].Value = Convert.ToDateTime(deatil.expire_date).ToString("yyyy-MM-dd HH:mm:ss");
+                    // A null expire_date is sent as NULL, since Convert.ToDateTime would yield
+                    // DateTime.MinValue (0001-01-01), which is outside SQL Server's datetime range.
+                    parameters[12].Value = deatil.expire_date == null ? (object)DBNull.Value : Convert.ToDateTime(deatil.expire_date).ToString("yyyy-MM-dd HH:mm:ss");
                     // The cast throws if softid is null. The throw happens inside the try, so it
                     // is reported through Message.
                     DbHelper dbhelp = new DbHelper((int)deatil.softid);
@@ -196,7 +195,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             parameters[0].Value = softid;
             parameters[1].Value = itemId;
 
-            return new DbHelper(softid).GetSingle(strSql.ToString(), parameters).ToString();
+            return Convert.ToString(new DbHelper(softid).GetSingle(strSql.ToString(), parameters));
 
         }
 
