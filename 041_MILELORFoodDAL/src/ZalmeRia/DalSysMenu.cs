@@ -19,13 +19,13 @@ namespace MILELOR.Food.DAL.ZalmeRia
         ///</summary>
         public List<sys_menu> GetMainModels(int softid,string role_id)
         {
-            // Lists visible menus granted to a role. The join on sys_menu uses menu_id only, with
-            // no softid check on sys_menu.
+            // Lists visible menus granted to a role. The join on sys_menu matches menu_id and
+            // softid.
             StringBuilder strSql = new StringBuilder();
             SqlParameter[] parameters = null;
             strSql.Append("  select  b.menu_id,b.menu_name,b.menu_def_name,b.menu_module,b.menu_flag,b.menu_type,b.menu_display,b.menu_sort,b.menu_grant   ");
             strSql.Append("   from sys_rolegrant a,sys_menu b   ");
-            strSql.Append("   where a.menu_id=b.menu_id   ");
+            strSql.Append("   where a.menu_id=b.menu_id and b.softid=a.softid   ");
             strSql.Append("    and  b.menu_display='1'  ");
             strSql.Append("    and  a.softid=@softid ");
             strSql.Append("    and  a.role_id=@role_id ");
@@ -79,7 +79,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             SqlParameter[] parameters = null;
             strSql.Append(" select  a.menu_id,b.menu_name,a.menu_grant,b.menu_module  ");
             strSql.Append("  from sys_rolegrant a,sys_menu b  ");
-            strSql.Append(" where a.menu_id=b.menu_id  ");
+            strSql.Append(" where a.menu_id=b.menu_id and b.softid=a.softid  ");
             strSql.Append(" and  b.menu_display='1' ");
             strSql.Append(" and   a.softid=@softid ");
             strSql.Append(" and   a.role_id=@role_id ");
@@ -105,7 +105,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             SqlParameter[] parameters = null;
             strSql.Append("    select  a.menu_id,b.menu_name,case isnull(a.menu_grant,'')  when '' then b.menu_grant else a.menu_grant end as menu_grant,b.menu_module   ");
             strSql.Append("   from sys_rolegrant a,sys_menu b   ");
-            strSql.Append("   where a.menu_id=b.menu_id   ");
+            strSql.Append("   where a.menu_id=b.menu_id and b.softid=a.softid   ");
             strSql.Append("    and  b.menu_display='1'  ");
             strSql.Append("    and  a.softid=@softid ");
             strSql.Append("    and  a.role_id=@role_id ");
