@@ -42,9 +42,14 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 strSql.Append(" and menu_type=@menu_type ");
             }
             // The role '0' half is only kept when the role has no displayed rows for this menu at
-            // all; this subquery has no softid or menu_type filter, so rows of any menu type
-            // count.
-            strSql.Append(" and    cls_display='1' and  menu_id not in (select   menu_id from sys_menu_column  where menu_id=@menu_id and role_id=@role_id and  cls_display='1' )  ");
+            // all; this subquery uses the same softid and menu_type filters as the role's own
+            // half.
+            strSql.Append(" and    cls_display='1' and  menu_id not in (select   menu_id from sys_menu_column  where softid=@softid and menu_id=@menu_id and role_id=@role_id and  cls_display='1' ");
+            if (!string.IsNullOrWhiteSpace(param.menuType))
+            {
+                strSql.Append(" and menu_type=@menu_type ");
+            }
+            strSql.Append(" )  ");
             strSql.Append(" )tt  ");
             // cls_sort is stored as text, so it is cast to int to sort 10 after 9 rather than
             // after 1; a non-numeric value makes the query fail.
