@@ -51,7 +51,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 sb.Append("select softid,openid,card_id from pos_t_vip_openid where softid=@softid and openid=@openid;");
                 SqlParameter[] parameters ={
                         new SqlParameter("@softid",SqlDbType.Int),   
-					    new SqlParameter("@openid", SqlDbType.VarChar,30)};
+					    new SqlParameter("@openid", SqlDbType.VarChar,100)};
                 parameters[0].Value = condition.softid;
                 parameters[1].Value = condition.querValue;
                 using (DataTable dt = (new DbHelper(condition.softid)).QueryTable(Utils.ToStringEx(sb), parameters))
@@ -151,7 +151,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                             flowidmax++;
                             // Past eight digits no card number is produced, and the whole
                             // registration fails with this exception.
-                            if (flowidmax == 99998999)
+                            if (flowidmax >= 99999999)
                             {
                                 throw new Exception("暂时无法生成超过8位的会员卡号");
                             }
@@ -373,8 +373,8 @@ namespace MILELOR.Food.DAL.ZalmeRia
                     }
                     else
                     {
-                        // A clashing card number reports success with nothing written.
-                        result = true;
+                        // A clashing card number reports failure with nothing written.
+                        result = false;
                     }
                 }
                 else
