@@ -324,9 +324,9 @@ namespace MILELOR.Food.DAL.ZalmeRia
         /// <returns></returns>
         public CommandInfo Update(pos_master master, bi_deskroom_statusParam deskStatus)
         {
-            // If pos_detail has no rows for the sheet, both sums are NULL, so order_amt is set to
-            // NULL here, unlike the isnull-wrapped total used when the desk is opened.
-            string strsql = " (select sum(real_amt)+sum(add_amt)  from pos_detail where sheet_no=@sheet_no and softid=@softid) ";
+            // isnull keeps each sum at 0 when pos_detail has no rows for the sheet or a column is
+            // all NULL, as in the total used when the desk is opened.
+            string strsql = " (select isnull(sum(real_amt),0)+isnull(sum(add_amt),0)  from pos_detail where sheet_no=@sheet_no and softid=@softid) ";
             StringBuilder sb = new StringBuilder();
             sb.Append(@"update bi_deskroom_status set");
             sb.Append(@" order_amt=" + strsql + ",sign_time=@Newsign_time");
@@ -431,7 +431,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                     new SqlParameter("@man_nums", SqlDbType.Int),
                     new SqlParameter("@oper_id", SqlDbType.VarChar, 4),
                     new SqlParameter("@people_nums", SqlDbType.Int),
-                    new SqlParameter("@earnest_amt", SqlDbType.Int)
+                    new SqlParameter("@earnest_amt", SqlDbType.Decimal)
 					};
             parameters[0].Value = SaleDesk.sheet_no;
             // Only "BB" is kept as passed; any other status, including null, is written as "FC".
@@ -471,14 +471,6 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 @" insert into bi_deskroom_status_unionbak select * from bi_deskroom_status where softid=@softid and branch_jg=@branch_jg and dr_no=@dr_no ";
             try
             {
-                SqlParameter[] delParameters = {
-                    new SqlParameter("@softid", SqlDbType.Int),
-                    new SqlParameter("@branch_jg", SqlDbType.VarChar),
-                    new SqlParameter("@dr_no", SqlDbType.VarChar)
-                };
-                delParameters[0].Value = model.softid;
-                delParameters[1].Value = model.branch_jg ?? string.Empty;
-                delParameters[2].Value = model.dr_no ?? string.Empty;
                 SqlParameter[] parameters = {
                     new SqlParameter("@softid", SqlDbType.Int),
                     new SqlParameter("@branch_jg", SqlDbType.VarChar),
@@ -487,8 +479,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                 parameters[0].Value = model.softid;
                 parameters[1].Value = model.branch_jg ?? string.Empty;
                 parameters[2].Value = model.dr_no ?? string.Empty;
-                new DbHelper(model.softid).ExecuteSql(strSqlDel, delParameters);
-                return new CommandInfo(strSqlBak, parameters);
+                return new CommandInfo(strSqlDel + ";" + strSqlBak, parameters);
             }
             catch (Exception ex)
             {
@@ -515,13 +506,15 @@ namespace MILELOR.Food.DAL.ZalmeRia
             Log.WriteDebug(GetType(), "softid:" + model.softid);
             strSql = new StringBuilder();
             string sql = @"  select * from bi_deskroom_status where maindr_no=@dr_no and " +
-                "main_flag='0' and softid=@softid";
+                "main_flag='0' and softid=@softid and branch_jg=@branch_jg";
             SqlParameter[] queryParameters = {
                 new SqlParameter("@dr_no", SqlDbType.VarChar),
-                new SqlParameter("@softid", SqlDbType.Int)
+                new SqlParameter("@softid", SqlDbType.Int),
+                new SqlParameter("@branch_jg", SqlDbType.VarChar)
             };
             queryParameters[0].Value = model.dr_no ?? string.Empty;
             queryParameters[1].Value = model.softid;
+            queryParameters[2].Value = model.branch_jg ?? string.Empty;
             DataTable dt = new DbHelper(model.softid).QueryTable(sql, queryParameters);
             // When other tables still have this one as maindr_no with main_flag '0', the row is
             // kept and reset to an empty table (main_flag '1') instead of being deleted, so those
@@ -557,11 +550,11 @@ namespace MILELOR.Food.DAL.ZalmeRia
             else
             {
                 // Deletes this table and the rows linked to it, except rows flagged '0' and those
-                // whose dr_no ends in "_A". In LIKE the underscore matches any one character, so
-                // "%_A" matches any dr_no of two or more characters ending in A.
+                // whose dr_no ends in "_A". The underscore is bracketed so LIKE matches it
+                // literally.
                 strSql.Append("delete from bi_deskroom_status ");
                 strSql.Append(" where softid=@softid and branch_jg=@branch_jg and (dr_no=@dr_no or " +
-                    "(maindr_no=@dr_no and main_flag!='0' and dr_no not like '%_A')) ");
+                    "(maindr_no=@dr_no and main_flag!='0' and dr_no not like '%[_]A')) ");
                 parameters = new SqlParameter[] {
 					new SqlParameter("@softid", SqlDbType.Int,4),
                     new SqlParameter("@branch_jg", SqlDbType.VarChar,4),
