@@ -100,7 +100,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             }
             strSql.Append("ml_amt=@ml_amt,");
             strSql.Append("ret_qty=isnull(ret_qty,0)+@ret_qty,");
-            strSql.Append("ret_memo=(isnull(ret_memo,'')+@ret_memo),");
+            strSql.Append("ret_memo=(isnull(ret_memo,'')+isnull(@ret_memo,'')),");
             strSql.Append("vip_integral=@vip_integral,");
             // sign_time is replaced with a new timestamp, so any copy of the row read before this
             // command is now stale.
@@ -1016,7 +1016,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update pos_detail ");
-            strSql.Append(" set ret_qty=ret_qty+isnull(@ret_qty,0)");
+            strSql.Append(" set ret_qty=isnull(ret_qty,0)+isnull(@ret_qty,0)");
             strSql.Append(" where softid=@softid and sheet_no=@sheet_no and sheet_sort=@org_sort");
             SqlParameter[] parameters = {
 					new SqlParameter("@softid", SqlDbType.Int,4),
@@ -1056,7 +1056,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                                         a.sheet_no=b.sheet_no
                                         and a.sheet_sort=b.sheet_sort
                                         left join bi_item c on a.item_id=c.item_id and a.softid=c.softid
-                                        LEFT JOIN bi_cls bc ON bc.cls_no=LEFT(c.cls_no,2) {0} ");
+                                        LEFT JOIN bi_cls bc ON bc.cls_no=LEFT(c.cls_no,2) and c.softid=bc.softid {0} ");
             strSql.Append(" union ");
             strSql.Append(@"select c.print_flag,a.softid,a.branch_no,a.sheet_no,a.sheet_sort,
                                         a.oper_date,a.item_id,c.cls_no,bc.cls_name,a.input_bar,a.sell_way,a.unit_type,
@@ -1075,7 +1075,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                                         a.sheet_no=b.sheet_no
                                         and a.sheet_sort=b.sheet_sort
                                         left join bi_item c on a.item_id=c.item_id and a.softid=c.softid 
-                                        LEFT JOIN bi_cls bc ON bc.cls_no=LEFT(c.cls_no,2) {0} ");
+                                        LEFT JOIN bi_cls bc ON bc.cls_no=LEFT(c.cls_no,2) and c.softid=bc.softid {0} ");
             List<SqlParameter> parameters = new List<SqlParameter>{
 					new SqlParameter("@softid", SqlDbType.Int,4)
 			};
