@@ -206,19 +206,21 @@ namespace MILELOR.Food.DAL.ZalmeRia
             SqlParameter[] parameters = null;
 
             strSql.Append("delete from pos_detailcs ");
-            // child_sort is not in the key, so every line with this item under the order line is
-            // deleted, not just one.
-            strSql.Append(" where softid=@softid and sheet_no=@sheet_no and sheet_sort=@sheet_sort and child_id=@child_id ");
+            // The key includes child_sort, so only one component line is deleted even when the
+            // same item appears more than once under the order line.
+            strSql.Append(" where softid=@softid and sheet_no=@sheet_no and sheet_sort=@sheet_sort and child_id=@child_id and child_sort=@child_sort ");
             parameters = new SqlParameter[]{
 					new SqlParameter("@softid", SqlDbType.Int,4),
 					new SqlParameter("@sheet_no", SqlDbType.VarChar,20),
 					new SqlParameter("@sheet_sort", SqlDbType.Int,4),
-					new SqlParameter("@child_id", SqlDbType.Int,4)
+					new SqlParameter("@child_id", SqlDbType.Int,4),
+					new SqlParameter("@child_sort", SqlDbType.Int,4)
 };
             parameters[0].Value = modelcs.softid;
             parameters[1].Value = modelcs.sheet_no;
             parameters[2].Value = modelcs.sheet_sort;
             parameters[3].Value = modelcs.child_id;
+            parameters[4].Value = modelcs.child_sort;
 
             return new CommandInfo(strSql.ToString(), parameters);
         }
