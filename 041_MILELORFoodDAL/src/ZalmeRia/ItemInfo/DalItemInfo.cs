@@ -456,7 +456,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select a.softid,a.item_id,a.dcb_no,item_subno,b.dcb_no as cls_no,item_name,py_code,unit_no,maxunit_no,in_prc,sale_prc,vipdesk_prc,big_saleprc,big_vipprc,big_inprc,itemcs_flag,print_flag,a.manyprn_flag  ");
             strSql.Append(" from  bi_item a,pos_menu_detail b,pos_menu_item c ");
-            strSql.AppendFormat(" where a.softid={0} and item_status!='00' and sale_flag='1' \r\n                                                    and itemcs_flag='0' and (a.dcb_no is not null or a.dcb_no!='' ) \r\n                                                    and a.softid=c.softid and a.item_id=c.item_id \r\n                                                    and c.menu_no=b.menu_no and c.softid=b.softid and c.cls_no=b.cls_no \r\n                                                    and c.menu_no=@menu_no ", softid);
+            strSql.AppendFormat(" where a.softid={0} and item_status!='00' and sale_flag='1' \r\n                                                    and itemcs_flag='0' and (a.dcb_no is not null and a.dcb_no!='' ) \r\n                                                    and a.softid=c.softid and a.item_id=c.item_id \r\n                                                    and c.menu_no=b.menu_no and c.softid=b.softid and c.cls_no=b.cls_no \r\n                                                    and c.menu_no=@menu_no ", softid);
             //菜品
             strSql.Append(" and a.item_flag in ('00','04','12') ");
             strSql.Append(" order by a.dcb_no  ");
@@ -639,7 +639,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
             StringBuilder cmdText = new StringBuilder();
             SqlParameter[] parameters = null;
 
-            cmdText.Append("select count(1) from sys_branchdata where softid=@softid and branch_no=@branch_no and data_no=@cls_no");
+            cmdText.Append("select count(1) from sys_branchdata where softid=@softid and branch_no=@branch_no and data_no=@cls_no and proj_type='01'");
             parameters = new SqlParameter[]{
 					new SqlParameter("@softid", SqlDbType.Int),
                     new SqlParameter("@branch_no",SqlDbType.VarChar,20),
@@ -806,9 +806,9 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
                     break;
                 case 1:
                     //供应商
-                    if (condition.cls_no != "*")
+                    if (condition.sup_no != "*")
                     {
-                        sWhere.AppendFormat(" and bi.sup_no = '{0}' ", EscapeSql(condition.cls_no));
+                        sWhere.AppendFormat(" and bi.sup_no = '{0}' ", EscapeSql(condition.sup_no));
                     }
                     break;
             }
@@ -962,7 +962,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
                 sWhere.AppendFormat(" and cls_no like '{0}%' ", EscapeSql(condition.cls_no));
             }
 
-            if (condition.item_id >= 0)
+            if (condition.item_id > 0)
             {
                 sWhere.AppendFormat(" and item_id ={0} ", condition.item_id);
             }
@@ -1095,7 +1095,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
             param.sOrderBy = "dcb_no";
             param.softid = softid;
             param.iPageSize = -1;
-            sWhere.AppendFormat(" and a.softid={0} and a.item_status!='00' and  a.itemcs_flag='1'  and (a.dcb_no is not null or a.dcb_no!='' ) \r\n                                                    and a.softid=c.softid and a.item_id=c.item_id \r\n                                                    and c.menu_no=b.menu_no and c.softid=b.softid and c.cls_no=b.cls_no \r\n                                                    and c.menu_no='{1}' ", softid, EscapeSql(menu_no));
+            sWhere.AppendFormat(" and a.softid={0} and a.item_status!='00' and  a.itemcs_flag='1'  and (a.dcb_no is not null and a.dcb_no!='' ) \r\n                                                    and a.softid=c.softid and a.item_id=c.item_id \r\n                                                    and c.menu_no=b.menu_no and c.softid=b.softid and c.cls_no=b.cls_no \r\n                                                    and c.menu_no='{1}' ", softid, EscapeSql(menu_no));
             param.sWhere = sWhere.ToString();
             try
             {
