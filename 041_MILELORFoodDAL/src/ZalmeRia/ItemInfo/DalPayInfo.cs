@@ -86,8 +86,8 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
             parameters[10].Value = model.minpay_amt;
             parameters[11].Value = model.maxchg_amt;
             parameters[12].Value = model.minchg_amt;
-            // A new row is always stored with pay_status "1", whatever the model holds.
-            parameters[13].Value = "1";
+            // A new row is always stored with pay_status "01", whatever the model holds.
+            parameters[13].Value = "01";
             parameters[14].Value = model.pay_flag;
 
             DbHelper dbHelper = new DbHelper(model.softid);
@@ -232,8 +232,8 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
             {
                 strWhere.AppendFormat(" and pay_way='{0}' ", condition.pay_way.Replace("'", "''"));
             }
-            // Only rows with pay_status '01' are listed, and Add stores "1". Rows added here can
-            // be missing from this list unless pay_status is later updated.
+            // Only rows with pay_status '01' are listed, and Add stores "01". Rows added here are
+            // listed unless pay_status is later updated.
             strWhere.Append(" and pay_status='01'");
             if (!string.IsNullOrWhiteSpace(condition.pay_name))
             {
