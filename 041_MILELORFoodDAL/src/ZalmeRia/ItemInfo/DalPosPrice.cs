@@ -203,8 +203,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
             List<bi_sizeParam> result = new List<bi_sizeParam>();
             try
             {
-                // Errors are logged and an empty list is returned, so a failure looks the same as
-                // having no data.
+                // Errors are logged and rethrown, so a failure is not taken for having no data.
                 string sql = string.Format("select * from bi_size where softid={0}",softid);
                 DataTable dt = new DbHelper(softid).QueryTable(sql);
                 return this.ToAllModel(dt);
@@ -212,6 +211,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
             catch (Exception err)
             {
                 Log.WriteLog(this.GetType(), err);
+                throw;
             }
             return result;
         }
