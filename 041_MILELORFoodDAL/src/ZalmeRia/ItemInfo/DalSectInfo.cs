@@ -291,12 +291,13 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
                 DataTable dt;
                 DbHelper dbHelper = new DbHelper(softid);
                 dt = dbHelper.QueryTable(sb.ToString(), parameters);
-                // On failure the list stays empty and the error is only logged.
+                // On failure the error is logged and passed on to the caller.
                 result = this.ToModel(dt);
             }
             catch (Exception err)
             {
                 Log.WriteLog(this.GetType(), err);
+                throw;
             }
             return result;
         }
