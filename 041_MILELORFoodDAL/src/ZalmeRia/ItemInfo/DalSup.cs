@@ -141,8 +141,8 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
 			strSql.Append("last_date=@last_date,");
 			strSql.Append("last_change=@last_change,");
 			strSql.Append("init_amt=@init_amt,");
-            strSql.Append("sup_pass=@sup_pass,");
-            strSql.Append("login_status=@login_status");
+            strSql.Append("sup_pass=sup_pass,");
+            strSql.Append("login_status=login_status");
 			// softid and sup_no appear only in the WHERE clause. An update can never change a
 			// supplier's key, only the columns listed above.
 			strSql.Append(" where softid=@softid and sup_no=@sup_no ");
@@ -191,8 +191,8 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
             parameters[15].Value = DateTimeEx.GetNowLongDate;
             parameters[16].Value = SrvCommand.GetLastChg(model.softid, "bi_sup");
 			parameters[17].Value = model.init_amt;
-            // Every update writes sup_pass and login_status with the same constants Add uses,
-            // whatever values the row held before.
+            // Every update keeps sup_pass and login_status as the row held them; these two
+            // parameters are not referenced by the statement.
             parameters[18].Value = "";
             parameters[19].Value = "0";
             parameters[20].Value = model.softid;
