@@ -133,7 +133,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
 			strSql.Append(" where softid=@softid and taste_no=@taste_no ");
 			SqlParameter[] parameters = {
 					new SqlParameter("@softid", SqlDbType.Int),
-					new SqlParameter("@taste_no", SqlDbType.VarChar,4)			};
+					new SqlParameter("@taste_no", SqlDbType.VarChar,100)			};
 			parameters[0].Value = softid;
 			parameters[1].Value = taste_no;
 
@@ -160,7 +160,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
             strSql.Append("select * from bi_taste where softid=@softid and taste_type=@taste_type");
 			SqlParameter[] parameters = {
 					new SqlParameter("@softid", SqlDbType.Int),
-					new SqlParameter("@taste_type", SqlDbType.Int)			};
+					new SqlParameter("@taste_type", SqlDbType.VarChar,100)			};
 			parameters[0].Value = softid;
             parameters[1].Value = taste_type;
 
