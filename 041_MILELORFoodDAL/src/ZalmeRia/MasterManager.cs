@@ -456,7 +456,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
 					new SqlParameter("@softid", SqlDbType.Int,4),
 					new SqlParameter("@sheet_no", SqlDbType.VarChar,20),
 					new SqlParameter("@vip_no", SqlDbType.VarChar,30),
-					new SqlParameter("@pos_memo", SqlDbType.VarChar,20),
+					new SqlParameter("@pos_memo", SqlDbType.VarChar,100),
                     new SqlParameter("@sign_time", SqlDbType.VarChar,13),
                     new SqlParameter("@Newsign_time", SqlDbType.VarChar,13),
                     new SqlParameter("@pay_amt", SqlDbType.Decimal,13),
@@ -584,7 +584,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
 					new SqlParameter("@sheet_no", SqlDbType.VarChar,20)};
             parameters[0].Value = sheet_no ?? string.Empty;
 
-            string sql = "update pos_master set org_amt=org_amt+" + org_dec + " ,real_amt=real_amt+" + dec +
+            string sql = "update pos_master set org_amt=org_amt+" + (org_dec ?? 0) + " ,real_amt=real_amt+" + (dec ?? 0) +
                          " where softid=" + softid + " and sheet_no=@sheet_no";
             return new CommandInfo(sql, parameters);
         }
@@ -605,7 +605,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
 					new SqlParameter("@org_amt", SqlDbType.Decimal,13),
 					new SqlParameter("@real_amt", SqlDbType.Decimal,13),
 					new SqlParameter("@pay_amt", SqlDbType.Decimal,13),
-					new SqlParameter("@pos_memo", SqlDbType.VarChar,20)
+					new SqlParameter("@pos_memo", SqlDbType.VarChar,100)
                     };
             parameters[0].Value = softid;
             parameters[1].Value = sheetNo;
@@ -628,13 +628,14 @@ namespace MILELOR.Food.DAL.ZalmeRia
         }
         /// <summary>
         /// Recomputes the totals like Update does, but from every line of the sheet: there is no
-        /// sub_qty or give_flag filter, and no isnull. A sheet with no lines gets NULL totals. Here
+        /// sub_qty or give_flag filter. isnull keeps org_amt and real_amt at 0 when a sum is NULL;
+        /// a sheet with no lines gets a NULL ml_amt. Here
         /// org_amt includes add_amt and has no taste or detailcs surcharges.
         /// </summary>
         public CommandInfo UpdateDisPrc(pos_master pos_Master)
         {
-            string sql = " (select sum(org_amt)+sum(add_amt)  from pos_detail  where sheet_no=@sheet_no and softid=@softid) ";
-            string sql2 = " (select sum(real_amt)+sum(add_amt)  from pos_detail where sheet_no=@sheet_no and softid=@softid) ";
+            string sql = " (select isnull(sum(org_amt),0)+isnull(sum(add_amt),0)  from pos_detail  where sheet_no=@sheet_no and softid=@softid) ";
+            string sql2 = " (select isnull(sum(real_amt),0)+isnull(sum(add_amt),0)  from pos_detail where sheet_no=@sheet_no and softid=@softid) ";
             string sql3 = " (select sum(ml_amt) from pos_detail where sheet_no=@sheet_no and softid=@softid) ";
 
             StringBuilder strSql = new StringBuilder();
@@ -677,10 +678,10 @@ namespace MILELOR.Food.DAL.ZalmeRia
             strSql.Append(" where softid=@softid and branch_jg=@branch_jg and sheet_no=@sheet_no");
             SqlParameter[] parameters = {
 					new SqlParameter("@softid", SqlDbType.Int,4),
-					new SqlParameter("@branch_jg", SqlDbType.VarChar,4),
+					new SqlParameter("@branch_jg", SqlDbType.VarChar,6),
 					new SqlParameter("@sheet_no", SqlDbType.VarChar,20),
 					new SqlParameter("@oper_date", SqlDbType.DateTime),
-					new SqlParameter("@pos_memo", SqlDbType.VarChar,20),
+					new SqlParameter("@pos_memo", SqlDbType.VarChar,100),
                     new SqlParameter("@oper_id", SqlDbType.VarChar,10)
                     };
             parameters[0].Value = master.softid;
@@ -1276,6 +1277,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
             return retu;
         }
@@ -1321,6 +1323,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
             return retu;
         }
@@ -1367,7 +1370,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
 					new SqlParameter("@org_amt", SqlDbType.Decimal,13),
 					new SqlParameter("@real_amt", SqlDbType.Decimal,13),
 					new SqlParameter("@pay_amt", SqlDbType.Decimal,13),
-					new SqlParameter("@pos_memo", SqlDbType.VarChar,20)};
+					new SqlParameter("@pos_memo", SqlDbType.VarChar,100)};
             parameters[0].Value = master.softid;
             parameters[1].Value = master.sheet_no;
             parameters[2].Value = master.vip_no;
