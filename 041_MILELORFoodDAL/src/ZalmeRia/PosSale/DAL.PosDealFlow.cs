@@ -33,14 +33,14 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
             StringBuilder strSql = new StringBuilder();
             // Each flow's pay_way code is swapped for its display name: names for this softid,
             // then shared names stored under softid 0, then a fixed cash top-up name for code 001.
-            strSql.Append("select (select  pay_name ");
-            strSql.Append(" from (select pay_way,pay_name from bi_payinfo where softid=@softid ");
-            // Union removes exact duplicates only; if one code has different names for the softid
-            // and for 0, the subquery returns two rows and the query fails.
-            strSql.Append(" union select pay_way,pay_name from bi_payinfo where softid=0 ");
-            strSql.Append(" union select pay_way ,'现金充值' as pay_name from pos_dealflow where softid=@softid and pay_way='001'");
+            strSql.Append("select (select top 1 pay_name ");
+            strSql.Append(" from (select pay_way,pay_name,1 as name_ord from bi_payinfo where softid=@softid ");
+            // Union removes exact duplicates only; when one code has several names, this softid's
+            // name is taken first, then the fixed cash top-up name, then the softid 0 name.
+            strSql.Append(" union select pay_way,pay_name,3 as name_ord from bi_payinfo where softid=0 ");
+            strSql.Append(" union select pay_way ,'现金充值' as pay_name,2 as name_ord from pos_dealflow where softid=@softid and pay_way='001'");
             //增加现金充值           
-            strSql.Append(" ) b where b.pay_way=a.pay_way) pay_way");
+            strSql.Append(" ) b where b.pay_way=a.pay_way order by b.name_ord) pay_way");
             // The result column keeps the name pay_way but holds the pay name, or null when no
             // name matches.
             strSql.Append(" ,softid,deal_no,app_type,branch_jg,jh,work_no,oper_id,start_time,end_time,coin_rate,fini_amt,up_amt,up_flag,jxc_date from pos_dealflow a ");
