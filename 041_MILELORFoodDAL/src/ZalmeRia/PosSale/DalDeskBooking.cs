@@ -26,11 +26,11 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
             strSql.Append(" where softid=@softid and sheet_no=@sheet_no ");
             SqlParameter[] parameters = {
 					new SqlParameter("@softid", SqlDbType.Int),
-				    new SqlParameter("@sheet_no", SqlDbType.VarChar,10)			};
+				    new SqlParameter("@sheet_no", SqlDbType.VarChar,20)			};
             parameters[0].Value = model.softid;
             parameters[1].Value = model.sheet_no;
-            // Counts across all branches of the softid. The sheet_no parameter is 10 characters
-            // long, while other methods declare it as 20.
+            // Counts across all branches of the softid. The sheet_no parameter is 20 characters
+            // long, as in the insert and update methods.
             return new DbHelper(model.softid).Exists(strSql.ToString(), parameters);
         }
 
@@ -321,14 +321,16 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
             lst1.Add(new CommandInfo(ssqlp, parameters));
             ssqlp = "update pos_detailtaste_temp set sheet_no=@sale_sheet_no where sheet_no=@sheet_no and softid=@softid";
             lst1.Add(new CommandInfo(ssqlp, parameters));
-            // This batch runs in its own transaction, ahead of the master and table updates, and
-            // its result is not checked. If the later transaction fails, the order lines stay
-            // moved to the sale ticket while the booking is left unchanged.
-            new DbHelper(model.softid).ExecuteSqlTran(lst1);
-
             // The master status update and the sale ticket write-back on each table commit or fail
             // together. The return value reflects only this batch.
-            return new DbHelper(model.softid).NewExecuteSqlTran(lst);
+            bool result = new DbHelper(model.softid).NewExecuteSqlTran(lst);
+            // The order lines move in their own transaction, only once the booking is updated; a
+            // temp table with no lines of the booking changes no row, which this batch allows.
+            if (result)
+            {
+                new DbHelper(model.softid).ExecuteSqlTran(lst1);
+            }
+            return result;
         }
 
         #region private method
@@ -379,7 +381,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                 }
                 if (param.Query_dateStart != null)
                 {
-                    strSql.Append("and  a.sheet_date > @Query_dateStart ");
+                    strSql.Append("and  a.sheet_date >= @Query_dateStart ");
                 }
                 if (param.Query_dateEnd != null)
                 {
@@ -427,8 +429,8 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                 if (param.Query_dateStart != null)
                 {
                     // The start is moved to midnight and the end to 23:59:59 of their days, so
-                    // whole days are covered. The comparisons are strict, so a ticket stamped
-                    // exactly at 00:00:00 on the start day is left out.
+                    // whole days are covered. The start comparison includes a ticket stamped
+                    // exactly at 00:00:00 on the start day; the end comparison is strict.
                     paramets[5].Value = Convert.ToDateTime(param.Query_dateStart).ToString("yyyy-MM-dd 00:00:00");
                 }
                 else
@@ -677,8 +679,10 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                         queryResult = queryResult2;
                     }
                 }
-
-                queryResult.bResult = true;
+                else
+                {
+                    queryResult.bResult = true;
+                }
             }
             catch (SqlException ex)
             {
