@@ -186,9 +186,8 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
         public string GetSalePrcType(int softid, string branch_jg, string drtype_no)
         {
             StringBuilder strSql = new StringBuilder();
-            // This counts the matching rows instead of reading a discount setting. The returned
-            // string is a number, "0" or "1" for a unique key.
-            strSql.Append("select count(1) from bi_deskroom_type");
+            // This reads the discount setting prc_type of the matching row.
+            strSql.Append("select prc_type from bi_deskroom_type");
             strSql.Append(" where softid=@softid and branch_jg=@branch_jg and drtype_no=@drtype_no ");
             SqlParameter[] parameters = {
 					new SqlParameter("@softid", SqlDbType.Int),
@@ -198,7 +197,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
             parameters[1].Value = branch_jg;
             parameters[2].Value = drtype_no;
             DbHelper mDbHelper = new DbHelper(softid);
-            // ToStringEx turns the scalar count into text for the caller.
+            // ToStringEx turns the scalar value into text for the caller.
             return Utils.ToStringEx(mDbHelper.GetSingle(Utils.ToStringEx(strSql), parameters));
         }
         /// <summary>
