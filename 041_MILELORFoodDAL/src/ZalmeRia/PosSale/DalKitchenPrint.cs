@@ -126,7 +126,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                         // New lines take the master's softid so that later lookups run against the
                         // same tenant database.
                         item.softid = posSaleParam.master.softid;
-
+                        details.Add(item);
                     }
                 }
             }
