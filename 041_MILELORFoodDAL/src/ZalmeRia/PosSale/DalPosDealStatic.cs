@@ -210,11 +210,11 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
             strTemp.Append(" select aa.* from ( ");
             // pay_name comes from bi_payinfo rows of this softid or of softid 0, so shared pay
             // ways defined under 0 get a name too; if both levels define the same pay_way the
-            // subquery returns more than one row.
-            strTemp.Append(@" select G.deal_no,G.softid,G.pay_way,(select pay_name from bi_payinfo where pay_way=G.pay_way and (softid=@softid or softid=0)) as pay_name,isnull(sum(G.payamt),0) as payamt 
+            // subquery takes the name of this softid.
+            strTemp.Append(@" select G.deal_no,G.softid,G.pay_way,(select top 1 pay_name from bi_payinfo where pay_way=G.pay_way and (softid=@softid or softid=0) order by softid desc) as pay_name,isnull(sum(G.payamt),0) as payamt 
                                         from (
 			                                        select   
-			                                        a.softid,a.deal_no, b.pay_way ,(select pay_name from bi_payinfo where pay_way=b.pay_way and (softid=@softid or softid=0)) as pay_name,isnull(sum(b.pay_amt),0) as payamt  
+			                                        a.softid,a.deal_no, b.pay_way ,(select top 1 pay_name from bi_payinfo where pay_way=b.pay_way and (softid=@softid or softid=0) order by softid desc) as pay_name,isnull(sum(b.pay_amt),0) as payamt  
 			                                        from pos_master a,pos_pay b 
 			                                        where a.softid=b.softid  
 			                                        and a.sheet_no=b.sheet_no and a.sheet_type in('11','21','41') and a.pay_status='02' and b.pay_type in('00','01','03','08')
@@ -314,7 +314,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
 
             dtDeal = myDBHelper.QueryTable(strTemp.ToStringEx(), parameters);
             // With no matching pos_deal row the returned object keeps its defaults, and GetDealOff
-            // then fails on work_amt.Value.
+            // then takes the work amount as 0.
             if (dtDeal != null && dtDeal.Rows.Count > 0)
             {
                 deal.start_date = dtDeal.Rows[0]["start_date"].ToDateTimeEx();
@@ -728,9 +728,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
         public pos_dealStaticParam GetDealOff(bool Find, int softId, string branchNo, string jh, string operId, string dealNo)
         {
             pos_dealStaticParam deal = new pos_dealStaticParam();
-            // Any exception in the steps below is logged and swallowed, so callers always get a
-            // pos_dealStaticParam back, possibly with only the lists and totals set before the
-            // failing step.
+            // Any exception in the steps below is logged and then passed on to the caller.
             try
             {
                 // Find picks one of two disjoint halves: true fills the bill figures (classes,
@@ -758,10 +756,9 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
 
                     deal.dealBegin = posDeal.start_date.ToDateTimeEx();
 
-                    // work_amt is read with .Value, so a pos_deal row without a work amount, or no
-                    // pos_deal row at all, throws here; the catch below then returns the report
-                    // filled only up to this point.
-                    deal.workAmt = posDeal.work_amt.Value;
+                    // A pos_deal row without a work amount, or no pos_deal row at all, gives a
+                    // work amount of 0.
+                    deal.workAmt = posDeal.work_amt.GetValueOrDefault();
 
                     //客单统计 的 1210人数(人数2)
                     deal.peopleNum = GetPeopleCount(softId, branchNo, jh, operId, dealNo);
@@ -819,6 +816,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(DalPosDealStatic), ex);
+                throw;
             }
             return deal;
 
