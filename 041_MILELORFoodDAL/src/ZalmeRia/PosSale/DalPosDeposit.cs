@@ -546,8 +546,10 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
 								 new SqlParameter("@model", SqlDbType.VarChar,2)};
 
                 parameters[0].Value = softid;
+                parameters[1].Value = param.sheet_no;
+                parameters[2].Value = DBNull.Value;
                 parameters[3].Value = param.model ?? "";
-                new DbHelper(softid).QueryTable(sbsql.ToString(), parameters);
+                pagelst.LstResult = JsonHelp.DataTableChangeList<pos_deposit>(new DbHelper(softid).QueryTable(sbsql.ToString(), parameters));
                 pagelst.bResult = true;
             }
             catch (SqlException ex)
