@@ -224,9 +224,10 @@ namespace MILELOR.Food.DAL.ZalmeRia
             }
             catch (Exception ex)
             {
-                // Errors are logged and swallowed, and an empty list comes back. An empty cache
-                // cannot be told apart from a failed load.
+                // Errors are logged and passed on, so a failed load is not mistaken for a tenant
+                // with no combo data.
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
             return lst;
         }
