@@ -79,8 +79,9 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("insert into pos_otherpay_flow(");
                 strSql.Append("softid,flow_id,branch_no,deal_no,oper_id,oper_date,pay_type,pay_amt)");
-                strSql.Append(" values (");
-                strSql.Append("@softid,@flow_id,@branch_no,@deal_no,@oper_id,@oper_date,@pay_type,@pay_amt)");
+                strSql.Append(" select ");
+                strSql.Append("@softid,isnull(max(isnull(flow_id,0))+1,0),@branch_no,@deal_no,@oper_id,@oper_date,@pay_type,@pay_amt");
+                strSql.Append(" from pos_otherpay_flow where softid=@softid and branch_no=@branch_no");
                 SqlParameter[] parameters = {
 					new SqlParameter("@softid", SqlDbType.Int),
 					new SqlParameter("@flow_id", SqlDbType.Int),
@@ -91,9 +92,9 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
 					new SqlParameter("@pay_type", SqlDbType.VarChar,10),
 					new SqlParameter("@pay_amt", SqlDbType.Decimal,13)};
                 parameters[0].Value = model.softid;
-                // The number is read in one call and inserted in another, with no transaction
-                // shown. Two Adds for the same branch at once can get the same flow_id.
-                parameters[1].Value = GetMaxFlow(model.softid, model.branch_no);
+                // The flow number is computed inside the insert statement itself, so @flow_id is
+                // not read.
+                parameters[1].Value = DBNull.Value;
                 parameters[2].Value = model.branch_no;
                 parameters[3].Value = model.deal_no;
                 parameters[4].Value = model.oper_id;
@@ -111,8 +112,6 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemInfo
             }
             catch(Exception ex)
             {
-                // This also covers errors from GetMaxFlow, because that call is made inside the
-                // try.
                 result.bResult = false;
                 result.errMsg = ex.Message;
             }
