@@ -33,9 +33,9 @@ namespace MILELOR.Food.BLL.ItemInfo
             var result = new BizResult();
             try
             {
-                // Only sect_no identifies the row to delete; other fields of condition are ignored
-                // here.
-                result.bResult = Manager.SectInfo.Delete(condition.sect_no);
+                // The store and sect_no identify the row to delete; other fields of condition are
+                // ignored here.
+                result.bResult = Manager.SectInfo.Delete(condition.softid, condition.sect_no);
             }
             catch (Exception ex)
             {
