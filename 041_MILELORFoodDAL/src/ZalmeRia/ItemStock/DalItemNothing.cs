@@ -135,9 +135,9 @@ namespace MILELOR.Food.DAL.ZalmeRia.ItemStock
         }
         public List<bi_itemnothingParam> GetAll(int softid)
         {
-            // The join matches on item_id alone and filters only a.softid, so rows for every
+            // The join matches on softid and item_id and filters a.softid, so rows for every
             // branch of that softid are returned.
-            string strSql = @"select a.*,b.item_name from bi_itemnothing as a,bi_item as b where a.item_id=b.item_id and a.softid=" + softid;
+            string strSql = @"select a.*,b.item_name from bi_itemnothing as a,bi_item as b where a.softid=b.softid and a.item_id=b.item_id and a.softid=" + softid;
             try
             {
                 var dts = new DbHelper(softid).QueryTable(strSql);
