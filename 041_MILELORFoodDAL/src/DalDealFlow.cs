@@ -25,10 +25,10 @@ namespace MILELOR.Food.DAL
         private DataTable GetDealTable(pos_dealflow param)
         {
             var sb = new StringBuilder();
-            sb.Append(@"select (select  pay_name from (select pay_way,pay_name from bi_payinfo where softid=@softid ");
-            sb.Append(" union select pay_way,pay_name from bi_payinfo where softid=0 ");
-            sb.Append(" union select pay_way ,'现金充值' as pay_name from pos_dealflow where softid=@softid and pay_way='001'");
-            sb.Append(" ) b where b.pay_way=a.pay_way) pay_way");
+            sb.Append(@"select (select top 1 pay_name from (select pay_way,pay_name,1 as pri from bi_payinfo where softid=@softid ");
+            sb.Append(" union select pay_way,pay_name,3 as pri from bi_payinfo where softid=0 ");
+            sb.Append(" union select pay_way ,'现金充值' as pay_name,2 as pri from pos_dealflow where softid=@softid and pay_way='001'");
+            sb.Append(" ) b where b.pay_way=a.pay_way order by b.pri) pay_way");
             sb.Append(" ,softid,deal_no,app_type,branch_jg,jh,work_no,oper_id,start_time,end_time,coin_rate,fini_amt,up_amt,up_flag,jxc_date from pos_dealflow a ");
             sb.Append(" where softid=@softid");
             sb.Append(" and deal_no=@deal_no");
