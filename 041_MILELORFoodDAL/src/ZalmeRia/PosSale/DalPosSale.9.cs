@@ -324,11 +324,11 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                 string comm = string.Empty;
 
                 // Table charges are service + minimum-consumption top-up + cover + overmoney. For
-                // example, 10 + 0 + 6 + 4 gives 20 added to real_amt. With a null term the total
-                // is null and adds nothing. saleDesk must not be null here, or this line throws.
-                decimal? total_cover_amt = posSaleParam.saleDesk.service_amt + posSaleParam.saleDesk.mincons_amt + posSaleParam.saleDesk.cover_amt + posSaleParam.saleDesk.overmoney_amt;
+                // example, 10 + 0 + 6 + 4 gives 20 added to real_amt. A null term, or missing desk
+                // data, counts as zero.
+                decimal? total_cover_amt = (posSaleParam.saleDesk?.service_amt ?? 0) + (posSaleParam.saleDesk?.mincons_amt ?? 0) + (posSaleParam.saleDesk?.cover_amt ?? 0) + (posSaleParam.saleDesk?.overmoney_amt ?? 0);
 
-                decimal? total_cover_org_amt = posSaleParam.saleDesk.service_org_amt + posSaleParam.saleDesk.mincons_org_amt + posSaleParam.saleDesk.cover_org_amt + posSaleParam.saleDesk.overmoney_org_amt;
+                decimal? total_cover_org_amt = (posSaleParam.saleDesk?.service_org_amt ?? 0) + (posSaleParam.saleDesk?.mincons_org_amt ?? 0) + (posSaleParam.saleDesk?.cover_org_amt ?? 0) + (posSaleParam.saleDesk?.overmoney_org_amt ?? 0);
                 // The amounts are added to the existing totals rather than replacing them, so each
                 // successful call raises org_amt and real_amt again.
                 comm = "update pos_master set org_amt=org_amt+" + total_cover_org_amt + " ,real_amt=real_amt+" + total_cover_amt + " where softid=" + posSaleParam.master.softid + " and sheet_no=@sheet_no";
