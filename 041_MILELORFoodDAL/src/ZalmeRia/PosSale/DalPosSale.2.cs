@@ -150,10 +150,10 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                     }
                 }
 
-                // These are nullable sums, so one null part makes the whole total null. For
-                // example, 10 + 0 + 5 + null gives null, not 15.
-                decimal? realChange = posSaleParam.saleDesk.service_amt + posSaleParam.saleDesk.mincons_amt + posSaleParam.saleDesk.cover_amt + posSaleParam.saleDesk.overmoney_amt;
-                decimal? orgChange = posSaleParam.saleDesk.service_org_amt + posSaleParam.saleDesk.mincons_org_amt + posSaleParam.saleDesk.cover_org_amt + posSaleParam.saleDesk.overmoney_org_amt;
+                // A null part, or missing desk data, counts as zero. For example, 10 + 0 + 5 +
+                // null gives 15.
+                decimal? realChange = (posSaleParam.saleDesk?.service_amt ?? 0) + (posSaleParam.saleDesk?.mincons_amt ?? 0) + (posSaleParam.saleDesk?.cover_amt ?? 0) + (posSaleParam.saleDesk?.overmoney_amt ?? 0);
+                decimal? orgChange = (posSaleParam.saleDesk?.service_org_amt ?? 0) + (posSaleParam.saleDesk?.mincons_org_amt ?? 0) + (posSaleParam.saleDesk?.cover_org_amt ?? 0) + (posSaleParam.saleDesk?.overmoney_org_amt ?? 0);
 
                 // This is queued after the master insert or update, so inside the transaction it
                 // runs against a master row that already exists.
