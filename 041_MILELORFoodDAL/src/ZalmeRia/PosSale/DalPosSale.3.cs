@@ -67,6 +67,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                     }
                 }
                 //插入退菜口味
+                if (posSaleParam.posTastes != null)
                 foreach (pos_detailtaste taste in posSaleParam.posTastes)
                 {
                     sqllist.Add(Manager.DetailtasteManager.Back(taste, posSaleParam.master.softid, sheetno));
@@ -446,7 +447,8 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                     strSql.Append(" select sum(deposit_amt) as deposit_amt from pos_deposit  where softid=@softid and sheet_no=@sheet_no and model='1'");
                     // Deposits with model '1' are handled separately: they are moved to the new
                     // bill and then offset on the source bill.
-                    if (Utils.ToDecimal(dbHelper.GetSingle(strSql.ToStringEx(), new SqlParameter[] { new SqlParameter("@softid", posSaleParam.master.softid), new SqlParameter("@sheet_no", posSaleParam.master.sheet_no ?? string.Empty) })) > 0)
+                    decimal depositTotal = Utils.ToDecimal(dbHelper.GetSingle(strSql.ToStringEx(), new SqlParameter[] { new SqlParameter("@softid", posSaleParam.master.softid), new SqlParameter("@sheet_no", posSaleParam.master.sheet_no ?? string.Empty) }));
+                    if (depositTotal > 0)
                     {
                         strSql = new StringBuilder();
                         strSql.Append(" select * from pos_deposit  where softid=@softid and sheet_no=@sheet_no and model='1'");
@@ -468,7 +470,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                             if (dt.Columns.Contains("deposit_type"))
                                 deposit_type = Utils.ToStringEx(dt.Rows[0]["deposit_type"]);
                             if (dt.Columns.Contains("deposit_amt"))
-                                deposit_amt = Utils.ToDecimal(dt.Rows[0]["deposit_amt"]);
+                                deposit_amt = depositTotal;
                             if (dt.Columns.Contains("oper_id"))
                                 oper_id = Utils.ToStringEx(dt.Rows[0]["oper_id"]);
 
