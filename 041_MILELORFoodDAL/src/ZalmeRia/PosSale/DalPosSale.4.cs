@@ -103,9 +103,9 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                 softid = softid
             });
 
-            // Details are requested with the first bill's number only.
+            // Details are requested for every bill's number.
             if (rt.Listmaster != null && rt.Listmaster.Count > 0)
-                rt.Listdetails = Manager.DetailManager.Get(softid, rt.Listmaster.Select(p => p.sheet_no).FirstOrDefault());
+                rt.Listdetails = Manager.DetailManager.Get(softid, rt.Listmaster.Select(p => p.sheet_no).ToList());
             else
                 rt.Listdetails = new List<pos_detail>();
 
