@@ -268,12 +268,10 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                         parameters = new SqlParameter[]{
 					new SqlParameter("@sheet_no", SqlDbType.VarChar,20),
 					new SqlParameter("@sheet_sort", SqlDbType.Int),
-                    new SqlParameter("@sub_qty", SqlDbType.Int),
+                    new SqlParameter("@sub_qty", SqlDbType.Decimal,13),
                     new SqlParameter("@softid", SqlDbType.Int)};
                         parameters[0].Value = model.sheet_no;
                         parameters[1].Value = model.sheet_sort;
-                        // The queue column is declared Int, so a fractional weighed quantity is
-                        // passed in a parameter typed as a whole number.
                         parameters[2].Value = model.sub_qty;
                         parameters[3].Value = model.softid;
 
