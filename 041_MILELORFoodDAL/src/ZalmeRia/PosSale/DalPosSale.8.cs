@@ -212,10 +212,10 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                                             {
                                                 foreach (pos_detailtaste taste in posSaleParam.posTastes)
                                                 {
-                                                    // Matches on the part's sheet_sort as it was before
+                                                    // Matches on the part's child_sort as it was before
                                                     // it is renumbered below. The item_id test compares
                                                     // values that were just set equal.
-                                                    if (hcflow.item_id == detailcs.child_id && detailcs.sheet_sort == taste.sheet_sort)
+                                                    if (hcflow.item_id == detailcs.child_id && detailcs.child_sort == taste.sheet_sort)
                                                     {
                                                         // Taste texts are joined with a trailing comma, e.g.
                                                         // "spicy,no onion,".
