@@ -193,9 +193,9 @@ namespace MILELOR.Food.DAL.PosSale
                                         model.sheet_sort = child_sort;
                                         model.teste_txt = string.Empty;
                                         model.man_nums = posSaleParam.saleDesk.man_nums;
-                                        // posTastes is iterated here without a null check, unlike
-                                        // the blocks around it. Each matching taste is appended
-                                        // with a trailing comma.
+                                        // A null posTastes is skipped, as in the blocks around it.
+                                        // Each matching taste is appended with a trailing comma.
+                                        if (posSaleParam.posTastes != null)
                                         foreach (Model.pos_detailtaste dr_Taste in posSaleParam.posTastes)
                                         {
                                             if (model.item_id == posDetailC.child_id && posDetailC.child_sort == dr_Taste.sheet_sort)
@@ -269,6 +269,7 @@ namespace MILELOR.Food.DAL.PosSale
                                 model.sheet_sort = sheet_sort;
                                 model.teste_txt = string.Empty;
                                 model.man_nums = posSaleParam.saleDesk.man_nums;
+                                if (posSaleParam.posTastes != null)
                                 foreach (Model.pos_detailtaste dr_Taste in posSaleParam.posTastes)
                                 {
                                     // Main-dish tastes are matched by item_id and the dish's sort
