@@ -208,9 +208,10 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                                          hcflow.sheet_sort = csSheetSort;
                                          hcflow.teste_txt = string.Empty;
                                          hcflow.man_nums = posSaleParam.saleDesk.man_nums;
-                                         // Unlike the checks around it, posTastes is not tested
-                                         // for null here. Tastes are joined by child id and
+                                         // As in the checks around it, a null posTastes is
+                                         // skipped. Tastes are joined by child id and
                                          // child_sort, and each one is followed by a comma.
+                                         if (posSaleParam.posTastes != null)
                                          foreach (pos_detailtaste item3 in posSaleParam.posTastes)
                                          {
                                              int? itemid = hcflow.item_id; var intitem3 = itemcs.child_id;
@@ -299,6 +300,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                                 hcflow.sheet_sort = newSheetSort;
                                 hcflow.teste_txt = string.Empty;
                                 hcflow.man_nums = posSaleParam.saleDesk.man_nums;
+                                if (posSaleParam.posTastes != null)
                                 foreach (pos_detailtaste item3 in posSaleParam.posTastes)
                                 {
                                     int? itemid = hcflow.item_id; var intitem3 = item3.item_id;
