@@ -168,7 +168,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             SqlParameter[] parameters = null;
 
             strSql.Append(" update  pos_wmtel set");
-            strSql.Append(" cust_tel=@cust_tel,cust_addr=@cust_addr,cust_name=@cust_name");
+            strSql.Append(" cust_tel=@cust_tel,cust_addr=@cust_addr,cust_name=@cust_name,cust_memo=isnull(@cust_memo,cust_memo)");
             strSql.Append(" where flow_id=@flow_id and softid=@softid");
 
             parameters = new[] {
@@ -176,12 +176,14 @@ namespace MILELOR.Food.DAL.ZalmeRia
                                                     new SqlParameter("@cust_tel",SqlDbType.VarChar,30),
                                                     new SqlParameter("@cust_addr",SqlDbType.VarChar,200),
                                                     new SqlParameter("@cust_name",SqlDbType.VarChar,50),
-                                                    new SqlParameter("@softid",SqlDbType.Int)};
+                                                    new SqlParameter("@softid",SqlDbType.Int),
+                                                    new SqlParameter("@cust_memo",SqlDbType.VarChar,200)};
             parameters[0].Value = wmtel.flow_id;
             parameters[1].Value = wmtel.cust_tel;
             parameters[2].Value = wmtel.cust_addr;
             parameters[3].Value = wmtel.cust_name;
             parameters[4].Value = wmtel.softid;
+            parameters[5].Value = wmtel.cust_memo;
 
             DbHelper dbHelper = new DbHelper(wmtel.softid.Value);
             return Convert.ToInt32(dbHelper.ExecuteSqlCount(strSql.ToStringEx(), parameters))>0;
