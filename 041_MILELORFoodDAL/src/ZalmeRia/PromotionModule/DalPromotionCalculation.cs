@@ -137,7 +137,9 @@ namespace MILELOR.Food.DAL.ZalmeRia.PromotionModule
                 };
                 DbHelper dal = new DbHelper(softid);
                 DataTable dt = dal.QueryTable(sql, parameters);
-                if (dt != null && dt.Rows.Count > 0)
+                // min() always returns one row, NULL when nothing matched, and -1 is returned
+                // for it.
+                if (dt != null && dt.Rows.Count > 0 && dt.Rows[0][0] != DBNull.Value)
                 {
                     // For unit type B the per-unit special is scaled up, e.g. 5 * 12 = 60.
                     if (unitType == "B"&&unit_factor>1)
@@ -146,8 +148,6 @@ namespace MILELOR.Food.DAL.ZalmeRia.PromotionModule
                     }
                     else
                     {
-                        // min() always returns one row, NULL when nothing matched, so this path
-                        // can return whatever Utils.ToDecimal makes of NULL rather than -1.
                         return Utils.ToDecimal(dt.Rows[0][0]);
                     }
 
