@@ -45,11 +45,11 @@ namespace MILELOR.Food.DAL.ZalmeRia.Purchase
                 cmdInfo = new CommandInfo(strSql.ToString(), parameters);
                 sqls.Add(cmdInfo);
 
-                // Details are deleted with no approval check; their master guards against editing
-                // approved sheets.
+                // Details of an approved sheet are kept, as its master is.
                 strSql = new StringBuilder();
                 strSql.Append("delete from pi_detail ");
                 strSql.Append(" where  softid=@softid and sheet_no=@sheet_no ");
+                strSql.Append(" and not exists (select 1 from pi_master where softid=@softid and sheet_no=@sheet_no and approve_flag='1') ");
                 parameters = new SqlParameter[]{
 					new SqlParameter("@softid", SqlDbType.Int),
                     new SqlParameter("@sheet_no", SqlDbType.VarChar,20)};
@@ -162,7 +162,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.Purchase
             {
                 strSql = new StringBuilder();
                 strSql.Append("delete from pi_master ");
-                // Approved masters are kept, but their detail rows below are still deleted.
+                // Approved masters are kept, and so are their detail rows below.
                 strSql.Append(" where softid=@softid and  sheet_no=@sheet_no and approve_flag<>'1' ");
                 parameters = new SqlParameter[]{
 					new SqlParameter("@softid", SqlDbType.Int),
@@ -176,6 +176,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.Purchase
                 strSql = new StringBuilder();
                 strSql.Append("delete from pi_detail ");
                 strSql.Append(" where  softid=@softid and sheet_no=@sheet_no ");
+                strSql.Append(" and not exists (select 1 from pi_master where softid=@softid and sheet_no=@sheet_no and approve_flag='1') ");
                 parameters = new SqlParameter[]{
 					new SqlParameter("@softid", SqlDbType.Int),
 					new SqlParameter("@sheet_no", SqlDbType.VarChar,20)
