@@ -10,15 +10,14 @@ using MILELOR.Food.Model;
 namespace MILELOR.Food.DAL.ZalmeRia
 {
     /// <summary>
-    /// Records program errors in pos_exception. The flow id is taken from pos_saledeskflow, not
-    /// from pos_exception.
+    /// Records program errors in pos_exception. The flow id is the next number after the largest
+    /// one in pos_exception for the softid.
     /// </summary>
     public class DalPosException :PosExceptionCommon, IPosException
     {
         public bool Add(pos_exceptionParam model)
         {
-            //先获取程序加入异常时，pos_saledeskflow表里flow_id从哪里开始
-            string strSql = "select max( isnull(flow_id,0))+1 from pos_saledeskflow where softid=" + model.softid;
+            string strSql = "select isnull(max(cast(flow_id as int)),0)+1 from pos_exception where softid=" + model.softid;
             DbHelper dh = new DbHelper((int)model.softid);
             int flow_id = Utils.ToIntEx(dh.GetSingle(strSql));
             StringBuilder strSql2 = new StringBuilder();
