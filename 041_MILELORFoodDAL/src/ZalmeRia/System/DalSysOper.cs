@@ -186,7 +186,8 @@ namespace MILELOR.Food.DAL.ZalmeRia.System
 			strSql.Append("birth_date2=@birth_date2,");
 			strSql.Append("is_yyy=@is_yyy,");
 			strSql.Append("oper_memo=@oper_memo,");
-			strSql.Append("last_date=@last_date");
+			strSql.Append("last_date=@last_date,");
+			strSql.Append("last_change=@last_change");
 			// Rows are matched by softid and oper_id, so neither of them can be changed through
 			// this method. role_id is not in the SET list, so an update never changes an
 			// operator's role.
@@ -229,8 +230,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.System
             parameters[15].Value = DateTimeEx.GetNowLongDate;
 			parameters[16].Value = model.softid;
 			parameters[17].Value = model.oper_id;
-			// A last_change parameter is bound, but the SQL text has no @last_change, so this
-			// value is never written.
+			// last_change comes from SrvCommand.GetLastChg for the sys_oper table.
 			parameters[18].Value = SrvCommand.GetLastChg(model.softid, "sys_oper");
             DbHelper dbHelper = new DbHelper(model.softid);
 			// Returns false when no row matched softid and oper_id.
