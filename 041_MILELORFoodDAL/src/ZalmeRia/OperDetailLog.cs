@@ -42,7 +42,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             new SqlParameter("@oper_type", SqlDbType.VarChar,2),
             new SqlParameter("@sheet_no", SqlDbType.VarChar, 20),
             new SqlParameter("@item_id", SqlDbType.Int),
-            new SqlParameter("@oper_txt", SqlDbType.VarChar,80)};
+            new SqlParameter("@oper_txt", SqlDbType.VarChar,140)};
 
             parameters[0].Value = model.softid;
             parameters[1].Value = model.branchno;
@@ -63,8 +63,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
 
             else
             {
-                // Text is cut to 140 characters, but @oper_txt is declared with size 80, so longer
-                // text is held to 80 when sent.
+                // Text is cut to 140 characters, the size of @oper_txt.
                 if (!string.IsNullOrWhiteSpace(model.oper_txt) && model.oper_txt.Length >= 140)
                 {
                     model.oper_txt = model.oper_txt.Substring(0, 140); ;
