@@ -262,7 +262,7 @@ namespace MILELOR.Food.BLL.ZalmeRia.System
                 string sSql = string.Empty;
                 if (new DbHelper(softid).GetCount(softid, "sys_sheet_flow", "softid='" + softid + "' and sheet_id ='" + SqlText(sheet_id) + "' AND sheet_date ='" + SqlText(sheet_date) + "'") <= 0)
                 {
-                    sSql = string.Format("insert into sys_sheet_flow(softid,sheet_id,sheet_date,sheet_value) values({0},'{1}','{2}',1)", softid, SqlText(sheet_id), SqlText(sheet_date));
+                    sSql = string.Format("insert into sys_sheet_flow(softid,sheet_id,sheet_date,sheet_value) select {0},'{1}','{2}',1 where not exists (select 1 from sys_sheet_flow with (updlock, holdlock) where softid='{0}' and sheet_id = '{1}' and  sheet_date = '{2}'); if @@rowcount = 0 update sys_sheet_flow set sheet_value = sheet_value + 1 where softid='{0}' and sheet_id = '{1}' and  sheet_date = '{2}'", softid, SqlText(sheet_id), SqlText(sheet_date));
                 }
                 else
                 {
