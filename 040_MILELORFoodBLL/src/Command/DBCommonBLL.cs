@@ -1436,7 +1436,7 @@ namespace MILELOR.Food.BLL.Command
                 int? softid_ = GetSoftID();
                 if (DBHelperMSSQL.GetCount(GetSoftID(), "sys_sheet_flow", "softid='" + softid_ + "' and sheet_id ='" + EscapeSqlLiteral(sheet_id) + "' AND sheet_date ='" + EscapeSqlLiteral(sheet_date) + "'") <= 0)
                 {
-                    return string.Format("insert into sys_sheet_flow(softid,sheet_id,sheet_date,sheet_value) values({0},'{1}','{2}',1)", softid_, EscapeSqlLiteral(sheet_id), EscapeSqlLiteral(sheet_date));
+                    return string.Format("insert into sys_sheet_flow(softid,sheet_id,sheet_date,sheet_value) select {0},'{1}','{2}',1 where not exists (select 1 from sys_sheet_flow with (updlock, holdlock) where softid='{0}' and sheet_id = '{1}' and  sheet_date = '{2}'); if @@rowcount = 0 update sys_sheet_flow set sheet_value = sheet_value + 1 where softid='{0}' and sheet_id = '{1}' and  sheet_date = '{2}'", softid_, EscapeSqlLiteral(sheet_id), EscapeSqlLiteral(sheet_date));
                 }
                 else
                 {
