@@ -41,6 +41,7 @@ namespace MILELOR.Food.DAL.ItemInfo
             strSql.Append("pos_disp=@pos_disp,");
             strSql.Append("brand_sort=@brand_sort,");
             strSql.Append("last_date=@last_date,");
+            strSql.Append("last_change=@last_change,");
             strSql.Append("brand_py=@brand_py");
             strSql.Append(" where softid=@softid and brand_no=@brand_no ");
             // Parameters are matched to the statement by name, so their order in the array only
@@ -64,8 +65,7 @@ namespace MILELOR.Food.DAL.ItemInfo
             parameters[5].Value = model.brand_py;
             parameters[6].Value = model.softid;
             parameters[7].Value = model.brand_no;
-            // GetLastChg is called on every update even though the statement text has no
-            // @last_change placeholder.
+            // @last_change is filled from the change counter and written with the row.
             parameters[8].Value = DalCommand.GetLastChg(model.softid, "bi_brand");
 
             // True only when at least one row matched softid and brand_no; a missing brand gives
