@@ -25,10 +25,8 @@ namespace MILELOR.Food.DAL
 
             strSql.Append("  select  b.menu_id,b.menu_name,b.menu_def_name,b.menu_module,b.menu_flag,b.menu_type,b.menu_display,b.menu_sort,b.menu_grant   ");
             strSql.Append("   from sys_rolegrant a,sys_menu b   ");
-            strSql.Append("   where a.menu_id=b.menu_id   ");
+            strSql.Append("   where a.menu_id=b.menu_id and b.softid=a.softid   ");
             strSql.Append("    and  b.menu_display='1'  ");
-            // softid is filtered on the grant table only; sys_menu rows are matched by menu_id
-            // alone.
             strSql.Append("    and  a.softid=@softid ");
             strSql.Append("    and  a.role_id=@role_id ");
   
@@ -84,7 +82,7 @@ namespace MILELOR.Food.DAL
 
             strSql.Append(" select  a.menu_id,b.menu_name,a.menu_grant,b.menu_module  ");
             strSql.Append("  from sys_rolegrant a,sys_menu b  ");
-            strSql.Append(" where a.menu_id=b.menu_id  ");    
+            strSql.Append(" where a.menu_id=b.menu_id and b.softid=a.softid  ");    
             strSql.Append(" and  b.menu_display='1' ");
             strSql.Append(" and   a.softid=@softid ");
             strSql.Append(" and   a.role_id=@role_id ");
@@ -115,7 +113,7 @@ namespace MILELOR.Food.DAL
             // null and b.menu_grant "111" gives "111".
             strSql.Append("    select  a.menu_id,b.menu_name,case ifnull(a.menu_grant,'')  when '' then b.menu_grant else a.menu_grant end as menu_grant,b.menu_module   ");
             strSql.Append("   from sys_rolegrant a,sys_menu b   ");
-            strSql.Append("   where a.menu_id=b.menu_id   ");
+            strSql.Append("   where a.menu_id=b.menu_id and b.softid=a.softid   ");
             strSql.Append("    and  b.menu_display='1'  ");
             strSql.Append("    and  a.softid=@softid ");
             strSql.Append("    and  a.role_id=@role_id ");
