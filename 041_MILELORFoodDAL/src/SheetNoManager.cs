@@ -24,21 +24,23 @@ public class SheetNoManager : ISheetNoManager
            $"softid={softid} and branch_no='{MySqlHelper.EscapeString(branch_jg.Substring(0, 4))}' and jh_no='{MySqlHelper.EscapeString(jh_no ?? string.Empty)}' and oper_date='{MySqlHelper.EscapeString(oper_txt ?? string.Empty)}'") > 0;
 	}
 	/// <summary>
-	/// Ignores jh_no and model.oper_date and always checks today's date, so any terminal's row for
-	/// the branch today makes this true.
+	/// Ignores model.oper_date and always checks today's date, so only the caller's terminal's row
+	/// for the branch today makes this true.
 	/// </summary>
 	public bool Exists(pos_sheetnoParam model)
 	{
 		StringBuilder strSql=new StringBuilder();
 		strSql.Append("select count(1) from pos_sheetno");
-		strSql.Append(" where softid=@softid and branch_no=@branch_no and oper_date=@oper_date ");
+		strSql.Append(" where softid=@softid and branch_no=@branch_no and oper_date=@oper_date and jh_no=@jh_no ");
 		MySqlParameter[] parameters = {
 					new MySqlParameter("@softid", MySqlDbType.Int32,4),
 					new MySqlParameter("@branch_no", MySqlDbType.VarChar,6),
-					new MySqlParameter("@oper_date", MySqlDbType.VarChar,10)			};
+					new MySqlParameter("@oper_date", MySqlDbType.VarChar,10),
+					new MySqlParameter("@jh_no", MySqlDbType.VarChar,2)			};
 		parameters[0].Value = model.softid;
 		parameters[1].Value = model.branch_no;
 		parameters[2].Value = DateTimeEx.GetNowDate;
+		parameters[3].Value = model.jh_no;
 		return DBHelperMySQL.Exists(strSql.ToString(),parameters);
 	}
 
