@@ -49,16 +49,18 @@ namespace MILELOR.Food.DAL.ZalmeRia
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from pos_sheetno");
-            strSql.Append(" where softid=@softid and branch_no=@branch_no and oper_date=@oper_date ");
+            strSql.Append(" where softid=@softid and branch_no=@branch_no and oper_date=@oper_date and jh_no=@jh_no ");
             SqlParameter[] parameters = {
 					new SqlParameter("@softid", SqlDbType.Int),
 					new SqlParameter("@branch_no", SqlDbType.VarChar,6),
-					new SqlParameter("@oper_date", SqlDbType.VarChar,10)			};
+					new SqlParameter("@oper_date", SqlDbType.VarChar,10),
+					new SqlParameter("@jh_no", SqlDbType.VarChar,2)			};
             parameters[0].Value = model.softid;
             parameters[1].Value = model.branch_no;
             // The date comes from DateTimeEx.GetNowDate as text rather than a database time, so
             // the oper_date here matches the one written to pos_master for the same day.
             parameters[2].Value = DateTimeEx.GetNowDate;//如果时间入数据库那么时间会更改，导致pos_master 与pos_sheetno中时间不一致
+            parameters[3].Value = model.jh_no;
             return new DbHelper(model.softid).Exists(strSql.ToString(), parameters);
         }
 
