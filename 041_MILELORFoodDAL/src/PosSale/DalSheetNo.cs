@@ -19,18 +19,20 @@ namespace MILELOR.Food.DAL.PosSale
         /// </summary>
         public bool Exists(pos_sheetnoParam model)
         {
-            // Checks for a counter row for this branch today, for any terminal (jh_no is not in
-            // the filter). The model's date is ignored and the current date is always used.
+            // Checks for a counter row for this branch and the caller's terminal today. The
+            // model's date is ignored and the current date is always used.
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from pos_sheetno");
-            strSql.Append(" where softid=@softid and branch_no=@branch_no and oper_date=@oper_date ");
+            strSql.Append(" where softid=@softid and branch_no=@branch_no and oper_date=@oper_date and jh_no=@jh_no ");
             MySql.Data.MySqlClient.MySqlParameter[] parameters = {
 					new MySql.Data.MySqlClient.MySqlParameter("@softid", MySql.Data.MySqlClient.MySqlDbType.Int32,4),
 					new MySql.Data.MySqlClient.MySqlParameter("@branch_no", MySql.Data.MySqlClient.MySqlDbType.VarChar,6),
-					new MySql.Data.MySqlClient.MySqlParameter("@oper_date", MySql.Data.MySqlClient.MySqlDbType.VarChar,10)			};
+					new MySql.Data.MySqlClient.MySqlParameter("@oper_date", MySql.Data.MySqlClient.MySqlDbType.VarChar,10),
+					new MySql.Data.MySqlClient.MySqlParameter("@jh_no", MySql.Data.MySqlClient.MySqlDbType.VarChar,2)			};
             parameters[0].Value = model.softid;
             parameters[1].Value = model.branch_no;
             parameters[2].Value = DateTimeEx.GetNowDate; //解决表更改为以oper_date代替sheet_no的单据生成方式
+            parameters[3].Value = model.jh_no;
 
             return DBHelperMySQL.Exists(strSql.ToString(), parameters);
         }
