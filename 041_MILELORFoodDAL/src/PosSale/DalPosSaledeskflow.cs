@@ -23,10 +23,9 @@ namespace MILELOR.Food.DAL.PosSale
         {
             StringBuilder strSql = new StringBuilder();
             MySqlParameter[] mySqlParameters = null;
-            // The next flow_id is max+1 per softid, so an empty table gives null and ToIntEx
-            // decides the first id. The read is separate from the insert, so two concurrent
-            // inserts can compute the same id.
-            int flow_id = DBHelperMySQL.GetSingle(string.Format("select max( ifnull(flow_id,0))+1 from pos_saledeskflow where softid=" + model.softid)).ToIntEx();
+            // The next flow_id is max+1 per softid, and an empty table gives 1. The read is
+            // separate from the insert, so two concurrent inserts can compute the same id.
+            int flow_id = DBHelperMySQL.GetSingle(string.Format("select ifnull(max(flow_id),0)+1 from pos_saledeskflow where softid=" + model.softid)).ToIntEx();
             strSql = new StringBuilder();
             strSql.Append("insert into pos_saledeskflow(");
             strSql.Append("softid,flow_id,sheet_no,oper_date,oper_id,dr_no,newdr_no,oper_txt)");
