@@ -77,10 +77,9 @@ namespace MILELOR.Food.DAL.ItemInfo
             parameters[10].Value = model.minpay_amt;
             parameters[11].Value = model.maxchg_amt;
             parameters[12].Value = model.minchg_amt;
-            // A new payment method is always stored with pay_status "1", whatever the model holds.
-            // GetPageLst lists only pay_status '01', so a row added here does not appear in those
-            // lists until its status is changed.
-            parameters[13].Value = "1";
+            // A new payment method is always stored with pay_status "01", whatever the model holds,
+            // the status GetPageLst lists.
+            parameters[13].Value = "01";
             parameters[14].Value = model.pay_flag;
             // Returns true only if at least one row was inserted. Database errors are not caught
             // here and reach the caller.
