@@ -251,7 +251,7 @@ namespace MILELOR.Food.DAL.ItemInfo
         /// <returns></returns>
         public List<bi_sizeParam> GetRedisData(int softid)
         {
-            // Returned only when the query throws, so a failure looks like an empty cache load.
+            // Errors are logged and rethrown, so a failure is not taken for having no data.
             List<bi_sizeParam> posList = new List<bi_sizeParam>();
             try
             {
@@ -261,6 +261,7 @@ namespace MILELOR.Food.DAL.ItemInfo
             catch (Exception ex)
             {
                 Log.WriteLog(GetType(), ex);
+                throw;
             }
             return posList;
         }
