@@ -494,12 +494,14 @@ namespace MILELOR.Food.POS.BLL
                                             int beginTimeYear = beginTime.Year;
                                             int endTimeYear = endTime.Year;
 
-                                            // Each end of the week is moved into the current year
-                                            // on its own. A week that crosses New Year therefore
-                                            // ends before it begins and can never match in the
-                                            // current year.
-                                            if (ntime.Date >= beginTime.AddYears(ntimeYear - beginTimeYear).Date
-                                                && ntime.Date <= endTime.AddYears(ntimeYear - endTimeYear).Date)
+                                            // Both ends of the week are moved by the same number
+                                            // of years, so a week that crosses New Year stays in
+                                            // order; the week starting this year and the week
+                                            // ending this year are both tried.
+                                            if ((ntime.Date >= beginTime.AddYears(ntimeYear - beginTimeYear).Date
+                                                && ntime.Date <= endTime.AddYears(ntimeYear - beginTimeYear).Date)
+                                                || (ntime.Date >= beginTime.AddYears(ntimeYear - endTimeYear).Date
+                                                && ntime.Date <= endTime.AddYears(ntimeYear - endTimeYear).Date))
                                             {
                                                 vipIntegral *= dou_num;
                                                 vipIntegral = GetVipIntegral(rate_type, vipIntegral);
@@ -516,8 +518,10 @@ namespace MILELOR.Food.POS.BLL
                                                 ntimeYear = ntime.Year;
                                                 beginTimeYear = beginTime.Year;
                                                 endTimeYear = endTime.Year;
-                                                if (ntime.Date >= beginTime.AddYears(ntimeYear - beginTimeYear).Date
-                                                   && ntime.Date <= endTime.AddYears(ntimeYear - endTimeYear).Date)
+                                                if ((ntime.Date >= beginTime.AddYears(ntimeYear - beginTimeYear).Date
+                                                   && ntime.Date <= endTime.AddYears(ntimeYear - beginTimeYear).Date)
+                                                   || (ntime.Date >= beginTime.AddYears(ntimeYear - endTimeYear).Date
+                                                   && ntime.Date <= endTime.AddYears(ntimeYear - endTimeYear).Date))
                                                 {
                                                     vipIntegral *= dou_num;
                                                     vipIntegral = GetVipIntegral(rate_type, vipIntegral);
@@ -537,8 +541,10 @@ namespace MILELOR.Food.POS.BLL
                                             int beginTimeYear = beginTime.Year;
                                             int endTimeYear = endTime.Year;
 
-                                            if (ntime.Date >= beginTime.AddYears(ntimeYear - beginTimeYear).Date
-                                               && ntime.Date <= endTime.AddYears(ntimeYear - endTimeYear).Date)
+                                            if ((ntime.Date >= beginTime.AddYears(ntimeYear - beginTimeYear).Date
+                                               && ntime.Date <= endTime.AddYears(ntimeYear - beginTimeYear).Date)
+                                               || (ntime.Date >= beginTime.AddYears(ntimeYear - endTimeYear).Date
+                                               && ntime.Date <= endTime.AddYears(ntimeYear - endTimeYear).Date))
                                             {
                                                 vipIntegral *= dou_num;
                                                 vipIntegral = GetVipIntegral(rate_type, vipIntegral);
@@ -555,8 +561,10 @@ namespace MILELOR.Food.POS.BLL
                                             int ntimeYear = ntime.Year;
                                             int beginTimeYear = beginTime.Year;
                                             int endTimeYear = endTime.Year;
-                                            if (ntime.Date >= beginTime.AddYears(ntimeYear - beginTimeYear).Date
-                                               && ntime.Date <= endTime.AddYears(ntimeYear - endTimeYear).Date)
+                                            if ((ntime.Date >= beginTime.AddYears(ntimeYear - beginTimeYear).Date
+                                               && ntime.Date <= endTime.AddYears(ntimeYear - beginTimeYear).Date)
+                                               || (ntime.Date >= beginTime.AddYears(ntimeYear - endTimeYear).Date
+                                               && ntime.Date <= endTime.AddYears(ntimeYear - endTimeYear).Date))
                                             {
                                                 vipIntegral *= dou_num;
                                                 vipIntegral = GetVipIntegral(rate_type, vipIntegral);
