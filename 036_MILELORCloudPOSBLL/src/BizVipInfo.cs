@@ -552,13 +552,16 @@ namespace MILELOR.Cloud.POS.BLL
                             match = ntime.Month == birthTime.Month && ntime.Day == birthTime.Day;
                             break;
                         case "02":
-                            //会员周生日: Monday to Sunday around the birth date, moved into this year.
+                            //会员周生日: Monday to Sunday around the birth date, moved into this year;
+                            // both ends move by the same years, so a week across New Year stays in order.
                             int i = (int)birthTime.DayOfWeek;
                             if (i == 0) i = 7;
                             DateTime weekstart = birthTime.AddDays(1 - i);
                             DateTime weekEnd = birthTime.AddDays(7 - i);
-                            match = ntime.Date >= weekstart.AddYears(ntime.Year - weekstart.Year).Date
-                                && ntime.Date <= weekEnd.AddYears(ntime.Year - weekEnd.Year).Date;
+                            match = (ntime.Date >= weekstart.AddYears(ntime.Year - weekstart.Year).Date
+                                && ntime.Date <= weekEnd.AddYears(ntime.Year - weekstart.Year).Date)
+                                || (ntime.Date >= weekstart.AddYears(ntime.Year - weekEnd.Year).Date
+                                && ntime.Date <= weekEnd.AddYears(ntime.Year - weekEnd.Year).Date);
                             break;
                         case "03":
                             //会员月生日
