@@ -249,6 +249,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
+                throw;
             }
             return param;
         }
