@@ -64,9 +64,9 @@ namespace MILELOR.Food.DAL.ZalmeRia.System
         public List<sys_menu_userParam> GetList(int softId, string roldId, string operId)
         {
             StringBuilder strSql = new StringBuilder();
-            // module_name is the name of the two-character top-level menu sharing the item's first
-            // two characters, e.g. item "010203" gets the name of menu "01".
-            strSql.Append("  select   a.menu_id,module_name =(select   menu_name from sys_menu where substring(a.menu_id,1,2)=substring(menu_id,1,2) and len(menu_id)=2 ) ,a.menu_name,a.menu_module,isnull(b.display_flag,'0') as display_flag ");
+            // module_name is the name of the two-character top-level menu of the same tenant and
+            // role sharing the item's first two characters, e.g. item "010203" gets the name of menu "01".
+            strSql.Append("  select   a.menu_id,module_name =(select   menu_name from sys_menu where substring(a.menu_id,1,2)=substring(menu_id,1,2) and len(menu_id)=2 and softid=a.softid and role_id=a.role_id ) ,a.menu_name,a.menu_module,isnull(b.display_flag,'0') as display_flag ");
             // The user filter sits in the join, not the WHERE, so menus the operator never saved
             // still appear.
             strSql.Append(" from sys_menu  a left join sys_menu_user b  on a.softid=b.softid and  a.menu_id=b.menu_id   and b.softid=@softid and b.oper_id=@oper_id");
