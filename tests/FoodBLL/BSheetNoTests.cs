@@ -1,6 +1,7 @@
 using System;
 using MILELOR.DBUtility;
 using MILELOR.Food.BLL.PosSale;
+using MILELOR.Food.BLL.WeCharOrder;
 using MILELOR.Food.Model;
 using MILELOR.Food.Model.Static;
 using MILELOR.Utility;
@@ -74,6 +75,25 @@ namespace BackEnd.Tests.FoodBLL
             Assert.Equal(prefix + "00001", biz.GetSaleSheetNo(Request()).sheetNo);
             DBHelperMySQL.ExecuteSql("insert into pos_master_bak(softid, sheet_no) values(1, '" + prefix + "00002')");
             Assert.Equal(prefix + "00003", biz.GetSaleSheetNo(Request()).sheetNo);
+        }
+
+        /// <summary>
+        /// A second terminal at the branch keeps its own daily counter: after another terminal
+        /// has opened today's counter, the second one's numbers still count on.
+        /// </summary>
+        [Fact]
+        public void GetSaleSheetNoKC_SecondTerminalCountsOn()
+        {
+            var biz = new BizWeCharOrder();
+            string date = DateTime.Now.ToString("yyMMdd");
+
+            Assert.Equal("000101" + date + "00001", biz.GetSaleSheetNoKC(Request()));
+            var second = Request();
+            second.jh_no = "02";
+            Assert.Equal("000102" + date + "00001", biz.GetSaleSheetNoKC(second));
+            second = Request();
+            second.jh_no = "02";
+            Assert.Equal("000102" + date + "00002", biz.GetSaleSheetNoKC(second));
         }
     }
 }

@@ -42,5 +42,21 @@ namespace BackEnd.Tests.FoodBLL
             Assert.True(result.bResult);
             Assert.Equal(0, Convert.ToInt32(DBHelperMySQL.GetSingle("select count(1) from sys_code")));
         }
+
+        /// <summary>
+        /// A company that changes one of its codes changes its own row alone, not another
+        /// company's nor the shared default of that code.
+        /// </summary>
+        [Fact]
+        public void Update_OfAStoredCode_ChangesThatCompanysRowOnly()
+        {
+            DBHelperMySQL.ExecuteSql("alter table sys_code add is_system varchar(2), add last_date datetime");
+            DBHelperMySQL.ExecuteSql("insert into sys_code(softid, code_type, code_no, code_value) values(0, '7', '01', 'shared'), (1, '7', '01', 'broken glass'), (2, '7', '01', 'cold dish')");
+
+            BizResult result = new BizSysCode().Update(new sys_codeParam { softid = 1, code_type = "7", code_no = "01", code_value = "spilt soup", is_system = "0" });
+
+            Assert.True(result.bResult);
+            Assert.Equal("0:shared,1:spilt soup,2:cold dish", Convert.ToString(DBHelperMySQL.GetSingle("select group_concat(concat(softid, ':', code_value) order by softid) from sys_code")));
+        }
     }
 }
