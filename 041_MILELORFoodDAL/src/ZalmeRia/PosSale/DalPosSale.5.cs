@@ -116,7 +116,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
             else
             {
 
-                cmdInfo = Manager.MasterManager.UpdateAmt(posSaleParam.softid, posSaleParam.sheetNo, posSaleParam.master);
+                cmdInfo = Manager.MasterManager.UpdateAmt(posSaleParam.master.softid, posSaleParam.master.sheet_no, posSaleParam.master);
                 cmdInfos.Add(cmdInfo);
 
             }
