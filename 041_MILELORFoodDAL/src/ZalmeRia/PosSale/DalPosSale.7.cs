@@ -300,7 +300,10 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
             {
                 myList.Add(cdmf);
             }
-            new DbHelper(posSaleParam.master.softid).NewExecuteSqlTran(myList);
+            if (!new DbHelper(posSaleParam.master.softid).NewExecuteSqlTran(myList))
+            {
+                throw new Exception("更新重量失败");
+            }
         }
     }
 }
