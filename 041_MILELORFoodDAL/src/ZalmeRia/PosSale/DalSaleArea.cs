@@ -241,7 +241,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
             {
                 // The log entry includes the built filter text so the failing condition can be
                 // seen.
-                Log.WriteLog(typeof(DalBranch), ex + ";sql=" + whereSql.ToStringEx());
+                Log.WriteLog(typeof(DalSaleArea), ex + ";sql=" + whereSql.ToStringEx());
                 throw ex;
             }
         }
@@ -260,7 +260,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
         /// </summary>
         public List<bi_saleareaParam> GetRedisData(int softid)
         {
-            // Returned empty when the query throws, so a failure looks the same as a softid with
+            // A query failure is logged and rethrown, so it is not mistaken for a softid with
             // no areas.
             List<bi_saleareaParam> lst = new List<bi_saleareaParam>();
             try
@@ -280,6 +280,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
             {
 
                 MILELOR.Utility.Log.WriteLog(this.GetType(), e);
+                throw;
             }
             return lst;
         }
