@@ -141,9 +141,9 @@ namespace MILELOR.Food.DAL.ZalmeRia
          // sheet_sort, so each main line is followed by its own children.
          strSql.Append(" select softid,sheet_no,child_sort as sheet_sort, print_id,cb_no,child_id,cs_qty,'' as unit_no,add_range,'0' as is_itemcs,'' ret_memo,create_date,0 as isprimary,print_date,print_memo,print_num,print_flag,child_size as item_size,child_name as item_name,'' as sale_memo ,'' as post_time  from pos_printdetailcs ");
          strSql.Append(" where softid=@softid and sheet_no=@sheet_no and print_id=@print_id and sheet_sort=@sheet_sort  and cb_no=@cb_no and print_flag='0' ");    
-          // isprimary desc puts the main line (1) ahead of its set-meal children (0) at the same
-          // sheet_sort.
-          strSql.Append(" ) aa order by sheet_no,sheet_sort,isprimary desc");
+          // isprimary desc puts the main line (1) ahead of its set-meal children (0), which then
+          // follow in child_sort order.
+          strSql.Append(" ) aa order by sheet_no,isprimary desc,sheet_sort");
 
             SqlParameter[] parameters = new SqlParameter[]{     
                                             new SqlParameter("@softid", SqlDbType.Int,4), 
