@@ -26,7 +26,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                                     };
             parameters[0].Value = softid;
             parameters[1].Value = branch_jg;
-            parameters[2].Value = item_id;
+            parameters[2].Value = item_id.HasValue ? (object)item_id.Value : DBNull.Value;
             parameters[3].Value = sub_qty;
 
             return new CommandInfo("pr_itemnothing", parameters, CommandType.StoredProcedure);
