@@ -229,7 +229,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             strSql.Append(
                         @"select count(1) from  pos_sortdata_local 
                                                 where sortcls_no=@sortcls_no
-                                                and sort_date=convert(date,getdate(),120) 
+                                                and sort_date=@sort_date 
                                                 and softid=@softid and branch_jg=@branch_jg  
                                                 and is_use=0 and create_date<(select create_date from pos_sortdata_local 
                                                 where softid=@softid and branch_jg=@branch_jg and sortcls_no=@sortcls_no and rownum_no=@rownum_no 
@@ -281,7 +281,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
             StringBuilder strSql = new StringBuilder();
             SqlParameter[] parameters = null;
             strSql.Append(" update  pos_sortdata_local set");
-            // sign is set only by is_up, so the separator is written only when is_up was included.
+            // sign is set once an assignment is written, so the separator precedes each later assignment.
             bool sign = false;
             if (!string.IsNullOrEmpty(SortInfo.is_up))
             {
@@ -295,6 +295,7 @@ namespace MILELOR.Food.DAL.ZalmeRia
                     strSql.Append(" , ");
                 }
                 strSql.Append(" is_use=@is_use");
+                sign = true;
             }
             if (!string.IsNullOrEmpty(SortInfo.is_phone))
             {
