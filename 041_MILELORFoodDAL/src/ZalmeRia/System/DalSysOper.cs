@@ -649,7 +649,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.System
         }
 
         /// <summary>
-        /// Doubles backslashes and single quotes so a value can sit inside a quoted SQL literal
+        /// Doubles single quotes so a value can sit inside a quoted SQL literal
         /// built with string.Format. Null passes through unchanged, and the caller then formats it
         /// as an empty string inside the quotes.
         /// </summary>
@@ -659,7 +659,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.System
             {
                 return value;
             }
-            return value.Replace("\\", "\\\\").Replace("'", "''");
+            return value.Replace("'", "''");
         }
     }
 }
