@@ -97,12 +97,11 @@ namespace MILELOR.Food.DAL.ZalmeRia.System
             StringBuilder strSql = new StringBuilder();
             Log.WriteDebug(GetType(), string.Format("softid:{0}", softid));
 
-            strSql.Append("  select  sys_value  from sys_system_branch where softid=@softid and  branch_no=@branch_no and  sys_id=@sys_id");
-            // UNION drops duplicates and gives no guaranteed row order. When both levels are
-            // non-empty and different, nothing in the SQL says which row comes first, so the loop
-            // below may return either one.
+            strSql.Append("  select  sys_value, 0 as lvl  from sys_system_branch where softid=@softid and  branch_no=@branch_no and  sys_id=@sys_id");
+            // The lvl column orders store-level rows before company rows, so the loop below
+            // returns the store value when both levels are non-empty.
             strSql.Append(" union  ");
-            strSql.Append(" select  sys_value from sys_system where softid=@softid and  sys_id=@sys_id  ");
+            strSql.Append(" select  sys_value, 1 as lvl from sys_system where softid=@softid and  sys_id=@sys_id  order by lvl ");
             SqlParameter[] parameters = {
 					    new SqlParameter("@softid",SqlDbType.Int),
 					    new SqlParameter("@sys_id",SqlDbType.VarChar, 20),
