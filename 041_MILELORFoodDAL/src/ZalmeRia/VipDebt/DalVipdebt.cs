@@ -232,25 +232,26 @@ namespace MILELOR.Food.DAL.ZalmeRia.VipDebt
 
             strSql.Append("delete from rp_vipdebt  ");
             strSql.Append(" where softid = @softid and sheet_no = @sheet_no and vip_no = @vip_no  and settle_flag = '0'  ");
+            strSql.Append(" if @@ROWCOUNT > 0 update rp_vipdebt_tot set needpay_amt=@needpay_amt where softid=@softid and vip_no=@vip_no ");
 
             parameters = new SqlParameter[] {
 				new SqlParameter("@softid", SqlDbType.Int,4),
 				new SqlParameter("@vip_no", SqlDbType.VarChar,30),
-				new SqlParameter("@sheet_no", SqlDbType.VarChar,20)
+				new SqlParameter("@sheet_no", SqlDbType.VarChar,20),
+				new SqlParameter("@needpay_amt", SqlDbType.Decimal,13)
                 };
 
             parameters[0].Value = model.softid;
             parameters[1].Value = model.vip_no;
             parameters[2].Value = model.sheet_no;
+            parameters[3].Value = Needpay_amt;
 
             cmdinfo = new CommandInfo(Utils.ToStringEx(strSql), parameters);
             lstsql.Add(cmdinfo);
 
-            // The balance update is queued after the delete in the same list, and it runs even if
-            // no row matched the delete. Needpay_amt must be the balance the member should have
+            // The balance update runs in the same command as the delete, and only when a row was
+            // deleted. Needpay_amt must be the balance the member should have
             // after removal, e.g. 130.00 minus a 30.00 charge gives 100.00.
-            cmdinfo = UpVipdebtTot(model, Needpay_amt);
-            lstsql.Add(cmdinfo);
 
             return new DbHelper(SoftID).NewExecuteSqlTran(lstsql);
 
