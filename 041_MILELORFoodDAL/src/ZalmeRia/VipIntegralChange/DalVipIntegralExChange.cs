@@ -45,16 +45,16 @@ namespace MILELOR.Food.DAL.ZalmeRia.VipIntegralChange
     from pos_gift a
         inner join bi_item b  on (a.item_id = b.item_id and a.softid  =  b.softid) 
         where  a.softid =@softid  and (a.date_start < @date_start and  a.date_end > @date_end )   and a.gift_status = '1'   and  b.item_status = '01' ");
-                // A whitespace-only menu number is skipped here, but it is not null or empty, so
-                // the branch check below is skipped too and no limit applies.
+                // A whitespace-only menu number is skipped here, and the branch check below then
+                // applies instead.
                 if (!string.IsNullOrWhiteSpace(param.pos_menu))
                 {
                     strSql.AppendFormat(" and b.item_id in (  select item_id from pos_menu_item where softid={0} and menu_no=@pos_menu )", softid);
                     extraParameters.Add(new SqlParameter("@pos_menu", SqlDbType.VarChar) { Value = param.pos_menu });
                 }
-                // The branch check runs only when the menu number is null or empty; a menu limit
-                // and a category limit never apply together.
-                if (string.IsNullOrEmpty(param.pos_menu)) //没有菜谱,使用门店分类限制
+                // The branch check runs only when the menu number is null, empty or whitespace; a
+                // menu limit and a category limit never apply together.
+                if (string.IsNullOrWhiteSpace(param.pos_menu)) //没有菜谱,使用门店分类限制
                 {
                     string strSql2 = "select * from sys_branchdata where  softid=" + softid + " and branch_no=@branch_no and proj_type='01'";
                     SqlParameter[] branchParameters = { new SqlParameter("@branch_no", SqlDbType.VarChar, 6) };
