@@ -67,9 +67,10 @@ namespace MILELOR.Food.DAL.spec
             {
                 StringBuilder Sql = new StringBuilder();
                 // curdate() has no time part, so the window is inclusive of start_time and
-                // end_time dates; the softid argument is not applied to this query.
+                // end_time dates; rows are limited to the given softid.
                 Sql.Append(@"select  * from spec_currentprice_result  where  curdate() between start_time and end_time ");
-                result = JsonHelp.DataTableChangeList<MILELOR.Food.Model.spec.spec_currentprice_result>(DBHelperMySQL.QueryTable(Sql.ToString()));
+                Sql.Append(" and softid=@softid ");
+                result = JsonHelp.DataTableChangeList<MILELOR.Food.Model.spec.spec_currentprice_result>(DBHelperMySQL.QueryTable(Sql.ToString(), new MySqlParameter[] { new MySqlParameter("@softid", softid) }));
 
             }
             catch (MySqlException ex)
