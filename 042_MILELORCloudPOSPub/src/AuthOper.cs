@@ -63,9 +63,11 @@ namespace MILELOR.Cloud.POS.Pub
                 return false;
             }
 
-            FrmAuthOper frmAuth = new FrmAuthOper(roleTag, sheetNo, itemIds, decimal.Zero, "");
-            var result = frmAuth.ShowDialog();
-            return result == DialogResult.OK;
+            using (FrmAuthOper frmAuth = new FrmAuthOper(roleTag, sheetNo, itemIds, decimal.Zero, ""))
+            {
+                var result = frmAuth.ShowDialog();
+                return result == DialogResult.OK;
+            }
         }
         /// <summary>
         /// Simpler check with no special tags: a tag missing from sGrant passes, and a tag present
@@ -84,6 +86,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             FrmAuthOper frmAuth = new FrmAuthOper(roleTag, sheetNo, itemId, decimal.Zero, "");
             var result = frmAuth.ShowDialog();
+            frmAuth.Dispose();
             return result == DialogResult.OK;
         }
         /// <summary>
@@ -125,6 +128,7 @@ namespace MILELOR.Cloud.POS.Pub
 
             FrmAuthOper frmAuth = new FrmAuthOper(roleTag, sheetNo, itemId, decimal.Zero, "");
             var result = frmAuth.ShowDialog();
+            frmAuth.Dispose();
             return result == DialogResult.OK;
         }
         /// <summary>
@@ -149,10 +153,10 @@ namespace MILELOR.Cloud.POS.Pub
                 string roleTag = param.FirstOrDefault().roleTag;//权限
                 string sheet_no = param.FirstOrDefault().sheet_no;
                 List<MoreItemChgPri> listChgPri = param.FindAll(p => p.disRate > 0);
-                if (listChgPri?.Count > 0)
+                if (listChgPri?.Count > 0 && !string.IsNullOrWhiteSpace(GrantValue) && GrantValue.ToLower().IndexOf(roleTag.ToLower()) >= 0)
                 {
-                    // Takes the text from the first occurrence of roleTag to the end. If the tag
-                    // is missing, IndexOf returns -1 and Substring throws.
+                    // Takes the text from the first occurrence of roleTag to the end. A missing
+                    // tag is caught by the check above and lets the action through.
                     var sGrantValueC = GrantValue.Substring(GrantValue.ToLower().IndexOf(roleTag.ToLower()), GrantValue.Length - GrantValue.ToLower().IndexOf(roleTag.ToLower()));//单交易权限值
                     // The limit is the value between the first ':' and the following '|' of the
                     // tag's ';'-terminated entry. Full-width separators are accepted too. For
@@ -186,6 +190,7 @@ namespace MILELOR.Cloud.POS.Pub
                             }
                             FrmAuthOper frmAuth = new FrmAuthOper(param, msg);
                             var result = frmAuth.ShowDialog();
+                            frmAuth.Dispose();
                             if (result == DialogResult.OK)
                             {
                                 Flag = true;
@@ -194,11 +199,10 @@ namespace MILELOR.Cloud.POS.Pub
                     }
                     else if (roleTag == "AW")
                     {
-                        // For rounding (AW), the same "all above limit" test is reused here,
-                        // whereas the single-value overload asks for approval when the amount is
-                        // above the limit.
-                        List<MoreItemChgPri> param2 = listChgPri.FindAll(p => p.disRate > drate);
-                        if (param2.Count == listChgPri.Count)
+                        // For rounding (AW), as in the single-value overload, approval is needed
+                        // when any amount is above a positive limit.
+                        List<MoreItemChgPri> param2 = listChgPri.FindAll(p => p.disRate > drate && drate > 0);
+                        if (param2.Count == 0)
                         {
                             Flag = true;
                         }
@@ -215,6 +219,7 @@ namespace MILELOR.Cloud.POS.Pub
                             }
                             FrmAuthOper frmAuth = new FrmAuthOper(param, msg);
                             var result = frmAuth.ShowDialog();
+                            frmAuth.Dispose();
                             if (result == DialogResult.OK)
                             {
                                 Flag = true;
@@ -235,6 +240,7 @@ namespace MILELOR.Cloud.POS.Pub
                             var msg = "改价金额低于" + (drate / 10).ToString() + "折销售";
                             FrmAuthOper frmAuth = new FrmAuthOper(param, msg);
                             var result = frmAuth.ShowDialog();
+                            frmAuth.Dispose();
                             if (result == DialogResult.OK)
                             {
                                 Flag = true;
@@ -252,7 +258,7 @@ namespace MILELOR.Cloud.POS.Pub
                 string roleTag = param.FirstOrDefault().roleTag;//权限
                 string sheet_no = param.FirstOrDefault().sheet_no;
                 List<MoreItemChgPri> listChgPri = param.FindAll(p => p.disRate > 0);
-                if (listChgPri?.Count > 0)
+                if (listChgPri?.Count > 0 && !string.IsNullOrWhiteSpace(SysPara.sGrantValue) && SysPara.sGrantValue.ToLower().IndexOf(roleTag.ToLower()) >= 0)
                 {
                     var sGrantValueC = SysPara.sGrantValue.Substring(SysPara.sGrantValue.ToLower().IndexOf(roleTag.ToLower()), SysPara.sGrantValue.Length - SysPara.sGrantValue.ToLower().IndexOf(roleTag.ToLower()));//单交易权限值
                     var drate = Utils.ToDecimal(sGrantValueC.Split(new[] { ';', '；' })[0].Split(new[] { ':', '：' })[1].Split('|')[0]);
@@ -281,6 +287,7 @@ namespace MILELOR.Cloud.POS.Pub
                             }
                             FrmAuthOper frmAuth = new FrmAuthOper(param, msg);
                             var result = frmAuth.ShowDialog();
+                            frmAuth.Dispose();
                             if (result == DialogResult.OK)
                             {
                                 Flag = true;
@@ -289,8 +296,8 @@ namespace MILELOR.Cloud.POS.Pub
                     }
                     else if (roleTag == "AW")
                     {
-                        List<MoreItemChgPri> param2 = listChgPri.FindAll(p => p.disRate > drate);
-                        if (param2.Count == listChgPri.Count)
+                        List<MoreItemChgPri> param2 = listChgPri.FindAll(p => p.disRate > drate && drate > 0);
+                        if (param2.Count == 0)
                         {
                             Flag = true;
                         }
@@ -307,6 +314,7 @@ namespace MILELOR.Cloud.POS.Pub
                             }
                             FrmAuthOper frmAuth = new FrmAuthOper(param, msg);
                             var result = frmAuth.ShowDialog();
+                            frmAuth.Dispose();
                             if (result == DialogResult.OK)
                             {
                                 Flag = true;
@@ -327,6 +335,7 @@ namespace MILELOR.Cloud.POS.Pub
                             var msg = "改价金额低于" + (drate / 10).ToString() + "折销售";
                             FrmAuthOper frmAuth = new FrmAuthOper(param, msg);
                             var result = frmAuth.ShowDialog();
+                            frmAuth.Dispose();
                             if (result == DialogResult.OK)
                             {
                                 Flag = true;
@@ -384,6 +393,7 @@ namespace MILELOR.Cloud.POS.Pub
                             }
                             FrmAuthOper frmAuth = new FrmAuthOper(roleTag, sheetNo, itemId, disRate, msg);
                             var result = frmAuth.ShowDialog();
+                            frmAuth.Dispose();
                             if (result == DialogResult.OK)
                             {
                                 Flag = true;
@@ -411,6 +421,7 @@ namespace MILELOR.Cloud.POS.Pub
                             }
                             FrmAuthOper frmAuth = new FrmAuthOper(roleTag, sheetNo, itemId, disRate, msg);
                             var result = frmAuth.ShowDialog();
+                            frmAuth.Dispose();
                             if (result == DialogResult.OK)
                             {
                                 Flag = true;
@@ -431,6 +442,7 @@ namespace MILELOR.Cloud.POS.Pub
                             msg = "改价金额低于" + (drate / 10).ToString() + "折销售";
                             FrmAuthOper frmAuth = new FrmAuthOper(roleTag, sheetNo, itemId, disRate, msg);
                             var result = frmAuth.ShowDialog();
+                            frmAuth.Dispose();
                             if (result == DialogResult.OK)
                             {
                                 Flag = true;
@@ -472,6 +484,7 @@ namespace MILELOR.Cloud.POS.Pub
                             }
                             FrmAuthOper frmAuth = new FrmAuthOper(roleTag, sheetNo, itemId, disRate, msg);
                             var result = frmAuth.ShowDialog();
+                            frmAuth.Dispose();
                             if (result == DialogResult.OK)
                             {
                                 Flag = true;
@@ -497,6 +510,7 @@ namespace MILELOR.Cloud.POS.Pub
                             }
                             FrmAuthOper frmAuth = new FrmAuthOper(roleTag, sheetNo, itemId, disRate, msg);
                             var result = frmAuth.ShowDialog();
+                            frmAuth.Dispose();
                             if (result == DialogResult.OK)
                             {
                                 Flag = true;
@@ -517,6 +531,7 @@ namespace MILELOR.Cloud.POS.Pub
                             msg = "改价金额低于" + (drate / 10).ToString() + "折销售";
                             FrmAuthOper frmAuth = new FrmAuthOper(roleTag, sheetNo, itemId, disRate, msg);
                             var result = frmAuth.ShowDialog();
+                            frmAuth.Dispose();
                             if (result == DialogResult.OK)
                             {
                                 Flag = true;
@@ -573,11 +588,11 @@ namespace MILELOR.Cloud.POS.Pub
                 {
                     Flag = true;
                 }
-                // For AW the result is reversed, so an amount equal to the limit fails, e.g. limit
-                // 5 with amount 5 gives false.
+                // For AW only an amount above a positive limit fails, e.g. limit 5 with amount 5
+                // gives true.
                 if (roleTag == "AW")//抹零特殊处理。上面默认处理 只有低于才需要授权。抹零 反之需要授权
                 {
-                    Flag = !Flag;
+                    Flag = !(disRate > drate && drate > 0);
                 }
 
 
