@@ -87,6 +87,12 @@ namespace MILELOR.Cloud.POS.Pub.Common
                 }
             }
 
+            if (!CheckListDisCount(LstkeyValues))
+            {
+                MessageBoxEx.Show("折扣率必须是0到100之间的数字", "", false);
+                return;
+            }
+
             // The whole list is saved. If the save returns false, nothing is logged and the dialog
             // stays open.
             bool Temp = Xml.SaveConfig(new DiscountSetInfo() { DiscountSetExList = LstkeyValues }, string.Empty, "DiscountSet.cfg");
@@ -115,8 +121,8 @@ namespace MILELOR.Cloud.POS.Pub.Common
                 {
                     return Result;
                 }
-                decimal DisCountRate = Convert.ToDecimal(item.RebateRate);
-                if (DisCountRate > 100 || DisCountRate < 0)
+                decimal DisCountRate;
+                if (!decimal.TryParse(item.RebateRate, out DisCountRate) || DisCountRate > 100 || DisCountRate < 0)
                 {
                     return Result;
                 }
