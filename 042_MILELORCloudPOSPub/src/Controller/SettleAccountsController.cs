@@ -76,7 +76,8 @@ namespace MILELOR.Cloud.POS.Pub.Controller
             var payCardInfo = MILELOR.Cloud.POS.BLL.BizPay.GetPayCard();
             if (payCardInfo?.Count > 0)
             {
-                // If the first call returned nothing, payment_Infos may be null here.
+                // If the first call returned nothing, payment_Infos is null here and starts empty.
+                if (payment_Infos == null) payment_Infos = new List<PayTypeSetUpEx>();
                 payment_Infos.AddRange(payCardInfo.Select(x => new PayTypeSetUpEx { CardNo = x.CardNo, CardName = x.CardName }));
                 if (SysPara.softid != 129713)
                 {
@@ -302,9 +303,9 @@ namespace MILELOR.Cloud.POS.Pub.Controller
                     IsPay = false;
                     break;
             }
-            // Every case that reaches here through break without clearing IsPay, including "BQFS"
-            // and "Y", ends by resetting the method to cash.
-            if (IsPay)
+            // Only "BQFS" and "Y" end by resetting the method to cash; the other cases keep the
+            // method they set.
+            if (IsPay && (payWay == "BQFS" || payWay == "Y"))
             {
                 SetPaymentMethod("100", "现金");
             }
@@ -522,13 +523,14 @@ namespace MILELOR.Cloud.POS.Pub.Controller
         /// <returns>false:保存失败 true:保存成功</returns>
         public bool SaveOrder(List<OrderItemControl> itemControls, SettleAccountsParmeter parmeter, ref OrderModel orderInfo, bool bPrint = false)
         {
-            // orderInfo is always left null; success is reported only by the return value.
+            // orderInfo is left null when saving fails; success is also reported by the return value.
             orderInfo = null;
             try
             {
                 OrderModel orderModel = new OrderModel();
                 CombinationSaleFlow(itemControls, orderModel);
                 CombinationPayFlow(itemControls, orderModel);
+                orderInfo = orderModel;
                 return true;
             }
             catch (Exception ex)
@@ -699,7 +701,7 @@ namespace MILELOR.Cloud.POS.Pub.Controller
             else
             {
                 controls = payments.Find(x => Utils.ToStringEx(x.Tag) == "QTFS");
-                controls.CalculationPriceText(Price);
+                controls?.CalculationPriceText(Price);
             }
         }
     }
