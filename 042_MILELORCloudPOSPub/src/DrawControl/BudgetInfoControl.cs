@@ -36,7 +36,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
         public int LineQty { get; set; } = 3;
 
         private LineStyles mLineStyle = LineStyles.LLine;
-        [Browsable(true), DefaultValue(typeof(LineStyles), "RLine"), Description("线条样式")]
+        [Browsable(true), DefaultValue(typeof(LineStyles), "LLine"), Description("线条样式")]
         public LineStyles LineStyle
         {
             get { return mLineStyle; }
@@ -314,33 +314,42 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             sizef.Width = 0;
             //格式居中打印
             StringFormat f = new StringFormat() { Alignment = StringAlignment.Center };
-            // In return mode only the captions change; the same three amounts are shown.
-            if (!ReturnGoods)
+            using (SolidBrush blackBrush = new SolidBrush(Color.Black))
             {
-                g.DrawString("应收", Font, new System.Drawing.SolidBrush(Color.Black), new Rectangle(0, 5, width0, Convert.ToInt32(sizef.Height) + 1), f);
-                g.DrawString("已收", Font, new System.Drawing.SolidBrush(Color.Black), new Rectangle(width0, 5, width0, Convert.ToInt32(sizef.Height) + 1), f);
-                g.DrawString("待收", Font, new System.Drawing.SolidBrush(Color.Black), new Rectangle(width0 * 2, 5, width0, Convert.ToInt32(sizef.Height) + 1), f);
-            }
-            else
-            {
-                //应退、已退、待退
-                g.DrawString("应退", Font, new System.Drawing.SolidBrush(Color.Black), new Rectangle(0, 5, width0, Convert.ToInt32(sizef.Height) + 1), f);
-                g.DrawString("已退", Font, new System.Drawing.SolidBrush(Color.Black), new Rectangle(width0, 5, width0, Convert.ToInt32(sizef.Height) + 1), f);
-                g.DrawString("待退", Font, new System.Drawing.SolidBrush(Color.Black), new Rectangle(width0 * 2, 5, width0, Convert.ToInt32(sizef.Height) + 1), f);
+                // In return mode only the captions change; the same three amounts are shown.
+                if (!ReturnGoods)
+                {
+                    g.DrawString("应收", Font, blackBrush, new Rectangle(0, 5, width0, Convert.ToInt32(sizef.Height) + 1), f);
+                    g.DrawString("已收", Font, blackBrush, new Rectangle(width0, 5, width0, Convert.ToInt32(sizef.Height) + 1), f);
+                    g.DrawString("待收", Font, blackBrush, new Rectangle(width0 * 2, 5, width0, Convert.ToInt32(sizef.Height) + 1), f);
+                }
+                else
+                {
+                    //应退、已退、待退
+                    g.DrawString("应退", Font, blackBrush, new Rectangle(0, 5, width0, Convert.ToInt32(sizef.Height) + 1), f);
+                    g.DrawString("已退", Font, blackBrush, new Rectangle(width0, 5, width0, Convert.ToInt32(sizef.Height) + 1), f);
+                    g.DrawString("待退", Font, blackBrush, new Rectangle(width0 * 2, 5, width0, Convert.ToInt32(sizef.Height) + 1), f);
+                }
             }
             int jiange = width0;
             //应收
             if (AmtImageType == AmtImageType.None)
             {
-                //应收金额
-                Rectangle rec = new Rectangle(2, Utils.ToIntEx(this.Height) / 2 + 5, jiange - 2, Utils.ToIntEx(this.Height) / 2 - 2);
-                g.DrawString("￥" + Utils.ToStringAmtEx(Receivable, 2), new Font("微软雅黑", 12f), new System.Drawing.SolidBrush(Color.FromArgb(223, 95, 25)), rec, f);
-                //已收
-                Rectangle rec1 = new Rectangle(jiange + 2, Utils.ToIntEx(this.Height) / 2 + 5, jiange - 2, Utils.ToIntEx(this.Height) / 2 - 2);
-                g.DrawString("￥" + Utils.ToStringAmtEx(Accepted, 2), new Font("微软雅黑", 12f), new System.Drawing.SolidBrush(Color.FromArgb(223, 95, 25)), rec1, f);
-                //待收金额
-                Rectangle rec2 = new Rectangle(jiange * 2 + 2, Utils.ToIntEx(this.Height) / 2 + 5, jiange - 2, Utils.ToIntEx(this.Height) / 2 - 2);
-                g.DrawString("￥" + Utils.ToStringAmtEx(TobeCollected, 2), new Font("微软雅黑", 14f), new System.Drawing.SolidBrush(Color.Red), rec2, f);
+                using (Font amtFont = new Font("微软雅黑", 12f))
+                using (Font amtFont14 = new Font("微软雅黑", 14f))
+                using (SolidBrush amtBrush = new SolidBrush(Color.FromArgb(223, 95, 25)))
+                using (SolidBrush redBrush = new SolidBrush(Color.Red))
+                {
+                    //应收金额
+                    Rectangle rec = new Rectangle(2, Utils.ToIntEx(this.Height) / 2 + 5, jiange - 2, Utils.ToIntEx(this.Height) / 2 - 2);
+                    g.DrawString("￥" + Utils.ToStringAmtEx(Receivable, 2), amtFont, amtBrush, rec, f);
+                    //已收
+                    Rectangle rec1 = new Rectangle(jiange + 2, Utils.ToIntEx(this.Height) / 2 + 5, jiange - 2, Utils.ToIntEx(this.Height) / 2 - 2);
+                    g.DrawString("￥" + Utils.ToStringAmtEx(Accepted, 2), amtFont, amtBrush, rec1, f);
+                    //待收金额
+                    Rectangle rec2 = new Rectangle(jiange * 2 + 2, Utils.ToIntEx(this.Height) / 2 + 5, jiange - 2, Utils.ToIntEx(this.Height) / 2 - 2);
+                    g.DrawString("￥" + Utils.ToStringAmtEx(TobeCollected, 2), amtFont14, redBrush, rec2, f);
+                }
             }
             else
             {
@@ -362,16 +371,23 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 // images.
                 param.Height = rec.Height;
                 param.Width = rec.Width;
-                Bitmap img = CreateAmtImage.Create(Utils.ToStringAmtEx(Receivable, 2), param, CurrencyNo);
-                g.DrawImage(img, rec);
+                using (Bitmap img = CreateAmtImage.Create(Utils.ToStringAmtEx(Receivable, 2), param, CurrencyNo))
+                {
+                    g.DrawImage(img, rec);
+                }
                 //已收
                 Rectangle rec1 = new Rectangle(jiange + 2, Convert.ToInt32(sizef.Height) + 2, jiange - 2, Utils.ToIntEx(this.Height) - Convert.ToInt32(sizef.Height) - 2);
-                Bitmap img1 = CreateAmtImage.Create(Utils.ToStringAmtEx(Accepted, 2), param, CurrencyNo);
-                g.DrawImage(img1, rec1);
+                using (Bitmap img1 = CreateAmtImage.Create(Utils.ToStringAmtEx(Accepted, 2), param, CurrencyNo))
+                {
+                    g.DrawImage(img1, rec1);
+                }
                 //待收金额
                 Rectangle rec2 = new Rectangle(jiange * 2 + 2, Convert.ToInt32(sizef.Height) + 2, jiange - 2, Utils.ToIntEx(this.Height) - Convert.ToInt32(sizef.Height) - 2);
-                Bitmap img2 = CreateAmtImage.Create(Utils.ToStringAmtEx(TobeCollected, 2), param, CurrencyNo);
-                g.DrawImage(img2, rec2);
+                using (Bitmap img2 = CreateAmtImage.Create(Utils.ToStringAmtEx(TobeCollected, 2), param, CurrencyNo))
+                {
+                    g.DrawImage(img2, rec2);
+                }
+                param.Font.Dispose();
             }
             //自动抹零
             if (MLPrice != 0)
@@ -381,8 +397,11 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 // Right-aligned against the control's right edge and on the same row as the column
                 // captions.
                 Rectangle mlRec = new Rectangle(Width - Convert.ToInt32(mlSizeF.Width) + 1, 5, Convert.ToInt32(mlSizeF.Width) + 1, Convert.ToInt32(mlSizeF.Height) + 1);
-                g.DrawString(MLText, Font, new System.Drawing.SolidBrush(Color.Red), mlRec, new StringFormat() { Alignment = StringAlignment.Near });
+                using (SolidBrush mlBrush = new SolidBrush(Color.Red))
+                using (StringFormat mlFormat = new StringFormat() { Alignment = StringAlignment.Near })
+                    g.DrawString(MLText, Font, mlBrush, mlRec, mlFormat);
             }
+            f.Dispose();
         }
 
         private void DrawBackground(Graphics g)
@@ -499,6 +518,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 default:
                     break;
             }
+            mypen.Dispose();
         }
 
         /// <summary> 
