@@ -112,7 +112,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 else panel.Controls.Add(ImLeaf);
             }
             catch (System.Exception ex)
-            { }
+            { Log.WriteLog(GetType(), ex); }
         }
 
         /// <summary>
@@ -173,6 +173,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 // Leftover width is spread over the tiles. For a panel 500 wide: 500 % 95 = 25 and
                 // floor(500 / 95) = 5, so each tile grows by 5 to 98 and the count is floor(500 /
                 // 100) = 5.
+                if (panel.Width < intWidth + iX) return;
                 int reWidth = panel.Width % (intWidth + iX) / Utils.ToIntEx(Math.Floor(Utils.ToDecimal(panel.Width) / (intWidth + iX)));//计算剩余宽度
                 intWidth = intWidth + reWidth;
                 // Columns are counted again with the widened tile so they still fit across the
@@ -193,6 +194,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 intHeight = 68;
                 // The same sharing is done on height in vertical mode: tiles start 68 high, then
                 // take their share of the leftover rows.
+                if (panel.Height < intHeight + iY) return;
                 int reHeihgt = panel.Height % (intHeight + iY) / Utils.ToIntEx(Math.Floor(Utils.ToDecimal(panel.Height) / (intHeight + iY)));
                 intHeight = intHeight + reHeihgt;
                 int iRowCount = Convert.ToInt32(Math.Floor(Convert.ToDecimal(panel.Height) / (intHeight + iY)));
@@ -251,6 +253,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
 
             //总控制台行数
             int intCount = Utils.ToIntEx(Math.Floor(Utils.ToDecimal(panel.Height / intHeight)));
+            if (intCount == 0) return;
             // The panel's Tag keeps the number of item rows, which is the row count minus the
             // actions row, e.g. 6.
             panel.Tag = intCount - 1;
