@@ -165,7 +165,9 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                         {
                             // With no picture path, the bundled resource image is scaled into the
                             // entry rectangle.
-                            Bitmap img = new Bitmap(ResourcesEx.Properties.Resources.默认图片);
+                            Image res = ResourcesEx.Properties.Resources.默认图片;
+                            Bitmap img = new Bitmap(res);
+                            res.Dispose();
                             Rectangle i_rectangle = new Rectangle(item.X, item.Y, item.Width, item.Height);
                             g.DrawImage(img, i_rectangle);
                             img.Dispose();
@@ -185,10 +187,11 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                                 if (File.Exists(Itempath))
                                 {
                                     Image imgs;
-                                    using (FileStream fs = new FileStream(Itempath, FileMode.Open))
+                                    using (FileStream fs = new FileStream(Itempath, FileMode.Open, FileAccess.Read))
                                     {
                                         //初始化文件流 此种方式打开的文件，外部文件程序不占用
-                                        imgs = Image.FromStream(fs);
+                                        using (Image src = Image.FromStream(fs))
+                                            imgs = new Bitmap(src);
                                     }
                                     if (imgs != null)
                                     {
@@ -198,6 +201,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                                         Rectangle i_rectangle = new Rectangle(item.X, item.Y, item.Width, item.Height);
                                         g.DrawImage(i_img, i_rectangle);
                                         i_img.Dispose();
+                                        imgs.Dispose();
                                     }
                                 }
                             }
@@ -225,6 +229,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 string str_unitprice = "1521.04";
                 string str_unit = "件/KG";
                 Font text_font = new Font("微软雅黑", 12);
+                SolidBrush text_brush = new SolidBrush(Color.Black);
                 SizeF itemname_size = new SizeF(g.MeasureString(str_itemname, text_font));
                 SizeF barcode_size = new SizeF(g.MeasureString(str_barcode, text_font));
                 SizeF unitprice_size = new SizeF(g.MeasureString(str_unitprice, text_font));
@@ -234,18 +239,20 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 // the price and unit share the third row. If each line measures 21 px high, the
                 // rows start at y = 4, 31 and 62.
                 Rectangle barcode_rectangle = new Rectangle(2, 4, this.Width - 2, barcode_size.Height.ToIntEx() + 2);
-                g.DrawString(str_barcode, text_font, new SolidBrush(Color.Black), barcode_rectangle, new StringFormat() { Alignment = StringAlignment.Center });
+                g.DrawString(str_barcode, text_font, text_brush, barcode_rectangle, new StringFormat() { Alignment = StringAlignment.Center });
 
                 Rectangle itemname_rectangle = new Rectangle(2, barcode_size.Height.ToIntEx() + 10, itemname_size.Width.ToIntEx() + 2, itemname_size.Height.ToIntEx() + 2);
-                g.DrawString(str_itemname, text_font, new SolidBrush(Color.Black), itemname_rectangle);
+                g.DrawString(str_itemname, text_font, text_brush, itemname_rectangle);
 
                 Rectangle unitprice_rectangle = new Rectangle(2, barcode_size.Height.ToIntEx() + itemname_size.Height.ToIntEx() + 20, unitprice_size.Width.ToIntEx() + 2, unitprice_size.Height.ToIntEx() + 2);
-                g.DrawString(str_unitprice, text_font, new SolidBrush(Color.Black), unitprice_rectangle);
+                g.DrawString(str_unitprice, text_font, text_brush, unitprice_rectangle);
 
                 // The unit starts at 4 plus the price width, leaving 2 px after the price, which
                 // starts at x = 2.
                 Rectangle unit_rectangle = new Rectangle(4 + unitprice_size.Width.ToIntEx(), barcode_size.Height.ToIntEx() + itemname_size.Height.ToIntEx() + 20, unit_size.Width.ToIntEx() + 2, unit_size.Height.ToIntEx() + 2);
-                g.DrawString(str_unit, text_font, new SolidBrush(Color.Black), unit_rectangle);
+                g.DrawString(str_unit, text_font, text_brush, unit_rectangle);
+                text_brush.Dispose();
+                text_font.Dispose();
             }
         }
 
@@ -257,15 +264,21 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
         private void DrawText(ItemInfo itemInfo, Graphics g)
         {
             var txt = GetItemType(itemInfo.itemType);
-            SizeF size = new SizeF(g.MeasureString(txt, new Font(itemInfo.FamilyName, itemInfo.EmSize)));
-            Rectangle rect = new Rectangle(itemInfo.X, itemInfo.Y, itemInfo.Width == 0 ? Width - 2 : itemInfo.Width, itemInfo.Height == 0 ? size.Height.ToIntEx() + 2 : itemInfo.Height);
-            if (itemInfo.IsCenter)
+            using (Font font = new Font(itemInfo.FamilyName, itemInfo.EmSize))
             {
-                g.DrawString(txt, new Font(itemInfo.FamilyName, itemInfo.EmSize), new SolidBrush(Color.FromArgb(itemInfo.red, itemInfo.green, itemInfo.blue)), rect, new StringFormat() { Alignment = StringAlignment.Center });
+                SizeF size = new SizeF(g.MeasureString(txt, font));
+                Rectangle rect = new Rectangle(itemInfo.X, itemInfo.Y, itemInfo.Width == 0 ? Width - 2 : itemInfo.Width, itemInfo.Height == 0 ? size.Height.ToIntEx() + 2 : itemInfo.Height);
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(itemInfo.red, itemInfo.green, itemInfo.blue)))
+                {
+                    if (itemInfo.IsCenter)
+                    {
+                        g.DrawString(txt, font, brush, rect, new StringFormat() { Alignment = StringAlignment.Center });
 
+                    }
+                    else
+                        g.DrawString(txt, font, brush, rect);
+                }
             }
-            else
-                g.DrawString(txt, new Font(itemInfo.FamilyName, itemInfo.EmSize), new SolidBrush(Color.FromArgb(itemInfo.red, itemInfo.green, itemInfo.blue)), rect);
         }
         /// <summary>
         /// Maps a layout type to text from the current bi_T_Item_Info. With no item, the
