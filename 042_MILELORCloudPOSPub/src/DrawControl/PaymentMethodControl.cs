@@ -162,7 +162,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
         /// </summary>
         [Category("快捷键文本")]
         [Browsable(true)]
-        [DefaultValue(typeof(ContentAlignment), "Text")]
+        [DefaultValue(typeof(ContentAlignment), "MiddleCenter")]
         [Description("按钮上显示的快捷键的文本对齐方式")]
         public ContentAlignment FuncKeyTextAlign
         {
@@ -268,22 +268,30 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             // The title row starts at y = 2 and is FontHeight tall; the shortcut row follows
             // directly at FontHeight + 2.
             Rectangle rectangle = new Rectangle(2, 2, Width - 2, FontHeight);
-            g.DrawString(TitleText, this.Font, new SolidBrush(this.ForeColor), rectangle, new StringFormat() { Alignment = StringAlignment.Center });
+            using (SolidBrush brush = new SolidBrush(this.ForeColor))
+            using (StringFormat format = new StringFormat() { Alignment = StringAlignment.Center })
+                g.DrawString(TitleText, this.Font, brush, rectangle, format);
             if (!string.IsNullOrEmpty(FuncKeyText))
             {
                 Rectangle key_rectangle = new Rectangle(2, FontHeight + 2, Width - 2, FunckeyHeight);
-                g.DrawString(FuncKeyText, this.mkeyFont, new SolidBrush(this.ForeColor), key_rectangle, StringFormatAlignment(FuncKeyTextAlign));
+                using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                using (StringFormat keyFormat = StringFormatAlignment(FuncKeyTextAlign))
+                    g.DrawString(FuncKeyText, this.mkeyFont, brush, key_rectangle, keyFormat);
             }
             if (!string.IsNullOrEmpty(ZWText))
             {
-                Font ZWFond = new Font("微软雅黑", 10);
-                SizeF zw_size = new SizeF(g.MeasureString(ZWText, ZWFond));
-                // Without shortcut text, the note is anchored to the bottom with a 2 px margin;
-                // with it, the note starts right after the shortcut row. Example: a 70 px high
-                // button and a 19 px note give y = 49.
-                int zw_Y = string.IsNullOrEmpty(FuncKeyText) ? Height.ToIntEx() - zw_size.Height.ToIntEx() - 2 : FontHeight + FunckeyHeight;
-                Rectangle key_rectangle = new Rectangle(2, zw_Y, Width - 2, zw_size.Height.ToIntEx());
-                g.DrawString(ZWText, ZWFond, new SolidBrush(this.ForeColor), key_rectangle, new StringFormat() { Alignment = StringAlignment.Center });
+                using (Font ZWFond = new Font("微软雅黑", 10))
+                {
+                    SizeF zw_size = new SizeF(g.MeasureString(ZWText, ZWFond));
+                    // Without shortcut text, the note is anchored to the bottom with a 2 px margin;
+                    // with it, the note starts right after the shortcut row. Example: a 70 px high
+                    // button and a 19 px note give y = 49.
+                    int zw_Y = string.IsNullOrEmpty(FuncKeyText) ? Height.ToIntEx() - zw_size.Height.ToIntEx() - 2 : FontHeight + FunckeyHeight;
+                    Rectangle key_rectangle = new Rectangle(2, zw_Y, Width - 2, zw_size.Height.ToIntEx());
+                    using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                    using (StringFormat format = new StringFormat() { Alignment = StringAlignment.Center })
+                        g.DrawString(ZWText, ZWFond, brush, key_rectangle, format);
+                }
             }
             else if (mPriceText != 0)
             {
@@ -292,7 +300,9 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 // formatted amount.
                 int pr_h = string.IsNullOrEmpty(FuncKeyText) ? Height.ToIntEx() - price_size.Height.ToIntEx() - 2 : FontHeight + FunckeyHeight;
                 Rectangle key_rectangle = new Rectangle(2, pr_h, Width - 2, price_size.Height.ToIntEx());
-                g.DrawString(PriceText.ToStringAmtEx(2), this.Font, new SolidBrush(this.ForeColor), key_rectangle, new StringFormat() { Alignment = StringAlignment.Center });
+                using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                using (StringFormat format = new StringFormat() { Alignment = StringAlignment.Center })
+                    g.DrawString(PriceText.ToStringAmtEx(2), this.Font, brush, key_rectangle, format);
             }
         }
 
