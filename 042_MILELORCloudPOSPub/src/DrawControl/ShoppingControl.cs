@@ -144,7 +144,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             graph.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             graph.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 
-            using (Pen pen = new Pen(new SolidBrush(Color.FromArgb(151, 151, 151)), 1))
+            using (Pen pen = new Pen(Color.FromArgb(151, 151, 151), 1))
             {
                 graph.DrawLine(pen, new Point(0, this.Height - 1), new Point(this.Width, this.Height - 1));
             }
@@ -154,45 +154,47 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             var normalBrush = Color.FromArgb(96, 96, 96);
 
             Font seriaFont = new Font("微软雅黑", 10f);
+            SolidBrush normalTextBrush = new SolidBrush(normalBrush);
+            StringFormat nearFormat = new StringFormat() { Alignment = StringAlignment.Near };
 
             //用于计算偏移量;
             var seriaMeasure = e.Graphics.MeasureString(Sort.ToStringEx(), seriaFont);
 
 
             e.Graphics.DrawString(Sort.ToStringEx(), seriaFont,
-                new SolidBrush(normalBrush), new PointF(TitleX[0], 5));
+                normalTextBrush, new PointF(TitleX[0], 5));
 
             #endregion 绘制序号
             // Only one red marker is drawn, on the second line, and the first matching state wins:
             // 换, 退, 赠, 券 for type LQ, 送 or 促, then 折.
             if (orderItemControl?.ExchangeGoods ?? false)
                 e.Graphics.DrawString("换", seriaFont,
-                        new SolidBrush(Color.Red), new PointF(TitleX[0], this.Height / 2 + 5));
+                        Brushes.Red, new PointF(TitleX[0], this.Height / 2 + 5));
             else if (orderItemControl?.ReturnGoods ?? false)
                 e.Graphics.DrawString("退", seriaFont,
-                        new SolidBrush(Color.Red), new PointF(TitleX[0], this.Height / 2 + 5));
+                        Brushes.Red, new PointF(TitleX[0], this.Height / 2 + 5));
             else if (orderItemControl?.Give ?? false)
             {
                 e.Graphics.DrawString("赠", seriaFont,
-                    new SolidBrush(Color.Red), new PointF(TitleX[0], this.Height / 2 + 5));
+                    Brushes.Red, new PointF(TitleX[0], this.Height / 2 + 5));
             }
             else if (orderItemControl?.SpecialType == "LQ")
                 e.Graphics.DrawString("券", seriaFont,
-                        new SolidBrush(Color.Red), new PointF(TitleX[0], this.Height / 2 + 5));
+                        Brushes.Red, new PointF(TitleX[0], this.Height / 2 + 5));
             else if (!string.IsNullOrEmpty(orderItemControl?.SpecSheet)
                     && orderItemControl?.SpecialType != "LQ"
                     || orderItemControl?.bi_T_Item_Info?.itemcs_flag == "1")
             {
                 if (orderItemControl.IsResultGive)
                     e.Graphics.DrawString("送", seriaFont,
-                        new SolidBrush(Color.Red), new PointF(TitleX[0], this.Height / 2 + 5));
+                        Brushes.Red, new PointF(TitleX[0], this.Height / 2 + 5));
                 else
                     e.Graphics.DrawString("促", seriaFont,
-                        new SolidBrush(Color.Red), new PointF(TitleX[0], this.Height / 2 + 5));
+                        Brushes.Red, new PointF(TitleX[0], this.Height / 2 + 5));
             }
             else if (orderItemControl?.Price < orderItemControl?.bi_T_Item_Info?.ActualOriginalPrice(""))
                 e.Graphics.DrawString("折", seriaFont,
-                    new SolidBrush(Color.Red), new PointF(TitleX[0], this.Height / 2 + 5));
+                    Brushes.Red, new PointF(TitleX[0], this.Height / 2 + 5));
 
 
             //货号
@@ -203,10 +205,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             var barcodeMeasure = e.Graphics.MeasureString(barCode, barcodeFont);
             var barCodeRect = new Rectangle(TitleX[1], 5, (TitleX[2] - TitleX[1]).ToIntEx(), barcodeMeasure.Height.ToIntEx());
             e.Graphics.DrawString(barCode, barcodeFont,
-                new SolidBrush(normalBrush), barCodeRect, new StringFormat()
-                {
-                    Alignment = StringAlignment.Near
-                });
+                normalTextBrush, barCodeRect, nearFormat);
 
             // Width reserved at the right edge for the operator name; it is measured from an empty
             // string when there is none, so the blocks to its left keep their default placement.
@@ -222,7 +221,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                     priceMeasure = e.Graphics.MeasureString(orderItemControl?.PeopleInfo?.oper_name, seriaFont);
 
                 e.Graphics.DrawString(orderItemControl?.PeopleInfo?.oper_name, seriaFont,
-                new SolidBrush(Color.Red), new PointF(this.Width - priceMeasure.Width, this.Height / 2 + 5));
+                Brushes.Red, new PointF(this.Width - priceMeasure.Width, this.Height / 2 + 5));
             }
 
 
@@ -236,7 +235,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 activityWidth = actPrice.Width;
 
                 e.Graphics.DrawString(" 原价：" + orderItemControl?.bi_T_Item_Info?.ActualOriginalPrice("").ToStringEx(), seriaFont,
-                    new SolidBrush(Color.Red), new PointF(this.Width - priceMeasure.Width - actPrice.Width, this.Height / 2 + 5));
+                    Brushes.Red, new PointF(this.Width - priceMeasure.Width - actPrice.Width, this.Height / 2 + 5));
             }
 
 
@@ -247,10 +246,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             var myBarCodeRect = new Rectangle(TitleX[1], this.Height / 2 + 5, (this.Width - priceMeasure.Width - TitleX[1] - activityWidth).ToIntEx(), myBarCodeMeasure.Height.ToIntEx());
 
             e.Graphics.DrawString(orderItemControl?.bi_T_Item_Info?.item_name, seriaFont,
-               new SolidBrush(normalBrush), myBarCodeRect, new StringFormat()
-               {
-                   Alignment = StringAlignment.Near
-               });
+               normalTextBrush, myBarCodeRect, nearFormat);
 
             //@价。
             var moneySign = "@";
@@ -258,7 +254,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             var moneySignMeasure = e.Graphics.MeasureString(orderItemControl?.Price.ToString(), seriaFont);
 
             e.Graphics.DrawString($"{moneySign}{(orderItemControl?.ExchangeGoods ?? false ? cih * orderItemControl?.Price : orderItemControl?.Price)}", seriaFont,
-                new SolidBrush(normalBrush), new PointF(TitleX[2], 5));
+                normalTextBrush, new PointF(TitleX[2], 5));
             #region 单位数量
 
             var numbers = orderItemControl?.Num.ToString();
@@ -274,7 +270,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             //用于计算偏移量 1;
             var numberMeasure = e.Graphics.MeasureString(numbers, seriaFont);
             e.Graphics.DrawString(numbers, seriaFont,
-                new SolidBrush(normalBrush), new PointF(TitleX[3], 5));
+                normalTextBrush, new PointF(TitleX[3], 5));
             #endregion
             #region 总价
 
@@ -285,9 +281,14 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             var totalPriceMeasure = e.Graphics.MeasureString(orderItemControl?.PriceTotal.ToString(), priceFont);
 
             e.Graphics.DrawString($"￥{(orderItemControl?.ExchangeGoods ?? false ? cih * orderItemControl?.PriceTotal : orderItemControl?.PriceTotal)}", priceFont,
-                new SolidBrush(Color.Black), new PointF(TitleX[4], 5));
+                Brushes.Black, new PointF(TitleX[4], 5));
 
             #endregion
+            nearFormat.Dispose();
+            normalTextBrush.Dispose();
+            priceFont.Dispose();
+            barcodeFont.Dispose();
+            seriaFont.Dispose();
         }
 
         /// <summary>
@@ -301,15 +302,16 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             graph.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 
             #region 绘制线
-            using (Pen pen = new Pen(new SolidBrush(Color.FromArgb(151, 151, 151)), 1))
+            using (Pen pen = new Pen(Color.FromArgb(151, 151, 151), 1))
             {
                 graph.DrawLine(pen, new Point(0, this.Height - 1), new Point(this.Width, this.Height - 1));
             }
             #endregion
 
             var font = new Font("微软雅黑", 10f);
+            StringFormat nearFormat = new StringFormat() { Alignment = StringAlignment.Near };
             e.Graphics.DrawString(Sort.ToStringEx(), font,
-                new SolidBrush(Color.Red), new PointF(TitleX[0], 5));
+                Brushes.Red, new PointF(TitleX[0], 5));
 
             //货号
             var barCodeMeasure = e.Graphics.MeasureString(orderItemControl?.bi_T_Item_Info?.ItemSubno, font);
@@ -317,10 +319,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             // by unit type.
             var barCodeRect = new Rectangle(TitleX[1], 5, (TitleX[2] - TitleX[1]).ToIntEx(), barCodeMeasure.Height.ToIntEx());
             e.Graphics.DrawString(orderItemControl?.bi_T_Item_Info?.ItemSubno, font,
-                new SolidBrush(Color.Black), barCodeRect, new StringFormat()
-                {
-                    Alignment = StringAlignment.Near
-                });
+                Brushes.Black, barCodeRect, nearFormat);
 
             //品名
             var myBarCodeMeasure = e.Graphics.MeasureString(orderItemControl?.bi_T_Item_Info?.item_name, font);
@@ -329,10 +328,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             var myBarCodeRect = new Rectangle(TitleX[1], this.Height / 2 + 5, (this.Width - TitleX[1]).ToIntEx(), myBarCodeMeasure.Height.ToIntEx());
 
             e.Graphics.DrawString(orderItemControl?.bi_T_Item_Info?.item_name, font,
-               new SolidBrush(Color.Black), myBarCodeRect, new StringFormat()
-               {
-                   Alignment = StringAlignment.Near
-               });
+               Brushes.Black, myBarCodeRect, nearFormat);
 
             //用于计算偏移量;
             var moneySignMeasure = e.Graphics.MeasureString($"{orderItemControl?.NNum.ToStringAmtEx(2)}", font);
@@ -343,21 +339,23 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             if (orderItemControl.IsFastInventory)
             {
                 e.Graphics.DrawString($"{orderItemControl?.NNum.ToStringAmtEx(2)}", font,
-                new SolidBrush(Color.Black), new PointF(TitleX[2], 5));
+                Brushes.Black, new PointF(TitleX[2], 5));
 
                 var moneySignMeasure1 = e.Graphics.MeasureString($"{orderItemControl?.num4.ToStringAmtEx(2)}", font);
 
                 e.Graphics.DrawString($"{orderItemControl?.num4.ToStringAmtEx(2)}", font,
-                    new SolidBrush(Color.Black), new PointF(TitleX[3], 5));
+                    Brushes.Black, new PointF(TitleX[3], 5));
             }
             else
             {
                 e.Graphics.DrawString($"{orderItemControl?.NPrice.ToStringAmtEx(2)}", font,
-                  new SolidBrush(Color.Black), new PointF(TitleX[2], 5));
+                  Brushes.Black, new PointF(TitleX[2], 5));
 
                 e.Graphics.DrawString($"{orderItemControl?.NAmt.ToStringAmtEx(2)}", font,
-                    new SolidBrush(Color.Black), new PointF(TitleX[3], 5));
+                    Brushes.Black, new PointF(TitleX[3], 5));
             }
+            nearFormat.Dispose();
+            font.Dispose();
         }
 
         protected override void Dispose(bool disposing)
