@@ -102,15 +102,17 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                         break;
                 }
 
-                var measuringStrings = new SizeF(g.MeasureString(text, new Font("微软雅黑", 10f)));
-                // The top is half the spare height, so one line of text sits vertically centred
-                // while StringAlignment.Center centres it across the cell.
-                var rec = new Rectangle((positionX).ToIntEx(), (recHeight - measuringStrings.Height).ToIntEx() / 2, recWidth.ToIntEx(), recHeight.ToIntEx());
-
-                g.DrawString(text, new Font("微软雅黑", 10f), new SolidBrush(Color.White), rec, new StringFormat()
+                using (var font = new Font("微软雅黑", 10f))
+                using (var brush = new SolidBrush(Color.White))
+                using (var format = new StringFormat() { Alignment = StringAlignment.Center })
                 {
-                    Alignment = StringAlignment.Center
-                });
+                    var measuringStrings = new SizeF(g.MeasureString(text, font));
+                    // The top is half the spare height, so one line of text sits vertically centred
+                    // while StringAlignment.Center centres it across the cell.
+                    var rec = new Rectangle((positionX).ToIntEx(), (recHeight - measuringStrings.Height).ToIntEx() / 2, recWidth.ToIntEx(), recHeight.ToIntEx());
+
+                    g.DrawString(text, font, brush, rec, format);
+                }
             }
         }
 
@@ -133,9 +135,9 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
 
             for (int i = 0; i < 2; i++)
             {
-                // Text cells here subtract 25 while RoundRect subtracts 15 for two buttons, so
-                // each label is centred in a cell slightly narrower than its green shape.
-                var width = (rectangle.Width - 25) / 2;
+                // Text cells here subtract 15 like RoundRect does for two buttons, so each label
+                // is centred over its green shape.
+                var width = (rectangle.Width - 15) / 2;
 
                 var positionX = rectangle.X + width * i + 5 * (i + 1);
                 var positionY = rectangle.Y;
@@ -153,13 +155,15 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                         break;
                 }
 
-                var measuringStrings = new SizeF(g.MeasureString(text, new Font("微软雅黑", 10f)));
-                var rec = new Rectangle((positionX).ToIntEx(), (recHeight - measuringStrings.Height).ToIntEx() / 2, recWidth.ToIntEx(), recHeight.ToIntEx());
-
-                g.DrawString(text, new Font("微软雅黑", 10f), new SolidBrush(Color.White), rec, new StringFormat()
+                using (var font = new Font("微软雅黑", 10f))
+                using (var brush = new SolidBrush(Color.White))
+                using (var format = new StringFormat() { Alignment = StringAlignment.Center })
                 {
-                    Alignment = StringAlignment.Center
-                });
+                    var measuringStrings = new SizeF(g.MeasureString(text, font));
+                    var rec = new Rectangle((positionX).ToIntEx(), (recHeight - measuringStrings.Height).ToIntEx() / 2, recWidth.ToIntEx(), recHeight.ToIntEx());
+
+                    g.DrawString(text, font, brush, rec, format);
+                }
             }
         }
 
