@@ -533,13 +533,13 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 // The order is reset only after the payment labels are filled. This nested Invoke
                 // runs inline because it is already on the UI thread.
                 NewOrder(new NewOrderParmeter() { PayDisplay = orderInfo.GiveChange });
+                // Removing before adding keeps repeated payments from attaching the tick handler more
+                // than once. The panel hides about 5 seconds after the last payment.
+                timerShow.Interval = 1000 * 5;
+                timerShow.Tick -= new EventHandler(t_Tick);
+                timerShow.Tick += new EventHandler(t_Tick);
+                timerShow.Start();
             }));
-            // Removing before adding keeps repeated payments from attaching the tick handler more
-            // than once. The panel hides about 5 seconds after the last payment.
-            timerShow.Interval = 1000 * 5;
-            timerShow.Tick -= new EventHandler(t_Tick);
-            timerShow.Tick += new EventHandler(t_Tick);
-            timerShow.Start();
         }
 
 
@@ -678,9 +678,11 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
+        private ToolTip tipFlowNo;
         private void lblLastOrderNo_MouseEnter(object sender, EventArgs e)
         {
-            ToolTip t = new ToolTip();
+            if (tipFlowNo == null) tipFlowNo = new ToolTip(this.components);
+            ToolTip t = tipFlowNo;
             t.ShowAlways = true;
             t.SetToolTip(lblFlowNo, "双击可复制单号！");
         }
