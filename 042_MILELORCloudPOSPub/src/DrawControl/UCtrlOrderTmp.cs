@@ -567,9 +567,11 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             ShoppingCatController.FetchSaleItem();
         }
 
+        private ToolTip tooltip;
         private void lblLastOrderNo_MouseEnter(object sender, EventArgs e)
         {
-            ToolTip tooltip = new ToolTip();
+            if (tooltip == null)
+                tooltip = new ToolTip(this.components);
             tooltip.ShowAlways = true;
             tooltip.SetToolTip(lblFlowNo, "双击可复制单号！");
         }
