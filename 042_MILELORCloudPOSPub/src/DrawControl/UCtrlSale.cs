@@ -481,6 +481,8 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                     StaticDelegate._SetLblMsg("改价格请输入：价格+ ←");
                 if (e.KeyCode == Keys.Right)
                     StaticDelegate._SetLblMsg("改数量请输入：数量+ →");
+                if (e.KeyCode == Keys.Left || e.KeyCode == Keys.Right)
+                    return;
             }
             switch (e.KeyCode)
             {
@@ -540,16 +542,18 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
         /// <returns></returns>
         public bi_item GetItemInfos(List<bi_item> item_Infos, string GUID = "")
         {
-            FrmSaleSelItem customerinfo = new MILELOR.Cloud.POS.Pub.FrmSaleSelItem(item_Infos);
-            if (customerinfo.ShowDialog().DialogResultIsOK())
+            using (FrmSaleSelItem customerinfo = new MILELOR.Cloud.POS.Pub.FrmSaleSelItem(item_Infos))
             {
-                // iSelItemId is used directly as an index into item_Infos and must lie within the
-                // list.
-                return item_Infos[customerinfo.iSelItemId];
-            }
-            else
-            {
-                return null;
+                if (customerinfo.ShowDialog().DialogResultIsOK())
+                {
+                    // iSelItemId is used directly as an index into item_Infos and must lie within the
+                    // list.
+                    return item_Infos[customerinfo.iSelItemId];
+                }
+                else
+                {
+                    return null;
+                }
             }
 
         }
