@@ -417,10 +417,11 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             //选中商品时 改个参数 可以改数量和价格
             if (string.IsNullOrWhiteSpace(txtQueryValue) && e.KeyCode == Keys.Left) StaticDelegate._SetLblMsg("改价格请输入：价格+ ←");
             if (string.IsNullOrWhiteSpace(txtQueryValue) && e.KeyCode == Keys.Right) StaticDelegate._SetLblMsg("改数量请输入：数量+ →");
+            if (string.IsNullOrWhiteSpace(txtQueryValue) && (e.KeyCode == Keys.Left || e.KeyCode == Keys.Right)) return;
             switch (e.KeyCode)
             {
                 case Keys.Right:
-                    // Empty or non-numeric input becomes -1 and then fails the range check below.
+                    // Non-numeric input becomes -1 and then fails the range check below.
                     // The value is formatted for weighed or counted goods before the check. The
                     // accepted quantity is above 0 and at most 10000.
                     decimal priceQty = txtQueryValue.ToStringEx().TryDecimal(-1);
@@ -476,16 +477,18 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
         /// <returns></returns>
         public bi_item GetItemInfos(List<bi_item> item_Infos, string GUID = "")
         {
-            FrmSaleSelItem SaleItem = new FrmSaleSelItem(item_Infos);
-            if (SaleItem.ShowDialog().DialogResultIsOK())
+            using (FrmSaleSelItem SaleItem = new FrmSaleSelItem(item_Infos))
             {
-                // iSelItemId is an index into the same list that was given to the dialog. Cancel
-                // gives null.
-                return item_Infos[SaleItem.iSelItemId];
-            }
-            else
-            {
-                return null;
+                if (SaleItem.ShowDialog().DialogResultIsOK())
+                {
+                    // iSelItemId is an index into the same list that was given to the dialog. Cancel
+                    // gives null.
+                    return item_Infos[SaleItem.iSelItemId];
+                }
+                else
+                {
+                    return null;
+                }
             }
         }
 
