@@ -38,6 +38,11 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                     return;
                 }
                 UserItemNew itemSelected = GetCheckedItem();
+                if (itemSelected == null)
+                {
+                    if (this.ShowMsg != null) ShowMsg("请选择要修改数量的商品！");
+                    return;
+                }
                 if (itemSelected != null)
                 {
 
@@ -209,18 +214,22 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 if (pnlSaleDetail.Controls == null || pnlSaleDetail.Controls.Count == 0)
                 {
                     string drawString = "打印发票二维码";
-                    Font drawFont = new Font("宋体", 23);
+                    using (Font drawFont = new Font("宋体", 23))
+                    using (SolidBrush drawBrush = new SolidBrush(Color.FromArgb(50, 50, 50)))
+                    using (Pen drawPen = new Pen(drawBrush, 1))
+                    {
                     System.Drawing.SizeF sizef = e.Graphics.MeasureString(drawString, drawFont);
                     float mon_Widht = sizef.Width;
                     float mon_Height = sizef.Height;
                     // The frame and the text are centred the same way horizontally but placed
                     // slightly differently vertically. For a 600x400 panel and 200x30 text, x is
                     // 200, the frame's y is 368/3 = 122, and the text's y is about 123.3.
-                    e.Graphics.DrawRectangle(new Pen(new SolidBrush(Color.FromArgb(50, 50, 50)), 1),
+                    e.Graphics.DrawRectangle(drawPen,
                         new Rectangle(((pnlSaleDetail.Width - mon_Widht) / 2).ToIntEx(), (pnlSaleDetail.Height - mon_Height - 2).ToIntEx() / 3, mon_Widht.ToIntEx(), mon_Height.ToIntEx()));
                     e.Graphics.DrawString(
                         drawString
-                        , drawFont, new SolidBrush(Color.FromArgb(50, 50, 50)), new PointF((pnlSaleDetail.Width - mon_Widht) / 2, (pnlSaleDetail.Height - mon_Height) / 3));
+                        , drawFont, drawBrush, new PointF((pnlSaleDetail.Width - mon_Widht) / 2, (pnlSaleDetail.Height - mon_Height) / 3));
+                    }
                 }
             }
         }
