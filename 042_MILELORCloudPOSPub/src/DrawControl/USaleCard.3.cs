@@ -365,7 +365,8 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 {
                     if ((usemanual || SysPara.Instance.setupOpSet.IsAllowEditPrice_Weight) && item.sale_prc == 0)
                     {
-                        FrmItemEdit f = new FrmItemEdit(OperType.散装单价录入, item, unitType);
+                        using (FrmItemEdit f = new FrmItemEdit(OperType.散装单价录入, item, unitType))
+                        {
                         int x = this.Location.X + this.Width + 6;
                         int cWidth = Frm.Width - x - 6;
                         int y = this.Location.Y;
@@ -408,12 +409,14 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                             #endregion
                         }
                         else return;
+                        }
                     }
                     // Without the main-screen weight panel a scale dialog supplies the weight,
                     // amount and possibly changed price. Cancelling it aborts the add.
                     if (!SysPara.Instance.SelScaleShow.IsShowMain)
                     {
-                        FrmScaleItem f = new FrmScaleItem(item, saletemp.Price.Value, oldkg);
+                        using (FrmScaleItem f = new FrmScaleItem(item, saletemp.Price.Value, oldkg))
+                        {
                         DialogResult dresult = f.ShowDialog();
                         if (dresult == DialogResult.OK)
                         {
@@ -481,6 +484,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                         else
                         {
                             return;
+                        }
                         }
                     }
                     else
@@ -588,7 +592,8 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 else if (item.item_flag == "03" && item.itemcs_flag != "1")
                 {
                     #region 非称重商品批量也允许 改价
-                    FrmItemEdit f = new FrmItemEdit(OperType.散装单价录入, item, unitType);
+                    using (FrmItemEdit f = new FrmItemEdit(OperType.散装单价录入, item, unitType))
+                    {
                     int x = this.Location.X + this.Width + 6;
                     int cWidth = Frm.Width - x - 6;
                     int y = this.Location.Y;
@@ -629,6 +634,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                     else
                     {
                         return;
+                    }
                     }
                     #endregion
                 }
@@ -794,6 +800,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                     // The voice prompt runs on a background task so speech does not hold up the
                     // checkout. $itemName$ and $itemPrc$ in the configured text are replaced with
                     // the item name and the price to two decimals.
+                    string voicePrc = paenEx.sale_prc.ToString("F2");
                     Task.Factory.StartNew(new Action(() =>
                         {
                             string message = "查询成功";
@@ -806,7 +813,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                                     string scanItemName = string.IsNullOrEmpty(SysPara.Instance.SelScaleShow.ScanItemSpeak) ? "查询成功" : SysPara.Instance.SelScaleShow.ScanItemSpeak.Trim();
                                     if (scanItemName == "")
                                         scanItemName = "查询成功";
-                                    message = scanItemName.Replace("$itemName$", item.item_name).Replace("$itemPrc$", paenEx.sale_prc.ToString("F2"));
+                                    message = scanItemName.Replace("$itemName$", item.item_name).Replace("$itemPrc$", voicePrc);
                                 }
                                 catch (Exception err)
                                 {
