@@ -138,7 +138,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             {
                 if (haveSpec)
                 {
-                    foreach (var control in pnlSaleDetail.Controls)
+                    foreach (var control in pnlSaleDetail.Controls.Cast<Control>().ToList())
                     {
                         if (control is ControlEx.UserItemNew)
                         {
@@ -376,6 +376,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 qty = item.item_qty + 1;
             }
             bi_item itemInfo = CopyEntity(item.itemInfo);
+            decimal? reAddQty = null;
             SalePriceRet salePriceRet = BizPrice.GetSalePrice(itemInfo,sheetNo, item.unit_type, vipType, isIntegral, 1m, vipInfo , 0m, false);
             // When the line already has a capped special price, it is removed and added again with
             // one more unit, so the price limit is split again through AddSpecSaleItem. The old
@@ -405,6 +406,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 {
                     itemInfo.item_qty = decQty + 1;
                 }
+                reAddQty = itemInfo.item_qty;
                 AddSpecSaleItem(itemInfo, item.unit_type, sellWay, false, itemInfo.item_qty, item.itemcolorcm, scanWeight, false, false, editPrice, remark, saleMan, false);
             }
             else
@@ -433,12 +435,12 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 oper_type = Utils.ToStringEx(LogOperType.ModifyQty),
                 item_id = item.itemInfo.item_id,
                 sheet_no = sheetNo,
-                oper_txt = "数量增加为：" + item.item_qty.ToString()
+                oper_txt = "数量增加为：" + (reAddQty ?? item.item_qty).ToString()
             });
             if (SysPara.Instance.setupVideoSet.IsVideo)
             {
                 DJVideo djv = new DJVideo();
-                string msgstr = "商品,货号(" + item.itemInfo.item_subno + ")数量增加为:" + item.item_qty.ToString();
+                string msgstr = "商品,货号(" + item.itemInfo.item_subno + ")数量增加为:" + (reAddQty ?? item.item_qty).ToString();
                 msgstr = djv.PaddingCenter(msgstr, 40);
 
                 List<string> listMsg = new List<string>();
@@ -577,8 +579,8 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             if (uContrl.itemInfo.itemcs_flag == "1")
             {
                 // Deleting a bundle line removes every line that shares its master_id. The loop
-                // changes the same Controls collection it is iterating.
-                foreach (ControlEx.UserItemNew ctrl in pnlSaleDetail.Controls)
+                // runs over a copy, as it removes lines from the panel's Controls.
+                foreach (ControlEx.UserItemNew ctrl in pnlSaleDetail.Controls.Cast<ControlEx.UserItemNew>().ToList())
                 {
                     if (ctrl.itemInfo.master_id == uContrl.itemInfo.master_id)
                     {
@@ -590,15 +592,14 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                         }
                         pnlSaleDetail.Controls.Remove(ctrl);
                         listUserItem.Remove(ctrl);
-                        string dr = uContrl.itemInfo.poison_flag;
+                        string dr = ctrl.itemInfo.poison_flag;
                         dr = string.IsNullOrEmpty(dr) ? "0" : dr.Trim();
                         if (dr == "")
                             dr = "0";
                         if (sellWay == SellWay.Sale && SysPara.Trade == PosTrade.TobaccoAndAlcohol && dr != "0")
                         {
-                            // Lowers the counter by the quantity of the clicked line, not each
-                            // removed line's own quantity.
-                            poisonQty -= uContrl.item_qty;
+                            // Lowers the counter by each removed line's own quantity.
+                            poisonQty -= ctrl.item_qty;
                         }
                     }
                 }
