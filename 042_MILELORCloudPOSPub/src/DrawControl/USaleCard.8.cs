@@ -20,10 +20,11 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
         /// <param name="vip_info"></param>
         public void AddOrderItem(List<pos_detail> lstDetails, vip_infoResult vip_info, pos_masterorderResult master)
         {
-            // Any exception is logged and swallowed. Rows added before the failure stay in the
-            // list and totals already refreshed stay as they were, so a batch can end half loaded.
+            // Any exception is logged, shown to the user and the sale is reset, so a batch is not
+            // left half loaded.
             try
             {
+                vipInfo = vip_info;
                 // These fonts are chosen by screen width but are not passed to any row in this
                 // method. Rows are sized by SH instead (see the Height assignment below).
                 Font fntText = new Font("微软雅黑", 12, FontStyle.Regular);
@@ -142,7 +143,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                                 if (MainSaleMan != null)
                                     MainSaleMan(dt.sale_man);
                                 if (SaleMan != null)
-                                    SaleMan(BizSysOper.GetSaleManName(BizSysOper.GetSaleManName(dt.sale_man)));
+                                    SaleMan(BizSysOper.GetSaleManName(dt.sale_man));
                             }
                         }
                         this.paenEx.SpecSheet = dt.spec_sheet;
@@ -272,6 +273,9 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(USaleCard), ex);
+                MessageBoxEx.Show(ex.Message, "", false);
+                if (ResetSale != null)
+                    ResetSale(0);
             }
             
         }
@@ -284,7 +288,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
         /// <param name="vip_info"></param>
         public void AddSaleItem(List<pos_detail> lstDetails, vip_infoResult vip_info)
         {
-            // Errors are logged and swallowed. Rows already added remain on screen.
+            // Errors are logged, shown to the user and the sale is reset.
             try
             {
                 // The member VIP info is replaced before any row is built, so pricing reads the
@@ -434,6 +438,9 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(USaleCard), ex);
+                MessageBoxEx.Show(ex.Message, "", false);
+                if (ResetSale != null)
+                    ResetSale(0);
             }
 
         }
