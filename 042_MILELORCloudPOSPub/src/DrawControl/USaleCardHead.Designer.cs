@@ -252,7 +252,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             this.label4.AutoSize = true;
             this.label4.BackColor = System.Drawing.Color.Transparent;
             this.label4.Font = new System.Drawing.Font("微软雅黑", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.label4.ForeColor = System.Drawing.Color.Transparent;
+            this.label4.ForeColor = System.Drawing.Color.White;
             this.label4.Location = new System.Drawing.Point(297, 20);
             this.label4.Name = "label4";
             this.label4.Size = new System.Drawing.Size(63, 20);
