@@ -166,6 +166,8 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
 
         int SH = 0, SW = 0;
 
+        private Font _headFont;
+
         public USaleCardHead()
         {
             InitializeComponent();
@@ -220,12 +222,17 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             var f = new Font(lblSheetNo.Font.FontFamily, 12);
             if (primaryScreenWidth <= 800)
             {
+                f.Dispose();
                 f = new Font(lblSheetNo.Font.FontFamily, 7);
             }
             this.lblMianSheetno.Font = this.lblSheetNo.Font = f;
+            if (_headFont != null)
+                _headFont.Dispose();
+            _headFont = f;
 
             var graphics = Graphics.FromHwnd(this.Handle);
             var sf = new SizeF(graphics.MeasureString("991001-141209-00001", f));
+            graphics.Dispose();
             // Centres the caption and sheet number together in panel1. The width comes from a
             // fixed sample number rather than the current text, so the pair does not shift as the
             // number changes. Example: panel 464, caption 62, measured 177 gives px = (464 - 62 -
@@ -250,9 +257,13 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 Font f = new Font("宋体", 23);
                 float sw = e.Graphics.MeasureString(words, f).Width;
                 float sh = e.Graphics.MeasureString(words, f).Height;
-                Pen p = new Pen(new SolidBrush(Color.FromArgb(50, 50, 50)), 1f);
+                SolidBrush b = new SolidBrush(Color.FromArgb(50, 50, 50));
+                Pen p = new Pen(b, 1f);
                 e.Graphics.DrawRectangle(p, new Rectangle(((panelLineEx1.Width - sw) / 2).ToIntEx(), (panelLineEx1.Height - sh - 2).ToIntEx(), sw.ToIntEx(), sh.ToIntEx()));
-                e.Graphics.DrawString(words, f, new SolidBrush(Color.FromArgb(50, 50, 50)), ((panelLineEx1.Width - sw) / 2), (panelLineEx1.Height - sh));
+                e.Graphics.DrawString(words, f, b, ((panelLineEx1.Width - sw) / 2), (panelLineEx1.Height - sh));
+                p.Dispose();
+                b.Dispose();
+                f.Dispose();
             }
             if (isPrintInvoinceQrCode)
             {
@@ -261,9 +272,13 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 Font f = new Font("宋体", 23);
                 float sw = e.Graphics.MeasureString(words, f).Width;
                 float sh = e.Graphics.MeasureString(words, f).Height;
-                Pen p = new Pen(new SolidBrush(Color.FromArgb(50, 50, 50)), 1f);
+                SolidBrush b = new SolidBrush(Color.FromArgb(50, 50, 50));
+                Pen p = new Pen(b, 1f);
                 e.Graphics.DrawRectangle(p, new Rectangle(((panelLineEx1.Width - sw) / 2).ToIntEx(), (panelLineEx1.Height - sh - 2).ToIntEx(), sw.ToIntEx(), sh.ToIntEx()));
-                e.Graphics.DrawString(words, f, new SolidBrush(Color.FromArgb(50, 50, 50)), ((panelLineEx1.Width - sw) / 2), (panelLineEx1.Height - sh));
+                e.Graphics.DrawString(words, f, b, ((panelLineEx1.Width - sw) / 2), (panelLineEx1.Height - sh));
+                p.Dispose();
+                b.Dispose();
+                f.Dispose();
             }
         }
 
