@@ -19,6 +19,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
         bi_itemparam itemParam;
         private int SH = 0;
         private int SW = 0;
+        private Image clsPreImg, clsNextImg, subUpImg, subNextImg;
 
         /// <summary>
         /// Page numbers are 1-based.
@@ -63,6 +64,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
         public void BindMainClsInfo()
         {
             clsIndex = 1;
+            clsSubIndex = 1;
           itemCls.BindItemClsNew(penItemCls, new bi_clsparam { parentNo = "0", pageIndex = 1 }, SW);
             var current = penItemCls.Controls.OfType<BtnStateCls>().FirstOrDefault(x => x.Checked == true);
             // If no main-category button comes back checked, the sub row and the product list keep
@@ -372,23 +374,34 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             pnlSplit.Height = pnlSplitHeight;
             pnlSubItemType.Height = pnlSubMeun.Height = pnlSubMeunHeight;
 
-            btnClsPre.BackgroundImage = ResizeImage(btnClsPre.BackgroundImage, new Size(w * 2 / 3, w * 2 / 3));
+            clsPreImg = clsPreImg ?? btnClsPre.BackgroundImage;
+            SetScaledImage(btnClsPre, clsPreImg, new Size(w * 2 / 3, w * 2 / 3));
             this.btnClsPre.Height = penClsHeight;
             this.btnClsPre.Cursor = Cursors.Hand;
             this.btnClsPre.Width = w;
 
-            btnClsNext.BackgroundImage = ResizeImage(btnClsNext.BackgroundImage, new Size(w * 2 / 3, w * 2 / 3));
+            clsNextImg = clsNextImg ?? btnClsNext.BackgroundImage;
+            SetScaledImage(btnClsNext, clsNextImg, new Size(w * 2 / 3, w * 2 / 3));
             this.btnClsNext.Height = penClsHeight;
             this.btnClsNext.Width = w;
             this.btnClsNext.Location = new Point(this.Width - 2 - btnClsNext.Width, 12);
 
-            btnSubItemUpPage.BackgroundImage = ResizeImage(btnSubItemUpPage.BackgroundImage, new Size(w * 2 / 3, w * 2 / 3));
+            subUpImg = subUpImg ?? btnSubItemUpPage.BackgroundImage;
+            SetScaledImage(btnSubItemUpPage, subUpImg, new Size(w * 2 / 3, w * 2 / 3));
             this.btnSubItemUpPage.Cursor = Cursors.Hand;
             this.btnSubItemUpPage.Height = pnlSubMeunHeight;
             this.btnSubItemUpPage.Width = w;
-            btnSubItemNextPage.BackgroundImage = ResizeImage(btnSubItemNextPage.BackgroundImage, new Size(w * 2 / 3, w * 2 / 3));
+            subNextImg = subNextImg ?? btnSubItemNextPage.BackgroundImage;
+            SetScaledImage(btnSubItemNextPage, subNextImg, new Size(w * 2 / 3, w * 2 / 3));
             this.btnSubItemNextPage.Height = pnlSubMeunHeight;
             this.btnSubItemNextPage.Width = w;
+        }
+
+        private void SetScaledImage(Control btn, Image original, Size size)
+        {
+            Image old = btn.BackgroundImage;
+            btn.BackgroundImage = ResizeImage(original, size);
+            if (old != null && old != original) old.Dispose();
         }
 
         /// <summary>
