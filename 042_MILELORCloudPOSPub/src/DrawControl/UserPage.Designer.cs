@@ -76,15 +76,18 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                         if (info.itemType == ItemType.Pager)
                         {
                             isdrwImage = false;
-                            Font myFont = new Font(info.FamilyName, info.EmSize);
-                            SizeF drawFontHeight = e.Graphics.MeasureString("下", myFont);//记录页 字体 
-                            using (Pen drawPen = new Pen(new SolidBrush(Color.Red), 2))
+                            using (Font myFont = new Font(info.FamilyName, info.EmSize))
+                            using (SolidBrush fontBrush = new SolidBrush(Color.FromArgb(info.red, info.green, info.blue)))
                             {
-                                e.Graphics.DrawString("上", myFont, new SolidBrush(Color.FromArgb(info.red, info.green, info.blue)), new PointF(((Width / 2 - drawFontHeight.Width) / 2), (Height - drawFontHeight.Height) / 6) );
-                                e.Graphics.DrawString("页", myFont, new SolidBrush(Color.FromArgb(info.red, info.green, info.blue)), new PointF(((Width / 2 - drawFontHeight.Width) / 2), (Height - drawFontHeight.Height) / 6*5 ));
+                            SizeF drawFontHeight = e.Graphics.MeasureString("下", myFont);//记录页 字体 
+                            using (Pen drawPen = new Pen(Color.Red, 2))
+                            {
+                                e.Graphics.DrawString("上", myFont, fontBrush, new PointF(((Width / 2 - drawFontHeight.Width) / 2), (Height - drawFontHeight.Height) / 6) );
+                                e.Graphics.DrawString("页", myFont, fontBrush, new PointF(((Width / 2 - drawFontHeight.Width) / 2), (Height - drawFontHeight.Height) / 6*5 ));
                                 g.DrawLine(drawPen , new Point(Width / 2, 0), new Point(Width / 2, Height));
-                                e.Graphics.DrawString("下", myFont, new SolidBrush(Color.FromArgb(info.red, info.green, info.blue)), new PointF((Width / 2 - drawFontHeight.Width) / 2+Width/2, (Height - drawFontHeight.Height) / 6 ));
-                                e.Graphics.DrawString("页", myFont, new SolidBrush(Color.FromArgb(info.red, info.green, info.blue)), new PointF((Width / 2 - drawFontHeight.Width) / 2 + Width / 2, (Height - drawFontHeight.Height) / 6 * 5 ));
+                                e.Graphics.DrawString("下", myFont, fontBrush, new PointF((Width / 2 - drawFontHeight.Width) / 2+Width/2, (Height - drawFontHeight.Height) / 6 ));
+                                e.Graphics.DrawString("页", myFont, fontBrush, new PointF((Width / 2 - drawFontHeight.Width) / 2 + Width / 2, (Height - drawFontHeight.Height) / 6 * 5 ));
+                            }
                             }
                             break;
                         }
