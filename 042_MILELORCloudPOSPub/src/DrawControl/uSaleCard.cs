@@ -722,12 +722,11 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 // line that was just updated is the one shown.
                 foreach (UserItemNew u in pnlSaleDetail.Controls.OfType<UserItemNew>())
                 {
-                    var bl = u.itemInfo.item_id == item.item_id && u.unit_type == unit_type;
+                    var bl = yourFocusObj == null && u.itemInfo.item_id == item.item_id && u.unit_type == unit_type;
                     u.Checked = bl;
                     if (bl)
                     {
                         yourFocusObj = u;
-                        break;
                     }
                 }
                 MoveUserItemToLast(yourFocusObj);
