@@ -136,8 +136,8 @@ namespace MILELOR.Cloud.POS.Pub
         {
             // Width - 1 and Height - 1 keep the right and bottom edges inside the form. The
             // 1-pixel Padding keeps docked controls from covering this line.
-            Pen pen = new Pen(Color.FromArgb(126, 126, 126), 1);
-            e.Graphics.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
+            using (Pen pen = new Pen(Color.FromArgb(126, 126, 126), 1))
+                e.Graphics.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
             base.OnPaint(e);
         }
 
