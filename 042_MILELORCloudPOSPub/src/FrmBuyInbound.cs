@@ -281,7 +281,7 @@ namespace MILELOR.Cloud.POS.Pub
                     //5.如果供应商对应仓库集合的仓库不是选择的仓库，则不加入供应商的集合 
                     if (this.supbranch?.Count > 0)
                     {
-                        string branch = this.cboBranchNo.Text;
+                        string branch = (string)this.cboBranchNo.Invoke(new Func<string>(() => this.cboBranchNo.Text));
                         if (branch.ToStringEx() != "")
                         {
                             // Combo entries have the form "[code]name", so this takes the text
@@ -295,10 +295,10 @@ namespace MILELOR.Cloud.POS.Pub
                                 branchNo1 = branchNo.Substring(0, 4);
                             foreach (var item in this.sups)
                             {
-                                // Suppliers with no link row are always listed. Find returns only
-                                // the first link row per supplier, so any further rows for that
-                                // supplier are not consulted.
-                                bi_sup_branch bsb = supbranch.Find(p => p.sup_no == item.sup_no);
+                                // Suppliers with no link row are always listed. A link row for
+                                // this warehouse or "*" is taken first; otherwise the first link
+                                // row of that supplier is used.
+                                bi_sup_branch bsb = supbranch.Find(p => p.sup_no == item.sup_no && (p.branch_jg == "*" || p.branch_jg == branchNo1)) ?? supbranch.Find(p => p.sup_no == item.sup_no);
                                 if (bsb == null)
                                 {
                                     lstsup.Add(item);
@@ -328,7 +328,7 @@ namespace MILELOR.Cloud.POS.Pub
                     }
                     // If the filter leaves no supplier, index 0 is out of range. The exception is
                     // caught and logged below, and the supplier combo stays empty.
-                    this.cboSup.SelectedIndex = 0;
+                    this.cboSup.Invoke(new ThreadStart(() => { this.cboSup.SelectedIndex = 0; }));
 
                     // is_inprclow follows the supplier preselected at index 0. An empty flag
                     // counts as "0". cboSup_SelectionChangeCommitted updates it when the user
@@ -404,7 +404,7 @@ namespace MILELOR.Cloud.POS.Pub
                                 string t = "[" + item.branch_no + "]" + item.branch_name;
                                 SetCboValue(this.cboBranchNo, t);
                             }
-                            this.cboBranchNo.SelectedIndex = 0;
+                            this.Invoke(new ThreadStart(() => { this.cboBranchNo.SelectedIndex = 0; }));
                         }
                         else
                         {
@@ -416,7 +416,7 @@ namespace MILELOR.Cloud.POS.Pub
                                     string t = "[" + item.branch_no + "]" + item.branch_name;
                                     SetCboValue(this.cboBranchNo, t);
                                 }
-                                this.cboBranchNo.SelectedIndex = 0;
+                                this.Invoke(new ThreadStart(() => { this.cboBranchNo.SelectedIndex = 0; }));
                             }
                         }
                     }
@@ -657,7 +657,7 @@ namespace MILELOR.Cloud.POS.Pub
                                 }
                             }
                             // A line with no quantity or none left gets no grid row.
-                            if (qty == null || qty == 0)
+                            if (qty == null || qty <= 0)
                             {
                                 continue;
                             }
@@ -1137,7 +1137,7 @@ namespace MILELOR.Cloud.POS.Pub
                                 dgv.Rows[iRowIndex].Cells[unitNo_ColName] = maxUnitCbx;
                                 dgv.Rows[iRowIndex].Cells[unitNo_ColName].ReadOnly = true;
                             }
-                            dgv.Rows[iRowIndex].Cells[giveQty_ColName].Value = this.ConvertPrc(0);
+                            dgv.Rows[iRowIndex].Cells[giveQty_ColName].Value = this.ConvertQty(0);
 
                             var branch_No = "0000";
                             var sup_No = "0000";
@@ -1824,6 +1824,8 @@ namespace MILELOR.Cloud.POS.Pub
                         // SelectionChangeCommitted is added here and removed in Combox_Leave.
                         if (this.DGV.CurrentCell.EditType.Name == "DataGridViewComboBoxEditingControl") //如果当前的编辑列的编辑状态是DataGridViewComboBoxEditingControl，即combobox列
                         {
+                            ((ComboBox)e.Control).SelectionChangeCommitted -= new
+                            EventHandler(SelectedIndexChanged);
                             ((ComboBox)e.Control).SelectionChangeCommitted += new
                             EventHandler(SelectedIndexChanged); //添加事件
                         }
@@ -2196,6 +2198,7 @@ namespace MILELOR.Cloud.POS.Pub
             // The combo here is the grid's editing control, so the row index comes from it.
             var iRow = ((DataGridViewComboBoxEditingControl)sender).EditingControlRowIndex;//获取当前的行的索引
             ChangeUnitIndex(iRow, box.SelectedIndex);
+            box.Leave -= new EventHandler(Combox_Leave);
             box.Leave += new EventHandler(Combox_Leave);
         }
 
@@ -2236,11 +2239,13 @@ namespace MILELOR.Cloud.POS.Pub
                             qty = Utils.ToDecimal(aRow.Cells[inQty_ColName].Value);
                         }
                         aRow.Cells[itemBarcode_ColName].Value = item.item_barcode;
+                        aRow.Cells[maxPack_ColName].Value = this.ConvertOther(1);
                         // The price for the new unit is fetched again, falling back to the item
                         // cost for that unit when the result is null or 0.
                         var price = this.bizCaiGou.GetPIRealPrc(SysPara.softid, branch_No, item.item_id, sup_No, item.unit_no, PriEnum.入库价格);//当前供货商商品的上次采购入库价格
                         if (price == null || price == 0) aRow.Cells[orgPrc_ColName].Value = this.ConvertPrc(item.in_prc);
                         else aRow.Cells[orgPrc_ColName].Value = this.ConvertPrc(price);//当前小单位的进价
+                        aRow.Cells[realPrc1_ColName].Value = aRow.Cells[orgPrc_ColName].Value;
                         // The row's current discount is kept, and the new real price = new
                         // original price × discount. Example: large-unit price 30.00 × 0.90 =
                         // 27.00.
@@ -2282,9 +2287,11 @@ namespace MILELOR.Cloud.POS.Pub
                             qty = Utils.ToDecimal(aRow.Cells[inQty_ColName].Value);
                         }
                         aRow.Cells[itemBarcode_ColName].Value = item.big_barcode;
+                        aRow.Cells[maxPack_ColName].Value = this.ConvertOther(item.unit_factor);
                         var price = this.bizCaiGou.GetPIRealPrc(SysPara.softid, branch_No, item.item_id, sup_No, item.maxunit_no, PriEnum.入库价格);//当前供货商商品的上次采购入库价格
                         if (price == null || price == 0) aRow.Cells[orgPrc_ColName].Value = this.ConvertPrc(item.big_inprc);
                         else aRow.Cells[orgPrc_ColName].Value = this.ConvertPrc(price);//当前大单位的进价
+                        aRow.Cells[realPrc1_ColName].Value = aRow.Cells[orgPrc_ColName].Value;
                         var discount_rate = Utils.ToDecimal(aRow.Cells[zkRate_ColName].Value);
                         if (price == null || price == 0)
                         {
@@ -2358,7 +2365,7 @@ namespace MILELOR.Cloud.POS.Pub
                             branchNo1 = branchNo.Substring(0, 4);
                         foreach (var item in this.sups)
                         {
-                            bi_sup_branch bsb = supbranch.Find(p => p.sup_no == item.sup_no);
+                            bi_sup_branch bsb = supbranch.Find(p => p.sup_no == item.sup_no && (p.branch_jg == "*" || p.branch_jg == branchNo1)) ?? supbranch.Find(p => p.sup_no == item.sup_no);
                             if (bsb == null)
                             {
                                 lstsup.Add(item);
@@ -2389,6 +2396,8 @@ namespace MILELOR.Cloud.POS.Pub
                 if (this.cboSup.Items.Count > 0)
                 {
                     this.cboSup.SelectedIndex = 0;
+                    var attr = lstsup[0].is_inprclow.ToStringEx() == "" ? "0" : lstsup[0].is_inprclow.ToStringEx();
+                    this.is_inprclow = attr == "1" ? true : false;
                 }
                 // Puts focus back on the item-number cell of the current row after the combo takes
                 // it.
@@ -2528,10 +2537,8 @@ namespace MILELOR.Cloud.POS.Pub
                 _dtptime.CustomFormat = "yyyy-MM-dd HH:mm:ss";
                 DataGridView dgv = currentCell.DataGridView;
                 Rectangle rect = this.RectangleToClient(dgv.RectangleToScreen(dgv.GetCellDisplayRectangle(currentCell.ColumnIndex, currentCell.RowIndex, true)));
-                _dtptime.LostFocus += (object o, EventArgs e) =>
-                {
-                    _dtptime.Visible = false;
-                };
+                _dtptime.LostFocus -= Dtptime_LostFocus;
+                _dtptime.LostFocus += Dtptime_LostFocus;
                 _dtptime.Location = rect.Location;
                 _dtptime.Size = rect.Size;
                 this._dtptime.BringToFront();
@@ -2553,6 +2560,11 @@ namespace MILELOR.Cloud.POS.Pub
             {
                 Log.WriteLog(GetType(), ex);
             }
+        }
+
+        private void Dtptime_LostFocus(object sender, EventArgs e)
+        {
+            _dtptime.Visible = false;
         }
 
         private void cboSup_SelectionChangeCommitted(object sender, EventArgs e)
