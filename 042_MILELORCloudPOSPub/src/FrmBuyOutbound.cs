@@ -187,20 +187,19 @@ namespace MILELOR.Cloud.POS.Pub
             LoadVar();
 
             DGV.Columns[inQty_ColName].ReadOnly = false;
-            // Both loaders run off the UI thread. Combo clearing and filling go through CboClear
-            // and SetCboValue, which marshal to the UI thread.
+            // The supplier-branch rules load off the UI thread. Both loaders then run on the UI
+            // thread, because they read and select combo entries.
             Task.Factory.StartNew(() =>
             {
                 //加载简单品牌
                 supbranch = BizSup.GetSupBranch();
-                // Branches must be loaded before suppliers, because LoadSup filters suppliers by
-                // the branch code currently shown in cboBranchNo. ContinueWith enforces that
-                // order.
-                LoadBranchNo();
             }).ContinueWith(ep =>
             {
+                // Branches must be loaded before suppliers, because LoadSup filters suppliers by
+                // the branch code currently shown in cboBranchNo.
+                LoadBranchNo();
                 LoadSup();
-            });
+            }, TaskScheduler.FromCurrentSynchronizationContext());
             // The count includes the new-row placeholder, so an empty grid still opens the first
             // cell for editing.
             if (DGV.Rows?.Count > 0)
@@ -245,7 +244,7 @@ namespace MILELOR.Cloud.POS.Pub
                                 // A supplier with no branch rule is always listed. A rule of "*"
                                 // matches every branch; otherwise the rule must equal the
                                 // 4-character prefix.
-                                var _f = supbranch.Find(p => p.sup_no == item.sup_no);
+                                var _f = supbranch.Find(p => p.sup_no == item.sup_no && (p.branch_jg == "*" || p.branch_jg == b_jg)) ?? supbranch.Find(p => p.sup_no == item.sup_no);
                                 if (_f == null)
                                 {
                                     LST.Add(item);
@@ -679,19 +678,18 @@ namespace MILELOR.Cloud.POS.Pub
                             }
                             this.DGV.Rows[rIndex].Cells[zkRate_ColName].Value = ConvertOther(_zkRate);
                             this.DGV.Rows[rIndex].Cells[subAmt_ColName].Value = ConvertAmt(_qty * item.real_prc); //金额
-                            this.DGV.Rows[rIndex].Cells[validDays_ColName].Value = info.valid_days;//保质期
+                            this.DGV.Rows[rIndex].Cells[validDays_ColName].Value = info?.valid_days;//保质期
                             this.DGV.Rows[rIndex].Cells[birthDate_ColName].Value = item.birth_date;//生产日期
                             this.DGV.Rows[rIndex].Cells[validDate_ColName].Value = item.valid_date;//有效日期
 
                             this.DGV.Rows[rIndex].Cells[memo_ColName].Value = item.m_memo;
                             this.DGV.Rows[rIndex].Cells[voucherNo_ColName].Value = this.txtOrderNo.Text;
-                            // Voucher sort is the 1-based position of the line in the loaded
-                            // detail list, counted here rather than copied from item.sheet_sort.
-                            // GetDetail sends it as voucher_sort.
-                            this.DGV.Rows[rIndex].Cells[voucherNoSort_ColName].Value = icount;
+                            // Voucher sort is the receipt line's own sheet sort, the same value
+                            // earlier returns are matched on. GetDetail sends it as voucher_sort.
+                            this.DGV.Rows[rIndex].Cells[voucherNoSort_ColName].Value = item.sheet_sort;
 
                             this.DGV.Rows[rIndex].Cells[itemArea_ColName].Value = info?.item_area;
-                            this.DGV.Rows[rIndex].Cells[validDays_ColName].Value = info.valid_days;
+                            this.DGV.Rows[rIndex].Cells[validDays_ColName].Value = info?.valid_days;
                             this.DGV.Rows[rIndex].Cells[itemId_ColName].Value = item.item_id;
                             this.DGV.Rows[rIndex].Cells[iteminfo_ColName].Value = info;
                             this.DGV.Rows[rIndex].Cells[inputBar_ColName].Value = item.input_bar;
@@ -1519,9 +1517,9 @@ namespace MILELOR.Cloud.POS.Pub
             try
             {
 
-                // With IsByInSheetRet at "1", this screen refuses every submission, whether or not
-                // a receipt is loaded.
-                if (this.IsByInSheetRet == "1")
+                // With IsByInSheetRet at "1", this screen refuses submission until a receipt is
+                // loaded.
+                if (this.IsByInSheetRet == "1" && this.txtOrderNo.Enabled)
                 {
                     MessageBoxEx.Show(this, "退货时必须单退货", "", false);
                     return;
@@ -1768,6 +1766,7 @@ namespace MILELOR.Cloud.POS.Pub
                 {
                     if (this.DGV.CurrentCell.EditType.Name == "DataGridViewComboBoxEditingControl")
                     {
+                        ((DataGridViewComboBoxEditingControl)e.Control).SelectionChangeCommitted -= new EventHandler(SelectedIndexChanged);
                         ((DataGridViewComboBoxEditingControl)e.Control).SelectionChangeCommitted += new EventHandler(SelectedIndexChanged);
                     }
                 }
@@ -2112,6 +2111,7 @@ namespace MILELOR.Cloud.POS.Pub
             // The selected index is passed straight through, so 0 means small unit and 1 means big
             // unit, following the order the combo cell was filled in.
             ChangeUnitIndex(iRow, _cmb.SelectedIndex);
+            _cmb.Leave -= new EventHandler(Combox_Leave);
             _cmb.Leave += new EventHandler(Combox_Leave);
         }
         /// <summary>
@@ -2150,6 +2150,7 @@ namespace MILELOR.Cloud.POS.Pub
                         }
 
                         dgvRow.Cells[itemBarcode_ColName].Value = info.item_barcode;
+                        dgvRow.Cells[maxPack_ColName].Value = ConvertOther(1);
 
 
                         //根据情况读取实时采购入库价
@@ -2217,6 +2218,7 @@ namespace MILELOR.Cloud.POS.Pub
                         }
 
                         dgvRow.Cells[itemBarcode_ColName].Value = info.big_barcode;
+                        dgvRow.Cells[maxPack_ColName].Value = ConvertOther(info.unit_factor);
 
                         // Same repricing for the big unit, with big_inprc as the fallback.
                         var orgPrc = bizCaiGou.GetPIRealPrc(SysPara.softid, bNo, info.item_id, sNo, info.maxunit_no, PriEnum.第一次录入价);
@@ -2272,7 +2274,7 @@ namespace MILELOR.Cloud.POS.Pub
         private void Combox_Leave(object sender, System.EventArgs e)
         {
             ComboBox s = sender as ComboBox;
-            s.SelectedIndexChanged -= new EventHandler(SelectedIndexChanged);
+            s.SelectionChangeCommitted -= new EventHandler(SelectedIndexChanged);
         }
 
         /// <summary>
@@ -2298,7 +2300,7 @@ namespace MILELOR.Cloud.POS.Pub
 
                         foreach (var item in sups)
                         {
-                            var _f = supbranch.Find(p => p.sup_no == item.sup_no);
+                            var _f = supbranch.Find(p => p.sup_no == item.sup_no && (p.branch_jg == "*" || p.branch_jg == b_jg)) ?? supbranch.Find(p => p.sup_no == item.sup_no);
                             if (_f == null)
                             {
                                 LST.Add(item);
@@ -2326,7 +2328,8 @@ namespace MILELOR.Cloud.POS.Pub
                 }
                 // The first matching supplier is always selected after a branch change, so an
                 // earlier supplier choice is not kept.
-                cboSup.SelectedIndex = 0;
+                if (LST.Count > 0)
+                    cboSup.SelectedIndex = 0;
                 if (this.DGV.CurrentCell != null)
                 {
                     var _i = this.DGV.CurrentCell.RowIndex;
@@ -2462,10 +2465,8 @@ namespace MILELOR.Cloud.POS.Pub
                 _dtptime.CustomFormat = "yyyy-MM-dd";
                 DataGridView dg = currentCell.DataGridView;
                 Rectangle rect = this.RectangleToClient(dg.RectangleToScreen(dg.GetCellDisplayRectangle(currentCell.ColumnIndex, currentCell.RowIndex, true)));
-                _dtptime.LostFocus += (o, e) =>
-                {
-                    _dtptime.Visible = false;
-                };
+                _dtptime.LostFocus -= Dtptime_LostFocus;
+                _dtptime.LostFocus += Dtptime_LostFocus;
                 _dtptime.Location = rect.Location;
                 _dtptime.Size = rect.Size;
                 _dtptime.BringToFront();
@@ -2488,6 +2489,11 @@ namespace MILELOR.Cloud.POS.Pub
             {
                 Log.WriteLog(this.GetType(), ex);
             }
+        }
+
+        private void Dtptime_LostFocus(object sender, EventArgs e)
+        {
+            _dtptime.Visible = false;
         }
 
         private void cboSup_SelectionChangeCommitted(object sender, EventArgs e)
