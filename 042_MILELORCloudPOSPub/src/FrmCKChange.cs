@@ -353,12 +353,14 @@ namespace MILELOR.Cloud.POS.Pub
         {
             FrmSelVipCKType f = new FrmSelVipCKType(objVipInfo.vip_no);
             DialogResult ret = f.ShowDialog();
+            var selectedCkInfo = f.ckInfo;
+            f.Dispose();
             // A cancelled selection keeps the previously chosen card type and its figures.
             if (ret != System.Windows.Forms.DialogResult.OK)
                 return;
 
 
-            ckInfo = f.ckInfo;
+            ckInfo = selectedCkInfo;
 
             // The read-only boxes hold the card's current balances; validate reads txtCKNum and
             // txtGiveNum as the limits for subtraction.
