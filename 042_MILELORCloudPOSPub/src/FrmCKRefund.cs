@@ -132,6 +132,8 @@ namespace MILELOR.Cloud.POS.Pub
                 cmbVipCKType.DataSource = vipCKTypeList;
                 cmbVipCKType.DropDownStyle = ComboBoxStyle.DropDownList;
                 cmbVipCKType.SelectedIndex = 0;
+                if (vipCKInfoList != null && vipCKInfoList.Count > 0)
+                    cmbVipCKType.SelectedValue = vipCKInfoList[0].ck_type;
             }));
         }
 
@@ -178,6 +180,7 @@ namespace MILELOR.Cloud.POS.Pub
                         cmbVipCKType.Invoke(new ThreadStart(() =>
                         {
                             cmbVipCKType.SelectedValue = ckinfo.ck_type;
+                            cmbVipCKType_SelectedIndexChanged(cmbVipCKType, EventArgs.Empty);
                         }));
                     }));
                 }
@@ -186,6 +189,7 @@ namespace MILELOR.Cloud.POS.Pub
                     cmbVipCKType.Invoke(new ThreadStart(() =>
                     {
                         cmbVipCKType.SelectedValue = ckinfo.ck_type;
+                        cmbVipCKType_SelectedIndexChanged(cmbVipCKType, EventArgs.Empty);
                     }));
                 }
             }
@@ -265,10 +269,10 @@ namespace MILELOR.Cloud.POS.Pub
             var cktype = cmbVipCKType.SelectedValue.ToStringEx();
             if (vipCKInfoList != null && vipCKInfoList.Count > 0 && !string.IsNullOrWhiteSpace(cktype))
             {
-                // Contains matches by substring, so one type code can hit several records. Only an
+                // The type code is matched exactly. Only an
                 // exact single match fills the original count. With none or several matches it
                 // stays 0, and saving is then refused.
-                var ckInfo = vipCKInfoList.Where(p => p.ck_type.Contains(cktype)).ToList();
+                var ckInfo = vipCKInfoList.Where(p => p.ck_type == cktype).ToList();
                 if (ckInfo.Count == 1)
                 {
                     txtOldNum.Text = ckInfo[0].tot_nums.ToStringEx(); //原始次数
@@ -509,6 +513,7 @@ namespace MILELOR.Cloud.POS.Pub
             catch (Exception ex)
             {
                 Log.Error(ex);
+                result.errMsg = ex.Message;
             }
 
             // The result holds the outcome of Add. A print problem never changes it.
