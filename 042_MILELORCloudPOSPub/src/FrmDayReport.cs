@@ -69,6 +69,7 @@ namespace MILELOR.Cloud.POS.Pub
                 // the pickers' current values.
                 dateS = DTP1.Value.ToString("yyyy-MM-dd");
                 dateE = DTP2.Value.ToString("yyyy-MM-dd");
+                jg = new Dictionary<string, string>(SelectJG);
 
                 // The old rows and totals are cleared before the request, so a failed query leaves
                 // an empty grid.
@@ -88,6 +89,7 @@ namespace MILELOR.Cloud.POS.Pub
                 {
                     param.branchs.AddRange(SelectJG.Keys);
                 }
+                frmWait = new FrmWait("加载中，请稍等...");
                 thread = new Thread(() =>
                 {
                     BizResultPlus<rpt_dayPayResult> result = bizSale.GetDayPay(param);
@@ -99,7 +101,7 @@ namespace MILELOR.Cloud.POS.Pub
                     }
                     else
                     {
-                        CloseWait();
+                        this.Invoke(new ThreadStart(() => CloseWait()));
                         MessageBoxEx.Show(this, result.errMsg, "", false);
                     }
                 });
@@ -109,7 +111,6 @@ namespace MILELOR.Cloud.POS.Pub
                 // The modal wait form blocks this handler until CloseWait closes it. ShowData's
                 // finally closes it on success, and the failure branch closes it before the error
                 // message.
-                frmWait = new FrmWait("加载中，请稍等...");
                 frmWait.ShowDialog();
             }
             catch (Exception ex)
@@ -182,7 +183,7 @@ namespace MILELOR.Cloud.POS.Pub
                         if (total_c_pay != 0 || total_pay != 0)
                         {
                             UIHelper.SetControlVisible(label3, true);
-                            if (total_pay != 0)
+                            if (total_pay != 0 || total_c_pay != 0)
                             {
                                 // The grand total adds both sums. For example, 120.50 of ordinary
                                 // payments and 30.00 of type "03" payments show "总金额:150.50".
@@ -228,7 +229,7 @@ namespace MILELOR.Cloud.POS.Pub
                     return;
                 }
                 string errMsg = string.Empty;
-                bool bResult = bizSale.DayPrint(dateS, dateE, SelectJG, results, ref errMsg);
+                bool bResult = bizSale.DayPrint(dateS, dateE, jg, results, ref errMsg);
                 if (bResult)
                     MessageBoxEx.Show(this, "打印成功", "", false);
                 else
