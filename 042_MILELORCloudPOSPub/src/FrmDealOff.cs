@@ -249,7 +249,7 @@ namespace MILELOR.Cloud.POS.Pub
                     UtilityHandler.SetText(lblTotal, Utils.ToStringEx(this.sTotal));
                     // This rebuilds the whole summary. The accumulators above use +=, so the
                     // rebuild clears them first, and the VIP section then follows the checkbox.
-                    chkPrintVip_Click(null, null);
+                    this.Invoke(new ThreadStart(() => chkPrintVip_Click(null, null)));
                 })
                 .Start();
 
@@ -518,36 +518,43 @@ namespace MILELOR.Cloud.POS.Pub
                     FrmWait frm = new FrmWait("加载中，请稍等...");
                     ThreadPool.QueueUserWorkItem((p) =>
                     {
-                        // Assigning here replaces totalPrint, dropping any salesperson lines. The
-                        // call at the end re-adds them when that box is checked.
-                        var strTotal = this.totalPrint = bizDeal.GetDealOffClsSum("");
-                        StringBuilder strItemTotal = new StringBuilder();
-                        foreach (string s in strTotal)
+                        try
                         {
-                            strItemTotal.AppendFormat("{0}\n", s);
-                        }
+                            // Assigning here replaces totalPrint, dropping any salesperson lines. The
+                            // call at the end re-adds them when that box is checked.
+                            var strTotal = this.totalPrint = bizDeal.GetDealOffClsSum("");
+                            StringBuilder strItemTotal = new StringBuilder();
+                            foreach (string s in strTotal)
+                            {
+                                strItemTotal.AppendFormat("{0}\n", s);
+                            }
 
-                        // The worker thread marshals the text update through Invoke because the
-                        // RichTextBox belongs to the UI thread.
-                        if (lblTotal.InvokeRequired)
-                        {
-                            lblTotal.Invoke(new ThreadStart(() =>
+                            // The worker thread marshals the text update through Invoke because the
+                            // RichTextBox belongs to the UI thread.
+                            if (lblTotal.InvokeRequired)
+                            {
+                                lblTotal.Invoke(new ThreadStart(() =>
+                                {
+                                    lblTotal.AppendText(Utils.ToStringEx(this.sTotal));
+                                    lblTotal.AppendText(Utils.ToStringEx(strItemTotal));
+                                }));
+                            }
+                            else
                             {
                                 lblTotal.AppendText(Utils.ToStringEx(this.sTotal));
                                 lblTotal.AppendText(Utils.ToStringEx(strItemTotal));
-                            }));
+                            }
+                            lblTotal.Refresh();
                         }
-                        else
+                        catch (Exception ex)
                         {
-                            lblTotal.AppendText(Utils.ToStringEx(this.sTotal));
-                            lblTotal.AppendText(Utils.ToStringEx(strItemTotal));
+                            Log.WriteLog(typeof(FrmDealOff), ex);
                         }
-                        lblTotal.Refresh();
                         if (frm != null) frm.FormClose();
 
                     });
-                    // ShowDialog blocks until the worker calls FormClose. If the worker throws
-                    // first, the wait dialog is never closed.
+                    // ShowDialog blocks until the worker calls FormClose, which it also does
+                    // after logging an error.
                     frm.ShowDialog();
                 }
                 catch (Exception ex)
@@ -593,27 +600,34 @@ namespace MILELOR.Cloud.POS.Pub
                     FrmWait frm = new FrmWait("加载中，请稍等...");
                     ThreadPool.QueueUserWorkItem((p) =>
                     {
-                        var strTotal = this.totalPrint = bizDeal.GetDealOffItemSum("");
-                        StringBuilder strItemTotal = new StringBuilder();
-                        foreach (string s in strTotal)
+                        try
                         {
-                            strItemTotal.AppendFormat("{0}\n", s);
-                        }
+                            var strTotal = this.totalPrint = bizDeal.GetDealOffItemSum("");
+                            StringBuilder strItemTotal = new StringBuilder();
+                            foreach (string s in strTotal)
+                            {
+                                strItemTotal.AppendFormat("{0}\n", s);
+                            }
 
-                        if (lblTotal.InvokeRequired)
-                        {
-                            lblTotal.Invoke(new ThreadStart(() =>
+                            if (lblTotal.InvokeRequired)
+                            {
+                                lblTotal.Invoke(new ThreadStart(() =>
+                                {
+                                    lblTotal.AppendText(Utils.ToStringEx(this.sTotal));
+                                    lblTotal.AppendText(Utils.ToStringEx(strItemTotal));
+                                }));
+                            }
+                            else
                             {
                                 lblTotal.AppendText(Utils.ToStringEx(this.sTotal));
                                 lblTotal.AppendText(Utils.ToStringEx(strItemTotal));
-                            }));
+                            }
+                            lblTotal.Refresh();
                         }
-                        else
+                        catch (Exception ex)
                         {
-                            lblTotal.AppendText(Utils.ToStringEx(this.sTotal));
-                            lblTotal.AppendText(Utils.ToStringEx(strItemTotal));
+                            Log.WriteLog(typeof(FrmDealOff), ex);
                         }
-                        lblTotal.Refresh();
                         if (frm != null) frm.FormClose();
 
                     });
@@ -671,159 +685,173 @@ namespace MILELOR.Cloud.POS.Pub
                 FrmWait frm = new FrmWait("加载中，请稍等...");
                 ThreadPool.QueueUserWorkItem((p) =>
                 {
-                    orderSum = bizDeal.GetSaleTotal("");
-                    UtilityHandler.SetText(lblOrderTotal, Utils.ToStringEx(orderSum));
-                    dealdetailsums = bizDeal.GetDealOffDetailSum("");
-                    dealpaysums = bizDeal.GetDealOffPaySum("");
-                    // With VIP off, vipCashFullAtmt stays 0, so cash top-ups drop out of the
-                    // amount to hand over as well as out of the printout.
-                    if (chkPrintVip.Checked)
+                    try
                     {
-                        vipFullAmt = GetVipFullAmt(ref giveAmt);
-                        flowlist = GetVipPayFlow();
-
-                        if (flowlist != null && flowlist.Count > 0)
+                        orderSum = bizDeal.GetSaleTotal("");
+                        UtilityHandler.SetText(lblOrderTotal, Utils.ToStringEx(orderSum));
+                        dealdetailsums = bizDeal.GetDealOffDetailSum("");
+                        dealpaysums = bizDeal.GetDealOffPaySum("");
+                        // With VIP off, vipCashFullAtmt stays 0, so cash top-ups drop out of the
+                        // amount to hand over as well as out of the printout.
+                        if (chkPrintVip.Checked)
                         {
-                            vipSum = GetVipFlowCount();
-                            foreach (vip_infoResult info in flowlist)
+                            vipFullAmt = GetVipFullAmt(ref giveAmt);
+                            flowlist = GetVipPayFlow();
+
+                            if (flowlist != null && flowlist.Count > 0)
                             {
-                                if (info.pay_way == "100")
+                                vipSum = GetVipFlowCount();
+                                foreach (vip_infoResult info in flowlist)
                                 {
-                                    vipCashFullAtmt += Utils.ToDecimal(info.spare_cash);
+                                    if (info.pay_way == "100")
+                                    {
+                                        vipCashFullAtmt += Utils.ToDecimal(info.spare_cash);
+                                    }
                                 }
                             }
                         }
-                    }
 
-                    dealInfo = bizDeal.GetDealNow(SysPara.softid, SysPara.DealNo);
-                    if (dealInfo != null)
-                    {
-                        UtilityHandler.SetText(lblStartDate, UtilityHandler.DateFormart(dealInfo.start_date, "yyyy-mm-dd hh:mm:ss"));
-                    }
-
-                    foreach (pos_v_dealdetail_sum item in dealdetailsums)
-                    {
-                        yhAmt += item.orgsum - item.realsum;
-                        mlAmt += item.realsum;
-                    }
-                    foreach (pos_v_dealpay_sum item in dealpaysums)
-                    {
-                        paysum += item.paysum;
-                        if (item.pay_way == "100")
+                        dealInfo = bizDeal.GetDealNow(SysPara.softid, SysPara.DealNo);
+                        if (dealInfo != null)
                         {
-                            //现金支付
-                            yjAmt += item.paysum;
+                            UtilityHandler.SetText(lblStartDate, UtilityHandler.DateFormart(dealInfo.start_date, "yyyy-mm-dd hh:mm:ss"));
                         }
-                        if (item.sheet_type == "31")
-                            //退货
-                            returnAmt += item.paysum;
-                        //抹零
-                        mlAmt -= item.paysum;
-                    }
-                    yjAmt += vipCashFullAtmt;
-                    if (BizSystem.GetValue(Model.SysIds.IsNotPrintDealAmt, false) == "1") isNotPrintAmt = true;
-                    if (isNotPrintAmt || setupSet.setupPrintPageSet.IsHideXJ)
-                        printStr = "******";
-                    else
-                        printStr = (BizCommon.FormatPrice(paysum));
 
-                    this.sTotal.Append("\n".PadLeft(setupSet.setupPrintPageSet.PageWidth - 10, '='));
-                    if (returnAmt < 0)
-                    {
-                        sTotal.AppendFormat("实销金额(含退货):{0}\n", printStr);
-                    }
-                    else
-                    {
-                        sTotal.AppendFormat("实销金额:{0}\n", printStr);
-                    }
-                    if (dealpaysums != null)
-                    {
+                        foreach (pos_v_dealdetail_sum item in dealdetailsums)
+                        {
+                            yhAmt += item.orgsum - item.realsum;
+                            mlAmt += item.realsum;
+                        }
                         foreach (pos_v_dealpay_sum item in dealpaysums)
                         {
+                            paysum += item.paysum;
+                            if (item.pay_way == "100")
+                            {
+                                //现金支付
+                                yjAmt += item.paysum;
+                            }
+                            if (item.sheet_type == "31")
+                                //退货
+                                returnAmt += item.paysum;
+                            //抹零
+                            mlAmt -= item.paysum;
+                        }
+                        yjAmt += vipCashFullAtmt;
+                        if (BizSystem.GetValue(Model.SysIds.IsNotPrintDealAmt, false) == "1") isNotPrintAmt = true;
+                        if (isNotPrintAmt || setupSet.setupPrintPageSet.IsHideXJ)
+                            printStr = "******";
+                        else
+                            printStr = (BizCommon.FormatPrice(paysum));
+
+                        this.sTotal.Append("\n".PadLeft(setupSet.setupPrintPageSet.PageWidth - 10, '='));
+                        if (returnAmt < 0)
+                        {
+                            sTotal.AppendFormat("实销金额(含退货):{0}\n", printStr);
+                        }
+                        else
+                        {
+                            sTotal.AppendFormat("实销金额:{0}\n", printStr);
+                        }
+                        if (dealpaysums != null)
+                        {
+                            foreach (pos_v_dealpay_sum item in dealpaysums)
+                            {
+                                if (isNotPrintAmt)
+                                    printStr = "******";
+                                else
+                                    printStr = (BizCommon.FormatPrice(item.paysum));
+                                sTotal.AppendFormat("{0}支付:{1}\n", item.pay_name, printStr);
+                            }
+                        }
+                        if (yhAmt > 0)
+                        {
+                            sTotal.Append("\n".PadLeft(setupSet.setupPrintPageSet.PageWidth - 10, '='));
+                            if (isNotPrintAmt)
+                                sTotal.AppendFormat("折让金额:{0}\n", "******");
+                            else
+                                sTotal.AppendFormat("折让金额:{0}\n", BizCommon.FormatPrice(yhAmt));
+                        }
+                        if (mlAmt != 0)
+                        {
+                            sTotal.Append("\n".PadLeft(setupSet.setupPrintPageSet.PageWidth - 10, '='));
+                            if (isNotPrintAmt)
+                                sTotal.AppendFormat("付款抹零金额:{0}\n", "******");
+                            else
+                                sTotal.AppendFormat("付款抹零金额:{0}\n", BizCommon.FormatPrice(mlAmt));
+                        }
+                        if (returnAmt < 0)
+                        {
+                            sTotal.Append("\n".PadLeft(setupSet.setupPrintPageSet.PageWidth - 10, '='));
+                            if (BizSystem.GetValue(Model.SysIds.IsNotPrintDealAmt, false) == "1")
+                                sTotal.AppendFormat("退货金额:{0}\n", "******");
+                            else
+                                sTotal.AppendFormat("退货金额:{0}\n", BizCommon.FormatPrice(returnAmt));
+                        }
+                        if (chkPrintVip.Checked)
+                        {
+                            sTotal.Append("\n".PadLeft(setupSet.setupPrintPageSet.PageWidth - 10, '='));
+                            sTotal.Append("前台会员卡充值统计\n");
+                            sTotal.AppendFormat("充值笔数:{0}\n", vipSum);
                             if (isNotPrintAmt)
                                 printStr = "******";
                             else
-                                printStr = (BizCommon.FormatPrice(item.paysum));
-                            sTotal.AppendFormat("{0}支付:{1}\n", item.pay_name, printStr);
-                        }
-                    }
-                    if (yhAmt > 0)
-                    {
-                        sTotal.Append("\n".PadLeft(setupSet.setupPrintPageSet.PageWidth - 10, '='));
-                        if (isNotPrintAmt)
-                            sTotal.AppendFormat("折让金额:{0}\n", "******");
-                        else
-                            sTotal.AppendFormat("折让金额:{0}\n", BizCommon.FormatPrice(yhAmt));
-                    }
-                    if (mlAmt != 0)
-                    {
-                        sTotal.Append("\n".PadLeft(setupSet.setupPrintPageSet.PageWidth - 10, '='));
-                        if (isNotPrintAmt)
-                            sTotal.AppendFormat("付款抹零金额:{0}\n", "******");
-                        else
-                            sTotal.AppendFormat("付款抹零金额:{0}\n", BizCommon.FormatPrice(mlAmt));
-                    }
-                    if (returnAmt < 0)
-                    {
-                        sTotal.Append("\n".PadLeft(setupSet.setupPrintPageSet.PageWidth - 10, '='));
-                        if (BizSystem.GetValue(Model.SysIds.IsNotPrintDealAmt, false) == "1")
-                            sTotal.AppendFormat("退货金额:{0}\n", "******");
-                        else
-                            sTotal.AppendFormat("退货金额:{0}\n", BizCommon.FormatPrice(returnAmt));
-                    }
-                    if (chkPrintVip.Checked)
-                    {
-                        sTotal.Append("\n".PadLeft(setupSet.setupPrintPageSet.PageWidth - 10, '='));
-                        sTotal.Append("前台会员卡充值统计\n");
-                        sTotal.AppendFormat("充值笔数:{0}\n", vipSum);
-                        if (isNotPrintAmt)
-                            printStr = "******";
-                        else
-                            printStr = (BizCommon.FormatPrice(vipFullAmt));
-                        sTotal.AppendFormat("充值总金额:{0}\n", printStr);
-                        if (isNotPrintAmt)
-                            printStr = "******";
-                        else
-                            printStr = (BizCommon.FormatPrice(giveAmt));
-                        sTotal.AppendFormat("赠送金额:{0}\n", printStr);
-                        if (flowlist != null && flowlist.Count > 0)
-                        {
-                            this.sTotal.Append("\n".PadLeft(setupSet.setupPrintPageSet.PageWidth - 10, '='));
-                            foreach (vip_infoResult item in flowlist)
+                                printStr = (BizCommon.FormatPrice(vipFullAmt));
+                            sTotal.AppendFormat("充值总金额:{0}\n", printStr);
+                            if (isNotPrintAmt)
+                                printStr = "******";
+                            else
+                                printStr = (BizCommon.FormatPrice(giveAmt));
+                            sTotal.AppendFormat("赠送金额:{0}\n", printStr);
+                            if (flowlist != null && flowlist.Count > 0)
                             {
-                                printStr = item.pay_name + "充值:";
-                                string jg;
-                                if (isNotPrintAmt)
-                                    jg = "******";
-                                else
-                                    jg = BizCommon.FormatPrice(Utils.ToDecimal(item.spare_cash));
-                                sTotal.AppendFormat("{0}{1}\n", printStr, jg);
+                                this.sTotal.Append("\n".PadLeft(setupSet.setupPrintPageSet.PageWidth - 10, '='));
+                                foreach (vip_infoResult item in flowlist)
+                                {
+                                    printStr = item.pay_name + "充值:";
+                                    string jg;
+                                    if (isNotPrintAmt)
+                                        jg = "******";
+                                    else
+                                        jg = BizCommon.FormatPrice(Utils.ToDecimal(item.spare_cash));
+                                    sTotal.AppendFormat("{0}{1}\n", printStr, jg);
+                                }
                             }
                         }
+
+                        if (setupSet.setupPrintPageSet.IsContainsDealAmt)
+                            yjAmt += Utils.ToDecimal(dealInfo?.work_amt);
+
+                        this.sTotal.Append("\n".PadLeft(setupSet.setupPrintPageSet.PageWidth - 10, '='));
+                        if (isNotPrintAmt)
+                            printStr = "******";
+                        else
+                            printStr = (BizCommon.FormatPrice(yjAmt));
+                        sTotal.AppendFormat("实际应交金额:{0}\n", printStr);
+                        UtilityHandler.SetText(lblTotal, Utils.ToStringEx(this.sTotal));
+
+                        // Each breakdown handler runs on the UI thread, opens its own wait dialog and
+                        // appends after this summary. The item and category handlers add the
+                        // salesperson lines themselves.
+                        this.Invoke(new ThreadStart(() =>
+                        {
+                            if (chkItemPrint.Checked)
+                            {
+                                chkItemPrint_Click(null,null);
+                            }
+                            if (chkClsPrint.Checked)
+                            {
+                                chkClsPrint_Click(null, null);
+                            }
+                            if (chkSaleManPrint.Checked && !chkItemPrint.Checked && !chkClsPrint.Checked)
+                                chkSaleManPrint_Click(null, null);
+                        }));
+
+                        lblTotal.Refresh();
                     }
-
-                    this.sTotal.Append("\n".PadLeft(setupSet.setupPrintPageSet.PageWidth - 10, '='));
-                    if (isNotPrintAmt)
-                        printStr = "******";
-                    else
-                        printStr = (BizCommon.FormatPrice(yjAmt));
-                    sTotal.AppendFormat("实际应交金额:{0}\n", printStr);
-                    UtilityHandler.SetText(lblTotal, Utils.ToStringEx(this.sTotal));
-
-                    // Each breakdown handler opens its own wait dialog from this worker thread and
-                    // appends after this summary.
-                    if (chkItemPrint.Checked)
+                    catch (Exception ex)
                     {
-                        chkItemPrint_Click(null,null);
+                        Log.WriteLog(typeof(FrmDealOff), ex);
                     }
-                    if (chkClsPrint.Checked)
-                    {
-                        chkClsPrint_Click(null, null);
-                    }
-                    if (chkSaleManPrint.Checked)
-                        chkSaleManPrint_Click(null, null);
-
-                    lblTotal.Refresh();
                     if (frm != null) frm.FormClose();
 
                 });
@@ -899,31 +927,39 @@ namespace MILELOR.Cloud.POS.Pub
                 try
                 {
                     FrmWait frm = new FrmWait("加载中，请稍等...");
+                    bool hasBreakdown = chkItemPrint.Checked || chkClsPrint.Checked;
                     ThreadPool.QueueUserWorkItem((p) =>
                     {
-                        var strTotal = bizDeal.GetDealOffSaleSum("");
-                        StringBuilder strItemTotal = new StringBuilder();
-                        // totalPrint is still null when no breakdown has run yet.
-                        if (totalPrint == null)
-                            totalPrint = new List<string>();
-                        foreach (string s in strTotal)
+                        try
                         {
-                            strItemTotal.AppendFormat("{0}\n", s);
-                            totalPrint.Add(s);
-                        }
+                            var strTotal = bizDeal.GetDealOffSaleSum("");
+                            StringBuilder strItemTotal = new StringBuilder();
+                            // totalPrint starts empty when it is still null or no breakdown is loaded.
+                            if (totalPrint == null || !hasBreakdown)
+                                totalPrint = new List<string>();
+                            foreach (string s in strTotal)
+                            {
+                                strItemTotal.AppendFormat("{0}\n", s);
+                                totalPrint.Add(s);
+                            }
 
-                        if (lblTotal.InvokeRequired)
-                        {
-                            lblTotal.Invoke(new ThreadStart(() =>
+                            if (lblTotal.InvokeRequired)
+                            {
+                                lblTotal.Invoke(new ThreadStart(() =>
+                                {
+                                    lblTotal.AppendText(Utils.ToStringEx(strItemTotal));
+                                }));
+                            }
+                            else
                             {
                                 lblTotal.AppendText(Utils.ToStringEx(strItemTotal));
-                            }));
+                            }
+                            lblTotal.Refresh();
                         }
-                        else
+                        catch (Exception ex)
                         {
-                            lblTotal.AppendText(Utils.ToStringEx(strItemTotal));
+                            Log.WriteLog(typeof(FrmDealOff), ex);
                         }
-                        lblTotal.Refresh();
                         if (frm != null) frm.FormClose();
 
                     });
@@ -938,6 +974,7 @@ namespace MILELOR.Cloud.POS.Pub
             {
                 if (chkItemPrint.Checked == false && chkClsPrint.Checked == false && chkSaleManPrint.Checked == false)
                 {
+                    totalPrint = null;
                     UtilityHandler.SetText(lblTotal, Utils.ToStringEx(this.sTotal));
                     lblTotal.Refresh();
                 }
