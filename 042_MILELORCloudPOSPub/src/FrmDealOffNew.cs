@@ -562,8 +562,8 @@ namespace MILELOR.Cloud.POS.Pub
                                 {
                                     PrintDealOff PrintDealOff = new PrintDealOff();
 
-                                    // This path is also marked as a pre-print during handover.
-                                    PrintDealOff.isPrePrint = true;
+                                    // Marks this as the real handover print.
+                                    PrintDealOff.isPrePrint = false;
                                     PrintDealOff.PrintCls = chkClsPrint.Checked;
                                     PrintDealOff.PrintItem = chkItemPrint.Checked;
 
@@ -677,11 +677,8 @@ namespace MILELOR.Cloud.POS.Pub
                                     printDealOff.vippay = this.vippay;
                                     printDealOff.vipnopay = this.vipnopay;
                                     printDealOff.tList = this.tList;
-                                    // When IsContainsDealAmt is set, the shift's work_amt is added
-                                    // into yjAmt before it is handed to the printer and copied
-                                    // into XJyjAmt.
-                                    if (SysPara.Instance.setupPrintPageSet.IsContainsDealAmt)
-                                        this.yjAmt = this.yjAmt + (dealInfo?.work_amt).Utils_ToDecimal();
+                                    // When IsContainsDealAmt is set, yjAmt already includes the
+                                    // shift's work_amt from the last recompute.
                                     printDealOff.yjAmt = this.yjAmt;
                                     // Kept in step with yjAmt as printed.
                                     XJyjAmt = this.yjAmt;
@@ -868,9 +865,9 @@ namespace MILELOR.Cloud.POS.Pub
                             totalPrint = this.Clsslst = bizDeal.GetDealOffItemSum("", this.isNotPrintAmt, IsGiveItemOnlyRow);
                             if (SysPara.Instance.setupPrintPageSet.NewPrintDealOff)
                             {
-                                // The item-only new-printer list is built with false for the
-                                // give-away row option.
-                                totalPrintItem = this.bizDeal.GetDealOffItemSum1("", false, false);
+                                // The item-only new-printer list follows the give-away row
+                                // option.
+                                totalPrintItem = this.bizDeal.GetDealOffItemSum1("", false, IsGiveItemOnlyRow);
                             }
                             else
                             {
@@ -985,6 +982,8 @@ namespace MILELOR.Cloud.POS.Pub
 
                 vipFullAmt = 0;
 
+                giveAmt = 0;
+
                 vipDebtpayAmt = 0;
 
                 #region 预付单统计
@@ -1004,6 +1003,8 @@ namespace MILELOR.Cloud.POS.Pub
                 FrmWait frm = new FrmWait("加载中，请稍等...");
                 ThreadPool.QueueUserWorkItem(new WaitCallback(p =>
                 {
+                    try
+                    {
 
                     #region 加载刷新时修改配置信息
                     // If dealInfo is null, the start date label keeps its old text and lblMsg is
@@ -1125,13 +1126,14 @@ namespace MILELOR.Cloud.POS.Pub
                         }
                         else
                         {
-                            var result = MessageBoxEx.Show(this, "处于离线模式，不会统计预支付金额\r\n是否继续交班?", MessageBoxButtons.YesNo, MessageBoxIcon.Question,
-                                                           MessageBoxDefaultButton.Button1);
+                            var result = (DialogResult)this.Invoke(new Func<DialogResult>(() => MessageBoxEx.Show(this, "处于离线模式，不会统计预支付金额\r\n是否继续交班?", MessageBoxButtons.YesNo, MessageBoxIcon.Question,
+                                                           MessageBoxDefaultButton.Button1)));
                             if (result == DialogResult.No)
                             {
                                 if (frm != null)
                                     frm.FormClose();
-                                this.Close();
+                                UtilityHandler.Close(this);
+                                return;
                             }
                             else if (result == DialogResult.Yes)
                             {
@@ -1305,6 +1307,16 @@ namespace MILELOR.Cloud.POS.Pub
                     #endregion
                     if (frm != null)
                         frm.FormClose();
+                    }
+                    catch (Exception ex)
+                    {
+                        // A loading error disables handover, shows lblMsg and closes the wait dialog.
+                        Log.WriteLog(typeof(FrmDealOffNew), ex);
+                        UtilityHandler.SetEnabled(this.btnDealOff, false);
+                        UtilityHandler.SetVisible(this.lblMsg, true);
+                        if (frm != null)
+                            frm.FormClose();
+                    }
 
                 }));
 
@@ -1657,9 +1669,7 @@ namespace MILELOR.Cloud.POS.Pub
                         printDealOff.vippay = this.vippay;
                         printDealOff.vipnopay = this.vipnopay;
                         printDealOff.tList = this.tList;
-                        // Adds work_amt into yjAmt under IsContainsDealAmt, as in DealOff.
-                        if (SysPara.Instance.setupPrintPageSet.IsContainsDealAmt)
-                            this.yjAmt = this.yjAmt + (dealInfo?.work_amt).Utils_ToDecimal();
+                        // yjAmt already includes work_amt under IsContainsDealAmt, as in DealOff.
                         printDealOff.yjAmt = this.yjAmt;
                         // Kept in step with yjAmt.
                         XJyjAmt = this.yjAmt;
@@ -1808,7 +1818,8 @@ namespace MILELOR.Cloud.POS.Pub
                 {
                     foreach (var itemBase in printLeft)
                     {
-                        e.Graphics.DrawString(itemBase.PrintText, itemBase.Font, new SolidBrush(itemBase.Color), itemBase.Rectangle, itemBase.StringFormat);
+                        using (var brush = new SolidBrush(itemBase.Color))
+                            e.Graphics.DrawString(itemBase.PrintText, itemBase.Font, brush, itemBase.Rectangle, itemBase.StringFormat);
                     }
                 }
             }
@@ -1826,7 +1837,8 @@ namespace MILELOR.Cloud.POS.Pub
                 {
                     foreach (var itemBase in printDealItem)
                     {
-                        e.Graphics.DrawString(itemBase.PrintText, itemBase.Font, new SolidBrush(itemBase.Color), itemBase.Rectangle, itemBase.StringFormat);
+                        using (var brush = new SolidBrush(itemBase.Color))
+                            e.Graphics.DrawString(itemBase.PrintText, itemBase.Font, brush, itemBase.Rectangle, itemBase.StringFormat);
                     }
                 }
             }
@@ -1844,7 +1856,8 @@ namespace MILELOR.Cloud.POS.Pub
                 {
                     foreach (var itemBase in printSaleMan)
                     {
-                        e.Graphics.DrawString(itemBase.PrintText, itemBase.Font, new SolidBrush(itemBase.Color), itemBase.Rectangle, itemBase.StringFormat);
+                        using (var brush = new SolidBrush(itemBase.Color))
+                            e.Graphics.DrawString(itemBase.PrintText, itemBase.Font, brush, itemBase.Rectangle, itemBase.StringFormat);
                     }
                 }
             }
