@@ -444,6 +444,7 @@ namespace MILELOR.Cloud.POS.Pub
             this.lblTitle.TabIndex = 13;
             this.lblTitle.Text = "修改数量和价格";
             this.lblTitle.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lblTitle.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lblTitle_MouseDown);
             // 
             // panel1
             // 
