@@ -340,15 +340,16 @@ namespace MILELOR.Cloud.POS.Pub {
                         }
                         j++;
                     }
-                    // At the first tile Left does nothing. The tiles before a visible one are
-                    // always filled, so no visibility check is made.
+                    // At the first tile Left does nothing. Only a visible tile is selected.
                     if (j > 0) {
                         // 下个选中顶
                         var start = j - 1;
                         j = 0;
                         foreach (var item in list) {
                             if ((start) == j) {
-                                item.OnSelect();
+                                if (item.Visible) {
+                                    item.OnSelect();
+                                }
                             }
                             j++;
                         }
