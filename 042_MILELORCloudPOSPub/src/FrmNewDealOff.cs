@@ -228,6 +228,8 @@ namespace MILELOR.Cloud.POS.Pub
                 MILELOR.Cloud.POS.ControlEx.FrmWait frm = new MILELOR.Cloud.POS.ControlEx.FrmWait("加载中，请稍等...");
                 System.Threading.ThreadPool.QueueUserWorkItem(p =>
                 {
+                    try
+                    {
                     dealInfo = bizDeal.GetDealNow(SysPara.softid, SysPara.DealNo);
                     // With no current shift record, lblMsg is shown. The start and end times then
                     // stay as they were, and work_amt later counts as 0.
@@ -318,11 +320,12 @@ namespace MILELOR.Cloud.POS.Pub
                         }
                         else
                         {
-                            DialogResult fr = MessageBoxEx.Show(this, "处于离线模式，不会统计预支付金额\r\n是否继续交班?", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1, false);
+                            DialogResult fr = (DialogResult)this.Invoke(new Func<DialogResult>(() => MessageBoxEx.Show(this, "处于离线模式，不会统计预支付金额\r\n是否继续交班?", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1, false)));
                             if (fr == DialogResult.No)
                             {
                                 if (frm != null) frm.FormClose();
-                                this.Close();
+                                this.Invoke(new ThreadStart(() => this.Close()));
+                                return;
                             }
                             else if (fr == DialogResult.Yes)
                             {
@@ -407,7 +410,10 @@ namespace MILELOR.Cloud.POS.Pub
                     }
                     if (SysPara.Instance.setupPrintPageSet.IsPrintSSPrice)
                     {
-                        sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 20, '='));
+                        if (SysPara.Instance.setupPrintPageSet.PageWidth > 20)
+                            sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 20, '='));
+                        else
+                            sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth, '='));
                         string text = (returnAmt < 0 ? "含退货," : "");
                         if (isNotPrintAmt || SysPara.Instance.setupPrintPageSet.IsHideXJ) sTotal.AppendFormat("实收金额(" + text + "不含抹零金额):{0}\n", "******");
                         else sTotal.AppendFormat("实收金额(" + text + "不含抹零金额):{0}\n", (paysum - mlAmt).ToStringAmtEx());
@@ -429,7 +435,10 @@ namespace MILELOR.Cloud.POS.Pub
                         // by isNotPrintAmt, not by IsHideXJ.
                         if (mlAmt != 0)
                         {
-                            sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 20, '='));
+                            if (SysPara.Instance.setupPrintPageSet.PageWidth > 20)
+                                sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 20, '='));
+                            else
+                                sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth, '='));
                             if (isNotPrintAmt) sTotal.AppendFormat("付款抹零金额:{0}\n", "******");
                             else sTotal.AppendFormat("付款抹零金额:{0}\n", mlAmt.ToStringAmtEx());
                         }
@@ -437,19 +446,28 @@ namespace MILELOR.Cloud.POS.Pub
                     // The discount line needs both a positive total and IsPrintZRPrice.
                     if (yhAmt > 0 && SysPara.Instance.setupPrintPageSet.IsPrintZRPrice)
                     {
-                        sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 20, '='));
+                        if (SysPara.Instance.setupPrintPageSet.PageWidth > 20)
+                            sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 20, '='));
+                        else
+                            sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth, '='));
                         if (isNotPrintAmt) sTotal.AppendFormat("折让金额:{0}\n", "******");
                         else sTotal.AppendFormat("折让金额:{0}\n", yhAmt.ToStringAmtEx());
                     }
                     if (returnAmt < 0)
                     {
-                        sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 20, '='));
+                        if (SysPara.Instance.setupPrintPageSet.PageWidth > 20)
+                            sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 20, '='));
+                        else
+                            sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth, '='));
                         if (isNotPrintAmt) sTotal.AppendFormat("退货金额:{0}\n", "******");
                         else sTotal.AppendFormat("退货金额:{0}\n", returnAmt.ToStringAmtEx());
                     }
                     if (chkPrintVip.Checked)
                     {
-                        sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 20, '='));
+                        if (SysPara.Instance.setupPrintPageSet.PageWidth > 20)
+                            sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 20, '='));
+                        else
+                            sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth, '='));
                         sTotal.Append("前台会员卡充值统计\n");
                         sTotal.AppendFormat("充值笔数:{0}\n", vipSum);
                         if (isNotPrintAmt) printStr = "******";
@@ -460,7 +478,10 @@ namespace MILELOR.Cloud.POS.Pub
                         sTotal.AppendFormat("赠送金额:{0}\n", printStr);
                         if (flowlist != null && flowlist.Count > 0)
                         {
-                            sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 20, '='));
+                            if (SysPara.Instance.setupPrintPageSet.PageWidth > 20)
+                                sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 20, '='));
+                            else
+                                sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth, '='));
                             foreach (vip_infoResult i in flowlist)
                             {
                                 printStr = i.pay_name + "充值:";
@@ -470,7 +491,10 @@ namespace MILELOR.Cloud.POS.Pub
                                 sTotal.AppendFormat("{0}{1}\n", printStr, text);
                             }
                         }
-                        sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 20, '='));
+                        if (SysPara.Instance.setupPrintPageSet.PageWidth > 20)
+                            sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 20, '='));
+                        else
+                            sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth, '='));
                         sTotal.Append("积分兑换另加金额统计\n");
                         sTotal.AppendFormat("另加金额兑换笔数:{0}\n", addAmtSum);
                         if (isNotPrintAmt) printStr = "******";
@@ -478,7 +502,10 @@ namespace MILELOR.Cloud.POS.Pub
                         sTotal.AppendFormat("礼品另加总金额:{0}\n", printStr);
                         if (addlist != null && addlist.Count > 0)
                         {
-                            sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 20, '='));
+                            if (SysPara.Instance.setupPrintPageSet.PageWidth > 20)
+                                sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 20, '='));
+                            else
+                                sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth, '='));
                             foreach (vip_infoResult i in addlist)
                             {
                                 printStr = i.pay_name + ":";
@@ -495,7 +522,10 @@ namespace MILELOR.Cloud.POS.Pub
                     {
                         if (tList != null && tList.Count > 0)
                         {
-                            sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 20, '='));
+                            if (SysPara.Instance.setupPrintPageSet.PageWidth > 20)
+                                sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth - 20, '='));
+                            else
+                                sTotal.Append("\n".PadLeft(SysPara.Instance.setupPrintPageSet.PageWidth, '='));
                             foreach (pos_payorderResult i in tList)
                             {
                                 if (i.pay_amt.ToDecimal() > 0)
@@ -540,10 +570,31 @@ namespace MILELOR.Cloud.POS.Pub
                         sTotal.AppendFormat("实交应交差额:{0}\n", printStr);
                     }
 
-                    Utility.UtilityHandler.SetText(lblTotal, sTotal.ToStringEx(false));
-                    lblTotal.Refresh();
+                    if (lblTotal.InvokeRequired)
+                        lblTotal.Invoke(new ThreadStart(() =>
+                        {
+                            Utility.UtilityHandler.SetText(lblTotal, sTotal.ToStringEx(false));
+                            lblTotal.Refresh();
+                        }));
+                    else
+                    {
+                        Utility.UtilityHandler.SetText(lblTotal, sTotal.ToStringEx(false));
+                        lblTotal.Refresh();
+                    }
                     // Closing the wait form ends the modal ShowDialog on the UI thread.
                     if (frm != null) frm.FormClose();
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.WriteLog(typeof(FrmNewDealOff), ex);
+                        if (frm != null) frm.FormClose();
+                        this.BeginInvoke(new ThreadStart(() =>
+                        {
+                            MessageBoxEx.Show("获取交班数据异常，请重试", "", false);
+                            this.btnDealOff.Enabled = false;
+                            lblMsg.Visible = true;
+                        }));
+                    }
                 });
 
                 if (IsRefresh)
@@ -1261,8 +1312,8 @@ namespace MILELOR.Cloud.POS.Pub
             Color mColor = Color.FromArgb(255, 255, 255);
             Color mColor1 = Color.FromArgb(245, 245, 245);
             // Fills the form with a 45-degree gradient from white to light grey.
-            Brush myBrush = new LinearGradientBrush(ClientRectangle, mColor, mColor1, 45);
-            g.FillRectangle(myBrush, ClientRectangle);
+            using (Brush myBrush = new LinearGradientBrush(ClientRectangle, mColor, mColor1, 45))
+                g.FillRectangle(myBrush, ClientRectangle);
         }
         /// <summary>
         /// 允许操作金额
