@@ -539,10 +539,10 @@ namespace MILELOR.Cloud.POS.Pub
                 List<pos_pay> pos_PayVips = pays?.FindAll(p => p.pay_way == "102");
                 if (pos_PayVips?.Count > 0)
                 {
-                    // The member number comes from the first refund row, with trade_no as the
-                    // fallback when card_no is empty.
-                    string vipno = pays.FirstOrDefault().card_no;
-                    if (vipno.ToStringEx(true) == "") vipno = pays.FirstOrDefault().trade_no;
+                    // The member number comes from the first member-debt refund row, with trade_no
+                    // as the fallback when card_no is empty.
+                    string vipno = pos_PayVips.FirstOrDefault().card_no;
+                    if (vipno.ToStringEx(true) == "") vipno = pos_PayVips.FirstOrDefault().trade_no;
                     rp_vipdebtParam infoParam = new rp_vipdebtParam()
                     {
                         softid = SysPara.softid,
@@ -553,9 +553,9 @@ namespace MILELOR.Cloud.POS.Pub
                     if (res.bResult)
                     {
                         decimal debtAmt = res.oResult.ToDecimal();
-                        // Refund pays are negative, so the absolute total of all refund rows is
-                        // compared with the member's remaining debt.
-                        if (debtAmt < Math.Abs(pays.Sum(p => p.pay_amt.ToDecimal())))
+                        // Refund pays are negative, so the absolute total of the member-debt
+                        // refund rows is compared with the member's remaining debt.
+                        if (debtAmt < Math.Abs(pos_PayVips.Sum(p => p.pay_amt.ToDecimal())))
                         {
                             MessageBoxEx.Show(this, "会员已完成会员欠款结算操作，欠款金额不足以抵扣退货的金额，请选择其它支付方式部分退回");
                             return;
@@ -601,6 +601,7 @@ namespace MILELOR.Cloud.POS.Pub
                     // ShowDialog blocks until the worker closes it, so ret is final by the time it
                     // is read below.
                     frmWait.ShowDialog();
+                    frmWait.Dispose();
                 }
 
                 if (ret.bResult)
