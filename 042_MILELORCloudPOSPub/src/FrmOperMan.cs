@@ -70,6 +70,7 @@ namespace MILELOR.Cloud.POS.Pub
             {
                 // Enter with text searches by staff number. Enter on an empty box reloads the full
                 // list.
+                PageIndex = 1;
                 if (!string.IsNullOrWhiteSpace(txtSaleMan.Text))
                     LoadSaleManLst(new UserInfo()
                     {
@@ -176,10 +177,13 @@ namespace MILELOR.Cloud.POS.Pub
                 int left = 12;
                 int top = 31;
                 int c = 0;
+                for (int i = grpLst.Controls.Count - 1; i >= 0; i--)
+                    grpLst.Controls[i].Dispose();
                 grpLst.Controls.Clear();
+                uImgItemPage.Visible = false;
                 Bntex bt = null;
-                // With no rows the list is left empty, and rowCount, pageSize and the pager keep
-                // their previous values.
+                // With no rows the list is left empty and the pager hidden, and rowCount and
+                // pageSize keep their previous values.
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     rowCount = bizOper.GetSaleManLstTotal(userInfo);
@@ -189,7 +193,7 @@ namespace MILELOR.Cloud.POS.Pub
                     // Exactly one match is taken at once and the dialog closes. This also applies
                     // to the first load, so a store with a single staff member never sees the
                     // list.
-                    if (dt.Rows.Count == 1)
+                    if (dt.Rows.Count == 1 && rowCount == 1)
                     {
                         saleMan = Utils.ToStringEx(dt.Rows[0]["oper_id"], false);
                         saleManName = Utils.ToStringEx(dt.Rows[0]["oper_name"], false);
@@ -275,6 +279,7 @@ namespace MILELOR.Cloud.POS.Pub
             //清空搜索框重新加载列表
             if (string.IsNullOrWhiteSpace(txtSaleMan.Text))
             {
+                PageIndex = 1;
                 LoadSaleManLst(new UserInfo()
                 {
                     iSoftid = SysPara.softid,
