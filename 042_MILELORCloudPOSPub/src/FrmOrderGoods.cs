@@ -437,7 +437,7 @@ namespace MILELOR.Cloud.POS.Pub
                                 // 800, a deposit of 300 gives 1100 and is rejected.
                                 if (credit_amt < debtAmt + payAMT)
                                 {
-                                    MessageBoxEx.Show(this, string.Format("当前会员欠款大于信誉额度!，可欠款余额：{0}", debtAmt));
+                                    MessageBoxEx.Show(this, string.Format("当前会员欠款大于信誉额度!，可欠款余额：{0}", credit_amt - debtAmt));
                                     return;
                                 }
                                 // The member number becomes the card and trade number of the
@@ -488,12 +488,11 @@ namespace MILELOR.Cloud.POS.Pub
                                     MessageBoxEx.Show("付款金额跟订金不一致，请确认");
                                     return;
                                 }
-                                // vipInfo is replaced by the scan form's member even when that is
-                                // null. vip_no and the customer fields are only overwritten when a
-                                // member came back.
-                                vipInfo = frm.vipinfo;
-                                if (vipInfo != null)
+                                // vipInfo, vip_no and the customer fields are only overwritten when
+                                // a member came back from the scan form.
+                                if (frm.vipinfo != null)
                                 {
+                                    vipInfo = frm.vipinfo;
                                     vip_no = vipInfo.vip_no;
                                     this.txtcustName.InputText = vipInfo.vip_name;
                                     this.txtCustTel.InputText = vipInfo.vip_tel;
@@ -524,8 +523,9 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                // Any exception is only logged. The dialog stays open with no message to the user.
+                // Any exception is logged and shown to the user. The dialog stays open.
                 Log.WriteLog(typeof(FrmOrderGoods), ex);
+                MessageBoxEx.Show(this, "预定失败，原因：" + ex.Message);
             }
         }
         /// <summary>
