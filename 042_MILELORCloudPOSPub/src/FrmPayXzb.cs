@@ -80,8 +80,19 @@ namespace MILELOR.Cloud.POS.Pub
                 if(e.Result == XzbResultEnum.ZfSuccess)
                 {
 
-                    this.DialogResult = DialogResult.OK;
-                    this.Close();
+                    Action closeOk = () =>
+                    {
+                        this.DialogResult = DialogResult.OK;
+                        this.Close();
+                    };
+                    if (this.InvokeRequired)
+                    {
+                        this.Invoke(closeOk);
+                    }
+                    else
+                    {
+                        closeOk();
+                    }
                 }
 
             }
