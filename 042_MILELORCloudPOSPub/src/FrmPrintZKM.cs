@@ -55,21 +55,26 @@ namespace MILELOR.Cloud.POS.Pub
                     else
                     {
                         bi_branch item = pp.Find(p => p.branch_no == SysPara.BranchNo);
-                        string atName = "[" + item.branch_no + "]" + item.branch_name;
-                        SetCboValue(cboBranchJG, atName);
+                        if (item != null)
+                        {
+                            string atName = "[" + item.branch_no + "]" + item.branch_name;
+                            SetCboValue(cboBranchJG, atName);
+                        }
                     }
 
                     // The loop finds the item that starts with this terminal's "[BranchNo]". If
                     // none matches, i ends equal to Items.Count.
-                    int i = 0;
-                    foreach (string item in cboBranchJG.Items)
+                    cboBranchJG.Invoke(new ThreadStart(() =>
                     {
-                        if (item.StartsWith("[" + SysPara.BranchNo + "]")) break;
-                        i++;
-                    }
-                    // SelectedIndex is set from this worker thread, not through Invoke like the
-                    // Items.Add calls above.
-                    cboBranchJG.SelectedIndex = i;
+                        int i = 0;
+                        foreach (string item in cboBranchJG.Items)
+                        {
+                            if (item.StartsWith("[" + SysPara.BranchNo + "]")) break;
+                            i++;
+                        }
+                        // SelectedIndex is set on the UI thread, like the Items.Add calls above.
+                        if (i < cboBranchJG.Items.Count) cboBranchJG.SelectedIndex = i;
+                    }));
                 }
             });
 
@@ -483,8 +488,11 @@ namespace MILELOR.Cloud.POS.Pub
                         string exePath2 = pp.MainModule.FileName;
                         if (exePath != exePath2)
                         {
-                            // Process.Close releases this program's handle on the process.
-                            pp.Close();
+                            // Any running copy is stopped and the one from this program's Print
+                            // folder is started.
+                            KillPro("bwWebDriveSrv");
+                            StartPrint();
+                            break;
                         }
                     }
                 }
@@ -628,10 +636,10 @@ namespace MILELOR.Cloud.POS.Pub
                 sb2.AppendFormat("<WebCommand SendDateTime=\"{0}\" Note=\"\" FromUrl=\"\" Guid=\"\">", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 sb2.Append("<CmmdInfo CmmdType=\"19\" PageNums=\"1\">");
                 sb2.Append("<CmmdTxt>");
-                // Template and values are inserted without XML escaping, so a value containing '<'
-                // or '&' changes the document.
+                // The template is inserted without XML escaping, so a template containing '<'
+                // or '&' changes the document. Text record values are escaped below.
                 sb2.AppendFormat("<CDATAText>{0}</CDATAText>", content);
-                sb2.AppendFormat("<Dataset PrintType='{0}' Printer='{1}' Title='折扣码' >", PrintType, printName);
+                sb2.AppendFormat("<Dataset PrintType='{0}' Printer='{1}' Title='折扣码' >", PrintType, System.Security.SecurityElement.Escape(printName));
 
                 BizCommon bll = new BizCommon();
 
@@ -759,10 +767,10 @@ namespace MILELOR.Cloud.POS.Pub
                                 sb2.Append("<Record>");
                                 sb2.AppendFormat("<Value>{0}</Value>", item.sheet_no);
                                 sb2.AppendFormat("<Value>{0}</Value>", item.sheet_sort);
-                                sb2.AppendFormat("<Value>{0}</Value>", item.branch_name);
+                                sb2.AppendFormat("<Value>{0}</Value>", System.Security.SecurityElement.Escape(item.branch_name));
                                 sb2.AppendFormat("<Value>{0}</Value>", item.clsbrand_flag);
-                                sb2.AppendFormat("<Value>{0}</Value>", item.cls_no);
-                                sb2.AppendFormat("<Value>{0}</Value>", item.cls_name);
+                                sb2.AppendFormat("<Value>{0}</Value>", System.Security.SecurityElement.Escape(item.cls_no));
+                                sb2.AppendFormat("<Value>{0}</Value>", System.Security.SecurityElement.Escape(item.cls_name));
                                 sb2.AppendFormat("<Value>{0}</Value>", item.start_date);
                                 sb2.AppendFormat("<Value>{0}</Value>", item.end_date);
                                 sb2.AppendFormat("<Value>{0}</Value>", item.prc_zk);
@@ -773,7 +781,7 @@ namespace MILELOR.Cloud.POS.Pub
                                 sb2.AppendFormat("<Value>{0}</Value>", item.is_upzk);
                                 sb2.AppendFormat("<Value>{0}</Value>", item.zkm_no);
                                 sb2.AppendFormat("<Value>{0}</Value>", item.zk_barcode);
-                                sb2.AppendFormat("<Value>{0}</Value>", item.m_memo);
+                                sb2.AppendFormat("<Value>{0}</Value>", System.Security.SecurityElement.Escape(Convert.ToString(item.m_memo)));
                                 sb2.Append("</Record>");
                             }
                         }
