@@ -220,6 +220,7 @@ namespace MILELOR.Cloud.POS.Pub
                                             GiveVipinfo = list[frm.selListIndex];
                                             this.InitData();
                                         }
+                                        frm.Dispose();
                                     }));
                                 }
                                 else
@@ -236,30 +237,46 @@ namespace MILELOR.Cloud.POS.Pub
                                         GiveVipinfo = list[frm.selListIndex];
                                         this.InitData();
                                     }
+                                    frm.Dispose();
                                 }
                             }
                         }
                         else
                         {
-                            MessageBoxEx.Show(this, "没有此会员信息", "", false);
-                            this.txtQuery.Text = "";
+                            this.Invoke(new System.Threading.ThreadStart(() =>
+                            {
+                                MessageBoxEx.Show(this, "没有此会员信息", "", false);
+                                this.txtQuery.Text = "";
+                            }));
                         }
                     }
                     else if (res.bResult)
                     {
-                        MessageBoxEx.Show(this, "没有此会员信息", "", false);
-                        this.txtQuery.Text = "";
+                        this.Invoke(new System.Threading.ThreadStart(() =>
+                        {
+                            MessageBoxEx.Show(this, "没有此会员信息", "", false);
+                            this.txtQuery.Text = "";
+                        }));
                     }
                     else
                     {
-                        MessageBoxEx.Show(this, "查询会员失败,可能服务器查询失败！", "错误代码:" + res.errMsg, false);
-                        this.txtQuery.Text = "";
+                        this.Invoke(new System.Threading.ThreadStart(() =>
+                        {
+                            MessageBoxEx.Show(this, "查询会员失败,可能服务器查询失败！", "错误代码:" + res.errMsg, false);
+                            this.txtQuery.Text = "";
+                        }));
                     }
-                });
+                }).ContinueWith(t =>
+                {
+                    MILELOR.Utility.Log.WriteLog(typeof(FrmQueryGiveVip), t.Exception);
+                    CloseWait(frmwait);
+                    this.BeginInvoke(new System.Threading.ThreadStart(() => { MessageBoxEx.Show(this, "查询会员失败,可能服务器查询失败！", "错误代码:" + t.Exception.GetBaseException().Message, false); }));
+                }, System.Threading.Tasks.TaskContinuationOptions.OnlyOnFaulted);
                 // ShowDialog blocks here until the task calls CloseWait, and the modal loop keeps
                 // pumping messages, which is what lets the task's Invoke calls run on this thread
                 // meanwhile.
                 frmwait.ShowDialog();
+                frmwait.Dispose();
             }
             catch (Exception)
             {
