@@ -193,7 +193,7 @@ namespace MILELOR.Cloud.POS.Pub
             // buttons do not always match it.
             string str = ((MILELOR.Cloud.POS.ControlEx.Bntex)sender).ButtonText;
             // Only one decimal point is allowed in the amount.
-            if (str == "." && txtPayAmt.Text.IndexOf(".") > -1) return;
+            if (str == "." && !isFirst && txtPayAmt.Text.IndexOf(".") > -1) return;
             if (isFirst) txtPayAmt.Text = str;
             else txtPayAmt.Text += str;
             // Keeps the caret at the end so keyboard input continues after keypad input.
@@ -408,6 +408,7 @@ namespace MILELOR.Cloud.POS.Pub
             this.txtPayAmt.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.txtPayAmt.TextHeight = 0;
             this.txtPayAmt.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtPayAmt_KeyDown);
+            this.txtPayAmt.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtPayAmt_KeyPress);
             // 
             // lblUserStoreAmt
             // 
