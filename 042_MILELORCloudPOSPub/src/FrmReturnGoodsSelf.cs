@@ -159,7 +159,7 @@ namespace MILELOR.Cloud.POS.Pub
                 txtQuery.Text = "";
                 // No unreturned sale matched, so a return sheet whose org_sheet is the key is
                 // looked for. This tells "already returned" apart from "not found".
-                if (QueryRetMaster(pageindex, key))
+                if (!string.IsNullOrEmpty(key) && QueryRetMaster(pageindex, key))
                 {
                     MessageBoxEx.Show("此单已退货!");
                 }
@@ -490,6 +490,8 @@ namespace MILELOR.Cloud.POS.Pub
                 bool isAllRet = false;
                 //退货数据
                 List<pos_detail> retDetails = GetRetDetails();
+                //原单销售总数
+                decimal orgTotalQty = this.dgvGoodsList.Rows.Cast<DataGridViewRow>().Sum(r => Utils.ToDecimal(r.Cells["org_qty"].Value));
                 //退货支付数据
                 List<pos_pay> retPosPays = new List<pos_pay>();
                 //原单支付方式
@@ -512,6 +514,8 @@ namespace MILELOR.Cloud.POS.Pub
                         // is why ret can be read straight after it.
                         Thread thread = new Thread(delegate ()
                         {
+                            try
+                            {
                             // These checks use the master loaded when the receipt was displayed. A
                             // sheet_type of "31" or a ret_flag of "1" stops the return before
                             // anything is written.
@@ -535,7 +539,7 @@ namespace MILELOR.Cloud.POS.Pub
                                 // give a total of 5. Ticking both at full quantity is a full
                                 // return; returning 1 of the 3 gives 4 and counts as partial.
                                 var ThisQty = retDetails.Sum(t => t.sub_qty);
-                                var Totalqty = listdetail.Sum(t => t.sub_qty);//原单退货总数
+                                var Totalqty = orgTotalQty;//原单退货总数
                                 if (ThisQty == Totalqty)
                                 {
                                     isAllRet = true;
@@ -545,9 +549,15 @@ namespace MILELOR.Cloud.POS.Pub
                                 }
                                 else
                                 {
-                                    // On a partial return the shared master's totals are
-                                    // overwritten from the selected lines only, before it is
-                                    // passed to ReturnGoods.
+                                    // On a partial return each selected line's amounts are
+                                    // price times the returned quantity, and the shared master's
+                                    // totals are overwritten from them before it is passed to
+                                    // ReturnGoods.
+                                    foreach (var t in retDetails)
+                                    {
+                                        t.org_amt = t.org_prc * t.sub_qty;
+                                        t.real_amt = t.real_prc * t.sub_qty;
+                                    }
                                     master.org_amt = retDetails.Sum(t => t.org_amt);
                                     master.real_amt = retDetails.Sum(t => t.real_amt);
                                     master.pay_amt = retDetails.Sum(t => t.real_amt);
@@ -585,6 +595,12 @@ namespace MILELOR.Cloud.POS.Pub
                                     ret.errMsg = $"单号【{master.sheet_no}】未查询到支付信息！";
                                 }
                             }
+                            }
+                            catch (Exception ex)
+                            {
+                                ret.errMsg = ex.Message;
+                                Log.WriteDebug(typeof(FrmReturnGoodsSelf), ex);
+                            }
 
                             //退货完成
 
@@ -610,9 +626,9 @@ namespace MILELOR.Cloud.POS.Pub
                             #region 远传
                             List<pos_ycdata> ycDataList = new List<pos_ycdata>();
                             int sheet_sort = 0;
-                            // Builds one reporting row per line of the loaded receipt, with
-                            // sheet_sort numbering them from 1.
-                            foreach (var detail in listdetail)
+                            // Builds one reporting row per returned line, with sheet_sort
+                            // numbering them from 1.
+                            foreach (var detail in retDetails)
                             {
                                 sheet_sort++;
                                 // The unit factor is 1 for unit type "A" and unit_pack otherwise.
@@ -868,7 +884,7 @@ namespace MILELOR.Cloud.POS.Pub
                         return;
                     }
 
-                    this.dgvGoodsList.Rows[e.RowIndex].Cells["ColSelect"].Selected = true;
+                    this.dgvGoodsList.Rows[e.RowIndex].Cells["ColSeleded"].Selected = true;
                 }
 
 
