@@ -77,16 +77,16 @@ namespace MILELOR.Cloud.POS.Pub
                 param.pageIndex = pageIndex;
                 param.pageSize = pageSize;
                 ShowLabPageIndex();
-                // The thread is started before the wait screen is shown, because ShowDialog blocks
+                // The thread is started once the wait screen is shown, because ShowDialog blocks
                 // this handler until LoadCls calls CloseWait.
                 thread = new Thread(() => { LoadCls(param); });
                 thread.IsBackground = true;
-                thread.Start();
                 frmWait = new FrmWait("加载中，请稍等...");
-                // This blocks until the background load finishes; frmWait must already be assigned
-                // for CloseWait to find it, which relies on the load taking longer than this line
-                // does to run.
+                frmWait.Shown += (s, ev) => { thread.Start(); };
+                // This blocks until the background load finishes; frmWait is assigned and shown
+                // before the load starts, so CloseWait always finds it.
                 frmWait.ShowDialog();
+                frmWait.Dispose();
             }
             catch (Exception ex)
             {
@@ -182,9 +182,10 @@ namespace MILELOR.Cloud.POS.Pub
                     ShowLabPageIndex();
                     thread = new Thread(() => { LoadCls(param); });
                     thread.IsBackground = true;
-                    thread.Start();
                     frmWait = new FrmWait("加载中，请稍等...");
+                    frmWait.Shown += (s, ev) => { thread.Start(); };
                     frmWait.ShowDialog();
+                    frmWait.Dispose();
                 }
                 else
                 { MessageBoxEx.Show(this, "页数不正确", "", false); }
@@ -243,9 +244,10 @@ namespace MILELOR.Cloud.POS.Pub
                 ShowLabPageIndex();
                 thread = new Thread(() => { LoadCls(param); });
                 thread.IsBackground = true;
-                thread.Start();
                 frmWait = new FrmWait("加载中，请稍等...");
+                frmWait.Shown += (s, ev) => { thread.Start(); };
                 frmWait.ShowDialog();
+                frmWait.Dispose();
             }
             catch (Exception ex)
             {
@@ -277,9 +279,10 @@ namespace MILELOR.Cloud.POS.Pub
                 ShowLabPageIndex();
                 thread = new Thread(() => { LoadCls(param); });
                 thread.IsBackground = true;
-                thread.Start();
                 frmWait = new FrmWait("加载中，请稍等...");
+                frmWait.Shown += (s, ev) => { thread.Start(); };
                 frmWait.ShowDialog();
+                frmWait.Dispose();
             }
             catch (Exception ex)
             {
