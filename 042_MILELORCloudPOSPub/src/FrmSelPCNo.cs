@@ -104,7 +104,7 @@ namespace MILELOR.Cloud.POS.Pub
 
             // Only the date part is compared, so a batch whose expiry date is today sells without
             // a prompt. A missing or unparseable expiry date also skips the prompt.
-            if (dtValidDate != null && dtValidDate.Value.Date < DateTime.Now.Date)
+            if (dtValidDate != null && dtValidDate.Value != DateTime.MinValue && dtValidDate.Value.Date < DateTime.Now.Date)
             {
                 // The default button is No, so pressing Enter declines. Declining leaves
                 // DialogResult unset and the dialog stays open for another pick.
