@@ -148,6 +148,8 @@ namespace MILELOR.Cloud.POS.Pub
                 // arrives.
                 Task.Factory.StartNew(() =>
                 {   
+                    try
+                    {
                     Result result = bizCaiGou.SelectMaster(param5);
                     if (result.bResult)
                     {
@@ -157,11 +159,19 @@ namespace MILELOR.Cloud.POS.Pub
                     }
                     else
                     { 
-                        MessageBoxEx.Show(result.errMsg, "", false); 
+                        this.Invoke(new ThreadStart(delegate { MessageBoxEx.Show(result.errMsg, "", false); }));
                     }
 
-                    this.Activate();
-                    this.ActiveControl = DGV;
+                    this.Invoke(new ThreadStart(delegate
+                    {
+                        this.Activate();
+                        this.ActiveControl = DGV;
+                    }));
+                    }
+                    catch (Exception ex)
+                    {
+                        MILELOR.Utility.Log.WriteLog(this.GetType(), ex);
+                    }
                 });
                 #endregion
             }
@@ -298,6 +308,7 @@ namespace MILELOR.Cloud.POS.Pub
                         string sno = Utils.ToStringEx(item.Cells["col_sheet_no"].Value);
                         if (sheetNo == sno)
                         {
+                            DGV.ClearSelection();
                             item.Selected = true;
                             break;
                         }
