@@ -101,6 +101,8 @@ namespace MILELOR.Cloud.POS.Pub
                 // AddDGV, which marshals itself back to the UI thread.
                 Task.Factory.StartNew(() =>
                 {
+                    try
+                    {
                     Result result = this.bizCaiGou.SelectPoMaster(pPoResultParam);
                     if (result.bResult)
                     {
@@ -110,10 +112,18 @@ namespace MILELOR.Cloud.POS.Pub
                     }
                     else
                     {
-                        MessageBoxEx.Show(result.errMsg);
+                        this.Invoke(new ThreadStart(delegate { MessageBoxEx.Show(result.errMsg); }));
                     }
-                    this.Activate();
-                    this.ActiveControl = DGV;
+                    this.Invoke(new ThreadStart(delegate
+                    {
+                        this.Activate();
+                        this.ActiveControl = DGV;
+                    }));
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.WriteLog(this.GetType(), ex);
+                    }
                 });
             }
             catch (Exception ex)
