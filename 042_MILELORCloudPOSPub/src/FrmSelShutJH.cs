@@ -100,6 +100,8 @@ namespace MILELOR.Cloud.POS.Pub
                     // blocks the UI thread. CloseWaitForm ends that modal loop.
                     new Task(() =>
                     {
+                        try
+                        {
                         List<pos_setupbakResult> jhLst = GetSrvJh();
                         if (this.dgvJHlist.InvokeRequired)
                         {
@@ -116,6 +118,12 @@ namespace MILELOR.Cloud.POS.Pub
                             this.dgvJHlist.DataSource = jhLst;
                         }
                         CloseWaitForm();
+                        }
+                        catch (Exception ex)
+                        {
+                            CloseWaitForm();
+                            Log.WriteLog(typeof(FrmSelShutJH), ex);
+                        }
                     }).Start();
                     frmWait.ShowDialog();
                 }
