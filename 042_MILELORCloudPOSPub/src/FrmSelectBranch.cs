@@ -342,7 +342,9 @@ namespace MILELOR.Cloud.POS.Pub
                     }));
                     return;
                 }
+                List<Control> oldButtons = this.grpLst.Controls.Cast<Control>().ToList();
                 this.grpLst.Controls.Clear();
+                oldButtons.ForEach(c => c.Dispose());
                 BtnStateNew btn = null;
                 if (data?.Count > 0)
                 {
@@ -444,6 +446,7 @@ namespace MILELOR.Cloud.POS.Pub
                     // LoadBranch shows it only when rowCount exceeds 36.
                     rowCount = 0;
                     pageSize = 1;
+                    this.PageIndex = 1;
                     jgLst.Clear();
                     List<bi_branch> branchList = null;
 
@@ -452,19 +455,24 @@ namespace MILELOR.Cloud.POS.Pub
                     if (Utils.ToStringEx(txtSaleMan.Text, true) == "")
                     {
                         jgLst.AddRange(Branches);
+                        if (Branches.Count > 0x24)
+                        {
+                            rowCount = Branches.Count;
+                            pageSize = ((rowCount % 0x24) == 0) ? (rowCount / 0x24) : ((rowCount / 0x24) + 1);
+                        }
                     }
                     else
                     {
                         // Codes are split on ',' only and are not trimmed, so a token like " 0002"
-                        // matches nothing and is skipped silently. Each repeated valid code adds
-                        // the branch to jgLst again.
+                        // matches nothing and is skipped silently. A repeated valid code adds
+                        // the branch to jgLst only once.
                         string[] t = txtSaleMan.Text.Split(',');
                         if ((t != null && t.Length > 0) && Branches?.Count > 0)
                         {
                             foreach (var str in t)
                             {
                                 var obj1 = Branches.Find(p => p.branch_no == str);
-                                if (obj1 != null)
+                                if (obj1 != null && !jgLst.Contains(obj1))
                                 {
                                     jgLst.Add(obj1);
                                 }
