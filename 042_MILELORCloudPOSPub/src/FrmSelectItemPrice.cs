@@ -12,6 +12,8 @@ namespace MILELOR.Cloud.POS.Pub
     {
         string barcode = string.Empty;
         string sheetNo = string.Empty;
+        private readonly System.Drawing.Font plainPrcFont = new System.Drawing.Font("微软雅黑", 18F, System.Drawing.FontStyle.Bold);
+        private readonly System.Drawing.Font strikePrcFont = new System.Drawing.Font("微软雅黑", 18F, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Strikeout);
         public FrmSelectItemPrice()
         {
             InitializeComponent();
@@ -65,13 +67,13 @@ namespace MILELOR.Cloud.POS.Pub
                 lblItem_saleprc.Text = _item.sale_prc.ToString("0.00");
                 // Reset to the plain font on every query so a strikeout left by a previous
                 // promotional item doesn't carry over.
-                lblItem_saleprc.Font = new System.Drawing.Font("微软雅黑", 18F, System.Drawing.FontStyle.Bold);
+                lblItem_saleprc.Font = plainPrcFont;
                 SalePriceRet specPrcObj = BizPrice.GetSalePrice(_item, sheetNo, "A", "", false, 1, null, 0, false);
                 // The promotional price shows only when it is strictly lower than the regular
                 // price. With a null result or an equal price, only the regular price appears.
                 if (specPrcObj != null && specPrcObj.Price < _item.sale_prc)
                 {
-                    lblItem_saleprc.Font = new System.Drawing.Font("微软雅黑", 18F, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Strikeout);
+                    lblItem_saleprc.Font = strikePrcFont;
                     lblSpecSalePrc.Visible = true;
                     lblSpecSalePrc.Text = Utils.ToDecimal(specPrcObj.Price).ToString("0.00");
                 }
@@ -105,7 +107,9 @@ namespace MILELOR.Cloud.POS.Pub
         /// </summary>
         private void FrmSelectItemPrice_Load(object sender, EventArgs e)
         {
-            QueryItem(barcode);
+            this.Disposed += (s, ev) => { plainPrcFont.Dispose(); strikePrcFont.Dispose(); };
+            if (!string.IsNullOrEmpty(barcode))
+                QueryItem(barcode);
         }
     }
 }
