@@ -229,8 +229,8 @@ namespace MILELOR.Cloud.POS.Pub
             }
         }
         /// <summary>
-        /// Moves the ticked available rows into the chosen grid, under the same 50 cap as the
-        /// single move.
+        /// Moves every available row, ticked or not, into the chosen grid, under the same 50 cap
+        /// as the single move.
         /// </summary>
         private void btnDelAllLstView_Click(object sender, EventArgs e)
         {
@@ -241,14 +241,14 @@ namespace MILELOR.Cloud.POS.Pub
                 if (dgvAllItemList.Rows.Count > 0)
                 {
                     drList = new List<DataGridViewRow>();
-                    List<DataGridViewRow> drAllList = GetCheckedItem(dgvAllItemList, "col_flag1");
+                    List<DataGridViewRow> drAllList = dgvAllItemList.Rows.Cast<DataGridViewRow>().ToList();
                     if (count + drAllList.Count > 50)
                     {
                         if (style == 0)
                             MessageBoxEx.Show("颜色最多选择50个", "", false);
                         else
                             MessageBoxEx.Show("尺码最多选择50个", "", false);
-                        // Same cap as the single move. For example, with 48 chosen and 5 ticked,
+                        // Same cap as the single move. For example, with 48 chosen and 5 available,
                         // only 2 move.
                         drList.AddRange(drAllList.Take(50 - count));
                     }
