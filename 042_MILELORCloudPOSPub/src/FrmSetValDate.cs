@@ -87,22 +87,28 @@ namespace MILELOR.Cloud.POS.Pub
                  }                 
                  if (rbtDate.Checked)
                  {
+                     // Going through the string drops the fraction of a second.
+                     DateTime newDate = Convert.ToDateTime(dtValDate.Value.ToString("yyyy-MM-dd HH:mm:ss"));
                      foreach (var item in listKey)
                      {
                          // The codes "01" and "02" must match the ones Load reads to restore the
                          // mode.
                          item.date_type = "01";//将日期类型值传给pos_down_hotKey
-                         // Going through the string drops the fraction of a second.
-                         item.val_date = Convert.ToDateTime(dtValDate.Value.ToString("yyyy-MM-dd HH:mm:ss"));
+                         item.val_date = newDate;
                      }                     
                  }
                  else if (rbtDay.Checked)
                  {
+                     List<DateTime> newDates = new List<DateTime>();
                      foreach (var item in listKey)
                      {
-                         item.date_type = "02";//将日期类型值传给pos_down_hotKey
                          // Days are added to each item's own current expiry, not to today.
-                         item.val_date = item.val_date.AddDays(Utils.ToIntEx(txtDay.Text.Trim()));
+                         newDates.Add(item.val_date.AddDays(Utils.ToIntEx(txtDay.Text.Trim())));
+                     }
+                     for (int i = 0; i < listKey.Count; i++)
+                     {
+                         listKey[i].date_type = "02";//将日期类型值传给pos_down_hotKey
+                         listKey[i].val_date = newDates[i];
                      }                     
                  }                 
                  DoValDate(listKey);
@@ -110,9 +116,10 @@ namespace MILELOR.Cloud.POS.Pub
              catch (Exception ex)
              {
                  Log.WriteLog(typeof(FrmSetValDate), ex);
+                 MessageBoxEx.Show("设置有效期失败", "", false);
              }
-            // Also reached after a logged exception, so the dialog closes with no callback. Items
-            // changed before the failure stay changed.
+            // Also reached after a logged and reported exception, so the dialog closes with no
+            // callback. Items are only changed once every new date has been worked out.
             this.Close();
         }
 
