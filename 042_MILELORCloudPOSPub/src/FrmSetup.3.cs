@@ -205,7 +205,7 @@ namespace MILELOR.Cloud.POS.Pub
             if (pnlPayTypeSet.LstView.SelectedItems.Count > 0)
             {
                 // Each selected item moves down one place; the last item stays put.
-                foreach (ListViewItem lvi in pnlPayTypeSet.LstView.SelectedItems)
+                foreach (ListViewItem lvi in pnlPayTypeSet.LstView.SelectedItems.Cast<ListViewItem>().OrderByDescending(t => t.Index).ToList())
                 {
                     index = lvi.Index;
                     // The bound is checked before the increment so the insert index never passes
