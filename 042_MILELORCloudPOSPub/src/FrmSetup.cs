@@ -561,6 +561,7 @@ namespace MILELOR.Cloud.POS.Pub
                 MILELOR.Cloud.POS.ControlEx.FrmWait frmWait = new MILELOR.Cloud.POS.ControlEx.FrmWait("加载中，请稍等...");
                 bool finish = false;
                 bool print = false;
+                int claimed = 0;
                 // The print call runs on its own background thread so the UI thread can stay in
                 // frmWait.ShowDialog. Both result branches close the wait form through Invoke
                 // before showing a message, because the form belongs to the UI thread.
@@ -572,12 +573,14 @@ namespace MILELOR.Cloud.POS.Pub
                     // true.
                     if (!Printer.Print("DemoSoft打印测试", Utils.ToStringEx(sText, false), null, ref errMsg))
                     {
+                        if (Interlocked.CompareExchange(ref claimed, 1, 0) != 0) return;
                         FrmWait(frmWait);
                         finish = true;
                         MessageBoxEx.Show(this, "打印失败，失败原因：" + errMsg);
                     }
                     else
                     {
+                        if (Interlocked.CompareExchange(ref claimed, 1, 0) != 0) return;
                         FrmWait(frmWait);
                         MessageBoxEx.Show(this, "打印成功");
                         print = true;
@@ -600,6 +603,10 @@ namespace MILELOR.Cloud.POS.Pub
                         // a 1 second poll it fires at about 6 seconds.
                         if ((DateTime.Now - dtBegin).Seconds > 5 && !print)
                         {
+                            if (Interlocked.CompareExchange(ref claimed, 1, 0) != 0)
+                            {
+                                break;
+                            }
                             // The task runs on a thread-pool thread, so InvokeRequired is normally
                             // true here. The dialog, the abort and the wait form close are then
                             // done on the UI thread.
