@@ -295,7 +295,7 @@ namespace MILELOR.Cloud.POS.Pub
             int newIndex = 0;
             if (pnlPayTypeSet.LstView.SelectedItems.Count > 0)
             {
-                foreach (ListViewItem localItem in pnlPayTypeSet.LstView.SelectedItems)
+                foreach (ListViewItem localItem in pnlPayTypeSet.LstView.SelectedItems.Cast<ListViewItem>().Reverse().ToList())
                 {
                     newIndex = localItem.Index;
                     // An item already at the bottom stays where it is.
