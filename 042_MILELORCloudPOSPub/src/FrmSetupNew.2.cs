@@ -244,9 +244,6 @@ namespace MILELOR.Cloud.POS.Pub
         {
             try
             {
-                // The saved index is read before the combo is refilled, because clearing the items
-                // can fire SelectedIndexChanged, which writes SysVoiceIndex back.
-                int index = setupSet.setupOpSet.SysVoiceIndex;
                 StringBuilder bfrDevInfo = new StringBuilder(1024 * 10);
                 int ret = BWWinTTSSDK.BWTTS_GetSysVoices(bfrDevInfo);
                 panelSetupOPNew.cmbSysVoices.Items.Clear();
@@ -262,7 +259,10 @@ namespace MILELOR.Cloud.POS.Pub
                         if (string.IsNullOrEmpty(choiceVoice))
                             panelSetupOPNew.cmbSysVoices.SelectedIndex = 0;
                         else
-                            panelSetupOPNew.cmbSysVoices.SelectedIndex = index;
+                        {
+                            int found = panelSetupOPNew.cmbSysVoices.Items.IndexOf(choiceVoice);
+                            panelSetupOPNew.cmbSysVoices.SelectedIndex = found >= 0 ? found : 0;
+                        }
                     }
                 }
             }
