@@ -99,7 +99,7 @@ namespace MILELOR.Cloud.POS.Pub
                 // Index and name are both stored, so the printer can later be found either by
                 // position or by name.
                 setupSet.setupPrintSet.SelIndex = PnlPrintSet.cmbPrintList.SelectedIndex;
-                setupSet.setupPrintSet.PrinterName = PnlPrintSet.cmbPrintList.SelectedText;
+                setupSet.setupPrintSet.PrinterName = PnlPrintSet.cmbPrintList.Text;
             }
         }
 
@@ -127,6 +127,7 @@ namespace MILELOR.Cloud.POS.Pub
             FrmSelOption frm = new FrmSelOption(seloption.Printer_serialPort);
             frm.BackSelValue += new Action<string>(SelPrintSerPort);
             frm.ShowDialog();
+            frm.Dispose();
         }
         private void SelPrintSerPort(string value)
         {
@@ -142,6 +143,7 @@ namespace MILELOR.Cloud.POS.Pub
             FrmSelOption frm = new FrmSelOption(seloption.Printer_parallelport);
             frm.BackSelValue += new Action<string>(SelPrintpPort);
             frm.ShowDialog();
+            frm.Dispose();
         }
         private void SelPrintpPort(string value)
         {
