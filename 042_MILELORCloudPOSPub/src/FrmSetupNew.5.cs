@@ -269,8 +269,10 @@ namespace MILELOR.Cloud.POS.Pub
                         // All cells are collected in items first and drawn here in one pass. Text,
                         // font, colour, rectangle and format come from what DrawItem recorded.
                         foreach (PrintItemModel item in items) {
-                            g.DrawString(item.Text, item.Font, new SolidBrush(item.Color), item.Rectangle,
-                                         item.StringFormat);
+                            using (SolidBrush itemBrush = new SolidBrush(item.Color)) {
+                                g.DrawString(item.Text, item.Font, itemBrush, item.Rectangle,
+                                             item.StringFormat);
+                            }
                             g.Save();
                         }
                         // The background is assigned back so the picture box shows the drawn
@@ -280,6 +282,9 @@ namespace MILELOR.Cloud.POS.Pub
                     // This flag is set whenever the branch above was entered, even if nothing was
                     // added to items. So entering that branch always skips the older layout below.
                     isOldPage = true;
+                    g.Dispose();
+                    fontTitle.Dispose();
+                    fontText.Dispose();
                 }
                 if (!isOldPage) {
                     // Fixed column width used for the name heading, the colour/size cell and the
@@ -756,6 +761,8 @@ namespace MILELOR.Cloud.POS.Pub
                     g.DrawString(text, font, brush, x, y);
                     g.Save();
                 }
+                font.Dispose();
+                brush.Dispose();
                 // The image is reassigned after every call so the picture box shows the text just
                 // added.
                 pnlPageSet.picPageStyle.Image = backImage;
