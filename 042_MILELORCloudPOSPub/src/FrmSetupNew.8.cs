@@ -81,9 +81,9 @@ namespace MILELOR.Cloud.POS.Pub
                             {
                                 // Each outcome passes frmWait to FrmWait before showing its
                                 // message, so the wait dialog is not left open over the result.
+                                conn = true;
                                 this.FrmWait(frmWait);
                                 MessageBoxEx.Show(this, "设备连接成功");
-                                conn = true;
                             }
                             else
                             {
@@ -95,9 +95,9 @@ namespace MILELOR.Cloud.POS.Pub
                         case "迪杰2020":
                             if (DJVideoNew.initWfSDK(ip, port) != 0)
                             {
+                                conn = true;
                                 this.FrmWait(frmWait);
                                 MessageBoxEx.Show(this, "设备连接成功");
-                                conn = true;
                             }
                             else
                             {
@@ -113,8 +113,8 @@ namespace MILELOR.Cloud.POS.Pub
                     DateTime startTime = DateTime.Now;
                     while (true)
                     {
-                        if (finish) break;
-                        // The watchdog stops once finish is set, or after the connect thread has
+                        if (finish || conn) break;
+                        // The watchdog stops once finish or conn is set, or after the connect thread has
                         // run past the limit without setting conn; it polls once a second, so the
                         // timeout fires up to a second after the limit.
                         if ((DateTime.Now - startTime).Seconds > 5 && !conn)
@@ -175,7 +175,7 @@ namespace MILELOR.Cloud.POS.Pub
         private void btnFoodSetup_Click(object sender, EventArgs e)
         {
             HidePnlMain();
-            pnlElebalance.Dock = DockStyle.Fill;
+            this.pnlFoodSetup.Dock = DockStyle.Fill;
             this.pnlFoodSetup.Visible = true;
         }
 
