@@ -60,7 +60,7 @@ namespace MILELOR.Cloud.POS.Pub
                 xml_string.Append(string.Format(@"<CmmdInfo CmmdType=""{0}"" PageNums=""1"">", 19));
                 xml_string.Append("<CmmdTxt>");
                 xml_string.Append(string.Format("<CDATAText>{0}</CDATAText>", Source));
-                xml_string.Append(string.Format(@"<Dataset PrintType='{0}' Printer='{1}'>", "2", printName));
+                xml_string.Append(string.Format(@"<Dataset PrintType='{0}' Printer='{1}'>", "2", System.Security.SecurityElement.Escape(printName)));
                 BizCommon bizCommon = new BizCommon();
                 try
                 {
@@ -289,6 +289,8 @@ namespace MILELOR.Cloud.POS.Pub
                 }
                 Thread threadSend = new Thread(new ThreadStart(delegate
                 {
+                    try
+                    {
                     string response = Sender(StrUrl, "param=" + sb.ToString() + "&respon_type=json");
                     PrintModel obj = JsonHelp.ToObject<PrintModel>(response);
                     bool success = false;
@@ -310,6 +312,11 @@ namespace MILELOR.Cloud.POS.Pub
                     System.IO.StreamWriter SourceFile = System.IO.File.CreateText(tempPath);
                     SourceFile.WriteLine(message);
                     SourceFile.Close();
+                    }
+                    catch (Exception threadException)
+                    {
+                        Log.WriteLog(typeof(FrmSetupNew), threadException);
+                    }
                 }));
                 threadSend.IsBackground = true;
                 threadSend.SetApartmentState(ApartmentState.STA);
@@ -469,7 +476,7 @@ namespace MILELOR.Cloud.POS.Pub
             int index = 0;
             if (pnlNewMainSet.LstView.SelectedItems.Count > 0)
             {
-                foreach (ListViewItem item in pnlNewMainSet.LstView.SelectedItems)
+                foreach (ListViewItem item in pnlNewMainSet.LstView.SelectedItems.Cast<ListViewItem>().Reverse().ToList())
                 {
                     index = item.Index;
                     if (index < (pnlNewMainSet.LstView.Items.Count - 1))
@@ -553,9 +560,9 @@ namespace MILELOR.Cloud.POS.Pub
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                Log.WriteLog(typeof(FrmSetupNew), ex);
             }
         }
 
