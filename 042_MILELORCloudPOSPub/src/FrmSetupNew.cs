@@ -181,7 +181,6 @@ namespace MILELOR.Cloud.POS.Pub
                 pnlPageSet.chkIsDealOffShowSmallCls.Click += chkIsDealOffShowSmallCls_Click;
                 pnlPageSet.chkIsVpayPrintActualPayType.Click += chkIsVpayPrintActualPayType_Click;
                 pnlPageSet.btnBigTItile.Click += btnBigTItile_Click;
-                 pnlPageSet.btnBigTItile.Click += btnBigTItile_Click;
                 pnlPageSet.btnCutPaper.Click += btnCutPaper_Click;
                 //自定义小票事件
                 pnlPageSet.ChkExPageSet_name.Click += ChkExPageSet_name_Click;
