@@ -403,7 +403,7 @@ namespace MILELOR.Cloud.POS.Pub
               
                 if (ret.bResult)
                 {
-                    gifts = JsonHelp.ToObject<List<pos_gift>>(ret.oResult.ToStringEx());
+                    gifts = JsonHelp.ToObject<List<pos_gift>>(ret.oResult.ToStringEx()) ?? new List<pos_gift>();
                     if (gifts?.Count > 0)
                     {
                         // Every gift must carry item_id, because .Value throws on null. AllItems
@@ -754,7 +754,7 @@ namespace MILELOR.Cloud.POS.Pub
                 param.vip_no = objVipInfo.vip_no;
                 param.add_amt = addAmtSum;
                 param.pay_code = pay_code;
-                param.pay_way_name = cmbPayType.SelectedText.ToStringEx(false);
+                param.pay_way_name = cmbPayType.Text.ToStringEx(false);
                 param.lgCompanyId = SysPara.LGCompanyId;
 
                 decimal qty = 0;
@@ -767,9 +767,9 @@ namespace MILELOR.Cloud.POS.Pub
                 {
                     if (dr.Cells["colCheck"].Value.ToStringEx(false) == "1")
                     {
-                        // itemInfo is one field, set by the last row click or by the first-row
-                        // load. That same instance supplies the status, size, subno, unit and
-                        // price for every ticked row in this loop.
+                        // itemInfo is loaded here for each ticked row, so every row supplies its
+                        // own status, size, subno, unit and price.
+                        bi_item itemInfo = biInfo.GetItemInfo(dr.Cells["colGiftId"].Value.ToIntEx().ToString());
                         if (itemInfo == null)
                         {
                             MessageBoxEx.Show(this, string.Format("【{0}】商品不存在，请下载商品档案!", dr.Cells["colGiftName"].Value.ToStringEx(false)));
@@ -844,6 +844,8 @@ namespace MILELOR.Cloud.POS.Pub
                 // modally. CloseWait is called before any message box so that the dialog returns.
                 new Task(() =>
                 {
+                    try
+                    {
                     string req = JsonHelp.ToString(param);
                     string net_req_dec = IOEDString.Request(req, MILELOR.Cloud.POS.Model.SysPara.Key.Substring(0, 8));
                     string md5 = Utility.HashEncode.GetMD5(net_req_dec);
@@ -854,6 +856,8 @@ namespace MILELOR.Cloud.POS.Pub
                         CloseWait(frmwait);
                         if (ret.bResult)
                         {
+                            this.Invoke(new ThreadStart(() =>
+                            {
                             // The receipt prints before the extra-cash payment record is written.
                             // A print failure is reported but does not undo the exchange.
                             if (isPrint)
@@ -883,11 +887,23 @@ namespace MILELOR.Cloud.POS.Pub
                             // Setting DialogResult on a modal form closes it and returns OK to the
                             // caller.
                             this.DialogResult = DialogResult.OK;
+                            }));
                         }
                         else
                         {
                             MessageBoxEx.Show(this, "礼品兑换失败，失败原因:" + ret.errMsg);
                         }
+                    }
+                    else
+                    {
+                        CloseWait(frmwait);
+                        MessageBoxEx.Show(this, "礼品兑换失败，失败原因:" + netret.errMsg);
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.WriteLog(typeof(FrmSoreExchange),ex);
+                        CloseWait(frmwait);
                     }
                 }).Start();
                 frmwait.ShowDialog();
@@ -1680,6 +1696,7 @@ namespace MILELOR.Cloud.POS.Pub
                                                }
                                                catch { }
                                            }
+                                           retFlag = false;
                                            isFinish = true;
                                        }));
                                     }
