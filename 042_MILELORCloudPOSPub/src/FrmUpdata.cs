@@ -16,9 +16,6 @@ namespace MILELOR.Cloud.POS.Pub
         {
             InitializeComponent();
             this.isUpSale = isUpSale;
-            // Updata runs on a worker task and sets prgDown directly, so the cross-thread check is
-            // turned off to keep those assignments from throwing.
-            Control.CheckForIllegalCrossThreadCalls = false;
         }
 
         private bool isUpSale = false;
@@ -37,8 +34,7 @@ namespace MILELOR.Cloud.POS.Pub
                 BizSale bizsale = new BizSale();
                 int sum = EnumHelper.GetNames(typeof(UpInfo)).Length;
                 CtrEnabled(btnUp, false);
-                prgDown.Minimum = 0;
-                prgDown.Maximum = sum;
+                Invoke(new MethodInvoker(delegate { prgDown.Minimum = 0; prgDown.Maximum = sum; }));
 
                 for (int i = 0; i < sum; i++)
                 {
@@ -74,7 +70,8 @@ namespace MILELOR.Cloud.POS.Pub
                             }
                         }
                     } while (isUpSale);
-                    prgDown.Value = i;
+                    int done = i + 1;
+                    Invoke(new MethodInvoker(delegate { prgDown.Value = done; }));
                 }
             }
             catch (Exception e)
@@ -94,7 +91,7 @@ namespace MILELOR.Cloud.POS.Pub
                 // Whether the upload succeeded or failed, the button is re-enabled and the dialog
                 // closes.
                 CtrEnabled(btnUp, true);
-                Close();
+                Invoke(new MethodInvoker(Close));
             }
         }
 
