@@ -424,6 +424,7 @@ namespace MILELOR.Cloud.POS.Pub
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(FrmUpdateApp), ex);
+                throw;
             }
         }
 
