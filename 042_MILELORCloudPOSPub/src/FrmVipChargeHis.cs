@@ -111,7 +111,7 @@ namespace MILELOR.Cloud.POS.Pub
             // the first and the last day.
             queryParam.start_date = dtStartTime.Text + " 00:00:00";
             queryParam.end_date = dtEndTime.Text + " 23:59:59";
-            queryParam.vip_no = vipInfo.vip_no;
+            queryParam.vip_no = vipInfo != null ? vipInfo.vip_no : queryParam.vip_no;
             string strKey = txtKey.Text.Trim();
             queryParam.sech_key = strKey;
 
