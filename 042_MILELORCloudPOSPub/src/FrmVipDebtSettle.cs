@@ -159,8 +159,9 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                // Exceptions are only logged and the user is not told.
+                // Exceptions are logged and the user is told that the query failed.
                 Log.WriteLog(typeof(FrmVipDebtSettle), ex.Message);
+                MessageBoxEx.Show(this, "获取未结算会员欠款单失败：" + ex.Message, "", false);
             }
         }
 
