@@ -127,7 +127,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
             // An empty or null bill list yields an empty detail list, never null.
             rt.Listmaster = Manager.MasterManager.GetListFromOpenDate(softid, date);
             if (rt.Listmaster != null && rt.Listmaster.Count > 0)
-                rt.Listdetails = Manager.DetailManager.GetList(softid, rt.Listmaster.Select(p => p.sheet_no).FirstOrDefault());
+                rt.Listdetails = rt.Listmaster.SelectMany(p => Manager.DetailManager.GetList(softid, p.sheet_no) ?? new List<pos_detail>()).ToList();
             else
                 rt.Listdetails = new List<pos_detail>();
 
