@@ -359,7 +359,7 @@ namespace MILELOR.Food.DAL.PosSale
             }
             else
             {
-                cmdinfo = Manager.MasterManager.UpdateAmt(posSaleParam.softid, posSaleParam.sheetNo, posSaleParam.master);
+                cmdinfo = Manager.MasterManager.UpdateAmt(posSaleParam.master.softid, posSaleParam.master.sheet_no, posSaleParam.master);
                 lstCmdinfo.Add(cmdinfo);
             }
 
