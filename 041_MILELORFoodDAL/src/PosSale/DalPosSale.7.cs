@@ -275,7 +275,10 @@ namespace MILELOR.Food.DAL.PosSale
                 cmdList.Add(cmdInfo2);
             }
 
-            DBHelperMySQL.NewExecuteSqlTran(cmdList);
+            if (!DBHelperMySQL.NewExecuteSqlTran(cmdList))
+            {
+                throw new Exception("更新重量失败");
+            }
 
         }
     }
