@@ -213,9 +213,9 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                                                 foreach (pos_detailtaste taste in posSaleParam.posTastes)
                                                 {
                                                     // Matches on the part's child_sort as it was before
-                                                    // it is renumbered below. The item_id test compares
-                                                    // values that were just set equal.
-                                                    if (hcflow.item_id == detailcs.child_id && detailcs.child_sort == taste.sheet_sort)
+                                                    // it is renumbered below, and on the part's item with
+                                                    // the taste's item.
+                                                    if (hcflow.item_id == taste.item_id && detailcs.child_sort == taste.sheet_sort)
                                                     {
                                                         // Taste texts are joined with a trailing comma, e.g.
                                                         // "spicy,no onion,".
