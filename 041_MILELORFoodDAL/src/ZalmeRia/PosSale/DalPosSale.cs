@@ -209,12 +209,12 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                                          hcflow.teste_txt = string.Empty;
                                          hcflow.man_nums = posSaleParam.saleDesk.man_nums;
                                          // As in the checks around it, a null posTastes is
-                                         // skipped. Tastes are joined by child id and
+                                         // skipped. Tastes are joined by the taste's item and
                                          // child_sort, and each one is followed by a comma.
                                          if (posSaleParam.posTastes != null)
                                          foreach (pos_detailtaste item3 in posSaleParam.posTastes)
                                          {
-                                             int? itemid = hcflow.item_id; var intitem3 = itemcs.child_id;
+                                             int? itemid = hcflow.item_id; var intitem3 = item3.item_id;
                                              if (itemid == intitem3 && itemcs.child_sort == item3.sheet_sort)
                                              {
                                                  hcflow.teste_txt = hcflow.teste_txt + item3.teste_txt + ",";
@@ -720,9 +720,8 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                   foreach (bi_deskroom_statusParam item in arr)
                   {
                       list.Add(Manager.MasterManager.Update_PayState(posSaleParam.master.softid, posSaleParam.master.branch_jg, item.sheet_no, "01"));
-                      // Only the first four characters of the branch code are passed here, so
-                      // branch_jg must be at least four characters long or Substring throws.
-                      list.Add(Manager.DeskRoomStatusManager.Update(posSaleParam.master.softid, posSaleParam.master.branch_jg.Substring(0, 4), item.sheet_no, item.dr_no, "FD"));
+                      // The full branch code is passed here, as for the main table.
+                      list.Add(Manager.DeskRoomStatusManager.Update(posSaleParam.master.softid, posSaleParam.master.branch_jg, item.sheet_no, item.dr_no, "FD"));
                   }
               }
           }
