@@ -198,7 +198,7 @@ namespace MILELOR.Food.DAL.PosSale
                                         if (posSaleParam.posTastes != null)
                                         foreach (Model.pos_detailtaste dr_Taste in posSaleParam.posTastes)
                                         {
-                                            if (model.item_id == posDetailC.child_id && posDetailC.child_sort == dr_Taste.sheet_sort)
+                                            if (model.item_id == dr_Taste.item_id && posDetailC.child_sort == dr_Taste.sheet_sort)
                                             {
                                                 model.teste_txt = model.teste_txt + dr_Taste.teste_txt + ",";
                                             }
@@ -655,9 +655,7 @@ namespace MILELOR.Food.DAL.PosSale
                     foreach (bi_deskroom_statusParam item in fromModel)
                     {
                         list.Add(Manager.MasterManager.Update_PayState(posSaleParam.master.softid, posSaleParam.master.branch_jg, item.sheet_no, "01"));
-                        // Here the branch number is cut to its first 4 characters, unlike the
-                        // other calls, and throws when branch_jg is shorter than 4 characters.
-                        list.Add(Manager.DeskRoomStatusManager.Update(posSaleParam.master.softid, posSaleParam.master.branch_jg.Substring(0, 4), item.sheet_no,item.dr_no,"FD"));
+                        list.Add(Manager.DeskRoomStatusManager.Update(posSaleParam.master.softid, posSaleParam.master.branch_jg, item.sheet_no,item.dr_no,"FD"));
                     }
                 }
             }
