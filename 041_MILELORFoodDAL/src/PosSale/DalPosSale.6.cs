@@ -226,11 +226,10 @@ namespace MILELOR.Food.DAL.PosSale
                                                 {
                                                     foreach (pos_detailtaste ptst in posSaleParam.posTastes)
                                                     {
-                                                        // The first half of this test is always true, since
-                                                        // item_id was just set from child_id. The real match
-                                                        // is on child_sort: the sub-dish's own client-side sort,
-                                                        // before it is renumbered below.
-                                                        if (pos_hcmodel.item_id == item1.child_id && item1.child_sort == ptst.sheet_sort)
+                                                        // The match is on the taste's item and on child_sort:
+                                                        // the sub-dish's own client-side sort, before it is
+                                                        // renumbered below.
+                                                        if (pos_hcmodel.item_id == ptst.item_id && item1.child_sort == ptst.sheet_sort)
                                                         {
                                                             pos_hcmodel.teste_txt += ptst.teste_txt + ",";
                                                         }
