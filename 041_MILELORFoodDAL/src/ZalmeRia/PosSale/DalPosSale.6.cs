@@ -157,10 +157,10 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                                                     {
                                                         foreach (pos_detailtaste posTaste in posSaleParam.posTastes)
                                                         {
-                                                            // hcflow.item_id was just set to cs.child_id, so
-                                                            // only the child_sort test filters here. Matching
-                                                            // taste texts are joined with a trailing comma.
-                                                            if (hcflow.item_id == cs.child_id && cs.child_sort == posTaste.sheet_sort)
+                                                            // The taste's item and the child_sort both filter
+                                                            // here. Matching taste texts are joined with a
+                                                            // trailing comma.
+                                                            if (hcflow.item_id == posTaste.item_id && cs.child_sort == posTaste.sheet_sort)
                                                             {
                                                                 hcflow.teste_txt = hcflow.teste_txt + posTaste.teste_txt + ",";
                                                             }
