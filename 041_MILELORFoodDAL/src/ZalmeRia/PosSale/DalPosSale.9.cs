@@ -331,10 +331,14 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
                 decimal? total_cover_org_amt = (posSaleParam.saleDesk?.service_org_amt ?? 0) + (posSaleParam.saleDesk?.mincons_org_amt ?? 0) + (posSaleParam.saleDesk?.cover_org_amt ?? 0) + (posSaleParam.saleDesk?.overmoney_org_amt ?? 0);
                 // The amounts are added to the existing totals rather than replacing them, so each
                 // successful call raises org_amt and real_amt again.
-                comm = "update pos_master set org_amt=org_amt+" + total_cover_org_amt + " ,real_amt=real_amt+" + total_cover_amt + " where softid=" + posSaleParam.master.softid + " and sheet_no=@sheet_no";
+                comm = "update pos_master set org_amt=org_amt+@total_cover_org_amt ,real_amt=real_amt+@total_cover_amt where softid=" + posSaleParam.master.softid + " and sheet_no=@sheet_no";
                 SqlParameter[] updateparameters = new SqlParameter[]{
-                    new SqlParameter("@sheet_no", SqlDbType.VarChar,20)};
+                    new SqlParameter("@sheet_no", SqlDbType.VarChar,20),
+                    new SqlParameter("@total_cover_org_amt", SqlDbType.Decimal),
+                    new SqlParameter("@total_cover_amt", SqlDbType.Decimal)};
                 updateparameters[0].Value = (object)posSaleParam.master.sheet_no ?? string.Empty;
+                updateparameters[1].Value = total_cover_org_amt ?? 0m;
+                updateparameters[2].Value = total_cover_amt ?? 0m;
                 myCommandInfo = new CommandInfo(comm, updateparameters);
                 SqlList.Add(myCommandInfo);
                 #endregion
