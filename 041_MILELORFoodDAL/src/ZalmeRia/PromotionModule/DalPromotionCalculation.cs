@@ -75,11 +75,11 @@ namespace MILELOR.Food.DAL.ZalmeRia.PromotionModule
             try
             {
                 // '*' and '%' rows apply to every member type; with no member type only '*' rows
-                // match, and that branch also drops the softid filter.
+                // match.
                 string where = " and (viptype_no in('*','%') or viptype_no=@viptype_no) and softid= " + softid.ToString();
                 if (string.IsNullOrEmpty(Vip_Type))
                 {
-                    where = " and Viptype_no='*'  ";
+                    where = " and Viptype_no='*'  and softid=@softid";
                 }
                 #region 类别折扣
                 // The time test takes the first five characters of the server time, "HH:mm";
@@ -87,7 +87,8 @@ namespace MILELOR.Food.DAL.ZalmeRia.PromotionModule
                 string sql = "Select  isnull(min(zk_rate),1) from spec_clszk_result where getdate() between start_date  and end_date and substring(convert(varchar(100), getdate(),24),0,6) between start_time and end_time and use_flag='1'  and cls_no= @cls_no and (week_flag='0' or (week_flag='1' and substring(week_str," + Tl.WeekDayInt.ToString() + ", 1)='1'))" + where;
                 SqlParameter[] parameters = {
                     new SqlParameter("@cls_no", Get_Item_Cls_no(softid, item_id) ?? string.Empty),
-                    new SqlParameter("@viptype_no", Vip_Type ?? string.Empty)
+                    new SqlParameter("@viptype_no", Vip_Type ?? string.Empty),
+                    new SqlParameter("@softid", softid)
                 };
                 DbHelper dal = new DbHelper(softid);
                 DataTable dt = dal.QueryTable(sql, parameters);
@@ -125,7 +126,7 @@ namespace MILELOR.Food.DAL.ZalmeRia.PromotionModule
                 string where = " and (viptype_no in('*','%') or viptype_no=@viptype_no)  and softid= "+softid.ToString();
                 if (string.IsNullOrEmpty(Vip_Type))
                 {
-                    where = " and Viptype_no='*'  ";
+                    where = " and Viptype_no='*'  and softid=@softid";
                 }
                 #region 商品折扣
                 // zkprc_flag '0' means zk_prc is a fixed price; otherwise zk_prc is a rate
@@ -133,7 +134,8 @@ namespace MILELOR.Food.DAL.ZalmeRia.PromotionModule
                 string sql = "Select min(case when zkprc_flag='0' then zk_prc else " + Price.ToString() + "*zk_prc end) from spec_itemzk_result  where getdate() between start_date  and end_date and substring(convert(varchar(100), getdate(),24),0,6) between start_time and end_time and use_flag='1'  and item_id=" + item_id.ToString() + " and item_size=@item_size and (week_flag='0' or (week_flag='1' and substring(week_str," + Tl.WeekDayInt.ToString() + ", 1)='1'))" + where;
                 SqlParameter[] parameters = {
                     new SqlParameter("@item_size", item_size ?? string.Empty),
-                    new SqlParameter("@viptype_no", Vip_Type ?? string.Empty)
+                    new SqlParameter("@viptype_no", Vip_Type ?? string.Empty),
+                    new SqlParameter("@softid", softid)
                 };
                 DbHelper dal = new DbHelper(softid);
                 DataTable dt = dal.QueryTable(sql, parameters);
@@ -178,12 +180,12 @@ namespace MILELOR.Food.DAL.ZalmeRia.PromotionModule
                 string where = " and (viptype_no in('*','%') or viptype_no=@viptype_no)  and softid= " + softid.ToString();
                 if (string.IsNullOrEmpty(Vip_Type))
                 {
-                    where = " and Viptype_no='*'  ";
+                    where = " and Viptype_no='*'  and softid=@softid";
                 }
                 // All thresholds reached are returned, highest amt first; real_amt is put straight
                 // into the SQL text.
                 string sql = "select * from spec_amtgive_result  where " + real_amt.ToString() + " >= amt and getdate() between start_date and end_date and substring(convert(varchar(100), getdate(),24),0,6) between start_time and end_time and use_flag = '1' and (week_flag = '0' or (week_flag = '1' and substring(week_str, " + Tl.WeekDayInt + ", 1) = '1'))" + where + " order by amt desc";
-                SqlParameter[] parameters = { new SqlParameter("@viptype_no", Vip_Type ?? string.Empty) };
+                SqlParameter[] parameters = { new SqlParameter("@viptype_no", Vip_Type ?? string.Empty), new SqlParameter("@softid", softid) };
                 DbHelper dal = new DbHelper(softid);
                 DataTable dt = dal.QueryTable(sql, parameters);
                 if (dt != null && dt.Rows.Count > 0)
@@ -271,12 +273,12 @@ namespace MILELOR.Food.DAL.ZalmeRia.PromotionModule
                 string where = " and (viptype_no in('*','%') or viptype_no=@viptype_no) and softid=" + softid.ToString();
                 if (string.IsNullOrEmpty(Vip_Type))
                 {
-                    where = " and Viptype_no='*'  ";
+                    where = " and Viptype_no='*'  and softid=@softid";
                 }
                 #region 满金额减现促销
                 // Of the offers whose amt is reached, the one with the largest free_amt is taken.
                 string sql = "select top 1 * from spec_amtfree_result  where " + real_amt.ToString() + " >= amt and getdate() between start_date and end_date and substring(convert(varchar(100), getdate(),24),0,6) between start_time and end_time and use_flag = '1' and (week_flag = '0' or (week_flag = '1' and substring(week_str, " + Tl.WeekDayInt.ToString() + ", 1) = '1'))" + where + " order by free_amt desc";
-                SqlParameter[] parameters = { new SqlParameter("@viptype_no", Vip_Type ?? string.Empty) };
+                SqlParameter[] parameters = { new SqlParameter("@viptype_no", Vip_Type ?? string.Empty), new SqlParameter("@softid", softid) };
                 DbHelper dal = new DbHelper(softid);
                 DataTable dt = dal.QueryTable(sql, parameters);
                 if (dt != null && dt.Rows.Count > 0)
