@@ -1314,9 +1314,8 @@ namespace MILELOR.Food.DAL.ItemInfo
             try
             {
                 DataTable dt = DBHelperMySQL.QueryTable($"select * from bi_item where softid={softid}");
-                // Loads every dish row for the softid with softid 0 passed to ToModel. Errors are
-                // logged and rethrown.
-                lst = ToModel(dt, 0, "0000");
+                // Loads every dish row for the softid. Errors are logged and rethrown.
+                lst = ToModel(dt, softid, "0000");
             }
             catch (Exception ex)
             {
