@@ -234,7 +234,7 @@ namespace MILELOR.Cloud.POS.Pub
             {
                 return;
             }
-            List<vip_tkResult> _tkResult = vipTKList.Where(p => p.tk_no.Contains(tk_no)).ToList();
+            List<vip_tkResult> _tkResult = vipTKList.Where(p => p.tk_no == tk_no).ToList();
             if (_tkResult.Count == 1)
             {
                 tkResult = _tkResult[0];
@@ -615,6 +615,10 @@ namespace MILELOR.Cloud.POS.Pub
                         MessageBoxEx.Show(this, res.oResult.ToStringEx(), "", true);
                         return;
                     }
+                    if (!string.IsNullOrEmpty(res.oResult.ToStringEx()) && MessageBoxEx.Show(this, res.oResult.ToStringEx(), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) != DialogResult.Yes)
+                    {
+                        return;
+                    }
                     var payInfo = statistics();
                     addDataGrid(payInfo);
                     OperAddLog(payInfo);
@@ -906,7 +910,7 @@ namespace MILELOR.Cloud.POS.Pub
                         CloseWait(frmwait);
                     });
                     threadVpay.IsBackground = true;
-                    threadVpay.Start();
+                    frmwait.Shown += (s, ev) => threadVpay.Start();
                     if (frmwait != null)
                     {
                         frmwait.ShowDialog();
@@ -1113,6 +1117,7 @@ namespace MILELOR.Cloud.POS.Pub
             catch (Exception ex)
             {
                 Log.Error(ex);
+                sErrMsg = ex.Message;
             }
             return flag;
         }
