@@ -256,7 +256,7 @@ namespace MILELOR.Food.DAL.PosSale
             }
             catch (Exception ex)
             {
-                MILELOR.Utility.Log.WriteLog(typeof(DalBranch), ex.ToString() + ";sql=" + Utils.ToStringEx(fileter)); throw ex;
+                MILELOR.Utility.Log.WriteLog(typeof(DalSaleArea), ex.ToString() + ";sql=" + Utils.ToStringEx(fileter)); throw ex;
             }
         }
 
