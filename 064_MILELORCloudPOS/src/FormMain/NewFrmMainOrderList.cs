@@ -637,6 +637,8 @@ namespace MILELOR.Cloud.POS.FormMain
                 StaticDelegate._SetLblMsg("改价格请输入：价格+ ←");
             if (string.IsNullOrWhiteSpace(strNum) && e.KeyCode == Keys.Right)
                 StaticDelegate._SetLblMsg("改数量请输入：数量+ →");
+            if (string.IsNullOrWhiteSpace(strNum) && (e.KeyCode == Keys.Left || e.KeyCode == Keys.Right))
+                return;
             switch (e.KeyCode)
             {
                 case Keys.Right:
