@@ -201,10 +201,11 @@ namespace MILELOR.Cloud.POS
                     if (frm.ShowDialog() == DialogResult.OK)//点击确定
                     {
                         itemIndex = frm.iSelItemId;
-
+                        frm.Dispose();
                     }
                     else
                     {
+                        frm.Dispose();
                         return;
                     }
                     // The chosen index is normally a control already on the panel. If the panel
