@@ -255,9 +255,11 @@ namespace MILELOR.Cloud.POS.SelfCash
                         if (frmSaleSelItem.ShowDialog() == DialogResult.OK)
                         {
                             selectID = frmSaleSelItem.iSelItemId;
+                            frmSaleSelItem.Dispose();
                         }
                         else
                         {
+                            frmSaleSelItem.Dispose();
                             return;
                         }
                     }
