@@ -289,11 +289,11 @@ namespace MILELOR.Cloud.POS
                     if (smwindow.ShowDialog() == DialogResult.OK)
                     {
                         selitemid = smwindow.iSelItemId;
-
+                        smwindow.Dispose();
                     }
                     else
                     {
-
+                        smwindow.Dispose();
                         return;
 
                     }
@@ -764,11 +764,11 @@ namespace MILELOR.Cloud.POS
                     if (smwindow.ShowDialog() == DialogResult.OK)
                     {
                         selitemid = smwindow.iSelItemId;
-
+                        smwindow.Dispose();
                     }
                     else
                     {
-
+                        smwindow.Dispose();
                         return;
 
                     }
