@@ -956,9 +956,9 @@ namespace MILELOR.Cloud.POS.Pub
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            Pen pen = new Pen(Color.FromArgb(126, 126, 126), 1);
             // Width − 1 and Height − 1 keep the 1-pixel border inside the client area.
-            e.Graphics.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
+            using (Pen pen = new Pen(Color.FromArgb(126, 126, 126), 1))
+                e.Graphics.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
             base.OnPaint(e);
         }
 
