@@ -300,8 +300,8 @@ namespace MILELOR.Food.Tools
             }
             );
             thread.IsBackground = true;
-            thread.Start();
             frmWait = new FrmWait("正在加载中，请稍等...");
+            frmWait.Shown += (s, ev) => { thread.Start(); };
             frmWait.ShowDialog();
 
         }
@@ -482,8 +482,8 @@ namespace MILELOR.Food.Tools
                     }
                     );
                     thread.IsBackground = true;
-                    thread.Start();
                     frmWait = new FrmWait("正在加载中，请稍等...");
+                    frmWait.Shown += (s, ev) => { thread.Start(); };
                     frmWait.ShowDialog();
                 }
                 else
