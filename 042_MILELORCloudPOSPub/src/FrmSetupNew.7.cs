@@ -92,8 +92,8 @@ namespace MILELOR.Cloud.POS.Pub
                 // The template is inserted as is, without XML escaping, so its content becomes
                 // part of the request text.
                 aa.AppendFormat("<CDATAText>{0}</CDATAText>", mytemplate);
-                // The printer name is placed in a single-quoted attribute, also without escaping.
-                aa.AppendFormat("<Dataset PrintType='{0}' Printer='{1}'>", "2", LabelPrinter);
+                // The printer name is placed in a single-quoted attribute, with XML escaping.
+                aa.AppendFormat("<Dataset PrintType='{0}' Printer='{1}'>", "2", System.Security.SecurityElement.Escape(LabelPrinter));
 
                 // If building the sample data fails, the error is only logged. The closing tags
                 // below are still appended, and the request is still sent with whatever sample
@@ -556,7 +556,8 @@ namespace MILELOR.Cloud.POS.Pub
                 // are not changed after this point.
                 Thread th = new Thread(() =>
                 {
-
+                    try
+                    {
                     // respon_type=json asks for a JSON reply, which is parsed into PrintModel
                     // below.
                     string strReturn = Sender(strUrl, "WebCommand=" + sb.ToString() + "&respon_type=json");
@@ -584,6 +585,11 @@ namespace MILELOR.Cloud.POS.Pub
                     // back just the first line, so the layout has to stay on one line.
                     sw.WriteLine(message);
                     sw.Close();
+                    }
+                    catch (Exception threadException)
+                    {
+                        MILELOR.Utility.Log.WriteLog(typeof(FrmSetupNew), threadException);
+                    }
                 });
                 // A background thread does not keep the process alive. If the application exits
                 // while the designer is still open, the reply is lost and nothing is saved.
