@@ -361,9 +361,9 @@ namespace MILELOR.Cloud.POS.Pub
                 // existing design can be reopened and edited. A missing file sends an empty
                 // template.
                 printCmd.AppendFormat("<CDATAText>{0}</CDATAText>", modelContent);
-                // The Printer attribute passes the selected printer name through as given, and
+                // The Printer attribute passes the selected printer name XML-escaped, and
                 // PrintType is fixed at "2" for this design request.
-                printCmd.AppendFormat("<Dataset PrintType='{0}' Printer='{1}'>", "2", printName);
+                printCmd.AppendFormat("<Dataset PrintType='{0}' Printer='{1}'>", "2", System.Security.SecurityElement.Escape(printName));
                 //构造参数
                 BizCommon bizCommon = new BizCommon();
                 try
@@ -596,6 +596,8 @@ namespace MILELOR.Cloud.POS.Pub
                 // answers.
                 Thread thrd = new Thread(() =>
                 {
+                    try
+                    {
                     //执行--发起打印命令,发送打印命令到webserver节点,接收打印节点返回信息
                     string responJson = Sender(strUrl, "param=" + sb.ToString() + "&respon_type=json");
                     // When there is no reply or boolReturn is false, the template file is left
@@ -620,6 +622,11 @@ namespace MILELOR.Cloud.POS.Pub
                     StreamWriter streamWriter = File.CreateText(tempPath);
                     streamWriter.WriteLine(tempValue);
                     streamWriter.Close();
+                    }
+                    catch (Exception threadException)
+                    {
+                        Log.WriteLog(typeof(FrmSetup), threadException);
+                    }
                 });
                 thrd.IsBackground = true;
                 thrd.SetApartmentState(ApartmentState.STA);
