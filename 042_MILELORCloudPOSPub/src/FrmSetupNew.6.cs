@@ -83,7 +83,7 @@ namespace MILELOR.Cloud.POS.Pub
                 // The stored layout is placed inside CDATAText so the designer opens the existing
                 // design for editing.
                 sbxml.AppendFormat("<CDATAText>{0}</CDATAText>", strTemplateXml);
-                sbxml.AppendFormat("<Dataset PrintType='{0}' Printer='{1}'>", "2", strPrintName);
+                sbxml.AppendFormat("<Dataset PrintType='{0}' Printer='{1}'>", "2", System.Security.SecurityElement.Escape(strPrintName));
                 //打印字段
                 string tradeCode = "Business";
                 // The trade decides which set of field descriptions is loaded. Any trade not
@@ -523,6 +523,8 @@ namespace MILELOR.Cloud.POS.Pub
                 }
                 Thread t = new Thread(() =>
                 {
+                    try
+                    {
                     // The command goes to the local designer service, and its JSON reply is
                     // parsed. The call is made off the UI thread, so the form is not blocked while
                     // staff work in the designer.
@@ -549,6 +551,11 @@ namespace MILELOR.Cloud.POS.Pub
                     StreamWriter sw = File.CreateText(tempPath);
                     sw.WriteLine(msg);
                     sw.Close();
+                    }
+                    catch (Exception threadException)
+                    {
+                        Log.WriteLog(typeof(FrmSetupNew), threadException);
+                    }
                 });
                 // A background thread does not keep the process alive if the POS closes while the
                 // designer is still open.
