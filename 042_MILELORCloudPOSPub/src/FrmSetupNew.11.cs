@@ -363,16 +363,19 @@ namespace MILELOR.Cloud.POS.Pub
                 MILELOR.Cloud.POS.ControlEx.FrmWait frmWait = new MILELOR.Cloud.POS.ControlEx.FrmWait("加载中，请稍等...");
                 bool finish = false;
                 bool print = false;
+                int claimed = 0;
                 Thread thd = new Thread(new ThreadStart(() =>
                 {
                     if (!Printer.Print("DemoSoft打印测试", Utils.ToStringEx(sText, false), null, ref errMsg))
                     {
+                        if (Interlocked.CompareExchange(ref claimed, 1, 0) != 0) return;
                         FrmWait(frmWait);
                         finish = true;
                         MessageBoxEx.Show(this, "打印失败，失败原因：" + errMsg);
                     }
                     else
                     {
+                        if (Interlocked.CompareExchange(ref claimed, 1, 0) != 0) return;
                         FrmWait(frmWait);
                         MessageBoxEx.Show(this, "打印成功");
                         print = true;
@@ -389,6 +392,10 @@ namespace MILELOR.Cloud.POS.Pub
                         }
                         if ((DateTime.Now - dtBegin).Seconds > 5 && !print)
                         {
+                            if (Interlocked.CompareExchange(ref claimed, 1, 0) != 0)
+                            {
+                                break;
+                            }
                             this.Invoke(new ThreadStart(() =>
                             {
                                 MessageBoxEx.Show(this, "打印超时，请检查打印机设置");
@@ -530,7 +537,7 @@ namespace MILELOR.Cloud.POS.Pub
                 sbxml.Append("<CmmdInfo CmmdType=\"19\" PageNums=\"1\">");
                 sbxml.Append("<CmmdTxt>");
                 sbxml.AppendFormat("<CDATAText>{0}</CDATAText>", strTemplateXml);
-                sbxml.AppendFormat("<Dataset PrintType='{0}' Printer='{1}'>", "2", strPrintName);
+                sbxml.AppendFormat("<Dataset PrintType='{0}' Printer='{1}'>", "2", System.Security.SecurityElement.Escape(strPrintName));
                 string tradeCode = "Business";
                 switch (SysPara.Trade)
                 {
@@ -580,6 +587,8 @@ namespace MILELOR.Cloud.POS.Pub
                 }
                 Thread t = new Thread(() =>
                 {
+                    try
+                    {
                     string strJson = Sender(strUrl, "WebCommand=" + sb.ToString() + "&respon_type=json");
                     PrintModel o = JsonHelp.ToObject<PrintModel>(strJson);
                     string msg = string.Empty;
@@ -594,6 +603,11 @@ namespace MILELOR.Cloud.POS.Pub
                     StreamWriter sw = File.CreateText(tempPath);
                     sw.WriteLine(msg);
                     sw.Close();
+                    }
+                    catch (Exception threadException)
+                    {
+                        Log.WriteLog(typeof(FrmSetupNew), threadException);
+                    }
                 });
                 t.IsBackground = true;
                 t.SetApartmentState(ApartmentState.STA);
