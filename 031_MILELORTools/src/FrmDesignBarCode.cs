@@ -304,7 +304,7 @@ namespace MILELOR.Tools
                 cmd.Append("<CmmdInfo CmmdType=\"19\" PageNums=\"1\">");
                 cmd.Append("<CmmdTxt>");
                 cmd.AppendFormat("<CDATAText>{0}</CDATAText>", Xml);
-                cmd.AppendFormat("<Dataset PrintType='{0}' Printer='{1}'>", "2", printer);
+                cmd.AppendFormat("<Dataset PrintType='{0}' Printer='{1}'>", "2", System.Security.SecurityElement.Escape(printer));
                 BizCommon bll = new BizCommon();
                 try
                 {
