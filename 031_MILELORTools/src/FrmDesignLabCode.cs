@@ -144,8 +144,8 @@ namespace MILELOR.Tools
                 // The stored layout is inserted unescaped. When the file is missing, strXML stays
                 // empty and the element is sent empty.
                 strPrintXML.AppendFormat("<CDATAText>{0}</CDATAText>", strXML);
-                // printname is placed inside a single-quoted attribute as it stands.
-                strPrintXML.AppendFormat("<Dataset PrintType='{0}' Printer='{1}'>", "2", printname);
+                // printname is placed inside a single-quoted attribute, XML-escaped.
+                strPrintXML.AppendFormat("<Dataset PrintType='{0}' Printer='{1}'>", "2", System.Security.SecurityElement.Escape(printname));
 
                 BizCommon bll = new BizCommon();
                 // A failure while building the sample data is only logged. The closing tags below
