@@ -769,7 +769,7 @@ namespace MILELOR.Tools
                 sb.Append("<CmmdInfo CmmdType=\"19\" PageNums=\"1\">");
                 sb.Append("<CmmdTxt>");
                 sb.AppendFormat("<CDATAText>{0}</CDATAText>", myPrintPrintPath);
-                sb.AppendFormat("<Dataset PrintType='{0}' Printer='{1}' Title='条码' >", PrintType, printPort);
+                sb.AppendFormat("<Dataset PrintType='{0}' Printer='{1}' Title='条码' >", PrintType, System.Security.SecurityElement.Escape(printPort));
 
                 BizCommon bc = new BizCommon();
 
