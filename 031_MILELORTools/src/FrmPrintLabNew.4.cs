@@ -133,7 +133,7 @@ namespace MILELOR.Tools
                 strinput.Append("<CDATAText>" + file + "</CDATAText>");
                 // PrintType "0" prints and "1" opens a preview. The printer name comes from the
                 // setup, not from this form.
-                strinput.Append("<Dataset PrintType='" + PrintType + "' Printer='" + printname + "' Title='条码' >");
+                strinput.Append("<Dataset PrintType='" + PrintType + "' Printer='" + System.Security.SecurityElement.Escape(printname) + "' Title='条码' >");
                 BizCommon biz = new BizCommon();
                 try
                 {
