@@ -775,7 +775,7 @@ namespace MILELOR.Tools
                 sbSend.Append("<CmmdTxt>");
                 // The template's first line only is embedded as-is in CDATAText, without escaping.
                 sbSend.AppendFormat("<CDATAText>{0}</CDATAText>", templConstStr);
-                sbSend.AppendFormat("<Dataset PrintType='{0}' Printer='{1}' Title='条码' >", PrintType, printerName);
+                sbSend.AppendFormat("<Dataset PrintType='{0}' Printer='{1}' Title='条码' >", PrintType, System.Security.SecurityElement.Escape(printerName));
                 BizCommon bizComm = new BizCommon();
                 try
                 {
