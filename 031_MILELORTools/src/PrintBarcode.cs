@@ -401,7 +401,7 @@ namespace MILELOR.Tools
                 sXml.AppendFormat("<CDATAText>{0}</CDATAText>", cssSaleDiscPlt);
 
                 sXml.AppendFormat("<Dataset PrintType='{0}' Printer='{1}' Title='{2}' >",
-                    0, printName, "条码");
+                    0, System.Security.SecurityElement.Escape(printName), "条码");
 
                 BizCommon commom = new BizCommon();
                 try
