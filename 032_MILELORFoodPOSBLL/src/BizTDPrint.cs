@@ -149,7 +149,7 @@ namespace MILELOR.Food.POS.BLL
                 strXml.Append("<CmmdInfo CmmdType=\"19\" PageNums=\"1\">");
                 strXml.Append("<CmmdTxt>");
                 strXml.AppendFormat("<CDATAText>{0}</CDATAText>", strKxCode);
-                strXml.AppendFormat("<Dataset PrintType='{0}' Printer='{1}' Title='套打{2}' >", "0", tdPrintName, LogName);
+                strXml.AppendFormat("<Dataset PrintType='{0}' Printer='{1}' Title='套打{2}' >", "0", System.Security.SecurityElement.Escape(tdPrintName), LogName);
                 // The layout rows are grouped by TableName. Each group becomes one XML element
                 // named after that table, holding a Fields list and a Records list, its Values in the Fields' order.
                 var groups = structures.OrderBy(p => p.FieldOrder).GroupBy(p => p.TableName);
