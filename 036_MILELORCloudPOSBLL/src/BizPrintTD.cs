@@ -70,9 +70,9 @@ namespace MILELOR.Cloud.POS.BLL
                 sbx.Append("<CmmdInfo CmmdType=\"19\" PageNums=\"1\">");
                 sbx.Append("<CmmdTxt>");
                 sbx.AppendFormat("<CDATAText>{0}</CDATAText>", strModelData);
-                // Printer and title are written as attributes with single quotes. A printer name
-                // containing a quote would end the attribute early.
-                sbx.AppendFormat("<Dataset PrintType='{0}' Printer='{1}' Title='套打测试' >", "0", printerName);
+                // Printer and title are written as attributes with single quotes; the printer name
+                // is XML-escaped, so a quote in it stays inside the attribute.
+                sbx.AppendFormat("<Dataset PrintType='{0}' Printer='{1}' Title='套打测试' >", "0", System.Security.SecurityElement.Escape(printerName));
 
                 string tradeNo = Utils.ToStringEx(SysPara.Trade);
                 BizCommon biz = new BizCommon();
@@ -955,7 +955,7 @@ namespace MILELOR.Cloud.POS.BLL
                 sbx.Append("<CmmdInfo CmmdType=\"19\" PageNums=\"1\">");
                 sbx.Append("<CmmdTxt>");
                 sbx.AppendFormat("<CDATAText>{0}</CDATAText>", strModelData);
-                sbx.AppendFormat("<Dataset PrintType='{0}' Printer='{1}' Title='套打测试' >", "0", printerName);
+                sbx.AppendFormat("<Dataset PrintType='{0}' Printer='{1}' Title='套打测试' >", "0", System.Security.SecurityElement.Escape(printerName));
 
                 string tradeNo = Utils.ToStringEx(SysPara.Trade);
                 BizCommon biz = new BizCommon();
