@@ -398,7 +398,7 @@ namespace MILELOR.Cloud.POS.BLL
                 sb.Append(@"<CmmdInfo CmmdType=""19"" PageNums=""1"">");
                 sb.Append(@"<CmmdTxt>");
                 sb.AppendFormat(@"<CDATAText>{0}</CDATAText>", templateContent);
-                sb.AppendFormat(@"<Dataset PrintType='{0}' Printer='{1}' Title='套打测试' >", "0", printer);
+                sb.AppendFormat(@"<Dataset PrintType='{0}' Printer='{1}' Title='套打测试' >", "0", System.Security.SecurityElement.Escape(printer));
 
                 sb.Append("<pos_master>");
                 #region 打印模板POS定义的字段
