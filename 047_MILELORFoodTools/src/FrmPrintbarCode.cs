@@ -723,7 +723,7 @@ namespace MILELOR.Food.Tools
                 sb.Append("<CmmdInfo CmmdType=\"19\" PageNums=\"1\">");
                 sb.Append("<CmmdTxt>");
                 sb.AppendFormat("<CDATAText>{0}</CDATAText>", strContent);
-                sb.AppendFormat("<Dataset PrintType='{0}' Printer='{1}' Title='条码' >", PrintType, printname);
+                sb.AppendFormat("<Dataset PrintType='{0}' Printer='{1}' Title='条码' >", PrintType, System.Security.SecurityElement.Escape(printname));
                 try
                 {
                     Dictionary<string, string> keyValue = GetNewPrintKeyValue();
