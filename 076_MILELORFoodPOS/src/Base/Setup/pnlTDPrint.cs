@@ -424,10 +424,10 @@ namespace MILELOR.Food.POS.Base.Setup
                 sbstr.Append(@"<CmmdInfo CmmdType=""19"" PageNums=""1"">");
                 sbstr.Append("<CmmdTxt>");
                 sbstr.AppendFormat(@"<CDATAText>{0}</CDATAText>", TagValue);
-                // The printer name is taken from the combo box text as it stands. When no printer
+                // The printer name is taken from the combo box text, XML-escaped. When no printer
                 // has been chosen it is an empty string, and the service receives an empty Printer
                 // attribute.
-                sbstr.AppendFormat(@"<Dataset PrintType='{0}' Printer='{1}'>", "2", printName);
+                sbstr.AppendFormat(@"<Dataset PrintType='{0}' Printer='{1}'>", "2", System.Security.SecurityElement.Escape(printName));
 
                 #region
                 try
