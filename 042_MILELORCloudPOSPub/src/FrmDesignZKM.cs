@@ -107,9 +107,9 @@ namespace MILELOR.Cloud.POS.Pub
                 content.Append("<CmmdInfo CmmdType=\"19\" PageNums=\"1\">");
                 content.Append("<CmmdTxt>");
                 content.AppendFormat("<CDATAText>{0}</CDATAText>", sModelCommand);
-                // The print type "2" and the printer name are passed as attributes of the Dataset
-                // element.
-                content.AppendFormat("<Dataset PrintType='{0}' Printer='{1}'>", "2", sPrintName);
+                // The print type "2" and the printer name (XML-escaped) are passed as attributes of
+                // the Dataset element.
+                content.AppendFormat("<Dataset PrintType='{0}' Printer='{1}'>", "2", System.Security.SecurityElement.Escape(sPrintName));
 
                 #region 构建table数据
                 try
@@ -277,6 +277,8 @@ namespace MILELOR.Cloud.POS.Pub
                 }
                 //创建线程
                 Thread pThread = new Thread(new ThreadStart(() => {
+                    try
+                    {
                     // The call blocks until the print service answers, which can mean until the
                     // staff member closes the designer, because Sender sets no practical timeout.
                     // That is why it runs on its own thread.
@@ -305,6 +307,11 @@ namespace MILELOR.Cloud.POS.Pub
                     StreamWriter fileStreamWriter = File.CreateText(tempPath);
                     fileStreamWriter.WriteLine(sReturnInfo);
                     fileStreamWriter.Close();
+                    }
+                    catch (Exception threadException)
+                    {
+                        Log.WriteLog(typeof(FrmDesignZKM), threadException);
+                    }
                 }));
                 // As a background thread it does not keep the application alive if the POS closes
                 // while the designer is still open.
