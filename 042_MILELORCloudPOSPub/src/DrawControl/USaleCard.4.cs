@@ -389,7 +389,8 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                 // and only when a scale is configured. Cancelling it adds nothing.
                 if (isClick && item.item_flag == "01" && selScale != "无电子秤_none" && unitType == "A" && item.itemcs_flag != "1") //称重商品则录入
                 {
-                    FrmScaleItem frmScaleItem = new FrmScaleItem(item, (decimal)priceRet.Price, oldkg); //重量计算窗体
+                    using (FrmScaleItem frmScaleItem = new FrmScaleItem(item, (decimal)priceRet.Price, oldkg)) //重量计算窗体
+                    {
                     DialogResult dlgResult = frmScaleItem.ShowDialog();
                     if (dlgResult == DialogResult.OK)
                     {
@@ -499,6 +500,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                     else
                     {
                         return;
+                    }
                     }
 
                 }
