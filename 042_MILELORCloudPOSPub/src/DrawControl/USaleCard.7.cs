@@ -358,7 +358,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                         item.item_name = originalItem.item_name;
                         item.item_qty = giftItemQty - Gqty;
                         item.sale_amt = (giftItemQty - Gqty) * Utils.ToDecimal(item.sale_prc);
-                        conversionQty += currItemQty;
+                        conversionQty = currItemQty;
                         surplusPrc += siglDis * ((decimal)(Gqty - conversionQty));
                     }
                     else if (giftItemQty <= Gqty)
