@@ -290,6 +290,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                     tmpUserItemList.Add(copyLine);
                 }
                 this.pnlSaleDetail.Controls.Clear();
+                foreach (UserItemNew old in listUserItem) old.Dispose();
                 listUserItem.Clear();
                 foreach (UserItemNew line in tmpUserItemList)
                 {
@@ -391,8 +392,8 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             bool authorized = AuthOper.Authorized("AE", sheetNo, itemId);
             if (!authorized)
                 return;
-            // Only the first checked item is tested for a discount code.
-            if (checkedItem != null && checkedItem.zkm != null)
+            // Every checked item is tested for a discount code.
+            if (GetCheckedItems().Any(x => x.zkm != null))
             {
                 MessageBoxEx.Show(this.Frm, "已使用折扣码的商品不能赠送", "", false);
                 return;
@@ -406,6 +407,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             try
             {
                 List<UserItemNew> checkedItems = GetCheckedItems();
+                string authOperId = AuthOper.AuthOperId;
                 foreach (UserItemNew line in checkedItems)
                 {
                     // Giving or cancelling drops the promotion type. The promotion sheet is kept
@@ -430,11 +432,11 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                         line.sale_prc = 0;
                         line.sale_amt = 0;
                         line.IsItemGive = true;
-                        // The authorizing operator's id is consumed by the first line given, so
-                        // later lines in the same batch get no power_id.
-                        if (!string.IsNullOrWhiteSpace(AuthOper.AuthOperId))
+                        // The authorizing operator's id is read once before the loop and given to
+                        // every line in the same batch.
+                        if (!string.IsNullOrWhiteSpace(authOperId))
                         {
-                            line.power_id = AuthOper.AuthOperId;
+                            line.power_id = authOperId;
                             AuthOper.AuthOperId = string.Empty;
                         }
                         BizLog.AddLog(new pos_log()
@@ -580,6 +582,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             // 上
             e.Graphics.DrawLine(pen, new Point(e.ClipRectangle.X, e.ClipRectangle.Y),
                 new Point(e.ClipRectangle.X + e.ClipRectangle.Width - 1, e.ClipRectangle.Y));
+            pen.Dispose();
 
         }
 
@@ -593,6 +596,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             //右
             e.Graphics.DrawLine(pen, new Point(e.ClipRectangle.X + e.ClipRectangle.Width - 1, e.ClipRectangle.Y),
                 new Point(e.ClipRectangle.X + e.ClipRectangle.Width - 1, e.ClipRectangle.Y + e.ClipRectangle.Height - 1));
+            pen.Dispose();
         }
 
         private void pnltotal_Paint(object sender, PaintEventArgs e)
