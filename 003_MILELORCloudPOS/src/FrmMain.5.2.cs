@@ -747,7 +747,7 @@ namespace MILELOR.Cloud.POS
             if (uContrl.itemInfo.itemcs_flag == "1")
             {
                 // This cast assumes the panel holds only UserItem controls.
-                foreach (ControlEx.UserItem ctrl in this.pnlSaleDetail.Controls)
+                foreach (ControlEx.UserItem ctrl in this.pnlSaleDetail.Controls.Cast<ControlEx.UserItem>().ToList())
                 {
                     if (ctrl.itemInfo.master_id == uContrl.itemInfo.master_id)
                     {
