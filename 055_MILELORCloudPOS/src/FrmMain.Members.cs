@@ -3997,7 +3997,7 @@ UserItem uItem = GetCheckedSaleItem();
             // 组合商品
             if (uContrl.itemInfo.itemcs_flag == "1")
             {
-                foreach (UserItem ctrl in pnlSaleDetail.Controls.OfType<UserItem>())
+                foreach (UserItem ctrl in pnlSaleDetail.Controls.OfType<UserItem>().ToList())
                 {
                     if (ctrl.itemInfo.master_id == uContrl.itemInfo.master_id)
                     {
