@@ -558,7 +558,7 @@ namespace MILELOR.Cloud.POS
             int sourceCount = pnlSaleDetail.Controls.Count;
             if (uContrl.itemInfo.itemcs_flag == "1")//删除零售特价打包商品，需循环删除
             {
-                foreach (UserItem ctrl in pnlSaleDetail.Controls.OfType<UserItem>())
+                foreach (UserItem ctrl in pnlSaleDetail.Controls.OfType<UserItem>().ToList())
                 {
                     if (ctrl.itemInfo.master_id == uContrl.itemInfo.master_id)
                     {
