@@ -605,7 +605,7 @@ namespace MILELOR.Cloud.POS
             // 组合商品
             if (uContrl.itemInfo.itemcs_flag == "1")
             {
-                foreach (UserItem ctrl in pnlSaleDetail.Controls.OfType<UserItem>())
+                foreach (UserItem ctrl in pnlSaleDetail.Controls.OfType<UserItem>().ToList())
                 {
                     if (ctrl.itemInfo.master_id == uContrl.itemInfo.master_id)
                     {
@@ -621,10 +621,10 @@ namespace MILELOR.Cloud.POS
                         pnlSaleDetail.Controls.Remove(ctrl);
                         listUserItem.Remove(ctrl);
 
-                        var isPoison = GetPoisonFlag(uContrl.itemInfo.poison_flag);
+                        var isPoison = GetPoisonFlag(ctrl.itemInfo.poison_flag);
                         if (sellWay == SellWay.Normal && SysPara.Trade == PosTrade.AppleRetail && isPoison != "0")
                         {
-                            poisonQty -= uContrl.item_qty;
+                            poisonQty -= ctrl.item_qty;
                         }
                         //购物袋减少
                         if (sellWay == SellWay.Normal && SysPara.Trade == PosTrade.AppleRetail && uContrl.IsTJDBOnlyShowMain)
