@@ -1,9 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using MILELOR.Cloud.POS.BLL;
+using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.Model;
+using MILELOR.Cloud.POS.Pub;
+using MILELOR.DBUtility;
 using MILELOR.Utility;
+using MILELOR.Utility.BWSimpleCache;
 using Xunit;
 
 namespace BackEnd.Tests.CentralService
@@ -98,6 +104,52 @@ namespace BackEnd.Tests.CentralService
 
             pi_masterResult pi = Assert.Single(Rows<pi_masterResult>(biz.SelectMaster(new PosOrderParam { softid = SysPara.softid, sheetNo = Utils.ToStringEx(received.oResult), branchNo = SysPara.BranchNo, appFlag = "1" })));
             Assert.Equal("000101/S01/水厂", pi.branch_no + "/" + pi.sup_no + "/" + pi.sup_name);
+        }
+
+        /// <summary>
+        /// With 按单退货 required (IsByInSheetRet "1"), 采购退货 (FrmBuyOutbound) saves the return of a receipt brought in
+        /// by its number (Enter, then 确定), and the return's line points at the receipt's line by its sort.
+        /// </summary>
+        [Fact]
+        public void ReturnByReceiptRequired_LoadedReceipt_IsSavedAgainstItsLine()
+        {
+            BizCaiGou biz = new BizCaiGou();
+            Result received = biz.AddPI(new PIInfo
+            {
+                softid = SysPara.softid, branch_jg = SysPara.BranchNo,
+                Master = new pi_masterResult { softid = SysPara.softid, sup_no = "S01", sup_name = "水厂", branch_no = "0001", oper_id = "1002", deal_man = "0", sheet_amt = 6M, pos_frm = "PC", oper_date = DateTime.Now },
+                Details = new List<pi_detailResult> { new pi_detailResult { softid = SysPara.softid, sheet_sort = 2, item_id = 12, item_name = "可乐", unit_no = "瓶", in_qty = 4, sub_qty = 4, org_prc = 1.5M, real_prc = 1.5M, sub_amt = 6M } }
+            });
+            Assert.True(received.bResult, received.errMsg);
+            string piNo = Utils.ToStringEx(received.oResult);
+            CentralServer.Sql("update pi_master set approve_flag='1' where softid=9503");
+            Exec(DbOperate.Down, "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,item_status,sale_flag,stock_flag) values(9503,12,'01','00','A12','6900000000012','可乐','瓶',3,'01','1','1')",
+                "insert into sys_system_branch(softid,branch_no,sys_id,sys_value) values(9503,'" + SysPara.BranchNo + "','IsByInSheetRet','1')");
+            DataCache.DelCache(SysIds.IsByInSheetRet);
+
+            List<string> messages = new List<string>();
+            using (FrmBuyOutbound frm = new FrmBuyOutbound())
+            using (Timer timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += delegate
+                {
+                    FrmMessage3 box = Application.OpenForms.OfType<FrmMessage3>().FirstOrDefault();
+                    if (box == null) return;
+                    messages.Add(box.msg);
+                    box.Close();
+                };
+                timer.Start();
+                typeof(FrmBuyOutbound).GetMethod("LoadVar", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, null);
+                TextBox orderNo = (TextBox)frm.Controls.Find("txtOrderNo", true)[0];
+                orderNo.Text = piNo;
+                typeof(FrmBuyOutbound).GetMethod("txtOrderNo_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { orderNo, new KeyEventArgs(Keys.Enter) });
+                typeof(FrmBuyOutbound).GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { null, EventArgs.Empty });
+            }
+            DataCache.DelCache(SysIds.IsByInSheetRet);
+
+            Assert.Equal(new[] { "退货成功,请在后台审核" }, messages);
+            ro_detailResult line = Assert.Single(biz.GetRODetail(piNo));
+            Assert.Equal("4:2", line.in_qty.Value.ToString("0") + ":" + line.voucher_sort);
         }
     }
 }

@@ -146,6 +146,41 @@ namespace BackEnd.Tests.CloudPOS
             Assert.Equal("11:2,12:6.75,13:4.5", Column(Select(DbOperate.Up, "select d.item_id || ':' || cast(d.real_amt as text) as d from pos_detail d join pos_master m on m.sheet_no=d.sheet_no where m.sheet_type='11' order by d.item_id"), "d"));
         }
 
+        /// <summary>
+        /// The bread scanned again while the older water line is the one tapped: the bread's line takes the scan and
+        /// is the only line left checked, so 赠送 gives the bread alone and the water is still charged.
+        /// </summary>
+        [Fact]
+        public void FrmMainNew_RepeatScan_LeavesOnlyItsLineChecked()
+        {
+            // Pay (A1) and gifts (AE); a scan adds to the item's line (ScanItemAdd).
+            string oldConfig = MainSaleTests.Prepare(StyleFour, "A1,AE");
+            Exec(DbOperate.Down, "insert into sys_system(softid,sys_id,sys_value) values(7,'ScanItemAdd','1')");
+            DataCache.DelCache(SysIds.ScanItemAdd);
+            FrmMainNew frm = null;
+            decimal total = 0;
+            try
+            {
+                Run(Wait(() => (frm = Application.OpenForms.OfType<FrmMainNew>().FirstOrDefault(f => f.Visible)) != null),
+                    Do(() => Scan(frm, "6900000000017")),
+                    Wait(() => Card(frm).listUserItem.Count == 1),
+                    Do(() => Scan(frm, "6900000000024")),
+                    Wait(() => Card(frm).listUserItem.Count == 2),
+                    Do(() => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Card(frm).listUserItem.First(u => u.itemInfo.item_id == 11), new object[] { EventArgs.Empty })),
+                    Do(() => Scan(frm, "6900000000024")),
+                    Wait(() => Card(frm).listUserItem.Any(u => u.item_qty == 2)),
+                    Do(() => frm.GetType().GetMethod("btnAllFunC_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { Field<object>(frm, "btnGive"), EventArgs.Empty })),
+                    Wait(() => (total = Card(frm).TotalAmt) != 17.5M));
+            }
+            finally
+            {
+                MainSaleTests.Restore(oldConfig);
+                DataCache.DelCache(SysIds.ScanItemAdd);
+            }
+
+            Assert.Equal(2.5M, total);
+        }
+
         private static SetupSet StyleFour
         {
             get { return new SetupSet() { setupOpSet = new SetupOpSet() { PosMainStyle = 4 } }; }

@@ -192,6 +192,45 @@ namespace BackEnd.Tests.CloudPOS
         }
 
         /// <summary>
+        /// With the shift's float counted in the amount due (IsContainsDealAmt) on the page printer, 预打印 leaves the
+        /// amount due the summary shows: each press added the float to it again, and the hand-over printed that.
+        /// </summary>
+        [Fact]
+        public void Style2_HandOverPrePrint_KeepsTheAmountDue()
+        {
+            string config = Prepare(2);
+            Exec(DbOperate.Up, "update pos_deal set work_amt=100 where deal_no='D0001'");
+            Xml.SaveConfig(new SetupSet
+            {
+                setupOpSet = new SetupOpSet { PosMainStyle = 2, IsPrintDealOff = true },
+                setupPrintPageSet = new SetupPrintPageSet { IsContainsDealAmt = true },
+                setupPrintSet = new SetupPrintSet { PrintType = PrintMode.PrintPage16 }
+            });
+            SysPara.RefreshSetup();
+            List<string> summary = null;
+            decimal due = 0;
+            try
+            {
+                Run(() => new NewFrmMain(), main => Sale(main, no => { }).Concat(new[]
+                {
+                    Do(() => StaticDelegate._showMoreFrm(EnumChildrenFrm.交班)),
+                    Wait(() => Open<FrmDealOff1>() != null && (summary = Summary(Open<FrmDealOff1>())).Count > 0),
+                    Do(() => ControlClick.Click(Open<FrmDealOff1>().Controls.Find("btnYuPrint", true)[0])),
+                    Do(() => ControlClick.Click(Open<FrmDealOff1>().Controls.Find("btnYuPrint", true)[0])),
+                    Wait(() => Open<FrmDealOff1>() != null),
+                    Do(() => due = Open<FrmDealOff1>().yjAmt)
+                }).ToArray());
+            }
+            finally
+            {
+                Restore(config);
+            }
+
+            Assert.Contains("实际应交金额:102.50", summary);
+            Assert.Equal(102.50M, due);
+        }
+
+        /// <summary>
         /// 会员 → 消费: the member query hands the member chosen to the sale screen
         /// (FrmMoreControll.FrmVipQuery_GetVipNo); a member of status 01 is set on the sale and the
         /// line takes the member price of its type.
@@ -275,6 +314,29 @@ namespace BackEnd.Tests.CloudPOS
             }
 
             Assert.True(drawn);
+        }
+
+        /// <summary>← on the empty input box shows how to change the price, not the wrong-price error.</summary>
+        [Fact]
+        public void Style2_LeftOnTheEmptyBox_ShowsThePriceHint()
+        {
+            string config = Prepare(2);
+            string shown = null;
+            try
+            {
+                Run(() => new NewFrmMain(), main => new[]
+                {
+                    Wait(() => main.Visible && main.Opacity == 1),
+                    Do(() => KeyDown(Field<TextBox>(Field<Control>(main, "uCtrlSale"), "txtUser"), Keys.Left)),
+                    Do(() => shown = Field<Control>(Field<Control>(main, "uCtrlSale"), "lblMsg").Text)
+                });
+            }
+            finally
+            {
+                Restore(config);
+            }
+
+            Assert.Equal("提示：改价格请输入：价格+ ←", shown);
         }
 
         /// <summary>更多 → 条码标签秤设置 (G) opens the barcode scale download (FrmEbDown).</summary>

@@ -127,5 +127,32 @@ namespace BackEnd.Tests.CloudPOSPub
                 Assert.False(dlg.Visible);
             }
         }
+
+        /// <summary>
+        /// 多商品改价 (AuthOper's batch check) by a cashier whose limits name no A9 entry passes, as
+        /// the single-item check does, instead of failing on the missing entry; and an approver
+        /// whose 抹零 (AW) limit equals the amount may approve it.
+        /// </summary>
+        [Fact]
+        public void AuthOper_LimitsWithoutTheTagPassAndAnAmountAtTheRoundingLimitIsApproved()
+        {
+            string operId = MILELOR.Cloud.POS.Model.SysPara.operId, grantValue = MILELOR.Cloud.POS.Model.SysPara.sGrantValue;
+            try
+            {
+                MILELOR.Cloud.POS.Model.SysPara.operId = "1002";
+                MILELOR.Cloud.POS.Model.SysPara.sGrantValue = "A7:85|;";
+                AuthOper.AuthOperId = string.Empty;
+                Assert.True(AuthOper.Authorized(new System.Collections.Generic.List<MILELOR.Cloud.POS.Model.MoreItemChgPri>
+                {
+                    new MILELOR.Cloud.POS.Model.MoreItemChgPri { roleTag = "A9", disRate = 80, sheet_no = "S1", item_id = "11" }
+                }));
+                Assert.True(AuthOper.CheckAuthorized("AW:5|;", "AW", 5));
+            }
+            finally
+            {
+                MILELOR.Cloud.POS.Model.SysPara.operId = operId;
+                MILELOR.Cloud.POS.Model.SysPara.sGrantValue = grantValue;
+            }
+        }
     }
 }
