@@ -177,7 +177,8 @@ namespace MILELOR.Cloud.POS.Pub
                     if (!blExist)
                     {
                         // Stops at the first failed save. Rows saved before it stay saved and
-                        // logged, and the grid keeps all rows.
+                        // logged and are unchecked, and the grid keeps all rows.
+                        for (int j = 0; j < i; j++) dgvUnSaved.Rows[j].Cells["is_checked"].Value = false;
                         break;
                     }
 
@@ -214,6 +215,7 @@ namespace MILELOR.Cloud.POS.Pub
                     // reading. A copy count of 0 skips printing.
                     if (vipInsPrintNum > 0) NetResult();//小票打印
                     dgvUnSaved.Rows.Clear();
+                    ListUnSaved.Clear();
                     ShowData(true);
                     MessageBoxEx.Show(this, "{0} 会员暂存成功！".With(vipInfo.vip_no));
                 }
@@ -594,41 +596,44 @@ namespace MILELOR.Cloud.POS.Pub
                 var listGoods = new List<vip_storlistResult>();
 
                 //生成一个满足格式的表格来进行小票的打印
-                for (int i = 0; i < dgvUnSaved.Rows.Count; i++)
+                Invoke((MethodInvoker)delegate
                 {
-                    if (!(bool)dgvUnSaved.Rows[i].Cells["is_checked"].Value ||
-                        dgvUnSaved.Rows[i].Cells["colItemQty"].Value.ToDecimal() <= 0) continue;
-
-                    var iItemId = dgvUnSaved.Rows[i].Cells["itemid"].Value.ToIntEx();
-                    decimal num = dgvUnSaved.Rows[i].Cells["colItemQty"].Value.ToDecimal();
-                    var unitType = dgvUnSaved.Rows[i].Cells["unit_type"].Value.ToStringEx();
-                    if (unitType.Equals("B"))//箱单位存货
+                    for (int i = 0; i < dgvUnSaved.Rows.Count; i++)
                     {
-                        num = dgvUnSaved.Rows[i].Cells["colItemQty"].Value.ToDecimal() * dgvUnSaved.Rows[i].Cells["unit_pack"].Value.ToDecimal();
-                    }
+                        if (!(bool)dgvUnSaved.Rows[i].Cells["is_checked"].Value ||
+                            dgvUnSaved.Rows[i].Cells["colItemQty"].Value.ToDecimal() <= 0) continue;
 
-                    vip_storlistResult item = null;
-                    //获取寄存的商品
-                    if (viplist.Count > 0)
-                        item = viplist.FirstOrDefault(t => t.item_id == iItemId);
+                        var iItemId = dgvUnSaved.Rows[i].Cells["itemid"].Value.ToIntEx();
+                        decimal num = dgvUnSaved.Rows[i].Cells["colItemQty"].Value.ToDecimal();
+                        var unitType = dgvUnSaved.Rows[i].Cells["unit_type"].Value.ToStringEx();
+                        if (unitType.Equals("B"))//箱单位存货
+                        {
+                            num = dgvUnSaved.Rows[i].Cells["colItemQty"].Value.ToDecimal() * dgvUnSaved.Rows[i].Cells["unit_pack"].Value.ToDecimal();
+                        }
+
+                        vip_storlistResult item = null;
+                        //获取寄存的商品
+                        if (viplist.Count > 0)
+                            item = viplist.FirstOrDefault(t => t.item_id == iItemId);
                     
-                    // Items the member has not stored before get a new line taken from the grid
-                    // cells.
-                    if (item == null)
-                    {
-                        item = new vip_storlistResult();
-                        item.item_barcode = dgvUnSaved.Rows[i].Cells["colBarCode"].Value.ToStringEx();
-                        item.item_name = dgvUnSaved.Rows[i].Cells["colItemName"].Value.ToStringEx();
-                        item.item_subno = dgvUnSaved.Rows[i].Cells["colGoodsNo"].Value.ToStringEx();
+                        // Items the member has not stored before get a new line taken from the grid
+                        // cells.
+                        if (item == null)
+                        {
+                            item = new vip_storlistResult();
+                            item.item_barcode = dgvUnSaved.Rows[i].Cells["colBarCode"].Value.ToStringEx();
+                            item.item_name = dgvUnSaved.Rows[i].Cells["colItemName"].Value.ToStringEx();
+                            item.item_subno = dgvUnSaved.Rows[i].Cells["colGoodsNo"].Value.ToStringEx();
+                        }
+                        item.totalqty = item.surplus_qty;
+                        item.now_qty = num;
+                        // viplist still holds the balance from before this deposit, so the receipt
+                        // shows old, added and new totals. Example: surplus 5, now 3, all 8. If
+                        // viplist were reloaded first, the new quantity would be counted twice.
+                        item.all_qty = item.surplus_qty + num;
+                        listGoods.Add(item);
                     }
-                    item.totalqty = item.surplus_qty;
-                    item.now_qty = num;
-                    // viplist still holds the balance from before this deposit, so the receipt
-                    // shows old, added and new totals. Example: surplus 5, now 3, all 8. If
-                    // viplist were reloaded first, the new quantity would be counted twice.
-                    item.all_qty = item.surplus_qty + num;
-                    listGoods.Add(item);
-                }
+                });
                 var model = new VipStorePrintData { title = "存货凭证", is_out_print = false };
                 if (!bizSale.PrintInsData(model, listGoods, vipInfo, ref err, vipInsPrintNum))
                 {
@@ -696,6 +701,7 @@ namespace MILELOR.Cloud.POS.Pub
             // Modal, so the caller waits here until CloseWait runs from Print or from the timeout
             // watcher.
             frmwait.ShowDialog();
+            frmwait.Dispose();
         }
 
         public void CloseWait(FrmWait formWait)
@@ -769,6 +775,7 @@ namespace MILELOR.Cloud.POS.Pub
                     {
                         MessageBoxEx.Show(this, "数量必须大于0！");
                         dgvUnSaved.Rows[rowIndex].Cells["colItemQty"].Value = 1;
+                        dec = 1;
                     }
                     itemChecked.item_qty = dec;
                 }
