@@ -25,14 +25,14 @@ namespace MILELOR.Cloud.POS.Pub
                 #region 此段代码处理加载接口读取方式获取后台会员档案慢，用户等待过久问题
                 // A record is rejected when the query text matches none of card number, phone,
                 // mobile, or the tail of phone or mobile; for example, a query of "5678" still
-                // matches mobile "13800005678". vip_tel and vip_mobile are dereferenced here, so a
-                // null phone field on a record with a card number throws and lands in the catch
-                // below.
+                // matches mobile "13800005678". A null vip_tel is read as empty; vip_mobile is
+                // dereferenced here, so a null mobile field on a record with a card number throws
+                // and lands in the catch below.
                 if (!string.IsNullOrWhiteSpace(obj.vipin_id) &&
                txtQuery.Text.Trim() != obj.vipin_id
                && txtQuery.Text.Trim() != obj.vip_tel
                && txtQuery.Text.Trim() != obj.vip_mobile
-               && (!obj.vip_tel.EndsWith(txtQuery.Text.Trim()))
+               && (!(obj.vip_tel ?? "").EndsWith(txtQuery.Text.Trim()))
                && (!obj.vip_mobile.EndsWith(txtQuery.Text.Trim())))
                 {
                     // Clearing objVipInfo and hiding Edit keeps a stale record from being edited
@@ -273,7 +273,7 @@ namespace MILELOR.Cloud.POS.Pub
                     // The chosen type and branch are cached only after a successful save, so they
                     // become the defaults for the next new member.
                     biz.SetCacheVipTypeNo(cmbVipType.SelectedValue.ToString());
-                    biz.SetCacheVipBranchNo(cmbUseBranch.SelectedValue.ToString());
+                    biz.SetCacheVipBranchNo(Utils.ToStringEx(cmbUseBranch.SelectedValue));
                     state = VipState.Query;
                     SetCtrl();
                     // The new member is reloaded by card number when one was entered, otherwise by
@@ -293,6 +293,7 @@ namespace MILELOR.Cloud.POS.Pub
             catch (Exception e)
             {
                 Log.WriteLog(typeof(FrmVipInfo), e);
+                CloseWait(frmwait);
                 MessageBoxEx.Show(e.Message, "", false);
             }
         }
@@ -325,8 +326,8 @@ namespace MILELOR.Cloud.POS.Pub
                 vip.vip_wx = txtVipWx.Text;
                 vip.can_credit = chk_can_credit.Checked ? "1" : "0";
                 // On update the credit amount is taken from the displayed label, not from
-                // txtCredit.
-                vip.credit_amt = string.IsNullOrWhiteSpace(lblCreditAmt.Text) ? 0M : Convert.ToDecimal(lblCreditAmt.Text);
+                // txtCredit. Credit not allowed sends 0, as on insert.
+                vip.credit_amt = !chk_can_credit.Checked || string.IsNullOrWhiteSpace(lblCreditAmt.Text) ? 0M : Convert.ToDecimal(lblCreditAmt.Text);
                 vip.faceid = this.vpayfaceId;
                 vip.valid_flag = Chkis_CheckValidity.Checked ? "1" : "0";
                 if (Chkis_CheckValidity.Checked)
@@ -378,8 +379,9 @@ namespace MILELOR.Cloud.POS.Pub
                     state = VipState.Query;
                     SetCtrl();
                     // SetText is used here, whereas insert assigns Text; the record is then
-                    // reloaded by member number.
-                    txtQuery.SetText(vip.vip_no);
+                    // reloaded by card number when one is set, otherwise by member number, as
+                    // on insert.
+                    txtQuery.SetText(string.IsNullOrEmpty(vip.vipin_id) ? vip.vip_no : vip.vipin_id);
                     btnQuery_Click(null, null);
                 }
                 else
@@ -390,6 +392,8 @@ namespace MILELOR.Cloud.POS.Pub
             catch (Exception e)
             {
                 Log.WriteLog(typeof(FrmVipInfo), e);
+                CloseWait(frmwait);
+                MessageBoxEx.Show(e.Message, "", false);
             }
         }
 
