@@ -410,10 +410,10 @@ namespace MILELOR.Cloud.POS.Pub
             BizItemInfo bizItemInfo = new BizItemInfo();
             if (string.IsNullOrWhiteSpace(url))
             {
-                if (picVipImage.InvokeRequired) picVipImage.Invoke(new ThreadStart(() => { picVipImage.BackgroundImage = Resources.Vip; }));
+                if (picVipImage.InvokeRequired) picVipImage.Invoke(new ThreadStart(() => { ReplaceVipImage(Resources.Vip); }));
                 else
                 {
-                    picVipImage.BackgroundImage = Resources.Vip;
+                    ReplaceVipImage(Resources.Vip);
                 }
             }
             else
@@ -430,16 +430,31 @@ namespace MILELOR.Cloud.POS.Pub
                     };
                     if (!bizItemInfo.GetSerPic(picPath)) return;
                 }
-                if (picVipImage.InvokeRequired) picVipImage.Invoke(new ThreadStart(() => { picVipImage.BackgroundImage = Image.FromFile(smallPic); }));
+                if (picVipImage.InvokeRequired) picVipImage.Invoke(new ThreadStart(() => { ReplaceVipImage(LoadPicCopy(smallPic)); }));
                 else
                 {
-                    picVipImage.BackgroundImage = Image.FromFile(smallPic);
+                    ReplaceVipImage(LoadPicCopy(smallPic));
                 }
+            }
+        }
+
+        private void ReplaceVipImage(Image img)
+        {
+            Image old = picVipImage.BackgroundImage;
+            picVipImage.BackgroundImage = img;
+            if (old != null && old != img) old.Dispose();
+        }
+
+        private static Image LoadPicCopy(string file)
+        {
+            using (Image tmp = Image.FromFile(file))
+            {
+                return new Bitmap(tmp);
             }
         }
         /// <summary>
         /// Closing is confirmed when a card was written but not saved. Answering No cancels the
-        /// close, but the steps below still run.
+        /// close and skips the steps below.
         /// </summary>
         private void FrmVipInfo_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -452,6 +467,7 @@ namespace MILELOR.Cloud.POS.Pub
                     if (result == DialogResult.No)
                     {
                         e.Cancel = true;
+                        return;
                     }
                 }
                 // Remembers the last member type chosen while adding or editing, then reloads the
@@ -520,6 +536,7 @@ namespace MILELOR.Cloud.POS.Pub
                     if (thdFind != null)
                     {
                         thdFind.Abort();
+                        thdFind.Join();
                     }
                 }
                 catch (ThreadAbortException) { }
