@@ -76,7 +76,8 @@ namespace MILELOR.Cloud.POS.Pub
                 // The text holds a '.', so ss[1] always exists. It holds the text after the point
                 // as it was before this key press.
                 string[] ss = this.txtCredit.Text.Split('.');
-                if (!string.IsNullOrWhiteSpace(ss[1]) && ss[1].Length > 2)
+                if (!string.IsNullOrWhiteSpace(ss[1]) && ss[1].Length >= 2 && this.txtCredit.SelectionLength == 0
+                    && this.txtCredit.SelectionStart > this.txtCredit.Text.IndexOf("."))
                     e.Handled = true;
             }
         }
@@ -97,7 +98,7 @@ namespace MILELOR.Cloud.POS.Pub
         static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
             SaveLog("-----------------------begin--------------------------");
-            SaveLog("CurrentDomain_UnhandledException" + DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss"));
+            SaveLog("CurrentDomain_UnhandledException" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             SaveLog("IsTerminating : " + e.IsTerminating);
             SaveLog(e.ExceptionObject.ToString());
             SaveLog("-----------------------end----------------------------");
@@ -589,6 +590,7 @@ namespace MILELOR.Cloud.POS.Pub
                                             this.vpayfaceId = string.Empty;
                                             MessageBoxEx.Show("此人脸已绑定会员:" + string.Join(",", vipInfos.Select(p => p.vip_no)) + "，无法绑定别的会员");
                                             Log.WriteDebug("此人脸已绑定会员:" + string.Join(",", vipInfos.Select(p => p.vip_no)) + "，无法绑定别的会员");
+                                            return;
                                         }
                                     }
                                     Log.OperLog("人脸识别-人脸编辑 人脸ID：" + this.vpayfaceId + "更新到数据库");
