@@ -398,7 +398,8 @@ namespace MILELOR.Cloud.POS.Pub
                         else
                         {
                             // The form hides itself while the password dialog is open and shows
-                            // itself again only if the password is cancelled.
+                            // itself again if the password is cancelled or a later check refuses
+                            // the member.
                             Hide();//当父窗口不隐藏会触发主窗口重绘(导致刷新图片缓存)
                             using (FrmVipPwd setform = new FrmVipPwd(vipPwd))
                             if (DialogResult.OK != setform.ShowDialog())
@@ -416,12 +417,14 @@ namespace MILELOR.Cloud.POS.Pub
                         //判断会员是否过期
                         if (!objVipInfo.Is_Datevalid)
                         {
+                            Show();
                             MessageBoxEx.Show(this, "会员已经过期不允许使用", "");
                             return;
                         }
                         //判断会员是否被禁用
                         if (objVipInfo.vip_status != "01")//（01正常/02停用）
                         {
+                            Show();
                             MessageBoxEx.Show(this, "会员已经被停用，无法使用", "");
                             return;
                         }
@@ -563,7 +566,7 @@ namespace MILELOR.Cloud.POS.Pub
                             // confirmed straight away through the save and confirm path.
                             if (SysPara.Instance.setupOpSet.OnlyVipInfoAutoEnter)
                             {
-                                btnSave_Click(null, null);
+                                RunOnUi(() => btnSave_Click(null, null));
                             }
                         }
                         else if (vips.Count > 1)
@@ -647,31 +650,40 @@ namespace MILELOR.Cloud.POS.Pub
                     }
                     else
                     {
+                        RunOnUi(() =>
+                        {
+                            MessageBoxEx.Show(this, "没有此会员信息");
+                            txtQuery.Text = "";
+                            vpayfaceId = string.Empty;
+                            SetCtrl();//清空信息框当前会员信息
+                            GetViptype();
+                            GetViparea();
+                        });
+                    }
+                }
+                else if (result1.bResult)
+                {
+                    RunOnUi(() =>
+                    {
                         MessageBoxEx.Show(this, "没有此会员信息");
                         txtQuery.Text = "";
                         vpayfaceId = string.Empty;
                         SetCtrl();//清空信息框当前会员信息
                         GetViptype();
                         GetViparea();
-                    }
-                }
-                else if (result1.bResult)
-                {
-                    MessageBoxEx.Show(this, "没有此会员信息");
-                    txtQuery.Text = "";
-                    vpayfaceId = string.Empty;
-                    SetCtrl();//清空信息框当前会员信息
-                    GetViptype();
-                    GetViparea();
+                    });
                 }
                 else
                 {
-                    MessageBoxEx.Show(this, "查询会员失败,可能服务器查询失败！", "错误代码:" + result1.errMsg);
-                    txtQuery.Text = "";
-                    vpayfaceId = string.Empty;
-                    SetCtrl();//清空信息框当前会员信息
-                    GetViptype();
-                    GetViparea();
+                    RunOnUi(() =>
+                    {
+                        MessageBoxEx.Show(this, "查询会员失败,可能服务器查询失败！", "错误代码:" + result1.errMsg);
+                        txtQuery.Text = "";
+                        vpayfaceId = string.Empty;
+                        SetCtrl();//清空信息框当前会员信息
+                        GetViptype();
+                        GetViparea();
+                    });
                 }
 
                 #endregion
@@ -726,6 +738,18 @@ namespace MILELOR.Cloud.POS.Pub
             }
         }
 
+        private void RunOnUi(System.Threading.ThreadStart action)
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(action);
+            }
+            else
+            {
+                action();
+            }
+        }
+
         private void ShowQueryVip(vip_infoResult obj, bool isShow = true)
         {
             try
@@ -737,7 +761,7 @@ namespace MILELOR.Cloud.POS.Pub
                     // A non-empty card id must still match the query text as an exact card id, tel
                     // or mobile, or as a tel or mobile suffix. Otherwise the result is discarded
                     // as "no such member".
-                    if (txtQuery.Text.Trim() != obj.vipin_id && txtQuery.Text.Trim() != obj.vip_tel && txtQuery.Text.Trim() != obj.vip_mobile && !obj.vip_tel.EndsWith(txtQuery.Text.Trim()) && !obj.vip_mobile.EndsWith(txtQuery.Text.Trim()))
+                    if (txtQuery.Text.Trim() != obj.vipin_id && txtQuery.Text.Trim() != obj.vip_tel && txtQuery.Text.Trim() != obj.vip_mobile && !(obj.vip_tel ?? "").EndsWith(txtQuery.Text.Trim()) && !(obj.vip_mobile ?? "").EndsWith(txtQuery.Text.Trim()))
                     {
                         objVipInfo = null;
                         btnEdit.Visible = false;
