@@ -159,7 +159,7 @@ namespace MILELOR.Cloud.POS.Pub
 
                     // The last type and branch are cached only after a successful save.
                     bizvip.SetCacheVipTypeNo(cmbVipType.SelectedValue.ToString());//记录最后一次选中的会员类型
-                    bizvip.SetCacheVipBranchNo(cmbUseBranch.SelectedValue.ToString());
+                    bizvip.SetCacheVipBranchNo(cmbUseBranch.SelectedValue.ToStringEx());
 
                     state = VipState.Query;
                     SetCtrl();
@@ -184,8 +184,8 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                // Unlike the update path, a failure here is also shown to the user.
                 Log.WriteLog(typeof(FrmVipInfoNew), ex);
+                CloseWait(frmwait);
                 MessageBoxEx.Show(ex.Message, "");
             }
         }
@@ -229,9 +229,9 @@ namespace MILELOR.Cloud.POS.Pub
 
                 vipinfoparam.vip_wx = txtVipWx.Text;
                 vipinfoparam.can_credit = chk_can_credit.Checked ? "1" : "0";
-                // Credit here comes from lblCreditAmt, not the credit input box. A blank label
-                // sends zero.
-                vipinfoparam.credit_amt = string.IsNullOrWhiteSpace(lblCreditAmt.Text) ? decimal.Zero : Convert.ToDecimal(lblCreditAmt.Text);//根据接口规划，须将 信用额度（为“不可用”时添 0） 值传入
+                // Credit here comes from lblCreditAmt, not the credit input box. Disabled credit
+                // or a blank label sends zero.
+                vipinfoparam.credit_amt = !chk_can_credit.Checked || string.IsNullOrWhiteSpace(lblCreditAmt.Text) ? decimal.Zero : Convert.ToDecimal(lblCreditAmt.Text);//根据接口规划，须将 信用额度（为“不可用”时添 0） 值传入
                 vipinfoparam.faceid = vpayfaceId;
                 vipinfoparam.valid_flag = Chkis_CheckValidity.Checked ? "1" : "0";
 
@@ -323,6 +323,8 @@ namespace MILELOR.Cloud.POS.Pub
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(FrmVipInfoNew), ex);
+                CloseWait(frmwait);
+                MessageBoxEx.Show(ex.Message, "");
             }
         }
 
@@ -946,9 +948,8 @@ namespace MILELOR.Cloud.POS.Pub
                     e.Handled = false;
                     break;
                 default:
-                    // As with the mobile box, only digits and backspace are typed in. A hyphen is
-                    // rejected despite the comment above.
-                    if ((e.KeyChar < '0' || e.KeyChar > '9') && e.KeyChar != (char)8)    //判断字符不是数字或者退格键时
+                    // Only digits, the hyphen and backspace are typed in.
+                    if ((e.KeyChar < '0' || e.KeyChar > '9') && e.KeyChar != (char)8 && e.KeyChar != '-')    //判断字符不是数字或者退格键时
                     {
                         e.Handled = true;        //设置该事件已经被处理，对其他处理程序就不在捕获事件。
                     }
