@@ -36,10 +36,10 @@ namespace MILELOR.Cloud.POS.Pub
                 {
                     picVipImage.Invoke(new ThreadStart(delegate
                     {
-                        picVipImage.BackgroundImage = Resources.Vip;
+                        ReplaceVipImage(Resources.Vip);
                     }));
                 }
-                else picVipImage.BackgroundImage = Resources.Vip;
+                else ReplaceVipImage(Resources.Vip);
             }
             else
             {
@@ -68,11 +68,19 @@ namespace MILELOR.Cloud.POS.Pub
                     {
                         // Image.FromFile keeps the file open for as long as the image lives, so
                         // the cached file stays locked while it is shown.
-                        picVipImage.BackgroundImage = Image.FromFile(smallPic);
+                        ReplaceVipImage(Image.FromFile(smallPic));
                     }));
                 }
-                else picVipImage.BackgroundImage = Image.FromFile(smallPic);
+                else ReplaceVipImage(Image.FromFile(smallPic));
             }
+        }
+
+        private void ReplaceVipImage(Image image)
+        {
+            Image old = picVipImage.BackgroundImage;
+            picVipImage.BackgroundImage = image;
+            if (old != null && old != image)
+                old.Dispose();
         }
 
         /// <summary>
@@ -84,15 +92,15 @@ namespace MILELOR.Cloud.POS.Pub
         {
             try
             {
-                // Answering No only sets e.Cancel. The rest of this handler still runs: it saves
-                // the card type, exits the card reader and stops the query thread, even when the
-                // form stays open.
+                // Answering No cancels the close and leaves the handler, so the card reader, the
+                // query thread and the keyboard stay as they are.
                 if (isMakeCard)
                 {
                     DialogResult dr = MessageBoxEx.Show(this, "您已制作了会员卡，如果不保存退出会员卡将无效！您是否关闭？", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
                     if (dr == DialogResult.No)
                     {
                         e.Cancel = true;
+                        return;
                     }
                 }
 
@@ -172,6 +180,7 @@ namespace MILELOR.Cloud.POS.Pub
                     if (this.thdFind != null)
                     {
                         thdFind.Abort();
+                        thdFind.Join();
                     }
                 }
                 catch (ThreadAbortException)
@@ -763,6 +772,7 @@ namespace MILELOR.Cloud.POS.Pub
                     suq = AuthOper.Authorized(Utils.ToStringEx(frm.Tag).ToLower(), "", "");
                     if (!suq)
                     {
+                        this.Show();
                         return;
                     }
                     frm.TopMost = true;
@@ -848,9 +858,9 @@ namespace MILELOR.Cloud.POS.Pub
         private void txtCredit_KeyPress(object sender, KeyPressEventArgs e)
         {
             int asc = e.KeyChar;
-            // Key filter: it allows digits, backspace and one dot. The checks are made on the
-            // whole text, not at the caret, so once the part after the dot is longer than two
-            // characters, further keys are blocked wherever the caret is.
+            // Key filter: it allows digits, backspace and one dot. Once the part after the dot has
+            // two characters, further digits are blocked when typed after the dot with nothing
+            // selected.
             if (asc == 46 && this.txtCredit.Text.IndexOf(".") > -1)
                 e.Handled = true;
             if (asc != 46 && (asc < 48 || asc > 57) && asc != 8)
@@ -860,7 +870,7 @@ namespace MILELOR.Cloud.POS.Pub
             if ((this.txtCredit.Text.Contains(".")) && (asc >= 48 || asc <= 57) && asc != 8)
             {
                 string[] numflot = this.txtCredit.Text.Split('.');
-                if (!string.IsNullOrWhiteSpace(numflot[1]) && numflot[1].Length > 2)
+                if (!string.IsNullOrWhiteSpace(numflot[1]) && numflot[1].Length >= 2 && this.txtCredit.SelectionStart > this.txtCredit.Text.IndexOf(".") && this.txtCredit.SelectionLength == 0)
                     e.Handled = true;
             }
         }
@@ -1127,6 +1137,7 @@ namespace MILELOR.Cloud.POS.Pub
                 var sq = AuthOper.Authorized("AY", "", "");
                 if (!sq)
                 {
+                    this.Show();
                     return;
                 }
                 frm.ShowDialog();
