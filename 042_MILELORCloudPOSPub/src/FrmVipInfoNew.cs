@@ -585,7 +585,7 @@ namespace MILELOR.Cloud.POS.Pub
             }
             else if (Chkis_CheckValidity.Checked && string.IsNullOrWhiteSpace(dtpEndDate.CustomFormat))
             {
-                dtpStartDate.Focus();
+                dtpEndDate.Focus();
                 return "结束日期不能为空！";
             }
             else if (!string.IsNullOrWhiteSpace(dtpStartDate.CustomFormat) && !string.IsNullOrWhiteSpace(dtpEndDate.CustomFormat))
