@@ -127,7 +127,10 @@ namespace MILELOR.Cloud.POS.Pub
                         {
                             Task task = new Task(() =>
                             {
-                                MakeCard(newcardno);
+                                this.Invoke(new ThreadStart(delegate
+                                {
+                                    MakeCard(newcardno);
+                                }));
                             });
                             task.Start();
                         }
@@ -197,7 +200,11 @@ namespace MILELOR.Cloud.POS.Pub
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(FrmVipInfo), ex);
-                MessageBoxEx.Show("异常错误");
+                MessageBoxEx.CloseWait(this, frmwait);
+                this.Invoke(new ThreadStart(delegate
+                {
+                    MessageBoxEx.Show("异常错误");
+                }));
             }
         }
         
