@@ -330,10 +330,16 @@ namespace MILELOR.Cloud.POS.Pub
             else
             {
                 // Entries between pieces drop to the lower whole piece, and entries below one
-                // piece become one piece: 350 points at 100 per piece gives 300.
+                // piece become one piece if the unpaid amount covers it: 350 points at 100 per
+                // piece gives 300. Entries worth more than the unpaid amount are capped by it.
+                if (curKCIntegral / Rule.set_integral * Rule.set_amt > Cur_amt)
+                    curKCIntegral = Cur_amt / Rule.set_amt * Rule.set_integral;
                 int piece = Utils.ToIntEx(Math.Floor(curKCIntegral / Rule.set_integral));
                 if (piece == 0)
                     piece = 1;
+                int pieceAmtCap = Utils.ToIntEx(Math.Floor(Cur_amt / Rule.set_amt));
+                if (piece > pieceAmtCap)
+                    piece = pieceAmtCap;
 
                 decimal curKCIntegral2 = Rule.set_integral * piece;
                 decimal curKCAmt2 = Rule.set_amt * piece;
