@@ -423,7 +423,7 @@ namespace MILELOR.Cloud.POS.Pub
         /// <param name="pay_way"></param>
         private void Quick(string pay_way, bool isNoPay = false)
         {
-            if (!isComp)
+            if (!isComp || Data == null)
                 return;
 
             try
@@ -511,6 +511,7 @@ namespace MILELOR.Cloud.POS.Pub
         {
             try
             {
+                pays.Clear();
                 VipDebtParam param = new VipDebtParam();
                 param.softid = SysPara.softid;
                 param.branchNo = SysPara.BranchNo;
@@ -689,8 +690,11 @@ namespace MILELOR.Cloud.POS.Pub
                                         //记录还款支付明细
                                         bizVip.AddVipPay(SysPara.softid, SysPara.DealNo, this.Data.vipNo,pays);
                                         MessageBoxEx.Show("还款成功");
-                                        this.DialogResult = DialogResult.OK;
-                                        this.Close();
+                                        this.Invoke((ThreadStart)(() =>
+                                        {
+                                            this.DialogResult = DialogResult.OK;
+                                            this.Close();
+                                        }));
                                     }
                                     else
                                     {
@@ -701,6 +705,10 @@ namespace MILELOR.Cloud.POS.Pub
                                 {
                                     MessageBoxEx.Show("发生未知错误");
                                 }
+                            }
+                            else
+                            {
+                                MessageBoxEx.Show(repay.errMsg);
                             }
                         }
                         else
@@ -720,7 +728,8 @@ namespace MILELOR.Cloud.POS.Pub
             }
             catch (Exception ex)
             {
-                throw ex;
+                Log.WriteLog(this.GetType(), ex);
+                MessageBoxEx.Show(ex.Message);
             }
             finally
             {
@@ -847,7 +856,7 @@ namespace MILELOR.Cloud.POS.Pub
         }
 
         /// <summary>
-        /// Every vip_pay added while this dialog is open stays in this list. Net passes the whole
+        /// Pay clears this list at the start of each attempt. Net passes the whole
         /// list to AddVipPay when the repayment succeeds.
         /// </summary>
         List<vip_pay> pays = new List<vip_pay>();
