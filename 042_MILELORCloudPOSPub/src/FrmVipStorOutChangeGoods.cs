@@ -598,8 +598,8 @@ namespace MILELOR.Cloud.POS.Pub
 
             foreach (var model in this.detail_models)
             {
-                // Every saved line is reloaded with the original item's unit type.
-                AddDataGridRow(model.item_model, item.unit_type, true, model);
+                // Every saved line is reloaded with its own saved unit type.
+                AddDataGridRow(model.item_model, model.unit_type, true, model);
             }
         }
         private void btnChangePty_Click(object sender, EventArgs e)
@@ -637,15 +637,18 @@ namespace MILELOR.Cloud.POS.Pub
         /// </summary>
         private void dgvChangeGoods_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            // The subtotal is recomputed only for quantity edits. A zero price or zero quantity
-            // leaves the old subtotal. For example, a price of 13.33 with quantity 2 gives 26.66.
+            // The subtotal is recomputed only for quantity edits. A zero price leaves the old
+            // subtotal, and a zero quantity clears it. For example, a price of 13.33 with quantity 2 gives 26.66.
             if (e.RowIndex == -1 || dgvChangeGoods.Columns[e.ColumnIndex].Name != "colItemQty")
                 return;
 
             if (dgvChangeGoods["col_price", e.RowIndex].Value.ToDecimal() == 0)
                 return;
             if (dgvChangeGoods["colItemQty", e.RowIndex].Value.ToDecimal() == 0)
+            {
+                dgvChangeGoods["col_totalAmt", e.RowIndex].Value = 0m;
                 return;
+            }
             dgvChangeGoods["col_totalAmt", e.RowIndex].Value = dgvChangeGoods["col_price", e.RowIndex].Value.ToDecimal() * dgvChangeGoods["colItemQty", e.RowIndex].Value.ToDecimal();
         }
 
