@@ -169,7 +169,7 @@ namespace MILELOR.Cloud.POS.Pub
             retFlag = true;
             try
             {
-                if ((selectPayType.code_no == "400" || selectPayType.code_no == "500" || selectPayType.code_no == "502" || selectPayType.code_no == "105") && string.IsNullOrWhiteSpace(txtBarcode.Text))
+                if ((selectPayType.code_no == "400" || selectPayType.code_no == "500" || selectPayType.code_no == "502" || selectPayType.code_no == "503" || selectPayType.code_no == "105") && string.IsNullOrWhiteSpace(txtBarcode.Text))
                 {
                     MessageBoxEx.Show(this, "支付码不能为空", "", false);
                     return;
@@ -243,6 +243,7 @@ namespace MILELOR.Cloud.POS.Pub
                         {
                             retFlag = false;
                         }
+                        frmPayAgain.Dispose();
                     }
 
                     if (retFlag)
@@ -441,7 +442,7 @@ namespace MILELOR.Cloud.POS.Pub
                                 item.pay_way = selectPayType.code_no;
                                 item.pay_amt = -vip_store;
                                 item.pay_type = "01"; //储值
-                                item.pay_name = selectPayType.code_value;
+                                item.pay_name = MILELOR.Cloud.POS.BLL.BizPay.GetPayName(new List<string> { item.pay_way });
                                 pays.Add(item);
                                 if (give_amt > 0)
                                 {
@@ -837,7 +838,7 @@ namespace MILELOR.Cloud.POS.Pub
                 string[] str = txtStore.Text.Split('.');
                 if (!string.IsNullOrWhiteSpace(str[1]))
                 {
-                    if (str[1].Length > 2)
+                    if (str[1].Length >= 2 && txtStore.SelectionStart > txtStore.Text.IndexOf(".") && txtStore.SelectionLength == 0)
                     {
                         e.Handled = true;
                         if (asciiCode != 13) isSelect = false;
@@ -1152,7 +1153,7 @@ namespace MILELOR.Cloud.POS.Pub
                 string[] str = txtGive.Text.Split('.');
                 if (!string.IsNullOrWhiteSpace(str[1]))
                 {
-                    if (str[1].Length > 2)
+                    if (str[1].Length >= 2 && txtGive.SelectionStart > txtGive.Text.IndexOf(".") && txtGive.SelectionLength == 0)
                         e.Handled = true;
                 }
             }
@@ -1403,7 +1404,7 @@ namespace MILELOR.Cloud.POS.Pub
                                     var tname = result.pay_type_name;
                                     var qudaoName = "团购券核销(" + tname + ")" ;
                                     retFlag = false;
-                                    errMsg = result.ret_info;
+                                    errMsg = ret.ret_info;
                                     this.logs.Add(new MILELOR.Cloud.POS.Model.pos_log
                                     {
                                         oper_type = Utils.ToStringEx(MILELOR.Cloud.POS.BLL.PosLogType.IS_WxOrAliPayAgain),
@@ -1497,6 +1498,8 @@ namespace MILELOR.Cloud.POS.Pub
                             if (!payResult.bResult)
                             {
                                 errInfo = payResult.msg;
+                                errMsg = payResult.msg;
+                                status = "12";
                                 status2 = "12";
                                 Utility.Log.WriteLog("支付失败，失败原因：" + payResult.msg + " 付款码：" + tradeNo);
                                 return false;
@@ -1520,6 +1523,8 @@ namespace MILELOR.Cloud.POS.Pub
                         else
                         {
                             errInfo = payResult.msg;
+                            errMsg = payResult.msg;
+                            status = "12";
                             status2 = "12";
                             Utility.Log.WriteLog("支付失败，失败原因：" + payResult.msg + " 付款码：" + tradeNo);
                             return false;
@@ -1592,6 +1597,7 @@ namespace MILELOR.Cloud.POS.Pub
             catch (Exception ex)
             {
                 Log.WriteLog(ex);
+                errMsg = ex.Message;
             }
             return retFlag;
         }
@@ -1770,6 +1776,7 @@ namespace MILELOR.Cloud.POS.Pub
             frmQueryGiveVip.GiveVipinfo = GiveVipinfo;
             frmQueryGiveVip.ShowDialog();
             GiveVipinfo = frmQueryGiveVip.GiveVipinfo;
+            frmQueryGiveVip.Dispose();
             LoadGiveVipInfo();
         }
 
@@ -1854,6 +1861,7 @@ namespace MILELOR.Cloud.POS.Pub
                         btnOther.Tag = frm.selectCode.code_no;//选择的支付方式
                         LoadPayImg(btnOther, selectPayType.code_no);
                     }
+                    frm.Dispose();
                 }
                 else
                 {
@@ -1882,7 +1890,9 @@ namespace MILELOR.Cloud.POS.Pub
         {
             Task.Factory.StartNew(() =>
             {
-                LoadExChangePro();
+                //获取所有充值套餐数据
+                this.lst = bizVipinfo.GetExChangePro();
+                this.Invoke(new Action(LoadExChangePro));
             });
 
             if (VipAmtControl)
@@ -1897,12 +1907,15 @@ namespace MILELOR.Cloud.POS.Pub
                         {
                             list = list.FindAll(p => p.full_amt <= VIPCZTopAmt);
                         }
-                        foreach (var item in list)
+                        this.Invoke(new Action(() =>
                         {
-                            MILELOR.Utility.UtilityHandler.CboAddItem(cboStore, Utils.ToStringEx(item.full_amt));
-                        }
+                            foreach (var item in list)
+                            {
+                                MILELOR.Utility.UtilityHandler.CboAddItem(cboStore, Utils.ToStringEx(item.full_amt));
+                            }
 
-                        cboStore.SelectedIndex = 0;
+                            cboStore.SelectedIndex = 0;
+                        }));
 
                     }
                 });
@@ -1932,8 +1945,6 @@ namespace MILELOR.Cloud.POS.Pub
                 pnlExchangeInfo.Controls.Clear();
                 pnlExchangeInfo.Update();
 
-                //获取所有充值套餐数据
-                this.lst = bizVipinfo.GetExChangePro();
                 if (lst?.Count > 0 && VIPCZTopAmt >0)
                 {
                     lst = lst.FindAll(p => p.full_amt <= VIPCZTopAmt);
