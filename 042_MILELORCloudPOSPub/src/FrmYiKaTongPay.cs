@@ -98,6 +98,7 @@ namespace MILELOR.Cloud.POS.Pub
                 {
                     //超时控制
                     Thread threadHKpay = null;
+                    finish = false;
                     // The watchdog polls once a second. It stops when finish is set, or after 60
                     // seconds, when it warns, aborts the payment thread and closes the wait
                     // screen.
