@@ -178,6 +178,7 @@ namespace MILELOR.Cloud.POS.Pub
             {
                 CheckForIllegalCrossThreadCalls = false;
                 InitializeComponent();
+                orgvip_no = _vip_no;
                 vip_no = _vip_no;
                 vip_pass = _vip_pass;
                 spare_cash = 0;
@@ -555,6 +556,7 @@ namespace MILELOR.Cloud.POS.Pub
                 }
                 if (vippayNoPass == "1") isPass = false;
 
+                frmwait?.Dispose();
                 frmwait = new FrmWait($"{"加载中，请稍等..."}");
                 //验证会员
                 string barcode = this.txtbarcode.Text;
@@ -604,6 +606,12 @@ namespace MILELOR.Cloud.POS.Pub
                                 if ((vipinfo.spare_cash.ToDecimal() - vipinfo.least_cash.ToDecimal()) < (payAmt + (samtTotal)))
                                 {
                                     payAmt = vipinfo.spare_cash.ToDecimal() - vipinfo.least_cash.ToDecimal() - samtTotal;
+                                    if (payAmt <= 0)
+                                    {
+                                        this.ShowlblTip(lblMsg, "会员可用余额不足");
+                                        this.finish = true;
+                                        return;
+                                    }
                                     this.vip_no = vipinfo.card_id;
                                     this.payId = this.vip_no;
                                     this.vipin_id = vipinfo.card_inid;
