@@ -16,6 +16,7 @@ namespace IWshRuntimeLibrary
     {
         [DispId(0)]
         string FullName { [MethodImpl(MethodImplOptions.InternalCall), DispId(0)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+        void _VtblGap1_9();
         /// <summary>
         /// Dispatch IDs must match the COM interface, since calls bind by ID, not by name.
         /// </summary>
@@ -25,6 +26,7 @@ namespace IWshRuntimeLibrary
         int WindowStyle { [MethodImpl(MethodImplOptions.InternalCall), DispId(1006)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(1006)] [param: In] set; }
         [DispId(1007)]
         string WorkingDirectory { [MethodImpl(MethodImplOptions.InternalCall), DispId(1007)] [return: MarshalAs(UnmanagedType.BStr)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(1007)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        void _VtblGap2_1();
         /// <summary>
         /// Save writes the shortcut file; property changes stay in memory until it is called.
         /// </summary>
