@@ -327,7 +327,7 @@ namespace MILELOR.Cloud.POS
         /// </summary>
         public void CloseWait(FrmWait frmwait)
         {
-            // Called from the worker thread. Any failure while closing the wait window is ignored.
+            // Called from the worker thread. Any failure while closing the wait window is logged.
             try
             {
                 if (frmwait != null)
@@ -335,8 +335,10 @@ namespace MILELOR.Cloud.POS
                     frmwait.FormClose();
                 }
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                Log.WriteLog(typeof(FrmStockQuery), ex);
+            }
         }
 
         private void txtBarcode_KeyDown(object sender, KeyEventArgs e)
