@@ -299,6 +299,8 @@ namespace MILELOR.Cloud.POS.Pub
 
             if (dgvDetail.Rows.Count <= 0)
                 return;
+            if (e.ColumnIndex != dgvDetail.Columns["colChoice"].Index)
+                return;
             // colChoice is read-only, so the checkbox never toggles itself and this handler flips
             // it instead. MultiSelect is off with full-row selection, so SelectedRows[0] is the
             // clicked row. The bool cast relies on AddToDataGridView setting every tick to false.
