@@ -80,8 +80,8 @@ namespace MILELOR.Cloud.POS.Pub
         private bool isDouble = false;
         private string strTemp = string.Empty;
         /// <summary>
-        /// This is the stability tolerance parsed from ScaleWC. It is compared directly with the
-        /// difference between readings.
+        /// This is the stability tolerance parsed from ScaleWC, in grams. It is divided by 1000
+        /// before comparison with the difference between readings in kilograms.
         /// </summary>
         private int wc = 0;
         private decimal mind = 0;
@@ -680,11 +680,12 @@ namespace MILELOR.Cloud.POS.Pub
                         }
                         string standardValue = tempArr[0];
                         // The first comma field is read as an integer in thousandths, so "1234"
-                        // gives 1.234. On zero, deckg is not assigned and keeps its previous value
-                        // while the state is set to unstable.
+                        // gives 1.234. On zero, deckg is set to zero while the state is set to
+                        // unstable.
                         decimal temp = standardValue.ToIntEx() / 1000.0m;
                         if (temp == 0)
                         {
+                            deckg = 0;
                             System.Threading.Thread.Sleep(100);
                             SetStateStably(false);
                         }
@@ -709,6 +710,7 @@ namespace MILELOR.Cloud.POS.Pub
                         decimal temp1 = standardValue1.ToIntEx() / 100.0m;
                         if (temp1 == 0)
                         {
+                            deckg = 0;
                             System.Threading.Thread.Sleep(100);
                             SetStateStably(false);
                         }
@@ -831,7 +833,7 @@ namespace MILELOR.Cloud.POS.Pub
             // A reading counts as stable when it differs from the previous reading by no more than
             // wc. With wc = 0, only the same value arriving twice in a row is stable. lastDeckg is
             // updated after the check, so each reading is compared with the one just before it.
-            SetStateStably(Math.Abs(deckg - lastDeckg) <= wc);
+            SetStateStably(Math.Abs(deckg - lastDeckg) <= wc / 1000m);
             lastDeckg = deckg;
         }
         #endregion
@@ -997,7 +999,7 @@ namespace MILELOR.Cloud.POS.Pub
                             // rule below then sets it again.
                             if ((deckg > 0) && bstate)
                             {
-                                if (Math.Abs(lastDeckg - deckg) > wc)
+                                if (Math.Abs(lastDeckg - deckg) > wc / 1000m)
                                 {
                                     bstate = false;
                                 }
@@ -1024,7 +1026,7 @@ namespace MILELOR.Cloud.POS.Pub
                         // This rule applies after every driver: a positive reading within wc of
                         // the previous one is marked stable even if the driver reported it as
                         // unstable.
-                        if (deckg > 0 && Math.Abs(lastDeckg - deckg) <= wc)
+                        if (deckg > 0 && Math.Abs(lastDeckg - deckg) <= wc / 1000m)
                         {//大于0的重量判断重量波动
                             bstate = true;
                         }
@@ -1040,15 +1042,15 @@ namespace MILELOR.Cloud.POS.Pub
                             {
                                 deckg -= oldkg.ToDecimal(); //减去皮重
                             }
-                            if (SysPara.Instance.SelScaleShow.IsDouWeight)
-                            {
-                                deckg = 2 * deckg;
-                            }
                             SetStateStably(true);
                         }
                         else
                         {
                             SetStateStably(false);
+                        }
+                        if (SysPara.Instance.SelScaleShow.IsDouWeight)
+                        {
+                            deckg = 2 * deckg;
                         }
                     }
                     else
@@ -1178,6 +1180,7 @@ namespace MILELOR.Cloud.POS.Pub
                     case "容大AURORA-S1":
                     case "容大AURORA-Y1":
                     case "容大AURORA-Y2":
+                    case "容大AURORA-S1_O":
                     case "ACS-S系列":
                     case "PS1XD":
                     case "PS1X6":
