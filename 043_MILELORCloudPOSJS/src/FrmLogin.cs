@@ -395,6 +395,7 @@ namespace MILELOR.Cloud.POS.JS
 
                             if (objResult == DialogResult.No)
                             {
+                                ShowMsg("", false);
                                 return;
                             }
                         }
