@@ -35,8 +35,7 @@ namespace MILELOR.Cloud.POS.JS
             bi_item item = null;
             decimal real = 0, tmp_amt = 0;
             string saleUnit = string.Empty; //正、反单位
-            // Any exception is logged and the lines built so far are returned. The caller cannot
-            // tell a partial list from a complete one.
+            // Any exception is logged and then passed on to the caller.
             try
             {
                 string pos_saleno = BizSystem.GetValue("PosMustInputSaleNo");
@@ -364,20 +363,21 @@ namespace MILELOR.Cloud.POS.JS
                                                     foreach (bi_taste var in (ctrl2 as UserItemFood).tasteInfos)
                                                     {
                                                         //是否计量
+                                                        decimal child_range;
                                                         if (var.qty_dou == "1")
                                                         {
                                                             // A metered child taste is scaled by the primary's
                                                             // quantity, not the child's.
-                                                            var.add_range = Math.Abs((ctrl as UserItemFood).item_qty * var.add_range);
+                                                            child_range = Math.Abs((ctrl as UserItemFood).item_qty * var.add_range);
                                                         }
                                                         else
                                                         {
-                                                            var.add_range = Math.Abs(var.add_range);
+                                                            child_range = Math.Abs(var.add_range);
                                                         }
                                                         tastes.Add(new pos_detailtaste
                                                         {
                                                             //加价
-                                                            add_range = sellWay == SellWay.Back ? -Math.Abs(var.add_range) : var.add_range,
+                                                            add_range = sellWay == SellWay.Back ? -Math.Abs(child_range) : child_range,
                                                             //本味做法是否计量
                                                             qty_dou = var.qty_dou,
                                                             item_id = item.item_id,
@@ -426,6 +426,7 @@ namespace MILELOR.Cloud.POS.JS
             catch (Exception exp)
             {
                 Log.WriteLog(typeof(FrmMainFood), exp);
+                throw;
             }
             return details;
         }
@@ -596,6 +597,8 @@ namespace MILELOR.Cloud.POS.JS
             g.DrawRectangle(myPen, rt);
             //在矩形内绘制文本
             g.DrawString(rectString, f, Brushes.Red, new PointF(100, 150));
+            myPen.Dispose();
+            f.Dispose();
         }
 
         private void txtPay_TextChanged(object sender, EventArgs e)
