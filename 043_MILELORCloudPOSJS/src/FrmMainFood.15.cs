@@ -238,6 +238,7 @@ namespace MILELOR.Cloud.POS.JS
                         else
                         {
                             pnlPage.Visible = false;
+                            listUserItemFood[i].Visible = true;
                         }
                         this.pnlSaleDetail.Controls.Add(listUserItemFood[listUserItemFood.Count - i - 1]);
                     }
@@ -531,18 +532,18 @@ namespace MILELOR.Cloud.POS.JS
                         picIsPrint_Click(sender, e);
                         break;
                     case Keys.Tab:
-                        // Focus() tries to move focus and returns whether it succeeded, so each
-                        // test here also moves focus.
-                        if (pnlItemBigCls.Focus())
+                        // ContainsFocus only reports where focus is now, so exactly one branch
+                        // moves focus on to the next panel.
+                        if (pnlItemBigCls.ContainsFocus)
                         {
                             pnlItemCls2.Select();
                             pnlItemCls2.Focus();
                         }
-                        if (pnlItemCls2.Focus())
+                        else if (pnlItemCls2.ContainsFocus)
                         {
                             pnlSaleDetail.Focus();
                         }
-                        if (pnlSaleDetail.Focus())
+                        else
                         {
                             pnlItemBigCls.Focus();
                         }
