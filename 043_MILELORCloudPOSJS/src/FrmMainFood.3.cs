@@ -160,7 +160,7 @@ namespace MILELOR.Cloud.POS.JS
                                     else
                                     {
                                         (conl as UserItemFood).sale_prc = itemInf.sale_prc;
-                                        (conl as UserItemFood).sale_amt = itemInf.item_qty * itemInf.sale_prc;
+                                        (conl as UserItemFood).sale_amt = (conl as UserItemFood).item_qty * itemInf.sale_prc;
                                     }
 
                                     BizLog.AddLog(new pos_log { oper_type = Utils.ToStringEx(OperTypeList.赠送商品), sheet_no = sheetNo, item_id = itemInf.item_id, oper_txt = "取消赠送，条码为：" + itemInf.item_barcode });
@@ -294,8 +294,8 @@ namespace MILELOR.Cloud.POS.JS
 
                 foreach (var item in itemInfos)
                 {
-                    // Each item is added with a quantity of 1 in the current sell way.
-                    if (AddSaleItem(item.itemInfo, item.unit_type, sellWay, false, item.PrimaryId, 1))
+                    // Each item is added with its own quantity in the current sell way.
+                    if (AddSaleItem(item.itemInfo, item.unit_type, sellWay, false, item.PrimaryId, item.item_qty))
                     {
                         if (item.itemInfo.itemcs_flag == "1" && !isContainDetail)
                             pnlSaleDetail.Update();
