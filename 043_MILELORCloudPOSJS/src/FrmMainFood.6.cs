@@ -24,6 +24,7 @@ namespace MILELOR.Cloud.POS.JS
 
             #region 取VIP价格
             decimal sale_amt = 0;
+            decimal? newRoundAmt = null;
             MILELOR.Cloud.POS.Model.SalePriceRet salePriceRet = MILELOR.Cloud.POS.BLL.BizPrice.GetSalePrice(uItem.itemInfo, uItem.unit_type, vipType, isIntegral, uItem.item_qty, vipInfo, new decimal?(0));
             // The amount is unit price times quantity, e.g. 3.50 × 2 = 7.00, before any doubling
             // or rounding.
@@ -42,7 +43,7 @@ namespace MILELOR.Cloud.POS.JS
                 {
                     // round_amt keeps the difference removed by rounding, e.g. 7.03 rounded to
                     // 7.00 stores 0.03; it is only written when rounding changed the amount.
-                    uItem.round_amt = sale_amt - decSaleAmt;
+                    newRoundAmt = sale_amt - decSaleAmt;
                 }
                 sale_amt = decSaleAmt;
             }
@@ -116,6 +117,8 @@ namespace MILELOR.Cloud.POS.JS
 
                     uItem.sale_prc = salePriceRet.Price.Value;
                     uItem.sale_amt = sale_amt;
+                    if (newRoundAmt.HasValue)
+                        uItem.round_amt = newRoundAmt.Value;
                     uItem.SpecType = salePriceRet.SaleType;
                     uItem.SpecSheet = salePriceRet.SaleSheet_no;
                 }
