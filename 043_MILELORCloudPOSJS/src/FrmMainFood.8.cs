@@ -118,6 +118,7 @@ namespace MILELOR.Cloud.POS.JS
                 else
                 {
                     pnlPage.Visible = false;
+                    listUserItemFood[i].Visible = true;
                 }
                 // Rows are added back to front because a Top-docked control added later is laid
                 // out above earlier ones. The first list item therefore ends up at the top and the
@@ -393,7 +394,8 @@ namespace MILELOR.Cloud.POS.JS
                                 {
                                     if (vipInfo.is_spare == "1")
                                     {
-                                        FrmPayScan frmPayScan = new Pub.FrmPayScan(vipInfo.vip_no, "");
+                                        using (FrmPayScan frmPayScan = new Pub.FrmPayScan(vipInfo.vip_no, ""))
+                                        {
                                         frmPayScan.payWay = "111";
                                         frmPayScan.sheetNo = sheetNo;
                                         frmPayScan.payDetail = GetPayInfos();
@@ -482,6 +484,7 @@ namespace MILELOR.Cloud.POS.JS
                                             });
                                             isVipPay = false;
                                             return;
+                                        }
                                         }
                                     }
                                 }
@@ -637,7 +640,8 @@ namespace MILELOR.Cloud.POS.JS
                             //微支付
                             if (SysPara.vpay_lib == "1")
                             {
-                                FrmPayScan frmPayScan = new Pub.FrmPayScan("", "");
+                                using (FrmPayScan frmPayScan = new Pub.FrmPayScan("", ""))
+                                {
                                 frmPayScan.payWay = "502";
                                 frmPayScan.sheetNo = sheetNo;
                                 frmPayScan.payDetail = GetPayInfos();
@@ -697,6 +701,7 @@ namespace MILELOR.Cloud.POS.JS
                                 {
                                     isVipPay = false;
                                     return;
+                                }
                                 }
                             }
                             else
@@ -857,8 +862,8 @@ namespace MILELOR.Cloud.POS.JS
                         }
                         else
                         {
-                            Log.WriteLog(typeof(FrmMainFood), "支付失败，原因：" + re.errMsg);
-                            MessageBoxEx.Show(this, "支付失败，原因：" + re.errMsg, MessageBoxButtons.OK, MessageBoxIcon.Question,
+                            Log.WriteLog(typeof(FrmMainFood), "支付失败，原因：" + (re != null ? re.errMsg : string.Empty));
+                            MessageBoxEx.Show(this, "支付失败，原因：" + (re != null ? re.errMsg : string.Empty), MessageBoxButtons.OK, MessageBoxIcon.Question,
                                 MessageBoxDefaultButton.Button1);
                         }
                     }
