@@ -69,6 +69,8 @@ namespace MILELOR.Cloud.POS.JS
         {
             int iheigtTop = 60;
             // Cleared so each filter pass rebuilds the grid from only the matching entries.
+            for (int j = this.pnlMoreInfo.Controls.Count - 1; j >= 0; j--)
+                this.pnlMoreInfo.Controls[j].Dispose();
             this.pnlMoreInfo.Controls.Clear();
             List<sys_menu_code> lstMenu = bizMenuCode.GetModels(sWhere, "10");
 
