@@ -47,6 +47,7 @@ namespace MILELOR.Cloud.POS.JS
                 // "100" is what this panel leaves in payWay after any cancelled attempt.
                 payWay = "100";//取消支付宝支付
             }
+            f.Dispose();
         }
 
         private void btnWeiXin_Click(object sender, EventArgs e)
@@ -81,6 +82,7 @@ namespace MILELOR.Cloud.POS.JS
                 {
                     payWay = "100";//取消微信支付
                 }
+                f.Dispose();
             }
         }
 
@@ -114,6 +116,7 @@ namespace MILELOR.Cloud.POS.JS
             {
                 payWay = "100";//取消会员支付
             }
+            f.Dispose();
         }
 
         private void btnBank_Click(object sender, EventArgs e)
@@ -139,6 +142,7 @@ namespace MILELOR.Cloud.POS.JS
             {
                 payWay = "100";//取消银行卡支付
             }
+            f.Dispose();
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
