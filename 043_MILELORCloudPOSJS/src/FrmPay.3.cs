@@ -38,6 +38,11 @@ namespace MILELOR.Cloud.POS.JS
                 // The grid is sized before the points are taken, because GetCtrlPoint uses the
                 // button size set here.
                 GetItemAddNum(pnlPayDetail, out rows, out cols);
+                if (lstPayCard != null && lstPayCard.Count > rows * cols)
+                {
+                    rows = (lstPayCard.Count + cols - 1) / cols;
+                    pnlPayDetail.AutoScroll = true;
+                }
                 List<PointEx> points = GetCtrlPoint(rows, cols);
 
                 if (lstPayCard != null && lstPayCard.Count > 0)
