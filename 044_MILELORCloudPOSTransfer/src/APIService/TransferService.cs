@@ -330,7 +330,7 @@ namespace MILELOR.Cloud.POS.Transfer.APIService
                 {
                     var dr_value = dr[datakey];
 
-                    if (!col_list.Contains(datakey))//云库最新字段防止本地数据库版本太低引起错误
+                    if (!col_list.Split(',').Select(c => c.Trim()).Contains(datakey))//云库最新字段防止本地数据库版本太低引起错误
                     {
                         continue;
                     }
@@ -377,7 +377,7 @@ namespace MILELOR.Cloud.POS.Transfer.APIService
                             if (Utils.ToStringEx(dr[datakey], false).Contains("'"))
                                 whereStr.Append("='" + dr[datakey].Replace("'", "''") + "'");
                             else if (dr[datakey] == null)
-                                cmdtext.Append(",null");
+                                whereStr.Append("=null");
                             else
                                 whereStr.Append("='" + dr[datakey] + "'");
                         }
@@ -442,7 +442,7 @@ namespace MILELOR.Cloud.POS.Transfer.APIService
                             if (Utils.ToStringEx(dr[datakey], false).Contains("'"))
                                 cmdtext.Append("'" + dr[datakey].Replace("'", "''") + "'");
                             else if (dr[datakey] == null)
-                                cmdtext.Append(",null");
+                                cmdtext.Append("null");
                             else
                                 cmdtext.Append("'" + dr[datakey] + "'");
                         }
