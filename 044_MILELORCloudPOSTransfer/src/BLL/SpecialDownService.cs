@@ -67,14 +67,17 @@ namespace MILELOR.Cloud.POS.Transfer.BLL
                                 continue;
                             }
                             // A null value is written as an empty string, so the insert stores ''
-                            // rather than NULL and the delete matches '' only.
+                            // rather than NULL and the delete matches either '' or NULL.
                             string strValue = dicRow[colItemName] ?? string.Empty;
+                            string strWhere = dicRow[colItemName] == null
+                                ? string.Format("({0}='' or {0} is null)", colItemName)
+                                : string.Format("{0}='{1}'", colItemName, strValue.Replace("'", "''"));
                             // The first kept column gets no leading " and" or comma; iCount counts
                             // kept columns only, so skipped keys at the start never cause a
                             // dangling separator.
                             if (iCount > 0)
                             {
-                                wherebuilder.AppendFormat(" and {0}='{1}'", colItemName, strValue.Replace("'", "''"));
+                                wherebuilder.Append(" and " + strWhere);
                                 columnNamesBuilder.Append("," + colItemName);
                                 // Insert values are double-quoted with embedded double quotes
                                 // doubled, while the where clause uses single quotes with single
@@ -84,7 +87,7 @@ namespace MILELOR.Cloud.POS.Transfer.BLL
                             }
                             else
                             {
-                                wherebuilder.AppendFormat(" {0}='{1}'", colItemName, strValue.Replace("'", "''"));
+                                wherebuilder.Append(" " + strWhere);
                                 columnNamesBuilder.Append(colItemName);
                                 columnValuesBuilder.Append("\"" + strValue.Replace("\"", "\"\"") + "\"");
 
