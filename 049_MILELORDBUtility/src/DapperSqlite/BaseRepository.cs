@@ -42,6 +42,8 @@ namespace MILELOR.DBUtility.DapperSqlite
             return num;
         }
 
+        private static readonly object isQueryLock = new object();
+
         /// <summary>
         /// 判断某数据库是否正在被查询
         /// </summary>
@@ -53,6 +55,8 @@ namespace MILELOR.DBUtility.DapperSqlite
             // is added with isdefault in either mode, so a first read returns false.
             var setresult = isdefault;
 
+            lock (isQueryLock)
+            {
             // The shared dictionary is created lazily, on the first call from any repository.
             if (DBConManager.isQuery == null) DBConManager.isQuery = new Dictionary<DbOperate, bool>();
 
@@ -70,6 +74,7 @@ namespace MILELOR.DBUtility.DapperSqlite
             else
             {
                 DBConManager.isQuery.Add(dbType, isdefault);
+            }
             }
 
             return setresult;
