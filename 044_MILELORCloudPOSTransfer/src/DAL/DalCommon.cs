@@ -154,7 +154,7 @@ namespace MILELOR.Cloud.POS.Transfer.DAL
                     }
                 }
 
-                new BaseRepository().TransExecute(sqlList, DbOperate.SQLite, 5);
+                new BaseRepository().TransExecute(sqlList, dbType, 5);
                 flag = true;
                 return flag;
             }
