@@ -170,20 +170,43 @@ namespace MILELOR.Cloud.POS.Transfer.DAL
         {
             int count = 0;
             SQLiteParameter[] parameter = null;
+            List<SQLiteParameter> flagPars = new List<SQLiteParameter>();
             StringBuilder sbSql = new StringBuilder();
             if (string.IsNullOrWhiteSpace(param.itemCls))
             {
+                if (!string.IsNullOrEmpty(param.Item_Name))
+                {
+                    sbSql.Append("select count(1) ");
+                    sbSql.Append(" from (");
+                    sbSql.Append("select * from bi_item where item_status!='00' and Item_name like '%'||@name||'%'");
+                    sbSql.Append(" union ");
+                    sbSql.Append("select * from bi_item where item_status!='00' and py_code like '%'||@name||'%'");
+                    sbSql.Append(")a where softid=@softid");
+
+                    parameter = new SQLiteParameter[] { 
+                    new SQLiteParameter("@softid",DbType.String,15),
+                    new SQLiteParameter("@name",DbType.String)};
+                    parameter[0].Value = param.sortid;
+                    parameter[1].Value = param.Item_Name;
+                }
+                else
+                {
+                DalCommon bll = new DalCommon();
+                string CheckBarCodeLast = bll.GetValue(param.sortid.ToStringEx(), "CheckBarCodeLast");
                 sbSql.Append("select count(1) ");
                 sbSql.Append(" from (");
-                sbSql.Append("select * from bi_item where item_barcode=@key");
+                sbSql.Append("select * from bi_item where item_status!='00' and item_barcode=@key");
                  sbSql.Append(" union ");
-                sbSql.Append("select * from bi_item where item_subno=@key");
+                if (!string.IsNullOrEmpty(CheckBarCodeLast))
+                {
+                    sbSql.AppendFormat("select * from bi_item where item_status!='00' and substr(item_barcode,length(item_barcode)-{0},{1})=@key", CheckBarCodeLast.ToIntEx()-1, CheckBarCodeLast.ToIntEx());
+                    sbSql.Append(" union ");
+                }
+                sbSql.Append("select * from bi_item where item_status!='00' and item_subno=@key");
                 sbSql.Append(" union ");
-                sbSql.Append("select * from bi_item where py_code=@key");
-                sbSql.Append(" union ");
-                sbSql.Append("select * from bi_item where item_name=@key");
+                sbSql.Append("select * from bi_item where item_status!='00' and py_code=@key");
                  sbSql.Append(" union ");
-                sbSql.Append("select * from bi_item where big_barcode=@key");
+                sbSql.Append("select * from bi_item where item_status!='00' and big_barcode=@key");
                 sbSql.Append(")a where softid=@softid");
 
                 parameter = new SQLiteParameter[] { 
@@ -191,11 +214,27 @@ namespace MILELOR.Cloud.POS.Transfer.DAL
                 new SQLiteParameter("@key",DbType.String)};
                 parameter[0].Value = param.sortid;
                 parameter[1].Value = param.sechkey ?? string.Empty;
+                }
             }
             else
             {
                 sbSql.Append("select   count(1) ");
-                sbSql.AppendFormat(" FROM bi_item where softid=@softid and cls_no=@cls_no");
+                sbSql.Append(" FROM bi_item where item_status!='00' and softid=@softid");
+                if (param.itemCls != "*")
+                {
+                    if (param.parent_no == "0")
+                    {
+                        sbSql.Append(" and cls_no like @cls_no||'%'");
+                    }
+                    else
+                    {
+                        sbSql.Append(" and cls_no=@cls_no");
+                    }
+                }
+                if (!string.IsNullOrEmpty(param.item_flag))
+                {
+                    AppendItemFlagFilter(sbSql, param.item_flag, flagPars);
+                }
 
                 parameter = new SQLiteParameter[] { 
                 new SQLiteParameter("@softid",DbType.String,15),
@@ -203,6 +242,11 @@ namespace MILELOR.Cloud.POS.Transfer.DAL
                 };
                 parameter[0].Value = param.sortid;
                 parameter[1].Value = param.itemCls;
+            }
+            if (flagPars.Count > 0)
+            {
+                flagPars.InsertRange(0, parameter);
+                parameter = flagPars.ToArray();
             }
             count = Utils.ToIntEx(GetSingle(sbSql.ToString(), DbOperate.SQLite, parameter));
             return count;
