@@ -190,7 +190,7 @@ namespace MILELOR.Cloud.POS.Transfer
                                 if (iIndex > 0)
                                 {
                                     sbSourceField.Append("," + key);
-                                    if (string.IsNullOrEmpty(d[key]) &&key != "item_ver")
+                                    if (d[key] == null || (string.IsNullOrEmpty(d[key]) &&key != "item_ver"))
                                         sbTargectField.Append(",null");
                                     else
                                     {
@@ -285,6 +285,8 @@ namespace MILELOR.Cloud.POS.Transfer
             catch (Exception ex)
             {
                 Utility.Log.WriteLog(typeof(TransCommon), ex);
+                inserlist.Clear();
+                delLst.Clear();
             }
             return inserlist;
         }
@@ -322,7 +324,7 @@ namespace MILELOR.Cloud.POS.Transfer
                                 if (iIndex > 0)
                                 {
                                     sbSourceField.Append("," + key);
-                                    if (string.IsNullOrEmpty(d[key])&&key != "item_ver")
+                                    if (d[key] == null || (string.IsNullOrEmpty(d[key])&&key != "item_ver"))
                                         sbTargectField.Append(",null");
                                     else
                                     {
@@ -332,7 +334,7 @@ namespace MILELOR.Cloud.POS.Transfer
                                         }
                                         else
                                         {
-                                            sbTargectField.Append(",\"" + d[key] + "\"");
+                                            sbTargectField.Append("," + SqlText(d[key]));
                                         }
                                     }
                                 }
@@ -349,7 +351,7 @@ namespace MILELOR.Cloud.POS.Transfer
                                         }
                                         else
                                         {
-                                            sbTargectField.Append("\"" + d[key] + "\"");
+                                            sbTargectField.Append(SqlText(d[key]));
                                         }
                                     }
                                 }
@@ -393,6 +395,7 @@ namespace MILELOR.Cloud.POS.Transfer
             catch (Exception ex)
             {
                 Utility.Log.WriteDebug(typeof(TransCommon), ex);
+                throw;
             }
             return dic;
         }
@@ -414,6 +417,7 @@ namespace MILELOR.Cloud.POS.Transfer
             catch (Exception ex)
             {
                 Utility.Log.WriteDebug(typeof(TransCommon), ex);
+                throw;
             }
             return dic;
         }
