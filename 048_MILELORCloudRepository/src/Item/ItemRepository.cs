@@ -100,7 +100,7 @@ namespace MILELOR.Cloud.Repository.Item
             return Query<int>(sql, new
             {
                 softid = SysPara.softid,
-                branch_no = SysPara.BranchNo,
+                branch_no = SysPara.BranchNo.Substring(0, 4),
                 item_subno = param.ItemSubNo,
                 cls_no = param.ClsType + "%",
                 search_key = param.SearchKey?.ToUpper(),
@@ -136,7 +136,7 @@ namespace MILELOR.Cloud.Repository.Item
             if (param.IsGetBranch)
             {
                 // Restricts results to categories listed for this branch in sys_branchdata.
-                sb.Append("and bi.cls_no IN(select data_no from sys_branchdata where branch_no=@branch_no)");
+                sb.Append("and bi.cls_no IN(select data_no from sys_branchdata where softid=@softid and branch_no=@branch_no)");
             }
 
             sb.Append("and (");
@@ -195,6 +195,8 @@ namespace MILELOR.Cloud.Repository.Item
                     // EqualTo compares the whole key exactly; any other type matches the key
                     // anywhere in the field. The same operator is used for every searched column.
                     var sqlLike = param.SearchKeyType == QueryType.EqualTo ? " = @search_key" : " like @search_like";
+                    bool andClass = param.QueryType == EItemQueryType.ClassSeach && !string.IsNullOrWhiteSpace(param.ClsType);
+                    if (andClass) sb.Append(" and (");
                     sb.Append($" bi.item_barcode {sqlLike}");
                     // Tail-barcode matching applies only when the setting is above 5 and the key
                     // has exactly that many characters. Otherwise, short keys would match the end
@@ -208,7 +210,7 @@ namespace MILELOR.Cloud.Repository.Item
                         substr(bi.item_barcode,length(bi.item_barcode)-{0},{1})=@search_key and length(bi.item_barcode)>5 
                                          )", checkBarCodeLast - 1, checkBarCodeLast));
                         sb.Append(string.Format(@" or (
-                        substr(bi.item_barcode,length(bi.big_barcode)-{0},{1})=@search_key  and length(bi.big_barcode)>5 
+                        substr(bi.big_barcode,length(bi.big_barcode)-{0},{1})=@search_key  and length(bi.big_barcode)>5 
                                          )", checkBarCodeLast - 1, checkBarCodeLast));
                     }
                     // Also matches extra barcodes kept in bi_itembar for the same softid.
@@ -227,6 +229,7 @@ namespace MILELOR.Cloud.Repository.Item
                     sb.Append(@" or (
                                             bi.item_name " + sqlLike + @"
                                          )");
+                    if (andClass) sb.Append(")");
                 }
             }
 
