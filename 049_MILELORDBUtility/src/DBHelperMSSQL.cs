@@ -673,6 +673,7 @@ namespace MILELOR.DBUtility
                 }
                 finally
                 {
+                    cmd.Parameters.Clear();
                     cmd.Dispose();
                 }
             }
@@ -848,6 +849,7 @@ namespace MILELOR.DBUtility
                 finally
                 {
                     stopw.Stop();
+                    cmd.Parameters.Clear();
                     cmd.Dispose();
                 }
             }
@@ -1345,7 +1347,7 @@ namespace MILELOR.DBUtility
 
                 try
                 {
-                    foreach (SqlParameter p in param)
+                    foreach (SqlParameter p in param ?? new SqlParameter[0])
                     {
                         if (p != null)
                         {
