@@ -342,7 +342,7 @@ namespace MILELOR.DBUtility
                     if (IsMonitor)
                     {
                         stopwatch.Stop();
-                        Log.MonitorLog(string.Format("打开连接:【{0}】失败{1}错误信息：{2}{3} 花费时间:{4}毫秒", MaskConnectionString(connectionString), Environment.NewLine, err.Message, Environment.NewLine, stopwatch.Elapsed.TotalMilliseconds));
+                        Log.MonitorLog(string.Format("打开连接:【{0}】失败{1}错误信息：{2}{3} 花费时间:{4}毫秒", MaskConnectionString(conn.ConnectionString), Environment.NewLine, err.Message, Environment.NewLine, stopwatch.Elapsed.TotalMilliseconds));
                     }
                     throw err;
                 }
@@ -483,6 +483,7 @@ namespace MILELOR.DBUtility
                     string Parameters = string.Empty;
                     foreach (CommandInfo cmdinfo in listcmd)
                     {
+                        Parameters = string.Empty;
                         if (string.IsNullOrEmpty(cmdinfo.CommandText))
                             continue;
                         cmd.CommandText = cmdinfo.CommandText;
@@ -677,6 +678,8 @@ namespace MILELOR.DBUtility
                         cmd.CommandText = cmdinfo.CommandText;
                         if (cmdinfo.cmdType == CommandType.StoredProcedure)
                             cmd.CommandType = CommandType.StoredProcedure;
+                        else
+                            cmd.CommandType = CommandType.Text;
                         string Parameters = string.Empty;
                         if (cmdinfo.MyParameters != null)
                         {
