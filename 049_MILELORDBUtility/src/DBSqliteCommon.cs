@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Data.Common;
 using System.Data.SQLite;
 using MILELOR.Utility;
@@ -18,7 +19,9 @@ namespace MILELOR.DBUtility
             {
                 if (parameters != null && parameters.Length > 0)
                 {
-                    foreach (SQLiteParameter param in parameters)
+                    // Longer names are replaced first so a name that prefixes another does not
+                    // break the longer placeholder.
+                    foreach (SQLiteParameter param in parameters.OrderByDescending(p => (p == null || p.ParameterName == null) ? 0 : p.ParameterName.Length))
                     {
                         string paraValue = Utils.ToStringEx(param.Value, true);
                         string paraName = param.ParameterName;
@@ -66,7 +69,7 @@ namespace MILELOR.DBUtility
                     // Each element is cast to SQLiteParameter. Any other provider's parameter
                     // throws here, and the swallowed exception returns the statement with only the
                     // earlier parameters filled in.
-                    foreach (SQLiteParameter param in parameters)
+                    foreach (SQLiteParameter param in parameters.OrderByDescending(p => (p == null || p.ParameterName == null) ? 0 : p.ParameterName.Length))
                     {
                         string paraValue = Utils.ToStringEx(param.Value, true);
                         string paraName = param.ParameterName;
