@@ -624,7 +624,10 @@ namespace MILELOR.DBUtility
                             lsLog = myDE.CommandText;
                             string cmdText = myDE.CommandText;
                             DbParameter[] cmdParms = myDE.Parameters;
-                            monitorMsg += Environment.NewLine + PrepareCommand(cmd, conn, trans, cmdText, cmdParms);
+                            if (myDE.cmdType == CommandType.StoredProcedure)
+                                monitorMsg += Environment.NewLine + PrepareProcCommand(cmd, conn, trans, cmdText, cmdParms);
+                            else
+                                monitorMsg += Environment.NewLine + PrepareCommand(cmd, conn, trans, cmdText, cmdParms);
 
                             int val = cmd.ExecuteNonQuery();
                             if (val > 0)
