@@ -395,6 +395,8 @@ namespace MILELOR.DBUtility
                             cmd.CommandText = mysqlcmdinfo.CommandText;
                             if (mysqlcmdinfo.cmdType == CommandType.StoredProcedure)
                                 cmd.CommandType = CommandType.StoredProcedure;
+                            else
+                                cmd.CommandType = CommandType.Text;
                             if (mysqlcmdinfo.MyParameters != null)
                             {
                                 foreach (MySqlParameter para in mysqlcmdinfo.MyParameters)
@@ -847,6 +849,7 @@ namespace MILELOR.DBUtility
         }
         #endregion
 
+        [ThreadStatic]
         private static MySqlConnection conn = null;
 
         public static string connectionString = PubConstant.ConnectionString;
