@@ -124,7 +124,7 @@ namespace MILELOR.DBUtility
             bool bl = false;
             try
             {
-                ServiceController[] services = ServiceController.GetDevices();
+                ServiceController[] services = ServiceController.GetServices();
                 foreach (ServiceController sc in services)
                 {
                     if (sc.ServiceName.ToLower() == serviceName.ToLower())
