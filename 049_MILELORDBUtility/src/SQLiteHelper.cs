@@ -903,11 +903,13 @@ namespace MILELOR.DBUtility
 				// 生成命令
 				var cmd = CreateCommand(commandType, commandText, commandParameters);
 				//执行DataReader
-				DbDataReader dataReader = cmd.ExecuteReader();
-				//创建结果
-				var result = ToList<T>(dataReader);
+				using (DbDataReader dataReader = cmd.ExecuteReader())
+				{
+					//创建结果
+					var result = ToList<T>(dataReader);
 
-				return result;
+					return result;
+				}
 			}
 			catch (Exception e)
 			{
@@ -1052,8 +1054,12 @@ namespace MILELOR.DBUtility
 						if (dbName.Equals(propertyInfo.Name))
 						{
 							//设置实例的值为对应名称的值
-							propertyInfo.SetValue(local, Convert.ChangeType(dbDataReader[propertyInfo.Name],
-								propertyInfo.PropertyType), null);
+							object dbValue = dbDataReader[propertyInfo.Name];
+							if (dbValue != DBNull.Value)
+							{
+								Type targetType = Nullable.GetUnderlyingType(propertyInfo.PropertyType) ?? propertyInfo.PropertyType;
+								propertyInfo.SetValue(local, Convert.ChangeType(dbValue, targetType), null);
+							}
 							//跳出循环
 							break;
 						}
@@ -1081,7 +1087,10 @@ namespace MILELOR.DBUtility
 			while (dbDataReader.Read())
 			{
 				//转换值类型
-				T value = (T)Convert.ChangeType(dbDataReader[0], type);
+				object dbValue = dbDataReader[0];
+				T value = (dbValue == DBNull.Value && type.IsValueType)
+					? default(T)
+					: (T)Convert.ChangeType(dbValue, Nullable.GetUnderlyingType(type) ?? type);
 				//将实体对象放进结果集中
 				result.Add(value);
 			}
