@@ -37,6 +37,7 @@ namespace MILELOR.DBUtility
 
         public static string SysLogConnString = "Server=203.0.113.10;Port=3306;User Id=root;Password=;database=bwcloudlog;charset=utf8";
         static Queue<CommandInfo> Data = new Queue<CommandInfo>();
+        private static readonly object timerLock = new object();
 
         /// <summary>
         /// Does nothing unless TestDB is set. The first accepted call starts the one-second write
@@ -48,6 +49,7 @@ namespace MILELOR.DBUtility
                 return;
 
             //定时器，写日志
+            lock (timerLock)
             if (!IsRun)
             {
                 // A due time of 0 runs the first write immediately; after that it repeats every
@@ -63,6 +65,7 @@ namespace MILELOR.DBUtility
                 return;
 
             //定时器，写日志
+            lock (timerLock)
             if (!IsRun)
             {
                 timer = new Timer(new TimerCallback(Write), null, 0, 1000);
@@ -88,6 +91,7 @@ namespace MILELOR.DBUtility
                     return;
 
                 //定时器，写日志
+                lock (timerLock)
                 if (!IsRun)
                 {
                     timer = new Timer(new TimerCallback(Write), null, 0, 1000);
@@ -106,17 +110,27 @@ namespace MILELOR.DBUtility
                 };
 
                 // Entries wait here until the timer callback dequeues them.
-                Data.Enqueue(new CommandInfo(_strsql, parameters));
+                lock (Data)
+                {
+                    Data.Enqueue(new CommandInfo(_strsql, parameters));
+                }
             }
             catch { }
+        }
+
+        private static CommandInfo Next()
+        {
+            lock (Data)
+            {
+                return Data.Count > 0 ? Data.Dequeue() : null;
+            }
         }
 
         private static void Write(object state)
         {
             try
             {
-                // Only one entry is written per tick, so a backlog of 5 entries takes about 5
-                // seconds to drain. IsWriteing skips a tick that arrives while a write is still
+                // Each tick writes every queued entry. IsWriteing skips a tick that arrives while a write is still
                 // running.
                 if (Data.Count > 0 && !IsWriteing)
                 {
@@ -125,8 +139,8 @@ namespace MILELOR.DBUtility
                     {
                         // The entry is dequeued before the insert is tried, so a failed open or
                         // insert drops it for good.
-                        CommandInfo cmdInfo = Data.Dequeue();
-                        if (cmdInfo != null)
+                        CommandInfo cmdInfo;
+                        while ((cmdInfo = Next()) != null)
                         {
                             using (MySql.Data.MySqlClient.MySqlConnection conn = new MySql.Data.MySqlClient.MySqlConnection(SysLogConnString))
                             {
