@@ -70,7 +70,6 @@ namespace MILELOR.Food.RowNumber.CloudPattern
             {
                 PosConfig.PosInstance.PrintSetup.PrintType = PrintMode.NoSign;
             }
-            PosConfig.PosInstance.PrintSetup.PrintType = PrintMode.NoSign;
             if (ConfigureList.ContainsKey("radioButton1"))
             {
                 // Convert.ToBoolean accepts only "True"/"False", ignoring case. Other text throws
