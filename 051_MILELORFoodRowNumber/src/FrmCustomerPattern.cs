@@ -62,12 +62,24 @@ namespace MILELOR.Food.RowNumber
                 // The file is copied into memory so it can be closed right away. Image.FromStream
                 // needs its stream for the image's lifetime, and the MemoryStream fills that role
                 // without keeping the file locked.
-                System.IO.FileStream fs1 = System.IO.File.OpenRead(Img);
-                int byteLength = (int)fs1.Length;
-                byte[] newByte = new byte[byteLength];
-                fs1.Read(newByte, 0, byteLength);
-                Image image = Image.FromStream(new System.IO.MemoryStream(newByte));
-                fs1.Close();
+                System.IO.FileStream fs1 = null;
+                Image image;
+                try
+                {
+                    fs1 = System.IO.File.OpenRead(Img);
+                    int byteLength = (int)fs1.Length;
+                    byte[] newByte = new byte[byteLength];
+                    fs1.Read(newByte, 0, byteLength);
+                    image = Image.FromStream(new System.IO.MemoryStream(newByte));
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                finally
+                {
+                    if (fs1 != null) { fs1.Close(); }
+                }
                 Bitmap bmp = new Bitmap(image);
                 // Only an image that fits the 1024x360 banner panel replaces the designer default.
                 // A larger one is ignored.
