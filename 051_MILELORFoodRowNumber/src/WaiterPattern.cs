@@ -435,11 +435,11 @@ namespace MILELOR.Food.RowNumber
         /// </summary>
         void SortclsControl()
         {
-            // This is also called from the refresh thread; Invoke runs it synchronously on the UI
+            // This is also called from the refresh thread; BeginInvoke queues it to run on the UI
             // thread.
             if (this.InvokeRequired)
             {
-                this.Invoke(new ThreadStart(() => { SortclsControl(); }));
+                this.BeginInvoke(new ThreadStart(() => { SortclsControl(); }));
             }
             else
             {
@@ -507,7 +507,7 @@ namespace MILELOR.Food.RowNumber
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new ThreadStart(() => { DeskRoomControl(sortcls_no, PageIndex); }));
+                this.BeginInvoke(new ThreadStart(() => { DeskRoomControl(sortcls_no, PageIndex); }));
             }
             else
             {
@@ -632,7 +632,7 @@ namespace MILELOR.Food.RowNumber
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new ThreadStart(() => { LineUpControl(PageIndex); }));
+                this.BeginInvoke(new ThreadStart(() => { LineUpControl(PageIndex); }));
             }
             else
             {
@@ -697,6 +697,7 @@ namespace MILELOR.Food.RowNumber
             if (lbl != null && lbl.Tag != null)
             {
                 this.sortcls_no = lbl.Tag.ToString();
+                this.SortPageIndex = 1;
                 DeskRoomControl(lbl.Tag.ToString());
             }
         }
@@ -720,7 +721,7 @@ namespace MILELOR.Food.RowNumber
                     }
                 }
                 Csortcls = SortclsList.Find(x => x.dr_no == lbl.Tag.ToString());
-                labelEx20.Text = Csortcls.dr_name;
+                labelEx20.Text = Csortcls == null ? string.Empty : Csortcls.dr_name;
             }
         }
 
