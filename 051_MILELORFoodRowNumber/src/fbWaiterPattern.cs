@@ -258,7 +258,7 @@ namespace MILELOR.Food.RowNumber
                         // label5 is a control created on the UI thread, and this method runs on
                         // the refresh thread, so the text is set through Invoke. Restarting timer1
                         // starts the scrolling list of tables that are in "JH" status.
-                        label5.Invoke(new ThreadStart(delegate
+                        label5.BeginInvoke(new ThreadStart(delegate
                         {
                             if (!string.IsNullOrEmpty(abs))
                             {
@@ -386,7 +386,7 @@ namespace MILELOR.Food.RowNumber
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new ThreadStart(delegate { SortclsControl(); }));
+                this.BeginInvoke(new ThreadStart(delegate { SortclsControl(); }));
             }
             else
             {
@@ -466,7 +466,7 @@ namespace MILELOR.Food.RowNumber
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new ThreadStart(delegate { DeskRoomControl(sortcls_no, PageIndex); }));
+                this.BeginInvoke(new ThreadStart(delegate { DeskRoomControl(sortcls_no, PageIndex); }));
             }
             else
             {
@@ -597,7 +597,7 @@ namespace MILELOR.Food.RowNumber
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new ThreadStart(delegate { LineUpControl(max, min, PageIndex); }));
+                this.BeginInvoke(new ThreadStart(delegate { LineUpControl(max, min, PageIndex); }));
             }
             else
             {
@@ -768,7 +768,7 @@ namespace MILELOR.Food.RowNumber
                 // The selection is looked up again in SortclsList, so it points at the latest
                 // refreshed entry.
                 Csortcls = SortclsList.Find(x => x.dr_no == lbl.Tag.ToString());
-                labelEx20.Text = Csortcls.dr_name;
+                labelEx20.Text = Csortcls == null ? string.Empty : Csortcls.dr_name;
                 lbl.Refresh();
             }
         }
@@ -1319,10 +1319,12 @@ namespace MILELOR.Food.RowNumber
         private void panelEx3_Paint(object sender, PaintEventArgs e)
         {
             Graphics g = e.Graphics;
-            Pen pen = new Pen(Color.Black);
-            // With the 498 px panel, the line is drawn at y 428, just above the paging buttons at
-            // 438.
-            g.DrawLine(pen, new Point(0, this.panelEx3.Height - 70), new Point(this.panelEx3.Width, this.panelEx3.Height - 70));
+            using (Pen pen = new Pen(Color.Black))
+            {
+                // With the 498 px panel, the line is drawn at y 428, just above the paging buttons at
+                // 438.
+                g.DrawLine(pen, new Point(0, this.panelEx3.Height - 70), new Point(this.panelEx3.Width, this.panelEx3.Height - 70));
+            }
         }
 
         //time函数
