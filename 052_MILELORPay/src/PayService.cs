@@ -41,7 +41,7 @@ namespace MILELOR.Pay
                 aReqData requestData = GetReqData("1000", item_id, initializeData);
                 string json =this.ToString(requestData);
                 PayDLL.request(json, strResult);
-                result = this.ToObject<pRespond>(strResult.ToString());
+                result = this.ToObject<pRespond>(strResult.ToString()) ?? new pRespond { code = -1, data = "返回数据为空" };
                 // If data is not valid Base64, GetDeBase64 returns it unchanged. A plain error
                 // text therefore passes through as is.
                 result.data = GetDeBase64(result.data);
@@ -103,7 +103,7 @@ namespace MILELOR.Pay
                 aReqData requestData = GetReqData("2001", vPayInitRequest.item_id, initializeData);
                 md5Json = this.ToString(requestData);
                 PayDLL.request(md5Json, strResult);
-                result = this.ToObject<pRespond>(strResult.ToString());
+                result = this.ToObject<pRespond>(strResult.ToString()) ?? new pRespond { code = -1, data = "返回数据为空" };
                 result.data = GetDeBase64(result.data);
                 return result;
             }
@@ -154,7 +154,7 @@ namespace MILELOR.Pay
                 Debug.WriteLine("");
                 Debug.WriteLine("");
                 PayDLL.request(requestJson, strResult);
-                result = this.ToObject<pRespond>(strResult.ToString());
+                result = this.ToObject<pRespond>(strResult.ToString()) ?? new pRespond { code = -1, data = "返回数据为空" };
                 result.data = GetDeBase64(result.data);
                 return result;
             }
@@ -203,7 +203,7 @@ namespace MILELOR.Pay
                 aReqData requestData = GetReqData("2001", vPayInitRequest.item_id, initializeData);
                 string json = this.ToString(requestData);
                 PayDLL.request(json, strResult);
-                result = this.ToObject<pRespond>(strResult.ToString());
+                result = this.ToObject<pRespond>(strResult.ToString()) ?? new pRespond { code = -1, data = "返回数据为空" };
                 result.data = GetDeBase64(result.data);
                 return result;
             }
@@ -265,7 +265,7 @@ namespace MILELOR.Pay
                 aReqData requestData = GetReqData("2001", item_id, initializeData);
                 string json = this.ToString(requestData);
                 PayDLL.request(json, strResult);
-                result = this.ToObject<pRespond>(strResult.ToString());
+                result = this.ToObject<pRespond>(strResult.ToString()) ?? new pRespond { code = -1, data = "返回数据为空" };
                 result.data = GetDeBase64(result.data);
                 return result;
             }
@@ -321,7 +321,7 @@ namespace MILELOR.Pay
                 aReqData requestData = GetReqData("2001", item_id, initializeData);
                 string json = this.ToString(requestData);
                 PayDLL.request(json, strResult);
-                result = this.ToObject<pRespond>(strResult.ToString());
+                result = this.ToObject<pRespond>(strResult.ToString()) ?? new pRespond { code = -1, data = "返回数据为空" };
                 result.data = GetDeBase64(result.data);
                 return result;
             }
@@ -380,7 +380,7 @@ namespace MILELOR.Pay
                 aReqData requestData = GetReqData("2001", item_id, initializeData);
                 string json = this.ToString(requestData);
                 PayDLL.request(json, strResult);
-                result = this.ToObject<pRespond>(strResult.ToString());
+                result = this.ToObject<pRespond>(strResult.ToString()) ?? new pRespond { code = -1, data = "返回数据为空" };
                 result.data = GetDeBase64(result.data);
                 return result;
             }
@@ -433,7 +433,7 @@ namespace MILELOR.Pay
                 aReqData requestData = GetReqData("2001", item_id, initializeData);
                 string json = this.ToString(requestData);
                 PayDLL.request(json, strResult);
-                result = this.ToObject<pRespond>(strResult.ToString());
+                result = this.ToObject<pRespond>(strResult.ToString()) ?? new pRespond { code = -1, data = "返回数据为空" };
                 result.data = GetDeBase64(result.data);
                 return result;
             }
@@ -828,7 +828,7 @@ namespace MILELOR.Pay
                     }
                     aReqData requestData = GetReqData("9999", item_id, appInfo);
                     PayDLL.request(this.ToString(requestData), strResult);
-                    result = this.ToObject<pRespond>(strResult.ToString());
+                    result = this.ToObject<pRespond>(strResult.ToString()) ?? new pRespond { code = -1, data = "返回数据为空" };
                     result.data = GetDeBase64(result.data);
                     return result;
                 }
