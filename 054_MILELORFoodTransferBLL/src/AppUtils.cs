@@ -46,7 +46,7 @@ namespace MILELOR.Food.Transfer.BLL
 
                     string strText = string.Format("[{0}] {1} \r\n", dateTime, text.Trim());
 
-                    textBox.Invoke(new System.Threading.ThreadStart(() =>
+                    textBox.BeginInvoke(new System.Threading.ThreadStart(() =>
                     {
                         if (!iState)
                         {
