@@ -661,7 +661,7 @@ namespace MILELOR.Food.Transfer.BLL
                                 {
                                     if (i > 0)
                                     {
-                                        if (key != "last_date" && key != "last_change") whereStr.AppendFormat(" and {0}='{1}'", key, EscapeSql(keyItem[key]));
+                                        if (key != "last_date" && key != "last_change") whereStr.AppendFormat(whereStr.Length > 0 ? " and {0}='{1}'" : " {0}='{1}'", key, EscapeSql(keyItem[key]));
                                         fieldStr.Append("," + key);
                                         valueStr.Append(",'" + EscapeSql(keyItem[key]) + "'");
                                     }
@@ -696,6 +696,8 @@ namespace MILELOR.Food.Transfer.BLL
                         DalDwTabData dalPost = new DalDwTabData();
                         dalPost.AddData(s_cmd);
                         DelItemPic(listPic, softid);
+                        s_cmd.Clear();
+                        listPic.Clear();
                         state = true;
                     }
                 }
