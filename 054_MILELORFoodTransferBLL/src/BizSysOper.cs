@@ -151,7 +151,7 @@ namespace MILELOR.Food.Transfer.BLL
                 }
                 else
                 {
-                    result.errMsg = pr.errMsg;
+                    result.errMsg = pr != null ? pr.errMsg : result.errMsg;
                     result.bResult = false;
                     result.sErrCode = Utils.ToStringEx(2003);
                     Log.WriteLog(typeof(BizSysOper), result.errMsg);
