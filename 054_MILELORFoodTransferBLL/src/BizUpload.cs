@@ -120,6 +120,7 @@ namespace MILELOR.Food.Transfer.BLL
                     if (r1 == null || r1.oResult == null)//数据为空
                     {
                         isLoop = false;
+                        result.bResult = false;
                         result.errMsg = "无上传数据";
                         DoShowMsg("门店无上传数据", true);
                         break;
@@ -153,7 +154,8 @@ namespace MILELOR.Food.Transfer.BLL
             }
             catch (Exception ex)
             {
-
+                result.bResult = false;
+                result.errMsg = "上传数据失败";
                 Log.WriteDebug(typeof(BizDownData), ex);
             }
             finally
@@ -467,7 +469,7 @@ namespace MILELOR.Food.Transfer.BLL
                             #region 销售上传结构
 
                             model = new saleUpdata();
-                            model.sheet_no = sheetNo;
+                            model.sheet_no = sheetNo.Trim('\'');
 
                             upTableDesc up = GetUpTableDesc(updataParam, "pos_master");
                             // Indexing [0] assumes the master row still exists for this sheet; an
