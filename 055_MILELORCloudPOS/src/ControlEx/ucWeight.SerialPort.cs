@@ -508,7 +508,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                             Log.Debug(selScaleShow.scalgeName + "接收数据：" + txt);
                             string[] arrsA30C = txt.Trim().Replace(" ", ",").Replace("\n\r", ",").Split(',');
                             //000 + 00600 + g + N
-                            if (arrsA30C.Length < 1 || !(arrsA30C[0].Length >= 4 || !arrsA30C[0].Equals("000")) || arrsA30C[0].Length < 1)
+                            if (arrsA30C.Length < 1 || !(arrsA30C[0].Length >= 4 || !arrsA30C[0].Equals("000")) || arrsA30C[0].Length < 1 || arrsA30C[0].Length < 4)
                             {
                                 Thread.Sleep(100);
                                 return;
@@ -540,7 +540,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                             string[] arrdjks = txt.Trim().Replace(" ", ",").Replace("\n\r", ",").Split(',');
                             // Only the first four characters are read, in grams: "0600" gives
                             // 0.600 kg.
-                            if (arrdjks.Length < 1 || !(arrdjks[0].Length >= 4 || !arrdjks[0].Equals("000")) || arrdjks[0].Length < 1)
+                            if (arrdjks.Length < 1 || !(arrdjks[0].Length >= 4 || !arrdjks[0].Equals("000")) || arrdjks[0].Length < 1 || arrdjks[0].Length < 4)
                             {
                                 Thread.Sleep(100);
                                 return;
@@ -630,6 +630,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                             decimal decAcsA = UtilityHandler.ToIntEx(arrdsAcsA) * (decimal)0.001;
                             if (decAcsA == 0)
                             {
+                                deckg = lastDeckg;
                                 Thread.Sleep(100);
                                 SetStateStably(false);
                             }
@@ -653,6 +654,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                             decimal decAVC15 = UtilityHandler.ToIntEx(arrdsAVC150) * (decimal)0.01;
                             if (decAVC15 == 0)
                             {
+                                deckg = lastDeckg;
                                 Thread.Sleep(100);
                                 SetStateStably(false);
                             }
@@ -977,19 +979,16 @@ namespace MILELOR.Cloud.POS.ControlEx
                             {
                                 oldkg = 0;
                             }
-                            else if (deckg > 0)
-                            {
-                                // Here only stable, positive readings are doubled to jin.
-                                if (selScaleShow.IsDouWeight)
-                                {
-                                    deckg = 2 * deckg;
-                                }
-                            }
                             strstate = "稳定";
                         }
                         else
                         {
                             strstate = "不稳定";
+                        }
+                        // Every reading is doubled to jin, stable or not, as the serial path does.
+                        if (selScaleShow.IsDouWeight)
+                        {
+                            deckg = 2 * deckg;
                         }
                     }
                     else
