@@ -79,9 +79,10 @@ namespace MILELOR.Cloud.POS
             if (imgIndex > 0)
             {
                 imgIndex--;
+                int index = imgIndex;
                 new Task(() =>
                 {
-                    BizItemInfo.ShowItemPic(picItemImg, listPic[imgIndex], false);
+                    BizItemInfo.ShowItemPic(picItemImg, listPic[index], false);
                 }).Start();
             }
         }
@@ -92,9 +93,10 @@ namespace MILELOR.Cloud.POS
             if (imgIndex < listPic.Count - 1)
             {
                 imgIndex++;
+                int index = imgIndex;
                 new Task(() =>
                 {
-                    BizItemInfo.ShowItemPic(picItemImg, listPic[imgIndex], false);
+                    BizItemInfo.ShowItemPic(picItemImg, listPic[index], false);
                 }).Start();
             }
         }
@@ -118,10 +120,12 @@ namespace MILELOR.Cloud.POS
             if (e.KeyCode == Keys.Left)
             {
                 uImgItemPage_ImgPagePre();
+                uImgItemPage.ImgIndex = imgIndex + 1;
             }
             else if (e.KeyCode == Keys.Right)
             {
                 uImgItemPage_ImgPgeNext();
+                uImgItemPage.ImgIndex = imgIndex + 1;
             }
         }
     }
