@@ -28,7 +28,7 @@ namespace MILELOR.Cloud.POS
                 Boolean bRet;
 
                 // Lowering the quantity needs A0 authorization; raising it doesn't.
-                if (qty < uItem.item_qty)
+                if (qty < Math.Abs(uItem.item_qty))
                 {
                     bRet = AuthOper.Authorized("A0"); //A0退数量退金额
                     if (!bRet)
@@ -475,9 +475,9 @@ namespace MILELOR.Cloud.POS
                 rqty = itemQty;
                 return rqty;
             }
-            // Otherwise start from amount/price rounded to 4 decimals, then step up by 0.0001
-            // until the rounded amount matches, giving up once the original value plus 1 is
-            // reached. Example: amount 10, price 3 gives 3.3333, then 3.3334 is tried. A zero
+            // Otherwise start from amount/price rounded to 4 decimals, then step by 0.0001 toward
+            // the amount until the rounded amount matches, giving up once 1 away from the original
+            // value. Example: amount 10, price 3 gives 3.3333, then 3.3334 is tried. A zero
             // price divides by zero, so callers keep it from coming in.
             rqty = Convert.ToDecimal((saleAmt / price).ToString("0.####"));
             if (BizPrice.GetPosdecimal(rqty * price) != BizPrice.GetPosdecimal(saleAmt))
@@ -486,10 +486,12 @@ namespace MILELOR.Cloud.POS
                 decimal j = rqty + 1;
                 decimal cur_post = BizPrice.GetPosdecimal(rqty * price); //当前位置的价格
                 decimal post = BizPrice.GetPosdecimal(saleAmt);
+                decimal step = cur_post > post ? new decimal(-0.0001) : new decimal(0.0001);
+                if (step < 0) j = rqty - 1;
                 while (cur_post != post)
                 {
-                    rqty += new decimal( 0.0001);
-                    if (rqty >= j)
+                    rqty += step;
+                    if (step > 0 ? rqty >= j : rqty <= j)
                     {
                         break;
                     }
