@@ -71,6 +71,7 @@ namespace MILELOR.Cloud.POS
                     // open. For example, 5 is accepted as 5.
                     if ((Discount < 1) || (Discount > 99))
                     {
+                        this.Discount = 100M;
                         MessageBoxEx.Show(this, "折扣必须1~99");
                     }
                     else
@@ -133,6 +134,7 @@ namespace MILELOR.Cloud.POS
             this.Discount = this.txtDis.Text.TryDecimal();
             if ((Discount < 1) || (Discount > 99))
             {
+                this.Discount = 100M;
                 MessageBoxEx.Show(this, "折扣必须1~99");
             }
             else
@@ -153,6 +155,7 @@ namespace MILELOR.Cloud.POS
                 {
                     LoadDiscountList();
                 }
+                frm.Dispose();
 
             }
             catch (System.Exception ex)
@@ -175,6 +178,7 @@ namespace MILELOR.Cloud.POS
 
                 // This clears the designer's preset buttons, so only buttons built from the file
                 // stay in the panel. A null model or an empty list leaves the panel empty.
+                foreach (Control c in panelLine1.Controls.Cast<Control>().ToList()) c.Dispose();
                 panelLine1.Controls.Clear();
                 DiscountSetInfo model = Xml.LoadConfig<DiscountSetInfo>("DiscountSet.cfg");
 
@@ -280,6 +284,7 @@ namespace MILELOR.Cloud.POS
                 {
                     LoadDiscountList();
                 }
+                frm.Dispose();
             }
         }
         protected override void Dispose(bool disposing)
