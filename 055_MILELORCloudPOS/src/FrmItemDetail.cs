@@ -178,15 +178,22 @@ namespace MILELOR.Cloud.POS
                         lblStockNum.Visible = true;
                         System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ThreadStart(delegate
                         {
-                            // Items flagged "05" look up stock under the id returned by
-                            // GetItemMasterId rather than their own id.
-                            if (itemObj.item_flag == "05")
+                            try
                             {
-                                SetButtonStock(biziteminfo.GetItemMasterId(itemObj.item_id));
+                                // Items flagged "05" look up stock under the id returned by
+                                // GetItemMasterId rather than their own id.
+                                if (itemObj.item_flag == "05")
+                                {
+                                    SetButtonStock(biziteminfo.GetItemMasterId(itemObj.item_id));
+                                }
+                                else
+                                {
+                                    SetButtonStock(itemObj.item_id);
+                                }
                             }
-                            else
+                            catch (Exception ex)
                             {
-                                SetButtonStock(itemObj.item_id);
+                                Log.Error(ex);
                             }
                         }));
                         thread.IsBackground = true;
@@ -311,7 +318,7 @@ namespace MILELOR.Cloud.POS
         bool ChgQty()
         {
             //如果是扫描的商品且是称重商品不允许手动修改数量
-            if ((uItem.itemInfo.item_flag == "01" || uItem.itemInfo.item_flag == "05") && uItem.itemInfo.scan_source == 1 && BizCommonHelper.Instance.GetCZItemUpdateQty())
+            if ((uItem.itemInfo?.item_flag == "01" || uItem.itemInfo?.item_flag == "05") && uItem.itemInfo?.scan_source == 1 && BizCommonHelper.Instance.GetCZItemUpdateQty())
             {
                 MessageBoxEx.Show(this, "扫描的称重商品不允许手动修改数量！", "", false);
                 return false;
@@ -751,8 +758,9 @@ namespace MILELOR.Cloud.POS
             if (imgIndex > 0)
             {
                 imgIndex--;
+                int index = imgIndex;
                 Task task = new Task(() => {
-                    BizItemInfo.ShowItemPic(this.picItemPIC, listpicpath[imgIndex]);
+                    BizItemInfo.ShowItemPic(this.picItemPIC, listpicpath[index]);
                 });
                 task.Start();
             }
@@ -763,8 +771,9 @@ namespace MILELOR.Cloud.POS
             if (imgIndex < (listpicpath.Count - 1))
             {
                 imgIndex++;
+                int index = imgIndex;
                 Task task = new Task(() => {
-                    BizItemInfo.ShowItemPic(this.picItemPIC, listpicpath[imgIndex]);
+                    BizItemInfo.ShowItemPic(this.picItemPIC, listpicpath[index]);
                 });
                 task.Start();
             }
