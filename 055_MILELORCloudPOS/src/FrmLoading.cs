@@ -398,7 +398,7 @@ namespace MILELOR.Cloud.POS
 
                 DateTime endTime = DateTime.Now;
                 TimeSpan loadTime = endTime - starTime;
-                if (loadTime.Seconds < 1)
+                if (loadTime.TotalSeconds < 1)
                 {
                     Thread.Sleep(1000);
                 }
@@ -515,6 +515,12 @@ namespace MILELOR.Cloud.POS
             catch (Exception e)
             {
                 Log.Error(e);
+                if (!(e is ThreadAbortException))
+                {
+                    MessageBoxEx.Show(this, "程序加载出错：" + e.Message);
+                    FrmLogin login = new FrmLogin(this);
+                    login.ShowDialog();
+                }
             }
         }
 
@@ -539,6 +545,7 @@ namespace MILELOR.Cloud.POS
             else if (result == -1)
             {
                 MessageBoxEx.Show("版本自动检查更新失败！");
+                ShowLogin(isSqb);
             }
             else ShowLogin(isSqb);
         }
@@ -679,7 +686,7 @@ namespace MILELOR.Cloud.POS
 
                 DateTime endTime = DateTime.Now;
                 TimeSpan loadTime = endTime - timeRetryNet;
-                if (loadTime.Seconds < 1)
+                if (loadTime.TotalSeconds < 1)
                 {
                     Thread.Sleep(1000);
                 }
@@ -705,7 +712,8 @@ namespace MILELOR.Cloud.POS
                     var verServer = new Version(tVer[0]); //程序更新版本
                     var verLocal = new Version(lblVer.Text); //程序版本
 
-                    if (verServer > verLocal)
+                    var strategy = new UpdateService().GetUpdateStrategy();
+                    if (verServer > verLocal && strategy != UpdateStrategy.None)
                     {
                         BizUpdateApp.UpUpdateSoft(tVer[1]);
                         this.Hide();
@@ -735,6 +743,12 @@ namespace MILELOR.Cloud.POS
             catch (Exception e)
             {
                 Log.Error(e);
+                if (!(e is ThreadAbortException))
+                {
+                    MessageBoxEx.Show(this, "程序加载出错：" + e.Message);
+                    FrmLogin login = new FrmLogin(this);
+                    login.ShowDialog();
+                }
             }
         }
 
