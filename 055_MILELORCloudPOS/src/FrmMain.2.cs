@@ -488,6 +488,7 @@ namespace MILELOR.Cloud.POS
             catch (Exception ex)
             {
                 Log.Error(ex);
+                MessageBoxEx.Show(this, "添加商品失败：" + ex.Message, "", false);
             }
         }
 
