@@ -143,10 +143,10 @@ namespace MILELOR.Cloud.POS
                 // Short pause before closing the wait form.
                 Thread.Sleep(100);
                 // The wait form may belong to another thread; closing is then marshalled through
-                // this form's Invoke.
+                // the wait form's own Invoke.
                 if (aFrmWait.InvokeRequired)
                 {
-                    Invoke(new System.Threading.ThreadStart(() =>
+                    aFrmWait.Invoke(new System.Threading.ThreadStart(() =>
                      {
                          aFrmWait.Close();
                      }));
@@ -190,6 +190,7 @@ namespace MILELOR.Cloud.POS
             FrmLock f = new FrmLock();
             f.FrmLockClose = new Action(frmLockBack);
             f.ShowDialog();
+            f.Dispose();
         }
         private void frmLockBack()
         {
@@ -432,9 +433,6 @@ namespace MILELOR.Cloud.POS
                             IsReMark(item);//是否有备注
                             AddFetchSaleItem(item, isIntegral);
                         }
-                        // The held sheet is deleted as soon as any unchecked line is added, before
-                        // the stock-checked lines are resolved.
-                        biz.Del(FetchSaleno);
                     }
                 }
 
@@ -540,6 +538,7 @@ namespace MILELOR.Cloud.POS
                 }
                 else
                 {
+                    biz.Del(FetchSaleno);
                     AfterAddFetchSaleItem();
                 }
                 BizLog.AddLog(new pos_log() { oper_type = ((int)LogType.PickOrder).ToStringEx(), sheet_no = FetchSaleno, oper_txt = "取单" });
