@@ -308,9 +308,20 @@ namespace MILELOR.Cloud.POS
             }
             catch (Exception ex)
             {
-                // Errors are only logged. Changes made before the error stay on the lines and
-                // StatisTotal is not called.
+                // Errors are logged, the lines are put back as they were before the promotions
+                // and the totals are recalculated.
                 Log.Error(ex);
+                if (tmpUserItemList != null && tmpUserItemList.Count == listUserItem.Count)
+                {
+                    for (int i = 0; i < listUserItem.Count; i++)
+                    {
+                        // CopyControlValue attaches the click handlers again.
+                        listUserItem[i].Click -= saleItem_Click;
+                        listUserItem[i].DoubleClick -= saleItem_DoubleClick;
+                        this.CopyControlValue(listUserItem[i], tmpUserItemList[i]);
+                    }
+                }
+                StatisTotal();
             }
         }
 
