@@ -445,7 +445,7 @@ namespace MILELOR.Cloud.POS
 					strReMark = UtilityHandler.ToStringEx(dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells[cs_memo].Value);
 
 
-					FrmRemark frm = new FrmRemark(strReMark);
+					using (FrmRemark frm = new FrmRemark(strReMark))
 					if (frm.ShowDialog() == DialogResult.OK)
 					{
 						if (string.IsNullOrEmpty(frm.strReMark))
@@ -491,7 +491,7 @@ namespace MILELOR.Cloud.POS
 
 					var removeSrCur = 0;
 					List<DataGridViewRow> delDgvrow = new List<DataGridViewRow>();
-					foreach (DataGridViewRow dr in dgvSaleDetail.Rows)
+					foreach (DataGridViewRow dr in dgvSaleDetail.Rows.Cast<DataGridViewRow>().ToList())
 					{
 						if (dr == null)
 						{
@@ -571,7 +571,7 @@ namespace MILELOR.Cloud.POS
 						// The cursor moves back by the number of removed rows at or above it, so
 						// it stays on the same surviving row or the one before it. currentRow is
 						// 1-based, which is why 1 is taken off.
-						dgvSaleDetail.CurrentCell = dgvSaleDetail.Rows[currentRow - removeSrCur - 1].Cells[0];
+						dgvSaleDetail.CurrentCell = dgvSaleDetail.Rows[Math.Max(currentRow - removeSrCur - 1, 0)].Cells[0];
 
 
 
@@ -718,7 +718,7 @@ namespace MILELOR.Cloud.POS
 						// Units are numbered across all matching rows, not per row: for rows of 2
 						// and 3 units, the first row prices units 1 to 2 and the second prices
 						// units 3 to 5, so each unit gets its own tier position.
-						for (int i = j + 1; i <= itemQty + j; i++)
+						for (int i = j + 1; i < itemQty + j + 1; i++)
 						{
 							decimal salePrice_tmp = item.sale_prc;
 							if (!string.IsNullOrWhiteSpace(vipType) && string.IsNullOrWhiteSpace(type))//会员5f价格特殊，必须特殊处理
@@ -742,7 +742,7 @@ namespace MILELOR.Cloud.POS
 
 							}
 
-							salePrice += salePrice_tmp;
+							salePrice += salePrice_tmp * Math.Min(1m, itemQty + j - i + 1);
 
 						}
 
@@ -762,10 +762,9 @@ namespace MILELOR.Cloud.POS
 						drr.Cells["discount_info"].Value = BizCommon.GetSpectype(price.SaleType);//打印优惠小票使用
 						drr.Cells[cs_spec_type].Value = price.SaleType;
 
-						// Fractional quantities are converted to whole units here, so a row of 2.5
-						// moves the counter on by the converted value, while the loop above covers
-						// units j+1 to j+2.5.
-						j += UtilityHandler.ToIntEx(itemQty);//j要从上一个j+1的数值开始，防止重复
+						// The counter moves on by the units the loop above priced, a fractional last
+						// unit in proportion, so a row of 2.5 moves it by 3.
+						j += (int)Math.Ceiling(itemQty);//j要从上一个j+1的数值开始，防止重复
 					}
 				}
 
