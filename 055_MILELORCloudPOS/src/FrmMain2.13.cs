@@ -211,9 +211,9 @@ namespace MILELOR.Cloud.POS
                     //批次信息
                     if (detailPcs != null && detailPcs.Any())
                     {
-                        // The match uses the master's softid and sheet_no only, not the line, so
-                        // every line takes the first batch record for that sheet.
-                        pos_detail_pc posDetailPc = detailPcs.FirstOrDefault(pc => pc.softid == master.softid && pc.sheet_no == master.sheet_no);
+                        // The match uses the master's softid and sheet_no plus the line's
+                        // sheet_sort, so each line takes its own batch record.
+                        pos_detail_pc posDetailPc = detailPcs.FirstOrDefault(pc => pc.softid == master.softid && pc.sheet_no == master.sheet_no && pc.sheet_sort == t.sheet_sort);
                         if (posDetailPc != null)
                         {
                             bi_item.pcNo = posDetailPc.pc_no;
