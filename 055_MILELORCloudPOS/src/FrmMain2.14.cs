@@ -24,8 +24,8 @@ namespace MILELOR.Cloud.POS
         /// <returns></returns>
         private void SpecOrderGive()
         {
-            // Any exception is only logged. Rows changed before the failure keep their new prices
-            // and marks, and the totals are not recalculated.
+            // Any exception is logged. Rows changed before the failure keep their new prices
+            // and marks, and the totals are recalculated from them.
             try
             {
                 // Rebuilt on every call, so only rows that hold a bi_item in the cs_bi_item cell
@@ -264,11 +264,8 @@ namespace MILELOR.Cloud.POS
                             if (!(drgiveitem.Count > 0)) continue;
                             decimal giftQty = drgiveitem.Sum(t => UtilityHandler.ToDecimal(t.Cells[cs_item_qty].Value));
 
-                            // In this branch the gift rows are updated before the gift quantity is
-                            // compared with totalGiveQty and give_amtqty.
-                            UpdateGiftSpecGive(drgiveitem, giftQty, totalGiveQty, itemGive);
-                            decimal WQty = drhList.Sum(t => UtilityHandler.ToDecimal(t.Cells[cs_item_qty].Value));
-
+                            // The gift quantity is compared with totalGiveQty and give_amtqty
+                            // before any row is updated.
                             if (giftQty < totalGiveQty)
                             {
                                 if (giftQty < itemGive.give_amtqty)
@@ -276,6 +273,9 @@ namespace MILELOR.Cloud.POS
                                     continue;
                                 }
                             }
+                            UpdateGiftSpecGive(drgiveitem, giftQty, totalGiveQty, itemGive);
+                            decimal WQty = drhList.Sum(t => UtilityHandler.ToDecimal(t.Cells[cs_item_qty].Value));
+
                             UpdateMasterSpecGive(drhList, WQty, totalMarchQty, itemGive);
                         }
                         else
@@ -456,6 +456,14 @@ namespace MILELOR.Cloud.POS
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(FrmMain2), ex.Message);
+                try
+                {
+                    StatisTotal(true);
+                }
+                catch (Exception ex2)
+                {
+                    Log.WriteLog(typeof(FrmMain2), ex2.Message);
+                }
             }
         }
 
