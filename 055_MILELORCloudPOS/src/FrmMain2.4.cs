@@ -106,6 +106,7 @@ namespace MILELOR.Cloud.POS
                                 txtBarcode.Text = string.Empty;
                                 return;
                             }
+                            scanBarcode = barcode;
                         }
 
                         // The pay route is blocked in practice mode, and the box keeps its text
