@@ -775,6 +775,7 @@ namespace MILELOR.Cloud.POS
                     oldSaleprc = UtilityHandler.ToDecimal(row.Cells[cs_org_price].Value);
                 }
 
+                code_price = 0;
                 if (row.Cells["EditPrice"].Value != null)
                     code_price = UtilityHandler.ToDecimal(row.Cells["EditPrice"].Value);
 
