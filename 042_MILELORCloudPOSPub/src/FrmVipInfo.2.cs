@@ -415,7 +415,8 @@ namespace MILELOR.Cloud.POS.Pub
                         else
                         {
                             // This form is hidden while the password dialog is up. It is shown
-                            // again only on cancel. On success it goes on and closes with OK.
+                            // again on cancel or when a later check refuses the member. On
+                            // success it goes on and closes with OK.
                             this.Hide();
                             using (FrmVipPwd form = new FrmVipPwd(vipPwd))
                             if (form.ShowDialog() != DialogResult.OK)
@@ -442,11 +443,13 @@ namespace MILELOR.Cloud.POS.Pub
                         // the expiry message.
                         if (!objVipInfo.Is_Datevalid)
                         {
+                            this.Show();
                             MessageBoxEx.Show(this, "会员已经过期不允许使用");
                             return;
                         }
                         if (objVipInfo.vip_status != "01")
                         {
+                            this.Show();
                             MessageBoxEx.Show(this, "会员已经被停用，无法使用");
                             return;
                         }
@@ -601,7 +604,10 @@ namespace MILELOR.Cloud.POS.Pub
                             // same checks as pressing the button.
                             if (SysPara.Instance.setupOpSet.OnlyVipInfoAutoEnter)
                             {
-                                btnSave_Click(null, null);
+                                this.Invoke(new ThreadStart(() =>
+                                {
+                                    btnSave_Click(null, null);
+                                }));
                             }
                         }
                         else if (objvip.Count > 1)
@@ -703,40 +709,51 @@ namespace MILELOR.Cloud.POS.Pub
 
                     else
                     {
-
-                        MessageBoxEx.Show(this, "没有此会员信息");
-                        // Any failed or empty search resets the controls and the type and area
-                        // lists, so no earlier member stays on screen.
-                        txtQuery.Text = "";
-                        vpayfaceId = string.Empty;
-                        SetCtrl();
-                        GetViptype();
-                        GetViparea();
+                        this.Invoke(new ThreadStart(() =>
+                        {
+                            MessageBoxEx.Show(this, "没有此会员信息");
+                            // Any failed or empty search resets the controls and the type and area
+                            // lists, so no earlier member stays on screen.
+                            txtQuery.Text = "";
+                            vpayfaceId = string.Empty;
+                            SetCtrl();
+                            GetViptype();
+                            GetViparea();
+                        }));
                     }
 
                 }
                 else if (resultAllMsg.bResult)
                 {
-                    vpayfaceId = string.Empty;
-                    SetCtrl();
-                    GetViptype();
-                    GetViparea();
-                    MessageBoxEx.Show(this, "没有此会员信息");
+                    this.Invoke(new ThreadStart(() =>
+                    {
+                        vpayfaceId = string.Empty;
+                        SetCtrl();
+                        GetViptype();
+                        GetViparea();
+                        MessageBoxEx.Show(this, "没有此会员信息");
+                    }));
                 }
                 else
                 {
-                    vpayfaceId = string.Empty;
-                    SetCtrl();
-                    GetViptype();
-                    GetViparea();
+                    this.Invoke(new ThreadStart(() =>
+                    {
+                        vpayfaceId = string.Empty;
+                        SetCtrl();
+                        GetViptype();
+                        GetViparea();
 
-                    MessageBoxEx.Show(this, "查询会员失败,可能服务器查询失败！", "错误代码:" + resultAllMsg.errMsg);
+                        MessageBoxEx.Show(this, "查询会员失败,可能服务器查询失败！", "错误代码:" + resultAllMsg.errMsg);
+                    }));
                 }
 
 
                 // The query box is cleared after every search, whether it succeeded or failed.
-                txtQuery.Text = "";
-                GetViparea();
+                this.Invoke(new ThreadStart(() =>
+                {
+                    txtQuery.Text = "";
+                    GetViparea();
+                }));
             }
             catch (Exception ex)
             {
