@@ -28,7 +28,8 @@ namespace MILELOR.Cloud.POS
             // than on a parent. FormClose is accepted but never read.
             FrmMessage frmx = new FrmMessage(sMsg, sMsg2);
             frmx.StartPosition = FormStartPosition.CenterScreen;
-            return frmx.ShowDialog();
+            using (frmx)
+                return frmx.ShowDialog();
         }
         public static void Show(System.Windows.Forms.Form frm, string sMsg, string sMsg2 = "", bool FormClose = false)
         {
@@ -227,7 +228,8 @@ namespace MILELOR.Cloud.POS
                 // used for transferring a sheet.
                 FrmMessage3 frm2x = new FrmMessage3(point, sMsg, isCancle);
                 frm2x.StartPosition = FormStartPosition.CenterScreen;
-                return frm2x.ShowDialog();
+                using (frm2x)
+                    return frm2x.ShowDialog();
             }
             catch (Exception ex)
             {
