@@ -179,6 +179,7 @@ namespace MILELOR.Cloud.POS.Pub
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(FrmVipStorIns), ex.Message);
+                return false;
             }
             return true;
         }
@@ -350,7 +351,7 @@ namespace MILELOR.Cloud.POS.Pub
                                 //本单此商品的总数量（基本单位）
                                 decimal maxqty = detailList.Sum(t => t.item_id == item.item_id
                                     ? (t.unit_type == "B" ? Utils.ToDecimal(t.unit_pack) * Utils.ToDecimal(t.sub_qty) : Utils.ToDecimal(t.sub_qty))
-                                    : 0);
+                                    : (t.IsTJDBOnlyShowMain ? PackComponentQty(t, item.item_id) : 0));
                                 var old = listOldInfo.Find(t => t.item_id == item.item_id);//已存货数量
                                 decimal itemp_qty = old==null? 0:old.qty;//暂存表的数量
 
@@ -389,6 +390,15 @@ namespace MILELOR.Cloud.POS.Pub
                 Log.WriteLog(typeof(FrmVipStorInsNew), ex);
             }
             return bResult;
+        }
+
+        private decimal PackComponentQty(pos_detail main, int itemId)
+        {
+            var parts = bizSpecPackDetail.GetPackDetailModels(Utils.ToIntEx(main.item_id));
+            if (parts == null)
+                return 0;
+            return parts.Where(p => p.item_id == itemId)
+                .Sum(p => p.unit_type == "B" ? p.unit_factor * p.item_qty : p.item_qty);
         }
 
         private void txtVipNo_KeyDown(object sender, KeyEventArgs e)
