@@ -132,7 +132,7 @@ namespace MILELOR.Cloud.POS.JS
 
                 foreach (pos_pay payinfo in salepays)
                 {
-                    string flag = BizCommon.GetPosPayWayIsIntegral(payinfo.pay_type);
+                    string flag = BizCommon.GetPosPayWayIsIntegral(payinfo.pay_way);
 
                     // Payments whose type does not earn points are summed here, and that sum
                     // reduces the points earned by the lines.
@@ -597,7 +597,7 @@ namespace MILELOR.Cloud.POS.JS
                 string elescalageStart = BizSystem.GetValue("elescalageStart", false);
                 string elenumStart = BizSystem.GetValue("elenumStart", false);
                 string elebarCodeType = BizSystem.GetValue("elebarCodeType", false);
-                int barCodeDecimal = BizSystem.GetValue("elebarCodeType", false).ToIntEx();
+                int barCodeDecimal = (string.IsNullOrEmpty(elebarCodeType) ? "02" : elebarCodeType).ToIntEx();
                 //称重商品位数
                 int scalageQty = BizSystem.GetValue("elescalageQty", false).ToIntEx();
 
@@ -780,7 +780,7 @@ namespace MILELOR.Cloud.POS.JS
                     string elescalageStart = BizSystem.GetValue("elescalageStart", false);
                     string elenumStart = BizSystem.GetValue("elenumStart", false);
                     string elebarCodeType = BizSystem.GetValue("elebarCodeType", false);
-                    int barCodeDecimal = BizSystem.GetValue("elebarCodeType", false).ToIntEx();
+                    int barCodeDecimal = (string.IsNullOrEmpty(elebarCodeType) ? "02" : elebarCodeType).ToIntEx();
                     //称重商品位数
                     int scalageQty = BizSystem.GetValue("elescalageQty", false).ToIntEx();
 
