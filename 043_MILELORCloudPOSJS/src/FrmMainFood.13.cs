@@ -113,6 +113,7 @@ namespace MILELOR.Cloud.POS.JS
         {
             FrmReLogin frm = new FrmReLogin();
             DialogResult dialogResult = frm.ShowDialog();
+            frm.Dispose();
             if (dialogResult == DialogResult.OK)
             {
                 //登录成功，系统参数重新获取
