@@ -390,8 +390,8 @@ namespace MILELOR.Cloud.POS.JS
         private bool AddFetchSaleItem(pos_bi_item item, bool is_Integral, string sPrimaryId, string itemcs = "0")
         {
 
-            // Returns true even when an exception was caught and logged, so callers' success
-            // checks always pass.
+            // Returns false when an exception was caught and logged, so callers' success
+            // checks fail.
             try
             {
                 if (panlPayDisplay.Visible) panlPayDisplay.Visible = false;
