@@ -454,7 +454,7 @@ namespace MILELOR.Cloud.POS.JS
                                             // its own tier, or at the normal price when that is
                                             // lower. The row price is the average, e.g. tiers 10,
                                             // 10, 8 give 28 / 3 ≈ 9.33.
-                                            for (int k = 1; k <= saleQty; k++)
+                                            for (int k = 1; k <= Math.Abs(saleQty); k++)
                                             {
                                                 decimal priceSale= item.sale_prc;
                                                 decimal decLevelPrice = BizCommon.GetSpecLevelPrice(evenzkResult.EvevLevels, item.sale_prc, k);
@@ -469,7 +469,7 @@ namespace MILELOR.Cloud.POS.JS
                                                 }
                                                 tmpPrice += priceSale;
                                             }
-                                            ((UserItemFood)ctl).sale_prc = tmpPrice / saleQty;
+                                            ((UserItemFood)ctl).sale_prc = tmpPrice / Math.Abs(saleQty);
                                         }
                                         else
                                         {
