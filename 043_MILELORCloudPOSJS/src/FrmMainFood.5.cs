@@ -704,7 +704,8 @@ namespace MILELOR.Cloud.POS.JS
                 using (var frm = new FrmVipInfo(null, null))
                 {
                     // The current member is cleared before the dialog opens. A cancelled dialog
-                    // leaves the sale with no member attached and clears the customer display.
+                    // leaves the sale with no member attached: the member's details and prices go
+                    // and the customer display is cleared.
                     vipInfo = null;
                     var fPoint = this.PointToScreen(btnMore.Location);
                     fPoint.X = this.Width / 2 - frm.Width / 2;
@@ -722,6 +723,12 @@ namespace MILELOR.Cloud.POS.JS
                     }
                     else
                     {
+                        if (!string.IsNullOrEmpty(vipType))
+                        {
+                            isCancelVip = true;
+                            CancelVipInfo();
+                            isCancelVip = false;
+                        }
                         ShowDisplay.ShowDisVipInfo(null);
                     }
                 }
@@ -833,7 +840,8 @@ namespace MILELOR.Cloud.POS.JS
                 //使用异步调用价格接口
                 Task task = new Task(() =>
                 {
-
+                  try
+                  {
                     if (vipInfo != null)
                     {
                         this.vipInfo = vipInfo;
@@ -866,17 +874,18 @@ namespace MILELOR.Cloud.POS.JS
                             oper_txt = "会员号：" + vipInfo.vip_no + ",消费前金额：" + vipInfo.spare_amt.ToString()
                         });
                     }
-
+                  }
+                  finally
+                  {
                     // The wait form is closed from inside the task. ShowDialog below blocks the UI
-                    // until this line runs, so any exception thrown before it inside the task
-                    // leaves the wait form open.
+                    // until this line runs, so it runs even when the task throws.
                     frmwait.CloseFrm();
+                  }
                 });
 
-                task.Start();
-
-                // Started after task.Start so that the modal wait form is shown while the price
-                // calculation runs.
+                // The task starts once the modal wait form is shown, so the form is open while the
+                // price calculation runs and is there to be closed when it ends.
+                frmwait.Shown += delegate { task.Start(); };
                 frmwait.ShowDialog();
             }
             catch (Exception ex)
@@ -925,7 +934,7 @@ namespace MILELOR.Cloud.POS.JS
                         itemInfo.item_qty = item.item_qty;
 
                         itemInfo.haveSpec = false;
-                        AddSpecSaleItem(itemInfo, item.unit_type, sellWay, false, itemInfo.item_qty, item.itemcolorcm, item.scanWeight, true, false, item.EditPrice, item.item_demo, item.SaleMan);
+                        AddSpecSaleItem(itemInfo, item.unit_type, sellWay, false, itemInfo.item_qty, item.itemcolorcm, item.scanWeight, true, false, item.EditPrice, item.item_demo, item.SaleMan, item.SaleManName);
                     }
                     Application.DoEvents();
                 }
