@@ -315,16 +315,16 @@ namespace MILELOR.Cloud.POS.Food
                                                         foreach (var taste in ((UserItemFood)control1).tasteInfos)
                                                         {
                                                             // For parts, the surcharge is multiplied by the main
-                                                            // item's quantity, not the part's. The result is
-                                                            // written back into the part's taste object, so the
-                                                            // stored range changes on every call.
+                                                            // item's quantity, not the part's. The part's taste
+                                                            // object keeps its own range.
+                                                            decimal child_range;
                                                             if (taste.qty_dou == "1")
-                                                                taste.add_range = Math.Abs(((UserItemFood)control).item_qty * taste.add_range);
+                                                                child_range = Math.Abs(((UserItemFood)control).item_qty * taste.add_range);
                                                             else
-                                                                taste.add_range = Math.Abs(taste.add_range);//口味加价
+                                                                child_range = Math.Abs(taste.add_range);//口味加价
                                                             tastes.Add(new pos_detailtaste()
                                                             {
-                                                                add_range = sellWay == SellWay.退单 ? -Math.Abs(taste.add_range) : taste.add_range,
+                                                                add_range = sellWay == SellWay.退单 ? -Math.Abs(child_range) : child_range,
                                                                 item_id = item.item_id,
                                                                 sheet_no = this.sheetNo,
                                                                 sheet_sort = ((UserItemFood)control).Order,
@@ -354,9 +354,9 @@ namespace MILELOR.Cloud.POS.Food
             }
             catch (Exception er)
             {
-                // Any exception ends the scan. The lines built so far are returned, and the caller
-                // receives a partial list with no error.
+                // Any exception ends the scan; it is logged and passed on to the caller.
                 Log.WriteLog(typeof(FrmMainMilkTea), er);
+                throw;
             }
             return sList;
         }
@@ -672,18 +672,19 @@ namespace MILELOR.Cloud.POS.Food
             }
 
             // The height is compared against the panel less the pager. When it overflows, the
-            // pager is shown and the detail panel shrinks by its height, then the view moves to
-            // the next page.
-            if (height > pnlSaleDetail.Height - pnlPage.Height)
+            // pager is shown and the detail panel ends above it, then the view moves to the next
+            // page. The panel's full height reaches down to the pager; it is set from that on
+            // each call, so repeated calls do not keep reducing it.
+            int fullHeight = pnlPage.Top - pnlSaleDetail.Top;
+            if (height > fullHeight - pnlPage.Height)
             {
                 pnlPage.Visible = true;
-                // The panel shrinks each time the overflow branch runs, and nothing here restores
-                // the height.
-                pnlSaleDetail.Height = pnlSaleDetail.Height - pnlPage.Height;
+                pnlSaleDetail.Height = fullHeight - pnlPage.Height;
                 itemInfo.ShowNextPageLine(pnlSaleDetail, 0);
             }
             else
             {
+                pnlSaleDetail.Height = fullHeight;
                 pnlPage.Visible = false;
                 itemInfo.ShowAllPageLine(pnlSaleDetail, 0);
             }
@@ -725,11 +726,12 @@ namespace MILELOR.Cloud.POS.Food
             if (height > pnlSaleDetail.Height)
             {
                 pnlPage.Visible = true;
-                pnlSaleDetail.Height = pnlSaleDetail.Height - pnlPage.Height;
+                pnlSaleDetail.Height = pnlPage.Top - pnlSaleDetail.Top - pnlPage.Height;
                 itemInfo.ShowUpPageLine(pnlSaleDetail, 0);
             }
             else
             {
+                pnlSaleDetail.Height = pnlPage.Top - pnlSaleDetail.Top;
                 pnlPage.Visible = false;
                 itemInfo.ShowAllPageLine(pnlSaleDetail, 0);
             }
