@@ -552,17 +552,17 @@ namespace MILELOR.Cloud.POS.Food
                                                 {
                                                     foreach (bi_taste taste in ((UserItemFood)primaryItem).tasteInfos)
                                                     {
-                                                        // This overwrites add_range on the child's own taste
-                                                        // objects and scales by the parent's quantity, so a
-                                                        // second call on the same panel multiplies an
-                                                        // already scaled value again.
+                                                        // The child's surcharge scales by the parent's
+                                                        // quantity; the child's own taste objects keep their
+                                                        // range.
+                                                        decimal child_range;
                                                         if (taste.qty_dou == "1")
-                                                            taste.add_range = Math.Abs(((UserItemFood)control).item_qty * taste.add_range);
+                                                            child_range = Math.Abs(((UserItemFood)control).item_qty * taste.add_range);
                                                         else
-                                                            taste.add_range = Math.Abs(taste.add_range);
+                                                            child_range = Math.Abs(taste.add_range);
                                                         tastes.Add(new pos_detailtaste()
                                                         {
-                                                            add_range = sellWay == SellWay.销售退单 ? -Math.Abs(taste.add_range) : taste.add_range,
+                                                            add_range = sellWay == SellWay.销售退单 ? -Math.Abs(child_range) : child_range,
                                                             qty_dou = taste.qty_dou,
                                                             item_id = item.item_id,
                                                             sheet_no = this.sheetNo,
@@ -602,6 +602,7 @@ namespace MILELOR.Cloud.POS.Food
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(FrmMainFood), ex);
+                throw;
             }
             return details;
         }
