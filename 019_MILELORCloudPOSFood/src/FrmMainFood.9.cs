@@ -225,6 +225,7 @@ namespace MILELOR.Cloud.POS.Food
         {
             FrmReLogin frm = new FrmReLogin();
             DialogResult dr = frm.ShowDialog();
+            frm.Dispose();
             if (dr == DialogResult.OK)
             {
                 // After a successful manual re-login, the title and branch name are refreshed and
