@@ -799,6 +799,7 @@ namespace MILELOR.Cloud.POS.Food
         {
             FrmReLogin frm = new FrmReLogin();
             DialogResult dr = frm.ShowDialog();
+            frm.Dispose();
             if (dr == System.Windows.Forms.DialogResult.OK)
             {
                 lblSoftName.Text = BizSysParam.GetValue(Utils.ToStringEx(1009)) + " [" + BizBranchInfo.GetBranch_name(SysPara.BranchNo) + "]";
