@@ -4960,6 +4960,7 @@ UserItem uItem = GetCheckedSaleItem();
         {
             FrmReLogin frmReLogin = new FrmReLogin();
             DialogResult result = frmReLogin.ShowDialog();
+            frmReLogin.Dispose();
             if (result == DialogResult.OK)
             {
                 this.lblSoftName.SetText(BizSysParam.GetValue(Utils.ToStringEx(SysIds.SoftName)) + " [" + BizBranchInfo.GetBranch_name(MILELOR.Cloud.POS.Model.SysPara.BranchNo) + "]");
