@@ -64,7 +64,7 @@ namespace MILELOR.Cloud.POS
         {
             // The dialog opens with the current sale note; an empty result clears it on both this
             // form and SaleCard.
-            FrmRemark frm = new FrmRemark(strReMark);
+            using (FrmRemark frm = new FrmRemark(strReMark))
             if (frm.ShowDialog() == DialogResult.OK)
             {
                 if (string.IsNullOrEmpty(frm.strReMark))
@@ -196,6 +196,7 @@ namespace MILELOR.Cloud.POS
         {
             FrmReLogin frm = new FrmReLogin();
             DialogResult dr = frm.ShowDialog();
+            frm.Dispose();
             if (dr == DialogResult.OK)
             {
                 lblSoftName.Text = BizSysParam.GetValue(((int)ParamNo.系统名称).ToStringEx()) + " [" + BizBranchInfo.GetBranch_name(SysPara.BranchNo) + "]";
