@@ -222,6 +222,7 @@ namespace MILELOR.Cloud.POS
         {
             FrmReLogin frmReLogin = new FrmReLogin();
             DialogResult result = frmReLogin.ShowDialog();
+            frmReLogin.Dispose();
             if (result == DialogResult.OK)
             {
                 this.lblSoftName.SetText(BizSysParam.GetValue(Utils.ToStringEx(SysIds.SoftName)) + " [" + BizBranchInfo.GetBranch_name(MILELOR.Cloud.POS.Model.SysPara.BranchNo) + "]");
