@@ -561,6 +561,7 @@ namespace MILELOR.Cloud.POS
         {
             FrmReLogin frmRelo = new FrmReLogin();
             DialogResult ret = frmRelo.ShowDialog();
+            frmRelo.Dispose();
             if (ret == DialogResult.OK)
             {
                 lblSoftName.Text = BizSysParam.GetValue(Utils.ToStringEx(1009)) + " [" + BizBranchInfo.GetBranch_name(SysPara.BranchNo) + "]";
