@@ -764,21 +764,28 @@ namespace MILELOR.Cloud.POS
             }));
             Debug.WriteLine("开始价格" + DateTime.Now.ToString());
             // The task only marshals the repricing back to the UI thread and then closes the wait
-            // form. ShowDialog below keeps the message loop running so that the Invoke can
-            // complete, which is why the task is started before the dialog is shown. The
+            // form, in a finally so that it closes even when the repricing throws. ShowDialog
+            // below keeps the message loop running so that the Invoke can complete; the task
+            // starts once the dialog is shown, so the form is there to be closed. The
             // limit-price algorithm is used whenever any limit price exists.
             var taskLoad = new Task(() =>
             {
-                pnlSaleDetail.Invoke(new ThreadStart(() =>
+                try
                 {
-                    if (MILELOR.Cloud.POS.BLL.BizPrice.GetIsExistLimitPrc())
-                        NewSetPricePrc();//新增的价格算法
-                    else
-                        SetPricePrc();
-                }));
-                frmwait.CloseFrm();
+                    pnlSaleDetail.Invoke(new ThreadStart(() =>
+                    {
+                        if (MILELOR.Cloud.POS.BLL.BizPrice.GetIsExistLimitPrc())
+                            NewSetPricePrc();//新增的价格算法
+                        else
+                            SetPricePrc();
+                    }));
+                }
+                finally
+                {
+                    frmwait.CloseFrm();
+                }
             });
-            taskLoad.Start();
+            frmwait.Shown += delegate { taskLoad.Start(); };
             frmwait.ShowDialog();//弹出等待界面
             Debug.WriteLine("结束价格" + DateTime.Now.ToString());
             BizLog.AddLog(new pos_log()
