@@ -380,6 +380,7 @@ namespace MILELOR.Cloud.POS.Food
                             // screen.
                             if (dlt == DialogResult.No)
                             {
+                                ShowMsg("");
                                 return;
                             }
 
