@@ -304,6 +304,7 @@ namespace MILELOR.Food.POS
                             // above stays cleared.
                             if (dresult == DialogResult.No)
                             {
+                                ShowMsg("");
                                 return;
                             }
                             Log.WriteDebug("下载数据完成");
