@@ -275,6 +275,7 @@ namespace MILELOR.Food.POS.CloudPattern
                         // goes on to the menu and terminal steps.
                         if (ddState == DialogResult.No)
                         {
+                            ShowMsg("");
                             return;
                         }
                     }
