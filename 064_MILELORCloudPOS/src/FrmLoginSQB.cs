@@ -504,6 +504,7 @@ namespace MILELOR.Cloud.POS
                             DialogResult result2 = frmDl.ShowDialog();
                             if (result2 == DialogResult.No)
                             {
+                                ShowMsg("");
                                 return;
                             }
                         }
@@ -536,6 +537,7 @@ namespace MILELOR.Cloud.POS
                                 DialogResult result2 = frmDl.ShowDialog();
                                 if (result2 == DialogResult.No)
                                 {
+                                    ShowMsg("");
                                     return;
                                 }
 
