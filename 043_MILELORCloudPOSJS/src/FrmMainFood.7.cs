@@ -126,6 +126,7 @@ namespace MILELOR.Cloud.POS.JS
                 if (!string.IsNullOrEmpty(saleMan))
                 {
                     paenEx.SaleMan = saleMan;
+                    paenEx.SaleManName = saleManName;
                 }
 
                
@@ -317,7 +318,8 @@ namespace MILELOR.Cloud.POS.JS
                 //电子称计量
                 if (isClick && item.item_flag == "01" && ElectronicScales != "无电子秤_none" && unitType == "A" && item.itemcs_flag != "1")
                 {
-                    FrmScaleItem ft = new FrmScaleItem(item, spr.Price.Value, oldkg);
+                    using (FrmScaleItem ft = new FrmScaleItem(item, spr.Price.Value, oldkg))
+                    {
                     DialogResult fr = ft.ShowDialog();
                     if (fr == DialogResult.OK)
                     {
@@ -397,13 +399,14 @@ namespace MILELOR.Cloud.POS.JS
                             // quantity is re-added through a recursive call with the scale price
                             // kept in sale_oldPrc. The return then skips this pass, so the item is
                             // not added twice.
-                            this.AddSpecSaleItem(tItem3, unitType, selltype, false, tItem3.item_qty, colorcm, scanshop, false, onceTwo, 0, memo, saleMan);
+                            this.AddSpecSaleItem(tItem3, unitType, selltype, false, tItem3.item_qty, colorcm, scanshop, false, onceTwo, 0, memo, saleMan, saleManName);
                             return;
                         }
                     }
                     else
                     {
                         return;
+                    }
                     }
                 }
                 else if (item.item_flag == "01" && eleIsDouPrice == "1" && item.itemcs_flag != "1")
@@ -432,7 +435,8 @@ namespace MILELOR.Cloud.POS.JS
                     }
                     else
                     {
-                        FrmItemEdit ft = new FrmItemEdit(OperType.UpPrice, item, unitType);
+                        using (FrmItemEdit ft = new FrmItemEdit(OperType.UpPrice, item, unitType))
+                        {
                         ft.Location = new Point(this.pnlItemInfo.Location.X + this.pnlItemInfo.Width / 2, this.pnlItemInfo.Location.Y + this.pnlItemInfo.Height / 2 - ft.Height / 2);
                         ft.StartPosition = FormStartPosition.Manual;
                         if (ft.ShowDialog() == DialogResult.Yes)
@@ -474,6 +478,7 @@ namespace MILELOR.Cloud.POS.JS
                         else
                         {
                             return;
+                        }
                         }
                     }
                 }
@@ -627,7 +632,7 @@ namespace MILELOR.Cloud.POS.JS
                     // Adds the quantity left over after a limited-quantity split as its own line:
                     // the original quantity minus what the promotion allowed. A zero override
                     // price lets it be priced again without the promotion's cap.
-                    this.AddSpecSaleItem(tItem2, unitType, selltype, false, tItem2.item_qty, colorcm, scanshop, reFresh, needConWeight, 0, memo, saleMan);
+                    this.AddSpecSaleItem(tItem2, unitType, selltype, false, tItem2.item_qty, colorcm, scanshop, reFresh, needConWeight, 0, memo, saleMan, saleManName);
                 }
             }
             catch (Exception ex)
