@@ -190,9 +190,9 @@ namespace MILELOR.Cloud.POS.JS
                 frmrp.retuAmt = Utils.ToDecimal(vipInfo.retu_amt);
                 if (frmrp.ShowDialog() == DialogResult.OK)
                 {
-                    // Unlike the other payment types this assigns rather than adds, so any earlier
-                    // otherAmt is replaced; the rollbacks below then subtract the same value.
-                    otherAmt = frmrp.retuAmt ;
+                    // Like the other payment types this adds to otherAmt before validate(); the
+                    // rollbacks below then subtract the same value.
+                    otherAmt += frmrp.retuAmt ;
                     Result result = validate();
                     if (!result.bResult)
                     {
