@@ -748,9 +748,9 @@ namespace MILELOR.Cloud.POS.JS
                 }
                 foreach (var item in salepays)
                 {
-                    // The integral flag is looked up by each row's pay_type. Rows flagged "0" are
+                    // The integral flag is looked up by each row's pay_way. Rows flagged "0" are
                     // summed as the amount paid by integral.
-                    var pay_type = BizCommon.GetPosPayWayIsIntegral(item.pay_type);
+                    var pay_type = BizCommon.GetPosPayWayIsIntegral(item.pay_way);
                     if (pay_type == "0")//使用积分
                         tdpayamt += Utils.ToDecimal(item.pay_amt);
                 }
