@@ -88,6 +88,7 @@ namespace MILELOR.Cloud.POS.JS
         {
             FrmReLogin frmReLogin = new FrmReLogin();
             DialogResult d = frmReLogin.ShowDialog();
+            frmReLogin.Dispose();
             if (d == DialogResult.OK)
             {
                 // Runs only after a successful re-login. Setting oldNet to the current state stops
@@ -441,7 +442,7 @@ namespace MILELOR.Cloud.POS.JS
             //绑定子类
             GetItemSubClsInfo(new bi_clsparam
             {
-                pageIndex = clsIndex,
+                pageIndex = clsSubIndex,
                 parentNo = tag
             }); ;
         }
