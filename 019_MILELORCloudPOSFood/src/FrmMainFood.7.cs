@@ -125,7 +125,7 @@ namespace MILELOR.Cloud.POS.Food
                 }
                 foreach (pos_pay pp in tmppays)
                 {
-                    string paywayIsIntegral = BizCommon.GetPosPayWayIsIntegral(pp.pay_type);
+                    string paywayIsIntegral = BizCommon.GetPosPayWayIsIntegral(pp.pay_way);
                     if (paywayIsIntegral == "0")
                         saleAmt += Utils.ToDecimal(pp.pay_amt);
                 }
@@ -615,7 +615,7 @@ namespace MILELOR.Cloud.POS.Food
                         // it to get the amount.
                         countit = UtilityHandler.ToDecimalOfStr(unitType, 3);                                  
                         weight = UtilityHandler.ToDecimalOfStr(unitNum, elescalageAmtInt);                        
-                        amtOrQty = Utils.ToDecimal(Utils.ToStringAmtEx(weight / countit, elescalageAmtInt)); //保留两位小数
+                        amtOrQty = countit == 0 ? 0m : Utils.ToDecimal(Utils.ToStringAmtEx(weight / countit, elescalageAmtInt)); //保留两位小数
                         amt_qty = "amt";
                     }
                     else if (barCodeType == "98")
