@@ -277,8 +277,8 @@ namespace MILELOR.Cloud.POS.Food
                 }
                 foreach (var item in salepays)
                 {
-                    string isintDah = BizCommon.GetPosPayWayIsIntegral(item.pay_type);
-                    // Payments whose type is flagged 0 for points add to PayInTegral, the share of
+                    string isintDah = BizCommon.GetPosPayWayIsIntegral(item.pay_way);
+                    // Payments whose pay way is flagged 0 for points add to PayInTegral, the share of
                     // the bill that reduces earned points.
                     if (isintDah == "0")
                         PayInTegral += item.pay_amt.ToDecimal();
