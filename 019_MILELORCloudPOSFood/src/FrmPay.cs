@@ -327,8 +327,10 @@ namespace MILELOR.Cloud.POS.Food
                 // Sets the cell width and height fields that the button sizes below depend on.
                 GetItemAddNum(pnlPayDetail, out iRow, out iCols);//动态添加行列个数
                 // One point per grid cell, iRow*iCols in all, with rows added when there are
-                // more cards than cells, since the loop below indexes it by card count.
+                // more cards than cells, since the loop below indexes it by card count; the panel
+                // then scrolls to them.
                 List<PointEx> CtrlPoint = GetCtrlPoint(payCard != null ? Math.Max(iRow, (payCard.Count + iCols - 1) / iCols) : iRow, iCols);
+                pnlPayDetail.AutoScroll = payCard != null && payCard.Count > iRow * iCols;
                 if (payCard != null && payCard.Count > 0)
                 {
                     foreach (PayCard carditem in payCard)
