@@ -87,7 +87,7 @@ namespace MILELOR.Food.Tools
                         AddRoot(treeView, node);
                         // Selecting the root raises AfterSelect, which runs the first product
                         // query for the new tree.
-                        treeView.SelectedNode = node;
+                        treeView.Invoke(new ThreadStart(() => { treeView.SelectedNode = node; }));
                         foreach (var item in clsParam)
                         {
                             node = new TreeNode();
@@ -121,7 +121,7 @@ namespace MILELOR.Food.Tools
                         root.Name = "*";
                         root.Tag = "sup";
                         AddRoot(treeView, root);
-                        treeView.SelectedNode = root;
+                        treeView.Invoke(new ThreadStart(() => { treeView.SelectedNode = root; }));
                         bi_supParam supParam = new bi_supParam();
                         PageQueryResult<bi_supParam> supListParam = bs.GetListbi_sup(supParam);
                         if (supListParam != null && supListParam.LstResult != null && supListParam.LstResult.Count > 0)
@@ -303,6 +303,7 @@ namespace MILELOR.Food.Tools
             frmWait = new FrmWait("正在加载中，请稍等...");
             frmWait.Shown += (s, ev) => { thread.Start(); };
             frmWait.ShowDialog();
+            frmWait.Dispose();
 
         }
 
@@ -350,7 +351,7 @@ namespace MILELOR.Food.Tools
                             dgvItemlist["item_barcode", dgvItemlist.Rows.Count - 1].Value = clsParamList[i].item_barcode;
                             // Shown with two decimals. btnOk_Click parses it back with
                             // Utils.ToDecimal.
-                            dgvItemlist["sale_prc", dgvItemlist.Rows.Count - 1].Value = clsParamList[i].sale_prc.Value.ToString("0.00");
+                            dgvItemlist["sale_prc", dgvItemlist.Rows.Count - 1].Value = clsParamList[i].sale_prc.HasValue ? clsParamList[i].sale_prc.Value.ToString("0.00") : null;
                             dgvItemlist["unit_no", dgvItemlist.Rows.Count - 1].Value = clsParamList[i].unit_no;
                             dgvItemlist["cls_code", dgvItemlist.Rows.Count - 1].Value = clsParamList[i].cls_no;
                             dgvItemlist["in_prc", dgvItemlist.Rows.Count - 1].Value = clsParamList[i].in_prc;
@@ -485,6 +486,7 @@ namespace MILELOR.Food.Tools
                     frmWait = new FrmWait("正在加载中，请稍等...");
                     frmWait.Shown += (s, ev) => { thread.Start(); };
                     frmWait.ShowDialog();
+                    frmWait.Dispose();
                 }
                 else
                 {
