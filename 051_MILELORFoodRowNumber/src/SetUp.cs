@@ -242,9 +242,11 @@ namespace MILELOR.Food.RowNumber
         /// </summary>
         public static void VoiceAnnouncements()
         {
+            bool init = false;
             try
             {
                 BWTTS_Init();
+                init = true;
                 string nameStr = string.Empty;
                 StringBuilder pVoices = new StringBuilder(4096);
                 BWTTS_GetSysVoices(pVoices);
@@ -300,6 +302,10 @@ namespace MILELOR.Food.RowNumber
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(SetUp), ex);
+            }
+            finally
+            {
+                if (init) BWTTS_Free();
             }
         }
 
