@@ -30,9 +30,11 @@ namespace MILELOR.Food.POS.Base
         /// </summary>
         public static void VoiceAnnouncements()
         {
+            bool init = false;
             try
             {
                 BWTTS_Init();
+                init = true;
                 string aLang = string.Empty;
                 StringBuilder sb = new StringBuilder(4096);
                 BWTTS_GetSysVoices(sb);
@@ -91,6 +93,10 @@ namespace MILELOR.Food.POS.Base
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(SetUp), ex);
+            }
+            finally
+            {
+                if (init) BWTTS_Free();
             }
         }
 
