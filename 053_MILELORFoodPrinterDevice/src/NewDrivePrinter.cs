@@ -384,10 +384,9 @@ namespace MILELOR.Food.Printer.Device
                             {
                                 string group_sort = Utils.ToStringEx(item.Key.group_sort);
                                 List<pos_printdetailParam> list = new List<pos_printdetailParam>();
-                                // Rows qualify when their sheet_sort text contains the group_sort
-                                // text and is longer than four digits. The match is a substring
-                                // match, not an equality test.
-                                list = lstPrint.Where(p => Convert.ToString(p.sheet_sort).Contains(group_sort) && Convert.ToString(p.sheet_sort).Length > 4).ToList();
+                                // Rows qualify when their group_sort is this group's and their
+                                // sheet_sort is longer than four digits.
+                                list = lstPrint.Where(p => Utils.ToStringEx(p.group_sort) == group_sort && Convert.ToString(p.sheet_sort).Length > 4).ToList();
                                 if (list != null && list.Count > 0)
                                 {
                                     totalNum = 0;
@@ -443,6 +442,8 @@ namespace MILELOR.Food.Printer.Device
             try
             {
                 string oper_titie = string.Empty;
+                // Each ticket starts without a class heading.
+                if (cookroom_rule == "1" || i == 0) clsName = String.Empty;
                 // oper_date is a field, so the first dish's create date fills it once. Later
                 // dishes and tickets in the same run reuse that value.
                 if (string.IsNullOrWhiteSpace(oper_date))
@@ -481,10 +482,9 @@ namespace MILELOR.Food.Printer.Device
                 int callOrderTime = 0;
                 if (listPrintDetail != null && listPrintDetail.Exists(x => !string.IsNullOrWhiteSpace(x.PrintName) && x.PrintName.StartsWith("叫起单")))
                 {
-                    // TimeSpan.Minutes is the minutes component of the span and lies in 0 to 59. A
-                    // negative span leaves callOrderTime at 0.
+                    // The whole span counts in minutes. A negative span leaves callOrderTime at 0.
                     TimeSpan ts = Convert.ToDateTime(param.post_time) - Convert.ToDateTime(param.create_date);
-                    if (ts.Minutes > 0) callOrderTime = ts.Minutes;
+                    if ((int)ts.TotalMinutes > 0) callOrderTime = (int)ts.TotalMinutes;
                 }
                 foreach (PosPrintDetail item in listPrintDetail)
                 {
@@ -511,11 +511,11 @@ namespace MILELOR.Food.Printer.Device
                                     }
 
                                     x = GetXWidth(text, fontSize);
-                                    // codePad is a number of characters, not pixels. If width is
+                                    // codePad is a number of characters, not pixels. If AreaWidth is
                                     // 300, the text is 100 wide and a character is 10, then (300 -
                                     // 100) / 20 = 10 characters of left padding, which roughly
                                     // centres the title.
-                                    codePad = Utils.ToIntEx(Math.Round(Utils.ToDecimal((width - x) / (GetCharWidth(fontSize) * 2))));
+                                    codePad = Utils.ToIntEx(Math.Round(Utils.ToDecimal((AreaWidth - x) / (GetCharWidth(fontSize) * 2))));
                                     text = MILELOR.Utility.Print.PaddingLeft(text, codePad);
                                     DrawStringCommon(g, AreaWidth, item, PrintTag, text, isPrint, leFeed, Style, ref pRows, ref x, ref y);
                                 }
@@ -710,6 +710,8 @@ namespace MILELOR.Food.Printer.Device
                 // The class heading logic in GetPRowInfo reads this field.
                 _ItemGroup = Style.ItemGroup;
                 string oper_titie = string.Empty;
+                // Each ticket starts without a class heading.
+                if (cookroom_rule == "1" || i == 0) clsName = String.Empty;
                 if (string.IsNullOrWhiteSpace(oper_date))
                 {
                     oper_date = Utils.ToStringEx(param.create_date);
@@ -742,7 +744,7 @@ namespace MILELOR.Food.Printer.Device
                 if (listPrintDetail != null && listPrintDetail.Exists(x => !string.IsNullOrWhiteSpace(x.PrintName) && x.PrintName.StartsWith("叫起单")))
                 {
                     TimeSpan ts = Convert.ToDateTime(param.post_time) - Convert.ToDateTime(param.create_date);
-                    if (ts.Minutes > 0) callOrderTime = ts.Minutes;
+                    if ((int)ts.TotalMinutes > 0) callOrderTime = (int)ts.TotalMinutes;
                 }
                 foreach (PosPrintDetail item in listPrintDetail)
                 {
@@ -1307,7 +1309,7 @@ namespace MILELOR.Food.Printer.Device
                         y += g.MeasureString(text, GetFont("小号字体")).Height;
                     }
                 }
-                // clsName persists across dishes and tickets. A heading is printed whenever the
+                // clsName persists across the dishes of a ticket. A heading is printed whenever the
                 // class changes, preceded by a separator unless it is the first heading.
                 if (Style.ItemGroup && clsName != param.cls_name)
                 {
@@ -1631,8 +1633,6 @@ namespace MILELOR.Food.Printer.Device
                         foreach (var item in model)
                         {
                             x = codepx + tastepx;//第二行开始偏移
-                            // In this layout, each taste adds the dish quantity to totalNum again.
-                            totalNum += foodNum;
                             code = Utils.ToStringEx(item.taste_no);
                             add_range = Utils.ToDecimal(item.add_range);
                             #region 口味、做法增加收费数量，价格处理
@@ -1640,9 +1640,8 @@ namespace MILELOR.Food.Printer.Device
                             // 2.00 adds 6.00. Otherwise it is added once.
                             string tastedou = bizOrder.GetQtyDou(softid, code);//加价设置（0不乘以数量，1乘数量）
 
-                            float QTYpx = CharToPX(g, tastedou, font);
-
                             string item_num = printCom.CutQty(foodNum, round_num);
+                            float QTYpx = CharToPX(g, item_num, font);
 
                             //口味计算
                             if (tastedou == "1")
@@ -1903,8 +1902,7 @@ namespace MILELOR.Food.Printer.Device
             Font font = GetFont(fontSize);
             float priW = CharToPX(g, printText, font);
             // Text wider than the area is split into as many lines as it needs, with lineFeed. The
-            // y position advances after each line but the last, and after the line on the short
-            // path.
+            // y position advances after each line.
             if (priW > AreaWidth)//换行备注
             {
                 int cutIndex = printText.Length;
@@ -1921,6 +1919,7 @@ namespace MILELOR.Food.Printer.Device
                 }
                 pRow = GetPRow(othText, fontSize, lineFeed, x, y);
                 pRows.Add(pRow);
+                y = y + g.MeasureString(othText, font).Height;
             }
             else//不换行备注
             {
@@ -2041,7 +2040,11 @@ namespace MILELOR.Food.Printer.Device
                 PrintItem = item;
                 printdoc.DocumentName = PrintName;
                 printdoc.PrintController = new StandardPrintController(); //关闭打印状态对话框 
-                printdoc.DefaultPageSettings = new System.Drawing.Printing.PageSettings();
+                // PrintCmd prints each ticket through a new instance, so the tall page that
+                // PrintOut sets on its own document is set here too.
+                PageSettings setting = new PageSettings();
+                setting.PaperSize = new PaperSize(setting.PaperSize.PaperName, setting.PaperSize.Width, 12897);
+                printdoc.DefaultPageSettings = setting;
                 // The handler is attached on every call to the shared PrintDocument.
                 printdoc.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(PrintPageEventHandler);
                 printdoc.Print();
