@@ -476,13 +476,12 @@ namespace MILELOR.Food.Printer.Device
                 }
                 int diffMinute = 0;
                 // The wait time is only worked out when some configured field name starts with the
-                // call-up prefix. It uses TimeSpan.Minutes, which is the minute part only, so 1
-                // hour 5 minutes gives 5.
+                // call-up prefix. It counts the whole span in minutes.
                 if (listPrintDetail != null && listPrintDetail.Exists(x => !string.IsNullOrWhiteSpace(x.PrintName) && x.PrintName.StartsWith("叫起单")))
                 {
                     TimeSpan ts = Convert.ToDateTime(param.post_time) - Convert.ToDateTime(param.create_date);
-                    if (ts.Minutes > 0)
-                        diffMinute = ts.Minutes;
+                    if ((int)ts.TotalMinutes > 0)
+                        diffMinute = (int)ts.TotalMinutes;
                 }
 
                 foreach (PosPrintDetail detail in listPrintDetail)
@@ -732,8 +731,8 @@ namespace MILELOR.Food.Printer.Device
                 if (listPrintDetail != null && listPrintDetail.Exists(x => !string.IsNullOrWhiteSpace(x.PrintName) && x.PrintName.StartsWith("叫起单")))
                 {
                     TimeSpan ts = Convert.ToDateTime(param.post_time) - Convert.ToDateTime(param.create_date);
-                    if (ts.Minutes > 0)
-                        diffMinute = ts.Minutes;
+                    if ((int)ts.TotalMinutes > 0)
+                        diffMinute = (int)ts.TotalMinutes;
                 }
 
                 foreach (PosPrintDetail detail in listPrintDetail)
@@ -1464,9 +1463,6 @@ namespace MILELOR.Food.Printer.Device
                             // Entries are indented by the width of the heading. For example, the
                             // heading "  做法:" measured at 7 columns places them at 84 dots.
                             nOrgx = tasteLen * chaWidth;
-                            // totalNum grows by the dish quantity for every taste in the
-                            // line-per-taste layout, but not in the single-line layout below.
-                            totalNum += foodNum;
                             tasteNo = taste.taste_no.ToStringEx();
                             tasteRageNum = taste.add_range.ToDecimal();
                             string isqty = bizOrder.GetQtyDou(softid, tasteNo);
@@ -1934,7 +1930,7 @@ namespace MILELOR.Food.Printer.Device
                             {
                                 string group_sort = type.Key.group_sort.ToStringEx();
                                 List<pos_printdetailParam> listel = new List<pos_printdetailParam>();
-                                listel = lstPrint.Where(p => Convert.ToString(p.sheet_sort).Contains(group_sort) && Convert.ToString(p.sheet_sort).Length > 4).ToList();
+                                listel = lstPrint.Where(p => p.group_sort.ToStringEx() == group_sort && Convert.ToString(p.sheet_sort).Length > 4).ToList();
                                 if (listel != null && listel.Count > 0)
                                 {
                                     foreach (string name in deskList)
