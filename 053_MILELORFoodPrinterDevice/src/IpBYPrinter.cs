@@ -1230,9 +1230,6 @@ namespace MILELOR.Food.Printer.Device
 
                         foreach (MILELOR.Food.Model.pos_detailtaste item in lstTasteTemp)
                         {
-                            //总数量
-                            totalNum += foodNum;
-
                             taste_no = MILELOR.Utility.Utils.ToStringEx(item.taste_no);
                             taste_amt = MILELOR.Utility.Utils.ToDecimal(item.add_range);
 
