@@ -756,9 +756,6 @@ namespace MILELOR.Food.POS.Device.ThreadPrint
                         pRows.Add(pRow);
                         foreach (pos_detailtaste item in tateList)
                         {
-                            // Every taste row adds the dish quantity to the total count again, so
-                            // a dish with two tastes counts three times in totalNum.
-                            totalNum += foodNum;
                             taste_no = Utils.ToStringEx(item.taste_no);
                             add_range = Utils.ToDecimal(item.add_range);
                             string qty_dou = bizOrder.GetQtyDou(softid, taste_no);
