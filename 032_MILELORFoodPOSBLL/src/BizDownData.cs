@@ -547,7 +547,7 @@ namespace MILELOR.Food.POS.BLL
                                     string sVal = Utils.ToStringEx(item[tds]).Replace("'", "''");
                                     if (iCount > 0)
                                     {
-                                        if (tds != "last_date" && tds != "last_change") whereSB.AppendFormat(" and {0}='{1}'", tds, sVal);
+                                        if (tds != "last_date" && tds != "last_change") whereSB.AppendFormat(whereSB.Length > 0 ? " and {0}='{1}'" : " {0}='{1}'", tds, sVal);
                                         colSB.Append("," + tds);
                                         valSB.Append(",'" + sVal + "'");
                                     }
@@ -586,6 +586,8 @@ namespace MILELOR.Food.POS.BLL
                         DalDwTabData dalDT = new DalDwTabData();
                         dalDT.AddData(sqlTileList);
                         DelItemPic(listPic, softid);
+                        sqlTileList.Clear();
+                        listPic.Clear();
                         bReturn = true;
                     }
 
