@@ -34,8 +34,8 @@ namespace MILELOR.Food.Transfer.BLL
         /// <returns></returns>
         public static List<string> TOInsertSql(int? softid, string tabName, string json, int iMaxChange)
         {
-            // The caller gets this list even when an exception stops the loop partway. It then
-            // holds only the statements built so far and lacks the closing cm_trans update.
+            // When an exception stops the loop partway, the caller gets an empty list, so no
+            // partial sync is applied.
             List<string> lstSql = new List<string>();
             try
             {
@@ -54,8 +54,7 @@ namespace MILELOR.Food.Transfer.BLL
                 // table lacks are left out of the INSERT.
                 Dictionary<string, string> dicColType = GetDBTabCol(tabName);
                 Dictionary<string, string> dicPK = GetPrimaryKey(tabName);
-                // These keep their last seen value across rows. A bi_cbinfo row without cb_type
-                // can reuse the cb_type of an earlier row.
+                // These hold the current row's values and are reset for each row.
                 string cb_type = string.Empty, cb_name = string.Empty, allocate_cb_no = string.Empty, time_frame_type = string.Empty;
                 // Tracks the tables already fully cleared in this call, so the full-table delete
                 // runs only once per call.
@@ -71,6 +70,7 @@ namespace MILELOR.Food.Transfer.BLL
                         // columns, so only the first entry goes in without a leading separator.
                         iBegin = 0;
                         iBegin2 = 0;
+                        cb_type = string.Empty; cb_name = string.Empty; allocate_cb_no = string.Empty;
                         sbVal = new StringBuilder();
                         sbCol = new StringBuilder();
                         sbWh = new StringBuilder();
@@ -299,6 +299,7 @@ namespace MILELOR.Food.Transfer.BLL
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(TransCommon), ex);
+                lstSql.Clear();
             }
             return lstSql;
         }
@@ -330,8 +331,8 @@ namespace MILELOR.Food.Transfer.BLL
         /// <returns></returns>
         public static Dictionary<string, string> GetDBTabCol(string tabname)
         {
-            // Empty when the lookup fails or the table is unknown. In that case TOInsertSql writes
-            // no columns and produces "insert into t () values ()".
+            // Empty when the table is unknown. A failed lookup is logged and thrown on, so no
+            // "insert into t () values ()" is built from it.
             Dictionary<string, string> dic = new Dictionary<string, string>();
             try
             {
@@ -351,6 +352,7 @@ namespace MILELOR.Food.Transfer.BLL
             catch (Exception ex)
             {
                 Log.WriteDebug(typeof(TransCommon), ex);
+                throw;
             }
             return dic;
         }
@@ -592,6 +594,7 @@ namespace MILELOR.Food.Transfer.BLL
                     proc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                     proc.Start();
                     proc.WaitForExit();
+                    proc.Dispose();
                 }
                 else
                 {
@@ -625,6 +628,7 @@ namespace MILELOR.Food.Transfer.BLL
                     proc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                     proc.Start();
                     proc.WaitForExit();
+                    proc.Dispose();
                 }
                 else
                 {
@@ -656,6 +660,7 @@ namespace MILELOR.Food.Transfer.BLL
                     proc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                     proc.Start();
                     proc.WaitForExit();
+                    proc.Dispose();
                 }
                 else
                 {
@@ -688,6 +693,7 @@ namespace MILELOR.Food.Transfer.BLL
                     proc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                     proc.Start();
                     proc.WaitForExit();
+                    proc.Dispose();
                 }
                 else
                 {
