@@ -28,8 +28,7 @@ namespace MILELOR.Food.POS.BLL
         {
             // For each row whose softid matches, emits a delete by primary key followed by an
             // insert. bi_cbinfo rows may get an update instead. The last statement records
-            // iMaxChange in cm_trans. After an exception, the statements built so far are returned
-            // without that last one.
+            // iMaxChange in cm_trans. After an exception, no statement is returned.
             List<string> lstSql = new List<string>();
 
             try
@@ -40,8 +39,7 @@ namespace MILELOR.Food.POS.BLL
                 StringBuilder stringBuilderInsert, stringBuilderInsertCol, stringBuilderInsertVal, stringBuilderWhere;
                 var myTable = GetDBTabCol(tabName);
                 var tabPrimaryKey = GetPrimaryKey(tabName);
-                // These are declared outside the row loop, so a value from an earlier row carries
-                // over to a later row that lacks the key.
+                // These hold the current row's values and are reset for each row.
                 string s_cbtype = string.Empty;
                 string s_cbname = string.Empty;
                 string s_allocateCbNoFromJson = string.Empty;
@@ -54,6 +52,7 @@ namespace MILELOR.Food.POS.BLL
                     if (data2["softid"] == Utils.ToStringEx(softid))
                     {
                         columnCount = 0; rowCount = 0;
+                        s_cbtype = string.Empty; s_cbname = string.Empty; s_allocateCbNoFromJson = string.Empty;
                         stringBuilderInsertVal = new StringBuilder();
                         stringBuilderInsertCol = new StringBuilder();
                         stringBuilderWhere = new StringBuilder();
@@ -261,6 +260,7 @@ namespace MILELOR.Food.POS.BLL
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(TransCommon), ex);
+                lstSql.Clear();
             }
 
             return lstSql;
