@@ -605,7 +605,7 @@ namespace MILELOR.Cloud.POS
                         if (sellWay != SellWay.退货 && uItem.itemInfo.itemcs_flag != "1")
                         {
                             //销售数量
-                            decimal saleQty = uItem.item_qty < 1 ? 1 : uItem.item_qty;
+                            decimal saleQty = uItem.item_qty;
                             //应收金额
                             decimal YSAmt = 0.0M;
                             // Big-unit minimums scale the unit minimum by unit_factor. Unit types
