@@ -197,9 +197,9 @@ namespace MILELOR.Cloud.POS
                         sl = UtilityHandler.ToDecimalOfStr(pack_price, price_fixed);
                         // Code type "94" turns package price and weight into a unit price; with
                         // price_fixed 2, price "01250" (12.50) and weight "02500" (2.500) give
-                        // 5.00. A zero weight divides by zero here, which the catch below absorbs
-                        // before the zero check is reached.
-                        wsl = UtilityHandler.ToDecimal(UtilityHandler.ToStringAmtEx(sl / jwsl, price_fixed));
+                        // 5.00. A zero weight skips the division and is stopped by the zero check
+                        // below.
+                        wsl = jwsl == 0 ? 0m : UtilityHandler.ToDecimal(UtilityHandler.ToStringAmtEx(sl / jwsl, price_fixed));
                         unitType = "amt";
                     }
                     else if (code_type == "98")
@@ -497,9 +497,8 @@ namespace MILELOR.Cloud.POS
                         }
                         sl = UtilityHandler.ToDecimalOfStr(pack_price, amtPrecision);
                         jwsl = pqty;
-                        // A zero pqty makes this division throw before the zero check below; the
-                        // catch only logs it.
-                        wsl = UtilityHandler.ToDecimal(UtilityHandler.ToStringAmtEx(sl / jwsl, amtPrecision));
+                        // A zero pqty skips the division and is stopped by the zero check below.
+                        wsl = jwsl == 0 ? 0m : UtilityHandler.ToDecimal(UtilityHandler.ToStringAmtEx(sl / jwsl, amtPrecision));
                         unitType = "amt";
                     }
                     else if (barcodeType == "98")
