@@ -383,9 +383,9 @@ namespace MILELOR.Cloud.POS
                         ChangeQty(userItem, true);
                         if (sellWay != SellWay.Refund && uItem.itemInfo.itemcs_flag != "1")
                         {
-                            // The minimum-price check treats quantities below 1 as 1, so weighed
-                            // fractions are compared against at least one unit's floor.
-                            decimal Qty = uItem.item_qty < 1 ? 1 : uItem.item_qty;
+                            // The minimum-price check uses the line's own quantity, so weighed
+                            // fractions are compared against their share of the floor.
+                            decimal Qty = uItem.item_qty;
                             decimal lowsale_amt = 0;
                             // Big units scale the per-unit floor by unit_factor.
                             if (uItem.unit_type == "A")
