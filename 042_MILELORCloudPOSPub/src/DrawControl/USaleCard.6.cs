@@ -116,7 +116,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                     // recalculated, but the price floor checks are skipped.
                     if (sellWay == SellWay.SaleDel || uItem.itemInfo.itemcs_flag == "1") continue;//退货单据 零售特价打包 售价不变
                     //是本身售价最低价
-                    decimal tmpQty = uItem.item_qty < 1 ? 1 : uItem.item_qty;
+                    decimal tmpQty = uItem.item_qty;
                     decimal tmpPrc = 0;
                     if (uItem.unit_type == "A")
                         tmpPrc = uItem.itemInfo.lowsale_prc * tmpQty;
