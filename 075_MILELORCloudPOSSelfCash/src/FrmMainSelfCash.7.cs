@@ -183,11 +183,10 @@ namespace MILELOR.Cloud.POS.SelfCash
                         // The price field always uses 3 decimals. The quantity is amount / price,
                         // formatted to elescalageAmt decimals. Example: price "01250" gives 1.250
                         // and amount "00500" at 2 decimals gives 5.00, so the quantity is 4.00. A
-                        // zero price makes the nullable division fail and end up in the catch
-                        // block.
+                        // zero price skips the division and is stopped by the zero check below.
                         scalePrice = UtilityHandler.ToDecimalOfStr(elescalageNum, 3);
                         scaleAmt = UtilityHandler.ToDecimalOfStr(elescalageNum2, elescalageAmt);
-                        item_use = Utils.ToDecimal(Utils.ToStringAmtEx(scaleAmt / scalePrice, elescalageAmt));
+                        item_use = scalePrice == 0 ? 0m : Utils.ToDecimal(Utils.ToStringAmtEx(scaleAmt / scalePrice, elescalageAmt));
                         amt_or_qty = "amt";
                         itemParam = new bi_itemparam()
                         {
