@@ -20,8 +20,8 @@ namespace MILELOR.Cloud.POS
 	{
 		/// <summary>
 		/// Applies the member type's special "buy a set quantity" promotions to the current sale,
-		/// then re-totals; any exception is only logged, so a failure part way leaves earlier rules
-		/// already applied to the lines.
+		/// then re-totals; after an exception the lines are put back as they were before and the
+		/// sale is re-totalled.
 		/// </summary>
 		private void SpecOrderGive()
 		{
@@ -347,6 +347,17 @@ namespace MILELOR.Cloud.POS
 			catch (Exception ex)
 			{
 				Log.WriteLog(typeof(FrmMainAI), ex.Message);
+				if (this.tmpUserItemList != null && this.tmpUserItemList.Count == FrmMainAI.listUserItem.Count)
+				{
+					for (int i = 0; i < FrmMainAI.listUserItem.Count; i++)
+					{
+						// CopyControlValue attaches the click handlers again.
+						FrmMainAI.listUserItem[i].Click -= this.saleItem_Click;
+						FrmMainAI.listUserItem[i].DoubleClick -= this.saleItem_DoubleClick;
+						this.CopyControlValue(FrmMainAI.listUserItem[i], this.tmpUserItemList[i], null);
+					}
+				}
+				this.StatisTotal(true);
 			}
 		}
 	}
