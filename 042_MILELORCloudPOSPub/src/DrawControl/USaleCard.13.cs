@@ -34,8 +34,8 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
         /// Applies "buy moreValue, get give_amtqty" promotions from BizPrice.GetPosSpecGive to the
         /// basket, matched by product (flag "0"), category ("1") or brand ("2"). B0 rules mark gift
         /// lines free and spread their value over the qualifying lines; B1 rules lower line prices.
-        /// Any exception is only logged, so a failure part-way leaves the lines already changed as
-        /// they are.
+        /// After an exception the lines are put back as they were before and the totals are
+        /// recalculated.
         /// </summary>
         public void SpecOrderGive()
         {
@@ -405,6 +405,19 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
             catch (Exception ex)
             {
                 MILELOR.Utility.Log.WriteLog(typeof(USaleCard), ex.Message);
+                if (tmpUserItemList != null && tmpUserItemList.Count == listUserItem.Count)
+                {
+                    for (int i = 0; i < listUserItem.Count; i++)
+                    {
+                        // CopyControlValue attaches the line's handlers again.
+                        listUserItem[i].Click -= saleItem_Click;
+                        listUserItem[i].AddQty -= AddQty;
+                        listUserItem[i].SubQty -= SubQty;
+                        listUserItem[i].DoubleClick -= saleItem_DoubleClick;
+                        CopyControlValue(listUserItem[i], tmpUserItemList[i]);
+                    }
+                }
+                StatisTotal(true);
             }
         }
 
