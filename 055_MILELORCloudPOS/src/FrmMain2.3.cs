@@ -65,8 +65,8 @@ namespace MILELOR.Cloud.POS
                     }
 
                     // The stock check uses the base-unit total of the existing row plus this scan.
-                    // It does not use the signed increment by.
-                    if (FrmCommon.CheckItemQty(this, itemInfo, nowQty + qty, sellWay, itemInfo.pcNo))
+                    // For a small unit, this scan counts as the absolute increment by.
+                    if (FrmCommon.CheckItemQty(this, itemInfo, nowQty + (unitType == "B" ? qty : Math.Abs(by)), sellWay, itemInfo.pcNo))
                     {
                         // Item flags 01, 02 and 05 are formatted as weights. All other flags are
                         // formatted as counts.
@@ -97,12 +97,13 @@ namespace MILELOR.Cloud.POS
                             // the total is 28 and the row price is 9.33. A fractional last unit is
                             // priced in proportion. A quantity of zero would divide by zero below;
                             // the outer catch only logs that.
+                            bool useMemberPrice = !string.IsNullOrWhiteSpace(vipType) && string.IsNullOrWhiteSpace(salePriceRet.SaleType);
                             for (int j = 1; j < qtynum + 1; j++)
                             {
                                 decimal salePrice = itemInfo.sale_prc;
                                 // A member price is used as the tier base only when no promotion
-                                // type has already been set.
-                                if (!string.IsNullOrWhiteSpace(vipType) && string.IsNullOrWhiteSpace(salePriceRet.SaleType))
+                                // type had been set before the loop.
+                                if (useMemberPrice)
                                 {
                                     salePrice = MILELOR.Utility.UtilityHandler.ToDecimal(salePriceRet.Price);
                                 }
@@ -122,7 +123,7 @@ namespace MILELOR.Cloud.POS
                                 price += salePrice * Math.Min(1m, qtynum - (j - 1));
                             }
                             dgvSaleDetail[cs_sale_price, iRow].Value = BizCommon.FormatPrice(price / qtynum);
-                            dgvSaleDetail[cs_sale_amt, iRow].Value = BizCommon.FormatPrice(price);
+                            dgvSaleDetail[cs_sale_amt, iRow].Value = BizCommon.FormatPrice(sellWay == SellWay.RS_RSALE ? -price : price);
                             // Rounding mode "2" rounds the line amount and keeps the difference in
                             // the round_amt cell. The line is marked type "20" only when the
                             // rounding changed the amount and the rounding setting is not "0".
@@ -137,7 +138,7 @@ namespace MILELOR.Cloud.POS
                                     flag = true;
                                 }
                                 sale_amt = flaot_sale_amt;
-                                dgvSaleDetail[cs_sale_amt, iRow].Value = BizCommon.FormatPrice(flaot_sale_amt);
+                                dgvSaleDetail[cs_sale_amt, iRow].Value = BizCommon.FormatPrice(sellWay == SellWay.RS_RSALE ? -flaot_sale_amt : flaot_sale_amt);
                                 if (flag && moneyround != "0")
                                 {
                                     salePriceRet.SaleType = "20";
@@ -395,7 +396,8 @@ namespace MILELOR.Cloud.POS
                             {
                                 if (MessageBoxEx.Show(this, "当前商品库存数量为" + stockQty.ToString() + ",是否继续销售？", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2, false) == DialogResult.Yes)
                                 {
-                                    var frmHandKey = new FrmItemEdit(OperType.HandKey, stockQty, 0);
+                                    using (var frmHandKey = new FrmItemEdit(OperType.HandKey, stockQty, 0))
+                                    {
                                     frmHandKey.TopMost = true;
                                     frmHandKey.StartPosition = FormStartPosition.CenterScreen;
                                     if (frmHandKey.ShowDialog() == DialogResult.Yes)
@@ -525,11 +527,11 @@ namespace MILELOR.Cloud.POS
                                                 List<string> videos = new List<string>();
                                                 string name = dJVideo.PaddingRight(itemInfo.item_name, 40);
                                                 string subno = dJVideo.PaddingRight(itemInfo.item_subno, 18);
-                                                // The customer display uses addNum here, not the
-                                                // keyed quantity frmHandKey.Result.
-                                                string qty1 = dJVideo.PaddingRight(MILELOR.Utility.UtilityHandler.ToStringEx(addNum), 6);
+                                                // The customer display uses the keyed quantity
+                                                // frmHandKey.Result.
+                                                string qty1 = dJVideo.PaddingRight(MILELOR.Utility.UtilityHandler.ToStringEx(frmHandKey.Result), 6);
                                                 string price = dJVideo.PaddingRight(itemInfo.sale_prc.ToString("F2"), 8);
-                                                string amount = dJVideo.PaddingRight((addNum * itemInfo.sale_prc).ToString("F2"), 8);
+                                                string amount = dJVideo.PaddingRight((frmHandKey.Result * itemInfo.sale_prc).ToString("F2"), 8);
 
                                                 videos.Add(name);
                                                 videos.Add(subno + qty1 + price + amount);
@@ -557,6 +559,7 @@ namespace MILELOR.Cloud.POS
                                         {
                                             MessageBoxEx.Show("输入有误，无法销售", "", false);
                                         }
+                                    }
                                     }
                                 }
                             }
