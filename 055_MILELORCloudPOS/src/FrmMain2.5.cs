@@ -158,7 +158,7 @@ namespace MILELOR.Cloud.POS
                         // The unit price is the barcode total divided by the count, rounded to
                         // elescalageAmt decimals. For example, with 2 decimals a total of 12.00
                         // and a count of 3.000 give 4.00.
-                        weighAmt = UtilityHandler.ToDecimal(UtilityHandler.ToStringAmtEx(totalAmt / numberdayAmt, elescalageAmt));
+                        weighAmt = numberdayAmt == 0 ? 0m : UtilityHandler.ToDecimal(UtilityHandler.ToStringAmtEx(totalAmt / numberdayAmt, elescalageAmt));
                         weighType = "amt";
                     }
                     else if (elebarCodeType == "98")//条码内容为重量（键盘）：2位整数3位小数
