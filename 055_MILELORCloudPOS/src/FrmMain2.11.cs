@@ -350,7 +350,7 @@ namespace MILELOR.Cloud.POS
                 // The rounding amount is scaled in proportion to the new quantity. For example,
                 // 0.03 rounded on 3 units becomes 0.02 on 2. A zero old quantity leaves it
                 // unchanged, which avoids dividing by zero.
-                if (qntyOld != 0) gridViewRow.Cells[cs_round_amt].Value = (roundPrice / qntyOld) * qnty;
+                if (qntyOld != 0) gridViewRow.Cells[cs_round_amt].Value = (roundPrice / qntyOld) * (BItem.unit_type == "B" ? qnty * BItem.unit_factor : qnty);
 
                 decimal saleAmt = qnty * UtilityHandler.ToDecimal(gridViewRow.Cells[cs_sale_price].Value);
                 string isRound = BizSystem.GetValue(MILELOR.Cloud.POS.Model.SysIds.IsMoneyRudPriceAmt, false);
@@ -510,10 +510,9 @@ namespace MILELOR.Cloud.POS
                     bi_item item = (bi_item)dgvr.Cells[cs_bi_item].Value;
                     if (item != null && item.item_id != 0 && item.itemcs_flag != "1")
                     {
-                        // pcNo is read from the current row's item, not from row i, so every
-                        // collected line carries the pcNo of the selected row. This throws if
-                        // CurrentRow is null.
-                        bi_item pitem = (bi_item)dgvSaleDetail.Rows[dgvSaleDetail.CurrentRow.Index].Cells[cs_bi_item].Value;
+                        // pcNo is read from row i's own item, so every collected line carries
+                        // its own pcNo.
+                        bi_item pitem = item;
                         decimal qty = UtilityHandler.ToDecimal(dgvr.Cells[cs_item_qty].Value);
                         decimal salePrice = UtilityHandler.ToDecimal(dgvr.Cells[cs_sale_price].Value);
                         string unit_type = UtilityHandler.ToStringEx(dgvr.Cells[cs_unit_type].Value);
