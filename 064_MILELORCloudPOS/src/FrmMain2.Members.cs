@@ -1022,6 +1022,7 @@ namespace MILELOR.Cloud.POS
                     oldSaleprc = Utils.ToDecimal(row.Cells[ColumnName.org_price].Value);
                 }
 
+                code_price = 0;
                 if (row.Cells["EditPrice"].Value != null)
                     code_price = Utils.ToDecimal(row.Cells["EditPrice"].Value);
 
