@@ -136,9 +136,9 @@ namespace MILELOR.Cloud.POS
 
                     if (detailPcs != null && detailPcs.Any())
                     {
-                        // The batch is matched on the master's softid and sheet_no, not on the
-                        // detail, so every row takes the same first match.
-                        var d_pc = detailPcs.FirstOrDefault(t => t.softid == master.softid && t.sheet_no == master.sheet_no);
+                        // The batch is matched on the master's softid and sheet_no and the
+                        // detail's sheet_sort, so each row takes its own batch.
+                        var d_pc = detailPcs.FirstOrDefault(t => t.softid == master.softid && t.sheet_no == master.sheet_no && t.sheet_sort == detail.sheet_sort);
                         if (d_pc != null)
                         {
                             paenEx.pcNo = d_pc.pc_no;
