@@ -81,10 +81,11 @@ namespace MILELOR.Cloud.POS
                             // against the promotion tiers. Quantities are taken as absolute
                             // values, so a negative return row is priced like a sale row. A zero
                             // quantity skips the loop.
+                            bool useMemberPrice = !string.IsNullOrWhiteSpace(vipType) && string.IsNullOrWhiteSpace(salePriceRet.SaleType);
                             for (int i = 1; i < itemNum + 1; i++)
                             {
                                 decimal price = itemInfo.sale_prc;
-                                if (!string.IsNullOrWhiteSpace(vipType) && string.IsNullOrWhiteSpace(salePriceRet.SaleType))
+                                if (useMemberPrice)
                                 {
                                     price = Utils.ToDecimal(salePriceRet.Price);
                                 }
