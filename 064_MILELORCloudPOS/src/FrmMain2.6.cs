@@ -133,13 +133,14 @@ namespace MILELOR.Cloud.POS
                             // a base price of 10.00, 4 units cost 10+10+9+9 = 38.00, shown as an
                             // average of 9.50. A fractional last unit is priced in proportion,
                             // and a quantity of 0 would divide by zero below.
+                            bool useMemberPrice = !string.IsNullOrWhiteSpace(vipType) && string.IsNullOrWhiteSpace(salePriceRet.SaleType);
                             for (int i = 1; i < item_qty + 1; i++)
                             {
                                 decimal price = itemInfo.sale_prc;
 
                                 // A member price is only used as the base when no promotion type
-                                // has been set yet.
-                                if (!string.IsNullOrWhiteSpace(vipType) && string.IsNullOrWhiteSpace(salePriceRet.SaleType))
+                                // had been set before the loop.
+                                if (useMemberPrice)
                                 {
                                     price = Utils.ToDecimal(salePriceRet.Price);
                                 }
