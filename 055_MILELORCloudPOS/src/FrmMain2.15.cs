@@ -460,6 +460,7 @@ namespace MILELOR.Cloud.POS
             FrmReLogin relogin = new FrmReLogin();
             // Only an OK result updates the labels and triggers an immediate download.
             DialogResult resu = relogin.ShowDialog();
+            relogin.Dispose();
             if (resu == DialogResult.OK)
             {
                 lblSoftName.Text = SysPara.softName + " [" + SysPara.BranchName + "]";
