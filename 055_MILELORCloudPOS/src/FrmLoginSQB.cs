@@ -421,6 +421,7 @@ namespace MILELOR.Cloud.POS
                             // goes on.
                             if (dr == DialogResult.No)
                             {
+                                ShowMsg("");
                                 return;
                             }
                         }
