@@ -394,6 +394,10 @@ namespace MILELOR.Cloud.POS
                 {
                     for (int i = 0; i < listUserItem.Count; i++)
                     {
+                        // CopyControlValue attaches the click handlers again.
+                        listUserItem[i].Click -= saleItem_Click;
+                        listUserItem[i].DoubleClick -= saleItem_DoubleClick;
+                        listUserItem[i].DoubleClick -= saleItem_Cloth_DoubleClick;
                         CopyControlValue(listUserItem[i], tmpUserItemList[i]);
                     }
                 }
