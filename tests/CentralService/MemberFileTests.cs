@@ -89,6 +89,40 @@ namespace BackEnd.Tests.CentralService
                 .OrderBy(s => s.item_id).Select(s => s.item_id + ":" + s.qty.ToString("0"))));
         }
 
+        /// <summary>
+        /// 会员存货 (FrmVipGoodsIn): an item scanned, stored (暂存), then scanned again: it is on the list to store again.
+        /// </summary>
+        [Fact]
+        public void GoodsIn_ItemStoredThenScannedAgain_IsListedAgain()
+        {
+            Assert.True(new BizDownData().GetData(null, SysPara.svrAddr, SysPara.Key, "9151", "zip").bResult);
+            vip_infoResult vip = new BizVipInfo().GetVipInfos("V001")[0];
+            int listed = -1;
+            Func<DataGridView> grid = () => Field<DataGridView>(Open("FrmVipGoodsIn"), "dgvUnSaved");
+            Action scan = () =>
+            {
+                Form screen = Open("FrmVipGoodsIn");
+                Control box = Field<Control>(screen, "txtBarcode");
+                box.Text = "A12";
+                screen.GetType().GetMethod("txtBarcode_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { box, new KeyEventArgs(Keys.Return) });
+            };
+            Action ok = () => Open("FrmVipGoodsInMemo").GetType().GetMethod("btnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Open("FrmVipGoodsInMemo"), new object[] { null, EventArgs.Empty });
+            ScreenSteps steps = new ScreenSteps { MessageText = f => f is FrmMessage3 ? ((FrmMessage3)f).msg : null };
+            steps.Wait("the screen", () => Open("FrmVipGoodsIn") != null)
+                .Do("扫 A12", scan).Wait("数量", () => Open("FrmVipGoodsInMemo") != null).Do("确定", ok)
+                .Wait("the item listed", () => Open("FrmVipGoodsInMemo") == null && grid().Rows.Count == 1)
+                .Do("暂存", () => Open("FrmVipGoodsIn").GetType().GetMethod("btnIns_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(Open("FrmVipGoodsIn"), new object[] { null, EventArgs.Empty }))
+                .Wait("stored", () => steps.Messages.Contains("V001 会员暂存成功！"))
+                .Do("扫 A12 again", scan).Wait("数量", () => Open("FrmVipGoodsInMemo") != null).Do("确定", ok)
+                .Wait("the dialog closed", () => Open("FrmVipGoodsInMemo") == null)
+                .Do("the list", () => listed = grid().Rows.Count);
+            RunScreen(steps, () => new FrmVipGoodsIn(vip), new SetupSet { setupOpSet = new SetupOpSet { VipInsPNum = 0 } });
+
+            Assert.Equal(1, listed);
+        }
+
         /// <summary>A card request as FrmVipCardSet sends it (StopCard, SupplementVipCardNo): the service's own Result.</summary>
         private static Result Card(Condition condition, vip_cardParam param)
         {
@@ -216,6 +250,45 @@ namespace BackEnd.Tests.CentralService
             }
 
             Assert.Equal("13800000009", Column(CentralServer.Query("select vip_mobile from vip_info where softid=9151 and vip_no='V002'"), "vip_mobile"));
+        }
+
+        /// <summary>
+        /// 会员资料 (FrmVipInfo): a member with a card, found by the card, 编辑, given a new mobile and 保存: the screen
+        /// looks the saved member up again by its card, as after 新增, and shows it (not 没有此会员信息 and a cleared screen).
+        /// </summary>
+        [Fact]
+        public void MemberWithCard_EditedAndSavedOnTheScreen_IsShownAgain()
+        {
+            CentralServer.Sql("update vip_info set vip_sex='1', is_integral='1' where softid=9151 and vip_no='V001'",
+                "insert or replace into vip_typeinfo(softid,viptype_no,viptype_name,is_integral,is_spare) values(9151,'01','普通会员','1','1')",
+                "insert or ignore into cm_trans(softid,table_id) values(-1,'vip_typeinfo')");
+            Assert.True(new BizDownData().GetData(null, SysPara.svrAddr, SysPara.Key, "9151", "zip").bResult);
+            string grant = SysPara.sGrant;
+            SysPara.sGrant = "AT";
+            SysPara.DealNo = "D0001";
+            string shown = null;
+            Action<string> click = name => Open("FrmVipInfo").GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Open("FrmVipInfo"), new object[] { null, EventArgs.Empty });
+            ScreenSteps steps = new ScreenSteps { MessageText = f => f is FrmMessage3 ? ((FrmMessage3)f).msg : null };
+            steps.Wait("the screen", () => Open("FrmVipInfo") != null)
+                .Do("查询 C001", () => { Field<Control>(Open("FrmVipInfo"), "txtQuery").Text = "C001"; click("btnQuery_Click"); })
+                .Wait("the member shown", () => Field<Control>(Open("FrmVipInfo"), "txtVipNo").Text == "V001")
+                .Do("编辑", () => click("btnEdit_Click"))
+                .Do("a new mobile, 保存", () => { Field<Control>(Open("FrmVipInfo"), "txtVipMobile").Text = "13800000009"; click("btnSave_Click"); })
+                .Wait("saved and looked up again", () => steps.Messages.Contains("保存成功")
+                    && Field<vip_infoResult>(Open("FrmVipInfo"), "objVipInfo")?.vip_mobile != "13800000001")
+                .Do("the member on the screen", () => shown = Field<Control>(Open("FrmVipInfo"), "txtVipNo").Text);
+            try
+            {
+                RunScreen(steps, () => new FrmVipInfo());
+            }
+            finally
+            {
+                SysPara.sGrant = grant;
+            }
+
+            Assert.Equal("V001", shown);
+            Assert.DoesNotContain("没有此会员信息", steps.Messages);
         }
 
         [Fact]

@@ -75,5 +75,20 @@ namespace BackEnd.Tests.CloudDAL
 
             Assert.Equal(expected, Ids(items));
         }
+
+        /// <summary>
+        /// A branch with categories of its own (sys_branchdata, under the first four characters of
+        /// BranchNo) lists and counts the same items: those of its categories.
+        /// </summary>
+        [Fact]
+        public void BranchCategories_CountMatchesTheList()
+        {
+            Exec(DbOperate.Down, "create table sys_branchdata(softid int, branch_no varchar(10), data_no varchar(20))",
+                "insert into sys_branchdata values(1,'0001','0102')");
+            ItemQueryRepositoryParam param = new ItemQueryRepositoryParam { QueryType = EItemQueryType.Class, ClsType = "01", IsGetBranch = true };
+
+            Assert.Equal("2", Ids(new ItemRepository().GetItemInfoList(param)));
+            Assert.Equal(1, new ItemRepository().GetItemInfoCount(param));
+        }
     }
 }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using MILELOR.Cloud.POS.BLL;
+using MILELOR.Cloud.POS.ControlEx;
 using MILELOR.Cloud.POS.JS;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Pub;
@@ -75,6 +76,16 @@ namespace BackEnd.Tests.CloudPOSJS
             Assert.Equal("1", Column(Select(DbOperate.Up, "select ret_flag from pos_master where sheet_no='" + sheetNo + "'"), "ret_flag"));
             Assert.Equal("-18", Column(Select(DbOperate.Up, "select cast(real_amt as int) as amt from pos_master where sheet_type='31' and org_sheet='" + sheetNo + "'"), "amt"));
         }
+
+        /// <summary>
+        /// A scale label (22, dish code 10001, amount 01800) scanned on a till whose bar code type is not set: the amount
+        /// is read with the default type 02's two decimals, so the dish (18 a portion) is sold for 18.
+        /// </summary>
+        [Fact]
+        public void ScaleLabel_WithoutABarCodeType_IsReadWithTwoDecimals()
+        {
+            Assert.Equal(18m, Run(till => till.ScaleLabelAmount("2210001018000")));
+        }
     }
 
     public class JSTill : FoodEditionTill<FrmLogin, FrmMainFood>
@@ -134,6 +145,23 @@ namespace BackEnd.Tests.CloudPOSJS
                 }),
                 Wait(() => Lines() == 0)));
             return name;
+        }
+
+        /// <summary>The label scanned into the code box after an offline login; the amount of the line it makes.</summary>
+        public decimal ScaleLabelAmount(string label)
+        {
+            decimal amount = 0;
+            Run(typeof(FrmMainFood).Assembly, PosTrade.js, messages, WithoutExitPrompt, Steps(
+                Offline(),
+                Login<FrmLogin>(),
+                Wait(() => Open<FrmMainFood>() != null),
+                Do(() => Enter(Field<Control>(Open<FrmMainFood>(), "txtCode"), label)),
+                Wait(() => Lines() == 1),
+                Do(() => amount = Field<Control>(Open<FrmMainFood>(), "pnlSaleDetail").Controls.OfType<UserItemFood>().Single().sale_amt),
+                // 清空, for the sale screen to close.
+                Do(() => ControlClick.Click(Field<Control>(Open<FrmMainFood>(), "btnReset"))),
+                Wait(() => Lines() == 0)));
+            return amount;
         }
 
         /// <summary>A dish sold for cash, then 销售查询 on its sheet and 退货 there; the sale's sheet number.</summary>

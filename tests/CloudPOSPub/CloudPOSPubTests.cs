@@ -154,5 +154,26 @@ namespace BackEnd.Tests.CloudPOSPub
                 MILELOR.Cloud.POS.Model.SysPara.sGrantValue = grantValue;
             }
         }
+
+        /// <summary>
+        /// 积分抵现 (FrmVIpIntegralAmtBL): points typed within the member's balance but worth more
+        /// than the unpaid amount are cut to the whole pieces the unpaid amount covers, as points
+        /// above the balance are: 500 points at 100 a yuan on 3.00 unpaid give 300 points for 3.
+        /// </summary>
+        [Fact]
+        public void IntegralAmt_PointsWorthMoreThanTheUnpaidAmount_AreCutToIt()
+        {
+            MILELOR.Cloud.POS.Model.vip_integralamt rule = new MILELOR.Cloud.POS.Model.vip_integralamt { set_integral = 100, set_amt = 1 };
+            using (FrmVIpIntegralAmtBL frm = new FrmVIpIntegralAmtBL(rule, 1000, 3))
+            {
+                TextBox points = (TextBox)frm.Controls.Find("txtKCIntegral", true)[0];
+                points.Text = "500";
+                typeof(FrmVIpIntegralAmtBL).GetMethod("txtKCIntegral_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(frm, new object[] { points, new KeyEventArgs(Keys.Enter) });
+
+                Assert.Equal(3m, decimal.Parse(frm.Controls.Find("txtKCAmt", true)[0].Text));
+                Assert.Equal(300m, decimal.Parse(points.Text));
+            }
+        }
     }
 }

@@ -1,4 +1,7 @@
+using System;
+using System.Reflection;
 using System.Windows.Forms;
+using MILELOR.Cloud.POS.Pub;
 using MILELOR.Cloud.POS.BLL;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.DBUtility;
@@ -40,6 +43,31 @@ namespace BackEnd.Tests.CloudPOSPub
                 Assert.Equal("02", cmbType.SelectedValue);
                 Assert.Equal(2, cmbArea.Items.Count);   // 全部 and this shop's area
                 Assert.Equal("A1", cmbArea.SelectedValue);
+            }
+        }
+
+        /// <summary>
+        /// 会员资料's credit limit (FrmVipInfoNew.txtCredit) takes two decimals: a third digit typed
+        /// after them is refused, while a limit loaded as 100.00 can still be typed over once selected.
+        /// </summary>
+        [Fact]
+        public void CreditLimit_RefusesAThirdDecimal_ButTakesANewAmountOverTheSelection()
+        {
+            using (FrmVipInfoNew frm = new FrmVipInfoNew())
+            {
+                TextBox credit = (TextBox)frm.Controls.Find("txtCredit", true)[0];
+                credit.Text = "100.00";
+                Func<char, bool> refused = key =>
+                {
+                    KeyPressEventArgs e = new KeyPressEventArgs(key);
+                    typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(credit, new object[] { e });
+                    return e.Handled;
+                };
+
+                credit.SelectAll();
+                Assert.False(refused('5'));
+                credit.Select(credit.Text.Length, 0);
+                Assert.True(refused('5'));
             }
         }
     }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using MILELOR.Cloud.POS.Transfer;
+using MILELOR.Cloud.POS.Transfer.APIService;
 using MILELOR.Cloud.POS.Transfer.DAL;
 using MILELOR.DBUtility;
 using Xunit;
@@ -66,6 +67,52 @@ namespace BackEnd.Tests.CloudTransfer
 
             Assert.Equal(hasTemplate, ok);
             Assert.Equal(hasTemplate ? "bi_cls,bi_item" : "", Column(Select(DbOperate.Down, "select table_id from cm_trans where softid='7' and branch_no='0001' order by table_id"), "table_id"));
+        }
+
+        /// <summary>
+        /// A row whose item_ver is null goes in with a null item_ver, beside the other rows.
+        /// </summary>
+        [Fact]
+        public void TOInsertSql_NullItemVer()
+        {
+            Exec(DbOperate.Down, "create table pos_ver(softid int(11), item_name varchar(20), item_ver varchar(10))");
+
+            List<string> delLst;
+            List<string> sqls = TransCommon.TOInsertSql(7, "pos_ver", "[{\"softid\":\"7\",\"item_name\":\"a\",\"item_ver\":null}]", 5, out delLst);
+
+            Assert.Equal("insert into pos_ver (softid,item_name,item_ver) values (7,'a',null)\nupdate cm_trans set down_flag=5 where softid=7 and table_id='pos_ver'", string.Join("\n", sqls));
+        }
+
+        /// <summary>
+        /// A page of the table download goes into the local table: a cloud field the table lacks is
+        /// left out even where its name is part of a local column's, and a null first column that
+        /// has no type in the map goes in as null.
+        /// </summary>
+        [Fact]
+        public void DownloadedPage_GoesIntoTheLocalColumns()
+        {
+            Exec(DbOperate.Down, "create table pos_t(memo varchar(20), item_name varchar(20), qty int)");
+            List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>
+            {
+                new Dictionary<string, string> { { "memo", null }, { "name", "x" }, { "item_name", "milk" }, { "qty", "2" } }
+            };
+            List<string> sqls = new List<string>();
+
+            new TransferService().GetUpmoneySql(rows, "pos_t", "memo,item_name,qty", false, ref sqls);
+            Exec(DbOperate.Down, sqls.ToArray());
+
+            Assert.Equal("milk:2", Column(Select(DbOperate.Down, "select item_name||':'||qty v from pos_t where memo is null"), "v"));
+        }
+
+        /// <summary>
+        /// A database script for the up database runs on Up.pos.
+        /// </summary>
+        [Fact]
+        public void UpdateDB_RunsTheUpScriptOnTheUpDatabase()
+        {
+            Assert.True(TransCommon.UpdateDB("up", "create table pos_up(a int)"));
+
+            Assert.Equal("1", Column(Select(DbOperate.Up, "select count(1) c from sqlite_master where name='pos_up'"), "c"));
         }
     }
 }

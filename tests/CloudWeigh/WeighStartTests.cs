@@ -257,6 +257,37 @@ namespace BackEnd.Tests.CloudWeigh
         }
 
         /// <summary>
+        /// A weighed line under a kilo at a price above the item's lowest sale price (最低售价): 0.500 kg of the apples
+        /// (30.00 a kilo, lowest 20.00) taken from the scale, then confirmed in 商品详情 (double-click, Enter), keeps its
+        /// 15.00 with no message.
+        /// </summary>
+        [Fact]
+        public void LineEditor_WeighedLineUnderAKilo_AboveTheLowestPrice_IsKept()
+        {
+            string line = null;
+            Till(true, false, () =>
+            {
+                Exec(DbOperate.Down, "update bi_item set lowsale_prc=20 where softid=7 and item_id=12");
+                Run(
+                    Offline(),
+                    Login<WeighLogin>(),
+                    Wait(() => Tile(12) != null && Scale(Open<WeighMain>()).lblWeight.Text == "1.250"),
+                    Do(() => EBRongDa.Attached = 500),
+                    Wait(() => Scale(Open<WeighMain>()).lblWeight.Text == "0.500"),
+                    Do(() => ControlClick.Click(Tile(12))),
+                    Wait(() => WeighMain.listUserItem.Count == 1),
+                    Do(() => typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(WeighMain.listUserItem[0], new object[] { EventArgs.Empty })),
+                    Wait(() => Open<Form>("FrmItemDetail") != null),
+                    Do(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Open<Form>("FrmItemDetail"), new object[] { new KeyEventArgs(Keys.Return) })),
+                    Wait(() => Open<Form>("FrmItemDetail") == null),
+                    Do(() => line = string.Join(",", WeighMain.listUserItem.Select(l => l.item_qty.ToString("0.###") + "@" + l.sale_prc.ToString("0.00") + "=" + l.sale_amt.ToString("0.00")))));
+            });
+
+            Assert.Empty(messages);
+            Assert.Equal("0.5@30.00=15.00", line);
+        }
+
+        /// <summary>
         /// 结算 on the sale screen, the amount tendered (or the one shown) paid in cash there; the sheet number noted.
         /// </summary>
         private static Delegate[] Pay(Action<string> sheetNo, string tendered)

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
+using System.Linq;
 using MILELOR.DBUtility;
 using Xunit;
 
@@ -107,6 +109,24 @@ namespace BackEnd.Tests.DBUtility
             using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Up))
             {
                 Assert.Equal((long)expected, db.GetSingle("select count(1) from bi_item"));
+            }
+        }
+
+        /// <summary>
+        /// A list read takes a NULL column as the property's or the value's default instead of
+        /// failing the whole read.
+        /// </summary>
+        [Fact]
+        public void ReaderList_ReadsNullColumnsAsDefaults()
+        {
+            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Down))
+            {
+                db.ExecuteNonQuery("create table pos_t(id int, name varchar(20))");
+                db.ExecuteNonQuery("insert into pos_t values(null,'a')");
+
+                IList<Item> items = db.ExecuteList<Item>("select id,name from pos_t");
+                Assert.Equal(new[] { "0:a" }, items.Select(x => x.id + ":" + x.name));
+                Assert.Equal(new[] { 0 }, db.ExecuteList<int>("select id from pos_t"));
             }
         }
 

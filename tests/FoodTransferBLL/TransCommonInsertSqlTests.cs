@@ -12,11 +12,12 @@ namespace BackEnd.Tests.FoodTransferBLL
     /// </summary>
     public class TransCommonInsertSqlTests : FoodTransferDbTest
     {
-        public TransCommonInsertSqlTests() : base("t_sync_bll", "spec_vipzk_master", "cm_trans")
+        public TransCommonInsertSqlTests() : base("t_sync_bll", "spec_vipzk_master", "cm_trans", "bi_cbinfo")
         {
             Exec("create table t_sync_bll(softid int, item_no varchar(20), qty decimal(10,2), price int, memo varchar(50), primary key(softid, item_no))",
                  "create table spec_vipzk_master(softid int, vip_type varchar(10), zk decimal(5,2), primary key(softid, vip_type))",
-                 "create table cm_trans(softid int, table_id varchar(40), down_flag int)");
+                 "create table cm_trans(softid int, table_id varchar(40), down_flag int)",
+                 "create table bi_cbinfo(softid int, cb_no varchar(10), cb_type varchar(10), cb_name varchar(20), primary key(softid, cb_no))");
         }
 
         [Theory]
@@ -38,8 +39,7 @@ namespace BackEnd.Tests.FoodTransferBLL
         // the cm_trans mark, so the table is downloaded again.
         [InlineData("t_sync_bll",
             "[{\"softid\":\"7\",\"item_no\":\"B\",\"qty\":\"1\"},{\"softid\":\"7\",\"item_no\":\"C\",\"qty\":\"1;drop\"}]",
-            "delete from t_sync_bll where softid = 7 and item_no = 'B' |" +
-            "insert into t_sync_bll (softid,item_no,qty) values (7,'B',1)")]
+            "")]
         public void TOInsertSql_builds_the_refresh_statements_from_the_local_schema(string table, string json, string expected)
         {
             List<string> sqls = TransCommon.TOInsertSql(7, table, json, 12);
@@ -58,6 +58,17 @@ namespace BackEnd.Tests.FoodTransferBLL
 
             Assert.Equal("3.25", Column("select qty from t_sync_bll where softid=7"));
             Assert.Equal("5", Column("select down_flag from cm_trans where table_id='t_sync_bll'"));
+        }
+
+        [Fact]
+        public void A_terminal_row_without_a_type_does_not_take_the_type_of_the_row_before()
+        {
+            Exec("insert into bi_cbinfo values (7, 'B', 'OLD', 'OLDNAME')");
+
+            foreach (string sql in TransCommon.TOInsertSql(7, "bi_cbinfo", "[{\"softid\":\"7\",\"cb_no\":\"A\",\"cb_type\":\"T1\",\"cb_name\":\"N1\"},{\"softid\":\"7\",\"cb_no\":\"B\"}]", 5))
+                DBHelperMySQL.ExecuteSql(sql);
+
+            Assert.Equal("T1,", Column("select cb_type from bi_cbinfo where softid=7 order by cb_no"));
         }
     }
 }
