@@ -430,10 +430,10 @@ namespace MILELOR.Cloud.POS.Pub
                     };
                     if (!bizItemInfo.GetSerPic(picPath)) return;
                 }
-                if (picVipImage.InvokeRequired) picVipImage.Invoke(new ThreadStart(() => { ReplaceVipImage(LoadPicCopy(smallPic)); }));
+                if (picVipImage.InvokeRequired) picVipImage.Invoke(new ThreadStart(() => { ReplaceVipImage(FileHandler.ReadImageFile(smallPic)); }));
                 else
                 {
-                    ReplaceVipImage(LoadPicCopy(smallPic));
+                    ReplaceVipImage(FileHandler.ReadImageFile(smallPic));
                 }
             }
         }
@@ -445,13 +445,6 @@ namespace MILELOR.Cloud.POS.Pub
             if (old != null && old != img) old.Dispose();
         }
 
-        private static Image LoadPicCopy(string file)
-        {
-            using (Image tmp = Image.FromFile(file))
-            {
-                return new Bitmap(tmp);
-            }
-        }
         /// <summary>
         /// Closing is confirmed when a card was written but not saved. Answering No cancels the
         /// close and skips the steps below.

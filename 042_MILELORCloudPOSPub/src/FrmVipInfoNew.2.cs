@@ -566,7 +566,7 @@ namespace MILELOR.Cloud.POS.Pub
                             // confirmed straight away through the save and confirm path.
                             if (SysPara.Instance.setupOpSet.OnlyVipInfoAutoEnter)
                             {
-                                RunOnUi(() => btnSave_Click(null, null));
+                                SafeInvoke(this, () => btnSave_Click(null, null));
                             }
                         }
                         else if (vips.Count > 1)
@@ -650,7 +650,7 @@ namespace MILELOR.Cloud.POS.Pub
                     }
                     else
                     {
-                        RunOnUi(() =>
+                        SafeInvoke(this, () =>
                         {
                             MessageBoxEx.Show(this, "没有此会员信息");
                             txtQuery.Text = "";
@@ -663,7 +663,7 @@ namespace MILELOR.Cloud.POS.Pub
                 }
                 else if (result1.bResult)
                 {
-                    RunOnUi(() =>
+                    SafeInvoke(this, () =>
                     {
                         MessageBoxEx.Show(this, "没有此会员信息");
                         txtQuery.Text = "";
@@ -675,7 +675,7 @@ namespace MILELOR.Cloud.POS.Pub
                 }
                 else
                 {
-                    RunOnUi(() =>
+                    SafeInvoke(this, () =>
                     {
                         MessageBoxEx.Show(this, "查询会员失败,可能服务器查询失败！", "错误代码:" + result1.errMsg);
                         txtQuery.Text = "";
@@ -735,18 +735,6 @@ namespace MILELOR.Cloud.POS.Pub
             if (typeNo != objVipTypeInfo?.viptype_no)
             {
                 objVipTypeInfo = bizVipinfo.SelectVipTypeInfo(SysPara.softid, typeNo);
-            }
-        }
-
-        private void RunOnUi(System.Threading.ThreadStart action)
-        {
-            if (this.InvokeRequired)
-            {
-                this.Invoke(action);
-            }
-            else
-            {
-                action();
             }
         }
 
