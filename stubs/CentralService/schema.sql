@@ -261,7 +261,7 @@ create table kc_import(
    zk_prc numeric(24,8), new_amt numeric(24,8), pay_date varchar(20), sale_man varchar(4), addr varchar(200),
    tel varchar(30), vip_integral numeric(24,8));
 
--- Item, price and print jobs (issue 52). Price sheets (SavePmPriceMaster, ApprovePmMaster; the back office may enter
+-- Item, price and print jobs. Price sheets (SavePmPriceMaster, ApprovePmMaster; the back office may enter
 -- them too, approve_flag '0' until approved): approving one makes each line's real_prc its item's sale_prc.
 create table pm_master(
    softid int not null, sheet_no varchar(20) not null, branch_no varchar(6), approve_flag varchar(1) default '0',
@@ -310,7 +310,7 @@ create table pr_detail(
    softid int not null, sheet_no varchar(30) not null, sheet_sort int not null, item_id int, input_bar varchar(30),
    in_qty int, primary key (softid, sheet_no, sheet_sort));
 
--- Shop orders, pick-up orders, purchases and sale queries (issue 50). Shop orders (GetWshopSaleMasterLst and the
+-- Shop orders, pick-up orders, purchases and sale queries. Shop orders (GetWshopSaleMasterLst and the
 -- operations after it), which the back office enters: order_status 0 new, 1 taken, 2 done, 5 refunding, 6 refunded;
 -- payment_status 0 unpaid, 1 paid, 2 part paid; express_status 0 not sent, 1 sent; sell_way A a sale, B the "_TK"
 -- refund order a till raises; a line's unit_type 2 its larger unit, its source_price (原价) the sale price unless given.
@@ -359,7 +359,7 @@ alter table pos_detail_order add column unit_pack numeric(24,8);
 alter table pos_detail_order add column org_prc numeric(24,8);
 alter table pos_detail_order add column org_amt numeric(24,8);
 
--- Member file, stored goods, debts and vouchers (issue 51): goods a member stores from a sale (flow_type 'I') and takes
+-- Member file, stored goods, debts and vouchers: goods a member stores from a sale (flow_type 'I') and takes
 -- out ('O'), the members' debts (the back office's credit sales: needpay_amt is what is left to pay), the points
 -- rebate rules of a member type (retu_type '00' whole multiples of start_integral; retu_rate the cash a point) and the
 -- gift vouchers (card_status as the pay screens ask for it, '4','5','6' usable; vip_no the member it is issued to).
@@ -380,7 +380,7 @@ create table vip_token(
    vip_no varchar(30), create_branch varchar(6), create_time varchar(20), publish_branch varchar(6), pub_man varchar(4),
    pub_time varchar(20), branch_jg varchar(6), primary key (softid, card_id));
 
--- Stock, settings and hand-in jobs (issue 49). The clothing trade's stock by colour and size (jxc_stockmore; jxc_stock
+-- Stock, settings and hand-in jobs. The clothing trade's stock by colour and size (jxc_stockmore; jxc_stock
 -- above holds the other trades'), with the colours, sizes and the colour/size bar codes of each item, as the tills'
 -- Down.pos has them; the settings each till uploads (UploadSetup: its Config.xml, compressed) for the tills of its
 -- branch to download; the cashiers' hand-in sheets of a shift (CashierPayout), numbered by the service.
