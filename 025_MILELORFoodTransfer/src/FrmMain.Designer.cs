@@ -6,9 +6,9 @@ namespace MILELOR.Food.Transfer
 {
     /// <summary>
     /// FrmMain's designer half, in no part of the first commit, written from its code in the style of
-    /// TransFrmMain.Designer.cs: the controls that FrmMain.cs, FrmMain.2.cs and FrmMain.3.cs use (login
+    /// TransFrmMain.Designer.cs: the controls that FrmMain.cs, FrmMain.Events.cs and FrmMain.ServiceInstall.cs use (login
     /// panel with its number keys, and the sync, database, web site and store service pages) and the
-    /// wiring of their handlers. Dispose stands in FrmMain.2.cs.
+    /// wiring of their handlers. Dispose stands in FrmMain.Events.cs.
     /// </summary>
     partial class FrmMain
     {

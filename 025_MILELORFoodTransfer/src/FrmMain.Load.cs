@@ -14,7 +14,7 @@ namespace MILELOR.Food.Transfer
 {
     /// <summary>
     /// The rest of FrmMain, in no part of the first commit, written from its callers in FrmMain.cs,
-    /// FrmMain.2.cs and FrmMain.3.cs: its fields, constructor and Load (which starts what the other
+    /// FrmMain.Events.cs and FrmMain.ServiceInstall.cs: its fields, constructor and Load (which starts what the other
     /// files leave uncalled: LoginLoad, RegButton, InstallService), the database page's checks,
     /// the web site and Windows service pages' loading, and CheckUpdate (BWCheckUpdate.dll, as the
     /// other Food programs import it).

@@ -1323,10 +1323,10 @@ namespace MILELOR.Cloud.POS.Model
         Tea = 239,
         HexDragon = Tea,
         Market = Business,
-        // The retail POS's own trade (064's Main sets 超市版): the scale-label trades of FrmMain.17
-        // (SuperMarket), FrmMainNewAI.8 (全国版超市) and FrmMainNew.10 (Anti), as 055 reads them for
+        // The retail POS's own trade (064's Main sets 超市版): the scale-label trades of FrmMain.SaleDetail
+        // (SuperMarket), FrmMainNewAI.SechItem (全国版超市) and FrmMainNew.OrderDiscount (Anti), as 055 reads them for
         // Weigh and 075 for its own Trade; the business edition of the tray/exit chains (商超版,
-        // 巴枫适用: "威云POS商业版", whose exit asks for grant BQ in both screens); Sale of FrmMain.18's
+        // 巴枫适用: "威云POS商业版", whose exit asks for grant BQ in both screens); Sale of FrmMain.ChildForms's
         // invoice-QR trades (the other screens list Retail/Supermarket there).
         SuperMarket = Business,
         全国版超市 = Business,
@@ -1334,11 +1334,11 @@ namespace MILELOR.Cloud.POS.Model
         Sale = Business,
         商超版 = Business,
         巴枫适用 = Business,
-        // The retail logo branch (head3/LogoLS) of frmMain2.3 (lingshou) and FrmMainAI.Events (PT_Sale).
+        // The retail logo branch (head3/LogoLS) of FrmMain2.Theme (lingshou) and FrmMainAI.Events (PT_Sale).
         lingshou = 零售,
         PT_Sale = 零售,
-        // The weighing edition: FrmMain2.16 opens no weighing for Weight; 055 FrmMain2.5 reads the
-        // 18/13-digit scale labels for 电子秤 as its FrmMain2.4 does for Weigh.
+        // The weighing edition: FrmMain2.Shortcuts opens no weighing for Weight; 055 FrmMain2.ItemSearch reads the
+        // 18/13-digit scale labels for 电子秤 as its FrmMain2.BarcodeInput does for Weigh.
         Weight = Weigh,
         电子秤 = Weigh,
         // Clothing and shoe trades by name, and the clothing branch of the title/logo chains
@@ -1442,9 +1442,9 @@ namespace MILELOR.Cloud.POS.Model
         // Misspellings of Catering (064's more menus).
         Cateing = Catering,
         CateRing = Catering,
-        // 064 FrmMain2.17.
+        // 064 FrmMain2.KeyActions.
         KFC = KfcNormal,
-        // 043 FrmMainFood.9: GetVer sends "74" (the 集采 custom edition) for 集采, as 043's pay
+        // 043 FrmMainFood.VipAndVpay: GetVer sends "74" (the 集采 custom edition) for 集采, as 043's pay
         // panel does for FOODANDBEVERAGE.
         集采 = FOODANDBEVERAGE,
         // The chain supermarket, by translation.
@@ -1537,7 +1537,7 @@ namespace MILELOR.Cloud.POS.Model
         自助终端 = 380,
         超市餐饮 = 381,
         集团版 = 382,
-        // 055's pay screen FrmPay (003 FrmPay.4's GetVer): the trade whose V-pay orders carry "71".
+        // 055's pay screen FrmPay (003 FrmPay.ScanAndTokenPay's GetVer): the trade whose V-pay orders carry "71".
         异好堂 = 383
     }
     public struct PresetKey
@@ -1759,7 +1759,7 @@ namespace MILELOR.Cloud.POS.Model
         // The cart's order kinds, as the Cloud order panels caption them (042 UCtrlOrderNew,
         // UCtrlOrderTmp; 064 NewFrmMainOrderList): 销售单, 退货单, 订货单, 提货单 are the sheets above;
         // 换购单 (an exchange sale) is the first commit's 换购退货 (ChangReturn), the mode whose pay
-        // writes the "C" return sheet. Exchange is a value of its own: 064 FrmMain.18 takes it for the
+        // writes the "C" return sheet. Exchange is a value of its own: 064 FrmMain.ChildForms takes it for the
         // pick-up (取货), which it tells apart from its exchange (SwapGoods) and whose pay must keep the
         // order number that FrmPayNew's Lay (the exchange) clears; the panels' 换购单 case, FrmMain2's
         // and 055 FrmPay's tests of it name the exchange by it, and these no longer see ChangReturn.
@@ -1870,7 +1870,7 @@ namespace MILELOR.Cloud.POS.Model
         // the "销售商品" side of the return button (OutBound, SaleChange, GoodsSale, NZP), 055 FrmPay's
         // 正常销售 ("应收") and 扣库存收银, and the sale of 043's pay (its zero-total check, its 智鼎 member,
         // org_sheet "" as 019's 直接退货入库); 门店收银 as its Chinese comment. Buy is 055 FrmCommon's stock check
-        // of a sale (043 FrmMainFood.14 makes a return line negative under the same name).
+        // of a sale (043 FrmMainFood.FetchSale makes a return line negative under the same name).
         Cash = Sale,
         LS = Sale,
         Retail_Sale = Sale,
@@ -1931,7 +1931,7 @@ namespace MILELOR.Cloud.POS.Model
         // The return mode, by its red "退货单:" label, its negative lines, points and amounts, its "B" detail
         // line, the skipped price-floor and stock checks, the refund display and 043's refund checks; InBound_meiye
         // and TuiHuo give the "销售商品"/"商品退货" button of return mode. Position 1 of FrmMain2's live-stock
-        // exclusions (CZ, POS_SalesReturn, imitate, 管家婆) and Wholesale (FrmMain2.21's skipped floor check).
+        // exclusions (CZ, POS_SalesReturn, imitate, 管家婆) and Wholesale (FrmMain2.ItemDetail's skipped floor check).
         BackGoods = ReturnGds,
         CashierRefund = ReturnGds,
         ChargeCouponsEnterReturn = ReturnGds,
@@ -1987,7 +1987,7 @@ namespace MILELOR.Cloud.POS.Model
         // The order (预订/订货) mode: its member-lock ("预订单已存在会员预付", "订货中您已刷了会员"), "订货时不能挂单",
         // its ydSheetNo lines, FrmOrderGoods; 042 FrmCommon checks stock for Sale and SaleOrder (PHMJ), the
         // second of the sale-or-order pairs (D, Z, GreenPrescriptionSale, Giftsale, GiftSale, Guar, Reserve),
-        // the minimum-quantity modes of FrmMain.14/FrmMainAI.12 (UnPackage, RetOrderSale) and 055 FrmPay's
+        // the minimum-quantity modes of FrmMain.ChangeQty/FrmMainAI.CartLineEditing (UnPackage, RetOrderSale) and 055 FrmPay's
         // 主机重传 (its switch holds the five sheet kinds).
         Book = SaleOrder,
         BookRetail = SaleOrder,
@@ -2078,9 +2078,9 @@ namespace MILELOR.Cloud.POS.Model
         ScrapSale = ChangReturn,
         电子卡消费 = ChangReturn,
         补码单 = ChangReturn,
-        // 055 FrmMain.6 saves a held sale with sheet type FetchsaleWay (the other screens write 21).
+        // 055 FrmMain.HoldAndFetch saves a held sale with sheet type FetchsaleWay (the other screens write 21).
         FetchsaleWay = HangUp,
-        // The type that AddSaleItem/AddSpecSaleItem compare to skip the price lookup (042 USaleCard.4's
+        // The type that AddSaleItem/AddSpecSaleItem compare to skip the price lookup (042 USaleCard.AddSpecSaleItem's
         // SellCard, "售卡时不处理促销"); no caller passes it.
         ChgSell = SellCard,
         PhoneOrder = SellCard,
@@ -2091,9 +2091,9 @@ namespace MILELOR.Cloud.POS.Model
         Product = SellCard,
         SalePresent = SellCard,
         Credit = SellCard,
-        // 003's pieces of 055's pay screen FrmPay: the return (055 FrmPay.5 tests 退货 where 003
+        // 003's pieces of 055's pay screen FrmPay: the return (055 FrmPay.PayWays tests 退货 where 003
         // FrmPay.3 tests PaySaleGoodes; swLocalOfflineRetsale and ZbuyM send the V-pay refund
-        // request, type 1) and the exchange (Barter, "换购单弹出时", as 055 FrmPay.2's Exchange).
+        // request, type 1) and the exchange (Barter, "换购单弹出时", as 055 FrmPay.Payment's Exchange).
         PaySaleGoodes = ReturnGds,
         swLocalOfflineRetsale = ReturnGds,
         ZbuyM = ReturnGds,

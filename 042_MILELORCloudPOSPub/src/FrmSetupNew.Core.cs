@@ -2,7 +2,7 @@
 // part holds (its fields, constructor and Load, the page switching, the loading of the saved
 // settings into the pages, and the handlers that AddButtonEvent hooks). Where the older edition
 // of this screen (FrmSetup) holds a member, it is taken over from there; the option handlers copy
-// their control into setupSet like the ones in FrmSetupNew.10.cs.
+// their control into setupSet like the ones in FrmSetupNew.PayTypes.cs.
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -4,7 +4,7 @@ namespace MILELOR.Cloud.POS.Pub
 {
     /// <summary>
     /// The shared card reader, face-detect object and exit flag that FrmVipInfoNew's halves use;
-    /// no half declared them (written after FrmVipInfo.7.cs, which holds the same three for FrmVipInfo).
+    /// no half declared them (written after FrmVipInfo.SharedDevices.cs, which holds the same three for FrmVipInfo).
     /// </summary>
     public partial class FrmVipInfoNew : FrmBase
     {

@@ -59,7 +59,7 @@ namespace MILELOR.Cloud.POS
         public static extern bool SetForegroundWindow(IntPtr hwnd);
 
         /// <summary>
-        /// Lock of the held and ordered sheet counts (064 FrmMain.29).
+        /// Lock of the held and ordered sheet counts (064 FrmMain.StaticFields).
         /// </summary>
         private static object obj = new object();
 
@@ -78,7 +78,7 @@ namespace MILELOR.Cloud.POS
         }
 
         /// <summary>
-        /// 碰一碰的操作类 (064 FrmMain.12): created on first use, bound to the barcode box's window.
+        /// 碰一碰的操作类 (064 FrmMain.SaleLines): created on first use, bound to the barcode box's window.
         /// </summary>
         private NFCPay nfcPay
         {
@@ -517,7 +517,7 @@ namespace MILELOR.Cloud.POS
             }
         }
 
-// from 064 FrmMain.3.cs
+// from 064 FrmMain.Startup.cs
         /// <summary>
         /// "+号按键加一 
         /// </summary>
@@ -536,7 +536,7 @@ namespace MILELOR.Cloud.POS
 
 
 
-// from 064 FrmMain.4.cs
+// from 064 FrmMain.InitializeData.cs
         /// <summary>
         /// 功能菜单(左侧场景模式)
         /// </summary>
@@ -557,21 +557,21 @@ namespace MILELOR.Cloud.POS
 
 
 
-// from 064 FrmMain.7.cs
+// from 064 FrmMain.SameItemLines.cs
         public decimal GetMSQty(UserItem uItem)
         {
             decimal totQty = FrmCommon.GetMSQty(uItem);
             return totQty;
         }
 
-// from 064 FrmMain.7.cs
+// from 064 FrmMain.SameItemLines.cs
         public decimal GetMoreQty(UserItem uItem)
         {
             decimal totQty = FrmCommon.GetMoreQty(uItem);
             return totQty;
         }
 
-// from 064 FrmMain.12.cs
+// from 064 FrmMain.SaleLines.cs
         /// <summary>
         /// 发送金额到碰一碰设备 (this screen drives the main-window tap-to-pay only; it holds no
         /// separate tap-to-pay device)
@@ -635,7 +635,7 @@ namespace MILELOR.Cloud.POS
             }
         }
 
-// from 064 FrmMain.13.cs
+// from 064 FrmMain.QtyAndDelete.cs
         /// <summary>
         /// 清除销售明细中项目
         /// </summary>
@@ -684,7 +684,7 @@ namespace MILELOR.Cloud.POS
 
         }
 
-// from 064 FrmMain.13.cs
+// from 064 FrmMain.QtyAndDelete.cs
         /// <summary>
         /// 获取销售单号
         /// </summary>
@@ -695,7 +695,7 @@ namespace MILELOR.Cloud.POS
             UIHelper.SetText(lblSheetNo, sLongSheetNo);
         }
 
-// from 064 FrmMain.13.cs
+// from 064 FrmMain.QtyAndDelete.cs
         /// <summary>
         ///清空当前销售单状态
         /// </summary>
@@ -777,7 +777,7 @@ namespace MILELOR.Cloud.POS
             }
         }
 
-// from 064 FrmMain.13.cs
+// from 064 FrmMain.QtyAndDelete.cs
         /// <summary>
         ///修改数量
         /// </summary>
@@ -902,7 +902,7 @@ UserItem uItem = GetCheckedSaleItem();
             this.StatisTotal();
         }
 
-// from 064 FrmMain.13.cs
+// from 064 FrmMain.QtyAndDelete.cs
         /// <summary>
     /// 确定删除当前的商品
     /// </summary>
@@ -953,7 +953,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.14.cs
+// from 064 FrmMain.ChangeQty.cs
         /// <summary>
         /// 改变商品数量，如果存在大小类活动则重新计算价格
         /// </summary>
@@ -1125,7 +1125,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.14.cs
+// from 064 FrmMain.ChangeQty.cs
         /// <summary>
         /// 改数量
         /// </summary>
@@ -1216,7 +1216,7 @@ UserItem uItem = GetCheckedSaleItem();
             StatisTotal();
         }
 
-// from 064 FrmMain.15.cs
+// from 064 FrmMain.ChangePrice.cs
         /// <summary>
         /// This method recomputes one line's unit price and amount from the pricing engine. It
         /// applies rounding and the cost and minimum-price rules, then writes the result to the
@@ -1429,7 +1429,7 @@ UserItem uItem = GetCheckedSaleItem();
             uItem.Update();
         }
 
-// from 064 FrmMain.15.cs
+// from 064 FrmMain.ChangePrice.cs
         private void btnChange_Click(object sender, EventArgs e)
         {
             // Multi-line repricing only runs when batch price change is enabled and the trade is
@@ -1853,7 +1853,7 @@ UserItem uItem = GetCheckedSaleItem();
             StatisTotal();
         }
 
-// from 064 FrmMain.17.cs
+// from 064 FrmMain.SaleDetail.cs
         /// <summary>
         /// 获取商品销售明细
         /// </summary>
@@ -2200,7 +2200,7 @@ UserItem uItem = GetCheckedSaleItem();
             return data;
         }
 
-// from 064 FrmMain.17.cs, opening this edition's more-functions screen FrmMore
+// from 064 FrmMain.SaleDetail.cs, opening this edition's more-functions screen FrmMore
         /// <summary>
         /// 点击更多按键
         /// </summary>
@@ -2232,7 +2232,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.17.cs
+// from 064 FrmMain.SaleDetail.cs
         /// <summary>
         /// 是否正在销售
         /// </summary>
@@ -2244,7 +2244,7 @@ UserItem uItem = GetCheckedSaleItem();
             return isSale;
         }
 
-// from 064 FrmMain.23.cs
+// from 064 FrmMain.GiveItem.cs
         void AddItemReMark()
         {
             UserItem ui = GetCheckedSaleItem();
@@ -2278,7 +2278,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.23.cs
+// from 064 FrmMain.GiveItem.cs
         void AddReMark()
         {
             FrmRemark form = new FrmRemark(strReMark);
@@ -2307,7 +2307,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.23.cs
+// from 064 FrmMain.GiveItem.cs
         /// <summary>
         /// Any value other than "up" steps to the next line, so "next" is not the only value that
         /// moves downward.
@@ -2324,7 +2324,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.23.cs
+// from 064 FrmMain.GiveItem.cs
         //批量修改商品详细
         private void ShowItemDetail()
         {
@@ -2339,7 +2339,7 @@ UserItem uItem = GetCheckedSaleItem();
 
         }
 
-// from 064 FrmMain.23.cs
+// from 064 FrmMain.GiveItem.cs
         private void ShowMsg(string vaildDate)
         {
             if (!string.IsNullOrEmpty(vaildDate))
@@ -2361,7 +2361,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.23.cs
+// from 064 FrmMain.GiveItem.cs
         /// <summary>
         /// 显示软件更新信息
         /// </summary>
@@ -2389,7 +2389,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.23.cs
+// from 064 FrmMain.GiveItem.cs
         private void btnGive_Click(object sender, EventArgs e)
         {
             //权限验证（防止误操作）
@@ -2620,7 +2620,7 @@ UserItem uItem = GetCheckedSaleItem();
             #endregion
         }
 
-// from 064 FrmMain.23.cs
+// from 064 FrmMain.GiveItem.cs
         private void btnQueryType_Click(object sender, EventArgs e)
         {
             // The mode toggles only when changing search type is allowed. The choice is then
@@ -2647,7 +2647,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.23.cs
+// from 064 FrmMain.GiveItem.cs
         /// <summary>
         /// 显示商品名称和录入金额展示
         /// </summary>
@@ -2671,7 +2671,7 @@ UserItem uItem = GetCheckedSaleItem();
 
         }
 
-// from 064 FrmMain.23.cs
+// from 064 FrmMain.GiveItem.cs
         private void picChangeWin_Click(object sender, EventArgs e)
         {
             //非vip的权限提示
@@ -2722,7 +2722,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.23.cs
+// from 064 FrmMain.GiveItem.cs
         private void setQueryType()
         {
             // A missing or unreadable config falls back to defaults. Any stored value other than
@@ -2744,7 +2744,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.24.cs
+// from 064 FrmMain.AddDetailItems.cs
         /// <summary>
         /// 退货添加商品
         /// </summary>
@@ -2848,7 +2848,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.24.cs
+// from 064 FrmMain.AddDetailItems.cs
         /// <summary>
         /// 卡礼券付款
         /// </summary>
@@ -2871,7 +2871,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.24.cs
+// from 064 FrmMain.AddDetailItems.cs
         /// <summary>
         /// 切换打印状态
         /// </summary>
@@ -2916,7 +2916,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.25.cs
+// from 064 FrmMain.AddOrderItem.cs
         private void AddOrderItem(List<pos_detail> lstDetails, MILELOR.Cloud.POS.Model.vip_infoResult vip_info, MILELOR.Cloud.POS.Model.pos_masterorderResult master)
         {
             try
@@ -3223,7 +3223,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.25.cs
+// from 064 FrmMain.AddOrderItem.cs
         /// <summary>
         /// 取消会员信息
         /// </summary>
@@ -3255,7 +3255,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.25.cs
+// from 064 FrmMain.AddOrderItem.cs
         private void GetYDSheetNo()
         {
             // The booking number is fetched and then shown in the sheet number label.
@@ -3263,7 +3263,7 @@ UserItem uItem = GetCheckedSaleItem();
             UIHelper.SetText(lblSheetNo, ydSheetNo);
         }
 
-// from 064 FrmMain.27.cs
+// from 064 FrmMain.GiveRules.cs
         /// <summary>
         /// 促销处理方法
         /// </summary>
@@ -3336,7 +3336,7 @@ UserItem uItem = GetCheckedSaleItem();
             return mGiveList;
         }
 
-// from 064 FrmMain.27.cs
+// from 064 FrmMain.GiveRules.cs
         private void SaveSaleCount()
         {
             try
@@ -3375,7 +3375,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.27.cs
+// from 064 FrmMain.GiveRules.cs
         /// <summary>
         /// 测试升级，直接该方法内容
         /// </summary>
@@ -3390,7 +3390,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.27.cs
+// from 064 FrmMain.GiveRules.cs
         /// <summary>
         /// 买赠更新数据
         /// </summary>
@@ -3471,7 +3471,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.27.cs
+// from 064 FrmMain.GiveRules.cs
         /// <summary>
         /// 满赠规则
         /// 更新促销信息
@@ -3534,7 +3534,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.27.cs
+// from 064 FrmMain.GiveRules.cs
         private void tmrAutoDownload_Tick(object sender, EventArgs e)
         {
             // Nothing is reloaded while a sale is in progress, so cached prices never change under
@@ -3570,7 +3570,7 @@ UserItem uItem = GetCheckedSaleItem();
             #endregion
         }
 
-// from 064 FrmMain.28.cs
+// from 064 FrmMain.PinyinKeyboard.cs
         public bool NetControl()
         {
             // The label text holds the mode. "联网" means currently online, so a click goes offline
@@ -3659,7 +3659,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.28.cs
+// from 064 FrmMain.PinyinKeyboard.cs
         private void btnPYM_Click(object sender, EventArgs e)
         {
             if (pnlPYM.Visible)
@@ -3837,7 +3837,7 @@ UserItem uItem = GetCheckedSaleItem();
 
         }
 
-// from 064 FrmMain.16.cs
+// from 064 FrmMain.Pay.cs
         /// <summary>
         /// 发送消息到语音播报
         /// </summary>
@@ -3857,7 +3857,7 @@ UserItem uItem = GetCheckedSaleItem();
 
 
 
-// from 064 FrmMain.27.cs
+// from 064 FrmMain.GiveRules.cs
         /// <summary>
         /// 返回copy后控件
         /// </summary>
@@ -3916,7 +3916,7 @@ UserItem uItem = GetCheckedSaleItem();
             return newCtrl;
         }
 
-// from 064 FrmMain.27.cs
+// from 064 FrmMain.GiveRules.cs
         private bool FrmShowMsg(UserItem uItem)
         {
             bool isShow = false;
@@ -3930,7 +3930,7 @@ UserItem uItem = GetCheckedSaleItem();
             return isShow;
         }
 
-// from 064 FrmMain.27.cs
+// from 064 FrmMain.GiveRules.cs
         /// <summary>
         /// 判断参加指定规则的数量满足条件的
         /// </summary>
@@ -3980,7 +3980,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 064 FrmMain.23.cs
+// from 064 FrmMain.GiveItem.cs
         //获取checkbox的控件
         private List<UserItem> GetSaleDetailCheckedItems()
         {
@@ -3988,7 +3988,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 064 FrmMain.13.cs
+// from 064 FrmMain.QtyAndDelete.cs
         private void DelItem(UserItem uContrl)
         {
             // 删除当前的商品
@@ -4040,7 +4040,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 064 FrmMain.14.cs
+// from 064 FrmMain.ChangeQty.cs
         /// <summary>
         /// 计算ITEM里的数量
         /// </summary>
@@ -4165,7 +4165,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 064 FrmMain.15.cs
+// from 064 FrmMain.ChangePrice.cs
         // 判断选中的数据是否允许改价，返回错误信息
         private bool CanChangePriceOfCheckedItem(UserItem selectedItem, out string errMsg)
         {
@@ -4218,7 +4218,7 @@ UserItem uItem = GetCheckedSaleItem();
             return true;
         }
 
-// from 064 FrmMain.15.cs
+// from 064 FrmMain.ChangePrice.cs
         // 判断选中的数据是否允许改价
         private bool CanChangePriceOfCheckedItem(UserItem selectedItem)
         {
@@ -4278,7 +4278,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 064 FrmMain.12.cs
+// from 064 FrmMain.SaleLines.cs
         /// <summary>
         /// Renumbers lines so the first control gets the highest Order. Example: 3 controls get 3,
         /// 2, 1. The first control is checked, and only the first hidden control is shown again.
@@ -4322,7 +4322,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 064 FrmMain.17.cs
+// from 064 FrmMain.SaleDetail.cs
         /// <summary>
         /// 获取销售方式
         /// </summary>
@@ -4350,7 +4350,7 @@ UserItem uItem = GetCheckedSaleItem();
             return sell_way;
         }
 
-// from 064 FrmMain.17.cs
+// from 064 FrmMain.SaleDetail.cs
         /// <summary>
         /// 判断明细是否允许安装特殊积分规则进行积分
         /// 执行规格的积分设置 0:所有商品 1:非特卖商品和特价商品 2:非特价商品 3:特价商品 4:设定指定商品
@@ -4727,14 +4727,14 @@ UserItem uItem = GetCheckedSaleItem();
             return isExists;
         }
 
-// from 064 FrmMain.7.cs
+// from 064 FrmMain.SameItemLines.cs
         public decimal GetItemQty(UserItem uItem)
         {
             var now = FrmCommon.GetItemQty(uItem);
             return now;
         }
 
-// from 064 FrmMain.5.cs
+// from 064 FrmMain.ItemInfoChange.cs
         /// <summary>
         /// 点击商品后(键盘，子类，点击，扫描枪)
         /// </summary>
@@ -4747,13 +4747,13 @@ UserItem uItem = GetCheckedSaleItem();
             itemInfo_ItemInfoChange(sender, e, true, "", "");
         }
 
-// from 064 FrmMain.7.cs
+// from 064 FrmMain.SameItemLines.cs
         private void itemInfo_EnterChange(object sender, EventArgs e)
         {
             SetItemEnterMsg(sender);
         }
 
-// from 064 FrmMain.7.cs
+// from 064 FrmMain.SameItemLines.cs
         /// <summary>
         /// 鼠标停留
         /// </summary>
@@ -4766,7 +4766,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 064 FrmMain.4.cs, on this screen's panels: the item tiles drawn in pnlItemDetail and the
+// from 064 FrmMain.InitializeData.cs, on this screen's panels: the item tiles drawn in pnlItemDetail and the
 // sub-categories in pnlSubItemType (the retail screen's two-level category row, item grid and
 // compact 800-wide layout are not on this screen)
         /// <summary>
@@ -4789,7 +4789,7 @@ UserItem uItem = GetCheckedSaleItem();
             this.scanBarcode = string.Empty;
         }
 
-// from 064 FrmMain.4.cs (the same steps on this screen's controls)
+// from 064 FrmMain.InitializeData.cs (the same steps on this screen's controls)
         /// <summary>
         /// 初始化: the category and item events hooked, the categories and items of the first
         /// category shown, a new sale started and the status captions set.
@@ -4837,7 +4837,7 @@ UserItem uItem = GetCheckedSaleItem();
             lblJh.Text = string.Format("机号：{0}", SysPara.Jh);
         }
 
-// from 064 FrmMain.4.cs (this screen has no mini-program order timer)
+// from 064 FrmMain.InitializeData.cs (this screen has no mini-program order timer)
         /// <summary>
         /// 加载自动下载计数器
         /// </summary>
@@ -4866,7 +4866,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.4.cs (its one-level branch, on this screen's item panel)
+// from 064 FrmMain.InitializeData.cs (its one-level branch, on this screen's item panel)
         /// <summary>
         /// 加载商品信息(门店时): the items of the checked sub-category, else of the checked category.
         /// </summary>
@@ -4898,7 +4898,7 @@ UserItem uItem = GetCheckedSaleItem();
             this.scanBarcode = string.Empty;
         }
 
-// from 064 FrmMain.5.cs, on this screen's item panel
+// from 064 FrmMain.ItemInfoChange.cs, on this screen's item panel
         private void itemSubCls_ItemClsChange(object sender, EventArgs e)
         {
             indexPage = 1;
@@ -4916,14 +4916,14 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 064 FrmMain.22.cs
+// from 064 FrmMain.Discount.cs
         private void AIitemInfo_NextPage(object sender, EventArgs e)
         {
             AIindexPage++;
             bizItemInfo.BindAIItemData(pnlAIItemDetail, AIindexPage);
         }
 
-// from 064 FrmMain.22.cs
+// from 064 FrmMain.Discount.cs
         private void AIitemInfo_PrePage(object sender, EventArgs e)
         {
             AIindexPage--;
@@ -4932,7 +4932,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 064 FrmMain.23.cs
+// from 064 FrmMain.GiveItem.cs
         private void ShowItemInfo()
         {
             try
@@ -4955,7 +4955,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.23.cs
+// from 064 FrmMain.GiveItem.cs
         private void bntConNet_Click(object sender, EventArgs e)
         {
             FrmReLogin frmReLogin = new FrmReLogin();
@@ -4974,7 +4974,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 064 FrmMain.13.cs
+// from 064 FrmMain.QtyAndDelete.cs
         /// <summary>
         /// 确定增加当前的商品
         /// </summary>
@@ -5086,7 +5086,7 @@ UserItem uItem = GetCheckedSaleItem();
 
 
 
-// from 064 FrmMain.16.cs
+// from 064 FrmMain.Pay.cs
         /// <summary>
         /// 检查是否需要选择营业员
         /// </summary>
@@ -5129,7 +5129,7 @@ UserItem uItem = GetCheckedSaleItem();
             return true;
         }
 
-// from 064 FrmMain.16.cs
+// from 064 FrmMain.Pay.cs
         private void VpaySetVip() //维护方式是掌贝的情况下
         {
             try
@@ -5194,7 +5194,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.16.cs
+// from 064 FrmMain.Pay.cs
         /// <summary>
         /// 判断是否必须大于0
         /// </summary>
@@ -5215,7 +5215,7 @@ UserItem uItem = GetCheckedSaleItem();
             return false;
         }
 
-// from 064 FrmMain.16.cs
+// from 064 FrmMain.Pay.cs
         /// <summary>
         /// 检查提货单
         /// </summary>
@@ -5238,7 +5238,7 @@ UserItem uItem = GetCheckedSaleItem();
             return true;
         }
 
-// from 064 FrmMain.16.cs
+// from 064 FrmMain.Pay.cs
         /// <summary>
         /// 应付金额
         /// </summary>
@@ -5261,7 +5261,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 064 FrmMain.16.cs
+// from 064 FrmMain.Pay.cs
         /// <summary>
         /// 自助兑换礼品
         /// </summary>
@@ -5309,7 +5309,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.16.cs
+// from 064 FrmMain.Pay.cs
         /// <summary>
         /// 还原销售列表
         /// </summary>
@@ -5347,7 +5347,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 064 FrmMain.28.cs
+// from 064 FrmMain.PinyinKeyboard.cs
         private void OrderRecalculatePrice()
         {
             try
@@ -5437,7 +5437,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 064 FrmMain.28.cs
+// from 064 FrmMain.PinyinKeyboard.cs
         /// <summary>
         /// 付款界面
         /// </summary>
@@ -5478,7 +5478,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 064 FrmMain.27.cs
+// from 064 FrmMain.GiveRules.cs
         /// <summary>
         /// Only sale-more-add rules that the current basket satisfies are returned. A null or empty
         /// input gives an empty list.
@@ -5500,7 +5500,7 @@ UserItem uItem = GetCheckedSaleItem();
             return payMoreAddList;
         }
 
-// from 064 FrmMain.27.cs
+// from 064 FrmMain.GiveRules.cs
         public void UpdatePayList(List<BizSaleMoreAdd> moreAddList)
         {
             // repositoryUserItem is shared by the discount and amount passes below, so rows
@@ -5619,7 +5619,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 064 FrmMain.3.cs
+// from 064 FrmMain.Startup.cs
         /// <summary>
         /// Brings this window to the foreground and puts the caret in the barcode box, then logs
         /// which window and process actually hold the foreground afterwards.
@@ -6048,7 +6048,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 064 FrmMain.10.cs
+// from 064 FrmMain.CartItemSubNo.cs
         /// <summary>
         /// Applies the saved sub-number display setting to a single cart line, for example one just
         /// added to the sale list.
@@ -6072,7 +6072,7 @@ UserItem uItem = GetCheckedSaleItem();
 
         }
 
-// from 064 FrmMain.10.cs
+// from 064 FrmMain.CartItemSubNo.cs
         /// <summary>
         /// Reapplies the saved setting to every line in the sale list, for example after the
         /// setting changes.
@@ -6098,7 +6098,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 064 FrmMain.28.cs
+// from 064 FrmMain.PinyinKeyboard.cs
         private void t_Tick(object sender, EventArgs e)
         {
             if (panlPayDisplay.Visible)
@@ -6109,7 +6109,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 064 FrmMain.27.cs
+// from 064 FrmMain.GiveRules.cs
         /// <summary>
         /// 增加一条新数据项
         /// </summary>
@@ -6148,7 +6148,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 064 FrmMain.28.cs (its TextPY_KeyDwon; the discount-code branch left out: this screen holds
+// from 064 FrmMain.PinyinKeyboard.cs (its TextPY_KeyDwon; the discount-code branch left out: this screen holds
 // no discount-code lookup), paying through this screen's bntPay_Click
         /// <summary>
         /// 拼音码键盘上回车: a payment code starts the payment, anything else is searched.

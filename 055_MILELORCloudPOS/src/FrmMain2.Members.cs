@@ -1,8 +1,8 @@
 // The members of the weighing edition's FrmMain2 that its other parts call and no 055 file holds:
-// its statics (the retail FrmMain2 keeps them in 064 FrmMain.30.cs, with a lockTime this edition
-// declares in FrmMain2.cs) and the even-give and add-price members of 064 FrmMain2.26.cs (whose
-// UpdatePayList this edition holds in FrmMain2.15.cs), and GetUserItemInfoToSave/CopyDgvData of
-// 064 FrmMain2.25.cs on this edition's grid columns (FrmMain2.Design.cs InitDataGridStyle).
+// its statics (the retail FrmMain2 keeps them in 064 FrmMain2.StaticFields.cs, with a lockTime this edition
+// declares in FrmMain2.cs) and the even-give and add-price members of 064 FrmMain2.SpecGiveRows.cs (whose
+// UpdatePayList this edition holds in FrmMain2.PayList.cs), and GetUserItemInfoToSave/CopyDgvData of
+// 064 FrmMain2.GridRowData.cs on this edition's grid columns (FrmMain2.Design.cs InitDataGridStyle).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,7 +32,7 @@ namespace MILELOR.Cloud.POS
         #region 创建销售的明细记录信息
         /// <summary>
         /// The sale's lines as UserItems (before a hold, a reprice or a promotion run), from the
-        /// grid rows that hold an item (064 FrmMain2.25's, on this edition's grid columns); the
+        /// grid rows that hold an item (064 FrmMain2.GridRowData's, on this edition's grid columns); the
         /// result is also copied into listUserItem.
         /// </summary>
         private List<UserItem> GetUserItemInfoToSave()
@@ -75,7 +75,7 @@ namespace MILELOR.Cloud.POS
 
         /// <summary>
         /// Writes a line into grid row row: from a saved line (item) or from another grid row (dr),
-        /// with the item itemInfo (064 FrmMain2.25's, on this edition's grid columns).
+        /// with the item itemInfo (064 FrmMain2.GridRowData's, on this edition's grid columns).
         /// </summary>
         private void CopyDgvData(int row, DataGridViewRow dr, bi_item itemInfo, UserItem item = null, string powerId = "")
         {

@@ -8,7 +8,7 @@ namespace MILELOR.Cloud.POS
     /// The scale-label settings of the weighing edition's sale screens, written from its callers
     /// (055 FrmMain, FrmMain2): the weight and count label prefixes, the label format and the
     /// amount and quantity decimals, read from the settings the retail sale screen reads for the
-    /// same labels (064 FrmMain2.10: elescalageStart, default 22; elenumStart, 25; elebarCodeType,
+    /// same labels (064 FrmMain2.SechItem: elescalageStart, default 22; elenumStart, 25; elebarCodeType,
     /// 02; elescalageAmt; elescalageQty). SechItemParam is the search parameter the screens fill
     /// with a key and search with; Reload reads the settings again (after each sale).
     /// </summary>

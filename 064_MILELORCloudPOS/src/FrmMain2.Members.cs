@@ -19,9 +19,9 @@ namespace MILELOR.Cloud.POS
 {
     /// <summary>
     /// The members FrmMain2's own files call and no copy of its files holds: brought in from the
-    /// weighing edition's FrmMain2 (055 FrmMain2.5-2.7, the same sale grid: the line queries, the
+    /// weighing edition's FrmMain2 (055 FrmMain2.ItemSearch, FrmMain2.SaleDetail and FrmMain2.MoreMenu, the same sale grid: the line queries, the
     /// sale detail, member pricing and the title-bar handlers) and from this edition's FrmMain
-    /// (064 FrmMain.12/.19, the same generation's tap-to-pay total and wait box), with this
+    /// (064 FrmMain.SaleLines and FrmMain.VipInfo, the same generation's tap-to-pay total and wait box), with this
     /// edition's column and enum names. StatisTotal takes the three arguments this edition's
     /// callers pass.
     /// </summary>

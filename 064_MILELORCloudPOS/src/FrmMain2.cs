@@ -98,7 +98,7 @@ namespace MILELOR.Cloud.POS
         private FrmWait frmwait;
         private bool finish;
         private Thread thdPrint;
-        // A second copy of the field saleManInfo; the build uses the one in FrmMain2.14.cs (beside GetSaleMan, which fills it).
+        // A second copy of the field saleManInfo; the build uses the one in FrmMain2.Pay.cs (beside GetSaleMan, which fills it).
 #if false
         private SaleManInfo saleManInfo;
 #endif

@@ -537,7 +537,7 @@ namespace MILELOR.Cloud.POS
             }
         }
 
-        // A second copy of LASTINPUTINFO; the build uses the one in FrmMainNew.13.cs (same fields, with their marshalling).
+        // A second copy of LASTINPUTINFO; the build uses the one in FrmMainNew.StaticState.cs (same fields, with their marshalling).
 #if false
         /// <summary>
         /// The field order and types must match the native LASTINPUTINFO layout: a 4-byte size

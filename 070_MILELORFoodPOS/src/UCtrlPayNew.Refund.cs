@@ -17,8 +17,8 @@ using MILELOR.Utility;
 namespace MILELOR.Food.POS
 {
     // The deposit-refund steps of UCtrlPayNew that the first commit holds only in the bill
-    // lookup (SalesBusiness/FrmBillingInquiries.5.cs and .6.cs), which runs the same refunds:
-    // one method per pay way, called from UCtrlPayNew.8.cs.
+    // lookup (SalesBusiness/FrmBillingInquiries.DepositRefund.cs and FrmBillingInquiries.PayRefunds.cs), which runs the same refunds:
+    // one method per pay way, called from UCtrlPayNew.BarPay.cs.
     public partial class UCtrlPayNew : UserControl
     {
         /// <summary>

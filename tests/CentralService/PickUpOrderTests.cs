@@ -73,7 +73,7 @@ namespace BackEnd.Tests.CentralService
                 orders.CurrentCell = orders.Rows[0].Cells[0];
                 frm.GetType().GetMethod("btnPickUp_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { null, EventArgs.Empty });
 
-                // 064 FrmMain.18 settles a pick-up in SellWay.Exchange, with the order's number and deposit (FrmMain.16).
+                // 064 FrmMain.ChildForms settles a pick-up in SellWay.Exchange, with the order's number and deposit (FrmMain.Pay).
                 SysPara.DealNo = "D9502";
                 Exec(DbOperate.Down, "insert into bi_payinfo(softid,pay_way,pay_name,display_flag,item_ver) values(9502,'100','人民币','1',1)");
                 using (FrmPayNew pay = new FrmPayNew(SellWay.Exchange, null) { SaleDetail = lines, payable = 12.5M, SheetNo = saleNo, OrgSheetNo = frm.orgSheetNo, PosPay = frm.payList, isPickUpOrder = true })

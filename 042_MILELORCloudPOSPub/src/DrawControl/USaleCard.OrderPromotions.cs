@@ -4,9 +4,9 @@
 // the payment is cancelled (CancelPayState), the line discount and price change of the screens'
 // buttons (Discount, ChangePrice), the empty card of a new sale (ClearSaleCard) and the
 // zero-amount discount-code lines the payment check refuses (dyGzkm_item). The steps are those of
-// 064's FrmMain (FrmMain.16, .22, .26, .27, .28) on this card's lines; the helpers SpecOrderGive
+// 064's FrmMain (FrmMain.Pay, .Discount, .SpecOrderGive, .GiveRules, .PinyinKeyboard) on this card's lines; the helpers SpecOrderGive
 // uses (GetEvenGiveList, UpdateGiftSpecGive, UpdateMasterSpecGive, CopyControlValue) are in
-// USaleCard.7.
+// USaleCard.SpecGiveLines.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

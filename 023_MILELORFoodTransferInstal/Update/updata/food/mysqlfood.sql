@@ -216,7 +216,7 @@ CREATE TABLE IF NOT EXISTS `bi_deskroom_status` (
   KEY `ix_bi_deskroom_status_sheet` (`sheet_no`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- DalDesk.cs, PosSale/DalDeskRoomStatus.2/.3/.4.cs (same columns and order as bi_deskroom_status)
+-- DalDesk.cs, PosSale/DalDeskRoomStatus.UnionDesk/.UnionRestore/.SplitDesk.cs (same columns and order as bi_deskroom_status)
 CREATE TABLE IF NOT EXISTS `bi_deskroom_status_unionbak` (
   `softid` int NOT NULL DEFAULT 0,
   `desk_date` datetime DEFAULT NULL,
@@ -832,7 +832,7 @@ CREATE TABLE IF NOT EXISTS `tdPrintSet` (
   PRIMARY KEY (`reportType`,`tableName`,`fieldName`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- DalDesk.cs, PosSale/DalDeskRoomStatus.2/.4.cs (joined-table history)
+-- DalDesk.cs, PosSale/DalDeskRoomStatus.UnionDesk/.SplitDesk.cs (joined-table history)
 CREATE TABLE IF NOT EXISTS `uniondeskflow` (
   `softid` int NOT NULL DEFAULT 0,
   `branch_jg` varchar(20) DEFAULT NULL,
@@ -912,7 +912,7 @@ CREATE TABLE IF NOT EXISTS `pos_dealflow` (
   KEY `ix_pos_dealflow` (`softid`,`deal_no`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- PosSale/DalPosDeposit.cs, DalPosDepositTmp.cs, DalPosSale.3.cs, 065 DalUpdata.cs
+-- PosSale/DalPosDeposit.cs, DalPosDepositTmp.cs, DalPosSale.BackAccount.cs, 065 DalUpdata.cs
 CREATE TABLE IF NOT EXISTS `pos_deposit` (
   `softid` int NOT NULL DEFAULT 0,
   `dr_no` varchar(20),
@@ -933,7 +933,7 @@ CREATE TABLE IF NOT EXISTS `pos_deposit` (
   PRIMARY KEY (`softid`,`sheet_no`,`sheet_sort`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- 065 DalUpdata.cs (insert ... select * from pos_deposit), DalPosDeposit.cs, DalPosSale.3.cs
+-- 065 DalUpdata.cs (insert ... select * from pos_deposit), DalPosDeposit.cs, DalPosSale.BackAccount.cs
 CREATE TABLE IF NOT EXISTS `pos_deposit_bak` (
   `softid` int NOT NULL DEFAULT 0,
   `dr_no` varchar(20),
@@ -1026,7 +1026,7 @@ CREATE TABLE IF NOT EXISTS `pos_detail` (
   PRIMARY KEY (`softid`,`sheet_no`,`sheet_sort`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- 065 DalUpdata.cs, DetailManager.cs, DalPosSale.4.cs, DalPosDealStatic.cs, DalSimpleReport.cs
+-- 065 DalUpdata.cs, DetailManager.cs, DalPosSale.SaleQueries.cs, DalPosDealStatic.cs, DalSimpleReport.cs
 CREATE TABLE IF NOT EXISTS `pos_detail_bak` (
   `softid` int NOT NULL DEFAULT 0,
   `sheet_no` varchar(30),
@@ -1147,7 +1147,7 @@ CREATE TABLE IF NOT EXISTS `pos_detail_temp` (
   KEY `ix_pos_detail_temp` (`softid`,`sheet_no`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- DalDesk.cs, PosSale/DalDeskRoomStatus.2.cs/.3.cs/.4.cs
+-- DalDesk.cs, PosSale/DalDeskRoomStatus.UnionDesk.cs/.UnionRestore.cs/.SplitDesk.cs
 CREATE TABLE IF NOT EXISTS `pos_detail_unionbak` (
   `flowid` int DEFAULT 0,
   `softid` int NOT NULL DEFAULT 0,
@@ -1208,7 +1208,7 @@ CREATE TABLE IF NOT EXISTS `pos_detail_unionbak` (
   KEY `ix_pos_detail_unionbak` (`softid`,`sheet_no`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- PosSale/DetailcsManager.cs, DalPosSale.5.cs, DalDesk.cs, DalDeskRoomStatus*.cs, MasterManager.cs
+-- PosSale/DetailcsManager.cs, DalPosSale.QuickPay.cs, DalDesk.cs, DalDeskRoomStatus*.cs, MasterManager.cs
 CREATE TABLE IF NOT EXISTS `pos_detailcs` (
   `softid` int NOT NULL DEFAULT 0,
   `sheet_no` varchar(30),
@@ -1225,7 +1225,7 @@ CREATE TABLE IF NOT EXISTS `pos_detailcs` (
   PRIMARY KEY (`softid`,`sheet_no`,`sheet_sort`,`child_sort`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- 065 DalUpdata.cs, DetailcsManager.cs, DalPosSale.4.cs, DalSimpleReport.cs
+-- 065 DalUpdata.cs, DetailcsManager.cs, DalPosSale.SaleQueries.cs, DalSimpleReport.cs
 CREATE TABLE IF NOT EXISTS `pos_detailcs_bak` (
   `softid` int NOT NULL DEFAULT 0,
   `sheet_no` varchar(30),
@@ -1260,7 +1260,7 @@ CREATE TABLE IF NOT EXISTS `pos_detailcs_temp` (
   KEY `ix_pos_detailcs_temp` (`softid`,`sheet_no`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- DalDesk.cs, PosSale/DalDeskRoomStatus.2.cs/.3.cs/.4.cs
+-- DalDesk.cs, PosSale/DalDeskRoomStatus.UnionDesk.cs/.UnionRestore.cs/.SplitDesk.cs
 CREATE TABLE IF NOT EXISTS `pos_detailcs_unionbak` (
   `flowid` int DEFAULT 0,
   `softid` int NOT NULL DEFAULT 0,
@@ -1278,7 +1278,7 @@ CREATE TABLE IF NOT EXISTS `pos_detailcs_unionbak` (
   KEY `ix_pos_detailcs_unionbak` (`softid`,`sheet_no`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- PosSale/DetailtasteManager.cs, PrintDetailTasteManager.cs, DalPosSale.3.cs, DalDesk.cs, DalWeCharOrder.cs
+-- PosSale/DetailtasteManager.cs, PrintDetailTasteManager.cs, DalPosSale.BackAccount.cs, DalDesk.cs, DalWeCharOrder.cs
 CREATE TABLE IF NOT EXISTS `pos_detailtaste` (
   `softid` int NOT NULL DEFAULT 0,
   `sheet_no` varchar(30),
@@ -1292,7 +1292,7 @@ CREATE TABLE IF NOT EXISTS `pos_detailtaste` (
   KEY `ix_pos_detailtaste` (`softid`,`sheet_no`,`sheet_sort`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- 065 DalUpdata.cs, DetailtasteManager.cs, PrintDetailTasteManager.cs, DalPosSale.4.cs
+-- 065 DalUpdata.cs, DetailtasteManager.cs, PrintDetailTasteManager.cs, DalPosSale.SaleQueries.cs
 CREATE TABLE IF NOT EXISTS `pos_detailtaste_bak` (
   `softid` int NOT NULL DEFAULT 0,
   `sheet_no` varchar(30),
@@ -1320,7 +1320,7 @@ CREATE TABLE IF NOT EXISTS `pos_detailtaste_temp` (
   KEY `ix_pos_detailtaste_temp` (`softid`,`sheet_no`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- DalDesk.cs, PosSale/DalDeskRoomStatus.2.cs/.3.cs/.4.cs
+-- DalDesk.cs, PosSale/DalDeskRoomStatus.UnionDesk.cs/.UnionRestore.cs/.SplitDesk.cs
 CREATE TABLE IF NOT EXISTS `pos_detailtaste_unionbak` (
   `flowid` int DEFAULT 0,
   `softid` int NOT NULL DEFAULT 0,
@@ -1350,7 +1350,7 @@ CREATE TABLE IF NOT EXISTS `pos_exception` (
   `sheet_no` varchar(30)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- PosSale/DalHCManager.cs, DalPosSale.5.cs, DalDesk.cs, DalDeskRoomStatus*.cs, 040 HC/BizPosHCFlow.cs
+-- PosSale/DalHCManager.cs, DalPosSale.QuickPay.cs, DalDesk.cs, DalDeskRoomStatus*.cs, 040 HC/BizPosHCFlow.cs
 CREATE TABLE IF NOT EXISTS `pos_hcflow` (
   `cb_no` varchar(20),
   `hc_no` varchar(20),
@@ -1379,7 +1379,7 @@ CREATE TABLE IF NOT EXISTS `pos_hcflow` (
   KEY `ix_pos_hcflow_po` (`po_time`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- DalDesk.cs, PosSale/DalDeskRoomStatus.2.cs/.3.cs/.4.cs
+-- DalDesk.cs, PosSale/DalDeskRoomStatus.UnionDesk.cs/.UnionRestore.cs/.SplitDesk.cs
 CREATE TABLE IF NOT EXISTS `pos_hcflow_unionbak` (
   `flowid` int DEFAULT 0,
   `cb_no` varchar(20),
@@ -1492,7 +1492,7 @@ CREATE TABLE IF NOT EXISTS `pos_master` (
   KEY `ix_pos_master_order` (`order_no`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- 065 DalUpdata.cs (filled by column list), DalStorage.cs (select * union with pos_master), DalPosSale.4.cs, DalPosDealStatic.cs, DalSimpleReport.cs, DalRptTotCash.cs
+-- 065 DalUpdata.cs (filled by column list), DalStorage.cs (select * union with pos_master), DalPosSale.SaleQueries.cs, DalPosDealStatic.cs, DalSimpleReport.cs, DalRptTotCash.cs
 CREATE TABLE IF NOT EXISTS `pos_master_bak` (
   `softid` int NOT NULL DEFAULT 0,
   `sheet_no` varchar(30),
@@ -1540,7 +1540,7 @@ CREATE TABLE IF NOT EXISTS `pos_master_bak` (
   PRIMARY KEY (`softid`,`sheet_no`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- DalDesk.cs, PosSale/DalDeskRoomStatus.2.cs/.3.cs/.4.cs (union desks)
+-- DalDesk.cs, PosSale/DalDeskRoomStatus.UnionDesk.cs/.UnionRestore.cs/.SplitDesk.cs (union desks)
 CREATE TABLE IF NOT EXISTS `pos_master_unionbak` (
   `flowid` int DEFAULT 0,
   `softid` int NOT NULL DEFAULT 0,
@@ -1676,7 +1676,7 @@ CREATE TABLE IF NOT EXISTS `pos_otherpay_flow` (
   PRIMARY KEY (`softid`,`branch_no`,`flow_id`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- PosSale/DalPosPay.cs, DalPosPayManager.cs, DalPosSale.9.cs, DalPosMoreSale.cs, DalRptTotCash.cs, DalDesk.cs
+-- PosSale/DalPosPay.cs, DalPosPayManager.cs, DalPosSale.BarSavePay.cs, DalPosMoreSale.cs, DalRptTotCash.cs, DalDesk.cs
 CREATE TABLE IF NOT EXISTS `pos_pay` (
   `softid` int NOT NULL DEFAULT 0,
   `sheet_no` varchar(30),
@@ -1693,7 +1693,7 @@ CREATE TABLE IF NOT EXISTS `pos_pay` (
   KEY `ix_pos_pay` (`softid`,`sheet_no`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- 065 DalUpdata.cs, DalPosPayManager.cs, DalPosSale.4.cs, DalPosSale.9.cs, DalRptTotCash.cs
+-- 065 DalUpdata.cs, DalPosPayManager.cs, DalPosSale.SaleQueries.cs, DalPosSale.BarSavePay.cs, DalRptTotCash.cs
 CREATE TABLE IF NOT EXISTS `pos_pay_bak` (
   `softid` int NOT NULL DEFAULT 0,
   `sheet_no` varchar(30),
@@ -1710,7 +1710,7 @@ CREATE TABLE IF NOT EXISTS `pos_pay_bak` (
   KEY `ix_pos_pay_bak` (`softid`,`sheet_no`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- DalPosPayTemp.cs, DalPosPayManager.cs, DalPosSale.8.cs, DalPosSale.9.cs, DalDesk.cs
+-- DalPosPayTemp.cs, DalPosPayManager.cs, DalPosSale.WeCharInsert.cs, DalPosSale.BarSavePay.cs, DalDesk.cs
 CREATE TABLE IF NOT EXISTS `pos_pay_temp` (
   `softid` int NOT NULL DEFAULT 0,
   `sheet_no` varchar(30),
@@ -1727,7 +1727,7 @@ CREATE TABLE IF NOT EXISTS `pos_pay_temp` (
   KEY `ix_pos_pay_temp` (`softid`,`sheet_no`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- PrintDetailManager.cs, CookPrint/DalPrintDetail.cs, PosSale/DalKitchenPrint.cs, CookPrint/DalCookStatus.cs, DalPosSale.4.cs/.8.cs
+-- PrintDetailManager.cs, CookPrint/DalPrintDetail.cs, PosSale/DalKitchenPrint.cs, CookPrint/DalCookStatus.cs, DalPosSale.SaleQueries.cs/.WeCharInsert.cs
 CREATE TABLE IF NOT EXISTS `pos_printdetail` (
   `softid` int NOT NULL DEFAULT 0,
   `sheet_no` varchar(30),
@@ -1754,7 +1754,7 @@ CREATE TABLE IF NOT EXISTS `pos_printdetail` (
   KEY `ix_pos_printdetail` (`softid`,`sheet_no`,`print_id`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- PrintDetailManager.cs, PosSale/DalKitchenPrint.cs, DalPosSale.4.cs
+-- PrintDetailManager.cs, PosSale/DalKitchenPrint.cs, DalPosSale.SaleQueries.cs
 CREATE TABLE IF NOT EXISTS `pos_printdetailcs` (
   `softid` int NOT NULL DEFAULT 0,
   `sheet_no` varchar(30),
@@ -1775,7 +1775,7 @@ CREATE TABLE IF NOT EXISTS `pos_printdetailcs` (
   KEY `ix_pos_printdetailcs` (`softid`,`sheet_no`,`print_id`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- CookPrint/DalPrintMaster.cs, PrintMasterManager.cs, PosSale/DalKitchenPrint.cs, CookPrint/DalCookStatus.cs, DalPosSale.4.cs
+-- CookPrint/DalPrintMaster.cs, PrintMasterManager.cs, PosSale/DalKitchenPrint.cs, CookPrint/DalCookStatus.cs, DalPosSale.SaleQueries.cs
 CREATE TABLE IF NOT EXISTS `pos_printmaster` (
   `softid` int NOT NULL DEFAULT 0,
   `sheet_no` varchar(30),
@@ -1808,7 +1808,7 @@ CREATE TABLE IF NOT EXISTS `pos_reminder_flow` (
   KEY `ix_pos_reminder_flow` (`softid`,`sheet_no`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- DalDesk.cs, PosSale/DalDeskRoomStatus.2.cs/.3.cs/.4.cs
+-- DalDesk.cs, PosSale/DalDeskRoomStatus.UnionDesk.cs/.UnionRestore.cs/.SplitDesk.cs
 CREATE TABLE IF NOT EXISTS `pos_reminder_flow_unionbak` (
   `flowid` int DEFAULT 0,
   `softid` int NOT NULL DEFAULT 0,
@@ -1826,7 +1826,7 @@ CREATE TABLE IF NOT EXISTS `pos_reminder_flow_unionbak` (
   KEY `ix_pos_reminder_flow_unionbak` (`softid`,`sheet_no`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- PosSale/SaleDeskManager.cs, DalPosSaleDesk.cs, DalPosSale.9.cs, DalPosMoreSale.cs, DalPosDealStatic.cs
+-- PosSale/SaleDeskManager.cs, DalPosSaleDesk.cs, DalPosSale.BarSavePay.cs, DalPosMoreSale.cs, DalPosDealStatic.cs
 CREATE TABLE IF NOT EXISTS `pos_saledesk` (
   `softid` int NOT NULL DEFAULT 0,
   `sheet_no` varchar(30),
@@ -1876,7 +1876,7 @@ CREATE TABLE IF NOT EXISTS `pos_saledesk_bak` (
   KEY `ix_pos_saledesk_bak` (`softid`,`sheet_no`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- PosSale/DalPosSaledeskflow.cs, DalDeskRoomStatus.2.cs/.5.cs/.6.cs, System/DalPosException.cs
+-- PosSale/DalPosSaledeskflow.cs, DalDeskRoomStatus.UnionDesk.cs/.ChangeDesk.cs/.TurnDesk.cs, System/DalPosException.cs
 CREATE TABLE IF NOT EXISTS `pos_saledeskflow` (
   `softid` int NOT NULL DEFAULT 0,
   `flow_id` int DEFAULT 0,
@@ -2225,7 +2225,7 @@ CREATE TABLE IF NOT EXISTS `vip_typeinfo` (
   PRIMARY KEY (`softid`,`viptype_no`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- WeCharOrder/DalWeCharOrder.cs, PosSale/WxOrderManager.cs, PosSale/DalDeskRoomStatus.2/.3/.5.cs, DalDesk.cs, PosSale/DalPosPayManager.cs, PosSale/DalPosSale.9.cs
+-- WeCharOrder/DalWeCharOrder.cs, PosSale/WxOrderManager.cs, PosSale/DalDeskRoomStatus.UnionDesk/.UnionRestore/.ChangeDesk.cs, DalDesk.cs, PosSale/DalPosPayManager.cs, PosSale/DalPosSale.BarSavePay.cs
 CREATE TABLE IF NOT EXISTS `wshop_t_order` (
   `id` int NOT NULL DEFAULT 0,
   `softid` int NOT NULL DEFAULT 0,
@@ -2353,7 +2353,7 @@ CREATE TABLE IF NOT EXISTS `wshop_t_order_goodscook` (
   KEY `ix_wshop_t_order_goodscook_order` (`order_no`,`softid`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- PosSale/DalDeskRoomStatus.2.cs (backup when desks are merged), PosSale/DalDeskRoomStatus.3.cs (undo)
+-- PosSale/DalDeskRoomStatus.UnionDesk.cs (backup when desks are merged), PosSale/DalDeskRoomStatus.UnionRestore.cs (undo)
 CREATE TABLE IF NOT EXISTS `wshop_t_order_unionbak` (
   `sourcesheetno` varchar(40) NOT NULL,
   `flowid` int NOT NULL,
@@ -2422,7 +2422,7 @@ CREATE TABLE IF NOT EXISTS `wshop_t_order_unionbak` (
   PRIMARY KEY (`flowid`,`sourcesheetno`,`order_no`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8;
 
--- PosSale/WxOrderManager.cs, PosSale/DalPosSale.8.cs, PosSale/DalPosPayManager.cs, DalDesk.cs
+-- PosSale/WxOrderManager.cs, PosSale/DalPosSale.WeCharInsert.cs, PosSale/DalPosPayManager.cs, DalDesk.cs
 CREATE TABLE IF NOT EXISTS `wshop_t_payment` (
   `softid` int NOT NULL DEFAULT 0,
   `payment_no` varchar(40) NOT NULL,
@@ -2682,7 +2682,7 @@ BEGIN
   SET max_value = LAST_INSERT_ID();
 END$$
 
--- PosSale/DetailManager.cs GetsheetSort, PosSale/DalPosSale.8.cs: the next sheet_sort of a new dish for
+-- PosSale/DetailManager.cs GetsheetSort, PosSale/DalPosSale.WeCharInsert.cs: the next sheet_sort of a new dish for
 -- the branch and business day (oper_txt yyyyMMdd), 1 first, one number per call; kept in sys_autokey.
 CREATE PROCEDURE `pr_get_sheetsort_maxflow`(p_softid int, p_branch_no varchar(20), p_oper_txt varchar(20), OUT max_value int)
 BEGIN
