@@ -1,8 +1,0 @@
-using System.Windows.Forms;
-
-namespace MILELOR.Cloud.POS.Pub.DrawControl
-{
-    public partial class USaleCard : UserControl
-    {
-    }
-}
