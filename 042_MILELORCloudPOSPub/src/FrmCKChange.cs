@@ -155,19 +155,19 @@ namespace MILELOR.Cloud.POS.Pub
         {
             // Both boxes are normalised before validate reads them, so keyboard-form edits that
             // bypassed TextChanged are clamped too.
-            if (!this.CheckUseNum((object)this.txtUseNum) || !this.CheckUseNum((object)this.txtGiveNumNow))
+            if (!this.CheckUseNum(this.txtUseNum) || !this.CheckUseNum(this.txtGiveNumNow))
                 return;
             Result result = this.validate(bAdd);
             if (!result.bResult)
             {
-                MessageBoxEx.Show((Form)this,UtilityHandler.ToStringEx(result.errMsg));
+                MessageBoxEx.Show(this,UtilityHandler.ToStringEx(result.errMsg));
             }
             else
             {
                 result = this.UpdateCKChange(bAdd);
                 if (!result.bResult)
                 {
-                    MessageBoxEx.Show((Form)this, UtilityHandler.ToStringEx(result.errMsg));
+                    MessageBoxEx.Show(this, UtilityHandler.ToStringEx(result.errMsg));
                     return;
                 }
                 string text = "增加";
@@ -287,7 +287,7 @@ namespace MILELOR.Cloud.POS.Pub
                 // the signed amounts that were saved.
                 pos_log posLog = new pos_log();
                 posLog.oper_type = UtilityHandler.ToStringEx(75);
-                posLog.oper_txt = string.Format("会员编号:{0},次卡({1})手动加减 次数:{2} 赠送次数{3}", (object)objVipInfo.vip_no, (object)this.txtckType.Text, (object)ckNums, (object)giveNums);
+                posLog.oper_txt = string.Format("会员编号:{0},次卡({1})手动加减 次数:{2} 赠送次数{3}", objVipInfo.vip_no, this.txtckType.Text, ckNums, giveNums);
                 BizLog.AddLog(posLog);
             }
             catch (Exception ex)

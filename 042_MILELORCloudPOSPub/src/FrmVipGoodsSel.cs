@@ -130,7 +130,7 @@ namespace MILELOR.Cloud.POS.Pub {
         // and index 0 is it.
         if (this.dgvSaved.SelectedRows.Count == 0)
         {
-            MessageBoxEx.Show((Form)this, "请至少选择一项", "", false);
+            MessageBoxEx.Show(this, "请至少选择一项", "", false);
         }
         else
         {

@@ -421,7 +421,7 @@ namespace MILELOR.Cloud.POS.JS
                             //退货单
                             lblOrder.Text = "退货单:";
                             // Red order label marks return mode.
-                            lblOrder.ForeColor = Color.FromArgb(255, (int)0, (int)0);
+                            lblOrder.ForeColor = Color.FromArgb(255, 0, 0);
 
                             using (FrmReturnGoods frm = new FrmReturnGoods(retMoenyToSheet))
                             {

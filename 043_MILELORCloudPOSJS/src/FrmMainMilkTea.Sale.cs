@@ -2288,7 +2288,7 @@ namespace MILELOR.Cloud.POS.JS
                     item_id = item.item_id,
                     sheet_no = sheetNo,
                     oper_txt = "扫描商品" + item.item_barcode,
-                    oper_type = Utils.ToString((int)20)
+                    oper_type = Utils.ToString(20)
                 });
 
                 StatisTotal();

@@ -268,7 +268,7 @@ namespace MILELOR.Cloud.POS
                     int width = UtilityHandler.ToIntEx(((decimal)mainWidth / 100) * base.Width);
                     this.pnlSaleDetail.Width = width;
                     pnlLeftCtrl.Width = width;
-                    this.pnlinfo2.Width = this.pnlinfo1.Width = UtilityHandler.ToIntEx(pnlLeftCtrl.Width / (decimal)2);
+                    this.pnlinfo2.Width = this.pnlinfo1.Width = UtilityHandler.ToIntEx(pnlLeftCtrl.Width / 2m);
                     // panel6 takes the width left in panel7 after its three fixed siblings.
                     panel6.Width = panel7.Width - this.panel5.Width - this.panel8.Width - this.panel9.Width;
                     sw.Reset();
@@ -463,7 +463,7 @@ namespace MILELOR.Cloud.POS
 
             this.pnlSaleDetail.Width = width;
             pnlLeftCtrl.Width = width;
-            this.pnlinfo2.Width = this.pnlinfo1.Width = UtilityHandler.ToIntEx(pnlLeftCtrl.Width / (decimal)2);
+            this.pnlinfo2.Width = this.pnlinfo1.Width = UtilityHandler.ToIntEx(pnlLeftCtrl.Width / 2m);
             panel6.Width = panel7.Width - this.panel5.Width - this.panel8.Width - this.panel9.Width;
             if (btnItemCls != null)
             {

@@ -40,13 +40,13 @@ namespace MILELOR.Cloud.POS.Device
                 pCmd[0] = (byte)'A';
 
                 int[] parg0 = new int[1];
-                parg0[0] = (int)0;
+                parg0[0] = 0;
 
                 int[] parg1 = new int[1];
-                parg1[0] = (int)8811;
+                parg1[0] = 8811;
 
                 int[] parg2 = new int[1];
-                parg2[0] = (int)9986;
+                parg2[0] = 9986;
                 int iRet = UCommand1(pCmd, parg0, parg1, parg2);
                 return iRet;
             }
@@ -68,13 +68,13 @@ namespace MILELOR.Cloud.POS.Device
                 pCmd[0] = (byte)'B';
 
                 int[] parg0 = new int[1];
-                parg0[0] = (int)0;
+                parg0[0] = 0;
 
                 int[] parg1 = new int[1];
-                parg1[0] = (int)8811;
+                parg1[0] = 8811;
 
                 int[] parg2 = new int[1];
-                parg2[0] = (int)9986;
+                parg2[0] = 9986;
 
                 int iRet = UCommand1(pCmd, parg0, parg1, parg2);
                 return iRet;
@@ -97,13 +97,13 @@ namespace MILELOR.Cloud.POS.Device
                 pCmd[0] = (byte)'C';
 
                 int[] parg0 = new int[1];
-                parg0[0] = (int)0;
+                parg0[0] = 0;
 
                 int[] parg1 = new int[1];
-                parg1[0] = (int)8811;
+                parg1[0] = 8811;
 
                 int[] parg2 = new int[1];
-                parg2[0] = (int)9986;
+                parg2[0] = 9986;
 
                 int iRet = UCommand1(pCmd, parg0, parg1, parg2);
 
@@ -130,13 +130,13 @@ namespace MILELOR.Cloud.POS.Device
                 pCmd[0] = (byte)'D';
 
                 int[] parg0 = new int[1];
-                parg0[0] = (int)0;
+                parg0[0] = 0;
 
                 int[] parg1 = new int[1];
-                parg1[0] = (int)8811;
+                parg1[0] = 8811;
 
                 int[] parg2 = new int[1];
-                parg2[0] = (int)9986;
+                parg2[0] = 9986;
 
                 int iRet = UCommand1(pCmd, parg0, parg1, parg2);
 

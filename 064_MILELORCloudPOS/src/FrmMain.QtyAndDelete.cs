@@ -118,7 +118,7 @@ namespace MILELOR.Cloud.POS
                 // The copy is re-added with haveSpec off, and the current sale price is passed as
                 // sale_oldPrc.
                 itemEntity.haveSpec = false;
-                var tmpEditPrice = (decimal)0;
+                var tmpEditPrice = 0m;
                 if (uItem.EditPrice != null)
                     tmpEditPrice = uItem.EditPrice;
                 var item_demo = uItem.item_demo;
@@ -756,7 +756,7 @@ namespace MILELOR.Cloud.POS
                     itemEntity.sale_oldPrc = uItem.sale_prc;
                     itemEntity.haveSpec = false;
                     var tmpQty = uItem.item_qty;
-                    var tmpEditPrice = (decimal)0;
+                    var tmpEditPrice = 0m;
                     if (uItem.EditPrice != null)
                         tmpEditPrice = uItem.EditPrice;
                     var item_demo = uItem.item_demo;

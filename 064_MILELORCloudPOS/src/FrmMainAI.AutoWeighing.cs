@@ -346,7 +346,7 @@ namespace MILELOR.Cloud.POS
             // The setting is parsed after removing "g". A value in any other unit, or one that is
             // not numeric, throws here. This handler has no catch of its own.
             decimal mw = decimal.Parse(mweigth.Replace("g", ""));
-            decimal weight = mw / (decimal)1000;
+            decimal weight = mw / 1000m;
             Log.WriteDebug(string.Format("自动添加商品重量：{0} 最小识别重量:{1}", deckg,weight));
             // Weights are in kilograms here and the threshold is in grams, so MinAIWeight "4g"
             // gives 4 / 1000 = 0.004 kg. Any reading at or below that counts as an empty tray.
@@ -430,7 +430,7 @@ namespace MILELOR.Cloud.POS
             // Same gram-to-kilogram conversion as Wegiht_State. The default "4g" gives 0.004 kg. A
             // value that cannot be parsed throws out of the handler.
             decimal mw = decimal.Parse(mweigth.Replace("g", ""));
-            decimal weight2 = mw / (decimal)1000; //最小识别重量阈值
+            decimal weight2 = mw / 1000m; //最小识别重量阈值
             // At or below the minimum weight the tray is treated as empty. Recognition results are
             // cleared only on the first two empty readings (isZore is 1 or 2). isclear stops a
             // repeat clear until weight comes back.

@@ -46,7 +46,7 @@ namespace MILELOR.Food.POS
             {
                 // Adds the extended style to the window created for this form.
                 CreateParams pa = base.CreateParams;
-                pa.ExStyle |= (int)33554432;
+                pa.ExStyle |= 0x02000000;
                 return pa;
             }
         }

@@ -272,11 +272,11 @@ namespace MILELOR.Food.POS
         /// <param name="itemInfo">商品信息</param>
         /// <param name="Num">销售数量(0取商品数量)</param>
         /// <returns></returns>
-        private bool CheckItemNothing(bi_itemParam itemInfo, decimal Num = (decimal)0)
+        private bool CheckItemNothing(bi_itemParam itemInfo, decimal Num = 0)
         {
             // A Num of zero means "use the item's own quantity". A caller cannot ask this method
             // to check zero portions.
-            decimal sale_Num = (decimal)0;
+            decimal sale_Num = 0;
             sale_Num = 0;
             bool result = true;
             try

@@ -225,7 +225,7 @@ namespace MILELOR.Food.POS
                     return;
                 }
 
-                txtNumValue.Text = Utils.ToStringEx(Utils.ToDecimal(txtNumValue.Text.Trim()) + (decimal)0.5);
+                txtNumValue.Text = Utils.ToStringEx(Utils.ToDecimal(txtNumValue.Text.Trim()) + 0.5m);
             }
 
             this.txtNumValue.SelectionStart = this.txtNumValue.Text.Length;

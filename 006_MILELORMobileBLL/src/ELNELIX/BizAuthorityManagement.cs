@@ -64,7 +64,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             else
             {
                 //未查询到记录
-                result.sErrCode = ((int)5001).ToStringEx();
+                result.sErrCode = 5001.ToStringEx();
             }
             result.bResult = true;
             #endregion 业务操作完成
@@ -118,7 +118,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             else
             {
                 //未查询到记录
-                result.sErrCode = ((int)5001).ToStringEx();
+                result.sErrCode = 5001.ToStringEx();
             }
             result.bResult = true;
             #endregion 业务操作完成
@@ -171,7 +171,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             else
             {
                 //未查询到记录
-                result.sErrCode = ((int)5001).ToStringEx();
+                result.sErrCode = 5001.ToStringEx();
             }
             result.bResult = true;
             #endregion 业务操作完成

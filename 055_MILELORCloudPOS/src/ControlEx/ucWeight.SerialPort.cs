@@ -519,7 +519,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                                 arrdsA30C0 = "0" + arrdsA30C0;
                             }
                             arrdsA30C0 = arrdsA30C0.Substring(arrdsA30C0.Length - 5, 5);
-                            deckg = UtilityHandler.ToIntEx(arrdsA30C0) * (decimal)0.001;
+                            deckg = UtilityHandler.ToIntEx(arrdsA30C0) * 0.001m;
 
                             if (deckg == 0)
                             {
@@ -546,7 +546,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                                 return;
                             }
                             string arrdsJks0 = arrdjks[0].Substring(0, 4);
-                            deckg = UtilityHandler.ToIntEx(arrdsJks0) * (decimal)0.001;
+                            deckg = UtilityHandler.ToIntEx(arrdsJks0) * 0.001m;
                             if (deckg == 0)
                             {
                                 Thread.Sleep(100);
@@ -575,7 +575,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                                 arrdsAb0 = "0" + arrdsAb0;
                             }
                             arrdsAb0 = arrdsAb0.Substring(arrdsAb0.Length - 5, 5);
-                            deckg = UtilityHandler.ToIntEx(arrdsAb0) * (decimal)0.001;
+                            deckg = UtilityHandler.ToIntEx(arrdsAb0) * 0.001m;
                             if (deckg == 0)
                             {
                                 Thread.Sleep(100);
@@ -603,7 +603,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                                 arrdsAbNew0 = arrdsAbNew0.PadLeft(5, '0');
                             }
                             arrdsAbNew0 = arrdsAbNew0.Substring(arrdsAbNew0.Length - 5, 5);
-                            deckg = UtilityHandler.ToIntEx(arrdsAbNew0) * (decimal)0.01;
+                            deckg = UtilityHandler.ToIntEx(arrdsAbNew0) * 0.01m;
                             if (deckg == 0)
                             {
                                 Thread.Sleep(100);
@@ -627,7 +627,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                             string arrdsAcsA = arrdhacsa[0];
                             // The whole first token is taken as grams; the next model reads
                             // hundredths instead.
-                            decimal decAcsA = UtilityHandler.ToIntEx(arrdsAcsA) * (decimal)0.001;
+                            decimal decAcsA = UtilityHandler.ToIntEx(arrdsAcsA) * 0.001m;
                             if (decAcsA == 0)
                             {
                                 deckg = lastDeckg;
@@ -651,7 +651,7 @@ namespace MILELOR.Cloud.POS.ControlEx
                                 return;
                             }
                             string arrdsAVC150 = arrdhacsv15[0];
-                            decimal decAVC15 = UtilityHandler.ToIntEx(arrdsAVC150) * (decimal)0.01;
+                            decimal decAVC15 = UtilityHandler.ToIntEx(arrdsAVC150) * 0.01m;
                             if (decAVC15 == 0)
                             {
                                 deckg = lastDeckg;

@@ -111,7 +111,7 @@ namespace MILELOR.Food.POS.SalesBusiness
             if (e.KeyCode == Keys.Return)
             {
                 // Pressing Enter runs the same search as clicking the search icon.
-                this.labelEx1_Click((object)null, (EventArgs)null);
+                this.labelEx1_Click(null, null);
             }
         }
 
@@ -176,7 +176,7 @@ namespace MILELOR.Food.POS.SalesBusiness
                 DateTime operTime = DateTime.Now;
                 this.Invoke(new ThreadStart(() =>
                 {
-                    sheetText = ((Control)this.txtSheet_no).Text;
+                    sheetText = this.txtSheet_no.Text;
                     operTime = this.dateOperTime.Value;
                 }));
                 reportModelAll.sheet_no = sheetText == "单号" ? "" : sheetText.Trim();
