@@ -2092,7 +2092,7 @@ namespace MILELOR.Cloud.POS.Model
         SalePresent = SellCard,
         Credit = SellCard,
         // 003's pieces of 055's pay screen FrmPay: the return (055 FrmPay.PayWays tests 退货 where 003
-        // FrmPay.3 tests PaySaleGoodes; swLocalOfflineRetsale and ZbuyM send the V-pay refund
+        // FrmPay.VipDebtAndShown tests PaySaleGoodes; swLocalOfflineRetsale and ZbuyM send the V-pay refund
         // request, type 1) and the exchange (Barter, "换购单弹出时", as 055 FrmPay.Payment's Exchange).
         PaySaleGoodes = ReturnGds,
         swLocalOfflineRetsale = ReturnGds,

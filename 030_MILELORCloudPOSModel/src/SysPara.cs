@@ -740,7 +740,7 @@ namespace MILELOR.Cloud.POS.Model
         public static DateTime OnPayTime { get; set; } = DateTime.Now;
         /// <summary>
         /// 退货原路退款参数 (retMoenyToSheet): "1" sends a return back through the sale's own
-        /// payment; set at login (003 FrmMain.7), read by the pay screens.
+        /// payment; set at login (003 FrmMain.ChildFormsAndVip), read by the pay screens.
         /// </summary>
         public static string retsys_val { get; set; }
         /// <summary>

@@ -10,7 +10,7 @@ namespace MILELOR.Cloud.POS.BLL
     public class BizPay : BizBase
     {
         // The pay ways (pos_pay.pay_way, PayTypeSetUpEx.CardNo) by name, as 055's pay screen FrmPay
-        // (003 FrmPay.3) switches on them; custom pay ways are numbered from 800.
+        // (003 FrmPay.VipDebtAndShown) switches on them; custom pay ways are numbered from 800.
         public const string PayType101_GiftTokePay = "101";
         public const string PayType102_VipDebtPay = "102";
         public const string PayType105_Coupon = "105";

@@ -3684,7 +3684,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 003 FrmMain.4.cs
+// from 003 FrmMain.ChangeQtyAndDelete.cs
         private UserItem GetCheckedSaleItem()
         {
             var uItemList = GetSaleDetailUserItems();
@@ -3692,7 +3692,7 @@ UserItem uItem = GetCheckedSaleItem();
             return item;
         }
 
-// from 003 FrmMain.6.cs
+// from 003 FrmMain.SaleDetail.cs
         /// <summary>
         /// 生成批次明细(有效期+生产日期)
         /// </summary>
@@ -3721,7 +3721,7 @@ UserItem uItem = GetCheckedSaleItem();
             return detailList;
         }
 
-// from 003 FrmMain.10.cs
+// from 003 FrmMain.GiveRulesAndNet.cs
         private void RefreshDataGridView()
         {
             pnlSaleDetail.Controls.Clear();
@@ -3742,7 +3742,7 @@ UserItem uItem = GetCheckedSaleItem();
             ShowLeftPagePanel(listUserItem.Count);
         }
 
-// from 003 FrmMain.8.cs
+// from 003 FrmMain.DiscountAndPaging.cs
         /// <summary>
         /// 调整左侧子类翻页按钮的高度和宽度
         /// </summary>
@@ -3762,7 +3762,7 @@ UserItem uItem = GetCheckedSaleItem();
             btnSubItemUpPage.BackgroundImageLayout = ImageLayout.Stretch;
         }
 
-// from 003 FrmMain.8.cs
+// from 003 FrmMain.DiscountAndPaging.cs
         /// <summary>
         /// 设置销售单翻页可见性
         /// </summary>
@@ -3781,7 +3781,7 @@ UserItem uItem = GetCheckedSaleItem();
             pnlPage.Visible = iCount > num;
         }
 
-// from 003 FrmMain.8.cs
+// from 003 FrmMain.DiscountAndPaging.cs
         /// <summary>
         /// 显示当前一页商品记录，上一页
         /// </summary>
@@ -4266,7 +4266,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 003 FrmMain.4.cs
+// from 003 FrmMain.ChangeQtyAndDelete.cs
         /// <summary>
         /// 获取当前销售列表控件
         /// </summary>
@@ -4383,7 +4383,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 003 FrmMain.2.2.cs (its clothing colour/size branch left out: this screen holds no
+// from 003 FrmMain.InitializeData.cs (its clothing colour/size branch left out: this screen holds no
 // colour/size members), with 064's scanned-text and auto-add arguments
         /// <summary>
         /// 商品加入销售: a tile clicked, found by a search or recognised (isAutoItem: a weighed
@@ -4454,7 +4454,7 @@ UserItem uItem = GetCheckedSaleItem();
             itemInfo_ItemInfoChange(uItem, null, true, "", "", true);
         }
 
-// from 003 FrmMain.2.cs, on this edition's AddSaleItem (the tile's line and the auto-add flag)
+// from 003 FrmMain.SameItemLines.cs, on this edition's AddSaleItem (the tile's line and the auto-add flag)
         /// <summary>
         /// Adds a scanned or clicked item to the sale, or merges it into a matching line. The
         /// quantity passed to AddSaleItem is the GetMSQty count plus the quantity being added.
@@ -4578,7 +4578,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 003 FrmMain.2.cs (the member's type and prices as this screen keeps them)
+// from 003 FrmMain.SameItemLines.cs (the member's type and prices as this screen keeps them)
         /// <summary>
         /// 检查商品是否存在: a scan of an item already on the sale adds one to its line; false
         /// when the caller is to add a new line.
@@ -5669,7 +5669,7 @@ UserItem uItem = GetCheckedSaleItem();
         }
 
 
-// from 003 FrmMain.5.cs: this edition's pay screen FrmPay is the one 003's FrmMain opens (003's
+// from 003 FrmMain.ChangePriceAndPay.cs: this edition's pay screen FrmPay is the one 003's FrmMain opens (003's
 // FrmPay files are its pieces); the member is this screen's vipInfo, the order its _master
         /// <summary>
         /// 开始销售，如果当前vipData不为null，则执行会员销售
@@ -5915,7 +5915,7 @@ UserItem uItem = GetCheckedSaleItem();
             }
         }
 
-// from 003 FrmMain.6.cs (the member as this screen keeps it)
+// from 003 FrmMain.SaleDetail.cs (the member as this screen keeps it)
         private FrmPay.DiscountItemInfo frm_ItemDiscount(DisType disType, decimal disrebate)
         {
             string IsMoreDiscount = BizSystem.GetValue(SysIds.IsMoreDiscount, false);

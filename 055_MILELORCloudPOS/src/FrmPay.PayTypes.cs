@@ -1,5 +1,5 @@
 // The rest of the weighing edition's pay screen FrmPay: the members after VPayRetrun..timer1_Tick
-// (which 055 FrmPay.PayWays.cs holds) in 003 FrmPay.3.cs, the other half of that file; 003's FrmPay
+// (which 055 FrmPay.PayWays.cs holds) in 003 FrmPay.VipDebtAndShown.cs, the other half of that file; 003's FrmPay
 // files are pieces of this edition's FrmPay (003 FrmPay.ScanAndTokenPay.cs and FrmPay.CouponAndRounding.cs build here, linked).
 // 003's btnBank_Click (WeChat, 500) and btnBank_Click_1 (bank card, 300) are this edition's
 // btnWePay_Click and btnBank_Click.

@@ -13,7 +13,7 @@ namespace MILELOR.Cloud.POS
     {
         #region 搜索商品
         /// <summary>
-        /// 查找显示商品 (003 FrmMain.9.2's SechItem(string, decimal), another version of this class, in
+        /// 查找显示商品 (003 FrmMain.SechItemAndDiscount's SechItem(string, decimal), another version of this class, in
         /// the form FrmMain's callers use: the key, and the flags of the item grid's search, come in a
         /// bi_itemparam). The items found are shown in the item grid; a single one is added to the
         /// sale; isSearch tells whether any was found.

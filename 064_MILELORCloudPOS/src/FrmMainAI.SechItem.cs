@@ -13,7 +13,7 @@ namespace MILELOR.Cloud.POS
     {
         #region 搜索商品
         /// <summary>
-        /// 查找显示商品 (003 FrmMain.9.2's SechItem(string, decimal), as FrmMain.SechItem.cs brings it to
+        /// 查找显示商品 (003 FrmMain.SechItemAndDiscount's SechItem(string, decimal), as FrmMain.SechItem.cs brings it to
         /// FrmMain, for this screen's item panel). The items found are shown in the item panel; a
         /// single one is added to the sale; isSearch tells whether any was found.
         /// </summary>
