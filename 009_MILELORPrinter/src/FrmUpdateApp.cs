@@ -118,7 +118,7 @@ namespace MILELOR.Printer
                 SetPrgValue(1);
                 fileName = GetUpdateFileZipNew(sProName);
                 Uri uri = new Uri(fileUrl);
-                fullUrl = string.Format("http://{0}/{1}/{2}", uri.Authority, "UpdateFiles", fileName);
+                fullUrl = string.Format("{0}://{1}/{2}/{3}", uri.Scheme, uri.Authority, "UpdateFiles", fileName);
                 down = new DownLoadFile(1, fullUrl, downTmpDir, "Update.upd");
                 down.FinishDown += new Action<decimal>(down_FinishDown);
                 down.StartDown();

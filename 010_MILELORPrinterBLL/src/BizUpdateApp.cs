@@ -102,7 +102,7 @@ namespace MILELOR.Printer.BLL
                 if (vServerVer > vLocalVer)
                 {
                     Uri host = new Uri(SysPara.svrAddr);
-                    string downUrl = string.Format("http://{0}:{1}/BwUpDate.exe", host.Host, host.Port);
+                    string downUrl = string.Format("{0}://{1}:{2}/BwUpDate.exe", host.Scheme, host.Host, host.Port);
                     client.DownloadFile(downUrl, Path.Combine(Application.StartupPath, "BwUpDate.exe"));
 
                 }

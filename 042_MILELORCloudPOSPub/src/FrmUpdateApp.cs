@@ -116,7 +116,7 @@ namespace MILELOR.Cloud.POS.Pub
                 updateFile = GetUpdateFileZipNew(sProName);
                 //下载升级文件
                 Uri uri = new Uri(fileUrl);
-                down_url = string.Format("http://{0}/{1}/{2}", uri.Authority, "UpdateFiles", updateFile);
+                down_url = string.Format("{0}://{1}/{2}/{3}", uri.Scheme, uri.Authority, "UpdateFiles", updateFile);
                 down = new MILELOR.Utility.DownLoadFile(1, down_url, tmpFilePath, "Update.upd");
                 down.FinishDown += new Action<decimal>(down_FinishDown);
                 down.StartDown();
