@@ -41,7 +41,7 @@ namespace MILELOR.Mobile.BLL
                 // errMsg holds the numeric code as text, not a readable message, so the client
                 // sees the same value in sErrCode and errMsg.
                 result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
-                result.sErrCodeMsg = exception.ToString();
+                result.sErrCodeMsg = exception.Message;
             }
             finally
             {
@@ -74,7 +74,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLAuthorityManagement), exception);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NORMAL_ERROR);
                 result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
-                result.sErrCodeMsg = exception.ToString();
+                result.sErrCodeMsg = exception.Message;
             }
             finally
             {
@@ -106,7 +106,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLAuthorityManagement), exception);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NORMAL_ERROR);
                 result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
-                result.sErrCodeMsg = exception.ToString();
+                result.sErrCodeMsg = exception.Message;
             }
             finally
             {
@@ -149,7 +149,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLAuthorityManagement), exception);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NORMAL_ERROR);
                 result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
-                result.sErrCodeMsg = exception.ToString();
+                result.sErrCodeMsg = exception.Message;
             }
             finally
             {
@@ -189,7 +189,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLAuthorityManagement), exception);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NORMAL_ERROR);
                 result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
-                result.sErrCodeMsg = exception.ToString();
+                result.sErrCodeMsg = exception.Message;
             }
             finally
             {
@@ -229,7 +229,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLAuthorityManagement), exception);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NORMAL_ERROR);
                 result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
-                result.sErrCodeMsg = exception.ToString();
+                result.sErrCodeMsg = exception.Message;
             }
             finally
             {
@@ -262,7 +262,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLAuthorityManagement), exception);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NORMAL_ERROR);
                 result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
-                result.sErrCodeMsg = exception.ToString();
+                result.sErrCodeMsg = exception.Message;
             }
             finally
             {
@@ -303,7 +303,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLAuthorityManagement), exception);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NORMAL_ERROR);
                 result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
-                result.sErrCodeMsg = exception.ToString();
+                result.sErrCodeMsg = exception.Message;
             }
             finally
             {
@@ -344,7 +344,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLAuthorityManagement), exception);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NORMAL_ERROR);
                 result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
-                result.sErrCodeMsg = exception.ToString();
+                result.sErrCodeMsg = exception.Message;
             }
             finally
             {
@@ -383,7 +383,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLAuthorityManagement), exception);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.NORMAL_ERROR);
                 result.errMsg = ((int)ErrorCode.NORMAL_ERROR).ToString();
-                result.sErrCodeMsg = exception.ToString();
+                result.sErrCodeMsg = exception.Message;
             }
             finally
             {

@@ -40,7 +40,7 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(BLManageService), sqlEx);
                 Model.sErrCode = 2001.ToStringEx();
-                Model.sErrCodeMsg = sqlEx.ToString();
+                Model.sErrCodeMsg = sqlEx.Message;
                 Model.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -50,7 +50,7 @@ namespace MILELOR.Mobile.BLL
                 // errMsg carries the numeric value of the errorEr field rather than a text
                 // message.
                 Model.errMsg = ((int)errorEr).ToString();
-                Model.sErrCodeMsg = ex.ToString();
+                Model.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -80,7 +80,7 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(BLManageService), sqlEx);
                 Model.sErrCode = 2001.ToStringEx();
-                Model.sErrCodeMsg = sqlEx.ToString();
+                Model.sErrCodeMsg = sqlEx.Message;
                 Model.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -88,7 +88,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLManageService), ex);
                 Model.sErrCode = 4004.ToStringEx();
                 Model.errMsg = ((int)errorEr).ToString();
-                Model.sErrCodeMsg = ex.ToString();
+                Model.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -117,7 +117,7 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(BLManageService), sqlEx);
                 Model.sErrCode = 2001.ToStringEx();
-                Model.sErrCodeMsg = sqlEx.ToString();
+                Model.sErrCodeMsg = sqlEx.Message;
                 Model.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -125,7 +125,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLManageService), ex);
                 Model.sErrCode = 4004.ToStringEx();
                 Model.errMsg = ((int)errorEr).ToString();
-                Model.sErrCodeMsg = ex.ToString();
+                Model.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -156,7 +156,7 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(BLManageService), sqlEx);
                 Model.sErrCode = 2001.ToStringEx();
-                Model.sErrCodeMsg = sqlEx.ToString();
+                Model.sErrCodeMsg = sqlEx.Message;
                 Model.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -164,7 +164,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLManageService), ex);
                 Model.sErrCode = 4004.ToStringEx();
                 Model.errMsg = ((int)errorEr).ToString();
-                Model.sErrCodeMsg = ex.ToString();
+                Model.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -216,7 +216,7 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(BLManageService), sqlEx);
                 Model.sErrCode = 2001.ToStringEx();
-                Model.sErrCodeMsg = sqlEx.ToString();
+                Model.sErrCodeMsg = sqlEx.Message;
                 Model.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -224,7 +224,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLManageService), ex);
                 Model.sErrCode = 4004.ToStringEx();
                 Model.errMsg = ((int)errorEr).ToString();
-                Model.sErrCodeMsg = ex.ToString();
+                Model.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -258,7 +258,7 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(BLManageService), sqlEx);
                 Model.sErrCode = 2001.ToStringEx();
-                Model.sErrCodeMsg = sqlEx.ToString();
+                Model.sErrCodeMsg = sqlEx.Message;
                 Model.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -266,7 +266,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLManageService), ex);
                 Model.sErrCode = 4004.ToStringEx();
                 Model.errMsg = ((int)errorEr).ToString();
-                Model.sErrCodeMsg = ex.ToString();
+                Model.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -313,7 +313,7 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(BLManageService), sqlEx);
                 Model.sErrCode = 2001.ToStringEx();
-                Model.sErrCodeMsg = sqlEx.ToString();
+                Model.sErrCodeMsg = sqlEx.Message;
                 Model.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -321,7 +321,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLManageService), ex);
                 Model.sErrCode = 4004.ToStringEx();
                 Model.errMsg = ((int)errorEr).ToString();
-                Model.sErrCodeMsg = ex.ToString();
+                Model.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -225,7 +225,7 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(BLUserInfo), ex);
                 erRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlError);
-                erRet.sErrCodeMsg = ex.ToString();
+                erRet.sErrCodeMsg = ex.Message;
                 erRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -235,7 +235,7 @@ namespace MILELOR.Mobile.BLL
                 // errorEr is never assigned in this class, so it holds the enum's default and this
                 // message is always "0". The exception text goes into sErrCodeMsg instead.
                 erRet.errMsg = ((int)errorEr).ToString();
-                erRet.sErrCodeMsg = ex.ToString();
+                erRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -274,7 +274,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLUserInfo), ex);
                 erRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.InitError);
                 erRet.errMsg = ((int)errorEr).ToString();
-                erRet.sErrCodeMsg = ex.ToString();
+                erRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -300,7 +300,7 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(BLUserInfo), ex);
                 erRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlError);
-                erRet.sErrCodeMsg = ex.ToString();
+                erRet.sErrCodeMsg = ex.Message;
                 erRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -308,7 +308,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLUserInfo), ex);
                 erRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.InitError);
                 erRet.errMsg = ((int)errorEr).ToString();
-                erRet.sErrCodeMsg = ex.ToString();
+                erRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -335,7 +335,7 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(BLUserInfo), ex);
                 erRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlError);
-                erRet.sErrCodeMsg = ex.ToString();
+                erRet.sErrCodeMsg = ex.Message;
                 erRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -343,7 +343,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLUserInfo), ex);
                 erRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.InitError);
                 erRet.errMsg = ((int)errorEr).ToString();
-                erRet.sErrCodeMsg = ex.ToString();
+                erRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -375,7 +375,7 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(BLUserInfo), ex);
                 erRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlError);
-                erRet.sErrCodeMsg = ex.ToString();
+                erRet.sErrCodeMsg = ex.Message;
                 erRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -383,7 +383,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLUserInfo), ex);
                 erRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.InitError);
                 erRet.errMsg = ((int)errorEr).ToString();
-                erRet.sErrCodeMsg = ex.ToString();
+                erRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -434,7 +434,7 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(BLUserInfo), ex);
                 erRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlError);
-                erRet.sErrCodeMsg = ex.ToString();
+                erRet.sErrCodeMsg = ex.Message;
                 erRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -442,7 +442,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLUserInfo), ex);
                 erRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.InitError);
                 erRet.errMsg = ((int)errorEr).ToString();
-                erRet.sErrCodeMsg = ex.ToString();
+                erRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -822,7 +822,7 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(BLUserInfo), ex);
                 erRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlError);
-                erRet.sErrCodeMsg = ex.ToString();
+                erRet.sErrCodeMsg = ex.Message;
                 erRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -830,7 +830,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLUserInfo), ex);
                 erRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.InitError);
                 erRet.errMsg = ((int)errorEr).ToString();
-                erRet.sErrCodeMsg = ex.ToString();
+                erRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -874,7 +874,7 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(BLUserInfo), ex);
                 erRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlError);
-                erRet.sErrCodeMsg = ex.ToString();
+                erRet.sErrCodeMsg = ex.Message;
                 erRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -882,7 +882,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(BLUserInfo), ex);
                 erRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.InitError);
                 erRet.errMsg = ((int)errorEr).ToString();
-                erRet.sErrCodeMsg = ex.ToString();
+                erRet.sErrCodeMsg = ex.Message;
             }
             finally
             {

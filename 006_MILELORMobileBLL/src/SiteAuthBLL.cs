@@ -57,7 +57,7 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(SiteAuthBLL), ex);
                 result.sErrCode = 2001.ToStringEx();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "获取token数据库链接操作异常";
             }
             catch (Exception ex)
@@ -65,7 +65,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(SiteAuthBLL), ex);
                 result.sErrCode = 4004.ToStringEx();
                 result.errMsg = 4004.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -114,7 +114,7 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(SiteAuthBLL), ex);
                 result.sErrCode = 4004.ToStringEx();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "获取token并进行登录验证，异常信息，" + ex.Message;
                 return result;
             }
@@ -122,14 +122,14 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(SiteAuthBLL), NetEx);
                 result.sErrCode = 4004.ToStringEx();
-                result.sErrCodeMsg = NetEx.ToString();
+                result.sErrCodeMsg = NetEx.Message;
                 result.errMsg = "获取token并进行登录验证，网络出现异常，异常信息，" + NetEx.Message;
                 return result;
             }
             catch (System.Exception ex)
             {
                 result.sErrCode = 4004.ToStringEx();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "获取token并进行登录验证中发生异常：" + ex.Message;
                 Log.WriteLog(typeof(SiteAuthBLL), "获取token并进行登录验证中发生异常: " + ex);
                 return result;
@@ -188,7 +188,7 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(SiteAuthBLL), ex);
                 result.sErrCode = 2001.ToStringEx();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "检查机号选择数据库链接操作异常";
             }
             catch (Exception ex)
@@ -196,7 +196,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(SiteAuthBLL), ex);
                 result.sErrCode = 4004.ToStringEx();
                 result.errMsg = 4004.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -310,7 +310,7 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(SiteAuthBLL), ex);
                 result.sErrCode = 2001.ToStringEx();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "获取机号数据库链接操作异常";
             }
             catch (Exception ex)
@@ -318,7 +318,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(SiteAuthBLL), ex);
                 result.sErrCode = 4004.ToStringEx();
                 result.errMsg = 4004.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -398,7 +398,7 @@ namespace MILELOR.Mobile.BLL
             {
                 Log.WriteLog(typeof(SiteAuthBLL), ex);
                 result.sErrCode = 2001.ToStringEx();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "刷新机号数据库链接操作异常";
             }
             catch (Exception ex)
@@ -406,7 +406,7 @@ namespace MILELOR.Mobile.BLL
                 Log.WriteLog(typeof(SiteAuthBLL), ex);
                 result.sErrCode = 4004.ToStringEx();
                 result.errMsg = 4004.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {

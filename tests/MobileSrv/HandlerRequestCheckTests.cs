@@ -106,6 +106,21 @@ namespace BackEnd.Tests.MobileSrv
         }
 
         /// <summary>
+        /// A checked request whose 006 BLL throws (UpAuth's selopertylt: the edition's SQL Server query fails here) is
+        /// answered with the exception's message, not with its stack trace, which names the server's own code.
+        /// </summary>
+        [Fact]
+        public void Handler_AnswersAFailureWithoutItsStackTrace()
+        {
+            string cipher = Encrypt("{\"softid\":-2}", Key);
+
+            Result r = BLUitils.UpDataYD(MobileSite.Url + "UpAuth.ashx", cipher.Replace('+', '-'), HashEncode.GetMD5(cipher), Key, "selopertylt");
+
+            Assert.Equal(((int)ErrorCode.NORMAL_ERROR).ToString(), r.errMsg);
+            Assert.DoesNotContain("BLAuthorityManagement", r.sErrCodeMsg);
+        }
+
+        /// <summary>
         /// The sender's cipher text, padded until it holds a "+" so that the "-" form is exercised.
         /// </summary>
         private static string Encrypt(string data, string key)

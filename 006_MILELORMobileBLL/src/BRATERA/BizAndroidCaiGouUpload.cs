@@ -258,8 +258,8 @@ namespace MILELOR.Mobile.BLL.BRATERA
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizAndroidCaiGouUpload), e);
-                // The full exception text is returned to the caller as the error message.
-                result.errmessage = e.ToString();
+                // The exception's message is returned to the caller as the error message.
+                result.errmessage = e.Message;
             }
             return result;
         }
@@ -521,7 +521,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizAndroidCaiGouUpload), e);
-                result.errmessage = e.ToString();
+                result.errmessage = e.Message;
             }
             return result;
         }
@@ -767,7 +767,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizAndroidCaiGouUpload), e);
-                result.errmessage = e.ToString();
+                result.errmessage = e.Message;
             }
             return result;
         }

@@ -201,7 +201,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             result.boolReturn = false;
             result.errmessage = "单据审核失败！";
             // The Approve* methods return a SaveReturnResult that starts as failed. Each step that
-            // returns early sets a specific message, and any exception is logged and its full text
+            // returns early sets a specific message, and any exception is logged and its message
             // returned instead of being thrown.
             Log.WriteDebug(string.Format("审核采购订货 branchNo：{0}，sheetNo{1}",branchNo,sheetNo));
 
@@ -262,7 +262,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;
@@ -506,7 +506,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;
@@ -791,7 +791,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;
@@ -1057,7 +1057,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;

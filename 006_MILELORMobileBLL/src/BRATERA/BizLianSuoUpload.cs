@@ -124,7 +124,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), e);
-                saveResult.errmessage = e.ToString();
+                saveResult.errmessage = e.Message;
             }
             return saveResult;
         }

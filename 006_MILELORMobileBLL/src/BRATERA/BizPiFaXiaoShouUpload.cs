@@ -318,8 +318,8 @@ namespace MILELOR.Mobile.BLL.BRATERA
             {
                 Log.WriteLog(typeof(BizPiFaXiaoShouUpload), ex);
 
-                // The full exception text, including the stack trace, is returned as the message.
-                result.errmessage = ex.ToString();
+                // The exception's message is returned as the message.
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -644,7 +644,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             {
                 Log.WriteLog(typeof(BizPiFaXiaoShouUpload), ex);
 
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -949,7 +949,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             {
                 Log.WriteLog(typeof(BizPiFaXiaoShouUpload), ex);
 
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }

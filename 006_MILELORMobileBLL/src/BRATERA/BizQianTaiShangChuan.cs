@@ -833,7 +833,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizQianTaiShangChuan), ex); 
-                saveReturn.errmessage = ex.ToString();
+                saveReturn.errmessage = ex.Message;
             }
             return saveReturn;
         }

@@ -554,7 +554,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStock), ex);
-                result.errMsg = ex.ToString();
+                result.errMsg = ex.Message;
             }
             return result;
         }

@@ -284,7 +284,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             {
 
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;
@@ -549,7 +549,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;
@@ -820,7 +820,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;

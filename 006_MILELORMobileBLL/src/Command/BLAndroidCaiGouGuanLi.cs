@@ -45,14 +45,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sex.ToString();
+                result.sErrCodeMsg = sex.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "未知的异常错误";
             }
             finally
@@ -100,7 +100,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sex.ToString();
+                result.sErrCodeMsg = sex.Message;
                 result.errMsg = "采购入库验收查询价格数据库链接操作异常";
             }
             catch (Exception ex)
@@ -108,7 +108,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
                 result.errMsg = "未知的异常错误";
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -157,14 +157,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sex.ToString();
+                result.sErrCodeMsg = sex.Message;
                 result.errMsg = "采购退货查询价格数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "未知的异常错误";
             }
             finally
@@ -199,14 +199,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sex.ToString();
+                result.sErrCodeMsg = sex.Message;
                 result.errMsg = "采购订货数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "未知的异常错误";
             }
             finally
@@ -255,7 +255,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sex.ToString();
+                result.sErrCodeMsg = sex.Message;
                 result.errMsg = "采购订货-数据库链接操作异常";
             }
             catch (Exception ex)
@@ -263,7 +263,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
                 result.errMsg = "未知的异常错误";
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -297,14 +297,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sex.ToString();
+                result.sErrCodeMsg = sex.Message;
                 result.errMsg = "采购入库验收查询-数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "未知的异常错误";
             }
             finally
@@ -353,14 +353,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sex.ToString();
+                result.sErrCodeMsg = sex.Message;
                 result.errMsg = "采购入库验收查询-数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "未知的异常错误";
             }
             finally
@@ -395,14 +395,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sex.ToString();
+                result.sErrCodeMsg = sex.Message;
                 result.errMsg = "采购退货查询-数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "未知的异常错误";
             }
             finally
@@ -455,14 +455,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sex.ToString();
+                result.sErrCodeMsg = sex.Message;
                 result.errMsg = "采购退货查询-数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "未知的异常错误";
             }
             finally

@@ -56,9 +56,9 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCaiGouReport), exception);
                 oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERR_SQL_OPERATION);
-                // The full exception text, including the stack trace, is placed in the response
+                // The exception's message is placed in the response
                 // sent to the client.
-                oResult.sErrCodeMsg = exception.ToString();
+                oResult.sErrCodeMsg = exception.Message;
                 oResult.errMsg = "数据库链接操作异常";
             }
             catch (Exception exception2)
@@ -66,7 +66,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCaiGouReport), exception2);
                 oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERR_UNKNOWN);
                 oResult.errMsg = "未知的异常错误";
-                oResult.sErrCodeMsg = exception2.ToString();
+                oResult.sErrCodeMsg = exception2.Message;
             }
             finally
             {
@@ -103,7 +103,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCaiGouReport), exception);
                 oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERR_SQL_OPERATION);
-                oResult.sErrCodeMsg = exception.ToString();
+                oResult.sErrCodeMsg = exception.Message;
                 oResult.errMsg = "数据库链接操作异常";
             }
             catch (Exception exception2)
@@ -111,7 +111,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCaiGouReport), exception2);
                 oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERR_UNKNOWN);
                 oResult.errMsg = "未知的异常错误";
-                oResult.sErrCodeMsg = exception2.ToString();
+                oResult.sErrCodeMsg = exception2.Message;
             }
             finally
             {
@@ -145,7 +145,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCaiGouReport), exception);
                 oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERR_SQL_OPERATION);
-                oResult.sErrCodeMsg = exception.ToString();
+                oResult.sErrCodeMsg = exception.Message;
                 oResult.errMsg = "数据库链接操作异常";
             }
             catch (Exception exception2)
@@ -153,7 +153,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCaiGouReport), exception2);
                 oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERR_UNKNOWN);
                 oResult.errMsg = "未知的异常错误";
-                oResult.sErrCodeMsg = exception2.ToString();
+                oResult.sErrCodeMsg = exception2.Message;
             }
             finally
             {
@@ -187,7 +187,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCaiGouReport), exception);
                 oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERR_SQL_OPERATION);
-                oResult.sErrCodeMsg = exception.ToString();
+                oResult.sErrCodeMsg = exception.Message;
                 oResult.errMsg = "数据库链接操作异常";
             }
             catch (Exception exception2)
@@ -195,7 +195,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCaiGouReport), exception2);
                 oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERR_UNKNOWN);
                 oResult.errMsg = "未知的异常错误";
-                oResult.sErrCodeMsg = exception2.ToString();
+                oResult.sErrCodeMsg = exception2.Message;
             }
             finally
             {
@@ -229,7 +229,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCaiGouReport), exception);
                 oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERR_SQL_OPERATION);
-                oResult.sErrCodeMsg = exception.ToString();
+                oResult.sErrCodeMsg = exception.Message;
                 oResult.errMsg = "数据库链接操作异常";
             }
             catch (Exception exception2)
@@ -237,7 +237,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCaiGouReport), exception2);
                 oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERR_UNKNOWN);
                 oResult.errMsg = "未知的异常错误";
-                oResult.sErrCodeMsg = exception2.ToString();
+                oResult.sErrCodeMsg = exception2.Message;
             }
             finally
             {
@@ -271,7 +271,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCaiGouReport), exception);
                 oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERR_SQL_OPERATION);
-                oResult.sErrCodeMsg = exception.ToString();
+                oResult.sErrCodeMsg = exception.Message;
                 oResult.errMsg = "数据库链接操作异常";
             }
             catch (Exception exception2)
@@ -279,7 +279,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCaiGouReport), exception2);
                 oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERR_UNKNOWN);
                 oResult.errMsg = "未知的异常错误";
-                oResult.sErrCodeMsg = exception2.ToString();
+                oResult.sErrCodeMsg = exception2.Message;
             }
             finally
             {
@@ -313,7 +313,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCaiGouReport), exception);
                 oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERR_SQL_OPERATION);
-                oResult.sErrCodeMsg = exception.ToString();
+                oResult.sErrCodeMsg = exception.Message;
                 oResult.errMsg = "数据库链接操作异常";
             }
             catch (Exception exception2)
@@ -321,7 +321,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCaiGouReport), exception2);
                 oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERR_UNKNOWN);
                 oResult.errMsg = "未知的异常错误";
-                oResult.sErrCodeMsg = exception2.ToString();
+                oResult.sErrCodeMsg = exception2.Message;
             }
             finally
             {
@@ -355,7 +355,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCaiGouReport), exception);
                 oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERR_SQL_OPERATION);
-                oResult.sErrCodeMsg = exception.ToString();
+                oResult.sErrCodeMsg = exception.Message;
                 oResult.errMsg = "数据库链接操作异常";
             }
             catch (Exception exception2)
@@ -363,7 +363,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCaiGouReport), exception2);
                 oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERR_UNKNOWN);
                 oResult.errMsg = "未知的异常错误";
-                oResult.sErrCodeMsg = exception2.ToString();
+                oResult.sErrCodeMsg = exception2.Message;
             }
             finally
             {
@@ -397,7 +397,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCaiGouReport), exception);
                 oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERR_SQL_OPERATION);
-                oResult.sErrCodeMsg = exception.ToString();
+                oResult.sErrCodeMsg = exception.Message;
                 oResult.errMsg = "数据库链接操作异常";
             }
             catch (Exception exception2)
@@ -405,7 +405,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCaiGouReport), exception2);
                 oResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERR_UNKNOWN);
                 oResult.errMsg = "未知的异常错误";
-                oResult.sErrCodeMsg = exception2.ToString();
+                oResult.sErrCodeMsg = exception2.Message;
             }
             finally
             {

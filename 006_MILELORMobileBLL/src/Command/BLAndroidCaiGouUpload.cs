@@ -55,7 +55,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), SqlEx);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.over_error_data_source.GetHashCode());
-                result.sErrCodeMsg = SqlEx.ToString();
+                result.sErrCodeMsg = SqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -63,7 +63,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.error_service.GetHashCode());
                 result.errMsg = errorEr.GetHashCode().ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -112,7 +112,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), SqlEx);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.over_error_data_source.GetHashCode());
-                result.sErrCodeMsg = SqlEx.ToString();
+                result.sErrCodeMsg = SqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -120,7 +120,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.error_service.GetHashCode());
                 result.errMsg = errorEr.GetHashCode().ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -169,7 +169,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), SqlEx);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.over_error_data_source.GetHashCode());
-                result.sErrCodeMsg = SqlEx.ToString();
+                result.sErrCodeMsg = SqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -177,7 +177,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.error_service.GetHashCode());
                 result.errMsg = errorEr.GetHashCode().ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -59,7 +59,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCaiWuReport), sqlerror);
                 ret.sErrCode = UtilityHandler.ToStringEx(2001);
-                ret.sErrCodeMsg = sqlerror.ToString();
+                ret.sErrCodeMsg = sqlerror.Message;
                 ret.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -67,7 +67,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCaiWuReport), ex);
                 ret.sErrCode = ((int)ErrorCode.UnKnown).ToString();
                 ret.errMsg = "未知的异常错误";
-                ret.sErrCodeMsg = ex.ToString();
+                ret.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -111,9 +111,9 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
-                // sErrCodeMsg receives the full exception text, including the stack trace, and
+                // sErrCodeMsg receives the exception's message and
                 // that text is serialized back to the client.
-                result.sErrCodeMsg = sqldbex.ToString();
+                result.sErrCodeMsg = sqldbex.Message;
                 result.errMsg = "查询机构集合数据库链接操作异常";
             }
             catch (Exception ex)
@@ -123,7 +123,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // errMsg is set to the numeric value of Err_20000004 as text, which is the same
                 // pattern as every other general catch in this class.
                 result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -160,7 +160,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
-                result.sErrCodeMsg = sqldbex.ToString();
+                result.sErrCodeMsg = sqldbex.Message;
                 result.errMsg = "检查服务端站点数据库链接操作异常";
             }
             catch (Exception ex)
@@ -168,7 +168,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
                 result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -207,7 +207,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
-                result.sErrCodeMsg = sqldbex.ToString();
+                result.sErrCodeMsg = sqldbex.Message;
                 result.errMsg = "检查机号选择数据库链接操作异常";
             }
             catch (Exception ex)
@@ -215,7 +215,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
                 result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -252,7 +252,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
-                result.sErrCodeMsg = sqldbex.ToString();
+                result.sErrCodeMsg = sqldbex.Message;
                 result.errMsg = "获取机号数据库链接操作异常";
             }
             catch (Exception ex)
@@ -260,7 +260,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
                 result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -297,7 +297,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
-                result.sErrCodeMsg = sqldbex.ToString();
+                result.sErrCodeMsg = sqldbex.Message;
                 result.errMsg = "刷新机号数据库链接操作异常";
             }
             catch (Exception ex)
@@ -305,7 +305,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
                 result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -376,8 +376,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
-                // Unlike the other methods, login errors report only ex.Message, not
-                // ex.ToString(), so no stack trace is returned.
+                // Login errors report only ex.Message, so no stack trace is returned.
                 result.sErrCodeMsg = sqldbex.Message;
                 result.errMsg = "收银系统登录数据库链接操作异常";
             }
@@ -430,7 +429,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
-                result.sErrCodeMsg = sqldbex.ToString();
+                result.sErrCodeMsg = sqldbex.Message;
                 result.errMsg = "下载图片数据库链接操作异常";
             }
             catch (Exception ex)
@@ -438,7 +437,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
                 result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -491,7 +490,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
-                result.sErrCodeMsg = sqldbex.ToString();
+                result.sErrCodeMsg = sqldbex.Message;
                 result.errMsg = "查询指定图片数据库链接操作异常";
             }
             catch (Exception ex)
@@ -499,7 +498,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
                 result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -549,7 +548,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
-                result.sErrCodeMsg = sqldbex.ToString();
+                result.sErrCodeMsg = sqldbex.Message;
                 result.errMsg = "删除指定图片数据库链接操作异常";
             }
             catch (Exception ex)
@@ -557,7 +556,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
                 result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -613,7 +612,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
-                result.sErrCodeMsg = sqldbex.ToString();
+                result.sErrCodeMsg = sqldbex.Message;
                 result.errMsg = "广告图片登录数据库链接操作异常";
             }
             catch (Exception ex)
@@ -621,7 +620,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
                 result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -669,7 +668,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
-                result.sErrCodeMsg = sqldbex.ToString();
+                result.sErrCodeMsg = sqldbex.Message;
                 result.errMsg = "获取广告设备数据库链接操作异常";
             }
             catch (Exception ex)
@@ -677,7 +676,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
                 result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -732,7 +731,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
-                result.sErrCodeMsg = sqldbex.ToString();
+                result.sErrCodeMsg = sqldbex.Message;
                 result.errMsg = "绑定广告设备数据库链接操作异常";
             }
             catch (Exception ex)
@@ -740,7 +739,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
                 result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -794,7 +793,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
-                result.sErrCodeMsg = sqldbex.ToString();
+                result.sErrCodeMsg = sqldbex.Message;
                 result.errMsg = "获取广告图片数据库链接操作异常";
             }
             catch (Exception ex)
@@ -802,7 +801,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
                 result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -844,7 +843,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
-                result.sErrCodeMsg = sqldbex.ToString();
+                result.sErrCodeMsg = sqldbex.Message;
                 result.errMsg = "下载广告地址信息数据库链接操作异常";
             }
             catch (Exception ex)
@@ -852,7 +851,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
                 result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -907,7 +906,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
-                result.sErrCodeMsg = sqldbex.ToString();
+                result.sErrCodeMsg = sqldbex.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -915,7 +914,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
                 result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -976,7 +975,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
-                result.sErrCodeMsg = sqldbex.ToString();
+                result.sErrCodeMsg = sqldbex.Message;
                 result.errMsg = "更新广告播放状态数据库链接操作异常";
             }
             catch (Exception ex)
@@ -984,7 +983,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
                 result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -1031,7 +1030,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCashierLogin), sqldbex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20010102);
-                result.sErrCodeMsg = sqldbex.ToString();
+                result.sErrCodeMsg = sqldbex.Message;
                 result.errMsg = "广告方案列表数据库链接操作异常";
             }
             catch (Exception ex)
@@ -1039,7 +1038,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidCashierLogin), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Err_20000004);
                 result.errMsg = ((int)ErrorCode.Err_20000004).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -48,14 +48,14 @@ namespace MILELOR.Mobile.BLL.Command
                 // 2001 branch unreachable.
                 Log.WriteLog(typeof(BLAndroidCuXiao), sqlerror);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sqlerror.ToString();
+                result.sErrCodeMsg = sqlerror.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCuXiao), ex);
                 result.sErrCode = ((int)ErrorCode.UnKnown).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "未知异常错误";
             }
             finally
@@ -90,14 +90,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCuXiao), sqlerror);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sqlerror.ToString();
+                result.sErrCodeMsg = sqlerror.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCuXiao), ex);
                 result.sErrCode = ((int)ErrorCode.UnKnown).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "未知异常错误";
             }
             finally
@@ -152,7 +152,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // under that type name.
                 Log.WriteLog(typeof(BLVipInfo), sqlerror);
                 ret.sErrCode = UtilityHandler.ToStringEx(2001);
-                ret.sErrCodeMsg = sqlerror.ToString();
+                ret.sErrCodeMsg = sqlerror.Message;
                 ret.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -160,7 +160,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLVipInfo), ex);
                 ret.sErrCode = ((int)ErrorCode.UnKnown).ToString();
                 ret.errMsg = "未知的异常错误";
-                ret.sErrCodeMsg = ex.ToString();
+                ret.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -205,7 +205,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLVipInfo), sqlerror);
                 ret.sErrCode = UtilityHandler.ToStringEx(2001);
-                ret.sErrCodeMsg = sqlerror.ToString();
+                ret.sErrCodeMsg = sqlerror.Message;
                 ret.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -213,7 +213,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLVipInfo), ex);
                 ret.sErrCode = ((int)ErrorCode.UnKnown).ToString();
                 ret.errMsg = "未知的异常错误";
-                ret.sErrCodeMsg = ex.ToString();
+                ret.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -243,14 +243,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCuXiao), sqlerror);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sqlerror.ToString();
+                result.sErrCodeMsg = sqlerror.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCuXiao), ex);
                 result.sErrCode = ((int)ErrorCode.UnKnown).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 // Unlike the first two methods, errMsg here carries the numeric value of errorEr
                 // instead of a readable message; the clients may rely on that.
                 result.errMsg = (int)errorEr + "";
@@ -280,14 +280,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCuXiao), sqlerror);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sqlerror.ToString();
+                result.sErrCodeMsg = sqlerror.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCuXiao), ex);
                 result.sErrCode = ((int)ErrorCode.UnKnown).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = (int)errorEr + "";
             }
             finally
@@ -316,14 +316,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCuXiao), sqlerror);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sqlerror.ToString();
+                result.sErrCodeMsg = sqlerror.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCuXiao), ex);
                 result.sErrCode = ((int)ErrorCode.UnKnown).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = (int)errorEr + "";
             }
             finally
@@ -359,14 +359,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCuXiao), sqlerror);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sqlerror.ToString();
+                result.sErrCodeMsg = sqlerror.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCuXiao), ex);
                 result.sErrCode = ((int)ErrorCode.UnKnown).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = (int)errorEr + "";
             }
             finally
@@ -397,14 +397,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCuXiao), sqlerror);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sqlerror.ToString();
+                result.sErrCodeMsg = sqlerror.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCuXiao), ex);
                 result.sErrCode = ((int)ErrorCode.UnKnown).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = (int)errorEr + "";
             }
             finally
@@ -435,14 +435,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCuXiao), sqlerror);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sqlerror.ToString();
+                result.sErrCodeMsg = sqlerror.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCuXiao), ex);
                 result.sErrCode = ((int)ErrorCode.UnKnown).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = (int)errorEr + "";
             }
             finally
@@ -471,14 +471,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCuXiao), sqlerror);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sqlerror.ToString();
+                result.sErrCodeMsg = sqlerror.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCuXiao), ex);
                 result.sErrCode = ((int)ErrorCode.UnKnown).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = (int)errorEr + "";
             }
             finally
@@ -510,14 +510,14 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidCuXiao), sqlerror);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sqlerror.ToString();
+                result.sErrCodeMsg = sqlerror.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidCuXiao), ex);
                 result.sErrCode = ((int)ErrorCode.UnKnown).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = (int)errorEr + "";
             }
             finally
@@ -575,7 +575,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), sqlerror);
                 ret.sErrCode = UtilityHandler.ToStringEx(2001);
-                ret.sErrCodeMsg = sqlerror.ToString();
+                ret.sErrCodeMsg = sqlerror.Message;
                 ret.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -583,7 +583,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 ret.sErrCode = ((int)ErrorCode.UnKnown).ToString();
                 ret.errMsg = ((int)errorEr).ToString();
-                ret.sErrCodeMsg = ex.ToString();
+                ret.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -637,7 +637,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 ret.sErrCode = ((int)ErrorCode.UnKnown).ToString();
                 ret.errMsg = ((int)(ErrorCode.UnKnown)).ToString();
-                ret.sErrCodeMsg = ex.ToString();
+                ret.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -677,7 +677,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 ret.sErrCode = ((int)ErrorCode.UnKnown).ToString();
                 ret.errMsg = ((int)(ErrorCode.UnKnown)).ToString();
-                ret.sErrCodeMsg = ex.ToString();
+                ret.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -715,7 +715,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 ret.sErrCode = ((int)ErrorCode.UnKnown).ToString();
                 ret.errMsg = ((int)(ErrorCode.UnKnown)).ToString();
-                ret.sErrCodeMsg = ex.ToString();
+                ret.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -70,16 +70,16 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLVipInfo), e);
                 rs.errMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SQL_ERROR);
-                // The full exception text, stack trace included, is put into the JSON sent back to
+                // The exception's message is put into the JSON sent back to
                 // the caller.
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLGoodsUpload), e);
                 rs.errMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SYSTEM_ERROR);
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -134,14 +134,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLVipInfo), e);
                 rs.errMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SQL_ERROR);
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLGoodsUpload), e);
                 rs.errMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SYSTEM_ERROR);
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -190,14 +190,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLVipInfo), e);
                 rs.errMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SQL_ERROR);
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLGoodsUpload), e);
                 rs.errMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SYSTEM_ERROR);
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -248,14 +248,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLVipInfo), e);
                 rs.errMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SQL_ERROR);
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLGoodsUpload), e);
                 rs.errMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SYSTEM_ERROR);
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -305,14 +305,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLVipInfo), e);
                 rs.errMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SQL_ERROR);
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLGoodsUpload), e);
                 rs.errMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SYSTEM_ERROR);
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -361,7 +361,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLVipInfo), e);
                 rs.errMsg = e.Message;
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SQL_ERROR);
             }
             catch (Exception e)
@@ -369,7 +369,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLGoodsUpload), e);
                 rs.errMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SYSTEM_ERROR);
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -420,14 +420,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLVipInfo), e);
                 rs.errMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SQL_ERROR);
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLGoodsUpload), e);
                 rs.errMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SYSTEM_ERROR);
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -480,14 +480,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLVipInfo), e);
                 rs.errMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SQL_ERROR);
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLGoodsUpload), e);
                 rs.errMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SYSTEM_ERROR);
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -537,14 +537,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLVipInfo), e);
                 rs.errMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SQL_ERROR);
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLGoodsUpload), e);
                 rs.errMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SYSTEM_ERROR);
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -597,14 +597,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLVipInfo), e);
                 rs.errMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SQL_ERROR);
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLGoodsUpload), e);
                 rs.errMsg = e.Message;
                 rs.sErrCode = UtilityHandler.ToStringEx(ErrorCode.COMMON_SYSTEM_ERROR);
-                rs.sErrCodeMsg = e.ToString();
+                rs.sErrCodeMsg = e.Message;
             }
             finally
             {

@@ -49,14 +49,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqtExp);
                 dbResult.sErrCode = UtilityHandler.ToStringEx(ErrorCode.ErrDB);
                 dbResult.errMsg = "数据库链接操作异常";
-                dbResult.sErrCodeMsg = sqtExp.ToString();
+                dbResult.sErrCodeMsg = sqtExp.Message;
             }
             catch (Exception exp)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), exp);
                 dbResult.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Exception);
                 dbResult.errMsg = "未知的异常错误";
-                dbResult.sErrCodeMsg = exp.ToString();
+                dbResult.sErrCodeMsg = exp.Message;
             }
             finally
             {

@@ -51,9 +51,9 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlEx);
                 result.sErrCode = 2001.ToStringEx();
-                // sErrCodeMsg carries the full exception text, stack trace included, for
+                // sErrCodeMsg carries the exception's message for
                 // diagnosis, while errMsg holds the short text shown to the user.
-                result.sErrCodeMsg = sqlEx.ToString();
+                result.sErrCodeMsg = sqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -63,7 +63,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // For general failures errMsg holds the bare code text rather than a readable
                 // message; clients that show errMsg will show that number.
                 result.errMsg = 4004.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -121,7 +121,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlEx);
                 result.sErrCode = 2001.ToStringEx();
-                result.sErrCodeMsg = sqlEx.ToString();
+                result.sErrCodeMsg = sqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -129,7 +129,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = 4004.ToStringEx();
                 result.errMsg = 4004.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -164,7 +164,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlEx);
                 result.sErrCode = 2001.ToStringEx();
-                result.sErrCodeMsg = sqlEx.ToString();
+                result.sErrCodeMsg = sqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -172,7 +172,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = 4004.ToStringEx();
                 result.errMsg = 4004.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -209,7 +209,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlEx);
                 result.sErrCode = 2001.ToStringEx();
-                result.sErrCodeMsg = sqlEx.ToString();
+                result.sErrCodeMsg = sqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -217,7 +217,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = 4004.ToStringEx();
                 result.errMsg = 4004.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -263,7 +263,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlEx);
                 result.sErrCode = 2001.ToStringEx();
-                result.sErrCodeMsg = sqlEx.ToString();
+                result.sErrCodeMsg = sqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -271,7 +271,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = 4004.ToStringEx();
                 result.errMsg = 4004.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -331,7 +331,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlEx);
                 result.sErrCode = 2001.ToStringEx();
-                result.sErrCodeMsg = sqlEx.ToString();
+                result.sErrCodeMsg = sqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -339,7 +339,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = 4004.ToStringEx();
                 result.errMsg = 4004.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -376,7 +376,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlEx);
                 result.sErrCode = 2001.ToStringEx();
-                result.sErrCodeMsg = sqlEx.ToString();
+                result.sErrCodeMsg = sqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -384,7 +384,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = 4004.ToStringEx();
                 result.errMsg = 4004.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -413,7 +413,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlEx);
                 result.sErrCode = 2001.ToStringEx();
-                result.sErrCodeMsg = sqlEx.ToString();
+                result.sErrCodeMsg = sqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -421,7 +421,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = 4004.ToStringEx();
                 result.errMsg = 4004.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -462,7 +462,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlEx);
                 result.sErrCode = 2001.ToStringEx();
-                result.sErrCodeMsg = sqlEx.ToString();
+                result.sErrCodeMsg = sqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -470,7 +470,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = 4004.ToStringEx();
                 result.errMsg = 4004.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -516,7 +516,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlEx);
                 result.sErrCode = 2001.ToStringEx();
-                result.sErrCodeMsg = sqlEx.ToString();
+                result.sErrCodeMsg = sqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -524,7 +524,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = 4004.ToStringEx();
                 result.errMsg = 4004.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -567,7 +567,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlEx);
                 result.sErrCode = 2001.ToStringEx();
-                result.sErrCodeMsg = sqlEx.ToString();
+                result.sErrCodeMsg = sqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -575,7 +575,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = 4004.ToStringEx();
                 result.errMsg = 4004.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -69,16 +69,16 @@ namespace MILELOR.Mobile.BLL.Command
                 // code, not by the message text.
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlErrCode);
                 iGetResult.errMsg = "数据库链接操作异常";
-                // The full exception text, including its stack trace, is placed in the response
+                // The exception's message is placed in the response
                 // sent to the client.
-                iGetResult.sErrCodeMsg = se.ToString();
+                iGetResult.sErrCodeMsg = se.Message;
             }
             catch (System.Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), ex);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknown);
                 iGetResult.errMsg = "未知的异常错误";
-                iGetResult.sErrCodeMsg = ex.ToString();
+                iGetResult.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -123,14 +123,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), se);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlErrCode);
                 iGetResult.errMsg = "数据库链接操作异常";
-                iGetResult.sErrCodeMsg = se.ToString();
+                iGetResult.sErrCodeMsg = se.Message;
             }
             catch (System.Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), ex);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknown);
                 iGetResult.errMsg = "未知的异常错误";
-                iGetResult.sErrCodeMsg = ex.ToString();
+                iGetResult.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -175,14 +175,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), se);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlErrCode);
                 iGetResult.errMsg = "数据库链接操作异常";
-                iGetResult.sErrCodeMsg = se.ToString();
+                iGetResult.sErrCodeMsg = se.Message;
             }
             catch (System.Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), ex);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknown);
                 iGetResult.errMsg = "未知的异常错误";
-                iGetResult.sErrCodeMsg = ex.ToString();
+                iGetResult.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -226,14 +226,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), se);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlErrCode);
                 iGetResult.errMsg = "数据库链接操作异常";
-                iGetResult.sErrCodeMsg = se.ToString();
+                iGetResult.sErrCodeMsg = se.Message;
             }
             catch (System.Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), ex);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknown);
                 iGetResult.errMsg = "未知的异常错误";
-                iGetResult.sErrCodeMsg = ex.ToString();
+                iGetResult.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -277,14 +277,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), se);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlErrCode);
                 iGetResult.errMsg = "数据库链接操作异常";
-                iGetResult.sErrCodeMsg = se.ToString();
+                iGetResult.sErrCodeMsg = se.Message;
             }
             catch (System.Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), ex);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknown);
                 iGetResult.errMsg = "未知的异常错误";
-                iGetResult.sErrCodeMsg = ex.ToString();
+                iGetResult.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -328,14 +328,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), se);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlErrCode);
                 iGetResult.errMsg = "数据库链接操作异常";
-                iGetResult.sErrCodeMsg = se.ToString();
+                iGetResult.sErrCodeMsg = se.Message;
             }
             catch (System.Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), ex);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknown);
                 iGetResult.errMsg = "未知的异常错误";
-                iGetResult.sErrCodeMsg = ex.ToString();
+                iGetResult.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -379,14 +379,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), se);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlErrCode);
                 iGetResult.errMsg = "数据库链接操作异常";
-                iGetResult.sErrCodeMsg = se.ToString();
+                iGetResult.sErrCodeMsg = se.Message;
             }
             catch (System.Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), ex);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknown);
                 iGetResult.errMsg = "未知的异常错误";
-                iGetResult.sErrCodeMsg = ex.ToString();
+                iGetResult.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -430,14 +430,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), se);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlErrCode);
                 iGetResult.errMsg = "数据库链接操作异常";
-                iGetResult.sErrCodeMsg = se.ToString();
+                iGetResult.sErrCodeMsg = se.Message;
             }
             catch (System.Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), ex);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknown);
                 iGetResult.errMsg = "未知的异常错误";
-                iGetResult.sErrCodeMsg = ex.ToString();
+                iGetResult.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -481,14 +481,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), se);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlErrCode);
                 iGetResult.errMsg = "数据库链接操作异常";
-                iGetResult.sErrCodeMsg = se.ToString();
+                iGetResult.sErrCodeMsg = se.Message;
             }
             catch (System.Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), ex);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknown);
                 iGetResult.errMsg = "未知的异常错误";
-                iGetResult.sErrCodeMsg = ex.ToString();
+                iGetResult.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -532,14 +532,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), se);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlErrCode);
                 iGetResult.errMsg = "数据库链接操作异常";
-                iGetResult.sErrCodeMsg = se.ToString();
+                iGetResult.sErrCodeMsg = se.Message;
             }
             catch (System.Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), ex);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknown);
                 iGetResult.errMsg = "未知的异常错误";
-                iGetResult.sErrCodeMsg = ex.ToString();
+                iGetResult.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -583,14 +583,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), se);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlErrCode);
                 iGetResult.errMsg = "数据库链接操作异常";
-                iGetResult.sErrCodeMsg = se.ToString();
+                iGetResult.sErrCodeMsg = se.Message;
             }
             catch (System.Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), ex);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknown);
                 iGetResult.errMsg = "未知的异常错误";
-                iGetResult.sErrCodeMsg = ex.ToString();
+                iGetResult.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -634,14 +634,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), se);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlErrCode);
                 iGetResult.errMsg = "数据库链接操作异常";
-                iGetResult.sErrCodeMsg = se.ToString();
+                iGetResult.sErrCodeMsg = se.Message;
             }
             catch (System.Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), ex);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknown);
                 iGetResult.errMsg = "未知的异常错误";
-                iGetResult.sErrCodeMsg = ex.ToString();
+                iGetResult.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -685,14 +685,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), se);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SqlErrCode);
                 iGetResult.errMsg = "数据库链接操作异常";
-                iGetResult.sErrCodeMsg = se.ToString();
+                iGetResult.sErrCodeMsg = se.Message;
             }
             catch (System.Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidLianSuoReport), ex);
                 iGetResult.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknown);
                 iGetResult.errMsg = "未知的异常错误";
-                iGetResult.sErrCodeMsg = ex.ToString();
+                iGetResult.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -90,7 +90,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 jsonResult.sErrCode = (2001).ToStringEx();
-                jsonResult.sErrCodeMsg = ex.ToString();
+                jsonResult.sErrCodeMsg = ex.Message;
                 jsonResult.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -98,7 +98,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 jsonResult.sErrCode = (4004).ToStringEx();
                 jsonResult.errMsg = ((int)errorEr).ToString();
-                jsonResult.sErrCodeMsg = ex.ToString();
+                jsonResult.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -170,7 +170,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 jsonResult.sErrCode = (2001).ToStringEx();
-                jsonResult.sErrCodeMsg = ex.ToString();
+                jsonResult.sErrCodeMsg = ex.Message;
                 jsonResult.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -178,7 +178,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 jsonResult.sErrCode = (4004).ToStringEx();
                 jsonResult.errMsg = ((int)errorEr).ToString();
-                jsonResult.sErrCodeMsg = ex.ToString();
+                jsonResult.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -247,7 +247,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 jsonResult.sErrCode = (2001).ToStringEx();
-                jsonResult.sErrCodeMsg = ex.ToString();
+                jsonResult.sErrCodeMsg = ex.Message;
                 jsonResult.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -255,7 +255,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 jsonResult.sErrCode = (4004).ToStringEx();
                 jsonResult.errMsg = ((int)errorEr).ToString();
-                jsonResult.sErrCodeMsg = ex.ToString();
+                jsonResult.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -325,7 +325,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 jsonResult.sErrCode = (2001).ToStringEx();
-                jsonResult.sErrCodeMsg = ex.ToString();
+                jsonResult.sErrCodeMsg = ex.Message;
                 jsonResult.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -333,7 +333,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 jsonResult.sErrCode = (4004).ToStringEx();
                 jsonResult.errMsg = ((int)errorEr).ToString();
-                jsonResult.sErrCodeMsg = ex.ToString();
+                jsonResult.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -414,7 +414,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 jsonResult.sErrCode = (2001).ToStringEx();
-                jsonResult.sErrCodeMsg = ex.ToString();
+                jsonResult.sErrCodeMsg = ex.Message;
                 jsonResult.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -422,7 +422,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 jsonResult.sErrCode = (4004).ToStringEx();
                 jsonResult.errMsg = ((int)errorEr).ToString();
-                jsonResult.sErrCodeMsg = ex.ToString();
+                jsonResult.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -81,7 +81,7 @@ namespace MILELOR.Mobile.BLL.Command
                 MILELOR.Utility.Log.WriteLog(typeof(SiteAuthBLL), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.SYS_ERROR);
                 result.errMsg = ErrorCode.SYS_ERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 return JsonHelp.ToString(result);
             }
         }

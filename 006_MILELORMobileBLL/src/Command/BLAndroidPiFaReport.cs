@@ -53,14 +53,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidPiFaReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(2001);
                 _result.errMsg = "数据库链接操作异常";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidPiFaReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(4004);
                 _result.errMsg = "未知的异常错误";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -107,14 +107,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidPiFaReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(2001);
                 _result.errMsg = "数据库链接操作异常";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidPiFaReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(4004);
                 _result.errMsg = "未知的异常错误";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
             }
             finally
             {

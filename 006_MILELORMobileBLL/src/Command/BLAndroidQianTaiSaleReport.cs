@@ -61,11 +61,11 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException ex)
             {
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
-                // Code 2001 marks database failures. The full exception text, including its stack
-                // trace, is returned to the client in sErrCodeMsg.
+                // Code 2001 marks database failures. The exception's message is returned to the client
+                // in sErrCodeMsg.
                 _result.sErrCode = UtilityHandler.ToStringEx(2001);
                 _result.errMsg = "数据库链接操作异常";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
@@ -74,7 +74,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // does not fit QianTaiSelParam.
                 _result.sErrCode = UtilityHandler.ToStringEx(4004);
                 _result.errMsg = "未知的异常错误";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -124,14 +124,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(2001);
                 _result.errMsg = "数据库链接操作异常";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(4004);
                 _result.errMsg = "未知的异常错误";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
 
             }
             finally
@@ -182,14 +182,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(2001);
                 _result.errMsg = "数据库链接操作异常";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(4004);
                 _result.errMsg = "未知的异常错误";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
 
             }
             finally
@@ -240,14 +240,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(2001);
                 _result.errMsg = "数据库链接操作异常";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(4004);
                 _result.errMsg = "未知的异常错误";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
 
             }
             finally
@@ -296,14 +296,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(2001);
                 _result.errMsg = "数据库链接操作异常";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(4004);
                 _result.errMsg = "未知的异常错误";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
 
             }
             finally
@@ -354,14 +354,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(2001);
                 _result.errMsg = "数据库链接操作异常";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(4004);
                 _result.errMsg = "未知的异常错误";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
 
             }
             finally
@@ -412,14 +412,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(2001);
                 _result.errMsg = "数据库链接操作异常";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(4004);
                 _result.errMsg = "未知的异常错误";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
 
             }
             finally
@@ -468,14 +468,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(2001);
                 _result.errMsg = "数据库链接操作异常";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(4004);
                 _result.errMsg = "未知的异常错误";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
 
             }
             finally
@@ -524,14 +524,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(2001);
                 _result.errMsg = "数据库链接操作异常";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(4004);
                 _result.errMsg = "未知的异常错误";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
 
             }
             finally
@@ -579,14 +579,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(2001);
                 _result.errMsg = "数据库链接操作异常";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(4004);
                 _result.errMsg = "未知的异常错误";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
 
             }
             finally
@@ -633,14 +633,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(2001);
                 _result.errMsg = "数据库链接操作异常";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(4004);
                 _result.errMsg = "未知的异常错误";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
 
             }
             finally
@@ -690,14 +690,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(2001);
                 _result.errMsg = "数据库链接操作异常";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(4004);
                 _result.errMsg = "未知的异常错误";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -745,14 +745,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(2001);
                 _result.errMsg = "数据库链接操作异常";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLAndroidQianTaiSaleReport), ex);
                 _result.sErrCode = UtilityHandler.ToStringEx(4004);
                 _result.errMsg = "未知的异常错误";
-                _result.sErrCodeMsg = ex.ToString();
+                _result.sErrCodeMsg = ex.Message;
 
             }
             finally

@@ -54,7 +54,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // In this method the message is the numeric system-error code itself, not the
                 // errorEr field used by the other methods.
                 rRet.errMsg = ((int)ErrorCode.系统错误).ToString();
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -148,7 +148,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidShouYing), sqlex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.数据库访问异常);
-                rRet.sErrCodeMsg = sqlex.ToString();
+                rRet.sErrCodeMsg = sqlex.Message;
                 rRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -156,10 +156,10 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidShouYing), ex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.系统错误);
                 // The error text here is the numeric value of the errorEr field as it stands on
-                // this instance, not a description of the exception. The full exception text goes
+                // this instance, not a description of the exception. The exception's message goes
                 // into sErrCodeMsg.
                 rRet.errMsg = ((int)errorEr).ToString();
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -243,7 +243,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidShouYing), sqlex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.数据库访问异常);
-                rRet.sErrCodeMsg = sqlex.ToString();
+                rRet.sErrCodeMsg = sqlex.Message;
                 rRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -251,7 +251,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidShouYing), ex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.系统错误);
                 rRet.errMsg = ((int)errorEr).ToString();
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -302,7 +302,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidShouYing), sqlex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.数据库访问异常);
-                rRet.sErrCodeMsg = sqlex.ToString();
+                rRet.sErrCodeMsg = sqlex.Message;
                 rRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -310,7 +310,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidShouYing), ex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.系统错误);
                 rRet.errMsg = ((int)errorEr).ToString();
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -358,7 +358,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidShouYing), sqlex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.数据库访问异常);
-                rRet.sErrCodeMsg = sqlex.ToString();
+                rRet.sErrCodeMsg = sqlex.Message;
                 rRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -366,7 +366,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidShouYing), ex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.系统错误);
                 rRet.errMsg = ((int)errorEr).ToString();
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -414,7 +414,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidShouYing), sqlex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.数据库访问异常);
-                rRet.sErrCodeMsg = sqlex.ToString();
+                rRet.sErrCodeMsg = sqlex.Message;
                 rRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -422,7 +422,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidShouYing), ex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.系统错误);
                 rRet.errMsg = ((int)errorEr).ToString();
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -457,7 +457,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidShouYing), sqlex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.数据库访问异常);
-                rRet.sErrCodeMsg = sqlex.ToString();
+                rRet.sErrCodeMsg = sqlex.Message;
                 rRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -465,7 +465,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidShouYing), ex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.系统错误);
                 rRet.errMsg = ((int)errorEr).ToString();
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -521,7 +521,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidShouYing), sqlex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.数据库访问异常);
-                rRet.sErrCodeMsg = sqlex.ToString();
+                rRet.sErrCodeMsg = sqlex.Message;
                 rRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -529,7 +529,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidShouYing), ex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.系统错误);
                 rRet.errMsg = ((int)errorEr).ToString();
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -598,7 +598,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidShouYing), sqlex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.数据库访问异常);
-                rRet.sErrCodeMsg = sqlex.ToString();
+                rRet.sErrCodeMsg = sqlex.Message;
                 rRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -606,7 +606,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidShouYing), ex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.系统错误);
                 rRet.errMsg = ((int)errorEr).ToString();
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -649,7 +649,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidShouYing), sqlex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.数据库访问异常);
-                rRet.sErrCodeMsg = sqlex.ToString();
+                rRet.sErrCodeMsg = sqlex.Message;
                 rRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -657,7 +657,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidShouYing), ex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.系统错误);
                 rRet.errMsg = ((int)errorEr).ToString();
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -693,7 +693,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidShouYing), sqlex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.数据库访问异常);
-                rRet.sErrCodeMsg = sqlex.ToString();
+                rRet.sErrCodeMsg = sqlex.Message;
                 rRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -701,7 +701,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidShouYing), ex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.系统错误);
                 rRet.errMsg = ((int)errorEr).ToString();
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -736,7 +736,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidShouYing), sqlex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.数据库访问异常);
-                rRet.sErrCodeMsg = sqlex.ToString();
+                rRet.sErrCodeMsg = sqlex.Message;
                 rRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -744,7 +744,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidShouYing), ex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.系统错误);
                 rRet.errMsg = ((int)errorEr).ToString();
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -788,7 +788,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidShouYing), sqlex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.数据库访问异常);
-                rRet.sErrCodeMsg = sqlex.ToString();
+                rRet.sErrCodeMsg = sqlex.Message;
                 rRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -796,7 +796,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidShouYing), ex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.系统错误);
                 rRet.errMsg = ((int)errorEr).ToString();
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -838,7 +838,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidShouYing), sqlex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.数据库访问异常);
-                rRet.sErrCodeMsg = sqlex.ToString();
+                rRet.sErrCodeMsg = sqlex.Message;
                 rRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -846,7 +846,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidShouYing), ex);
                 rRet.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.系统错误);
                 rRet.errMsg = ((int)errorEr).ToString();
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -59,14 +59,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
                 r.errMsg = "数据库链接操作异常";
-                r.sErrCodeMsg = sqlex.ToString();
+                r.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.exception);
                 r.errMsg = "未知的异常错误";
-                r.sErrCodeMsg = ex.ToString();
+                r.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -102,14 +102,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
                 r.errMsg = "数据库链接操作异常";
-                r.sErrCodeMsg = sqlex.ToString();
+                r.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.exception);
                 r.errMsg = "未知的异常错误";
-                r.sErrCodeMsg = ex.ToString();
+                r.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -176,10 +176,10 @@ namespace MILELOR.Mobile.BLL.Command
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
-                // errMsg holds only the numeric code. The full exception text goes to sErrCodeMsg.
+                // errMsg holds only the numeric code. The exception's message goes to sErrCodeMsg.
                 rst.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.smt_fail_others);
                 rst.errMsg = ((int)ErrorCode.smt_fail_others).ToString();
-                rst.sErrCodeMsg = ex.ToString();
+                rst.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -249,7 +249,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), ex);
                 rst.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.smt_fail_others);
                 rst.errMsg = ((int)ErrorCode.smt_fail_others).ToString();
-                rst.sErrCodeMsg = ex.ToString();
+                rst.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -332,7 +332,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), ex);
                 rst.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.smt_fail_others);
                 rst.errMsg = ((int)ErrorCode.smt_fail_others).ToString();
-                rst.sErrCodeMsg = ex.ToString();
+                rst.sErrCodeMsg = ex.Message;
             }
             finally
             {

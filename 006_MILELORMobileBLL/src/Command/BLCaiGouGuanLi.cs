@@ -66,14 +66,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -139,14 +139,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -212,14 +212,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -259,14 +259,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -317,14 +317,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -364,14 +364,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -421,14 +421,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -469,14 +469,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -527,14 +527,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -575,14 +575,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -633,14 +633,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -680,14 +680,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -735,14 +735,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -778,14 +778,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -839,14 +839,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -878,14 +878,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -921,14 +921,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -979,14 +979,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -1018,14 +1018,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -1058,14 +1058,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -1131,14 +1131,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -1191,14 +1191,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -1230,14 +1230,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Sql_er);
                 rlt.errMsg = "数据库链接操作异常";
-                rlt.sErrCodeMsg = sqlex.ToString();
+                rlt.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 rlt.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.Unknow_er);
                 rlt.errMsg = "未知的异常错误";
-                rlt.sErrCodeMsg = ex.ToString();
+                rlt.sErrCodeMsg = ex.Message;
             }
             finally
             {

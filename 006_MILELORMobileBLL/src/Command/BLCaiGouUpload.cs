@@ -65,9 +65,9 @@ namespace MILELOR.Mobile.BLL.Command
                 // GetHashCode on an enum value returns its underlying integer, so sErrCode holds
                 // that number as text.
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.over_error_data_source.GetHashCode());
-                // The full exception text, including the stack trace, is sent back to the caller
+                // The exception's message is sent back to the caller
                 // in sErrCodeMsg.
-                result.sErrCodeMsg = SqlEx.ToString();
+                result.sErrCodeMsg = SqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -75,7 +75,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.error_service.GetHashCode());
                 result.errMsg = ex.Message;
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -135,7 +135,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), SqlEx);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.over_error_data_source.GetHashCode());
-                result.sErrCodeMsg = SqlEx.ToString();
+                result.sErrCodeMsg = SqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -143,7 +143,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.error_service.GetHashCode());
                 result.errMsg = ex.Message;
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -197,7 +197,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), SqlEx);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.over_error_data_source.GetHashCode());
-                result.sErrCodeMsg = SqlEx.ToString();
+                result.sErrCodeMsg = SqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -205,7 +205,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.error_service.GetHashCode());
                 result.errMsg = errorEr.GetHashCode().ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -259,7 +259,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), SqlEx);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.over_error_data_source.GetHashCode());
-                result.sErrCodeMsg = SqlEx.ToString();
+                result.sErrCodeMsg = SqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -267,7 +267,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.error_service.GetHashCode());
                 result.errMsg = errorEr.GetHashCode().ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -321,7 +321,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), SqlEx);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.over_error_data_source.GetHashCode());
-                result.sErrCodeMsg = SqlEx.ToString();
+                result.sErrCodeMsg = SqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -329,7 +329,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.error_service.GetHashCode());
                 result.errMsg = errorEr.GetHashCode().ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -378,7 +378,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), SqlEx);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.over_error_data_source.GetHashCode());
-                result.sErrCodeMsg = SqlEx.ToString();
+                result.sErrCodeMsg = SqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -386,7 +386,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.error_service.GetHashCode());
                 result.errMsg = errorEr.GetHashCode().ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -435,7 +435,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), SqlEx);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.over_error_data_source.GetHashCode());
-                result.sErrCodeMsg = SqlEx.ToString();
+                result.sErrCodeMsg = SqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -443,7 +443,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.error_service.GetHashCode());
                 result.errMsg = errorEr.GetHashCode().ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -494,7 +494,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), SqlEx);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.over_error_data_source.GetHashCode());
-                result.sErrCodeMsg = SqlEx.ToString();
+                result.sErrCodeMsg = SqlEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -502,7 +502,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.error_service.GetHashCode());
                 result.errMsg = errorEr.GetHashCode().ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {

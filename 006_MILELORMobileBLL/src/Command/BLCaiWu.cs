@@ -49,14 +49,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlEx);
                 Model.sErrCode = 2001.ToStringEx();
                 Model.errMsg = "数据库链接操作异常";
-                Model.sErrCodeMsg = sqlEx.ToString();
+                Model.sErrCodeMsg = sqlEx.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 Model.sErrCode = 4004.ToStringEx();
                 Model.errMsg = "未知的异常错误";
-                Model.sErrCodeMsg = ex.ToString();
+                Model.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -114,14 +114,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlEx);
                 Model.sErrCode = 2001.ToStringEx();
                 Model.errMsg = "数据库链接操作异常";
-                Model.sErrCodeMsg = sqlEx.ToString();
+                Model.sErrCodeMsg = sqlEx.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 Model.sErrCode = 4004.ToStringEx();
                 Model.errMsg = "未知的异常错误";
-                Model.sErrCodeMsg = ex.ToString();
+                Model.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -158,14 +158,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlEx);
                 Model.sErrCode = 2001.ToStringEx();
                 Model.errMsg = "数据库链接操作异常";
-                Model.sErrCodeMsg = sqlEx.ToString();
+                Model.sErrCodeMsg = sqlEx.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 Model.sErrCode = 4004.ToStringEx();
                 Model.errMsg = "未知的异常错误";
-                Model.sErrCodeMsg = ex.ToString();
+                Model.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -220,14 +220,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlEx);
                 Model.sErrCode = 2001.ToStringEx();
                 Model.errMsg = "数据库链接操作异常";
-                Model.sErrCodeMsg = sqlEx.ToString();
+                Model.sErrCodeMsg = sqlEx.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 Model.sErrCode = 4004.ToStringEx();
                 Model.errMsg = "未知的异常错误";
-                Model.sErrCodeMsg = ex.ToString();
+                Model.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -45,14 +45,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Utility.Log.WriteLog(typeof(BLPosOrderInfo), sex);
                 res.sErrCode = Utility.UtilityHandler.ToStringEx(ErrorCode.e_mssqlexception);
                 res.errMsg = "数据库链接操作异常";
-                res.sErrCodeMsg = sex.ToString();
+                res.sErrCodeMsg = sex.Message;
             }
 
             catch (Exception ex) {
                 Utility.Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 res.sErrCode = Utility.UtilityHandler.ToStringEx(ErrorCode.unknownError);
                 res.errMsg = "未知的异常错误";
-                res.sErrCodeMsg = ex.ToString();
+                res.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -110,7 +110,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Utility.Log.WriteLog(typeof(BLPosOrderInfo), sex);
                 res.sErrCode = Utility.UtilityHandler.ToStringEx(ErrorCode.e_mssqlexception);
                 res.errMsg = "数据库链接操作异常";
-                res.sErrCodeMsg = sex.ToString();
+                res.sErrCodeMsg = sex.Message;
             }
 
             catch (Exception ex)
@@ -118,7 +118,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Utility.Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 res.sErrCode = Utility.UtilityHandler.ToStringEx(ErrorCode.unknownError);
                 res.errMsg = "未知的异常错误";
-                res.sErrCodeMsg = ex.ToString();
+                res.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -174,7 +174,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Utility.Log.WriteLog(typeof(BLPosInfo), sex);
                 res.sErrCode = Utility.UtilityHandler.ToStringEx(ErrorCode.e_mssqlexception);
-                res.sErrCodeMsg = sex.ToString();
+                res.sErrCodeMsg = sex.Message;
                 res.errMsg = "数据库链接操作异常";
             }
 
@@ -183,7 +183,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Utility.Log.WriteLog(typeof(BLPosInfo), ex);
                 res.sErrCode = Utility.UtilityHandler.ToStringEx(ErrorCode.unknownError);
                 res.errMsg = "未知的异常错误";
-                res.sErrCodeMsg = ex.ToString();
+                res.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -49,14 +49,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode =  UtilityHandler.ToStringEx(ErrorCode.DBOperaEx);
                 result.errMsg = "数据库链接操作异常";
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.OtherEx);
                 result.errMsg = "未知的异常错误";
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -110,14 +110,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLGoodsOthers), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.DBOperaEx);
                 result.errMsg = "数据库链接操作异常";
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLGoodsOthers), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.OtherEx);
                 result.errMsg = "未知的异常错误";
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -159,7 +159,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // Unlike the other methods, this error code is the enum name rather than the
                 // ToStringEx value, so clients may see a different format.
                 result.sErrCode = ErrorCode.DBOperaEx.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -167,7 +167,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.OtherEx);
                 result.errMsg = ErrorCode.OtherEx.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -219,7 +219,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLStock), ex);
                 result.sErrCode = ErrorCode.DBOperaEx.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -227,7 +227,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.OtherEx);
                 result.errMsg = ErrorCode.OtherEx.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {

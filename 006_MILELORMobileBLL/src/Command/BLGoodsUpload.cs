@@ -69,14 +69,14 @@ namespace MILELOR.Mobile.BLL.Command
                 // reaches the client.
                 result.errMsg = sex.Message;
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
-                result.sErrCodeMsg = sex.ToString();
+                result.sErrCodeMsg = sex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLGoodsUpload), ex);
                 result.errMsg = ex.Message;
                 result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -134,14 +134,14 @@ namespace MILELOR.Mobile.BLL.Command
 
               result.errMsg = sex.Message;
               result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
-              result.sErrCodeMsg = sex.ToString();
+              result.sErrCodeMsg = sex.Message;
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
               result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
-              result.sErrCodeMsg = ex.ToString();
+              result.sErrCodeMsg = ex.Message;
           }
           finally
           {
@@ -182,14 +182,14 @@ namespace MILELOR.Mobile.BLL.Command
 
               result.errMsg = sex.Message;
               result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
-              result.sErrCodeMsg = sex.ToString();
+              result.sErrCodeMsg = sex.Message;
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
               result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
-              result.sErrCodeMsg = ex.ToString();
+              result.sErrCodeMsg = ex.Message;
           }
           finally
           {
@@ -229,14 +229,14 @@ namespace MILELOR.Mobile.BLL.Command
 
               result.errMsg = sex.Message;
               result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
-              result.sErrCodeMsg = sex.ToString();
+              result.sErrCodeMsg = sex.Message;
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
               result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
-              result.sErrCodeMsg = ex.ToString();
+              result.sErrCodeMsg = ex.Message;
           }
           finally
           {
@@ -276,14 +276,14 @@ namespace MILELOR.Mobile.BLL.Command
 
               result.errMsg = sex.Message;
               result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
-              result.sErrCodeMsg = sex.ToString();
+              result.sErrCodeMsg = sex.Message;
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
               result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
-              result.sErrCodeMsg = ex.ToString();
+              result.sErrCodeMsg = ex.Message;
           }
           finally
           {
@@ -323,14 +323,14 @@ namespace MILELOR.Mobile.BLL.Command
 
               result.errMsg = sex.Message;
               result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
-              result.sErrCodeMsg = sex.ToString();
+              result.sErrCodeMsg = sex.Message;
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
               result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
-              result.sErrCodeMsg = ex.ToString();
+              result.sErrCodeMsg = ex.Message;
           }
           finally
           {
@@ -377,14 +377,14 @@ namespace MILELOR.Mobile.BLL.Command
 
               result.errMsg = sex.Message;
               result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
-              result.sErrCodeMsg = sex.ToString();
+              result.sErrCodeMsg = sex.Message;
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
               result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
-              result.sErrCodeMsg = ex.ToString();
+              result.sErrCodeMsg = ex.Message;
           }
           finally
           {
@@ -425,14 +425,14 @@ namespace MILELOR.Mobile.BLL.Command
 
               result.errMsg = sex.Message;
               result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
-              result.sErrCodeMsg = sex.ToString();
+              result.sErrCodeMsg = sex.Message;
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
               result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
-              result.sErrCodeMsg = ex.ToString();
+              result.sErrCodeMsg = ex.Message;
           }
           finally
           {
@@ -474,14 +474,14 @@ namespace MILELOR.Mobile.BLL.Command
 
               result.errMsg = sex.Message;
               result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
-              result.sErrCodeMsg = sex.ToString();
+              result.sErrCodeMsg = sex.Message;
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
               result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
-              result.sErrCodeMsg = ex.ToString();
+              result.sErrCodeMsg = ex.Message;
           }
           finally
           {
@@ -526,14 +526,14 @@ namespace MILELOR.Mobile.BLL.Command
 
               result.errMsg = sex.Message;
               result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
-              result.sErrCodeMsg = sex.ToString();
+              result.sErrCodeMsg = sex.Message;
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
               result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
-              result.sErrCodeMsg = ex.ToString();
+              result.sErrCodeMsg = ex.Message;
           }
           finally
           {
@@ -574,14 +574,14 @@ namespace MILELOR.Mobile.BLL.Command
 
               result.errMsg = sex.Message;
               result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
-              result.sErrCodeMsg = sex.ToString();
+              result.sErrCodeMsg = sex.Message;
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
               result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
-              result.sErrCodeMsg = ex.ToString();
+              result.sErrCodeMsg = ex.Message;
           }
           finally
           {
@@ -622,14 +622,14 @@ namespace MILELOR.Mobile.BLL.Command
 
               result.errMsg = sex.Message;
               result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
-              result.sErrCodeMsg = sex.ToString();
+              result.sErrCodeMsg = sex.Message;
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
               result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
-              result.sErrCodeMsg = ex.ToString();
+              result.sErrCodeMsg = ex.Message;
           }
           finally
           {
@@ -671,14 +671,14 @@ namespace MILELOR.Mobile.BLL.Command
 
               result.errMsg = sex.Message;
               result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
-              result.sErrCodeMsg = sex.ToString();
+              result.sErrCodeMsg = sex.Message;
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
               result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
-              result.sErrCodeMsg = ex.ToString();
+              result.sErrCodeMsg = ex.Message;
           }
           finally
           {
@@ -710,14 +710,14 @@ namespace MILELOR.Mobile.BLL.Command
 
               result.errMsg = sex.Message;
               result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.ERROR_CODE_SQL);
-              result.sErrCodeMsg = sex.ToString();
+              result.sErrCodeMsg = sex.Message;
           }
           catch (Exception ex)
           {
               Log.WriteLog(typeof(BLGoodsUpload), ex);
               result.errMsg = ex.Message;
               result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
-              result.sErrCodeMsg = ex.ToString();
+              result.sErrCodeMsg = ex.Message;
           }
           finally
           {

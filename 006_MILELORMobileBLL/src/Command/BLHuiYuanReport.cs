@@ -29,7 +29,7 @@ namespace MILELOR.Mobile.BLL.Command
              {
                  Log.WriteLog(typeof(BLStock), sex);
                  res.sErrCode = ((int)ErrorCode.e_mssqlexception).ToString();
-                 res.sErrCodeMsg = sex.ToString();
+                 res.sErrCodeMsg = sex.Message;
                  res.errMsg = "数据库链接操作异常";
              }
 
@@ -40,7 +40,7 @@ namespace MILELOR.Mobile.BLL.Command
                  // In this branch errMsg carries the numeric error code rather than a message
                  // text.
                  res.errMsg = ((int)ErrorCode.unknownError).ToString();
-                 res.sErrCodeMsg = ex.ToString();
+                 res.sErrCodeMsg = ex.Message;
              }
              finally
              {

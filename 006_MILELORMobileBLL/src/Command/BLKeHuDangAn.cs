@@ -80,16 +80,16 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLKeHuDangAn), err);
                 result.errMsg = err.Message;
                 result.sErrCode = Convert.ToInt32(ErrorCode.Db_Exception).ToString();
-                // The full exception text, stack included, goes back in sErrCodeMsg as well as
+                // The exception's message goes back in sErrCodeMsg as well as
                 // into the log.
-                result.sErrCodeMsg = err.ToString();
+                result.sErrCodeMsg = err.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLKeHuDangAn), ex);
                 result.errMsg = ex.Message;
                 result.sErrCode = Convert.ToInt32(ErrorCode.NORMAL_ERROR).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -138,14 +138,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLKeHuDangAn), err);
                 result.errMsg = err.Message;
                 result.sErrCode = Convert.ToInt32(ErrorCode.Db_Exception).ToString();
-                result.sErrCodeMsg = err.ToString();
+                result.sErrCodeMsg = err.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLKeHuDangAn), ex);
                 result.errMsg = ex.Message;
                 result.sErrCode = Convert.ToInt32(ErrorCode.NORMAL_ERROR).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -192,14 +192,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLKeHuDangAn), err);
                 result.errMsg = err.Message;
                 result.sErrCode = Convert.ToInt32(ErrorCode.Db_Exception).ToString();
-                result.sErrCodeMsg = err.ToString();
+                result.sErrCodeMsg = err.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLKeHuDangAn), ex);
                 result.errMsg = ex.Message;
                 result.sErrCode = Convert.ToInt32(ErrorCode.NORMAL_ERROR).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -246,14 +246,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLKeHuDangAn), err);
                 result.errMsg = err.Message;
                 result.sErrCode = Convert.ToInt32(ErrorCode.Db_Exception).ToString();
-                result.sErrCodeMsg = err.ToString();
+                result.sErrCodeMsg = err.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLKeHuDangAn), ex);
                 result.errMsg = ex.Message;
                 result.sErrCode = Convert.ToInt32(ErrorCode.NORMAL_ERROR).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -315,14 +315,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLKeHuDangAn), err);
                 result.errMsg = err.Message;
                 result.sErrCode = Convert.ToInt32(ErrorCode.Db_Exception).ToString();
-                result.sErrCodeMsg = err.ToString();
+                result.sErrCodeMsg = err.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLKeHuDangAn), ex);
                 result.errMsg = ex.Message;
                 result.sErrCode = Convert.ToInt32(ErrorCode.NORMAL_ERROR).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -368,14 +368,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLKeHuDangAn), err);
                 result.errMsg = err.Message;
                 result.sErrCode = Convert.ToInt32(ErrorCode.Db_Exception).ToString();
-                result.sErrCodeMsg = err.ToString();
+                result.sErrCodeMsg = err.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLKeHuDangAn), ex);
                 result.errMsg = ex.Message;
                 result.sErrCode = Convert.ToInt32(ErrorCode.NORMAL_ERROR).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -73,10 +73,10 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosOrderInfo), exp);
                 // On any exception the Result carries the generic exception code, the enum name as
-                // errMsg, and the full exception text in sErrCodeMsg.
+                // errMsg, and the exception's message in sErrCodeMsg.
                 dbResult.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Exception);
                 dbResult.errMsg = ErrorCode.Exception.ToString();
-                dbResult.sErrCodeMsg = exp.ToString();
+                dbResult.sErrCodeMsg = exp.Message;
             }
             finally
             {
@@ -127,7 +127,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), exp);
                 dbResult.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Exception);
                 dbResult.errMsg = ErrorCode.Exception.ToString();
-                dbResult.sErrCodeMsg = exp.ToString();
+                dbResult.sErrCodeMsg = exp.Message;
             }
             finally
             {
@@ -160,7 +160,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), exp);
                 dbResult.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Exception);
                 dbResult.errMsg = ErrorCode.Exception.ToString();
-                dbResult.sErrCodeMsg = exp.ToString();
+                dbResult.sErrCodeMsg = exp.Message;
             }
             finally
             {
@@ -191,7 +191,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), exp);
                 dbResult.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Exception);
                 dbResult.errMsg = ErrorCode.Exception.ToString();
-                dbResult.sErrCodeMsg = exp.ToString();
+                dbResult.sErrCodeMsg = exp.Message;
             }
             finally
             {
@@ -230,7 +230,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), exp);
                 dbResult.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Exception);
                 dbResult.errMsg = ErrorCode.Exception.ToString();
-                dbResult.sErrCodeMsg = exp.ToString();
+                dbResult.sErrCodeMsg = exp.Message;
             }
             finally
             {
@@ -289,7 +289,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), exp);
                 dbResult.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Exception);
                 dbResult.errMsg = ErrorCode.Exception.ToString();
-                dbResult.sErrCodeMsg = exp.ToString();
+                dbResult.sErrCodeMsg = exp.Message;
             }
             finally
             {
@@ -320,7 +320,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), exp);
                 dbResult.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Exception);
                 dbResult.errMsg = ErrorCode.Exception.ToString();
-                dbResult.sErrCodeMsg = exp.ToString();
+                dbResult.sErrCodeMsg = exp.Message;
             }
             finally
             {
@@ -358,7 +358,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), exp);
                 dbResult.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Exception);
                 dbResult.errMsg = ErrorCode.Exception.ToString();
-                dbResult.sErrCodeMsg = exp.ToString();
+                dbResult.sErrCodeMsg = exp.Message;
             }
             finally
             {
@@ -396,7 +396,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), exp);
                 dbResult.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Exception);
                 dbResult.errMsg = ErrorCode.Exception.ToString();
-                dbResult.sErrCodeMsg = exp.ToString();
+                dbResult.sErrCodeMsg = exp.Message;
             }
             finally
             {
@@ -435,7 +435,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), exp);
                 dbResult.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Exception);
                 dbResult.errMsg = ErrorCode.Exception.ToString();
-                dbResult.sErrCodeMsg = exp.ToString();
+                dbResult.sErrCodeMsg = exp.Message;
             }
             finally
             {
@@ -465,7 +465,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), exp);
                 dbResult.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Exception);
                 dbResult.errMsg = ErrorCode.Exception.ToString();
-                dbResult.sErrCodeMsg = exp.ToString();
+                dbResult.sErrCodeMsg = exp.Message;
             }
             finally
             {
@@ -504,7 +504,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), exp);
                 dbResult.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Exception);
                 dbResult.errMsg = ErrorCode.Exception.ToString();
-                dbResult.sErrCodeMsg = exp.ToString();
+                dbResult.sErrCodeMsg = exp.Message;
             }
             finally
             {
@@ -534,7 +534,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), exp);
                 dbResult.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Exception);
                 dbResult.errMsg = ErrorCode.Exception.ToString();
-                dbResult.sErrCodeMsg = exp.ToString();
+                dbResult.sErrCodeMsg = exp.Message;
             }
             finally
             {
@@ -572,7 +572,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), exp);
                 dbResult.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Exception);
                 dbResult.errMsg = ErrorCode.Exception.ToString();
-                dbResult.sErrCodeMsg = exp.ToString();
+                dbResult.sErrCodeMsg = exp.Message;
             }
             finally
             {
@@ -608,7 +608,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), exp);
                 dbResult.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Exception);
                 dbResult.errMsg = ErrorCode.Exception.ToString();
-                dbResult.sErrCodeMsg = exp.ToString();
+                dbResult.sErrCodeMsg = exp.Message;
             }
             finally
             {
@@ -678,7 +678,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), exp);
                 dbResult.sErrCode = UtilityHandler.ToStringEx(ErrorCode.Exception);
                 dbResult.errMsg = ErrorCode.Exception.ToString();
-                dbResult.sErrCodeMsg = exp.ToString();
+                dbResult.sErrCodeMsg = exp.Message;
             }
             finally
             {

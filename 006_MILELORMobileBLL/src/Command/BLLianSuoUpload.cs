@@ -82,16 +82,16 @@ namespace MILELOR.Mobile.BLL.Command {
                 // SqlException is caught before the general Exception, which it derives from.
                 // Reversing the order would make this branch unreachable and would not compile.
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sqlex.ToString();
+                result.sErrCodeMsg = sqlex.Message;
                 result.errMsg = "数据库链接操作异常";
             } catch (Exception exption) {
                 Log.WriteLog(typeof(BLPosInfo), exption);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
                 // errMsg carries the numeric value of errorEr, not the exception text. errorEr is
-                // never assigned in this class, so it holds the enum's default value. The full
-                // exception text goes to sErrCodeMsg instead.
+                // never assigned in this class, so it holds the enum's default value. The
+                // exception's message goes to sErrCodeMsg instead.
                 result.errMsg = ((int)errorEr).ToString();
-                result.sErrCodeMsg = exption.ToString();
+                result.sErrCodeMsg = exption.Message;
             } finally {
                 // The finally block serializes result last, so it sets the returned string on
                 // every path. This includes the validation branches that return early from inside
@@ -145,13 +145,13 @@ namespace MILELOR.Mobile.BLL.Command {
             } catch (SqlException sqlex) {
                 Log.WriteLog(typeof(BLPosInfo), sqlex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sqlex.ToString();
+                result.sErrCodeMsg = sqlex.Message;
                 result.errMsg = "数据库链接操作异常";
             } catch (Exception exption) {
                 Log.WriteLog(typeof(BLPosInfo), exption);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
                 result.errMsg = ((int)errorEr).ToString();
-                result.sErrCodeMsg = exption.ToString();
+                result.sErrCodeMsg = exption.Message;
             } finally {
                 jsonStr = JsonHelp.ToString(result);
             }
@@ -202,13 +202,13 @@ namespace MILELOR.Mobile.BLL.Command {
             } catch (SqlException sqlex) {
                 Log.WriteLog(typeof(BLPosInfo), sqlex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sqlex.ToString();
+                result.sErrCodeMsg = sqlex.Message;
                 result.errMsg = "数据库链接操作异常";
             } catch (Exception exption) {
                 Log.WriteLog(typeof(BLPosInfo), exption);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
                 result.errMsg = ((int)errorEr).ToString();
-                result.sErrCodeMsg = exption.ToString();
+                result.sErrCodeMsg = exption.Message;
             } finally {
                 jsonStr = JsonHelp.ToString(result);
             }
@@ -257,13 +257,13 @@ namespace MILELOR.Mobile.BLL.Command {
             } catch (SqlException sqlex) {
                 Log.WriteLog(typeof(BLPosInfo), sqlex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sqlex.ToString();
+                result.sErrCodeMsg = sqlex.Message;
                 result.errMsg = "数据库链接操作异常";
             } catch (Exception exption) {
                 Log.WriteLog(typeof(BLPosInfo), exption);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
                 result.errMsg = ((int)errorEr).ToString();
-                result.sErrCodeMsg = exption.ToString();
+                result.sErrCodeMsg = exption.Message;
             } finally {
                 jsonStr = JsonHelp.ToString(result);
             }
@@ -324,13 +324,13 @@ namespace MILELOR.Mobile.BLL.Command {
             } catch (SqlException sqlex) {
                 Log.WriteLog(typeof(BLPosInfo), sqlex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sqlex.ToString();
+                result.sErrCodeMsg = sqlex.Message;
                 result.errMsg = "数据库链接操作异常";
             } catch (Exception exption) {
                 Log.WriteLog(typeof(BLPosInfo), exption);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
                 result.errMsg = ((int)errorEr).ToString();
-                result.sErrCodeMsg = exption.ToString();
+                result.sErrCodeMsg = exption.Message;
             } finally {
                 jsonStr = JsonHelp.ToString(result);
             }
@@ -388,13 +388,13 @@ namespace MILELOR.Mobile.BLL.Command {
             } catch (SqlException sqlex) {
                 Log.WriteLog(typeof(BLPosInfo), sqlex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sqlex.ToString();
+                result.sErrCodeMsg = sqlex.Message;
                 result.errMsg = "数据库链接操作异常";
             } catch (Exception exption) {
                 Log.WriteLog(typeof(BLPosInfo), exption);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
                 result.errMsg = ((int)errorEr).ToString();
-                result.sErrCodeMsg = exption.ToString();
+                result.sErrCodeMsg = exption.Message;
             } finally {
                 jsonStr = JsonHelp.ToString(result);
             }
@@ -438,13 +438,13 @@ namespace MILELOR.Mobile.BLL.Command {
             } catch (SqlException sqlex) {
                 Log.WriteLog(typeof(BLPosInfo), sqlex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sqlex.ToString();
+                result.sErrCodeMsg = sqlex.Message;
                 result.errMsg = "数据库链接操作异常";
             } catch (Exception exption) {
                 Log.WriteLog(typeof(BLPosInfo), exption);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
                 result.errMsg = ((int)errorEr).ToString();
-                result.sErrCodeMsg = exption.ToString();
+                result.sErrCodeMsg = exption.Message;
             } finally {
                 jsonStr = JsonHelp.ToString(result);
             }
@@ -494,13 +494,13 @@ namespace MILELOR.Mobile.BLL.Command {
             } catch (SqlException sqlex) {
                 Log.WriteLog(typeof(BLPosInfo), sqlex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sqlex.ToString();
+                result.sErrCodeMsg = sqlex.Message;
                 result.errMsg = "数据库链接操作异常";
             } catch (Exception exption) {
                 Log.WriteLog(typeof(BLPosInfo), exption);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
                 result.errMsg = ((int)errorEr).ToString();
-                result.sErrCodeMsg = exption.ToString();
+                result.sErrCodeMsg = exption.Message;
             } finally {
                 jsonStr = JsonHelp.ToString(result);
             }
@@ -554,13 +554,13 @@ namespace MILELOR.Mobile.BLL.Command {
             } catch (SqlException sqlex) {
                 Log.WriteLog(typeof(BLPosInfo), sqlex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = sqlex.ToString();
+                result.sErrCodeMsg = sqlex.Message;
                 result.errMsg = "数据库链接操作异常";
             } catch (Exception exption) {
                 Log.WriteLog(typeof(BLPosInfo), exption);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
                 result.errMsg = ((int)errorEr).ToString();
-                result.sErrCodeMsg = exption.ToString();
+                result.sErrCodeMsg = exption.Message;
             } finally {
                 jsonStr = JsonHelp.ToString(result);
             }

@@ -61,9 +61,9 @@ namespace MILELOR.Mobile.BLL.Command
 
                 result.sErrCode = ((int)ErrorCode.ERROR_CODE_SQL).ToString();
                 result.errMsg = "数据库异常";
-                // The full exception text, including the stack trace, goes back to the caller in
+                // The exception's message goes back to the caller in
                 // sErrCodeMsg.
-                result.sErrCodeMsg = sex.ToString();
+                result.sErrCodeMsg = sex.Message;
             }
             catch (Exception ex)
             {
@@ -72,7 +72,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // message, unlike the SQL branch above.
                 result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
                 result.errMsg = ((int)ErrorCode.ERROR_CODE_GENERAL).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -117,14 +117,14 @@ namespace MILELOR.Mobile.BLL.Command
 
                 result.sErrCode = ((int)ErrorCode.ERROR_CODE_SQL).ToString();
                 result.errMsg = "数据库异常";
-                result.sErrCodeMsg = sex.ToString();
+                result.sErrCodeMsg = sex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLStock), ex);//记录异常信息
                 result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
                 result.errMsg = ((int)ErrorCode.ERROR_CODE_GENERAL).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -179,14 +179,14 @@ namespace MILELOR.Mobile.BLL.Command
 
                 result.sErrCode = ((int)ErrorCode.ERROR_CODE_SQL).ToString();
                 result.errMsg = "数据库异常";
-                result.sErrCodeMsg = sex.ToString();
+                result.sErrCodeMsg = sex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLStock), ex);//记录异常信息
                 result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
                 result.errMsg = ((int)ErrorCode.ERROR_CODE_GENERAL).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -238,14 +238,14 @@ namespace MILELOR.Mobile.BLL.Command
 
                 result.sErrCode = ((int)ErrorCode.ERROR_CODE_SQL).ToString();
                 result.errMsg = "数据库异常";
-                result.sErrCodeMsg = sex.ToString();
+                result.sErrCodeMsg = sex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLStock), ex);//记录异常信息
                 result.sErrCode = ((int)ErrorCode.ERROR_CODE_GENERAL).ToStringEx();
                 result.errMsg = ((int)ErrorCode.ERROR_CODE_GENERAL).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -128,7 +128,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosInfo), edb);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.DB_ERROR);
-                result.sErrCodeMsg = edb.ToString();
+                result.sErrCodeMsg = edb.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -136,7 +136,7 @@ namespace MILELOR.Mobile.BLL.Command
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.ERROR);
                 result.errMsg = ErrorCode.ERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -244,7 +244,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosInfo), edb);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.DB_ERROR);
-                result.sErrCodeMsg = edb.ToString();
+                result.sErrCodeMsg = edb.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -252,7 +252,7 @@ namespace MILELOR.Mobile.BLL.Command
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.ERROR);
                 result.errMsg = ErrorCode.ERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -364,7 +364,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosInfo), edb);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.DB_ERROR);
-                result.sErrCodeMsg = edb.ToString();
+                result.sErrCodeMsg = edb.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -372,7 +372,7 @@ namespace MILELOR.Mobile.BLL.Command
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.ERROR);
                 result.errMsg = ErrorCode.ERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -443,7 +443,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosInfo), edb);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.DB_ERROR);
-                result.sErrCodeMsg = edb.ToString();
+                result.sErrCodeMsg = edb.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -451,7 +451,7 @@ namespace MILELOR.Mobile.BLL.Command
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.ERROR);
                 result.errMsg = ErrorCode.ERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -536,7 +536,7 @@ namespace MILELOR.Mobile.BLL.Command
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.ERROR);
                 result.errMsg = ErrorCode.ERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -625,7 +625,7 @@ namespace MILELOR.Mobile.BLL.Command
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.ERROR);
                 result.errMsg = ErrorCode.ERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -701,7 +701,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosInfo), edb);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.DB_ERROR);
-                result.sErrCodeMsg = edb.ToString();
+                result.sErrCodeMsg = edb.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -709,7 +709,7 @@ namespace MILELOR.Mobile.BLL.Command
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.ERROR);
                 result.errMsg = ErrorCode.ERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -796,7 +796,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosInfo), edb);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.DB_ERROR);
-                result.sErrCodeMsg = edb.ToString();
+                result.sErrCodeMsg = edb.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -804,7 +804,7 @@ namespace MILELOR.Mobile.BLL.Command
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.ERROR);
                 result.errMsg = ErrorCode.ERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -884,7 +884,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosInfo), edb);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.DB_ERROR);
-                result.sErrCodeMsg = edb.ToString();
+                result.sErrCodeMsg = edb.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -892,7 +892,7 @@ namespace MILELOR.Mobile.BLL.Command
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.ERROR);
                 result.errMsg = ErrorCode.ERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -941,7 +941,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosInfo), edb);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.DB_ERROR);
-                result.sErrCodeMsg = edb.ToString();
+                result.sErrCodeMsg = edb.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -949,7 +949,7 @@ namespace MILELOR.Mobile.BLL.Command
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.ERROR);
                 result.errMsg = ErrorCode.ERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -1001,7 +1001,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosInfo), edb);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.DB_ERROR);
-                result.sErrCodeMsg = edb.ToString();
+                result.sErrCodeMsg = edb.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -1009,7 +1009,7 @@ namespace MILELOR.Mobile.BLL.Command
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.ERROR);
                 result.errMsg = ErrorCode.ERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -1058,7 +1058,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 MILELOR.Utility.Log.WriteLog(typeof(BLPosInfo), edb);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.DB_ERROR);
-                result.sErrCodeMsg = edb.ToString();
+                result.sErrCodeMsg = edb.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)

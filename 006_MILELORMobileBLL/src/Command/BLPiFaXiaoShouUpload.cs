@@ -76,7 +76,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // name.
                 Log.WriteLog(typeof(BLPosInfo), sqlex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.DB_ERROR);
-                r.sErrCodeMsg = sqlex.ToString();
+                r.sErrCodeMsg = sqlex.Message;
                 r.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -85,7 +85,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 r.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.IN_SERVER);
                 r.errMsg = ((int)errorEr).ToString();
-                r.sErrCodeMsg = ex.ToString();
+                r.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -144,7 +144,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), sqlex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.DB_ERROR);
-                r.sErrCodeMsg = sqlex.ToString();
+                r.sErrCodeMsg = sqlex.Message;
                 r.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -153,7 +153,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 r.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.IN_SERVER);
                 r.errMsg = ((int)errorEr).ToString();
-                r.sErrCodeMsg = ex.ToString();
+                r.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -214,7 +214,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), sqlex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.DB_ERROR);
-                r.sErrCodeMsg = sqlex.ToString();
+                r.sErrCodeMsg = sqlex.Message;
                 r.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -223,7 +223,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 r.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.IN_SERVER);
                 r.errMsg = ((int)errorEr).ToString();
-                r.sErrCodeMsg = ex.ToString();
+                r.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -272,7 +272,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), sqlex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.DB_ERROR);
-                r.sErrCodeMsg = sqlex.ToString();
+                r.sErrCodeMsg = sqlex.Message;
                 r.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -281,7 +281,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 r.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.IN_SERVER);
                 r.errMsg = ((int)errorEr).ToString();
-                r.sErrCodeMsg = ex.ToString();
+                r.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -337,7 +337,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), sqlex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.DB_ERROR);
-                r.sErrCodeMsg = sqlex.ToString();
+                r.sErrCodeMsg = sqlex.Message;
                 r.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -346,7 +346,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 r.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.IN_SERVER);
                 r.errMsg = ((int)errorEr).ToString();
-                r.sErrCodeMsg = ex.ToString();
+                r.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -402,7 +402,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), sqlex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.DB_ERROR);
-                r.sErrCodeMsg = sqlex.ToString();
+                r.sErrCodeMsg = sqlex.Message;
                 r.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -411,7 +411,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 r.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.IN_SERVER);
                 r.errMsg = ((int)errorEr).ToString();
-                r.sErrCodeMsg = ex.ToString();
+                r.sErrCodeMsg = ex.Message;
             }
             finally
             {

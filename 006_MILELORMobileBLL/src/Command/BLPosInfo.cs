@@ -95,10 +95,10 @@ namespace MILELOR.Mobile.BLL.Command
             }
             catch (SqlException sqlex)
             {
-                // Database failures report DB_ERROR, with the full exception text in sErrCodeMsg.
+                // Database failures report DB_ERROR, with the exception's message in sErrCodeMsg.
                 Log.WriteLog(typeof(BLPosInfo), sqlex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.DB_ERROR);
-                r.sErrCodeMsg = sqlex.ToString();
+                r.sErrCodeMsg = sqlex.Message;
                 r.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -107,7 +107,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 r.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.IN_SERVER);
                 r.errMsg = ((int)errorEr).ToString();
-                r.sErrCodeMsg = ex.ToString();
+                r.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -140,7 +140,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), sqlex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.DB_ERROR);
-                r.sErrCodeMsg = sqlex.ToString();
+                r.sErrCodeMsg = sqlex.Message;
                 r.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -149,7 +149,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 r.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.IN_SERVER);
                 r.errMsg = ((int)errorEr).ToString();
-                r.sErrCodeMsg = ex.ToString();
+                r.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -208,7 +208,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), sqlex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.DB_ERROR);
-                r.sErrCodeMsg = sqlex.ToString();
+                r.sErrCodeMsg = sqlex.Message;
                 r.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -217,7 +217,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 r.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.IN_SERVER);
                 r.errMsg = ((int)errorEr).ToString();
-                r.sErrCodeMsg = ex.ToString();
+                r.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -272,7 +272,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), sqlex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.DB_ERROR);
-                r.sErrCodeMsg = sqlex.ToString();
+                r.sErrCodeMsg = sqlex.Message;
                 r.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -281,7 +281,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 r.sErrCode = MILELOR.Utility.UtilityHandler.ToStringEx((int)ErrorCode.IN_SERVER);
                 r.errMsg = ((int)errorEr).ToString();
-                r.sErrCodeMsg = ex.ToString();
+                r.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -29,9 +29,8 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.INTERNALERROR);
                 result.errMsg = ErrorCode.INTERNALERROR.ToString();
-                // ex.ToString() includes the stack trace, so the JSON reply carries the whole
-                // exception text.
-                result.sErrCodeMsg = ex.ToString();
+                // The JSON reply carries the exception's message, not its stack trace.
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -91,7 +90,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.INTERNALERROR);
                 result.errMsg = ErrorCode.INTERNALERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -126,7 +125,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.INTERNALERROR);
                 result.errMsg = ErrorCode.INTERNALERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -152,7 +151,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.INTERNALERROR);
                 result.errMsg = ErrorCode.INTERNALERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -178,7 +177,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.INTERNALERROR);
                 result.errMsg = ErrorCode.INTERNALERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -214,7 +213,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.INTERNALERROR);
                 result.errMsg = ErrorCode.INTERNALERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -263,7 +262,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.INTERNALERROR);
                 result.errMsg = ErrorCode.INTERNALERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -298,7 +297,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.INTERNALERROR);
                 result.errMsg = ErrorCode.INTERNALERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -341,7 +340,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.INTERNALERROR);
                 result.errMsg = ErrorCode.INTERNALERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -375,7 +374,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.INTERNALERROR);
                 result.errMsg = ErrorCode.INTERNALERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -416,7 +415,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.INTERNALERROR);
                 result.errMsg = ErrorCode.INTERNALERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -466,7 +465,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.INTERNALERROR);
                 result.errMsg = ErrorCode.INTERNALERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -511,7 +510,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.INTERNALERROR);
                 result.errMsg = ErrorCode.INTERNALERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -556,7 +555,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.INTERNALERROR);
                 result.errMsg = ErrorCode.INTERNALERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -601,7 +600,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.INTERNALERROR);
                 result.errMsg = ErrorCode.INTERNALERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -645,7 +644,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), sqlexce);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.DBERROR);
                 result.errMsg = "数据库链接操作异常";
-                result.sErrCodeMsg = sqlexce.ToString();
+                result.sErrCodeMsg = sqlexce.Message;
             }
             catch (Exception ex)
             {
@@ -654,7 +653,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // This method sends fixed text messages where the other methods send the enum
                 // name.
                 result.errMsg = "未知的异常错误";
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -689,7 +688,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.INTERNALERROR);
                 result.errMsg = ErrorCode.INTERNALERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -723,7 +722,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.INTERNALERROR);
                 result.errMsg = ErrorCode.INTERNALERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -771,7 +770,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.INTERNALERROR);
                 result.errMsg = ErrorCode.INTERNALERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -811,7 +810,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.INTERNALERROR);
                 result.errMsg = ErrorCode.INTERNALERROR.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -73,7 +73,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLQianTaiDingHuo), sqlex);
 
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
-                r.sErrCodeMsg = sqlex.ToString();
+                r.sErrCodeMsg = sqlex.Message;
                 r.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -81,7 +81,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLQianTaiDingHuo), ex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.exception);
                 r.errMsg = ((int)ErrorCode.exception).ToString();
-                r.sErrCodeMsg = ex.ToString();
+                r.sErrCodeMsg = ex.Message;
             }
                 finally
             {
@@ -136,14 +136,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLQianTaiDingHuo), sqlex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
                 r.errMsg = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
-                r.sErrCodeMsg = sqlex.ToString();
+                r.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLQianTaiDingHuo), ex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.exception);
                 r.errMsg =((int)ErrorCode.exception).ToString();
-                r.sErrCodeMsg = ex.ToString();
+                r.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -181,14 +181,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLQianTaiDingHuo), sqlex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
                 r.errMsg = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
-                r.sErrCodeMsg = sqlex.ToString();
+                r.sErrCodeMsg = sqlex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLQianTaiDingHuo), ex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.exception);
                 r.errMsg = ((int)ErrorCode.exception).ToString();
-                r.sErrCodeMsg = ex.ToString();
+                r.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -232,7 +232,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLQianTaiDingHuo), ex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.exception);
                 r.errMsg = ((int)ErrorCode.exception).ToString();
-                r.sErrCodeMsg = ex.ToString();
+                r.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -275,7 +275,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLQianTaiDingHuo), sqlex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
-                r.sErrCodeMsg = sqlex.ToString();
+                r.sErrCodeMsg = sqlex.Message;
                 r.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -283,7 +283,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLQianTaiDingHuo), ex);               
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.exception);
                 r.errMsg =((int)ErrorCode.exception).ToString();
-                r.sErrCodeMsg = ex.ToString();
+                r.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -317,7 +317,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLQianTaiDingHuo), sqlex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
-                r.sErrCodeMsg = sqlex.ToString();
+                r.sErrCodeMsg = sqlex.Message;
                 r.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -325,7 +325,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLQianTaiDingHuo), ex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.exception);
                 r.errMsg = ((int)ErrorCode.exception).ToString();
-                r.sErrCodeMsg = ex.ToString();
+                r.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -360,7 +360,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLQianTaiDingHuo), sqlex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.inter_error);
-                r.sErrCodeMsg = sqlex.ToString();
+                r.sErrCodeMsg = sqlex.Message;
                 r.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -368,7 +368,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLQianTaiDingHuo), ex);
                 r.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.exception);
                 r.errMsg = ((int)ErrorCode.exception).ToString();
-                r.sErrCodeMsg = ex.ToString();
+                r.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -38,16 +38,16 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(),e);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_SQL);
                 result.errMsg = ErrorCode.POS_ERROR_SQL.ToString();
-                // The full exception text, stack trace included, goes back to the caller in
+                // The exception's message goes back to the caller in
                 // sErrCodeMsg, while errMsg carries only the error-code name.
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(),ex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_THROW);
                 result.errMsg = ErrorCode.POS_ERROR_THROW.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -86,7 +86,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(),e);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_SQL);
                 result.errMsg = ErrorCode.POS_ERROR_SQL.ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             catch (Exception ex)
             {
@@ -97,7 +97,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // keeps whatever value it had.
                 result.bResult = false;                
                 result.errMsg = ErrorCode.POS_ERROR_THROW.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {                
@@ -126,7 +126,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(this.GetType(),e);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_SQL);
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
                 // This SQL branch gives a fixed Chinese text in errMsg, while GetExchangeLst and
                 // SaveScoreExchange put the error-code name there. Callers that read errMsg see
                 // different text depending on the endpoint.
@@ -138,7 +138,7 @@ namespace MILELOR.Mobile.BLL.Command
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_THROW);
                 result.bResult = false;
                 result.errMsg = ErrorCode.POS_ERROR_THROW.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -171,7 +171,7 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException bex) {
                 Log.WriteLog(this.GetType(), bex);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_SQL);
-                result.sErrCodeMsg = bex.ToString();
+                result.sErrCodeMsg = bex.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex) {
@@ -179,7 +179,7 @@ namespace MILELOR.Mobile.BLL.Command
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_THROW);
                 result.bResult = false;
                 result.errMsg = ErrorCode.POS_ERROR_THROW.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -234,7 +234,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(this.GetType(),e);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_SQL);
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -243,7 +243,7 @@ namespace MILELOR.Mobile.BLL.Command
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_THROW);
                 result.bResult = false;
                 result.errMsg = ErrorCode.POS_ERROR_THROW.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -295,7 +295,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(this.GetType(),e);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_SQL);
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -304,7 +304,7 @@ namespace MILELOR.Mobile.BLL.Command
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_THROW);
                 result.bResult = false;
                 result.errMsg = ErrorCode.POS_ERROR_THROW.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -374,7 +374,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(this.GetType(),e);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_SQL);
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -383,7 +383,7 @@ namespace MILELOR.Mobile.BLL.Command
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_THROW);
                 result.bResult = false;
                 result.errMsg = ErrorCode.POS_ERROR_THROW.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -450,7 +450,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(this.GetType(),e);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_SQL);
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -459,7 +459,7 @@ namespace MILELOR.Mobile.BLL.Command
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_THROW);
                 result.bResult = false;
                 result.errMsg = ErrorCode.POS_ERROR_THROW.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -524,7 +524,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // Here errMsg holds the error-code name, unlike SelectLq, which returns a fixed
                 // Chinese message for the same SQL failure.
                 result.errMsg = ErrorCode.POS_ERROR_SQL.ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             catch (Exception ex)
             {
@@ -532,7 +532,7 @@ namespace MILELOR.Mobile.BLL.Command
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_THROW);
                 result.bResult = false;
                 result.errMsg = ErrorCode.POS_ERROR_THROW.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -568,7 +568,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), e);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_SQL);
                 result.errMsg = ErrorCode.POS_ERROR_SQL.ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             catch (Exception ex)
             {
@@ -576,7 +576,7 @@ namespace MILELOR.Mobile.BLL.Command
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_THROW);
                 result.bResult = false;
                 result.errMsg = ErrorCode.POS_ERROR_THROW.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -625,7 +625,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), e);
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_SQL);
                 result.errMsg = ErrorCode.POS_ERROR_SQL.ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             catch (Exception ex)
             {
@@ -633,7 +633,7 @@ namespace MILELOR.Mobile.BLL.Command
                 result.sErrCode = UtilityHandler.ToStringEx(ErrorCode.POS_ERROR_THROW);
                 result.bResult = false;
                 result.errMsg = ErrorCode.POS_ERROR_THROW.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {

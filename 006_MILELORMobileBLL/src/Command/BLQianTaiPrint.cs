@@ -71,7 +71,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 rRet.sErrCode = UtilityHandler.ToStringEx(2001);
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
                 rRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -81,7 +81,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // errorEr is never assigned in this class, so this yields the numeric value of the
                 // enum's default member.
                 rRet.errMsg = ((int)errorEr).ToString();
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -118,14 +118,14 @@ namespace MILELOR.Mobile.BLL.Command
                 // Unlike the other handlers, the raw database error message is returned in errMsg.
                 rRet.errMsg = ex.Message;
                 rRet.sErrCode = UtilityHandler.ToStringEx(2001);
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BLVipInfo), ex);
                 rRet.sErrCode = UtilityHandler.ToStringEx(4004);
                 rRet.errMsg =  4004.ToString();
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -168,7 +168,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 rRet.sErrCode = UtilityHandler.ToStringEx(2001);
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
                 rRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -176,7 +176,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 rRet.sErrCode = UtilityHandler.ToStringEx(4004);
                 rRet.errMsg = ((int)errorEr).ToString();
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -50,7 +50,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidShouYing), ex);
                 rst.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.smt_fail_others);
                 rst.errMsg = ((int)ErrorCode.smt_fail_others).ToString();
-                rst.sErrCodeMsg = ex.ToString();
+                rst.sErrCodeMsg = ex.Message;
             }
             finally
             {

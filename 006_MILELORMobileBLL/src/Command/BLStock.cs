@@ -42,10 +42,10 @@ namespace MILELOR.Mobile.BLL.Command
             catch (SqlException SQLException)
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
-                // sErrCodeMsg carries the full exception text, stack trace included, back to the
+                // sErrCodeMsg carries the exception's message back to the
                 // client.
                 result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)
@@ -55,7 +55,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // In the general catch, errMsg holds the numeric error code as text, not a
                 // readable message. Clients that show errMsg will display that number.
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -89,7 +89,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
                 result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)
@@ -97,7 +97,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -130,14 +130,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), SQLException);
                 result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.errMsg = "数据库异常";
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -167,14 +167,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), SQLException);
                 result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.errMsg = "数据库异常";
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -202,14 +202,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), SQLException);
                 result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
                 result.errMsg = "数据库异常";
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
             }
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -252,7 +252,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // when filtering logs by type.
                 Log.WriteLog(typeof(BLPosInfo), SQLException);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SERVERERROR);
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
@@ -260,7 +260,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -317,7 +317,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), SQLException);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SERVERERROR);
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
@@ -325,7 +325,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -365,7 +365,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), SQLException);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SERVERERROR);
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
@@ -373,7 +373,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -422,7 +422,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), SQLException);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SERVERERROR);
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
@@ -430,7 +430,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -459,7 +459,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), SQLException);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SERVERERROR);
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
@@ -467,7 +467,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -533,7 +533,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), SQLException);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SERVERERROR);
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
@@ -541,7 +541,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -589,7 +589,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), SQLException);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SERVERERROR);
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
@@ -597,7 +597,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -635,7 +635,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
                 result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
@@ -643,7 +643,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -691,7 +691,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
                 result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
@@ -699,7 +699,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -769,7 +769,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), SQLException);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.SERVERERROR);
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)
@@ -777,7 +777,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -810,7 +810,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
                 result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)
@@ -818,7 +818,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -849,7 +849,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
                 result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)
@@ -857,7 +857,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -889,7 +889,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
                 result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)
@@ -897,7 +897,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -927,7 +927,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
                 result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)
@@ -935,7 +935,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -967,7 +967,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
                 result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)
@@ -975,7 +975,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -1013,7 +1013,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
                 result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
@@ -1021,7 +1021,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -1069,7 +1069,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
                 result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
@@ -1077,7 +1077,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -1110,7 +1110,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
                 result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
@@ -1118,7 +1118,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -1171,7 +1171,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
                 result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
@@ -1179,7 +1179,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {
@@ -1212,7 +1212,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLStock), SQLException);
                 result.sErrCode = ((int)ErrorCode.SERVERERROR).ToString();
-                result.sErrCodeMsg = SQLException.ToString();
+                result.sErrCodeMsg = SQLException.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception e)//其他异常
@@ -1220,7 +1220,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), e);
                 result.sErrCode = UtilityHandler.ToStringEx((int)ErrorCode.OtherErrorCode);
                 result.errMsg = ((int)ErrorCode.OtherErrorCode).ToString();
-                result.sErrCodeMsg = e.ToString();
+                result.sErrCodeMsg = e.Message;
             }
             finally
             {

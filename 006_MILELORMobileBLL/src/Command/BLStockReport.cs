@@ -27,7 +27,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), dbEx);
                 // A database error reports code 2001, separately from the generic 4004 path below.
                 result.sErrCode = 2001.ToString();
-                result.sErrCodeMsg = dbEx.ToString();
+                result.sErrCodeMsg = dbEx.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -35,7 +35,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLStock), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
                 result.errMsg = 4004.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
 
             }
             finally

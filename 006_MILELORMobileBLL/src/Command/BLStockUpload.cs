@@ -76,9 +76,9 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                // The full exception text, including the stack, goes back to the caller in
+                // The exception's message goes back to the caller in
                 // sErrCodeMsg. errMsg holds only a short message.
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -86,7 +86,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
                 result.errMsg = ((int)errorEr).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -152,7 +152,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "数据库链接操作异常";
 
             }
@@ -161,7 +161,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
                 result.errMsg = ((int)errorEr).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -219,7 +219,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "数据库链接操作异常";
 
             }
@@ -228,7 +228,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
                 result.errMsg = ((int)errorEr).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -287,7 +287,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -295,7 +295,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
                 result.errMsg = ((int)errorEr).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -352,7 +352,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -360,7 +360,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
                 result.errMsg = ((int)errorEr).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -423,7 +423,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -433,7 +433,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosOrderInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
                 result.errMsg = 4004.ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -490,7 +490,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(2001);
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
                 result.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -498,7 +498,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLPosInfo), ex);
                 result.sErrCode = UtilityHandler.ToStringEx(4004);
                 result.errMsg = ((int)errorEr).ToString();
-                result.sErrCodeMsg = ex.ToString();
+                result.sErrCodeMsg = ex.Message;
             }
             finally
             {

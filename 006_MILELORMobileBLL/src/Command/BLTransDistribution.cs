@@ -35,9 +35,9 @@ namespace MILELOR.Mobile.BLL.Command
                 // The log entries are written under the BLAndroidCuXiao type, not this class.
                 Utility.Log.WriteLog(typeof(BLAndroidCuXiao), ex);
                 model.sErrCode = Utility.UtilityHandler.ToStringEx((int)Model.ErrorCode.A2001);
-                // The full exception text, stack trace included, is sent back to the client in
+                // The exception's message is sent back to the client in
                 // sErrCodeMsg.
-                model.sErrCodeMsg = ex.ToString();
+                model.sErrCodeMsg = ex.Message;
                 model.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -45,7 +45,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Utility.Log.WriteLog(typeof(BLAndroidCuXiao), ex);
                 model.sErrCode = Utility.UtilityHandler.ToStringEx((int)Model.ErrorCode.A4004);
                 model.errMsg = ex.Message;
-                model.sErrCodeMsg = ex.ToString();
+                model.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -77,7 +77,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Utility.Log.WriteLog(typeof(BLAndroidCuXiao), ex);
                 model.sErrCode = Utility.UtilityHandler.ToStringEx((int)Model.ErrorCode.A2001);
-                model.sErrCodeMsg = ex.ToString();
+                model.sErrCodeMsg = ex.Message;
                 model.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -85,7 +85,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Utility.Log.WriteLog(typeof(BLAndroidCuXiao), ex);
                 model.sErrCode = Utility.UtilityHandler.ToStringEx((int)Model.ErrorCode.A4004);
                 model.errMsg = ex.Message;
-                model.sErrCodeMsg = ex.ToString();
+                model.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -139,7 +139,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Utility.Log.WriteLog(typeof(BLAndroidCuXiao), ex);
                 model.sErrCode = Utility.UtilityHandler.ToStringEx((int)Model.ErrorCode.A2001);
-                model.sErrCodeMsg = ex.ToString();
+                model.sErrCodeMsg = ex.Message;
                 model.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -147,7 +147,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Utility.Log.WriteLog(typeof(BLAndroidCuXiao), ex);
                 model.sErrCode = Utility.UtilityHandler.ToStringEx((int)Model.ErrorCode.A4004);
                 model.errMsg = ex.Message;
-                model.sErrCodeMsg = ex.ToString();
+                model.sErrCodeMsg = ex.Message;
             }
             finally
             {

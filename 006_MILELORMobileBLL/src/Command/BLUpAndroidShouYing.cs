@@ -41,7 +41,7 @@ namespace MILELOR.Mobile.BLL.Command
             {
                 Log.WriteLog(typeof(BLAndroidShouYing), ex);
                 rRet.sErrCode = UtilityHandler.ToStringEx(2001);
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
                 rRet.errMsg = "数据库链接操作异常";
             }
             catch (Exception ex)
@@ -49,7 +49,7 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(typeof(BLAndroidShouYing), ex);
                 rRet.sErrCode = UtilityHandler.ToStringEx(4004);
                 rRet.errMsg = 4004.ToString();
-                rRet.sErrCodeMsg = ex.ToString();
+                rRet.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -86,9 +86,9 @@ namespace MILELOR.Mobile.BLL.Command
                 // Result.
                 Log.WriteLog(this.GetType(), ex);
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Mobile_DataBaseInvaild).ToStringEx();
-                // sErrCodeMsg carries the full exception text, including the stack trace, back to
+                // sErrCodeMsg carries the exception's message back to
                 // the caller.
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
                 errApp.errMsg = ("数据库链接操作异常");
             }
             catch (Exception ex)
@@ -100,7 +100,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // readable message. The same holds in every generic catch below except
                 // Viprecharge.
                 errApp.errMsg = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToString();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -146,14 +146,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), ex);
                 errApp.errMsg = ex.Message;
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Mobile_DataBaseInvaild).ToStringEx();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToStringEx();
                 errApp.errMsg = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToString();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -183,14 +183,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), ex);
                 errApp.errMsg = ex.Message;
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Mobile_DataBaseInvaild).ToStringEx();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToStringEx();
                 errApp.errMsg = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToString();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -220,14 +220,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), ex);
                 errApp.errMsg = ex.Message;
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Mobile_DataBaseInvaild).ToStringEx();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToStringEx();
                 errApp.errMsg = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToString();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -257,14 +257,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), ex);
                 errApp.errMsg = ex.Message;
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Mobile_DataBaseInvaild).ToStringEx();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToStringEx();
                 errApp.errMsg = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToString();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -295,14 +295,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), ex);
                 errApp.errMsg = ex.Message;
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Mobile_DataBaseInvaild).ToStringEx();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToStringEx();
                 errApp.errMsg = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToString();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -358,7 +358,7 @@ namespace MILELOR.Mobile.BLL.Command
 
                 Log.WriteLog(this.GetType(), ex);
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Mobile_DataBaseInvaild).ToStringEx();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
                 errApp.errMsg = ("数据库链接操作异常");
             }
             catch (Exception ex)
@@ -369,7 +369,7 @@ namespace MILELOR.Mobile.BLL.Command
                 // Unlike the other methods, this catch puts a readable message in errMsg instead
                 // of the numeric code.
                 errApp.errMsg = ("未知的异常错误");
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -402,14 +402,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), ex);
                 errApp.errMsg = ex.Message;
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Mobile_DataBaseInvaild).ToStringEx();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToStringEx();
                 errApp.errMsg = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToString();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -443,14 +443,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), ex);
                 errApp.errMsg = ex.Message;
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Mobile_DataBaseInvaild).ToStringEx();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToStringEx();
                 errApp.errMsg = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToString();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -494,14 +494,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), ex);
                 errApp.errMsg = ex.Message;
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Mobile_DataBaseInvaild).ToStringEx();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToStringEx();
                 errApp.errMsg = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToString();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -535,14 +535,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), ex);
                 errApp.errMsg = ex.Message;
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Mobile_DataBaseInvaild).ToStringEx();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToStringEx();
                 errApp.errMsg = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToString();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -577,14 +577,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), ex);
                 errApp.errMsg = ex.Message;
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Mobile_DataBaseInvaild).ToStringEx();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToStringEx();
                 errApp.errMsg = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToString();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -626,14 +626,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), ex);
                 errApp.errMsg = ex.Message;
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Mobile_DataBaseInvaild).ToStringEx();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToStringEx();
                 errApp.errMsg = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToString();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -685,14 +685,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), ex);
                 errApp.errMsg = ex.Message;
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Mobile_DataBaseInvaild).ToStringEx();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToStringEx();
                 errApp.errMsg = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToString();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -738,14 +738,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), ex);
                 errApp.errMsg = ex.Message;
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Mobile_DataBaseInvaild).ToStringEx();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToStringEx();
                 errApp.errMsg = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToString();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -785,14 +785,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), ex);
                 errApp.errMsg = ex.Message;
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Mobile_DataBaseInvaild).ToStringEx();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToStringEx();
                 errApp.errMsg = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToString();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -836,14 +836,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), ex);
                 errApp.errMsg = ex.Message;
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Mobile_DataBaseInvaild).ToStringEx();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToStringEx();
                 errApp.errMsg = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToString();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             finally
             {
@@ -889,14 +889,14 @@ namespace MILELOR.Mobile.BLL.Command
                 Log.WriteLog(this.GetType(), ex);
                 errApp.errMsg = ex.Message;
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Mobile_DataBaseInvaild).ToStringEx();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
                 errApp.sErrCode = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToStringEx();
                 errApp.errMsg = ((int)MILELOR.Mobile.Model.ErrorCode.E_Exception).ToString();
-                errApp.sErrCodeMsg = ex.ToString();
+                errApp.sErrCodeMsg = ex.Message;
             }
             finally
             {

@@ -1384,7 +1384,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizAndroidShouYing), ex);
-                returnObj.errmessage = ex.ToString();
+                returnObj.errmessage = ex.Message;
             }
             return returnObj;
         }

@@ -296,7 +296,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception exp)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), exp);
-                ret.errmessage = exp.ToString();
+                ret.errmessage = exp.Message;
             }
 
             return ret;
@@ -643,7 +643,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception exp)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), exp);
-                ret.errmessage = exp.ToString();
+                ret.errmessage = exp.Message;
             }
 
             return ret;
@@ -1011,7 +1011,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception exp)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), exp);
-                ret.errmessage = exp.ToString();
+                ret.errmessage = exp.Message;
             }
 
             return ret;
@@ -1365,7 +1365,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception exp)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), exp);
-                ret.errmessage = exp.ToString();
+                ret.errmessage = exp.Message;
             }
 
             return ret;
@@ -1688,7 +1688,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception exp)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), exp);
-                ret.errmessage = exp.ToString();
+                ret.errmessage = exp.Message;
             }
 
             return ret;
@@ -2034,7 +2034,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception exp)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), exp);
-                ret.errmessage = exp.ToString();
+                ret.errmessage = exp.Message;
             }
 
             return ret;
@@ -2364,7 +2364,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception exp)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), exp);
-                ret.errmessage = exp.ToString();
+                ret.errmessage = exp.Message;
             }
 
             return ret;

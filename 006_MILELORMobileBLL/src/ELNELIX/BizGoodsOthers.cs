@@ -456,7 +456,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }

@@ -362,7 +362,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception ix)
             {
                 Log.WriteLog(typeof(BizPiFaXiaoShouUpload), ix);
-                judgeResult.errmessage = ix.ToString();
+                judgeResult.errmessage = ix.Message;
             }
             return judgeResult;
         }
@@ -686,7 +686,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception ix)
             {
                 Log.WriteLog(typeof(BizPiFaXiaoShouUpload), ix);
-                judgeResult.errmessage = ix.ToString();
+                judgeResult.errmessage = ix.Message;
             }
             return judgeResult;
         }
@@ -974,7 +974,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception ix)
             {
                 Log.WriteLog(typeof(BizPiFaXiaoShouUpload), ix);
-                judgeResult.errmessage = ix.ToString();
+                judgeResult.errmessage = ix.Message;
             }
             return judgeResult;
         }
@@ -1294,7 +1294,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception ix)
             {
                 Log.WriteLog(typeof(BizQianTaiShangChuan), ix);
-                judgeResult.errmessage = ix.ToString();
+                judgeResult.errmessage = ix.Message;
             }
             return judgeResult;
         }

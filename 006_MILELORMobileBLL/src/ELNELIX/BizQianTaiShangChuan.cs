@@ -1251,7 +1251,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizQianTaiShangChuan), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }

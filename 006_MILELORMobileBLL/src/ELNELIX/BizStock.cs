@@ -1172,7 +1172,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStock), ex);
-                result.errMsg = ex.ToString();
+                result.errMsg = ex.Message;
             }
             return result;
         }

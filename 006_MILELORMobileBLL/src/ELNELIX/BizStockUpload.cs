@@ -326,7 +326,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                res.errmessage = ex.ToString();
+                res.errmessage = ex.Message;
             }
             #endregion
             return res;
@@ -590,7 +590,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                res.errmessage = ex.ToString();
+                res.errmessage = ex.Message;
             }
             #endregion
             return res;
@@ -839,7 +839,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                res.errmessage = ex.ToString();
+                res.errmessage = ex.Message;
             }
             #endregion
             return res;
@@ -1093,7 +1093,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                res.errmessage = ex.ToString();
+                res.errmessage = ex.Message;
             }
             #endregion
             return res;
@@ -1408,7 +1408,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                res.errmessage = ex.ToString();
+                res.errmessage = ex.Message;
             }
             #endregion
             return res;

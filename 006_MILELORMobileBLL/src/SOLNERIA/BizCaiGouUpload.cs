@@ -262,9 +262,9 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             catch (Exception ex)
             {
                 MILELOR.Utility.Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                // The full exception text, including the stack trace, becomes the message returned
+                // The exception's message becomes the message returned
                 // to the caller.
-                rel.errmessage = ex.ToString();
+                rel.errmessage = ex.Message;
             }
             return rel;
         }
@@ -499,7 +499,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             catch (Exception ex)
             {
                 MILELOR.Utility.Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                rel.errmessage = ex.ToString();
+                rel.errmessage = ex.Message;
             }
             return rel;
         }
@@ -723,7 +723,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             catch (Exception ex)
             {
                 MILELOR.Utility.Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                rel.errmessage = ex.ToString();
+                rel.errmessage = ex.Message;
             }
             return rel;
         }

@@ -276,9 +276,9 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), e);
-                // On any exception the caller receives the full exception text as the message, and
+                // On any exception the caller receives the exception's message as the message, and
                 // boolReturn stays false.
-                SaveReturnResult.errmessage = e.ToString();
+                SaveReturnResult.errmessage = e.Message;
             }
             return SaveReturnResult;
         }
@@ -513,7 +513,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), e);
-                SaveReturnResult.errmessage = e.ToString();
+                SaveReturnResult.errmessage = e.Message;
             }
             return SaveReturnResult;
         }
@@ -756,9 +756,9 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), e);
-                // On any exception the caller receives the full exception text, and boolReturn
+                // On any exception the caller receives the exception's message, and boolReturn
                 // stays false.
-                SaveReturnResult.errmessage = e.ToString();
+                SaveReturnResult.errmessage = e.Message;
             }
             return SaveReturnResult;
         }
@@ -998,7 +998,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), e);
-                SaveReturnResult.errmessage = e.ToString();
+                SaveReturnResult.errmessage = e.Message;
             }
             return SaveReturnResult;
         }
@@ -1067,7 +1067,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), e);
-                SaveReturnResult.errmessage = e.ToString();
+                SaveReturnResult.errmessage = e.Message;
             }
             return SaveReturnResult;
         }

@@ -261,8 +261,8 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizPiFaXiaoShouUpload), ex);
-                // The full exception text is returned to the caller as the error message.
-                returnResult.errmessage = ex.ToString();
+                // The exception's message is returned to the caller as the error message.
+                returnResult.errmessage = ex.Message;
             }
             return returnResult;
         }
@@ -504,7 +504,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizPiFaXiaoShouUpload), ex);
-                returnResult.errmessage = ex.ToString();
+                returnResult.errmessage = ex.Message;
             }
             return returnResult;
         }
@@ -737,7 +737,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizPiFaXiaoShouUpload), ex);
-                returnResult.errmessage = ex.ToString();
+                returnResult.errmessage = ex.Message;
             }
             return returnResult;
         }

@@ -908,7 +908,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             catch (Exception e)
             {
                 Log.WriteLog(this.GetType(), e);
-                result.errmessage = e.ToString();
+                result.errmessage = e.Message;
             }
             return result;
         }

@@ -270,7 +270,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;
@@ -525,7 +525,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -794,7 +794,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }

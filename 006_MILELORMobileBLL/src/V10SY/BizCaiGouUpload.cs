@@ -253,10 +253,10 @@ namespace MILELOR.Mobile.BLL.V10SY
             }
             catch (Exception ex)
             {
-                // Any exception is logged, and its full text is returned as the message instead of
+                // Any exception is logged, and its message is returned as the message instead of
                 // being thrown to the caller.
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                saveResult.errmessage = ex.ToString();
+                saveResult.errmessage = ex.Message;
             }
             return saveResult;
         }
@@ -511,7 +511,7 @@ namespace MILELOR.Mobile.BLL.V10SY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                saveResult.errmessage = ex.ToString();
+                saveResult.errmessage = ex.Message;
             }
             return saveResult;
         }
@@ -774,7 +774,7 @@ namespace MILELOR.Mobile.BLL.V10SY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                saveResult.errmessage = ex.ToString();
+                saveResult.errmessage = ex.Message;
             }
             return saveResult;
         }
@@ -1046,7 +1046,7 @@ namespace MILELOR.Mobile.BLL.V10SY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                saveResult.errmessage = ex.ToString();
+                saveResult.errmessage = ex.Message;
             }
             return saveResult;
         }

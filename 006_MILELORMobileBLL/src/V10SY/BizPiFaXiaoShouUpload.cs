@@ -271,8 +271,8 @@ namespace MILELOR.Mobile.BLL.V10SY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizPiFaXiaoShouUpload), ex);
-                // Any exception is logged and its full text returned as the error message.
-                result.errmessage = ex.ToString();
+                // Any exception is logged and its message returned as the error message.
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -525,7 +525,7 @@ namespace MILELOR.Mobile.BLL.V10SY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizPiFaXiaoShouUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -763,7 +763,7 @@ namespace MILELOR.Mobile.BLL.V10SY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizPiFaXiaoShouUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }

@@ -286,9 +286,9 @@ namespace MILELOR.Mobile.BLL.V10SY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                // Any exception is turned into a failed result carrying the full exception text
+                // Any exception is turned into a failed result carrying the exception's message
                 // rather than thrown to the caller.
-                approvePmRes.errmessage = ex.ToString();
+                approvePmRes.errmessage = ex.Message;
             }
             return approvePmRes;
         }
@@ -498,7 +498,7 @@ namespace MILELOR.Mobile.BLL.V10SY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                approvePmRes.errmessage = ex.ToString();
+                approvePmRes.errmessage = ex.Message;
             }
             return approvePmRes;
         }
@@ -711,7 +711,7 @@ namespace MILELOR.Mobile.BLL.V10SY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                approvePmRes.errmessage = ex.ToString();
+                approvePmRes.errmessage = ex.Message;
             }
             return approvePmRes;
         }

@@ -1100,7 +1100,7 @@ namespace MILELOR.Mobile.BLL.V6YY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizAndroidShouYing), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }

@@ -280,8 +280,8 @@ namespace MILELOR.Mobile.BLL.V6YY
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), e);
-                // The full exception text is returned as the error message.
-                Mod.errmessage = e.ToString();
+                // The exception's message is returned as the error message.
+                Mod.errmessage = e.Message;
             }
             return Mod;
         }
@@ -558,7 +558,7 @@ namespace MILELOR.Mobile.BLL.V6YY
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), e);
-                Mod.errmessage = e.ToString();
+                Mod.errmessage = e.Message;
             }
             return Mod;
         }
@@ -843,7 +843,7 @@ namespace MILELOR.Mobile.BLL.V6YY
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), e);
-                Mod.errmessage = e.ToString();
+                Mod.errmessage = e.Message;
             }
             return Mod;
         }
@@ -1118,7 +1118,7 @@ namespace MILELOR.Mobile.BLL.V6YY
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), e);
-                Mod.errmessage = e.ToString();
+                Mod.errmessage = e.Message;
             }
             return Mod;
         }
@@ -1438,8 +1438,8 @@ namespace MILELOR.Mobile.BLL.V6YY
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), e);
-                // The full exception text is returned to the caller as the error message.
-                Mod.errmessage = e.ToString();
+                // The exception's message is returned to the caller as the error message.
+                Mod.errmessage = e.Message;
             }
             return Mod;
         }
@@ -1711,7 +1711,7 @@ namespace MILELOR.Mobile.BLL.V6YY
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), e);
-                Mod.errmessage = e.ToString();
+                Mod.errmessage = e.Message;
             }
             return Mod;
         }

@@ -959,7 +959,7 @@ namespace MILELOR.Mobile.BLL.V6YY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizQianTaiShangChuan), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;

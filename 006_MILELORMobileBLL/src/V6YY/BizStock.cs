@@ -645,7 +645,7 @@ namespace MILELOR.Mobile.BLL.V6YY
             catch (Exception er)
             {
                 Log.WriteLog(this.GetType(), er);
-                model.errMsg = er.ToString();
+                model.errMsg = er.Message;
             }
             return model;
         }

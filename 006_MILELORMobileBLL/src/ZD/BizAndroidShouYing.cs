@@ -1981,7 +1981,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizAndroidShouYing), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }

@@ -272,7 +272,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), e);
-                result.errmessage = e.ToString();
+                result.errmessage = e.Message;
                 return result;
             }
             return result;
@@ -572,7 +572,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), e);
-                result.errmessage = e.ToString();
+                result.errmessage = e.Message;
                 return result;
             }
 
@@ -895,7 +895,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), e);
-                result.errmessage = e.ToString();
+                result.errmessage = e.Message;
                 return result;
             }
             return result;
@@ -1206,7 +1206,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), e);
-                result.errmessage = e.ToString();
+                result.errmessage = e.Message;
                 return result;
             }
             return result;

@@ -235,7 +235,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), e);
-                Result.errmessage = e.ToString();
+                Result.errmessage = e.Message;
             }
             return Result;
         }
@@ -452,7 +452,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), e);
-                Result.errmessage = e.ToString();
+                Result.errmessage = e.Message;
             }
             return Result;
         }
@@ -671,7 +671,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), e);
-                Result.errmessage = e.ToString();
+                Result.errmessage = e.Message;
             }
             return Result;
         }
@@ -884,7 +884,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), e);
-                Result.errmessage = e.ToString();
+                Result.errmessage = e.Message;
             }
             return Result;
         }
@@ -1064,7 +1064,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), e);
-                Result.errmessage = e.ToString();
+                Result.errmessage = e.Message;
             }
             return Result;
         }
@@ -1211,7 +1211,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), e);
-                Result.errmessage = e.ToString();
+                Result.errmessage = e.Message;
             }
             return Result;
         }
@@ -1421,7 +1421,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizQianTaiShangChuan), e);
-                Result.errmessage = e.ToString();
+                Result.errmessage = e.Message;
             }
             return Result;
         }
@@ -1649,7 +1649,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), e);
-                Result.errmessage = e.ToString();
+                Result.errmessage = e.Message;
             }
             return Result;
         }
@@ -1870,7 +1870,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), e);
-                Result.errmessage = e.ToString();
+                Result.errmessage = e.Message;
             }
             return Result;
         }

@@ -282,7 +282,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (System.Exception ex)
             {
                 Log.WriteLog(typeof(BizPiFaXiaoShouUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -598,7 +598,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizPiFaXiaoShouUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -891,7 +891,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizPiFaXiaoShouUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -1187,7 +1187,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizQianTaiShangChuan), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }

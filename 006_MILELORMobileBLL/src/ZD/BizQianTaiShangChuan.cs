@@ -1327,9 +1327,9 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
-                // The full exception text, including the stack, is returned to the caller here,
-                // whereas the approval methods above return only ex.Message.
-                result.errmessage = ex.ToString();
+                // The exception's message is returned to the caller here, as the approval methods
+                // above return it.
+                result.errmessage = ex.Message;
             }
             return result;
         }

@@ -279,7 +279,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -512,7 +512,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -747,7 +747,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -985,7 +985,7 @@ namespace MILELOR.Mobile.BLL.ZD
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }

@@ -241,9 +241,9 @@ namespace MILELOR.Mobile.BLL.ZM
             catch (Exception e)
             {
                 Log.WriteLog(typeof(BizAndroidCaiGouUpload), e);
-                // The full exception text, including the stack trace, is sent back to the caller
+                // The exception's message is sent back to the caller
                 // as the message.
-                model.errmessage = e.ToString();
+                model.errmessage = e.Message;
             }
             return model;
         }

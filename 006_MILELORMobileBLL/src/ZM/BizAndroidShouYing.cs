@@ -1988,7 +1988,7 @@ namespace MILELOR.Mobile.BLL.ZM
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizAndroidShouYing), ex);
-                returnx.errmessage = ex.ToString();
+                returnx.errmessage = ex.Message;
             }
 
             return returnx;

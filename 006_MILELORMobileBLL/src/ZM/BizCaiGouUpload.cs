@@ -288,10 +288,10 @@ namespace MILELOR.Mobile.BLL.ZM
             }
             catch (Exception ex)
             {
-                // Any exception is logged, and its full text, including the stack trace, is
+                // Any exception is logged, and its message is
                 // returned as errmessage with boolReturn still false.
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -1387,7 +1387,7 @@ namespace MILELOR.Mobile.BLL.ZM
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -1707,7 +1707,7 @@ namespace MILELOR.Mobile.BLL.ZM
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -2007,7 +2007,7 @@ namespace MILELOR.Mobile.BLL.ZM
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }

@@ -1177,7 +1177,7 @@ namespace MILELOR.Mobile.BLL.ZM
         }
         /// <summary>
         /// Approves one label print request. It fails with a message when the sheet is missing or
-        /// already approved. Any exception is logged and its full text returned, never rethrown.
+        /// already approved. Any exception is logged and its message returned, never rethrown.
         /// </summary>
         public SaveReturnResult ApproveTm(string branchNo, string sheetNo, string operId)
         {
@@ -1206,7 +1206,7 @@ namespace MILELOR.Mobile.BLL.ZM
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), ex);
-                retu.errmessage = ex.ToString();
+                retu.errmessage = ex.Message;
             }
             return retu;
         }
@@ -1435,7 +1435,7 @@ namespace MILELOR.Mobile.BLL.ZM
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizQianTaiShangChuan), ex);
-                retu.errmessage = ex.ToString();
+                retu.errmessage = ex.Message;
             }
             return retu;
         }
@@ -1668,7 +1668,7 @@ namespace MILELOR.Mobile.BLL.ZM
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), ex);
-                retu.errmessage = ex.ToString();
+                retu.errmessage = ex.Message;
             }
             return retu;
         }
@@ -1890,7 +1890,7 @@ namespace MILELOR.Mobile.BLL.ZM
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), ex);
-                retu.errmessage = ex.ToString();
+                retu.errmessage = ex.Message;
             }
             return retu;
         }

@@ -1073,8 +1073,8 @@ namespace MILELOR.Mobile.BLL.ZM
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizQianTaiShangChuan), ex);
-                // The full exception text, including the stack trace, becomes the error message.
-                sbReturn.errmessage = ex.ToString();
+                // The exception's message becomes the error message.
+                sbReturn.errmessage = ex.Message;
             }
             return sbReturn;
         }

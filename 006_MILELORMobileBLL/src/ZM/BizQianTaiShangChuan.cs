@@ -1431,7 +1431,7 @@ AND a.sheet_no='{0}' ", SqlStr(sheetNo));
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizQianTaiShangChuan), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }

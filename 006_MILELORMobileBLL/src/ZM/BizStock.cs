@@ -1341,7 +1341,7 @@ namespace MILELOR.Mobile.BLL.ZM
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStock), ex);
-                result.errMsg = ex.ToString();
+                result.errMsg = ex.Message;
                 return result;
             }
         }

@@ -336,9 +336,9 @@ namespace MILELOR.Mobile.BLL.ZM
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                // On an exception the full exception text is returned as the error message.
+                // On an exception the exception's message is returned as the error message.
                 // boolReturn keeps whatever value it held before the throw.
-                retModel.errmessage = ex.ToString();
+                retModel.errmessage = ex.Message;
             }
             return retModel;
         }
@@ -797,7 +797,7 @@ namespace MILELOR.Mobile.BLL.ZM
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
                 // The exception text replaces the default failure message.
-                retModel.errmessage = ex.ToString();
+                retModel.errmessage = ex.Message;
             }
             return retModel;
         }
@@ -1340,7 +1340,7 @@ namespace MILELOR.Mobile.BLL.ZM
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
                 // The exception text replaces the default failure message.
-                retModel.errmessage = ex.ToString();
+                retModel.errmessage = ex.Message;
             }
             return retModel;
         }
@@ -1671,7 +1671,7 @@ namespace MILELOR.Mobile.BLL.ZM
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
                 // The exception text replaces the default failure message.
-                retModel.errmessage = ex.ToString();
+                retModel.errmessage = ex.Message;
             }
             return retModel;
         }

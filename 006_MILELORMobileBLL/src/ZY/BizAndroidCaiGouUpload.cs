@@ -239,7 +239,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizAndroidCaiGouUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -453,7 +453,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizAndroidCaiGouUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -686,7 +686,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizAndroidCaiGouUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -933,7 +933,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizAndroidCaiGouUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }

@@ -266,7 +266,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizAndroidLianSuoUpload), ex);
-                resultModel.errmessage = ex.ToString();
+                resultModel.errmessage = ex.Message;
             }
 
             return resultModel;
@@ -472,7 +472,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizAndroidLianSuoUpload), ex);
-                resultModel.errmessage = ex.ToString();
+                resultModel.errmessage = ex.Message;
             }
 
             return resultModel;
@@ -680,7 +680,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizAndroidLianSuoUpload), ex);
-                resultModel.errmessage = ex.ToString();
+                resultModel.errmessage = ex.Message;
             }
 
             return resultModel;
@@ -883,7 +883,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizAndroidLianSuoUpload), ex);
-                resultModel.errmessage = ex.ToString();
+                resultModel.errmessage = ex.Message;
             }
 
             return resultModel;
@@ -1093,7 +1093,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizAndroidLianSuoUpload), ex);
-                resultModel.errmessage = ex.ToString();
+                resultModel.errmessage = ex.Message;
             }
 
             return resultModel;

@@ -2161,7 +2161,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(GetType(), ex);
-                sReturn.errmessage = ex.ToString();
+                sReturn.errmessage = ex.Message;
             }
             return sReturn;
         }

@@ -236,8 +236,8 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                // The error returned to the caller is the full exception text, stack included.
-                results.errmessage = ex.ToString();
+                // The error returned to the caller is the exception's message.
+                results.errmessage = ex.Message;
             }
             return results;
         }
@@ -479,7 +479,7 @@ namespace MILELOR.Mobile.BLL.ZY
         /// <summary>
         /// Approves a saved purchase order the older way. It fails when the sheet does not exist,
         /// is already approved (approve_flag '1'), or has no line with a positive order quantity.
-        /// Only then does it call CheckAllOrder. Exceptions are logged and their full text is
+        /// Only then does it call CheckAllOrder. Exceptions are logged and their message is
         /// returned as the error message.
         /// </summary>
         public SaveReturnResult ApprovePo(string branchNo, string sheetNo, string operId)
@@ -515,7 +515,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                results.errmessage = ex.ToString();
+                results.errmessage = ex.Message;
             }
             return results;
         }
@@ -817,7 +817,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                results.errmessage = ex.ToString();
+                results.errmessage = ex.Message;
             }
             return results;
         }
@@ -1104,7 +1104,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                results.errmessage = ex.ToString();
+                results.errmessage = ex.Message;
             }
             return results;
         }
@@ -1406,7 +1406,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                results.errmessage = ex.ToString();
+                results.errmessage = ex.Message;
             }
             return results;
         }
@@ -1632,7 +1632,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                results.errmessage = ex.ToString();
+                results.errmessage = ex.Message;
             }
             return results;
         }
@@ -1905,7 +1905,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                results.errmessage = ex.ToString();
+                results.errmessage = ex.Message;
             }
             return results;
         }
@@ -2168,7 +2168,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizCaiGouUpload), ex);
-                results.errmessage = ex.ToString();
+                results.errmessage = ex.Message;
             }
             return results;
         }

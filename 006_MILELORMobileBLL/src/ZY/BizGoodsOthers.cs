@@ -391,7 +391,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                ret.errmessage = ex.ToString();
+                ret.errmessage = ex.Message;
             }
             return ret;
         }

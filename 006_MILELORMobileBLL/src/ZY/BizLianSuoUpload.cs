@@ -322,9 +322,9 @@ namespace MILELOR.Mobile.BLL.ZY{
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), ex);
 
-                // The full exception text, including the stack trace, is returned to the caller as
+                // The exception's message is returned to the caller as
                 // the error message.
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;
@@ -613,7 +613,7 @@ namespace MILELOR.Mobile.BLL.ZY{
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), ex);
 
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;
@@ -901,7 +901,7 @@ namespace MILELOR.Mobile.BLL.ZY{
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), ex);
 
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;
@@ -1170,7 +1170,7 @@ namespace MILELOR.Mobile.BLL.ZY{
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), ex);
 
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;
@@ -1418,7 +1418,7 @@ namespace MILELOR.Mobile.BLL.ZY{
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), ex);
 
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;
@@ -1617,7 +1617,7 @@ namespace MILELOR.Mobile.BLL.ZY{
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), ex);
 
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;
@@ -1898,7 +1898,7 @@ namespace MILELOR.Mobile.BLL.ZY{
             {
                 Log.WriteLog(typeof(BizQianTaiShangChuan), ex);
 
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
 
@@ -2179,7 +2179,7 @@ namespace MILELOR.Mobile.BLL.ZY{
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), ex);
 
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
 
@@ -2452,7 +2452,7 @@ namespace MILELOR.Mobile.BLL.ZY{
             {
                 Log.WriteLog(typeof(BizLianSuoUpload), ex);
 
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
 

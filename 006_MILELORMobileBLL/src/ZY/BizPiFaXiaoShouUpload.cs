@@ -312,9 +312,9 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
-                // A failure is reported as the full exception text and never rethrown, so callers
+                // A failure is reported as the exception's message and never rethrown, so callers
                 // see it only through errmessage.
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -620,7 +620,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -901,7 +901,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }
@@ -1208,7 +1208,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(this.GetType(), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
             return result;
         }

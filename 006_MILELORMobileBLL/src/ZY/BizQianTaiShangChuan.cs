@@ -1372,7 +1372,7 @@ WHERE a.sheet_no=b.sheet_no and abs(b.sub_amount- b.valid_price*b.in_qty) > 0.05
             catch (System.Exception exp)
             {
                 Log.WriteLog(typeof(BizQianTaiShangChuan),exp);
-                returnResult.errmessage = exp.ToString();
+                returnResult.errmessage = exp.Message;
             }
 
             return returnResult;

@@ -346,7 +346,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;
@@ -604,7 +604,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;
@@ -845,7 +845,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;
@@ -1095,7 +1095,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;
@@ -1404,7 +1404,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;
@@ -1690,7 +1690,7 @@ namespace MILELOR.Mobile.BLL.ZY
             catch (Exception ex)
             {
                 Log.WriteLog(typeof(BizStockUpload), ex);
-                result.errmessage = ex.ToString();
+                result.errmessage = ex.Message;
             }
 
             return result;

@@ -57,9 +57,9 @@ namespace MILELOR.Food.BLL.System
             {
                 MILELOR.Utility.Log.WriteLog(typeof(RuKuYanShouDan), ex);
                 // Any exception, including one from the remote proxy, is reported as code 4004
-                // with the full exception text.
+                // with the exception's message.
                 result.sErrCode = 4004.ToStringEx();
-                result.errMsg = ex.ToString();
+                result.errMsg = ex.Message;
 
             }
             return result;

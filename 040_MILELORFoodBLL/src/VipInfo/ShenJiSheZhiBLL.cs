@@ -106,7 +106,7 @@ namespace MILELOR.Food.BLL.VipInfo
             catch (Exception ex)
             {
                 LogBLL.BugWrite(ex);
-                retResult.errmessage = ex.ToString();
+                retResult.errmessage = ex.Message;
             }
             return retResult;
         }
@@ -198,7 +198,7 @@ namespace MILELOR.Food.BLL.VipInfo
             catch (Exception ex)
             {
                 LogBLL.BugWrite(ex);
-                retResult.errmessage = ex.ToString();
+                retResult.errmessage = ex.Message;
             }
             return retResult;
         }
@@ -254,7 +254,7 @@ namespace MILELOR.Food.BLL.VipInfo
             catch (Exception ex)
             {
                 LogBLL.BugWrite(ex);
-                retResult.errmessage = ex.ToString();
+                retResult.errmessage = ex.Message;
             }
             return retResult;
         }
@@ -311,7 +311,7 @@ namespace MILELOR.Food.BLL.VipInfo
             catch (Exception ex)
             {
                 LogBLL.BugWrite(ex);
-                retResult.errmessage = ex.ToString();
+                retResult.errmessage = ex.Message;
             }
             return retResult;
         }
