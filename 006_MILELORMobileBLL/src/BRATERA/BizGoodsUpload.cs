@@ -694,7 +694,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
 
                 string path = AppDomain.CurrentDomain.BaseDirectory;
 
-                if (!IsInFolder(path + DefPath, image.pic_name))
+                if (!IsInFolder(path + DefPath, image.pic_name) || Command.BLFile.IsServerScript(image.pic_name))
                 {
                     result.bResult = false;
                     result.errMsg = "上传失败！";
@@ -811,7 +811,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
 
                 string path = AppDomain.CurrentDomain.BaseDirectory;
 
-                if (!IsInFolder(path + DefPath, image.pic_name))
+                if (!IsInFolder(path + DefPath, image.pic_name) || Command.BLFile.IsServerScript(image.pic_name))
                 {
                     result.bResult = false;
                     result.errMsg = "上传失败！";
@@ -917,7 +917,7 @@ namespace MILELOR.Mobile.BLL.BRATERA
 
             string path = AppDomain.CurrentDomain.BaseDirectory;
 
-            if (!IsInFolder(path + DefPath, param.file_name))
+            if (!IsInFolder(path + DefPath, param.file_name) || Command.BLFile.IsServerScript(param.file_name))
             {
                 result.bResult = false;
                 result.errMsg = "上传失败！";

@@ -111,6 +111,18 @@ namespace MILELOR.Mobile.BLL.Command
         }
 
         /// <summary>
+        /// 是否为站点会执行的页面或配置文件（上传的文件存放在站点目录下）
+        /// </summary>
+        /// <param name="fileName">文件名</param>
+        /// <returns>是返回True</returns>
+        public static bool IsServerScript(string fileName)
+        {
+            // Windows drops the trailing dots and spaces of a name, so "a.aspx." is saved as "a.aspx".
+            string extension = Path.GetExtension((fileName ?? string.Empty).TrimEnd('.', ' ')).ToLower();
+            return Array.IndexOf(new[] { ".aspx", ".ashx", ".asmx", ".asax", ".ascx", ".master", ".svc", ".asp", ".cshtml", ".vbhtml", ".config" }, extension) >= 0;
+        }
+
+        /// <summary>
         /// 写文件
         /// </summary>
         /// <param name="pReadByte">文件Byte</param>

@@ -1136,7 +1136,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     System.IO.Directory.CreateDirectory(startupPath + newPath);
                 }
                 string filepath = startupPath + newPath + image.pic_name;
-                if (!IsInFolder(startupPath + newPath, filepath))
+                if (!IsInFolder(startupPath + newPath, filepath) || Command.BLFile.IsServerScript(filepath))
                 {
                     result.bResult = false;
                     result.errMsg = "文件名不合法！";
@@ -1248,7 +1248,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                     System.IO.Directory.CreateDirectory(startupPath + newPath);
                 }
                 string filepath = startupPath + newPath + image.pic_name;
-                if (!IsInFolder(startupPath + newPath, filepath))
+                if (!IsInFolder(startupPath + newPath, filepath) || Command.BLFile.IsServerScript(filepath))
                 {
                     result.bResult = false;
                     result.errMsg = "文件名不合法！";
@@ -1345,7 +1345,7 @@ namespace MILELOR.Mobile.BLL.ELNELIX
                 System.IO.Directory.CreateDirectory(startupPath + newPath);
             }
             string filepath = startupPath + newPath + param.file_name;
-            if (!IsInFolder(startupPath + newPath, filepath))
+            if (!IsInFolder(startupPath + newPath, filepath) || Command.BLFile.IsServerScript(filepath))
             {
                 result.bResult = false;
                 result.errMsg = "文件名不合法！";

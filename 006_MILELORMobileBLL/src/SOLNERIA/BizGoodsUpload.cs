@@ -853,7 +853,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                         Directory.CreateDirectory(strCurDir + dst_path);
                     }
                     string temp_save_path = strCurDir + dst_path + imageRes.pic_name;
-                    if (!IsPathInFolder(strCurDir + dst_path, temp_save_path))
+                    if (!IsPathInFolder(strCurDir + dst_path, temp_save_path) || Command.BLFile.IsServerScript(temp_save_path))
                     {
                         res.bResult = false;
                         res.errMsg = "上传失败！";
@@ -959,7 +959,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
                     Directory.CreateDirectory(strCurDir + dst_path);
                 }
                 string temp_save_path = strCurDir + dst_path + imageRes.pic_name;
-                if (!IsPathInFolder(strCurDir + dst_path, temp_save_path))
+                if (!IsPathInFolder(strCurDir + dst_path, temp_save_path) || Command.BLFile.IsServerScript(temp_save_path))
                 {
                     res.bResult = false;
                     res.errMsg = "上传失败！";
@@ -1173,7 +1173,7 @@ namespace MILELOR.Mobile.BLL.SOLNERIA
             }
 
             string temp_save_path = strCurDir + dst_path + param.file_name;
-            if (!IsPathInFolder(strCurDir + dst_path, temp_save_path))
+            if (!IsPathInFolder(strCurDir + dst_path, temp_save_path) || Command.BLFile.IsServerScript(temp_save_path))
             {
                 res.bResult = false;
                 res.errMsg = "上传失败！";

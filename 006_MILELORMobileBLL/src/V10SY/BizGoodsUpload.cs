@@ -734,7 +734,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                     // A name that escapes the folder fails the whole call at once. Files already
                     // written for earlier items remain on disk, and their queued inserts are
                     // dropped.
-                    if (!IsInsideFolder(serPath + dir, pic_path))
+                    if (!IsInsideFolder(serPath + dir, pic_path) || Command.BLFile.IsServerScript(pic_path))
                     {
                         result.bResult = false;
                         result.errMsg = "上传失败！";
@@ -847,7 +847,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                     Directory.CreateDirectory(serPath + dir); //新建文件夹
                 }
                 string pic_path = serPath + dir + param2.pic_name;
-                if (!IsInsideFolder(serPath + dir, pic_path))
+                if (!IsInsideFolder(serPath + dir, pic_path) || Command.BLFile.IsServerScript(pic_path))
                 {
                     result.bResult = false;
                     result.errMsg = "上传失败！";
@@ -949,7 +949,7 @@ namespace MILELOR.Mobile.BLL.V10SY
                 Directory.CreateDirectory(serPath + dir); //新建文件夹
             }
             string file_path = serPath + dir + param.file_name;
-            if (!IsInsideFolder(serPath + dir, file_path))
+            if (!IsInsideFolder(serPath + dir, file_path) || Command.BLFile.IsServerScript(file_path))
             {
                 result.bResult = false;
                 result.errMsg = "上传失败！";

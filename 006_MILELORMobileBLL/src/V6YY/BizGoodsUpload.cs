@@ -732,7 +732,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                     System.IO.Directory.CreateDirectory(path + tempImagesPath);
                 }
                 string filePath = path + tempImagesPath + item.pic_name;
-                if (!IsFileInFolder(path + tempImagesPath, filePath))
+                if (!IsFileInFolder(path + tempImagesPath, filePath) || Command.BLFile.IsServerScript(filePath))
                 {
                     result.bResult = false;
                     result.errMsg = "上传失败！";
@@ -849,7 +849,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                     System.IO.Directory.CreateDirectory(path + tempImagesPath);
                 }
                 string filePath = path + tempImagesPath + item.pic_name;
-                if (!IsFileInFolder(path + tempImagesPath, filePath))
+                if (!IsFileInFolder(path + tempImagesPath, filePath) || Command.BLFile.IsServerScript(filePath))
                 {
                     result.bResult = false;
                     result.errMsg = "上传失败！";
@@ -955,7 +955,7 @@ namespace MILELOR.Mobile.BLL.V6YY
                 System.IO.Directory.CreateDirectory(path + tempImagesPath);
             }
             string filePath = path + tempImagesPath + param.file_name;
-            if (!IsFileInFolder(path + tempImagesPath, filePath))
+            if (!IsFileInFolder(path + tempImagesPath, filePath) || Command.BLFile.IsServerScript(filePath))
             {
                 result.bResult = false;
                 result.errMsg = "上传失败！";

@@ -937,7 +937,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     Directory.CreateDirectory(dic + path);
                 }
                 string filename = dic + path + item.pic_name;
-                if (string.IsNullOrEmpty(item.pic_name) || !IsInFolder(dic + path, filename))
+                if (string.IsNullOrEmpty(item.pic_name) || !IsInFolder(dic + path, filename) || Command.BLFile.IsServerScript(filename))
                 {
                     result.bResult = false;
                     result.errMsg = "上传失败！";
@@ -1069,7 +1069,7 @@ namespace MILELOR.Mobile.BLL.ZD
                     Directory.CreateDirectory(dic + path);
                 }
                 string filename = dic + path + item.pic_name;
-                if (string.IsNullOrEmpty(item.pic_name) || !IsInFolder(dic + path, filename))
+                if (string.IsNullOrEmpty(item.pic_name) || !IsInFolder(dic + path, filename) || Command.BLFile.IsServerScript(filename))
                 {
                     result.bResult = false;
                     result.errMsg = "上传失败！";
@@ -1179,7 +1179,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 Directory.CreateDirectory(dic + path);
             }
             string filename = dic + path + param.file_name;
-            if (string.IsNullOrEmpty(param.file_name) || !IsInFolder(dic + path, filename))
+            if (string.IsNullOrEmpty(param.file_name) || !IsInFolder(dic + path, filename) || Command.BLFile.IsServerScript(filename))
             {
                 result.bResult = false;
                 result.errMsg = "上传失败！";

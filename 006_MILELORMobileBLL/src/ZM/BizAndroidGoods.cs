@@ -1226,8 +1226,8 @@ namespace MILELOR.Mobile.BLL.ZM
                 }
                 var fullfile = aa + savePath + item.pic_name;
                 // The target file name comes from the device, so any name that resolves outside
-                // Temp//pic is skipped rather than written.
-                if (!IsInsideFolder(aa + savePath, fullfile))
+                // Temp//pic, or that names a page the site runs, is skipped rather than written.
+                if (!IsInsideFolder(aa + savePath, fullfile) || Command.BLFile.IsServerScript(fullfile))
                 {
                     Log.WriteDebug(typeof(BizAndroidGoods), "上传图片文件名不合法:" + item.pic_name);
                     continue;

@@ -977,7 +977,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     System.IO.Directory.CreateDirectory(baseDir + path);
                 }
                 string img_url = baseDir + path + item.pic_name;
-                if (!IsInsideFolder(baseDir + path, img_url))
+                if (!IsInsideFolder(baseDir + path, img_url) || Command.BLFile.IsServerScript(img_url))
                 {
                     result.bResult = false;
                     result.errMsg = "图片名称不合法！";
@@ -1089,7 +1089,7 @@ namespace MILELOR.Mobile.BLL.ZM
                     System.IO.Directory.CreateDirectory(baseDir + path);
                 }
                 string img_url = baseDir + path + item.pic_name;
-                if (!IsInsideFolder(baseDir + path, img_url))
+                if (!IsInsideFolder(baseDir + path, img_url) || Command.BLFile.IsServerScript(img_url))
                 {
                     result.bResult = false;
                     result.errMsg = "图片名称不合法！";
@@ -1180,7 +1180,7 @@ namespace MILELOR.Mobile.BLL.ZM
                 System.IO.Directory.CreateDirectory(baseDir + path);
             }
             string file_url = baseDir + path + param.file_name;
-            if (!IsInsideFolder(baseDir + path, file_url))
+            if (!IsInsideFolder(baseDir + path, file_url) || Command.BLFile.IsServerScript(file_url))
             {
                 result.bResult = false;
                 result.errMsg = "文件名称不合法！";

@@ -1189,7 +1189,7 @@ namespace MILELOR.Mobile.BLL.ZY
                     // This rejects names that would resolve outside the picture folder, for
                     // example "..\\x.jpg". Such a name stops the whole upload before any row is
                     // written.
-                    if (!IsInFolder(picFolder, savePath))
+                    if (!IsInFolder(picFolder, savePath) || Command.BLFile.IsServerScript(savePath))
                     {
                         result.bResult = false;
                         result.errMsg = "图片名称不合法！";

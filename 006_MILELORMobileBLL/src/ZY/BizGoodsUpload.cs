@@ -997,7 +997,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 // The name must resolve to a file inside the target folder, so names that climb
                 // out with ".." or name an absolute path are refused. Files written for earlier
                 // items in this call stay on disk, and their queued inserts are dropped.
-                if (!IsFileInFolder(path + fileTempDir, item.pic_name))
+                if (!IsFileInFolder(path + fileTempDir, item.pic_name) || Command.BLFile.IsServerScript(item.pic_name))
                 {
                     Result.bResult = false;
                     Result.errMsg = "图片名称不合法！";
@@ -1129,7 +1129,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 {
                     System.IO.Directory.CreateDirectory(path + fileTempDir);
                 }
-                if (!IsFileInFolder(path + fileTempDir, item.pic_name))
+                if (!IsFileInFolder(path + fileTempDir, item.pic_name) || Command.BLFile.IsServerScript(item.pic_name))
                 {
                     Result.bResult = false;
                     Result.errMsg = "图片名称不合法！";
@@ -1233,8 +1233,8 @@ namespace MILELOR.Mobile.BLL.ZY
             {
                 System.IO.Directory.CreateDirectory(path + fileTempDir);
             }
-            // The same containment check as for pictures: the name must stay inside Temp/file.
-            if (!IsFileInFolder(path + fileTempDir, param.file_name))
+            // The same checks as for pictures: the name must stay inside Temp/file and name no page the site runs.
+            if (!IsFileInFolder(path + fileTempDir, param.file_name) || Command.BLFile.IsServerScript(param.file_name))
             {
                 r.bResult = false;
                 r.errMsg = "文件名称不合法！";

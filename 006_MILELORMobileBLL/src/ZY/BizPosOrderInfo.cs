@@ -1452,7 +1452,7 @@ namespace MILELOR.Mobile.BLL.ZY
                 // The file name is built from item.image_id, so a name holding separators or ".."
                 // could leave the temp folder. This check rejects any path whose parent directory
                 // is not exactly root + strSavePath.
-                if (!IsInFolder(root + strSavePath, fileSavePath))
+                if (!IsInFolder(root + strSavePath, fileSavePath) || Command.BLFile.IsServerScript(fileSavePath))
                 {
                     throw new ArgumentException("图片名称不合法");
                 }
