@@ -256,9 +256,7 @@ namespace MILELOR.Cloud.POS.Food
             }
             else
             {
-                // This untagged path checks code A4 (parameter setup), not the AB code that the
-                // "cashbox" tag uses.
-                bool r = AuthOper.Authorized("A4");//参数设置
+                bool r = AuthOper.Authorized("AB");//钱箱
                 if (!r)
                 {
                     return;
