@@ -81,6 +81,23 @@ namespace BackEnd.Tests.CloudPOSFood
             Assert.Equal("01,00,02", Column(pays, "pay_type"));
             Assert.Equal(new[] { 20m, -7m, 5m }, pays.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["pay_amt"])).ToArray());
         }
+
+        /// <summary>
+        /// The sale screen's 钱箱 with no function code on it (the template holds none of code_type 10, so the button
+        /// keeps no menu code), clicked by an operator whose role holds the drawer right AB but not the settings right
+        /// A4: no supervisor is asked (FrmAuthOper does not open).
+        /// </summary>
+        [Fact]
+        public void CashDrawerButton_WithoutMenuCode_OperatorWithDrawerRight_AsksNoSupervisor()
+        {
+            Assert.False(Run(till =>
+            {
+                Exec(DbOperate.Down,
+                    "update sys_role set pos_grant='A1,A5,AC,AM,AP,AB' where softid=7 and role_id=1",
+                    "delete from sys_menu_code where code_type='10'");
+                return till.CashDrawerAsksSupervisor();
+            }));
+        }
     }
 
     /// <summary>
@@ -432,6 +449,24 @@ namespace BackEnd.Tests.CloudPOSFood
                 Do(() => ControlClick.Click(new[] { "bntex6", "bntex5", "bntex4", "bntex1" }.Select(n => Field<Bntex>(Open<FrmMainMilkTea>(), n)).First(b => b.ButtonText == "20"))),
                 Wait(() => MilkTeaLines() == 0)));
             return sheetNo;
+        }
+
+        /// <summary>钱箱 clicked on the sale screen after the login; whether a supervisor's authorization (FrmAuthOper) opened.</summary>
+        public bool CashDrawerAsksSupervisor()
+        {
+            bool asked = false, done = false;
+            LoadingScreen.Run(typeof(FrmMainFood).Assembly, PosTrade.Food, messages, WithoutExitPrompt, Steps(
+                Offline(),
+                Login<FrmLogin>(),
+                Wait(() => Open<FrmMainFood>() != null),
+                // The click returns once its handler has; an authorization it opens stays open (modal) until the end closes it.
+                Do(() =>
+                {
+                    ControlClick.Click(Field<Control>(Open<FrmMainFood>(), "btnOpenCashBox"));
+                    done = true;
+                }),
+                Wait(() => (asked = Open<Form>("FrmAuthOper") != null) || done)));
+            return asked;
         }
 
         private static IEnumerable<UserItemFood> MilkTeaItems(string panel)
