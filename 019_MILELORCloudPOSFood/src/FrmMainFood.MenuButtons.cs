@@ -529,7 +529,7 @@ namespace MILELOR.Cloud.POS.Food
             else
             {
                 //授权
-                if (!AuthOper.Authorized("A4"))
+                if (!AuthOper.Authorized("AH"))
                 {
                     return;
                 }

@@ -310,8 +310,7 @@ namespace MILELOR.Cloud.POS.Food
             }
             else
             {
-                // This untagged path checks A4, while the "queryitem" tag checks AH.
-                bool r = AuthOper.Authorized("A4");//参数设置
+                bool r = AuthOper.Authorized("AH");//商品查询
                 if (!r)
                 {
                     return;
