@@ -13,10 +13,7 @@ namespace MILELOR.Cloud.POS.Model
 
         public string branch_name { get; set; }
         public int item_id { get; set; }
-        /// <summary>
-        /// An int here, unlike the string names on other item classes.
-        /// </summary>
-        public int item_name { get; set; }
+        public string item_name { get; set; }
         public decimal? stock_qty { get; set; }
 
         /// <summary>
