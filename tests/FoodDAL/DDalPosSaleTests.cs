@@ -10,14 +10,14 @@ using Xunit;
 namespace BackEnd.Tests.FoodDAL
 {
     /// <summary>
-    /// Booking approval, table status update and deal detail through 041's MySQL PosSale DALs, on
-    /// the MariaDB that .ci/run starts (database bwtest).
+    /// Booking approval, adding a table, table status update and deal detail through 041's MySQL
+    /// PosSale DALs, on the MariaDB that .ci/run starts (database bwtest).
     /// </summary>
     [Collection("MySQL")]
     public class DDalPosSaleTests : IDisposable
     {
         private static readonly string[] Tables = { "bi_bookingdesk_master", "bi_bookingdesk_detail", "pos_detail_temp",
-            "pos_detailcs_temp", "pos_detailtaste_temp", "bi_deskroom_status", "bi_payinfo", "pos_dealflow" };
+            "pos_detailcs_temp", "pos_detailtaste_temp", "bi_deskroom_status", "bi_payinfo", "pos_dealflow", "bi_deskroom" };
 
         public DDalPosSaleTests()
         {
@@ -36,6 +36,8 @@ namespace BackEnd.Tests.FoodDAL
             DBHelperMySQL.ExecuteSql("create table pos_dealflow(softid int, deal_no varchar(20), pay_way varchar(6), app_type varchar(2), branch_jg varchar(6), jh varchar(4), "
                 + "work_no varchar(4), oper_id varchar(4), start_time datetime, end_time datetime, coin_rate decimal(8,4), fini_amt decimal(16,4), up_amt decimal(16,4), "
                 + "up_flag varchar(1), jxc_date datetime)");
+            DBHelperMySQL.ExecuteSql("create table bi_deskroom(softid int not null default 0, branch_jg varchar(20), dr_no varchar(20), dr_name varchar(100), "
+                + "salearea_no varchar(20), drtype_no varchar(20), dr_sort int, dr_memo varchar(255), last_date datetime, last_change int)");
         }
 
         public void Dispose()
@@ -98,6 +100,18 @@ namespace BackEnd.Tests.FoodDAL
             List<pos_dealflow> rows = new DalPosDealFlow().GetDealDetail(new pos_dealflow { softid = 1, deal_no = "D1" });
 
             Assert.Equal(new[] { "Card" }, rows.Select(r => r.pay_way));
+        }
+
+        /// <summary>
+        /// A table added for a shop can be deleted again by that shop.
+        /// </summary>
+        [Fact]
+        public void DeskRoomAdd_ThenDeleteBySoftid_FindsTheTable()
+        {
+            var dal = new DalDeskRoom();
+
+            Assert.True(dal.Add(new bi_deskroomParam { softid = 1, branch_jg = "0001", dr_no = "0007", dr_name = "7" }));
+            Assert.True(dal.Delete(1, "0001", "0007"));
         }
     }
 }

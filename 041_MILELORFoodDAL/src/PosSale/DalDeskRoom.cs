@@ -67,13 +67,10 @@ namespace MILELOR.Food.DAL.PosSale
         public bool Add(bi_deskroomParam model)
         {
             StringBuilder strSql = new StringBuilder();
-            // softid is not in the column list, so the row gets the column default, not
-            // model.softid. Update and Delete filter on softid, so they may not find a row added
-            // here.
             strSql.Append("insert into bi_deskroom(");
-            strSql.Append("branch_jg,dr_no,salearea_no,drtype_no,dr_name,dr_sort,dr_memo,last_date,last_change)");
+            strSql.Append("softid,branch_jg,dr_no,salearea_no,drtype_no,dr_name,dr_sort,dr_memo,last_date,last_change)");
             strSql.Append(" values (");
-            strSql.Append("@branch_jg,@dr_no,@salearea_no,@drtype_no,@dr_name,@dr_sort,@dr_memo,@last_date,@last_change)");
+            strSql.Append("@softid,@branch_jg,@dr_no,@salearea_no,@drtype_no,@dr_name,@dr_sort,@dr_memo,@last_date,@last_change)");
             MySqlParameter[] parameters = {
 					new MySqlParameter("@branch_jg", MySqlDbType.VarChar,4),
 					new MySqlParameter("@dr_no", MySqlDbType.VarChar,10),
@@ -83,7 +80,8 @@ namespace MILELOR.Food.DAL.PosSale
 					new MySqlParameter("@dr_sort", MySqlDbType.Int32,4),
 					new MySqlParameter("@dr_memo", MySqlDbType.VarChar,50),
 					new MySqlParameter("@last_date", MySqlDbType.DateTime),
-					new MySqlParameter("@last_change", MySqlDbType.Int32,4)};
+					new MySqlParameter("@last_change", MySqlDbType.Int32,4),
+					new MySqlParameter("@softid", MySqlDbType.Int32,4)};
             parameters[0].Value = model.branch_jg;
             parameters[1].Value = model.dr_no;
             parameters[2].Value = model.salearea_no;
@@ -95,6 +93,7 @@ namespace MILELOR.Food.DAL.PosSale
             // New rows always start with last_change 1. Update replaces it with the value from
             // GetLastChg.
             parameters[8].Value = 1;
+            parameters[9].Value = model.softid;
             if (DBHelperMySQL.ExecuteSql(strSql.ToString(), parameters) > 0)
             {
                 return true;
@@ -118,9 +117,9 @@ namespace MILELOR.Food.DAL.PosSale
                 {
                     StringBuilder strSql = new StringBuilder();
                     strSql.Append("insert into bi_deskroom(");
-                    strSql.Append("branch_jg,dr_no,salearea_no,drtype_no,dr_name,dr_sort,dr_memo,last_date,last_change)");
+                    strSql.Append("softid,branch_jg,dr_no,salearea_no,drtype_no,dr_name,dr_sort,dr_memo,last_date,last_change)");
                     strSql.Append(" values (");
-                    strSql.Append("@branch_jg,@dr_no,@salearea_no,@drtype_no,@dr_name,@dr_sort,@dr_memo,@last_date,@last_change)");
+                    strSql.Append("@softid,@branch_jg,@dr_no,@salearea_no,@drtype_no,@dr_name,@dr_sort,@dr_memo,@last_date,@last_change)");
                     MySqlParameter[] parameters = {
 					new MySqlParameter("@branch_jg", MySqlDbType.VarChar,4),
 					new MySqlParameter("@dr_no", MySqlDbType.VarChar,10),
@@ -130,7 +129,8 @@ namespace MILELOR.Food.DAL.PosSale
 					new MySqlParameter("@dr_sort", MySqlDbType.Int32,4),
 					new MySqlParameter("@dr_memo", MySqlDbType.VarChar,50),
 					new MySqlParameter("@last_date", MySqlDbType.DateTime),
-					new MySqlParameter("@last_change", MySqlDbType.Int32,4)};
+					new MySqlParameter("@last_change", MySqlDbType.Int32,4),
+					new MySqlParameter("@softid", MySqlDbType.Int32,4)};
                     parameters[0].Value = model.branch_jg;
                     parameters[1].Value = model.dr_no;
                     parameters[2].Value = model.salearea_no;
@@ -140,6 +140,7 @@ namespace MILELOR.Food.DAL.PosSale
                     parameters[6].Value = model.dr_memo;
                     parameters[7].Value = DateTimeEx.GetNowLongDate;
                     parameters[8].Value = 1;
+                    parameters[9].Value = model.softid;
 
                     lst.Add(new CommandInfo(parameters, strSql.ToString()));
                 }
