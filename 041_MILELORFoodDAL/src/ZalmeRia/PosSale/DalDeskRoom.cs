@@ -363,11 +363,10 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
              {
                  builder.Append(" and ( dr_no=@dr_no)");
              }
-             // The parameter sizes here differ from the ones used in the other methods.
              SqlParameter[] parameters ={  
                                            new SqlParameter("@softid", SqlDbType.Int),
                                            new SqlParameter("@branch_jg", SqlDbType.VarChar,4),
-					                       new SqlParameter("@dr_no", SqlDbType.VarChar,4)};
+					                       new SqlParameter("@dr_no", SqlDbType.VarChar,30)};
              parameters[0].Value = condition.softid;
              parameters[1].Value = condition.branch_jg;
              parameters[2].Value = condition.dr_no;
