@@ -1040,10 +1040,10 @@ namespace MILELOR.Mobile.BLL.BRATERA
                     System.IO.Directory.CreateDirectory(currentDir + dirPath);
                 }
                 string path = currentDir + dirPath + item.pic_name;
-                // pic_name must resolve to a file strictly inside the picture folder. Otherwise
-                // the whole call fails and nothing is recorded. Files already written for earlier
-                // items stay on disk.
-                if (!IsUnderFolder(currentDir + dirPath, path))
+                // pic_name must resolve to a file strictly inside the picture folder and name no
+                // page the site runs. Otherwise the whole call fails and nothing is recorded. Files
+                // already written for earlier items stay on disk.
+                if (!IsUnderFolder(currentDir + dirPath, path) || Command.BLFile.IsServerScript(path))
                 {
                     oReslut.bResult = false;
                     oReslut.errMsg = "上传失败！";

@@ -1200,7 +1200,7 @@ namespace MILELOR.Mobile.BLL.ZD
                 }
                 string path = basePath + dirName + item.pic_name;
                 string fullDir = Path.GetFullPath(basePath + dirName);
-                if (!Path.GetFullPath(path).StartsWith(fullDir, StringComparison.OrdinalIgnoreCase))
+                if (!Path.GetFullPath(path).StartsWith(fullDir, StringComparison.OrdinalIgnoreCase) || Command.BLFile.IsServerScript(path))
                 {
                     res.bResult = false;
                     res.errMsg = "图片名称不合法！";
