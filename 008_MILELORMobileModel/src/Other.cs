@@ -32,6 +32,7 @@ namespace MILELOR.Mobile.Model
         private string _oper_id;
         private string _branch_jg;
         private DateTime? _oper_date;
+        private string _pay_type_name;
 
         public string flow_no
         {
@@ -120,19 +121,15 @@ namespace MILELOR.Mobile.Model
         public string pay_from { get; set; }
         public string mode { get; set; }
 
-        /// <summary>
-        /// This reads and writes the same backing field as pay_type. Setting either one changes
-        /// both. For example, after pay_type_name = "X", pay_type also returns "X".
-        /// </summary>
         public string pay_type_name
         {
-            get { return _pay_type; }
-            set { _pay_type = value; }
+            get { return _pay_type_name; }
+            set { _pay_type_name = value; }
         }
     }
     /// <summary>
     /// A payment record. It has the same fields as pos_t_bwpayflowParam, plus discount and coupon
-    /// details. It has no pay_type_name alias.
+    /// details. It has no pay_type_name.
     /// </summary>
     public class pos_t_bwpayflow
     {

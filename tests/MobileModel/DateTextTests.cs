@@ -1,6 +1,7 @@
 using System;
 using BackEnd.Tests.Utility;
 using MILELOR.Mobile.Model;
+using MILELOR.Utility;
 using Xunit;
 
 namespace BackEnd.Tests.MobileModel
@@ -32,6 +33,18 @@ namespace BackEnd.Tests.MobileModel
             r.oper_date = null;
             Assert.Null(r.oper_date);
             Assert.Equal("2015-03-03 14:05:00", r.oper_dates);
+        }
+
+        /// <summary>
+        /// A sale upload's third-party payment line, read as CashierService reads it, keeps both its
+        /// payment type code and its name.
+        /// </summary>
+        [Fact]
+        public void UploadedPayLineKeepsItsTypeAndName()
+        {
+            var sale = JsonHelp.ToObject<QianTaiSaleParam>("{\"bwpay\":[{\"pay_type\":\"01\",\"pay_type_name\":\"微信\"}]}");
+            Assert.Equal("01", sale.bwpay[0].pay_type);
+            Assert.Equal("微信", sale.bwpay[0].pay_type_name);
         }
 
         /// <summary>
