@@ -407,15 +407,29 @@ namespace MILELOR.Food.POS.BLL
                 param.branch_no = SysParam.BranchNo;
                 param.jh_no = SysParam.Jh;
                 param.code_type = "40";
-                // On save, only fast food maps to "01" and every other trade is saved as "02".
-                // This differs from the four-way mapping used when reading.
-                if (SysParam.Trade == PosTrade.FastFood)
+                // Saved under the more_flag and menu_type that BindDisRateSet reads back.
+                param.more_flag = "1";
+                switch (SysParam.Trade)
                 {
-                    param.menu_type = "01";
-                }
-                else
-                {
-                    param.menu_type = "02";
+                    case PosTrade.FastFood:
+                        param.menu_type = "01";
+                        break;
+
+                    case PosTrade.Restaurant:
+                        param.menu_type = "02";
+                        break;
+
+                    case PosTrade.Hotel:
+                        param.menu_type = "03";
+                        break;
+
+                    case PosTrade.Cafeteria:
+                        param.menu_type = "04";
+                        break;
+
+                    default:
+                        param.menu_type = "01";
+                        break;
                 }
                 if (SysParam.IsCloudModel)
                 {
