@@ -86,14 +86,14 @@ namespace MILELOR.Food.POS.BLL
                 item.jh_no = posSale.master.jh_no;
                 // The title is read from system setting "1001" for every line.
                 item.sTitle = BizSystem.GetValue("1001", false);
-                item.desk_date = posSale.saleDesk.desk_date;
-                item.man_nums = posSale.saleDesk.man_nums;
+                item.desk_date = posSale.saleDesk?.desk_date;
+                item.man_nums = posSale.saleDesk?.man_nums;
                 item.settle_date = posSale.master.settle_date;
                 item.print_name = PosConfig.PosInstance.PrintSetup.PrinterName;
-                item.service_amt = posSale.saleDesk.service_amt;
-                item.overmoney_amt = posSale.saleDesk.overmoney_amt;
-                item.cover_amt = posSale.saleDesk.cover_amt;
-                item.mincons_amt = posSale.saleDesk.mincons_amt;
+                item.service_amt = posSale.saleDesk?.service_amt;
+                item.overmoney_amt = posSale.saleDesk?.overmoney_amt;
+                item.cover_amt = posSale.saleDesk?.cover_amt;
+                item.mincons_amt = posSale.saleDesk?.mincons_amt;
                 // Tastes are matched to a dish by sheet_sort; lstTaste stays null when the sale
                 // has no tastes at all, but is an empty list when there are tastes and none match.
                 if (posSale.posTastes != null && posSale.posTastes.Count > 0)

@@ -131,7 +131,7 @@ namespace MILELOR.Food.POS.BLL
 
 
 				tmplist.Add(new PrintText($"工号:{posSale.master.oper_id} 机号:{posSale.master.jh_no}"));
-				tmplist.Add(new PrintText($"开台时间:{posSale.saleDesk.desk_date.ToStringEx()}"));
+				tmplist.Add(new PrintText($"开台时间:{posSale.saleDesk?.desk_date.ToStringEx()}"));
 
 				// The sheet number lines are printed only when IsPrintSheetNo is false.
 				if (!PosConfig.PosInstance.PrintSetup.IsPrintSheetNo)

@@ -330,14 +330,14 @@ namespace MILELOR.Food.POS.BLL
                 pr_detail.desk_name = posSale.master.dr_name;
                 pr_detail.jh_no = posSale.master.jh_no; //打印叫号号码
                 pr_detail.sTitle = BizSystem.GetValue("1001", false);
-                pr_detail.desk_date = posSale.saleDesk.desk_date;
-                pr_detail.man_nums = posSale.saleDesk.man_nums;
+                pr_detail.desk_date = posSale.saleDesk?.desk_date;
+                pr_detail.man_nums = posSale.saleDesk?.man_nums;
                 pr_detail.settle_date = posSale.master.settle_date;
                 pr_detail.print_name = PosConfig.PosInstance.PrintSetup.PrinterName;
-                pr_detail.service_amt = posSale.saleDesk.service_amt;
-                pr_detail.overmoney_amt = posSale.saleDesk.overmoney_amt;
-                pr_detail.cover_amt = posSale.saleDesk.cover_amt;
-                pr_detail.mincons_amt = posSale.saleDesk.mincons_amt;
+                pr_detail.service_amt = posSale.saleDesk?.service_amt;
+                pr_detail.overmoney_amt = posSale.saleDesk?.overmoney_amt;
+                pr_detail.cover_amt = posSale.saleDesk?.cover_amt;
+                pr_detail.mincons_amt = posSale.saleDesk?.mincons_amt;
 
                 if (posSale.posTastes != null && posSale.posTastes.Count > 0)
                 {
