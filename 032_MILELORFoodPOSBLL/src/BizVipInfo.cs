@@ -23,11 +23,11 @@ namespace MILELOR.Food.POS.BLL
             // the exception message instead.
             PageQueryResult<vip_infoParam> list = new PageQueryResult<vip_infoParam>();
 
-            pos_deal pdl = new pos_deal();
+            vip_infoParam pdl = new vip_infoParam();
             try
             {
-                // Fixed to the first page of ten rows; the sech argument is never sent, so every
-                // call returns the same page for this terminal and deal.
+                // The first page of ten rows; sech goes as querValue, the text the server searches for.
+                pdl.querValue = sech;
                 pdl.bizType = BizType.Param5;
                 pdl.softid = SysParam.softId;
                 pdl.jh_no = SysParam.Jh;
