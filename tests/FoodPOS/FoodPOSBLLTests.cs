@@ -190,4 +190,90 @@ namespace BackEnd.Tests.FoodPOS
             Assert.Contains(": 1 FISH&CHIPS\n", Assert.Single(jobs));
         }
     }
+    /// <summary>
+    /// 折扣设置 (BizDiscount) on a hotel till: a preset edited as the screen edits it is saved under the hotel's menu (03),
+    /// from which the screen reads it back, and the restaurant's preset of the same number (02) stays as it was.
+    /// </summary>
+    [Collection("Food POS server")]
+    public class DiscountPresetEditTests : IDisposable
+    {
+        private readonly PosTrade oldTrade = SysParam.Trade;
+        private readonly string oldJh = SysParam.Jh;
+
+        public void Dispose()
+        {
+            SysParam.Trade = oldTrade;
+            SysParam.Jh = oldJh;
+        }
+
+        [Fact]
+        public void An_edited_preset_shows_again_and_the_other_trade_s_stays()
+        {
+            SysParam.IsCloudModel = false;
+            SysParam.softId = 1;
+            SysParam.BranchNo = "0001";
+            SysParam.Jh = "78";
+            SysParam.Trade = PosTrade.Hotel;
+            foreach (string menu in new[] { "02", "03" })
+                ScreenSteps.Sql("insert into sys_menu_code(softid,branch_no,jh_no,code_no,code_type,menu_type,code_key,code_name,code_value,code_hotkey,more_flag) " +
+                    "values(1,'0001','78','7801','40',@p0,'ZK78',@p1,'1','90','1')", menu, "九折");
+            System.Windows.Forms.Panel panel = new System.Windows.Forms.Panel { Width = 400, Height = 120 };
+            BizDiscount discount = new BizDiscount();
+            discount.InitDiscountSet(panel);
+            discount.BindDisRateSet(panel);
+            MILELOR.Food.ControlEx.BtnStateEx button = (MILELOR.Food.ControlEx.BtnStateEx)panel.Controls[0];
+            // what the screen (FrmDiscountSet) takes from the chosen button, with the new name and rate
+            sys_menuCodeParam edit = new sys_menuCodeParam { code_no = button.menuCode, code_key = button.menuKey, code_value = button.menuValue,
+                code_type = button.menuType, code_name = "八五折", code_hotkey = "85" };
+
+            Assert.True(discount.UpdateDisSet(panel, edit).bResult);
+            Assert.True(button.Visible);
+            Assert.Equal("八五折", button.ButtonText);
+            Assert.Equal("九折", ScreenSteps.Query("select code_name from sys_menu_code where jh_no='78' and menu_type='02'").Rows[0][0]);
+        }
+    }
+
+    /// <summary>
+    /// The receipt (BizPrint.PrintData) on the driver printer of a sale that has no table record: it prints.
+    /// </summary>
+    [Collection("Food POS server")]
+    public class ReceiptWithoutTableTests : IDisposable
+    {
+        private readonly PrintMode oldMode = PosConfig.PosInstance.PrintSetup.PrintType;
+        private readonly string oldPrinter = PosConfig.PosInstance.PrintSetup.PrinterName;
+
+        public void Dispose()
+        {
+            PosConfig.PosInstance.PrintSetup.PrintType = oldMode;
+            PosConfig.PosInstance.PrintSetup.PrinterName = oldPrinter;
+        }
+
+        [Fact]
+        public void A_sale_without_a_table_prints_its_receipt()
+        {
+            SysParam.IsCloudModel = false;
+            SysParam.softId = 1;
+            PosConfig.PosInstance.PrintSetup.PrintType = PrintMode.窗口打印;
+            PosConfig.PosInstance.PrintSetup.PrinterName = BackEnd.Tests.CloudPOS.ReceiptPrinter.Queue;
+            PosSaleParam sale = new PosSaleParam
+            {
+                master = new pos_master { sheet_no = "S7802", oper_id = "1001", jh_no = "78", pay_amt = 20 },
+                details = new List<pos_detail>
+                {
+                    new pos_detail { sheet_no = "S7802", sheet_sort = 1, item_id = 7802, item_name = "SOUP", sub_qty = 1, org_prc = 20, real_prc = 20, org_amt = 20, real_amt = 20 },
+                },
+            };
+            string errMsg = string.Empty;
+            bool printed;
+            string[] jobs;
+            using (BackEnd.Tests.CloudPOS.ReceiptPrinter printer = new BackEnd.Tests.CloudPOS.ReceiptPrinter())
+            {
+                printed = new BizPrint().PrintData(sale, null, null, ref errMsg, PrintType.结算小票);
+                jobs = printer.WaitFor(1);
+            }
+
+            Assert.True(printed, errMsg);
+            Assert.Single(jobs);
+        }
+    }
 }
