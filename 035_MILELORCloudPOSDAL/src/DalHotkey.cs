@@ -75,18 +75,21 @@ namespace MILELOR.Cloud.POS.DAL
                         relult = new StringBuilder();
                         relult.Append("update pos_down_hotKey set ");
                         relult.Append("hot_key=@hot_key");
-                        // The update does not filter on down_id, so it changes this item's hotkey
-                        // on every terminal of the softid. date_type and val_date stay unchanged.
+                        // Like HotExists, a positive down_id narrows the update to that terminal.
+                        // date_type and val_date stay unchanged.
                         relult.Append(" where softid=@softid and item_id=@item_id ");
+                        if (hotkey.down_id > 0) relult.Append(" and down_id=@down_id ");
                         sqlpara = new SQLiteParameter[]
 				            {
 					            new SQLiteParameter("@hot_key", DbType.String,10),
 					            new SQLiteParameter("@softid", DbType.Int32,4),
-					            new SQLiteParameter("@item_id", DbType.Int32,4)
+					            new SQLiteParameter("@item_id", DbType.Int32,4),
+					            new SQLiteParameter("@down_id", DbType.Int32,4)
 				            };
                         sqlpara[0].Value = hotkey.hot_key;
                         sqlpara[1].Value = hotkey.softid;
                         sqlpara[2].Value = hotkey.item_id;
+                        sqlpara[3].Value = hotkey.down_id;
                     }
                     else
                     {
