@@ -20,7 +20,7 @@ namespace MILELOR.Cloud.POS.DAL
         public bool DelSaleOrder(string sheetNo)
         {
             bool isDel = false;
-            using (DbHelperSQLite db = new DbHelperSQLite())
+            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Bus))
             {
                 try
                 {
@@ -62,7 +62,7 @@ namespace MILELOR.Cloud.POS.DAL
             DalSheetNo dal = new DalSheetNo();
             StringBuilder strSql = new StringBuilder();
             SQLiteParameter[] parameters = null;
-            using (DbHelperSQLite db = new DbHelperSQLite())
+            using (DbHelperSQLite db = new DbHelperSQLite(DbOperate.Bus))
             {
                 try
                 {
