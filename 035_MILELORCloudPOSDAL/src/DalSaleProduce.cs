@@ -52,10 +52,10 @@ namespace MILELOR.Cloud.POS.DAL
             return isDel;
         }
         /// <summary>
-        /// Writes a sale header, its lines and any combo components in one transaction; any failure
-        /// rolls back everything and rethrows.
+        /// Writes a sale header, its lines, any combo components and any tastes in one transaction;
+        /// any failure rolls back everything and rethrows.
         /// </summary>
-        public void AddSale(pos_master master, List<pos_detail> details)
+        public void AddSale(pos_master master, List<pos_detail> details, List<pos_detailtaste> tastes)
         {
             // This instance is never used below, so no flow number is read or advanced while
             // saving.
@@ -227,6 +227,37 @@ namespace MILELOR.Cloud.POS.DAL
                                 parameters[6].Value = item.add_range;
                                 db.ExecuteSqlTran(strSql.ToString(), parameters);
                             }
+                        }
+                    }
+                    #endregion
+
+                    #region 处理pos_detailtaste
+                    if (tastes != null && tastes.Count > 0)
+                    {
+                        foreach (pos_detailtaste item in tastes)
+                        {
+                            strSql = new StringBuilder();
+                            strSql.Append("insert into pos_detailtaste(");
+                            strSql.Append("softid,sheet_no,sheet_sort,taste_no,add_range,item_id,taste_name,taste_type)");
+                            strSql.Append(" values (");
+                            strSql.Append("@softid,@sheet_no,@sheet_sort,@taste_no,@add_range,@item_id,@taste_name,@taste_type)");
+                            parameters = new SQLiteParameter[] { new SQLiteParameter("@softid", DbType.Int32, 4),
+                                new SQLiteParameter("@sheet_no", DbType.String, 20),
+                                new SQLiteParameter("@sheet_sort", DbType.Int32, 4),
+                                new SQLiteParameter("@taste_no", DbType.String, 3),
+                                new SQLiteParameter("@add_range", DbType.Decimal, 8),
+                                new SQLiteParameter("@item_id", DbType.Int32, 4),
+                                new SQLiteParameter("@taste_name", DbType.String, 50),
+                                new SQLiteParameter("@taste_type", DbType.String, 10) };
+                            parameters[0].Value = item.softid;
+                            parameters[1].Value = item.sheet_no;
+                            parameters[2].Value = item.sheet_sort;
+                            parameters[3].Value = item.taste_no;
+                            parameters[4].Value = item.add_range;
+                            parameters[5].Value = item.item_id;
+                            parameters[6].Value = item.taste_name;
+                            parameters[7].Value = item.taste_type;
+                            db.ExecuteSqlTran(strSql.ToString(), parameters);
                         }
                     }
                     #endregion

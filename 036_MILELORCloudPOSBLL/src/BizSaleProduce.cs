@@ -45,7 +45,7 @@ namespace MILELOR.Cloud.POS.BLL
             {
                 // The master is saved before subscribers are told, so a handler that reads the
                 // sale back can find it.
-                dalSale.AddSale(master, details);
+                dalSale.AddSale(master, details, tastes);
                 // The event is null until a view subscribes; raising it then would throw
                 // NullReferenceException.
                 if (AddMasterView != null)

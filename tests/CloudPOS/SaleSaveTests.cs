@@ -58,5 +58,19 @@ namespace BackEnd.Tests.CloudPOS
                 Assert.Equal("1", Column(Select(DbOperate.Bus, "select count(*) as n from pos_pay"), "n"));
             }
         }
+
+        [Fact]
+        public void AddSale_SavesTheTastes()
+        {
+            Assert.True(MILELOR.Utility.Zip.UnZip(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData.rar"), System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PosData")));
+            string sheetNo = "00227524010100002";
+            pos_master master = new pos_master { softid = "7", sheet_no = sheetNo, branch_no = "002201", oper_date = "2024-01-01 10:00:00", oper_id = "1001", jh_no = "75", sheet_type = "11", real_amt = 10M, ret_flag = "0" };
+            List<pos_detail> details = new List<pos_detail> { new pos_detail { softid = "7", sheet_no = sheetNo, sheet_sort = 1, item_id = 11, item_name = "A", sub_qty = 1, real_prc = 10M, real_amt = 10M, sell_way = "A" } };
+            List<pos_detailtaste> tastes = new List<pos_detailtaste> { new pos_detailtaste { softid = 7, sheet_no = sheetNo, sheet_sort = 1, taste_no = "01", item_id = 11, taste_name = "Hot" } };
+
+            Assert.True(new BizSaleProduce().AddSale(master, details, tastes));
+
+            Assert.Equal("Hot", Column(Select(DbOperate.Bus, "select taste_name from pos_detailtaste"), "taste_name"));
+        }
     }
 }
