@@ -37,6 +37,7 @@ namespace MILELOR.Food.BLL.ItemInfo
             {
                 result.LstResult = LstResult;
                 result.iPageSize = pageSize;
+                result.bResult = true;
             }
             return result;
         }
@@ -62,8 +63,8 @@ namespace MILELOR.Food.BLL.ItemInfo
 
         public PageQueryResult<bi_itemcs_detailParam> GetItemcsAndChange(bi_itemcs_detailParam param)
         {
-            // No page size is set here; only the list is filled.
-            return new PageQueryResult<bi_itemcs_detailParam> { LstResult = ItemDetail.GetAllItemcs(param) };
+            // No page size is set here; only the list and the success flag are filled.
+            return new PageQueryResult<bi_itemcs_detailParam> { LstResult = ItemDetail.GetAllItemcs(param), bResult = true };
         }
 
         public override object Comand(bi_itemcs_detailParam condition)
