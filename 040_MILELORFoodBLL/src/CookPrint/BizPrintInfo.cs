@@ -106,7 +106,8 @@ namespace MILELOR.Food.BLL.CookPrint
             try
             {
                 // The static lock makes the read of the current maximum and the increment one step
-                // for every instance in this process, so two callers cannot get the same number.
+                // for every instance in this process. Nothing is reserved: the number counts as used
+                // only once a record with it is saved, so callers that ask before that get the same one.
                 Monitor.Enter(getPrintNo);
                 // When no matching print record exists the number stays 1, so the first number
                 // handed out is "001".
