@@ -464,9 +464,9 @@ namespace MILELOR.Printer.BLL.WcfSrv
                 // Both lookups run on one connection inside one transaction, so they see the same
                 // state of the database.
                 db.BeginTransaction();
-                int rows = db.ExecuteSqlTran(strSql2.ToString(), P2);
-                int rows2 = db.ExecuteSqlTran(strSql3.ToString(), P2);
-                if (rows == 1 || rows2 == 1)
+                int rows = db.ExecuteDataTable(strSql2.ToString(), P2).Rows.Count;
+                int rows2 = db.ExecuteDataTable(strSql3.ToString(), P2).Rows.Count;
+                if (rows > 0 || rows2 > 0)
                 {
                     sign = 1;
                 }
