@@ -88,13 +88,14 @@ namespace MILELOR.Food.Transfer.Instal
                     // REPLACE overwrites an existing database of the same name without asking.
                     strSql.AppendFormat(" NOUNLOAD,  REPLACE,  STATS = 10 ,");
                     //sql数据库文件与日志
+                    int movePos = strSql.Length;
                     strSql.AppendFormat("   MOVE '{2}' TO '{0}{1}_data.mdf' ,", EscapeSqlString(saveFile), EscapeSqlString(dbName), EscapeSqlString(logicalMDFFileName));
                     strSql.AppendFormat("    MOVE '{2}' TO '{0}{1}_log.ldf' ", EscapeSqlString(saveFile), EscapeSqlString(dbName), EscapeSqlString(logicalLDFFileName));
                     // Collapses the doubled backslashes made when saveFile already ends with one,
-                    // so "D:\\db\\" plus "\\name\\" gives a single separator. This also collapses
-                    // a UNC "\\\\server" prefix.
-                    strSql.Replace("////", "//");
-                    strSql.Replace("\\\\", "\\");
+                    // so "D:\\db\\" plus "\\name\\" gives a single separator. Only the MOVE
+                    // targets are collapsed, so a UNC "\\\\server" backup path keeps its prefix.
+                    strSql.Replace("////", "//", movePos, strSql.Length - movePos);
+                    strSql.Replace("\\\\", "\\", movePos, strSql.Length - movePos);
                     tan = DBHelper.ExecuteSql(strSql.ToString(), strCon, ref errMsg);                      
             }
             catch (Exception ex)
