@@ -38,8 +38,10 @@ namespace BackEnd.Tests.CloudService
         [InlineData("PS", "1", "0.8", 1, "B", "A", "*", 0, "1111111", "50", "")]
         [InlineData("PS", "1", "0.8", 1, "A", "A", "V1", 0, "1111111", "50", "")]
         [InlineData("PS", "1", "0.8", 1, "A", "A", "*", 0, "1111111", "50", "", "0")]
+        // The line alone, with no list of the order's lines.
+        [InlineData("PS", "1", "0.8", 1, "A", "A", "*", 0, "1111111", "40", "01", "1", false)]
         public void SingleItemTakesTheMatchingPromotion(string sheetType, string prcZk, string rate, int itemId,
-            string promoUnit, string lineUnit, string vipType, int endInDays, string weekStr, string price, string specialType, string zkFlag = "1")
+            string promoUnit, string lineUnit, string vipType, int endInDays, string weekStr, string price, string specialType, string zkFlag = "1", bool withLines = true)
         {
             var item = new bi_item { item_id = 1, sale_prc = 50, big_saleprc = 30, unit_factor = 12, unit_type = lineUnit, zk_flag = zkFlag, cls_no = "0101", itemcs_flag = "0" };
             var line = new OrderItemControl { bi_T_Item_Info = item };
@@ -60,7 +62,7 @@ namespace BackEnd.Tests.CloudService
             var center = new PromotionCenter
             {
                 PromotionOperType = EnumPromotionOperType.SingleItemPriceCalculation,
-                PrimaryData = new List<OrderItemControl>(),
+                PrimaryData = withLines ? new List<OrderItemControl>() : null,
                 OrderItem = line,
                 SpecialResults = new List<pos_specresult> { spec },
             };

@@ -51,7 +51,7 @@ namespace MILELOR.Cloud.Service.Calculation
         private void SetItemAllPromotions(PromotionCenter promotion, OrderItemControl primaryOrderItem)
         {
             //相同商品已经计算过共享可用活动
-            var control = promotion.PrimaryData.Find(x => x.bi_T_Item_Info.item_id == primaryOrderItem.bi_T_Item_Info.item_id && x.bi_T_Item_Info.unit_type == primaryOrderItem.bi_T_Item_Info.unit_type && x.ItemAllPromotions != null);
+            var control = promotion.PrimaryData?.Find(x => x.bi_T_Item_Info.item_id == primaryOrderItem.bi_T_Item_Info.item_id && x.bi_T_Item_Info.unit_type == primaryOrderItem.bi_T_Item_Info.unit_type && x.ItemAllPromotions != null);
             // Lines with the same item_id and unit_type share one AccordWithPromotion instance, so
             // the filtering runs once per product and unit. Any change to one line's list is seen
             // by all of them.
@@ -192,7 +192,7 @@ namespace MILELOR.Cloud.Service.Calculation
         {
             try
             {
-                foreach (OrderItemControl OrderItem in promotion.PrimaryData)
+                foreach (OrderItemControl OrderItem in promotion.PrimaryData ?? new List<OrderItemControl>())
                 {
                     // Lines already matched keep their earlier promotion list and are not filtered
                     // again against the current date and time.
