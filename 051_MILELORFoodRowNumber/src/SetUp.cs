@@ -280,7 +280,8 @@ namespace MILELOR.Food.RowNumber
                         // Works on a snapshot so that other code can keep adding to list while
                         // these entries are spoken. Entries are removed from list only after they
                         // have been spoken.
-                        List<string> li = new List<string>(list.ToArray());
+                        List<string> li;
+                        lock (list) li = new List<string>(list.ToArray());
                         for (int y = 0; y < li.Count; y++)
                         {
                             for (int x = 1; x <= PhoneticNumber; x++)
@@ -293,7 +294,7 @@ namespace MILELOR.Food.RowNumber
                             }
                             // Removes by value, so if the same text was queued twice, each pass
                             // over the snapshot removes one copy.
-                            list.Remove(li[y]);
+                            lock (list) list.Remove(li[y]);
                         }
                         li = null;
                     }

@@ -322,7 +322,7 @@ namespace MILELOR.Food.RowNumber
             {
                 if (SortclsList.Find(x => x.dr_no == Csortcls.dr_no) != null)
                 {
-                    SetUp.list.Add("请，" + Clocal.rownum_no + "，顾客到前台就餐！");
+                    lock (SetUp.list) SetUp.list.Add("请，" + Clocal.rownum_no + "，顾客到前台就餐！");
                     labelEx19.Text = Clocal.rownum_no;
                 }
                 else
@@ -856,7 +856,7 @@ namespace MILELOR.Food.RowNumber
             {
                 if (SortclsList.Find(x => x.dr_no == Csortcls.dr_no) != null)
                 {
-                    SetUp.list.Add("请，" + Clocal.rownum_no + "，顾客到前台就餐！");
+                    lock (SetUp.list) SetUp.list.Add("请，" + Clocal.rownum_no + "，顾客到前台就餐！");
                     labelEx20.Text = Csortcls.dr_name;
                     labelEx19.Text = Clocal.rownum_no;
                 }
