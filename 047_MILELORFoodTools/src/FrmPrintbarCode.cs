@@ -21,9 +21,9 @@ namespace MILELOR.Food.Tools
         #region 构造函数
 
         /// <summary>
-        /// Lets the search worker thread started in btnSech_Click reach the form's controls
-        /// without WinForms raising a cross-thread exception. It must be set before any control is
-        /// created.
+        /// Lets worker threads reach controls without WinForms raising a cross-thread exception (the
+        /// search in btnSech_Click fills the grid through Invoke; the select-items dialog's search
+        /// still sets its page control from its thread). It must be set before any control is created.
         /// </summary>
         public FrmPrintbarCode()
         {  
