@@ -53,6 +53,7 @@ namespace MILELOR.Import.Model
         private decimal _org_prc = 0;
         private decimal _vip_prc = 0;
         private string _sup_no = "NULL";
+        private string _sup_name = "NULL";
         private string _item_status = "NULL";
         private decimal _integral_rate = 0;
         /// <summary>
@@ -201,7 +202,6 @@ namespace MILELOR.Import.Model
         /// </summary>
         public string sup_no
         {
-            // sup_no and sup_name share the one backing field _sup_no.
             set { _sup_no = value; }
             get { return _sup_no; }
         }
@@ -210,11 +210,8 @@ namespace MILELOR.Import.Model
         /// </summary>
         public string sup_name
         {
-            // Setting sup_name overwrites sup_no and the reverse; after loading both, only the
-            // later assignment survives, so a supplier name can end up as the supplier number.
-            set { _sup_no = value; }
-            // Reads _sup_no, so sup_name always returns the same value as sup_no.
-            get { return _sup_no; }
+            set { _sup_name = value; }
+            get { return _sup_name; }
         }
         /// <summary>
         /// 状态
