@@ -517,6 +517,10 @@ namespace MILELOR.Utility
             int index = GetStrIndex(text, startIndex);
             for (int i = 0; i < text.Length; i++)
             {
+                if (index + i > text.Length - 1)
+                {
+                    return text.Substring(index);
+                }
                 if (Regex.IsMatch(text.Substring(index + i, 1), @"[\u4e00-\u9fa5]"))
                 {
                     strLenth += 2;
