@@ -17,6 +17,12 @@ namespace MILELOR.Cloud.POS.ControlEx
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                // Ends the checking loop and releases its Ping with the control.
+                isAutoCheck = false;
+                p.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using MILELOR.Cloud.POS.ControlEx;
 using Xunit;
 
@@ -187,6 +189,34 @@ namespace BackEnd.Tests.CloudControlEx
                 amt.LineQty = 0;
                 amt.DrawToBitmap(bmp, new Rectangle(0, 0, 180, 80));
             }
+        }
+
+        /// <summary>
+        /// A network signal control that checks on its own stops checking (no more delays are
+        /// reported) once the form it is on is closed.
+        /// </summary>
+        [Fact]
+        public void NetworkSignal_StopsCheckingWhenItsFormCloses()
+        {
+            int reported = 0;
+            Form form = new Form();
+            NetWorkPower power = new NetWorkPower { IP = "127.0.0.1", IsAutoCheck = true, IsAutoCheckTime = 1000 };
+            power.OnDelayValue += d => Interlocked.Increment(ref reported);
+            form.Controls.Add(power);
+            form.Show();
+            DateTime until = DateTime.Now.AddSeconds(20);
+            while (Volatile.Read(ref reported) == 0 && DateTime.Now < until)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            Assert.True(Volatile.Read(ref reported) > 0, "no delay was reported while the form was open");
+
+            form.Close();
+            Thread.Sleep(4000);
+            int afterClose = Volatile.Read(ref reported);
+            Thread.Sleep(4000);
+            Assert.Equal(afterClose, Volatile.Read(ref reported));
         }
 
         private static int Dark(Bitmap bmp)
