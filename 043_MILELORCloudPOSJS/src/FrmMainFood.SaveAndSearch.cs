@@ -162,6 +162,8 @@ namespace MILELOR.Cloud.POS.JS
                 #endregion
 
                 //管理会员储值付款
+                // Cards charged below. If a later card or the save fails, each is refunded.
+                List<pos_pay> chargedPays = new List<pos_pay>();
                 foreach (pos_pay payinfo in salepays)
                 {
                     // Only card numbers that carry this prefix are stored-value member cards. The
@@ -169,7 +171,7 @@ namespace MILELOR.Cloud.POS.JS
                     if (!string.IsNullOrWhiteSpace(payinfo.card_no) && payinfo.card_no.Contains("智鼎会员"))
                     {
                         // The card is charged before the sale is saved. If a later card or the
-                        // save fails, charges already made here are not reversed in this method.
+                        // save fails, the charges already made here are refunded to their cards.
                         if (sellWay == SellWay.Sell)
                         {
                             //智鼎会员储值卡付款
@@ -185,10 +187,12 @@ namespace MILELOR.Cloud.POS.JS
                                     oper_txt = result2.errMsg
                                 });
                                 lblMsg.Text = string.Format("智鼎会员使用储值卡付款失败，失败原因为：{0}", result2.errMsg);
+                                chargedPays.ForEach(p => MILELOR.Cloud.POS.ShopMall.ZDUnitiy.GetVipRetSheet(p.card_no.Replace("智鼎会员", ""), sheetNo, p.pay_amt.ToDecimal(), p.pay_amt.ToDecimal(), 0, ""));
                                 // reuslt.bResult is still false at this point, so the caller sees
                                 // a failed save. The reason is shown in lblMsg, not in errMsg.
                                 return reuslt;
                             }
+                            chargedPays.Add(payinfo);
                         }
                         else if (sellWay == SellWay.Return)
                         {
@@ -227,6 +231,7 @@ namespace MILELOR.Cloud.POS.JS
                     });
 
                     lblMsg.Text = string.Format("销售信息保存失败，失败原因为：{0}", reuslt.errMsg);
+                    chargedPays.ForEach(p => MILELOR.Cloud.POS.ShopMall.ZDUnitiy.GetVipRetSheet(p.card_no.Replace("智鼎会员", ""), sheetNo, p.pay_amt.ToDecimal(), p.pay_amt.ToDecimal(), 0, ""));
                     return reuslt;
                 }
                 bool isPrint = false;
