@@ -64,7 +64,7 @@ namespace MILELOR.Cloud.POS
                                             Utils.ToStringEx(t.Cells["SpecType"].Value, false) == "V3") &&
                                             string.IsNullOrEmpty(Utils.ToStringEx(t.Cells["is_Give"].Value, false)) &&
                                             ((Model.bi_item)t.Cells["bi_item"].Value).item_id == itemGive.item_id &&
-                                            Utils.ToStringEx(t.Cells["zk_barcode"], true) == ""
+                                            Utils.ToStringEx(t.Cells["zk_barcode"].Value, true) == ""
                                             select Utils.ToDecimal(t.Cells["item_qty"].Value)).Sum();
                             // The promotion does not fire until the counted quantity reaches
                             // moreValue.
@@ -89,7 +89,7 @@ namespace MILELOR.Cloud.POS
                                                ((Model.bi_item)t.Cells["bi_item"].Value).item_id == itemGive.give_Itemid &&
                                                ((Model.bi_item)t.Cells["bi_item"].Value).unit_type == "A" &&
                                                ((Model.bi_item)t.Cells["bi_item"].Value).item_id == itemGive.item_id &&
-                                               Utils.ToStringEx(t.Cells["zk_barcode"], true) == ""
+                                               Utils.ToStringEx(t.Cells["zk_barcode"].Value, true) == ""
                                                select Utils.ToDecimal(t.Cells["item_qty"].Value)).Sum();
 
                             // m is the number of full "buy moreValue" sets among the non-gift
@@ -264,7 +264,7 @@ namespace MILELOR.Cloud.POS
                                             Utils.ToStringEx(t.Cells["SpecType"].Value, false) == "V3") &&
                                             string.IsNullOrEmpty(Utils.ToStringEx(t.Cells["is_Give"].Value, false)) &&
                                             ((Model.bi_item)t.Cells["bi_item"].Value).cls_no == itemGive.clsbrand_no
-                                            && Utils.ToStringEx(t.Cells["zk_barcode"], true) == ""
+                                            && Utils.ToStringEx(t.Cells["zk_barcode"].Value, true) == ""
                                             select Utils.ToDecimal(t.Cells["item_qty"].Value)).Sum();
                             // The category promotion starts only once the category quantity
                             // reaches moreValue.
@@ -329,7 +329,7 @@ namespace MILELOR.Cloud.POS
                                             Utils.ToStringEx(t.Cells["SpecType"].Value, false) == "V3") &&
                                             string.IsNullOrEmpty(Utils.ToStringEx(t.Cells["is_Give"].Value, false)) &&
                                             ((Model.bi_item)t.Cells["bi_item"].Value).cls_no == itemGive.clsbrand_no
-                                            && Utils.ToStringEx(t.Cells["zk_barcode"], true) == ""
+                                            && Utils.ToStringEx(t.Cells["zk_barcode"].Value, true) == ""
                                             select t).OrderBy(t => Utils.ToDecimal(t.Cells["sale_price"].Value)).ToList();
 
 
@@ -392,7 +392,7 @@ namespace MILELOR.Cloud.POS
                                             Utils.ToStringEx(t.Cells["SpecType"].Value, false) == "V3") &&
                                             string.IsNullOrEmpty(Utils.ToStringEx(t.Cells["is_Give"].Value, false)) &&
                                             ((Model.bi_item)t.Cells["bi_item"].Value).cls_no == itemGive.clsbrand_no
-                                            && Utils.ToStringEx(t.Cells["zk_barcode"], true) == ""
+                                            && Utils.ToStringEx(t.Cells["zk_barcode"].Value, true) == ""
                                             select t).OrderBy(t => Utils.ToDecimal(t.Cells["sale_price"].Value)).ToList();
                                 decimal totaltotalsaleamt = (from t in rows
                                                              select Utils.ToDecimal(t.Cells["sale_price"].Value)).Sum();
@@ -437,7 +437,7 @@ namespace MILELOR.Cloud.POS
                                             Utils.ToStringEx(t.Cells["SpecType"].Value, false) == "V3") &&
                                             string.IsNullOrEmpty(Utils.ToStringEx(t.Cells["is_Give"].Value, false)) &&
                                             ((Model.bi_item)t.Cells["bi_item"].Value).brand_no == itemGive.clsbrand_no
-                                            && Utils.ToStringEx(t.Cells["zk_barcode"], true) == ""
+                                            && Utils.ToStringEx(t.Cells["zk_barcode"].Value, true) == ""
                                             select Utils.ToDecimal(t.Cells["item_qty"].Value)).Sum();
                             // The brand promotion starts only once the brand quantity reaches
                             // moreValue.
@@ -497,7 +497,7 @@ namespace MILELOR.Cloud.POS
                                             Utils.ToStringEx(t.Cells["SpecType"].Value, false) == "V3") &&
                                             string.IsNullOrEmpty(Utils.ToStringEx(t.Cells["is_Give"].Value, false)) &&
                                             ((Model.bi_item)t.Cells["bi_item"].Value).brand_no == itemGive.clsbrand_no
-                                            && Utils.ToStringEx(t.Cells["zk_barcode"], true) == ""
+                                            && Utils.ToStringEx(t.Cells["zk_barcode"].Value, true) == ""
                                             select t).OrderBy(t => Utils.ToDecimal(t.Cells["sale_price"].Value)).ToList();
                                 // In the brand branch, gift candidates must also have an empty
                                 // zk_barcode.
@@ -513,7 +513,7 @@ namespace MILELOR.Cloud.POS
                                                 string.IsNullOrEmpty(Utils.ToStringEx(t.Cells["is_Give"].Value, false)) &&
                                                 ((Model.bi_item)t.Cells["bi_item"].Value).item_id == itemGive.give_Itemid &&
                                                 ((Model.bi_item)t.Cells["bi_item"].Value).unit_type == "A"
-                                                && Utils.ToStringEx(t.Cells["zk_barcode"], true) == ""
+                                                && Utils.ToStringEx(t.Cells["zk_barcode"].Value, true) == ""
                                                 select t).ToList();
                                 if (rows == null || rows.Count <= 0)
                                 {
@@ -557,7 +557,7 @@ namespace MILELOR.Cloud.POS
                                             Utils.ToStringEx(t.Cells["SpecType"].Value, false) == "V3") &&
                                             string.IsNullOrEmpty(Utils.ToStringEx(t.Cells["is_Give"].Value, false)) &&
                                             ((Model.bi_item)t.Cells["bi_item"].Value).brand_no == itemGive.clsbrand_no
-                                            && Utils.ToStringEx(t.Cells["zk_barcode"], true) == ""
+                                            && Utils.ToStringEx(t.Cells["zk_barcode"].Value, true) == ""
                                             select t).OrderBy(t => Utils.ToDecimal(t.Cells["sale_price"].Value)).ToList();
                                 decimal totaltotalsaleamt = (from t in rows
                                                              select Utils.ToDecimal(t.Cells["sale_price"].Value)).Sum();
