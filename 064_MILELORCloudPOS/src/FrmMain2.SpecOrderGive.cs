@@ -362,16 +362,13 @@ namespace MILELOR.Cloud.POS
                                 decimal gift_qty = (from t in rowGifts
                                                     select Utils.ToDecimal(t.Cells["item_qty"].Value)).Sum();
 
-                                // In this branch the gift rows are flagged before the quantity
-                                // check below, so gift flags can stay set even when the master
-                                // rows are not repriced.
-                                UpdateGiftSpecGive(rowGifts, gift_qty, alttotal, itemGive);
                                 if (gift_qty < alttotal && gift_qty < itemGive.give_amtqty)
                                 {
                                     continue;
                                 }
-                                // Only reached when the gift check passes. The master rows are
-                                // then repriced within uplimit.
+                                // Only reached when the gift check passes. The gift rows are
+                                // flagged, then the master rows are repriced within uplimit.
+                                UpdateGiftSpecGive(rowGifts, gift_qty, alttotal, itemGive);
                                 decimal total = (from t in rows
                                                  select Utils.ToDecimal(t.Cells["item_qty"].Value)).Sum();
                                 //改变原来的价格

@@ -178,6 +178,29 @@ namespace BackEnd.Tests.CloudPOS
         }
 
         /// <summary>
+        /// A category gift (PG) on the water's category 01: a bottle earns two breads (of category 02), and the sale holds
+        /// one, fewer than a set's gift: the pay gives nothing, and the bread sells at its 7.50.
+        /// </summary>
+        [Fact]
+        public void MainStyle1_CategoryGiftShortOfItsGiftQuantity_GivesNothing()
+        {
+            string sheetNo = null;
+            Sale(PosTrade.Retail,
+                Do(() => Exec(DbOperate.Down,
+                    "insert into bi_item(softid,item_id,cls_no,item_flag,item_subno,item_barcode,item_name,unit_no,sale_prc,vip_prc,item_status,sale_flag,stock_flag,zk_flag,itemcs_flag) values(7,12,'02','00','10002','6900000000024','面包','个',7.5,7.5,'01','1','0','1','0')",
+                    "insert into pos_specresult(softid,sheet_no,sheet_sort,sheet_type,branch_no,item_id,clsbrand_flag,clsbrand_no,vip_type,unit_type,is_integral,more_value,start_date,end_date,start_time,end_time,week_str,display_flag) values(7,'PG0001',1,'PG','*',0,'1','01','*','A','1',1,'2000-01-01 00:00:00.000','2099-12-31 00:00:00.000','00:00:00','23:59:59','','1')",
+                    "insert into pos_specresult_give(softid,sheet_no,sheet_sort,give_type,item_id,add_amt,give_amtqty) values(7,'PG0001',1,'0',12,0,2)")),
+                Do(() => Enter("6900000000017")),
+                Wait(() => Lines() == 1),
+                Do(() => Enter("6900000000024")),
+                Wait(() => Lines() == 2),
+                Do(() => sheetNo = Field<Label>(Open<FrmMain2>(), "lblSheetNo").Text.Replace("-", "")),
+                Pay("20"));
+
+            Assert.Equal("10.00", Money(Column(Select(DbOperate.Up, "select real_amt from pos_master where sheet_no='" + sheetNo + "'"), "real_amt")));
+        }
+
+        /// <summary>
         /// The sale screen of a till of company 7 (branch 0022, its operator 1002 in an open shift, who may pay) in the
         /// trade, offline, with cash, a bottle of water and the apples sold by weight, and the scale-label settings; the
         /// steps taken on it.
