@@ -327,14 +327,13 @@ namespace MILELOR.Cloud.POS.SelfCash
                                     if (listSameItem != null && listSameItem.Count > 0)
                                     {
                                         decimal itotalCount = listSameItem.Sum(t => t.Cells["item_qty"].Value.ToDecimal());
-                                        // In this branch the gift lines are updated before the
-                                        // sufficiency check. They are therefore changed even when
-                                        // the check then skips the paid lines.
-                                        UpdateGiftSpecGive(listSameItem, itotalCount, imaxgiveCount, itemGive);
-                                        decimal icountMaster = listNonGiving.Sum(t => t.Cells["item_qty"].Value.ToDecimal());
                                         //已有的赠送数量超过最大可赠数量
                                         if (itotalCount >= imaxgiveCount || itotalCount >= itemGive.give_amtqty)
                                         {
+                                            // The gift lines are updated only once the check has
+                                            // passed, then the paid lines.
+                                            UpdateGiftSpecGive(listSameItem, itotalCount, imaxgiveCount, itemGive);
+                                            decimal icountMaster = listNonGiving.Sum(t => t.Cells["item_qty"].Value.ToDecimal());
                                             UpdateMasterSpecGive(listNonGiving, icountMaster, imgivenum, itemGive);
                                         }
                                         else
