@@ -878,7 +878,7 @@ namespace MILELOR.Cloud.POS
                         UIHelper.SetControlVisible(pnlPage, false, false);
                     }
 
-                    if (result && pane_temp.itemInfo.item_id == item.item_id && pane_temp.unit_type == item.unit_type && sellWay != SellWay.ChargeCouponsEnterReturn)
+                    if (result && pane_temp.itemInfo.item_id == item.item_id && pane_temp.unit_type == param.unitType && sellWay != SellWay.ChargeCouponsEnterReturn)
                     {
                         bool flag = pane_temp.sale_prc == 0 && pane_temp.sale_amt == 0;
                         bool isSepcial = pane_temp.SpecType == "31" || pane_temp.SpecType == "30";

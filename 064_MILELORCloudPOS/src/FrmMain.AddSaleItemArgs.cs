@@ -893,7 +893,7 @@ namespace MILELOR.Cloud.POS
                     // special types "30" and "31", and whole-line price edits. It only ever lowers
                     // a price.
                     if (
-                        bMorePrice && prUserItem.itemInfo.item_id == item.item_id && prUserItem.unit_type == item.unit_type
+                        bMorePrice && prUserItem.itemInfo.item_id == item.item_id && prUserItem.unit_type == unitType
                         && sellWay != SellWay.ReturnSell)
                     {
                         bool isBlackChgPrice = prUserItem.sale_prc == 0 && prUserItem.sale_amt == 0; // 是否为改价商品，需要过滤掉

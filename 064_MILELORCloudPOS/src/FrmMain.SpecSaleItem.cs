@@ -763,7 +763,7 @@ namespace MILELOR.Cloud.POS
                         UIHelper.SetControlVisible(pnlPage, false);
                     }
                     if (isAllPrice && s.itemInfo.item_id == item.item_id
-                        && s.unit_type == item.unit_type && sellWay != SellWay.Refund
+                        && s.unit_type == param.unitType && sellWay != SellWay.Refund
                         && (priceRet.Limit_Qty <= 0 || priceRet.Limit_Type != 1))
                     {
                         bool isZero = s.sale_prc == 0 && s.sale_amt == 0;

@@ -794,7 +794,7 @@ namespace MILELOR.Cloud.POS
                     }
 
                     //是否设置了多价规则判断
-                    if (isMore && userItem.itemInfo.item_id == item.item_id && userItem.unit_type == item.unit_type && sellWay != MILELOR.Cloud.POS.Model.SellWay.salereturn)
+                    if (isMore && userItem.itemInfo.item_id == item.item_id && userItem.unit_type == unitType && sellWay != MILELOR.Cloud.POS.Model.SellWay.salereturn)
                     {
                         //是否为特价商品：标识打折方式为30、31特价，普通方式为数量*原价=实际金额为特价.则以上都不是为复合打折。
                         bool is_special = userItem.sale_prc == 0 && userItem.sale_amt == 0;

@@ -755,7 +755,7 @@ namespace MILELOR.Cloud.POS
                             UIHelper.SetControlVisible(this.pnlPage, false);
                         }
 
-                        if (isMQty && citem.itemInfo.item_id == item.item_id && citem.unit_type == item.unit_type
+                        if (isMQty && citem.itemInfo.item_id == item.item_id && citem.unit_type == unitType
                             && sellWay != SellWay.退货 && !(price.Limit_Qty > 0 && price.Limit_Type == 1))
                         {
                             bool isSalePrc = citem.sale_prc == 0 && citem.sale_amt == 0;

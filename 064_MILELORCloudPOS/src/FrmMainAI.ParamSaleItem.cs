@@ -848,7 +848,7 @@ namespace MILELOR.Cloud.POS
                         UIHelper.SetControlVisible(pnlPage, false, false);
                     }
 
-                    if (booMorePrice && ucpItem.itemInfo.item_id == item.item_id && ucpItem.unit_type == item.unit_type && sellWay != SellWay.硬退货)
+                    if (booMorePrice && ucpItem.itemInfo.item_id == item.item_id && ucpItem.unit_type == param.unitType && sellWay != SellWay.硬退货)
                     {
                         var saleIszero = ucpItem.sale_prc == 0 && ucpItem.sale_amt == 0;
                         var saleIsWeighType = ucpItem.SpecType == "31" || ucpItem.SpecType == "30";

@@ -769,7 +769,7 @@ namespace MILELOR.Cloud.POS
                         UIHelper.SetControlVisible(pnlPage, false);
                     }
                     //多件行小计  
-                    if (blo && u.itemInfo.item_id == item.item_id && u.unit_type == item.unit_type && sellWay != SellWay.Return && (priceInfo.Limit_Qty <= 0 || priceInfo.Limit_Type != 1))
+                    if (blo && u.itemInfo.item_id == item.item_id && u.unit_type == param.unitType && sellWay != SellWay.Return && (priceInfo.Limit_Qty <= 0 || priceInfo.Limit_Type != 1))
                     {
                         bool bzero = u.sale_prc == 0 && u.sale_amt == 0;
                         bool axs = u.SpecType == "31" || u.SpecType == "30";
