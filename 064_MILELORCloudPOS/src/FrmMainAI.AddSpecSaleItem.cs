@@ -284,7 +284,7 @@ namespace MILELOR.Cloud.POS
                                 MessageBoxEx.Show(this, inPrice.Message);
                                 paenEx.sale_memo = paenEx.sale_memo.ToStringEx() == "" ? inPrice.Remark : (paenEx.sale_memo + "|" + inPrice.Remark);
                                 price.Price = inPrice.RealPrc;
-                                totalDetailPrc = (price.Price.Value * item.item_qty).ToString("0.00").ToDecimal();
+                                amt = totalDetailPrc = (price.Price.Value * item.item_qty).ToString("0.00").ToDecimal();
                                 price.SaleType = string.Empty;
                                 price.SaleSheet_no = string.Empty;
                                 price.roundAmt = 0m;
@@ -294,7 +294,7 @@ namespace MILELOR.Cloud.POS
                             {
                                 paenEx.sale_memo = paenEx.sale_memo.ToStringEx() == "" ? lowPrice.Remark : (paenEx.sale_memo + "|" + lowPrice.Remark);
                                 price.Price = lowPrice.RealPrc;
-                                totalDetailPrc = (price.Price.Value * item.item_qty).ToString("0.00").ToDecimal();
+                                amt = totalDetailPrc = (price.Price.Value * item.item_qty).ToString("0.00").ToDecimal();
                                 price.SaleType = string.Empty;
                                 price.SaleSheet_no = string.Empty;
                                 price.roundAmt = 0m;

@@ -384,6 +384,44 @@ namespace BackEnd.Tests.CloudPOS
             Assert.Equal("2.00=2.00,2.00=2.00", lines);
         }
 
+        /// <summary>
+        /// The bread (lowest sale price 7.00) tapped on the AI screen's item panel (its category's) during a store-wide 6折 limited to 5
+        /// pieces: its 4.50 is raised to the lowest price, and the line comes to 7.00.
+        /// </summary>
+        [Fact]
+        public void FrmMainAI_LimitedDiscountBelowTheLowestPrice_LineComesToTheRaisedPrice()
+        {
+            string oldConfig = Prepare(new SetupSet(), "");
+            Exec(DbOperate.Down,
+                "update bi_item set lowsale_prc=7 where softid=7 and item_id=12",
+                "insert into bi_cls(softid,cls_no,cls_name,parent_no,pos_disp,cls_sort) values(7,'01','食品','0','1',1)",
+                "insert into pos_allzk(softid,branch_no,zk_rate,is_integral,limit_type,limit_qty,start_date,end_date,start_time,end_time,week_str,month_str,display_flag) values(7,'0022',0.6,'1','1',5,'2000-01-01 00:00:00.000','2099-12-31 00:00:00.000','00:00:00','23:59:59','','','1')");
+            FrmMainAI frm = null;
+            string line = null;
+            try
+            {
+                Run(() => frm = new FrmMainAI(),
+                    Wait(() => frm.Visible && Tile(frm, "面包") != null),
+                    Do(() => ControlClick.Click(Tile(frm, "面包"))),
+                    Wait(() => FrmMainAI.listUserItem.Count == 1),
+                    Do(() => line = FrmMainAI.listUserItem[0].sale_prc.ToString("0.00") + "=" + FrmMainAI.listUserItem[0].sale_amt.ToString("0.00")));
+            }
+            finally
+            {
+                Restore(oldConfig);
+            }
+
+            Assert.Equal("7.00=7.00", line);
+        }
+
+        /// <summary>The item panel's tile of the item.</summary>
+        private static UserItem Tile(Form frm, string name)
+        {
+            Func<Control, IEnumerable<Control>> all = null;
+            all = c => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(all(k)));
+            return all(Field<Control>(frm, "pnlItemDetail")).OfType<UserItem>().FirstOrDefault(u => u.itemInfo != null && u.itemInfo.item_name == name);
+        }
+
         private static string Rounded(UserItem u)
         {
             return u.item_qty.ToString("0.###") + "=" + u.sale_amt.ToString("0.00") + "-" + u.round_amt.ToString("0.00");
