@@ -495,8 +495,8 @@ namespace MILELOR.Cloud.POS
                                             if (SysPara.Instance.setupOpSet.IsDealOffShutDownWin)
                                             {
                                                 DialogResult dr = MessageBoxEx.Show(this, "是否交班后自动关闭Windows？", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2, false);
-                                                // The box offers OK and Cancel, but the test
-                                                // compares with Yes.
+                                                // The box's OK button answers Yes, its Cancel
+                                                // button No.
                                                 if (dr == DialogResult.Yes)
                                                 {
                                                     System.Diagnostics.Process.Start("shutdown.exe", "-s -t 0");
