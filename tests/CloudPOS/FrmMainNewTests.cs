@@ -181,6 +181,33 @@ namespace BackEnd.Tests.CloudPOS
             Assert.Equal(2.5M, total);
         }
 
+        /// <summary>
+        /// A limited-offer line whose offer falls below the item's lowest price is raised to it, and charged at it.
+        /// </summary>
+        [Fact]
+        public void FrmMainNew_LimitedDiscountBelowTheLowestPrice_LineComesToTheRaisedPrice()
+        {
+            string oldConfig = MainSaleTests.Prepare(StyleFour, "A1");
+            Exec(DbOperate.Down,
+                "update bi_item set lowsale_prc=7 where softid=7 and item_id=12",
+                "insert into pos_allzk(softid,branch_no,zk_rate,is_integral,limit_type,limit_qty,start_date,end_date,start_time,end_time,week_str,month_str,display_flag) values(7,'0022',0.6,'1','1',5,'2000-01-01 00:00:00.000','2099-12-31 00:00:00.000','00:00:00','23:59:59','','','1')");
+            FrmMainNew frm = null;
+            string line = null;
+            try
+            {
+                Run(Wait(() => (frm = Application.OpenForms.OfType<FrmMainNew>().FirstOrDefault(f => f.Visible)) != null),
+                    Do(() => Scan(frm, "6900000000024")),
+                    Wait(() => Card(frm).listUserItem.Count == 1),
+                    Do(() => line = Card(frm).listUserItem[0].sale_prc.ToString("0.00") + "=" + Card(frm).listUserItem[0].sale_amt.ToString("0.00")));
+            }
+            finally
+            {
+                MainSaleTests.Restore(oldConfig);
+            }
+
+            Assert.Equal("7.00=7.00", line);
+        }
+
         private static SetupSet StyleFour
         {
             get { return new SetupSet() { setupOpSet = new SetupOpSet() { PosMainStyle = 4 } }; }

@@ -299,6 +299,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                             paenEx.item_demo = paenEx.item_demo.ToStringEx(true) == "" ? lessInResult.Remark : paenEx.item_demo + "|" + lessInResult.Remark;
                             priceRet.Price = lessInResult.RealPrc;
                             tmpPrc = (priceRet.Price.Value * item.item_qty).ToString("0.00").ToDecimal();
+                            amt = item.itemcs_flag == "1" ? priceRet.Price.Value : tmpPrc;
                             priceRet.SaleType = string.Empty;
                             priceRet.SaleSheet_no = string.Empty;
                             priceRet.roundAmt = 0M;
@@ -309,6 +310,7 @@ namespace MILELOR.Cloud.POS.Pub.DrawControl
                             paenEx.item_demo = paenEx.item_demo.ToStringEx(true) == "" ? lowInResult.Remark : paenEx.item_demo + "|" + lowInResult.Remark;
                             priceRet.Price = lowInResult.RealPrc;
                             tmpPrc = (priceRet.Price.Value * item.item_qty).ToString("0.00").ToDecimal();
+                            amt = item.itemcs_flag == "1" ? priceRet.Price.Value : tmpPrc;
                             priceRet.SaleType = string.Empty;
                             priceRet.SaleSheet_no = string.Empty;
                             priceRet.roundAmt = 0M;
