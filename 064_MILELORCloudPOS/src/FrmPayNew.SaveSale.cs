@@ -778,6 +778,8 @@ namespace MILELOR.Cloud.POS
 
                 #region 转小店赠送
 
+                // Cards charged below. If a later card, the mall upload or the save fails, each is refunded.
+                List<pos_pay> chargedPays = new List<pos_pay>();
                 if (pays?.Count > 0)
                 {
                     List<pos_pay> lstZDPay = pays.FindAll(p => p.pay_way == "200" && p.card_no.StartsWith("ZD"));
@@ -808,6 +810,7 @@ namespace MILELOR.Cloud.POS
                                         {
                                             throw new Exception(softName + "会员扣款失败，卡号：" + _paycardno + ",原因：" + resultDK.errMsg);
                                         }
+                                        chargedPays.Add(payNow);
                                         //生成小票
                                         ZDUnitiy.VipSaleSheet(_paycardno, payNow.sheet_no, (decimal)payNow.pay_amt, 0, DateTime.Now, "");
                                         string _softname = ZDUnitiy.GetSoftName();
@@ -832,6 +835,7 @@ namespace MILELOR.Cloud.POS
                             {
                                 Log.WriteLog(this.GetType(), softName + "会员[" + _paycardno + "]扣款失败，" + ex.Message);
                                 result.errMsg = softName + "会员[" + _paycardno + "]扣款失败，" + ex.Message;
+                                chargedPays.ForEach(p => ZDUnitiy.GetVipRetSheet(p.card_no.Substring(2), p.sheet_no, (decimal)p.pay_amt, (decimal)p.pay_amt, 0));
                                 if (vipInfoDalneNia != null && cd_amt > 0)
                                 {
                                     bizDalneNiaApi.Revoke(new RevokeRequest()
@@ -934,6 +938,7 @@ namespace MILELOR.Cloud.POS
                     {
                         Log.WriteLog(this.GetType(), "上传销售到" + softName + "失败，" + ex.Message);
                         result.errMsg = "上传销售到" + softName + "失败，" + ex.Message;
+                        chargedPays.ForEach(p => ZDUnitiy.GetVipRetSheet(p.card_no.Substring(2), p.sheet_no, (decimal)p.pay_amt, (decimal)p.pay_amt, 0));
                         if (vipInfoDalneNia != null && cd_amt > 0)
                         {
                             bizDalneNiaApi.Revoke(new RevokeRequest()
@@ -1080,10 +1085,11 @@ namespace MILELOR.Cloud.POS
                         result = bizSale.Add(master, SaleDetail, pays, null, isSync, posPayment, null, zkBarcodes);
                 }
 
-                // If saving fails, any partner freeze is released in the background before
-                // returning the failure.
+                // If saving fails, the cards charged are refunded and any partner freeze is released
+                // in the background before returning the failure.
                 if (!result.bResult)
                 {
+                    chargedPays.ForEach(p => ZDUnitiy.GetVipRetSheet(p.card_no.Substring(2), p.sheet_no, (decimal)p.pay_amt, (decimal)p.pay_amt, 0));
                     Task.Factory.StartNew(() =>
                     {
                         if (vipInfoDalneNia != null && cd_amt > 0)
