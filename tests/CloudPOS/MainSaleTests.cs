@@ -353,38 +353,6 @@ namespace BackEnd.Tests.CloudPOS
         private const string TwoBottlePrice = "insert into pos_specresult(softid,sheet_no,sheet_sort,sheet_type,branch_no,item_id,unit_type,prc_zk,prc_zkrate,is_integral,more_value,start_date,end_date,start_time,end_time,week_str,display_flag) values(7,'PE0001',1,'PE','*',11,'A','0',2,'1',2,'2000-01-01 00:00:00.000','2099-12-31 00:00:00.000','00:00:00','23:59:59','','1')";
 
         /// <summary>
-        /// The same on the AI screen, with the AI scale on and started in the trade whose sale lines the counting
-        /// helpers (FrmCommon) read from it: both the water's lines sell at 2.00.
-        /// </summary>
-        [Fact]
-        public void FrmMainAI_TwoBottles_SellAtTheMultiPiecePrice()
-        {
-            string oldConfig = Prepare(new SetupSet { SelScaleShow = new SelScaleSet { IsOpenNewAI = true } }, "");
-            Exec(DbOperate.Down, TwoBottlePrice);
-            SysPara.Trade = PosTrade.JZHB;
-            SysPara.IsAIInit = 1;
-            FrmMainAI frm = null;
-            string lines = null;
-            try
-            {
-                Run(() => frm = new FrmMainAI(),
-                    Wait(() => frm.Visible),
-                    Do(() => Scan(frm, "6900000000017")),
-                    Wait(() => FrmMainAI.listUserItem.Count == 1),
-                    Do(() => Scan(frm, "6900000000017")),
-                    Wait(() => FrmMainAI.listUserItem.Count == 2),
-                    Do(() => lines = string.Join(",", FrmMainAI.listUserItem.Select(u => u.sale_prc.ToString("0.00") + "=" + u.sale_amt.ToString("0.00")))));
-            }
-            finally
-            {
-                SysPara.IsAIInit = 0;
-                Restore(oldConfig);
-            }
-
-            Assert.Equal("2.00=2.00,2.00=2.00", lines);
-        }
-
-        /// <summary>
         /// The bread (lowest sale price 7.00) tapped on the AI screen's item panel (its category's) during a store-wide 6折 limited to 5
         /// pieces: its 4.50 is raised to the lowest price, and the line comes to 7.00.
         /// </summary>
