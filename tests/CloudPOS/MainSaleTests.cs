@@ -385,9 +385,7 @@ namespace BackEnd.Tests.CloudPOS
         /// <summary>The item panel's tile of the item.</summary>
         private static UserItem Tile(Form frm, string name)
         {
-            Func<Control, IEnumerable<Control>> all = null;
-            all = c => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(all(k)));
-            return all(Field<Control>(frm, "pnlItemDetail")).OfType<UserItem>().FirstOrDefault(u => u.itemInfo != null && u.itemInfo.item_name == name);
+            return BackEnd.Tests.FoodPOS.ScreenSteps.All(Field<Control>(frm, "pnlItemDetail")).OfType<UserItem>().FirstOrDefault(u => u.itemInfo != null && u.itemInfo.item_name == name);
         }
 
         private static string Rounded(UserItem u)
