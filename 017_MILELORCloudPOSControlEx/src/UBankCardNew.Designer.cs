@@ -64,8 +64,8 @@ namespace MILELOR.Cloud.POS.ControlEx
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
-            this.Controls.Add(this.lblCardName);
             this.Controls.Add(this.lblKey);
+            this.Controls.Add(this.lblCardName);
             this.Name = "UBankCardNew";
             this.Size = new System.Drawing.Size(134, 83);
             this.Load += new System.EventHandler(this.UBankCard_Load);

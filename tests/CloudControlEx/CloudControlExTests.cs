@@ -219,6 +219,23 @@ namespace BackEnd.Tests.CloudControlEx
             Assert.Equal(afterClose, Volatile.Read(ref reported));
         }
 
+        /// <summary>
+        /// A pay card (UBankCardNew, 更多支付's cards) shows its name at the left and its key after it.
+        /// </summary>
+        [Fact]
+        public void BankCard_ShowsTheNameLeftOfTheKey()
+        {
+            using (Form form = new Form())
+            using (UBankCardNew card = new UBankCardNew { CardName = "银联卡", KeyCode = "F1" })
+            {
+                form.Controls.Add(card);
+                form.Show();
+                Control name = card.Controls.Find("lblCardName", true)[0], key = card.Controls.Find("lblKey", true)[0];
+                Assert.Equal(0, name.Left);
+                Assert.Equal(name.Right, key.Left);
+            }
+        }
+
         private static int Dark(Bitmap bmp)
         {
             int n = 0;
