@@ -156,6 +156,36 @@ namespace BackEnd.Tests.CloudPOSPub
         }
 
         /// <summary>
+        /// The custom-discount dialog (FrmDiscountCustom) opens with the discounts saved before
+        /// (DiscountSet.cfg), not its defaults.
+        /// </summary>
+        [Fact]
+        public void DiscountCustom_OpensWithTheSavedDiscounts()
+        {
+            string cfg = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DiscountSet.cfg");
+            try
+            {
+                MILELOR.Utility.Xml.SaveConfig(new MILELOR.Cloud.POS.Model.DiscountSetInfo
+                {
+                    DiscountSetExList = new System.Collections.Generic.List<MILELOR.Cloud.POS.Model.DiscountSetEx>
+                    {
+                        new MILELOR.Cloud.POS.Model.DiscountSetEx { Sort = 1, DiscountName = "95折", RebateRate = "95" }
+                    }
+                }, string.Empty, "DiscountSet.cfg");
+                using (MILELOR.Cloud.POS.Pub.Common.FrmDiscountCustom frm = new MILELOR.Cloud.POS.Pub.Common.FrmDiscountCustom())
+                {
+                    frm.Show();
+                    Assert.Equal("95折", frm.Controls.Find("txtDisName", true)[0].Text);
+                    Assert.Equal("95", frm.Controls.Find("txtDisCount", true)[0].Text);
+                }
+            }
+            finally
+            {
+                File.Delete(cfg);
+            }
+        }
+
+        /// <summary>
         /// 积分抵现 (FrmVIpIntegralAmtBL): points typed within the member's balance but worth more
         /// than the unpaid amount are cut to the whole pieces the unpaid amount covers, as points
         /// above the balance are: 500 points at 100 a yuan on 3.00 unpaid give 300 points for 3.

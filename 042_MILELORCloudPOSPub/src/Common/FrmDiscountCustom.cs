@@ -31,8 +31,10 @@ namespace MILELOR.Cloud.POS.Pub.Common
 
         private void BindDisData()
         {
-            // Defaults apply only when there is no list. The rate is a percent string, so the name
-            // 9折 goes with "90".
+            // The saved list (DiscountSet.cfg) is read once; defaults apply only when there is no
+            // list. The rate is a percent string, so the name 9折 goes with "90".
+            if (LstkeyValues == null)
+                LstkeyValues = Xml.LoadConfig<DiscountSetInfo>("DiscountSet.cfg")?.DiscountSetExList;
             if (LstkeyValues == null || LstkeyValues.Count <= 0)
             {
                 LstkeyValues = new List<DiscountSetEx>()
