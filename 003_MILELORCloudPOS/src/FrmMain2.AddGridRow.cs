@@ -322,6 +322,8 @@ namespace MILELOR.Cloud.POS
                                 this.dgvSaleDetail.Rows.Add();
                             }
                             itemInfo_FZ(itemInfo, itFlag, unitType, dbbillAmt, dbprice, salePriceRet, colorcm1);
+                            // The quantity is put back, so a larger pick does not carry to the next one.
+                            itemInfo.item_qty = currqty;//还原数量
                             // A combo detail item takes only the first picked colour/size.
                             if (itemInfo.itemcs_flag == "1")///套餐明细
                             {
@@ -658,6 +660,8 @@ namespace MILELOR.Cloud.POS
                                 this.dgvSaleDetail.Rows.Add();
                             }
                             itemInfo_FZ(itemInfo, itFlag, unitType, dbbillAmt, dbprice, salePriceRet, colorcm1);
+                            // The quantity is put back, so a larger pick does not carry to the next one.
+                            itemInfo.item_qty = currqty;//还原数量
                             // A combo detail item takes only the first picked colour/size.
                             if (itemInfo.itemcs_flag == "1")///套餐明细
                             {
