@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using MILELOR.Cloud.POS.Model;
 using MILELOR.Cloud.POS.Model.Enum;
 using MILELOR.Cloud.POS.Model.Item;
@@ -71,6 +72,28 @@ namespace BackEnd.Tests.CloudService
 
             Assert.Equal(decimal.Parse(price), line.Price);
             Assert.Equal(specialType, line.SpecialType);
+        }
+
+        /// <summary>
+        /// A full-quantity (ME) price on every 5th piece: a line of 15 gives it to 3 pieces.
+        /// </summary>
+        [Fact]
+        public void FullQuantityPriceGoesToEveryBatch()
+        {
+            var line = new OrderItemControl { bi_T_Item_Info = new bi_item { item_id = 1, sale_prc = 50, unit_type = "A", zk_flag = "1", cls_no = "0101", itemcs_flag = "0" } };
+            line.Price = 50;
+            line.Num = 15;
+            var spec = new pos_specresult { sheet_no = "S1", sheet_type = "ME", prc_zk = "0", prc_zkrate = 10, sel_qty = 5, item_id = 1, unit_type = "A", vip_type = "*" };
+            var center = new PromotionCenter
+            {
+                PromotionOperType = EnumPromotionOperType.ItemsPriceCalculation,
+                PrimaryData = new List<OrderItemControl> { line },
+                SpecialResults = new List<pos_specresult> { spec },
+            };
+
+            new PromotionCenterService().OrderRecalculatePrice(center);
+
+            Assert.Equal(3m, center.PrimaryData.FindAll(x => x.Price == 10).Sum(x => x.Num));
         }
     }
 }

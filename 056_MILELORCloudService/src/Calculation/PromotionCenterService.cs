@@ -543,12 +543,13 @@ namespace MILELOR.Cloud.Service.Calculation
                 return; //剩余数量不够
             }
             // allNum is the largest sel_qty among this item's promotions. A running total above it
-            // restarts the count.
+            // restarts the count, once for each full batch.
             int allNum = OrderItem.ItemVipWithPromotions.ItemSpecResults.Max(x => x.sel_qty).Value;
 
             // Example: with the largest sel_qty 5 and a rule "5 pieces", a sixth piece reduces its
-            // total from 6 to 1. It then qualifies only for a rule with sel_qty 1.
-            if (datasNum > allNum) //排除多少件以前的数量（比如满5件减3元，买6件，第5件后面的1件排除2增加数量进行活动计算）
+            // total from 6 to 1, and the fifteenth from 15 to 5. The sixth then qualifies only for
+            // a rule with sel_qty 1.
+            while (datasNum > allNum) //排除多少件以前的数量（比如满5件减3元，买6件，第5件后面的1件排除2增加数量进行活动计算）
             {
                 datasNum -= allNum; //排除多少件前
             }
