@@ -71,6 +71,18 @@ namespace BackEnd.Tests.CloudService
         }
 
         /// <summary>
+        /// A query by category lists that category's items.
+        /// </summary>
+        [Fact]
+        public void CategoryQueryListsItsItems()
+        {
+            Exec(DbOperate.Down, "insert into bi_item values(1,4,'11111','pear','444','','L','0102',0,'01','1','01',5)");
+
+            bi_item item = Assert.Single(new ItemService().Select_Item_Info(new ItemQueryParam { ItemCls = "0102" }));
+            Assert.Equal(4, item.item_id);
+        }
+
+        /// <summary>
         /// Only the retail trades read scale codes, only 13-digit codes with the configured
         /// prefixes, and only where the sub-number names an item.
         /// </summary>

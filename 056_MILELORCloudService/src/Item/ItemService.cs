@@ -179,7 +179,8 @@ namespace MILELOR.Cloud.Service.Item
                     PageSize = 100,
                     SearchKey = itemQueryParam.Contition,
                     SearchKeyType = itemQueryParam.queryType,
-                    QueryType = EItemQueryType.CommonItemInfo,
+                    QueryType = EItemQueryType.ClassSeach,
+                    ClsType = string.IsNullOrWhiteSpace(itemQueryParam.ItemCls) ? paramtmp.itemCls : itemQueryParam.ItemCls,
                     IsGetBranch = itemRepository.IsBranchData(),//判断是分公司还是总公司数据
                 };
                 bilist = itemRepository.GetItemInfoList(itemsearchParam);
