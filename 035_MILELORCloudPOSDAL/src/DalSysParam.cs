@@ -108,8 +108,9 @@ namespace MILELOR.Cloud.POS.DAL
             DbOperate dbOperate = DbOperate.Down;
             switch (dbType)
             {
-                // "Up", or DalUpgrade's "upload" (the DbOperate name it passes), selects Up.pos; any
-                // other text, the default "down" included, uses Down.pos.
+                // "up" as documented above, "Up", or DalUpgrade's "upload" (the DbOperate name it
+                // passes), selects Up.pos; any other text, the default "down" included, uses Down.pos.
+                case "up":
                 case "Up":
                 case "upload":
                     dbOperate = DbOperate.Up;
