@@ -316,8 +316,9 @@ namespace MILELOR.Food.DAL.PosSale
             string sumSql = " (select ifnull(sum(real_amt),0)+ifnull(sum(add_amt),0)  from pos_detail where sheet_no=@sheet_no and softid=@softid and sub_qty>0 and give_flag='0') ";
             strSql.Append(@"update bi_deskroom_status set sheet_no=@sheet_no,desk_status=@desk_status,
                                         order_amt=" + sumSql + ",");
-            // With Find set, the guest counts and people_nums are added onto the stored values
-            // (NULL is taken as 0) instead of replaced, and the table is locked with dr_lock=1.
+            // With Find set, the guest count is added onto the stored man_nums and people_nums
+            // (NULL is taken as 0) instead of replaced, woman_nums and child_nums get nothing
+            // added, and the table is locked with dr_lock=1.
             if (Find)
             {
                 strSql.Append("woman_nums=ifnull(woman_nums,0)+@woman_nums,");
@@ -359,8 +360,8 @@ namespace MILELOR.Food.DAL.PosSale
             parameters[3].Value = SaleDesk.dr_no;
             parameters[4].Value = JsonHelp.GetTimeStamp();
             parameters[5].Value = SaleDesk.sign_time;
-            parameters[6].Value = SaleDesk.man_nums;
-            parameters[7].Value = SaleDesk.man_nums;
+            parameters[6].Value = 0;
+            parameters[7].Value = 0;
             parameters[8].Value = SaleDesk.man_nums;
             parameters[9].Value = SaleDesk.oper_id;
             parameters[10].Value = SaleDesk.man_nums;

@@ -447,10 +447,10 @@ namespace MILELOR.Food.DAL.ZalmeRia
             parameters[3].Value = SaleDesk.dr_no;
             parameters[4].Value = JsonHelp.GetTimeStamp();
             parameters[5].Value = SaleDesk.sign_time;
-            // The woman, child, man and people counts all take man_nums, so one guest figure of 4
-            // adds 4 to each of the four columns.
-            parameters[6].Value = SaleDesk.man_nums;
-            parameters[7].Value = SaleDesk.man_nums;
+            // The man and people counts take man_nums, so one guest figure of 4 adds 4 to each of
+            // those two columns; the woman and child counts get nothing added.
+            parameters[6].Value = 0;
+            parameters[7].Value = 0;
             parameters[8].Value = SaleDesk.man_nums;
             parameters[9].Value = SaleDesk.oper_id;
             parameters[10].Value = SaleDesk.man_nums;
