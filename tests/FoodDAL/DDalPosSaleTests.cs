@@ -10,8 +10,8 @@ using Xunit;
 namespace BackEnd.Tests.FoodDAL
 {
     /// <summary>
-    /// Booking approval, adding a table, table status update and deal detail through 041's MySQL
-    /// PosSale DALs, on the MariaDB that .ci/run starts (database bwtest).
+    /// Booking approval, adding a table, table status update and counts, and deal detail through
+    /// 041's MySQL PosSale DALs, on the MariaDB that .ci/run starts (database bwtest).
     /// </summary>
     [Collection("MySQL")]
     public class DDalPosSaleTests : IDisposable
@@ -112,6 +112,21 @@ namespace BackEnd.Tests.FoodDAL
 
             Assert.True(dal.Add(new bi_deskroomParam { softid = 1, branch_jg = "0001", dr_no = "0007", dr_name = "7" }));
             Assert.True(dal.Delete(1, "0001", "0007"));
+        }
+
+        /// <summary>
+        /// The tables' status counts of a branch take no status of another branch's table of the
+        /// same number.
+        /// </summary>
+        [Fact]
+        public void GetDeskSum_SameTableNumberInAnotherBranch_CountsTheBranchsOwn()
+        {
+            DBHelperMySQL.ExecuteSql("insert into bi_deskroom(softid, branch_jg, dr_no) values(1, '0001', 'T1'), (1, '0001', 'T2'), (1, '0002', 'T1')");
+            DBHelperMySQL.ExecuteSql("insert into bi_deskroom_status(softid, branch_jg, dr_no, desk_status) values(1, '0001', 'T2', 'BC'), (1, '0002', 'T1', 'BC')");
+
+            System.Data.DataTable sum = new DalDeskRoom().GetDeskSum(new bi_deskroomParam { softid = 1, branch_jg = "0001" });
+
+            Assert.Equal(new[] { ":1", "BC:1" }, sum.Rows.Cast<System.Data.DataRow>().Select(r => r["desk_status"] + ":" + r["total"]).OrderBy(s => s));
         }
     }
 }

@@ -277,10 +277,10 @@ namespace MILELOR.Food.DAL.PosSale
             // counted. UNION also removes duplicate rows from the two halves. Desks without a
             // status row are grouped under an empty string rather than NULL.
             strSqlTemp.Append(" select count(1) as total, ifnull(desk_status,'')as desk_status    from ( select a.*,b.desk_status  from bi_deskroom a  "
-                            + " LEFT JOIN bi_deskroom_status b on a.softid=b.softid and a.dr_no=b.dr_no  where (a.softid=@softid or b.softid=@softid) and (a.branch_jg=@branch_jg or b.branch_jg=@branch_jg) "
+                            + " LEFT JOIN bi_deskroom_status b on a.softid=b.softid and a.branch_jg=b.branch_jg and a.dr_no=b.dr_no  where (a.softid=@softid or b.softid=@softid) and (a.branch_jg=@branch_jg or b.branch_jg=@branch_jg) "
                             + " UNION "
                             + " select  a.*,b.desk_status   from bi_deskroom a  "
-                            + " RIGHT JOIN bi_deskroom_status b on a.softid=b.softid and a.dr_no=b.dr_no  where (a.softid=@softid or b.softid=@softid) and (a.branch_jg=@branch_jg or b.branch_jg=@branch_jg) ) a "
+                            + " RIGHT JOIN bi_deskroom_status b on a.softid=b.softid and a.branch_jg=b.branch_jg and a.dr_no=b.dr_no  where (a.softid=@softid or b.softid=@softid) and (a.branch_jg=@branch_jg or b.branch_jg=@branch_jg) ) a "
                             + " group by ifnull(desk_status,'') ");
             MySqlParameter[] parameters = 
             { 

@@ -300,15 +300,15 @@ namespace MILELOR.Food.DAL.ZalmeRia.PosSale
             // its own row rather than a NULL group.
             builder.Append(@" select count(1) as total, isnull(desk_status,'')as desk_status    from ( select a.*,b.desk_status  from bi_deskroom a  ");
             // The left join keeps desks that have no status row. The OR conditions let a row pass
-            // when either side belongs to the tenant and branch. Note that the join itself matches
-            // only on softid and dr_no.
-            builder.Append(@" LEFT JOIN bi_deskroom_status b on a.softid=b.softid and a.dr_no=b.dr_no  where (a.softid=@softid or b.softid=@softid) and (a.branch_jg=@branch_jg or b.branch_jg=@branch_jg) ");
+            // when either side belongs to the tenant and branch. The join matches on softid,
+            // branch_jg and dr_no.
+            builder.Append(@" LEFT JOIN bi_deskroom_status b on a.softid=b.softid and a.branch_jg=b.branch_jg and a.dr_no=b.dr_no  where (a.softid=@softid or b.softid=@softid) and (a.branch_jg=@branch_jg or b.branch_jg=@branch_jg) ");
 
             // UNION with the right join adds status rows that have no matching desk. UNION also
             // removes the rows that both joins return, so a matched desk is counted once.
             builder.Append(@" UNION ");
             builder.Append(@" select  a.*,b.desk_status   from bi_deskroom a  ");
-            builder.Append(@" RIGHT JOIN bi_deskroom_status b on a.softid=b.softid and a.dr_no=b.dr_no  where (a.softid=@softid or b.softid=@softid) and (a.branch_jg=@branch_jg or b.branch_jg=@branch_jg) ) a ");
+            builder.Append(@" RIGHT JOIN bi_deskroom_status b on a.softid=b.softid and a.branch_jg=b.branch_jg and a.dr_no=b.dr_no  where (a.softid=@softid or b.softid=@softid) and (a.branch_jg=@branch_jg or b.branch_jg=@branch_jg) ) a ");
             // The grouping repeats the isnull expression so it lines up with the selected
             // desk_status.
             builder.Append(@" group by isnull(desk_status,'') ");
