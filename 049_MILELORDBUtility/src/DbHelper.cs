@@ -725,7 +725,7 @@ namespace MILELOR.DBUtility
                     }
                     Log.WriteLog(typeof(DbHelper), "失败SQL语句：" + lsSql);
                     tx.Rollback();
-                    return 0;
+                    throw exc;
                 }
             }
         }
