@@ -128,9 +128,10 @@ namespace MILELOR.Food.Transfer.Instal
                 }
                 else
                 {
-                    // A failed CREATE is reported as success, so a database that already exists is
-                    // left as it is and the script is not loaded.
-                    return true;
+                    // A CREATE that fails because the database already exists leaves it as it is
+                    // and the script is not loaded; a database that cannot be opened (no connection,
+                    // no right to create it) throws, and the failure is reported.
+                    return DBHelperMySQL.TestSystemDB(new MySql.Data.MySqlClient.MySqlConnectionStringBuilder(strCon) { Database = dbName }.ConnectionString);
                 }
 
             }

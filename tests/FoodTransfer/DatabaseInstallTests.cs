@@ -50,5 +50,14 @@ namespace BackEnd.Tests.FoodTransfer
                 }
             }
         }
+
+        [Fact]
+        public void MySqlRestoreMSDB_fails_when_the_account_may_not_create_the_database()
+        {
+            string errMsg = string.Empty;
+
+            Assert.False(DBCommon.MySqlRestoreMSDB(ref errMsg, "bwfood_noright", Server, "bwfood", "bwfood", "3306"));
+            Assert.NotEqual(string.Empty, errMsg);
+        }
     }
 }
