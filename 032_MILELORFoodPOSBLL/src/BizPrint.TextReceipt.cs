@@ -456,6 +456,7 @@ namespace MILELOR.Food.POS.BLL
 							tmplist.Add(new PrintText(sb.ToStringEx()));
 						}
 					}
+					sb = new System.Text.StringBuilder();
 				}
 
 				// Each footer setting is joined on its own with no separator between groups, so a

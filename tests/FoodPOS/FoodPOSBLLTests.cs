@@ -234,7 +234,8 @@ namespace BackEnd.Tests.FoodPOS
     }
 
     /// <summary>
-    /// The receipt (BizPrint.PrintData) on the driver printer of a sale that has no table record: it prints.
+    /// The receipt (BizPrint.PrintData) on the driver printer of a sale that has no table record: it prints, its
+    /// payment line once.
     /// </summary>
     [Collection("Food POS server")]
     public class ReceiptWithoutTableTests : IDisposable
@@ -262,6 +263,7 @@ namespace BackEnd.Tests.FoodPOS
                 {
                     new pos_detail { sheet_no = "S7802", sheet_sort = 1, item_id = 7802, item_name = "SOUP", sub_qty = 1, org_prc = 20, real_prc = 20, org_amt = 20, real_amt = 20 },
                 },
+                posPays = new List<pos_pay> { new pos_pay { sheet_no = "S7802", pay_way = "100", pay_type = "01", pay_amt = 20 } },
             };
             string errMsg = string.Empty;
             bool printed;
@@ -273,7 +275,9 @@ namespace BackEnd.Tests.FoodPOS
             }
 
             Assert.True(printed, errMsg);
-            Assert.Single(jobs);
+            // the driver's PostScript keeps the ASCII runs as strings, with kerning between their letters: "[]付款:20"
+            string text = System.Text.RegularExpressions.Regex.Replace(Assert.Single(jobs), @"\)\s*-?\d*\s*\(", "");
+            Assert.Equal(1, System.Text.RegularExpressions.Regex.Matches(text, @"\(\[\]\)").Count);
         }
     }
 }
