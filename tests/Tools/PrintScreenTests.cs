@@ -304,6 +304,24 @@ namespace BackEnd.Tests.Tools
             Assert.Equal("桂花糕×5", listed);
         }
 
+        /// <summary>The designer's sidebar saved (BarCodeHelper.CreateXml): a button keeps the group of its own tab index.</summary>
+        [Fact]
+        public void BarcodeHelper_SavedSidebarButton_TakesTheGroupOfItsTabIndex()
+        {
+            using (Form form = new Form())
+            {
+                Panel pnl = new Panel();
+                pnl.Controls.Add(new Bntex { ButtonText = "供应商", Tag = "sup_no", TabIndex = 1161 });
+                form.Controls.Add(pnl);
+                form.Show();
+                MILELOR.Tools.HelperClass.BarCodeHelper.Instance.CreateXml(pnl);
+            }
+            MILELOR.Tools.HelperClass.CtrlBarCodeDetion saved = Xml.LoadConfig<MILELOR.Tools.HelperClass.CtrlBarCodeDetion>("BarCodeDetion_xyz.xml");
+            File.Delete(Path.Combine(Xml.AppPath, "BarCodeDetion_xyz.xml"));
+
+            Assert.Equal(1160, saved.SelfControls.Single().Explan.ExplanID);
+        }
+
         /// <summary>
         /// 导入 on the barcode screen: the fields 条码 and 打印数量 ticked, the spreadsheet of the rows (null: an empty row)
         /// loaded as 浏览 loads the file chosen, 导入; gives the screen's rows as name×copies.

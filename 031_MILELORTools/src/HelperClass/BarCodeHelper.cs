@@ -195,25 +195,25 @@ namespace MILELOR.Tools.HelperClass
                     selfControl.IsFixedValue = true;
                     selfControl.posTrade = "Default";
                     selfControl.Explan = new CtrlExplan();
-                    // These checks test the leading digits of TabIndex as text. For example, both
-                    // 115 and 1157 start with "115" and map to 1150. The checks run in order, and
-                    // anything unmatched falls back to 1100.
-                    if (selfControl.TabIndex.ToStringEx().StartsWith("115"))
+                    // These checks test the leading digits of the button's own TabIndex as text. For
+                    // example, both 1150 and 1157 start with "115" and map to 1150. The checks run in
+                    // order, and anything unmatched falls back to 1100.
+                    if (bntext.TabIndex.ToStringEx().StartsWith("115"))
                     {
                         selfControl.Explan.Description = "操作编号";
                         selfControl.Explan.ExplanID = 1150;
                     }
-                    else if (selfControl.TabIndex.ToStringEx().StartsWith("116"))
+                    else if (bntext.TabIndex.ToStringEx().StartsWith("116"))
                     {
                         selfControl.Explan.Description = "供应商编号";
                         selfControl.Explan.ExplanID = 1160;
                     }
-                    else if (selfControl.TabIndex.ToStringEx().StartsWith("118"))
+                    else if (bntext.TabIndex.ToStringEx().StartsWith("118"))
                     {
                         selfControl.Explan.Description = "备注编号";
                         selfControl.Explan.ExplanID = 1180;
                     }
-                    else if (selfControl.TabIndex.ToStringEx().StartsWith("1199"))
+                    else if (bntext.TabIndex.ToStringEx().StartsWith("1199"))
                     {
                         selfControl.Explan.Description = "自定义编号";
                         selfControl.Explan.ExplanID = 1199;
