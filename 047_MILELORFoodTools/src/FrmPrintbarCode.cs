@@ -371,17 +371,17 @@ namespace MILELOR.Food.Tools
                 param.isLike = !rdQueryType.Checked;
                 //参数赋值分页索引不需要
                 param.iPageIndex = -1;
-                // The worker is started before the wait dialog is shown. ShowDialog blocks here
+                // The worker is started once the wait dialog is shown. ShowDialog blocks here
                 // until CloseWait closes the dialog from the worker.
                 this.thread = new Thread(new ThreadStart(() =>
                 {
                     this.ShowItemInfo(param);
                 }));
                 this.thread.IsBackground = true;
-                //启动线程 
-                this.thread.Start();
                 //显示等待窗体 
                 this.frmWait = new FrmWait("正在加载中，请稍等...");
+                //启动线程 
+                this.frmWait.Shown += (s, ev) => { this.thread.Start(); };
                 this.frmWait.ShowDialog();
 
             }

@@ -136,7 +136,7 @@ namespace BackEnd.Tests.FoodTools
         /// <summary>
         /// The tool opened and its dishes found by the key (模糊查询), with the label printer set: the template 47x30, the
         /// service's port, the CUPS queue "receipt". The user reads each message into shown; the wait dialog goes once the
-        /// search is done (a search done before it shows never closes it).
+        /// search is done.
         /// </summary>
         private static FrmPrintbarCode Search(string key, List<string> shown, Timer user)
         {
@@ -156,7 +156,6 @@ namespace BackEnd.Tests.FoodTools
             user.Tick += (s, e) =>
             {
                 Application.OpenForms.OfType<MessageBoxEx>().ToList().ForEach(m => { shown.Add(m.Controls.Find("lblMsg", true)[0].Text); m.DialogResult = DialogResult.OK; m.Close(); });
-                if (search.Enabled) Application.OpenForms.OfType<FrmWait>().ToList().ForEach(f => f.Close());
             };
             user.Start();
             tool.Show();

@@ -32,11 +32,8 @@ namespace BackEnd.Tests.FoodTools
                 new[] { new MySqlParameter("@item_name", "LABELDISH") });
 
             using (FrmPrintbarCode tool = new FrmPrintbarCode())
-            using (Timer guard = new Timer { Interval = 10000 })
             {
-                // The search waits in its wait dialog until the worker closes it; a worker done before the dialog shows never does.
-                guard.Tick += (s, e) => Application.OpenForms.OfType<FrmWait>().ToList().ForEach(f => f.Close());
-                guard.Start();
+                // The search waits in its wait dialog until the worker closes it.
                 tool.Show();
                 tool.Controls.Find("txtSechKey", true)[0].Text = "LABELDISH";
                 ((Button)tool.Controls.Find("btnSech", true)[0]).PerformClick();
