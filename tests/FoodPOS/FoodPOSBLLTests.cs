@@ -275,9 +275,9 @@ namespace BackEnd.Tests.FoodPOS
             }
 
             Assert.True(printed, errMsg);
-            // the driver's PostScript keeps the ASCII runs as strings, with kerning between their letters: "[]付款:20"
+            // the driver's PostScript keeps the ASCII runs as strings, with kerning between their letters: "[现金]付款:20"
             string text = System.Text.RegularExpressions.Regex.Replace(Assert.Single(jobs), @"\)\s*-?\d*\s*\(", "");
-            Assert.Equal(1, System.Text.RegularExpressions.Regex.Matches(text, @"\(\[\]\)").Count);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(text, @"\(:20\)"));
         }
     }
 }
