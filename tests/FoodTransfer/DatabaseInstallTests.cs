@@ -7,7 +7,7 @@ using Xunit;
 namespace BackEnd.Tests.FoodTransfer
 {
     /// <summary>
-    /// 023's install of the store database (DBCommon.MySqlRestoreMSDB, which 025 uses): it creates the
+    /// 023's install of the store database (DBCommon.MySqlRestoreMSDB, whose loader 025 uses): it creates the
     /// database and loads mysqlfood.sql from Update\updata\food beside the program with the mysql client,
     /// here the machine's client on PATH (MariaDB of .ci/run, user bwfood with rights on bwfood_install).
     /// </summary>
